@@ -1,0 +1,378 @@
+using LotteryProto;
+using mH;
+using mM;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Game11Dasar : GameIDManager
+{
+    [SerializeField] private Button Conbet;
+    [SerializeField] private Button maskObj;
+    [SerializeField] private GameObject[] objItem;
+    [SerializeField] private Text txtMultiple;      //赔率
+    [SerializeField] private Text txtMultiple1;     //赔率
+    [SerializeField] private Transform objAllMoney;
+
+    int minCoin = 0;     //最小押注
+    int maxCoin = 0;     //最大押注
+    LotteryProto.oneRoom curRoomList = new LotteryProto.oneRoom();          //当前押注的场次
+
+    List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();       //下的注
+    int ItemId = 0;
+
+    public override void gkl(int index)
+    {
+        // The previously selected row is notified before the index changes, so only one row is
+        // treated as active at a time.
+        if (ItemId != index)
+        {
+            objItem[ItemId].GetComponent<Game11Item>().gso();
+            ItemId = index;
+        }
+        Debug.Log("当前点击的item为"+index);
+    }
+
+    public override void bdkr(int index)
+    {
+        gkl(index);
+    }
+
+    public override void bdks(bool value)
+    {
+
+    }
+
+    public override void bdko(int roomType)
+    {
+        curRoomType = roomType;
+    }
+
+    public override void bdkp(int value)
+    {
+
+    }
+
+    public override void bdkq(int amount)
+    {
+        // The room's discount is set on the row before the amount so the row's derived values use
+        // the current room.
+        objItem[ItemId].GetComponent<Game11Item>().gsr(curRoomList.disc);     //赔率
+        objItem[ItemId].GetComponent<Game11Item>().gsn(amount);      //押注值
+        RefreshTotals();
+    }
+
+    public override void gkr()
+    {
+        UIGame40Root.hjm().hjp();
+        objItem[ItemId].GetComponent<Game11Item>().gso();
+    }
+
+    public override void gks()
+    {
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game11Item>().gtd();
+        }
+        ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
+        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
+        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
+    }
+
+    public override void gkt(LotteryProto.oneRoom room)
+    {
+        // Inputs are bound before the room is stored; BindItemInputs adds the odds handler again
+        // on each call, so repeated room loads add repeated subscriptions.
+        BindItemInputs();
+        curRoomList = room;
+        //设置默认单位
+        txtMultiple.text = "(x" + room.multiple + ")";
+        txtMultiple1.text = "(x" + room.multiple + ")";
+        // These bounds are what the submission check uses, so they must be set before any bet is
+        // submitted.
+        minCoin = room.minBet;
+        maxCoin = room.maxBet;
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game11Item>().gss(room.multiple);         //设置赔率单位  item类里
+            objItem[i].GetComponent<Game11Item>().gsp(curRoomList.odds);  //所有赔率率
+        }
+    }
+
+    public override void gku(int roomType)
+    {
+        curRoomType = roomType;
+    }
+
+    public override void bdkt(int value)
+    {
+
+    }
+
+    public override void gkq()
+    {
+        bdkv();
+    }
+
+    public override void bdkv()
+    {
+        bets.Clear();
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            // A row is considered only when it has an amount or a type; a row with neither is
+            // skipped, so an empty panel yields no bets rather than an error.
+            if (objItem[i].GetComponent<Game11Item>().gsz() > 0 || objItem[i].GetComponent<Game11Item>().gst() > 0)
+            {
+                // A row with an amount but no chosen type stops the whole submission at that row,
+                // so no partial bet list is ever confirmed.
+                if (objItem[i].GetComponent<Game11Item>().gst() <= 0)
+                {
+                    string notice = "Line " + (i + 1) + " has the wrong type";
+                    UIGame40Root.hjm().hko(notice);
+                    return;
+                }
+                Debug.Log("当前为第 ：" + (i + 1)+ "行  钱数为"+objItem[i].GetComponent<Game11Item>().gsz());
+                // Both bounds are inclusive, e.g. with minBet 10 and maxBet 500 an amount of 10 or
+                // 500 passes and 9 or 501 stops the submission at that row.
+                if (objItem[i].GetComponent<Game11Item>().gsz() >= minCoin && objItem[i].GetComponent<Game11Item>().gsz() <= maxCoin)
+                {
+                    // bets only holds rows that passed; it is cleared at the start of each
+                    // submission so a rejected earlier attempt leaves nothing behind.
+                    bets.Add(objItem[i].GetComponent<Game11Item>().gtc());
+                }
+                else
+                {
+                    string notice = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row " + (i + 1);
+                    UIGame40Root.hjm().hko(notice);
+
+                    return;
+                }
+            }
+        }
+
+        // The popup is fetched before the empty check because both branches show it, once as a
+        // confirm dialog and once as a notice.
+        GameObject popObj = mn.bax(mn.zt(), false);
+        // Reaching here means every non-empty row passed, so an empty list means no row had an
+        // amount or a type at all.
+        if (bets.Count != 0)
+        {
+            Debug.Log("没有不合法的 押注");
+            if (popObj != null)
+            {
+                UIMessageBoxPage pop = popObj.GetComponent<UIMessageBoxPage>();
+
+                if (pop != null)
+                {
+                    // Sending happens only from OnConfirmBet after the player answers, not here.
+                    pop.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, new nh(OnConfirmBet));             //向服务器发押注数据
+                }
+            }
+        }
+        else
+        {
+            string invalidBets = ",";
+            if (popObj != null)
+            {
+                UIMessageBoxPage pop = popObj.GetComponent<UIMessageBoxPage>();
+                if (pop != null)
+                {
+                    pop.ccp(nf.enMessageBoxType_OK, "Title", "Please check again the detail ", new nh(OnInvalidBetNotice));
+                }
+            }
+            Debug.Log("不合法的押注为：" + invalidBets);
+        }
+    }
+
+    public override void bdkw()
+    {
+        UIGame40Root.hjm().hjp();
+        objItem[ItemId].GetComponent<Game11Item>().gso();
+    }
+
+    public override void bdkx()
+    {
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game11Item>().gtd();
+        }
+        ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
+        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
+        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
+    }
+
+	public override void bdky(LotteryProto.oneRoom room)
+	{
+        BindItemInputs();
+        curRoomList = room;
+        //设置默认单位
+        txtMultiple.text = "(x" + room.multiple + ")";
+        txtMultiple1.text = "(x" + room.multiple + ")";
+        minCoin = room.minBet;
+        maxCoin = room.maxBet;
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game11Item>().gss(room.multiple);         //设置赔率单位  item类里
+            objItem[i].GetComponent<Game11Item>().gsp(curRoomList.odds);  //所有赔率率
+        }
+    }
+
+    private void BindItemInputs()
+    {
+        //输入框监听
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game11Item>().gsj(i);
+            //赔率
+            objItem[i].GetComponent<Game11Item>().writeOdds += OnOddsWritten;
+        }
+        ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
+        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
+        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
+    }
+
+    public override void gkk(int amount)
+    {
+        objItem[ItemId].GetComponent<Game11Item>().gsr(curRoomList.disc);     //赔率
+        objItem[ItemId].GetComponent<Game11Item>().gsn(amount);      //押注值
+        RefreshTotals();
+    }
+
+    private void OnOddsWritten()
+    {
+        // A type of -1 means no type is chosen for the current row, so its amount is cleared from
+        // the totals instead of being matched against the room's odds.
+        if (objItem[ItemId].GetComponent<Game11Item>().gst() == -1)
+        {
+            objItem[ItemId].GetComponent<Game11Item>().gsy();    //用于计算押注的金额 设置值为0 执行
+            RefreshTotals();
+            return;
+        }
+        // Only a type that exists in the current room's odds updates the row; an unknown type
+        // leaves the row unchanged but totals are still refreshed.
+        for (int i = 0; i < curRoomList.odds.Length; i++)
+        {
+            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game11Item>().gst())
+            {
+                objItem[ItemId].GetComponent<Game11Item>().gsu();
+                break;
+            }
+        }
+        RefreshTotals();
+    }
+
+    void SendBets()
+    {
+        //处理当前所有输入框的数据，并发送
+        RenteZo<SoundManager>.GetInstance().cbb((RenteZo<LocManager>.GetInstance().buu(bi.BANDERADuQ_UICLICK)));
+
+        // The bet list is serialised as it stands after validation; SendBets relies on bets not
+        // being changed between confirm and send.
+        string message = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
+
+        // A loading indicator is shown before the message is sent.
+        mn.bax(mn.sm, false);         //加载圈
+        mn.bbb(il.CMD_GAME_MESSAGE, "40", 1, message);
+    }
+
+    private void Start()
+    {
+
+    }
+
+    private void OnEnable()
+    {
+        // Listener is added on enable and removed on disable so repeated activation does not stack
+        // handlers.
+        maskObj.onClick.AddListener(gkr);
+    }
+
+    private void OnDisable()
+    {
+        maskObj.onClick.RemoveListener(gkr);
+    }
+
+    public override void gko()
+    {
+
+    }
+
+    private void OnConfirmBet(ng result)
+    {
+        // The popup is closed for either answer; bets are sent only on OK.
+        mn.bas(mn.zt());
+        if (result == ng.OK)
+        {
+            Debug.Log("向服务器发送 赌注信息");
+            SendBets();
+        }
+    }
+
+    private static void OnInvalidBetNotice(ng result)
+    {
+        if (result == ng.OK)
+        {
+            mn.bas(mn.zt());
+        }
+    }
+
+    private void RefreshTotals()
+    {
+        int allnum = 0;
+        // Discount and subtotal are summed as long so many large rows cannot overflow the int
+        // range used for the count.
+        long allsContime = 0;
+        long alldisprice = 0;
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            // Unlike submission, totals need both an amount and a type, so a row with only one of
+            // them adds nothing here.
+            if (objItem[i].GetComponent<Game11Item>().gsz() > 0 && objItem[i].GetComponent<Game11Item>().gst() > 0)
+            {
+                allnum += objItem[i].GetComponent<Game11Item>().gsz();
+                allsContime += objItem[i].GetComponent<Game11Item>().gtb();
+                alldisprice += objItem[i].GetComponent<Game11Item>().gta();
+            }
+        }
+        // With no counted amount all three fields fall back to "-" and the discount and subtotal
+        // are not shown as zero.
+        if (allnum > 0)
+        {
+            ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = mp.bdr(allnum);
+        }
+        else
+        {
+            ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
+            ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
+            ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
+            return;
+        }
+        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = mp.bds(allsContime);
+        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = mp.bds(alldisprice);
+    }
+
+    private void Update()
+    {
+
+    }
+
+    public override void gkn(int value)
+    {
+
+    }
+
+    public override void gkj(int value)
+    {
+
+    }
+
+    public override void gkm(bool value)
+    {
+
+    }
+
+    public override void bdku()
+    {
+
+    }
+}

@@ -1,0 +1,376 @@
+using System.Collections.Generic;
+using LotteryProto;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public class Game1250 : GameIDManager
+{
+	private void Update()
+	{
+	}
+
+	public override void OnSetCurrentItemId(int item_id)
+	{
+		// The row that was selected before is deselected before the index moves, so only one row
+		// looks chosen at a time.
+		if (this.ItemId != item_id)
+		{
+			this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
+			this.ItemId = item_id;
+		}
+		Debug.Log("当前点击的item为" + item_id);
+	}
+
+	public override void InitSetView(int balanceScore)
+	{
+		// The room discount is applied before the chip value, and the totals are refreshed after
+		// both have changed.
+		this.objItem[this.ItemId].GetComponent<Game12Item>().SetDiscAfterInit(this.curRoomList.disc);
+		this.objItem[this.ItemId].GetComponent<Game12Item>().SetCurrentSelectedChip(balanceScore);
+		this.SetAllMoney();
+	}
+
+	public override void InitSetRoomType(int ops)
+	{
+		this.curRoomType = ops;
+	}
+
+	public override void IntiSetMultiple(int itemID)
+	{
+	}
+
+	private void WriteOdds()
+	{
+		// A type of zero or less means no bet type is chosen, so only the discount is recomputed.
+		// Otherwise odds are refreshed only when the room offers that bet type.
+		if (this.objItem[this.ItemId].GetComponent<Game12Item>().GetBtnChoiceType() <= 0)
+		{
+			this.objItem[this.ItemId].GetComponent<Game12Item>().ChangeDisr();
+			this.SetAllMoney();
+		}
+		else
+		{
+			for (int i = 0; i < this.curRoomList.odds.Length; i++)
+			{
+				if (this.curRoomList.odds[i].betType == this.objItem[this.ItemId].GetComponent<Game12Item>().GetBtnChoiceType())
+				{
+					this.objItem[this.ItemId].GetComponent<Game12Item>().ChangeOdds();
+					break;
+				}
+			}
+			this.SetAllMoney();
+		}
+	}
+
+	private void OnToShouZhu()
+	{
+		SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetValue("pai_ui_raw_music_uiclick"));
+		string json = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
+		{
+			betLists = this.bets.ToArray()
+		});
+		// The loading page opens before the subscription goes out, so the player cannot act until
+		// the server responds.
+		VoUtil.OpenPage(VoUtil.LoadingPage, false);
+		VoUtil.SendSubscription(CMD.CMD_GAME_MESSAGE, "40", 1, json);
+	}
+
+	public override void OnSendCurrentTouzhuClick(bool opw)
+	{
+	}
+
+	public override void ClearInput()
+	{
+	}
+
+	public override void OnTouZhuBackPageReturnClk()
+	{
+		UIGame40Root.GetInstance().CancelCurrentShouzhuPage();
+		this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
+	}
+
+	public override void InitOnClickCurrentItemId(int opv)
+	{
+		if (this.ItemId != opv)
+		{
+			this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
+			this.ItemId = opv;
+		}
+		Debug.Log("当前点击的item为" + opv);
+	}
+
+	private void OnInit()
+	{
+		for (int i = 0; i < this.objItem.Length; i++)
+		{
+			this.objItem[i].GetComponent<Game12Item>().InitInput(i);
+			this.objItem[i].GetComponent<Game12Item>().writeOdds += new Game12Item.oneItem(this.WriteOdds);
+		}
+		this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+	}
+
+	public override void InitOnClickOneNumber(int opx)
+	{
+	}
+
+	public override void ExitEvent()
+	{
+		UIGame40Root.GetInstance().CancelCurrentShouzhuPage();
+		this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
+	}
+
+	public override void InitOnGetCurrentRoomType(LotteryProto.oneRoom oneroomlist)
+	{
+		// OnInit resets rows and totals before the new room's multiple, limits and odds are
+		// applied over them.
+		this.OnInit();
+		this.curRoomList = oneroomlist;
+		this.txtMultiple.text = "(x" + oneroomlist.multiple.ToString() + ")";
+		this.minCoin = oneroomlist.minBet;
+		this.maxCoin = oneroomlist.maxBet;
+		for (int i = 0; i < this.objItem.Length; i++)
+		{
+			this.objItem[i].GetComponent<Game12Item>().SetDisAfterReset(oneroomlist.multiple);
+			this.objItem[i].GetComponent<Game12Item>().UpdateAllItemOdds(this.curRoomList.odds);
+		}
+	}
+
+	public override void ResetGameDisc()
+	{
+		for (int i = 0; i < this.objItem.Length; i++)
+		{
+			this.objItem[i].GetComponent<Game12Item>().ResetBtnState();
+		}
+		this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+	}
+
+	public override void QuitOnBackButtonClick(int opt)
+	{
+	}
+
+	private void OnDisable()
+	{
+		this.maskObj.onClick.RemoveListener(new UnityAction(this.OnTouZhuBackPageReturnClk));
+	}
+
+	private void SetAllMoney()
+	{
+		int num = 0;
+		long num2 = 0L;
+		long num3 = 0L;
+		for (int i = 0; i < this.objItem.Length; i++)
+		{
+			// Totals include only rows with both a positive stake and a chosen type. Half-filled
+			// rows show nothing here even though the check above will reject them.
+			if (this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() > 0 && this.objItem[i].GetComponent<Game12Item>().GetBtnChoiceType() > 0)
+			{
+				num += this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin();
+				num2 += this.objItem[i].GetComponent<Game12Item>().GetDis();
+				num3 += this.objItem[i].GetComponent<Game12Item>().getSubtotal();
+			}
+		}
+		// When no row counts, all three totals go back to "-" rather than showing 0.
+		if (num > 0)
+		{
+			this.objAllMoney.Find("TextNum").GetComponent<Text>().text = ShopManager.GetBalanceStr(num);
+		}
+		else
+		{
+			this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+			this.objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+			this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
+			return;
+		}
+		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = ShopManager.GetBalanceStr(num2);
+		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = ShopManager.GetBalanceStr(num3);
+	}
+
+	public override void InitOnSetBalanceScore(int balanceScore)
+	{
+		this.objItem[this.ItemId].GetComponent<Game12Item>().SetDiscAfterInit(this.curRoomList.disc);
+		this.objItem[this.ItemId].GetComponent<Game12Item>().SetCurrentSelectedChip(balanceScore);
+		this.SetAllMoney();
+	}
+
+	private void Start()
+	{
+	}
+
+	public override void OnSetTouzhuState(bool a)
+	{
+	}
+
+	public override void InitResetGameDisc()
+	{
+		this.ResetGameDisc();
+	}
+
+	public override void CloseEvent()
+	{
+	}
+
+	private void OnEnable()
+	{
+		// The mask listener is added on enable and removed on disable, so repeated show and hide
+		// cycles never stack handlers.
+		this.maskObj.onClick.AddListener(new UnityAction(this.OnTouZhuBackPageReturnClk));
+	}
+
+	public override void GameButtonSoundDeal(int a)
+	{
+	}
+
+	public override void QueryAddOrChaseClick()
+	{
+		// The bets list is rebuilt on every check, so a repeated press or a retry never sends
+		// duplicate bets.
+		this.bets.Clear();
+		for (int i = 0; i < this.objItem.Length; i++)
+		{
+			Debug.Log("当前第" + (i + 1) + "行：钱数为" + this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() + " 类型为：" + this.objItem[i].GetComponent<Game12Item>().GetBtnChoiceType());
+			// A row is checked if it has a stake or a bet type. Rows with neither are skipped, so
+			// blank rows never block sending.
+			if (this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() > 0 || this.objItem[i].GetComponent<Game12Item>().GetBtnChoiceType() > 0)
+			{
+				// A stake with no bet type chosen is rejected here. A type with a zero stake goes
+				// on to the range check and fails it when minBet is above zero.
+				if (this.objItem[i].GetComponent<Game12Item>().GetBtnChoiceType() <= 0)
+				{
+					string text = "Line " + (i + 1) + " has the wrong type";
+					UIGame40Root.GetInstance().ShowPromptBoxContent(text);
+					// The first bad row stops the whole check and its prompt is the only one
+					// shown. The partly filled bets list is not sent, because sending only happens
+					// from the confirm box.
+					return;
+				}
+				Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin());
+				// Both limits are inclusive. With minBet 10 and maxBet 500, stakes of 10 and 500
+				// pass and 9 or 501 are rejected.
+				if (this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() >= this.minCoin && this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() <= this.maxCoin)
+				{
+					this.bets.Add(this.objItem[i].GetComponent<Game12Item>().GetGameItem());
+				}
+				else
+				{
+					int num2 = i + 1;
+					string text2 = string.Concat(new object[]
+					{
+						"The bet Number must be >= ",
+						this.minCoin,
+						" and <= ",
+						this.maxCoin,
+						" in row",
+						num2
+					});
+					UIGame40Root.GetInstance().ShowPromptBoxContent(text2);
+					return;
+				}
+			}
+		}
+		// The message box opens before the count is known. It either asks for confirmation or
+		// reports that there is nothing valid to send.
+		GameObject gameObject = VoUtil.OpenPage(VoUtil.GetMessageBoxPage(), false);
+		if (this.bets.Count != 0)
+		{
+			Debug.Log("没有不合法的 押注");
+			if (gameObject != null)
+			{
+				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
+				if (component != null)
+				{
+					component.SetMessageBox(EnMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new NetMessageBoxCallBack(this.DealOnResult));
+				}
+			}
+		}
+		else
+		{
+			string str = ",";
+			if (gameObject != null)
+			{
+				UIMessageBoxPage component2 = gameObject.GetComponent<UIMessageBoxPage>();
+				if (component2 != null)
+				{
+					component2.SetMessageBox(EnMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", delegate(NetMsgBoxResult a)
+					{
+						if (a == NetMsgBoxResult.OK)
+						{
+							VoUtil.ClosePage(VoUtil.GetMessageBoxPage());
+						}
+					});
+				}
+			}
+			Debug.Log("不合法的押注为：" + str);
+		}
+	}
+
+	public override void InitOnNotSetBalanceScore(LotteryProto.oneRoom itemid)
+	{
+		this.OnInit();
+		this.curRoomList = itemid;
+		this.txtMultiple.text = "(x" + itemid.multiple.ToString() + ")";
+		this.minCoin = itemid.minBet;
+		this.maxCoin = itemid.maxBet;
+		for (int i = 0; i < this.objItem.Length; i++)
+		{
+			this.objItem[i].GetComponent<Game12Item>().SetDisAfterReset(itemid.multiple);
+			this.objItem[i].GetComponent<Game12Item>().UpdateAllItemOdds(this.curRoomList.odds);
+		}
+	}
+
+	public override void InitQueryAddOrChaseClick()
+	{
+		this.QueryAddOrChaseClick();
+	}
+
+	private void DealOnResult(NetMsgBoxResult result)
+	{
+		// The confirm box is closed whatever the result. Bets are sent only on OK.
+		VoUtil.ClosePage(VoUtil.GetMessageBoxPage());
+		if (result == NetMsgBoxResult.OK)
+		{
+			Debug.Log("向服务器发送 赌注信息");
+			this.OnToShouZhu();
+		}
+	}
+
+	public override void SetCurrentRoomType(int a)
+	{
+		this.curRoomType = a;
+	}
+
+	/// <summary>
+	/// Starts as an empty room so reads before any room is set do not hit null.
+	/// </summary>
+	private LotteryProto.oneRoom curRoomList = new LotteryProto.oneRoom();
+
+	[SerializeField]
+	private Button Conbet;
+
+	[SerializeField]
+	private Button maskObj;
+
+	[SerializeField]
+	private GameObject[] objItem;
+
+	[SerializeField]
+	private Text txtMultiple;
+
+	[SerializeField]
+	private Transform objAllMoney;
+
+	/// <summary>
+	/// Holds only rows that passed the type and stake checks in the last confirm attempt.
+	/// </summary>
+	private List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();
+
+	private int minCoin;
+
+	private int maxCoin;
+
+	private int ItemId;
+}

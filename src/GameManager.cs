@@ -1,0 +1,662 @@
+using ZyGames.Framework.Model;
+using System;
+using UnityEngine;
+using DG.Tweening;
+using ZyGames.Framework.AssetBundles;
+
+public partial class GameManager : RenteZo<GameManager>
+{
+    public enum BOXTIPTYPE
+    {
+        enType_Box = 0,
+        enType_Tip = 1
+    }
+
+    public bool mFirstLogin = false;
+
+    #region   测试游戏
+    string _gameTestUrl = "";
+
+    public string vgs()
+    {
+        return _gameTestUrl;
+    }
+
+    public void vgt(string jal)
+    {
+        _gameTestUrl = jal;
+    }
+
+    public string bfl()
+    {
+        return _gameTestUrl;
+    }
+
+    public void bfm(string a)
+    {
+        _gameTestUrl = a;
+    }
+    #endregion
+
+    #region 配置文件
+    private JosnConfigData jsonConfig;
+
+    public JosnConfigData bfr()
+    {
+        return jsonConfig;
+    }
+
+    public void bfs(JosnConfigData a)
+    {
+        jsonConfig = a;
+    }
+
+    public void vgz(JosnConfigData jao)
+    {
+        jsonConfig = jao;
+    }
+
+    public JosnConfigData vgy()
+    {
+        return jsonConfig;
+    }
+    #endregion
+
+
+    #region   GameManager 初始化
+    /// <summary>
+    /// setGameCateg runs last, after LocManager, LoginManager and LobbyManager are initialised.
+    /// </summary>
+    public void Init()
+    {
+        LocManager.GetInstance().Init();
+        LoginManager.GetInstance().Init();
+        LobbyManager.GetInstance().Init();
+        setGameCateg();
+    }
+
+    public void vhg()
+    {
+        LocManager.GetInstance().Init();
+        LoginManager.GetInstance().Init();
+        LobbyManager.GetInstance().Init();
+        setGameCateg();
+    }
+    #endregion
+
+    #region    GameCateg
+    mw gCateg;
+
+    public mw bfn()
+    {
+        return gCateg;
+    }
+
+
+    public void bfo(mw a)
+    {
+        gCateg = a;
+    }
+    
+    public mw vgu()
+    {
+        return gCateg;
+    }
+
+    public void vgv(mw jam)
+    {
+        gCateg = jam;
+    }
+    #endregion
+
+    #region  Resolution type
+    /// <summary>
+    /// Starts at 2 until bfq or vgx sets another value.
+    /// </summary>
+    int rateType = 2;
+
+    public int bfp()
+    {
+        return rateType;
+    }
+
+    public void bfq(int a)
+    {
+        rateType = a;
+    }
+
+    public int vgw()
+    {
+        return rateType;
+    }
+
+    public void vgx(int jan)
+    {
+        rateType = jan;
+    }
+    #endregion
+
+    #region  下载的游戏信息
+    private AssetBundleJson assetJson;
+
+    public void bfu(AssetBundleJson a)
+    {
+        assetJson = a;
+    }
+
+    public void vhb(AssetBundleJson jap)
+    {
+        assetJson = jap;
+    }
+
+    public AssetBundleJson bft()
+    {
+        return assetJson;
+    }
+
+    public AssetBundleJson vha()
+    {
+        return assetJson;
+    }
+    #endregion
+
+    #region   是否第一次进游戏 
+    /// <summary>
+    /// 是否第一次进游戏 
+    /// </summary>
+    public bool bfj()
+    {
+        return this.mFirstLogin;
+    }
+
+    public void bfk(bool a)
+    {
+        this.mFirstLogin = a;
+    }
+
+    public bool vgq()
+    {
+        return mFirstLogin;
+    }
+
+    public void vgr(bool jak)
+    {
+        this.mFirstLogin = jak;
+    }
+    #endregion
+
+    #region   游戏是否开启 
+    /// <summary>
+    /// Defaults to true, so a game counts as open until it is set otherwise.
+    /// </summary>
+    private bool _gameopenStatu = true;
+
+    public bool bfv()
+    {
+        return _gameopenStatu;
+    }
+
+    public void bfw(bool a)
+    {
+        _gameopenStatu = a;
+    }
+
+    public bool vhc()
+    {
+        return _gameopenStatu;
+    }
+
+    public void vhd(bool jaq)
+    {
+        _gameopenStatu = jaq;
+    }
+    #endregion
+
+    #region   游戏语言
+    private string[] gameLanguage;
+    private string[] gameLanguageList;
+
+    internal bool bgh(string a)
+    {
+        string[] gLanguage = bfy();
+
+        bool healthyRequire = false;
+        // A null list yields false rather than throwing, so an unknown value is reported as
+        // unsupported.
+        if (gLanguage != null) {
+            for (int i = 0; i < gLanguage.Length; i++)
+            {
+                if (gLanguage[i].Equals(a))
+                {
+                    healthyRequire = true;
+                    break;
+                }
+            }
+        }
+        return healthyRequire;
+    }
+
+    internal bool vhp(string jbb)
+    {
+        string[] gLanguage = bfy();
+
+        bool healthyRequire = false;
+        if (gLanguage != null) {
+            for (int i = 0; i < gLanguage.Length; i++)
+            {
+                if (gLanguage[i].Equals(jbb))
+                {
+                    healthyRequire = true;
+                    break;
+                }
+            }
+        }
+        return healthyRequire;
+    }
+
+    internal bool bgb(string a)
+    {
+        bool haveGame = false;
+        // This loop has no null check: gameLanguage is set only by setGameCateg or initGameCateg,
+        // so calling this before Init throws.
+        for (int i = 0; i < gameLanguage.Length; i++)
+        {
+            if (gameLanguage[i].CompareTo(a) == 0)
+            {
+                haveGame = true;
+                break;
+            }
+        }
+        Debug.Log("----------------have game --------" + haveGame);
+        return haveGame;
+    }
+
+    internal bool vhj(string jav)
+    {
+        bool haveGame = false;
+        for (int i = 0; i < gameLanguage.Length; i++)
+        {
+            if (gameLanguage[i].CompareTo(jav) == 0)
+            {
+                haveGame = true;
+                break;
+            }
+        }
+        Debug.Log("----------------have game --------" + haveGame);
+        return haveGame;
+    }
+
+
+    void setGameCateg()
+    {
+        string identifier = Application.identifier;
+        for (int i = 0; i < nc.bej.Length; i++)
+        {
+            // The identifier lists are tried in a fixed order and the first match wins, so an
+            // identifier present in two lists takes the index from the earlier one. The index
+            // found is used as a row of the matching table, so each list must be index-aligned
+            // with its table.
+            if (nc.bej[i].CompareTo(identifier) == 0)
+            {
+                setGameLanguage(i, nc.bgi);
+                return;
+            }
+        }
+        for (int i = 0; i < nc.bgl.Length; i++)
+        {
+            if (nc.bgl[i].CompareTo(identifier) == 0)
+            {
+                setGameLanguage(i, nc.bgi);
+                return;
+            }
+        }
+
+        for (int i = 0; i < nd.bej.Length; i++)
+        {
+            if (nd.bej[i].CompareTo(identifier) == 0)
+            {
+                setGameLanguage(i, nd.bgi);
+                return;
+            }
+        }
+
+        for (int i = 0; i < nd.bgo.Length; i++)
+        {
+            if (nd.bgo[i].CompareTo(identifier) == 0)
+            {
+                setGameLanguage(i, nd.bgi);
+                return;
+            }
+        }
+
+        // When no list matches, the first row of nd.bgi is used, so gameLanguage is never left
+        // null after this runs.
+        setGameLanguage(0, nd.bgi);
+    }
+
+    void setGameLanguage(int a, string[][] b)
+    {
+        // Stores the row itself, not a copy; later changes to the table row show through here.
+        gameLanguage = b[a];
+    }
+
+    internal string[] bfx()
+    {
+        return gameLanguage;
+    }
+    // 获取多语言 
+    internal string[] vhe()
+    {
+        return gameLanguage;
+    }
+    #endregion
+
+    /// <summary>
+    /// Turns a key-or-text value into display text; null or empty input returns an empty string.
+    /// </summary>
+    public static string bfz(string a) {
+        if (string.IsNullOrEmpty(a))
+        {
+            return string.Empty;
+        }
+
+        string ret = string.Empty;
+
+        // The string "0" yields an empty result rather than a lookup. Any other integer text is
+        // taken as a localization key, e.g. "12" looks up key 12, while non-numeric text such as
+        // "Hello" is returned unchanged.
+        if (a != "0")
+        {
+            int temp = 0;
+            if (int.TryParse(a, out temp))
+            {
+                ret = LocManager.GetInstance().btu((global::a)temp);
+            }
+            else
+            {
+                ret = a;
+            }
+        }
+        return ret;
+    }
+
+    public static string vhh(string jar) {
+        if (string.IsNullOrEmpty(jar))
+        {
+            return string.Empty;
+        }
+
+        string ret = string.Empty;
+
+        if (jar != "0")
+        {
+            int temp = 0;
+            if (int.TryParse(jar, out temp))
+            {
+                ret = LocManager.GetInstance().btu((global::a)temp);
+            }
+            else
+            {
+                ret = jar;
+            }
+        }
+        return ret;
+    }
+
+    /// <summary>
+    /// 显示提示消息
+    /// </summary>
+    public static void bga(string a, GameManager.BOXTIPTYPE b, string c = "")
+    {
+        switch (b)
+        {
+            case GameManager.BOXTIPTYPE.enType_Box:   
+                // If the target page is the one currently reported by mn.bau, it is passed to
+                // mn.bas first, before the notice is shown again on it.
+                if (mn.bau().CompareTo(mn.zt()) == 0)
+                {
+                    mn.bas(mn.zt());
+                }
+                break;
+            case GameManager.BOXTIPTYPE.enType_Tip:
+                if (mn.bau().CompareTo(mn.zx()) == 0)
+                {
+                    mn.bas(mn.zx());
+                }               
+                break;
+            default:
+                break;
+        }
+
+        string tipTitle = LocManager.GetInstance().btu(global::a.KEY_NOTICE_TITLE);
+        string tipMsg = string.Empty;
+
+        // Same rule as bfz: "0" leaves the message empty, integer text is a localization key and
+        // other text is shown as given. Unlike bfz, null is not checked here, and int.TryParse
+        // fails on null, so null falls through as the message itself.
+        if (a != "0")
+        {
+            int type = 0;
+            if (int.TryParse(a, out type))
+            {
+                tipMsg = LocManager.GetInstance().btu((global::a)type);
+            }
+            else
+            {
+                tipMsg = a;
+            }
+        }
+
+        // The optional prefix c goes in front of the resolved text, e.g. c = "Room 3: " and a =
+        // "Full" gives "Room 3: Full".
+        if (!string.IsNullOrEmpty(c))
+        {
+            tipMsg = c + tipMsg;
+        }
+
+        // The type chooses the output: a box gets the localized notice title plus the text, while
+        // a tip gets the text only.
+        switch (b)
+        {
+            case GameManager.BOXTIPTYPE.enType_Box:
+                PopupMessageBox(tipTitle, tipMsg);
+                break;
+            case GameManager.BOXTIPTYPE.enType_Tip:        
+                ShowTip(tipMsg);
+                break;
+            default:
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Same behaviour as bga.
+    /// </summary>
+    public static void vhi(string jas, GameManager.BOXTIPTYPE jat, string jau = "")
+    {
+        switch (jat)
+        {
+            case GameManager.BOXTIPTYPE.enType_Box:
+                if (mn.bau().CompareTo(mn.zt()) == 0)
+                {
+                    mn.bas(mn.zt());
+                }
+                break;
+            case GameManager.BOXTIPTYPE.enType_Tip:
+                if (mn.bau().CompareTo(mn.zx()) == 0)
+                {
+                    mn.bas(mn.zx());
+                }
+                break;
+            default:
+                break;
+        }
+
+        string tipTitle = LocManager.GetInstance().btu(global::a.KEY_NOTICE_TITLE);
+        string tipMsg = string.Empty;
+
+        if (jas != "0")
+        {
+            int type = 0;
+            if (int.TryParse(jas, out type))
+            {
+                tipMsg = LocManager.GetInstance().btu((global::a)type);
+            }
+            else
+            {
+                tipMsg = jas;
+            }
+        }
+
+        if (!string.IsNullOrEmpty(jau))
+        {
+            tipMsg = jau + tipMsg;
+        }
+
+        switch (jat)
+        {
+            case GameManager.BOXTIPTYPE.enType_Box:
+                PopupMessageBox(tipTitle, tipMsg);
+                break;
+            case GameManager.BOXTIPTYPE.enType_Tip:
+                ShowTip(tipMsg);
+                break;
+            default:
+                break;
+        }
+    }
+
+        private static void ShowMessageBox(string a, string b)
+        {
+            mn.bas(mn.zt());
+            UnityEngine.GameObject ax;
+            ax = mn.bax(mn.zt(), false);
+            if (ax != null)
+            {
+                UIMessageBoxPage ay = ax.GetComponent<UIMessageBoxPage>();
+                if (ay != null)
+                {
+                    // Identical to PopupMessageBox apart from the early return.
+                    ay.ccp(nf.BOX_OK, a, b, OnMessageBoxClosed);
+                    return;
+                }
+            }
+            return;
+        }
+
+        private static void OnMessageBoxClosed(ng a)
+        {
+            mn.bas(mn.zt());
+        }
+
+        private static void OnMessageBoxResult(ng jbc)
+        {
+            mn.bas(mn.zt());
+        }
+    /// <summary>
+    /// 消息提示文本框
+    /// </summary>
+    private static void PopupMessageBox(string title, string context)
+    {
+        // The page passed to mn.bas here is then fetched with mn.bax. If the page or its
+        // UIMessageBoxPage component is missing, nothing is shown and no error is raised.
+        mn.bas(mn.zt());
+        UnityEngine.GameObject gameObject;
+        gameObject = mn.bax(mn.zt(), false);
+        if (gameObject != null)
+        {
+            UIMessageBoxPage uimessageBox = gameObject.GetComponent<UIMessageBoxPage>();
+            if (uimessageBox != null)
+            {
+                // The close callback passes the same page to mn.bas once the box is dismissed.
+                uimessageBox.ccp(nf.BOX_OK, title, context, OnMessageBoxClosed);
+            }
+        }                  
+        return;
+    }
+
+    private static void ShowTipText(string jay)
+    {
+        UnityEngine.GameObject ax;
+        ax = mn.bax(mn.zx(), false);
+        if (ax != null)
+        {
+            UITipsPage ay = ax.GetComponent<UITipsPage>();
+            if (ay != null)
+            {
+                ay.ceo(jay, 1f);
+                return;
+            }
+        }
+        return;
+    }
+
+    /// <summary>
+    /// 显示提示
+    /// </summary>
+    private static void ShowTip(string tip)
+    {
+        UnityEngine.GameObject uiTips;
+        uiTips = mn.bax(mn.zx(), false);
+        if (uiTips != null)
+        {
+            UITipsPage uitips = uiTips.GetComponent<UITipsPage>();
+            if (uitips != null)
+            {
+                // The tip is shown with a duration argument of 1; unlike the message box, mn.bas
+                // is not called first.
+                uitips.ceo(tip, 1.0f);
+            }
+        }
+        return;
+    }
+
+    /// <summary>
+    /// Same lookup and fallback order as setGameCateg; both must be kept in step.
+    /// </summary>
+    private void initGameCateg()
+    {
+        string identifier = Application.identifier;
+        for (int i = 0; i < nc.bej.Length; i++)
+        {
+            if (nc.bej[i].CompareTo(identifier) == 0)
+            {
+                setGameLanguage(i, nc.bgi);
+                return;
+            }
+        }
+        for (int i = 0; i < nc.bgl.Length; i++)
+        {
+            if (nc.bgl[i].CompareTo(identifier) == 0)
+            {
+                setGameLanguage(i, nc.bgi);
+                return;
+            }
+        }
+
+        for (int i = 0; i < nd.bej.Length; i++)
+        {
+            if (nd.bej[i].CompareTo(identifier) == 0)
+            {
+                setGameLanguage(i, nd.bgi);
+                return;
+            }
+        }
+
+        for (int i = 0; i < nd.bgo.Length; i++)
+        {
+            if (nd.bgo[i].CompareTo(identifier) == 0)
+            {
+                setGameLanguage(i, nd.bgi);
+                return;
+            }
+        }
+
+        setGameLanguage(0, nd.bgi);
+    }
+
+    private void applyGameLanguage(int jaz, string[][] jba)
+    {
+        gameLanguage = jba[jaz];
+    }
+}

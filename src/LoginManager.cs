@@ -1,0 +1,1032 @@
+using System;
+using UnityEngine;
+using ClientProto;
+using Random = UnityEngine.Random;
+using UnityEngine.UI;
+
+public sealed class LoginManager : RenteZo<LoginManager>
+{
+    public string mBackLoginReason = string.Empty;
+    //------------------ Login -------------------
+    public static bool IsSkin5 = false;
+    public static bool IsSkin6 = false;
+    public static bool IsVerticalMode = false;
+    public static bool IsSkin12 = false;
+    public static bool IsSkin11 = false;
+    public static bool IsBankRequireRule = true;
+
+    public static bool IsOpenDomino = false;
+    public static bool IsOpen7Poker = false;
+    internal bool bei;
+    public static bool isGetAdUrl = false;
+    public static bool isDuoMiNo = false;
+
+    public static int version = 219;
+    public static bool isDownLoadFromWebSite = true;
+
+    //應用正常上架時使用
+    public static string[] NORMAL_APP_ID = { "com.psnwer.nsp" };
+
+    //直播用
+    public static string NORMAL_APP_LIVE_ID = "com.CalriTia.THGameLive";
+
+    //換皮用 (重要 要注意順序)
+    private static string[] skinAppIds = new string[] {                   //類型對應 幾號機 (有改皮才新增)
+        //1
+        "com.spi.soer,com.qlxq.lxgk,com.fixbig.fix,com.fixbig.fix2",
+        //2
+        "com.cjscm.bcwo,com.hunsan.pr,com.erskin.er,com.erskin.er2",
+        //3
+        "com.acpae.oer,com.haixing.bucuo,com.haixing.bucuo2",
+        //4
+        "com.mamin.sgcba,com.puset.bli,com.shangpin.hong,com.shangpin.hong2",
+        //5
+        "com.tangkas.eig,com.tangkas.eig2",
+        //6
+        "com.kuafen.ideb,com.fengkuang.bbb,com.fengkuang.bbb2",
+        //7
+        "com.sqq.be4,com.verydd.nnn,com.verydd.nnn2",
+        //8
+        "com.eighter.eiger,com.eighter.eiger2",
+        //9
+        "com.giu.lakg,com.ggg.hong,com.ggg.hong2",
+        //10
+        "com.chidouzi.chi,com.chidouzi.chi2",
+        //11
+        "com.huifeng.sss",
+        //12
+        "com.sonyoutu.bbd2222",
+        //13
+        "com.torteno.dsfz,com.sgp.swd,com.sgp.swd2",
+        //14
+        "com.willfine.fun,com.willfine.fun2",
+        //15
+        "com.roul.ette,com.roul.tte",
+        //16
+        "com.sixten.spl,com.sixten.spl2",
+        //17 11號機的複製機
+        "com.sonyoutu.bbd",
+        //18
+        "com.svtm.fegw,com.svtm.fegw2",
+        //19
+        "com.edwcs.fced,com.edwcs.fced2",
+        //20
+        "net.hawkeagle.game,com.ndcb.fgcw,com.ndcb.fgcw2",
+        //21
+        "com.ttneg.fxg,com.ttneg.fxg2",
+        //22
+        "net.games.mkv,com.dssg.cceg,com.dssg.cceg2",
+        //23
+        "com.wtgtc.hgtc,com.wttc.hghs,com.wttc.hghs2",
+        //24
+        "com.ecwt.begc,com.ecwt.begc2",
+        //25
+        "com.wtca.gctw,com.wtca.gctw2",
+
+    };
+
+    private static string currentAppId = string.Empty;
+    //-------------
+    private enum SkinType
+    {
+        None = int.MinValue,
+        Normal_Live = -1,
+        Normal = 0,//正常上架
+        Huanpi_1 = 1,
+        Huanpi_2 = 2,
+        Huanpi_3 = 3,
+        Huanpi_4 = 4,
+        Huanpi_5 = 5,
+        Huanpi_6 = 6,
+        Huanpi_7 = 7,
+        Huanpi_8 = 8,
+        Huanpi_9 = 9,
+        Huanpi_10 = 10,
+        Huanpi_11 = 11,
+        Huanpi_12 = 12,
+        Huanpi_13 = 13,
+        Huanpi_14 = 14,
+        Huanpi_15 = 15,
+        Huanpi_16 = 16,
+        Huanpi_11_COPY = 17,
+        Huanpi_17 = 18,
+        Huanpi_18 = 19,
+        Huanpi_19 = 20,
+        Huanpi_20 = 21,
+        Huanpi_21 = 22,
+        Huanpi_22 = 23,
+        Huanpi_23 = 24,
+        Huanpi_24 = 25,
+        End,
+    }
+
+    private static LoginManager.SkinType cachedSkinType = LoginManager.SkinType.None;
+    private static bool staticFlag = false;
+
+    private static bool IsHuanpi5()
+    {
+        return GetSkinType() == LoginManager.SkinType.Huanpi_5;
+    }
+    private static bool IsHuanpi6()
+    {
+        return GetSkinType() == LoginManager.SkinType.Huanpi_6;
+    }
+    public static bool bxg()
+    {
+        return GetSkinType() == LoginManager.SkinType.Huanpi_22;
+    }
+    public static bool vyu()
+    {
+        return GetSkinType() == LoginManager.SkinType.Huanpi_22;
+    }
+    private static bool IsHuanpi12()
+    {
+        return GetSkinType() == LoginManager.SkinType.Huanpi_12;
+    }
+    private static bool IsHuanpi15()
+    {
+        return GetSkinType() == LoginManager.SkinType.Huanpi_15;
+    }
+    private static bool IsHuanpi16()
+    {
+        return GetSkinType() == LoginManager.SkinType.Huanpi_16;
+    }
+    private static bool IsHuanpi11()
+    {
+        return GetSkinType() == LoginManager.SkinType.Huanpi_11;
+    }
+
+    private UnityEngine.AudioClip primaryClip;
+
+    private UnityEngine.AudioClip secondaryClip;
+    //-------------SC_CMD_GAMELIST------------
+    public ClientProto.AccountBaseInfo mAccountBaseInfo;
+    public ClientProto.SC_CMD_GAMELIST_body mGameListBody;
+    public ClientProto.SC_CMD_SERVERLIST_body mServerListBody;
+    //-------------
+    private bool showCashier = true;
+    //-------------
+    private bool showChat;
+    private bool showGame5Chat;
+    //-------------
+    private bool extraFlag;
+    //-------------
+    private string gameDownloadUrlBase;
+    private int[] gameIds;
+    private int[] newIconGameIds;
+    private int centerGameId;
+    //-------------
+    private bool isChips;
+    private bool isNewSkinGroup;
+    //-------------
+    public float focusTime = -1;
+    private string registerAccount;
+    private string registerPassword;
+    //--------------
+    private string updateUrl = string.Empty;
+    public void bxo(string account, string password, bool isLoginTwice = false)
+    {
+        Debug.LogError("APPiD:" + Application.identifier);
+
+        RenteZo<LobbyManager>.GetInstance().bjz(null);
+        mn.bax(mn.sn, false);
+
+        CS_CMD_LOGIN loginReq = new CS_CMD_LOGIN();
+        loginReq.cmd = 1;
+        loginReq.body = new CS_CMD_LOGIN_body();
+        loginReq.body.account = account;
+        loginReq.body.password = password;
+        loginReq.body.version = LoginManager.version;
+        loginReq.body.isLoginTwice = isLoginTwice;
+        loginReq.body.deviceToken = Boot.sb().rz();
+        loginReq.body.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
+        loginReq.body.website = LoginManager.isDownLoadFromWebSite;
+        loginReq.body.media = "android";
+        loginReq.body.language = UIDropDown.cce();
+
+        Debug.LogError("loginReq.body.deviceToken:" + loginReq.body.deviceToken);
+        string jsonString = UnityEngine.JsonUtility.ToJson(loginReq);
+        mz.byu(jsonString);
+    }
+
+    public void Init()
+    {
+        registerAccount = null;
+        registerPassword = null;
+        mAccountBaseInfo = null;
+        mGameListBody = null;
+        mServerListBody = null;
+        RegisterHandlers();
+
+        IsSkin5 = IsHuanpi5();
+        IsSkin6 = IsHuanpi6();
+        if (IsHuanpi5() || IsHuanpi6() || IsHuanpi12() || IsHuanpi15() || IsHuanpi16())
+            IsVerticalMode = true;
+        else
+            IsVerticalMode = false;
+
+        IsVerticalMode = true; // 目前先強制轉直式
+
+        IsSkin12 = IsHuanpi12();
+        IsSkin11 = IsHuanpi11();
+
+        IsBankRequireRule = true;
+
+        int skin = (int)GetSkinType();
+        SetNewSkinGroup(18 <= skin && skin <= 25);
+    }
+
+    internal int bwq()
+    {
+        return centerGameId;
+    }
+    public bool bwk()
+    {
+        return IsHuanpi11Copy();
+    }
+    public AudioClip bvy()
+    {
+        return primaryClip;
+    }
+    private void SetPrimaryClip(AudioClip clip)
+    {
+        primaryClip = clip;
+    }
+    public int[] vya()
+    {
+        return gameIds;
+    }
+    private void SetSecondaryClip(AudioClip clip)
+    {
+        secondaryClip = clip;
+    }
+    public void bxn(AudioClip first, AudioClip second)
+    {
+        SetPrimaryClip(first);
+        SetSecondaryClip(second);
+    }
+    public void bxr(string gameId)
+    {
+        mn.bax(mn.sn, false);
+        CS_CMD_QUERY_CURRENTFIXROOM req = new CS_CMD_QUERY_CURRENTFIXROOM();
+        req.cmd = 46;
+        req.body = new CS_CMD_QUERY_CURRENTFIXROOM_body();
+        req.body.gameid = gameId;
+        string jsonString = UnityEngine.JsonUtility.ToJson(req);
+        mz.byu(jsonString, false);
+    }
+    internal int vye()
+    {
+        return centerGameId;
+    }
+    internal void bwg(string url)
+    {
+        gameDownloadUrlBase = url;
+    }
+    internal void vxu(string url)
+    {
+        gameDownloadUrlBase = url;
+    }
+    internal string bwf()
+    {
+        return gameDownloadUrlBase;
+    }
+    internal int[] bwo()
+    {
+        return newIconGameIds;
+    }
+    public bool vxx()
+    {
+        return bwj();
+    }
+    //========================================
+
+    public bool bww()
+    {
+        if (showCashier && bwk())
+        {
+            return true;
+        }
+        else
+        {
+            return showCashier;
+        }
+    }
+
+    public void vzh()
+    {
+        RenteZo<LobbyManager>.GetInstance().bjz(null);
+        mn.bax(mn.sm, false);
+        ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
+        req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
+        req.cmd = 83;
+        string jsonString = UnityEngine.JsonUtility.ToJson(req);
+        mz.byu(jsonString, false);
+    }
+    private void ShowAnnouncement(string key)
+    {
+        UnityEngine.GameObject announcement = mn.bax(mn.sq, false);
+        if (announcement != null)
+        {
+            var ui = announcement.GetComponent<UIAnnouncementPage>();
+            if (ui != null)
+            {
+                ui.meu(key);
+            }
+        }
+    }
+    private void SetNewIconGameIds(int[] ids)
+    {
+        newIconGameIds = ids;
+    }
+
+    public int[] bwm()
+    {
+        return gameIds;
+    }
+    private void SetCenterGameId(int id)
+    {
+        centerGameId = id;
+    }
+    internal bool bwd()
+    {
+        return extraFlag;
+    }
+
+    //----------------------
+    public void vyv()
+    {
+        registerAccount = null;
+        registerPassword = null;
+        mAccountBaseInfo = null;
+        mGameListBody = null;
+        mServerListBody = null;
+        RegisterHandlers();
+
+        IsSkin5 = IsHuanpi5();
+        IsSkin6 = IsHuanpi6();
+        if (IsHuanpi5() || IsHuanpi6() || IsHuanpi12() || IsHuanpi15() || IsHuanpi16())
+            IsVerticalMode = true;
+        else
+            IsVerticalMode = false;
+
+        IsVerticalMode = true; // 目前先強制轉直式
+
+        if (IsHuanpi12())
+            IsSkin12 = true;
+        else
+            IsSkin12 = false;
+
+        if (IsHuanpi11())
+            IsSkin11 = true;
+        else
+            IsSkin11 = false;
+
+        IsBankRequireRule = true;
+
+        if (18 <= ((int)(GetSkinType())) && ((int)(GetSkinType())) <= 25)
+            SetNewSkinGroup(true);
+        else
+            SetNewSkinGroup(false);
+    }
+
+    public ClientProto.SC_CMD_SERVERLIST_body vze()
+    {
+        return mServerListBody;
+    }
+
+    internal bool bwu()
+    {
+        return isNewSkinGroup;
+    }
+
+    //----------------- Loby ---------------------
+    public bool bwv()
+    {
+        return showCashier;
+    }
+    public bool vyj()
+    {
+        return showCashier;
+    }
+    //-------------
+    public AudioClip vxm()
+    {
+        return primaryClip;
+    }
+    public AudioClip bwa()
+    {
+        return secondaryClip;
+    }
+    public bool bwx()
+    {//牌桌聊天開關
+        return showChat;
+    }
+
+    public bool vyk()
+    {
+        if (showCashier && bwk())
+        {
+            return true;
+        }
+        else
+        {
+            return showCashier;
+        }
+    }
+    public void vzq()
+    {
+        RenteZo<GameManager>.GetInstance().bfk(true);
+        RenteZo<GameManager>.GetInstance().bfo(global::mw.enFunc_Default);
+        mm.yn("CStateHome");
+        RenteZo<LoginManager>.GetInstance().bxr("4");
+    }
+
+    public void bxy()
+    {
+        RenteZo<GameManager>.GetInstance().bfk(true);
+        RenteZo<GameManager>.GetInstance().bfo(global::mw.enFunc_Default);
+        mm.yn("CStateHome");
+        RenteZo<LoginManager>.GetInstance().bxr("4");
+    }
+
+    public void bxp()
+    {
+        RenteZo<LobbyManager>.GetInstance().bjz(null);
+        mn.bax(mn.sm, false);
+        ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
+        req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
+        req.cmd = 83;
+        string jsonString = UnityEngine.JsonUtility.ToJson(req);
+        mz.byu(jsonString, false);
+    }
+
+    /// <summary>
+    /// 確認字符串中是否有當前的包名在其中
+    /// </summary>
+    /// <param name="packageList">匹配的字符串</param>
+    private static bool ContainsCurrentIdentifier(string packageList)
+    {
+        string[] strArr = packageList.Split(',');
+        if (strArr == null)
+            return false;
+        for (int i = 0; i < strArr.Length; ++i)
+        {
+            if (strArr[i].CompareTo(Application.identifier) == 0)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    private void SetGameIds(int[] ids)
+    {
+        gameIds = ids;
+
+    }
+
+    private static LoginManager.SkinType GetSkinType()
+    {
+        if (cachedSkinType == LoginManager.SkinType.None)
+            cachedSkinType = DetectSkinType();
+        return cachedSkinType;
+    }
+
+    public string bwi()
+    {
+        if (GetSkinType() == LoginManager.SkinType.None)
+            return string.Empty;
+        return currentAppId;
+    }
+
+    public bool vxy()
+    {
+        return IsHuanpi11Copy();
+    }
+    public void vzf(AudioClip first, AudioClip second)
+    {
+        SetPrimaryClip(first);
+        SetSecondaryClip(second);
+    }
+    public ClientProto.AccountBaseInfo bxj()
+    {
+        return mAccountBaseInfo;
+    }
+
+    private void OnRegister(mx message)
+    {
+        mn.bas(mn.sn);
+        if (message != null)
+        {
+
+            ClientProto.SC_CMD_REGISTER users = message.Parse<ClientProto.SC_CMD_REGISTER>();
+            if (users.body.result == true)
+            {
+                UnityEngine.GameObject o = mn.bax(mn.zx());
+                if (o != null)
+                {
+                    UITipsPage rep = o.GetComponent<UITipsPage>();
+                    if (rep != null)
+                    {
+                        rep.ceo(RenteZo<LocManager>.GetInstance().btu(global::a.KEY_REGISTER_SUCCESS), 1);
+                    }
+                }
+
+                mn.bas(mn.si);
+                UnityEngine.PlayerPrefs.SetString(mr.wv, registerAccount);
+                UnityEngine.PlayerPrefs.SetString(mr.ww, registerPassword);
+                UILoginPage.mfc().mfe(registerAccount, registerPassword);
+                UILoginPage.mfc().mfd();
+            }
+            else
+            {
+                GameManager.bga(users.body.errmsg, GameManager.a.enType_Box);
+
+            }
+        }
+    }
+
+    public bool vyg()
+    {
+        return isChips;
+    }
+
+    public bool bws()
+    {
+        return isChips;
+    }
+
+    private static bool IsHuanpi11Copy()
+    {
+        return GetSkinType() == LoginManager.SkinType.Huanpi_11_COPY;
+    }
+
+    public UnityEngine.AudioClip vxo()
+    {
+        return secondaryClip;
+    }
+
+    private void OnDestroy()
+    {
+        this.UnregisterHandlers();
+    }
+
+    private void OnLogin(mx message)
+    {
+        if (message != null)
+        {
+            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(message.bfc);
+            this.bwg(msgRet.body.gameDownloadUrlBase);
+            if (msgRet.body.result == true)
+            {
+
+                mAccountBaseInfo = msgRet.body.data;
+                showCashier = msgRet.body.isShowCashier;
+
+                showChat = msgRet.body.isShowChat;
+                showGame5Chat = msgRet.body.isShowChat_game5;
+                this.SetGameIds(msgRet.body.gameId);
+                SetIsChips(msgRet.body.isChips);
+                this.SetNewIconGameIds(msgRet.body.newIconGameId);
+                this.SetCenterGameId(msgRet.body.centerGameId);
+
+                PlayerPrefs.SetString(mr.wy, msgRet.body.logoUrl);
+                PlayerPrefs.SetInt(mr.wz, bws() == true ? mr.xa : mr.xb);
+            }
+            else
+            {
+                mn.bas(mn.sn);
+                UnityEngine.GameObject o = mn.bax(mn.zt());
+                if (o != null)
+                {
+                    UIMessageBoxPage msgbox = o.GetComponent<UIMessageBoxPage>();
+                    if (msgbox != null)
+                    {
+                        if (msgRet.body.errmsg == "329")
+                        {
+                            Debug.LogError("loginRes.body.updateUrl:" + msgRet.body.updateUrl);
+                            this.updateUrl = msgRet.body.updateUrl;
+                            msgbox.ccp(nf.enMessageBoxType_OK
+                                , RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE)
+                                , RenteZo<LocManager>.GetInstance().btu(global::a.KEY_VERSION_IS_OLD)
+                                , new nh(this.OnUpdateConfirmed));
+                        }
+                        else
+                        {
+                            mn.bas(mn.zt());
+                            GameManager.bga(msgRet.body.errmsg, GameManager.a.enType_Box);
+                        }
+                    }
+                }
+
+                Debug.LogError("Login Account Failed !!! Error Msg : " + msgRet.body.errmsg);
+            }
+        }
+    }
+
+    internal string vxt()
+    {
+        return gameDownloadUrlBase;
+    }
+
+    internal bool vxr()
+    {
+        return extraFlag;
+    }
+
+    private void OnUpdateConfirmed(ng button)
+    {
+        mn.bas(mn.zt());
+        Application.OpenURL(updateUrl);
+    }
+
+    public void bxk(long coin)
+    {
+        Debug.LogError("SetAllCoin:" + coin);
+        mAccountBaseInfo.coin = coin;
+    }
+    public string vxw()
+    {
+        if (GetSkinType() == LoginManager.SkinType.None)
+            return string.Empty;
+        return currentAppId;
+    }
+
+    public void vzk()
+    {
+        var req = new CS_LANGUAGE_CHOOSE();
+        req.cmd = 102;
+        req.language = UIDropDown.cce();
+        string jsonString = UnityEngine.JsonUtility.ToJson(req);
+        mz.byu(jsonString, false);
+    }
+
+    private static LoginManager.SkinType DetectSkinType()
+    {
+        LoginManager.SkinType redX = LoginManager.SkinType.None;
+
+        string identity = Application.identifier;
+
+        //正常上架
+        for (int i = 0, iMax = LoginManager.NORMAL_APP_ID.Length; i < iMax; ++i)
+        {
+            if (identity.CompareTo(LoginManager.NORMAL_APP_ID[i]) == 0)
+            {
+                redX = LoginManager.SkinType.Normal;
+                currentAppId = LoginManager.NORMAL_APP_ID[i];
+                break;
+            }
+        }
+
+        //正常不會找到, 只會在編輯器模擬
+        if (redX == LoginManager.SkinType.None
+            && identity.CompareTo(LoginManager.NORMAL_APP_LIVE_ID) == 0)
+        {
+            redX = LoginManager.SkinType.Normal_Live;
+            currentAppId = LoginManager.NORMAL_APP_LIVE_ID;
+        }
+
+
+        //在看是否有換皮
+        if (redX == LoginManager.SkinType.None
+            && LoginManager.skinAppIds != null)
+        {
+            int num = System.Array.FindIndex(LoginManager.skinAppIds, ContainsCurrentIdentifier);
+            if (0 <= num && num < LoginManager.skinAppIds.Length)
+            {
+                redX = (LoginManager.SkinType)(1 + num);
+
+                string[] strArr = LoginManager.skinAppIds[num].Split(',');
+                currentAppId = strArr[0];
+            }
+        }
+
+        if (redX == LoginManager.SkinType.None)
+        {
+            redX = LoginManager.SkinType.Normal;
+            currentAppId = LoginManager.NORMAL_APP_ID[0];
+        }
+
+        Debug.Log("------get huanpi name is :::::  " + (int)redX + " " + redX.ToString());
+
+        return redX;
+    }
+
+    private void RegisterHandlers()
+    {
+        mz.byv(il.CMD_REGISTER, new mz.c(this.OnRegister));
+        mz.byv(il.CMD_LOGIN, new mz.c(this.OnLogin));
+        mz.byv(il.CMD_GAMELIST, new mz.c(this.OnGameList));
+        mz.byv(il.CMD_SERVERLIST, new mz.c(this.OnServerList));
+        mz.byv(il.CMD_QUERY_CURRENTFIXROOM, new mz.c(this.OnQueryCurrentFixRoom));
+        mz.byv(il.CMD_ASSET_CHG, new mz.c(this.OnAssetChanged));
+        mz.byv(il.CMD_GET_URL_AD, new mz.c(this.OnAdUrl));
+    }
+
+    private void UnregisterHandlers()
+    {
+        mz.byw(il.CMD_REGISTER, new mz.c(this.OnRegister));
+        mz.byw(il.CMD_LOGIN, new mz.c(this.OnLogin));
+        mz.byw(il.CMD_GAMELIST, new mz.c(this.OnGameList));
+        mz.byw(il.CMD_SERVERLIST, new mz.c(this.OnServerList));
+        mz.byw(il.CMD_QUERY_CURRENTFIXROOM, new mz.c(this.OnQueryCurrentFixRoom));
+        mz.byw(il.CMD_ASSET_CHG, new mz.c(this.OnAssetChanged));
+        mz.byw(il.CMD_GET_URL_AD, new mz.c(this.OnAdUrl));
+    }
+
+    public ClientProto.SC_CMD_SERVERLIST_body bxm()
+    {
+        return mServerListBody;
+    }
+
+    private void OnAdUrl(mx message)
+    {
+        mn.bas(mn.sm);
+        if (message != null)
+        {
+            ClientProto.SC_GET_URL_AD msgRet = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(message.bfc);
+            LoginManager.isGetAdUrl = true;
+            if (msgRet.isShow && msgRet.url != null && msgRet.url != string.Empty)
+            {
+                UnityEngine.GameObject announcement = mn.bax(mn.sy, false);
+                if (announcement)
+                    announcement.GetComponent<UIUrlAds>().mgb(msgRet.url);
+            }
+        }
+    }
+
+    public bool bwj()
+    {
+        if (1 <= ((int)(LoginManager.GetSkinType())) && ((int)(LoginManager.GetSkinType())) < 26)
+            return true;
+        return false;
+
+    }
+
+    private void OnGameList(mx message)
+    {
+        mn.bas(mn.sm);
+        if (message != null)
+        {
+            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(message.bfc);
+            if (msgRet != null)
+            {
+                mn.bas(mn.sn);
+                mGameListBody = msgRet.body;
+                if (bwv())
+                {
+                    if (Application.identifier == NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
+                    {//直播地答室換皮
+                        if (RenteZo<LobbyManager>.GetInstance().bjy() != null)
+                        {
+                            mm.yn("CStateGame");
+                        }
+                        else
+                        {
+                            RenteZo<LoginManager>.GetInstance().bxy();
+                        }
+                    }
+                    else
+                    {
+                        if (bws()
+                           || IsHuanpi12()
+                            || IsHuanpi11()
+                            || IsHuanpi5()
+                           || IsHuanpi6()
+                             || IsHuanpi15()
+                             || IsHuanpi16())
+                        {//直接進入大廳頁面
+                            RenteZo<LoginManager>.GetInstance().bxy();
+                        }
+                        else
+                            ShowAnnouncement(null);
+                    }
+                }
+                else
+                {
+                    if (RenteZo<LobbyManager>.GetInstance().bjy() != null)
+                    {
+                        mm.yn("CStateGame");
+                    }
+                    else
+                    {
+                        RenteZo<LoginManager>.GetInstance().bxy();
+                    }
+                }
+
+            }
+            else
+            {
+                Debug.LogError("Actor is not create !!!");
+            }
+        }
+    }
+
+    public bool vyl()
+    {
+        return showChat;
+    }
+    public bool vym()
+    {
+        return showGame5Chat;
+    }
+
+    internal string vxs()
+    {
+        return updateUrl;
+    }
+
+    public void vzg(string accId, string pwd, bool isTwice = false)
+    {
+        Debug.LogError("APPiD:" + Application.identifier);
+
+        RenteZo<LobbyManager>.GetInstance().bjz(null);
+        mn.bax(mn.sn, false);
+
+        CS_CMD_LOGIN loginReq = new CS_CMD_LOGIN();
+        loginReq.cmd = 1;
+        loginReq.body = new CS_CMD_LOGIN_body();
+        loginReq.body.account = accId;
+        loginReq.body.password = pwd;
+        loginReq.body.version = LoginManager.version;
+        loginReq.body.isLoginTwice = isTwice;
+        loginReq.body.deviceToken = Boot.sb().rz();
+        loginReq.body.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
+        loginReq.body.website = LoginManager.isDownLoadFromWebSite;
+        loginReq.body.media = "android";
+        loginReq.body.language = UIDropDown.cce();
+
+        Debug.LogError("loginReq.body.deviceToken:" + loginReq.body.deviceToken);
+        string jsonString = UnityEngine.JsonUtility.ToJson(loginReq);
+        mz.byu(jsonString);
+    }
+
+    public void bxq(string account, string password, string email, string phone)
+    {
+        mn.bax(mn.sn, false);
+        registerAccount = account;
+        registerPassword = password;
+
+        ClientProto.CS_CMD_REGISTER registerReq = new ClientProto.CS_CMD_REGISTER();
+        registerReq.cmd = 2;
+        registerReq.body = new CS_CMD_REGISTER_body();
+        registerReq.body.account = account;
+        registerReq.body.password = password;
+        registerReq.body.email = email;
+        registerReq.body.phone = phone;
+        registerReq.body.website = LoginManager.isDownLoadFromWebSite;
+        registerReq.body.appid = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
+        registerReq.body.version = LoginManager.version;
+        registerReq.body.media = "android";
+        registerReq.body.language = UIDropDown.cce();
+
+        string jsonString = UnityEngine.JsonUtility.ToJson(registerReq);
+        mz.byu(jsonString);
+    }
+    private void Update()
+    {
+        focusTime = Time.realtimeSinceStartup;
+    }
+    public void vzi(string account, string password, string email, string phone)
+    {
+        mn.bax(mn.sn, false);
+        registerAccount = account;
+        registerPassword = password;
+
+        ClientProto.CS_CMD_REGISTER registerReq = new ClientProto.CS_CMD_REGISTER();
+        registerReq.cmd = 2;
+        registerReq.body = new CS_CMD_REGISTER_body();
+        registerReq.body.account = account;
+        registerReq.body.password = password;
+        registerReq.body.email = email;
+        registerReq.body.phone = phone;
+        registerReq.body.website = LoginManager.isDownLoadFromWebSite;
+        registerReq.body.appid = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
+        registerReq.body.version = LoginManager.version;
+        registerReq.body.media = "android";
+        registerReq.body.language = UIDropDown.cce();
+
+        string jsonString = UnityEngine.JsonUtility.ToJson(registerReq);
+        mz.byu(jsonString);
+    }
+
+    public ClientProto.SC_CMD_GAMELIST_body vzd()
+    {
+        return mGameListBody;
+    }
+
+    internal string bwe()
+    {
+        return updateUrl;
+    }
+
+    internal bool vyi()
+    {
+        return isNewSkinGroup;
+    }
+
+    public void vzc(long coin)
+    {
+        Debug.LogError("SetAllCoin:" + coin);
+        mAccountBaseInfo.coin = coin;
+    }
+
+    private void SetIsChips(bool value)
+    {
+        isChips = value;
+    }
+
+    public bool bwy()
+    {
+        return showGame5Chat;
+    }
+
+    internal int[] vyc()
+    {
+        return newIconGameIds;
+    }
+
+    public void vzj(string gameId)
+    {
+        mn.bax(mn.sn, false);
+        CS_CMD_QUERY_CURRENTFIXROOM req = new CS_CMD_QUERY_CURRENTFIXROOM();
+        req.cmd = 46;
+        req.body = new CS_CMD_QUERY_CURRENTFIXROOM_body();
+        req.body.gameid = gameId;
+        string jsonString = UnityEngine.JsonUtility.ToJson(req);
+        mz.byu(jsonString, false);
+    }
+    public ClientProto.SC_CMD_GAMELIST_body bxl()
+    {
+        return mGameListBody;
+    }
+
+    private void OnApplicationFocus(bool focus)
+    {
+        Debug.LogError("applicationFocus:" + focus + ":" + focusTime + ":" + Time.realtimeSinceStartup);
+        if (focus && focusTime > 0 && (Time.realtimeSinceStartup - focusTime) > 200)
+        {
+            if (mm.yw() != "CStateLogin")
+                mn.bax(mn.sm, false);
+        }
+    }
+
+    private void OnServerList(mx message)
+    {
+        if (message != null)
+        {
+            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(message.bfc);
+            if (msgRet != null)
+            {
+                mServerListBody = msgRet.body;
+            }
+            else
+            {
+                Debug.LogError("Actor is not create !!!");
+            }
+
+        }
+    }
+    public void bxs()
+    {
+        var req = new ClientProto.CS_LANGUAGE_CHOOSE();
+        req.cmd = 102;
+        req.language = UIDropDown.cce();
+        string jsonString = UnityEngine.JsonUtility.ToJson(req);
+        mz.byu(jsonString, false);
+    }
+    public ClientProto.AccountBaseInfo vzb()
+    {
+        return mAccountBaseInfo;
+    }
+
+    private void OnQueryCurrentFixRoom(mx message)
+    {
+        mn.bas(mn.sm);
+        if (message != null)
+        {
+            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(message.bfc);
+            if (msgRet != null && msgRet.body != null && msgRet.body.isInRoom == true)
+            {
+                string gameId = msgRet.body.gameid;
+                string roomId = msgRet.body.roomid;
+                RenteZo<LobbyManager>.GetInstance().bpm(gameId, roomId, -1);
+            }
+            else
+            {
+                // do nothing 
+            }
+        }
+    }
+
+    private void OnAssetChanged(mx message)
+    {
+
+    }
+
+    private void SetNewSkinGroup(bool value)
+    {
+        isNewSkinGroup = value;
+    }
+}

@@ -1,0 +1,204 @@
+using PointGame;
+using UnityEngine;
+
+namespace PointGame
+{
+	/// <summary>
+	/// Scene singleton that holds the point game's page templates, set in the Inspector. Several
+	/// properties are aliases: each pair returns the same field, so changing one field changes both
+	/// names.
+	/// </summary>
+	public class UGUIHelper : RenteZo<UGUIHelper>
+	{
+		public GameObject PointGameHistoryPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameHistoryPagePrefab;
+			}
+		}
+
+		public GameObject RulesPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameRulesPagePrefab;
+			}
+		}
+
+		public GameObject PointGameRulesPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameRulesPagePrefab;
+			}
+		}
+
+		public GameObject JackpotPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameJackpotPagePrefab;
+			}
+		}
+
+		public GameObject PointGameChatPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameChatPagePrefab;
+			}
+		}
+
+		public GameObject ProfilePagePrefab
+		{
+			get
+			{
+				return this.m_PointGameProfilePagePrefab;
+			}
+		}
+
+		public GameObject TopTipPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameTopTipPagePrefab;
+			}
+		}
+
+		public GameObject HistoryPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameHistoryPagePrefab;
+			}
+		}
+
+		/// <summary>
+		/// Public static and not readonly, so any code can reassign it.
+		/// </summary>
+		public static string S_ROOMPAGE_POINTGAME = "PointGameRoomPage";
+
+		public GameObject PointGameProfilePagePrefab
+		{
+			get
+			{
+				return this.m_PointGameProfilePagePrefab;
+			}
+		}
+
+		public GameObject ConfirmPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameConfirmPagePrefab;
+			}
+		}
+
+		/// <summary>
+		/// Same as OpenPage; both pass the template straight to UIPageManager.ShowPage and return
+		/// what it returns.
+		/// </summary>
+		public static GameObject ShowPage(GameObject prefab)
+		{
+			return UIPageManager.ShowPage(prefab);
+		}
+
+		public static GameObject OpenPage(GameObject prefab)
+		{
+			return UIPageManager.ShowPage(prefab);
+		}
+
+		public GameObject PagePrefab
+		{
+			get
+			{
+				return this.m_PointGamePagePrefab;
+			}
+		}
+
+		public GameObject PointGameTopTipPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameTopTipPagePrefab;
+			}
+		}
+
+		/// <summary>
+		/// Pages are hidden by the GameObject's name, so the name must match the one UIPageManager
+		/// knows. A null page throws before anything is hidden.
+		/// </summary>
+		public static void HidePage(GameObject page)
+		{
+			UIPageManager.HidePage(page.name);
+		}
+
+		/// <summary>
+		/// Identical to HidePage, including the lookup by name.
+		/// </summary>
+		public static void ClosePage(GameObject page)
+		{
+			UIPageManager.HidePage(page.name);
+		}
+
+		public GameObject ChatPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameChatPagePrefab;
+			}
+		}
+
+		public GameObject PointGameConfirmPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameConfirmPagePrefab;
+			}
+		}
+
+		public GameObject PointGamePagePrefab
+		{
+			get
+			{
+				return this.m_PointGamePagePrefab;
+			}
+		}
+
+		public GameObject PointGameJackpotPagePrefab
+		{
+			get
+			{
+				return this.m_PointGameJackpotPagePrefab;
+			}
+		}
+
+		/// <summary>
+		/// Unassigned template fields stay null, and their getters then return null.
+		/// </summary>
+		[SerializeField]
+		private GameObject m_PointGamePagePrefab;
+
+		[SerializeField]
+		private GameObject m_PointGameChatPagePrefab;
+
+		[SerializeField]
+		private GameObject m_PointGameConfirmPagePrefab;
+
+		[SerializeField]
+		private GameObject m_PointGameHistoryPagePrefab;
+
+		[SerializeField]
+		private GameObject m_PointGameJackpotPagePrefab;
+
+		[SerializeField]
+		private GameObject m_PointGameProfilePagePrefab;
+
+		[SerializeField]
+		private GameObject m_PointGameTopTipPagePrefab;
+
+		[SerializeField]
+		private GameObject m_PointGameRulesPagePrefab;
+	}
+}

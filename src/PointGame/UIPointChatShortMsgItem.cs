@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.UI;
+using FenbeNex;
+
+namespace PointGame
+{
+    /// <summary>
+    /// One quick-message button; its text comes from a localization key stored in the chat item.
+    /// </summary>
+    public class UIPointChatShortMsgItem : MonoBehaviour
+    {
+        [SerializeField]
+        private Text mItemText;
+        [SerializeField]
+        private Button mItemButton;
+
+        private ChatCommonItem mChatCommonItem;
+        public UIPointChatPage mFather;
+
+        void OnDisable()
+        {
+        }
+        public void SetItem(ChatCommonItem item)
+        {
+            mChatCommonItem = item;
+
+            // mLocID is cast to the Constants enum to look up the localized string.
+            string content = LocManager.GetInstance().GetString((Constants)mChatCommonItem.mLocID);
+
+            mItemText.text = content;
+        }
+
+        public void SetCommonItem(ChatCommonItem item)
+        {
+            SetItem(item);
+        }
+
+
+        void Start()
+        {
+        }
+        private void OnEnable()
+        {
+            // The listener is added on every enable and never removed, so each re-enable adds
+            // another handler and a click sends the message once per enable.
+            mItemButton.onClick.AddListener(onClickRes);
+        }
+
+        private void OnDestroy()
+        {
+        }
+
+        /// <summary>
+        /// Sends the displayed localized text, not the key; does nothing before SetItem has run.
+        /// </summary>
+        void onClickRes()
+        {
+            if (mChatCommonItem != null)
+            {
+                if (mFather != null)
+                {
+                    mFather.OnSendMsgClick(this.gameObject, mItemText.text);
+                }
+            }
+        }
+    }
+}

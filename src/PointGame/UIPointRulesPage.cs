@@ -1,0 +1,126 @@
+using UnityEngine.UI;
+
+namespace PointGame
+{
+    using UnityEngine;
+
+    public class UIPointRulesPage : MonoBehaviour
+    {
+        [SerializeField] private Button mPage1RightBtn;
+        [SerializeField] private Button mPage2LeftBtn;
+        [SerializeField] private Button mPage2RightBtn;
+        [SerializeField] private Button mPage3LeftBtn;
+        [SerializeField] private Button mPage3RightBtn;
+        [SerializeField] private Button mPage4LeftBtn;
+        [SerializeField] private Button mCloseButton;
+        [SerializeField] private GameObject mPg1;
+        [SerializeField] private GameObject mPg2;
+        [SerializeField] private GameObject mPg3;
+        [SerializeField] private GameObject mPg4;
+        [SerializeField] private UIPointRulesPage mAnotherRulePageForVertical;
+
+        private void Start()
+        {
+            mPage1RightBtn.onClick.AddListener(OnPage1RightClick);
+            mPage2LeftBtn.onClick.AddListener(OnPage2LeftClick);
+            mPage2RightBtn.onClick.AddListener(OnPage2RightClick);
+            mPage3LeftBtn.onClick.AddListener(OnPage3LeftClick);
+            mPage3RightBtn.onClick.AddListener(OnPage3RightClick);
+            mPage4LeftBtn.onClick.AddListener(OnPage4LeftClick);
+            mCloseButton.onClick.AddListener(OnCloseClick);
+        }
+
+        internal void bouj(bool showPage1, bool showPage2, bool showPage3, bool showPage4)
+        {
+            mPg1.SetActive(showPage1);
+            mPg2.SetActive(showPage2);
+            mPg3.SetActive(showPage3);
+            mPg4.SetActive(showPage4);
+        }
+
+        private void OnPage2RightClick()
+        {
+            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            ozk(false, false, true, false);
+            if (mAnotherRulePageForVertical != null)
+            {
+                mAnotherRulePageForVertical.ozk(false, false, true, false);
+            }
+        }
+
+        private void OnPage3RightClick()
+        {
+            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            ozk(false, false, false, true);
+            if (mAnotherRulePageForVertical != null)
+            {
+                mAnotherRulePageForVertical.ozk(false, false, false, true);
+            }
+        }
+
+        private void OnPage3LeftClick()
+        {
+            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            ozk(false, true, false, false);
+            if (mAnotherRulePageForVertical != null)
+            {
+                mAnotherRulePageForVertical.ozk(false, true, false, false);
+            }
+        }
+
+        private void OnCloseClick()
+        {
+            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            UGUIHelper.pbl(UGUIHelper.GetInstance().pbj());
+        }
+
+        private void OnPage2LeftClick()
+        {
+            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            ozk(true, false, false, false);
+            if (mAnotherRulePageForVertical != null)
+            {
+                mAnotherRulePageForVertical.ozk(true, false, false, false);
+            }
+        }
+
+        private void OnDestroy()
+        {
+            mPage1RightBtn.onClick.RemoveListener(OnPage1RightClick);
+            mPage2LeftBtn.onClick.RemoveListener(OnPage2LeftClick);
+            mPage2RightBtn.onClick.RemoveListener(OnPage2RightClick);
+            mPage3LeftBtn.onClick.RemoveListener(OnPage3LeftClick);
+            mPage3RightBtn.onClick.RemoveListener(OnPage3RightClick);
+            mPage4LeftBtn.onClick.RemoveListener(OnPage4LeftClick);
+            mCloseButton.onClick.RemoveListener(OnCloseClick);
+        }
+
+        internal void ozk(bool showPage1, bool showPage2, bool showPage3, bool showPage4)
+        {
+            mPg1.SetActive(showPage1);
+            mPg2.SetActive(showPage2);
+            mPg3.SetActive(showPage3);
+            mPg4.SetActive(showPage4);
+        }
+
+        private void OnPage1RightClick()
+        {
+            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            ozk(false, true, false, false);
+            if (mAnotherRulePageForVertical != null)
+            {
+                mAnotherRulePageForVertical.ozk(false, true, false, false);
+            }
+        }
+
+        private void OnPage4LeftClick()
+        {
+            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            ozk(false, false, true, false);
+            if (mAnotherRulePageForVertical != null)
+            {
+                mAnotherRulePageForVertical.ozk(false, false, true, false);
+            }
+        }
+    }
+}

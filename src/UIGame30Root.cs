@@ -1,0 +1,741 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Collections;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class UIGame30Root : MonoBehaviour
+{
+  private void RefreshWinCardType()
+  {
+    // cardWinType 0 means no winning hand. Other values index txtType directly and cardTypeOdds at
+    // cardWinType - 1, so they must stay within both arrays.
+    if (cardWinType != 0)
+    {
+      winCardType.transform.Find("WIN").GetComponent<Image>().sprite = txtType[cardWinType];
+      
+      // Type 12 hides the frame image and uses a larger banner size; every other type uses the
+      // framed 593 x 78 layout.
+      if (cardWinType == 12)
+      {
+        winCardType.GetComponent<Image>().enabled = false;
+        winCardType.transform.Find("WIN").GetComponent<RectTransform>().sizeDelta = new Vector2(805f, 212f);
+      }
+      else
+      {
+        winCardType.GetComponent<Image>().enabled = true;
+        winCardType.transform.Find("WIN").GetComponent<RectTransform>().sizeDelta = new Vector2(593f, 78f);
+      }
+      // Highlights in the odds table are shown only after the draw, when isDeal is false, and
+      // hidden while the hand is still open.
+      cardTypeOdds[cardWinType-1].transform.Find("name").GetComponent<Outline>().enabled = !isDeal; 
+      cardTypeOdds[cardWinType-1].transform.Find("num").GetComponent<Outline>().enabled = !isDeal;
+      cardTypeOdds[cardWinType-1].transform.Find("Image").gameObject.SetActive(!isDeal);
+    }
+  }
+  private void BindHoldButtons(bool enable)
+  {
+    for (int index = 0; index < fiveHoldS.Length; index++)
+    {
+      // Listeners are added only in state gt.ys. Every other case removes them all, so calling
+      // with true in any other state clears the buttons.
+      if (enable && state == gt.ys)
+      {
+        // Each button gets its own handler object holding its index, so each click reports the
+        // right slot.
+        t handler = new t();
+        handler.afq = this;
+        handler.num = index;
+        fiveHoldS[index].onClick.AddListener(handler.cis);
+        fiveHoldBtnS[index].onClick.AddListener(handler.cit);
+      }
+      else
+      {
+        fiveHoldS[index].onClick.RemoveAllListeners();
+        fiveHoldBtnS[index].onClick.RemoveAllListeners();
+      }
+    }
+  }
+  private void ShowDealtCards(int[] cards)
+  {
+    if (cards == null)
+    {
+      return;
+    }
+    for (int index = 0; index < 5; index++)
+    {
+      // Cards whose index is in myCard are held and keep their current face; only the other slots
+      // are redrawn.
+      if (!myCard.Contains(index))
+      {
+        // The code 66 is handled apart because it does not fit the suit / rank packing; it uses
+        // fixed slot 53 of bigCard.
+        if (cards[index] == 66)
+        {
+          Debug.Log("是大王派");
+          fiveHold[index].transform.Find("poker").GetComponent<Image>().sprite = bigCard[53];
+        }
+        else
+        {
+          // Card codes pack suit and rank as value / 16 and value % 16, mapped to suit * 13 +
+          // rank; for example 0x23 (35) gives 2 * 13 + 3 = 29. Unlike the small-card table in
+          // OnGmMessage, no 1 is subtracted here.
+          fiveHold[index].transform.Find("poker").GetComponent<Image>().sprite = bigCard[cards[index] / 16 * 13 + cards[index] % 16];
+        }
+      }
+    }
+  }
+  private void OnQueryJackpot(JokerPokerProto.SC_SUBS_QUERY_JACKPOT msg)
+  {
+    Debug.Log("接收到刷新jokerpot的协议");
+    cjo((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
+    clv((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
+  }
+  private void OnGambleSelectStart(JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START msg)
+  {
+    Debug.Log("接收Gamble开始+++++++++++++");
+    mGamble = mn.baw(mn.vv, mr.xk);
+    if (mGamble != null)
+    {
+      UIGame30Gamble gamble = mGamble.GetComponent<UIGame30Gamble>();
+      gamble.cgl(msg, myPlayer, state);
+      btnGmable.gameObject.SetActive(false);
+      btnGmableS.gameObject.SetActive(false);
+      saveBtn.gameObject.SetActive(false);
+      saveBtnS.gameObject.SetActive(false);
+      textMoney.text = mp.bds(myMoney);
+      // OnGambleSelectStart reads cardWinType - 1, so it expects a winning hand to be set. A value
+      // of 0 would index -1.
+      cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = 0.ToString();
+      textMoneyS.text = mp.bds(myMoney);
+      cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = 0.ToString();
+      animMask.SetActive(false);
+      animMaskS.SetActive(false);
+    }
+  }
+  private void UnregisterEvents()
+  {
+    // GetInstanceWithoutCreate is used so that tearing down the screen never creates a new
+    // notifier. The handlers must match the ones registered for events 6, 9 and 14.
+    if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+    {
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(6, new go(OnUpdateRoomData));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new go(OnGameMessage));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new go(OnReconnect));
+    }
+  }
+  private void OnReconnect(int eventId, object data)
+  {
+    ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+    if (enterBody == null)
+    {
+      return;
+    }
+    ClientProto.FixRoomInfo roomInfo = enterBody.roomInfo;
+    JokerPokerProto.TableInfo tableInfo = JsonUtility.FromJson<JokerPokerProto.TableInfo>(roomInfo.fixRoomPrivate);
+    // A reconnect whose table logicSeq matches the local one means nothing was missed, so the
+    // table is not rebuilt. A logicSeq of 0 always forces the rebuild.
+    if (enterBody.isReconnect && tableInfo.logicSeq != 0 && tableInfo.logicSeq == mLogicSeq)
+    {
+      return;
+    }
+    Debug.Log("断线重连");
+    RenteZo<SoundManager>.GetInstance().cbg();
+    cje();
+    clo();
+  }
+  private void ResetHoldCards()
+  {
+    myCard.Clear();
+    for (int index = 0; index < 5; index++)
+    {
+      // -26 is the lowered position for a card that is not held; a held card sits at -10 (see
+      // MarkHeldCardsS).
+      fiveHold[index].GetComponent<RectTransform>().anchoredPosition = new Vector2(fiveHold[index].GetComponent<RectTransform>().anchoredPosition.x, -26f);
+      fiveHold[index].transform.Find("ImageC").gameObject.SetActive(false);
+      fiveHold[index].GetComponent<Image>().enabled = false;
+    }
+  }
+  private void OpenTestPanel()
+  {
+    testObj.SetActive(true);
+    sendTxt.text = "Send : ";
+    reciveTxt.text = "RECIVE : /n";
+    cardTypeTxt.text = "CardType : /n";
+    sendCard.Clear();
+    winCardType.SetActive(false);
+    for (int index = 0; index < 5; index++)
+    {
+      clickCard[index].sprite = btnCirlImag[0];
+      reciveCard[index].sprite = btnCirlImag[1];
+    }
+  }
+  private void OnGameStart(JokerPokerProto.SC_SUBS_GAME_START msg)
+  {
+    Debug.Log("游戏开始++++接收第一次卡牌++++++++");
+    // Any money count-up tweens still running are killed first, so they cannot overwrite the new
+    // balance.
+    if (mCountJumpTweenLst != null)
+    {
+      mCountJumpTweenLst.ForEach(delegate (Tween e)
+      {
+          e.Kill();
+      });
+      mCountJumpTweenLst.Clear();
+    }
+    changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = msg.iBet.ToString();
+    changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = msg.iBet.ToString();
+    mGameState = b.Gaming;
+    isDeal = true;
+    myWinCoin = 0L;
+    myOdds = msg.iBet;
+    myMoney = msg.allPacketJetton;
+    mCardR = true;
+    BigBouns.gameObject.SetActive(false);
+    btnGmable.gameObject.SetActive(false);
+    changeTitle.SetActive(true);
+    changeTitleS.SetActive(true);
+    winCardType.SetActive(false);
+    cky();
+    for (int index = 0; index < 5; index++)
+    {
+      fiveHold[index].transform.Find("poker").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
+      fiveHoldS[index].transform.Find("poker").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
+    }
+    cjh(false);
+    ckv(false);
+    RefreshWinCardType();
+    ckw(true);
+    cki();
+    if (state == gt.ys)
+    {
+      RenteZo<SoundManager>.GetInstance().cbe(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CHIPS_FLY));
+    }
+    cld(myMoney, textMoney, true, false, 0f, -1f);
+    // A periode of 0 hides the round number panel.
+    roomP.transform.parent.gameObject.SetActive((msg.periode ==0) ? false : true);
+    roomPS.transform.parent.gameObject.SetActive((msg.periode ==0) ? false : true);
+    roomP.text = msg.periode.ToString();
+    roomPS.text = msg.periode.ToString();
+
+    // Before the first deal, cardRot is false, so the initial card setup runs once. After that,
+    // the flag is set true for all later rounds.
+    if (!cardRot)
+    {
+      UIGame30SitchFruits.cmx().cna();
+      UIGame30SitchFruits.cmx().cmz(msg.cardList);
+    }
+    // judge5joker ends true only if every dealt card is 66; the first other card sets it false and
+    // stops the loop. With an empty card list it keeps its previous value.
+    for (int cardIndex = 0; cardIndex < msg.cardList.Length; cardIndex++)
+    {
+      if (msg.cardList[cardIndex] == 66)
+      {
+        judge5joker = true;
+      }
+      else
+      {
+        judge5joker = false;
+        break;
+      }
+    }
+    StartCoroutine(DealCardsRoutine(cardRot, msg.cardList));
+    StartCoroutine(clu(cardRot, msg.cardList));
+    StartCoroutine(cjr());
+    // This is set after the coroutines start, so they receive the value it had before this deal.
+    cardRot = true;
+    cjo((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
+    clv((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
+
+    BigBounsS.gameObject.SetActive(false);
+    btnGmableS.gameObject.SetActive(false);
+    changeTitleS.SetActive(true);
+    winCardTypeS.SetActive(false);
+    cmi();
+    StartCoroutine(cmc(true));
+    clr(false);
+    cmg(false);
+    cmb();
+    cmh(true);
+    cld(myMoney, textMoneyS, true, false, 0f, -1f);
+    roomPS.text = msg.periode.ToString();
+  }
+  private void ShowHoldMarksS(bool show)
+  {
+    for (int index = 0; index < 5; index++)
+    {
+      fiveHoldS[index].transform.Find("ImageC").gameObject.SetActive(show);
+      fiveHoldS[index].GetComponent<Image>().enabled = show;
+    }
+  }
+  [System.Diagnostics.DebuggerHidden]
+  private IEnumerator StopTextJump(float time)
+  {
+
+    return new j
+    {
+      time = time, 
+      t = this
+    };
+  }
+  private void OnDestroy()
+  {
+    if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+    {
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(6, new go(OnUpdateRoomData));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new go(OnGameMessage));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new go(OnReconnect));
+    }
+  }
+  public void civ(bool value)
+  {
+    animaEnd = value;
+  }
+  private void OnGmMessage(JokerPokerProto.SC_SUBS_GM_MESSAGE msg)
+  {
+    Debug.Log("接收GM的结果+++++++++++++");
+    string cardsText = null;
+    for (int index = 0; index < msg.keyCardList.Length; index++)
+    {
+      cardsText = cardsText + " " + msg.keyCardList[index];
+      if (msg.keyCardList[index] == 66)
+      {
+        reciveCard[index].sprite = smlCard[52];
+      }
+      else
+      {
+        // Same suit / 16 and rank % 16 packing as the big cards, but shifted down by one; for
+        // example 0x11 (17) gives 1 * 13 + 1 - 1 = 13.
+        reciveCard[index].sprite = smlCard[msg.keyCardList[index] / 16 * 13 + msg.keyCardList[index] % 16 - 1];
+      }
+    }
+    winCardType.transform.Find("WIN").GetComponent<Image>().sprite = txtType[msg.cardType];
+    winCardType.SetActive(true);
+    sendCard.Clear();
+    reciveTxt.text = "RECIVE : /n" + cardsText;
+    cardTypeTxt.text = "CardType : /n" + msg.cardType.ToString();
+  }
+  private static void KillTween(Tween tween)
+  {
+    TweenExtensions.Kill(tween, false);
+  }
+  private IEnumerator HoldCardRoutine(JokerPokerProto.SC_SUBS_HOLD_CARD msg)
+  {
+    return new i
+    {
+      bif = msg, 
+      t = this
+    };
+  }
+  private void UpdateBackgroundMusic()
+  {
+    if (mEffectAudioSource == null)
+    {
+      return;
+    }
+    // Only one of the two music sources plays at a time. Global music is paused while the table's
+    // effect track plays, and resumed when the track is off or has stopped.
+    if (IsPlayBGEffectSound)
+    {
+      if (mEffectAudioSource.isPlaying)
+      {
+        if (RenteZo<SoundManager>.GetInstance().cax())
+        {
+          RenteZo<SoundManager>.GetInstance().caw();
+        }
+      }
+      else if (!RenteZo<SoundManager>.GetInstance().cax())
+      {
+        RenteZo<SoundManager>.GetInstance().cay();
+      }
+    }
+    else if (!RenteZo<SoundManager>.GetInstance().cax())
+    {
+      RenteZo<SoundManager>.GetInstance().cay();
+    }
+  }
+  private void SendCollectWin()
+  {
+    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+    JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
+    // The win is narrowed to int for the request, so wins above int.MaxValue would not fit.
+    request.iBet = (int)myWinCoin;
+    Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
+    string json = JsonUtility.ToJson(request);
+    // This sends the same request type as a gamble start, but with code 14 instead of 12.
+    mn.bbb(il.CMD_GAME_MESSAGE, "30", 14, json);
+  }
+  private bool GetAnimaEnd()
+  {
+    return animaEnd;
+  }
+  private void OnDealOrDrawClick()
+  {
+    // A new deal needs a balance of at least the bet. The draw step (isDeal true) sends no new
+    // bet, so it skips this check.
+    if (!isDeal && myMoney < myOdds)
+    {
+      string message = RenteZo<LocManager>.GetInstance().bul(global::b.KEY_GAME5POKER_BALANCENT);
+      clm(message);
+      return;
+    }
+    animMask.SetActive(true);
+    animMaskS.SetActive(true);
+    // Raised before the request is sent, so replies tied to an earlier sequence can be told apart
+    // in OnGameMessage.
+    mLogicSeq++;
+    if (!isDeal)
+    {
+      Debug.Log("发送游戏开始");
+      if (openOdd)
+      {
+        (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143f, 0f), 0.2f, false);
+        openOdd = false;
+      }
+      RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_START));
+      RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_BET));
+      string startJson = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START
+        {
+          iBet = myOdds
+        });
+      mn.bbb(il.CMD_GAME_MESSAGE, "30", 1, startJson);
+    }
+    else
+    {
+      RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+      JokerPokerProto.CS_SUBS_HOLD_CARD holdRequest = new JokerPokerProto.CS_SUBS_HOLD_CARD();
+      holdRequest.holdCardIndexList = myCard.ToArray();
+      for (int index = 0; index < myCard.Count; index++)
+      {
+        Debug.Log("当前我Hold的牌为" + myCard[index]);
+      }
+      Debug.Log("一共Hold了" + myCard.Count);
+      string holdJson = JsonUtility.ToJson(holdRequest);
+      mn.bbb(il.CMD_GAME_MESSAGE, "30", 2, holdJson);
+    }
+  }
+  private void OnMusicToggle()
+  {
+    musicD = !(musicD);
+    // musicD true means muted. Index 1 of musicImg is the muted icon and index 0 the unmuted one.
+    mEffectAudioSource.mute = musicD;
+    if (musicD)
+    {
+      openBtnMusic.transform.Find("Image").GetComponent<Image>().sprite = musicImg[1];
+      openBtnMusicS.transform.Find("Image").GetComponent<Image>().sprite = musicImg[1];
+    }
+    else
+    {
+      openBtnMusic.transform.Find("Image").GetComponent<Image>().sprite = musicImg[0];
+      openBtnMusicS.transform.Find("Image").GetComponent<Image>().sprite = musicImg[0];
+    }
+  }
+  public void ckc(long money)
+  {
+    if (mCountJumpTweenLst != null)
+    {
+      mCountJumpTweenLst.ForEach(delegate (Tween e)
+      {
+          e.Kill();
+      });
+      mCountJumpTweenLst.Clear();
+    }
+      myMoney = money;
+      Debug.Log("gamble结束 我的钱为" + money);
+      textMoney.text = mp.bds(myMoney);
+      textMoneyS.text = mp.bds(myMoney);
+  }
+  private void OnLeave(JokerPokerProto.SC_SUBS_LEAVE msg)
+  {
+    Debug.Log("收到返回房间的消息");
+    // The box is closed before the result check, so it closes even when the leave fails.
+    mn.bax(mn.sn, false);
+    if (!msg.result)
+    {
+      return;
+    }
+    // Only the leave message for the local player changes the scene or balance; leave messages for
+    // other players are ignored.
+    if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(msg.levelPlayerId) == 0)
+    {
+      // -999999999 acts as a marker for "no balance given", so the stored balance is left as it
+      // is.
+      if (msg.jetton > -999999999L)
+      {
+        RenteZo<LoginManager>.GetInstance().bxk(msg.jetton);
+      }
+      if (mm.yw() == "CStateGame")
+      {
+        mm.yn("CStateHome", false);
+        RenteZo<LobbyManager>.GetInstance().bkb(string.Empty);
+        // A reason of "0" or an empty reason shows nothing. A numeric reason is looked up as a
+        // localisation key, and any other text is shown as it is.
+        if (!string.IsNullOrEmpty(msg.reason) && msg.reason != "0")
+        {
+          int reasonKey = 0;
+          if (int.TryParse(msg.reason, out reasonKey))
+          {
+            RenteZo<LobbyManager>.GetInstance().bkb(RenteZo<LocManager>.GetInstance().btu((global::a)reasonKey));
+          }
+          else
+          {
+            RenteZo<LobbyManager>.GetInstance().bkb(msg.reason);
+          }
+        }
+        Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().bka() + ":");
+      }
+      RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_GAME_OUT));
+    }
+  }
+  private bool CanClickCards()
+  {
+
+    return !mCardR;
+  }
+  private void SendJokerpotScore()
+  {
+
+    Debug.Log("发送查询jokerpot的消息");
+    JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
+    // The jackpot query reuses the game start message with a bet of 0. Only the command code 19
+    // tells it apart.
+    request.iBet = (int)0;
+    string json = JsonUtility.ToJson(request);
+    mn.bbb(il.CMD_GAME_MESSAGE, "30", 19, json);
+  }
+  [System.Diagnostics.DebuggerHidden]
+  private IEnumerator DealCardsRoutine(bool rotate, int[] cards)
+  {
+
+    return new g
+    {
+      bia = rotate, 
+      num = cards, 
+      t = this
+    };
+  }
+  private void OnUpdateRoomData(int eventId, object data)
+  {
+    Debug.Log("==========HandleUpdateRoomDataEvent=========");
+    cje();
+    clo();
+  }
+  public void clc(long value, Text label, bool firstFlag, bool secondFlag, d onDone = null, long startValue = 0L, bool thirdFlag = false, float duration = 0.5f)
+  {
+    n counter = new n();
+
+    counter.bih = firstFlag;
+
+    counter.bii = secondFlag;
+
+    counter.bij = label;
+
+    counter.bik = onDone;
+
+    counter.bil = value;
+
+    counter.bim = thirdFlag;
+
+    counter.t = this;
+    // Only one pot tween is kept in mTablePotChange; starting another replaces the reference
+    // without stopping the earlier one.
+    mTablePotChange = DOTween.To(counter.cij, startValue, counter.bil, duration).OnComplete(counter.cik);
+  }
+  private void MarkHeldCardsS(int[] cards, int[] heldCards)
+  {
+    for (int index = 0; index < cards.Length; index++)
+    {
+      for (int heldIndex = 0; heldIndex < heldCards.Length; heldIndex++)
+      {
+        // A match is found by card value, not position, so two equal values would both be marked
+        // as held.
+        if (cards[index] == heldCards[heldIndex])
+        {
+          fiveHoldS[index].transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(fiveHoldS[index].transform.GetComponent<RectTransform>().anchoredPosition.x, -10f);
+          fiveHoldS[index].GetComponent<Image>().enabled = true;
+          break;
+        }
+        // This runs once, after the last held card has been compared without a match: the card is
+        // lowered and greyed out. The check on cards.Length limits it to hands of at most 5 cards.
+        if (heldIndex == heldCards.Length - 1 && cards.Length < 6)
+        {
+          fiveHoldS[index].transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(fiveHoldS[index].transform.GetComponent<RectTransform>().anchoredPosition.x, -26f);
+          fiveHoldS[index].transform.Find("poker").GetComponent<Image>().color = new Color(0.57f, 0.57f, 0.57f, 1f);
+        }
+      }
+    }
+  }
+  private void ShowBackConfirm()
+  {
+    GameObject box = mn.bax(mn.zt(), false);
+    UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
+    if (page != null)
+    {
+      page.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), 
+        RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new nh(ckm));
+    }
+  }
+  private void ShowLeaveConfirm()
+  {
+    GameObject box = mn.bax(mn.zt(), false);
+    UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
+    if (page != null)
+    {
+      page.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), 
+        RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new nh(ckm));
+    }
+  }
+  private void SendGambleStart()
+  {
+    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+    JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
+    request.iBet = (int)myWinCoin;
+    Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
+    string json = JsonUtility.ToJson(request);
+    mn.bbb(il.CMD_GAME_MESSAGE, "30", 12, json);
+  }
+  public static UIGame30Root wqn()
+  {
+    return _instance;
+  }
+  private void PlayEffectMusic(AudioClip clip)
+  {
+    Debug.Log("当前音乐名称： " + clip.name);
+    // Global music is paused first so it does not overlap the clip. Passing a null clip would
+    // throw at the log line.
+    if (IsPlayBGEffectSound)
+    {
+      RenteZo<SoundManager>.GetInstance().caw();
+    }
+    mEffectAudioSource.clip = clip;
+    mEffectAudioSource.Play();
+  }
+  private void ShowCardBacksS(bool show)
+  {
+    for (int index = 0; index < 5; index++)
+    {
+      fiveHoldS[index].transform.Find("Card_back").gameObject.SetActive(show);
+    }
+  }
+  private bool IsAnimaEnd()
+  {
+
+    return animaEnd;
+  }
+  private void OnEnable()
+  {
+
+    lobby.onClick.AddListener(ckk);
+    cashier.onClick.AddListener(ckn);
+    dealOrDrw.onClick.AddListener(OnDealOrDrawClick);
+    btnGmable.onClick.AddListener(ckt);
+    saveBtn.onClick.AddListener(ckz);
+    openRule.onClick.AddListener(cln);
+    openBtnMusic.onClick.AddListener(OnMusicToggle);
+    refreshCoin.onClick.AddListener(clk);
+    lobbyS.onClick.AddListener(ckk);
+    cashierS.onClick.AddListener(ckn);
+    dealOrDrwS.onClick.AddListener(OnDealOrDrawClick);
+    btnGmableS.onClick.AddListener(ckt);
+    saveBtnS.onClick.AddListener(ckz);
+    openRuleS.onClick.AddListener(cln);
+    openBtnMusicS.onClick.AddListener(OnMusicToggle);
+    refreshCoinS.onClick.AddListener(clk);
+    for (int index = 0; index < cardArry.Length; index++)
+    {
+      e cardHandler = new e();
+      cardHandler.t = this;
+      // Card buttons report 1-based values, while the slot buttons below report 0-based ones.
+      cardHandler.bhz = index + 1;
+      cardArry[index].GetComponent<Button>().onClick.AddListener(cardHandler.chw);
+    }
+    for (int slot = 0; slot < 5; slot++)
+    {
+      f slotHandler = new f();
+      slotHandler.t = this;
+      slotHandler.bhz = slot;
+      clickCard[slot].GetComponent<Button>().onClick.AddListener(slotHandler.chx);
+    }
+    send.onClick.AddListener(cjd);
+    openBtn.onClick.AddListener(OpenTestPanel);
+    emptyBtn.onClick.AddListener(OpenTestPanel);
+    closeBtn.onClick.AddListener(ciz);
+  }
+  private void OnGameMessage(int eventId, object data)
+  {
+    fh message = (fh)data;
+    bool outdated = false;
+    // First pass only checks logicSeq for the messages that carry one. Codes 14 and 15 skip the
+    // check, and any code not listed is never treated as outdated.
+    switch (message.nc)
+    {
+    case 1:
+      outdated = clb(message.ni.logicSeq);
+      break;
+    case 2:
+      outdated = clb(message.oq.logicSeq);
+      break;
+    case 12:
+      outdated = clb(message.os.logicSeq);
+      break;
+    case 13:
+      outdated = clb(message.or.logicSeq);
+      break;
+    case 14:
+    case 15:
+      break;
+    case 18:
+      outdated = clb(message.ov.logicSeq);
+      break;
+    }
+    // An outdated reply is dropped so it cannot undo the state of a newer round. mLogicSeq is
+    // raised on every deal or draw click.
+    if (outdated)
+    {
+      return;
+    }
+    switch (message.nc)
+    {
+    case 1:
+      OnGameStart(message.ni);
+      break;
+    case 2:
+      cjs(message.oq);
+      break;
+    case 12:
+      OnGambleSelectStart(message.os);
+      break;
+    case 13:
+      cjz(message.or);
+      break;
+    case 14:
+      cka();
+      break;
+    case 8:
+      OnLeave(message.ot);
+      break;
+    case 16:
+      cke(message.ou);
+      break;
+    case 17:
+      ckb();
+      break;
+    case 18:
+      ckh(message.ov);
+      break;
+    case 19:
+      OnQueryJackpot(message.ow);
+      break;
+    }
+  }
+  private IEnumerator SwitchRoutine(bool enable)
+  {
+    return new k
+    {
+      big = enable, 
+      t = this
+    };
+  }
+}

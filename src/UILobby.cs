@@ -1,0 +1,1301 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using ClientProto;
+using UnityEngine.Networking;
+using DG.Tweening;
+
+public partial class UILobby : MonoBehaviour
+{
+
+    /// <summary>
+    /// Every button listener is attached in OnEnable and detached in OnDisable, so a serialized
+    /// button must be assigned; only mShareInviteCodeButton is allowed to be left empty.
+    /// </summary>
+    [SerializeField]
+    private Button mMailButton;
+
+    [SerializeField]
+    private Button mTutorialButton;
+
+    [SerializeField]
+    private Button mSettingButton;//设置界面
+
+    [SerializeField]
+    private Button mHistoryButton;
+
+    [SerializeField]
+    private Button mJackpotButton;
+
+    [SerializeField]
+    private Button mCashierButton;
+
+    [SerializeField]
+    private Button mTransactionButton;
+
+    [SerializeField]
+    private Button mShareInviteCodeButton;
+
+    [SerializeField]
+    private GameObject mBroadcast;//广播
+    [SerializeField]
+    private GameObject mRoomPage;
+    [SerializeField]
+    private GameObject mDuononoRoomPage;//Domino房间界面
+    [SerializeField]
+    private GameObject mSevenRoomPage;//7 room
+    [SerializeField]
+    private GameObject mNumberGamePage;
+    [SerializeField]
+    private GameObject mBandarDaDuPage;
+
+    [SerializeField]
+    private Text mJackpotNameText;
+
+    [SerializeField]
+    private Text mJackpotVlaueText;
+
+    [SerializeField]
+    private GameObject mOpenRoomBtnFather;
+
+    [SerializeField]
+    private GameObject mOpenRoomJustOneFather;
+
+    [SerializeField]
+    GameObject mCachierFather;
+
+    [SerializeField]
+    GameObject mLiveStreamGameBtn;
+
+    [SerializeField]
+    GameObject mDominoSelectGo;
+    [SerializeField]
+    GameObject mSevenSelectGo;
+    [SerializeField]
+    GameObject mTexasSelectGo;
+    [SerializeField]
+    GameObject mNumberSelectGO;
+    [SerializeField]
+    GameObject mBandarDaDuSelectGo;
+
+    [SerializeField]
+    HorizontalLayoutGroup mHLG;
+    [SerializeField]
+    CenterViewPanel mCVP;
+    [SerializeField]
+    int[] mSpacing;
+
+    [SerializeField]
+    Image mNumbergameDownloadBtnImg;
+    [SerializeField]
+    Image mNumbergameProgressBarImg;
+    [SerializeField]
+    Text mNumbergameProgressBarText;
+    /// <summary>
+    /// Set by the number game's download progress callback once the first progress report arrives;
+    /// nothing in this file clears it.
+    /// </summary>
+    bool IsNumberGameLoading;
+
+    DownloadProgress DownloadProgressNumberGame;
+
+    [SerializeField]
+    Image mSevenDownloadBtnImg;
+    [SerializeField]
+    Image mSevenProgressBarImg;
+    [SerializeField]
+    Text mSevenProgressBarText;
+    bool IsSevenPokerLoading;
+    DownloadProgress DownloadProgressSevenPoker;
+
+    [SerializeField]
+    GameObject mGameIconRoot;
+
+    /// <summary>
+    /// Compared with Time.time in Update. It starts 10 s after Start and is pushed forward 10 s
+    /// after each jackpot request.
+    /// </summary>
+    private float mNextQueryJeackPotTime;
+    private float mNextCheckBalanceTime;
+    /// <summary>
+    /// Stays non-null once the escape dialog has been shown, which stops Update from opening a
+    /// second copy when the back key is pressed again.
+    /// </summary>
+    private GameObject mEscapeMessageBox;
+
+    private bool isHaveNumberGame;
+    private bool isHaveSevenPoker;
+
+    /// <summary>
+    /// Package probed and launched by the live-stream flow. OpenLiveStreamGame replaces it with the
+    /// package read from the game list, so every later instance sees the new value.
+    /// </summary>
+    private static string oldApkPackageName = "com.example.legacygame";
+
+    private static UILobby _instance;
+
+    bool isShowDomino = true;
+    bool isShowSeven = true;
+    bool isShowNumberGame = true;
+
+    /// <summary>
+    /// The "2" flags record which of the game types 4, 5, 6 and 7 the login data lists.
+    /// InitGameLayout resets them to false and then sets them from that list.
+    /// </summary>
+    bool isShowTexas2 = true;
+    bool isShowSeven2 = true;
+    bool isShowDomin2 = true;
+    bool isShowNumberGame2 = true;
+
+    #region 内部
+    /// <summary>
+    /// Opens the unread-mail dialog only when the server reports unread mail. The count is put into
+    /// the localized content string.
+    /// </summary>
+    private void OnUnreadMailNotify(int eventId, object arg)
+    {
+        UnreadMailEventArg mailArg = (UnreadMailEventArg)arg;
+        if (mailArg.mailState.isHaveUnreadMail)
+        {
+            GameObject messageBoxGo = UIManager.ShowObjPath(UIPathData.MessageBoxPagePath, false);
+            if (messageBoxGo)
+            {
+                UIMessageBoxPage messageBox = messageBoxGo.GetComponent<UIMessageBoxPage>();
+                messageBox.Show(enMessageBoxType.enMessageBoxType_READ_CLOSE, LocManager.GetInstance().UIGetWordByIndex(Language.KEY_UNREAD_MESSAGE_TITLE), String.Format(LocManager.GetInstance().UIGetWordByIndex(Language.KEY_UNREAD_MESSAGE_CONTENT), mailArg.mailState.unreadMailCount), OnUnreadMailMessageBoxClick);
+            }
+        }
+    }
+    /// <summary>
+    /// Jackpot values above 999,999,999 are shown as exactly 999,999,999. For example,
+    /// 1,234,567,890 is displayed as the formatted 999,999,999, so the ticker text keeps a fixed
+    /// maximum width.
+    /// </summary>
+    private void OnJackpotPush(int eventId, object arg)
+    {
+        JackpotPushEventArg pushArg = (JackpotPushEventArg)arg;
+        ClientProto.SC_CMD_JACKPOT_PUSH jackpotPush = pushArg.jackpotPush;
+        long coin = jackpotPush.body.coin;
+        if (coin > 999999999L)
+        {
+            coin = 999999999L;
+        }
+        string coinText = NumberFormatHelper.FormatCoin(coin);
+        string winnerName = jackpotPush.body.name;
+        if (mJackpotNameText != null)
+        {
+            mJackpotNameText.text = winnerName;
+        }
+        if (mJackpotVlaueText != null)
+        {
+            mJackpotVlaueText.text = coinText;
+        }
+    }
+    private void OnUnreadMailMessageBoxClick(enMessageBoxClickType clickType)
+    {
+        switch (clickType)
+        {
+            case enMessageBoxClickType.OK:
+                OnMailButton();
+                UIManager.CloseUIForms(UIPathData.MessageBoxPagePath);
+                break;
+            case enMessageBoxClickType.CANCEL:
+                UIManager.CloseUIForms(UIPathData.MessageBoxPagePath);
+                break;
+            default:
+                break;
+        }
+    }
+    /// <summary>
+    /// The returned box is kept in mEscapeMessageBox, which Update checks before opening the dialog
+    /// again.
+    /// </summary>
+    private void ShowEscapeMessageBox()
+    {
+        mEscapeMessageBox = UIManager.ShowObjPath(UIPathData.MessageBoxPagePath, false);
+        UIMessageBoxPage messageBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
+        if (messageBox != null)
+        {
+            messageBox.Show(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().UIGetWordByIndex(Language.KEY_NOTICE_TITLE), LocManager.GetInstance().UIGetWordByIndex(Language.KEY_ESCAPE_LOBBY), OnEscapeMessageBoxClick);
+        }
+    }
+    private void OnEscapeMessageBoxClick(enMessageBoxClickType clickType)
+    {
+        // The dialog is closed before the state change, so it does not stay open on top of the
+        // login state.
+        UIManager.CloseUIForms(UIPathData.MessageBoxPagePath);
+
+        if (clickType == enMessageBoxClickType.OK)
+        {
+            GameStateManager.ChangeState("CStateLogin", false);
+        }
+    }
+    /// <summary>
+    /// Reports true when the package manager returns a launch intent for the package. A missing
+    /// intent, or any Java exception during the lookup, reports false. The activityName argument is
+    /// not read.
+    /// </summary>
+    public static bool IsAppInstalled(string packageName, string activityName)
+    {
+        try
+        {
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            {
+                using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    using (AndroidJavaObject jo1 = jo.Call<AndroidJavaObject>("getPackageManager"))
+                    {
+                        AndroidJavaObject jo2 = null;
+                        try
+                        {
+                            jo2 = jo1.Call<AndroidJavaObject>("getLaunchIntentForPackage", packageName);
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        if (jo2 == null)
+                        {
+                            return false;
+                        }
+                        return true;
+                    }
+                }
+            }
+        }
+        catch (Exception)
+        {
+        }
+        return false;
+    }
+    public void OpenLiveStreamGame()
+    {
+
+        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().GetGameListData();
+        string urlPath = string.Empty;
+
+        if (Data != null)
+        {
+            for (int i = 0; i < Data.gamelist.Length; i++)
+            {
+                if (Data.gamelist[i].gameid == "1000")
+                {
+                    int endIndex = Data.gamelist[i].name.IndexOf(':');
+
+                    string appId = Data.gamelist[i].name.Substring(0, endIndex);
+                    string appLink = Data.gamelist[i].name.Substring(endIndex + 1);
+
+                    Debug.LogError("DOwnLinK:" + appId + ":" + appLink);
+                    // Overwrites the shared static package name, so LaunchApp in OnOpenOldAppClick
+                    // starts this package rather than the default one.
+                    oldApkPackageName = appId;
+                    urlPath = appLink;
+                    break;
+                }
+            }
+        }
+
+
+        Debug.LogError("appId:" + oldApkPackageName + ":LINK:" + urlPath);
+
+        GameObject messageBoxGo = UIManager.ShowObjPath(UIPathData.MessageBoxPagePath, false);
+        UIMessageBoxPage messageBox = messageBoxGo.GetComponent<UIMessageBoxPage>();
+        // Both arguments are the package name; IsAppInstalled only uses the first.
+        bool isHaveOldApp = IsAppInstalled(oldApkPackageName, oldApkPackageName);
+
+        if (messageBox != null)
+        {
+            // The OK button label is switched before Show so that it matches the chosen branch:
+            // open the installed app, or download it.
+            UGUILocText okText = messageBox.mSingleOkButton.transform.Find("Text").GetComponent<UGUILocText>();
+            okText.SetLocType(isHaveOldApp ? Language.KEY_GO_TO_OLD_APP : Language.KEY_DOWNLOAD_LATEST_APPLICATION);
+
+
+            string showString = LocManager.GetInstance().UIGetWordByIndex(isHaveOldApp ? Language.KEY_NOTICE_OLD_GAME_EXIST : Language.KEY_NOTICE_OLD_GAME_NOT_EXIST);
+            if (!isHaveOldApp)
+            {
+                // The {LINK} placeholder is only filled in for the not-installed text, because
+                // only that text directs the user to the download link.
+                showString = showString.Replace("{LINK}", urlPath);
+            }
+
+
+            if (isHaveOldApp)
+            {
+                messageBox.Show(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().UIGetWordByIndex(Language.KEY_NOTICE_TITLE), showString, OnOpenOldAppClick);
+            }
+            else
+            {
+                messageBox.Show(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().UIGetWordByIndex(Language.KEY_NOTICE_TITLE), showString, OnDownloadLiveAppClick);
+            }
+        }
+    }
+    /// <summary>
+    /// Reads the game list again when the button is clicked instead of using urlPath from
+    /// OpenLiveStreamGame, and opens the first entry with gameid "1000".
+    /// </summary>
+    private void OnDownloadLiveAppClick(enMessageBoxClickType clickType)
+    {
+
+        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().GetGameListData();
+
+        if (clickType != enMessageBoxClickType.OK)
+            return;
+
+
+        if (Data != null)
+        {
+            for (int i = 0; i < Data.gamelist.Length; i++)
+            {
+                if (Data.gamelist[i].gameid == "1000")
+                {
+                    int endIndex = Data.gamelist[i].name.IndexOf(':');
+
+                    string appLink = Data.gamelist[i].name.Substring(endIndex + 1);
+                    Application.OpenURL(appLink);
+                    return;
+                }
+            }
+        }
+    }
+    private void OnOpenOldAppClick(enMessageBoxClickType clickType)
+    {
+        if (clickType == enMessageBoxClickType.OK)
+        {
+            LaunchApp(oldApkPackageName);
+        }
+    }
+    /// <summary>
+    /// Does nothing when the package has no launch intent.
+    /// </summary>
+    public void LaunchApp(string str)
+    {
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        {
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                using (AndroidJavaObject jo1 = jo.Call<AndroidJavaObject>("getPackageManager"))
+                {
+                    using (AndroidJavaObject jo2 = jo1.Call<AndroidJavaObject>("getLaunchIntentForPackage", str))
+                    {
+                        if (jo2 != null)
+                            jo.Call("startActivity", jo2);
+                    }
+                }
+            }
+        }
+    }
+    #endregion
+
+    #region 外部
+    private void Awake()
+    {
+        // The mail button is hidden for the live-app build id on every platform except iOS.
+        // OnCashierBtnClick uses the same condition to choose the bank page.
+        if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.IPhonePlayer)
+        {
+            mMailButton.gameObject.SetActive(false);
+        }
+        _instance = this;
+    }
+
+    /// <summary>
+    /// Listeners are paired with OnDisable so that re-enabling the lobby does not add a second copy
+    /// of each handler.
+    /// </summary>
+    private void OnEnable()
+    {
+        mMailButton.onClick.AddListener(OnMailButton);
+        mTutorialButton.onClick.AddListener(OnTutorialButton);
+        mSettingButton.onClick.AddListener(OnSettingButton);
+        mHistoryButton.onClick.AddListener(OnHistoryButton);
+        mJackpotButton.onClick.AddListener(OnJackpotButton);
+        mCashierButton.onClick.AddListener(OnCashierBtnClick);
+
+        mTransactionButton.onClick.AddListener(OnTransactionBtnClick);
+        if (mShareInviteCodeButton != null)
+        {
+            mShareInviteCodeButton.onClick.AddListener(OnShareInviteCodeBtnClick);
+        }
+    }
+    private void OnDisable()
+    {
+        mMailButton.onClick.RemoveListener(OnMailButton);
+        mTutorialButton.onClick.RemoveListener(OnTutorialButton);
+        mSettingButton.onClick.RemoveListener(OnSettingButton);
+        mHistoryButton.onClick.RemoveListener(OnHistoryButton);
+        mJackpotButton.onClick.RemoveListener(OnJackpotButton);
+        mCashierButton.onClick.RemoveListener(OnCashierBtnClick);
+        mTransactionButton.onClick.RemoveListener(OnTransactionBtnClick);
+        if (mShareInviteCodeButton != null)
+        {
+            mShareInviteCodeButton.onClick.RemoveListener(OnShareInviteCodeBtnClick);
+        }
+    }
+
+    /// <summary>
+    /// Runs after the select tiles, download buttons and download items have been set up, because
+    /// it destroys the tiles of games the server does not list. With no game type list at all,
+    /// every tile is kept and the spacing is mSpacing[0] with start page 1.
+    /// </summary>
+    void InitGameLayout()
+    {
+        if (LoginManager.GetInstance().GetGameTypes() == null || LoginManager.GetInstance().GetGameTypes().Length < 1)
+        {
+            mHLG.spacing = mSpacing[0];
+            mCVP.initPageIndex = 1;
+            return;
+        }
+        isShowTexas2 = false;
+        isShowDomin2 = false;
+        isShowSeven2 = false;
+        isShowNumberGame2 = false;
+        // Only types 4, 5, 6 and 7 map to tiles here. Other values in the list are ignored by this
+        // loop but still count toward Length below.
+        for (int i = 0; i < LoginManager.GetInstance().GetGameTypes().Length; i++)
+        {
+            if (LoginManager.GetInstance().GetGameTypes()[i] == 4)
+            {
+                isShowTexas2 = true;
+            }
+            else if (LoginManager.GetInstance().GetGameTypes()[i] == 5)
+            {
+                isShowDomin2 = true;
+            }
+            else if (LoginManager.GetInstance().GetGameTypes()[i] == 6)
+            {
+                isShowSeven2 = true;
+            }
+            else if (LoginManager.GetInstance().GetGameTypes()[i] == 7)
+            {
+                isShowNumberGame2 = true;
+            }
+        }
+
+        int num = 0;
+        if (!isShowTexas2)
+        {
+            Destroy(mTexasSelectGo);
+            num++;
+        }
+        if (!isShowDomin2)
+        {
+            Destroy(mDominoSelectGo);
+            num++;
+        }
+
+        if (!isShowSeven2)
+        {
+            Destroy(mSevenSelectGo);
+            num++;
+        }
+
+        if (!isShowNumberGame2)
+        {
+            Destroy(mNumberSelectGO);
+            num++;
+        }
+
+
+
+
+        // num is the number of tiles removed. When exactly one is removed, the spacing is
+        // mSpacing[1] and the view starts at page 0. Otherwise the spacing is 0 and the view
+        // starts at the middle of the listed types; for example, 5 types give 5 / 2 = 2.
+        if (num == 1)
+        {
+            mHLG.spacing = mSpacing[1];
+            mCVP.initPageIndex = 0;
+        }
+        else
+        {
+            mHLG.spacing = 0f;
+
+            mCVP.initPageIndex = LoginManager.GetInstance().GetGameTypes().Length / 2;
+        }
+    }
+
+
+
+    /// <summary>
+    /// 本地直接确认是否包含
+    /// </summary>
+    void CheckLocalGames()
+    {
+        // "7" marks the number game and "6" marks seven poker as already present on the device.
+        // Other ids are not tracked here.
+        string[] haveGames = GameManager.GetInstance().GetGames();
+        for (int i = 0; i < haveGames.Length; i++)
+        {
+            Debug.Log("!!!!!!game have " + haveGames[i]);
+            switch (haveGames[i])
+            {
+                case "7":
+                    isHaveNumberGame = true;
+                    break;
+                case "6":
+                    isHaveSevenPoker = true;
+                    break;
+
+            }
+        }
+    }
+
+
+
+
+
+    /// <summary>
+    /// isdo true means the game is present: the download button and the progress bar's parent are
+    /// destroyed and the tile particles play. False shows the button, hides the bar's parent and
+    /// stops the particles.
+    /// </summary>
+    void RefreshDownloadButton(bool isdo, Image image, Image progressbar, GameObject panelgo)
+    {
+        if (!isdo)
+        {
+
+            image.gameObject.SetActive(true);
+            progressbar.transform.parent.gameObject.SetActive(false);
+            ParticleSystem particleSystem = panelgo.GetComponentInChildren<ParticleSystem>();
+            if (particleSystem && !particleSystem.isStopped)
+            {
+                particleSystem.Stop();
+            }
+        }
+        else
+        {
+            Destroy(image.gameObject);
+            Destroy(progressbar.transform.parent.gameObject);
+            ParticleSystem particleSystem = panelgo.GetComponentInChildren<ParticleSystem>();
+            if (particleSystem && particleSystem.isStopped)
+            {
+                particleSystem.Play();
+            }
+        }
+    }
+    void RefreshDownloadButtons()
+    {
+
+        // A download button may already have been destroyed by an earlier refresh. Unity's null
+        // check skips it in that case.
+        if (mNumbergameDownloadBtnImg)
+        {
+            RefreshDownloadButton(isHaveNumberGame, mNumbergameDownloadBtnImg, mNumbergameProgressBarImg, mNumberSelectGO);
+        }
+        if (mSevenDownloadBtnImg)
+        {
+            RefreshDownloadButton(isHaveSevenPoker, mSevenDownloadBtnImg, mSevenProgressBarImg, mSevenSelectGo);
+        }
+    }
+
+    /// <summary>
+    /// progress is a 0..1 fraction and is rounded up for display; for example, 0.421 fills 42.1% of
+    /// the bar and reads "43%". Logging happens only on every 30th frame to limit log volume.
+    /// </summary>
+    protected void OnNumberGameDownloadProgress(float progress)
+    {
+        if (mNumbergameProgressBarImg == null || mNumbergameProgressBarText == null)
+        {
+            return;
+        }
+        if (Time.frameCount % 30 == 0)
+            Debug.Log("<color=#00ff00ff>dowload process count is </color>" + progress);
+
+        mNumbergameProgressBarImg.fillAmount = progress;
+        mNumbergameProgressBarText.text = Mathf.CeilToInt(progress * 100) + "%";
+        IsNumberGameLoading = true;
+    }
+    protected void OnSevenPokerDownloadProgress(float progress)
+    {
+        if (mSevenProgressBarImg == null || mSevenProgressBarText == null)
+        {
+            return;
+        }
+        if (Time.frameCount % 30 == 0)
+            Debug.Log("dowload process count is " + progress);
+
+        mSevenProgressBarImg.fillAmount = progress;
+        mSevenProgressBarText.text = Mathf.CeilToInt(progress * 100) + "%";
+        IsSevenPokerLoading = true;
+    }
+
+    void Start()
+    {
+        SoundManager.GetInstance().PlayMusic(AudioConfig.Sound_bgm, false);
+
+        // The tile highlight is applied before InitGameLayout can destroy any tile, because
+        // Destroy only takes effect at the end of the frame.
+        ioLobbyBtnOpenDominoSelectItem(isShowDomino);
+        ioLobbyBtnOpenSevenSelectItem(isShowSeven);
+        ioLobbyBtnOpenNumberSelectItem(isShowNumberGame);
+
+        CheckLocalGames();
+        RefreshDownloadButtons();
+
+        InitNumberGameDownload();
+        InitSevenPokerDownload();
+
+        InitDownloadItems();
+        InitGameLayout();
+
+        if (LoginManager.GetInstance().IsNewStealthMode() || LoginManager.IsSkin5 || LoginManager.IsSkin6)
+        {
+            if (mJackpotButton != null)
+            {
+                mJackpotButton.gameObject.SetActive(false);
+            }
+
+            if (mTutorialButton != null)
+            {
+                mTutorialButton.gameObject.SetActive(false);
+            }
+        }
+
+        // IsShowStore is checked after IsStoreButtonToStore and can only turn the cashier on, so
+        // it wins over a false value from the first check.
+        if (LoginManager.GetInstance().IsStoreButtonToStore())
+        {
+            mCachierFather.gameObject.SetActive(true);
+        }
+        else
+        {
+            mCachierFather.gameObject.SetActive(false);
+        }
+
+        if (LoginManager.GetInstance().IsShowStore())
+        {
+            mCachierFather.gameObject.SetActive(true);
+        }
+        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().GetGameListData();
+        // The live-stream button is removed only when a game list exists and contains no gameid
+        // "1000". With no list, the button stays.
+        if (Data != null)
+        {
+            bool isHaveLiveGame = false;
+            for (int i = 0; i < Data.gamelist.Length; i++)
+            {
+                if (Data.gamelist[i].gameid == "1000")
+                {
+                    isHaveLiveGame = true;
+                    break;
+                }
+            }
+
+            if (!isHaveLiveGame)
+            {
+                if (mLiveStreamGameBtn != null)
+                {
+                    Destroy(mLiveStreamGameBtn);
+                }
+            }
+        }
+
+        ClientProto.AccountBaseInfo playerData = LoginManager.GetInstance().GetPlayerData();
+        GlobalEventNotify.GetInstance().AddListener(4, OnJackpotPush);
+        GlobalEventNotify.GetInstance().AddListener(25, OnUnreadMailNotify);
+        // The balance check is offset by one second from the jackpot query (11 s against 10 s), so
+        // the two requests start on different frames.
+        mNextQueryJeackPotTime = Time.time + 10;
+        mNextCheckBalanceTime = Time.time + 11;
+        LobbyManager.GetInstance().ReqJackpotInfo();
+
+        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().IsShowStore() + "</color>");
+
+        // Store mode hides these buttons regardless of the skin and stealth settings applied
+        // above.
+        if (LoginManager.GetInstance().IsShowStore())
+        {
+            mTransactionButton.gameObject.SetActive(false);
+            mMailButton.gameObject.SetActive(false);
+            mTutorialButton.gameObject.SetActive(false);
+            mJackpotButton.gameObject.SetActive(false);
+        }
+
+        // A player with a null or empty name gets the name input page, and Start returns early.
+        // This skips reopening the last room, the unread mail query, the back-reason tip and the
+        // history clear below.
+        if (playerData != null)
+        {
+            if (playerData.name == null || playerData.name.Equals(string.Empty))
+            {
+                Debug.LogError("startPage");
+                GameObject go = UIManager.ShowObjPath(UIPathData.InputNamePath, false);
+                if (go != null)
+                {
+                    UIInputNamePage comp = go.GetComponent<UIInputNamePage>();
+                    if (comp != null)
+                    {
+                        comp.InitPageData();
+                    }
+                }
+                return;
+            }
+        }
+        if (GameManager.GetInstance().GetShowWinWindow() == enWindowFunc.enFunc_RoomPage)
+        {
+            // The saved room type is shifted down by 2 before it is passed on as the limit id; for
+            // example, a stored 5 reopens with limit 2.
+            OnTexasRoomClick(GameManager.GetInstance().GetLastRoomType() - 2);
+        }
+        else if (GameManager.GetInstance().GetShowWinWindow() == enWindowFunc.enFunc_DominoPage)
+        {
+            OnDominoRoomClick(GameManager.GetInstance().GetLastRoomType() - 2);
+        }
+        else if (GameManager.GetInstance().GetShowWinWindow() == enWindowFunc.enFunc_SevenPage)
+        {
+            OnSevenRoomClick(GameManager.GetInstance().GetLastRoomType() - 2);
+        }
+        else if (GameManager.GetInstance().GetShowWinWindow() == enWindowFunc.enFunc_NumbergamePage)
+        {
+            OnNumberGameClick(GameManager.GetInstance().GetLastRoomType() - 2);
+        }
+        else
+        {
+            ReqQueryIsHaveUnreadMail();
+        }
+
+
+        Debug.LogError("backReason:" + LobbyManager.GetInstance().BackLobbyReason());
+        // The reason is shown once as a 1-second tip and then cleared, so a later lobby start does
+        // not show it again.
+        if (LobbyManager.GetInstance().BackLobbyReason() != null && string.Empty != LobbyManager.GetInstance().BackLobbyReason())
+        {
+            GameObject TipsPagego = UIManager.ShowObjPath(UIPathData.TipsPagePath, false);
+            if (TipsPagego != null)
+            {
+                UITipsPage comp = TipsPagego.GetComponent<UITipsPage>();
+                if (comp != null)
+                {
+                    Debug.LogError("backReason222:" + LobbyManager.GetInstance().BackLobbyReason());
+                    comp.ShowTips(LobbyManager.GetInstance().BackLobbyReason(), 1f);
+                }
+            }
+            LobbyManager.GetInstance().BackLobbyReason(string.Empty);
+        }
+
+        // Clears the window history kept by LobbyManager each time the lobby starts.
+        LobbyManager.GetInstance().GetHistoryWindows().Clear();
+    }
+    #endregion
+
+    void InitDownloadItems()
+    {
+        if (mGameIconRoot != null)
+        {
+            UIDoItemDownScp[] tabs = mGameIconRoot.GetComponentsInChildren<UIDoItemDownScp>();
+            foreach (var item in tabs)
+            {
+                item.Init();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The first target that has a UIDoItemDownScp decides whether an update tip is shown. When the
+    /// user confirms the tip, the remaining targets run BtnDoneDoLogic. At least one target must
+    /// have the component. As written, this method returns false on every path, so callers continue
+    /// to open the room.
+    /// </summary>
+    private bool CheckNeedDownload(string gameId, string gameName, params GameObject[] targets)
+    {
+        if (targets != null)
+        {
+            List<UIDoItemDownScp> downItemScp = new List<UIDoItemDownScp>();
+            for (int i = 0; i < targets.Length; i++)
+            {
+                UIDoItemDownScp comp = targets[i].GetComponent<UIDoItemDownScp>();
+                if (comp != null)
+                {
+                    downItemScp.Add(comp);
+                }
+            }
+
+            if (downItemScp[0].DownAreadyExist() && downItemScp[0].ShowUpdateTip(gameName, () =>
+            {
+                for (int i = 1; i < downItemScp.Count; i++)
+                {
+                    downItemScp[i].BtnDoneDoLogic();
+                }
+            }))
+            {
+                return false;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The mail query is not sent in store mode, where the mail button is hidden.
+    /// </summary>
+    private void ReqQueryIsHaveUnreadMail()
+    {
+        if (!LoginManager.GetInstance().IsShowStore())
+        {
+            ClientProto.CS_SUBS_QUERY_MAIL_ISREAD req = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD() { cmd = 92 };
+            string json = JsonUtility.ToJson(req);
+            NetworkManager.SendJson(json, false);
+        }
+    }
+
+    public static UILobby GetInstance()
+    {
+        return _instance;
+    }
+
+    #region UI相关
+    private void OnTutorialButton()
+    {
+        SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
+        Debug.Log("教程");
+        GameObject TutorialPagego = UIManager.ShowObjPath(UIPathData.TutorialPagePath, false);
+        if(TutorialPagego != null) {
+            UITutorialPage comp = TutorialPagego.GetComponent<UITutorialPage>();
+            if(comp != null) {
+                comp.InitPageData();
+            }
+        }
+    }
+
+    private void OnHistoryButton()
+    {
+        SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
+        Debug.Log("历史回放");
+        GameObject historyPage = UIManager.ShowObjPath(UIPathData.HistoryPagePath, false);
+        if(historyPage != null) {
+            UIHistoryPage comp = historyPage.GetComponent<UIHistoryPage>();
+            if(comp != null) {
+                comp.S_SubgameRecord();
+            }
+        }
+    }
+    private void OnSettingButton()
+    {
+        SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
+        Debug.Log("设置");
+        GameObject settingpage = UIManager.ShowObjPath(UIPathData.SettingPagePath, false);
+        if(settingpage != null) {
+            UISettingPage comp = settingpage.GetComponent<UISettingPage>();
+            if(comp != null) {
+                comp.UIBeOpen();
+            }
+        }
+    }
+    private void OnJackpotButton()
+    {
+        SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
+        Debug.Log("Jackpot");
+        GameObject shoppage = UIManager.ShowObjPath(UIPathData.JackpotPagePath, false);
+        if(shoppage != null) {
+            UIJackpotPage comp = shoppage.GetComponent<UIJackpotPage>();
+            if(comp != null) {
+                comp.UIJackpotPage_S_GetRecordList();
+            }
+        }
+    }
+    //银行存取记录
+    private void OnTransactionBtnClick()
+    {
+        SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
+        Debug.Log("银行存取记录");
+        GameObject historyPage = UIManager.ShowObjPath(UIPathData.BankRecordPagePath, false);
+        if(historyPage != null) {
+            UIBankRecordPage comp = historyPage.GetComponent<UIBankRecordPage>();
+            if(comp != null) {
+                comp.S_SubgameRecord(UIBankRecordPageWlClick.EnterFrom.Lobby);
+            }
+        }
+    }
+
+    private void OnMailButton()
+    {
+        SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
+        Debug.Log("邮件");
+        GameObject goe_mail = UIManager.ShowObjPath(UIPathData.MailPagePath, false);
+        if (goe_mail != null)
+        {
+            if (LoginManager.IsVerticalMode)
+            {
+                UIMailPageForVertical comp = goe_mail.GetComponent<UIMailPageForVertical>();
+                if (comp != null)
+                {
+                    comp.InitPageData();
+                }
+            }
+            else
+            {
+                UIMailPage comp = goe_mail.GetComponent<UIMailPage>();
+                if (comp != null)
+                {
+                    comp.InitPageData();
+                }
+            }
+        }
+    }
+
+
+    private void OnCashierBtnClick()
+    {
+        SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
+        Debug.Log("现金兑换");
+
+        if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            GameObject bankPageGo = UIManager.ShowObjPath(UIPathData.BankPagePath, false);
+            if (bankPageGo != null)
+            {
+                if (LoginManager.IsBankRequireRule)
+                {
+                    UIBankPageForVertical comp = bankPageGo.GetComponent<UIBankPageForVertical>();
+                    if (comp != null)
+                    {
+                        comp.OpenBankPage(false, true);
+                    }
+                }
+                else
+                {
+                    UIBankPage comp = bankPageGo.GetComponent<UIBankPage>();
+                    if (comp != null)
+                    {
+                        comp.OpenBankPage(false, true);
+                    }
+                }
+            }
+        }
+        else
+        {
+            GameObject bankPageGo = UIManager.ShowObjPath(UIPathData.BankPagePath_gartaro, false);
+            if (bankPageGo != null)
+            {
+                UIBankGartaroPage comp = bankPageGo.GetComponent<UIBankGartaroPage>();
+                if (comp != null)
+                {
+                    comp.OpenBankPage(false, true);
+                }
+            }
+        }
+    }
+
+    private void OnShareInviteCodeBtnClick()
+    {
+        SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
+        Debug.Log("分享邀请码");
+        GameObject bonusPageGo = UIManager.ShowObjPath(UIPathData.BonusPagePath, false);
+        if (bonusPageGo != null)
+        {
+            UIBonusPage comp = bonusPageGo.GetComponent<UIBonusPage>();
+            if (comp != null)
+            {
+                comp.OnShareInviteCodeBtnClick();
+            }
+        }
+    }
+
+    public void CloseAllRoomPages()
+    {
+        if (mBroadcast != null)
+        {
+            mBroadcast.SetActive(false);
+        }
+        UIManager.CloseUIForms(UIPathData.RoomPagePath);
+        UIManager.CloseUIForms(UIPathData.UIDuominoRoompagePath);
+        UIManager.CloseUIForms(UIPathData.UISevenRoomPagePath);
+        UIManager.CloseUIForms(UIPathData.NumberGameRoomPagePath);
+        UIManager.CloseUIForms(UIPathData.BanderDaDuRoomPagePath);
+        UIManager.CloseUIForms(UIPathData.BanderQRoomPagePath);
+        UIManager.CloseUIForms(UIPathData.UITexasRoomPagePath);
+        UIManager.CloseUIForms(UIPathData.QiuQiuRoomPagePath);
+        UIManager.CloseUIForms(UIPathData.CapsaRoomPagePath);
+        UIManager.CloseUIForms(UIPathData.SlotRoomPagePath);
+        mRoomPage = null;
+        mDuononoRoomPage = null;
+        mSevenRoomPage = null;
+        mNumberGamePage = null;
+        mBandarDaDuPage = null;
+
+        ReqQueryIsHaveUnreadMail();
+    }
+    #region 点击开房间处理
+    /// <summary>
+    /// A fresh tap passes limit -10, while a reopen from Start passes the stored room type minus 2.
+    /// Id "100" opens the live-stream dialog and leaves isOpened false, so the broadcast stays
+    /// visible and no mail query is sent.
+    /// </summary>
+    public void OnGameItemClick(string gameId)
+    {
+        bool isOpened = false;
+        if (gameId == "4")
+        {
+            isOpened = OnTexasRoomClick(-10);
+        }
+        else if (gameId == "5")
+        {
+            isOpened = OnDominoRoomClick(-10);
+        }
+        else if (gameId == "100")
+        {
+            OpenLiveStreamGame();
+        }
+        else if (gameId == "6")
+        {
+            isOpened = OnSevenRoomClick(-10);
+        }
+        else if (gameId == "7")
+        {
+            isOpened = OnNumberGameClick(-10);
+        }
+        else if (gameId == "8")
+        {
+            isOpened = OnBandarDaDuRoomClick(-10);
+        }
+        if (isOpened)
+        {
+            if (mBroadcast != null)
+            {
+                mBroadcast.SetActive(false);
+            }
+            ReqQueryIsHaveUnreadMail();
+        }
+    }
+
+    /// <summary>
+    /// Both Bandar rooms are gated on the number game flag and share mBandarDaDuSelectGo and
+    /// mBandarDaDuPage.
+    /// </summary>
+    public bool OnBandarQRoomClick(int LimitId)
+    {
+        if (!isShowNumberGame)
+        {
+            return false;
+        }
+        string mold = LocManager.GetInstance().UIGetWordByIndex(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
+        if (CheckNeedDownload(StrManual.StrEnumCasinoMM.UINumberGamePage_index1, mold, mBandarDaDuSelectGo))
+        {
+            return false;
+        }
+
+        mBandarDaDuPage = UIManager.ShowObjPath(UIPathData.BanderQRoomPagePath, StrManual.StrEnumCasinoMM.UINumberGamePage_index1);
+        if (mBandarDaDuPage != null)
+        {
+            mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().UidataInit("9");
+            return true;
+        }
+        return false;
+    }
+    public bool OnBandarDaDuRoomClick(int LimitId)
+    {
+        if (!isShowNumberGame)
+        {
+            return false;
+        }
+        string mold = LocManager.GetInstance().UIGetWordByIndex(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        if (CheckNeedDownload(StrManual.StrEnumCasinoMM.UINumberGamePage_index1, mold, mBandarDaDuSelectGo))
+        {
+            return false;
+        }
+
+        mBandarDaDuPage = UIManager.ShowObjPath(UIPathData.BanderDaDuRoomPagePath, StrManual.StrEnumCasinoMM.UINumberGamePage_index1);
+        if (mBandarDaDuPage != null)
+        {
+            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().UidataInit("8");
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Has no show flag or download check, so it always reports that it opened the room.
+    /// </summary>
+    public bool OnTexasRoomClick(int LimitId)
+    {
+        mRoomPage = UIManager.ShowObjPath(UIPathData.RoomPagePath, false);
+        mRoomPage.GetComponent<UIRoomPage>().UidataInit("4", LimitId);
+        return true;
+    }
+    public bool OnDominoRoomClick(int LimitId)
+    {
+        if (!isShowDomino)
+        {
+            return false;
+        }
+
+        mDuononoRoomPage = UIManager.ShowObjPath(UIPathData.UIDuominoRoompagePath, false);
+        mDuononoRoomPage.GetComponent<UIRoomDuominoPage>().UidataInit("5");
+        return true;
+    }
+    #endregion
+
+    /// <summary>
+    /// Unlike CloseAllRoomPages, this only closes the Texas, Domino and Seven room pages and clears
+    /// only their references.
+    /// </summary>
+    public void ResetSelectDone()
+    {
+        if (mBroadcast != null)
+        {
+            mBroadcast.SetActive(false);
+        }
+        UIManager.CloseUIForms(UIPathData.RoomPagePath);
+        UIManager.CloseUIForms(UIPathData.UIDuominoRoompagePath);
+        UIManager.CloseUIForms(UIPathData.UISevenRoomPagePath);
+        mRoomPage = null;
+        mDuononoRoomPage = null;
+        mSevenRoomPage = null;
+
+        ReqQueryIsHaveUnreadMail();
+    }
+
+    #region  按键操作
+    /// <summary>
+    /// 设置按键动画
+    /// </summary>
+    public void ioLobbyBtnOpenDominoSelectItem(bool shiofg)
+    {
+        ioLobbyBtnOpenSelectItem(mDominoSelectGo, shiofg);
+    }
+
+    public void ioLobbyBtnOpenSevenSelectItem(bool shiofg)
+    {
+        ioLobbyBtnOpenSelectItem(mSevenSelectGo, shiofg);
+    }
+
+    public void ioLobbyBtnOpenNumberSelectItem(bool shiofg)
+    {
+        ioLobbyBtnOpenSelectItem(mNumberSelectGO, shiofg);
+    }
+
+
+    /// <summary>
+    /// 所有选中闭关控制
+    /// </summary>
+    /// <param name="go"></param>
+    /// <param name="shiofg"></param>
+    void ioLobbyBtnOpenSelectItem(GameObject go, bool shiofg)
+    {
+
+        try
+        {
+            if (go.GetComponentsInChildren<Image>().Length >= 2)
+            {
+                go.GetComponentsInChildren<Image>()[0].enabled = shiofg;
+                go.GetComponentsInChildren<Image>()[1].enabled = !shiofg;
+            }
+            if (shiofg)
+            {
+                ParticleSystem particleSystem = go.GetComponentInChildren<ParticleSystem>();
+                if (particleSystem != null)
+                {
+                    particleSystem.Play();
+                }
+            }
+            else
+            {
+                ParticleSystem particleSystem = go.GetComponentInChildren<ParticleSystem>();
+                if (particleSystem != null)
+                {
+                    particleSystem.Stop();
+                }
+            }
+
+            if (shiofg)
+            {
+                Text[] tetts = go.GetComponentsInChildren<Text>();
+                // Tiles with fewer than two Text children return here and skip the title refresh
+                // at the end.
+                if (tetts == null || tetts.Length < 2)
+                {
+                    return;
+                }
+
+                tetts[1].enabled = false;
+                if (go.name == "5")
+                {
+                    go.GetComponentInChildren<UGUILocText>().locType = Language.KEY_GAME5_GAME_NAME_UP;
+                }
+                else if (go.name == "6")
+                {
+                    go.GetComponentInChildren<UGUILocText>().locType = Language.KEY_GAME6_GAMENAME;
+                    tetts[1].enabled = true;
+                    tetts[1].GetComponent<UGUILocText>().locType = Language.KEY_GAME6_GAMENAME_DOWN;
+                }
+                else if(go.name == "7")
+                {
+                    go.GetComponentInChildren<UGUILocText>().locType = Language.KEY_GAME7_GAME_NAME;
+                }
+               
+            }
+            else
+            {
+                Text comtext = go.transform.Find("Title").GetComponent<Text>();
+                comtext.GetComponent<UGUILocText>().locType = Language.KEY_LOBBY_COME_SOON_UP;
+                comtext.transform.GetChild(0).GetComponent<Text>().enabled = true;
+                comtext.transform.GetChild(0).GetComponent<UGUILocText>().locType = Language.KEY_LOBBY_COME_SOON_DOWN;
+            }
+
+            // Title must have at least two UGUILocText children, because both the top line and the
+            // bottom line are re-localized after the type change.
+            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[0].updateText();
+            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[1].updateText();
+        }
+        catch (Exception ex)
+        {
+            Debug.LogError("set text error at lobby " + go.name + " " + ex.Message);
+        }
+    }
+    #endregion
+
+    #endregion
+    private void Update()
+    {
+        // The back key closes any shop or bank page over an open Texas, Domino or Seven room and
+        // returns to the tile list. Only when none of these rooms is open does it offer to leave
+        // for login.
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            if (mRoomPage)
+            {
+                UIManager.CloseUIForms(UIPathData.Shop2PagePath);
+                UIManager.CloseUIForms(UIPathData.StorePagePath);
+                UIManager.CloseUIForms(UIPathData.BankPagePath);
+                UIManager.CloseUIForms(UIPathData.BankPagePath_gartaro);
+                ResetSelectDone();
+            }
+            else if (mDuononoRoomPage)
+            {
+                UIManager.CloseUIForms(UIPathData.Shop2PagePath);
+                UIManager.CloseUIForms(UIPathData.StorePagePath);
+                UIManager.CloseUIForms(UIPathData.BankPagePath);
+                UIManager.CloseUIForms(UIPathData.BankPagePath_gartaro);
+                ResetSelectDone();
+            }
+            else if (mSevenRoomPage)
+            {
+                UIManager.CloseUIForms(UIPathData.Shop2PagePath);
+                UIManager.CloseUIForms(UIPathData.StorePagePath);
+                UIManager.CloseUIForms(UIPathData.BankPagePath);
+                UIManager.CloseUIForms(UIPathData.BankPagePath_gartaro);
+                ResetSelectDone();
+            }
+            else
+            {
+                if (mEscapeMessageBox == null)
+                {
+                    ShowEscapeMessageBox();
+                }
+
+            }
+
+        }
+        if (Time.time > mNextCheckBalanceTime)
+        {
+            mNextCheckBalanceTime = Time.time + 11;
+            LobbyManager.GetInstance().ReqCheckBalance();
+        }
+        // Jackpot polling pauses while the Texas or Domino room page is open, but the balance
+        // check keeps running.
+        if (Time.time > mNextQueryJeackPotTime && !mRoomPage && !mDuononoRoomPage)
+        {
+            mNextQueryJeackPotTime = Time.time + 10;
+            LobbyManager.GetInstance().ReqJackpotInfo();
+        }
+    }
+}

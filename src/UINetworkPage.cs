@@ -1,0 +1,57 @@
+using UnityEngine;
+
+
+public class UINetworkPage : MonoBehaviour
+{
+    float mStartTimer;
+
+    void Awake()
+    {
+        this.mStartTimer = Time.time;
+    }
+
+    void Update()
+    {
+        // Once three seconds have passed this fires on every frame, opening the timeout dialog
+        // repeatedly until the page is disabled or destroyed.
+        if (Time.time - this.mStartTimer > 3f)
+        {
+            Debug.LogError("abc");
+            HallPlayModuleStatic.OpenOkDlg(HallPlayModuleStatic.NetworkTimeoutTip);
+        }
+    }
+
+
+
+    void Start ()
+    {
+        // Resets the timer again in Start, so the three seconds count from the first frame rather
+        // than from Awake.
+        this.mStartTimer = Time.time;
+    }
+
+    void Preload()
+    {
+	
+    }
+
+    void OnEnable()
+    {
+        
+    }
+
+    void OnDisable()
+    {
+       
+    }
+
+    void OnDestroy()
+    {
+      
+    }
+
+    public void Clean()
+    {
+       
+    }
+}

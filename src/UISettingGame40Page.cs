@@ -1,0 +1,335 @@
+using FenbeNex;
+using LM_GameScripts_ClientProtocol.DataModel;
+using LM_Platform;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Lobby settings panel: music and sound toggles, language dropdown, portrait/landscape toggles and
+/// logout. Choices are stored in PlayerPrefs so they survive restarts.
+/// </summary>
+public class UISettingGame40Page : MonoBehaviour
+{
+    [SerializeField]
+    private Sprite mOpenSprite;
+    [SerializeField]
+    private Sprite mCloseSprite;
+    [SerializeField]
+    private Image mMusicImage;
+    [SerializeField]
+    private Image mSoundImage;
+    [SerializeField]
+    private Button mBackButton;
+    [SerializeField]
+    private Button mMusicButton;
+    [SerializeField]
+    private Button mSoundButton;
+    [SerializeField]
+    private Button mLogoutButton;
+    [SerializeField]
+    private GameObject mSettingItemObj;
+    [SerializeField]
+    private GameObject mSettingRootObj;
+
+    [SerializeField]
+    private UIDropDown mSettingDropdown;
+
+    [SerializeField]
+    private Text mTitleText;
+
+    [SerializeField]
+    private Text mMusicText;
+
+    [SerializeField]
+    private Text mSoundText;
+
+    [SerializeField]
+    private Text mLanguageText;
+
+    [SerializeField]
+    private Text mLogOutText;
+
+    #region  横竖版
+
+    [SerializeField]
+    private ToggleGroup toggleG;
+
+    private bool isHeng = true;
+
+    #endregion
+
+    #region old
+    void OnEnable()
+    {
+
+        // These listeners are added on every enable and removed in OnDisable. The two must stay
+        // paired, or each click would fire more than once.
+        mBackButton.onClick.AddListener(OnClick_Back);
+        mLogoutButton.onClick.AddListener(OnClick_Logout);
+        mMusicButton.onClick.AddListener(OnClick_Music);
+        mSoundButton.onClick.AddListener(OnClick_Sound);
+
+        // Screen == 1 selects the first child toggle. Any other value, including a missing key,
+        // selects the second. The toggle group's children must keep this order.
+        if (PlayerPrefs.GetInt("Screen") == 1)
+        {
+            toggleG.transform.GetChild(0).GetComponent<Toggle>().isOn = true;
+            toggleG.transform.GetChild(1).GetComponent<Toggle>().isOn = false;
+        }
+        else
+        {
+            toggleG.transform.GetChild(0).GetComponent<Toggle>().isOn = false;
+            toggleG.transform.GetChild(1).GetComponent<Toggle>().isOn = true;
+        }
+    }
+
+    void OnDestroy()
+    {
+        // The notifier may already be gone during shutdown, so it is only looked up and never
+        // created.
+        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        {
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegister(GlobalEventType.enLoc, UpdateLanguage);
+        }
+
+        mOpenSprite = null;
+        mCloseSprite = null;
+        mMusicImage = null;
+        mSoundImage = null;
+        mBackButton = null;
+        mMusicButton = null;
+        mSoundButton = null;
+        mLogoutButton = null;
+        mSettingItemObj = null;
+        mSettingRootObj = null;
+
+        mTitleText = null;
+
+        mMusicText = null;
+
+        mSoundText = null;
+
+        mLanguageText = null;
+
+        mLogOutText = null;
+    }
+    #endregion
+
+    void OnClick_Logout()
+    {
+        Debug.Log("退出登录");
+        RenteZo<SoundManager>.GetInstance().PlayClikcSound(eUISound.PMLOGO_ACTIVE);
+
+        GameObject gObj = UIInGameConfig.OpenPanel(UIInGameConfig.MessagBoxPageTip(), false);
+        if (gObj != null)
+        {
+            UIMessageBoxPage bPage = gObj.GetComponent<UIMessageBoxPage>();
+            if (bPage != null)
+            {
+                // OK_CANCEL box. OnLogoutConfirm receives the button the player pressed.
+                bPage.ShowMessageBox(eMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnLogoutConfirm);
+            }
+        }
+
+    }
+
+    void OnClick_Back()
+    {
+        Debug.Log("关闭设置页面");
+        RenteZo<SoundManager>.GetInstance().PlayClikcSound(eUISound.PMLOGO_CLOSE);
+        // Unregistering here as well as in OnDestroy stops enLoc from reaching this page once it
+        // is closed. GetInstanceWithoutCreate avoids creating the notifier just to remove a
+        // listener.
+        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        {
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegister(GlobalEventType.enLoc, UpdateLanguage);
+        }
+
+        UIInGameConfig.ClosePanel(UIInGameConfig.LobbySettingPageTip);
+    }
+
+    void Start()
+    {
+
+    }
+
+    void OnClick_Sound()
+    {
+        Debug.Log("音效设置");
+        // A stored value above zero means effects are off. The click flips it, so 0 or a missing
+        // key becomes 1, and the sprite shown is the opposite of the stored state.
+        int number = PlayerPrefs.GetInt(Kvo.SoundOnOff);
+        if (number > 0)
+        {
+            PlayerPrefs.SetInt(Kvo.SoundOnOff, 0);
+            mSoundImage.sprite = mOpenSprite;
+        }
+        else
+        {
+            PlayerPrefs.SetInt(Kvo.SoundOnOff, 1);
+            mSoundImage.sprite = mCloseSprite;
+        }
+
+        RenteZo<SoundManager>.GetInstance().PlayClikcSound(eUISound.PMLOGO_ACTIVE);
+    }
+
+    /// <summary>
+    /// Only the first toggle that is on counts, because of the break. A toggle named "Vertical"
+    /// means portrait and any other name means landscape. Every UIWhirlSet in the scene is then
+    /// rebuilt for the chosen layout.
+    /// </summary>
+    public void OnClickHorizatol()
+    {
+        foreach (var item in toggleG.ActiveToggles())
+        {
+            if (item.isOn)
+            {
+                if (item.name == "Vertical")
+                {
+                    isHeng = false;
+
+                    Debug.Log("当前竖版");
+                }
+                else
+                {
+                    isHeng = true;
+
+                    Debug.Log("当前横版");
+                }
+
+                UIWhirlSet[] whil = FindObjectsOfType<UIWhirlSet>();
+                if (whil.Length > 0)
+                {
+                    for (int i = 0; i < whil.Length; i++)
+                    {
+                        whil[i].ResetCanvs(isHeng);
+                    }
+                }
+                break;
+            }
+        }
+    }
+
+    void OnDisable()
+    {
+        mBackButton.onClick.RemoveListener(OnClick_Back);
+        mLogoutButton.onClick.RemoveListener(OnClick_Logout);
+        mMusicButton.onClick.RemoveListener(OnClick_Music);
+        mSoundButton.onClick.RemoveListener(OnClick_Sound);
+    }
+
+    void OnClick_Music()
+    {
+        Debug.Log("音乐设置");
+        // Same inverted encoding as sound: above zero means music is off. Turning music off plays
+        // the VICTORY clip through PlayMusic with false, and turning it on resumes the paused
+        // track.
+        int number = PlayerPrefs.GetInt(Kvo.MusicOnOff);
+        if (number > 0)
+        {
+            PlayerPrefs.SetInt(Kvo.MusicOnOff, 0);
+            mMusicImage.sprite = mOpenSprite;
+            RenteZo<SoundManager>.GetInstance().PlayMusic(eUISound.VICTORY, false);
+        }
+        else
+        {
+            PlayerPrefs.SetInt(Kvo.MusicOnOff, 1);
+            mMusicImage.sprite = mCloseSprite;
+            RenteZo<SoundManager>.GetInstance().ResumeMusic();
+        }
+        RenteZo<SoundManager>.GetInstance().PlayClikcSound(eUISound.PMLOGO_ACTIVE);
+    }
+
+    void UpdateLanguage(int evtType, object param)
+    {
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_TITLE));
+        mMusicText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_MUSIC));
+        mSoundText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_SOUND));
+        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_LANGUAGE));
+        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_LOG_OUT));
+    }
+
+    public void LangugeSetting()
+    {
+        // With no stored choice, "EN" is matched against each entry's mLanguage. If nothing
+        // matches, the dropdown's current text stays as it was.
+        string lang = PlayerPrefs.GetString(Kvo.Language, "EN");
+
+        List<LocalizationItem> allLangs = RenteZo<LocManager>.GetInstance().GetAllLangList();
+
+        // Items are appended on every call, so the dropdown list grows each time this runs.
+        mSettingDropdown.onItemEvent = OnItemUpdate;
+        for (int i = 0; i < allLangs.Count; i++)
+        {
+            mSettingDropdown.Add(allLangs[i].mLanguageDes);
+
+            if (lang.Equals(allLangs[i].mLanguage))
+            {
+                mSettingDropdown.mCurText.text = allLangs[i].mLanguageDes;
+            }
+        }
+    }
+
+    void OnItemUpdate(int index)
+    {
+        // The index is read from a fresh GetAllLangList, so it relies on the list order matching
+        // the order the items were added.
+        string lang = RenteZo<LocManager>.GetInstance().GetAllLangList()[index].mLanguage;
+        //更改语种设置
+        PlayerPrefs.SetString(Kvo.Language, lang);
+
+        // The enLoc event makes registered listeners, including UpdateLanguage here, relabel
+        // themselves. UGUILocText components in the scene are then refreshed directly.
+        RenteZo<GlobalEventNotify>.GetInstance().DoEvent(GlobalEventType.enLoc, null);
+
+        UGUILocText[] locText = FindObjectsOfType<UGUILocText>();
+        foreach (var item in locText)
+        {
+            item.UpdateAllLocTexts();
+        }
+    }
+
+    void OnLogoutConfirm(eMessageBoxRet ret)
+    {
+
+        if (ret == eMessageBoxRet.enMessageBoxRet_OK)
+        {
+            //切换到登录状态
+            RenteZo<LobbyManager>.GetInstance().OnLogoutOK();
+            CGameStateManager.ChangeState("CStateLogin", false);
+
+        }
+        // The message box is closed whatever the answer. On OK, the lobby logout runs before the
+        // state changes to CStateLogin.
+        UIInGameConfig.ClosePanel(UIInGameConfig.MessagBoxPageTip());
+    }
+
+    public void InitLanguage()
+    {
+        // Unregistering first keeps repeated calls from adding UpdateLanguage to the enLoc event
+        // more than once.
+        RenteZo<GlobalEventNotify>.GetInstance().UnRegister(GlobalEventType.enLoc, UpdateLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().Register(GlobalEventType.enLoc, UpdateLanguage);
+        LangugeSetting();
+        //初始化按钮图片
+        if (PlayerPrefs.GetInt(Kvo.SoundOnOff, 0) > 0)
+        {
+            mSoundImage.sprite = mCloseSprite;
+        }
+        else
+        {
+            mSoundImage.sprite = mOpenSprite;
+        }
+
+        if (PlayerPrefs.GetInt(Kvo.MusicOnOff, 0) > 0)
+        {
+            mMusicImage.sprite = mCloseSprite;
+        }
+        else
+        {
+            mMusicImage.sprite = mOpenSprite;
+        }
+    }
+}
