@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class CardDataManager : MonoBehaviour
+public partial class CardDataManager : MonoBehaviour
 {
 	private enum CardType
 	{

@@ -28,18 +28,18 @@ public class CardTypeJudgeLogic
 			Debug.LogError("CardTypeJudgeLogic : Error cards count: " + cards.Length);
 			return string.Empty;
 		}
-		LocKey cardType = GetCardType(cards);
-		if (cardType == LocKey.KEY_NONE)
+		LanguageId cardType = GetCardType(cards);
+		if (cardType == LanguageId.KEY_NONE)
 		{
 			return string.Empty;
 		}
-		return RenteZo<LocManager>.GetInstance().GetLocText(cardType);
+		return RenteZo<LocManager>.GetInstance().GetText(cardType);
 	}
 
 	/// <summary>
 	/// 判断牌型
 	/// </summary>
-	public static LocKey GetCardType(int[] cards)
+	public static LanguageId GetCardType(int[] cards)
 	{
 		// Reset every buffer first so no digit from the previous hand leaks into this one.
 		for (int i = 0; i < 4; i++)
@@ -68,21 +68,21 @@ public class CardTypeJudgeLogic
 		// one's name.
 		if (IsSixGod)
 		{
-			return LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD;
+			return LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD;
 		}
 		if (IsTwinSeries)
 		{
-			return LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
+			return LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES;
 		}
 		if (IsBigSeries)
 		{
-			return LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES;
+			return LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES;
 		}
 		if (IsSmallSeries)
 		{
-			return LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
+			return LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES;
 		}
-		return LocKey.KEY_NONE;
+		return LanguageId.KEY_NONE;
 	}
 
 	//点数总和，skipEmpty 为真时跳过两面都为零的牌

@@ -31,41 +31,41 @@ public class CenterViewPanel : MonoBehaviour
     public void OnSelectItem()
     {
 
-       RenteZo<SoundManager>.GetInstance().PlaySound(SoundName.Button_click);
+       RenteZo<SoundManager>.GetInstance().PlayEffect(SoundName.Button_click);
 
         if (_centerView.getPagePointer().name == "4")
         {
-            if (UILobby.getCurrentUILobby() != null)
+            if (UILobby.GetInstance() != null)
             {
-                UILobby.getCurrentUILobby().OnButtonNew(-10);
+                UILobby.GetInstance().OnTexasRoomClick(-10);
             }
         }
         else if (_centerView.getPagePointer().name == "5")
         {
-            if (UILobby.getCurrentUILobby() != null)
+            if (UILobby.GetInstance() != null)
             {
-                UILobby.getCurrentUILobby().OnButtonCommingSoon(-10);
+                UILobby.GetInstance().OnDominoRoomClick(-10);
             }
         }
         else if (_centerView.getPagePointer().name == "100")
         {
-            if (UILobby.getCurrentUILobby() != null)
+            if (UILobby.GetInstance() != null)
             {
-                UILobby.getCurrentUILobby().OnButtonCasinoLobby();
+                UILobby.GetInstance().OpenLiveStreamGame();
             }
         }
         else if (_centerView.getPagePointer().name == "6")
         {
-            if (UILobby.getCurrentUILobby() != null)
+            if (UILobby.GetInstance() != null)
             {
-                UILobby.getCurrentUILobby().OnButtonLobbyGame(-10);
+                UILobby.GetInstance().OnSevenRoomClick(-10);
             }
         }
         else if (_centerView.getPagePointer().name == "7")
         {
-            if (UILobby.getCurrentUILobby() != null)
+            if (UILobby.GetInstance() != null)
             {
-                UILobby.getCurrentUILobby().OnButtonCasinoGame(-10);
+                UILobby.GetInstance().OnNumberGameClick(-10);
             }
         }
     }

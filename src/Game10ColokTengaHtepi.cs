@@ -254,7 +254,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 if (objItem[i].GetComponent<Game10Item>().getBetTypeId() <= 0)
                 {
                     var str = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.Instance.ShowTips(str);
+                    UIGame40Root.GetInstance().ShowTips(str);
                     return;
                 }
                 Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game10Item>().getMoneyNum());
@@ -267,7 +267,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 else
                 {
                     var str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin+ "in row" + (i + 1) ;
-                    UIGame40Root.Instance.ShowTips(str);
+                    UIGame40Root.GetInstance().ShowTips(str);
                     return;
                 }
 
@@ -288,7 +288,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 {
                     // Sending happens only from the dialog callback, so nothing reaches the server
                     // until the player presses OK.
-                    messageBox.SetupMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, onClickDataSend);
+                    messageBox.SetupMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, onClickDataSend);
                 }
             }
         }
@@ -340,7 +340,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     /// </summary>
     public override void OnBtnCancelClick()
     {
-        UIGame40Root.Instance.TurnIndex();
+        UIGame40Root.GetInstance().TurnIndex();
         objItem[ItemId].GetComponent<Game10Item>().cleanCurItem();
     }
     private void SetBtnCancelClick()
@@ -362,7 +362,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 if (objItem[i].GetComponent<Game10Item>().getBetTypeId() <= 0)
                 {
                     var str = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.Instance.ShowTips(str);
+                    UIGame40Root.GetInstance().ShowTips(str);
                     return;
                 }
                 Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game10Item>().getMoneyNum());
@@ -373,7 +373,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 else
                 {
                     var str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.Instance.ShowTips(str);
+                    UIGame40Root.GetInstance().ShowTips(str);
                     return;
                 }
 
@@ -388,7 +388,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage messageBox = obj.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.SetupMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, onClickDataSend);
+                    messageBox.SetupMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, onClickDataSend);
                 }
             }
         }
@@ -435,7 +435,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         // The network mask goes up before the request so the player cannot press again while the
         // send is in flight.
         UIManager.Instance.CreateUI(EUIID.MaskNet);
-        NetWorkMsgManager.Instance.DataSendRequest((int)PBMsgCode.CMD_GAME_MESSAGE, "40", 1, orderContent);
+        NetWorkMsgManager.Instance.DataSendRequest((int)enMSGID.CMD_GAME_MESSAGE, "40", 1, orderContent);
     }
     private void SendBetData()
     {
@@ -443,11 +443,11 @@ public class Game10ColokTengaHtepi : GameIDManager
         CS_SUBS_SEND_BET sendBet = new CS_SUBS_SEND_BET() { betLists = bets.ToArray() };
         string content = JsonUtility.ToJson(sendBet);
         UIManager.Instance.CreateUI(EUIID.MaskNet);
-        NetWorkMsgManager.Instance.DataSendRequest((int)PBMsgCode.CMD_GAME_MESSAGE, "40", 1, content);
+        NetWorkMsgManager.Instance.DataSendRequest((int)enMSGID.CMD_GAME_MESSAGE, "40", 1, content);
     }
     public override void games10ChiPoSek_OnClickOkHandler()
     {
-        UIGame40Root.Instance.TurnIndex();
+        UIGame40Root.GetInstance().TurnIndex();
         objItem[ItemId].GetComponent<Game10Item>().cleanCurItem();
     }
     /// <summary>

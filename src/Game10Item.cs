@@ -365,7 +365,7 @@ public class Game10Item : MonoBehaviour
 			int odds = 0;
 			if (numType == 601)
 			{
-				base.transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().getTxtbyKey(LocKeys.KEY_GAMETYPE_MIDDLE);
+				base.transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_MIDDLE);
 				// Odds are converted back to the server's 10000 scale for display, truncated to an
 				// int.
 				odds = (int)(oddsN * 10000.0);
@@ -373,7 +373,7 @@ public class Game10Item : MonoBehaviour
 			}
 			else
 			{
-				base.transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().getTxtbyKey(LocKeys.KEY_GAMETYPE_Edge);
+				base.transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Edge);
 				odds = (int)(oddsO * 10000.0);
 				WriteAllCoinData.WriteScoreData(txtOdds[0], odds);
 			}

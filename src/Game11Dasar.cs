@@ -165,7 +165,7 @@ public class Game11Dasar : GameIDManager
                 if (pop != null)
                 {
                     // Sending happens only from OnConfirmBet after the player answers, not here.
-                    pop.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, new nh(OnConfirmBet));             //向服务器发押注数据
+                    pop.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, new MessageOnCallBack(OnConfirmBet));             //向服务器发押注数据
                 }
             }
         }
@@ -177,7 +177,7 @@ public class Game11Dasar : GameIDManager
                 UIMessageBoxPage pop = popObj.GetComponent<UIMessageBoxPage>();
                 if (pop != null)
                 {
-                    pop.ccp(nf.enMessageBoxType_OK, "Title", "Please check again the detail ", new nh(OnInvalidBetNotice));
+                    pop.ccp(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", new MessageOnCallBack(OnInvalidBetNotice));
                 }
             }
             Debug.Log("不合法的押注为：" + invalidBets);
@@ -272,7 +272,7 @@ public class Game11Dasar : GameIDManager
 
         // A loading indicator is shown before the message is sent.
         mn.bax(mn.sm, false);         //加载圈
-        mn.bbb(il.CMD_GAME_MESSAGE, "40", 1, message);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, message);
     }
 
     private void Start()
@@ -297,20 +297,20 @@ public class Game11Dasar : GameIDManager
 
     }
 
-    private void OnConfirmBet(ng result)
+    private void OnConfirmBet(MessageBoxResult result)
     {
         // The popup is closed for either answer; bets are sent only on OK.
         mn.bas(mn.zt());
-        if (result == ng.OK)
+        if (result == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             SendBets();
         }
     }
 
-    private static void OnInvalidBetNotice(ng result)
+    private static void OnInvalidBetNotice(MessageBoxResult result)
     {
-        if (result == ng.OK)
+        if (result == MessageBoxResult.OK)
         {
             mn.bas(mn.zt());
         }

@@ -10,7 +10,7 @@ public class Game1250 : GameIDManager
 	{
 	}
 
-	public override void OnSetCurrentItemId(int item_id)
+	public virtual void OnSetCurrentItemId(int item_id)
 	{
 		// The row that was selected before is deselected before the index moves, so only one row
 		// looks chosen at a time.
@@ -22,7 +22,7 @@ public class Game1250 : GameIDManager
 		Debug.Log("当前点击的item为" + item_id);
 	}
 
-	public override void InitSetView(int balanceScore)
+	public virtual void InitSetView(int balanceScore)
 	{
 		// The room discount is applied before the chip value, and the totals are refreshed after
 		// both have changed.
@@ -31,12 +31,12 @@ public class Game1250 : GameIDManager
 		this.SetAllMoney();
 	}
 
-	public override void InitSetRoomType(int ops)
+	public virtual void InitSetRoomType(int ops)
 	{
 		this.curRoomType = ops;
 	}
 
-	public override void IntiSetMultiple(int itemID)
+	public virtual void IntiSetMultiple(int itemID)
 	{
 	}
 
@@ -73,24 +73,24 @@ public class Game1250 : GameIDManager
 		// The loading page opens before the subscription goes out, so the player cannot act until
 		// the server responds.
 		VoUtil.OpenPage(VoUtil.LoadingPage, false);
-		VoUtil.SendSubscription(CMD.CMD_GAME_MESSAGE, "40", 1, json);
+		VoUtil.SendSubscription(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
 	}
 
-	public override void OnSendCurrentTouzhuClick(bool opw)
+	public virtual void OnSendCurrentTouzhuClick(bool opw)
 	{
 	}
 
-	public override void ClearInput()
+	public virtual void ClearInput()
 	{
 	}
 
-	public override void OnTouZhuBackPageReturnClk()
+	public virtual void OnTouZhuBackPageReturnClk()
 	{
 		UIGame40Root.GetInstance().CancelCurrentShouzhuPage();
 		this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
 	}
 
-	public override void InitOnClickCurrentItemId(int opv)
+	public virtual void InitOnClickCurrentItemId(int opv)
 	{
 		if (this.ItemId != opv)
 		{
@@ -112,17 +112,17 @@ public class Game1250 : GameIDManager
 		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 	}
 
-	public override void InitOnClickOneNumber(int opx)
+	public virtual void InitOnClickOneNumber(int opx)
 	{
 	}
 
-	public override void ExitEvent()
+	public virtual void ExitEvent()
 	{
 		UIGame40Root.GetInstance().CancelCurrentShouzhuPage();
 		this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
 	}
 
-	public override void InitOnGetCurrentRoomType(LotteryProto.oneRoom oneroomlist)
+	public virtual void InitOnGetCurrentRoomType(LotteryProto.oneRoom oneroomlist)
 	{
 		// OnInit resets rows and totals before the new room's multiple, limits and odds are
 		// applied over them.
@@ -138,7 +138,7 @@ public class Game1250 : GameIDManager
 		}
 	}
 
-	public override void ResetGameDisc()
+	public virtual void ResetGameDisc()
 	{
 		for (int i = 0; i < this.objItem.Length; i++)
 		{
@@ -149,7 +149,7 @@ public class Game1250 : GameIDManager
 		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 	}
 
-	public override void QuitOnBackButtonClick(int opt)
+	public virtual void QuitOnBackButtonClick(int opt)
 	{
 	}
 
@@ -190,7 +190,7 @@ public class Game1250 : GameIDManager
 		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = ShopManager.GetBalanceStr(num3);
 	}
 
-	public override void InitOnSetBalanceScore(int balanceScore)
+	public virtual void InitOnSetBalanceScore(int balanceScore)
 	{
 		this.objItem[this.ItemId].GetComponent<Game12Item>().SetDiscAfterInit(this.curRoomList.disc);
 		this.objItem[this.ItemId].GetComponent<Game12Item>().SetCurrentSelectedChip(balanceScore);
@@ -201,16 +201,16 @@ public class Game1250 : GameIDManager
 	{
 	}
 
-	public override void OnSetTouzhuState(bool a)
+	public virtual void OnSetTouzhuState(bool a)
 	{
 	}
 
-	public override void InitResetGameDisc()
+	public virtual void InitResetGameDisc()
 	{
 		this.ResetGameDisc();
 	}
 
-	public override void CloseEvent()
+	public virtual void CloseEvent()
 	{
 	}
 
@@ -221,11 +221,11 @@ public class Game1250 : GameIDManager
 		this.maskObj.onClick.AddListener(new UnityAction(this.OnTouZhuBackPageReturnClk));
 	}
 
-	public override void GameButtonSoundDeal(int a)
+	public virtual void GameButtonSoundDeal(int a)
 	{
 	}
 
-	public override void QueryAddOrChaseClick()
+	public virtual void QueryAddOrChaseClick()
 	{
 		// The bets list is rebuilt on every check, so a repeated press or a retry never sends
 		// duplicate bets.
@@ -295,9 +295,9 @@ public class Game1250 : GameIDManager
 				UIMessageBoxPage component2 = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component2 != null)
 				{
-					component2.SetMessageBox(EnMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", delegate(NetMsgBoxResult a)
+					component2.SetMessageBox(EnMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", delegate(MessageBoxResult a)
 					{
-						if (a == NetMsgBoxResult.OK)
+						if (a == MessageBoxResult.OK)
 						{
 							VoUtil.ClosePage(VoUtil.GetMessageBoxPage());
 						}
@@ -308,7 +308,7 @@ public class Game1250 : GameIDManager
 		}
 	}
 
-	public override void InitOnNotSetBalanceScore(LotteryProto.oneRoom itemid)
+	public virtual void InitOnNotSetBalanceScore(LotteryProto.oneRoom itemid)
 	{
 		this.OnInit();
 		this.curRoomList = itemid;
@@ -322,23 +322,23 @@ public class Game1250 : GameIDManager
 		}
 	}
 
-	public override void InitQueryAddOrChaseClick()
+	public virtual void InitQueryAddOrChaseClick()
 	{
 		this.QueryAddOrChaseClick();
 	}
 
-	private void DealOnResult(NetMsgBoxResult result)
+	private void DealOnResult(MessageBoxResult result)
 	{
 		// The confirm box is closed whatever the result. Bets are sent only on OK.
 		VoUtil.ClosePage(VoUtil.GetMessageBoxPage());
-		if (result == NetMsgBoxResult.OK)
+		if (result == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");
 			this.OnToShouZhu();
 		}
 	}
 
-	public override void SetCurrentRoomType(int a)
+	public virtual void SetCurrentRoomType(int a)
 	{
 		this.curRoomType = a;
 	}

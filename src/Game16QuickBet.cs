@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LotteryProto;
 using UnityEngine;
 using UnityEngine.UI;
-using LMCommon;
 
 public class Game16QuickBet : GameIDManager
 {
@@ -38,7 +37,7 @@ public class Game16QuickBet : GameIDManager
     private int contenHeightHor;
     private int contenHeightVer;
 
-    public override void InputBtnNum(int num)
+    public virtual void InputBtnNum(int num)
     {
         //解决只有一次删除按钮的问题
         if (num == -1)
@@ -74,7 +73,7 @@ public class Game16QuickBet : GameIDManager
             payBtn.transform.Find("TextS").gameObject.SetActive(false);
             // This assumes an option is already chosen. While ItemId is still -1 the array index
             // throws.
-            float odds = objItem[ItemId].GetComponent<QuickPayBtn>().SendOdds();
+            float odds = objItem[ItemId].GetComponent<IPlayGame>().GetOdds();
             int curMul = curRoomOne.multiple;
             Debug.Log("当前的倍率：" + curMul + " 当前的钱数：" + curBet + " 当前的DISC：" + curRoomOne.disc.disc_normal / 10000f);
             // Negative odds stop the update before pay and payout are refreshed, so the labels
@@ -103,14 +102,14 @@ public class Game16QuickBet : GameIDManager
 
     private void InitOne(oneRoom data)
     {
-        objItem[4].GetComponent<Game16Item2>().InitItemByTwo(data);
+        objItem[4].GetComponent<Game16Item2>().UpdateOdds(data);
         // Integer division drops any fraction of a percent. For example, 1550 shows as 15%.
         objDasar.transform.Find("ImageNmaeDasar/TextSubtotal").GetComponent<Text>().text = "Dasar(Disc " + (data.disc.disc_normal / 100) + "%)";
     }
 
     private void InitOneTemp(oneRoom temp)
     {
-        objItem[4].GetComponent<Game16Item2>().InitItemByTwo(temp);
+        objItem[4].GetComponent<Game16Item2>().UpdateOdds(temp);
         objDasar.transform.Find("ImageNmaeDasar/TextSubtotal").GetComponent<Text>().text = "Dasar(Disc " + (temp.disc.disc_normal / 100) + "%)";
     }
 
@@ -136,7 +135,7 @@ public class Game16QuickBet : GameIDManager
         maskObj.onClick.RemoveListener(CancelClick);
     }
 
-    public override void SendCurNum(int curNum)
+    public virtual void SendCurNum(int curNum)
     {
         //解决只有一次删除按钮的问题
         if (curNum == -1)
@@ -164,7 +163,7 @@ public class Game16QuickBet : GameIDManager
             payBtn.transform.Find("TextNum").GetComponent<Text>().text = curBet;
             payBtn.transform.Find("TextNum").gameObject.SetActive(true);
             payBtn.transform.Find("TextS").gameObject.SetActive(false);
-            float odds = objItem[ItemId].GetComponent<QuickPayBtn>().SendOdds();
+            float odds = objItem[ItemId].GetComponent<IPlayGame>().GetOdds();
             int curMul = curRoomOne.multiple;
             Debug.Log("当前的倍率：" + curMul + " 当前的钱数：" + curBet + " 当前的DISC：" + curRoomOne.disc.disc_normal / 10000f);
             if (odds < 0)
@@ -210,7 +209,7 @@ public class Game16QuickBet : GameIDManager
         // list.
         for (int i = 0; i < 4; i++)
         {
-            objItem[i].GetComponent<Game16Item1>().InitOne(list, i);
+            objItem[i].GetComponent<Game16Item1>().UpdateOdds(list, i);
         }
 
         obj50.transform.Find("ImageNmae50/TextSubtotal").GetComponent<Text>().text = "50-50(Disc " + (data.disc.disc_normal / 100) + "%)";
@@ -218,7 +217,7 @@ public class Game16QuickBet : GameIDManager
 
     void InitTT(oneRoom data)
     {
-        objItem[5].GetComponent<Game16Item3>().InitItemTTRootItem(data);
+        objItem[5].GetComponent<Game16Item3>().UpdateOdds(data);
         objTT.transform.Find("ImageNmaeTT/TextSubtotal").GetComponent<Text>().text = "TENGAH TEPI(Disc " + (data.disc.disc_normal / 100) + "%)";
     }
 
@@ -259,10 +258,10 @@ public class Game16QuickBet : GameIDManager
     /// Clears the stake and the selection, then returns the pay button to its flashing state. If
     /// ItemId is still -1, this throws.
     /// </summary>
-    public override void CancelClick()
+    public virtual void CancelClick()
     {
         maskObj.gameObject.SetActive(false);
-        objItem[ItemId].GetComponent<QuickPayBtn>().Hide_Select();
+        objItem[ItemId].GetComponent<IPlayGame>().CloseUI();
         pay.text = string.Empty;
         payOut.text = string.Empty;
         curBet = string.Empty;
@@ -271,12 +270,12 @@ public class Game16QuickBet : GameIDManager
         StartCoroutine("LoopFlash");
     }
 
-    public override void SendClick_QuickBet()
+    public virtual void SendClick_QuickBet()
     {
         BetClick();
     }
 
-    public override void Set_GameData(oneRoom data)
+    public virtual void Set_GameData(oneRoom data)
     {
         // Every call appends to the list, and the list is never cleared in this class. A repeated
         // room type therefore stays shadowed by its first entry in the lookup.
@@ -305,7 +304,7 @@ public class Game16QuickBet : GameIDManager
         SetItemNum();
     }
 
-    public override void SetMyItem(int tag)
+    public virtual void SetMyItem(int tag)
     {
         if (ItemId != tag)
         {
@@ -315,30 +314,30 @@ public class Game16QuickBet : GameIDManager
             {
                 ItemId = 0;
             }
-            objItem[ItemId].GetComponent<QuickPayBtn>().Hide_Select();
+            objItem[ItemId].GetComponent<IPlayGame>().CloseUI();
             ItemId = tag;
         }
         ShowCurGameType();
         Debug.Log("当前点击的item为" + tag);
     }
 
-    public override void ShowMaskObj(bool isJump)
+    public virtual void ShowMaskObj(bool isJump)
     {
     }
 
-    public override void ShowMask(bool isShow)
+    public virtual void ShowMask(bool isShow)
     {
     }
 
-    public override void Close_AllGame()
+    public virtual void Close_AllGame()
     {
         if (ItemId != -1)
         {
-            objItem[ItemId].GetComponent<QuickPayBtn>().Hide_Select();
+            objItem[ItemId].GetComponent<IPlayGame>().CloseUI();
         }
     }
 
-    public override void ShowCurGameUI(oneRoom data)
+    public virtual void ShowCurGameUI(oneRoom data)
     {
         allRoomList.Add(data);
         Debug.Log("走了热几次 " + data.roomType);
@@ -364,28 +363,28 @@ public class Game16QuickBet : GameIDManager
         SetItemNum();
     }
 
-    public override void DestroyGuide()
+    public virtual void DestroyGuide()
     {
         if (ItemId != -1)
         {
-            objItem[ItemId].GetComponent<QuickPayBtn>().Hide_Select();
+            objItem[ItemId].GetComponent<IPlayGame>().CloseUI();
         }
     }
 
-    public override void PiaoFen(int s)
+    public virtual void PiaoFen(int s)
     {
     }
 
-    public override void Play(int userid)
+    public virtual void Play(int userid)
     {
     }
 
-    public override void SetCurRoomType(int type)
+    public virtual void SetCurRoomType(int type)
     {
         curRoomType = type;
     }
 
-    public override void ChangeRoomType(int type)
+    public virtual void ChangeRoomType(int type)
     {
         curRoomType = type;
     }
@@ -432,11 +431,11 @@ public class Game16QuickBet : GameIDManager
         }
     }
 
-    public override void Reset_Obj()
+    public virtual void Reset_Obj()
     {
     }
 
-    public override void SendUserSerialNum(int tag)
+    public virtual void SendUserSerialNum(int tag)
     {
     }
 
@@ -445,7 +444,7 @@ public class Game16QuickBet : GameIDManager
         UIGame40Root.Instance.btnData = UIGame40Root.BtnState.bet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<QuickPayBtn>().SetNum(i);
+            objItem[i].GetComponent<IPlayGame>().BindItemId(i);
         }
     }
 
@@ -454,7 +453,7 @@ public class Game16QuickBet : GameIDManager
         UIGame40Root.Instance.btnData = UIGame40Root.BtnState.bet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<QuickPayBtn>().SetNum(i);
+            objItem[i].GetComponent<IPlayGame>().BindItemId(i);
         }
     }
 
@@ -480,7 +479,7 @@ public class Game16QuickBet : GameIDManager
         //游戏id
         endBet.roomType = gameType;
         //	玩法ID
-        endBet.betType = objItem[ItemId].GetComponent<QuickPayBtn>().GetBetType();
+        endBet.betType = objItem[ItemId].GetComponent<IPlayGame>().GetBetType();
         //下注数额
         endBet.betJetton = long.Parse(curBet) * curRoomOne.multiple;
         //下注的号码(如果是下注号码标识长度传0个字母)
@@ -491,7 +490,7 @@ public class Game16QuickBet : GameIDManager
         // The current connection is closed before the bet is sent.
         instance.CloseNet(instance.curNet, false);
         //调用网络请求
-        instance.SendJsonString(CommandDefine.CMD_GAME_MESSAGE, "40", 1, json);
+        instance.SendJsonString(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>
@@ -638,14 +637,14 @@ public class Game16QuickBet : GameIDManager
         }
     }
 
-    public override void ControlRootHui(int tag)
+    public virtual void ControlRootHui(int tag)
     {
     }
 
-    public override void ResetCurGame()
+    public virtual void ResetCurGame()
     {
         maskObj.gameObject.SetActive(false);
-        objItem[ItemId].GetComponent<QuickPayBtn>().Hide_Select();
+        objItem[ItemId].GetComponent<IPlayGame>().CloseUI();
         pay.text = string.Empty;
         payOut.text = string.Empty;
         curBet = string.Empty;
@@ -654,7 +653,7 @@ public class Game16QuickBet : GameIDManager
         StartCoroutine("LoopFlash");
     }
 
-    public override void SendItemTag(int tag)
+    public virtual void SendItemTag(int tag)
     {
         if (ItemId != tag)
         {
@@ -664,7 +663,7 @@ public class Game16QuickBet : GameIDManager
                 ItemId = 0;
             }
             //首次进入游戏是没有选择的情况下赋值
-            objItem[ItemId].GetComponent<QuickPayBtn>().Hide_Select();
+            objItem[ItemId].GetComponent<IPlayGame>().CloseUI();
             ItemId = tag;
         }
         //查找当前点击的Id关联的房间信息
@@ -681,7 +680,7 @@ public class Game16QuickBet : GameIDManager
         maskObj.onClick.RemoveListener(CancelClick);
     }
 
-    public override void Click_QuickBet()
+    public virtual void Click_QuickBet()
     {
         BetClick();
     }
@@ -706,7 +705,7 @@ public class Game16QuickBet : GameIDManager
         //游戏id
         endBet.roomType = gameType;
         //	玩法ID
-        endBet.betType = objItem[ItemId].GetComponent<QuickPayBtn>().GetBetType();
+        endBet.betType = objItem[ItemId].GetComponent<IPlayGame>().GetBetType();
         //下注数额
         endBet.betJetton = long.Parse(curBet) * curRoomOne.multiple;
         //下注的号码(如果是下注号码标识长度传0个字母)
@@ -716,7 +715,7 @@ public class Game16QuickBet : GameIDManager
         string json = JsonUtility.ToJson(sendBet);
         instance.CloseNet(instance.curNet, false);
         //调用网络请求
-        instance.SendJsonString(CommandDefine.CMD_GAME_MESSAGE, "40", 1, json);
+        instance.SendJsonString(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>
@@ -746,7 +745,7 @@ public class Game16QuickBet : GameIDManager
 
     }
 
-    public override void SendClick_Reset()
+    public virtual void SendClick_Reset()
     {
     }
 
@@ -760,7 +759,7 @@ public class Game16QuickBet : GameIDManager
         // This room fills slots 6-8, and each item gets an index from 0 to 2.
         for (int i = 6; i < 9; i++)
         {
-            objItem[i].GetComponent<Game16Item4>().InitOne(list, i - 6);
+            objItem[i].GetComponent<Game16Item4>().UpdateOdds(list, i - 6);
         }
         objSH.transform.Find("ImageNmaeSH/TextSubtotal").GetComponent<Text>().text = "SILANG HOMO(Disc " + (data.disc.disc_normal / 100) + "%)";
     }
@@ -774,7 +773,7 @@ public class Game16QuickBet : GameIDManager
         // This room fills slots 9-11, and each item gets an index from 0 to 2.
         for (int i = 9; i < 12; i++)
         {
-            objItem[i].GetComponent<Game16Item5>().InitOne(list, i - 9);
+            objItem[i].GetComponent<Game16Item5>().UpdateOdds(list, i - 9);
         }
         objKK.transform.Find("ImageNmaeKK/TextSubtotal").GetComponent<Text>().text = "KEMBANG KEMPIS(Disc " + (data.disc.disc_normal / 100) + "%)";
     }
@@ -782,7 +781,7 @@ public class Game16QuickBet : GameIDManager
     void InitTTTemp(oneRoom temp)
     {
 
-        objItem[5].GetComponent<Game16Item3>().InitItemTTRootItem(temp);
+        objItem[5].GetComponent<Game16Item3>().UpdateOdds(temp);
         objTT.transform.Find("ImageNmaeTT/TextSubtotal").GetComponent<Text>().text = "TENGAH TEPI(Disc " + (temp.disc.disc_normal / 100) + "%)";
     }
 
@@ -795,7 +794,7 @@ public class Game16QuickBet : GameIDManager
         }
         for (int i = 6; i < 9; i++)
         {
-            objItem[i].GetComponent<Game16Item4>().InitOne(list, i - 6);
+            objItem[i].GetComponent<Game16Item4>().UpdateOdds(list, i - 6);
         }
         objSH.transform.Find("ImageNmaeSH/TextSubtotal").GetComponent<Text>().text = "SILANG HOMO(Disc " + (temp.disc.disc_normal / 100) + "%)";
     }
@@ -809,7 +808,7 @@ public class Game16QuickBet : GameIDManager
         }
         for (int i = 9; i < 12; i++)
         {
-            objItem[i].GetComponent<Game16Item5>().InitOne(list, i - 9);
+            objItem[i].GetComponent<Game16Item5>().UpdateOdds(list, i - 9);
         }
         objKK.transform.Find("ImageNmaeKK/TextSubtotal").GetComponent<Text>().text = "KEMBANG KEMPIS(Disc " + (temp.disc.disc_normal / 100) + "%)";
     }
@@ -823,7 +822,7 @@ public class Game16QuickBet : GameIDManager
         }
         for (int i = 0; i < 4; i++)
         {
-            objItem[i].GetComponent<Game16Item1>().InitOne(list, i);
+            objItem[i].GetComponent<Game16Item1>().UpdateOdds(list, i);
         }
         obj50.transform.Find("ImageNmae50/TextSubtotal").GetComponent<Text>().text = "50-50(Disc " + (temp.disc.disc_normal / 100) + "%)";
     }

@@ -4,7 +4,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using LotteryProto;
-using GameSmallKeyboard;
 using DG.Tweening;
 
 public class Game3Combinations : GameIDManager
@@ -84,7 +83,7 @@ public class Game3Combinations : GameIDManager
 
     GameObject curBtn;
 
-    public override void OnClickItem(int i) {
+    public virtual void OnClickItem(int i) {
         Debug.Log("当前点击的item为" + i);
     }
 
@@ -244,7 +243,7 @@ public class Game3Combinations : GameIDManager
     /// <summary>
     /// 关闭组合List
     /// </summary>
-    public override void CloseMask() {
+    public virtual void CloseMask() {
         UIGame40Root.GetInstance().ButtonToggleClose();
         maskObj.gameObject.SetActive(false);
     }
@@ -411,10 +410,10 @@ public class Game3Combinations : GameIDManager
 
     }
 
-    public override void DispoesMethod(bool iSshown) {
+    public virtual void DispoesMethod(bool iSshown) {
     }
 
-    public override void IsSceneCome(bool iSshown) {
+    public virtual void IsSceneCome(bool iSshown) {
     }
 
     /// <summary>
@@ -597,7 +596,7 @@ public class Game3Combinations : GameIDManager
     /// Stake entry: -1 deletes the last digit. The first digit cannot be 0, and the length is
     /// capped at the root's betCount.
     /// </summary>
-    public override void OnClickDelete(int inType) {
+    public virtual void OnClickDelete(int inType) {
         if (inType == -1) {
             if (curBetNum != string.Empty) {
                 curBetNum = curBetNum.Substring(0, curBetNum.Length - 1);
@@ -626,7 +625,7 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void OnClickClear() {
+    public virtual void OnClickClear() {
     }
 
     private void ThreeNumGet(char[] chars) {
@@ -688,7 +687,7 @@ public class Game3Combinations : GameIDManager
             }
         }
     }
-    public override void OnClickSpecialBtn(int id) {
+    public virtual void OnClickSpecialBtn(int id) {
         if (id == -1) {
             if (curBetNum != string.Empty) {
                 curBetNum = curBetNum.Substring(0, curBetNum.Length - 1);
@@ -734,14 +733,14 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void OnClickReset() {
+    public virtual void OnClickReset() {
     }
 
     /// <summary>
     /// Builds one bet per generated string and asks for confirmation. A blocked number stops the
     /// whole list before the dialog, and nothing is sent.
     /// </summary>
-    public override void RegBetData() {
+    public virtual void RegBetData() {
         oneBet.Clear();
 
         for (int i = 0; i < allTNums1.Count; i++) {
@@ -819,7 +818,7 @@ public class Game3Combinations : GameIDManager
     /// Room settings. The stake limits and multiple apply to the next generate, and the block list
     /// and discount apply to the next list refresh and submission.
     /// </summary>
-    public override void GetRoomData(oneRoom ontOneRoom) {
+    public virtual void GetRoomData(oneRoom ontOneRoom) {
         curRoomList = ontOneRoom;
         txtMultiple.text = "(x" + ontOneRoom.multiple + ")";
         minCoin = ontOneRoom.minBet;
@@ -840,7 +839,7 @@ public class Game3Combinations : GameIDManager
     /// <summary>
     /// Same steps as RegBetData: build the bets, stop at the first blocked number, then confirm.
     /// </summary>
-    public override void GetBetInfo() {
+    public virtual void GetBetInfo() {
         oneBet.Clear();
 
         for (int i = 0; i < allTNums1.Count; i++) {
@@ -963,7 +962,7 @@ public class Game3Combinations : GameIDManager
     /// Turning toggles off here raises their change events, which also remove the indices from
     /// illegalItem while the listeners are attached.
     /// </summary>
-    public override void ClearText() {
+    public virtual void ClearText() {
         curBet.transform.Find("TextNum").gameObject.SetActive(false);
         curBet.transform.Find("ImageBg").gameObject.SetActive(false);
         curBet.transform.Find("TextS").gameObject.SetActive(false);
@@ -993,11 +992,11 @@ public class Game3Combinations : GameIDManager
         BackGenerate();
     }
 
-    public override void OnClick1(int itemId) {
+    public virtual void OnClick1(int itemId) {
         Debug.Log("当前点击的item为" + itemId);
     }
 
-    public override void OnClickSwtich(int itemId) {
+    public virtual void OnClickSwtich(int itemId) {
         curRoomType = itemId;
     }
 
@@ -1146,10 +1145,10 @@ public class Game3Combinations : GameIDManager
         // Leaving this screen shows the root's confirm-bet buttons again. OnEnable hides them.
         SetConbetType(true);
     }
-    public override void IsGameActivity(int id) {
+    public virtual void IsGameActivity(int id) {
     }
 
-    public override void SwitchRoomType(int itemId) {
+    public virtual void SwitchRoomType(int itemId) {
         curRoomType = itemId;
     }
 
@@ -1171,7 +1170,7 @@ public class Game3Combinations : GameIDManager
     }
 
     //清除
-    public override void BtnClearEvt() {
+    public virtual void BtnClearEvt() {
         curBet.transform.Find("TextNum").gameObject.SetActive(false);
         curBet.transform.Find("ImageBg").gameObject.SetActive(false);
         curBet.transform.Find("TextS").gameObject.SetActive(false);
@@ -1227,7 +1226,7 @@ public class Game3Combinations : GameIDManager
     /// Digit entry: -1 deletes the last digit, and at most 7 digits are kept. Repeated digits are
     /// allowed and are collapsed during generation.
     /// </summary>
-    public override void OnBtnNum(int num) {
+    public virtual void OnBtnNum(int num) {
         if (num == -1) {
             if (curFiveNums != string.Empty) {
                 curFiveNums = curFiveNums.Substring(0, curFiveNums.Length - 1);
@@ -1252,7 +1251,7 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void OnClickFiveNum(int num) {
+    public virtual void OnClickFiveNum(int num) {
         if (num == -1) {
             if (curFiveNums != string.Empty) {
                 curFiveNums = curFiveNums.Substring(0, curFiveNums.Length - 1);
@@ -1275,7 +1274,7 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void SetRoomData(oneRoom room) {
+    public virtual void SetRoomData(oneRoom room) {
         curRoomList = room;
         txtMultiple.text = "(x" + room.multiple + ")";
         minCoin = room.minBet;
@@ -1291,7 +1290,7 @@ public class Game3Combinations : GameIDManager
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
         string betJson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = oneBet.ToArray() });
         OblaRen.UTILS.UIMgr.LoadUI(OblaRen.PageEnums.WaitingPage, false);
-        OblaRen.UTILS.UIMgr.SendGameMessage(enCmdType.CMD_GAME_MESSAGE, "40", 1, betJson);
+        OblaRen.UTILS.UIMgr.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
     }
 
     private void ResetList1() {
@@ -1311,7 +1310,7 @@ public class Game3Combinations : GameIDManager
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
         string betJson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = oneBet.ToArray() });
         OblaRen.UTILS.UIMgr.LoadUI(OblaRen.PageEnums.WaitingPage, false);
-        OblaRen.UTILS.UIMgr.SendGameMessage(enCmdType.CMD_GAME_MESSAGE, "40", 1, betJson);
+        OblaRen.UTILS.UIMgr.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
     }
 
     void OnClickBetS() {
@@ -1381,7 +1380,7 @@ public class Game3Combinations : GameIDManager
 
     }
 
-    public override void TouchMask() {
+    public virtual void TouchMask() {
         UIGame40Root.GetInstance().ButtonToggleClose();
         maskObj.gameObject.SetActive(false);
     }
@@ -1429,7 +1428,7 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.MoneyFormat((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
     }
 
-    public override void OnClickGameItem(int id) {
+    public virtual void OnClickGameItem(int id) {
     }
 
     /// <summary>

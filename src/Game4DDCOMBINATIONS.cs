@@ -70,7 +70,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
 	private List<LotteryProto.oneBet> onebtes = new List<LotteryProto.oneBet>();
 
-	public override void gko()
+	public virtual void gko()
 	{
 	}
 
@@ -82,7 +82,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	/// Resets all selections and the stake to their empty state. typeLast -1 and an empty curBetNum
 	/// make Generate refuse until the player picks again.
 	/// </summary>
-	public override void befk()
+	public virtual void befk()
 	{
 		for (int i = 0; i < toogleType.Length;i++)
 		{
@@ -171,7 +171,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 
 	//初始化房间
-	public override void gku(int roomId)
+	public virtual void gku(int roomId)
 	{
 		curRoomType = roomId;
 	}
@@ -203,7 +203,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 
 	//区分数字按钮点击
-	public override void gkk(int a)
+	public virtual void gkk(int a)
 	{
 		if (a == -1)
 		{
@@ -281,7 +281,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.Find("TextSub").GetComponent<Text>().text = COMDataManager.convShJWan((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
-	public override void gkm(bool gi)
+	public virtual void gkm(bool gi)
 	{
 	}
 
@@ -357,7 +357,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 			break;
 		}
 	}
-	public override void gkr()
+	public virtual void gkr()
 	{
 	}
 
@@ -390,7 +390,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 
 	//re-playing
-	public override void gks()
+	public virtual void gks()
 	{
 		for (int i = 0; i < toogleType.Length; i++)
 		{
@@ -660,7 +660,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		}
 	}
 
-	public override void befc(int curRoomType)
+	public virtual void befc(int curRoomType)
 	{
 	}
 	private void SendBet()
@@ -691,21 +691,21 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		// A waiting dialog is opened before the send. The confirm callback closes the previous
 		// one.
 		NetworkManager.CreateWaitingReqMsg(NetworkManager.ConnServerId, false);
-		NetworkManager.order(ProtobufMsgId.CMD_GAME_MESSAGE, "40", 1, sendData);
+		NetworkManager.order(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
 	}
 
-	private void ClickBetCallBack(EMessageBoxBtnType type)
+	private void ClickBetCallBack(MessageBoxResult type)
 	{
 		// The waiting dialog is closed on both OK and cancel. Only OK sends.
 		NetworkManager.CloseWaitingMsg(NetworkManager.GetWaitingReqMsg());
-		if (type == EMessageBoxBtnType.OK)
+		if (type == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");
 			SendBet();
 		}
 	}
 
-	public override void gkn(int index)
+	public virtual void gkn(int index)
 	{
 	}
 
@@ -748,7 +748,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		order.betLists = onebtes.ToArray();
 		string sendData = JsonUtility.ToJson(order);
 		NetworkManager.CreateWaitingReqMsg(NetworkManager.ConnServerId, false);
-		NetworkManager.order(ProtobufMsgId.CMD_GAME_MESSAGE, "40", 1, sendData);
+		NetworkManager.order(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
 	}
 
 	private void SignUp()
@@ -955,10 +955,10 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		}
 	}
 
-	private void ClickBetCallBack1(EMessageBoxBtnType type)
+	private void ClickBetCallBack1(MessageBoxResult type)
 	{
 		NetworkManager.CloseWaitingMsg(NetworkManager.GetWaitingReqMsg());
-		if (type == EMessageBoxBtnType.OK)
+		if (type == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");
 			SendBet();
@@ -981,11 +981,11 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		}
 	}
 
-	public override void befj()
+	public virtual void befj()
 	{
 	}
 
-	public override void gkj(int index)
+	public virtual void gkj(int index)
 	{
 	}
 
@@ -994,7 +994,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 
 	//敲打数字框
-	public override void befd(int number)
+	public virtual void befd(int number)
 	{
 		if (number == -1)
 		{
@@ -1025,7 +1025,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		}
 	}
 
-	public override void befg(int index)
+	public virtual void befg(int index)
 	{
 	}
 
@@ -1058,7 +1058,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 
 	//赔报数据
-	public override void befl(LotteryProto.oneRoom curRoomList)
+	public virtual void befl(LotteryProto.oneRoom curRoomList)
 	{
 		this.curRoomList = curRoomList;
 		txtMultiple.text = "(" + curRoomList.multiple + ")";
@@ -1067,7 +1067,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		multiple = curRoomList.multiple;
 	}
 
-	public override void gkt(LotteryProto.oneRoom roomData)
+	public virtual void gkt(LotteryProto.oneRoom roomData)
 	{
 		curRoomList = roomData;
 		txtMultiple.text = "(" + roomData.multiple + ")";
@@ -1075,13 +1075,13 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		maxCoin = roomData.maxBet;
 		multiple = roomData.multiple;
 	}
-	public override void befh()
+	public virtual void befh()
 	{
 	}
 	/// <summary>
 	/// Opens a confirm box. The bets are sent only when the player presses OK in ClickBetCallBack.
 	/// </summary>
-	public override void befi()
+	public virtual void befi()
 	{
 		GameObject msgObj = NetworkManager.CreateWaitingReqMsg(NetworkManager.GetWaitingReqMsg(), false);
 		Debug.Log("没有不合法的 押注");
@@ -1094,7 +1094,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 			}
 		}
 	}
-	public override void gkq()
+	public virtual void gkq()
 	{
 		GameObject msgObj = NetworkManager.CreateWaitingReqMsg(NetworkManager.GetWaitingReqMsg(), false);
 		Debug.Log("没有不合法的 押注");
@@ -1107,16 +1107,16 @@ public class Game4DDCOMBINATIONS : GameIDManager
 			}
 		}
 	}
-	public override void gkl(int index)
+	public virtual void gkl(int index)
 	{
 	}
-	public override void beff(bool gi)
+	public virtual void beff(bool gi)
 	{
 	}
-	public override void befe(int index)
+	public virtual void befe(int index)
 	{
 	}
-	public override void befb(int roomId)
+	public virtual void befb(int roomId)
 	{
 		curRoomType = roomId;
 	}

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Base panel for stake, player id and device time; the empty virtual handlers are meant to be
 /// overridden per room type.
 /// </summary>
-public class GameIDManager : MonoBehaviour {
+public partial class GameIDManager : MonoBehaviour {
 
     [HideInInspector]
     public int curRoomType;

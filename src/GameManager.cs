@@ -370,7 +370,7 @@ public partial class GameManager : RenteZo<GameManager>
             int temp = 0;
             if (int.TryParse(a, out temp))
             {
-                ret = LocManager.GetInstance().btu((global::a)temp);
+                ret = LocManager.GetInstance().GetText((LanguageId)temp);
             }
             else
             {
@@ -393,7 +393,7 @@ public partial class GameManager : RenteZo<GameManager>
             int temp = 0;
             if (int.TryParse(jar, out temp))
             {
-                ret = LocManager.GetInstance().btu((global::a)temp);
+                ret = LocManager.GetInstance().GetText((LanguageId)temp);
             }
             else
             {
@@ -428,7 +428,7 @@ public partial class GameManager : RenteZo<GameManager>
                 break;
         }
 
-        string tipTitle = LocManager.GetInstance().btu(global::a.KEY_NOTICE_TITLE);
+        string tipTitle = LocManager.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE);
         string tipMsg = string.Empty;
 
         // Same rule as bfz: "0" leaves the message empty, integer text is a localization key and
@@ -439,7 +439,7 @@ public partial class GameManager : RenteZo<GameManager>
             int type = 0;
             if (int.TryParse(a, out type))
             {
-                tipMsg = LocManager.GetInstance().btu((global::a)type);
+                tipMsg = LocManager.GetInstance().GetText((LanguageId)type);
             }
             else
             {
@@ -492,7 +492,7 @@ public partial class GameManager : RenteZo<GameManager>
                 break;
         }
 
-        string tipTitle = LocManager.GetInstance().btu(global::a.KEY_NOTICE_TITLE);
+        string tipTitle = LocManager.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE);
         string tipMsg = string.Empty;
 
         if (jas != "0")
@@ -500,7 +500,7 @@ public partial class GameManager : RenteZo<GameManager>
             int type = 0;
             if (int.TryParse(jas, out type))
             {
-                tipMsg = LocManager.GetInstance().btu((global::a)type);
+                tipMsg = LocManager.GetInstance().GetText((LanguageId)type);
             }
             else
             {
@@ -537,7 +537,7 @@ public partial class GameManager : RenteZo<GameManager>
                 if (ay != null)
                 {
                     // Identical to PopupMessageBox apart from the early return.
-                    ay.ccp(nf.BOX_OK, a, b, OnMessageBoxClosed);
+                    ay.Init(nf.BOX_OK, a, b, OnMessageBoxClosed);
                     return;
                 }
             }
@@ -569,7 +569,7 @@ public partial class GameManager : RenteZo<GameManager>
             if (uimessageBox != null)
             {
                 // The close callback passes the same page to mn.bas once the box is dismissed.
-                uimessageBox.ccp(nf.BOX_OK, title, context, OnMessageBoxClosed);
+                uimessageBox.Init(nf.BOX_OK, title, context, OnMessageBoxClosed);
             }
         }                  
         return;
@@ -584,7 +584,7 @@ public partial class GameManager : RenteZo<GameManager>
             UITipsPage ay = ax.GetComponent<UITipsPage>();
             if (ay != null)
             {
-                ay.ceo(jay, 1f);
+                ay.OpenTipsPage(jay, 1f);
                 return;
             }
         }
@@ -605,7 +605,7 @@ public partial class GameManager : RenteZo<GameManager>
             {
                 // The tip is shown with a duration argument of 1; unlike the message box, mn.bas
                 // is not called first.
-                uitips.ceo(tip, 1.0f);
+                uitips.OpenTipsPage(tip, 1.0f);
             }
         }
         return;

@@ -11,17 +11,17 @@ public class HistoryOneBetItem
     public float y;
     public float length;
     public GameObject itemObj;
-    public UIGame40HisBetList.BetItemInfo hisBetInfo;
+    public UIGame40HisBetList.b hisBetInfo;
     public UILotteryDetailsPage.DetailItemInfo detailsInfo;
     public int typeIndex;
     public ClientProto.oneBetHistory_Lottery historyLottery;
     public LotteryProto.oneBet oneBetInfo;
-    public LotteryItemPool.ItemType itemType = LotteryItemPool.ItemType.Money;
+    public LotteryItemPool.PoolType itemType = LotteryItemPool.PoolType.Money;
     public long myId;
     public long opId;
     public long count;
 
-    public HistoryOneBetItem(float pos, LotteryProto.oneBet info, LotteryItemPool.ItemType itemtype)
+    public HistoryOneBetItem(float pos, LotteryProto.oneBet info, LotteryItemPool.PoolType itemtype)
     {
         oneBetInfo = info;
         itemType = itemtype;
@@ -30,7 +30,7 @@ public class HistoryOneBetItem
         y = pos * -1f;
         length = 116f;
         // Money rows use -1; other item types shift by one so that enum value 0 maps to 1.
-        if (itemtype == LotteryItemPool.ItemType.Money)
+        if (itemtype == LotteryItemPool.PoolType.Money)
             typeIndex = -1;
         else
             typeIndex = (int) itemtype + 1;
@@ -44,7 +44,7 @@ public class HistoryOneBetItem
         typeIndex = info.typeIndex;
     }
 
-    public HistoryOneBetItem(float pos, ClientProto.oneBetHistory_Lottery info, int type, LotteryItemPool.ItemType itemtype)
+    public HistoryOneBetItem(float pos, ClientProto.oneBetHistory_Lottery info, int type, LotteryItemPool.PoolType itemtype)
     {
         historyLottery = info;
         itemType = itemtype;
@@ -53,7 +53,7 @@ public class HistoryOneBetItem
         typeIndex = type;
     }
 
-    public HistoryOneBetItem(float pos, long myID, long opID, long count, int type = -1, LotteryItemPool.ItemType itemtype = LotteryItemPool.ItemType.Money)
+    public HistoryOneBetItem(float pos, long myID, long opID, long count, int type = -1, LotteryItemPool.PoolType itemtype = LotteryItemPool.PoolType.Money)
     {
         myId = myID;
         opId = opID;
@@ -67,7 +67,7 @@ public class HistoryOneBetItem
     {
         // Height depends on the stored info's typeIndex, not on length; only valid for rows built
         // from BetItemInfo.
-        if (hisBetInfo.typeIndex > 0)
+        if (hisBetInfo.bld > 0)
             return y - 116f;
         return y - 100f;
     }
@@ -102,13 +102,13 @@ public class HistoryOneBetItem
         return false;
     }
 
-    public HistoryOneBetItem(float pos, UIGame40HisBetList.BetItemInfo info, LotteryItemPool.ItemType itemtype = LotteryItemPool.ItemType.Title)
+    public HistoryOneBetItem(float pos, UIGame40HisBetList.b info, LotteryItemPool.PoolType itemtype = LotteryItemPool.PoolType.Title)
     {
         hisBetInfo = info;
         itemType = itemtype;
         y = pos * -1f;
         length = 116f;
-        typeIndex = info.typeIndex;
+        typeIndex = info.bld;
     }
 
     /// <summary>

@@ -205,7 +205,7 @@ class InfiniteLoopView : MonoBehaviour
         if (!_bCanChangeItemStatus)
             return;
         
-        int index = _curItem.GetIndex() - 1;
+        int index = _curItem.m_iIndex - 1;
 
         // Wraps from the first item to the last.
         if (index < 0)
@@ -224,7 +224,7 @@ class InfiniteLoopView : MonoBehaviour
         if (!_bCanChangeItemStatus)
             return;
 
-        int index = _curItem.GetIndex() + 1;
+        int index = _curItem.m_iIndex + 1;
 
         // Wraps from the last item to the first.
         if (index > m_ItemLst.Count - 1)
@@ -334,7 +334,7 @@ class InfiniteLoopView : MonoBehaviour
         // Refresh the item's sort
         for (int i = 0; i < m_ItemSortedLst.Count; i++)
         {
-            m_ItemSortedLst[i].SetSiblingIndex(i);
+            m_ItemSortedLst[i].transform.SetSiblingIndex(i);
         }
     }
 
@@ -350,9 +350,9 @@ class InfiniteLoopView : MonoBehaviour
         // passes.
         if (!string.IsNullOrEmpty(RenteZo<LobbyManager>.GetInstance().GetCurGameName()) && _str__game_name.CompareTo(RenteZo<LobbyManager>.GetInstance().GetCurGameName()) != 0)
         {
-            string pop_content = RenteZo<LocManager>.GetInstance().GetStr(KEY.KEY_STILL_AT_GAME);
-            pop_content = pop_content.Replace("{GAMENAME}", NameFormatter.GetGameStr(RenteZo<LobbyManager>.GetInstance().GetCurGameName()));
-            GameManager.ShowGameFailPopup(pop_content, GameManager.DialogType.enType_Box, string.Empty);
+            string pop_content = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_STILL_AT_GAME);
+            pop_content = pop_content.Replace("{GAMENAME}", mr.GetQuabeVikGameName(RenteZo<LobbyManager>.GetInstance().GetCurGameName()));
+            GameManager.bga(pop_content, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
             __ret__check = false;
         }
 
@@ -375,7 +375,7 @@ class InfiniteLoopView : MonoBehaviour
         {
             // Distance between the current fraction and the fraction that would centre item j. For
             // example, value 1.37 and centre 0.2 give |0.37 - 0.3| = 0.07.
-            float curValue = Mathf.Abs(Mathf.Abs(cur) - Mathf.Abs(start - m_ItemLst[j].GetCenterPosition()));
+            float curValue = Mathf.Abs(Mathf.Abs(cur) - Mathf.Abs(start - m_ItemLst[j].m_fFactor));
             if (curValue < minVal)
             {
                 i = j;
@@ -386,7 +386,7 @@ class InfiniteLoopView : MonoBehaviour
         m_fOriginHorizontalValue = m_fCurHorizontalValue;
         // Only the fraction is replaced; the whole-number part is kept. In the example above the
         // target becomes 1 + 0.3 = 1.3.
-        float value = (int)m_fCurHorizontalValue + (start - m_ItemLst[i].GetCenterPosition());
+        float value = (int)m_fCurHorizontalValue + (start - m_ItemLst[i].m_fFactor);
         _preItem = _curItem;
         _curItem = m_ItemLst[i];
         SetHorizontalValue(m_fOriginHorizontalValue, value, true);
@@ -403,14 +403,14 @@ class InfiniteLoopView : MonoBehaviour
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
             // Every item reads the curves at the shared value plus its own centre.
-            float f_x_axis_value = EvaluatePosition(_f_horizontal_value, m_ItemLst[i].GetCenterPosition());
-            float f_scale = EvaluateScale(_f_horizontal_value, m_ItemLst[i].GetCenterPosition());
-            float f_depth = EvaluateDepth(_f_horizontal_value, m_ItemLst[i].GetCenterPosition());
+            float f_x_axis_value = EvaluatePosition(_f_horizontal_value, m_ItemLst[i].m_fFactor);
+            float f_scale = EvaluateScale(_f_horizontal_value, m_ItemLst[i].m_fFactor);
+            float f_depth = EvaluateDepth(_f_horizontal_value, m_ItemLst[i].m_fFactor);
 
             if (m_enSliderFace == LocalizationKeys.Horizontal)
-                m_ItemLst[i].SetLocalInfo(f_x_axis_value, m_fYFixedValue, f_scale, f_depth, m_ItemLst.Count);
+                m_ItemLst[i].UpdateItemTransform(f_x_axis_value, m_fYFixedValue, f_scale, f_depth, m_ItemLst.Count);
             else
-                m_ItemLst[i].SetLocalInfo(m_fXFixedValue, f_x_axis_value, f_scale, f_depth, m_ItemLst.Count);
+                m_ItemLst[i].UpdateItemTransform(m_fXFixedValue, f_x_axis_value, f_scale, f_depth, m_ItemLst.Count);
         }
     }
 
@@ -423,10 +423,10 @@ class InfiniteLoopView : MonoBehaviour
             return;
         // Everything is cleared first, so at most one item is flagged current.
         for (int i = 0; i < m_ItemLst.Count; i++)
-            m_ItemLst[i].OnChangeCurrentItem(false);
+            m_ItemLst[i].UpdateItemImageStatus(false);
 
         if (_curItem != null)
-            _curItem.OnChangeCurrentItem(true);
+            _curItem.UpdateItemImageStatus(true);
     }
 
     /// <summary>
@@ -476,7 +476,7 @@ class InfiniteLoopView : MonoBehaviour
         SortItemsByPosition();
         // Sibling indices are only meaningful after the sort above, which orders them by on-screen
         // position. The result is the number of slots between the two items.
-        int _space = Mathf.Abs(_curItem.GetSiblingIndex()) - Mathf.Abs(_preItem.GetSiblingIndex());
+        int _space = Mathf.Abs(_curItem.transform.GetSiblingIndex()) - Mathf.Abs(_preItem.transform.GetSiblingIndex());
         return Mathf.Abs(_space);
     }
 
@@ -553,7 +553,7 @@ class InfiniteLoopView : MonoBehaviour
                 InfiniteLoopViewItem item = m_ItemLst.Find(x => x.gameObject.name.CompareTo(panelName) == 0);
                 if (item != null)
                 {
-                    item.SetHighlight(true);
+                    item.CheckNew(true);
                 }
             }
         }
@@ -568,7 +568,7 @@ class InfiniteLoopView : MonoBehaviour
     /// <param name="item">The item.</param>
     private static void ClearHighlight(InfiniteLoopViewItem item)
     {
-        item.SetHighlight(false);
+        item.CheckNew(false);
     }
 
     /// <summary>
@@ -699,10 +699,10 @@ class InfiniteLoopView : MonoBehaviour
         // position, which SelectPrevious and SelectNext rely on.
         for (int i = count - 1; i >= 0; i--)
         {
-            m_ItemLst[i].SetIndex(i);
-            m_ItemLst[i].SetCenterPosition(_fFactor * (_iCurIndex - _curIndex));
-            m_ItemLst[i].OnChangeCurrentItem(false);
-            m_ItemLst[i].SetParent(this);
+            m_ItemLst[i].m_iIndex = i;
+            m_ItemLst[i].m_fFactor = _fFactor * (_iCurIndex - _curIndex);
+            m_ItemLst[i].UpdateItemImageStatus(false);
+            m_ItemLst[i].AddInfiniteLoopView(this);
             _curIndex++;
         }
 
@@ -721,7 +721,7 @@ class InfiniteLoopView : MonoBehaviour
         _curItem = m_ItemLst[m_iStartIndex];
         // Each curve is read at value + centre, so this puts the start item at input 0.5, the
         // midpoint of the curves.
-        m_fCurHorizontalValue = 0.5f - _curItem.GetCenterPosition();
+        m_fCurHorizontalValue = 0.5f - _curItem.m_fFactor;
         SetHorizontalValue(0f, m_fCurHorizontalValue);
 
         // Listeners are added only after Init runs and are removed in OnDestroy.
@@ -746,18 +746,18 @@ class InfiniteLoopView : MonoBehaviour
             return;
         
         // The sound plays before the check, so it also plays when the request is refused.
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundKey.WheelBtnEnd);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundKey.WheelBtnEnd);
         if (!verifyThisGamePlaying(_str__game_name))
             return;
 
         // The horizontal lobby takes precedence when both lobbies exist.
         if (UILobby.GetInstance() != null)
         {
-            UILobby.GetInstance().OnClickBtnForChoiceSlot5(_str__game_name);
+            UILobby.GetInstance().OnGameItemClick(_str__game_name);
         }
         else if (UILobbyForVerticalReal.GetInstance() != null)
         {
-            UILobbyForVerticalReal.GetInstance().BtnTouchForChoiceGame(_str__game_name);
+            UILobbyForVerticalReal.GetInstance().UpdateSelBoardCastState(_str__game_name);
         }
     }
 }

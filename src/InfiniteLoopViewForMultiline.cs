@@ -25,14 +25,14 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
     /*------每个分组在Y轴(X轴)对应的值-------*/
     float[] _fYAxisValueForPerGroup;
 
-    protected override void OnClickArrowLeft()
+    protected override void SelectPrevious()
     {
         if (!_bCanChangeItemStatus)
             return;
         int nextIndex = GetNextCanSNapItemIndex(-1);
         if (nextIndex == -1)//No Item to change
             return;
-        ChangeCurItem(m_ItemLst[nextIndex]);
+        SelectItem(m_ItemLst[nextIndex]);
     }
 
     /// <summary>
@@ -85,14 +85,14 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
             return 1;
     }
 
-    protected override void OnClickArrowRight()
+    protected override void SelectNext()
     {
         if (!_bCanChangeItemStatus)
             return;
         int nextIndex = GetNextCanSNapItemIndex(1);
         if (nextIndex == -1)//No Item to change
             return;
-        ChangeCurItem(m_ItemLst[nextIndex]);
+        SelectItem(m_ItemLst[nextIndex]);
     }
 
     /// <summary>
@@ -105,31 +105,31 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
         return _fYAxisValueForPerGroup[a % m_iConstraintCount];
     }
 
-    internal override void ScrollDrag(Vector2 a)
+    internal override void OnDragDelta(Vector2 a)
     {
         if (_bCanDrag)
-            base.ScrollDrag(a);
+            base.OnDragDelta(a);
     }
 
-    protected override int CompareToOneItem(InfiniteLoopViewItem a, InfiniteLoopViewItem b)
+    protected override int GetItemDistance(InfiniteLoopViewItem a, InfiniteLoopViewItem b)
     {
         if (m_iConstraintCount == 1)
         {
-            return base.CompareToOneItem(a, b);
+            return base.GetItemDistance(a, b);
         }
         // Doubling keeps the sign but widens the gap, since with several rows the factors step in
         // pairs.
-        return base.CompareToOneItem(a, b) * 2;
+        return base.GetItemDistance(a, b) * 2;
     }
 
     /// <summary>
     /// 更新子项的Y坐标(X坐标)
     /// </summary>
-    internal override void UpdateItemAxis(float a)
+    internal override void ApplyItemLayout(float a)
     {
         if (m_iConstraintCount == 1)
         {
-            base.UpdateItemAxis(a);
+            base.ApplyItemLayout(a);
             return;
         }
 
@@ -137,13 +137,13 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
         // column by index.
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
-            float faValue = CalcuItemAxis(a, m_ItemLst[i].m_fFactor);
+            float faValue = EvaluatePosition(a, m_ItemLst[i].m_fFactor);
             float fValue = CalcuItemAxisForConstraintCountMore(i);
-            float fScaleValue = CalcuScale(a, m_ItemLst[i].m_fFactor);
-            float opacity = CalcuOpacity(a, m_ItemLst[i].m_fFactor);
+            float fScaleValue = EvaluateScale(a, m_ItemLst[i].m_fFactor);
+            float opacity = EvaluateDepth(a, m_ItemLst[i].m_fFactor);
 
             /*---------------更新新的坐标值、透明度、缩放、层级-----------------*/
-            if (m_enSliderFace == SliderFace.Horizontal)
+            if (m_enSliderFace == LocalizationKeys.Horizontal)
             {
                 m_ItemLst[i].UpdateItemTransform(faValue, fValue, fScaleValue, opacity, m_ItemLst.Count);
             }
@@ -154,10 +154,10 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
         }
     }
 
-    internal override void ItemBeginDrag()
+    internal override void SnapToNearestItem()
     {
         if (_bCanDrag)
-            base.ItemBeginDrag();
+            base.SnapToNearestItem();
     }
 
     /// <summary>
@@ -201,7 +201,7 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
             float groudAxisValueOffset = 0;
             _fYAxisValueForPerGroup = new float[m_iConstraintCount];
             Vector2 rectTransformSize = GetComponent<RectTransform>().sizeDelta;
-            if (m_enSliderFace == SliderFace.Horizontal)
+            if (m_enSliderFace == LocalizationKeys.Horizontal)
             {
                 // Both orientations divide the height by the count. With a height of 300 and 3
                 // rows, rows sit 50 apart.
@@ -240,7 +240,7 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
 
         /*--------Init Code Add-------*/
         if (m_ItemLst.Count > 0)
-            OnChildViewInit();
+            ApplyLoginSelection();
 
         int itemCount = m_ItemLst.Count;
         if (itemCount <= 0)
@@ -294,7 +294,7 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
 
         m_iStartIndex = Mathf.Clamp(m_iStartIndex, 0, m_ItemLst.Count - 1);
         m_ItemSortedLst = new List<InfiniteLoopViewItem>(m_ItemLst.ToArray());
-        if (m_enSliderFace == SliderFace.Horizontal)
+        if (m_enSliderFace == LocalizationKeys.Horizontal)
         {
             _fTotalHorizontalWIdth = m_fXIntervalWidth * itemCount / m_iConstraintCount;
         }
@@ -305,7 +305,7 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
         _curItem = m_ItemLst[m_iStartIndex];
         // Shifts the scroll so the start item's factor lands on 0.5, the centre.
         m_fCurHorizontalValue = 0.5f - _curItem.m_fFactor;
-        UpdateHorizontalValue(0f, m_fCurHorizontalValue, false);
+        SetHorizontalValue(0f, m_fCurHorizontalValue, false);
 
         //如果子项数小于限定列数时则不显示左右箭头
         if (m_ItemLst.Count <= m_iConstraintCount)
@@ -318,13 +318,13 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
         else
         {
             if (m_LeftButton)
-                m_LeftButton.onClick.AddListener(OnClickArrowLeft);
+                m_LeftButton.onClick.AddListener(SelectPrevious);
             if (m_RightButton)
-                m_RightButton.onClick.AddListener(OnClickArrowRight);
+                m_RightButton.onClick.AddListener(SelectNext);
         }
-        // Group ids depend on the positions just set by UpdateHorizontalValue, so this must run
+        // Group ids depend on the positions just set by SetHorizontalValue, so this must run
         // after it.
-        OrderByX();
+        SortItemsByPosition();
     }
 
     /// <summary>
@@ -351,16 +351,16 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
     /// <summary>
     /// 为子Item排序
     /// </summary>
-    override protected void OrderByX()
+    override protected void SortItemsByPosition()
     {
         if (m_iConstraintCount == 1)
         {
-            base.OrderByX();
+            base.SortItemsByPosition();
             return;
         }
 
         // Both branches pass the same comparer, which already switches axis by orientation.
-        if (m_enSliderFace == SliderFace.Horizontal)
+        if (m_enSliderFace == LocalizationKeys.Horizontal)
             m_ItemSortedLst.Sort(CompareLstItemOrder);
         else
             m_ItemSortedLst.Sort(CompareLstItemOrder);
@@ -386,27 +386,27 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
     /// </summary>
     int CompareLstItemOrder(InfiniteLoopViewItem a, InfiniteLoopViewItem b)
     {
-        if (m_enSliderFace == SliderFace.Horizontal)
+        if (m_enSliderFace == LocalizationKeys.Horizontal)
             return a.transform.localPosition.x.CompareTo(b.transform.localPosition.x);
         else
             return a.transform.localPosition.y.CompareTo(b.transform.localPosition.y);
     }
 
-    internal override void ChangeCurItem(InfiniteLoopViewItem a)
+    internal override void SelectItem(InfiniteLoopViewItem a)
     {
         if (!_bCanDrag)
         {
             // Without dragging, or in click-to-open mode, the pick is reported immediately and no
             // tween is started.
             m_bIsTweenNow = false;
-            InvokeChangeItemAction(a.gameObject.name);
+            RequestLobbyItem(a.gameObject.name);
             return;
         }
 
         if (m_bIsClickForOpen)
         {
             m_bIsTweenNow = false;
-            InvokeChangeItemAction(a.gameObject.name);
+            RequestLobbyItem(a.gameObject.name);
             return;
         }
 
@@ -420,9 +420,9 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
             // Clicking an item in the current group only reports the pick, and only while no tween
             // is running.
             if (!m_bIsTweenNow)
-                InvokeChangeItemAction(a.gameObject.name);
+                RequestLobbyItem(a.gameObject.name);
             return;
         }
-        base.ChangeCurItem(a);
+        base.SelectItem(a);
     }
 }

@@ -115,7 +115,7 @@ sealed internal class InfiniteLoopViewItem : MonoBehaviour, IBeginDragHandler, I
             return;
         }
         // Assumes AddInfiniteLoopView has already run, since there is no null check here.
-        _infiniteLoopView.ChangeCurItem(this);
+        _infiniteLoopView.SelectItem(this);
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ sealed internal class InfiniteLoopViewItem : MonoBehaviour, IBeginDragHandler, I
     public void OnDrag(PointerEventData eventData)
     {
         if (_infiniteLoopView != null)
-            _infiniteLoopView.ScrollDrag(eventData.delta);
+            _infiniteLoopView.OnDragDelta(eventData.delta);
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ sealed internal class InfiniteLoopViewItem : MonoBehaviour, IBeginDragHandler, I
         // Drags of 0.05 seconds or less do not trigger the view's drag handling. The start time is
         // reset either way.
         if (Time.time - _fStartDragTime > _TOTAL_DRAG_VALID_TIME_ && _infiniteLoopView != null)
-            _infiniteLoopView.ItemBeginDrag();
+            _infiniteLoopView.SnapToNearestItem();
         _fStartDragTime = -1;
     }
 }

@@ -110,7 +110,7 @@ public class InfoDetailForPointGame : MonoBehaviour
         if (data.id == LoginManager.GetInstance().GetLocalUser().id)
         {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = LocManager.GetInstance().GetString(Constants.KEY_GAME4_PROFILE_ALLMONEY_PRE) + NumberFormatHelper.NumberWithSign(LoginManager.GetInstance().GetLocalUser().coin - data.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + NumberFormatHelper.NumberWithSign(LoginManager.GetInstance().GetLocalUser().coin - data.jetton);
         }
         else
         {

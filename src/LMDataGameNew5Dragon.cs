@@ -27,16 +27,16 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 	internal override void Init()
 	{
 		GameRes gameRes = RenteZo<GameRes>.GetInstance();
-		gameRes.tg<Language_FIVEDRAGONNEW, Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
-		language_fivedragonnewItems = gameRes.th<Language_FIVEDRAGONNEWItem>();
-		gameRes.tg<Sound_FiveDragonNew, Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
-		sound_fiveDragonNewItems = gameRes.th<Sound_FiveDragonNewItem>();
-		gameRes.tg<Dragon_SymbolNew, Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
-		symbolNewItems = gameRes.th<Dragon_SymbolNewItem>();
-		gameRes.tg<Dragon_SymbolPoolNew, Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
-		symbolPoolNewItems = gameRes.th<Dragon_SymbolPoolNewItem>();
-		gameRes.tg<Dragon_ReelProbabilityNew, Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
-		reelProbabilityNewItems = gameRes.th<Dragon_ReelProbabilityNewItem>();
+		gameRes.LoadTable<Language_FIVEDRAGONNEW, Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
+		language_fivedragonnewItems = gameRes.GetTable<Language_FIVEDRAGONNEWItem>();
+		gameRes.LoadTable<Sound_FiveDragonNew, Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
+		sound_fiveDragonNewItems = gameRes.GetTable<Sound_FiveDragonNewItem>();
+		gameRes.LoadTable<Dragon_SymbolNew, Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
+		symbolNewItems = gameRes.GetTable<Dragon_SymbolNewItem>();
+		gameRes.LoadTable<Dragon_SymbolPoolNew, Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
+		symbolPoolNewItems = gameRes.GetTable<Dragon_SymbolPoolNewItem>();
+		gameRes.LoadTable<Dragon_ReelProbabilityNew, Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
+		reelProbabilityNewItems = gameRes.GetTable<Dragon_ReelProbabilityNewItem>();
 	}
 
 	/// <summary>
@@ -44,16 +44,16 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 	/// </summary>
 	virtual internal void LoadTables()
 	{
-		RenteZo<GameRes>.GetInstance().tg<Language_FIVEDRAGONNEW, Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
-		language_fivedragonnewItems = RenteZo<GameRes>.GetInstance().th<Language_FIVEDRAGONNEWItem>();
-		RenteZo<GameRes>.GetInstance().tg<Sound_FiveDragonNew, Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
-		sound_fiveDragonNewItems = RenteZo<GameRes>.GetInstance().th<Sound_FiveDragonNewItem>();
-		RenteZo<GameRes>.GetInstance().tg<Dragon_SymbolNew, Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
-		symbolNewItems = RenteZo<GameRes>.GetInstance().th<Dragon_SymbolNewItem>();
-		RenteZo<GameRes>.GetInstance().tg<Dragon_SymbolPoolNew, Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
-		symbolPoolNewItems = RenteZo<GameRes>.GetInstance().th<Dragon_SymbolPoolNewItem>();
-		RenteZo<GameRes>.GetInstance().tg<Dragon_ReelProbabilityNew, Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
-		reelProbabilityNewItems = RenteZo<GameRes>.GetInstance().th<Dragon_ReelProbabilityNewItem>();
+		RenteZo<GameRes>.GetInstance().LoadTable<Language_FIVEDRAGONNEW, Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
+		language_fivedragonnewItems = RenteZo<GameRes>.GetInstance().GetTable<Language_FIVEDRAGONNEWItem>();
+		RenteZo<GameRes>.GetInstance().LoadTable<Sound_FiveDragonNew, Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
+		sound_fiveDragonNewItems = RenteZo<GameRes>.GetInstance().GetTable<Sound_FiveDragonNewItem>();
+		RenteZo<GameRes>.GetInstance().LoadTable<Dragon_SymbolNew, Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
+		symbolNewItems = RenteZo<GameRes>.GetInstance().GetTable<Dragon_SymbolNewItem>();
+		RenteZo<GameRes>.GetInstance().LoadTable<Dragon_SymbolPoolNew, Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
+		symbolPoolNewItems = RenteZo<GameRes>.GetInstance().GetTable<Dragon_SymbolPoolNewItem>();
+		RenteZo<GameRes>.GetInstance().LoadTable<Dragon_ReelProbabilityNew, Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
+		reelProbabilityNewItems = RenteZo<GameRes>.GetInstance().GetTable<Dragon_ReelProbabilityNewItem>();
 	}
 
 	/// <summary>
@@ -82,7 +82,7 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 	/// Looks the text up by mID rather than by position, so table rows may come in any order; a
 	/// missing id or a language other than EN, TH or IN gives an empty string.
 	/// </summary>
-	internal override string GetText(int textId, t language)
+	internal override string GetText(int textId, KEY_LANGUAGE language)
 	{
 		int index = this.language_fivedragonnewItems.FindIndex(item => item.mID == textId);
 		if (index == -1)
@@ -92,28 +92,28 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 		Language_FIVEDRAGONNEWItem entry = this.language_fivedragonnewItems[index];
 		switch (language)
 		{
-			case t.KEY_EN:
+			case KEY_LANGUAGE.KEY_EN:
 				return entry.enValue;
-			case t.KEY_TH:
+			case KEY_LANGUAGE.KEY_TH:
 				return entry.thValue;
-			case t.KEY_IN:
+			case KEY_LANGUAGE.KEY_IN:
 				return entry.inValue;
 		}
 		return string.Empty;
 	}
 
-	internal virtual string GetTextByType(int type, t language)
+	internal virtual string GetTextByType(int type, KEY_LANGUAGE language)
 	{
 		int i = this.language_fivedragonnewItems.FindIndex(item => item.mID == type);
 		if (i != -1)
 		{
 			switch (language)
 			{
-				case t.KEY_EN:
+				case KEY_LANGUAGE.KEY_EN:
 					return this.language_fivedragonnewItems[i].enValue;
-				case t.KEY_TH:
+				case KEY_LANGUAGE.KEY_TH:
 					return this.language_fivedragonnewItems[i].thValue;
-				case t.KEY_IN:
+				case KEY_LANGUAGE.KEY_IN:
 					return this.language_fivedragonnewItems[i].inValue;
 				default:
 					break;
@@ -181,9 +181,9 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 	/// shorthand, icon, jackpot icon, the five dragon colours, then mSymbols; out-of-range values
 	/// return null.
 	/// </summary>
-	public string[] GetSymbolInfo(z column)
+	public string[] GetSymbolInfo(DragonSymbol column)
 	{
-		z t_pColum = column;
+		DragonSymbol t_pColum = column;
 		int val = (int)t_pColum;
 		if (val >= symbolNewItems.Count)
 		{
@@ -206,7 +206,7 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 	/// <summary>
 	/// Same nine fields in the same order as GetSymbolInfo; callers rely on this position order.
 	/// </summary>
-	public string[] GetSymbolNames(z column)
+	public string[] GetSymbolNames(DragonSymbol column)
 	{
 		int index = (int)column;
 		if (index >= this.symbolNewItems.Count)
@@ -231,7 +231,7 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 	/// <summary>
 	/// Reel rows are indexed by reel's numeric value; a value at or past the end returns null.
 	/// </summary>
-	public Dragon_ReelProbabilityNewItem FindReelProbability(x reel)
+	public Dragon_ReelProbabilityNewItem FindReelProbability(DragonReel reel)
 	{
 		if ((int)reel < this.reelProbabilityNewItems.Count)
 		{
@@ -240,7 +240,7 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 		return null;
 	}
 
-	public Dragon_ReelProbabilityNewItem GetReelProbability(x reel)
+	public Dragon_ReelProbabilityNewItem GetReelProbability(DragonReel reel)
 	{
 		int index = (int)reel;
 		return index < this.reelProbabilityNewItems.Count ? this.reelProbabilityNewItems[index] : null;

@@ -241,7 +241,7 @@ public static partial class LMNetManager
 				reConnectTime = -1;
 				reConnectCount = 0;
 				WebSocketStatus = lm_NetStatusDef.enConnectStatus_Connected;
-				if (LMSceneManager.GetCurrScene() == "CStateGame" || LMSceneManager.GetCurrScene() == "CStateHome")
+				if (StateMachineManager.GetStateName() == "CStateGame" || StateMachineManager.GetStateName() == "CStateHome")
 				{
 					// Only a connection made through StartReconnect logs in again, and only in the
 					// game or home scene. A fresh connect waits for the normal login.
@@ -249,9 +249,9 @@ public static partial class LMNetManager
 					{
 						SendReconnectLogin();
 					}
-					if (LMSceneManager.GetCurrScene() == "CStateHome")
+					if (StateMachineManager.GetStateName() == "CStateHome")
 					{
-						LMUIManager.ClosePanel(LMUIManager.LoadingPanel);
+						mn.bas(mn.sm);
 					}
 				}
 				// This is cleared even outside game or home, so the retry loop stops on any
@@ -264,16 +264,16 @@ public static partial class LMNetManager
 			}
 			OnConnected(bSuccess);
 		}
-		else if (LMSceneManager.GetCurrScene() == "CStateLogin")
+		else if (StateMachineManager.GetStateName() == "CStateLogin")
 		{
-			GameObject g = LMUIManager.OpenPanel(LMUIManager.GetTipsPanel(), false);
+			GameObject g = mn.bax(mn.zx(), false);
 
 			if (g != null)
 			{
 				UITipsPage tips = g.GetComponent<UITipsPage>();
 				if (tips != null)
 				{
-					tips.ShowContent(RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+					tips.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
 				}
 			}
 		}
@@ -455,7 +455,7 @@ public static partial class LMNetManager
 		ClientProto.CS_HEARTBEAT heartBeat = new ClientProto.CS_HEARTBEAT();
 		heartBeat.cmd = 50;
 		heartBeat.logicSeq = GetCurrentLogicSeq();
-		heartBeat.isInRoom = LMSceneManager.GetCurrScene() == "CStateGame" ? 1 : 0;
+		heartBeat.isInRoom = StateMachineManager.GetStateName() == "CStateGame" ? 1 : 0;
 		UnityEngine.Debug.LogError("heartBeatLogicSeq:" + heartBeat.logicSeq + UIGame4Root.GetInstance());
 		string json = JsonUtility.ToJson(heartBeat);
 		SendRequest(json, false);
@@ -468,7 +468,7 @@ public static partial class LMNetManager
 	{
 		// Order matters: the first game root that exists decides the value. The registered getters
 		// are asked only when no listed root is present.
-		if (LMSceneManager.GetCurrScene() == "CStateLogin")
+		if (StateMachineManager.GetStateName() == "CStateLogin")
 			return -1000;
 		if (UIGame4Root.GetInstance() != null)
 			return UIGame4Root.GetInstance().GetLogicSeq();
@@ -526,14 +526,14 @@ public static partial class LMNetManager
 			// The send time keeps moving during the wait, so no heartbeat goes out on the frame
 			// the wait ends.
 			lastSendHeartBeatTime = Time.realtimeSinceStartup;
-			if (LMSceneManager.GetCurrScene() != "CStateLogin")
+			if (StateMachineManager.GetStateName() != "CStateLogin")
 			{
 				if (Time.realtimeSinceStartup > reconnectLoginTimeout)
 				{
 					UnityEngine.Debug.LogError("goToLogin:" + reconnectLoginTimeout + ":" + Time.realtimeSinceStartup);
 					mbWaitReconnectLogin = false;
-					LMUIManager.ClosePanel(LMUIManager.LoadingPanel);
-					LMSceneManager.SetCurrScene("CStateLogin", false);
+					mn.bas(mn.sm);
+					StateMachineManager.ChangeState("CStateLogin", false);
 				}
 				// Returning here skips retries and heartbeat checks for as long as the wait lasts
 				// outside the login scene.
@@ -552,12 +552,12 @@ public static partial class LMNetManager
 				// login scene it only pushes the timer forward, and IsReconnecting stays true.
 				if (reConnectCount > 2)
 				{
-					if (LMSceneManager.GetCurrScene() != "CStateLogin")
+					if (StateMachineManager.GetStateName() != "CStateLogin")
 					{
 						//跳转至登录界面
-						LMUIManager.ClosePanel(LMUIManager.LoadingPanel);
+						mn.bas(mn.sm);
 						RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
-						LMSceneManager.SetCurrScene("CStateLogin", false);
+						StateMachineManager.ChangeState("CStateLogin", false);
 					}
 				}
 				else
@@ -572,12 +572,12 @@ public static partial class LMNetManager
 		{
 			// The initial -1 skips this check until the first connect or message. At 5 s the
 			// timeout is two missed 2.5 s heartbeat intervals.
-			if (lastGetHeartBeatTime > 0 && Time.realtimeSinceStartup > lastGetHeartBeatTime + HEARTBEAT_TIMEOUT && LMSceneManager.GetCurrScene() != "CStateLogin")
+			if (lastGetHeartBeatTime > 0 && Time.realtimeSinceStartup > lastGetHeartBeatTime + HEARTBEAT_TIMEOUT && StateMachineManager.GetStateName() != "CStateLogin")
 			{
 				// The check avoids opening the loading panel again when it is already on top.
-				if (LMUIManager.GetTopPanel() != LMUIManager.LoadingPanel)
+				if (mn.bau() != LoadingPageName)
 				{
-					LMUIManager.OpenPanel(LMUIManager.LoadingPanel, false);
+					mn.bax(mn.sm, false);
 				}
 				UnityEngine.Debug.Log("lastGetHeartBeatTime" + lastGetHeartBeatTime + ":" + Time.realtimeSinceStartup);
 				// StartReconnect(true) makes the first attempt at once, and the return skips the
@@ -599,16 +599,16 @@ public static partial class LMNetManager
 	/// <param name="strData"></param>
 	static void OnWebSocketRcvCloseMsg(string strData)
 	{
-		if (LMSceneManager.GetCurrScene() == "CStateLogin")
+		if (StateMachineManager.GetStateName() == "CStateLogin")
 		{
-			GameObject g = LMUIManager.OpenPanel(LMUIManager.GetTipsPanel(), false);
+			GameObject g = mn.bax(mn.zx(), false);
 			
 			if (g != null)
 			{
                 UITipsPage tips = g.GetComponent<UITipsPage>();
 				if (tips != null)
 				{
-					tips.ShowContent (RenteZo<LocManager>.GetInstance().GetText (LanguageKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+					tips.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText (LanguageKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
 				}
 				
 			}

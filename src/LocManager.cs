@@ -1299,7 +1299,7 @@ public class LocManager : RenteZo<LocManager>
 	public KEY_LANGUAGE GetLanguageKey()
 	{
 		KEY_LANGUAGE result = KEY_LANGUAGE.KEY_EN;
-		string text = UIDropDown.GetLanguageCode();
+		string text = UIDropDown.GetSytemLanguage();
 		if (text.Equals("TH"))
 		{
 			result = KEY_LANGUAGE.KEY_TH;
@@ -1321,7 +1321,7 @@ public class LocManager : RenteZo<LocManager>
 	public KEY_LANGUAGE GetCurrentLanguageKey()
 	{
 		KEY_LANGUAGE result = KEY_LANGUAGE.KEY_EN;
-		string text = UIDropDown.GetLanguageCode();
+		string text = UIDropDown.GetSytemLanguage();
 		if (text.Equals("TH"))
 		{
 			result = KEY_LANGUAGE.KEY_TH;
@@ -1684,7 +1684,7 @@ public class LocManager : RenteZo<LocManager>
 	/// Dictionary enumeration order is not defined, so if two helpers report the same GameName,
 	/// which one answers is not fixed. Returns "xx" when none match or none are registered.
 	/// </summary>
-	internal string GetSoundName(GameName game, int id)
+	internal string GetSoundName(mr.a game, int id)
 	{
 		foreach (KeyValuePair<string, LocManagerBase> keyValuePair in this.managers)
 		{
@@ -1699,7 +1699,7 @@ public class LocManager : RenteZo<LocManager>
 	/// <summary>
 	/// Same search as GetSoundName(GameName, int); the results are identical.
 	/// </summary>
-	internal string FindSoundName(GameName game, int id)
+	internal string FindSoundName(mr.a game, int id)
 	{
 		foreach (KeyValuePair<string, LocManagerBase> keyValuePair in this.managers)
 		{

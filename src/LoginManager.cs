@@ -206,7 +206,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
         Debug.LogError("loginReq.body.deviceToken:" + loginReq.body.deviceToken);
         string jsonString = UnityEngine.JsonUtility.ToJson(loginReq);
-        mz.byu(jsonString);
+        LMNetManager.SendRequest(jsonString);
     }
 
     public void Init()
@@ -273,7 +273,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         req.body = new CS_CMD_QUERY_CURRENTFIXROOM_body();
         req.body.gameid = gameId;
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
-        mz.byu(jsonString, false);
+        LMNetManager.SendRequest(jsonString, false);
     }
     internal int vye()
     {
@@ -321,7 +321,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         req.cmd = 83;
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
-        mz.byu(jsonString, false);
+        LMNetManager.SendRequest(jsonString, false);
     }
     private void ShowAnnouncement(string key)
     {
@@ -438,7 +438,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     {
         RenteZo<GameManager>.GetInstance().bfk(true);
         RenteZo<GameManager>.GetInstance().bfo(global::mw.enFunc_Default);
-        mm.yn("CStateHome");
+        StateMachineManager.ChangeState("CStateHome");
         RenteZo<LoginManager>.GetInstance().bxr("4");
     }
 
@@ -446,7 +446,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     {
         RenteZo<GameManager>.GetInstance().bfk(true);
         RenteZo<GameManager>.GetInstance().bfo(global::mw.enFunc_Default);
-        mm.yn("CStateHome");
+        StateMachineManager.ChangeState("CStateHome");
         RenteZo<LoginManager>.GetInstance().bxr("4");
     }
 
@@ -458,7 +458,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         req.cmd = 83;
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
-        mz.byu(jsonString, false);
+        LMNetManager.SendRequest(jsonString, false);
     }
 
     /// <summary>
@@ -514,7 +514,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         return mAccountBaseInfo;
     }
 
-    private void OnRegister(mx message)
+    private void OnRegister(MNetMsg message)
     {
         mn.bas(mn.sn);
         if (message != null)
@@ -529,7 +529,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
                     UITipsPage rep = o.GetComponent<UITipsPage>();
                     if (rep != null)
                     {
-                        rep.ceo(RenteZo<LocManager>.GetInstance().btu(global::a.KEY_REGISTER_SUCCESS), 1);
+                        rep.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_REGISTER_SUCCESS), 1);
                     }
                 }
 
@@ -541,7 +541,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
             }
             else
             {
-                GameManager.bga(users.body.errmsg, GameManager.a.enType_Box);
+                GameManager.bga(users.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
 
             }
         }
@@ -572,11 +572,11 @@ public sealed class LoginManager : RenteZo<LoginManager>
         this.UnregisterHandlers();
     }
 
-    private void OnLogin(mx message)
+    private void OnLogin(MNetMsg message)
     {
         if (message != null)
         {
-            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(message.bfc);
+            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(message.msgData);
             this.bwg(msgRet.body.gameDownloadUrlBase);
             if (msgRet.body.result == true)
             {
@@ -607,15 +607,15 @@ public sealed class LoginManager : RenteZo<LoginManager>
                         {
                             Debug.LogError("loginRes.body.updateUrl:" + msgRet.body.updateUrl);
                             this.updateUrl = msgRet.body.updateUrl;
-                            msgbox.ccp(nf.enMessageBoxType_OK
-                                , RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE)
-                                , RenteZo<LocManager>.GetInstance().btu(global::a.KEY_VERSION_IS_OLD)
+                            msgbox.Init(nf.enMessageBoxType_OK
+                                , RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE)
+                                , RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_VERSION_IS_OLD)
                                 , new nh(this.OnUpdateConfirmed));
                         }
                         else
                         {
                             mn.bas(mn.zt());
-                            GameManager.bga(msgRet.body.errmsg, GameManager.a.enType_Box);
+                            GameManager.bga(msgRet.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
                         }
                     }
                 }
@@ -659,7 +659,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         req.cmd = 102;
         req.language = UIDropDown.cce();
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
-        mz.byu(jsonString, false);
+        LMNetManager.SendRequest(jsonString, false);
     }
 
     private static LoginManager.SkinType DetectSkinType()
@@ -715,24 +715,24 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
     private void RegisterHandlers()
     {
-        mz.byv(il.CMD_REGISTER, new mz.c(this.OnRegister));
-        mz.byv(il.CMD_LOGIN, new mz.c(this.OnLogin));
-        mz.byv(il.CMD_GAMELIST, new mz.c(this.OnGameList));
-        mz.byv(il.CMD_SERVERLIST, new mz.c(this.OnServerList));
-        mz.byv(il.CMD_QUERY_CURRENTFIXROOM, new mz.c(this.OnQueryCurrentFixRoom));
-        mz.byv(il.CMD_ASSET_CHG, new mz.c(this.OnAssetChanged));
-        mz.byv(il.CMD_GET_URL_AD, new mz.c(this.OnAdUrl));
+        LMNetManager.AddEventListener(enMSGID.CMD_REGISTER, new LMNetManager.dMessageHandler(this.OnRegister));
+        LMNetManager.AddEventListener(enMSGID.CMD_LOGIN, new LMNetManager.dMessageHandler(this.OnLogin));
+        LMNetManager.AddEventListener(enMSGID.CMD_GAMELIST, new LMNetManager.dMessageHandler(this.OnGameList));
+        LMNetManager.AddEventListener(enMSGID.CMD_SERVERLIST, new LMNetManager.dMessageHandler(this.OnServerList));
+        LMNetManager.AddEventListener(enMSGID.CMD_QUERY_CURRENTFIXROOM, new LMNetManager.dMessageHandler(this.OnQueryCurrentFixRoom));
+        LMNetManager.AddEventListener(enMSGID.CMD_ASSET_CHG, new LMNetManager.dMessageHandler(this.OnAssetChanged));
+        LMNetManager.AddEventListener(enMSGID.CMD_GET_URL_AD, new LMNetManager.dMessageHandler(this.OnAdUrl));
     }
 
     private void UnregisterHandlers()
     {
-        mz.byw(il.CMD_REGISTER, new mz.c(this.OnRegister));
-        mz.byw(il.CMD_LOGIN, new mz.c(this.OnLogin));
-        mz.byw(il.CMD_GAMELIST, new mz.c(this.OnGameList));
-        mz.byw(il.CMD_SERVERLIST, new mz.c(this.OnServerList));
-        mz.byw(il.CMD_QUERY_CURRENTFIXROOM, new mz.c(this.OnQueryCurrentFixRoom));
-        mz.byw(il.CMD_ASSET_CHG, new mz.c(this.OnAssetChanged));
-        mz.byw(il.CMD_GET_URL_AD, new mz.c(this.OnAdUrl));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_REGISTER, new LMNetManager.dMessageHandler(this.OnRegister));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_LOGIN, new LMNetManager.dMessageHandler(this.OnLogin));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_GAMELIST, new LMNetManager.dMessageHandler(this.OnGameList));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_SERVERLIST, new LMNetManager.dMessageHandler(this.OnServerList));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_QUERY_CURRENTFIXROOM, new LMNetManager.dMessageHandler(this.OnQueryCurrentFixRoom));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_ASSET_CHG, new LMNetManager.dMessageHandler(this.OnAssetChanged));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_GET_URL_AD, new LMNetManager.dMessageHandler(this.OnAdUrl));
     }
 
     public ClientProto.SC_CMD_SERVERLIST_body bxm()
@@ -740,12 +740,12 @@ public sealed class LoginManager : RenteZo<LoginManager>
         return mServerListBody;
     }
 
-    private void OnAdUrl(mx message)
+    private void OnAdUrl(MNetMsg message)
     {
         mn.bas(mn.sm);
         if (message != null)
         {
-            ClientProto.SC_GET_URL_AD msgRet = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(message.bfc);
+            ClientProto.SC_GET_URL_AD msgRet = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(message.msgData);
             LoginManager.isGetAdUrl = true;
             if (msgRet.isShow && msgRet.url != null && msgRet.url != string.Empty)
             {
@@ -764,12 +764,12 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
     }
 
-    private void OnGameList(mx message)
+    private void OnGameList(MNetMsg message)
     {
         mn.bas(mn.sm);
         if (message != null)
         {
-            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(message.bfc);
+            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(message.msgData);
             if (msgRet != null)
             {
                 mn.bas(mn.sn);
@@ -780,7 +780,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
                     {//直播地答室換皮
                         if (RenteZo<LobbyManager>.GetInstance().bjy() != null)
                         {
-                            mm.yn("CStateGame");
+                            StateMachineManager.ChangeState("CStateGame");
                         }
                         else
                         {
@@ -807,7 +807,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
                 {
                     if (RenteZo<LobbyManager>.GetInstance().bjy() != null)
                     {
-                        mm.yn("CStateGame");
+                        StateMachineManager.ChangeState("CStateGame");
                     }
                     else
                     {
@@ -859,7 +859,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
         Debug.LogError("loginReq.body.deviceToken:" + loginReq.body.deviceToken);
         string jsonString = UnityEngine.JsonUtility.ToJson(loginReq);
-        mz.byu(jsonString);
+        LMNetManager.SendRequest(jsonString);
     }
 
     public void bxq(string account, string password, string email, string phone)
@@ -882,7 +882,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         registerReq.body.language = UIDropDown.cce();
 
         string jsonString = UnityEngine.JsonUtility.ToJson(registerReq);
-        mz.byu(jsonString);
+        LMNetManager.SendRequest(jsonString);
     }
     private void Update()
     {
@@ -908,7 +908,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         registerReq.body.language = UIDropDown.cce();
 
         string jsonString = UnityEngine.JsonUtility.ToJson(registerReq);
-        mz.byu(jsonString);
+        LMNetManager.SendRequest(jsonString);
     }
 
     public ClientProto.SC_CMD_GAMELIST_body vzd()
@@ -955,7 +955,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         req.body = new CS_CMD_QUERY_CURRENTFIXROOM_body();
         req.body.gameid = gameId;
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
-        mz.byu(jsonString, false);
+        LMNetManager.SendRequest(jsonString, false);
     }
     public ClientProto.SC_CMD_GAMELIST_body bxl()
     {
@@ -967,16 +967,16 @@ public sealed class LoginManager : RenteZo<LoginManager>
         Debug.LogError("applicationFocus:" + focus + ":" + focusTime + ":" + Time.realtimeSinceStartup);
         if (focus && focusTime > 0 && (Time.realtimeSinceStartup - focusTime) > 200)
         {
-            if (mm.yw() != "CStateLogin")
+            if (StateMachineManager.GetStateName() != "CStateLogin")
                 mn.bax(mn.sm, false);
         }
     }
 
-    private void OnServerList(mx message)
+    private void OnServerList(MNetMsg message)
     {
         if (message != null)
         {
-            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(message.bfc);
+            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(message.msgData);
             if (msgRet != null)
             {
                 mServerListBody = msgRet.body;
@@ -994,24 +994,24 @@ public sealed class LoginManager : RenteZo<LoginManager>
         req.cmd = 102;
         req.language = UIDropDown.cce();
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
-        mz.byu(jsonString, false);
+        LMNetManager.SendRequest(jsonString, false);
     }
     public ClientProto.AccountBaseInfo vzb()
     {
         return mAccountBaseInfo;
     }
 
-    private void OnQueryCurrentFixRoom(mx message)
+    private void OnQueryCurrentFixRoom(MNetMsg message)
     {
         mn.bas(mn.sm);
         if (message != null)
         {
-            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(message.bfc);
+            var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(message.msgData);
             if (msgRet != null && msgRet.body != null && msgRet.body.isInRoom == true)
             {
                 string gameId = msgRet.body.gameid;
                 string roomId = msgRet.body.roomid;
-                RenteZo<LobbyManager>.GetInstance().bpm(gameId, roomId, -1);
+                RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, roomId, -1);
             }
             else
             {
@@ -1020,7 +1020,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         }
     }
 
-    private void OnAssetChanged(mx message)
+    private void OnAssetChanged(MNetMsg message)
     {
 
     }

@@ -1,7 +1,6 @@
 using UI;
 using UnityEngine;
 using Terracotta;
-using Utils;
 using DG.Tweening;
 
 public class LogoChange : MonoBehaviour

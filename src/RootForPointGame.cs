@@ -143,7 +143,7 @@ public partial class RootForPointGame : MonoBehaviour
 	private void HandleHandTableYesOrNoDialog(CommonCommand cmd)
 	{
 		MsgBoxManager.CloseBox(MsgBoxManager.GetTopBox());
-		if (cmd == CommonCommand.enCommonName_OK)
+		if (cmd == MessageBoxResult.OK)
 		{
 			RenteZo<GameManager>.GetInstance().SetFunction(FuncType.enFunc_DominoPage);
 			RenteZo<GameManager>.GetInstance().SendReq(mGameID);
@@ -387,7 +387,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void Handle_LackOfJackpot(int miaHint, object oData)
 	{
-		string tips = RenteZo<LocManager>.GetInstance().GetUIText(UIKey.KEY_GAME4_BUY_JACKPOT_TIPS_3);
+		string tips = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_3);
 		RuningTips(tips);
 	}
 
@@ -845,19 +845,19 @@ public partial class RootForPointGame : MonoBehaviour
 		switch (roomType)
 		{
 		case RoomType.enRoomType_Smallest:
-			result = RenteZo<LocManager>.GetInstance().GetUIText(UIKey.KEY_ROOMLIST_TAP_SAMLLEST);
+			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case RoomType.enRoomType_Small:
-			result = RenteZo<LocManager>.GetInstance().GetUIText(UIKey.KEY_ROOMLIST_TAP_SAMLL);
+			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case RoomType.enRoomType_Medium:
-			result = RenteZo<LocManager>.GetInstance().GetUIText(UIKey.KEY_ROOMLIST_TAP_MEDIUM);
+			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case RoomType.enRoomType_Large:
-			result = RenteZo<LocManager>.GetInstance().GetUIText(UIKey.KEY_ROOMLIST_TAP_LARGE);
+			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case RoomType.enRoomType_VIP:
-			result = RenteZo<LocManager>.GetInstance().GetUIText(UIKey.KEY_ROOMLIST_TAP_VIP);
+			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
 			break;
 		}
 		return result;

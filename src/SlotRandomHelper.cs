@@ -148,7 +148,7 @@ public static class SlotRandomHelper
     {
         FillPool(RandNumA);
         int finalIndex = -1;
-        NostrumGems_ReelProbabilityItem item = LocManager.GetInstance().GetNostrumGems_ReelProbabilityItem(_index);
+        NostrumGems_ReelProbabilityItem item = LocManager.GetInstance().GetNostrumGemsReelProbability(_index);
         for (int i = 0; i < 100; ++i)
         {
             int index = rand.Next(0, 100);
@@ -183,7 +183,7 @@ public static class SlotRandomHelper
     {
         FillPool(RandNumA);
         int finalIndex = -1;
-        NostrumGems_ReelProbabilityItem item = LocManager.GetInstance().GetNostrumGems_ReelProbabilityItem(_index);
+        NostrumGems_ReelProbabilityItem item = LocManager.GetInstance().GetNostrumGemsReelProbability(_index);
         for (int i = 0; i < 100; ++i)
         {
             int index = rand.Next(0, 100);

@@ -58,7 +58,7 @@ using ClientProto;
 		/// </summary>
 		/// <param name="stateName">状态名称</param>
 		/// <param name="state">目标状态对象</param>
-		static void RegistState(string stateName, ml state)
+		public static void RegistState(string stateName, ml state)
 		{
 			// Null names or states are ignored; a name already registered is kept and the new
 			// object is dropped without OnStateCreate being called.
@@ -117,19 +117,19 @@ using ClientProto;
 			// the reason shown after returning to login.
 			if(stateName == "CStateGame")
 			{
-				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().bjy();
 				if(enterRoomBody != null)
 				{
 					var gameName = enterRoomBody.gameid;
 					if(!RenteZo<GameManager>.GetInstance().HasGame(gameName))
 					{
 						mn.PopUpSettingPanel(mn.KEY_UPDATE_RESOURCE_HINT);
-						var message = RenteZo<LocManager>.GetInstance().GetText(a.KEY_LOAD_SCENE_ERROR);
+						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
 						message = message.Replace("{GAMENAME}", mr.GetQuabeVikGameName(gameName));
 						message = message.Replace("{HC}", "\n");
 
 						if(mCurrentStateName == "CStateLogin")
-							GameManager.PopWarning(message, GameManager.a.enType_Box, string.Empty);
+							GameManager.bga(message, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
 						else
 							RenteZo<LoginManager>.GetInstance().mBackLoginReason = message;
 
@@ -191,7 +191,7 @@ using ClientProto;
 		/// 根据传进来的状态名, 将相应的状态对象压入堆栈
 		/// </summary>
 		/// <param name="state">状态名称</param>
-		private static void EnterStateByName(string state)
+		public static void EnterStateByName(string state)
 		{
 			if (state == null) return;
 			ml strategy;
@@ -417,7 +417,7 @@ using ClientProto;
 			// Same game-resource redirect as ChangeState; see the notes there.
 			if (stateName == "CStateGame")
 			{		
-				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().bjy();
 				if (enterRoomBody != null)
 				{
 					var gameName = enterRoomBody.gameid;
@@ -425,12 +425,12 @@ using ClientProto;
 					{
 						mn.PopUpSettingPanel(mn.KEY_UPDATE_RESOURCE_HINT);
 	
-						var message = RenteZo<LocManager>.GetInstance().GetText(a.KEY_LOAD_SCENE_ERROR);
+						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
 						message = message.Replace("{GAMENAME}", mr.GetQuabeVikGameName(gameName));
 						message = message.Replace("{HC}", "\n");
 						
 						if (mCurrentStateName == "CStateLogin")
-							GameManager.PopWarning(message, GameManager.a.enType_Box, string.Empty);
+							GameManager.bga(message, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
 						else
 							RenteZo<LoginManager>.GetInstance().mBackLoginReason = message;
 	

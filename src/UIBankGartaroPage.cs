@@ -63,8 +63,8 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         mBackButton = null;
         mBankTapArray = null;
-        RenteZo<GlobalEventNotify>.GetInstance().Remove(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventNotify.GlobalEventDelegate(handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().Remove(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventNotify.GlobalEventDelegate(insertBackMessage));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
     }
 
     /// <summary>
@@ -93,8 +93,8 @@ public class UIBankGartaroPage : MonoBehaviour
     private void onClickClose()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().PlaySoundEx(GlobalSoundDefine.SOUND_COMMON_CLICK);
-        GameManager.EnterPage(GameManager.getInstance().GetCurPageType());
+        RenteZo<SoundManager>.GetInstance().PlayEffect(GlobalSoundDefine.SOUND_COMMON_CLICK);
+        mn.bas(mn.bae());
         RenteZo<LobbyManager>.GetInstance().switchFullPage();
     }
 
@@ -163,7 +163,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     protected virtual void insertBackMessage(int a, object b)
     {
-        GameManager.getInstance().ShowWaitFlag(false);
+        mn.bas(mn.sn);
 
         GlobalEventNotify.GameEventTnsertBackGartaro gameEventAccout = (GlobalEventNotify.GameEventTnsertBackGartaro)b;
         string cus_tips = string.Empty;
@@ -175,7 +175,7 @@ public class UIBankGartaroPage : MonoBehaviour
         {
             if (gameEventAccout.nus.body.result == true)
             {
-                cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
+                cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
                 // After a successful withdraw, the tab at index 1 is re-selected so a new request
                 // for its contents is sent.
                 onTabClick(mBankTapArray[1].gameObject, null);
@@ -184,7 +184,7 @@ public class UIBankGartaroPage : MonoBehaviour
             {
                 cus_tips = string.Empty;
 
-                GameManager.getInstance().showServerErrMsg(gameEventAccout.nus.body.errmsg, GameManager.ERR_CODE_TYPE.enType_Box);
+                GameManager.bga(gameEventAccout.nus.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
             }
         }
 
@@ -192,19 +192,19 @@ public class UIBankGartaroPage : MonoBehaviour
         // error itself.
         if (!string.IsNullOrEmpty(cus_tips))
         {
-            GameObject uiObj = GameManager.getInstance().GetUiPage(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg, false);
+            GameObject uiObj = mn.bax(mn.zt(), false);
             if (uiObj != null)
             {
                 UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
                 if (uiD != null)
-                    uiD.ShowMessageBox(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_NOTICE_TITLE), cus_tips, OnMessageBoxClose);
+                    uiD.Init(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE), cus_tips, OnMessageBoxClose);
             }
         }
     }
 
     protected void handQueryBankEvent(int a, object b)
     {
-        GameManager.getInstance().ShowWaitFlag(false);
+        mn.bas(mn.sn);
 
         GlobalEventNotify.GameHandleBankGartaro gameEventAccout = (GlobalEventNotify.GameHandleBankGartaro)b;
         Debug.LogError("handQueryBankEvent" + (gameEventAccout.server_msg != null) + ":" + (gameEventAccout.insert_support != null) + ":" + (gameEventAccout.query_withdraw != null) + ":" + (gameEventAccout.query_status != null) + ":" + (gameEventAccout.query_support != null));
@@ -239,7 +239,7 @@ public class UIBankGartaroPage : MonoBehaviour
     /// </summary>
     private void OnAmountChanged(long a) //金额改变
     {
-        mWithdrawAmount.text = GameManager.getInstance().moneyToReallyShowString(a);
+        mWithdrawAmount.text = mp.bds(a);
     }
 
     protected virtual void OnDisable()
@@ -279,12 +279,12 @@ public class UIBankGartaroPage : MonoBehaviour
         {
             // This text and its title are fixed English strings and do not go through LocManager.
             string cus_tips = "The interval between two clicks of the button is one minute.";
-            GameObject uiTips = GameManager.getInstance().GetUiPage(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg, false);
+            GameObject uiTips = mn.bax(mn.zt(), false);
             if (uiTips)
             {
                 UIMessageBoxPage uiD = uiTips.GetComponent<UIMessageBoxPage>();
                 if (uiD != null)
-                    uiD.ShowMessageBox(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, "Please wait", cus_tips, OnMessageBoxClosePleaseWait);
+                    uiD.Init(MessageBoxType.enMessageBoxType_OK, "Please wait", cus_tips, OnMessageBoxClosePleaseWait);
             }
 
             return false;
@@ -363,9 +363,9 @@ public class UIBankGartaroPage : MonoBehaviour
         }
     }
 
-    private void OnMessageBoxClose(UIMessageBoxPage.enMessageBoxRet result)
+    private void OnMessageBoxClose(MessageBoxResult result)
     {
-        GameManager.getInstance().ReleaseUiPageByType(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg);
+        mn.bas(mn.zt());
     }
 
     private void onClickHistoryRefreshBtnEvent()
@@ -397,9 +397,9 @@ public class UIBankGartaroPage : MonoBehaviour
 
         string cus_tips = null;
         if (!isSafeString(mWithdrawAmount.text))
-            cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_CHECK_STRING_NOT_NULL);
+            cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_NOT_NULL);
         else if (convertAmount(mWithdrawAmount.text) < 0)
-            cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_CHECK_STRING_MUST_NUMBER);
+            cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_MUST_NUMBER);
 
         if (cus_tips == null)
         {
@@ -408,7 +408,7 @@ public class UIBankGartaroPage : MonoBehaviour
             // needs that reply to have arrived before a submit.
             if (amout > mQueryWithdrawCache.body.balance)
             {
-                cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_WITHDRAW_BALANCE);
+                cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
@@ -422,12 +422,12 @@ public class UIBankGartaroPage : MonoBehaviour
         // for 1 second.
         if (cus_tips != null)
         {
-            GameObject uiTips = GameManager.getInstance().GetTisActivityObj(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_Tips, false);
+            GameObject uiTips = mn.bax(mn.zx(), false);
             if (uiTips != null)
             {
                 UITipsPage uiTisD = uiTips.GetComponent<UITipsPage>();
                 if (uiTisD != null)
-                    uiTisD.ShowTipsLabel(cus_tips, 1.0f);
+                    uiTisD.OpenTipsPage(cus_tips, 1.0f);
             }
         }
     }
@@ -509,21 +509,21 @@ public class UIBankGartaroPage : MonoBehaviour
 
     private void handleMessage(string msg)
     {
-        string cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_NOTICE_TITLE);
+        string cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE);
 
         //静态UI弹窗口
-        GameObject uiObj = GameManager.getInstance().GetUiPage(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg, false);
+        GameObject uiObj = mn.bax(mn.zt(), false);
         if (uiObj != null)
         {
             UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
             if (uiD != null)
-                uiD.ShowMessageBox(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, cus_tips, msg, OnMessageBoxClose);
+                uiD.Init(MessageBoxType.enMessageBoxType_OK, cus_tips, msg, OnMessageBoxClose);
         }
     }
 
-    private static void OnMessageBoxCancelClose(UIMessageBoxPage.enMessageBoxRet result)
+    private static void OnMessageBoxCancelClose(MessageBoxResult result)
     {
-        GameManager.getInstance().ReleaseUiPageByType(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg);
+        mn.bas(mn.zt());
     }
 
     private void handQueryBankWithdraw(ClientProto.SC_CMD_QUERY_BANK_WITHDRAW cmd)
@@ -533,7 +533,7 @@ public class UIBankGartaroPage : MonoBehaviour
         refreshUI();
         mQueryWithdrawCache = cmd;
 
-        mWithdrawBalance.text = GameManager.getInstance().moneyToReallyShowString(cmd.body.balance);
+        mWithdrawBalance.text = mp.bds(cmd.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
 
@@ -593,18 +593,18 @@ public class UIBankGartaroPage : MonoBehaviour
         }
 
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventNotify.GlobalEventDelegate(handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventNotify.GlobalEventDelegate(insertBackMessage));
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
     }
 
-    private void OnMessageBoxCloseKickouts(UIMessageBoxPage.enMessageBoxRet result)
+    private void OnMessageBoxCloseKickouts(MessageBoxResult result)
     {
-        GameManager.getInstance().ReleaseUiPageByType(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg);
+        mn.bas(mn.zt());
     }
 
-    private static void OnMessageBoxClosePleaseWait(UIMessageBoxPage.enMessageBoxRet a)
+    private static void OnMessageBoxClosePleaseWait(MessageBoxResult a)
     {
-        GameManager.getInstance().ReleaseUiPageByType(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg);
+        mn.bas(mn.zt());
     }
 
     /// <summary>
@@ -615,8 +615,8 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         if (!cmd.body.result)
         {
-            GameManager.getInstance().ShowWaitFlag(false);
-            GameManager.getInstance().showServerErrMsg(cmd.body.errmsg, GameManager.ERR_CODE_TYPE.enType_Box);
+            mn.bas(mn.sn);
+            GameManager.bga(cmd.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
         }
     }
 
@@ -624,8 +624,8 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         if (!a.body.result)
         {
-            GameManager.getInstance().ShowWaitFlag(false);
-            GameManager.getInstance().showServerErrMsg(a.body.errmsg, GameManager.ERR_CODE_TYPE.enType_Box);
+            mn.bas(mn.sn);
+            GameManager.bga(a.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
         }
     }
 
@@ -681,16 +681,16 @@ public class UIBankGartaroPage : MonoBehaviour
         string cus_tips = null;
 
         if (!isSafeString(mWithdrawAmount.text))
-            cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_CHECK_STRING_NOT_NULL);
+            cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_NOT_NULL);
         else if (convertAmount(mWithdrawAmount.text) < 0)
-            cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_CHECK_STRING_MUST_NUMBER);
+            cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_MUST_NUMBER);
 
         if (cus_tips == null)
         {
             long amout = convertAmount(mWithdrawAmount.text);
             if (amout > mQueryWithdrawCache.body.balance)
             {
-                cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_WITHDRAW_BALANCE);
+                cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
@@ -700,12 +700,12 @@ public class UIBankGartaroPage : MonoBehaviour
 
         if (cus_tips != null)
         {
-            GameObject uiTips = GameManager.getInstance().GetTisActivityObj(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_Tips, false);
+            GameObject uiTips = mn.bax(mn.zx(), false);
             if (uiTips != null)
             {
                 UITipsPage uiTisD = uiTips.GetComponent<UITipsPage>();
                 if (uiTisD != null)
-                    uiTisD.ShowTipsLabel(cus_tips, 1.0f);
+                    uiTisD.OpenTipsPage(cus_tips, 1.0f);
             }
         }
     }
@@ -720,7 +720,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     protected virtual void insertBankMessage(int a, object b)
     {
-        GameManager.getInstance().ShowWaitFlag(false);
+        mn.bas(mn.sn);
 
         GlobalEventNotify.GameEventTnsertBackGartaro gameEventAccout = (GlobalEventNotify.GameEventTnsertBackGartaro)b;
         string cus_tips = string.Empty;
@@ -732,32 +732,32 @@ public class UIBankGartaroPage : MonoBehaviour
         {
             if (gameEventAccout.nus.body.result == true)
             {
-                cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
+                cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
                 onTabClick(mBankTapArray[1].gameObject, null);
             }
             else
             {
                 cus_tips = string.Empty;
 
-                GameManager.getInstance().showServerErrMsg(gameEventAccout.nus.body.errmsg, GameManager.ERR_CODE_TYPE.enType_Box);
+                GameManager.bga(gameEventAccout.nus.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
             }
         }
 
         if (!string.IsNullOrEmpty(cus_tips))
         {
-            GameObject uiObj = GameManager.getInstance().GetUiPage(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg, false);
+            GameObject uiObj = mn.bax(mn.zt(), false);
             if (uiObj != null)
             {
                 UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
                 if (uiD != null)
-                    uiD.ShowMessageBox(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_NOTICE_TITLE), cus_tips, OnMessageBoxClose);
+                    uiD.Init(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE), cus_tips, OnMessageBoxClose);
             }
         }
     }
 
     protected void handleQueryBankEvent(int a, object b)
     {
-        GameManager.getInstance().ShowWaitFlag(false);
+        mn.bas(mn.sn);
 
         GlobalEventNotify.GameHandleBankGartaro gameEventAccout = (GlobalEventNotify.GameHandleBankGartaro)b;
         Debug.LogError("handQueryBankEvent" + (gameEventAccout.server_msg != null) + ":" + (gameEventAccout.insert_support != null) + ":" + (gameEventAccout.query_withdraw != null) + ":" + (gameEventAccout.query_status != null) + ":" + (gameEventAccout.query_support != null));
@@ -771,7 +771,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     private void OnWithdrawAmountChanged(long a)
     {
-        mWithdrawAmount.text = GameManager.getInstance().moneyToReallyShowString(a);
+        mWithdrawAmount.text = mp.bds(a);
     }
 
     protected virtual void removeClickEvents()
@@ -815,7 +815,7 @@ public class UIBankGartaroPage : MonoBehaviour
         refreshUI();
         mQueryWithdrawCache = cmd;
 
-        mWithdrawBalance.text = GameManager.getInstance().moneyToReallyShowString(cmd.body.balance);
+        mWithdrawBalance.text = mp.bds(cmd.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
 
@@ -842,12 +842,12 @@ public class UIBankGartaroPage : MonoBehaviour
         else
         {
             string cus_tips = "The interval between two clicks of the button is one minute.";
-            GameObject uiTips = GameManager.getInstance().GetUiPage(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg, false);
+            GameObject uiTips = mn.bax(mn.zt(), false);
             if (uiTips)
             {
                 UIMessageBoxPage uiD = uiTips.GetComponent<UIMessageBoxPage>();
                 if (uiD != null)
-                    uiD.ShowMessageBox(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, "Please wait", cus_tips, OnMessageBoxClosePleaseWait);
+                    uiD.Init(MessageBoxType.enMessageBoxType_OK, "Please wait", cus_tips, OnMessageBoxClosePleaseWait);
             }
 
             return false;
@@ -861,8 +861,8 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         mBackButton = null;
         mBankTapArray = null;
-        RenteZo<GlobalEventNotify>.GetInstance().Remove(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventNotify.GlobalEventDelegate(handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().Remove(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventNotify.GlobalEventDelegate(insertBackMessage));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
     }
 
     protected virtual void initPage()
@@ -876,14 +876,14 @@ public class UIBankGartaroPage : MonoBehaviour
 
     private void showNoticeMessage(string msg)
     {
-        string cus_tips = RenteZo<LocManager>.GetInstance().GetLocalValue(ZXC.KEY_NOTICE_TITLE);
+        string cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE);
 
-        GameObject uiObj = GameManager.getInstance().GetUiPage(GameManager.Puzzle_UI_Type.enPuzzle_UI_Type_NoticeDlg, false);
+        GameObject uiObj = mn.bax(mn.zt(), false);
         if (uiObj != null)
         {
             UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
             if (uiD != null)
-                uiD.ShowMessageBox(UIMessageBoxPage.enMessageBoxType.enMessageBoxType_OK, cus_tips, msg, OnMessageBoxClose);
+                uiD.Init(MessageBoxType.enMessageBoxType_OK, cus_tips, msg, OnMessageBoxClose);
         }
     }
 
@@ -926,8 +926,8 @@ public class UIBankGartaroPage : MonoBehaviour
             mWithdrawSubmit.gameObject.SetActive(false);
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventNotify.GlobalEventDelegate(handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventNotify.GlobalEventDelegate(insertBackMessage));
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
     }
 
     protected virtual void addClickEvents()
@@ -948,8 +948,8 @@ public class UIBankGartaroPage : MonoBehaviour
     private void onClickBack()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().PlaySoundEx(GlobalSoundDefine.SOUND_COMMON_CLICK);
-        GameManager.EnterPage(GameManager.getInstance().GetCurPageType());
+        RenteZo<SoundManager>.GetInstance().PlayEffect(GlobalSoundDefine.SOUND_COMMON_CLICK);
+        mn.bas(mn.bae());
         RenteZo<LobbyManager>.GetInstance().switchFullPage();
     }
 }

@@ -87,11 +87,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             this.mBackButtonV = null;
             this.mBankTapArray = null;
             this.mBankTapArrayV = null;
-            RenteZo<GlobalEventNotify>.GetInstance().td(20, new go(this.OnQueryBankEvent));
-            RenteZo<GlobalEventNotify>.GetInstance().td(21, new go(this.lwg));
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(21, new GlobalEventHandler(this.insertBackMessage));
         }
 
-        protected override void blci()
+        protected override void addClickEvents()
         {
             Transform transform = base.transform.parent;
             while (transform != null)
@@ -104,8 +104,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             Debug.LogError("addClick");
             for (int i = 0; i < this.mBankTapArray.Length; i++)
             {
-                EventTriggerListener.sx(this.mBankTapArray[i].gameObject).onClick += new EventTriggerListener.a(this.OnBankTabClick);
-                EventTriggerListener.sx(this.mBankTapArrayV[i].gameObject).onClick += new EventTriggerListener.a(this.OnBankTabClick);
+                EventTriggerListener.Get(this.mBankTapArray[i].gameObject).onClick += new EventTriggerListener.VoidDelegate(this.OnBankTabClick);
+                EventTriggerListener.Get(this.mBankTapArrayV[i].gameObject).onClick += new EventTriggerListener.VoidDelegate(this.OnBankTabClick);
             }
         }
 
@@ -141,8 +141,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
                 this.mBankTapArray[0].transform.parent.GetComponent<Image>().enabled = false;
                 this.mWithdrawSubmit.gameObject.SetActive(false);
             }
-            RenteZo<GlobalEventNotify>.GetInstance().tc(20, new go(this.OnQueryBankEvent));
-            RenteZo<GlobalEventNotify>.GetInstance().tc(21, new go(this.lwg));
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(21, new GlobalEventHandler(this.insertBackMessage));
             if (_isLobby)
             {
                 this.mBankTapArrayV[0].gameObject.SetActive(false);
@@ -152,7 +152,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             }
         }
 
-        protected override void blcf()
+        protected override void initPage()
         {
             this.mHistoryRefreshBtn.onClick.AddListener(new UnityAction(this.OnHistoryRefreshClick));
             this.mHistoryRefreshBtnV.onClick.AddListener(new UnityAction(this.OnHistoryRefreshClick));
@@ -160,7 +160,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             this.mWithdrawAmountV.transform.parent.GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnWithdrawAmountClick));
             this.mWithdrawSubmit.onClick.AddListener(new UnityAction(this.OnWithdrawSubmitClick));
             this.mWithdrawSubmitV.onClick.AddListener(new UnityAction(this.OnWithdrawSubmitClick));
-            RenteZo<LobbyManager>.GetInstance().boy(2, this.isLobby, this.tbcode);
+            RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(2, this.isLobby, this.tbcode);
             this.mInputNumPage.Init();
         }
 
@@ -225,36 +225,36 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         protected void OnQueryBankEvent(int type, object data)
         {
             mn.bas(mn.sn);
-            gh queryEvent = (gh)data;
+            GlobalEventNotify.GameHandleBankGartaro queryEvent = (GlobalEventNotify.GameHandleBankGartaro)data;
             Debug.LogError(string.Concat(new string[]
             {
                 "handQueryBankEvent",
-                (queryEvent.px != null).ToString(),
+                (queryEvent.server_msg != null).ToString(),
                 ":",
-                (queryEvent.pu != null).ToString(),
+                (queryEvent.insert_support != null).ToString(),
                 ":",
-                (queryEvent.pv != null).ToString(),
+                (queryEvent.query_withdraw != null).ToString(),
                 ":",
-                (queryEvent.pw != null).ToString(),
+                (queryEvent.query_status != null).ToString(),
                 ":",
-                (queryEvent.pt != null).ToString()
+                (queryEvent.query_support != null).ToString()
             }));
-            if (queryEvent.pv != null)
+            if (queryEvent.query_withdraw != null)
             {
-                this.ShowWithdraw(queryEvent.pv);
+                this.ShowWithdraw(queryEvent.query_withdraw);
                 return;
             }
-            if (queryEvent.pw != null)
+            if (queryEvent.query_status != null)
             {
-                this.ShowHistory(queryEvent.pw);
+                this.ShowHistory(queryEvent.query_status);
                 return;
             }
-            if (queryEvent.pt != null)
+            if (queryEvent.query_support != null)
             {
-                this.HandleQueryBank(queryEvent.pt);
+                this.HandleQueryBank(queryEvent.query_support);
             }
         }
-        public override void blck(bool _isLobby, bool isLobby = true, string tbcode = "")
+        public override void ShowBankPage(bool _isLobby, bool isLobby = true, string tbcode = "")
         {
             this.isLobby = isLobby;
             this.tbcode = tbcode;
@@ -265,8 +265,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
                 this.mBankTapArray[0].transform.parent.GetComponent<Image>().enabled = false;
                 this.mWithdrawSubmit.gameObject.SetActive(false);
             }
-            RenteZo<GlobalEventNotify>.GetInstance().tc(20, new go(this.OnQueryBankEvent));
-            RenteZo<GlobalEventNotify>.GetInstance().tc(21, new go(this.lwg));
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(21, new GlobalEventHandler(this.insertBackMessage));
             if (_isLobby)
             {
                 this.mBankTapArrayV[0].gameObject.SetActive(false);
@@ -300,7 +300,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             if (gameObject)
             {
                 UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-                component.ccp(nf.enMessageBoxType_OK, "Please wait", text, delegate (ng data)
+                component.Init(nf.enMessageBoxType_OK, "Please wait", text, delegate (ng data)
                 {
                     mn.bas(mn.zt());
                 });
@@ -386,11 +386,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             // text to both fields, so the vertical one matches it.
             if (!this.IsNotEmpty(this.mWithdrawAmount.text))
             {
-                text = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().btu(global::a.KEY_CHECK_STRING_NOT_NULL);
+                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_CHECK_STRING_NOT_NULL);
             }
             else if (this.ParseAmount(this.mWithdrawAmount.text) < 0L)
             {
-                text = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().btu(global::a.KEY_CHECK_STRING_MUST_NUMBER);
+                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_CHECK_STRING_MUST_NUMBER);
             }
             if (text == null)
             {
@@ -399,11 +399,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
                 long num = this.ParseAmount(this.mWithdrawAmount.text);
                 if (num > this.mQueryWithdrawCache.body.balance)
                 {
-                    text = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BANK_WITHDRAW_BALANCE);
+                    text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_BALANCE);
                 }
                 else
                 {
-                    RenteZo<LobbyManager>.GetInstance().bpg(num);
+                    RenteZo<LobbyManager>.GetInstance().nsBankInsertSocket(num);
                 }
             }
             // All validation failures end up in one short tip, shown for 1 second.
@@ -415,7 +415,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
                     UITipsPage component = gameObject.GetComponent<UITipsPage>();
                     if (component != null)
                     {
-                        component.ceo(text, 1f);
+                        component.OpenTipsPage(text, 1f);
                     }
                 }
             }
@@ -433,14 +433,14 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             }
         }
 
-        protected override void blch()
+        protected override void releasePage()
         {
             this.mBackButton = null;
             this.mBackButtonV = null;
             this.mBankTapArray = null;
             this.mBankTapArrayV = null;
-            RenteZo<GlobalEventNotify>.GetInstance().td(20, new go(this.OnQueryBankEvent));
-            RenteZo<GlobalEventNotify>.GetInstance().td(21, new go(this.lwg));
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(21, new GlobalEventHandler(this.insertBackMessage));
         }
 
         /// <summary>
@@ -455,22 +455,22 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             this.mWithdrawAmountV.transform.parent.GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnWithdrawAmountClick));
             this.mWithdrawSubmit.onClick.AddListener(new UnityAction(this.OnWithdrawSubmitClick));
             this.mWithdrawSubmitV.onClick.AddListener(new UnityAction(this.OnWithdrawSubmitClick));
-            RenteZo<LobbyManager>.GetInstance().boy(2, this.isLobby, this.tbcode);
+            RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(2, this.isLobby, this.tbcode);
             this.mInputNumPage.Init();
         }
         /// <summary>
         /// Mirrors the enable-time wiring. RemoveListener and -= match a new delegate to the same
         /// method by delegate equality, so the listeners added earlier are the ones removed.
         /// </summary>
-        protected override void blcj()
+        protected override void removeClickEvents()
         {
             Debug.LogError("removeClick");
             this.mBackButton.onClick.RemoveListener(new UnityAction(this.OnBackClick));
             this.mBackButtonV.onClick.RemoveListener(new UnityAction(this.OnBackClick));
             for (int i = 0; i < this.mBankTapArray.Length; i++)
             {
-                EventTriggerListener.sx(this.mBankTapArray[i].gameObject).onClick -= new EventTriggerListener.a(this.OnBankTabClick);
-                EventTriggerListener.sx(this.mBankTapArrayV[i].gameObject).onClick -= new EventTriggerListener.a(this.OnBankTabClick);
+                EventTriggerListener.Get(this.mBankTapArray[i].gameObject).onClick -= new EventTriggerListener.VoidDelegate(this.OnBankTabClick);
+                EventTriggerListener.Get(this.mBankTapArrayV[i].gameObject).onClick -= new EventTriggerListener.VoidDelegate(this.OnBankTabClick);
             }
         }
 
@@ -500,11 +500,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         /// After a successful pv result, the view is moved to tab index 1 of the vertical layout.
         /// The same index is highlighted in the horizontal layout as well.
         /// </summary>
-        protected override void blcw(int type, object data)
+        protected override void insertBankMessage(int type, object data)
         {
-            base.lwg(type, data);
-            gi bankEvent = (gi)data;
-            if (bankEvent.pv != null && bankEvent.pv.body.result)
+            base.insertBackMessage(type, data);
+            GlobalEventNotify.GameEventTnsertBackGartaro bankEvent = (GlobalEventNotify.GameEventTnsertBackGartaro)data;
+            if (bankEvent.nus != null && bankEvent.nus.body.result)
             {
                 this.OnBankTabClick(this.mBankTapArrayV[1].gameObject, null);
             }
@@ -513,9 +513,9 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         private void OnBackClick()
         {
             Debug.Log("关闭银行");
-            RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
             mn.bas(mn.bae());
-            RenteZo<LobbyManager>.GetInstance().bou();
+            RenteZo<LobbyManager>.GetInstance().switchFullPage();
         }
 
         /// <summary>
@@ -554,7 +554,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             // have the same length and order.
             this.HighlightTab(this.mBankTapArray[num2].gameObject);
             this.HighlightTab(this.mBankTapArrayV[num2].gameObject);
-            RenteZo<LobbyManager>.GetInstance().boy(1 + num, this.isLobby, this.tbcode);
+            RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(1 + num, this.isLobby, this.tbcode);
         }
 
         /// <summary>
@@ -568,8 +568,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             this.mBackButtonV.onClick.RemoveListener(new UnityAction(this.OnBackClick));
             for (int i = 0; i < this.mBankTapArray.Length; i++)
             {
-                EventTriggerListener.sx(this.mBankTapArray[i].gameObject).onClick -= new EventTriggerListener.a(this.OnBankTabClick);
-                EventTriggerListener.sx(this.mBankTapArrayV[i].gameObject).onClick -= new EventTriggerListener.a(this.OnBankTabClick);
+                EventTriggerListener.Get(this.mBankTapArray[i].gameObject).onClick -= new EventTriggerListener.VoidDelegate(this.OnBankTabClick);
+                EventTriggerListener.Get(this.mBankTapArrayV[i].gameObject).onClick -= new EventTriggerListener.VoidDelegate(this.OnBankTabClick);
             }
         }
 
@@ -580,18 +580,18 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         private void OnWithdrawAmountClick()
         {
             this.mInputNumPage.onInputOk = new UITakeCoinInputNumPage.a(this.OnInputAmount);
-            this.mInputNumPage.cdw();
+            this.mInputNumPage.SetInputType();
             this.mInputNumPage.gameObject.SetActive(true);
         }
 
         /// <summary>
-        /// Same handling as blcw: a successful pv result moves the view to tab index 1.
+        /// Same handling as insertBankMessage: a successful pv result moves the view to tab index 1.
         /// </summary>
-        protected override void lwg(int type, object data)
+        protected override void insertBackMessage(int type, object data)
         {
-            base.lwg(type, data);
-            gi bankEvent = (gi)data;
-            if (bankEvent.pv != null && bankEvent.pv.body.result)
+            base.insertBackMessage(type, data);
+            GlobalEventNotify.GameEventTnsertBackGartaro bankEvent = (GlobalEventNotify.GameEventTnsertBackGartaro)data;
+            if (bankEvent.nus != null && bankEvent.nus.body.result)
             {
                 this.OnBankTabClick(this.mBankTapArrayV[1].gameObject, null);
             }
@@ -635,8 +635,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             Debug.LogError("addClick");
             for (int i = 0; i < this.mBankTapArray.Length; i++)
             {
-                EventTriggerListener.sx(this.mBankTapArray[i].gameObject).onClick += new EventTriggerListener.a(this.OnBankTabClick);
-                EventTriggerListener.sx(this.mBankTapArrayV[i].gameObject).onClick += new EventTriggerListener.a(this.OnBankTabClick);
+                EventTriggerListener.Get(this.mBankTapArray[i].gameObject).onClick += new EventTriggerListener.VoidDelegate(this.OnBankTabClick);
+                EventTriggerListener.Get(this.mBankTapArrayV[i].gameObject).onClick += new EventTriggerListener.VoidDelegate(this.OnBankTabClick);
             }
         }
 
@@ -647,33 +647,33 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         protected void HandleQueryBankEvent(int type, object data)
         {
             mn.bas(mn.sn);
-            gh queryEvent = (gh)data;
+            GlobalEventNotify.GameHandleBankGartaro queryEvent = (GlobalEventNotify.GameHandleBankGartaro)data;
             Debug.LogError(string.Concat(new string[]
             {
                 "handQueryBankEvent",
-                (queryEvent.px != null).ToString(),
+                (queryEvent.server_msg != null).ToString(),
                 ":",
-                (queryEvent.pu != null).ToString(),
+                (queryEvent.insert_support != null).ToString(),
                 ":",
-                (queryEvent.pv != null).ToString(),
+                (queryEvent.query_withdraw != null).ToString(),
                 ":",
-                (queryEvent.pw != null).ToString(),
+                (queryEvent.query_status != null).ToString(),
                 ":",
-                (queryEvent.pt != null).ToString()
+                (queryEvent.query_support != null).ToString()
             }));
-            if (queryEvent.pv != null)
+            if (queryEvent.query_withdraw != null)
             {
-                this.ShowWithdraw(queryEvent.pv);
+                this.ShowWithdraw(queryEvent.query_withdraw);
                 return;
             }
-            if (queryEvent.pw != null)
+            if (queryEvent.query_status != null)
             {
-                this.ShowHistory(queryEvent.pw);
+                this.ShowHistory(queryEvent.query_status);
                 return;
             }
-            if (queryEvent.pt != null)
+            if (queryEvent.query_support != null)
             {
-                this.HandleQueryBank(queryEvent.pt);
+                this.HandleQueryBank(queryEvent.query_support);
             }
         }
 }

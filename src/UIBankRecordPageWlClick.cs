@@ -31,7 +31,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
             // that child name or Find returns null and this throws.
             string cur_date_info = base.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
 
-            RenteZo<SoundManager>.GetInstance().PlayUIBtnAudio(EnumSoundList.Btn_RandomQuick);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(EnumSoundList.Btn_RandomQuick);
             string[] dateSplits = cur_date_info.Split(' ');
 
             // Keeps only the text before the first space, so "date time" becomes just the date;

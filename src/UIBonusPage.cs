@@ -40,14 +40,14 @@ public class UIBonusPage : MonoBehaviour {
 	private void HandleBackButtonClicked()
 	{
 		Debug.Log ("关闭Bonus");
-		RenteZo<SoundManager>.GetInstance().PlaySound((int)ASSET_SOUNDS.BUTTON_CLICK);
-		UIManager.CloseUIPage(UIManager.BonusPage);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BUTTON_CLICK);
+		mn.bas(mn.sp);
 	}
 
 	private void HandleWebGLShareButtonClicked()
 	{
 		// Plays a sound and logs; no sharing is done here.
-		RenteZo<SoundManager>.GetInstance().PlaySound((int)ASSET_SOUNDS.BULL_HONG);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BULL_HONG);
 		Debug.Log ("分享");
 	}
 

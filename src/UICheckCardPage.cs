@@ -136,8 +136,8 @@ public class UICheckCardPage : MonoBehaviour
         // whatever the drag state.
         mCloseTime = Time.realtimeSinceStartup + timeout / 1000f;
         // Needs at least two hand cards; only the first two are shown.
-        mCard1.mainTexture = OmahaRes.GetCardTex(handCards[0]);
-        mCard2.mainTexture = OmahaRes.GetCardTex(handCards[1]);
+        mCard1.mainTexture = PokerCardUtil.LoadCardTexture(handCards[0]);
+        mCard2.mainTexture = PokerCardUtil.LoadCardTexture(handCards[1]);
         mStopSeeTime = -1;
         isWillClosePage = false;
         UIPageManager.SetPage(

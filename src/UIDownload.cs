@@ -213,7 +213,7 @@ sealed partial class UIDownload : MonoBehaviour
         RenteZo<Boot>.GetInstance().ShowWellCome();
 
         yield return new WaitForSeconds(0.5f);
-        Ext.SetBool("CStateLogin", false);
+        StateMachineManager.ChangeState("CStateLogin", false);
     }
 
     /// <summary>
@@ -292,7 +292,7 @@ sealed partial class UIDownload : MonoBehaviour
             if (msgBox)
             {
                 UIMessageBoxPage page = msgBox.GetComponent<UIMessageBoxPage>();
-                page.Show(MessageBoxType.OK, "DOWNLOAD ERROR", e.Message, _quitGameOkDlgDelegate);
+                page.Init(MessageBoxType.OK, "DOWNLOAD ERROR", e.Message, _quitGameOkDlgDelegate);
             }
         }
     }

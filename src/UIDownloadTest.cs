@@ -592,7 +592,7 @@ public class UIDownloadTest : MonoBehaviour {
                 if (s_BoxChooseCallBack3 == null)
                     s_BoxChooseCallBack3 = new MessageBoxPageConfirmChoosed(OnMessageBoxCallback3);
                 
-                infoPage.OpenUI(MessageBoxPageStyle.OK, "DOWNLOAD ERROR", e.Message.ToString(), s_BoxChooseCallBack3);
+                infoPage.Init(MessageBoxPageStyle.OK, "DOWNLOAD ERROR", e.Message.ToString(), s_BoxChooseCallBack3);
             }
         }
     }

@@ -106,7 +106,7 @@ public class UIDropDown : MonoBehaviour
     /// </summary>
     public static string GetSytemLanguage()
     {
-        string enablelanguage = PlayerPrefs.GetString(PlayerPrefsKeys.cmLanguage, String.Empty);
+        string enablelanguage = PlayerPrefs.GetString(PlayerPrefsSaveLisit.LocalizationLanguage, String.Empty);
         
         if (string.IsNullOrEmpty(enablelanguage))
         {

@@ -515,7 +515,7 @@ public class UIGame10Player : MonoBehaviour
             sitNum = mChairID - 1
         };
         string sendJson = JsonUtility.ToJson(cS_OPEN_INPUT_MONEY);
-        mz.byu(sendJson, false);
+        LMNetManager.SendRequest(sendJson, false);
         RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buu(bi.BANDERADuQ_UICLICK));
 
         AduQProto.FixRoomTexasInfo fix = JsonUtility.FromJson<FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
@@ -524,7 +524,7 @@ public class UIGame10Player : MonoBehaviour
         if (RenteZo<LoginManager>.GetInstance().bxj().coin < fix.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.dhj().dho(RenteZo<LocManager>.GetInstance().btu(a.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
         }
         else
         {

@@ -146,7 +146,7 @@ public class UIGame10Root : MonoBehaviour
     //ESC键切换站起与返回
     bool btnState;
     //桌面游戏状态
-    GameStatus gameState;
+    gs gameState;
     //提示倒计时计时
     float timeCD;
     //是否开始刷新
@@ -311,7 +311,7 @@ public class UIGame10Root : MonoBehaviour
         // waiting form stays until the matching reply hides it.
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
         GameUIHelper.OpenForm(GameUIHelper.WAITING_FORM, false);
-        GameUIHelper.SendGameMessage(CmdID.CMD_GAME_MESSAGE, "10", 3, sendjson);
+        GameUIHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 3, sendjson);
 	}
 	// 是否站起
 	private void sendStandUp()
@@ -320,7 +320,7 @@ public class UIGame10Root : MonoBehaviour
 
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
         GameUIHelper.OpenForm(GameUIHelper.WAITING_FORM, false);
-        GameUIHelper.SendGameMessage(CmdID.CMD_GAME_MESSAGE, "10", 5, sendjson);
+        GameUIHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 5, sendjson);
 	}
 
 	// 是否留在房间
@@ -344,7 +344,7 @@ public class UIGame10Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().PlaySFX(SoundPath.BACK_ROOM);
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
         GameUIHelper.OpenForm(GameUIHelper.WAITING_FORM, false);
-        GameUIHelper.SendGameMessage(CmdID.CMD_GAME_MESSAGE, "10", 4, sendjson);
+        GameUIHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 4, sendjson);
 	}
     #endregion
 
@@ -605,7 +605,7 @@ public class UIGame10Root : MonoBehaviour
         else
         {
             // 游戏可以下注
-            gameState = GameStatus.enGameState_bet;
+            gameState = gs.enGameState_bet;
             UnityEngine.Debug.Log("游戏开始++++++++++++++玩家下注");
             UnityEngine.Debug.Log("当前Bander的座位号为" + body.button);
             UnityEngine.Debug.Log("当前的座位有" + body.playerIdList.Length);
@@ -728,7 +728,7 @@ public class UIGame10Root : MonoBehaviour
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ClickSite(RenteZo<LocManager>.GetInstance().GetString(BandarLocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 OnBtnWillLobby(false);
             }
             else
@@ -749,7 +749,7 @@ public class UIGame10Root : MonoBehaviour
         // by OnShowHandCard.
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
         RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_LOST));
-        GameUIHelper.SendGameMessage(CmdID.CMD_GAME_MESSAGE, "10", 13, sendjson);
+        GameUIHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 13, sendjson);
         UnityEngine.Debug.Log("发送砸牌协议");
     }
 
@@ -849,7 +849,7 @@ public class UIGame10Root : MonoBehaviour
             if (dt.AllPlayerCmpRes[0].holeCards.Length <= 0)
             {
                 UnityEngine.Debug.Log("没收到筛子的值");
-                ClickSite(RenteZo<LocManager>.GetInstance().GetString(BandarLocKey.KEY_GAME8BDDADU_NETPROBLEM));
+                ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         // 重置桌面显示
@@ -996,7 +996,7 @@ public class UIGame10Root : MonoBehaviour
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ClickSite(RenteZo<LocManager>.GetInstance().GetString(BandarLocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 OnBtnWillStandUp(false);
             }
             else
@@ -1167,7 +1167,7 @@ public class UIGame10Root : MonoBehaviour
         GameUIHelper.HideForm(GameUIHelper.LOADING_FORM);
         if(info.isReconnect)
         {
-            ClickSite(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_REVERT_OVER));
+            ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
         }
         //房间的房间号
         ClientProto.FixRoomInfo room = info.roomInfo;
@@ -1203,7 +1203,7 @@ public class UIGame10Root : MonoBehaviour
         // 在初始化里面赋值的原因是避免断线重连发生
         index = info.countDownTime;
         gameStar = info.isCountDownStart;
-        m_LiveStream.UpdateBjlVideoUrl(fixRoomTexasInfo.gameStatus.vedioAddress, true);
+        m_LiveStream.SetUrlParams(fixRoomTexasInfo.gameStatus.vedioAddress, true);
 
         // 初始化其他人桌子上的情况
         OnInitOtherTables(info);
@@ -1222,19 +1222,19 @@ public class UIGame10Root : MonoBehaviour
         switch (roomType)
         {
             case RoomType.enRoomType_Smallest:
-                typeName = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                typeName = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                typeName = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                typeName = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                typeName = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_ROOMLIST_TAP_VIP);
+                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return typeName;
@@ -1669,7 +1669,7 @@ public class UIGame10Root : MonoBehaviour
                 UIMessageBoxPage tips = tipObj.GetComponent<UIMessageBoxPage>();
                 if (tips != null)
                 {
-                    tips.InitMessageBoxPage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(Game5LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetString(Game5LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnBackHallEventHandle);
+                    tips.InitMessageBoxPage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnBackHallEventHandle);
                 }
             }
             return;

@@ -154,7 +154,7 @@ public class UIGame11Player: MonoBehaviour
      if (RenteZo<LoginManager>.GetInstance().BaseInfo.coin<texasInfo.minGold)
      {
             Debug.Log("钱数太少坐不下去");   
-            UIGame8Root.Instance().ShowHint(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
      }
 
@@ -1211,7 +1211,7 @@ public class UIGame11Player: MonoBehaviour
         if (RenteZo<LoginManager>.GetInstance().BaseInfo.coin < texasInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.Instance().ShowHint(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 

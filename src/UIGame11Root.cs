@@ -74,7 +74,7 @@ public class UIGame11Root : MonoBehaviour
     private int curMaxTable;
     private bool tipsCD = false;
     private bool btnState = false;
-    private GameState gameState;
+    private gs gameState;
     private List<int> twoCard = new List<int>();
     private static UIGame11Root _instance;
     private float timeCD;
@@ -232,7 +232,7 @@ public class UIGame11Root : MonoBehaviour
     /// </summary>
     private void SubscribeGameStatus(SAKONGProto.SC_SUBS_GAME_STATUS status, bool shengyushijian)
     {
-        SmallGameWinShortType[] allHistory = status.shortHistory;
+        gt[] allHistory = status.shortHistory;
         SetHistory(allHistory);
         SAKONGProto.ChairStatus[] playerLocation = status.chairStatusList;
         SAKONGProto.CmpPlayer[] cmpResult = status.lastResult.AllPlayerCmpRes;
@@ -448,7 +448,7 @@ public class UIGame11Root : MonoBehaviour
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
         GameUI.OpenWindow(GameUI.GameLoadingWindow, false);
-        GameUI.SendGameMessage(MessageCmd.CMD_GAME_MESSAGE, "11", 5, data);
+        GameUI.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "11", 5, data);
 
     }
 
@@ -472,7 +472,7 @@ public class UIGame11Root : MonoBehaviour
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
         GameUI.OpenWindow(GameUI.GameLoadingWindow, false);
-        GameUI.SendGameMessage(MessageCmd.CMD_GAME_MESSAGE, "11", 4, data);
+        GameUI.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "11", 4, data);
     }
 
 
@@ -484,7 +484,7 @@ public class UIGame11Root : MonoBehaviour
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
         GameUI.OpenWindow(GameUI.GameLoadingWindow, false);
-        GameUI.SendGameMessage(MessageCmd.CMD_GAME_MESSAGE, "11", 3, data);
+        GameUI.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "11", 3, data);
 
     }
 
@@ -640,7 +640,7 @@ public class UIGame11Root : MonoBehaviour
             Debug.Log("当前赋值 的数字为" + mLogicSeq);
             index = enterBody.countDownTime;
             gameStar = enterBody.isCountDownStart;
-            m_LiveStream.SetMediaPlayer(fixRoomSakongInfo.gameStatus.vedioAddress, true);
+            m_LiveStream.SetUrlParams(fixRoomSakongInfo.gameStatus.vedioAddress, true);
             SetPlayerView(enterBody);
             HideAction();
             Debug.LogError("isContDownStart:" + enterBody.isCountDownStart);
@@ -976,7 +976,7 @@ public class UIGame11Root : MonoBehaviour
         }
         else
         {
-            gameState = GameState.enGameState_bet;
+            gameState = gs.enGameState_bet;
 
             Debug.Log("游戏开始++++++++++++++玩家下注");
             Debug.Log("当前Bander的座位号为" + gameStart.button);
@@ -1500,7 +1500,7 @@ public class UIGame11Root : MonoBehaviour
     /// 历史记录
     /// </summary>
     /// <param name="lg"></param>
-    private void SetHistory(SmallGameWinShortType[] lg)
+    private void SetHistory(gt[] lg)
     {
         int number = 0;
         // At most nine history entries are drawn, and slots beyond the count keep whatever they
@@ -1519,19 +1519,19 @@ public class UIGame11Root : MonoBehaviour
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);
             switch (lg[i])
             {
-                case SmallGameWinShortType.enWinShort_bandarWin:
+                case gt.enWinShort_bandarWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     break;
-                case SmallGameWinShortType.enWinShort_bandarPlayerWin:
+                case gt.enWinShort_bandarPlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     break;
-                case SmallGameWinShortType.enWinShort_PlayerWin:
+                case gt.enWinShort_PlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     break;
-                case SmallGameWinShortType.enWinShort_notPlay:
+                case gt.enWinShort_notPlay:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     break;
@@ -1710,7 +1710,7 @@ public class UIGame11Root : MonoBehaviour
         yield return new WaitForSeconds(1f);
         // The buttons appear only if betting is still open after the delay, so a stop-bet arriving
         // first suppresses them.
-        if (gameState == GameState.enGameState_bet)
+        if (gameState == gs.enGameState_bet)
         {
             curTableS[bid].ShowPushBtn(minCoin, maxCoin, coin, index);
         }
@@ -1912,7 +1912,7 @@ public class UIGame11Root : MonoBehaviour
                 UIMessageBoxPage messageBox = go.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK,
+                    messageBox.Init(MessageBoxType.enMessageBoxType_OK,
                         RenteZo<LocManager>.GetInstance().GetText(SitDownLocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
                         RenteZo<LocManager>.GetInstance().GetText(SitDownLocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         OnSitDownFailConfirm);
@@ -1950,7 +1950,7 @@ public class UIGame11Root : MonoBehaviour
             // after the usual delay.
             if (isPlay)
             {
-                gameState = GameState.enGameState_bet;
+                gameState = gs.enGameState_bet;
                 StartCoroutine(YanChi(chairNum, member.jetton));
             }
         }

@@ -143,7 +143,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener
             (11, recvHistoryListEvent);
     }
 
@@ -159,13 +159,13 @@ public class UIGame30HistoryPage : MonoBehaviour
         msg.body.subMsg = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL() { roomId = roomcode });
 
         string t1 = JsonUtility.ToJson(msg);
-        mz.sendMessage(t1);
+        LMNetManager.SendRequest(t1);
 
         // Removing the listener before adding it keeps one subscription when the request is
         // repeated, so a reply fills the list once.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener
             (11, recvHistoryListEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(11, recvHistoryListEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, recvHistoryListEvent);
     }
 
     // 设置历史记录的可视化
@@ -190,11 +190,11 @@ public class UIGame30HistoryPage : MonoBehaviour
         msg.body.subMsg = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL() { roomId = roomcode });
 
         string t1 = JsonUtility.ToJson(msg);
-        mz.sendMessage(t1);
+        LMNetManager.SendRequest(t1);
 
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener
             (11, recvHistoryListEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(11, recvHistoryListEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, recvHistoryListEvent);
     }
     private void clickButton(int index){
         
@@ -262,7 +262,7 @@ public class UIGame30HistoryPage : MonoBehaviour
 
     private void recvHistoryRequest()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener
             (11, recvHistoryListEvent);
     }
 

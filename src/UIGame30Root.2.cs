@@ -379,9 +379,9 @@ public partial class UIGame30Root : MonoBehaviour
 		IsPlayBGEffectSound = true;
 		RenteZo<SoundManager>.GetInstance().PlayBgSound(RenteZo<LocManager>.GetInstance().GetDefaultAudioKV(AudioKeys.FivePoker_BG), true);
 		RenteZo<SoundManager>.GetInstance().PlayBaseEffectSound(RenteZo<LocManager>.GetInstance().GetDefaultAudioKV(AudioKeys.FivePoker_GAME_IN));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEvent(6, OnGambleSelectEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEvent(9, OnSendCardsEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEvent(14, EventReceiveJackpot);
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnGambleSelectEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnSendCardsEvent);
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, EventReceiveJackpot);
 
 		initOddsView();
 		SetMoney();

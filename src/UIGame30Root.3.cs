@@ -401,7 +401,7 @@ public partial class UIGame30Root : MonoBehaviour
         });
 
         // Sends the queued card codes as the wanted list.
-        NetManager.SayToServerInJson(NetCommand.CMD_GAME_MESSAGE,"30",16,message);
+        NetManager.SayToServerInJson(enMSGID.CMD_GAME_MESSAGE,"30",16,message);
     }
     
     private void ShowFlushHoldedCard(JokerPokerProto.SC_SUBS_HOLD_CARD message)

@@ -126,7 +126,7 @@ public partial class UIGame30Root : MonoBehaviour
         string protocol = JsonUtility.ToJson(theSendPack);
         // Save, query pool, gamble and gamble again use the same request type and differ only in
         // sub-command: 18, 19, 12 and 14.
-        mGameManager.SendGamePacket(MainCmd.CMD_GAME_MESSAGE, "30", 18, protocol);
+        mGameManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 18, protocol);
     }
     #endregion
 
@@ -313,7 +313,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         Debug.Log("发送查询jokerpot的消息");
         string protocol = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = 0 });
-        mGameManager.SendGamePacket(MainCmd.CMD_GAME_MESSAGE, "30", 19, protocol);
+        mGameManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 19, protocol);
     }
 
     private void HandleDrawEvent(int eventId, object data)
@@ -430,7 +430,7 @@ public partial class UIGame30Root : MonoBehaviour
         theSendPack.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string protocol = JsonUtility.ToJson(theSendPack);
-        mGameManager.SendGamePacket(MainCmd.CMD_GAME_MESSAGE, "30", 12, protocol);
+        mGameManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 12, protocol);
     }
 
     private void HandlerGambleEnd()
@@ -646,9 +646,9 @@ public partial class UIGame30Root : MonoBehaviour
                 LoginManager.GetInstance().SetJettonWithScene(protocol.jetton);
             }
 
-            if (mSceneMgr.GetCurrSceneName() == "CStateGame")
+            if (StateMachineManager.GetStateName() == "CStateGame")
             {
-                mSceneMgr.PopPushScene("CStateHome", false);
+                StateMachineManager.ChangeState("CStateHome", false);
                 LobbyManager.GetInstance().backReason = string.Empty;
                 // A reason of "0" or empty means no message. A numeric reason is looked up as an
                 // error code; any other text is shown as it is.
@@ -822,7 +822,7 @@ public partial class UIGame30Root : MonoBehaviour
         theSendPack.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string protocol = JsonUtility.ToJson(theSendPack);
-        mGameManager.SendGamePacket(MainCmd.CMD_GAME_MESSAGE, "30", 14, protocol);
+        mGameManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 14, protocol);
     }
 
     /// <summary>

@@ -121,9 +121,9 @@ public partial class UIGame30Root : MonoBehaviour
     // notifier. The handlers must match the ones registered for events 6, 9 and 14.
     if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
     {
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(6, new go(OnUpdateRoomData));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new go(OnGameMessage));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new go(OnReconnect));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(6, new GlobalEventHandler(OnUpdateRoomData));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new GlobalEventHandler(OnGameMessage));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new GlobalEventHandler(OnReconnect));
     }
   }
   private void OnReconnect(int eventId, object data)
@@ -284,9 +284,9 @@ public partial class UIGame30Root : MonoBehaviour
   {
     if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
     {
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(6, new go(OnUpdateRoomData));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new go(OnGameMessage));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new go(OnReconnect));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(6, new GlobalEventHandler(OnUpdateRoomData));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new GlobalEventHandler(OnGameMessage));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new GlobalEventHandler(OnReconnect));
     }
   }
   public void civ(bool value)
@@ -358,14 +358,14 @@ public partial class UIGame30Root : MonoBehaviour
   }
   private void SendCollectWin()
   {
-    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
     JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
     // The win is narrowed to int for the request, so wins above int.MaxValue would not fit.
     request.iBet = (int)myWinCoin;
     Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
     string json = JsonUtility.ToJson(request);
     // This sends the same request type as a gamble start, but with code 14 instead of 12.
-    mn.bbb(il.CMD_GAME_MESSAGE, "30", 14, json);
+    mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 14, json);
   }
   private bool GetAnimaEnd()
   {
@@ -394,17 +394,17 @@ public partial class UIGame30Root : MonoBehaviour
         (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143f, 0f), 0.2f, false);
         openOdd = false;
       }
-      RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_START));
-      RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_BET));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_START));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_BET));
       string startJson = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START
         {
           iBet = myOdds
         });
-      mn.bbb(il.CMD_GAME_MESSAGE, "30", 1, startJson);
+      mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 1, startJson);
     }
     else
     {
-      RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
       JokerPokerProto.CS_SUBS_HOLD_CARD holdRequest = new JokerPokerProto.CS_SUBS_HOLD_CARD();
       holdRequest.holdCardIndexList = myCard.ToArray();
       for (int index = 0; index < myCard.Count; index++)
@@ -413,7 +413,7 @@ public partial class UIGame30Root : MonoBehaviour
       }
       Debug.Log("一共Hold了" + myCard.Count);
       string holdJson = JsonUtility.ToJson(holdRequest);
-      mn.bbb(il.CMD_GAME_MESSAGE, "30", 2, holdJson);
+      mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 2, holdJson);
     }
   }
   private void OnMusicToggle()
@@ -466,9 +466,9 @@ public partial class UIGame30Root : MonoBehaviour
       {
         RenteZo<LoginManager>.GetInstance().bxk(msg.jetton);
       }
-      if (mm.yw() == "CStateGame")
+      if (StateMachineManager.GetStateName() == "CStateGame")
       {
-        mm.yn("CStateHome", false);
+        StateMachineManager.ChangeState("CStateHome", false);
         RenteZo<LobbyManager>.GetInstance().bkb(string.Empty);
         // A reason of "0" or an empty reason shows nothing. A numeric reason is looked up as a
         // localisation key, and any other text is shown as it is.
@@ -486,7 +486,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().bka() + ":");
       }
-      RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_GAME_OUT));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_GAME_OUT));
     }
   }
   private bool CanClickCards()
@@ -503,7 +503,7 @@ public partial class UIGame30Root : MonoBehaviour
     // tells it apart.
     request.iBet = (int)0;
     string json = JsonUtility.ToJson(request);
-    mn.bbb(il.CMD_GAME_MESSAGE, "30", 19, json);
+    mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 19, json);
   }
   [System.Diagnostics.DebuggerHidden]
   private IEnumerator DealCardsRoutine(bool rotate, int[] cards)
@@ -589,12 +589,12 @@ public partial class UIGame30Root : MonoBehaviour
   }
   private void SendGambleStart()
   {
-    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
     JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
     request.iBet = (int)myWinCoin;
     Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
     string json = JsonUtility.ToJson(request);
-    mn.bbb(il.CMD_GAME_MESSAGE, "30", 12, json);
+    mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 12, json);
   }
   public static UIGame30Root wqn()
   {

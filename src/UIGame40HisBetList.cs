@@ -21,40 +21,40 @@ public class UIGame40HisBetList : MonoBehaviour
 		{
 			// Only rows above the lower limit that have no object yet are considered for a new
 			// object.
-			if (this.itemBetList[i].y < showTop && this.itemBetList[i].btd == null)
+			if (this.itemBetList[i].y < showTop && this.itemBetList[i].itemObj == null)
 			{
 				inRange = false;
-				if (this.itemBetList[i].gjo(parentY + this.addTopLength, parentY + this.addBottomLength))
+				if (this.itemBetList[i].IsTopInRange(parentY + this.addTopLength, parentY + this.addBottomLength))
 				{
 					inRange = true;
 				}
-				if (this.itemBetList[i].gjp(parentY + this.addTopLength, parentY + this.addBottomLength))
+				if (this.itemBetList[i].IsBottomInRange(parentY + this.addTopLength, parentY + this.addBottomLength))
 				{
 					inRange = true;
 				}
 				if (inRange)
 				{
-					if (this.itemBetList[i].bld == -1)
+					if (this.itemBetList[i].typeIndex == -1)
 					{
-						this.perableobj = this.itemPool.glb(LotteryItemPool.a.Money);
+						this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
 						if (this.perableobj == null)
 						{
 							this.perableobj = UnityEngine.Object.Instantiate<GameObject>(this.allJettonS, this.setParentS.transform);
-							this.itemPool.gkz(this.perableobj, LotteryItemPool.a.Money);
-							this.perableobj = this.itemPool.glb(LotteryItemPool.a.Money);
+							this.itemPool.AddPool(this.perableobj, LotteryItemPool.PoolType.Money);
+							this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
 						}
-						this.perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(this.itemBetList[i].bla);
-						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(this.itemBetList[i].btj);
-						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(this.itemBetList[i].btk);
+						this.perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(this.itemBetList[i].myId);
+						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(this.itemBetList[i].opId);
+						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(this.itemBetList[i].count);
 					}
-					else if (this.itemBetList[i].bte.bld > 0)
+					else if (this.itemBetList[i].hisBetInfo.bld > 0)
 					{
-						this.perableobj = this.itemPool.glb(LotteryItemPool.a.Title);
+						this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 						if (this.perableobj == null)
 						{
 							this.perableobj = UnityEngine.Object.Instantiate<GameObject>(this.objItemS[0], this.setParentS.transform);
-							this.itemPool.gkz(this.perableobj, LotteryItemPool.a.Title);
-							this.perableobj = this.itemPool.glb(LotteryItemPool.a.Title);
+							this.itemPool.AddPool(this.perableobj, LotteryItemPool.PoolType.Title);
+							this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 						}
 						// The title prefab has four icon children. All four are hidden before the
 						// single matching icon is turned on.
@@ -62,27 +62,27 @@ public class UIGame40HisBetList : MonoBehaviour
 						{
 							this.perableobj.transform.GetChild(j).gameObject.SetActive(false);
 						}
-						this.perableobj.transform.GetChild(this.GetTitleIconIndex(this.itemBetList[i].bte.bld)).gameObject.SetActive(true);
-						this.SetTitleTexts(this.perableobj, this.itemBetList[i].bte, 18);
+						this.perableobj.transform.GetChild(this.GetTitleIconIndex(this.itemBetList[i].hisBetInfo.bld)).gameObject.SetActive(true);
+						this.SetTitleTexts(this.perableobj, this.itemBetList[i].hisBetInfo, 18);
 					}
 					else
 					{
 						// Room types 1 and 2 share prefab index 1. Any higher type uses type - 1,
 						// so type 5 uses index 4. objItemS needs an entry at the highest type
 						// minus 1.
-						this.roomType = ((this.itemBetList[i].bld <= 2) ? 1 : (this.itemBetList[i].bld - 1));
-						this.perableobj = this.itemPool.glb((LotteryItemPool.a)this.roomType);
+						this.roomType = ((this.itemBetList[i].typeIndex <= 2) ? 1 : (this.itemBetList[i].typeIndex - 1));
+						this.perableobj = this.itemPool.GetPoolObject((LotteryItemPool.PoolType)this.roomType);
 						if (this.perableobj == null)
 						{
 							this.perableobj = UnityEngine.Object.Instantiate<GameObject>(this.objItemS[this.roomType], this.setParentS.transform);
-							this.itemPool.gkz(this.perableobj, (LotteryItemPool.a)this.roomType);
-							this.perableobj = this.itemPool.glb((LotteryItemPool.a)this.roomType);
+							this.itemPool.AddPool(this.perableobj, (LotteryItemPool.PoolType)this.roomType);
+							this.perableobj = this.itemPool.GetPoolObject((LotteryItemPool.PoolType)this.roomType);
 						}
 						// The second argument turns the index back into the room type for types 3
 						// and up (4 + 1 = 5). Types 1 and 2 both pass 1.
-						this.perableobj.GetComponent<oc>().gmn(this.itemBetList[i].btg, (this.roomType == 1) ? this.roomType : (this.roomType + 1), true, false);
+						this.perableobj.GetComponent<oc>().setMove(this.itemBetList[i].historyLottery, (this.roomType == 1) ? this.roomType : (this.roomType + 1), true, false);
 					}
-					this.itemBetList[i].btd = this.perableobj;
+					this.itemBetList[i].itemObj = this.perableobj;
 					// The x is fixed per layout: 298 here and 495 in the large layout. The y comes
 					// from itemY at the same index.
 					this.perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(298f, (float)this.itemY[i]);
@@ -103,23 +103,23 @@ public class UIGame40HisBetList : MonoBehaviour
 		bool foundActive = false;
 		for (int k = 0; k < this.itemBetList.Count; k++)
 		{
-			if (this.itemBetList[k].btd != null)
+			if (this.itemBetList[k].itemObj != null)
 			{
 				foundActive = true;
 				remove = true;
-				if (this.itemBetList[k].gjo(parentY + this.deleteTopLenght, parentY + this.deleteBottomLenght))
+				if (this.itemBetList[k].IsTopInRange(parentY + this.deleteTopLenght, parentY + this.deleteBottomLenght))
 				{
 					remove = false;
 				}
-				if (this.itemBetList[k].gjp(parentY + this.deleteTopLenght, parentY + this.deleteBottomLenght))
+				if (this.itemBetList[k].IsBottomInRange(parentY + this.deleteTopLenght, parentY + this.deleteBottomLenght))
 				{
 					remove = false;
 				}
 				if (remove)
 				{
-					this.itemBetList[k].btd.SetActive(false);
-					this.itemPool.gkz(this.itemBetList[k].btd, this.itemBetList[k].bti);
-					this.itemBetList[k].btd = null;
+					this.itemBetList[k].itemObj.SetActive(false);
+					this.itemPool.AddPool(this.itemBetList[k].itemObj, this.itemBetList[k].itemType);
+					this.itemBetList[k].itemObj = null;
 				}
 			}
 			else if (foundActive)
@@ -136,63 +136,63 @@ public class UIGame40HisBetList : MonoBehaviour
 		bool inRange = false;
 		for (int i = 0; i < this.itemBetList.Count; i++)
 		{
-			if (this.itemBetList[i].y < showTop && this.itemBetList[i].btd == null)
+			if (this.itemBetList[i].y < showTop && this.itemBetList[i].itemObj == null)
 			{
 				inRange = false;
-				if (this.itemBetList[i].gjo(parentY + this.addTopLength, parentY + this.addBottomLength))
+				if (this.itemBetList[i].IsTopInRange(parentY + this.addTopLength, parentY + this.addBottomLength))
 				{
 					inRange = true;
 				}
-				if (this.itemBetList[i].gjp(parentY + this.addTopLength, parentY + this.addBottomLength))
+				if (this.itemBetList[i].IsBottomInRange(parentY + this.addTopLength, parentY + this.addBottomLength))
 				{
 					inRange = true;
 				}
 				if (inRange)
 				{
-					if (this.itemBetList[i].bld == -1)
+					if (this.itemBetList[i].typeIndex == -1)
 					{
-						this.perableobj = this.itemPool.glb(LotteryItemPool.a.Money);
+						this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
 						if (this.perableobj == null)
 						{
 							this.perableobj = UnityEngine.Object.Instantiate<GameObject>(this.allJetton, this.setParent.transform);
-							this.itemPool.gkz(this.perableobj, LotteryItemPool.a.Money);
-							this.perableobj = this.itemPool.glb(LotteryItemPool.a.Money);
+							this.itemPool.AddPool(this.perableobj, LotteryItemPool.PoolType.Money);
+							this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
 						}
-						this.perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(this.itemBetList[i].bla);
-						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(this.itemBetList[i].btj);
-						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(this.itemBetList[i].btk);
+						this.perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(this.itemBetList[i].myId);
+						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(this.itemBetList[i].opId);
+						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(this.itemBetList[i].count);
 					}
-					else if (this.itemBetList[i].bte.bld > 0)
+					else if (this.itemBetList[i].hisBetInfo.bld > 0)
 					{
-						this.perableobj = this.itemPool.glb(LotteryItemPool.a.Title);
+						this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 						if (this.perableobj == null)
 						{
 							this.perableobj = UnityEngine.Object.Instantiate<GameObject>(this.objItem[0], this.setParent.transform);
-							this.itemPool.gkz(this.perableobj, LotteryItemPool.a.Title);
-							this.perableobj = this.itemPool.glb(LotteryItemPool.a.Title);
+							this.itemPool.AddPool(this.perableobj, LotteryItemPool.PoolType.Title);
+							this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 						}
 						for (int j = 0; j < 4; j++)
 						{
 							this.perableobj.transform.GetChild(j).gameObject.SetActive(false);
 						}
-						this.perableobj.transform.GetChild(this.GetTitleIconIndex(this.itemBetList[i].bte.bld)).gameObject.SetActive(true);
-						this.SetTitleTexts(this.perableobj, this.itemBetList[i].bte, 25);
+						this.perableobj.transform.GetChild(this.GetTitleIconIndex(this.itemBetList[i].hisBetInfo.bld)).gameObject.SetActive(true);
+						this.SetTitleTexts(this.perableobj, this.itemBetList[i].hisBetInfo, 25);
 					}
 					else
 					{
 						// Same mapping as the small layout. objItem needs an entry at the highest
 						// room type minus 1.
-						this.roomType = ((this.itemBetList[i].bld <= 2) ? 1 : (this.itemBetList[i].bld - 1));
-						this.perableobj = this.itemPool.glb((LotteryItemPool.a)this.roomType);
+						this.roomType = ((this.itemBetList[i].typeIndex <= 2) ? 1 : (this.itemBetList[i].typeIndex - 1));
+						this.perableobj = this.itemPool.GetPoolObject((LotteryItemPool.PoolType)this.roomType);
 						if (this.perableobj == null)
 						{
 							this.perableobj = UnityEngine.Object.Instantiate<GameObject>(this.objItem[this.roomType], this.setParent.transform);
-							this.itemPool.gkz(this.perableobj, (LotteryItemPool.a)this.roomType);
-							this.perableobj = this.itemPool.glb((LotteryItemPool.a)this.roomType);
+							this.itemPool.AddPool(this.perableobj, (LotteryItemPool.PoolType)this.roomType);
+							this.perableobj = this.itemPool.GetPoolObject((LotteryItemPool.PoolType)this.roomType);
 						}
-						this.perableobj.GetComponent<oc>().gmn(this.itemBetList[i].btg, (this.roomType == 1) ? this.roomType : (this.roomType + 1), true, false);
+						this.perableobj.GetComponent<oc>().setMove(this.itemBetList[i].historyLottery, (this.roomType == 1) ? this.roomType : (this.roomType + 1), true, false);
 					}
-					this.itemBetList[i].btd = this.perableobj;
+					this.itemBetList[i].itemObj = this.perableobj;
 					this.perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(495f, (float)this.itemY[i]);
 					this.perableobj.transform.localScale = new Vector3(1f, 1f, 1f);
 					this.perableobj.gameObject.SetActive(true);
@@ -207,23 +207,23 @@ public class UIGame40HisBetList : MonoBehaviour
 		bool foundActive = false;
 		for (int k = 0; k < this.itemBetList.Count; k++)
 		{
-			if (this.itemBetList[k].btd != null)
+			if (this.itemBetList[k].itemObj != null)
 			{
 				foundActive = true;
 				remove = true;
-				if (this.itemBetList[k].gjo(parentY + this.deleteTopLenght, parentY + this.deleteBottomLenght))
+				if (this.itemBetList[k].IsTopInRange(parentY + this.deleteTopLenght, parentY + this.deleteBottomLenght))
 				{
 					remove = false;
 				}
-				if (this.itemBetList[k].gjp(parentY + this.deleteTopLenght, parentY + this.deleteBottomLenght))
+				if (this.itemBetList[k].IsBottomInRange(parentY + this.deleteTopLenght, parentY + this.deleteBottomLenght))
 				{
 					remove = false;
 				}
 				if (remove)
 				{
-					this.itemBetList[k].btd.SetActive(false);
-					this.itemPool.gkz(this.itemBetList[k].btd, this.itemBetList[k].bti);
-					this.itemBetList[k].btd = null;
+					this.itemBetList[k].itemObj.SetActive(false);
+					this.itemPool.AddPool(this.itemBetList[k].itemObj, this.itemBetList[k].itemType);
+					this.itemBetList[k].itemObj = null;
 				}
 			}
 			else if (foundActive)
@@ -235,9 +235,9 @@ public class UIGame40HisBetList : MonoBehaviour
 	public void bdcf(int oky = 0, bool okz = false)
 	{
 		Debug.Log("查询BETLIST 信息");
-		this.itemPool.gky();
-		RenteZo<GlobalEventNotify>.GetInstance().td(11, new go(this.OnBetListReceived));
-		RenteZo<GlobalEventNotify>.GetInstance().tc(11, new go(this.OnBetListReceived));
+		this.itemPool.AddPool();
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
 		if (this.itemBetList.Count > 0)
 		{
 			this.itemBetList.Clear();
@@ -257,7 +257,7 @@ public class UIGame40HisBetList : MonoBehaviour
 					UnityEngine.Object.Destroy(this.setParent.transform.GetChild(j).gameObject);
 				}
 			}
-			this.itemPool.glc();
+			this.itemPool.ClearPool();
 		}
 		ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY request = new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY();
 		request.cmd = 106;
@@ -275,14 +275,14 @@ public class UIGame40HisBetList : MonoBehaviour
 		}
 		request.isBetList = true;
 		string json = JsonUtility.ToJson(request);
-		mz.byu(json, false);
+		LMNetManager.SendRequest(json, false);
 	}
 	public void gng(int a = 0, bool b = false)
 	{
 		Debug.Log("查询BETLIST 信息");
-		this.itemPool.gky();
-		RenteZo<GlobalEventNotify>.GetInstance().td(11, new go(this.OnBetListReceived));
-		RenteZo<GlobalEventNotify>.GetInstance().tc(11, new go(this.OnBetListReceived));
+		this.itemPool.AddPool();
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
 		if (this.itemBetList.Count > 0)
 		{
 			this.itemBetList.Clear();
@@ -300,7 +300,7 @@ public class UIGame40HisBetList : MonoBehaviour
 					UnityEngine.Object.Destroy(this.setParent.transform.GetChild(j).gameObject);
 				}
 			}
-			this.itemPool.glc();
+			this.itemPool.ClearPool();
 		}
 		ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY request = new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY();
 		request.cmd = 106;
@@ -316,7 +316,7 @@ public class UIGame40HisBetList : MonoBehaviour
 		}
 		request.isBetList = true;
 		string json = JsonUtility.ToJson(request);
-		mz.byu(json, false);
+		LMNetManager.SendRequest(json, false);
 	}
 	private void OnBetListReceived(int eventId, object data)
 	{
@@ -352,7 +352,7 @@ public class UIGame40HisBetList : MonoBehaviour
 		float cellY = 0f;
 		for (int l = this.his.nb.Count - 1; l >= 0; l--)
 		{
-			this.betListOneCell = new ob(cellY, this.CreateTitleData(this.his.nb[l]), LotteryItemPool.a.Title);
+			this.betListOneCell = new ob(cellY, this.CreateTitleData(this.his.nb[l]), LotteryItemPool.PoolType.Title);
 			cellY -= 116f;
 			this.itemBetList.Add(this.betListOneCell);
 			long totalBet = 0L;
@@ -362,7 +362,7 @@ public class UIGame40HisBetList : MonoBehaviour
 			{
 				// Bet rows for roomType 1 and 2 share the Normal pool. Higher room types go into
 				// pool roomType - 1.
-				this.betListOneCell = new ob(cellY, this.his.nb[l].betDetail[m], this.his.nb[l].roomType, this.his.nb[l].roomType <= 2 ? LotteryItemPool.a.Normal : ((LotteryItemPool.a)(this.his.nb[l].roomType - 1)));
+				this.betListOneCell = new ob(cellY, this.his.nb[l].betDetail[m], this.his.nb[l].roomType, this.his.nb[l].roomType <= 2 ? LotteryItemPool.PoolType.Normal : ((LotteryItemPool.PoolType)(this.his.nb[l].roomType - 1)));
 				totalBet += this.his.nb[l].betDetail[m].betJetton;
 				totalActual += this.his.nb[l].betDetail[m].actualBetJetton;
 				this.itemBetList.Add(this.betListOneCell);
@@ -374,7 +374,7 @@ public class UIGame40HisBetList : MonoBehaviour
 			discount = Mathf.Abs(totalBet - totalActual);
 			// The -1 marks this cell as the totals row. The visibility pass tests for bld == -1 to
 			// pick the Money layout.
-			this.betListOneCell = new ob(cellY, totalBet, (long)discount, totalActual, -1, LotteryItemPool.a.Money);
+			this.betListOneCell = new ob(cellY, totalBet, (long)discount, totalActual, -1, LotteryItemPool.PoolType.Money);
 			this.itemBetList.Add(this.betListOneCell);
 			cellY -= 100f;
 		}
@@ -540,7 +540,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	}
 	private void OnDestroy()
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().td(11, new go(this.OnBetListReceived));
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
 	}
 	private void Start()
 	{
@@ -559,7 +559,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	}
 	private void OnCloseClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bq.Lottery_CLICK));
 		mn.bas(mn.wa);
 	}
 	[SerializeField]

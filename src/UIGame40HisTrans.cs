@@ -55,7 +55,7 @@ public class UIGame40HisTrans : MonoBehaviour
     /// </summary>
     private void OnNextPage()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bq.Lottery_CLICK));
         // Next stops at the last page; the label and rows are still redrawn when already there.
         if (curTab < allTab)
         {
@@ -94,7 +94,7 @@ public class UIGame40HisTrans : MonoBehaviour
     {
         // Drops the event 11 subscription so a destroyed panel is not called back by the global
         // notifier.
-        RenteZo<GlobalEventNotify>.GetInstance().td(11, OnHistoryReceived);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);
     }
 
     /// <summary>
@@ -102,7 +102,7 @@ public class UIGame40HisTrans : MonoBehaviour
     /// </summary>
     private void OnLastPage()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bq.Lottery_CLICK));
         if (curTab > 1)
         {
             curTab--;
@@ -160,10 +160,10 @@ public class UIGame40HisTrans : MonoBehaviour
     {
         mn.bax(mn.sm, false);
         string json = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY() { cmd = 106, countryType = 0, isBetList = false });
-        mz.byu(json, false);
+        LMNetManager.SendRequest(json, false);
         // Removing before adding keeps one subscription when the request is sent again.
-        RenteZo<GlobalEventNotify>.GetInstance().td(11, OnHistoryReceived);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(11, OnHistoryReceived); //订阅协议捕获处理
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, OnHistoryReceived); //订阅协议捕获处理
     }
     void Update()
     {
@@ -176,7 +176,7 @@ public class UIGame40HisTrans : MonoBehaviour
     private void OnClose()
     {
         //播放音效
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvc(bq.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bq.Lottery_CLICK));
         mn.bas(mn.wg);
     }
 
@@ -187,8 +187,8 @@ public class UIGame40HisTrans : MonoBehaviour
     {
         mn.bax(mn.sm, false);
         string json = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY() { cmd = 106, countryType = 0, isBetList = false });
-        mz.byu(json, false);
-        RenteZo<GlobalEventNotify>.GetInstance().td(11, OnHistoryReceived);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(11, OnHistoryReceived); //订阅协议捕获处理
+        LMNetManager.SendRequest(json, false);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, OnHistoryReceived); //订阅协议捕获处理
     }
 }

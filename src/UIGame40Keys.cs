@@ -101,10 +101,10 @@ public class UIGame40Keys : MonoBehaviour
     /// </summary>
     public void goc()
     {
-        Debug.Log("当前游戏的ID为：" + UIGame40Root.hjm().curGameId + "当前的DrowRowpID为：" + UIGame40Root.hjm().currentItem);
+        Debug.Log("当前游戏的ID为：" + UIGame40Root.GetInstance().curGameId + "当前的DrowRowpID为：" + UIGame40Root.GetInstance().currentItem);
         // Lucky is active only while btnData holds its enum default and currentItem is neither 2
         // nor 3.
-        if (UIGame40Root.hjm().btnData == default(UIGame40Root.b) && UIGame40Root.hjm().currentItem != 2 && UIGame40Root.hjm().currentItem != 3)
+        if (UIGame40Root.GetInstance().btnData == default(UIGame40Root.b) && UIGame40Root.GetInstance().currentItem != 2 && UIGame40Root.GetInstance().currentItem != 3)
         {
             luckly.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
             luckly.transform.Find("Text").GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -120,7 +120,7 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnLucky()
     {
-        UIGame40Root.hjm().hjt();
+        UIGame40Root.GetInstance().hjt();
     }
 
     public void bddo(bool show)
@@ -186,14 +186,14 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnDelete()
     {
-        UIGame40Root.hjm().hjq(-1);
+        UIGame40Root.GetInstance().hjq(-1);
     }
 
     //LastAmount 是否为灰色
     public void god(bool enable)
     {
         // Repeat-last-bet lights only when asked to and btnData is already bet.
-        if (UIGame40Root.hjm().btnData == UIGame40Root.b.bet && enable)
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.b.bet && enable)
         {
             LastAmount.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
             LastAmount.transform.Find("Text").GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -217,13 +217,13 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnConfirm()
     {
-        UIGame40Root.hjm().hjv();
+        UIGame40Root.GetInstance().hjv();
     }
 
     //LastAmount 是否为灰色
     public void bddm(bool enable)
     {
-        if (UIGame40Root.hjm().btnData == UIGame40Root.b.bet && enable)
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.b.bet && enable)
         {
             LastAmount.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
             LastAmount.transform.Find("Text").GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -252,13 +252,13 @@ public class UIGame40Keys : MonoBehaviour
         Debug.Log("退出长按 隐藏图片");
         clickD = false;
         // Game 14 switches to bet mode on each key release before the key is passed on.
-        if (UIGame40Root.hjm().curGameId == 14)
+        if (UIGame40Root.GetInstance().curGameId == 14)
         {
-            UIGame40Root.hjm().btnData = UIGame40Root.b.bet;
+            UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
         }
         // The key's value comes from its GameObject name, so number key objects must be named as
         // integers or int.Parse throws.
-        UIGame40Root.hjm().hjq(int.Parse(eventData.pointerPress.name));
+        UIGame40Root.GetInstance().hjq(int.Parse(eventData.pointerPress.name));
         // The pending preview is cleared on release whether it was shown or not, so a short tap
         // shows nothing.
         if (curImage != null)
@@ -270,7 +270,7 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnAddSlip()
     {
-        UIGame40Root.hjm().hjw();
+        UIGame40Root.GetInstance().hjw();
     }
 
     void Start()
@@ -319,8 +319,8 @@ public class UIGame40Keys : MonoBehaviour
     /// </summary>
     public void bddl()
     {
-        Debug.Log("当前游戏的ID为：" + UIGame40Root.hjm().curGameId + "当前的DrowRowpID为：" + UIGame40Root.hjm().currentItem);
-        if (UIGame40Root.hjm().btnData == default(UIGame40Root.b) && UIGame40Root.hjm().currentItem != 2 && UIGame40Root.hjm().currentItem != 3)
+        Debug.Log("当前游戏的ID为：" + UIGame40Root.GetInstance().curGameId + "当前的DrowRowpID为：" + UIGame40Root.GetInstance().currentItem);
+        if (UIGame40Root.GetInstance().btnData == default(UIGame40Root.b) && UIGame40Root.GetInstance().currentItem != 2 && UIGame40Root.GetInstance().currentItem != 3)
         {
             luckly.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
             luckly.transform.Find("Text").GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -336,6 +336,6 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnLastAmount()
     {
-        UIGame40Root.hjm().hju();
+        UIGame40Root.GetInstance().hju();
     }
 }

@@ -161,12 +161,12 @@ public class UIGame40LotteryNumber : MonoBehaviour
             cs.countryType = curCountr;
         }
         string json = JsonUtility.ToJson(cs);//Json序列化
-        mz.byu(json, false);
+        LMNetManager.SendRequest(json, false);
         // Removing the handler before adding it keeps exactly one subscription, so repeated
         // requests don't render the reply several times.
-        RenteZo<GlobalEventNotify>.GetInstance().td(EventAction.WinNumberLottery, RefreshRedPoint);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
 
-        RenteZo<GlobalEventNotify>.GetInstance().tc(EventAction.WinNumberLottery, RefreshRedPoint);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
     }
     public void QueryInfo(int countryType = 0, bool fixedCountry = false)
     {
@@ -187,9 +187,9 @@ public class UIGame40LotteryNumber : MonoBehaviour
             dropdownS.gameObject.SetActive(false);
             request.countryType = countryType;
         }
-        mz.byu(JsonUtility.ToJson(request), false);
-        RenteZo<GlobalEventNotify>.GetInstance().td(EventAction.WinNumberLottery, RefreshRedPoint);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(EventAction.WinNumberLottery, RefreshRedPoint);
+        LMNetManager.SendRequest(JsonUtility.ToJson(request), false);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
     }
     void lastBtnOnclickS()
     {
@@ -434,7 +434,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
 
     void RemoveWinNumberListener()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().td(EventAction.WinNumberLottery, RefreshRedPoint);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
     }
 
     /// <summary>
@@ -443,7 +443,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
     private void OnDestroy()
     {
         //防止这个面板重复开启
-        RenteZo<GlobalEventNotify>.GetInstance().td(EventAction.WinNumberLottery, RefreshRedPoint);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
     }
 
     /// <summary>

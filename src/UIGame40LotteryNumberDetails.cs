@@ -78,8 +78,8 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
         NetClient.Send(json, false);
         // Remove before add so repeated queries leave a single handler and one reply fills the
         // panel once.
-        RenteZo<GlobalEventNotify>.GetInstance().removeListener(44, CountryWinner);
-        RenteZo<GlobalEventNotify>.GetInstance().addListener(44, CountryWinner);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(44, CountryWinner);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(44, CountryWinner);
     }
     private void CountryWinner(int eventId, object data)
     {
@@ -118,16 +118,16 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
                 switch (response.detail[i].gameShow)
                 {
                     case "2D_FRONT":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_GAMETYPE_2DFRONT);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_GAMETYPE_2DFRONT);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DFRONT);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DFRONT);
                         break;
                     case "2D_MIDDLE":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_GAMETYPE_2DMIDDLE);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_GAMETYPE_2DMIDDLE);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DMIDDLE);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DMIDDLE);
                         break;
                     case "2D_REAR":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_GAMETYPE_2DREAR);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_GAMETYPE_2DREAR);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DREAR);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DREAR);
                         break;
                 }
                 winner[i].transform.Find("TextName").GetComponent<Text>().text = response.detail[i].winner;
@@ -157,7 +157,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     }
     private void UnregisterEvent()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().removeListener(44,CountryWinner);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(44,CountryWinner);
     }
     /// <summary>
     /// Listeners are added on enable and removed on disable, so a panel toggled repeatedly never

@@ -248,16 +248,16 @@ public class UIGame40Root : MonoBehaviour {
         // 初始化
         string destext = RenteZo<LocManager>.GetInstance().GetText(LotteryTextKey.KEY_SENDBETTITLE_);
         sendText = destext.Replace("{CM}", ",");
-        RenteZo<SoundManager>.GetInstance().PlaySoundBG(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_LOST_BG), true);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_LOST_BG), true);
         // 背景按钮
         imageMask.GetComponent<Button>().onClick.AddListener(OnClickMaskBall);
 
         //背景按钮
         imageMaskS.GetComponent<Button>().onClick.AddListener(OnClickMaskBallS);
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(6, OnReturnEnter);
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(9, ReceiveSendBet);
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener(14, ReceiveEnterIn);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnReturnEnter);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, ReceiveSendBet);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, ReceiveEnterIn);
 
         //btnReturnScend 再次返回
         btnReturnScend.gameObject.SetActive(false);
@@ -449,7 +449,7 @@ public class UIGame40Root : MonoBehaviour {
     /// local one. A zero sequence always forces a rebuild.
     /// </summary>
     void ReceiveEnterIn(int id, object data) {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().GetEnterMsgBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().bjy();
         if(enterB == null) {
             return;
         }
@@ -519,9 +519,9 @@ public class UIGame40Root : MonoBehaviour {
         // Checks for the notifier without creating one, so teardown order does not spawn a new
         // singleton.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(6, OnReturnEnter);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(9, ReceiveSendBet);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveListener(14, ReceiveEnterIn);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(6, OnReturnEnter);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, ReceiveSendBet);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(14, ReceiveEnterIn);
         }
         imageMask.GetComponent<Button>().onClick.RemoveListener(OnClickMaskBall);
         imageMaskS.GetComponent<Button>().onClick.RemoveListener(OnClickMaskBallS);
@@ -586,9 +586,9 @@ public class UIGame40Root : MonoBehaviour {
             }
         }
         go.SetActive(true);
-        go.transform.Find("TextNum").GetComponent<Text>().text = StringUtil.FormatBigInt64(allCoin);
-        go.transform.Find("TextDis").GetComponent<Text>().text = StringUtil.FormatBigInt64(allCoin - allDCoin);
-        go.transform.Find("TextSubtotal").GetComponent<Text>().text = StringUtil.FormatBigInt64(allDCoin);
+        go.transform.Find("TextNum").GetComponent<Text>().text = mp.bds(allCoin);
+        go.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(allCoin - allDCoin);
+        go.transform.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(allDCoin);
         // All three labels are sized by the gross stake so they share one font size.
         FormatBigInt642(go.transform.Find("TextNum").GetComponent<Text>(), allCoin);
         FormatBigInt642(go.transform.Find("TextDis").GetComponent<Text>(), allCoin);
@@ -702,7 +702,7 @@ public class UIGame40Root : MonoBehaviour {
     /// the value passed on is 0 to 8.
     /// </summary>
     public void SetAllCoin() {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         imageMask.gameObject.SetActive(true);
         imageMaskS.gameObject.SetActive(true);
         byte[] buffer = Guid.NewGuid().ToByteArray();
@@ -754,10 +754,10 @@ public class UIGame40Root : MonoBehaviour {
             // Values at or below -999999999 skip the balance update, so the stored coin total
             // stays as it was.
             if(leaveJson.jetton > -999999999) {
-                RenteZo<LoginManager>.GetInstance().SetUserJetton(leaveJson.jetton);
+                RenteZo<LoginManager>.GetInstance().bxk(leaveJson.jetton);
             }
-            if (StateManager.GetCurStateName() == "CStateGame") {
-                StateManager.ReqState("CStateHome", false);
+            if (StateMachineManager.GetStateName() == "CStateGame") {
+                StateMachineManager.ChangeState("CStateHome", false);
                 RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                 // A numeric reason is a localisation key. Any other non-empty reason except "0" is
                 // shown as it is.
@@ -771,7 +771,7 @@ public class UIGame40Root : MonoBehaviour {
                 }
                 Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
             }
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(SevenPokerAudio.SevenPoker_GAME_OUT));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerAudio.SevenPoker_GAME_OUT));
         }
     }
 
@@ -780,7 +780,7 @@ public class UIGame40Root : MonoBehaviour {
     }
 
     public void ShowAllBet(int value) {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         if(btnData == BtnMode.num) {
             allGame[currentItem].GetComponent<GameIDManager>().showAllBetNum(value);
         } else {
@@ -853,9 +853,9 @@ public class UIGame40Root : MonoBehaviour {
 
     void ReceiveRefreshCoinS(LotteryProto.SC_SUBS_REFRESH_BALANCE refreshBalance) {
         // 请求数据已刷新
-        UIHelper.HidePage(UIHelper.WaitRefreshPage);
-        myCoin.text = StringUtil.FormatBigInt64(refreshBalance.allPacketJetton);
-        myCoinS.text = StringUtil.FormatBigInt64(refreshBalance.allPacketJetton);
+        mn.bas(mn.sn);
+        myCoin.text = mp.bds(refreshBalance.allPacketJetton);
+        myCoinS.text = mp.bds(refreshBalance.allPacketJetton);
     }
 
     /// <summary>
@@ -863,12 +863,12 @@ public class UIGame40Root : MonoBehaviour {
     /// for three seconds before the details page opens, and coins update at once from totalJetton.
     /// </summary>
     void ReceiveErrorJson(LotteryProto.SC_SUBS_SEND_BET errorJson) {
-        if (errorJson.playerid != RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
+        if (errorJson.playerid != RenteZo<LoginManager>.GetInstance().bxj().id) {
             Debug.Log("当前押注结果不是我押注的");
             return;
         }
         Debug.Log("接收到押注信息,开始等待三秒显示转盘：" + Time.realtimeSinceStartup);
-        UIHelper.HidePage(UIHelper.WaitBetPage);
+        mn.bas(mn.sn);
         if (errorJson.isOk) {
             rotary.SetActive(true);
             rotary.GetComponent<UISpriteAnimation>().Play(true);
@@ -878,8 +878,8 @@ public class UIGame40Root : MonoBehaviour {
             imageMaskS.gameObject.SetActive(true);
             DownKeys();
             StartCoroutine(MaxMinBet(errorJson));
-            myCoin.text = StringUtil.FormatBigInt64(errorJson.totalJetton);
-            myCoinS.text = StringUtil.FormatBigInt64(errorJson.totalJetton);
+            myCoin.text = mp.bds(errorJson.totalJetton);
+            myCoinS.text = mp.bds(errorJson.totalJetton);
         } else {
             Debug.LogError("当前接收的错误信息为：" + errorJson.error);
             ReceiveErrorTips(errorJson.error);
@@ -903,11 +903,11 @@ public class UIGame40Root : MonoBehaviour {
         rotaryS.SetActive(false);
         rotaryS.GetComponent<UISpriteAnimation>().Stop();
         allGame[currentItem].GetComponent<GameIDManager>().EnterSmallPage();
-        GameObject go = UIHelper.OpenPage(UIHelper.LotteryDetailsPage, AssetCategory.UIPage);
+        GameObject go = mn.bax(mn.wb, false);
         if (go != null) {
             UILotteryDetailsPage page = go.GetComponent<UILotteryDetailsPage>();
             if (page != null) {
-                page.SetData(sendBet);
+                page.setBetMsg(sendBet);
             }
         }
     }
@@ -917,11 +917,11 @@ public class UIGame40Root : MonoBehaviour {
     }
 
     public void ReceiveErrorTips(string text) {
-        GameObject go = UIHelper.ShowPage(UIHelper.GetTipsPageName(), false);
+        GameObject go = mn.bax(mn.zx(), false);
         if (go != null) {
             UITipsPage comp = go.GetComponent<UITipsPage>();
             if (comp != null) {
-                comp.SetTitle(text, 1f);
+                comp.OpenTipsPage(text, 1f);
             }
         }
     }
@@ -932,13 +932,13 @@ public class UIGame40Root : MonoBehaviour {
 
     void ReceiveRefreshBall(LotteryProto.SC_SUBS_REFRESH_BALANCE refreshBalance) {
         // 请求数据已刷新
-        UIHelper.HidePage(UIHelper.WaitRefreshPage);
-        myCoin.text = StringUtil.FormatBigInt64(refreshBalance.allPacketJetton);
-        myCoinS.text = StringUtil.FormatBigInt64(refreshBalance.allPacketJetton);
+        mn.bas(mn.sn);
+        myCoin.text = mp.bds(refreshBalance.allPacketJetton);
+        myCoinS.text = mp.bds(refreshBalance.allPacketJetton);
     }
 
     public void OnClickDrop() {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         keysObj.GetComponent<UIGame40Keys>().SetDropShow();
         keysObjS.GetComponent<UIGame40Keys>().SetDropShow();
     }
@@ -952,19 +952,19 @@ public class UIGame40Root : MonoBehaviour {
     /// The lists are cleared first so that reconnects do not duplicate dropdown entries.
     /// </summary>
     public void InitData() {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().GetEnterMsgBody();
-        UIHelper.HidePage(UIHelper.WaitBetPage);
+        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().bjy();
+        mn.bas(mn.sn);
         if(enterB != null) {
             record.Clear();
             options.Clear();
             quickBet.Clear();
             oneAndTwo = false;
             if (enterB.isReconnect) {
-                GameObject go = UIHelper.ShowPage(UIHelper.GetTipsPageName(), false);
+                GameObject go = mn.bax(mn.zx(), false);
                 if (go != null) {
                     UITipsPage comp = go.GetComponent<UITipsPage>();
                     if (comp != null) {
-                        comp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME4_REVERT_OVER), 1f);
+                        comp.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME4_REVERT_OVER), 1f);
                     }
                 }
             }
@@ -1010,19 +1010,19 @@ public class UIGame40Root : MonoBehaviour {
             // clears the -1 left by a revert.
             mLogicSeq = gameStatus.logicSeq;
             curCountryId = gameStatus.countryType;
-            myCoin.text = StringUtil.FormatBigInt64(enterB.memberlist[0].jetton);
-            myCoinS.text = StringUtil.FormatBigInt64(enterB.memberlist[0].jetton);
-            myName.text = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name;
-            myNameS.text = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name;
+            myCoin.text = mp.bds(enterB.memberlist[0].jetton);
+            myCoinS.text = mp.bds(enterB.memberlist[0].jetton);
+            myName.text = RenteZo<LoginManager>.GetInstance().bxj().name;
+            myNameS.text = RenteZo<LoginManager>.GetInstance().bxj().name;
             int index = 0;
-            string icon = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().icon;
+            string icon = RenteZo<LoginManager>.GetInstance().bxj().icon;
             // An empty icon keeps avatar 0. A non-numeric icon makes int.Parse throw.
             if (icon != null && (icon == null || icon.Length != 0))
             {
                 index = int.Parse(icon);
             }
              
-            Sprite bpd = UIHelper.GetAvatarSprite(index);
+            Sprite bpd = mn.baz(index);
             if (bpd != null) {
                 myHead.sprite = bpd;
                 myHeadS.sprite = bpd;
@@ -1101,7 +1101,7 @@ public class UIGame40Root : MonoBehaviour {
     /// animates again.
     /// </summary>
     void OnClickBack() {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
 
         //水平显示
         allGame[currentItem].SetActive(false);
@@ -1428,11 +1428,11 @@ public class UIGame40Root : MonoBehaviour {
     /// arrives.
     /// </summary>
     public void OnClickRefresh() {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_CLICK));
-        UIHelper.ShowPage(UIHelper.WaitRefreshPage, false);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        mn.bax(mn.sn, false);
         LotteryProto.SC_SUBS_REFRESH_BALANCE refreshBalance = new LotteryProto.SC_SUBS_REFRESH_BALANCE();
         string jsonS = JsonUtility.ToJson(refreshBalance);
-        UIHelper.SendGameMessage(MsgMainCmd.CMD_GAME_MESSAGE, "40", 14, jsonS);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 14, jsonS);
     }
 
     public void OnClickRefreshS() {
@@ -1444,11 +1444,11 @@ public class UIGame40Root : MonoBehaviour {
     /// ReceiveErrorJson or InitData.
     /// </summary>
     private void SendBet() {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         string jsonS = JsonUtility.ToJson(sendBet);
-        UIHelper.ShowPage(UIHelper.WaitBetPage, false);
-        UIHelper.SendGameMessage(MsgMainCmd.CMD_GAME_MESSAGE, "40", 1, jsonS);
+        mn.bax(mn.sn, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, jsonS);
     }
 
     private void SendBetS() {
@@ -1532,12 +1532,12 @@ public class UIGame40Root : MonoBehaviour {
     }
 
     public void SetAllCoinS(int id) {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         allGame[currentItem].GetComponent<GameIDManager>().showallBet(id);
     }
 
     public void SetAllCoin(int id) {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         allGame[currentItem].GetComponent<GameIDManager>().showallBet(id);
     }
 
@@ -1554,7 +1554,7 @@ public class UIGame40Root : MonoBehaviour {
     }
 
     public void SubmitBet() {
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetAudioClip(LotteryAudio.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         UnityEngine.Debug.Log("提交 所有押注：" + Time.realtimeSinceStartup);
         allGame[currentItem].GetComponent<GameIDManager>().Submit4D();
     }

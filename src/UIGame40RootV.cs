@@ -253,7 +253,7 @@ public class UIGame40RootV : MonoBehaviour
         LotteryProto.CS_SUBS_SEND_BET cs = new LotteryProto.CS_SUBS_SEND_BET();
         string param = JsonUtility.ToJson(cs);
         UtilityPlugin.GetUIPublicPage(UtilityPlugin.EnUIPublicPageType.enPublicLoading, false);
-        UtilityPlugin.RMCNotifyServerWithData(CMD.CMD_GAME_MESSAGE, "40", 1, param);
+        UtilityPlugin.RMCNotifyServerWithData(enMSGID.CMD_GAME_MESSAGE, "40", 1, param);
     }
 
     void CreateMoreGame()
@@ -450,9 +450,9 @@ public class UIGame40RootV : MonoBehaviour
             {
                 RenteZo<LoginManager>.GetInstance().UpdateCoin(_result.jetton);
             }
-            if (GameStateMachine.GetCurrentStateName() == "CStateGame")
+            if (StateMachineManager.GetCurrentStateName() == "CStateGame")
             {
-                GameStateMachine.ChangeState("CStateHome", false);
+                StateMachineManager.ChangeState("CStateHome", false);
                 RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                 // Both an empty reason and "0" mean no reason. A numeric reason is read as a
                 // localisation key, and any other text is shown as it stands.

@@ -168,9 +168,10 @@ public class UIGame4BuyJackpot : MonoBehaviour
         }
     }
 
-    private void OnBuyJackpot(GameEvent evt)
+    private void OnBuyJackpot(int id, object data)
     {
-        if (evt != null)
+        GameEvent evt = data as GameEvent;
+        if (evt != null && evt.gameid == "4" && evt.subcmd == 6)
         {
             string msg = string.Empty;
             SC_CMD_GAME_MESSAGE kSC_CMD_GAME_MESSAGE = evt.Parse<SC_CMD_GAME_MESSAGE>();
@@ -219,7 +220,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
         // The handler is registered for the same "4", 6 channel that BuyAdditionalJackpot sends
         // on. Removing it in OnDisable needs a delegate equal to this one, which a delegate on the
         // same instance method gives.
-        NetCmdDispatcher.AddEventHandler("4", 6, new NetCmdDispatcher.NetCmdHandler(OnBuyJackpot));
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnBuyJackpot);
         m500Button.onClick.AddListener(OnBuyJackpot1Click);
         m1000Button.onClick.AddListener(OnBuyJackpot2Click);
         m2000Button.onClick.AddListener(OnBuyJackpot3Click);
@@ -229,7 +230,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         // Replies that arrive while the panel is disabled are not seen, so the marks may be out of
         // date until the next reply.
-        NetCmdDispatcher.RemoveEventHandler("4", 6, new NetCmdDispatcher.NetCmdHandler(OnBuyJackpot));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnBuyJackpot);
         m500Button.onClick.RemoveListener(OnBuyJackpot1Click);
         m1000Button.onClick.RemoveListener(OnBuyJackpot2Click);
         m2000Button.onClick.RemoveListener(OnBuyJackpot3Click);
@@ -332,6 +333,6 @@ public class UIGame4BuyJackpot : MonoBehaviour
         CS_SUBS_BUY_JACKPOT kCS_SUBS_BUY_JACKPOT = new CS_SUBS_BUY_JACKPOT();
         kCS_SUBS_BUY_JACKPOT.jackpotVal = slb;
         string json = JsonUtility.ToJson(kCS_SUBS_BUY_JACKPOT);
-        CommonHelper.SendGameCommand(GAME_CMD.CMD_GAME_MESSAGE, "4", 6, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "4", 6, json);
     }
 }

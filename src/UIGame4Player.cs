@@ -46,7 +46,7 @@ public class UIGame4Player : MonoBehaviour
     /// </summary>
     long mTurnAllChip = 0;
     /// <summary>
-    /// Holds a uistate value cast to int by AddTurnChip. Zero is the reset value used by
+    /// Holds a TPBetState value cast to int by AddTurnChip. Zero is the reset value used by
     /// ResetBetState and ClearBetState.
     /// </summary>
     int mBetState = 0;
@@ -349,7 +349,7 @@ public class UIGame4Player : MonoBehaviour
     /// Records a bet. If neither poker view is active, meaning the seat shows no player visuals, a
     /// positive amount plays the fold chip animation instead.
     /// </summary>
-    public void AddTurnChip(uistate iBetState, long iChipNum)
+    public void AddTurnChip(TPBetState iBetState, long iChipNum)
     {
         // bHidePoker stays true only when every assigned view is inactive. An unassigned view
         // counts as inactive.
@@ -1682,7 +1682,7 @@ public class UIGame4Player : MonoBehaviour
     /// Same behaviour as AddTurnChip: the running total grows by iChipNum, and the fold animation
     /// plays only when no view is active.
     /// </summary>
-    public void AddPlayerTurnChip(uistate iBetState, long iChipNum)
+    public void AddPlayerTurnChip(TPBetState iBetState, long iChipNum)
     {
         bool bHidePoker = true;
         if (mUIGame4PlayerPokerGame != null)

@@ -427,7 +427,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 SetTouXiangGray(true);
                 if (mPlayerChip != null)
                 {
-                    mPlayerChip.PlayFollowAnimation(PlayerChip.FOLD);
+                    mPlayerChip.PlayFollowAnimation(ChouMaType.FOLD);
                 }
             }
             else if (isPlay == true)
@@ -706,7 +706,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 SetTouXiangGray(true);
                 if (mPlayerChip != null)
                 {
-                    mPlayerChip.PlayFollowAnimation(PlayerChip.FOLD);
+                    mPlayerChip.PlayFollowAnimation(ChouMaType.FOLD);
                 }
             }
             else if (isPlay == true)
@@ -779,33 +779,33 @@ public class UIGame4PlayerPoker : MonoBehaviour
         }
     }
 
-    public void SetPlayerState(BetState eType, long amount)
+    public void SetPlayerState(TPBetState eType, long amount)
     {
-        PlayerChip chipType = PlayerChip.BIG_BLIND;
+        ChouMaType chipType = ChouMaType.BIG_BLIND;
         switch (eType)
         {
-            case BetState.enTPBetState_ALLIN:
-            case BetState.enTPBetState_BET:
-            case BetState.enTPBetState_RAISE:
-                chipType = PlayerChip.RIASE;
+            case TPBetState.enTPBetState_ALLIN:
+            case TPBetState.enTPBetState_BET:
+            case TPBetState.enTPBetState_RAISE:
+                chipType = ChouMaType.RIASE;
                 break;
-            case BetState.enTPBetState_BIGBLIND:
-                chipType = PlayerChip.BIG_BLIND;
+            case TPBetState.enTPBetState_BIGBLIND:
+                chipType = ChouMaType.BIG_BLIND;
                 break;
-            case BetState.enTPBetState_SMALLBLIND:
-                chipType = PlayerChip.MIN_BLIND;
+            case TPBetState.enTPBetState_SMALLBLIND:
+                chipType = ChouMaType.MIN_BLIND;
                 break;
-            case BetState.enTPBetState_CHECK:
-                chipType = PlayerChip.CHECK;
+            case TPBetState.enTPBetState_CHECK:
+                chipType = ChouMaType.CHECK;
                 break;
-            case BetState.enTPBetState_CALL:
-                chipType = PlayerChip.CALL;
+            case TPBetState.enTPBetState_CALL:
+                chipType = ChouMaType.CALL;
                 break;
-            case BetState.enTPBetState_FOLD:
-                chipType = PlayerChip.FOLD;
+            case TPBetState.enTPBetState_FOLD:
+                chipType = ChouMaType.FOLD;
                 break;
-            case BetState.enTPBetState_BIGBLIND_NEWPLAYER:
-                chipType = PlayerChip.BIG_BLIND;
+            case TPBetState.enTPBetState_BIGBLIND_NEWPLAYER:
+                chipType = ChouMaType.BIG_BLIND;
                 break;
         }
         if (mPlayerChip != null)
@@ -814,7 +814,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         }
     }
 
-    public void SetPlayerStateNew(BetState eType, long amount)
+    public void SetPlayerStateNew(TPBetState eType, long amount)
     {
         SetPlayerState(eType, amount);
     }

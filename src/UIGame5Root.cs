@@ -774,7 +774,7 @@ public partial class UIGame5Root : MonoBehaviour
 		// slot and not array index 2.
 		for (int i = 0; i < this.mGame4PlayerArray.Length; i++)
 		{
-			if (this.mSetOpenSet[this.mMaxPlayer, i] == 1)
+			if (mSetOpenSet[this.mMaxPlayer, i] == 1)
 			{
 				if (_nSeat == num)
 				{
@@ -854,6 +854,7 @@ public partial class UIGame5Root : MonoBehaviour
 			this.ProcessGameAllFace(msg.allFace);
 			break;
 		case 8:
+			this.ProcessSendCards(msg.sendHandCard);
 			break;
 		case 9:
 			break;
@@ -905,7 +906,7 @@ public partial class UIGame5Root : MonoBehaviour
 			// taken. Chairs are compared against the open-seat count and not the raw index.
 			for (int i = 0; i < 9; i++)
 			{
-				if (this.mSetOpenSet[this.mMaxPlayer, i] == 1)
+				if (mSetOpenSet[this.mMaxPlayer, i] == 1)
 				{
 					bool flag = false;
 					for (int j = 0; j < num; j++)

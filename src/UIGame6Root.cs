@@ -6,7 +6,7 @@ using ClientProto;
 using Game6;
 using Poker7Proto;
 
-public class UIGame6Root : MonoBehaviour
+public partial class UIGame6Root : MonoBehaviour
 {
     public enum GameMode
     {
@@ -207,7 +207,7 @@ public class UIGame6Root : MonoBehaviour
     }
 
     #region  UIGame6Root 方法
-    private void ShowMessageBox(enMessageBoxType boxtype, string content, string strTitle, CallbackDelegate okfunc)
+    private void ShowMessageBox(enMessageBoxType boxtype, string content, string strTitle, MessageOnCallBack okfunc)
     {
         GameObject obj = GameHelper.OpenPage(UIGame6Config.S_GAME6_TISHIPAGE, false);
         UIGame6TishiPage uD = obj.GetComponent<UIGame6TishiPage>();
@@ -791,7 +791,7 @@ public class UIGame6Root : MonoBehaviour
         request.nowCoin = CurBetCount;
         request.callCoinCount = count;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(GameCMD.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_IN, json);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_IN, json);
         print("call in + " + json);
     }
 
@@ -801,7 +801,7 @@ public class UIGame6Root : MonoBehaviour
         request.nowCoin = CurBetCount;
         request.callCoinCount = count;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(GameCMD.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_OUT, json);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_OUT, json);
         print("call out + " + json);
     }
 
@@ -810,7 +810,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SET_FULL request = new CS_SUBS_SET_FULL();
         request.card = card;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(GameCMD.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SET_FULL, json);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SET_FULL, json);
     }
 
     public bool SendBet(int betType)
@@ -825,7 +825,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET request = new CS_SUBS_SEND_BET();
         request.betType = betType;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(GameCMD.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
         AfterSendRequest();
         return true;
     }
@@ -835,7 +835,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET request = new CS_SUBS_SEND_BET();
         request.betType = betType;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(GameCMD.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
         AfterSendRequest();
         return true;
     }
@@ -845,7 +845,7 @@ public class UIGame6Root : MonoBehaviour
         print("----------------------------send save-----------------------------");
         CS_SUBS_SEND_BET request = new CS_SUBS_SEND_BET();
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(GameCMD.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_SAVE, json);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_SAVE, json);
     }
 
     public void GameRefreshRequest()
@@ -853,7 +853,7 @@ public class UIGame6Root : MonoBehaviour
         GameHelper.OpenPage(GameHelper.S_REFRESH_WAIT_PAGE, false);
         SC_SUBS_REFRESH_BALANCE request = new SC_SUBS_REFRESH_BALANCE();
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(GameCMD.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_REFRESH_BALANCE, json);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_REFRESH_BALANCE, json);
     }
 
     void AfterSendRequest()
@@ -1191,9 +1191,9 @@ public class UIGame6Root : MonoBehaviour
                 RenteZo<LoginManager>.GetInstance().UpdateCoin(response.jetton);
             }
             // The switch back to the home state only happens while the game state is active.
-            if (GameStateMachine.GetCurStateName() == "CStateGame")
+            if (StateMachineManager.GetStateName() == "CStateGame")
             {
-                GameStateMachine.ChangeState("CStateHome", false);
+                StateMachineManager.ChangeState("CStateHome", false);
                 // The back reason is first cleared, so an empty result replaces any earlier
                 // reason.
                 RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
@@ -1254,7 +1254,7 @@ public class UIGame6Root : MonoBehaviour
         {
             CS_SUBS_SET_FULL request = new CS_SUBS_SET_FULL();
             string json = JsonUtility.ToJson(request);
-            GameHelper.SendGameMessage(GameCMD.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_STOP_WIN, json);
+            GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_STOP_WIN, json);
         }
     }
     #endregion

@@ -137,7 +137,7 @@ public class UIGame8Player : MonoBehaviour
         if (RenteZo<LoginManager>.GetInstance().LocalAccountInfo.coin < m_Panel.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.Instance.ShowTip(RenteZo<LocManager>.GetInstance().GetCurLanguageInfoByKey(LanguageKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         // Remembers the chair the local player picked, in the same one-based numbering as
@@ -482,7 +482,7 @@ public class UIGame8Player : MonoBehaviour
     /// A zero mInitPos means the start position has not been recorded yet, so the first shown
     /// position becomes the home position.
     /// </summary>
-    public Tween BanderBuy(bool show, Transform tras, bool isTween = false)
+    public Tween BanderBuy(bool show, Transform tras = null, bool isTween = false)
     {
         if (show)
         {

@@ -165,7 +165,7 @@ public class UIGame8Root : MonoBehaviour {
             UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
             if (tipsPage != null) {
 
-                tipsPage.ceo(message);
+                tipsPage.OpenTipsPage(message);
 
 
             }
@@ -236,7 +236,7 @@ public class UIGame8Root : MonoBehaviour {
                 if (player.winJetton > 0) {
                     // The client's own win also updates the wallet and table chips; continue skips
                     // the dice display for that entry.
-                    curTableS[player.CharId].dmd(true, player.winJetton, 0, player.totalJetton, player.bet);
+                    curTableS[player.CharId].playFlyEffect(true, player.winJetton, 0, player.totalJetton, player.bet);
                     if (player.playerid == RenteZo<LoginManager>.GetInstance().bxj().id) {
                         ImgWin.SetActive(true);
 
@@ -250,12 +250,12 @@ public class UIGame8Root : MonoBehaviour {
                     } else {
                         // Reached only for other winners, so the client's own winning seat does
                         // not get this call.
-                        curTableS[player.CharId].dmf(true);
+                        curTableS[player.CharId].SetWinOrLoss(true);
                     }
 
                 } else {
-                    curTableS[player.CharId].dmf(false);
-                    curTableS[player.CharId].dmd(false, 0, player.winJetton, player.totalJetton, player.bet);
+                    curTableS[player.CharId].SetWinOrLoss(false);
+                    curTableS[player.CharId].playFlyEffect(false, 0, player.winJetton, player.totalJetton, player.bet);
                     if (player.playerid == RenteZo<LoginManager>.GetInstance().bxj().id) {
                         tableMoney = player.totalJetton;
 
@@ -266,7 +266,7 @@ public class UIGame8Root : MonoBehaviour {
                 }
                 if (player.holeCards.Length > 0) {
 
-                    curTableS[player.CharId].dmb(false, player.holeCards[0], player.holeCards[1]);
+                    curTableS[player.CharId].ShowSieveAmination(false, player.holeCards[0], player.holeCards[1]);
 
 
                 }
@@ -282,7 +282,7 @@ public class UIGame8Root : MonoBehaviour {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
 
-                        tipsPage.ceo(RenteZo<LocManager>.GetInstance().bua(e.KEY_GAME8BDDADU_NETPROBLEM));
+                        tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
 
 
                     }
@@ -481,7 +481,7 @@ public class UIGame8Root : MonoBehaviour {
 
         if (card.cardList.Length > 0) {
             Debug.Log("当前座椅位置为" + card.charId + "当前筛子一值为" + card.cardList[0] + "二值为" + card.cardList[1]);
-            curTableS[card.charId].dmb(true, card.cardList[0], card.cardList[1]);
+            curTableS[card.charId].ShowSieveAmination(true, card.cardList[0], card.cardList[1]);
             if (card.charId == myChair) {
                 RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_PLAYRSELF));
             }
@@ -530,7 +530,7 @@ public class UIGame8Root : MonoBehaviour {
 
         mn.baw(mn.sm, mr.xg);
 
-        mn.bbb(il.CMD_GAME_MESSAGE, "8", 3, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 3, json);
 
     }
 
@@ -538,19 +538,19 @@ public class UIGame8Root : MonoBehaviour {
         string name = string.Empty;
         switch (roomType) {
             case iq.enRoomType_Smallest:
-                name = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_ROOMLIST_TAP_SAMLLEST);
+                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case iq.enRoomType_Small:
-                name = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_ROOMLIST_TAP_SAMLL);
+                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case iq.enRoomType_Medium:
-                name = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_ROOMLIST_TAP_MEDIUM);
+                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case iq.enRoomType_Large:
-                name = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_ROOMLIST_TAP_LARGE);
+                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case iq.enRoomType_VIP:
-                name = RenteZo<LocManager>.GetInstance().btu(global::a.KEY_ROOMLIST_TAP_VIP);
+                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return name;
@@ -572,7 +572,7 @@ public class UIGame8Root : MonoBehaviour {
         int seat = standUpMsg.mv;
 
         AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
-        curTableS[seat].dma(false);
+        curTableS[seat].SetShowGrey(false);
         // The seat is removed before the name check so the count and sit buttons below reflect the
         // vacated seat.
         if (tablePeople.Contains(seat)) {
@@ -583,7 +583,7 @@ public class UIGame8Root : MonoBehaviour {
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前站起来的座位号为" + seat);
         // The client's own stand-up is recognised by display name, read before the seat's name is
         // cleared on the next lines.
-        if (account.name == curTableS[seat].dlo()) {
+        if (account.name == curTableS[seat].PlayerName) {
             Debug.Log("我站起来了++++++++++++++++++++");
 
 
@@ -602,7 +602,7 @@ public class UIGame8Root : MonoBehaviour {
 
 
         Debug.Log("座位号为" + seat);
-        curTableS[seat].dlv(string.Empty, seat);
+        curTableS[seat].ClearChairData(string.Empty, seat);
 
         SetSitButtons(isSite);
 
@@ -665,24 +665,24 @@ public class UIGame8Root : MonoBehaviour {
     }
     private void UpdatePlayingChairs(DaduProto.ChairStatus[] chairs = null) {
         for (int i = 0; i < curTableS.Length; i++) {
-            curTableS[i].dmj(true);
+            curTableS[i].SetShouldWait(true);
         }
 
         Debug.Log("当前座位的玩家个数" + chairs.Length);
         for (int i = 0; i < chairs.Length; i++) {
             if (chairs[i].bIsSet) {
                 if (chairs[i].isPlaying) {
-                    curTableS[chairs[i].charId].dmj(false);
+                    curTableS[chairs[i].charId].SetShouldWait(false);
 
                     //当前是否空座位
-                    curTableS[chairs[i].charId].dma(false);
+                    curTableS[chairs[i].charId].SetShowGrey(false);
 
 
 
                 } else {
-                    curTableS[chairs[i].charId].dmj(true);
+                    curTableS[chairs[i].charId].SetShouldWait(true);
 
-                    curTableS[chairs[i].charId].dma(true);
+                    curTableS[chairs[i].charId].SetShowGrey(true);
                 }
             }
 
@@ -732,7 +732,7 @@ public class UIGame8Root : MonoBehaviour {
         if (bet.iCharId > -1) {
             Debug.Log("当前座位ID为" + bet.iCharId + "赌注为" + bet.betCount + "我还剩下的钱为" + bet.allPacketJetton);
             betPeople.Add(bet.iCharId);
-            curTableS[bet.iCharId].dlw(true, bet.betCount, bet.totalJetton, true);
+            curTableS[bet.iCharId].showAddMoney(true, bet.betCount, bet.totalJetton, true);
 
 
 
@@ -833,9 +833,9 @@ public class UIGame8Root : MonoBehaviour {
             // Seats that already showed their bet from a bet message are updated without the
             // first-time flag, so the chip display is not repeated.
             if (!betPeople.Contains(bets[i].charId)) {
-                curTableS[bets[i].charId].dlw(true, bets[i].bet, bets[i].totalJetton, true);
+                curTableS[bets[i].charId].showAddMoney(true, bets[i].bet, bets[i].totalJetton, true);
             } else {
-                curTableS[bets[i].charId].dlw(true, bets[i].bet, bets[i].totalJetton, false);
+                curTableS[bets[i].charId].showAddMoney(true, bets[i].bet, bets[i].totalJetton, false);
             }
 
 
@@ -903,7 +903,7 @@ public class UIGame8Root : MonoBehaviour {
             // This loop is fixed at eight seats and assumes curTableS holds at least eight
             // entries.
             for (int i = 0; i < 8; i++) {
-                curTableS[i].dlx(false);
+                curTableS[i].SetBanderActive(false);
             }
         } else {
             gameState = gs.enGameState_bet;
@@ -915,7 +915,7 @@ public class UIGame8Root : MonoBehaviour {
             for (int i = 0; i < start.playerIdList.Length; i++) {
                 if (start.playerIdList[i].bet > 0) {
                     betPeople.Add(start.playerIdList[i].charId);
-                    curTableS[start.playerIdList[i].charId].dlw(true, start.playerIdList[i].bet, start.playerIdList[i].jetton, true);
+                    curTableS[start.playerIdList[i].charId].showAddMoney(true, start.playerIdList[i].bet, start.playerIdList[i].jetton, true);
                 }
             }
 
@@ -1071,7 +1071,7 @@ public class UIGame8Root : MonoBehaviour {
         mn.baw(mn.sm, mr.xg);
         // Sub-command 4 is the lobby request, 5 is stand-up, 3 is auto-rebet and 13 is dice pause;
         // each sends the bet message with a zero count as its body.
-        mn.bbb(il.CMD_GAME_MESSAGE, "8", 4, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 4, json);
 
     }
 
@@ -1083,7 +1083,7 @@ public class UIGame8Root : MonoBehaviour {
 
         mn.baw(mn.sm, mr.xg);
 
-        mn.bbb(il.CMD_GAME_MESSAGE, "8", 5, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 5, json);
     }
 
     /// <summary>
@@ -1106,7 +1106,7 @@ public class UIGame8Root : MonoBehaviour {
         int sourceSeat = -1;
         Transform source = null;
         for (int i = 0; i < curTableS.Length; i++) {
-            source = curTableS[i].dly();
+            source = curTableS[i].GetBanderTransform();
             if (source != null) {
                 sourceSeat = i;
 
@@ -1116,19 +1116,19 @@ public class UIGame8Root : MonoBehaviour {
         }
 
         for (int i = 0; i < curTableS.Length; i++) {
-            curTableS[i].dlz(false);
+            curTableS[i].BanderBuy(false);
         }
 
         //解决另一端播放动画 另一端不播放
         if (sourceSeat >= 0) {
-            Tween tween = curTableS[bandarSeat].dlz(true, source);
+            Tween tween = curTableS[bandarSeat].BanderBuy(true, source);
 
             tween.OnComplete(delegate {
 
             });
 
         } else {
-            Tween tween = curTableS[bandarSeat].dlz(true, null);
+            Tween tween = curTableS[bandarSeat].BanderBuy(true, null);
             tween.OnComplete(delegate {
 
 
@@ -1169,7 +1169,7 @@ public class UIGame8Root : MonoBehaviour {
                 // Indexes chairs by seat number, assuming the chair list is ordered by seat. It
                 // applies only to a seated non-bandar who has not yet bet.
                 if ((myChair > -1 && chairs[myChair].bet == 0) && (myChair != bandarId)) {
-                    curTableS[myChair].dmh(minCoin, maxCoin, chairs[myChair].jetton, this.index);
+                    curTableS[myChair].SetDeskBtnForStake(minCoin, maxCoin, chairs[myChair].jetton, this.index);
                 }
 
                 UpdatePlayingChairs(chairs);
@@ -1199,12 +1199,12 @@ public class UIGame8Root : MonoBehaviour {
                 for (int i = 0; i < curTableS.Length; i++) {
                     if (chairs[i].cardList.Length > 0) {
                         Debug.Log("当前筛子一值为" + chairs[i].cardList[0] + "二值为" + chairs[i].cardList[1]);
-                        curTableS[i].dmb(false, chairs[i].cardList[0], chairs[i].cardList[1]);
+                        curTableS[i].ShowSieveAmination(false, chairs[i].cardList[0], chairs[i].cardList[1]);
                     } else {
                         Debug.Log("筛子一直转动 但是目前还没有值");
                         // Seats without dice values yet keep spinning, and values of 0, 0 are
                         // passed only as placeholders.
-                        curTableS[i].dmb(true, 0, 0);
+                        curTableS[i].ShowSieveAmination(true, 0, 0);
                     }
 
                 }
@@ -1228,10 +1228,10 @@ public class UIGame8Root : MonoBehaviour {
                     if (chairs[i].cardList.Length > 0) {
 
                         Debug.Log("当前筛子一值为" + chairs[i].cardList[0] + "二值为" + chairs[i].cardList[1]);
-                        curTableS[i].dmb(false, chairs[i].cardList[0], chairs[i].cardList[1]);
+                        curTableS[i].ShowSieveAmination(false, chairs[i].cardList[0], chairs[i].cardList[1]);
                     } else {
                         Debug.Log("筛子一直转动 但是目前还没有值");
-                        curTableS[i].dmb(true, 0, 0);
+                        curTableS[i].ShowSieveAmination(true, 0, 0);
                     }
 
                 }
@@ -1246,7 +1246,7 @@ public class UIGame8Root : MonoBehaviour {
                     if (chairs[i].cardList.Length > 0) {
 
                         Debug.Log("当前筛子一值为" + chairs[i].cardList[0] + "二值为" + chairs[i].cardList[1]);
-                        curTableS[i].dmb(false, chairs[i].cardList[0], chairs[i].cardList[1]);
+                        curTableS[i].ShowSieveAmination(false, chairs[i].cardList[0], chairs[i].cardList[1]);
                     } else {
                         Debug.Log("需要筛子的值2");
                     }
@@ -1262,12 +1262,12 @@ public class UIGame8Root : MonoBehaviour {
                             Debug.Log("当前 赢了为" + player.winJetton + "桌子上的钱为" + player.totalJetton);
 
                             Debug.Log("当前 赢家筹码为" + player.bet);
-                            curTableS[player.CharId].dmd(true, player.winJetton, 0, player.totalJetton, player.bet);
+                            curTableS[player.CharId].playFlyEffect(true, player.winJetton, 0, player.totalJetton, player.bet);
                         } else {
                             Debug.Log("当前输了为" + player.winJetton + "桌子上的钱为" + player.totalJetton);
 
                             Debug.Log("当前输家筹码为" + player.bet);
-                            curTableS[player.CharId].dmd(false, 0, player.winJetton, player.totalJetton, player.bet);
+                            curTableS[player.CharId].playFlyEffect(false, 0, player.winJetton, player.totalJetton, player.bet);
                         }
 
 
@@ -1295,7 +1295,7 @@ public class UIGame8Root : MonoBehaviour {
         int playerCount = 0;
         bool hasBandar = false;
         for (int i = 0; i < curTableS.Length; i++) {
-            if (curTableS[i].dlq() > 0) {
+            if (curTableS[i].CurChairJeeton > 0) {
                 playerCount++;
             }
         }
@@ -1357,19 +1357,19 @@ public class UIGame8Root : MonoBehaviour {
                     Debug.Log("当前座位有玩家下注 座位为" + chairs[i].charId);
                     for (int seat = 0; seat < curTableS.Length; seat++) {
                         if (seat == chairs[i].charId) {
-                            curTableS[seat].dma(false);
+                            curTableS[seat].SetShowGrey(false);
 
 
 
-                            curTableS[seat].dmj(false);
+                            curTableS[seat].SetShouldWait(false);
                             Debug.Log("Bander为" + status.button);
                             if (seat == status.button) {
                                 Debug.Log("当前座位" + seat + "是Bander");
-                                curTableS[seat].dlw(false, 0, chairs[i].jetton, true, isSettle);
-                                curTableS[seat].dlx(true);
+                                curTableS[seat].showAddMoney(false, 0, chairs[i].jetton, true, isSettle);
+                                curTableS[seat].SetBanderActive(true);
                             } else {
-                                curTableS[seat].dlw(true, chairs[i].bet, chairs[i].jetton, true, isSettle);
-                                curTableS[seat].dlx(false);
+                                curTableS[seat].showAddMoney(true, chairs[i].bet, chairs[i].jetton, true, isSettle);
+                                curTableS[seat].SetBanderActive(false);
                             }
 
                             break;
@@ -1377,9 +1377,9 @@ public class UIGame8Root : MonoBehaviour {
                         }
                     }
                 } else {
-                    curTableS[i].dma(true);
-                    curTableS[i].dmj(true);
-                    curTableS[i].dlx(false);
+                    curTableS[i].SetShowGrey(true);
+                    curTableS[i].SetShouldWait(true);
+                    curTableS[i].SetBanderActive(false);
                 }
 
 
@@ -1409,7 +1409,7 @@ public class UIGame8Root : MonoBehaviour {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
 
-                        tipsPage.ceo(RenteZo<LocManager>.GetInstance().bua(e.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                        tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
 
 
                     }
@@ -1434,7 +1434,7 @@ public class UIGame8Root : MonoBehaviour {
 
         for (int i = 0; i < curTableS.Length; i++) {
 
-            curTableS[i].dmi();
+            curTableS[i].Hide();
 
         }
 
@@ -1468,8 +1468,8 @@ public class UIGame8Root : MonoBehaviour {
             mLogicSeq = -1;
             // The resync is scheduled two seconds of real time ahead, using realtimeSinceStartup
             // so a changed time scale does not alter the delay.
-            mz.byr(Time.realtimeSinceStartup + 2);
-            mz.bzi();
+            LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2);
+            LMNetManager.SendDisconnect();
             return true;
         }
 
@@ -1507,7 +1507,7 @@ public class UIGame8Root : MonoBehaviour {
         if (myChair == chips.iCharId) {
             // Seat chips are the new table total minus the current bet; the pocket is the total
             // wallet minus chips now on the table.
-            curTableS[myChair].dls(chips.addToJetton - chips.bet);
+            curTableS[myChair].SetCurChairJeeton(chips.addToJetton - chips.bet);
             Debug.Log("当前我接收的筹码为" + chips.addToJetton + "添加前我所有的筹码" + chips.allPacketJetton + "当前我的押注为" + chips.bet);
 
             long pocket = chips.allPacketJetton - chips.addToJetton;
@@ -1530,7 +1530,7 @@ public class UIGame8Root : MonoBehaviour {
         showDice.onClick.AddListener(OnShowDiceClick);
         SHSwitch.onClick.AddListener(OnScreenSwitchClick);
     }
-    private void OnSitFailConfirm(ng result) {
+    private void OnSitFailConfirm(MessageBoxResult result) {
         mn.bas(mn.zt());
     }
 
@@ -1550,7 +1550,7 @@ public class UIGame8Root : MonoBehaviour {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
                         Debug.Log("显示断线重连++++");
-                        tipsPage.ceo(RenteZo<LocManager>.GetInstance().btu(global::a.KEY_GAME4_REVERT_OVER));
+                        tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
                     }
                 }
             }
@@ -1600,7 +1600,7 @@ public class UIGame8Root : MonoBehaviour {
             ShowGameStatus(texasInfo.gameStatus, roomEnter.isCountDownStart);
 
 
-            m_LiveStream.dmr(texasInfo.gameStatus.vedioAddress, true);
+            m_LiveStream.SetUrlParams(texasInfo.gameStatus.vedioAddress, true);
 
         }
 
@@ -1620,7 +1620,7 @@ public class UIGame8Root : MonoBehaviour {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
 
-                        tipsPage.ceo(RenteZo<LocManager>.GetInstance().bua(e.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                        tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
 
 
                     }
@@ -1640,7 +1640,7 @@ public class UIGame8Root : MonoBehaviour {
         for (int i = 0; i < curTableS.Length; i++) {
             if (seated) {
                 Debug.Log("我是坐下的");
-                curTableS[i].dlu(false);
+                curTableS[i].SetSitState(false);
 
             } else {
                 Debug.Log("我没有坐下");
@@ -1648,9 +1648,9 @@ public class UIGame8Root : MonoBehaviour {
                 // is below the room maximum.
                 if (tablePeople.Contains(i) || tablePeople.Count >= curMaxTable) {
                     Debug.Log("当前的最大人数为" + curMaxTable + "当前已经坐了" + tablePeople.Count + "人");
-                    curTableS[i].dlu(false);
+                    curTableS[i].SetSitState(false);
                 } else {
-                    curTableS[i].dlu(true);
+                    curTableS[i].SetSitState(true);
                 }
 
             }
@@ -1734,7 +1734,7 @@ public class UIGame8Root : MonoBehaviour {
             if (boxObj != null) {
                 UIMessageBoxPage messageBox = boxObj.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null) {
-                    messageBox.ccp(nf.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_FAIL_CONTENT), new nh(OnSitFailConfirm));
+                    messageBox.Init(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT), new MessageOnCallBack(OnSitFailConfirm));
                 }
             }
 
@@ -1753,14 +1753,14 @@ public class UIGame8Root : MonoBehaviour {
         if (member.id != account.id) {
             Debug.Log("别人坐下了++++++++++++++++++++");
 
-            curTableS[sitMsg.mv].dlr(member, false, canBeBandar);
+            curTableS[sitMsg.mv].Restore(member, false, canBeBandar);
 
 
             bool otherPlaying = sitMsg.mx.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + otherPlaying);
-            curTableS[sitMsg.mv].dma(!otherPlaying);
+            curTableS[sitMsg.mv].SetShowGrey(!otherPlaying);
 
-            curTableS[sitMsg.mv].dmj(!otherPlaying);
+            curTableS[sitMsg.mv].SetShouldWait(!otherPlaying);
 
         } else {
             mn.bas(mn.tp);
@@ -1776,7 +1776,7 @@ public class UIGame8Root : MonoBehaviour {
 
             isSite = true;
 
-            curTableS[sitMsg.mv].dlr(member, true, canBeBandar);
+            curTableS[sitMsg.mv].Restore(member, true, canBeBandar);
 
             if (isPlay) {
 
@@ -1786,8 +1786,8 @@ public class UIGame8Root : MonoBehaviour {
             }
 
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[sitMsg.mv].dma(!isPlay);
-            curTableS[sitMsg.mv].dmj(!isPlay);
+            curTableS[sitMsg.mv].SetShowGrey(!isPlay);
+            curTableS[sitMsg.mv].SetShouldWait(!isPlay);
 
 
 
@@ -1808,7 +1808,7 @@ public class UIGame8Root : MonoBehaviour {
         #region  当前是否等待下一局
         // isPlay is the client's own flag, so after another player sits, their seat is still drawn
         // with the client's play state.
-        curTableS[sitMsg.mv].dlw(isPlay, 0, tableMoney, true);
+        curTableS[sitMsg.mv].showAddMoney(isPlay, 0, tableMoney, true);
         #endregion
 
         SetSitButtons(isSite);
@@ -1862,7 +1862,7 @@ public class UIGame8Root : MonoBehaviour {
         string json = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET() {
             betCount = 0
         });
-        mn.bbb(il.CMD_GAME_MESSAGE, "8", 13, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 13, json);
         Debug.Log("发送筛子暂停协议");
     }
 
@@ -1932,7 +1932,7 @@ public class UIGame8Root : MonoBehaviour {
         tablePeople.Clear();
         AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
         for (int seat = 0; seat < curTableS.Length; seat++) {
-            curTableS[seat].dlv(roomId, seat);
+            curTableS[seat].ClearChairData(roomId, seat);
             // Indexes chairs by seat, assuming the snapshot lists one chair per seat in seat
             // order.
             if (chairs[seat].bIsSet) {
@@ -1940,9 +1940,9 @@ public class UIGame8Root : MonoBehaviour {
                 for (int m = 0; m < members.Length; m++) {
                     if (chairs[seat].charId == members[m].chair) {
                         if (account.id == members[m].id) {
-                            curTableS[chairs[seat].charId].dlr(members[m], true, chairs[seat].isBandarSit);
+                            curTableS[chairs[seat].charId].Restore(members[m], true, chairs[seat].isBandarSit);
                         } else {
-                            curTableS[chairs[seat].charId].dlr(members[m], false, chairs[seat].isBandarSit);
+                            curTableS[chairs[seat].charId].Restore(members[m], false, chairs[seat].isBandarSit);
                         }
                         break;
                     }
@@ -2045,7 +2045,7 @@ public class UIGame8Root : MonoBehaviour {
         index = dealing.waitTime / 1000;
         tipsCD = true;
         for (int i = 0; i < curTableS.Length; i++) {
-            curTableS[i].dmb(true, 0, 0);
+            curTableS[i].ShowSieveAmination(true, 0, 0);
         }
 
 
@@ -2088,7 +2088,7 @@ public class UIGame8Root : MonoBehaviour {
         if (gameState == gs.enGameState_bet) {
             // The current countdown value is passed, so the panel's timer starts from what remains
             // at the moment it opens.
-            curTableS[seat].dmh(minCoin, maxCoin, jetton, this.index);
+            curTableS[seat].SetDeskBtnForStake(minCoin, maxCoin, jetton, this.index);
         }
     }
 

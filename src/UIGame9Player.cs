@@ -644,7 +644,7 @@ public class UIGame9Player : MonoBehaviour
         // The request to open the money input is sent before the coin check below. It goes out
         // even when the player cannot afford the seat.
         var str2 = JsonUtility.ToJson(inputCo2);
-        mz.byu(str2, false);
+        LMNetManager.SendRequest(str2, false);
 
         RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().but(bk.BANDERQ_UICLICK));
 
@@ -656,7 +656,7 @@ public class UIGame9Player : MonoBehaviour
         if(RenteZo<LoginManager>.GetInstance().bxj().coin < forRoom.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame9Root.doq().dou(RenteZo<LocManager>.GetInstance().btu(global::a.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame9Root.doq().dou(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using Protocol;
 using System.Collections.Generic;
 using System.Linq;
 using ClientProto;
@@ -115,7 +114,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     private bool roomPlya; //是否正在打牌
     private bool tipsCD;//显示筹码倒计时
     private bool btnState;//当前按钮状态
-    private enGameState gameState; //当前游戏状态
+    private gs gameState; //当前游戏状态
     private static UIGame9Root _instance;
 
     private enum enHandleType//这次操作类型.
@@ -618,7 +617,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     IEnumerator OpenTimeOnClock(int c,long d)
     {
         yield return new WaitForSeconds(1f);
-        if (gameState == enGameState.enGameState_bet)
+        if (gameState == gs.enGameState_bet)
         {
             curTableS[c].transFromValueSite(minCoin, maxCoin, d, index);
         }
@@ -674,9 +673,9 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 UIMessageBoxPage box = msgBox.GetComponent<UIMessageBoxPage>();
                 if (box != null)
                 {
-                    box.SetBoxInfo(EnumMessageBoxType.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().GetTextValue(Game5TextKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetTextValue(Game5TextKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                    box.Init(MessageBoxType.enMessageBoxType_OK,
+                        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         onSitDownFail);
                 }
             }
@@ -712,7 +711,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             // check passes.
             if (isPlay)//中途坐下且已在游戏中时 弹出下注页面
             {
-                gameState = enGameState.enGameState_bet;
+                gameState = gs.enGameState_bet;
                 StartCoroutine(OpenTimeOnClock(evt.chair, mem.jetton));
             }
         }
@@ -749,7 +748,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             betCount = 0
         });
         GameHelper.OpenUI(GameHelper.WaitFlowTips, false);
-        GameHelper.SendGameMessage(LongMainCMD.CMD_GAME_MESSAGE, "9", 5, csStr);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 5, csStr);
     }
 
     /// <summary>
@@ -762,7 +761,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             betCount = 0
         });
         SoundManager.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_LOST));
-        GameHelper.SendGameMessage(LongMainCMD.CMD_GAME_MESSAGE, "9", 13, csStr);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 13, csStr);
         Debug.Log("发送砸牌协议");
     }
 
@@ -907,7 +906,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             betCount = 0
         });
         GameHelper.OpenUI(GameHelper.WaitFlowTips, false);
-        GameHelper.SendGameMessage(LongMainCMD.CMD_GAME_MESSAGE, "9", 4, csStr);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 4, csStr);
     }
 
 
@@ -924,7 +923,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             if (enterData.isReconnect)
             {
                 Debug.Log("显示断线重连++++");
-                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_GAME4_REVERT_OVER));
+                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
             }
             ClientProto.FixRoomInfo roomInfo = enterData.roomInfo;
             // Null roomInfo or fixRoomPrivate is only logged. The lines after it still dereference
@@ -962,7 +961,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             // 9.
             index = enterData.countDownTime;
             gameStar = enterData.isCountDownStart;
-            m_LiveStream.OnEnterRoom(fixRoomTexasInfo.gameStatus.vedioAddress, true);
+            m_LiveStream.SetUrlParams(fixRoomTexasInfo.gameStatus.vedioAddress, true);
             onEnterRoom(enterData);
             // The table is cleared before the status is replayed, so a status-3 replay can open
             // the hand card afterwards.
@@ -981,19 +980,19 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         switch (type)
         {
             case enRoomType.enRoomType_Smallest:
-                text = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case enRoomType.enRoomType_Small:
-                text = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_SAMLL);
+                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case enRoomType.enRoomType_Medium:
-                text = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_MEDIUM);
+                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case enRoomType.enRoomType_Large:
-                text = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_LARGE);
+                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case enRoomType.enRoomType_VIP:
-                text = RenteZo<LocManager>.GetInstance().GetTextValue(TextKey.KEY_ROOMLIST_TAP_VIP);
+                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return text;
@@ -1451,7 +1450,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             if (eventData.AllPlayerCmpRes[0].holeCards.Length <= 0)
             {
                 Debug.Log("没收到筛子的值");
-                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetStringValueByKey(Game8TextKey.KEY_GAME8BDDADU_NETPROBLEM));
+                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         StartCoroutine(DelayTimeOut(5.5f));//显示结果之后等待几秒刷新页面
@@ -1518,7 +1517,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             betCount = 0
         });
         GameHelper.OpenUI(GameHelper.WaitFlowTips, false);
-        GameHelper.SendGameMessage(LongMainCMD.CMD_GAME_MESSAGE, "9", 3, csStr);
+        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 3, csStr);
     }
 
     /// <summary>
@@ -1553,7 +1552,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         }
         else
         {
-            gameState = enGameState.enGameState_bet;//下注状态
+            gameState = gs.enGameState_bet;//下注状态
             Debug.Log("游戏开始++++++++++++++玩家下注");
             Debug.Log("当前Bander的座位号为" + eventData.button);
             IamBetStar(eventData.button);
@@ -1640,7 +1639,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     }
 
     //牌型选择插入行数
-    void ShortHistoryMsg(enWinShort[] sc)
+    void ShortHistoryMsg(gt[] sc)
     {
         int num = 0;
         if (sc.Length >= 9)
@@ -1657,19 +1656,19 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);
             switch (sc[i])
             {
-                case enWinShort.enWinShort_bandarWin:
+                case gt.enWinShort_bandarWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     break;
-                case enWinShort.enWinShort_bandarPlayerWin:
+                case gt.enWinShort_bandarPlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     break;
-                case enWinShort.enWinShort_PlayerWin:
+                case gt.enWinShort_PlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     break;
-                case enWinShort.enWinShort_notPlay:
+                case gt.enWinShort_notPlay:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     break;
@@ -1825,7 +1824,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1.000f);
-                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetStringValueByKey(Game8TextKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 transformStandBtn(false);
             }
             else
@@ -1850,7 +1849,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1.000f);
-                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetStringValueByKey(Game8TextKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 transformButton(false);
             }
             else

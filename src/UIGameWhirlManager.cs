@@ -8,7 +8,7 @@ using UnityEngine.Events;
 /// Swaps registered UI controls between the landscape and portrait layouts. It either tweens each
 /// control to its stored layout RectTransform or snaps it there at once.
 /// </summary>
-public class UIGameWhirlManager : MonoBehaviour
+public partial class UIGameWhirlManager : MonoBehaviour
 {
     [SerializeField]
     private Button mTextButton;

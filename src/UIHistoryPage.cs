@@ -153,19 +153,19 @@ public class UIHistoryPage : MonoBehaviour {
 		string result = string.Empty;
 		switch (type) {
 		case enRoomType.enRoomType_Smallest:
-			result = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case enRoomType.enRoomType_Small:
-			result = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case enRoomType.enRoomType_Medium:
-			result = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case enRoomType.enRoomType_Large:
-			result = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_ROOMLIST_TAP_LARGE);
+			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case enRoomType.enRoomType_VIP:
-			result = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_ROOMLIST_TAP_VIP);
+			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 		default:
 			break;
@@ -262,7 +262,7 @@ public class UIHistoryPage : MonoBehaviour {
 		} else {
 			tempStr = result.ToString ();
 		}
-		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetTextByKey(LocKey.KEY_GAME4_TABLE) + GetRoomTextByRoomType ((enRoomType)roomType) + " " +tempStr;
+		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_TABLE) + GetRoomTextByRoomType ((enRoomType)roomType) + " " +tempStr;
 		
 		mRoomInfoValueText.text = GetFormatNumString(data.smallBlindCount) +"/"+GetFormatNumString(data.bigBlindCount);
 		
@@ -283,7 +283,7 @@ public class UIHistoryPage : MonoBehaviour {
 		// mPublicPokerArray must have at least as many images as the hand has community cards.
 		for (int i = 0; i < publicPokerList.Length; i++) {
 			mPublicPokerArray[i].gameObject.SetActive(true);
-			mPublicPokerArray[i].sprite = ResourceUtil.GetPokerSprite(publicPokerList[i]);
+			mPublicPokerArray[i].sprite = nx.GetCardByIdx_Sprite(publicPokerList[i]);
 			
 		}
 		// 成员列表
@@ -360,9 +360,9 @@ public class UIHistoryPage : MonoBehaviour {
 	void HandleBackButtonClicked()
 	{
 		Debug.Log ("关闭历史");
-		RenteZo<SoundManager>.GetInstance().PlaySound((int)ASSET_SOUNDS.BUTTON_CLICK);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BUTTON_CLICK);
 
-		UIManager.CloseUIPage(UIManager.HistoryPage);
+		mn.bas(mn.sr);
 	}
 
 
@@ -375,7 +375,7 @@ public class UIHistoryPage : MonoBehaviour {
 		RenteZo<GlobalEventNotify>.GetInstance ().RemoveEvent (11, HandleQueryHistoryEvent);
 		RenteZo<GlobalEventNotify>.GetInstance ().AddEvent (11, HandleQueryHistoryEvent);
 
-		UIManager.SetUIPageShowOrNot(UIManager.LoadingPage,false);
+		mn.bas(mn.sn);
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY cs = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
 		// Requests the hand list for game id "4"; the reply arrives as event 11 and goes to
 		// HandleQueryHistoryEvent.
@@ -384,7 +384,7 @@ public class UIHistoryPage : MonoBehaviour {
 		
 		string jsonCs = JsonUtility.ToJson (cs);
 		//直接发送一个csdt 格式的就行
-		UIAndLogic.SendNetMessage(jsonCs,false);
+		LMNetManager.SendRequest(jsonCs,false);
 	}
 
 

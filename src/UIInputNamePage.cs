@@ -61,7 +61,7 @@ public class UIInputNamePage : MonoBehaviour
     /// </summary>
     private void Start_EnterGame()
     {
-        RenteZo<SoundManager>.GetInstance().Playshot(SoundID.Valentine_Click);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundID.Valentine_Click);
         GlobalEventNotify instanceWithoutCreate = RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate();
         if (instanceWithoutCreate != null)
         {
@@ -179,7 +179,7 @@ public class UIInputNamePage : MonoBehaviour
         // Lowercases first, so that the length checks and the rename request both see the same
         // text the player will end up with.
         RevesePassWordIgnoreCaps();
-        RenteZo<SoundManager>.GetInstance().Playshot(SoundID.Start_Game);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundID.Start_Game);
         Debug.Log("提交");
         string text = string.Empty;
         if (mNameInputField.text != null && mNameInputField.text.Length > 0)
@@ -219,7 +219,7 @@ public class UIInputNamePage : MonoBehaviour
             UITipsPage component = gameObject.GetComponent<UITipsPage>();
             if (component != null)
             {
-                component.RefreshContentWithAction(text, 1f);
+                component.OpenTipsPage(text, 1f);
             }
         }
     }
@@ -256,7 +256,7 @@ public class UIInputNamePage : MonoBehaviour
     {
         // Subscribes to event 3 each time the page is refreshed. Start_EnterGame and OnDestroy
         // remove the same handler.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEvent(3, new GlobalEvent(initRename));
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
         InitState();
         ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
         if (accountInfo != null)
@@ -407,7 +407,7 @@ public class UIInputNamePage : MonoBehaviour
 
     private void _Start_Enter_hotfix()
     {
-        RenteZo<SoundManager>.GetInstance().Playshot(SoundID.Valentine_Click);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundID.Valentine_Click);
         GlobalEventNotify instanceWithoutCreate = RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate();
         if (instanceWithoutCreate != null)
         {
@@ -431,7 +431,7 @@ public class UIInputNamePage : MonoBehaviour
     private void _Click_Commit_hotfix()
     {
         RevesePassWordIgnoreCaps();
-        RenteZo<SoundManager>.GetInstance().Playshot(SoundID.Start_Game);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundID.Start_Game);
         Debug.Log("提交");
         string text = string.Empty;
         if (mNameInputField.text != null && mNameInputField.text.Length > 0)
@@ -463,7 +463,7 @@ public class UIInputNamePage : MonoBehaviour
             UITipsPage component = gameObject.GetComponent<UITipsPage>();
             if (component != null)
             {
-                component.RefreshContentWithAction(text, 1f);
+                component.OpenTipsPage(text, 1f);
             }
         }
     }
@@ -478,7 +478,7 @@ public class UIInputNamePage : MonoBehaviour
 
     public void _RefreshData_hotfix()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().AddEvent(3, new GlobalEvent(initRename));
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
         InitState();
         ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
         if (accountInfo != null)

@@ -39,8 +39,8 @@ public class UIJackpotPage : MonoBehaviour
 
     void Awake()
     {
-        mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetString(GameTexasPoker.KEY_TITLE);
-        mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text =RenteZo<LocManager>.GetInstance().GetString(GameDomino.KEY_TITLE);
+        mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_TITLE);
+        mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text =RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_TITLE);
 
         // Registered in Awake and removed in OnDestroy, so replies are still handled while the
         // page is disabled.
@@ -103,26 +103,26 @@ public class UIJackpotPage : MonoBehaviour
         {
             case GameNow.TEXAS:
                 {
-                    mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetString(GameTexasPoker.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-                    mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetString(GameTexasPoker.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-                    mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetString(GameTexasPoker.KEY_GAME4_CARDTYPE_4KIND);
-                    mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetString(GameTexasPoker.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+                    mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+                    mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+                    mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_4KIND);
+                    mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_FULL_HOUSE);
                 }
                 break;
             case GameNow.DOMINO:
                 {
-                    mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetString(GameDomino.KEY_GAME5_WIN_TYPE_SIX_GOD);
-                    mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetString(GameDomino.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
-                    mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetString(GameDomino.KEY_GAME5_WIN_TYPE_BIG_SERIES);
-                    mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetString(GameDomino.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                 }
                 break;
             default:
                 {
-                    mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetString(GameTexasPoker.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-                    mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetString(GameTexasPoker.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-                    mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetString(GameTexasPoker.KEY_GAME4_CARDTYPE_4KIND);
-                    mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetString(GameTexasPoker.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+                    mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+                    mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+                    mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_4KIND);
+                    mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_FULL_HOUSE);
                 }
                 break;
         }
@@ -221,8 +221,8 @@ public class UIJackpotPage : MonoBehaviour
     private void OnBackClicked()
     {
         Debug.Log("关闭 Jackpot");
-        SoundManager.GetInstance().PlayOrStop(Effect_EID.EID_BUTTON_CLOSE);
-        GlobalSetting.Switch_Scene(GlobalSetting.LOBBYSCENE);
+        SoundManager.GetInstance().PlayEffect(Effect_EID.EID_BUTTON_CLOSE);
+        StateMachineManager.ChangeState("CStateHome");
     }
 
     private void OnRoyalFlushClick()
@@ -255,7 +255,7 @@ public class UIJackpotPage : MonoBehaviour
 
     private void OnTexasInit(GameObject syp)
     {
-        SoundManager.GetInstance().PlayOrStop(Effect_EID.EID_BUTTON_CLICK);
+        SoundManager.GetInstance().PlayEffect(Effect_EID.EID_BUTTON_CLICK);
         OnMarkSelect(syp);
         mWaitCircle.gameObject.SetActive(true);
         // The game is set before the request so the reply handler picks the matching labels. "4"
@@ -266,7 +266,7 @@ public class UIJackpotPage : MonoBehaviour
 
     private void OnDominoInit(GameObject syp)
     {
-        SoundManager.GetInstance().PlayOrStop(Effect_EID.EID_BUTTON_CLICK);
+        SoundManager.GetInstance().PlayEffect(Effect_EID.EID_BUTTON_CLICK);
         OnMarkSelect(syp);
         mWaitCircle.gameObject.SetActive(true);
         mENCurGame = GameNow.DOMINO;

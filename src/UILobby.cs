@@ -155,14 +155,14 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void OnUnreadMailNotify(int eventId, object arg)
     {
-        UnreadMailEventArg mailArg = (UnreadMailEventArg)arg;
-        if (mailArg.mailState.isHaveUnreadMail)
+        UnreadMailNotify mailArg = (UnreadMailNotify)arg;
+        if (mailArg.body.isHaveUnreadMail)
         {
             GameObject messageBoxGo = UIManager.ShowObjPath(UIPathData.MessageBoxPagePath, false);
             if (messageBoxGo)
             {
                 UIMessageBoxPage messageBox = messageBoxGo.GetComponent<UIMessageBoxPage>();
-                messageBox.Show(enMessageBoxType.enMessageBoxType_READ_CLOSE, LocManager.GetInstance().UIGetWordByIndex(Language.KEY_UNREAD_MESSAGE_TITLE), String.Format(LocManager.GetInstance().UIGetWordByIndex(Language.KEY_UNREAD_MESSAGE_CONTENT), mailArg.mailState.unreadMailCount), OnUnreadMailMessageBoxClick);
+                messageBox.Init(enMessageBoxType.enMessageBoxType_READ_CLOSE, LocManager.GetInstance().GetText(LanguageId.KEY_UNREAD_MESSAGE_TITLE), String.Format(LocManager.GetInstance().GetText(LanguageId.KEY_UNREAD_MESSAGE_CONTENT), mailArg.body.unreadMailCount), OnUnreadMailMessageBoxClick);
             }
         }
     }
@@ -173,8 +173,8 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void OnJackpotPush(int eventId, object arg)
     {
-        JackpotPushEventArg pushArg = (JackpotPushEventArg)arg;
-        ClientProto.SC_CMD_JACKPOT_PUSH jackpotPush = pushArg.jackpotPush;
+        JackPotPushNotify pushArg = (JackPotPushNotify)arg;
+        ClientProto.SC_CMD_JACKPOT_PUSH jackpotPush = pushArg.proto;
         long coin = jackpotPush.body.coin;
         if (coin > 999999999L)
         {
@@ -216,7 +216,7 @@ public partial class UILobby : MonoBehaviour
         UIMessageBoxPage messageBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBox != null)
         {
-            messageBox.Show(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().UIGetWordByIndex(Language.KEY_NOTICE_TITLE), LocManager.GetInstance().UIGetWordByIndex(Language.KEY_ESCAPE_LOBBY), OnEscapeMessageBoxClick);
+            messageBox.Init(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(LanguageId.KEY_ESCAPE_LOBBY), OnEscapeMessageBoxClick);
         }
     }
     private void OnEscapeMessageBoxClick(enMessageBoxClickType clickType)
@@ -227,7 +227,7 @@ public partial class UILobby : MonoBehaviour
 
         if (clickType == enMessageBoxClickType.OK)
         {
-            GameStateManager.ChangeState("CStateLogin", false);
+            StateMachineManager.ChangeState("CStateLogin", false);
         }
     }
     /// <summary>
@@ -307,10 +307,10 @@ public partial class UILobby : MonoBehaviour
             // The OK button label is switched before Show so that it matches the chosen branch:
             // open the installed app, or download it.
             UGUILocText okText = messageBox.mSingleOkButton.transform.Find("Text").GetComponent<UGUILocText>();
-            okText.SetLocType(isHaveOldApp ? Language.KEY_GO_TO_OLD_APP : Language.KEY_DOWNLOAD_LATEST_APPLICATION);
+            okText.SetLocType(isHaveOldApp ? LanguageId.KEY_GO_TO_OLD_APP : LanguageId.KEY_DOWNLOAD_LATEST_APPLICATION);
 
 
-            string showString = LocManager.GetInstance().UIGetWordByIndex(isHaveOldApp ? Language.KEY_NOTICE_OLD_GAME_EXIST : Language.KEY_NOTICE_OLD_GAME_NOT_EXIST);
+            string showString = LocManager.GetInstance().GetText(isHaveOldApp ? LanguageId.KEY_NOTICE_OLD_GAME_EXIST : LanguageId.KEY_NOTICE_OLD_GAME_NOT_EXIST);
             if (!isHaveOldApp)
             {
                 // The {LINK} placeholder is only filled in for the not-installed text, because
@@ -321,11 +321,11 @@ public partial class UILobby : MonoBehaviour
 
             if (isHaveOldApp)
             {
-                messageBox.Show(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().UIGetWordByIndex(Language.KEY_NOTICE_TITLE), showString, OnOpenOldAppClick);
+                messageBox.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), showString, OnOpenOldAppClick);
             }
             else
             {
-                messageBox.Show(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().UIGetWordByIndex(Language.KEY_NOTICE_TITLE), showString, OnDownloadLiveAppClick);
+                messageBox.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), showString, OnDownloadLiveAppClick);
             }
         }
     }
@@ -621,7 +621,7 @@ public partial class UILobby : MonoBehaviour
 
     void Start()
     {
-        SoundManager.GetInstance().PlayMusic(AudioConfig.Sound_bgm, false);
+        SoundManager.GetInstance().PlayEffect(AudioConfig.Sound_bgm, true);
 
         // The tile highlight is applied before InitGameLayout can destroy any tile, because
         // Destroy only takes effect at the end of the frame.
@@ -691,13 +691,13 @@ public partial class UILobby : MonoBehaviour
         }
 
         ClientProto.AccountBaseInfo playerData = LoginManager.GetInstance().GetPlayerData();
-        GlobalEventNotify.GetInstance().AddListener(4, OnJackpotPush);
-        GlobalEventNotify.GetInstance().AddListener(25, OnUnreadMailNotify);
+        GlobalEventNotify.GetInstance().AddEventListener(4, OnJackpotPush);
+        GlobalEventNotify.GetInstance().AddEventListener(25, OnUnreadMailNotify);
         // The balance check is offset by one second from the jackpot query (11 s against 10 s), so
         // the two requests start on different frames.
         mNextQueryJeackPotTime = Time.time + 10;
         mNextCheckBalanceTime = Time.time + 11;
-        LobbyManager.GetInstance().ReqJackpotInfo();
+        LobbyManager.GetInstance().QueryJackPotInfo();
 
         Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().IsShowStore() + "</color>");
 
@@ -755,10 +755,10 @@ public partial class UILobby : MonoBehaviour
         }
 
 
-        Debug.LogError("backReason:" + LobbyManager.GetInstance().BackLobbyReason());
+        Debug.LogError("backReason:" + LobbyManager.GetInstance().GetBackReason());
         // The reason is shown once as a 1-second tip and then cleared, so a later lobby start does
         // not show it again.
-        if (LobbyManager.GetInstance().BackLobbyReason() != null && string.Empty != LobbyManager.GetInstance().BackLobbyReason())
+        if (LobbyManager.GetInstance().GetBackReason() != null && string.Empty != LobbyManager.GetInstance().GetBackReason())
         {
             GameObject TipsPagego = UIManager.ShowObjPath(UIPathData.TipsPagePath, false);
             if (TipsPagego != null)
@@ -766,15 +766,15 @@ public partial class UILobby : MonoBehaviour
                 UITipsPage comp = TipsPagego.GetComponent<UITipsPage>();
                 if (comp != null)
                 {
-                    Debug.LogError("backReason222:" + LobbyManager.GetInstance().BackLobbyReason());
-                    comp.ShowTips(LobbyManager.GetInstance().BackLobbyReason(), 1f);
+                    Debug.LogError("backReason222:" + LobbyManager.GetInstance().GetBackReason());
+                    comp.OpenTipsPage(LobbyManager.GetInstance().GetBackReason(), 1f);
                 }
             }
-            LobbyManager.GetInstance().BackLobbyReason(string.Empty);
+            LobbyManager.GetInstance().SetBackReason(string.Empty);
         }
 
         // Clears the window history kept by LobbyManager each time the lobby starts.
-        LobbyManager.GetInstance().GetHistoryWindows().Clear();
+        LobbyManager.GetInstance().GetMEnterRoomGameID().Clear();
     }
     #endregion
 
@@ -851,7 +851,7 @@ public partial class UILobby : MonoBehaviour
         if(TutorialPagego != null) {
             UITutorialPage comp = TutorialPagego.GetComponent<UITutorialPage>();
             if(comp != null) {
-                comp.InitPageData();
+                comp.OpenTutorialPage();
             }
         }
     }
@@ -864,7 +864,7 @@ public partial class UILobby : MonoBehaviour
         if(historyPage != null) {
             UIHistoryPage comp = historyPage.GetComponent<UIHistoryPage>();
             if(comp != null) {
-                comp.S_SubgameRecord();
+                comp.UpdateUI();
             }
         }
     }
@@ -876,7 +876,7 @@ public partial class UILobby : MonoBehaviour
         if(settingpage != null) {
             UISettingPage comp = settingpage.GetComponent<UISettingPage>();
             if(comp != null) {
-                comp.UIBeOpen();
+                comp.AddEventAndInit();
             }
         }
     }
@@ -888,7 +888,7 @@ public partial class UILobby : MonoBehaviour
         if(shoppage != null) {
             UIJackpotPage comp = shoppage.GetComponent<UIJackpotPage>();
             if(comp != null) {
-                comp.UIJackpotPage_S_GetRecordList();
+                comp.ShowTexasPage();
             }
         }
     }
@@ -901,7 +901,7 @@ public partial class UILobby : MonoBehaviour
         if(historyPage != null) {
             UIBankRecordPage comp = historyPage.GetComponent<UIBankRecordPage>();
             if(comp != null) {
-                comp.S_SubgameRecord(UIBankRecordPageWlClick.EnterFrom.Lobby);
+                comp.OpenBankRecordPage(UIBankRecordPageWlClick.eClickType.Lobby);
             }
         }
     }
@@ -918,7 +918,7 @@ public partial class UILobby : MonoBehaviour
                 UIMailPageForVertical comp = goe_mail.GetComponent<UIMailPageForVertical>();
                 if (comp != null)
                 {
-                    comp.InitPageData();
+                    comp.OpenMailPage();
                 }
             }
             else
@@ -926,7 +926,7 @@ public partial class UILobby : MonoBehaviour
                 UIMailPage comp = goe_mail.GetComponent<UIMailPage>();
                 if (comp != null)
                 {
-                    comp.InitPageData();
+                    comp.ShowInbox();
                 }
             }
         }
@@ -985,7 +985,7 @@ public partial class UILobby : MonoBehaviour
             UIBonusPage comp = bonusPageGo.GetComponent<UIBonusPage>();
             if (comp != null)
             {
-                comp.OnShareInviteCodeBtnClick();
+                comp.UpdateUI();
             }
         }
     }
@@ -1067,7 +1067,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string mold = LocManager.GetInstance().UIGetWordByIndex(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
+        string mold = LocManager.GetInstance().GetText(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
         if (CheckNeedDownload(StrManual.StrEnumCasinoMM.UINumberGamePage_index1, mold, mBandarDaDuSelectGo))
         {
             return false;
@@ -1087,7 +1087,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        string mold = LocManager.GetInstance().UIGetWordByIndex(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string mold = LocManager.GetInstance().GetText(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         if (CheckNeedDownload(StrManual.StrEnumCasinoMM.UINumberGamePage_index1, mold, mBandarDaDuSelectGo))
         {
             return false;
@@ -1209,26 +1209,26 @@ public partial class UILobby : MonoBehaviour
                 tetts[1].enabled = false;
                 if (go.name == "5")
                 {
-                    go.GetComponentInChildren<UGUILocText>().locType = Language.KEY_GAME5_GAME_NAME_UP;
+                    go.GetComponentInChildren<UGUILocText>().locType = LanguageId.KEY_GAME5_GAME_NAME_UP;
                 }
                 else if (go.name == "6")
                 {
-                    go.GetComponentInChildren<UGUILocText>().locType = Language.KEY_GAME6_GAMENAME;
+                    go.GetComponentInChildren<UGUILocText>().locType = LanguageId.KEY_GAME6_GAMENAME;
                     tetts[1].enabled = true;
-                    tetts[1].GetComponent<UGUILocText>().locType = Language.KEY_GAME6_GAMENAME_DOWN;
+                    tetts[1].GetComponent<UGUILocText>().locType = LanguageId.KEY_GAME6_GAMENAME_DOWN;
                 }
                 else if(go.name == "7")
                 {
-                    go.GetComponentInChildren<UGUILocText>().locType = Language.KEY_GAME7_GAME_NAME;
+                    go.GetComponentInChildren<UGUILocText>().locType = LanguageId.KEY_GAME7_GAME_NAME;
                 }
                
             }
             else
             {
                 Text comtext = go.transform.Find("Title").GetComponent<Text>();
-                comtext.GetComponent<UGUILocText>().locType = Language.KEY_LOBBY_COME_SOON_UP;
+                comtext.GetComponent<UGUILocText>().locType = LanguageId.KEY_LOBBY_COME_SOON_UP;
                 comtext.transform.GetChild(0).GetComponent<Text>().enabled = true;
-                comtext.transform.GetChild(0).GetComponent<UGUILocText>().locType = Language.KEY_LOBBY_COME_SOON_DOWN;
+                comtext.transform.GetChild(0).GetComponent<UGUILocText>().locType = LanguageId.KEY_LOBBY_COME_SOON_DOWN;
             }
 
             // Title must have at least two UGUILocText children, because both the top line and the
@@ -1288,14 +1288,14 @@ public partial class UILobby : MonoBehaviour
         if (Time.time > mNextCheckBalanceTime)
         {
             mNextCheckBalanceTime = Time.time + 11;
-            LobbyManager.GetInstance().ReqCheckBalance();
+            LobbyManager.GetInstance().QueryPlayerBasicInfo();
         }
         // Jackpot polling pauses while the Texas or Domino room page is open, but the balance
         // check keeps running.
         if (Time.time > mNextQueryJeackPotTime && !mRoomPage && !mDuononoRoomPage)
         {
             mNextQueryJeackPotTime = Time.time + 10;
-            LobbyManager.GetInstance().ReqJackpotInfo();
+            LobbyManager.GetInstance().QueryJackPotInfo();
         }
     }
 }

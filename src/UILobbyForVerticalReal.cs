@@ -430,9 +430,9 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             if (!isExit)
                 content = content.Replace("{LINK}", lappUrl);
             if (isExit)
-                Message.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(KEY.KEY_NOTICE_TITLE), content, _OnSelectOpenOldApp);
+                Message.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(KEY.KEY_NOTICE_TITLE), content, _OnSelectOpenOldApp);
             else
-                Message.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(KEY.KEY_NOTICE_TITLE), content, OnMessageBoxCallback);
+                Message.Init(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(KEY.KEY_NOTICE_TITLE), content, OnMessageBoxCallback);
         }
     }
 
@@ -456,7 +456,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             {
                 UIMailPage iBankPageScript = lBankPage.GetComponent<UIMailPage>();
                 if (iBankPageScript != null)
-                    iBankPageScript.OpenMailPage();
+                    iBankPageScript.ShowInbox();
             }
         }
     }
@@ -644,7 +644,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             UIBankRecordPage iRecordPageScript = lRecordPage.GetComponent<UIBankRecordPage>();
             if (iRecordPageScript != null)
-                iRecordPageScript.OpenBankRecordPage(UIBankRecordPageWlClick.OpenFrom.Lobby);
+                iRecordPageScript.OpenBankRecordPage(UIBankRecordPageWlClick.eClickType.Lobby);
         }
     }
 
@@ -660,7 +660,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             UISettingPage iSettingPageScript = lSettingPage.GetComponent<UISettingPage>();
             if (iSettingPageScript != null)
-                iSettingPageScript.OpenSettingPage();
+                iSettingPageScript.AddEventAndInit();
         }
     }
 
@@ -912,7 +912,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarDaDuPage = LobbyManager.createPage(LobbyManager.BanderDaDuGameScene, GameManager.BandarDaDu);
+        mBandarDaDuPage = LobbyManager.createPage(LobbyManager.BanderDaDuGameScene, mr.xg);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().PushBanderQRoomPage("8");
@@ -935,7 +935,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             UIJackpotPage iJackpotPageScript = lJackpotPage.GetComponent<UIJackpotPage>();
 
             if (iJackpotPageScript != null)
-                iJackpotPageScript.OnShowJackpotPage();
+                iJackpotPageScript.ShowTexasPage();
         }
     }
 
@@ -1031,7 +1031,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             UIBonusPage iInviteCodePageScript = lInviteCodePage.GetComponent<UIBonusPage>();
 
             if (iInviteCodePageScript != null)
-                iInviteCodePageScript.OpenBonusPage();
+                iInviteCodePageScript.UpdateUI();
         }
 
     }
@@ -1215,7 +1215,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mFiveJoker = LobbyManager.createPage(LobbyManager.FiveJokerGameScene, GameManager.FiveDragonNew);
+        mFiveJoker = LobbyManager.createPage(LobbyManager.FiveJokerGameScene, mr.xk);
         if (mFiveJoker != null)
         {
             mFiveJoker.GetComponent<UIRoomFivePage>().PushFiveRoomPage("30");
@@ -1229,7 +1229,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        SoundManager.GetInstance().Play(SoundType.LOBBY_PLAY, false);
+        SoundManager.GetInstance().PlayEffect(SoundType.LOBBY_PLAY, false);
         UpdateSelSelBoardDominoState(isShowDomino);
         UpdateSelSelBoardSevenState(isShowSeven);
         UpdateSelSelZhuangState(isShowNumberGame);
@@ -1433,7 +1433,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
                 if (script != null)
                 {
                     Debug.LogError("backReason222:" + LobbyManager.GetInstance().GetBackReason());
-                    script.ShowTipLabel(LobbyManager.GetInstance().GetBackReason());
+                    script.OpenTipsPage(LobbyManager.GetInstance().GetBackReason());
                 }
             }
             LobbyManager.GetInstance().SetBackReason(string.Empty);
@@ -1519,7 +1519,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             UIHistoryPage iBankPageScript = lhistoryPage.GetComponent<UIHistoryPage>();
             if (iBankPageScript != null)
-                iBankPageScript.OpenPage();
+                iBankPageScript.UpdateUI();
         }
     }
     #endregion
@@ -1730,7 +1730,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarQPage = LobbyManager.createPage(LobbyManager.BanderQGameScene, GameManager.BandarDaDu);
+        mBandarQPage = LobbyManager.createPage(LobbyManager.BanderQGameScene, mr.xg);
         if (mBandarQPage != null)
         {
             mBandarQPage.GetComponent<UIRoomBanderQPage>().PushBanderQRoomPage("9");
@@ -1753,7 +1753,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarADuQPage = LobbyManager.createPage(LobbyManager.BanderADuQGameScene, GameManager.BandarDaDu);
+        mBandarADuQPage = LobbyManager.createPage(LobbyManager.BanderADuQGameScene, mr.xg);
         if (mBandarADuQPage != null)
         {
             mBandarADuQPage.GetComponent<UIRoomBanderADQPage>().PushBanderQRoomPage("10");
@@ -1775,7 +1775,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarSKPage = LobbyManager.createPage(LobbyManager.BanderSKGameScene, GameManager.BandarDaDu);
+        mBandarSKPage = LobbyManager.createPage(LobbyManager.BanderSKGameScene, mr.xg);
         if (mBandarSKPage != null)
         {
             mBandarSKPage.GetComponent<UIRoomBanderSaKongPage>().PushBanderQRoomPage("11");
@@ -1799,7 +1799,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             if (oldMsgBox)
             {
                 UIMessageBoxPage script = oldMsgBox.GetComponent<UIMessageBoxPage>();
-                script.ShowMessageBox(
+                script.Init(
                     enMessageBoxType.enMessageBoxType_READ_CLOSE,
                     LocManager.GetInstance().GetText(KEY.KEY_UNREAD_MESSAGE_TITLE),
                     string.Format(LocManager.GetInstance().GetText(KEY.KEY_UNREAD_MESSAGE_CONTENT), lNotify.body.unreadMailCount),
@@ -1880,7 +1880,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         UIMessageBoxPage script = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (script != null)
         {
-            script.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(KEY.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(KEY.KEY_ESCAPE_LOBBY), OnEscapeMessageBoxCallback);
+            script.Init(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(KEY.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(KEY.KEY_ESCAPE_LOBBY), OnEscapeMessageBoxCallback);
         }
     }
 
@@ -1897,7 +1897,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
 
         if (result == enMessageBoxClickResult.OK)
         {
-            GameStateMachine.ChangeState("CStateLogin", false);
+            StateMachineManager.ChangeState("CStateLogin", false);
         }
     }
 

@@ -100,7 +100,7 @@ public partial class UILoginPage : MonoBehaviour
             UIMessageBoxPage messagePage = prefab.GetComponent<UIMessageBoxPage>();
             if (messagePage != null)
             {
-                messagePage.OpenMessageBox(type, title, content, eventcallback);
+                messagePage.Init(type, title, content, eventcallback);
             }
         }
     }
@@ -152,7 +152,7 @@ public partial class UILoginPage : MonoBehaviour
                 UIMessageBoxPage messagePage = prefab.GetComponent<UIMessageBoxPage>();
                 if (messagePage != null)
                 {
-                    messagePage.OpenMessageBox(ENUM_MESSAGEBOX_TYPE.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetString(Localization_Common_KeyDefineFile.KEY_NOTICE_TITLE), RenteZo<LoginManager>.GetInstance().mBackLoginReason, this.OpennetOKAndCancelEvent);
+                    messagePage.Init(ENUM_MESSAGEBOX_TYPE.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_NOTICE_TITLE), RenteZo<LoginManager>.GetInstance().mBackLoginReason, this.OpennetOKAndCancelEvent);
                 }
                 RenteZo<LoginManager>.GetInstance().mBackLoginReason = string.Empty;
             }
@@ -231,7 +231,7 @@ public partial class UILoginPage : MonoBehaviour
         UIMessageBoxPage page = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (page != null)
         {
-            page.OpenMessageBox(ENUM_MESSAGEBOX_TYPE.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString(Localization_Common_KeyDefineFile.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(Localization_Common_KeyDefineFile.KEY_ESCAPE_GAME), this.ChangleEscapeMessageBoxCallBack);
+            page.Init(ENUM_MESSAGEBOX_TYPE.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_ESCAPE_GAME), this.ChangleEscapeMessageBoxCallBack);
         }
     }
 
@@ -276,15 +276,15 @@ public partial class UILoginPage : MonoBehaviour
     {
         UserNameToLower(); //split with update() instruction && add lower-case.
 
-        if (GluaNetAdpter.ConnStatus() != EConnStatus.enConnectStatus_Connected)
+        if (LMNetManager.GetSocketStatus() != lm_NetStatusDef.enConnectStatus_Connected)
         {
             MsgHelper.OpenPanel(MsgHelper.NetConnectPanel, false);
-            GluaNetAdpter.DirectConnect();
+            LMNetManager.ConnectWebSocket();
             return;
         }
 
         //播放音效
-        RenteZo<SoundManager>.GetInstance().playXmlSound(SystemSoundKeyTab.UISound_btnClick);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SystemSoundKeyTab.UISound_btnClick);
 
         string title = "NOTICE";
         string content = string.Empty;
@@ -294,7 +294,7 @@ public partial class UILoginPage : MonoBehaviour
         }
         if (mUserNameInputField.text.Length <= 0 || mPasswordInputField.text.Length <= 0)
         {
-            content = RenteZo<LocManager>.GetInstance().GetString(Localization_Common_KeyDefineFile.KEY_LOGIN_USENAMENULL);
+            content = RenteZo<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_LOGIN_USENAMENULL);
         }
         if (content != null && content.Length > 1)
         {
@@ -312,15 +312,15 @@ public partial class UILoginPage : MonoBehaviour
     void _OnRegisterEvent()
     {
         //判断有效性:有网络请求
-        if (GluaNetAdpter.ConnStatus() != EConnStatus.enConnectStatus_Connected)
+        if (LMNetManager.GetSocketStatus() != lm_NetStatusDef.enConnectStatus_Connected)
         {
             MsgHelper.OpenPanel(MsgHelper.NetConnectPanel, false);
-            GluaNetAdpter.DirectConnect();
+            LMNetManager.ConnectWebSocket();
             return;
         }
 
         //播放按钮声音
-        RenteZo<SoundManager>.GetInstance().playXmlSound(SystemSoundKeyTab.UISound_btnClick);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SystemSoundKeyTab.UISound_btnClick);
         if (null == mRegisterPage)
         {
             //实例化
@@ -350,10 +350,10 @@ public partial class UILoginPage : MonoBehaviour
 
     private void _changeLang(int value)
     {
-        string language = RenteZo<LocManager>.GetInstance().GetLanguageData()[value].mLanguage;
+        string language = RenteZo<LocManager>.GetInstance().GetLocalizationItems()[value].mLanguage;
         PlayerPrefs.SetString(PlayerPrefsSaveLisit.LocalizationLanguage, language);
         //switch language
-        RenteZo<GlobalEventNotify>.GetInstance().PostNotify(eEvents.Event_System_LocalizationLanguage, null);
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(eEvents.Event_System_LocalizationLanguage, null);
         UGUILocText[] locTexts = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
         foreach (UGUILocText loc in locTexts)
             loc.SetLocalOnValueChange();
@@ -364,7 +364,7 @@ public partial class UILoginPage : MonoBehaviour
     public void InitLocalization()
     {
         string curLanguage = UIDropDown.GetCurLanguageReal();
-        List<LocalizationItem> lanData = RenteZo<LocManager>.GetInstance().GetLanguageData();
+        List<LocalizationItem> lanData = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
         mSettingDropdown.onItemEvent = new UIDropDown.ItemEvent(this._changeLang);
 
         for (int i = 0; i < lanData.Count; i++)

@@ -109,6 +109,14 @@ public class UILotteryDetailsPage : MonoBehaviour
     /// Header data for a history view. getAwardItem fills only countryType, roomType, periode and
     /// STdate, so the other fields stay at their defaults.
     /// </summary>
+    /// <summary>
+    /// Layout data of a details row: its type index (above 0 for a typed row).
+    /// </summary>
+    public struct DetailItemInfo
+    {
+        public int typeIndex;
+    }
+
     public struct AwardItem
     {
         public int countryType;
@@ -214,7 +222,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         // Active rows from a previous message go back to the pool before the new rows are
         // recorded.
-        itemPool.clearpool();
+        itemPool.AddPool();
 
         gameMsgS = gameBet;
         strf = gameBet.strRef;
@@ -228,8 +236,8 @@ public class UILotteryDetailsPage : MonoBehaviour
 
 
         // The header takes its country, room and period from the first bet.
-        betListOneCell = new ItemBetList(pos, gameBet.betLists[0], LotteryItemPool.Item.Title);
-        betListOneCellV = new ItemBetList(pos, gameBet.betLists[0], LotteryItemPool.Item.Title);
+        betListOneCell = new ItemBetList(pos, gameBet.betLists[0], LotteryItemPool.PoolType.Title);
+        betListOneCellV = new ItemBetList(pos, gameBet.betLists[0], LotteryItemPool.PoolType.Title);
         pos -= 116;
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
@@ -244,8 +252,8 @@ public class UILotteryDetailsPage : MonoBehaviour
             // Every bet row uses the kind of the first bet: 1 for room types up to 2, otherwise
             // roomType - 1. A mixed-room message therefore shows all rows in the first bet's
             // style.
-            betListOneCell = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.Item)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
-            betListOneCellV = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.Item)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
+            betListOneCell = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
+            betListOneCellV = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
             // Three sums: gross bet, actual bet after discount, and discount. They feed the totals
             // row and myTotalBet.
             allBet += gameBet.betLists[i].betJetton;
@@ -257,8 +265,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         }
         myTotalBet = allBetAct;
         // Totals row. roomType -1 is how the scroll checks recognise it.
-        betListOneCell = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.Item.Money);
-        betListOneCellV = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.Item.Money);
+        betListOneCell = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.PoolType.Money);
+        betListOneCellV = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.PoolType.Money);
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
         pos -= 100;
@@ -284,7 +292,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
 
         isBet = false;
-        itemPool.clearpool();
+        itemPool.AddPool();
         strf = oneMove.strRef;
         // Arms the one-time free-game total row that is drawn below the totals row.
         isGamef = isFreems;
@@ -294,8 +302,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         rowHight -= 116;
         // Header data is copied once here, and every later header rebuild reads it back.
         title = getAwardItem(oneMove);
-        betListOneCell = new ItemBetList(pos, oneMove.betDetail[0], oneMove.roomType, LotteryItemPool.Item.Title);
-        betListOneCellV = new ItemBetList(pos, oneMove.betDetail[0], oneMove.roomType, LotteryItemPool.Item.Title);
+        betListOneCell = new ItemBetList(pos, oneMove.betDetail[0], oneMove.roomType, LotteryItemPool.PoolType.Title);
+        betListOneCellV = new ItemBetList(pos, oneMove.betDetail[0], oneMove.roomType, LotteryItemPool.PoolType.Title);
         pos -= 116;
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
@@ -307,8 +315,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         {
             itemY.Add(rowHight);
             rowHight -= 100;
-            betListOneCell = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.Item)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
-            betListOneCellV = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.Item)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
+            betListOneCell = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
+            betListOneCellV = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
             allBet += oneMove.betDetail[i].betJetton;
             allBetAct += oneMove.betDetail[i].actualBetJetton;
             allDisc += oneMove.betDetail[i].disc;
@@ -325,8 +333,8 @@ public class UILotteryDetailsPage : MonoBehaviour
             }
         }
         myTotalBet = allBetAct;
-        betListOneCell = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.Item.Money);
-        betListOneCellV = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.Item.Money);
+        betListOneCell = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.PoolType.Money);
+        betListOneCellV = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.PoolType.Money);
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
         pos -= 100;
@@ -376,7 +384,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
 
         isBet = false;
-        itemPool.clearpool();
+        itemPool.AddPool();
         strf = oneMove.strRef;
         isGamef = isFreems;
         int rowHight = -62;
@@ -384,8 +392,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         itemY.Add(rowHight);
         rowHight -= 116;
         title = getAwardItem(oneMove);
-        betListOneCell = new ItemBetList(pos, oneMove.betDetail[0], oneMove.roomType, LotteryItemPool.Item.Title);
-        betListOneCellV = new ItemBetList(pos, oneMove.betDetail[0], oneMove.roomType, LotteryItemPool.Item.Title);
+        betListOneCell = new ItemBetList(pos, oneMove.betDetail[0], oneMove.roomType, LotteryItemPool.PoolType.Title);
+        betListOneCellV = new ItemBetList(pos, oneMove.betDetail[0], oneMove.roomType, LotteryItemPool.PoolType.Title);
         pos -= 116;
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
@@ -397,8 +405,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         {
             itemY.Add(rowHight);
             rowHight -= 100;
-            betListOneCell = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.Item)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
-            betListOneCellV = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.Item)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
+            betListOneCell = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
+            betListOneCellV = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
             allBet += oneMove.betDetail[i].betJetton;
             allBetAct += oneMove.betDetail[i].actualBetJetton;
             allDisc += oneMove.betDetail[i].disc;
@@ -414,8 +422,8 @@ public class UILotteryDetailsPage : MonoBehaviour
             }
         }
         myTotalBet = allBetAct;
-        betListOneCell = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.Item.Money);
-        betListOneCellV = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.Item.Money);
+        betListOneCell = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.PoolType.Money);
+        betListOneCellV = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.PoolType.Money);
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
         pos -= 100;
@@ -468,36 +476,36 @@ public class UILotteryDetailsPage : MonoBehaviour
         {
             // A row already holding an object is skipped, so each row is built at most once until
             // it is recycled.
-            if (itemBetListV[i].y < notShowTop && itemBetListV[i].localgameObj == null)
+            if (itemBetListV[i].y < notShowTop && itemBetListV[i].itemObj == null)
             {
                 aloowAdd = false;
                 // isShow and isShowS are combined with OR, so either one passing is enough to
                 // build the row.
-                if (itemBetListV[i].isShow(cha + addTopLength, cha + addBottomLength))
+                if (itemBetListV[i].IsTopInRange(cha + addTopLength, cha + addBottomLength))
                 {
                     aloowAdd = true;
                 }
-                if (itemBetListV[i].isShowS(cha + addTopLength, cha + addBottomLength))
+                if (itemBetListV[i].IsBottomInRange(cha + addTopLength, cha + addBottomLength))
                 {
                     aloowAdd = true;
                 }
                 if (aloowAdd)
                 {
-                    if (itemBetListV[i].roomType == -1)
+                    if (itemBetListV[i].typeIndex == -1)
                     {
                         // The pool returns null when it has no free object of this kind. A new
                         // object is then made, handed to the pool and taken back out, so the pool
                         // records it as active.
-                        perableobj = itemPool.Active(LotteryItemPool.Item.Money);
+                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(totalTextS, setParentS.transform) as GameObject;
-                            itemPool.addInactive(perableobj, LotteryItemPool.Item.Money);
-                            perableobj = itemPool.Active(LotteryItemPool.Item.Money);
+                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].allBet);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].discNum);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].allBetAct);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].myId);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].opId);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].count);
 
                         // The free-game total row is instantiated directly and never pooled or
                         // recycled. Clearing the flag first ensures it is made only once, and
@@ -523,15 +531,15 @@ public class UILotteryDetailsPage : MonoBehaviour
                             gameIteMa.SetActive(true);
                         }
                     }
-                    else if (itemBetListV[i].Item == LotteryItemPool.Item.Title)
+                    else if (itemBetListV[i].itemType == LotteryItemPool.PoolType.Title)
                     {
-                        perableobj = itemPool.Active(LotteryItemPool.Item.Title);
+                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[0], setParentS.transform) as GameObject;
-                            itemPool.addInactive(perableobj, LotteryItemPool.Item.Title);
-                            perableobj = itemPool.Active(LotteryItemPool.Item.Title);
+                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
                         // The header prefab has four room-style children. All four are hidden,
                         // then the one chosen by getItemRoomGl is shown, so a recycled header
@@ -544,8 +552,8 @@ public class UILotteryDetailsPage : MonoBehaviour
                         {
                             // A live bet builds its header from the first bet in the list. A
                             // history view builds it from the stored title.
-                            setOneMove(perableobj, itemBetListV[i].betList, 17);
-                            perableobj.transform.GetChild(getItemRoomGl(itemBetListV[i].betList.roomType)).gameObject.SetActive(true);
+                            setOneMove(perableobj, itemBetListV[i].oneBetInfo, 17);
+                            perableobj.transform.GetChild(getItemRoomGl(itemBetListV[i].oneBetInfo.roomType)).gameObject.SetActive(true);
                         }
                         else
                         {
@@ -558,31 +566,31 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         // Same kind mapping as in the set methods, and it is also the prefab
                         // index. For example, room type 5 uses kind and prefab 4.
-                        roomType = itemBetListV[i].roomType <= 2 ? 1 : itemBetListV[i].roomType - 1;
-                        perableobj = itemPool.Active((LotteryItemPool.Item)roomType);
+                        roomType = itemBetListV[i].typeIndex <= 2 ? 1 : itemBetListV[i].typeIndex - 1;
+                        perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
 
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[roomType], setParentS.transform) as GameObject;
-                            itemPool.addInactive(perableobj, (LotteryItemPool.Item)roomType);
-                            perableobj = itemPool.Active((LotteryItemPool.Item)roomType);
+                            itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
+                            perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }
                         // Live bets show the status word shared by the whole message. History rows
                         // pass the header's room type.
                         if (isBet)
                         {
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setBet(itemBetListV[i].betList, betStatusWord);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setBet(itemBetListV[i].oneBetInfo, betStatusWord);
                         }
                         else
                         {
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetListV[i].oM, title.roomType, false,isGamef);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetListV[i].historyLottery, title.roomType, false,isGamef);
                         }
                     }
 
                     // The object is linked to the row before it is positioned. The link is what
                     // the recycle pass looks for.
-                    itemBetListV[i].localgameObj = perableobj;
+                    itemBetListV[i].itemObj = perableobj;
                     (perableobj.GetComponent<RectTransform>()).anchoredPosition = new Vector2(298, itemY[i]);
                     // Reset after reuse, because a pooled object may come back with a different
                     // scale.
@@ -603,16 +611,16 @@ public class UILotteryDetailsPage : MonoBehaviour
         // unbuilt row after a built one.
         for (int i = 0; i < itemBetListV.Count; i++)
         {
-            if (itemBetListV[i].localgameObj != null)
+            if (itemBetListV[i].itemObj != null)
             {
                 isHaves = true;
                 aloowDe = true;
                 // A row is kept while either check still places it inside the recycle window.
-                if (itemBetListV[i].isShow(cha + deleteTopLenght, cha + deleteBottomLenght))
+                if (itemBetListV[i].IsTopInRange(cha + deleteTopLenght, cha + deleteBottomLenght))
                 {
                     aloowDe = false;
                 }
-                if (itemBetListV[i].isShowS(cha + deleteTopLenght, cha + deleteBottomLenght))
+                if (itemBetListV[i].IsBottomInRange(cha + deleteTopLenght, cha + deleteBottomLenght))
                 {
                     aloowDe = false;
                 }
@@ -620,12 +628,12 @@ public class UILotteryDetailsPage : MonoBehaviour
                 {
                     // Deactivated before it goes back to the pool, so a reused object starts
                     // hidden until it is filled and activated again.
-                    itemBetListV[i].localgameObj.SetActive(false);
+                    itemBetListV[i].itemObj.SetActive(false);
 
                     // The entry's own Item is the pool key, so the object returns to the same kind
                     // it was taken from.
-                    itemPool.addInactive(itemBetListV[i].localgameObj, itemBetListV[i].Item);
-                    itemBetListV[i].localgameObj = null;
+                    itemPool.AddPool(itemBetListV[i].itemObj, itemBetListV[i].itemType);
+                    itemBetListV[i].itemObj = null;
                 }
             }
             else
@@ -652,31 +660,31 @@ public class UILotteryDetailsPage : MonoBehaviour
         bool aloowAdd = false;
         for (int i = 0; i < itemBetListV.Count; i++)
         {
-            if (itemBetListV[i].y < notShowTop && itemBetListV[i].localgameObj == null)
+            if (itemBetListV[i].y < notShowTop && itemBetListV[i].itemObj == null)
             {
                 aloowAdd = false;
-                if (itemBetListV[i].isShow(cha + addTopLength, cha + addBottomLength))
+                if (itemBetListV[i].IsTopInRange(cha + addTopLength, cha + addBottomLength))
                 {
                     aloowAdd = true;
                 }
-                if (itemBetListV[i].isShowS(cha + addTopLength, cha + addBottomLength))
+                if (itemBetListV[i].IsBottomInRange(cha + addTopLength, cha + addBottomLength))
                 {
                     aloowAdd = true;
                 }
                 if (aloowAdd)
                 {
-                    if (itemBetListV[i].roomType == -1)
+                    if (itemBetListV[i].typeIndex == -1)
                     {
-                        perableobj = itemPool.Active(LotteryItemPool.Item.Money);
+                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(totalTextS, setParentS.transform) as GameObject;
-                            itemPool.addInactive(perableobj, LotteryItemPool.Item.Money);
-                            perableobj = itemPool.Active(LotteryItemPool.Item.Money);
+                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].allBet);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].discNum);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].allBetAct);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].myId);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].opId);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = Util.IntToFormat(itemBetListV[i].count);
 
                         if (isGamef)
                         {
@@ -698,15 +706,15 @@ public class UILotteryDetailsPage : MonoBehaviour
                             gameIteMa.SetActive(true);
                         }
                     }
-                    else if (itemBetListV[i].Item == LotteryItemPool.Item.Title)
+                    else if (itemBetListV[i].itemType == LotteryItemPool.PoolType.Title)
                     {
-                        perableobj = itemPool.Active(LotteryItemPool.Item.Title);
+                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[0], setParentS.transform) as GameObject;
-                            itemPool.addInactive(perableobj, LotteryItemPool.Item.Title);
-                            perableobj = itemPool.Active(LotteryItemPool.Item.Title);
+                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
                         for (int j = 0; j < 4; j++)
                         {
@@ -714,8 +722,8 @@ public class UILotteryDetailsPage : MonoBehaviour
                         }
                         if (isBet)
                         {
-                            setOneMove(perableobj, itemBetListV[i].betList, 17);
-                            perableobj.transform.GetChild(getItemRoomGl(itemBetListV[i].betList.roomType)).gameObject.SetActive(true);
+                            setOneMove(perableobj, itemBetListV[i].oneBetInfo, 17);
+                            perableobj.transform.GetChild(getItemRoomGl(itemBetListV[i].oneBetInfo.roomType)).gameObject.SetActive(true);
                         }
                         else
                         {
@@ -726,27 +734,27 @@ public class UILotteryDetailsPage : MonoBehaviour
                     else
                     {
 
-                        roomType = itemBetListV[i].roomType <= 2 ? 1 : itemBetListV[i].roomType - 1;
-                        perableobj = itemPool.Active((LotteryItemPool.Item)roomType);
+                        roomType = itemBetListV[i].typeIndex <= 2 ? 1 : itemBetListV[i].typeIndex - 1;
+                        perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
 
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[roomType], setParentS.transform) as GameObject;
-                            itemPool.addInactive(perableobj, (LotteryItemPool.Item)roomType);
-                            perableobj = itemPool.Active((LotteryItemPool.Item)roomType);
+                            itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
+                            perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }
                         if (isBet)
                         {
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setBet(itemBetListV[i].betList, betStatusWord);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setBet(itemBetListV[i].oneBetInfo, betStatusWord);
                         }
                         else
                         {
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetListV[i].oM, title.roomType, false, isGamef);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetListV[i].historyLottery, title.roomType, false, isGamef);
                         }
                     }
 
-                    itemBetListV[i].localgameObj = perableobj;
+                    itemBetListV[i].itemObj = perableobj;
                     (perableobj.GetComponent<RectTransform>()).anchoredPosition = new Vector2(298, itemY[i]);
                     perableobj.transform.localScale = new Vector3(1, 1, 1);
                     perableobj.gameObject.SetActive(true);
@@ -761,24 +769,24 @@ public class UILotteryDetailsPage : MonoBehaviour
         bool isHaves = false;
         for (int i = 0; i < itemBetListV.Count; i++)
         {
-            if (itemBetListV[i].localgameObj != null)
+            if (itemBetListV[i].itemObj != null)
             {
                 isHaves = true;
                 aloowDe = true;
-                if (itemBetListV[i].isShow(cha + deleteTopLenght, cha + deleteBottomLenght))
+                if (itemBetListV[i].IsTopInRange(cha + deleteTopLenght, cha + deleteBottomLenght))
                 {
                     aloowDe = false;
                 }
-                if (itemBetListV[i].isShowS(cha + deleteTopLenght, cha + deleteBottomLenght))
+                if (itemBetListV[i].IsBottomInRange(cha + deleteTopLenght, cha + deleteBottomLenght))
                 {
                     aloowDe = false;
                 }
                 if (aloowDe)
                 {
-                    itemBetListV[i].localgameObj.SetActive(false);
+                    itemBetListV[i].itemObj.SetActive(false);
 
-                    itemPool.addInactive(itemBetListV[i].localgameObj, itemBetListV[i].Item);
-                    itemBetListV[i].localgameObj = null;
+                    itemPool.AddPool(itemBetListV[i].itemObj, itemBetListV[i].itemType);
+                    itemBetListV[i].itemObj = null;
                 }
             }
             else
@@ -801,7 +809,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         titleTxt.text = "Transaction Details";
         titleTxtS.text = "Transaction Details";
 
-        itemPool.clearpool();
+        itemPool.AddPool();
 
         gameMsgS = gameBet;
         strf = gameBet.strRef;
@@ -812,8 +820,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         rowHight -= 116;
 
 
-        betListOneCell = new ItemBetList(pos, gameBet.betLists[0], LotteryItemPool.Item.Title);
-        betListOneCellV = new ItemBetList(pos, gameBet.betLists[0], LotteryItemPool.Item.Title);
+        betListOneCell = new ItemBetList(pos, gameBet.betLists[0], LotteryItemPool.PoolType.Title);
+        betListOneCellV = new ItemBetList(pos, gameBet.betLists[0], LotteryItemPool.PoolType.Title);
         pos -= 116;
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
@@ -825,8 +833,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         {
             itemY.Add(rowHight);
             rowHight -= 100;
-            betListOneCell = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.Item)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
-            betListOneCellV = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.Item)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
+            betListOneCell = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
+            betListOneCellV = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
             allBet += gameBet.betLists[i].betJetton;
             allBetAct += gameBet.betLists[i].betActualJetton;
             allDisc += gameBet.betLists[i].disc;
@@ -835,8 +843,8 @@ public class UILotteryDetailsPage : MonoBehaviour
             pos -= 100;
         }
         myTotalBet = allBetAct;
-        betListOneCell = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.Item.Money);
-        betListOneCellV = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.Item.Money);
+        betListOneCell = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.PoolType.Money);
+        betListOneCellV = new ItemBetList(pos, allBet, allDisc, allBetAct, -1, LotteryItemPool.PoolType.Money);
         itemBetList.Add(betListOneCell);
         itemBetListV.Add(betListOneCellV);
         pos -= 100;
@@ -869,7 +877,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     {
         close.onClick.RemoveListener(CloseUI);
         closeS.onClick.RemoveListener(CloseUI);
-        itemPool.releasePool();
+        itemPool.ClearPool();
     }
 
     private void OnEnable()
@@ -888,7 +896,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     {
         close.onClick.RemoveListener(CloseUI);
         closeS.onClick.RemoveListener(CloseUI);
-        itemPool.releasePool();
+        itemPool.ClearPool();
     }
 
     /// <summary>
@@ -1020,13 +1028,13 @@ public class UILotteryDetailsPage : MonoBehaviour
     /// </summary>
     private void CloseUI()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundUI(RenteZo<LocManager>.GetInstance().GetAudioByID(Loc.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(Loc.Lottery_CLICK));
         DataProxy.cancelWaitHUD(DataProxy.WaitHUD);
     }
 
     private void CloseUIGl()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundUI(RenteZo<LocManager>.GetInstance().GetAudioByID(Loc.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(Loc.Lottery_CLICK));
         DataProxy.cancelWaitHUD(DataProxy.WaitHUD);
     }
 
@@ -1075,36 +1083,36 @@ public class UILotteryDetailsPage : MonoBehaviour
         bool aloowAdd = false;
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].y < notShowTop && itemBetList[i].localgameObj == null)
+            if (itemBetList[i].y < notShowTop && itemBetList[i].itemObj == null)
             {
                 aloowAdd = false;
-                if (itemBetList[i].isShow(cha + addTopLength, cha + addBottomLength))
+                if (itemBetList[i].IsTopInRange(cha + addTopLength, cha + addBottomLength))
                 {
                     aloowAdd = true;
                 }
-                if (itemBetList[i].isShowS(cha + addTopLength, cha + addBottomLength))
+                if (itemBetList[i].IsBottomInRange(cha + addTopLength, cha + addBottomLength))
                 {
                     aloowAdd = true;
                 }
                 if (aloowAdd)
                 {
-                    if (itemBetList[i].roomType == -1)
+                    if (itemBetList[i].typeIndex == -1)
                     {
-                        perableobj = itemPool.Active(LotteryItemPool.Item.Money);
+                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(totalText, setParent.transform) as GameObject;
-                            itemPool.addInactive(perableobj, LotteryItemPool.Item.Money);
-                            perableobj = itemPool.Active(LotteryItemPool.Item.Money);
+                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].allBet);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].discNum);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].allBetAct);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].myId);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].opId);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].count);
                         // All three totals fields are sized from the gross bet, so they keep the
                         // same font size as each other.
-                        setStrForInterge(perableobj.transform.Find("TextBet").GetComponent<Text>(), itemBetList[i].allBet);
-                        setStrForInterge(perableobj.transform.Find("TextDis").GetComponent<Text>(), itemBetList[i].allBet);
-                        setStrForInterge(perableobj.transform.Find("TextSub").GetComponent<Text>(), itemBetList[i].allBet);
+                        setStrForInterge(perableobj.transform.Find("TextBet").GetComponent<Text>(), itemBetList[i].myId);
+                        setStrForInterge(perableobj.transform.Find("TextDis").GetComponent<Text>(), itemBetList[i].myId);
+                        setStrForInterge(perableobj.transform.Find("TextSub").GetComponent<Text>(), itemBetList[i].myId);
                         if (isGamef)
                         {
                             isGamef = false;
@@ -1125,15 +1133,15 @@ public class UILotteryDetailsPage : MonoBehaviour
                             gameIteMa.SetActive(true);
                         }
                     }
-                    else if (itemBetList[i].Item == LotteryItemPool.Item.Title)
+                    else if (itemBetList[i].itemType == LotteryItemPool.PoolType.Title)
                     {
-                        perableobj = itemPool.Active(LotteryItemPool.Item.Title);
+                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[0], setParent.transform) as GameObject;
-                            itemPool.addInactive(perableobj, LotteryItemPool.Item.Title);
-                            perableobj = itemPool.Active(LotteryItemPool.Item.Title);
+                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
                         for (int j = 0; j < 4; j++)
                         {
@@ -1141,8 +1149,8 @@ public class UILotteryDetailsPage : MonoBehaviour
                         }
                         if (isBet)
                         {
-                            setOneMove(perableobj, itemBetList[i].betList, 25);
-                            perableobj.transform.GetChild(getItemRoomGl(itemBetList[i].betList.roomType)).gameObject.SetActive(true);
+                            setOneMove(perableobj, itemBetList[i].oneBetInfo, 25);
+                            perableobj.transform.GetChild(getItemRoomGl(itemBetList[i].oneBetInfo.roomType)).gameObject.SetActive(true);
                         }
                         else
                         {
@@ -1153,27 +1161,27 @@ public class UILotteryDetailsPage : MonoBehaviour
                     else
                     {
 
-                        roomType = itemBetList[i].roomType <= 2 ? 1 : itemBetList[i].roomType - 1;
-                        perableobj = itemPool.Active((LotteryItemPool.Item)roomType);
+                        roomType = itemBetList[i].typeIndex <= 2 ? 1 : itemBetList[i].typeIndex - 1;
+                        perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
 
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[roomType], setParent.transform) as GameObject;
-                            itemPool.addInactive(perableobj, (LotteryItemPool.Item)roomType);
-                            perableobj = itemPool.Active((LotteryItemPool.Item)roomType);
+                            itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
+                            perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }
                         if (isBet)
                         {
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setBet(itemBetList[i].betList, betStatusWord);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setBet(itemBetList[i].oneBetInfo, betStatusWord);
                         }
                         else
                         {
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetList[i].oM, title.roomType, false, isGamef);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetList[i].historyLottery, title.roomType, false, isGamef);
                         }
                     }
 
-                    itemBetList[i].localgameObj = perableobj;
+                    itemBetList[i].itemObj = perableobj;
                     (perableobj.GetComponent<RectTransform>()).anchoredPosition = new Vector2(486, itemY[i]);
                     perableobj.transform.localScale = new Vector3(1, 1, 1);
                     perableobj.gameObject.SetActive(true);
@@ -1188,24 +1196,24 @@ public class UILotteryDetailsPage : MonoBehaviour
         bool isHaves = false;
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].localgameObj != null)
+            if (itemBetList[i].itemObj != null)
             {
                 isHaves = true;
                 aloowDe = true;
-                if (itemBetList[i].isShow(cha + deleteTopLenght, cha + deleteBottomLenght))
+                if (itemBetList[i].IsTopInRange(cha + deleteTopLenght, cha + deleteBottomLenght))
                 {
                     aloowDe = false;
                 }
-                if (itemBetList[i].isShowS(cha + deleteTopLenght, cha + deleteBottomLenght))
+                if (itemBetList[i].IsBottomInRange(cha + deleteTopLenght, cha + deleteBottomLenght))
                 {
                     aloowDe = false;
                 }
                 if (aloowDe)
                 {
-                    itemBetList[i].localgameObj.SetActive(false);
+                    itemBetList[i].itemObj.SetActive(false);
 
-                    itemPool.addInactive(itemBetList[i].localgameObj, itemBetList[i].Item);
-                    itemBetList[i].localgameObj = null;
+                    itemPool.AddPool(itemBetList[i].itemObj, itemBetList[i].itemType);
+                    itemBetList[i].itemObj = null;
                 }
             }
             else
@@ -1277,36 +1285,36 @@ public class UILotteryDetailsPage : MonoBehaviour
         bool aloowAdd = false;
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].y < notShowTop && itemBetList[i].localgameObj == null)
+            if (itemBetList[i].y < notShowTop && itemBetList[i].itemObj == null)
             {
                 aloowAdd = false;
-                if (itemBetList[i].isShow(cha + addTopLength, cha + addBottomLength))
+                if (itemBetList[i].IsTopInRange(cha + addTopLength, cha + addBottomLength))
                 {
                     aloowAdd = true;
                 }
-                if (itemBetList[i].isShowS(cha + addTopLength, cha + addBottomLength))
+                if (itemBetList[i].IsBottomInRange(cha + addTopLength, cha + addBottomLength))
                 {
                     aloowAdd = true;
                 }
                 if (aloowAdd)
                 {
-                    if (itemBetList[i].roomType == -1)
+                    if (itemBetList[i].typeIndex == -1)
                     {
-                        perableobj = itemPool.Active(LotteryItemPool.Item.Money);
+                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(totalText, setParent.transform) as GameObject;
-                            itemPool.addInactive(perableobj, LotteryItemPool.Item.Money);
-                            perableobj = itemPool.Active(LotteryItemPool.Item.Money);
+                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].allBet);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].discNum);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].allBetAct);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].myId);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].opId);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = Util.IntToFormat(itemBetList[i].count);
                         // All three fields are sized by allBet, so the totals row keeps one font
                         // size across the fields.
-                        setStrForInterge(perableobj.transform.Find("TextBet").GetComponent<Text>(), itemBetList[i].allBet);
-                        setStrForInterge(perableobj.transform.Find("TextDis").GetComponent<Text>(), itemBetList[i].allBet);
-                        setStrForInterge(perableobj.transform.Find("TextSub").GetComponent<Text>(), itemBetList[i].allBet);
+                        setStrForInterge(perableobj.transform.Find("TextBet").GetComponent<Text>(), itemBetList[i].myId);
+                        setStrForInterge(perableobj.transform.Find("TextDis").GetComponent<Text>(), itemBetList[i].myId);
+                        setStrForInterge(perableobj.transform.Find("TextSub").GetComponent<Text>(), itemBetList[i].myId);
                         if (isGamef)
                         {
                             isGamef = false;
@@ -1327,15 +1335,15 @@ public class UILotteryDetailsPage : MonoBehaviour
                             gameIteMa.SetActive(true);
                         }
                     }
-                    else if (itemBetList[i].Item == LotteryItemPool.Item.Title)
+                    else if (itemBetList[i].itemType == LotteryItemPool.PoolType.Title)
                     {
-                        perableobj = itemPool.Active(LotteryItemPool.Item.Title);
+                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[0], setParent.transform) as GameObject;
-                            itemPool.addInactive(perableobj, LotteryItemPool.Item.Title);
-                            perableobj = itemPool.Active(LotteryItemPool.Item.Title);
+                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
                         for (int j = 0; j < 4; j++)
                         {
@@ -1343,8 +1351,8 @@ public class UILotteryDetailsPage : MonoBehaviour
                         }
                         if (isBet)
                         {
-                            setOneMove(perableobj, itemBetList[i].betList, 25);
-                            perableobj.transform.GetChild(getItemRoomGl(itemBetList[i].betList.roomType)).gameObject.SetActive(true);
+                            setOneMove(perableobj, itemBetList[i].oneBetInfo, 25);
+                            perableobj.transform.GetChild(getItemRoomGl(itemBetList[i].oneBetInfo.roomType)).gameObject.SetActive(true);
                         }
                         else
                         {
@@ -1355,30 +1363,30 @@ public class UILotteryDetailsPage : MonoBehaviour
                     else
                     {
 
-                        roomType = itemBetList[i].roomType <= 2 ? 1 : itemBetList[i].roomType - 1;
-                        perableobj = itemPool.Active((LotteryItemPool.Item)roomType);
+                        roomType = itemBetList[i].typeIndex <= 2 ? 1 : itemBetList[i].typeIndex - 1;
+                        perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
 
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItem[roomType], setParent.transform) as GameObject;
-                            itemPool.addInactive(perableobj, (LotteryItemPool.Item)roomType);
-                            perableobj = itemPool.Active((LotteryItemPool.Item)roomType);
+                            itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
+                            perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }
                         if (isBet)
                         {
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setBet(itemBetList[i].betList, betStatusWord);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setBet(itemBetList[i].oneBetInfo, betStatusWord);
                         }
                         else
                         {
 
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetList[i].oM, title.roomType, false, isGamef);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetList[i].historyLottery, title.roomType, false, isGamef);
 
 
                         }
                     }
 
-                    itemBetList[i].localgameObj = perableobj;
+                    itemBetList[i].itemObj = perableobj;
                     (perableobj.GetComponent<RectTransform>()).anchoredPosition = new Vector2(486, itemY[i]);
                     perableobj.transform.localScale = new Vector3(1, 1, 1);
                     perableobj.gameObject.SetActive(true);
@@ -1394,24 +1402,24 @@ public class UILotteryDetailsPage : MonoBehaviour
         // Recycle pass. It stops at the first gap after the run of built rows.
         for (int i = 0; i < itemBetList.Count; i++)
         {
-            if (itemBetList[i].localgameObj != null)
+            if (itemBetList[i].itemObj != null)
             {
                 isHaves = true;
                 aloowDe = true;
-                if (itemBetList[i].isShow(cha + deleteTopLenght, cha + deleteBottomLenght))
+                if (itemBetList[i].IsTopInRange(cha + deleteTopLenght, cha + deleteBottomLenght))
                 {
                     aloowDe = false;
                 }
-                if (itemBetList[i].isShowS(cha + deleteTopLenght, cha + deleteBottomLenght))
+                if (itemBetList[i].IsBottomInRange(cha + deleteTopLenght, cha + deleteBottomLenght))
                 {
                     aloowDe = false;
                 }
                 if (aloowDe)
                 {
-                    itemBetList[i].localgameObj.SetActive(false);
+                    itemBetList[i].itemObj.SetActive(false);
 
-                    itemPool.addInactive(itemBetList[i].localgameObj, itemBetList[i].Item);
-                    itemBetList[i].localgameObj = null;
+                    itemPool.AddPool(itemBetList[i].itemObj, itemBetList[i].itemType);
+                    itemBetList[i].itemObj = null;
                 }
             }
             else

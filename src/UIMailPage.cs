@@ -43,9 +43,9 @@ public class UIMailPage : MonoBehaviour
     {
         // Handlers are added in OnEnable and removed here, so a hidden page receives no replies;
         // each pair must stay matched or replies run twice or leak.
-        NetManager.RemoveCmdRecv(Command.CMD_QUERY_MAILBOX, new NetManager.OnCmdRecv(queryMail));
-        NetManager.RemoveCmdRecv(Command.CMD_READ_MAIL, new NetManager.OnCmdRecv(readMail));
-        NetManager.RemoveCmdRecv(Command.CMD_SEND_MAIL, new NetManager.OnCmdRecv(sendMail));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_QUERY_MAILBOX, new LMNetManager.dMessageHandler(queryMail));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_READ_MAIL, new LMNetManager.dMessageHandler(readMail));
+        LMNetManager.RemoveEventListener(enMSGID.CMD_SEND_MAIL, new LMNetManager.dMessageHandler(sendMail));
 
         mBackButton.onClick.RemoveListener(OnBackButtonClick);
         mInboxButton.onClick.RemoveListener(onInboxButtonClick);
@@ -77,9 +77,9 @@ public class UIMailPage : MonoBehaviour
 
     void OnEnable()
     {
-        NetManager.AddCmdRecv(Command.CMD_QUERY_MAILBOX, new NetManager.OnCmdRecv(queryMail));
-        NetManager.AddCmdRecv(Command.CMD_READ_MAIL, new NetManager.OnCmdRecv(readMail));
-        NetManager.AddCmdRecv(Command.CMD_SEND_MAIL, new NetManager.OnCmdRecv(sendMail));
+        LMNetManager.AddEventListener(enMSGID.CMD_QUERY_MAILBOX, new LMNetManager.dMessageHandler(queryMail));
+        LMNetManager.AddEventListener(enMSGID.CMD_READ_MAIL, new LMNetManager.dMessageHandler(readMail));
+        LMNetManager.AddEventListener(enMSGID.CMD_SEND_MAIL, new LMNetManager.dMessageHandler(sendMail));
 
         mBackButton.onClick.AddListener(OnBackButtonClick);
         mInboxButton.onClick.AddListener(onInboxButtonClick);
@@ -124,14 +124,14 @@ public class UIMailPage : MonoBehaviour
     private void OnBackButtonClick()
     {
         Debug.Log("关闭邮件");
-        SoundManager.GetInstance().PlayAudioOnShot(SoundDefine.SND_CLOSEWINDOW);
-        UIManager.RemoveWindow(UIManager.GetUIClassName(UIAllDefine.UIMAIL));
+        SoundManager.GetInstance().PlayEffect(SoundDefine.SND_CLOSEWINDOW);
+        mn.bas(mn.zz());
     }
 
     private void onInboxButtonClick()
     {
         Debug.Log("收信箱");
-        SoundManager.GetInstance().PlayAudioOnShot(SoundDefine.SND_OPENWINDOW);
+        SoundManager.GetInstance().PlayEffect(SoundDefine.SND_OPENWINDOW);
         mSelectedInbox = true;
 
         mInboxImage.sprite = mSelectSprite;
@@ -142,7 +142,7 @@ public class UIMailPage : MonoBehaviour
 
     private void onOutboxButtonClick()
     {
-        SoundManager.GetInstance().PlayAudioOnShot(SoundDefine.SND_OPENWINDOW);
+        SoundManager.GetInstance().PlayEffect(SoundDefine.SND_OPENWINDOW);
         Debug.Log("发信箱");
         mSelectedInbox = false;
 
@@ -154,15 +154,15 @@ public class UIMailPage : MonoBehaviour
 
     private void onSendButtonClick()
     {
-        SoundManager.GetInstance().PlayAudioOnShot(SoundDefine.SND_OPENWINDOW);
+        SoundManager.GetInstance().PlayEffect(SoundDefine.SND_OPENWINDOW);
         Debug.Log("发送");
-        GameObject obj = UIManager.AddWindow(UIManager.GetUIClassName(UIAllDefine.UISENDMAIL));
+        GameObject obj = mn.bax(mn.baa(), false);
         if(obj!=null)
         {
             UISendMailPage sendMailPage = obj.GetComponent<UISendMailPage>();
             if (sendMailPage != null)
             {
-                sendMailPage.yourNameCallBack(string.Empty);
+                sendMailPage.SetTitleInputText(string.Empty);
             }
         }
     }
@@ -171,34 +171,34 @@ public class UIMailPage : MonoBehaviour
     /// Reply to a send from the compose window; on success closes that window, shows a notice for
     /// one second and reloads the current box.
     /// </summary>
-    private void sendMail(MsgDR msg)
+    private void sendMail(MNetMsg msg)
     {
         Debug.LogError("sendMail");
         // Removed before the null check so the loading window goes away even when the reply is
         // empty.
-        UIManager.RemoveWindow(UIManager.GetUIClassName(UIAllDefine.UIBOXOVERALLLOADINGPAGE));
+        mn.bas(mn.sn);
         if (msg != null)
         {
             SC_CMD_SEND_MAIL  sc_cmd_send_mail = msg.Parse<SC_CMD_SEND_MAIL>();
             if (sc_cmd_send_mail.body.result == true)
             {
-                UIManager.RemoveWindow(UIManager.GetUIClassName(UIAllDefine.UISENDMAIL));
+                mn.bas(mn.baa());
                 string content = RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_SEND_MAIL_OK);
-                GameObject obj = UIManager.AddWindow(UIManager.GetUIClassName(UIAllDefine.UITIPSPAGE),false);
+                GameObject obj = mn.bax(mn.zx(), false);
                 if(obj!=null)
                 {
                     UITipsPage tipsPage = obj.GetComponent<UITipsPage>();
 
                     if(tipsPage!=null)
                     {
-                        tipsPage.SetInfo(content, 1.0f);
+                        tipsPage.OpenTipsPage(content, 1.0f);
                     }
                 }
                 queryMail(mSelectedInbox);
             }
             else
             {
-                GameManager.HandleErrMsg(sc_cmd_send_mail.body.errmsg, GameManager.enErrMsgType.enType_Box);
+                GameManager.bga(sc_cmd_send_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
             }
         }
     }
@@ -211,14 +211,14 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     void queryMail(bool isIn)
     {
-        UIManager.AddWindow(UIManager.GetUIClassName(UIAllDefine.UIBOXOVERALLLOADINGPAGE));
+        mn.bax(mn.sn, false);
         CS_CMD_QUERY_MAILBOX  cs_cmd_query_mailbox = new CS_CMD_QUERY_MAILBOX();
-        cs_cmd_query_mailbox.cmd = (int)Command.CMD_QUERY_MAILBOX;
+        cs_cmd_query_mailbox.cmd = (int)enMSGID.CMD_QUERY_MAILBOX;
         cs_cmd_query_mailbox.body = new CS_CMD_QUERY_MAILBOX_body();
         cs_cmd_query_mailbox.body.isInBox = isIn;
 
         string content = JsonUtility.ToJson(cs_cmd_query_mailbox);
-        NetManager.Send(content);
+        LMNetManager.SendRequest(content);
 
         RemoveAllItem();
     }
@@ -227,9 +227,9 @@ public class UIMailPage : MonoBehaviour
     /// Reply handler for the box query; adds one item per mail under mRootObject, with scale and
     /// position reset after parenting so items take the layout's placement.
     /// </summary>
-    private void queryMail(MsgDR msg)
+    private void queryMail(MNetMsg msg)
     {
-        UIManager.RemoveWindow(UIManager.GetUIClassName(UIAllDefine.UIBOXOVERALLLOADINGPAGE));
+        mn.bas(mn.sn);
 
         if (msg != null)
         {
@@ -261,9 +261,9 @@ public class UIMailPage : MonoBehaviour
     /// One command serves both mark-read and delete; the isRead flag in the reply tells which was
     /// asked, and picks the matching failure text.
     /// </summary>
-    private void readMail(MsgDR msg)
+    private void readMail(MNetMsg msg)
     {
-        UIManager.RemoveWindow(UIManager.GetUIClassName(UIAllDefine.UIBOXOVERALLLOADINGPAGE));
+        mn.bas(mn.sn);
         if (msg != null)
         {
             SC_CMD_READ_MAIL sc_cmd_read_mail = msg.Parse<SC_CMD_READ_MAIL>();
@@ -310,13 +310,13 @@ public class UIMailPage : MonoBehaviour
 
                     }
                     string content = RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_DELETE_OK);
-                    GameObject obj = UIManager.AddWindow(UIManager.GetUIClassName(UIAllDefine.UITIPSPAGE), false);
+                    GameObject obj = mn.bax(mn.zx(), false);
                     if(obj!=null)
                     {
                         UITipsPage tipsPage = obj.GetComponent<UITipsPage>();
                         if(tipsPage!=null)
                         {
-                            tipsPage.SetInfo(content, 1.0f);
+                            tipsPage.OpenTipsPage(content, 1.0f);
                         }
                     }
                 }
@@ -325,12 +325,12 @@ public class UIMailPage : MonoBehaviour
             {
                 if (sc_cmd_read_mail.body.isRead)
                 {
-                    GameManager.HandleErrMsg(sc_cmd_read_mail.body.errmsg, GameManager.enErrMsgType.enType_Box,
+                    GameManager.bga(sc_cmd_read_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box,
                         RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.HandleErrMsg(sc_cmd_read_mail.body.errmsg, GameManager.enErrMsgType.enType_Box,
+                    GameManager.bga(sc_cmd_read_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box,
                         RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_DELETE_FAIL));
                 }
 
@@ -350,7 +350,7 @@ public class UIMailPage : MonoBehaviour
         // Request goes out before the loading window is added; the reply handler removes that
         // window, so the order matters only if a reply could arrive in between.
         readMail(mNowReadMail.mailid,false);
-        UIManager.AddWindow(UIManager.GetUIClassName(UIAllDefine.UIBOXOVERALLLOADINGPAGE));
+        mn.bax(mn.sn, false);
     }
 
     public void onReadReplyBtnClick()
@@ -368,13 +368,13 @@ public class UIMailPage : MonoBehaviour
     void readMail(string id, bool isRead)
     {
         CS_CMD_READ_MAIL cs_cmd_read_mail = new CS_CMD_READ_MAIL();
-        cs_cmd_read_mail.cmd = (int)Command.CMD_READ_MAIL;
+        cs_cmd_read_mail.cmd = (int)enMSGID.CMD_READ_MAIL;
         cs_cmd_read_mail.body = new CS_CMD_READ_MAIL_body();
         cs_cmd_read_mail.body.isRead = isRead;
         cs_cmd_read_mail.body.mailId = id;
 
         string content = JsonUtility.ToJson(cs_cmd_read_mail);
-        NetManager.Send(content);
+        LMNetManager.SendRequest(content);
     }
 
     /// <summary>

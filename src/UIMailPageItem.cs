@@ -101,15 +101,15 @@ public class UIMailPageItem : MonoBehaviour {
     /// </summary>
     void readMail(string id,bool isRead)
     {
-        UIManager.AddWindow(UIManager.GetUIClassName(UIAllDefine.UIBOXOVERALLLOADINGPAGE));
+        mn.bax(mn.sn, false);
         CS_CMD_READ_MAIL cs_cmd_read_mail = new CS_CMD_READ_MAIL();
-        cs_cmd_read_mail.cmd = (int)Command.CMD_READ_MAIL;
+        cs_cmd_read_mail.cmd = (int)enMSGID.CMD_READ_MAIL;
         cs_cmd_read_mail.body = new CS_CMD_READ_MAIL_body();
         cs_cmd_read_mail.body.isRead = isRead;
         cs_cmd_read_mail.body.mailId = id;
 
         string content = JsonUtility.ToJson(cs_cmd_read_mail);
-        NetManager.Send(content);
+        LMNetManager.SendRequest(content);
     }
 
     public string GetMailid()

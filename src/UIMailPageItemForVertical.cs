@@ -52,7 +52,7 @@ public class UIMailPageItemForVertical : MonoBehaviour {
     /// </summary>
     private void OnMailPageReadClicked()
     {
-        LoadingUI.ShowLoading(LoadingUI.ReqestID0, false);
+        mn.bax(mn.sn, false);
         CS_CMD_READ_MAIL readDetail = new CS_CMD_READ_MAIL();
         readDetail.cmd = 40;
 
@@ -60,7 +60,7 @@ public class UIMailPageItemForVertical : MonoBehaviour {
         readDetail.body.isRead = true;
         readDetail.body.mailId = mMail.mailid;
         string readstring = JsonUtility.ToJson(readDetail);
-        NetworkManager.Send(readstring, false);
+        LMNetManager.SendRequest(readstring, false);
     }
 
     private void OnMailPageButtonClicked()
@@ -90,7 +90,7 @@ public class UIMailPageItemForVertical : MonoBehaviour {
 
     private void OnMailPageDelClicked()
     {
-        LoadingUI.ShowLoading(LoadingUI.ReqestID0, false);
+        mn.bax(mn.sn, false);
         CS_CMD_READ_MAIL readDetail = new CS_CMD_READ_MAIL();
         readDetail.cmd = 40;
 
@@ -98,7 +98,7 @@ public class UIMailPageItemForVertical : MonoBehaviour {
         readDetail.body.isRead = false;
         readDetail.body.mailId = mMail.mailid;
         string readstring = JsonUtility.ToJson(readDetail);
-        NetworkManager.Send(readstring, false);
+        LMNetManager.SendRequest(readstring, false);
     }
 
     public void ShowMailItem(MailItem mailItem, UIMailPageForVertical mailPage, bool mIsInBoxParam)

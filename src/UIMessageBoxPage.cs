@@ -33,7 +33,7 @@ public class UIMessageBoxPage : MonoBehaviour
         // close button.
         SoundManager.GetInstance().PlayEffect(EffectIDDesignField.Ef_4garage_off);
 
-        UIPageManager.GetInstance().PopPage();
+        mn.bas(mn.bau());
     }
 
     /// <summary>
@@ -140,10 +140,10 @@ public class UIMessageBoxPage : MonoBehaviour
             // The localisation component is turned off first so it cannot overwrite the custom
             // labels set just below.
             mOkButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mOkButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetString(LanguageKey.KEY_UNREAD_MESSAGE_READ);
+            mOkButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetText(LanguageKey.KEY_UNREAD_MESSAGE_READ);
             mCancelButton.gameObject.SetActive(true);
             mCancelButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mCancelButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetString(LanguageKey.KEY_UNREAD_MESSAGE_CLOSE);
+            mCancelButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetText(LanguageKey.KEY_UNREAD_MESSAGE_CLOSE);
             mSingleOkButton.gameObject.SetActive(false);
         }
     }
@@ -200,10 +200,10 @@ public class UIMessageBoxPage : MonoBehaviour
         {
             mOkButton.gameObject.SetActive(true);
             mOkButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mOkButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetString(LanguageKey.KEY_UNREAD_MESSAGE_READ);
+            mOkButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetText(LanguageKey.KEY_UNREAD_MESSAGE_READ);
             mCancelButton.gameObject.SetActive(true);
             mCancelButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mCancelButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetString(LanguageKey.KEY_UNREAD_MESSAGE_CLOSE);
+            mCancelButton.GetComponentInChildren<Text>().text = LocManager.GetInstance().GetText(LanguageKey.KEY_UNREAD_MESSAGE_CLOSE);
             mSingleOkButton.gameObject.SetActive(false);
         }
     }

@@ -75,7 +75,7 @@ public class UIProfilePage : MonoBehaviour
 	{
 		// The matching removal happens only in OnClickBackButton. Closing the page any other way
 		// leaves this handler registered.
-		RenteZo<GlobalEventNotify>.GetInstance().update(3, new GlobalEventHandler(this.OnReceiveWelfare));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(this.OnReceiveWelfare));
 		this.UpdateHeadImg();
 		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().getAccountInfo();
 		if (accountInfo != null)
@@ -121,7 +121,7 @@ public class UIProfilePage : MonoBehaviour
 				num = int.Parse(icon);
 			}
 		}
-		Sprite imageSpriteByIndex = Tools.GetImageSpriteByIndex(num);
+		Sprite imageSpriteByIndex = mn.baz(num);
 		if (imageSpriteByIndex != null)
 		{
 			this.mHeadImage.sprite = imageSpriteByIndex;
@@ -137,7 +137,7 @@ public class UIProfilePage : MonoBehaviour
 		// sprite.
 		UnityEngine.Debug.Log("MyheadTexure:" + this.mHeadImage.sprite.texture);
 		UnityEngine.Debug.Log("MyheadTexure2:" + this.mHeadImage.sprite.texture.name);
-		Sprite[] heads = Tools.GetHeads();
+		Sprite[] heads = mn.bba();
 		// Each call instantiates a fresh item for every head sprite under mRootObject. Items are
 		// never cleared here, so repeated calls add more children.
 		for (int i = 0; i < heads.Length; i++)
@@ -180,7 +180,7 @@ public class UIProfilePage : MonoBehaviour
 		item.markIconSelectedState();
 		// The server stores the avatar as the item index in string form, the same format
 		// UpdateHeadImg parses.
-		RenteZo<LobbyManager>.GetInstance().UpdateHead(item.getItemID().ToString());
+		RenteZo<LobbyManager>.GetInstance().RequestChangeIcon(item.getItemID().ToString());
 	}
 
 	/// <summary>
@@ -204,7 +204,7 @@ public class UIProfilePage : MonoBehaviour
 			}
 			this.mNameInputField.text = accountInfo.name;
 		}
-		Sprite imageSpriteByIndex = Tools.GetImageSpriteByIndex(num);
+		Sprite imageSpriteByIndex = mn.baz(num);
 		if (imageSpriteByIndex != null && this.mHeadImage != null)
 		{
 			this.mHeadImage.sprite = imageSpriteByIndex;
@@ -213,20 +213,20 @@ public class UIProfilePage : MonoBehaviour
 
 	private void OnClickBackButton()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayShot(SoundDefine.SHOT_BUTTON_CLICK);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_BUTTON_CLICK);
 		UnityEngine.Debug.Log("关闭用户详情");
 		// GetInstanceWithoutCreate avoids spawning the notifier during teardown just to
 		// unsubscribe.
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().remove(3, new GlobalEventHandler(this.OnReceiveWelfare));
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(3, new GlobalEventHandler(this.OnReceiveWelfare));
 		}
-		Tools.closePage(Tools.getViewName());
+		mn.bas(mn.zw());
 	}
 
 	private void OnClickEditButton()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayShot(SoundDefine.SHOT_SHORT_COMMON);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_SHORT_COMMON);
 		UnityEngine.Debug.Log("编辑用户名");
 		this.mNameInputField.interactable = true;
 		this.mNameInputField.readOnly = false;
@@ -234,7 +234,7 @@ public class UIProfilePage : MonoBehaviour
 
 	private void OnClickSubmitButton()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayShot(SoundDefine.SHOT_SHORT_COMMON);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_SHORT_COMMON);
 		UnityEngine.Debug.Log("提交密码修改");
 		string text = string.Empty;
 		// Checks run in order: old, new, confirm, then match. Only the first failure gets a tip,
@@ -251,30 +251,30 @@ public class UIProfilePage : MonoBehaviour
 						RenteZo<LobbyManager>.GetInstance().UpdatePassword(this.mOldPasswordInputField.text, this.mNewPasswordInputField.text);
 						return;
 					}
-					text = RenteZo<LocManager>.GetInstance().getString(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW);
+					text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW);
 				}
 				else
 				{
-					text = RenteZo<LocManager>.GetInstance().getString(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
+					text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
 				}
 			}
 			else
 			{
-				text = RenteZo<LocManager>.GetInstance().getString(LocKey.KEY_PROFILE_CHECK_NEWPASS);
+				text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_NEWPASS);
 			}
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().getString(LocKey.KEY_PROFILE_CHECK_OLDPASS);
+			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLDPASS);
 		}
-		GameObject page = Tools.getPage(Tools.getTipsPageType(), false);
+		GameObject page = mn.bax(mn.zx(), false);
 		if (page != null)
 		{
 			UITipsPage component = page.GetComponent<UITipsPage>();
 			if (component != null)
 			{
 				// The tip is shown for 1 second.
-				component.ShowTips(text, 1f);
+				component.OpenTipsPage(text, 1f);
 			}
 		}
 	}
@@ -285,6 +285,6 @@ public class UIProfilePage : MonoBehaviour
 		// edit button. The text is sent even if unchanged or empty.
 		this.mNameInputField.interactable = false;
 		this.mNameInputField.readOnly = true;
-		RenteZo<LobbyManager>.GetInstance().UpdateName(this.mNameInputField.text);
+		RenteZo<LobbyManager>.GetInstance().RequestRename(this.mNameInputField.text);
 	}
 }

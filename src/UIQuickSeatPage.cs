@@ -50,7 +50,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		mGameId = gameId;
 		// Listeners are added every time the page opens but removed only in OnDestroy, so opening
 		// it repeatedly on the same instance stacks duplicate handlers.
-		GlobalEventNotify.GetInstance().AddListener((int)NOTIFY_EVENT.GME_QUICK_SEAT_INFO, GetOpenThingsBack);
+		GlobalEventNotify.GetInstance().AddEventListener((int)NOTIFY_EVENT.GME_QUICK_SEAT_INFO, GetOpenThingsBack);
 
 		for (int i = 0; i < mTableLimitTapBar.Length; i++)
         {
@@ -110,7 +110,7 @@ public class UIQuickSeatPage : MonoBehaviour
     {
         if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveListener((int)NOTIFY_EVENT.GME_QUICK_SEAT_INFO, GetOpenThingsBack);
+            GlobalEventNotify.GetInstance().RemoveEventListener((int)NOTIFY_EVENT.GME_QUICK_SEAT_INFO, GetOpenThingsBack);
         }
     }
 
@@ -151,7 +151,7 @@ public class UIQuickSeatPage : MonoBehaviour
     /// </summary>
     private void OnClickCloseButton()
     {
-        SoundManager.GetInstance().PlaySfx(SoundManager.ESfxType.BUTTON_CLOSE);
+        SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLOSE);
 		UIManager.ClosePageWithId(UIManager.SC_QUICKSEAT);
     }
 
@@ -162,7 +162,7 @@ public class UIQuickSeatPage : MonoBehaviour
     private void onTableLimitClick(int ind)
     {
         Debug.LogError("onClick:" + ind);
-        SoundManager.GetInstance().PlaySfx(SoundManager.ESfxType.BUTTON_CLICK);
+        SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         sTableLimitIndex = ind;
         RefreshTableLimitTapBar();
         // Changing stakes can close the chosen table size or speed, so both are checked again
@@ -173,7 +173,7 @@ public class UIQuickSeatPage : MonoBehaviour
     private void onPlayerLimitClick(int ind)
     {
         Debug.LogError("onClick:" + ind);
-        SoundManager.GetInstance().PlaySfx(SoundManager.ESfxType.BUTTON_CLICK);
+        SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         sPlayerLimitIndex = ind;
         RefreshPlayerTapBar();
         RefreshPlayerLimitTapBar();
@@ -182,7 +182,7 @@ public class UIQuickSeatPage : MonoBehaviour
     private void onSpeedLimitClick(int ind)
     {
         Debug.LogError("onClick:" + ind);
-        SoundManager.GetInstance().PlaySfx(SoundManager.ESfxType.BUTTON_CLICK);
+        SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         sSpeedLimitIndex = ind;
         RefreshSpeedTapBar();
     }
@@ -192,7 +192,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		mSearchBtn.enabled = false;
 		// Real time is used so that the one-second lock does not depend on Time.timeScale.
 		mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
-		SoundManager.GetInstance().PlaySfx(SoundManager.ESfxType.BUTTON_CLICK);
+		SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
 		// The +2 offsets turn button indices into roomType and maxPlayer values, matching the
 		// offsets used in RefreshPlayerLimitTapBar.
 		LobbyManager.GetInstance().RequestQuickStart(mGameId,sTableLimitIndex+2,sPlayerLimitIndex+2,sSpeedLimitIndex);

@@ -451,10 +451,10 @@ public class UIRoom25Page : MonoBehaviour
     void OnHomeButtonClick()
     {
         // Does nothing if no slot machine instance exists.
-        if (UIRoomSlotMachine.getStarRoomSlotMachine())
+        if (UIRoomSlotMachine.GetInstance())
         {
             SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioConfigText(BundleSystemConstant.NostrumGems_GAME_BTN));
-            UIRoomSlotMachine.getStarRoomSlotMachine().ResetGame();
+            UIRoomSlotMachine.GetInstance().ResetGame();
         }
 
     }
@@ -529,7 +529,7 @@ public class UIRoom25Page : MonoBehaviour
             var upage = chapterGo.GetComponent<UIBankRecordPage>();
             if (upage != null)
             {
-                upage.ShowBankRecordPage(UIBankRecordPageWlClick.RecordType.Lobby);
+                upage.OpenBankRecordPage(UIBankRecordPageWlClick.eClickType.Lobby);
             }
         }
     }

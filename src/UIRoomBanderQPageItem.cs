@@ -80,9 +80,9 @@ public class UIRoomBanderQPageItem : MonoBehaviour
     void OnClickPlayItemButton()
     {
         //播放按钮声音
-        SoundManager.GetInstance().PlayButtonSound(SoundPath.BANDERQ_UICLICK);
+        SoundManager.GetInstance().PlayEffect(SoundPath.BANDERQ_UICLICK);
         //去房间
-        LobbyManager.GetInstance().ReqJoinRoomBDQ(mGameID, mRoomID, -1);
+        LobbyManager.GetInstance().EnterRoom(mGameID, mRoomID, -1);
 
     }
 

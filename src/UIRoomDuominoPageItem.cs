@@ -32,7 +32,7 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
     private void OnRoomPageItemButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayStaticSFX(SOUND_TYPE.UI);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_TYPE.UI);
         RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID, -1L);
     }
 

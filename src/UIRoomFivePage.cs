@@ -209,7 +209,7 @@ public class UIRoomFivePage : MonoBehaviour
         for (int i = 0; i < mSortButton.Length; i++)
         {
             Text t = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
-            t.text = RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_SORT_ON + i);
+            t.text = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_SORT_ON + i);
             t.GetComponent<RectTransform>().sizeDelta = new Vector2(t.preferredWidth + 30, t.GetComponent<RectTransform>().sizeDelta.y);
         }
     }
@@ -263,7 +263,7 @@ public class UIRoomFivePage : MonoBehaviour
     /// </summary>
     void OnSortButton(Button button)
     {
-        RenteZo<SoundManager>.GetInstance().playSe(RenteZo<LocManager>.GetInstance().getAudioClip(AudioFullName.SevenPoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().getAudioClip(AudioFullName.SevenPoker_CLICK));
         SortBtn(button.name);
     }
 
@@ -620,7 +620,7 @@ public class UIRoomFivePage : MonoBehaviour
             }
             b = CurRoomNumIndex * 1000 + CurRoomIDIndex;
 
-            RenteZo<SoundManager>.GetInstance().playSe(CommonAudio.ButtonSe);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
 
             Debug.Log("当前房间号为：" + CurRoomIDIndex + "房间倍率为：" + CurRoomNumIndex);
             Debug.Log("当前点击的房间id为:" + b);
@@ -641,7 +641,7 @@ public class UIRoomFivePage : MonoBehaviour
 
             b = CurRoomNumIndex * 1000 + CurRoomIDIndex;
 
-            RenteZo<SoundManager>.GetInstance().playSe(CommonAudio.ButtonSe);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
 
             Debug.Log("当前房间号为：" + CurRoomIDIndex + "房间倍率为：" + CurRoomNumIndex);
             Debug.Log("当前点击的房间id为:" + b);
@@ -663,8 +663,8 @@ public class UIRoomFivePage : MonoBehaviour
 
         // Removing before adding keeps a single SetRoomInfo registration when the page is entered
         // more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(42, SetRoomInfo);
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(42, SetRoomInfo);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(42, SetRoomInfo);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(42, SetRoomInfo);
 
         Debug.Log("向服务器发送进入房间消息：" + Time.realtimeSinceStartup);
         OnEnterGame(gameId, 1001);
@@ -674,11 +674,11 @@ public class UIRoomFivePage : MonoBehaviour
             UITipsPage tipsPage = tips.GetComponent<UITipsPage>();
             if (tipsPage != null)
             {
-                tipsPage.showTipBoxDelayTime(RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_ENTER_LOBBY), 2f);
+                tipsPage.showTipBoxDelayTime(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_ENTER_LOBBY), 2f);
             }
         }
-        RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(26, OnReceiveBoxMes);
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(26, OnReceiveBoxMes);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveBoxMes);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(26, OnReceiveBoxMes);
         requestBoxMesSubstance();
     }
 
@@ -887,25 +887,25 @@ public class UIRoomFivePage : MonoBehaviour
         // History labels are loaded in this fixed order; the position in the list is the order the
         // room items read them in.
         historyStrLst = new List<string>(){
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_MROYAL),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_MROYALF),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_ROYAL),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_ROYALF),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_5K),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_5Kf),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_mSTR),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_mSTRF),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_STR),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_STRf),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_m4K),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_m4Kf),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_4K),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_4Kf),
-          RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_HISTORY_FUL),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_MROYAL),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_MROYALF),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_ROYAL),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_ROYALF),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_5K),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_5Kf),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_mSTR),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_mSTRF),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_STR),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_STRf),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_m4K),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_m4Kf),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_4K),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_4Kf),
+          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_FUL),
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(9, ResponceOnlineJackpot);
-        RenteZo<GlobalEventNotify>.GetInstance().addEventListener(9, ResponceOnlineJackpot);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, ResponceOnlineJackpot);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, ResponceOnlineJackpot);
         if (transform.GetComponent<UIWhirlScp>() != null)
         {
             transform.GetComponent<UIWhirlScp>().addListener(LrorHHandle);
@@ -927,7 +927,7 @@ public class UIRoomFivePage : MonoBehaviour
             string errMsg = string.Empty;
             if (Int32.TryParse(cs.willShowMessage, out errCode))
             {
-                errMsg = RenteZo<LocManager>.GetInstance().getMessageByType((MessageKey)errCode);
+                errMsg = RenteZo<LocManager>.GetInstance().GetText((MessageKey)errCode);
             }
             else
             {
@@ -943,7 +943,7 @@ public class UIRoomFivePage : MonoBehaviour
                     if (script != null)
                     {
                         script.ShowMessageFun(MessageBoxType.enMessageBoxType_OK,
-                            RenteZo<LocManager>.GetInstance().getMessageByType(MessageKey.KEY_NOTICE_TITLE), errMsg, ShowMessageFun);
+                            RenteZo<LocManager>.GetInstance().GetText(MessageKey.KEY_NOTICE_TITLE), errMsg, ShowMessageFun);
                     }
                 }
             }
@@ -979,7 +979,7 @@ public class UIRoomFivePage : MonoBehaviour
         }
 
         // Posted once the lobby has been rebuilt from the reply.
-        RenteZo<GlobalEventNotify>.GetInstance().postEvent(18, null);
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(18, null);
 
     }
     /// <summary>
@@ -1146,11 +1146,11 @@ public class UIRoomFivePage : MonoBehaviour
         mCashierButtonS = null;
         mHomeButtonS = null;
         mSearchInputS = null;
-        RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(9, ResponceOnlineJackpot);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, ResponceOnlineJackpot);
         // The singleton may already be gone during shutdown, so it is only touched when it exists.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(42, SetRoomInfo);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(42, SetRoomInfo);
         }
     }
 
@@ -1195,7 +1195,7 @@ public class UIRoomFivePage : MonoBehaviour
     /// </summary>
     void Click_YJDH()
     {
-        RenteZo<SoundManager>.GetInstance().playSe(CommonAudio.ButtonSe);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
         Debug.Log("现金兑换");
 
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
@@ -1237,11 +1237,11 @@ public class UIRoomFivePage : MonoBehaviour
     {
         Debug.Log("返回主界面");
 
-        RenteZo<SoundManager>.GetInstance().playSe(CommonAudio.ButtonSe);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
 
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(42, SetRoomInfo);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(42, SetRoomInfo);
         }
 
         UILobbyForVerticalReal.GetInstance().back2LobbyPage();
@@ -1385,7 +1385,7 @@ public class UIRoomFivePage : MonoBehaviour
         LastResetPageMes();
         LastResetPageMesH();
         mHomeButton.onClick.RemoveListener(BackToHomeBtn);
-        RenteZo<GlobalEventNotify>.GetInstance().removeEventListener(26, OnReceiveBoxMes);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveBoxMes);
         if (transform.GetComponent<UIWhirlScp>() != null)
         {
             transform.GetComponent<UIWhirlScp>().removeListener(LrorHHandle);
@@ -1499,7 +1499,7 @@ public class UIRoomFivePage : MonoBehaviour
             if (script != null)
             {
                 script.ShowMessageFun(MessageBoxType.enMessageBoxType_OK_CANCEL,
-                    RenteZo<LocManager>.GetInstance().getMsg(TextKey.KEY_GAME6_LOBBY_BOX_TITLE), word, ShowBoxNotice);
+                    RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_LOBBY_BOX_TITLE), word, ShowBoxNotice);
             }
         }
     }
@@ -1512,7 +1512,7 @@ public class UIRoomFivePage : MonoBehaviour
         Debug.Log("发送查询jokerpot的消息");
 
         var Jjson = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = 0 });
-        MB.sendGamePacket(ProtocolCMD.CMD_GAME_MESSAGE, "30", 19, Jjson);
+        MB.sendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 19, Jjson);
     }
 
     /// <summary>

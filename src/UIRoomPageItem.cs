@@ -153,9 +153,9 @@ public class UIRoomPageItem : MonoBehaviour
     /// </summary>
     void OnRoomPageItemButtonClick()
     {
-		RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUND.GAME_BUTTONSCLICKED);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
 
-        RenteZo<LobbyManager>.GetInstance().ReqEnterGameData(mGameID, mRoomID,-1);
+        RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID,-1);
     }
     #endregion
 }

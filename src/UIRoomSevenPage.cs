@@ -76,10 +76,10 @@ public class UIRoomSevenPage : MonoBehaviour
         mGameId = int.Parse(gameId);
         // Removing before adding keeps one subscription per event even when this method is called
         // more than once.
-        GlobalEventNotify.GetInstance().RemoveListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
-        GlobalEventNotify.GetInstance().AddListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
-        GlobalEventNotify.GetInstance().RemoveListener((int)MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
-        GlobalEventNotify.GetInstance().AddListener((int)MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
+        GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
+        GlobalEventNotify.GetInstance().AddEventListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
+        GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
+        GlobalEventNotify.GetInstance().AddEventListener((int)MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
         if (isSend)
         {
             RefreshRoomSvr(gameId, -10);
@@ -97,7 +97,7 @@ public class UIRoomSevenPage : MonoBehaviour
             UITipsPage tipPage = tipGo.GetComponent<UITipsPage>();
             if (tipPage != null)
             {
-                tipPage.ShowTips(LocManager.GetInstance().GetText((GameTextKey.KEY_GAME6_ENTER_LOBBY)), 2f);
+                tipPage.OpenTipsPage(LocManager.GetInstance().GetText((GameTextKey.KEY_GAME6_ENTER_LOBBY)), 2f);
             }
         }
     }
@@ -183,7 +183,7 @@ public class UIRoomSevenPage : MonoBehaviour
 
     void OnCashierButtonClick()
     {
-        SoundManager.GetInstance().PlaySFXImmediate(SdConstant.RES_SFX_BUTONCLICK);
+        SoundManager.GetInstance().PlayEffect(SdConstant.RES_SFX_BUTONCLICK);
 
 
         // The web bank page is used on Windows or on any app id other than the live one. Otherwise
@@ -229,13 +229,13 @@ public class UIRoomSevenPage : MonoBehaviour
     void OnHomeButtonClick()
     {
         Debug.Log("返回主界面");
-        SoundManager.GetInstance().PlaySFXImmediate(SdConstant.RES_SFX_BUTONCLICK);
+        SoundManager.GetInstance().PlayEffect(SdConstant.RES_SFX_BUTONCLICK);
         // GetInstanceWithoutCreate avoids creating the notifier while leaving the page. Only the
         // room-list listener is dropped here, and the update listener stays until
         // RemoveGlobalListeners runs.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
+            GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
         }
 
         if (UILobby.SafeGetInstance() != null)
@@ -274,8 +274,8 @@ public class UIRoomSevenPage : MonoBehaviour
         Debug.LogError("Destory:" + GlobalEventNotify.GetInstanceWithoutCreate() + ":" + gameObject.name);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
-            GlobalEventNotify.GetInstance().RemoveListener((int)MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
+            GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
+            GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
         }
     }
 
@@ -350,7 +350,7 @@ public class UIRoomSevenPage : MonoBehaviour
                     UIMessageBoxPage msgPage = msgGO.GetComponent<UIMessageBoxPage>();
                     if (msgPage != null)
                     {
-                        msgPage.ShowMessageBox(UIMessageBoxPage.Type.enMessageBoxType_OK, LocManager.GetInstance().GetText(TextKey.KEY_NOTICE_TITLE), willShowMesg, OnKnowClicked);
+                        msgPage.Init(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(TextKey.KEY_NOTICE_TITLE), willShowMesg, OnKnowClicked);
                     }
                 }
             }
@@ -362,7 +362,7 @@ public class UIRoomSevenPage : MonoBehaviour
         // This is the inverse of the +2 offset, used to highlight the button for the returned
         // type.
         ChangeTypeButton((proto.roomType - 2).ToString());
-        GlobalEventNotify.GetInstance().DispatchEvent((int)MessageId.LOADING_OVER, null);
+        GlobalEventNotify.GetInstance().PostEvent((int)MessageId.LOADING_OVER, null);
     }
 
     private void OnRoomUpdateInfo(int id, object param)
@@ -386,9 +386,9 @@ public class UIRoomSevenPage : MonoBehaviour
             UIMessageBoxPage msgPage = msgGO.GetComponent<UIMessageBoxPage>();
             if (msgPage != null)
             {
-                msgPage.ShowMessageBox(UIMessageBoxPage.Type.enMessageBoxType_OK, LocManager.GetInstance().GetText(GameTextKey.KEY_GAME6_LOBBY_BOX_TITLE), message, (result) =>
+                msgPage.Init(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(GameTextKey.KEY_GAME6_LOBBY_BOX_TITLE), message, (result) =>
                 {
-                    if (result == UIMessageBoxPage.ButtonType.enButtonType_OK)
+                    if (result == MessageBoxResult.enButtonType_OK)
                     {
                         UIManagerControl.GetInstance().HidePageName(UIPageConst.UIName.MessageBoxPage);
                     }
@@ -399,7 +399,7 @@ public class UIRoomSevenPage : MonoBehaviour
 
     #region Proto回调
 
-    private void OnKnowClicked(UIMessageBoxPage.ButtonType a)
+    private void OnKnowClicked(MessageBoxResult a)
     {
         UIManagerControl.GetInstance().HidePageName(UIPageConst.UIName.MessageBoxPage);
     }
@@ -859,14 +859,14 @@ public class UIRoomSevenPage : MonoBehaviour
     {
         CurRoomIndex = index;
 
-        SoundManager.GetInstance().PlaySFXImmediate(SdConstant.RES_SFX_BUTONCLICK);
+        SoundManager.GetInstance().PlayEffect(SdConstant.RES_SFX_BUTONCLICK);
         ChangeTypeButton(aButton.name);
         LobbyManager.GetInstance().GetRoomInfo(mGameId.ToString(), index + 2);
     }
 
     void OnSortButtonClick(Button sortButton)
     {
-        SoundManager.GetInstance().PlaySFXImmediate(SdConstant.RES_SFX_BUTONCLICK);
+        SoundManager.GetInstance().PlayEffect(SdConstant.RES_SFX_BUTONCLICK);
 
         OnSortButtonClick(sortButton.name);
     }

@@ -194,13 +194,13 @@ public class UIRoomSevenPageItem : MonoBehaviour {
 	private void ClickBtnJOin()
 	{
 		print("enter room : " + name);
-		RenteZo<SoundManager>.GetInstance ().PlaySE (k.see_g6_click);
-		RenteZo<LobbyManager>.GetInstance().RequestRedirectServer(mGameId.ToString(), mRoomId.ToString(), -1);
+		RenteZo<SoundManager>.GetInstance ().PlayEffect (SoundType.see_g6_click);
+		RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameId.ToString(), mRoomId.ToString(), -1);
 	}
 
 	private void ClickHistoryButton()
 	{
-		RenteZo<SoundManager>.GetInstance ().PlaySE (k.see_g6_click);
+		RenteZo<SoundManager>.GetInstance ().PlayEffect (SoundType.see_g6_click);
 		print("send room id : " + name);
 		// The history page is looked up first, then the view named by sn gets the same false flag;
 		// the page opens only when both it and its component exist.

@@ -5,7 +5,7 @@ using Game17;
 using UnityEngine;
 using UnityEngine.UI;
 
-internal sealed class UIRoomSlotMachine : MonoBehaviour
+internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 {
 
 
@@ -75,12 +75,12 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 		if(m_DragonScroll != null)
 		{
 			m_DragonScroll.MyStart();
-            m_DragonScroll.InitDragonInfo(1);
+            m_DragonScroll.GoToPage(1);
 		}
 		if(m_DragonScrollV != null)
 		{
 			m_DragonScrollV.MyStart();
-            m_DragonScrollV.InitDragonInfo(1);
+            m_DragonScrollV.GoToPage(1);
 		}
 
 		if (m_BankButton != null)
@@ -450,7 +450,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 			var scp = bankRecordGo.GetComponent<UIBankRecordPage>();
 			if (scp != null)
 			{
-				scp.ShowCommonPage(UIBankRecordPageWlClick.WlClickPageType.Lobby);
+				scp.OpenBankRecordPage(UIBankRecordPageWlClick.eClickType.Lobby);
 			}
 		}
 	}
@@ -480,7 +480,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 		 	// The list starts as a copy of the source array, so an index reads the same item in
 		 	// both. Items replaced with null here are removed further down.
 		 	var curItem = sourceItemArray[i];
-		 	string curItemId = curItem.GetPkStr();
+		 	string curItemId = curItem.GetCurrentGameId();
 		 	if (curItemId == 17.ToString())
 		 	{
 		 		itemList[i] = HandleDying(curItem, newInfo, bneedHandleNew);
@@ -528,11 +528,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 			    // HandleDying renames the items.
 			    if (_slotGameList.ContainsKey(it.name))
 			    {
-				    it.InitItemInfo(_slotGameList[it.name]);
+				    it.ApplySlotUnit(_slotGameList[it.name]);
 			    }
 			    else
 			    {
-				    it.HideSelf();
+				    it.ClearSlot();
 			    }
 		    }
 	    }
@@ -543,11 +543,11 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 	        {
 		        if (_slotGameList.ContainsKey(it.name))
 		        {
-			        it.InitItemInfo(_slotGameList[it.name]);
+			        it.ApplySlotUnit(_slotGameList[it.name]);
 		        }
 		        else
 		        {
-			        it.HideSelf();
+			        it.ClearSlot();
 		        }
 	        }
         }
@@ -634,7 +634,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 		// opened.
 		foreach (var it in m_SlotMachineItemArray)
 		{
-			if (it.GetPkStr() == gameidStr)
+			if (it.GetCurrentGameId() == gameidStr)
             {
 				tmpList.Add(it.gameObject);
 			}
@@ -642,7 +642,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
         foreach (var it in m_SlotMachineItemArrayV)
         {
-	        if (it.GetPkStr() == gameidStr)
+	        if (it.GetCurrentGameId() == gameidStr)
 	        {
 		        tmpList.Add(it.gameObject);
 	        }

@@ -45,9 +45,9 @@ public class UISendMailPage : MonoBehaviour
     {
         Debug.Log("关闭发送邮件");
 
-        RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUND.MAIL_CLOSE_BTN);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.MAIL_CLOSE_BTN);
 
-        UIManager.PopPanel(UIManager.GetSendMailPageName());
+        mn.bas(mn.baa());
     }
     
     #region UI Function
@@ -94,7 +94,7 @@ public class UISendMailPage : MonoBehaviour
     /// </summary>
     void OnSureButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUND.GAME_BUTTONSCLICKED);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
 
         string chatMessage = null;
 
@@ -102,11 +102,11 @@ public class UISendMailPage : MonoBehaviour
         // shown.
         if (CheckHasBlock(mTitleInputField.text) == false)
         {
-            chatMessage = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
+            chatMessage = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
         }
         else if (CheckHasBlock(mContentField.text) == false)
         {
-            chatMessage = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
+            chatMessage = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
         }
 
         if (chatMessage == null)
@@ -118,13 +118,13 @@ public class UISendMailPage : MonoBehaviour
         {
             // On a validation failure nothing is sent and only the tip is shown; the page stays
             // open so the user can edit.
-            GameObject tipsObj = UIManager.NewPanel(UIManager.GetTipsPageName(), false);
+            GameObject tipsObj = mn.bax(mn.zx(), false);
             if (tipsObj != null)
             {
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.SetValue(chatMessage, 1.0f);
+                    tipsPage.OpenTipsPage(chatMessage, 1.0f);
                 }
             }
         }

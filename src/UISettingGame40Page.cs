@@ -129,7 +129,7 @@ public class UISettingGame40Page : MonoBehaviour
             if (bPage != null)
             {
                 // OK_CANCEL box. OnLogoutConfirm receives the button the player pressed.
-                bPage.ShowMessageBox(eMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnLogoutConfirm);
+                bPage.ShowMessageBox(eMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnLogoutConfirm);
             }
         }
 
@@ -244,11 +244,11 @@ public class UISettingGame40Page : MonoBehaviour
 
     void UpdateLanguage(int evtType, object param)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_TITLE));
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_MUSIC));
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_SOUND));
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_LANGUAGE));
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetString((LocKeys.KEY_SETTING_LOG_OUT));
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_TITLE));
+        mMusicText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_MUSIC));
+        mSoundText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_SOUND));
+        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_LANGUAGE));
+        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_LOG_OUT));
     }
 
     public void LangugeSetting()
@@ -282,7 +282,7 @@ public class UISettingGame40Page : MonoBehaviour
 
         // The enLoc event makes registered listeners, including UpdateLanguage here, relabel
         // themselves. UGUILocText components in the scene are then refreshed directly.
-        RenteZo<GlobalEventNotify>.GetInstance().DoEvent(GlobalEventType.enLoc, null);
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventType.enLoc, null);
 
         UGUILocText[] locText = FindObjectsOfType<UGUILocText>();
         foreach (var item in locText)
@@ -298,7 +298,7 @@ public class UISettingGame40Page : MonoBehaviour
         {
             //切换到登录状态
             RenteZo<LobbyManager>.GetInstance().OnLogoutOK();
-            CGameStateManager.ChangeState("CStateLogin", false);
+            StateMachineManager.ChangeState("CStateLogin", false);
 
         }
         // The message box is closed whatever the answer. On OK, the lobby logout runs before the
@@ -310,8 +310,8 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // Unregistering first keeps repeated calls from adding UpdateLanguage to the enLoc event
         // more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().UnRegister(GlobalEventType.enLoc, UpdateLanguage);
-        RenteZo<GlobalEventNotify>.GetInstance().Register(GlobalEventType.enLoc, UpdateLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventType.enLoc, UpdateLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventType.enLoc, UpdateLanguage);
         LangugeSetting();
         //初始化按钮图片
         if (PlayerPrefs.GetInt(Kvo.SoundOnOff, 0) > 0)

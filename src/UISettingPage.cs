@@ -116,16 +116,16 @@ public class UISettingPage : MonoBehaviour
     {
         Debug.Log("退出登录");
 
-        RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUND.GAME_BUTTONSCLICKED);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
 
-        GameObject dialo = UIManager.NewPanel(UIManager.GetMessageBoxPageName(), false);
+        GameObject dialo = mn.bax(mn.zt(), false);
         if (dialo != null)
         {
             UIMessageBoxPage tipsPage = dialo.GetComponent<UIMessageBoxPage>();
 
             if(tipsPage != null)
             {
-                tipsPage.SetValue(eMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_9), 
+                tipsPage.Init(eMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_9), 
                     OnLogoutMessageBoxClick);
             }
         }
@@ -138,7 +138,7 @@ public class UISettingPage : MonoBehaviour
     {
         string LocalLanguageType = UIDropDown.GetInitLanguage();
 
-        List<LocalizationItem> languageList = RenteZo<LocManager>.GetInstance().GetLocalizationList();
+        List<LocalizationItem> languageList = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
 
         mSettingDropdown.onItemEvent = OnSettingDropdownItem;
 
@@ -160,11 +160,11 @@ public class UISettingPage : MonoBehaviour
     #region UI Function
     void OnChangeLanguage(int id, object param)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_SETTING_TITLE);
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_SETTING_MUSIC);
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_SETTING_SOUND);
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetString(LocalizationKey.KEY_SETTING_LOG_OUT);
+        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_TITLE);
+        mMusicText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_MUSIC);
+        mSoundText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_SOUND);
+        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_LOG_OUT);
     }
 
     /// <summary>
@@ -185,9 +185,9 @@ public class UISettingPage : MonoBehaviour
 
         // The language is saved before the event is sent, so listeners that read the preference
         // see the new tag.
-        PlayerPrefs.SetString(Global.GAME_LANGUAGE, item.GetLanguageTag());
+        PlayerPrefs.SetString(PlayerPrefsSaveLisit.LocalizationLanguage, item.GetLanguageTag());
 
-        RenteZo<GlobalEventNotify>.GetInstance().SendMessageId((int)eGEN.GLOBAL_LANGUAGE, null);
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent((int)eGEN.GLOBAL_LANGUAGE, null);
     }
     #endregion
 
@@ -200,8 +200,8 @@ public class UISettingPage : MonoBehaviour
     {
         // Removing first keeps the listener single when AddEventAndInit is called more than once
         // on the same page.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
-        RenteZo<GlobalEventNotify>.GetInstance().AddListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
 
         InitSettingDropdown();
 
@@ -238,7 +238,7 @@ public class UISettingPage : MonoBehaviour
         // from it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
         }
 
         mOpenSprite = null;
@@ -276,17 +276,17 @@ public class UISettingPage : MonoBehaviour
     #region Event Monitoring
     private void OnSettingDropdownItem(int index)
     {
-        List<LocalizationItem> languageList = RenteZo<LocManager>.GetInstance().GetLocalizationList();
+        List<LocalizationItem> languageList = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
 
         // The index must be inside languageList; it matches because options were added in list
         // order.
         string tag = languageList[index].mLanguage;
 
-        PlayerPrefs.SetString(Global.GAME_LANGUAGE, tag);
+        PlayerPrefs.SetString(PlayerPrefsSaveLisit.LocalizationLanguage, tag);
 
         // The event only reaches registered listeners, so loc texts are also refreshed directly
         // below.
-        RenteZo<GlobalEventNotify>.GetInstance().SendMessageId((int)eGEN.GLOBAL_LANGUAGE, null);
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent((int)eGEN.GLOBAL_LANGUAGE, null);
         UGUILocText[] locTexts = Object.FindObjectsOfType<UGUILocText>(); //无法找到isActive为false的文本
         foreach (UGUILocText locText in locTexts)
         {
@@ -306,16 +306,16 @@ public class UISettingPage : MonoBehaviour
     {        
         Debug.Log("关闭设置页面");
 
-        RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUND.MAIL_CLOSE_BTN);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.MAIL_CLOSE_BTN);
 
         // Unsubscribes before the page is popped, so OnChangeLanguage isn't called on a closing
         // page. OnDestroy repeats this as a fallback.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
         }
 
-        UIManager.PopPanel(UIManager.GetSettingPageName());
+        mn.bas(mn.zy());
     }
     #endregion
 
@@ -332,10 +332,10 @@ public class UISettingPage : MonoBehaviour
         {
             RenteZo<LobbyManager>.GetInstance().ReqLogout();
 
-            Util.setValue("CStateLogin", false);
+            StateMachineManager.ChangeState("CStateLogin", false);
         }
 
-        UIManager.PopPanel(UIManager.GetMessageBoxPageName());
+        mn.bas(mn.zt());
     }
 
     #endregion
@@ -356,17 +356,17 @@ public class UISettingPage : MonoBehaviour
         {
             PlayerPrefs.SetInt(Global.GAME_MUSIC, 0);
             mMusicImage.sprite = mOpenSprite;
-            RenteZo<SoundManager>.GetInstance().StopTheBGSound(SOUND.LOBBY_BACKGROUND_MUSIC, false);
+            RenteZo<SoundManager>.GetInstance().StopSound(SOUND.LOBBY_BACKGROUND_MUSIC);
         }
         else
         {
             PlayerPrefs.SetInt(Global.GAME_MUSIC, 1);
             mMusicImage.sprite = mCloseSprite;
-            RenteZo<SoundManager>.GetInstance().PlayTheBGSound();
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.LOBBY_BACKGROUND_MUSIC, true);
         }
 
         // The click sound plays after the switch, so it follows the new setting.
-        RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUND.GAME_BUTTONSCLICKED);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
     }
     #endregion
 
@@ -393,7 +393,7 @@ public class UISettingPage : MonoBehaviour
             mSoundImage.sprite = mCloseSprite;
         }
 
-        RenteZo<SoundManager>.GetInstance().PlaySoundByType(SOUND.GAME_BUTTONSCLICKED);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
     }
     #endregion
 

@@ -122,7 +122,7 @@ public class UISpriteAnimationPro : MonoBehaviour
             m_DeltaTime = 0f;
             if (m_NowFrame == frameIndex)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySfx(soundName);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(soundName);
             }
 
             if (Foward)

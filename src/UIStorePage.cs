@@ -166,24 +166,24 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 	private static void _on_btn_buy_click_succ(enMessageBoxResult result)
 	{
 		RenteZo<GlobalEventNotify>.GetInstance().SendEvent(ClientProto.MSG_TYPE.SVR_S2C_GET_MY_CUR_ITEM_LIST, null);
-		TopMsgTip.TtCloseTopMsgTip_(TopMsgTip.GetMsgBoxPageName());
+		mn.bas(mn.zt());
 	}
 
 	private static void _on_item_purchasing_util_waitserver(enMessageBoxResult result)
 	{
-		TopMsgTip.TtCloseTopMsgTip_(TopMsgTip.GetMsgBoxPageName());
+		mn.bas(mn.zt());
 	}
 
 	private static void _on_btn_buy_click_fail(enMessageBoxResult result)
 	{
-		TopMsgTip.TtCloseTopMsgTip_(TopMsgTip.GetMsgBoxPageName());
+		mn.bas(mn.zt());
 	}
 
 	private void OnApplicationFocus(bool hasFocus)
 	{
 		if (hasFocus)
 		{
-            NetworkConnect.DoDetectHttpAuto();
+            LMNetManager.DoDetectHttpAuto();
 		}
 	}
 
@@ -241,8 +241,8 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 
 		enMessageBoxType mBoxType = enMessageBoxType.enMessageBoxType_OK;
 		string mTip = "Purchase Success";
-		string mContent = string.Format("Purchase {0} success.", NumberHelper.FormatNumString(sPluginData.buyGoldNum));
-		UIMessageBoxPage.CloseCall mCallBackFunc = _on_btn_buy_click_succ;
+		string mContent = string.Format("Purchase {0} success.", mp.bds(sPluginData.buyGoldNum));
+		MessageOnCallBack mCallBackFunc = _on_btn_buy_click_succ;
 		_show_store_error(mBoxType, mTip, mContent, mCallBackFunc);
 		// This confirms whatever product is still waiting. ProcessPurchase clears it and returns
 		// Complete, so this is often null here.
@@ -307,7 +307,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 			enMessageBoxType mBoxType = enMessageBoxType.enMessageBoxType_OK;
 			string mTip = "Purchasing";
 			string mContent = string.Format("Please wait. Purchasing is in progress.");
-			UIMessageBoxPage.CloseCall mCallBackFunc = _on_item_purchasing_util_waitserver;
+			MessageOnCallBack mCallBackFunc = _on_item_purchasing_util_waitserver;
 			_show_store_error(mBoxType, mTip, mContent, mCallBackFunc);
 			return;
 		}
@@ -343,7 +343,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		}
 
 		_show_store_error(enMessageBoxType.enMessageBoxType_OK_CACNEL, "BUY", string.Format("Do you want to buy {0} chips ?", buyProductName), (enMessageBoxResult result) => {
-			TopMsgTip.TtCloseTopMsgTip_(TopMsgTip.GetMsgBoxPageName());
+			mn.bas(mn.zt());
 			switch (result)
 			{
 				case enMessageBoxResult.OK:
@@ -419,7 +419,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 			transactionID = args.purchasedProduct.transactionID
 		};
 		string data = JsonUtility.ToJson(cS_SUBS_ADD_CHIPS);
-		NetworkConnect.CsSendMsgString(data, false);
+		LMNetManager.SendRequest(data, false);
 		m_ProductWaitServer = null;
 		// Complete tells the store to finish the transaction now, before the server confirms that
 		// the chips were credited.
@@ -446,7 +446,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		enMessageBoxType mBoxType = enMessageBoxType.enMessageBoxType_OK;
 		string mTip = "Purchase Failed";
 		string mContent = string.Format("Purchase failed");
-		UIMessageBoxPage.CloseCall mCallBackFunc = _on_btn_buy_click_fail;
+		MessageOnCallBack mCallBackFunc = _on_btn_buy_click_fail;
 		_show_store_error(mBoxType, mTip, mContent, mCallBackFunc);
 		// Both flags are reset so that the player can try again right away.
 		m_PurchaseInProgress = false;
@@ -485,12 +485,12 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 	/// <param name="strErrTip"></param>
 	private void _show_store_error(string strErrTip)
 	{
-		GameObject mObjTip = TopMsgTip.TtGetTopMsgTip_(TopMsgTip.GetTipsPageName(), isViewShown: false);
+		GameObject mObjTip = mn.bax(mn.zx(), false);
 		if (mObjTip)
 		{
 			UITipsPage mMsgTip = mObjTip.GetComponent<UITipsPage>();
 			if (mMsgTip != null)
-				mMsgTip.ShowTipsContent(strErrTip, 1.0f);
+				mMsgTip.OpenTipsPage(strErrTip, 1.0f);
 		}
 	}
 
@@ -501,14 +501,14 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 	/// <param name="mTip"></param>
 	/// <param name="mContent"></param>
 	/// <param name="mCallBackFunc"></param>
-	private void _show_store_error(enMessageBoxType mBoxType, string mTip, string mContent, UIMessageBoxPage.CloseCall mCallBackFunc)
+	private void _show_store_error(enMessageBoxType mBoxType, string mTip, string mContent, MessageOnCallBack mCallBackFunc)
 	{
-		GameObject mObjTip = TopMsgTip.TtGetTopMsgTip_(TopMsgTip.GetMsgBoxPageName(), isViewShown: false);
+		GameObject mObjTip = mn.bax(mn.zt(), false);
 		if (mObjTip)
 		{
 			UIMessageBoxPage mMsgTip = mObjTip.GetComponent<UIMessageBoxPage>();
 			if (mMsgTip != null)
-				mMsgTip.ShowMsgBoxTips(mBoxType, mTip, mContent, mCallBackFunc);
+				mMsgTip.Init(mBoxType, mTip, mContent, mCallBackFunc);
 		}
 	}
 

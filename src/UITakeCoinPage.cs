@@ -106,7 +106,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void HandleBuyEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayCommonSound(SOUND_INDEX.SOUND_COMMON);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
 		// mIsBuyNow means the chosen amount exceeds mAllMoney; the button then only opens the bank
 		// and sends no request.
 		if (this.mIsBuyNow)
@@ -115,7 +115,7 @@ public class UITakeCoinPage : MonoBehaviour
 			{
 				if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 				{
-					GameObject gameObject = UIStackManager.Instance.PushPage(PageIndex.PAGE_BANK, false);
+					GameObject gameObject = LobbyManager.createPage(LobbyManager.UIBankPageKey);
 					if (gameObject != null)
 					{
 						if (LoginManager.IsBankRequireRule)
@@ -144,14 +144,14 @@ public class UITakeCoinPage : MonoBehaviour
 			// closes instead of sending.
 			if (UIGame4Root.GetInstance() != null && UIGame4Root.GetInstance().IsSitdownBusy(this.mChairId))
 			{
-				UIGame4Root.GetInstance().ShowNotice(RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_SEAT_HAVE_PLAYER));
-				UIStackManager.Instance.PopPage();
+				UIGame4Root.GetInstance().ShowNotice(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+				mn.bas(mn.bac());
 				return;
 			}
 			if (UIGame5Root.GetInstance() != null && UIGame5Root.GetInstance().IsSitdownBusy(this.mChairId))
 			{
-				UIGame5Root.GetInstance().ShowNotice(RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_SEAT_HAVE_PLAYER));
-				UIStackManager.Instance.PopPage();
+				UIGame5Root.GetInstance().ShowNotice(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+				mn.bas(mn.bac());
 				return;
 			}
 			if (this.mOpenType == 1)
@@ -167,7 +167,7 @@ public class UITakeCoinPage : MonoBehaviour
 				cS_CMD_ROOM_SITDOWN.body.roomid = this.mRoomId;
 				cS_CMD_ROOM_SITDOWN.body.takeInJetton = this.mTakeMoney;
 				string str = JsonUtility.ToJson(cS_CMD_ROOM_SITDOWN);
-				WebSocketManager.Singleton.Instance.SendData(str, false);
+				LMNetManager.SendRequest(str, false);
 			}
 			else if (this.mOpenType == 0)
 			{
@@ -179,7 +179,7 @@ public class UITakeCoinPage : MonoBehaviour
 			{
 				RenteZo<LobbyManager>.GetInstance().SendChipsAdd(this.mGameId, this.mTakeMoney);
 			}
-			UIStackManager.Instance.PopPage();
+			mn.bas(mn.bac());
 		}
 	}
 
@@ -214,7 +214,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// Step is 1/200 of the table maximum, at least 1, e.g. max 50000 gives 250; max below 200
 		// gives 1.
 		this.mStepMinMoney = Math.Max(1L, maxValue / 200L);
-		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + StringHelper.GetCommaValue(minValue, 2) + "/" + StringHelper.GetCommaValue(maxValue, 2);
+		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + mp.bds(minValue) + "/" + mp.bds(maxValue);
 		// Starts at the lower of funds and table max, raised to the minimum; this can exceed
 		// funds, which turns the button into the bank offer.
 		this.mTakeMoney = ((allValue >= maxValue) ? maxValue : allValue);
@@ -223,13 +223,13 @@ public class UITakeCoinPage : MonoBehaviour
 			this.mTakeMoney = minValue;
 		}
 		// Shows funds minus chips already on the table.
-		this.mAllMoneyText.text = StringHelper.NumberToString(allValue - selfChips);
+		this.mAllMoneyText.text = mp.bds(allValue - selfChips);
 		this.mAddSubFrameCount = Time.frameCount;
 		// Closes with no usable range; this also keeps UpdateBarValue from dividing by zero or a
 		// negative span.
 		if (this.mMaxMoney <= this.mMinMoney)
 		{
-			UIStackManager.Instance.PopPage();
+			mn.bas(mn.bac());
 			return;
 		}
 		this.UpdateBarValue();
@@ -244,14 +244,14 @@ public class UITakeCoinPage : MonoBehaviour
 				sitNum = chairId
 			};
 			string str = JsonUtility.ToJson(cS_OPEN_INPUT_MONEY);
-			WebSocketManager.Singleton.Instance.SendData(str, false);
+			LMNetManager.SendRequest(str, false);
 		}
 	}
 
 	private void HandleCloseEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayCommonSound(SOUND_INDEX.SOUND_COMMON_BACK);
-		UIStackManager.Instance.PopPage();
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON_BACK);
+		mn.bas(mn.bac());
 	}
 
 	private void UpdateBuyBtnShow()
@@ -270,18 +270,18 @@ public class UITakeCoinPage : MonoBehaviour
 			if (RenteZo<LoginManager>.GetInstance().CanInsureOrTranst() && !RenteZo<LoginManager>.GetInstance().CanJustTranst())
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mBuySprite;
-				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_TAKECOIN_BTN_BUY);
+				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_BUY);
 			}
 			else
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mGraySprite;
-				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_TAKECOIN_BTN_ADD);
+				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
 			}
 		}
 		else
 		{
 			this.mBuyBtn.GetComponent<Image>().sprite = this.mAddSprite;
-			this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetTextValue(LocKey.KEY_TAKECOIN_BTN_ADD);
+			this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
 		}
 	}
 
@@ -309,7 +309,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void UpdateShowText()
 	{
-		this.mTakeMoneyText.text = StringHelper.NumberToString(this.mTakeMoney);
+		this.mTakeMoneyText.text = mp.bds(this.mTakeMoney);
 	}
 
 	private void Update()
@@ -380,7 +380,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void HandleShowInputEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayCommonSound(SOUND_INDEX.SOUND_COMMON);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
 		this.mInputNumPage.ResetShowTextToZero();
 		this.mInputNumPage.gameObject.SetActive(true);
 	}

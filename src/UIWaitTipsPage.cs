@@ -19,7 +19,7 @@ public class UIWaitTipsPage : MonoBehaviour
 		// Pops itself after 8 seconds on screen.
 		if (Time.time - this.mOpenTime > 8f)
 		{
-			UIStackManager.Instance.PopPage();
+			mn.bas(mn.bau());
 		}
 	}
 

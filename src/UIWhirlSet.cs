@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// orientation, and stores the choice in PlayerPrefs under "Screen" (1 is landscape, 2 is
 /// portrait).
 /// </summary>
-public class UIWhirlSet : MonoBehaviour
+public partial class UIWhirlSet : MonoBehaviour
 {
     [SerializeField] GameObject m_HorizontalGo;
     [SerializeField] GameObject m_VerticalGo;

@@ -864,10 +864,10 @@ public partial class mn
     }
     /// <summary>
     /// Wraps a game command as a CS_CMD_GAME_MESSAGE, serialises it with JsonUtility and hands the
-    /// JSON to mz.byu. The command enum is sent as its integer value, and the game id stays a
+    /// JSON to LMNetManager.SendRequest. The command enum is sent as its integer value, and the game id stays a
     /// string.
     /// </summary>
-    public static void uzv(il cmd, string gameId, int subCmd, string privateData)
+    public static void uzv(enMSGID cmd, string gameId, int subCmd, string privateData)
     {
         ClientProto.CS_CMD_GAME_MESSAGE data = new ClientProto.CS_CMD_GAME_MESSAGE();
         data.cmd = (int)cmd;
@@ -876,12 +876,12 @@ public partial class mn
         data.body = new ClientProto.CS_CMD_GAME_MESSAGE_body();
         data.body.privatedata = privateData;
         string jsonStr = JsonUtility.ToJson(data);
-        mz.byu(jsonStr, false);
+        LMNetManager.SendRequest(jsonStr, false);
     }
     /// <summary>
     /// Same message building and sending as uzv.
     /// </summary>
-    public static void bbb(il cmd, string gameId, int subCmd, string privateData)
+    public static void bbb(enMSGID cmd, string gameId, int subCmd, string privateData)
     {
         ClientProto.CS_CMD_GAME_MESSAGE data = new ClientProto.CS_CMD_GAME_MESSAGE();
         data.cmd = (int)cmd;
@@ -890,7 +890,7 @@ public partial class mn
         data.body = new ClientProto.CS_CMD_GAME_MESSAGE_body();
         data.body.privatedata = privateData;
         string jsonStr = JsonUtility.ToJson(data);
-        mz.byu(jsonStr, false);
+        LMNetManager.SendRequest(jsonStr, false);
     }
 
     public static string zu()

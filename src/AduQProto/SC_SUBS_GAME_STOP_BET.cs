@@ -7,7 +7,7 @@ namespace AduQProto
 	{
 		public betSure[] chairBetSure;
 
-		public GameStatus gameStatus;
+		public gs gameStatus;
 
 		/// <summary>
 		/// This is a string here, unlike the int in SC_SUBS_GAME_START, so convert before

@@ -5,8 +5,6 @@ using DG.Tweening;
 using System;
 using UnityEngine.Events;
 using Game7;
-using Core;
-using Data;
 
 namespace Game12
 {

@@ -34,10 +34,10 @@ namespace Game13
         private UIGame13TableButtons mTableButtonsScp = null;
         //提示面板
         [SerializeField]
-        private UIGame13Prompt mTableTipsScp = null;
+        private Game7.UIGame7Prompt mTableTipsScp = null;
         // 提示对话框 
         [SerializeField]
-        private UIGame13Box mBoxInfoScp = null;
+        private Game7.UIGame7Box mBoxInfoScp = null;
         //结果动画
         [SerializeField]
         private UIGame13Resulet mResultScp = null;
@@ -49,7 +49,7 @@ namespace Game13
         [SerializeField]
         private UIGame13Payment m_DataHishtorysScp = null;
         [SerializeField]
-        private UIGame7LiveStream m_LiveStreamScp = null;
+        private UILotteryLiveStream m_LiveStreamScp = null;
 
         // 艺术字: 确认下注
         [SerializeField]
@@ -172,14 +172,14 @@ namespace Game13
         {
             SC_SUBS_SEND_BET_UNDO BetInfo = new SC_SUBS_SEND_BET_UNDO();
             string param1 = JsonUtility.ToJson(BetInfo);
-            SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 3, param1);
+            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 3, param1);
         }
 
         internal void BetClear()
         {
             SC_SUBS_SEND_BET_CLEAR BetInfo = new SC_SUBS_SEND_BET_CLEAR();
             string param1 = JsonUtility.ToJson(BetInfo);
-            SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 4, param1);
+            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 4, param1);
         }
 
         // 重复上一局下注
@@ -187,7 +187,7 @@ namespace Game13
         {
             SC_SUBS_SEND_SAME_GAME BetInfo = new SC_SUBS_SEND_SAME_GAME();
             string param1 = JsonUtility.ToJson(BetInfo);
-            SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 5, param1);
+            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 5, param1);
         }
 
         /// <summary>
@@ -240,18 +240,18 @@ namespace Game13
         /// </summary>
         internal void BuGouSiChange()
         {
-            mTableTipsScp.ShowArtFont(mArtFontChipsBugouSpt, 2);
+            mTableTipsScp.Show(mArtFontChipsBugouSpt, 2);
             RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(RouletteSoundKey.ROULETTE_NOMOREBET));
         }
 
         internal void PopTipInfo(string v_Info, float v_Time = 2.0f)
         {
-            mTableTipsScp.ShowTip(v_Info, v_Time);
+            mTableTipsScp.Show(v_Info, v_Time);
         }
 
         internal void PopArtFont(Sprite v_Sprite, float v_Time = 2.0f)
         {
-            mTableTipsScp.ShowArtFont(v_Sprite, v_Time);
+            mTableTipsScp.Show(v_Sprite, v_Time);
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace Game13
             InitRoomInfo();
             SC_SUBS_QUERY_BALL_HISTORY betIfno = new SC_SUBS_QUERY_BALL_HISTORY();
             string param1 = JsonUtility.ToJson(betIfno);
-            SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 16, param1);
+            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
             // Cached lobby messages are discarded so they are not replayed into this game.
             RenteZo<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
             m_DataRecordScp.Init();
@@ -387,16 +387,15 @@ namespace Game13
             // leave.
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                if (mBoxInfoScp.IsShowing())
+                if (mBoxInfoScp.GetIsOpen())
                 {
-                    mBoxInfoScp.Close();
+                    mBoxInfoScp.CloseBox();
                 }
                 else
                 {
-                    mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_BOX_TITLE_LEAVE),
+                    mBoxInfoScp.ShowBox(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_BOX_TITLE_LEAVE),
                         RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_BOX_CONTENT_LEAVE),
-                        new UIGame13Box.ControlCallback(LeaveCurrentScene),
-                        UIGame13Box.BoxStyle.Button_Ok_Close);
+                        new Game7.UIGame7Box.OnClick(LeaveCurrentScene));
                 }
             }
             // Tilt-based rotation only runs off Windows. A reading of 0.8 or more on either axis
@@ -455,7 +454,7 @@ namespace Game13
         /// </summary>
         internal void OpenOperateDialog()
         {
-            mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_BOX_CONTENT_LEAVE), new UIGame13Box.ControlCallback(LeaveCurrentScene), UIGame13Box.BoxStyle.Button_Ok_Close);
+            mBoxInfoScp.ShowBox(RenteZo<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_BOX_CONTENT_LEAVE), new Game7.UIGame7Box.OnClick(LeaveCurrentScene));
         }
 
         // 返回大厅
@@ -536,19 +535,19 @@ namespace Game13
             {
                 SC_SUBS_QUERY_BALL_HISTORY queryInfo = new SC_SUBS_QUERY_BALL_HISTORY();
                 string param1 = JsonUtility.ToJson(queryInfo);
-                SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 16, param1);
+                SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
             }
             else if (v_Type == PanelType.Record)
             {
                 SC_SUBS_QUERY_HISTORY queryInfo = new SC_SUBS_QUERY_HISTORY();
                 string param1 = JsonUtility.ToJson(queryInfo);
-                SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 13, param1);
+                SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 13, param1);
             }
             if (v_Type == PanelType.Payment)
             {
                 SC_SUBS_QUERY_ROW_HISTORY queryInfo = new SC_SUBS_QUERY_ROW_HISTORY();
                 string param1 = JsonUtility.ToJson(queryInfo);
-                SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 14, param1);
+                SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 14, param1);
             }
         }
 
@@ -564,7 +563,7 @@ namespace Game13
                 historyUniqueId = v_HistoryId
             };
             string param1 = JsonUtility.ToJson(detailInfo);
-            SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 15, param1);
+            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 15, param1);
         }
 
         /// <summary>
@@ -612,7 +611,7 @@ namespace Game13
                 betCount = OneChip
             };
             string param1 = JsonUtility.ToJson(playerBetInfo);
-            SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 1, param1);
+            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 1, param1);
         }
 
         /// <summary>
@@ -625,7 +624,7 @@ namespace Game13
             {
                 SC_SUBS_SEND_BET_CONFIRM playerBetInfo = new SC_SUBS_SEND_BET_CONFIRM();
                 string param1 = JsonUtility.ToJson(playerBetInfo);
-                SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 2, param1);
+                SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 2, param1);
             }
             else
             {
@@ -657,7 +656,7 @@ namespace Game13
 
             SC_SUBS_SEND_BET_2X PackData = new SC_SUBS_SEND_BET_2X();
             string param1 = JsonUtility.ToJson(PackData);
-            SocketManager.SendGameMsg(ProtoTypes.CMD_GAME_MESSAGE, GameId, 6, param1);
+            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 6, param1);
         }
 
         /// <summary>
@@ -1022,7 +1021,7 @@ namespace Game13
 
             if (!string.IsNullOrEmpty(custom_pack.gameStatus.vedioAddress))
             {
-                m_LiveStreamScp.PlayStream(custom_pack.gameStatus.vedioAddress, true);
+                m_LiveStreamScp.SetUrlParams(custom_pack.gameStatus.vedioAddress, true);
             }
         }
 
@@ -1411,7 +1410,7 @@ namespace Game13
             }
             if (!string.IsNullOrEmpty(v_PackData.errorMsg))
             {
-                mTableTipsScp.ShowTip(v_PackData.errorMsg, 2.0f);
+                mTableTipsScp.Show(v_PackData.errorMsg, 2.0f);
             }
             else if (v_PackData.newBetLists == null || v_PackData.newBetLists.Length == 0)
             {
@@ -1483,7 +1482,7 @@ namespace Game13
             RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
             if (!string.IsNullOrEmpty(v_Data.vedioAddress))
             {
-                m_LiveStreamScp.PlayStream(v_Data.vedioAddress, true);
+                m_LiveStreamScp.SetUrlParams(v_Data.vedioAddress, true);
             }
         }
 
@@ -1676,10 +1675,10 @@ namespace Game13
                 {
                     RenteZo<LoginManager>.GetInstance().SetGold(v_PackData.jetton);
                 }
-                if (UIGameState.GetCurStateName() == "CStateGame")
+                if (StateMachineManager.GetStateName() == "CStateGame")
                 {
                     // 后台退回一定是强制退回到大厅
-                    UIGameState.ChangeState("CStateHome", false);
+                    StateMachineManager.ChangeState("CStateHome", false);
                     RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
 
                     // A reason of "0" or an empty reason means none. A numeric reason is looked up

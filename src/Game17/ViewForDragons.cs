@@ -62,9 +62,9 @@ namespace Game17
             }
             else
             {
-                if (!((Object)UIRoomSlotMachine.lev() != (Object)null))
+                if (!((Object)UIRoomSlotMachine.GetInstance() != (Object)null))
                     return;
-                UIRoomSlotMachine.lev().lfn(index);
+                UIRoomSlotMachine.GetInstance().EnterPlayerByIndex(index);
             }
         }
 
@@ -129,12 +129,12 @@ namespace Game17
             this._normalizedForPage = new float[this._items.Length];
             for (int index = 0; index < this._items.Length; ++index)
             {
-                this._items[index].Init(index, new ViewForDragonsItem.a(this.OnItemSelected));
+                this._items[index].Init(index, new ViewForDragonsItem.ClickHandler(this.OnItemSelected));
                 this._normalizedForPage[index] = this._normalizedForOneOffset * (float)index;
             }
             this._scrollRect.normalizedPosition = new Vector2(this._normalizedForPage[0], 0.0f);
             for (int index = 0; index < this._items.Length; ++index)
-                this._items[index].lgn(0, 0.0f);
+                this._items[index].UpdateFocus(0, 0.0f);
             if ((Object)this.m_PointBtnPrefab != (Object)null)
             {
                 this._pointBtns = new Button[this._totalCount];
@@ -255,7 +255,7 @@ namespace Game17
                 }
             }
             for (int index2 = 0; index2 < this._items.Length; ++index2)
-                this._items[index2].lgn(index1, num);
+                this._items[index2].UpdateFocus(index1, num);
             this.HighlightPointButton(index1);
         }
 

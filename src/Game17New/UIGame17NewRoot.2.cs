@@ -819,7 +819,7 @@ namespace Game17New
             var req = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON() { dragonSeqIndex = dragonSeqIndex, posX = posX, posY = 0 };
             string json = JsonUtility.ToJson(req);
             int subCmd = 5;
-            GameHelper.SendGameMessage(NetCmd.CMD_GAME_MESSAGE, GetSceneID(), subCmd, json);
+            GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), subCmd, json);
             // The wait starts after sending, so CheckNextStep holds until the reply arrives.
             StartWaitResponse();
             return true;

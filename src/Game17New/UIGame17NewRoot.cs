@@ -69,7 +69,7 @@ namespace Game17New
                 CS_SUBS_GAMBLE_SELECT tSend = new CS_SUBS_GAMBLE_SELECT();
                 string tValueSend = JsonUtility.ToJson(tSend);
                 int tActionSend = 14;
-                MessageBoxManager.SendGamePacket(CommonMsgDefine.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+                MessageBoxManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
             }
         }
 
@@ -104,7 +104,7 @@ namespace Game17New
             CS_SUBS_SET_AUTO_TIMES tData = new CS_SUBS_SET_AUTO_TIMES();
             string tValueSend = JsonUtility.ToJson(tData);
             int tActionSend = 12;
-            MessageBoxManager.SendGamePacket(CommonMsgDefine.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+            MessageBoxManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
             RefreshCoinColor();
         }
 
@@ -647,7 +647,7 @@ namespace Game17New
             CS_SUBS_GAME_START tSend = new CS_SUBS_GAME_START();
             string tValueSend = JsonUtility.ToJson(tSend);
             int tActionSend = 2;
-            MessageBoxManager.SendGamePacket(CommonMsgDefine.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+            MessageBoxManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
             RefreshCoinColor();
             // The buttons are locked right away as if spinning, before the server replies, so a
             // second tap cannot send the start again.
@@ -1072,7 +1072,7 @@ namespace Game17New
                 tSend.selectNextCardSuit = (int)type;
                 string tValueSend = JsonUtility.ToJson(tSend);
                 int tActionSend = 13;
-                MessageBoxManager.SendGamePacket(CommonMsgDefine.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+                MessageBoxManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
                 RefreshCoinColor();
             }
         }

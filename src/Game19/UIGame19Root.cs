@@ -567,7 +567,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_SET_AUTO_TIMES;
 
-            UIPageManager.SendTo(EnCmdType.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             LocalFunction_IncreaseLogicSeq();
         }
@@ -610,7 +610,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_GAME_START;
 
-            UIPageManager.SendTo(EnCmdType.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             // Every request that expects a sequenced reply bumps the counter once. This keeps the
             // next reply inside the accepted window.
@@ -665,7 +665,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET;
 
-            UIPageManager.SendTo(EnCmdType.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             LocalFunction_IncreaseLogicSeq();
             result = true;
@@ -685,7 +685,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET;
 
-            UIPageManager.SendTo(EnCmdType.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             LocalFunction_IncreaseLogicSeq();
         }
@@ -713,7 +713,7 @@ namespace Game19
             };
             string tempStr = JsonUtility.ToJson(temp);
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_HOLD_REEL;
-            UIPageManager.SendTo(EnCmdType.CMD_GAME_MESSAGE, GameType, tempCommandId, tempStr);
+            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempStr);
             tempR = true;
             return tempR;
         }
@@ -727,7 +727,7 @@ namespace Game19
             SC_SUBS_REFRESH_BALANCE tempR = new SC_SUBS_REFRESH_BALANCE();
             string tempS = JsonUtility.ToJson(tempR);
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE;
-            UIPageManager.SendTo(EnCmdType.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
         }
 
         internal void Data_RequestClickReturnToLobby()
@@ -1931,9 +1931,9 @@ namespace Game19
         {
             // The return to home happens only from the game state, so repeated kicks change state
             // once.
-            if (GameStateMachine.GetCurStateName() == "CStateGame")
+            if (StateMachineManager.GetStateName() == "CStateGame")
             {
-                GameStateMachine.ChangeState("CStateHome", false);
+                StateMachineManager.ChangeState("CStateHome", false);
                 // The kick reason is handed to the lobby to show after the state change; it is
                 // null when no leave message set it.
                 RenteZo<LobbyManager>.GetInstance().SetPendingNotice(

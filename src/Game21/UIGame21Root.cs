@@ -192,7 +192,7 @@ namespace Game21
 
 			string s = JsonUtility.ToJson( info );
 			int subcmd = 10;
-			GameHelper.SendGameMessage( enClientCmd.CMD_GAME_MESSAGE, GameID, subcmd, s );
+			GameHelper.SendGameMessage( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
 
 			OnCommandResonsed();
 		}
@@ -871,7 +871,7 @@ namespace Game21
 			CS_SUBS_GAME_START info = new CS_SUBS_GAME_START() { LineCount = 0, iBet = _curBetCount, bIsAuto = false };
 			int subcmd = 1;
 			string s = JsonUtility.ToJson( info );
-			GameHelper.SendGameMessage( enClientCmd.CMD_GAME_MESSAGE, GameID, subcmd, s );
+			GameHelper.SendGameMessage( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
 			OnCommandResonsed();
 			// Any queued auto action is cancelled once a spin is sent by hand.
 			_fAutoNextTime = -1f;
@@ -886,7 +886,7 @@ namespace Game21
 			CS_SUBS_GAME_START info = new CS_SUBS_GAME_START();
 			int subcmd = 2;
 			string s = JsonUtility.ToJson( info );
-			GameHelper.SendGameMessage( enClientCmd.CMD_GAME_MESSAGE, GameID, subcmd, s );
+			GameHelper.SendGameMessage( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
 			OnCommandResonsed();
 		}
 
@@ -1002,9 +1002,9 @@ namespace Game21
 
 		private void TreatKnickOff()
 		{
-			if( StateMachine.GetCurStateName() == "CStateGame" )
+			if( StateMachineManager.GetStateName() == "CStateGame" )
 			{
-				StateMachine.ChangeState( "CStateHome", false );
+				StateMachineManager.ChangeState( "CStateHome", false );
 				RenteZo<LobbyManager>.GetInstance().ResetExitGameState( GameManager.GetPageEnterMode( _sKnickReason ) );
 			}
 		}

@@ -81,11 +81,11 @@ namespace Game21
         {
             if (viewType == UIWhirlScp.ViewType.Horizontal)
             {
-                m_ViewForDragon.SetShowPage(m_ViewForDragonV.GetCurIndex());
+                m_ViewForDragon.GoToPage(m_ViewForDragonV.GetCurrentIndex());
             }
             else if (viewType == UIWhirlScp.ViewType.Vertical)
             {
-                m_ViewForDragonV.SetShowPage(m_ViewForDragon.GetCurIndex());
+                m_ViewForDragonV.GoToPage(m_ViewForDragon.GetCurrentIndex());
             }
         }
 
@@ -93,11 +93,11 @@ namespace Game21
         {
             if (viewType == UIWhirlScp.ViewType.Horizontal)
             {
-                m_ViewForDragon.SetShowPage(m_ViewForDragonV.GetCurIndex());
+                m_ViewForDragon.GoToPage(m_ViewForDragonV.GetCurrentIndex());
             }
             else if (viewType == UIWhirlScp.ViewType.Vertical)
             {
-                m_ViewForDragonV.SetShowPage(m_ViewForDragon.GetCurIndex());
+                m_ViewForDragonV.GoToPage(m_ViewForDragon.GetCurrentIndex());
             }
         }
 
@@ -118,12 +118,12 @@ namespace Game21
             if (m_ViewForDragon != null)
             {
                 m_ViewForDragon.MyStart();
-                m_ViewForDragon.SetShowPage(0);
+                m_ViewForDragon.GoToPage(0);
             }
             if (m_ViewForDragonV != null)
             {
                 m_ViewForDragonV.MyStart();
-                m_ViewForDragonV.SetShowPage(0);
+                m_ViewForDragonV.GoToPage(0);
             }
             if (m_whirlScp != null)
             {
@@ -149,12 +149,12 @@ namespace Game21
             if (m_ViewForDragon != null)
             {
                 m_ViewForDragon.MyStart();
-                m_ViewForDragon.SetShowPage(0);
+                m_ViewForDragon.GoToPage(0);
             }
             if (m_ViewForDragonV != null)
             {
                 m_ViewForDragonV.MyStart();
-                m_ViewForDragonV.SetShowPage(0);
+                m_ViewForDragonV.GoToPage(0);
             }
             if (m_whirlScp != null)
             {

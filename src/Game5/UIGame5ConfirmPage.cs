@@ -416,6 +416,18 @@ namespace Game5
             }
         }
 
+        /// <summary>The turn ended (own action sent or the result began): the page slides away.</summary>
+        public void OnTurnEnd()
+        {
+            RawCancelEvent();
+        }
+
+        /// <summary>The own all-in: nothing is left to bet this round.</summary>
+        public void OnSelfAllin()
+        {
+            RawCancelEvent();
+        }
+
         private void OnDestroy()
         {
             mRootImage = null;

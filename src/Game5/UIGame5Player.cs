@@ -33,7 +33,7 @@ namespace Game5
         private Button mSitdownButton;
         // 根据房间进场玩家的模式(游戏 or 观看)
         [SerializeField]
-        private enPlayerMode mMode;          // 玩家的模式(进来的时候是玩家还是观战者)
+        private PlayerMode mMode;          // 玩家的模式(进来的时候是玩家还是观战者)
         private int mChairID = -1;          // 椅子编号
         private string mID = string.Empty;          // 玩家唯一ID
         private string mName = string.Empty;
@@ -140,7 +140,7 @@ namespace Game5
                 }
 
                 // 刷新UI
-                if (mMode == enPlayerMode.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -156,7 +156,7 @@ namespace Game5
                         IsPlayerFold = false;
                     }
                 }
-                else if (mMode == enPlayerMode.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -188,7 +188,7 @@ namespace Game5
                 }
 
                 // Any mode other than Game or Watch shows neither button.
-                if (mMode == enPlayerMode.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -200,7 +200,7 @@ namespace Game5
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == enPlayerMode.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -425,14 +425,14 @@ namespace Game5
         /// <param name="isAni">筹码添加是否动画</param>
         public void GameBetScores(long nBetScores, bool isAni = false)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefleshBetScores(nBetScores, mIsPlaying, isAni);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -458,14 +458,14 @@ namespace Game5
             {
                 // Returns the panel's tip tween only when showing. Hiding returns null, and so
                 // does a missing panel.
-                if (mMode == enPlayerMode.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         return mUIGame4PlayerPokerGame.ShowTips(true, target, isSelf);
                     }
                 }
-                else if (mMode == enPlayerMode.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -499,14 +499,14 @@ namespace Game5
         /// </summary>
         public void CloseTips()
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.CloseTips();
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -525,13 +525,13 @@ namespace Game5
         /// </summary>
         public void StartCountDown(float fTime = 0, int cardIndex = 0)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 // The last argument is true only in game mode, so the watch panel always gets
                 // false.
                 mUIGame4PlayerPokerGame.StartTimer(fTime, cardIndex, true, true);
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 mUIGame4PlayerPokerWatch.StartTimer(fTime, cardIndex, true, false);
             }
@@ -570,7 +570,7 @@ namespace Game5
         /// </summary>
         public void ChangeWatchBetStateIcon(int nBetStatus)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Watch)
+            if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 // Only watch mode changes the icon; game mode ignores the call.
                 mUIGame4PlayerPokerWatch.SetPanelEffectImage(nBetStatus);
@@ -598,11 +598,11 @@ namespace Game5
             {
                 return;
             }
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 mUIGame4PlayerPokerGame.GameBestResult(nBestCards, isSelf, fTime, isGotoChangeClothes);
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 mUIGame4PlayerPokerWatch.GameBestResult(nBestCards, isSelf, fTime, isGotoChangeClothes);
             }
@@ -615,14 +615,14 @@ namespace Game5
 
         public void GameCompareResult(CmpPlayer player, int[] myCmpCards)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.GameCompareResult(player, myCmpCards);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -638,14 +638,14 @@ namespace Game5
 
         public void checkSetValue(int fen,int bi)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.setValues(fen, bi);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -661,14 +661,14 @@ namespace Game5
 
         public void SetPotCmpResult(PotCmpRes effective)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SetPotCmpResult(effective);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -684,14 +684,14 @@ namespace Game5
 
         public void SetPlayerMinBet(long minBet)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefleshTotalChips(minBet, true);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -814,7 +814,7 @@ namespace Game5
                 mPokerRootObj.gameObject.SetActive(false);
             }
 
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mInviteRootObj != null)
                 {
@@ -826,7 +826,7 @@ namespace Game5
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mInviteRootObj != null)
                 {
@@ -894,14 +894,14 @@ namespace Game5
             return false;
         }
 
-        public void ResetPlayerMode(enPlayerMode mode, bool isActive)
+        public void ResetPlayerMode(PlayerMode mode, bool isActive)
         {
             ClearPlayer();
             mMode = mode;
             gameObject.SetActive(isActive);
         }
 
-        public void SetPlayerMode(enPlayerMode mode, bool isActive)
+        public void SetPlayerMode(PlayerMode mode, bool isActive)
         {
             ResetPlayerMode(mode, isActive);
         }
@@ -940,14 +940,14 @@ namespace Game5
         /// <param name="score3"></param>
         public void SetGetScore(long score1, long score2, long score3)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SetGetScore(score1, score2, score3);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -976,14 +976,14 @@ namespace Game5
                 }
                 return;
             }
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.PlayCoinFromPlayer(coinBeginPosType, isDirect);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1020,14 +1020,14 @@ namespace Game5
         /// <param name="enable"></param>
         public void SetPanelEffect(bool enable)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SetPanelEffectImage(enable);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1133,14 +1133,14 @@ namespace Game5
         /// <returns></returns>
         public UIGame5SendCardAnimation GetSendCards()
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.getPlayerSendCardsRef();
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1184,7 +1184,7 @@ namespace Game5
         public void ActionFold()
         {
             // The fold flag is set only when the panel for the current mode exists.
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
@@ -1192,7 +1192,7 @@ namespace Game5
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1212,7 +1212,7 @@ namespace Game5
         /// </summary>
         public void ActionGiveUp()
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
@@ -1220,7 +1220,7 @@ namespace Game5
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1469,14 +1469,14 @@ namespace Game5
         /// <param name="num"></param>
         public void SetPlayerNum(long num)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.RefleshTotalChips(num, true);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1498,7 +1498,7 @@ namespace Game5
             set { isPlayerFold = value; }
         }
 
-        public void AddTurnChip(PlayerBetState iBetState, long iTurnJetton, bool isUpdatePanel = false)
+        public void AddTurnChip(TPBetState iBetState, long iTurnJetton, bool isUpdatePanel = false)
         {
             // When neither panel is showing, the seat is empty or waiting. In that case a positive
             // amount is animated on the start-up chip widget instead of a panel.
@@ -1528,14 +1528,14 @@ namespace Game5
             mTurnAllChip += iTurnJetton;
             mBetState = (int)iBetState;
 
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.UpdatePanelBetState(iBetState, mTurnAllChip, isUpdatePanel);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1544,21 +1544,21 @@ namespace Game5
             }
         }
 
-        public void AddPlayerTurnChip(PlayerBetState iBetState, long iTurnJetton, bool isUpdatePanel = false)
+        public void AddPlayerTurnChip(TPBetState iBetState, long iTurnJetton, bool isUpdatePanel = false)
         {
             AddTurnChip(iBetState, iTurnJetton, isUpdatePanel);
         }
 
         public Transform GetSendCardPos()
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.GetPanelTransform();
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1581,14 +1581,14 @@ namespace Game5
             {
                 Debug.LogError("该Player是0的玩家:" + mChairID + ":" + mID + ":");
             }
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.setMappingCards(cards, isAni);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1604,14 +1604,14 @@ namespace Game5
 
         public long GetPlayerNum()
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.GetTotalChips();
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1628,14 +1628,14 @@ namespace Game5
 
         public UIGame5SendCardAnimation GetSendCardAnimation()
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.getPlayerSendCardsRef();
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1647,14 +1647,14 @@ namespace Game5
 
         public void ResetHandCards()
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SetDiscardPlayerReady();
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1699,14 +1699,14 @@ namespace Game5
 
         public void IsShowWatch(bool isShow)
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.SetPanelEffectImage(isShow);
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1721,7 +1721,7 @@ namespace Game5
             {
                 // "Self" is decided by the fixed object name "PlayerInfo_0 (0)" while in game
                 // mode. Renaming that object in the scene silently turns this off.
-                if (mMode == enPlayerMode.enPlayerMode_Game && gameObject.name == "PlayerInfo_0 (0)")
+                if (mMode == PlayerMode.enPlayerMode_Game && gameObject.name == "PlayerInfo_0 (0)")
                 {
                     return true;
                 }
@@ -1733,7 +1733,7 @@ namespace Game5
         {
             get
             {
-                if (mMode == enPlayerMode.enPlayerMode_Game && gameObject.name == "PlayerInfo_0 (0)")
+                if (mMode == PlayerMode.enPlayerMode_Game && gameObject.name == "PlayerInfo_0 (0)")
                 {
                     return true;
                 }
@@ -1747,7 +1747,7 @@ namespace Game5
         public void ShowResultText(string text, float time = -1)
         {
             // Shows nothing for a seat whose panels are shared, or in watch mode.
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == enPlayerMode.enPlayerMode_Game)
+            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode.enPlayerMode_Game)
             {
                 mUIGame4PlayerPokerGame.ShowResultText(text, time);
             }
@@ -1760,14 +1760,14 @@ namespace Game5
 
         public void PlayCoinEndPosAnimation()
         {
-            if (mMode == enPlayerMode.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.PlayCoinEndPos();
                 }
             }
-            else if (mMode == enPlayerMode.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {

@@ -10,6 +10,17 @@ namespace Game5
     {
         public delegate void CallBackFunc();
 
+        /// <summary>Called when a chip flight of ShowCoinFlow lands.</summary>
+        public delegate void CoinFlowCallback();
+
+        /// <summary>Where a chip flight starts: the seat, the turn bet or the table pot.</summary>
+        public enum CoinBeginPosType
+        {
+            Player,
+            Turn,
+            Table
+        }
+
         [SerializeField] GameObject[] mTypeArray;
         [SerializeField] Text mValueText;
         [SerializeField] Transform mTableChipRootTrans;
@@ -118,7 +129,7 @@ namespace Game5
                 if (mGameRoot != null)
                     pos = mGameRoot.GetValueText().transform.parent.position;
                 else
-                    pos = UIGame5Root.Instance().GetValueText().transform.parent.position;
+                    pos = UIGame5Root.Instance.GetValueText().transform.parent.position;
 
                 // A noticeChipsCount of 0 means the player's own mChipCount decides the chip
                 // sprite.
@@ -133,7 +144,7 @@ namespace Game5
                     InitChipSituation();
                     if (!isNoticeCenter)
                     {
-                        UIGame5Root.Instance().ShowNumberScroll(0, mValueText, false, true, () =>
+                        UIGame5Root.Instance.ShowNumberScroll(0, mValueText, false, true, () =>
                         {
                             ValueTextPos();
 
@@ -147,7 +158,7 @@ namespace Game5
                 if (mGameRoot != null)
                     mPotText = mGameRoot.GetValueText();
                 else
-                    mPotText = UIGame5Root.Instance().GetValueText();
+                    mPotText = UIGame5Root.Instance.GetValueText();
                 if (mPotText != null)
                 {
                     // Positive counts become 0 and zero or negative ones are kept, e.g. 500
@@ -161,7 +172,7 @@ namespace Game5
                         }
                         if (!isNoticeCenter)
                         {
-                            UIGame5Root.Instance().ShowNumberScroll(0, mValueText, false, true, () =>
+                            UIGame5Root.Instance.ShowNumberScroll(0, mValueText, false, true, () =>
                             {
                                 ValueTextPos();
 
@@ -256,7 +267,7 @@ namespace Game5
             Text mPotText = mValueText;
             CallBackFunc callback = () =>
             {
-                UIGame5Root.Instance().ShowChipsValue(sendChipsCount, mPotText);
+                UIGame5Root.Instance.ShowChipsValue(sendChipsCount, mPotText);
             };
 
             // The extra copy flies this turn's accumulated chips and is destroyed on landing, so
@@ -329,7 +340,7 @@ namespace Game5
                 Fly(transform.position, false, chipValue, () =>
                 {
                     SetRealChips(type, chipValue, false);
-                    UIGame5Root.Instance().ShowNumberScroll(chipValue, mValueText, false, true, () =>
+                    UIGame5Root.Instance.ShowNumberScroll(chipValue, mValueText, false, true, () =>
                     {
                         ValueTextPos();
                     }, 0.5f);
@@ -509,8 +520,8 @@ namespace Game5
 
             Image nodeImage = chipObject.GetComponent<Image>();
             // The chip sprite follows the amount, mapped to a sprite index by the root.
-            int index = UIGame5Root.Instance().ConvertCountToChips(destChipsCount);
-            nodeImage.sprite = UIGame5Root.Instance().GetChipSprite(index);
+            int index = UIGame5Root.Instance.ConvertCountToChips(destChipsCount);
+            nodeImage.sprite = UIGame5Root.Instance.GetChipSprite(index);
             chipObject.SetActive(true);
             // Every tween is tracked so SetTransformOnZero can kill it; the chip hides itself on
             // landing before the callback runs.

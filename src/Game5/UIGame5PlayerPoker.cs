@@ -1678,7 +1678,7 @@ namespace Game5
                     Debug.Log("send message :" + _des);
                     // The reveal request is an empty CS_SUBS_SHOW_LAST_CARD sent as JSON under
                     // game message code 16.
-                    CommonUtil.channelBroadcastForceCheck(CMD.CMD_GAME_MESSAGE, Game5.UIGame5Root.Instance.mGameID, 16, _des);
+                    CommonUtil.channelBroadcastForceCheck(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
                 }
             }
             else if (enCurHandleType == HandleType.paizhuozi)
@@ -1687,7 +1687,7 @@ namespace Game5
                 DominoProto.CS_SUBS_SHOW_LAST_CARD mCS_SUBS_SHOW_LAST_CARD = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                 string _des = UnityEngine.JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                 Debug.Log("send message :" + _des);
-                CommonUtil.channelBroadcastForceCheck(CMD.CMD_GAME_MESSAGE, Game5.UIGame5Root.Instance.mGameID, 16, _des);
+                CommonUtil.channelBroadcastForceCheck(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
             }
             mOnclickTimeFirst = mOnclickTimeSecond;
         }

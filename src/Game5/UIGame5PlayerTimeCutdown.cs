@@ -47,7 +47,7 @@ namespace Game5
                     {
                         RenteZo<SoundManager>.GetInstance().PlaySimpleSoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleKey.DOMINO_TIME_OUT));
                         mIsPlayrLastThreeSound = true;
-                        UIGame5Root.GetGlobalInstance().PlayActionSound();
+                        UIGame5Root.GetInstance().PlayActionSound();
                     }
                 }
             }

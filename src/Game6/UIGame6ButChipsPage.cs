@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LMProtocol;
-using MHRandom;
-using LMSocket.Handlers;
 using DG.Tweening;
 
 

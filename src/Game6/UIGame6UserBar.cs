@@ -2,11 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Collections;
-using SeLoadResources;
 using System.Linq;
 using System.Collections.Generic;
 using DG.Tweening;
-using SE.uGUI;
 
 namespace Game6
 {
@@ -304,16 +302,16 @@ namespace Game6
         /// Resets the bar for a state. Tweens are killed with complete=true, so buttons jump to
         /// their end positions before visibility is changed.
         /// </summary>
-        public void Init(UIGame6Root.UIState state, bool isShowText = true)
+        public void Init(UIGame6Root.GameMode state, bool isShowText = true)
         {
             StopAllTween();
-            mBetButton.gameObject.SetActive(state != UIGame6Root.UIState.Watcher);
-            mFoldButton.gameObject.SetActive(state != UIGame6Root.UIState.Watcher);
-            mCoinBtnRoot.SetActive(state != UIGame6Root.UIState.Watcher);
-            mFullCahRoot.SetActive(state != UIGame6Root.UIState.Watcher);
+            mBetButton.gameObject.SetActive(state != UIGame6Root.GameMode.Watcher);
+            mFoldButton.gameObject.SetActive(state != UIGame6Root.GameMode.Watcher);
+            mCoinBtnRoot.SetActive(state != UIGame6Root.GameMode.Watcher);
+            mFullCahRoot.SetActive(state != UIGame6Root.GameMode.Watcher);
             if (isShowText)
             {
-                mCashText.gameObject.SetActive(state != UIGame6Root.UIState.Watcher);
+                mCashText.gameObject.SetActive(state != UIGame6Root.GameMode.Watcher);
             }
             this.mBetButton.GetComponentInChildren<Text>().text =
                 RenteZo<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_BUTTON_BET);

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Game12;
-using Lottery.Game;
 
 namespace Game7
 {
@@ -77,7 +76,7 @@ namespace Game7
         [SerializeField] private UIGame7Prompt mTableTipsScp;
         [SerializeField] private UIGame7Box mBoxInfoScp;
         [SerializeField] private UIGame7Resulet mResultScp;
-        [SerializeField] private UIGame7LiveStream m_LiveStream;
+        [SerializeField] private UILotteryLiveStream m_LiveStream;
 
         /// <summary>
         /// Overwritten from the room type the first time UpdateRoom runs.
@@ -864,7 +863,7 @@ namespace Game7
             {
                 RouletteProto.SC_SUBS_QUERY_ROW_HISTORY res = new RouletteProto.SC_SUBS_QUERY_ROW_HISTORY();
                 string resSend = JsonUtility.ToJson(res);
-                NetworkManager.RequestGameMessage(GameProto.CMD_GAME_MESSAGE, CurGameId, 14, resSend);
+                NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 14, resSend);
             }
             if (isShowResPage)
             {
@@ -957,7 +956,7 @@ namespace Game7
                 betCount = CurOneChips
             };
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(GameProto.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
+            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
         }
 
         /// <summary>
@@ -1008,7 +1007,7 @@ namespace Game7
                 betCount = CurOneChips
             };
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(GameProto.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
+            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
         }
 
         /// <summary>
@@ -1018,7 +1017,7 @@ namespace Game7
         {
             RouletteProto.SC_SUBS_SEND_BET_CLEAR req = new RouletteProto.SC_SUBS_SEND_BET_CLEAR();
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(GameProto.CMD_GAME_MESSAGE, CurGameId, 4, jsonInfo);
+            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 4, jsonInfo);
         }
 
         /// <summary>
@@ -1028,7 +1027,7 @@ namespace Game7
         {
             RouletteProto.SC_SUBS_SEND_SAME_GAME req = new RouletteProto.SC_SUBS_SEND_SAME_GAME();
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(GameProto.CMD_GAME_MESSAGE, CurGameId, 5, jsonInfo);
+            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 5, jsonInfo);
         }
 
         /// <summary>
@@ -1050,7 +1049,7 @@ namespace Game7
             }
             RouletteProto.SC_SUBS_SEND_BET_2X req = new RouletteProto.SC_SUBS_SEND_BET_2X();
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(GameProto.CMD_GAME_MESSAGE, CurGameId, 6, jsonInfo);
+            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 6, jsonInfo);
         }
 
         /// <summary>
@@ -1062,7 +1061,7 @@ namespace Game7
             {
                 RouletteProto.SC_SUBS_SEND_BET_CONFIRM req = new RouletteProto.SC_SUBS_SEND_BET_CONFIRM();
                 string jsonInfo = JsonUtility.ToJson(req);
-                NetworkManager.RequestGameMessage(GameProto.CMD_GAME_MESSAGE, CurGameId, 2, jsonInfo);
+                NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 2, jsonInfo);
             }
             else
             {
@@ -1079,7 +1078,7 @@ namespace Game7
         {
             RouletteProto.SC_SUBS_SEND_BET_UNDO req = new RouletteProto.SC_SUBS_SEND_BET_UNDO();
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(GameProto.CMD_GAME_MESSAGE, CurGameId, 3, jsonInfo);
+            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 3, jsonInfo);
         }
 
         /// <summary>
@@ -1126,7 +1125,7 @@ namespace Game7
             SetGameStatus(GameState.enGameState_bet, a.waitTime, a.waitTime);
             ShowTips(mArtFontPlaceBetsSpt, 2f);
             RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_PLACEYOURBETS));
-            m_LiveStream.UpdateSource(a.vedioAddress, true);
+            m_LiveStream.SetUrlParams(a.vedioAddress, true);
         }
 
         /// <summary>
@@ -1749,7 +1748,7 @@ namespace Game7
                 SetGameStatus(gameState, roomInfoDetail.gameStatus.curOpAllSce, roomInfoDetail.gameStatus.curOpRemainSec, false);
             }
 
-            m_LiveStream.UpdateSource(roomInfoDetail.gameStatus.vedioAddress, true);
+            m_LiveStream.SetUrlParams(roomInfoDetail.gameStatus.vedioAddress, true);
         }
 
         /// <summary>
@@ -1822,7 +1821,7 @@ namespace Game7
             };
 
             string jsonData = JsonUtility.ToJson(res);
-            NetworkManager.RequestGameMessage(GameProto.CMD_GAME_MESSAGE, CurGameId, 15, jsonData);
+            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 15, jsonData);
         }
 
 
@@ -1861,9 +1860,9 @@ namespace Game7
                 {
                     RenteZo<LoginManager>.GetInstance().SetUserJetton(a.jetton);
                 }
-                if (GameStateManager.GetStateName() == "CStateGame")
+                if (StateMachineManager.GetStateName() == "CStateGame")
                 {
-                    GameStateManager.SetGameState("CStateHome", false);
+                    StateMachineManager.ChangeState("CStateHome", false);
                     RenteZo<LobbyManager>.GetInstance().backReason = string.Empty;
                     // A numeric reason is a server error code and is localized. Any other non-"0"
                     // text is shown as it is.

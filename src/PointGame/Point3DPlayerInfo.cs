@@ -313,7 +313,7 @@ namespace PointGame
                 if (hisMemberInfo.feeJetton > 0)
                 {
                     text.Append("\n");
-                    text.Append(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", hisMemberInfo.feeJetton.ToString()));
+                    text.Append(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", hisMemberInfo.feeJetton.ToString()));
                 }
 
                 m_ChipText.text = text.ToString();
@@ -403,7 +403,7 @@ namespace PointGame
                 text.Append(UIHelper.GetMoneyString(b));
                 text.Append("\n");
                 string fee = UIHelper.GetMoneyString(c);
-                text.Append(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", fee));
+                text.Append(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee));
                 m_ChipText.text = text.ToString();
             }
         }
@@ -531,7 +531,7 @@ namespace PointGame
                 if (hisMemberInfo.feeJetton > 0)
                 {
                     text.Append("\n");
-                    text.Append(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", hisMemberInfo.feeJetton.ToString()));
+                    text.Append(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", hisMemberInfo.feeJetton.ToString()));
                 }
 
                 m_ChipText.text = text.ToString();
@@ -568,7 +568,7 @@ namespace PointGame
             // take-coin page.
             if (RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < body2.minGold)
             {
-                RootForPointGame.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + _chairId);

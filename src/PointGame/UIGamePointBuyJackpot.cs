@@ -234,7 +234,7 @@ namespace PointGame
             {
                 jackpotVal = jackpotVal,
             });
-            NetSender.SendGameMessage(CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, json);
+            NetSender.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, json);
         }
         /// <summary>
         /// A value that is positive but matches no tier changes nothing, so the previous check

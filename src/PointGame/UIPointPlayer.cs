@@ -2053,7 +2053,7 @@ namespace PointGame
             // sound plays or page opens. A player with exactly minGold may proceed.
             if (RenteZo<LoginManager>.GetInstance().bxj().coin < roomInfo.minGold)
             {
-                RootForPointGame.omj().oph(RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.omj().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
@@ -2103,7 +2103,7 @@ namespace PointGame
             // Coins below minGold stop here with a notice; a balance equal to minGold passes.
             if (RenteZo<LoginManager>.GetInstance().bxj().coin < roomInfo.minGold)
             {
-                RootForPointGame.omj().oph(RenteZo<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.omj().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 

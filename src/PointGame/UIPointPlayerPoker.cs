@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using static ClientProto;
+using ClientProto;
 using static DominoProto;
 
 namespace PointGame
@@ -412,7 +412,7 @@ namespace PointGame
             }
             else
             {
-                mChipsText.text = RenteZo<LocManager>.GetInstance().GetStringByKey(LanguageKey.KEY_GAME5_USER_GOLD_ALLIN);
+                mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
             }
         }
 
@@ -499,7 +499,7 @@ namespace PointGame
             SetCardTypeAndFee(string.Empty, -1);
             if (info.feeJetton > 0)
             {
-                SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetStringByKey(LanguageKey.KEY_GAME5_FEE).Replace("{MONEY}", info.feeJetton.ToString()), -1);
+                SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", info.feeJetton.ToString()), -1);
             }
             if (showResult)
             {
@@ -691,7 +691,7 @@ namespace PointGame
                 // the avatar. This overrides whatever SetChips just wrote.
                 if (checkAllIn && chips == 0)
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetStringByKey(LanguageKey.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
                     ResizeChipsText();
                     mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
                 }
@@ -1230,7 +1230,7 @@ namespace PointGame
                 mPlayerChip.PlayGetChips(true, winChips, () => { SetChips(chips, true); }, true);
             }
             // The fee text waits 1.5 s so it appears after the chip collection starts.
-            SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetStringByKey(LanguageKey.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
+            SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
         }
 
         void OnClickForUser()
@@ -1491,7 +1491,7 @@ namespace PointGame
                     CS_SUBS_SHOW_LAST_CARD showCardMsg = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     string cs = JsonUtility.ToJson(showCardMsg);
                     print("send message :" + cs);
-                    UIComData.netWorkMessageManger.SendMsgToServer(NetCmdType.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
+                    UIComData.netWorkMessageManger.SendMsgToServer(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
                 }
             }
             else if (enCurHandleType == CheckCardHandleType.paizhuozi)
@@ -1499,7 +1499,7 @@ namespace PointGame
                 CS_SUBS_SHOW_LAST_CARD showCardMsg = new CS_SUBS_SHOW_LAST_CARD();
                 string cs = JsonUtility.ToJson(showCardMsg);
                 print("send message :" + cs);
-                UIComData.netWorkMessageManger.SendMsgToServer(NetCmdType.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
+                UIComData.netWorkMessageManger.SendMsgToServer(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
             }
 
             // Every click is remembered as the first click of the next pair, including clicks made

@@ -1,0 +1,133 @@
+using System;
+
+// Bandar ADuQ (game 10) messages missing beside the per-class files: JsonUtility DTOs, carried as game messages (gameid "10").
+namespace AduQProto
+{
+	[Serializable]
+	public class ChairStatus
+	{
+		public int charId;
+		public int[] cardList;
+		public int bet;
+		public long jetton;
+		public long allPacketJetton;
+		public string playerid;
+		public bool isPlaying;
+		public bool bIsSet;
+		public bool isShowCard;
+		public bool willLobby;
+		public bool willStandUp;
+		public bool willSameGame;
+	}
+
+	[Serializable]
+	public class CmpPlayer
+	{
+		public int CharId;
+		public string playerid;
+		public int bet;
+		public long winJetton;
+		public long feeJetton;
+		public long totalJetton;
+		public long allPacketJetton;
+		public int[] holeCards;
+	}
+
+	[Serializable]
+	public class SC_SUBS_COMP_CARDS_RES
+	{
+		public CmpPlayer[] AllPlayerCmpRes;
+		public int logicSeq;
+	}
+
+	[Serializable]
+	public class SC_SUBS_GAME_STATUS
+	{
+		public int button;
+		public ChairStatus[] chairStatusList;
+		public int curOpRemainSec;
+		public int curOpAllSce;
+		public int gameStatus;
+		public SC_SUBS_COMP_CARDS_RES lastResult;
+		public int[] shortHistory;
+		public int logicSeq;
+		public string gameUniqueId;
+		public string vedioAddress;
+	}
+
+	[Serializable]
+	public class FixRoomTexasInfo
+	{
+		public int minGold;
+		public int maxGold;
+		public int bandarBuyIn;
+		public SC_SUBS_GAME_STATUS gameStatus;
+	}
+
+
+
+	[Serializable]
+	public class SC_SUBS_SEND_BET
+	{
+		public int iCharId;
+		public int betCount;
+		public long totalJetton;
+		public long allPacketJetton;
+		public int logicSeq;
+	}
+
+	[Serializable]
+	public class SC_SUBS_SEND_HAND_CARD
+	{
+		public int charId;
+		public int[] cardList;
+		public int logicSeq;
+	}
+
+	[Serializable]
+	public class SC_SUBS_ADD_CHIPS
+	{
+		public int iCharId;
+		public long addToJetton;
+		public long allPacketJetton;
+		public int bet;
+		public int logicSeq;
+	}
+
+	[Serializable]
+	public class SC_SUBS_GAME_DEALING
+	{
+		public int waitTime;
+		public int logicSeq;
+	}
+
+	[Serializable]
+	public class SC_SUBS_WILL_LOBBY
+	{
+		public int iCharId;
+		public bool willLobby;
+		public int logicSeq;
+	}
+
+	[Serializable]
+	public class SC_SUBS_WILL_SAME_GAME
+	{
+		public int iCharId;
+		public bool willSameGame;
+		public int logicSeq;
+	}
+
+	[Serializable]
+	public class SC_SUBS_WILL_STANDUP
+	{
+		public int iCharId;
+		public bool willStandUp;
+		public int logicSeq;
+	}
+
+	[Serializable]
+	public class CS_SUBS_SEND_BET
+	{
+		public int betCount;
+	}
+}

@@ -1,0 +1,46 @@
+namespace Game13
+{
+    /// <summary>Sicbo bet kinds; the value is the index into the room's odds and limit lists.</summary>
+    public enum OddsType
+    {
+        enOdds_1In6 = 0,
+        enOdds_2In15,
+        enOdds_2sameIn6,
+        enOdds_3sameIn1,
+        enOdds_3sameIn6,
+        enOdds_BigSmall,
+        enOdds_OddEven,
+    }
+
+    /// <summary>What three equal dice do to big/small and odd/even bets.</summary>
+    public enum LeopardType
+    {
+        EAT_EXCEPT_DICE = 0,
+        EAT_EXCEPT_NUMBER_DICE,
+    }
+
+    public enum PanelType
+    {
+        CloseAll = 0,
+        History,
+        Payment,
+        Record,
+        Rule,
+    }
+
+    public enum ScreenType
+    {
+        VerticalScreen = 0,
+        HorizontalScreen,
+    }
+
+    /// <summary>The round state the server sends (gameStatus), as Roulette's GameState.</summary>
+    public enum GameStateType
+    {
+        enGameState_noStart = 0,
+        enGameState_bet,
+        enGameState_waitDealing,
+        enGameState_dealing,
+        enGameState_result,
+    }
+}

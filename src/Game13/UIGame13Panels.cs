@@ -1,0 +1,218 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game13
+{
+    /// <summary>Dice history: count rows of three dice and their periods.</summary>
+    public class DiceHistoryData
+    {
+        public int count;
+        public int[,] dices;
+        public int[] periods;
+    }
+
+    /// <summary>Record page: the last sums and the big/even lists.</summary>
+    public class DiceRecordData
+    {
+        public int[] balls;
+        public int[] bigLists;
+        public int[] evenLists;
+    }
+
+    public static class SicboHelper
+    {
+        public static int MaxDicePoint() { return 6; }
+
+        /// <summary>Amount with thousands separators.</summary>
+        public static string TransOddPrecision(long value) { return value.ToString("N0"); }
+    }
+
+    /// <summary>Table rotation: the chips table's pose when horizontal and vertical.</summary>
+    public static class UIGame13Config
+    {
+        public static Vector2 TableRotatePosH = new Vector2(0, 0);
+        public static Vector2 TableRotatePosV = new Vector2(0, 0);
+        public static Vector3 TableRotateEulerH = new Vector3(0, 0, 90);
+        public static Vector3 TableRotateScaleH = Vector3.one;
+        public static Vector3 TableRotateScaleV = Vector3.one;
+        public static float TableRotateTime = 0.3f;
+    }
+
+    /// <summary>Sicbo's text bar, as Roulette's UIGame7TextInfo.</summary>
+    public class UIGame13TextInfo : MonoBehaviour
+    {
+        [SerializeField] private Text mTitleText;
+        [SerializeField] private Text mPeriodeText;
+        [SerializeField] private Text mPlayerNameText;
+        [SerializeField] private Text mPlayerCoinText;
+        [SerializeField] private Text mTotalBetText;
+        [SerializeField] private Text mLimitText;
+        [SerializeField] private Text mWinLoseText;
+        [SerializeField] private Text mStateText;
+        [SerializeField] private Text mCountText;
+
+        public void SetTitle(string title) { mTitleText.text = title; }
+        public void SetGameUniqueId(int id) { mPeriodeText.text = id.ToString(); }
+        public void SetPlayerGold(string name, long gold, bool ani, float delay) { mPlayerNameText.text = name; mPlayerCoinText.text = mp.bds(gold); }
+        public void SetTotalBet(long bet, bool ani, float delay) { mTotalBetText.text = mp.bds(bet); }
+        public void SetBlindRange(long min, long max) { mLimitText.text = mp.bds(min) + " - " + mp.bds(max); }
+        public void SetWinLose(long winLose) { mWinLoseText.text = mp.bds(winLose); }
+        public void ShowBetCountDown(int all, int remain) { mStateText.text = "BET"; mCountText.text = remain.ToString(); }
+        public void ShowWaitStart(int all, int remain) { mStateText.text = "WAIT"; mCountText.text = remain.ToString(); }
+        public void ShowDealing() { mStateText.text = "DEALING"; mCountText.text = string.Empty; }
+        public void ShowWaitDealing() { mStateText.text = "STOP"; mCountText.text = string.Empty; }
+        public void ShowResult() { mStateText.text = string.Empty; mCountText.text = string.Empty; }
+        public void ResetAnim() { }
+    }
+
+    public class UIGame13WhirlManager : MonoBehaviour
+    {
+        private ScreenType mScreen = ScreenType.HorizontalScreen;
+
+        public void SetScreen(ScreenType type) { mScreen = type; }
+
+        /// <summary>False when already in that orientation.</summary>
+        public bool TryRotate(ScreenType type)
+        {
+            if (mScreen == type) return false;
+            mScreen = type;
+            return true;
+        }
+
+        public ScreenType GetScreenType() { return mScreen; }
+    }
+
+    /// <summary>Chip buttons and the confirm/undo/clear/2x/same row, shown by bet state.</summary>
+    public class UIGame13TableButtons : MonoBehaviour
+    {
+        [SerializeField] private GameObject mBetRoot;
+        [SerializeField] private GameObject mStopRoot;
+        [SerializeField] private GameObject mConfirmButtons;
+        [SerializeField] private GameObject mUndoButtons;
+        [SerializeField] private GameObject mSameButtons;
+        private long[] mBlindShow;
+        private PanelType mPanel = PanelType.CloseAll;
+
+        public void Init(long[] blindShow) { mBlindShow = blindShow; }
+        public void MyStart() { }
+        public void SelectPanel(PanelType type) { mPanel = type; }
+        public void SetBetState(bool ani) { mBetRoot.SetActive(true); mStopRoot.SetActive(false); }
+        public void SetStopState(bool ani) { mBetRoot.SetActive(false); mStopRoot.SetActive(true); }
+        public void ShowEmptyButtons() { mConfirmButtons.SetActive(false); mUndoButtons.SetActive(false); mSameButtons.SetActive(true); }
+        public void ShowUnConfirmButtons() { mConfirmButtons.SetActive(true); mUndoButtons.SetActive(true); mSameButtons.SetActive(false); }
+        public void ShowConfirmedButtons() { mConfirmButtons.SetActive(false); mUndoButtons.SetActive(false); mSameButtons.SetActive(false); }
+    }
+
+    public class UIGame13Resulet : MonoBehaviour
+    {
+        [SerializeField] private Text mDiceText;
+        [SerializeField] private Text mWinLoseText;
+        [SerializeField] private GameObject mWinEffect;
+
+        public void Hide() { gameObject.SetActive(false); }
+
+        public void ShowResult(bool win, int[] dice, long winLose, bool hadBet)
+        {
+            gameObject.SetActive(true);
+            mDiceText.text = string.Join(" ", dice);
+            mWinLoseText.text = hadBet ? mp.bds(winLose) : string.Empty;
+        }
+
+        public void ShowWinEffect(bool show) { mWinEffect.SetActive(show); }
+    }
+
+    /// <summary>Base of Sicbo's data pages: shown in the vertical or horizontal layout.</summary>
+    public class UIGame13DataPanel : MonoBehaviour
+    {
+        public bool Show(bool vertical)
+        {
+            bool wasShown = gameObject.activeSelf;
+            gameObject.SetActive(true);
+            return !wasShown;
+        }
+
+        public void Hide() { gameObject.SetActive(false); }
+    }
+
+    public class UIGame13DataHistory : UIGame13DataPanel
+    {
+        [SerializeField] private Text mDiceText;
+        [SerializeField] private Text mLimitText;
+
+        public void SetData(DiceHistoryData data)
+        {
+            List<string> rows = new List<string>();
+            for (int i = 0; i < data.count; i++)
+            {
+                rows.Add(data.periods[i] + ": " + data.dices[i, 0] + " " + data.dices[i, 1] + " " + data.dices[i, 2]);
+            }
+            mDiceText.text = string.Join("\n", rows);
+        }
+
+        public void SetBlindRange(long min, long max, long min2, long max2) { mLimitText.text = mp.bds(min) + " - " + mp.bds(max); }
+    }
+
+    public class UIGame13DataRecord : UIGame13DataPanel
+    {
+        [SerializeField] private Text mRecordText;
+
+        public void Init() { }
+
+        public void SetData(DiceRecordData data)
+        {
+            mRecordText.text = data.balls == null ? string.Empty : string.Join(",", data.balls);
+        }
+    }
+
+    public class UIGame13DataRule : UIGame13DataPanel
+    {
+    }
+
+    /// <summary>Payment page: the player's rows of bets and results.</summary>
+    public class UIGame13Payment : UIGame13DataPanel
+    {
+        [SerializeField] private Text mRowsText;
+
+        public void SetData(SICBOProto.RowHistory[] his)
+        {
+            List<string> rows = new List<string>();
+            for (int i = 0; his != null && i < his.Length; i++)
+            {
+                rows.Add(his[i].periode + " " + his[i].type + " " + mp.bds(his[i].amount) + " " + mp.bds(his[i].finalJetton));
+            }
+            mRowsText.text = string.Join("\n", rows);
+        }
+    }
+
+    /// <summary>The dice table's areas: own bets, buying frames and win highlights.</summary>
+    public class UIGame13TableChipsItem : MonoBehaviour
+    {
+        [SerializeField] private RectTransform mTableChipsRect;
+        [SerializeField] private RectTransform mTableChipsRect1;
+        [SerializeField] private Text[] mMyBetTexts;
+        private Dictionary<int, long> mMyBets = new Dictionary<int, long>();
+
+        public System.Action<int> onTableClickEvent;
+
+        public void Init() { mMyBets.Clear(); }
+        public void TableChipsShow(bool horizontal) { mTableChipsRect.gameObject.SetActive(horizontal); mTableChipsRect1.gameObject.SetActive(!horizontal); }
+        public RectTransform GetTableChipsRect() { return mTableChipsRect; }
+        public RectTransform GetTableChipsRect1() { return mTableChipsRect1; }
+        public void ShowTableLightBuying() { }
+        public void HideTableLightBuying() { }
+        public void ShowBuyingFrame(int index, bool show) { }
+        public void ShowWinMyHighLight() { }
+        public void ShowOwnBet(bool show) { }
+        public void ShowChipsAnimSkeleton() { }
+
+        public void SetMyBetNum(int index, long bet, long confirmed, long max, bool noBet = false)
+        {
+            mMyBets[index] = bet;
+            if (mMyBetTexts != null && index >= 0 && index < mMyBetTexts.Length)
+            {
+                mMyBetTexts[index].text = bet > 0 ? mp.bds(bet) : string.Empty;
+            }
+        }
+    }
+}

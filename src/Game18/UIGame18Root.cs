@@ -1,0 +1,153 @@
+using TelriVexProto;
+using UnityEngine;
+
+namespace Game18
+{
+	/// <summary>
+	/// The TelriVex (18) table: a tap on the spin button spins once, a long press toggles auto spin,
+	/// which spins again after each result. Results arrive as event 9 (Game18Message).
+	/// </summary>
+	internal sealed class UIGame18Root : MonoBehaviour
+	{
+		public const string GameId = "18";
+		public const int SubGameStart = 1;
+		public const int SubGameStartFail = 20;
+
+		/// <summary>The bet unit: a record's bet divided by it is the bet multiple shown.</summary>
+		internal static float _betMultiple = 25f;
+
+		private static UIGame18Root s_instance;
+
+		[SerializeField]
+		private UIGame18SpinButton m_SpinButton;
+
+		private int _logicSeq;
+		private int _bet = 25;
+		private bool _waitResult;
+		private bool _auto;
+		private long _coins;
+		private long _lastWin;
+		private string[] _lastReels;
+		private int _lastRefused;
+
+		internal static UIGame18Root GetInstance()
+		{
+			return s_instance;
+		}
+
+		private void Awake()
+		{
+			s_instance = this;
+		}
+
+		private void Start()
+		{
+			if (m_SpinButton != null)
+			{
+				m_SpinButton.Init(this);
+			}
+		}
+
+		private void OnEnable()
+		{
+			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
+		}
+
+		private void OnDisable()
+		{
+			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
+		}
+
+		private void OnDestroy()
+		{
+			if (s_instance == this)
+			{
+				s_instance = null;
+			}
+		}
+
+		internal int GetLogicSeq() { return _logicSeq; }
+		internal bool IsAuto() { return _auto; }
+		internal long GetCoins() { return _coins; }
+		internal long GetLastWin() { return _lastWin; }
+		internal string[] GetLastReels() { return _lastReels; }
+		internal int GetLastRefused() { return _lastRefused; }
+
+		/// <summary>The spin button's tap: one spin, unless one is still unanswered.</summary>
+		internal void jxt()
+		{
+			if (_waitResult)
+			{
+				return;
+			}
+			_waitResult = true;
+			CS_SUBS_GAME_START req = new CS_SUBS_GAME_START();
+			req.iBet = _bet;
+			req.bIsAuto = _auto;
+			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, SubGameStart, JsonUtility.ToJson(req));
+		}
+
+		/// <summary>The spin button's long press: LongStatus turns auto spin on (and spins), SortStatus off.</summary>
+		internal void jxu(UIGame18SpinButton.EnClickStatus status)
+		{
+			_auto = status == UIGame18SpinButton.EnClickStatus.LongStatus;
+			if (_auto)
+			{
+				jxt();
+			}
+		}
+
+		private void OnGameMessage(int id, object data)
+		{
+			Game18Message msg = data as Game18Message;
+			if (msg == null)
+			{
+				return;
+			}
+			_waitResult = false;
+			if (msg.start != null)
+			{
+				_logicSeq = msg.start.logicSeq;
+				_coins = msg.start.curJetton;
+				_lastWin = msg.start.iTotalWinScore;
+				_lastReels = msg.start.lb;
+				_lastRefused = 0;
+				if (_auto)
+				{
+					jxt();
+				}
+			}
+			else if (msg.fail != null)
+			{
+				_lastRefused = msg.fail.result;
+				_coins = msg.fail.curJetton;
+				_auto = false;
+				if (m_SpinButton != null)
+				{
+					m_SpinButton.SetClickStatus(UIGame18SpinButton.EnClickStatus.SortStatus);
+				}
+			}
+		}
+	}
+
+	/// <summary>The event-9 payload of game 18.</summary>
+	internal sealed class Game18Message
+	{
+		public int subCmd;
+		public SC_SUBS_GAME_START start;
+		public SC_SUBS_GAME_START_FAIL fail;
+
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void RegisterGame18Reader()
+		{
+			LobbyManager.GameMessageReaders[UIGame18Root.GameId] = (sub, json) =>
+			{
+				Game18Message message = new Game18Message();
+				message.subCmd = sub;
+				if (sub == UIGame18Root.SubGameStart) message.start = JsonUtility.FromJson<SC_SUBS_GAME_START>(json);
+				else if (sub == UIGame18Root.SubGameStartFail) message.fail = JsonUtility.FromJson<SC_SUBS_GAME_START_FAIL>(json);
+				return message;
+			};
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using LotteryProto;
+/// <summary>
+/// One row of the 3D combination list (Game3Combinations): its index, number, stake and
+/// discounted subtotal; the delete button reports the row's index through clearD.
+/// </summary>
+public class Game3Item : MonoBehaviour
+{
+    public int curItemId = -1;
+    public event Action<int> clearD;
+
+    [SerializeField]
+    private Text textTitle;
+    [SerializeField]
+    private Text textNum;
+    [SerializeField]
+    private Text textBet;
+    [SerializeField]
+    private Text textSub;
+    [SerializeField]
+    private Button btnDelete;
+
+    void Awake()
+    {
+        btnDelete.onClick.AddListener(() => { if (clearD != null) clearD(curItemId); });
+    }
+
+    /// <summary>Shows row dataId: its number, the stake, and the stake less the room's 3D discount.</summary>
+    public void InitD(int dataId, string curBet, string number, oneRoom room)
+    {
+        curItemId = dataId;
+        gameObject.SetActive(true);
+        textTitle.text = (dataId + 1) + ".";
+        textNum.text = number;
+        long bet = string.IsNullOrEmpty(curBet) ? 0 : long.Parse(curBet) * room.multiple;
+        textBet.text = mp.MoneyFormat(bet);
+        textSub.text = mp.MoneyFormat((long)(bet * (1 - room.disc.disc_3d / 10000f)));
+    }
+}

@@ -1,0 +1,32 @@
+using LotteryProto;
+
+/// <summary>
+/// The per-room handlers every lottery bet panel (Game10ColokTengaHtepi, Game11Dasar, Game1250,
+/// Game16QuickBet, Game3Combinations, Game4DDCOMBINATIONS) overrides: one name set, empty by
+/// default like the other handlers of this base.
+/// </summary>
+public partial class GameIDManager
+{
+    public virtual void RefreshRoom(int value) { }
+    public virtual void SetRedioButtonOneAllInit(int value) { }
+    public virtual void RefreshItemMoney(int value) { }
+    public virtual void SetRedioButtonList(int betType) { }
+    public virtual void SetBetType(int betType) { }
+    public virtual void Refresh10Special(int value) { }
+    public virtual void RefreshRoomState(int value) { }
+    public virtual void RefreshSpecial(int value) { }
+    public virtual void SelectWhichItem(int value) { }
+    public virtual void setModelMode(int num) { }
+    public virtual void ShowBetMorethan(bool flag) { }
+    public virtual void ShowBetLimit(bool flag) { }
+    public virtual void SendRoomList(oneRoom room) { }
+    public virtual void SetRoomInfo(oneRoom room) { }
+    public virtual void cleanAllDataAndRefsh() { }
+    public virtual void OnClickSure() { }
+    public virtual void OnBtnCancelClick() { }
+    public virtual void OnClinkCancel() { }
+    public virtual void ShowItems() { }
+    public virtual void CloseShowItems() { }
+    public virtual void games10ChiPoSek_OnClickOkHandler() { }
+    public virtual void DestroyAction() { }
+}

@@ -1,0 +1,12 @@
+
+/// <summary>
+/// The bundle names the lobby opens the games' room pages from.
+/// </summary>
+public partial class GameManager
+{
+    public static readonly string Number = "Number";
+
+    public static readonly string LotteryNew = "Lottery";
+
+    public static readonly string Big2 = "Big2";
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// 资源检查状态: 打开 UIDownload 页, 它检查完资源后切到登录
+/// </summary>
+public class CStateDownload : ml
+{
+	public const string DownloadPage = "Prefabs/UI/DownloadPage";
+
+	public override void OnStateEnter()
+	{
+		mn.bax(DownloadPage, false);
+	}
+
+	public override void OnStateExit()
+	{
+		mn.bas(DownloadPage);
+	}
+}

@@ -1,0 +1,67 @@
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// 游戏状态: 按进入的房间 (LobbyManager.bjy().gameid) 创建该游戏的根 (Prefabs/GameRoot/Game&lt;gameid&gt;)
+/// 并调用根的启动方法
+/// </summary>
+public class CStateGame : ml
+{
+	public const string GameRootPath = "Prefabs/GameRoot/Game";
+
+	/// <summary>
+	/// 各游戏根的启动方法名
+	/// </summary>
+	static readonly string[] StartMethods = { "MyStart", "SetupGame" };
+
+	GameObject mGameRoot;
+
+	public override void OnStateEnter()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().bjy();
+		if (enter == null)
+		{
+			StateMachineManager.ChangeState("CStateHome");
+			return;
+		}
+		GameObject prefab = Resources.Load<GameObject>(GameRootPath + enter.gameid);
+		if (prefab == null)
+		{
+			Debug.LogError("no game root for game " + enter.gameid);
+			StateMachineManager.ChangeState("CStateHome");
+			return;
+		}
+		mGameRoot = Object.Instantiate(prefab);
+		mGameRoot.name = prefab.name;
+		GameObject uiRoot = GameObject.Find("DyUIRoot");
+		if (uiRoot != null)
+		{
+			mGameRoot.transform.SetParent(uiRoot.transform, false);
+		}
+		foreach (MonoBehaviour behaviour in mGameRoot.GetComponents<MonoBehaviour>())
+		{
+			if (!behaviour.GetType().Name.Contains("Root"))
+			{
+				continue;
+			}
+			foreach (string name in StartMethods)
+			{
+				MethodInfo start = behaviour.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+				if (start != null)
+				{
+					start.Invoke(behaviour, null);
+					break;
+				}
+			}
+		}
+	}
+
+	public override void OnStateExit()
+	{
+		if (mGameRoot != null)
+		{
+			Object.Destroy(mGameRoot);
+			mGameRoot = null;
+		}
+	}
+}

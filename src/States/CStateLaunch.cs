@@ -1,0 +1,10 @@
+/// <summary>
+/// 启动状态: 直接进入 Logo
+/// </summary>
+public class CStateLaunch : ml
+{
+	public override void OnStateEnter()
+	{
+		StateMachineManager.ChangeState("CStateLogo");
+	}
+}

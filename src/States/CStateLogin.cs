@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// 登录状态: 打开登录页并连接配置里的服务器
+/// </summary>
+public class CStateLogin : ml
+{
+	public const string LoginPage = "Prefabs/UI/LoginPage";
+
+	public override void OnStateEnter()
+	{
+		mn.bax(LoginPage, false);
+		if (LMNetManager.GetSocketStatus() != lm_NetStatusDef.enConnectStatus_Connected)
+		{
+			LMNetManager.ConnectWebSocket();
+		}
+	}
+
+	public override void OnStateExit()
+	{
+		mn.bas(LoginPage);
+	}
+}

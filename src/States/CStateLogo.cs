@@ -1,0 +1,10 @@
+/// <summary>
+/// Logo 状态: 进入资源检查
+/// </summary>
+public class CStateLogo : ml
+{
+	public override void OnStateEnter()
+	{
+		StateMachineManager.ChangeState("CStateDownload");
+	}
+}

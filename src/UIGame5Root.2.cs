@@ -1,0 +1,598 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using DominoProto;
+using Game5;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The Domino QiuQiu table (gameid "5"), the rest of the class: its fields, the accessors its
+/// seats and pages call, and the handlers of the game messages (Game5MessageArg on event 9).
+/// </summary>
+public partial class UIGame5Root
+{
+	public const string MOVEHIS_KEY_NAME = "{name}";
+
+	/// <summary>[maxPlayer, seat]: 1 where the seat is open at a table of that size (5 or 7).</summary>
+	public static int[,] mSetOpenSet = new int[10, 9]
+	{
+		{ 0, 0, 0, 0, 0, 0, 0, 0, 0 },
+		{ 1, 0, 0, 0, 0, 0, 0, 0, 0 },
+		{ 1, 0, 0, 1, 0, 0, 0, 0, 0 },
+		{ 1, 0, 1, 0, 1, 0, 0, 0, 0 },
+		{ 1, 1, 0, 1, 1, 0, 0, 0, 0 },
+		{ 1, 1, 1, 1, 1, 0, 0, 0, 0 },
+		{ 1, 1, 1, 1, 1, 1, 0, 0, 0 },
+		{ 1, 1, 1, 1, 1, 1, 1, 0, 0 },
+		{ 1, 1, 1, 1, 1, 1, 1, 1, 0 },
+		{ 1, 1, 1, 1, 1, 1, 1, 1, 1 }
+	};
+
+	private static UIGame5Root sInstance;
+
+	public string mGameID = "5";
+	public int mCurSitNum;
+
+	[SerializeField]
+	private Sprite[] cardFornt = new Sprite[29];
+	[SerializeField]
+	private Sprite[] mChipsImage = new Sprite[6];
+	[SerializeField]
+	private Texture[] mPokerTextures = new Texture[29];
+	[SerializeField]
+	private GameObject[] mGame5AllinChipsRoot = new GameObject[7];
+	[SerializeField]
+	private Text[] mGame5AllinChipsText = new Text[7];
+	[SerializeField]
+	private UIGame5Player[] mGame4PlayerArray = new UIGame5Player[7];
+	[SerializeField]
+	private GameObject[] mPlayerFivePtn = new GameObject[5];
+	[SerializeField]
+	private GameObject[] mPlayerSevenPtn = new GameObject[7];
+	[SerializeField]
+	private UIGame5ResultControl mGameResultControl;
+	[SerializeField]
+	private Spine.Unity.SkeletonGraphic mGrilAni;
+	[SerializeField]
+	private UIGame5ConfirmPage mUserBar;
+	[SerializeField]
+	private UIGame5ConfirmPage mTurnBar;
+	[SerializeField]
+	private Button mAddChipsButton;
+	[SerializeField]
+	private GameObject mTablePKGo;
+	[SerializeField]
+	private Text mTableJackPotText;
+	[SerializeField]
+	private Text mValueText;
+	[SerializeField]
+	private Text mNoticeText;
+	[SerializeField]
+	private Text mHistoryText;
+	[SerializeField]
+	private GameObject mSitDownMask;
+	[SerializeField]
+	private GameObject mCounter;
+
+	private readonly List<UIGame5Player> mGamePlayerList = new List<UIGame5Player>();
+	private readonly List<int> mPublicPokerList = new List<int>();
+	private readonly List<Tween> mJumpTweenerLst = new List<Tween>();
+	private readonly List<string> mHistory = new List<string>();
+	private readonly HashSet<int> mSitdownBusy = new HashSet<int>();
+	private SC_SUBS_SEND_HAND_CARD mSendHandCard;
+	private int mLogicSeq;
+	private int mMaxPlayer = 5;
+	private long mMaxGold;
+	private long mSmallBlind;
+	private string mRoomID;
+	private int mButton = -1;
+	private int mTurnChair = -1;
+	private long mAllGameChip;
+	private int mCurChipsCount;
+	private long mCurJumpValue;
+	private long mToJumpValue;
+	private long mJumpSpeed;
+	private float mJumpTime = 0.3f;
+	private Coroutine mJumpCor;
+	private Coroutine chipsCoroutine;
+	private Coroutine pkCoroutine;
+	private bool mIsGameStart;
+	private bool mIsRoomPositionChange;
+	private bool mIsStartPlayResult;
+	private float mNextQueryJeackPotTime;
+	private int mPreSelectIndex;
+	private int grilAniDoMost;
+	private int grilAniDoTimes;
+	private bool mNowIsFaPaiAni;
+	private bool mNowIsRandomDoAni;
+	private bool mNowIsTableAni;
+	private bool mIsGrilRandomDo;
+	private float mCurRandomDoStartTime;
+	private string mGrilStandAniName = "stand";
+	private string mGrilTableAniName = "table";
+	private string mGrilSendCardAniName = "fapai";
+
+	public static UIGame5Root GetInstance()
+	{
+		return sInstance;
+	}
+
+	public static UIGame5Root Instance
+	{
+		get { return sInstance; }
+	}
+
+	private void Awake()
+	{
+		sInstance = this;
+	}
+
+	private void OnDestroy()
+	{
+		GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
+		notify.RemoveEventListener(6, this.HandleMessage);
+		notify.RemoveEventListener(9, this.HandleGroupMessage);
+		notify.RemoveEventListener(10, this.OnPlayerExit);
+		notify.RemoveEventListener(12, this.UpdateFaceScore);
+		notify.RemoveEventListener(13, this.HandleJackpotMessage);
+		notify.RemoveEventListener(14, this.OnChangeTurn);
+		notify.RemoveEventListener(4, this.OnGameEnd);
+		notify.RemoveEventListener(16, this.OnGameEnd);
+		if (sInstance == this)
+		{
+			sInstance = null;
+		}
+	}
+
+	// ---------------- accessors for seats and pages ----------------
+
+	public int GetLogicSeq()
+	{
+		return this.mLogicSeq;
+	}
+
+	public long GetSmallBind()
+	{
+		return this.mSmallBlind;
+	}
+
+	public long GetBasicChips()
+	{
+		return this.mSmallBlind * 2L;
+	}
+
+	public int GetRoomCount()
+	{
+		return this.mMaxPlayer > 5 ? 7 : 5;
+	}
+
+	public GameObject GetOtherPlayer(int index)
+	{
+		return this.GetPlayerFourInstance(index);
+	}
+
+	public GameObject GetOtherPlayerSeven(int index)
+	{
+		return this.GetPlayerFiveInstance(index);
+	}
+
+	public bool IsBanker(int chair)
+	{
+		return chair == this.mButton;
+	}
+
+	public bool IsSitdownBusy(int chair)
+	{
+		return this.mSitdownBusy.Contains(chair);
+	}
+
+	public void ShowNotice(string notice)
+	{
+		this.GameMessageDisplay(notice);
+	}
+
+	public void GameMessageDisplay(string message)
+	{
+		if (this.mNoticeText != null)
+		{
+			this.mNoticeText.text = message;
+			this.mNoticeText.gameObject.SetActive(true);
+		}
+	}
+
+	public void ShowSitDownMask(bool show)
+	{
+		if (this.mSitDownMask != null)
+		{
+			this.mSitDownMask.SetActive(show);
+		}
+	}
+
+	public Text GetValueText()
+	{
+		return this.mValueText;
+	}
+
+	public void ShowChipsValue(long value, Text text)
+	{
+		if (text != null)
+		{
+			text.text = value.ToString("N0");
+		}
+	}
+
+	/// <summary>Counts a value up or down on a text over the given time, then calls back.</summary>
+	public void ShowNumberScroll(long value, Text text, bool isTable, bool isPlayer, Action onEnd, float duration)
+	{
+		this.UpdateGoldJump(value, text, isTable, isPlayer, onEnd, duration);
+	}
+
+	public void UpdateGradientText(long value, Text text, bool isTable, bool isPlayer, Action onEnd, float duration)
+	{
+		this.UpdateGoldJump(value, text, isTable, isPlayer, onEnd, duration);
+	}
+
+	public void UpdateGoldJump(long value, Text text, bool isTable, bool isPlayer, Action onEnd, float duration)
+	{
+		if (text == null)
+		{
+			if (onEnd != null) onEnd();
+			return;
+		}
+		long from;
+		long.TryParse(text.text.Replace(",", string.Empty), out from);
+		Tween tween = DOTween.To(() => (float)from, delegate(float x)
+		{
+			text.text = ((long)x).ToString("N0");
+		}, (float)value, duration).OnComplete(delegate
+		{
+			text.text = value.ToString("N0");
+			if (onEnd != null) onEnd();
+		});
+		this.mJumpTweenerLst.Add(tween);
+	}
+
+	/// <summary>The chip picture of an amount: 1 to 3 by quarter of the room's maximum buy-in.</summary>
+	public int ConvertCountToChips(long count)
+	{
+		return this.GetChipImageIndex(count);
+	}
+
+	public Sprite GetChipSprite(int index)
+	{
+		return this.GetChipSpriteByIndex(index);
+	}
+
+	public Sprite GetPokerImage(int cardId)
+	{
+		return this.GetCardSprByIndex(cardId);
+	}
+
+	public Texture GetPokerTexture(int cardId)
+	{
+		if (cardId < 0 || cardId >= this.mPokerTextures.Length)
+		{
+			return this.mPokerTextures[0];
+		}
+		return this.mPokerTextures[cardId];
+	}
+
+	public void PlayActionSound()
+	{
+		RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_CLICK));
+	}
+
+	public int GetChipCount(long count)
+	{
+		return Mathf.Clamp(this.GetChipImageIndex(count) * 2 + 2, 1, 8);
+	}
+
+	// ---------------- room ----------------
+
+	/// <summary>Reads the room (size, buy-in, blind) and seats its members.</summary>
+	private void UpdateSelfInfo()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+		if (roomInfo == null || roomInfo.roomInfo == null)
+		{
+			return;
+		}
+		this.mRoomID = roomInfo.roomInfo.roomId;
+		this.mMaxPlayer = roomInfo.roomInfo.maxmember > 5 ? 7 : 5;
+		FixRoomTexasInfo fix = string.IsNullOrEmpty(roomInfo.roomInfo.fixRoomPrivate) ? null : JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
+		if (fix != null)
+		{
+			this.mMaxGold = fix.maxGold;
+			this.mSmallBlind = fix.smallBlind;
+		}
+		this.mGamePlayerList.Clear();
+		for (int i = 0; i < this.mGame4PlayerArray.Length; i++)
+		{
+			if (mSetOpenSet[this.mMaxPlayer, i] == 1 && this.mGame4PlayerArray[i] != null)
+			{
+				this.mGamePlayerList.Add(this.mGame4PlayerArray[i]);
+			}
+		}
+		this.mSitdownBusy.Clear();
+		int oldChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		string selfId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		for (int i = 0; roomInfo.memberlist != null && i < roomInfo.memberlist.Length; i++)
+		{
+			ClientProto.RoomMember member = roomInfo.memberlist[i];
+			if (member.chair < 0 || member.chair >= this.mGamePlayerList.Count)
+			{
+				continue;
+			}
+			this.mSitdownBusy.Add(member.chair);
+			if (member.id == selfId)
+			{
+				RenteZo<LobbyManager>.GetInstance().SetSelfChair(member.chair);
+			}
+			this.mGamePlayerList[member.chair].ResetPlayer(member, member.chair, this.mRoomID);
+		}
+		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		if (selfChair >= 0 && selfChair != oldChair)
+		{
+			// Seated: tells the table this player is ready for the next hand.
+			mn.bbb(il.CMD_GAME_MESSAGE, this.mGameID, SubCmd.GAME_START, "{\"chair\":" + selfChair + "}");
+		}
+	}
+
+	private void HandleMessage(int type, object arg)
+	{
+		this.UpdateSelfInfo();
+	}
+
+	private void OnPlayerExit(int type, object arg)
+	{
+		this.UpdateSelfInfo();
+	}
+
+	private void OnChangeTurn(int type, object arg)
+	{
+		this.UpdateSelfInfo();
+	}
+
+	private void UpdateFaceScore(int type, object arg)
+	{
+		this.UpdateSelfInfo();
+	}
+
+	private void HandleJackpotMessage(int type, object arg)
+	{
+		ClientProto.SC_CMD_JACKPOT_PUSH_body push = arg as ClientProto.SC_CMD_JACKPOT_PUSH_body;
+		if (push != null)
+		{
+			this.CheckJackpot(push.coin);
+		}
+	}
+
+	private void OnGameEnd(int type, object arg)
+	{
+		this.FinishResult();
+	}
+
+	// ---------------- game messages ----------------
+
+	private void OnGameEnableChip(SC_SUBS_ENABLE_CHIP enable)
+	{
+		this.mTurnChair = enable.iCharId;
+	}
+
+	/// <summary>A player's turn: on the own turn the confirm page opens with the bet limits.</summary>
+	private void OnGameAskForChip(SC_SUBS_NOTICE_BET notice)
+	{
+		this.mTurnChair = notice.iCharId;
+		this.mIsGameStart = true;
+		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		if (notice.iCharId != selfChair)
+		{
+			return;
+		}
+		this.TurnOnTexasCunter();
+		if (this.mUserBar != null)
+		{
+			this.mUserBar.gameObject.SetActive(true);
+			this.mUserBar.ShowPage(notice.callValue > 0 ? "RaiseButton" : "BetButton", notice);
+		}
+	}
+
+	private void ProcessGameAllFace(SC_SUBS_ALL_FACE allFace)
+	{
+		for (int i = 0; allFace.players != null && i < allFace.players.Length; i++)
+		{
+			CmpPlayer player = allFace.players[i];
+			if (player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
+			{
+				this.mGamePlayerList[player.CharId].UpdatePlayerFinalCard(player, player.cardList);
+			}
+		}
+	}
+
+	private void WarmUpdateFaceScore(SC_SUBS_FACE_SCORE faceScore)
+	{
+	}
+
+	private void ProcessNewTurn(SC_SUBS_NEW_TURN newTurn)
+	{
+		this.mAllGameChip = newTurn.pot;
+		this.UpdateGoldJump(this.mAllGameChip, this.mTableJackPotText, true, false, null, 0.3f);
+	}
+
+	private void UpdateJackPotChange(SC_SUBS_JACKPOT_CHANGE change)
+	{
+		this.CheckJackpot(change.jackpot);
+	}
+
+	private void UpdateJackpotMsgCom(string message)
+	{
+		this.GameMessageDisplay(message);
+	}
+
+	public void InsertNewHistory(string text)
+	{
+		this.mHistory.Add(text);
+		if (this.mHistoryText != null)
+		{
+			this.mHistoryText.text = string.Join("\n", this.mHistory.ToArray());
+		}
+	}
+
+	public List<string> GetHistory()
+	{
+		return this.mHistory;
+	}
+
+	private void PlayGameSendCardAni(int[] cardList, int delayMs, bool isFirstTurn)
+	{
+		this.grilAniDoMost = cardList == null ? 1 : cardList.Length + 1;
+		this.grilAniDoTimes = 0;
+		this.mNowIsFaPaiAni = true;
+		if (this.mGrilAni != null)
+		{
+			this.mGrilAni.AnimationState.SetAnimation(0, this.mGrilSendCardAniName, false);
+		}
+	}
+
+	private void PlayChipPipeAni(Vector3 from, int chipType, long count)
+	{
+		this.mAllGameChip += count;
+		this.UpdateGoldJump(this.mAllGameChip, this.mTableJackPotText, true, false, null, this.mJumpTime);
+	}
+
+	private IEnumerator PipeOut(int count, bool isIn, GameObject chipRoot, long gold, float clearDelay, bool reverseClear)
+	{
+		Text text = chipRoot.transform.Find("Text") != null ? chipRoot.transform.Find("Text").GetComponent<Text>() : null;
+		for (int i = 0; i < count && i < 8; i++)
+		{
+			Transform chip = chipRoot.transform.Find(i == 0 ? "Chips" : "Chips (" + i + ")");
+			if (chip != null)
+			{
+				chip.gameObject.SetActive(isIn);
+			}
+			yield return new WaitForSeconds(0.02f);
+		}
+		if (text != null)
+		{
+			this.ShowChipsValue(gold, text);
+		}
+	}
+
+	private void OnAllinChipJumpEnd(int index)
+	{
+		if (this.mGame5AllinChipsText[index].text == "0")
+		{
+			this.mGame5AllinChipsRoot[index].SetActive(false);
+		}
+	}
+
+	private IEnumerator CheckJackpotDeay()
+	{
+		while (this.mCurJumpValue != this.mToJumpValue)
+		{
+			long step = Math.Max(1L, Math.Abs(this.mToJumpValue - this.mCurJumpValue) / 10L);
+			this.mCurJumpValue += this.mJumpSpeed * step;
+			if ((this.mJumpSpeed > 0 && this.mCurJumpValue > this.mToJumpValue) || (this.mJumpSpeed < 0 && this.mCurJumpValue < this.mToJumpValue))
+			{
+				this.mCurJumpValue = this.mToJumpValue;
+			}
+			if (this.mTableJackPotText != null)
+			{
+				this.mTableJackPotText.text = this.mCurJumpValue.ToString("N0");
+			}
+			yield return null;
+		}
+		this.mJumpCor = null;
+	}
+
+	/// <summary>Plays the result: each pot's players, then the totals, then the end.</summary>
+	private IEnumerator PKAniOrder(SC_SUBS_COMP_CARDS_RES res)
+	{
+		if (this.mTablePKGo != null)
+		{
+			this.mTablePKGo.SetActive(true);
+		}
+		this.mGameResultControl.Play(res);
+		yield return null;
+	}
+
+	private void ShowPlayerFinalCard(CmpPlayer player, int[] keyCards)
+	{
+		UIGame5Player seat = this.GetPlayerByUserId(player.playerid);
+		if (seat != null)
+		{
+			seat.UpdatePlayerFinalCard(player, keyCards);
+		}
+		int[] cards = player.cardList;
+		this.AppendHistory(seat != null ? seat.GetPlayerName() : player.nickName, cards, player.cardType <= 1 ? 1 : player.cardType);
+	}
+
+	private void ShowPotResultTable(PotCmpRes pot, int index)
+	{
+		this.UpdatePlayerResultInfo(pot, 0f, index == 0);
+	}
+
+	private void SetResultFinalJetton(CmpPlayer player)
+	{
+		if (player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
+		{
+			this.mGamePlayerList[player.CharId].SetSeatJetton(player.totalJetton, false);
+		}
+	}
+
+	private void FinishResult()
+	{
+		this.mIsStartPlayResult = false;
+		this.mIsGameStart = false;
+		if (this.mTablePKGo != null)
+		{
+			this.mTablePKGo.SetActive(false);
+		}
+		this.mAllGameChip = 0L;
+		if (this.mTableJackPotText != null)
+		{
+			this.mTableJackPotText.text = "0";
+		}
+	}
+
+	private void RefreshTableMark()
+	{
+		for (int i = 0; i < this.mJumpTweenerLst.Count; i++)
+		{
+			this.mJumpTweenerLst[i].Kill(true);
+		}
+		this.mJumpTweenerLst.Clear();
+	}
+
+	private void ReleaseFinalTagMark()
+	{
+		for (int i = 0; i < this.mGamePlayerList.Count; i++)
+		{
+			this.mGamePlayerList[i].HideCardType();
+		}
+	}
+
+	private void ReleaseSendCard()
+	{
+		this.mSendHandCard = null;
+		this.mNowIsFaPaiAni = false;
+	}
+
+	private void TurnOnTexasCunter()
+	{
+		if (this.mCounter != null)
+		{
+			this.mCounter.SetActive(true);
+		}
+	}
+
+	private void TurnOffTexasCounter(bool keep)
+	{
+		if (this.mCounter != null && !keep)
+		{
+			this.mCounter.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Page switching of the hand-card peek page (UICheckCardPage), on top of mn's page stack: SetPage
+/// opens a page over the current one (unless it is already open), or, given the previous page, closes the current one.
+/// </summary>
+public static partial class UIPageManager
+{
+	public static string CheckCardPage = "Prefabs/UI/CheckCardPage";
+
+	private static List<string> mPageHistory = new List<string>();
+
+	public static string GetPreviousPage()
+	{
+		return mPageHistory.Count > 1 ? mPageHistory[mPageHistory.Count - 2] : string.Empty;
+	}
+
+	public static void SetPage(string page)
+	{
+		if (mPageHistory.Count > 0 && mPageHistory[mPageHistory.Count - 1] == page)
+		{
+			return;
+		}
+		if (mPageHistory.Count > 0 && page == GetPreviousPage() || page == string.Empty)
+		{
+			if (mPageHistory.Count > 0)
+			{
+				mn.bas(mPageHistory[mPageHistory.Count - 1]);
+				mPageHistory.RemoveAt(mPageHistory.Count - 1);
+			}
+			return;
+		}
+		if (mPageHistory.Count == 0)
+		{
+			mPageHistory.Add(string.Empty);
+		}
+		mPageHistory.Add(page);
+		if (!mn.bat(page.Substring(page.LastIndexOf('/') + 1)) && mn.bax(page) == null)
+		{
+			Debug.LogError("UIPageManager: no page " + page);
+		}
+	}
+}

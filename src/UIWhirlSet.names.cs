@@ -1,0 +1,7 @@
+/// <summary>
+/// UISettingGame40Page's name for SetScreenModeToOutSide.
+/// </summary>
+public partial class UIWhirlSet
+{
+	public void ResetCanvs(bool screen) { SetScreenModeToOutSide(screen); }
+}

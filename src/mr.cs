@@ -1,0 +1,78 @@
+/// <summary>
+/// PlayerPrefs keys, bundle names and game ids shared by the lobby and the games.
+/// </summary>
+public static class mr
+{
+	/// <summary>Sound mute flag (1 = muted), read by SoundManager.cas.</summary>
+	public static readonly string wu = "SoundMute";
+
+	/// <summary>A registered account and password are kept under the login page's own keys, so
+	/// the login page shows them next time.</summary>
+	public static readonly string wv = PlayerPrefsSaveLisit.AccoutLogin;
+
+	public static readonly string ww = PlayerPrefsSaveLisit.PassWorldLogin;
+
+	public static readonly string wy = "LogoUrl";
+
+	public static readonly string wz = "StoreMode";
+
+	public static readonly int xa = 1;
+
+	public static readonly int xb = 0;
+
+	/// <summary>Bundle names handed to mn.baw.</summary>
+	public static readonly string xg = "Bandar";
+
+	public static readonly string xk = "FiveJoker";
+
+	/// <summary>
+	/// Game ids. Forever means "take the id from elsewhere", End closes the range (ids below 1019).
+	/// </summary>
+	public enum a
+	{
+		Forever = 0,
+		Texas = 4,
+		Domino = 5,
+		SevenPoker = 6,
+		Number = 7,
+		BandarDaDu = 8,
+		BandarQ = 9,
+		BandarADuQ = 10,
+		BandarSK = 11,
+		Game12 = 12,
+		Game13 = 13,
+		Big2 = 14,
+		FiveDragon = 17,
+		TelriVex = 18,
+		SuperDragon = 19,
+		SDDeluxe = 20,
+		BirdsParty = 21,
+		NostrumGems = 25,
+		FiveJoker = 30,
+		Lottery = 40,
+		FiveDragonNew = 1017,
+		End = 1018,
+	}
+
+	/// <summary>
+	/// A log line tagged with its level.
+	/// </summary>
+	public static string bed(int level, string message)
+	{
+		return "[" + level + "] " + message;
+	}
+
+	/// <summary>
+	/// The game's name for a game id ("19" gives "SuperDragon"); an id that is not a number is
+	/// returned as it is.
+	/// </summary>
+	public static string GetQuabeVikGameName(string gameId)
+	{
+		int id;
+		if (int.TryParse(gameId, out id))
+		{
+			return ((mr.a)id).ToString();
+		}
+		return gameId;
+	}
+}

@@ -1,0 +1,266 @@
+// Game server stand-in, part cardsA: one round of Texas Hold'em (game 4) and of Domino QiuQiu
+// (game 5) between the player and one house seat, dealt with the server's Random. The client's
+// ready message (Texas sub 1, Domino sub 2, body {"chair":n}) opens a round; each bet (sub 4)
+// moves it on: the house calls, the next street or card follows, and after the last bet the
+// hands are compared and the pot paid. Buy jackpot (sub 6) answers with the amount kept.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+
+namespace GameServer
+{
+    public sealed partial class Server
+    {
+        /// <summary>One round at a card table: the player's chair, the house chair, cards, bets.</summary>
+        sealed class CardRound
+        {
+            public int Chair, House, Street, LogicSeq;
+            public long MyJetton, HouseJetton, MyBet, HouseBet, Pot, Blind;
+            public List<int> Deck = new List<int>(), MyCards = new List<int>(), HouseCards = new List<int>(), Board = new List<int>();
+            public int Jackpot;
+        }
+
+        void RegisterCardsA()
+        {
+            OnGame("4", TexaspokerProto.SubCmd.GAME_START, (s, req) => TexasStart(s, ReadyChair(req)));
+            OnGame("4", TexaspokerProto.SubCmd.SEND_BET, (s, req) => TexasBet(s, Read<TexaspokerProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
+            OnGame("4", TexaspokerProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "4", Private(req).GetProperty("jackpotVal").GetInt32()));
+            OnGame("5", DominoProto.SubCmd.GAME_START, (s, req) => DominoStart(s, ReadyChair(req)));
+            OnGame("5", DominoProto.SubCmd.SEND_BET, (s, req) => DominoBet(s, Read<DominoProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
+            OnGame("5", DominoProto.SubCmd.SHOW_LAST_CARD, (s, req) => DominoShowLast(s));
+            OnGame("5", DominoProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "5", Private(req).GetProperty("jackpotVal").GetInt32()));
+        }
+
+        static T Read<T>(string json) => UnityEngine.JsonUtility.FromJson<T>(json);
+
+        static int ReadyChair(JsonElement req)
+        {
+            var p = Private(req);
+            return p.TryGetProperty("chair", out var c) ? c.GetInt32() : 0;
+        }
+
+        CardRound RoundOf(Session s, string gid) => s.Account.Data.TryGetValue("round" + gid, out var o) ? (CardRound)o : null;
+
+        CardRound NewRound(Session s, string gid, int chair, List<int> deck, long blind)
+        {
+            var r = new CardRound { Chair = chair, House = chair == 0 ? 1 : 0, Blind = blind, Deck = deck.OrderBy(_ => Random.Next()).ToList() };
+            r.MyJetton = Math.Min(s.Account.Coins, blind * 100);
+            r.HouseJetton = blind * 100;
+            s.Account.Data["round" + gid] = r;
+            return r;
+        }
+
+        static int Draw(CardRound r) { int c = r.Deck[0]; r.Deck.RemoveAt(0); return c; }
+
+        void BuyJackpot(Session s, string gid, int value)
+        {
+            var r = RoundOf(s, gid);
+            bool ok = value == 0 || s.Account.Coins >= value;
+            if (ok && r != null) r.Jackpot = value;
+            if (gid == "4") s.SendGame(gid, 6, new TexaspokerProto.SC_SUBS_BUY_JACKPOT { result = ok, jackpotVal = value });
+            else s.SendGame(gid, 6, new DominoProto.SC_SUBS_BUY_JACKPOT { result = ok, jackpotVal = value });
+        }
+
+        // ---------------- Texas Hold'em ----------------
+
+        /// <summary>Cards are suit * 100 + rank (2..14).</summary>
+        static List<int> PokerDeck() { var d = new List<int>(); for (int su = 1; su <= 4; su++) for (int rk = 2; rk <= 14; rk++) d.Add(su * 100 + rk); return d; }
+
+        void TexasStart(Session s, int chair)
+        {
+            var r = NewRound(s, "4", chair, PokerDeck(), 50);
+            s.SendGame("4", 1, new TexaspokerProto.SC_SUBS_GAME_START { button = r.House, smallBlindChair = r.Chair, bigBlindChair = r.House, smallBlind = r.Blind, bigBlind = r.Blind * 2, playerChairs = new[] { r.Chair, r.House }, logicSeq = ++r.LogicSeq });
+            TexasPut(s, r, true, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
+            TexasPut(s, r, false, (int)TPBetState.enTPBetState_BIGBLIND, r.Blind * 2);
+            r.MyCards.Add(Draw(r)); r.HouseCards.Add(Draw(r)); r.MyCards.Add(Draw(r)); r.HouseCards.Add(Draw(r));
+            s.SendGame("4", 2, new TexaspokerProto.SC_SUBS_SEND_HAND_CARD { iCharId = r.Chair, cardList = r.MyCards.ToArray(), logicSeq = ++r.LogicSeq });
+            TexasNotice(s, r);
+        }
+
+        void TexasPut(Session s, CardRound r, bool mine, int betType, long count)
+        {
+            count = Math.Min(count, mine ? r.MyJetton : r.HouseJetton);
+            if (mine) { r.MyJetton -= count; r.MyBet += count; s.Account.Coins -= count; } else { r.HouseJetton -= count; r.HouseBet += count; }
+            r.Pot += count;
+            s.SendGame("4", 4, new TexaspokerProto.SC_SUBS_SEND_BET { iCharId = mine ? r.Chair : r.House, betType = betType, betCount = count, totalJetton = mine ? r.MyJetton : r.HouseJetton, allPacketJetton = s.Account.Coins, pot = r.Pot, logicSeq = ++r.LogicSeq });
+        }
+
+        void TexasNotice(Session s, CardRound r)
+        {
+            long call = Math.Max(0, r.HouseBet - r.MyBet);
+            s.SendGame("4", 3, new TexaspokerProto.SC_SUBS_NOTICE_BET { iCharId = r.Chair, callValue = call, iRaiseLeast = call + r.Blind * 2, iMyJetton = r.MyJetton, iPot = r.Pot, waitTime = 15, logicSeq = ++r.LogicSeq });
+        }
+
+        void TexasBet(Session s, TexaspokerProto.CS_SUBS_SEND_BET bet)
+        {
+            var r = RoundOf(s, "4");
+            if (r == null) return;
+            if (bet.betType == (int)TPBetState.enTPBetState_FOLD)
+            {
+                s.SendGame("4", 4, new TexaspokerProto.SC_SUBS_SEND_BET { iCharId = r.Chair, betType = bet.betType, totalJetton = r.MyJetton, allPacketJetton = s.Account.Coins, pot = r.Pot, logicSeq = ++r.LogicSeq });
+                TexasFinish(s, r, false, true);
+                return;
+            }
+            long call = Math.Max(0, r.HouseBet - r.MyBet);
+            long put = bet.betType == (int)TPBetState.enTPBetState_CHECK ? 0 : bet.betType == (int)TPBetState.enTPBetState_ALLIN ? r.MyJetton : Math.Max(call, bet.betCount);
+            TexasPut(s, r, true, bet.betType, put);
+            if (r.HouseBet < r.MyBet) TexasPut(s, r, false, (int)TPBetState.enTPBetState_CALL, r.MyBet - r.HouseBet);
+            r.MyBet = r.HouseBet = 0;
+            r.Street++;
+            if (r.Street > 3 || r.MyJetton == 0)
+            {
+                while (r.Board.Count < 5) r.Board.Add(Draw(r));
+                TexasFinish(s, r, TexasValue(r.MyCards.Concat(r.Board)) >= TexasValue(r.HouseCards.Concat(r.Board)), false);
+                return;
+            }
+            var cards = new List<int>();
+            for (int i = r.Street == 1 ? 3 : 1; i > 0; i--) cards.Add(Draw(r));
+            r.Board.AddRange(cards);
+            s.SendGame("4", 5, new TexaspokerProto.SC_SUBS_PUBLIC_CARD { cardList = cards.ToArray(), logicSeq = ++r.LogicSeq });
+            TexasNotice(s, r);
+        }
+
+        void TexasFinish(Session s, CardRound r, bool iWin, bool directOver)
+        {
+            long win = iWin ? r.Pot : 0;
+            r.MyJetton += win;
+            s.Account.Coins += win;
+            var me = new TexaspokerProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), winJetton = win, totalJetton = r.MyJetton, holeCards = r.MyCards.ToArray(), cardList = r.MyCards.Concat(r.Board).ToArray(), cardType = TexasValue(r.MyCards.Concat(r.Board)) >> 20 };
+            var house = new TexaspokerProto.CmpPlayer { CharId = r.House, playerid = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, holeCards = r.HouseCards.ToArray(), cardList = r.HouseCards.Concat(r.Board).ToArray(), cardType = TexasValue(r.HouseCards.Concat(r.Board)) >> 20 };
+            var pot = new TexaspokerProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, potJetton = r.Pot, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House } };
+            s.SendGame("4", 7, new TexaspokerProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, logicSeq = ++r.LogicSeq });
+            s.Account.Data.Remove("round4");
+        }
+
+        /// <summary>
+        /// The value of the best five of the cards: category (0 high card .. 8 straight flush) in the
+        /// top bits, then the ranks that break ties, so a larger value is a better hand.
+        /// </summary>
+        public static int TexasValue(IEnumerable<int> cards)
+        {
+            var all = cards.ToList();
+            int best = 0;
+            for (int a = 0; a < all.Count; a++) for (int b = a + 1; b < all.Count; b++)
+            {
+                var five = all.Where((_, i) => i != a && i != b).ToList();
+                if (all.Count == 5) five = all;
+                best = Math.Max(best, FiveValue(five));
+                if (all.Count == 5) return best;
+            }
+            return best;
+        }
+
+        static int FiveValue(List<int> five)
+        {
+            var ranks = five.Select(c => c % 100).OrderByDescending(x => x).ToList();
+            bool flush = five.Select(c => c / 100).Distinct().Count() == 1;
+            if (ranks.SequenceEqual(new[] { 14, 5, 4, 3, 2 })) ranks = new List<int> { 5, 4, 3, 2, 1 };
+            bool straight = ranks.Distinct().Count() == 5 && ranks[0] - ranks[4] == 4;
+            var groups = ranks.GroupBy(x => x).OrderByDescending(g => g.Count()).ThenByDescending(g => g.Key).ToList();
+            int cat = straight && flush ? 8 : groups[0].Count() == 4 ? 7 : groups[0].Count() == 3 && groups[1].Count() == 2 ? 6 : flush ? 5 : straight ? 4 : groups[0].Count() == 3 ? 3 : groups[0].Count() == 2 && groups[1].Count() == 2 ? 2 : groups[0].Count() == 2 ? 1 : 0;
+            int value = cat;
+            foreach (var g in groups) for (int i = 0; i < g.Count(); i++) value = value * 16 + g.Key;
+            return value;
+        }
+
+        // ---------------- Domino QiuQiu ----------------
+
+        /// <summary>The 28 tiles, each tens|units pips (a <= b).</summary>
+        static List<int> DominoDeck() { var d = new List<int>(); for (int a = 0; a <= 6; a++) for (int b = a; b <= 6; b++) d.Add(a * 10 + b); return d; }
+
+        void DominoStart(Session s, int chair)
+        {
+            var r = NewRound(s, "5", chair, DominoDeck(), 100);
+            s.SendGame("5", 2, new DominoProto.SC_SUBS_GAME_START { button = r.House, playerChairs = new[] { r.Chair, r.House }, smallBlind = r.Blind, logicSeq = ++r.LogicSeq });
+            DominoPut(s, r, true, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
+            DominoPut(s, r, false, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
+            for (int i = 0; i < 3; i++) { r.MyCards.Add(Draw(r)); r.HouseCards.Add(Draw(r)); }
+            s.SendGame("5", 8, new DominoProto.SC_SUBS_SEND_HAND_CARD { isFirstTurn = true, cardList = r.MyCards.ToArray() });
+            DominoNotice(s, r);
+        }
+
+        void DominoPut(Session s, CardRound r, bool mine, int betType, long count)
+        {
+            count = Math.Min(count, mine ? r.MyJetton : r.HouseJetton);
+            if (mine) { r.MyJetton -= count; r.MyBet += count; s.Account.Coins -= count; } else { r.HouseJetton -= count; r.HouseBet += count; }
+            r.Pot += count;
+            s.SendGame("5", 4, new DominoProto.SC_SUBS_SEND_BET { iCharId = mine ? r.Chair : r.House, betType = betType, betCount = count, totalJetton = mine ? r.MyJetton : r.HouseJetton, allPacketJetton = s.Account.Coins, logicSeq = ++r.LogicSeq });
+        }
+
+        void DominoNotice(Session s, CardRound r)
+        {
+            long call = Math.Max(0, r.HouseBet - r.MyBet);
+            s.SendGame("5", 3, new DominoProto.SC_SUBS_NOTICE_BET { iCharId = r.Chair, waitTime = 15, bShowBet = call == 0, iPot = r.Pot, iMyJetton = r.MyJetton, iTurnJetton = r.MyBet, iAllInMost = r.HouseJetton + r.HouseBet, callValue = call, iCurTurnMaxJetton = r.HouseBet, iRaiseLeast = r.Blind * 2, bCanPot1 = r.Pot <= r.MyJetton, bCanPot3 = r.Pot * 3 <= r.MyJetton, bCanPot5 = r.Pot * 5 <= r.MyJetton, logicSeq = ++r.LogicSeq });
+        }
+
+        void DominoBet(Session s, DominoProto.CS_SUBS_SEND_BET bet)
+        {
+            var r = RoundOf(s, "5");
+            if (r == null) return;
+            if (bet.betType == (int)TPBetState.enTPBetState_FOLD)
+            {
+                DominoPut(s, r, true, bet.betType, 0);
+                DominoFinish(s, r, false, true);
+                return;
+            }
+            long call = Math.Max(0, r.HouseBet - r.MyBet);
+            long put = bet.betType == (int)TPBetState.enTPBetState_CHECK ? 0 : bet.betType == (int)TPBetState.enTPBetState_ALLIN ? r.MyJetton : Math.Max(call, bet.betCount);
+            DominoPut(s, r, true, bet.betType, put);
+            if (r.HouseBet < r.MyBet) DominoPut(s, r, false, (int)TPBetState.enTPBetState_CALL, r.MyBet - r.HouseBet);
+            r.MyBet = r.HouseBet = 0;
+            r.Street++;
+            if (r.Street == 1 && r.MyJetton > 0)
+            {
+                r.MyCards.Add(Draw(r)); r.HouseCards.Add(Draw(r));
+                s.SendGame("5", 8, new DominoProto.SC_SUBS_SEND_HAND_CARD { isFirstTurn = false, cardList = r.MyCards.ToArray() });
+                DominoNotice(s, r);
+                return;
+            }
+            while (r.MyCards.Count < 4) { r.MyCards.Add(Draw(r)); r.HouseCards.Add(Draw(r)); }
+            DominoFinish(s, r, DominoValue(r.MyCards) >= DominoValue(r.HouseCards), false);
+        }
+
+        void DominoShowLast(Session s)
+        {
+            var r = RoundOf(s, "5");
+            if (r == null || r.MyCards.Count < 4) return;
+            s.SendGame("5", 9, new DominoProto.SC_SUBS_SHOW_LAST_CARD { iCharId = r.Chair, card = r.MyCards[3] });
+        }
+
+        void DominoFinish(Session s, CardRound r, bool iWin, bool directOver)
+        {
+            long win = iWin ? r.Pot : 0;
+            r.MyJetton += win;
+            s.Account.Coins += win;
+            var me = new DominoProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), nickName = s.Account.Name, winJetton = win, totalJetton = r.MyJetton, allPacketJetton = s.Account.Coins, cardList = DominoBestOrder(r.MyCards), holeCards = r.MyCards.Take(2).ToArray(), cardType = 1 };
+            var house = new DominoProto.CmpPlayer { CharId = r.House, playerid = "house", nickName = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, cardList = DominoBestOrder(r.HouseCards), holeCards = r.HouseCards.Take(2).ToArray(), cardType = 1, directOver = directOver };
+            var pot = new DominoProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House }, ShowKeyCard = new int[0] };
+            s.SendGame("5", 5, new DominoProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, JackpotResult = new DominoProto.JackpotRes[0], logicSeq = ++r.LogicSeq });
+            s.Account.Data.Remove("round5");
+        }
+
+        static int Pips(int card) => card / 10 + card % 10;
+
+        /// <summary>The four tiles ordered as the best two pairs: higher pair value (pips mod 10) first.</summary>
+        static int[] DominoBestOrder(List<int> cards)
+        {
+            int[][] splits = { new[] { 0, 1, 2, 3 }, new[] { 0, 2, 1, 3 }, new[] { 0, 3, 1, 2 } };
+            int[] best = null; int bestValue = -1;
+            foreach (var sp in splits)
+            {
+                int p1 = (Pips(cards[sp[0]]) + Pips(cards[sp[1]])) % 10, p2 = (Pips(cards[sp[2]]) + Pips(cards[sp[3]])) % 10;
+                int v = Math.Max(p1, p2) * 10 + Math.Min(p1, p2);
+                if (v > bestValue) { bestValue = v; best = p1 >= p2 ? new[] { cards[sp[0]], cards[sp[1]], cards[sp[2]], cards[sp[3]] } : new[] { cards[sp[2]], cards[sp[3]], cards[sp[0]], cards[sp[1]] }; }
+            }
+            return best;
+        }
+
+        /// <summary>A hand's value: the higher pair then the lower pair of its best split (99 is qiu-qiu).</summary>
+        public static int DominoValue(List<int> cards)
+        {
+            var o = DominoBestOrder(cards);
+            return ((Pips(o[0]) + Pips(o[1])) % 10) * 10 + (Pips(o[2]) + Pips(o[3])) % 10;
+        }
+    }
+}

@@ -1,0 +1,159 @@
+// Game server stand-in, part cardsB: one round of each Bandar table (8 DaDu, 9 BandarQ, 10 ADuQ,
+// 11 SaKong) against the house bandar, dealt with the server's Random. A bet (sub 2) opens the
+// round: start, the bet, stop-bet, dealing, the hands and the result follow, each with the next
+// logicSeq. Sub 3 (same game again), 4 (back to lobby) and 5 (stand up) answer with their will-flags.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+
+namespace GameServer
+{
+    public sealed partial class Server
+    {
+        /// <summary>One player's seat at a Bandar table.</summary>
+        sealed class BandarSeat
+        {
+            public int Chair;
+            public long Jetton;
+            public int LastBet;
+            public int LogicSeq;
+            public int Round;
+            public readonly List<int> History = new List<int>();
+        }
+
+        const int BandarChair = -1;
+
+        void RegisterCardsB()
+        {
+            foreach (var gid in new[] { "8", "9", "10", "11" })
+            {
+                string game = gid;
+                OnGame(game, 2, (s, req) => BandarBet(s, game, Private(req).GetProperty("betCount").GetInt32()));
+                OnGame(game, 3, (s, req) => { var seat = BandarSeatOf(s, game); BandarWill(s, game, 3, seat); if (seat.LastBet > 0) BandarBet(s, game, seat.LastBet); });
+                OnGame(game, 4, (s, req) => BandarWill(s, game, 4, BandarSeatOf(s, game)));
+                OnGame(game, 5, (s, req) => BandarWill(s, game, 5, BandarSeatOf(s, game)));
+            }
+        }
+
+        BandarSeat BandarSeatOf(Session s, string gid)
+        {
+            if (!s.Account.Data.TryGetValue("bandar" + gid, out var o))
+            {
+                o = new BandarSeat { Jetton = Math.Min(s.Account.Coins, 20000) };
+                s.Account.Data["bandar" + gid] = o;
+            }
+            return (BandarSeat)o;
+        }
+
+        /// <summary>Sends one message of the round: the payload object of the game's proto class, filled by name.</summary>
+        void BandarSend(Session s, string gid, int sub, string type, BandarSeat seat, Action<dynamic> fill)
+        {
+            string ns = gid == "8" ? "DaduProto" : gid == "9" ? "BandarQProto" : gid == "10" ? "AduQProto" : "SAKONGProto";
+            var t = typeof(DaduProto.ChairStatus).Assembly.GetType(ns + "." + type);
+            dynamic payload = Activator.CreateInstance(t);
+            fill(payload);
+            var f = t.GetField("logicSeq");
+            if (f != null) f.SetValue(payload, ++seat.LogicSeq);
+            s.SendGame(gid, sub, payload);
+        }
+
+        object BandarObject(string gid, string type)
+        {
+            string ns = gid == "8" ? "DaduProto" : gid == "9" ? "BandarQProto" : gid == "10" ? "AduQProto" : "SAKONGProto";
+            return Activator.CreateInstance(typeof(DaduProto.ChairStatus).Assembly.GetType(ns + "." + type));
+        }
+
+        void BandarWill(Session s, string gid, int sub, BandarSeat seat)
+        {
+            string type = sub == 3 ? "SC_SUBS_WILL_SAME_GAME" : sub == 4 ? "SC_SUBS_WILL_LOBBY" : "SC_SUBS_WILL_STANDUP";
+            BandarSend(s, gid, sub, type, seat, m =>
+            {
+                m.iCharId = seat.Chair;
+                if (sub == 3) m.willSameGame = true; else if (sub == 4) m.willLobby = true; else m.willStandUp = true;
+            });
+        }
+
+        /// <summary>A hand of the game: two dice (8), two domino tiles as tens|units pips (9, 10), three cards (11).</summary>
+        int[] BandarDeal(string gid)
+        {
+            switch (gid)
+            {
+                case "8": return new[] { Random.Next(1, 7), Random.Next(1, 7) };
+                case "11": return Enumerable.Range(0, 3).Select(_ => Random.Next(1, 14) + 16 * Random.Next(0, 4)).ToArray();
+                default: return Enumerable.Range(0, 2).Select(_ => { int a = Random.Next(0, 7), b = Random.Next(a, 7); return a * 10 + b; }).ToArray();
+            }
+        }
+
+        /// <summary>Dice: the sum. Domino: the pips modulo 10. Cards: ranks (picture cards 10) modulo 10.</summary>
+        static int BandarScore(string gid, int[] hand)
+        {
+            switch (gid)
+            {
+                case "8": return hand.Sum();
+                case "11": return hand.Sum(c => Math.Min(c % 16, 10)) % 10;
+                default: return hand.Sum(c => c / 10 % 10 + c % 10) % 10;
+            }
+        }
+
+        void BandarBet(Session s, string gid, int betCount)
+        {
+            var seat = BandarSeatOf(s, gid);
+            var account = s.Account;
+            if (betCount <= 0 || betCount > seat.Jetton) return;
+            seat.Round++;
+            seat.LastBet = betCount;
+            dynamic chair = BandarObject(gid, "ChairStatus");
+            chair.charId = seat.Chair; chair.playerid = account.Id.ToString(); chair.isPlaying = true; chair.bIsSet = true;
+            chair.jetton = (int)Math.Min(seat.Jetton, int.MaxValue);
+            var chairs = Array.CreateInstance(chair.GetType(), 1); chairs.SetValue(chair, 0);
+            BandarSend(s, gid, 7, "SC_SUBS_GAME_START", seat, m =>
+            {
+                m.button = BandarChair; m.waitTime = 10;
+                if (gid == "10") m.gameUniqueId = seat.Round; else m.gameUniqueId = seat.Round.ToString();
+                BandarSetField(m, "playerIdList", chairs);
+                BandarSetField(m, "shortHistory", seat.History.ToArray());
+            });
+            seat.Jetton -= betCount;
+            account.Coins -= betCount;
+            BandarSend(s, gid, 2, "SC_SUBS_SEND_BET", seat, m =>
+            {
+                m.iCharId = seat.Chair; m.betCount = betCount; m.totalJetton = seat.Jetton; m.allPacketJetton = account.Coins;
+            });
+            dynamic sure = BandarObject(gid, "betSure");
+            sure.charId = seat.Chair; sure.bet = betCount; sure.totalJetton = (int)seat.Jetton; sure.allPacketJetton = (int)Math.Min(account.Coins, int.MaxValue);
+            var sures = Array.CreateInstance(sure.GetType(), 1); sures.SetValue(sure, 0);
+            BandarSend(s, gid, 9, "SC_SUBS_GAME_STOP_BET", seat, m => { BandarSetField(m, "chairBetSure", sures); m.gameStatus = gs.enGameState_dealing; });
+            BandarSend(s, gid, 10, "SC_SUBS_GAME_DEALING", seat, m => { m.waitTime = 3; });
+            int[] mine = BandarDeal(gid), bandar = BandarDeal(gid);
+            BandarSend(s, gid, 1, "SC_SUBS_SEND_HAND_CARD", seat, m => { m.charId = seat.Chair; m.cardList = mine; });
+            bool win = BandarScore(gid, mine) > BandarScore(gid, bandar);
+            long fee = win ? betCount / 20 : 0;
+            long won = win ? betCount * 2 - fee : 0;
+            seat.Jetton += won;
+            account.Coins += won;
+            seat.History.Add(win ? (int)gt.enWinShort_PlayerWin : (int)gt.enWinShort_bandarWin);
+            dynamic me = BandarObject(gid, "CmpPlayer");
+            me.CharId = seat.Chair; me.playerid = account.Id.ToString(); me.bet = betCount; me.holeCards = mine;
+            me.winJetton = win ? betCount - fee : -betCount; me.feeJetton = fee; me.totalJetton = seat.Jetton; me.allPacketJetton = account.Coins;
+            dynamic house = BandarObject(gid, "CmpPlayer");
+            house.CharId = BandarChair; house.playerid = ""; house.holeCards = bandar; house.winJetton = win ? -(betCount - fee) : betCount;
+            var players = Array.CreateInstance(me.GetType(), 2); players.SetValue(me, 0); players.SetValue(house, 1);
+            BandarSend(s, gid, 6, "SC_SUBS_COMP_CARDS_RES", seat, m => { BandarSetField(m, "AllPlayerCmpRes", players); });
+        }
+
+        /// <summary>Sets a field whose element type differs per game (arrays, the int or enum history).</summary>
+        static void BandarSetField(object target, string name, Array value)
+        {
+            var f = target.GetType().GetField(name);
+            var et = f.FieldType.GetElementType();
+            var arr = Array.CreateInstance(et, value.Length);
+            for (int i = 0; i < value.Length; i++)
+            {
+                var v = value.GetValue(i);
+                arr.SetValue(et.IsEnum ? Enum.ToObject(et, v) : v, i);
+            }
+            f.SetValue(target, arr);
+        }
+    }
+}

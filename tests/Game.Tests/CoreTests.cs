@@ -1,0 +1,76 @@
+using System.Linq;
+using Xunit;
+
+// Part core: the start, the login through LoginManager and LMNetManager, the link, the room enter.
+public class CoreTests
+{
+    [Fact]
+    public void LoginThroughTheLoginPageStoresTheAccountAndOpensTheLobby()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("alice", "secret"));
+            var me = RenteZo<LoginManager>.GetInstance().bxj();
+            var account = server.Accounts["alice"];
+            Assert.Equal("alice", me.name);
+            Assert.Equal(account.Id.ToString(), me.id);
+            Assert.Equal(account.Coins, me.coin);
+            Assert.Equal(account.Token, me.token);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void AWrongPasswordShowsTheServersRefusal()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            server.Accounts["bob"] = new GameServer.Account { Id = server.NextId(), Name = "bob", Password = "right" };
+            Harness.StartProgram(server);
+            Assert.True(Harness.Login("bob", "wrong"));
+            Assert.True(Harness.RunUntil(() => Harness.Shows(GameServer.Server.WrongPassword)));
+            Assert.Equal("CStateLogin", StateMachineManager.GetStateName());
+            Assert.Null(RenteZo<LoginManager>.GetInstance().bxj());
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void ALostLinkReconnectsAndLogsInAgain()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("carol", "secret"));
+            var account = server.Accounts["carol"];
+            var first = account.Session;
+            first.Close();
+            // no message for 5 s starts the reconnect; the reconnect login binds a new session
+            Assert.True(Harness.RunUntil(() => account.Session != null && account.Session != first
+                && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected && !LMNetManager.IsReconnecting, 20f));
+            Assert.Equal("CStateHome", StateMachineManager.GetStateName());
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void EnteringARoomStartsThatGamesRoot()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("dave", "secret"));
+            RenteZo<LobbyManager>.GetInstance().EnterRoom("4", "1");
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4") != null, 5f));
+            Assert.Equal("4", server.RoomOf(server.Accounts["dave"]).GameId);
+            Assert.Equal("4", RenteZo<LobbyManager>.GetInstance().bjy().gameid);
+        }
+        finally { server.Stop(); }
+    }
+}

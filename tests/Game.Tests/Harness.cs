@@ -1,0 +1,88 @@
+// Test helper: starts the game server stand-in in this process on a free loopback port, starts the
+// program the way the host does (DyUIRoot, Camera, Boot, the settings' port replaced by the
+// server's), and runs frames until a condition holds.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Harness
+{
+    /// <summary>Starts the server stand-in on 127.0.0.1 at a free port.</summary>
+    public static GameServer.Server StartServer(int seed = 1) => GameServer.Server.Start(0, seed);
+
+    /// <summary>Starts the program against the server: a fresh scene, the link and the states reset.</summary>
+    public static Boot StartProgram(GameServer.Server server)
+    {
+        LMNetManager.CloseWebSocket();
+        EngineLoop.ClearScene(true);
+        StateMachineManager.ClearStates();
+        // what a new process starts with
+        var net = typeof(LMNetManager);
+        foreach (var (name, value) in new (string, object)[] {
+            ("lastGetHeartBeatTime", -1f), ("lastSendHeartBeatTime", -1f), ("reConnectCount", 0), ("reConnectTime", -1f),
+            ("mbWaitReconnectLogin", false), ("mbContinueGetHeartBeat", false), ("revertTime", -1f) })
+            net.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
+        LMNetManager.IsReconnecting = false;
+        LMNetManager.ReconnectHost = string.Empty;
+        LMNetManager.ReconnectPort = 0;
+
+        new GameObject("DyUIRoot").AddComponent<Canvas>();
+        new GameObject("Camera").AddComponent<Camera>();
+        Boot boot = new GameObject("Boot").AddComponent<Boot>();
+        foreach (IPData ip in RenteZo<GameManager>.GetInstance().bfr().ip_data) ip.port = server.Port;
+        return boot;
+    }
+
+    /// <summary>Runs frames until the condition holds; false when the time is up first.</summary>
+    public static bool RunUntil(Func<bool> condition, float seconds = 15f) => EngineLoop.RunUntil(condition, seconds);
+
+    /// <summary>Runs frames until the state machine is in the state.</summary>
+    public static bool RunUntilState(string state, float seconds = 15f) => RunUntil(() => StateMachineManager.GetStateName() == state, seconds);
+
+    /// <summary>The active object at a path from a scene root.</summary>
+    public static GameObject Find(string path)
+    {
+        string[] names = path.Split('/');
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        {
+            if (t.parent != null || t.name != names[0]) continue;
+            Transform child = names.Length == 1 ? t : t.Find(string.Join("/", names.Skip(1)));
+            if (child != null && child.gameObject.activeInHierarchy) return child.gameObject;
+        }
+        return null;
+    }
+
+    /// <summary>Types into an InputField and ends its editing, as the host's "type".</summary>
+    public static void Type(string path, string text)
+    {
+        InputField field = Find(path).GetComponent<InputField>();
+        field.text = text;
+        field.onEndEdit.Invoke(text);
+    }
+
+    /// <summary>Taps the object, as the host's "tap"; true when something took the click.</summary>
+    public static bool Tap(string path) => EventSystem.Tap(Find(path));
+
+    /// <summary>True when an active Text shows exactly this.</summary>
+    public static bool Shows(string text) =>
+        UnityEngine.Object.FindObjectsOfType<Text>().Any(t => t.gameObject.activeInHierarchy && t.text == text);
+
+    /// <summary>Waits for the connected login page, types the account and password and taps login.</summary>
+    public static bool Login(string account, string password)
+    {
+        if (!RunUntil(() => Find(LoginPage + "/mLoginButton") != null && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected)) return false;
+        Type(LoginPage + "/mUserNameInputField", account);
+        Type(LoginPage + "/mPasswordInputField", password);
+        return Tap(LoginPage + "/mLoginButton");
+    }
+
+    /// <summary>Logs in through the login page; true when the lobby is reached.</summary>
+    public static bool LoginToLobby(string account, string password) =>
+        Login(account, password) && RunUntilState("CStateHome") && RunUntil(() => Find(LobbyPage) != null, 5f);
+
+    public const string LoginPage = "DyUIRoot/LoginPage";
+    public const string LobbyPage = "DyUIRoot/LobbyPageVertical";
+}
