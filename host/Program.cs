@@ -107,10 +107,10 @@ public static class Host
         GameObject found = GameObject.Find(path);
         if (found != null) return found;
         string[] names = path.Split('/');
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<GameObject>())
         {
-            if (t.parent != null || t.name != names[0]) continue;
-            Transform child = names.Length == 1 ? t : t.Find(string.Join("/", names.Skip(1)));
+            if (root.transform.parent != null || root.name != names[0]) continue;
+            Transform child = names.Length == 1 ? root.transform : root.transform.Find(string.Join("/", names.Skip(1)));
             if (child != null && child.gameObject.activeInHierarchy) return child.gameObject;
         }
         return null;
@@ -120,8 +120,8 @@ public static class Host
     public static string Show()
     {
         var sb = new StringBuilder();
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
-            Show(t, t.name, sb);
+        foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null))
+            Show(root.transform, root.name, sb);
         return sb.ToString();
     }
 

@@ -50,7 +50,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         for (int i=0;i< objItem.Length;i++)
         {
-          objItem[i].GetComponent<Game10Item>().isNewItem(i);
+          objItem[i].GetComponent<Game10Item>().InitItem(i);
           objItem[i].GetComponent<Game10Item>().writeOdds+= updateTigOdds;
         }
         //清空全部下注金额
@@ -72,14 +72,14 @@ public class Game10ColokTengaHtepi : GameIDManager
     /// </summary>
     public override void SetRedioButtonOneAllInit(int _value)
     {
-        objItem[ItemId].GetComponent<Game10Item>().setRedioButtonOneAllInit(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game10Item>().showAllMoney(_value);
+        objItem[ItemId].GetComponent<Game10Item>().setDiscType(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game10Item>().DonParamKey(_value);
         UpdateAllMoney();
     }
     public override void RefreshItemMoney(int value)
     {
-        objItem[ItemId].GetComponent<Game10Item>().setRedioButtonOneAllInit(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game10Item>().showAllMoney(value);
+        objItem[ItemId].GetComponent<Game10Item>().setDiscType(curRoomList.disc);
+        objItem[ItemId].GetComponent<Game10Item>().DonParamKey(value);
         UpdateAllMoney();
     }
     /// <summary>
@@ -92,16 +92,16 @@ public class Game10ColokTengaHtepi : GameIDManager
         long sub = 0;//小计
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game10Item>().getMoneyNum() > 0 && objItem[i].GetComponent<Game10Item>().getBetTypeId() > 0)
+            if (objItem[i].GetComponent<Game10Item>().getOnceBet() > 0 && objItem[i].GetComponent<Game10Item>().getNumType() > 0)
             {
-                num = num + objItem[i].GetComponent<Game10Item>().getMoneyNum();
-                dis = dis + objItem[i].GetComponent<Game10Item>().getFightBackSum();
+                num = num + objItem[i].GetComponent<Game10Item>().getOnceBet();
+                dis = dis + objItem[i].GetComponent<Game10Item>().getDis();
                 sub = sub + objItem[i].GetComponent<Game10Item>().getSubTotal();
             }
         }
         if (num > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = LY.Util.getCurMoneyFormat(num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
         }
         else
         {
@@ -110,8 +110,8 @@ public class Game10ColokTengaHtepi : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = LY.Util.getCurMoneyFormat(dis);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = LY.Util.getCurMoneyFormat(sub);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(dis);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(sub);
     }
     /// <summary>
     /// 计算全局下注金额 计算优惠
@@ -126,10 +126,10 @@ public class Game10ColokTengaHtepi : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             Game10Item item = objItem[i].GetComponent<Game10Item>();
-            if (item.getMoneyNum() > 0 && item.getBetTypeId() > 0)
+            if (item.getOnceBet() > 0 && item.getNumType() > 0)
             {
-                num += item.getMoneyNum();
-                dis += item.getFightBackSum();
+                num += item.getOnceBet();
+                dis += item.getDis();
                 sub += item.getSubTotal();
             }
         }
@@ -144,9 +144,9 @@ public class Game10ColokTengaHtepi : GameIDManager
             textSubtotal.text = "-";
             return;
         }
-        textNum.text = LY.Util.getCurMoneyFormat(num);
-        textDis.text = LY.Util.getCurMoneyFormat(dis);
-        textSubtotal.text = LY.Util.getCurMoneyFormat(sub);
+        textNum.text = mp.bds(num);
+        textDis.text = mp.bds(dis);
+        textSubtotal.text = mp.bds(sub);
     }
     public override void SetRedioButtonList(int _betType)
     {
@@ -171,7 +171,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     /// </summary>
     void SetIsDetailsMode()
     {
-        if (objItem[ItemId].GetComponent<Game10Item>().getBetTypeId() == -1)
+        if (objItem[ItemId].GetComponent<Game10Item>().getNumType() == -1)
         {
             objItem[ItemId].GetComponent<Game10Item>().setTogglesOpenAll();
             UpdateAllMoney();
@@ -179,7 +179,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         }
         for (int i = 0; i < curRoomList.odds.Length; i++)
         {
-            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game10Item>().getBetTypeId())
+            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game10Item>().getNumType())
             {
                 objItem[ItemId].GetComponent<Game10Item>().setIsDetailsMode();
                 break;
@@ -202,8 +202,8 @@ public class Game10ColokTengaHtepi : GameIDManager
         maxCoin = curRoomList.maxBet;
         for (int i=0;i< objItem.Length;i++)
         {
-            objItem[i].GetComponent<Game10Item>().setItemMulitiple(curRoomList.multiple);
-            objItem[i].GetComponent<Game10Item>().setTogglesOdds(this.curRoomList.odds);
+            objItem[i].GetComponent<Game10Item>().changePlayMultiple(curRoomList.multiple);
+            objItem[i].GetComponent<Game10Item>().SetOdds(this.curRoomList.odds);
         }
 
     }
@@ -216,8 +216,8 @@ public class Game10ColokTengaHtepi : GameIDManager
         maxCoin = room.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game10Item>().setItemMulitiple(room.multiple);
-            objItem[i].GetComponent<Game10Item>().setTogglesOdds(curRoomList.odds);
+            objItem[i].GetComponent<Game10Item>().changePlayMultiple(room.multiple);
+            objItem[i].GetComponent<Game10Item>().SetOdds(curRoomList.odds);
         }
     }
 
@@ -229,14 +229,14 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         if (result == enMessageBoxresult.enMessageBoxresult_OK)
         {
-            UIManager.Instance.DestroyUI(EUIID.MessageBox);
+            mn.bas(mn.zt());
         }
     }
     private static void OnClickOkCloseHandler(enMessageBoxresult result)
     {
         if (result == enMessageBoxresult.enMessageBoxresult_OK)
         {
-            UIManager.Instance.DestroyUI(EUIID.MessageBox);
+            mn.bas(mn.zt());
         }
     }
     /// <summary>
@@ -249,25 +249,25 @@ public class Game10ColokTengaHtepi : GameIDManager
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game10Item>().getMoneyNum() > 0 || objItem[i].GetComponent<Game10Item>().getBetTypeId() > 0)
+            if (objItem[i].GetComponent<Game10Item>().getOnceBet() > 0 || objItem[i].GetComponent<Game10Item>().getNumType() > 0)
             {
-                if (objItem[i].GetComponent<Game10Item>().getBetTypeId() <= 0)
+                if (objItem[i].GetComponent<Game10Item>().getNumType() <= 0)
                 {
                     var str = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.GetInstance().ShowTips(str);
+                    UIGame40Root.GetInstance().ShowErrorTips(str);
                     return;
                 }
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game10Item>().getMoneyNum());
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game10Item>().getOnceBet());
                 // Both limits are inclusive: with minBet 10 and maxBet 500, amounts 10 and 500
                 // pass while 9 or 501 stop the whole check.
-                if (objItem[i].GetComponent<Game10Item>().getMoneyNum() >= minCoin && objItem[i].GetComponent<Game10Item>().getMoneyNum() <= maxCoin)
+                if (objItem[i].GetComponent<Game10Item>().getOnceBet() >= minCoin && objItem[i].GetComponent<Game10Item>().getOnceBet() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game10Item>().getOneBet());
+                    bets.Add(objItem[i].GetComponent<Game10Item>().getParam());
                 }
                 else
                 {
                     var str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin+ "in row" + (i + 1) ;
-                    UIGame40Root.GetInstance().ShowTips(str);
+                    UIGame40Root.GetInstance().ShowErrorTips(str);
                     return;
                 }
 
@@ -275,7 +275,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         }
         // The message box is created before the count is known, so both the confirm and the "check
         // again" branches reuse this one instance.
-        GameObject obj = UIManager.Instance.CreateUI(EUIID.MessageBox);
+        GameObject obj = mn.bax(mn.zt(), false);
         // An empty list here means every row was blank, since any invalid row already returned
         // above.
         if (bets.Count != 0)
@@ -288,7 +288,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 {
                     // Sending happens only from the dialog callback, so nothing reaches the server
                     // until the player presses OK.
-                    messageBox.SetupMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, onClickDataSend);
+                    messageBox.Init(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, onClickDataSend);
                 }
             }
         }
@@ -300,7 +300,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage messageBox = obj.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.SetupMessageBox(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", games10ChiPoSek_OnClickOkHandler);
+                    messageBox.Init(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", games10ChiPoSek_OnClickOkHandler);
                 }
             }
             Debug.Log("不合法的押注为：" + str);
@@ -316,7 +316,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     private void onClickDataSend(enMessageBoxresult result)
     {
         // The box is destroyed before the result is read, so it closes on both OK and Cancel.
-        UIManager.Instance.DestroyUI(EUIID.MessageBox);
+        mn.bas(mn.zt());
         if (result == enMessageBoxresult.enMessageBoxresult_OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -325,7 +325,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     }
     private void OnConfirmSendHandler(enMessageBoxresult result)
     {
-        UIManager.Instance.DestroyUI(EUIID.MessageBox);
+        mn.bas(mn.zt());
         if (result == enMessageBoxresult.enMessageBoxresult_OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -341,7 +341,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     public override void OnBtnCancelClick()
     {
         UIGame40Root.GetInstance().TurnIndex();
-        objItem[ItemId].GetComponent<Game10Item>().cleanCurItem();
+        objItem[ItemId].GetComponent<Game10Item>().cleanState();
     }
     private void SetBtnCancelClick()
     {
@@ -357,29 +357,29 @@ public class Game10ColokTengaHtepi : GameIDManager
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
         {
-            if (objItem[i].GetComponent<Game10Item>().getMoneyNum() > 0 || objItem[i].GetComponent<Game10Item>().getBetTypeId() > 0)
+            if (objItem[i].GetComponent<Game10Item>().getOnceBet() > 0 || objItem[i].GetComponent<Game10Item>().getNumType() > 0)
             {
-                if (objItem[i].GetComponent<Game10Item>().getBetTypeId() <= 0)
+                if (objItem[i].GetComponent<Game10Item>().getNumType() <= 0)
                 {
                     var str = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.GetInstance().ShowTips(str);
+                    UIGame40Root.GetInstance().ShowErrorTips(str);
                     return;
                 }
-                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game10Item>().getMoneyNum());
-                if (objItem[i].GetComponent<Game10Item>().getMoneyNum() >= minCoin && objItem[i].GetComponent<Game10Item>().getMoneyNum() <= maxCoin)
+                Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game10Item>().getOnceBet());
+                if (objItem[i].GetComponent<Game10Item>().getOnceBet() >= minCoin && objItem[i].GetComponent<Game10Item>().getOnceBet() <= maxCoin)
                 {
-                    bets.Add(objItem[i].GetComponent<Game10Item>().getOneBet());
+                    bets.Add(objItem[i].GetComponent<Game10Item>().getParam());
                 }
                 else
                 {
                     var str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.GetInstance().ShowTips(str);
+                    UIGame40Root.GetInstance().ShowErrorTips(str);
                     return;
                 }
 
             }
         }
-        GameObject obj = UIManager.Instance.CreateUI(EUIID.MessageBox);
+        GameObject obj = mn.bax(mn.zt(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -388,7 +388,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage messageBox = obj.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.SetupMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, onClickDataSend);
+                    messageBox.Init(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, onClickDataSend);
                 }
             }
         }
@@ -400,7 +400,7 @@ public class Game10ColokTengaHtepi : GameIDManager
                 UIMessageBoxPage messageBox = obj.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.SetupMessageBox(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", games10ChiPoSek_OnClickOkHandler);
+                    messageBox.Init(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", games10ChiPoSek_OnClickOkHandler);
                 }
             }
             Debug.Log("不合法的押注为：" + str);
@@ -412,14 +412,14 @@ public class Game10ColokTengaHtepi : GameIDManager
     /// </summary>
     public override void ShowItems()
     {
-        objItem[ItemId].GetComponent<Game10Item>().setToggleIsOff();
+        objItem[ItemId].GetComponent<Game10Item>().InitBetState();
          objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
          objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
          objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
     public override void CloseShowItems()
     {
-        objItem[ItemId].GetComponent<Game10Item>().setToggleIsOff();
+        objItem[ItemId].GetComponent<Game10Item>().InitBetState();
          objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
          objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
          objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
@@ -430,25 +430,25 @@ public class Game10ColokTengaHtepi : GameIDManager
     /// </summary>
     private void onClickDataSend()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance()._GetString(Message.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BANDERADuQ_UICLICK);
         string orderContent = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
         // The network mask goes up before the request so the player cannot press again while the
         // send is in flight.
-        UIManager.Instance.CreateUI(EUIID.MaskNet);
-        NetWorkMsgManager.Instance.DataSendRequest((int)enMSGID.CMD_GAME_MESSAGE, "40", 1, orderContent);
+        mn.bax(mn.sn, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, orderContent);
     }
     private void SendBetData()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance()._GetString(Message.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BANDERADuQ_UICLICK);
         CS_SUBS_SEND_BET sendBet = new CS_SUBS_SEND_BET() { betLists = bets.ToArray() };
         string content = JsonUtility.ToJson(sendBet);
-        UIManager.Instance.CreateUI(EUIID.MaskNet);
-        NetWorkMsgManager.Instance.DataSendRequest((int)enMSGID.CMD_GAME_MESSAGE, "40", 1, content);
+        mn.bax(mn.sn, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, content);
     }
     public override void games10ChiPoSek_OnClickOkHandler()
     {
         UIGame40Root.GetInstance().TurnIndex();
-        objItem[ItemId].GetComponent<Game10Item>().cleanCurItem();
+        objItem[ItemId].GetComponent<Game10Item>().cleanState();
     }
     /// <summary>
     /// Gives each row its index and hooks its odds event to updateTigOdds, then blanks the totals.
@@ -457,7 +457,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         for (int i=0;i< objItem.Length;i++)
         {
-            objItem[i].GetComponent<Game10Item>().isNewItem(i);
+            objItem[i].GetComponent<Game10Item>().InitItem(i);
             objItem[i].GetComponent<Game10Item>().writeOdds += updateTigOdds;
         }
         //清空全部下注金额
@@ -473,7 +473,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         if (ItemId != _value)
         {
-            objItem[ItemId].GetComponent<Game10Item>().cleanCurItem();
+            objItem[ItemId].GetComponent<Game10Item>().cleanState();
             ItemId = _value;
         }
         Debug.Log("当前点击的item为" + _value);
@@ -484,7 +484,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     private void updateTigOdds()
     {
         // A type of -1 opens all toggles and skips the odds lookup entirely.
-        if (objItem[ItemId].GetComponent<Game10Item>().getBetTypeId() == -1)
+        if (objItem[ItemId].GetComponent<Game10Item>().getNumType() == -1)
         {
             objItem[ItemId].GetComponent<Game10Item>().setTogglesOpenAll();
             UpdateAllMoney();
@@ -494,7 +494,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         // unknown type leaves the row as it is, but totals are still refreshed.
         for (int i = 0; i < curRoomList.odds.Length; i++)
         {
-            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game10Item>().getBetTypeId())
+            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game10Item>().getNumType())
             {
                 objItem[ItemId].GetComponent<Game10Item>().setIsDetailsMode();
                 break;
@@ -517,7 +517,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         if (ItemId != num)
         {
-            objItem[ItemId].GetComponent<Game10Item>().cleanCurItem();
+            objItem[ItemId].GetComponent<Game10Item>().cleanState();
             ItemId = num;
         }
         Debug.Log("当前点击的item为" + num);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class Game10Item : MonoBehaviour
+public partial class Game10Item : MonoBehaviour
 {
 	public delegate void OddsChanged();
 
@@ -99,11 +99,11 @@ public class Game10Item : MonoBehaviour
 				curBet = curBet.Substring(0, curBet.Length - 1);
 			}
 		}
-		else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+		else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += num;
 		}
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += num;
 		}
@@ -207,8 +207,8 @@ public class Game10Item : MonoBehaviour
 			discN = (float)num * discN;
 			subtoN = (float)num - discN;
 		}
-		txtSubtotal.text = MyUtils.formatDecimalPoint((long)subtoN);
-		txtDiscount.text = MyUtils.formatDecimalPoint((long)discN);
+		txtSubtotal.text = mp.bds((long)subtoN);
+		txtDiscount.text = mp.bds((long)discN);
 		// The totals stay hidden until a bet type is chosen and a nonzero stake is entered.
 		if (numType <= 0 || mon == 0)
 		{
@@ -294,16 +294,16 @@ public class Game10Item : MonoBehaviour
 	public LotteryProto.oneBet getParam()
 	{
 		LotteryProto.oneBet result = new LotteryProto.oneBet();
-		result.countryType = UIGame40Root.Instance().curCountryId;
+		result.countryType = UIGame40Root.GetInstance().curCountryId;
 		// Game ids of 4 and above are sent as the room type directly. Lower ids send speace4D
 		// instead.
-		if (UIGame40Root.Instance().curGameId >= 4)
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			result.roomType = UIGame40Root.Instance().curGameId;
+			result.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			result.roomType = UIGame40Root.Instance().speace4D;
+			result.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		result.betType = numType;
 		result.betNumber = "0";
@@ -314,7 +314,7 @@ public class Game10Item : MonoBehaviour
 
 	private void setBtnStateTop(Transform tr)
 	{
-		UIGame40Root.Instance().btnData = UIGame40Root.BtnType.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnType.bet;
 		setState(tr);
 		curBtn = tr.gameObject;
 		if (curBet != string.Empty)
@@ -360,8 +360,8 @@ public class Game10Item : MonoBehaviour
 			txtOdds[0].gameObject.SetActive(state);
 			base.transform.Find("TextType").gameObject.SetActive(state);
 			txtDiscount.text = value + "%";
-			txtSubtotal.text = "Subtotal: " + MyUtils.formatfFloatSeperatedBySymbolToString((int)subtoN);
-			txtDiscountS.text = "Discount: " + MyUtils.formatfFloatSeperatedBySymbolToString((int)discN);
+			txtSubtotal.text = "Subtotal: " + mp.bds((int)subtoN);
+			txtDiscountS.text = "Discount: " + mp.bds((int)discN);
 			int odds = 0;
 			if (numType == 601)
 			{
@@ -369,13 +369,13 @@ public class Game10Item : MonoBehaviour
 				// Odds are converted back to the server's 10000 scale for display, truncated to an
 				// int.
 				odds = (int)(oddsN * 10000.0);
-				WriteAllCoinData.WriteScoreData(txtOdds[0], odds);
+				WriteAllCoinData.WriteCoinInfo3F(txtOdds[0], odds);
 			}
 			else
 			{
 				base.transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Edge);
 				odds = (int)(oddsO * 10000.0);
-				WriteAllCoinData.WriteScoreData(txtOdds[0], odds);
+				WriteAllCoinData.WriteCoinInfo3F(txtOdds[0], odds);
 			}
 		}
 	}
@@ -389,12 +389,12 @@ public class Game10Item : MonoBehaviour
 				// Odds arrive scaled by 10000, so 9500 is stored as 0.95. Every bet type other
 				// than 601 is treated as the second type.
 				oddsN = odds[i].odds / 10000f;
-				WriteAllCoinData.WriteScoreData(txtOdds[0], odds[i].odds);
+				WriteAllCoinData.WriteCoinInfo3F(txtOdds[0], odds[i].odds);
 			}
 			else
 			{
 				oddsO = odds[i].odds / 10000f;
-				WriteAllCoinData.WriteScoreData(txtOdds[1], odds[i].odds);
+				WriteAllCoinData.WriteCoinInfo3F(txtOdds[1], odds[i].odds);
 			}
 		}
 	}
@@ -421,17 +421,17 @@ public class Game10Item : MonoBehaviour
 	{
 		StopCoroutine("LoopFlash");
 		payBet.transform.Find("TextS").gameObject.SetActive(false);
-		UIGame40Root.Instance().ClearItemsState();
-		UIGame40Root.Instance().SetCurItem(curItemId);
+		UIGame40Root.GetInstance().ClearItemsState();
+		UIGame40Root.GetInstance().SetCurItem(curItemId);
 		if (tr != null && tr.name == "ButtonBet")
 		{
-			UIGame40Root.Instance().ShowKeyboard();
+			UIGame40Root.GetInstance().ShowKeyboard();
 			tr.Find("ImageBg").gameObject.SetActive(true);
 			tr.Find("Texth").gameObject.SetActive(false);
 		}
 		else
 		{
-			UIGame40Root.Instance().HideKeyboard();
+			UIGame40Root.GetInstance().HideKeyboard();
 			payBet.transform.Find("ImageBg").gameObject.SetActive(false);
 			if (curBet == string.Empty)
 			{

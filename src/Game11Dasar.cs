@@ -64,7 +64,7 @@ public class Game11Dasar : GameIDManager
 
     public override void gkr()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         objItem[ItemId].GetComponent<Game11Item>().gso();
     }
 
@@ -128,7 +128,7 @@ public class Game11Dasar : GameIDManager
                 if (objItem[i].GetComponent<Game11Item>().gst() <= 0)
                 {
                     string notice = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.hjm().hko(notice);
+                    UIGame40Root.GetInstance().hko(notice);
                     return;
                 }
                 Debug.Log("当前为第 ：" + (i + 1)+ "行  钱数为"+objItem[i].GetComponent<Game11Item>().gsz());
@@ -143,7 +143,7 @@ public class Game11Dasar : GameIDManager
                 else
                 {
                     string notice = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row " + (i + 1);
-                    UIGame40Root.hjm().hko(notice);
+                    UIGame40Root.GetInstance().hko(notice);
 
                     return;
                 }
@@ -165,7 +165,7 @@ public class Game11Dasar : GameIDManager
                 if (pop != null)
                 {
                     // Sending happens only from OnConfirmBet after the player answers, not here.
-                    pop.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hjm().sendText, new MessageOnCallBack(OnConfirmBet));             //向服务器发押注数据
+                    pop.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new MessageOnCallBack(OnConfirmBet));             //向服务器发押注数据
                 }
             }
         }
@@ -177,7 +177,7 @@ public class Game11Dasar : GameIDManager
                 UIMessageBoxPage pop = popObj.GetComponent<UIMessageBoxPage>();
                 if (pop != null)
                 {
-                    pop.ccp(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", new MessageOnCallBack(OnInvalidBetNotice));
+                    pop.Init(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", new MessageOnCallBack(OnInvalidBetNotice));
                 }
             }
             Debug.Log("不合法的押注为：" + invalidBets);
@@ -186,7 +186,7 @@ public class Game11Dasar : GameIDManager
 
     public override void bdkw()
     {
-        UIGame40Root.hjm().hjp();
+        UIGame40Root.GetInstance().hjp();
         objItem[ItemId].GetComponent<Game11Item>().gso();
     }
 
@@ -264,7 +264,7 @@ public class Game11Dasar : GameIDManager
     void SendBets()
     {
         //处理当前所有输入框的数据，并发送
-        RenteZo<SoundManager>.GetInstance().cbb((RenteZo<LocManager>.GetInstance().buu(bi.BANDERADuQ_UICLICK)));
+        RenteZo<SoundManager>.GetInstance().PlayEffect((RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK)));
 
         // The bet list is serialised as it stands after validation; SendBets relies on bets not
         // being changed between confirm and send.
@@ -338,7 +338,7 @@ public class Game11Dasar : GameIDManager
         // are not shown as zero.
         if (allnum > 0)
         {
-            ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = mp.bdr(allnum);
+            ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = mp.bds(allnum);
         }
         else
         {

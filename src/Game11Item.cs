@@ -90,13 +90,13 @@ public class Game11Item : MonoBehaviour
     public LotteryProto.oneBet SendData()
     {
         LotteryProto.oneBet bet = new LotteryProto.oneBet();
-        bet.countryType = UIGame40Root.instance.curCountryId;
+        bet.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids of 4 or more are sent as the room type; lower ids use speace4D.
-        if(UIGame40Root.instance.curGameId >= 4) {
-            bet.roomType = UIGame40Root.instance.curGameId;
+        if(UIGame40Root.GetInstance().curGameId >= 4) {
+            bet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else {
-            bet.roomType = UIGame40Root.instance.speace4D;
+            bet.roomType = UIGame40Root.GetInstance().speace4D;
         }
         bet.betType = ReturnBetType();
         bet.betNumber = "0";
@@ -119,12 +119,12 @@ public class Game11Item : MonoBehaviour
                     // Odds arrive scaled by 10000; ShowHideTwo scales them back up before writing
                     // them out.
                     oddsN = odds[i].odds / 10000f;
-                    WriteAllCoinData.WriteData(txtOdds[0], odds[i].odds);
+                    WriteAllCoinData.WriteCoinInfo3F(txtOdds[0], odds[i].odds);
                 }
                 else if (odds[i].betType == 704)
                 {
                     oddsO = odds[i].odds / 10000f;
-                    WriteAllCoinData.WriteData(txtOdds[1], odds[i].odds);
+                    WriteAllCoinData.WriteCoinInfo3F(txtOdds[1], odds[i].odds);
                 }
             }
         }
@@ -135,12 +135,12 @@ public class Game11Item : MonoBehaviour
                 if (odds[i].betType == 701)
                 {
                     oddsN = odds[i].odds / 10000f;
-                    WriteAllCoinData.WriteData(txtOdds[0], odds[i].odds);
+                    WriteAllCoinData.WriteCoinInfo3F(txtOdds[0], odds[i].odds);
                 }
                 else if (odds[i].betType == 702)
                 {
                     oddsO = odds[i].odds / 10000f;
-                    WriteAllCoinData.WriteData(txtOdds[1], odds[i].odds);
+                    WriteAllCoinData.WriteCoinInfo3F(txtOdds[1], odds[i].odds);
                 }
             }
         }
@@ -210,11 +210,11 @@ public class Game11Item : MonoBehaviour
             // ShowHideTwo writes the odds for the picked side into the parent label.
             if(ReturnBetType() == 701 || ReturnBetType() == 703)
             {
-                WriteAllCoinData.WriteData( txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsN * 10000));
+                WriteAllCoinData.WriteCoinInfo3F( txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsN * 10000));
             }
             else
             {
-                WriteAllCoinData.WriteData(txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsO * 10000));
+                WriteAllCoinData.WriteCoinInfo3F(txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsO * 10000));
             }
 
             // With no side picked, value becomes 0, so ReturnTypes gets -701, hits the default
@@ -231,7 +231,7 @@ public class Game11Item : MonoBehaviour
 
     void ChoseBetBtn(Transform tran)
     {
-        UIGame40Root.instance.btnData = UIGame40Root.BtnState.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnState.bet;
         ShowSelectOrBet(tran);
         curBtn = tran.gameObject;
         if (curBet != string.Empty)
@@ -256,17 +256,17 @@ public class Game11Item : MonoBehaviour
     {
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.instance.CancelBetType();
-        UIGame40Root.instance.CurChoseBetBtn(curItemId);
+        UIGame40Root.GetInstance().CancelBetType();
+        UIGame40Root.GetInstance().CurChoseBetBtn(curItemId);
         if (tran != null && tran.name == "ButtonBet")
         {
-            UIGame40Root.instance.clickNull();
+            UIGame40Root.GetInstance().clickNull();
             tran.Find("ImageBg").gameObject.SetActive(true);
             tran.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.instance.clickBetAndSelect();
+            UIGame40Root.GetInstance().clickBetAndSelect();
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBet == string.Empty)
             {
@@ -314,8 +314,8 @@ public class Game11Item : MonoBehaviour
                 subtoN = d2 - discN;
             }
         }
-        txtSubtotal.text = MoneyString.DataConvert((int)subtoN);
-        txtDiscount.text = MoneyString.DataConvert((int)discN);
+        txtSubtotal.text = mp.bds((int)subtoN);
+        txtDiscount.text = mp.bds((int)discN);
         // Until a side is picked and the stake is non-zero, the real discount and subtotal texts
         // stay hidden and only their placeholder texts show.
         if (typeLast < 0 || curBet == 0)
@@ -379,11 +379,11 @@ public class Game11Item : MonoBehaviour
         {
             // With an empty stake, the length check here always passes whenever betCount is above
             // zero.
-            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.instance.betCount)
+            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += num;
             }
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += num;
             }

@@ -16,7 +16,7 @@ public class Game1250 : GameIDManager
 		// looks chosen at a time.
 		if (this.ItemId != item_id)
 		{
-			this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
+			this.objItem[this.ItemId].GetComponent<Game12Item>().close();
 			this.ItemId = item_id;
 		}
 		Debug.Log("当前点击的item为" + item_id);
@@ -26,8 +26,8 @@ public class Game1250 : GameIDManager
 	{
 		// The room discount is applied before the chip value, and the totals are refreshed after
 		// both have changed.
-		this.objItem[this.ItemId].GetComponent<Game12Item>().SetDiscAfterInit(this.curRoomList.disc);
-		this.objItem[this.ItemId].GetComponent<Game12Item>().SetCurrentSelectedChip(balanceScore);
+		this.objItem[this.ItemId].GetComponent<Game12Item>().setDisCurrent(this.curRoomList.disc);
+		this.objItem[this.ItemId].GetComponent<Game12Item>().InputItem(balanceScore);
 		this.SetAllMoney();
 	}
 
@@ -44,18 +44,18 @@ public class Game1250 : GameIDManager
 	{
 		// A type of zero or less means no bet type is chosen, so only the discount is recomputed.
 		// Otherwise odds are refreshed only when the room offers that bet type.
-		if (this.objItem[this.ItemId].GetComponent<Game12Item>().GetBtnChoiceType() <= 0)
+		if (this.objItem[this.ItemId].GetComponent<Game12Item>().getCurType() <= 0)
 		{
-			this.objItem[this.ItemId].GetComponent<Game12Item>().ChangeDisr();
+			this.objItem[this.ItemId].GetComponent<Game12Item>().updateDisShow();
 			this.SetAllMoney();
 		}
 		else
 		{
 			for (int i = 0; i < this.curRoomList.odds.Length; i++)
 			{
-				if (this.curRoomList.odds[i].betType == this.objItem[this.ItemId].GetComponent<Game12Item>().GetBtnChoiceType())
+				if (this.curRoomList.odds[i].betType == this.objItem[this.ItemId].GetComponent<Game12Item>().getCurType())
 				{
-					this.objItem[this.ItemId].GetComponent<Game12Item>().ChangeOdds();
+					this.objItem[this.ItemId].GetComponent<Game12Item>().UpdateDissShow();
 					break;
 				}
 			}
@@ -65,15 +65,15 @@ public class Game1250 : GameIDManager
 
 	private void OnToShouZhu()
 	{
-		SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetValue("pai_ui_raw_music_uiclick"));
+		SoundManager.GetInstance().PlayEffect("pai_ui_raw_music_uiclick");
 		string json = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
 		{
 			betLists = this.bets.ToArray()
 		});
 		// The loading page opens before the subscription goes out, so the player cannot act until
 		// the server responds.
-		VoUtil.OpenPage(VoUtil.LoadingPage, false);
-		VoUtil.SendSubscription(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
+		mn.bax(mn.sn, false);
+		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
 	}
 
 	public virtual void OnSendCurrentTouzhuClick(bool opw)
@@ -87,14 +87,14 @@ public class Game1250 : GameIDManager
 	public virtual void OnTouZhuBackPageReturnClk()
 	{
 		UIGame40Root.GetInstance().CancelCurrentShouzhuPage();
-		this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
+		this.objItem[this.ItemId].GetComponent<Game12Item>().close();
 	}
 
 	public virtual void InitOnClickCurrentItemId(int opv)
 	{
 		if (this.ItemId != opv)
 		{
-			this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
+			this.objItem[this.ItemId].GetComponent<Game12Item>().close();
 			this.ItemId = opv;
 		}
 		Debug.Log("当前点击的item为" + opv);
@@ -104,8 +104,8 @@ public class Game1250 : GameIDManager
 	{
 		for (int i = 0; i < this.objItem.Length; i++)
 		{
-			this.objItem[i].GetComponent<Game12Item>().InitInput(i);
-			this.objItem[i].GetComponent<Game12Item>().writeOdds += new Game12Item.oneItem(this.WriteOdds);
+			this.objItem[i].GetComponent<Game12Item>().setItemIndex(i);
+			this.objItem[i].GetComponent<Game12Item>().writeOdds += new Game12Item.WriteOddsHandler(this.WriteOdds);
 		}
 		this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
 		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -119,7 +119,7 @@ public class Game1250 : GameIDManager
 	public virtual void ExitEvent()
 	{
 		UIGame40Root.GetInstance().CancelCurrentShouzhuPage();
-		this.objItem[this.ItemId].GetComponent<Game12Item>().BtnDisChoice();
+		this.objItem[this.ItemId].GetComponent<Game12Item>().close();
 	}
 
 	public virtual void InitOnGetCurrentRoomType(LotteryProto.oneRoom oneroomlist)
@@ -133,8 +133,8 @@ public class Game1250 : GameIDManager
 		this.maxCoin = oneroomlist.maxBet;
 		for (int i = 0; i < this.objItem.Length; i++)
 		{
-			this.objItem[i].GetComponent<Game12Item>().SetDisAfterReset(oneroomlist.multiple);
-			this.objItem[i].GetComponent<Game12Item>().UpdateAllItemOdds(this.curRoomList.odds);
+			this.objItem[i].GetComponent<Game12Item>().SetOdds(oneroomlist.multiple);
+			this.objItem[i].GetComponent<Game12Item>().SetOdds(this.curRoomList.odds);
 		}
 	}
 
@@ -142,7 +142,7 @@ public class Game1250 : GameIDManager
 	{
 		for (int i = 0; i < this.objItem.Length; i++)
 		{
-			this.objItem[i].GetComponent<Game12Item>().ResetBtnState();
+			this.objItem[i].GetComponent<Game12Item>().cleanAll();
 		}
 		this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
 		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -167,17 +167,17 @@ public class Game1250 : GameIDManager
 		{
 			// Totals include only rows with both a positive stake and a chosen type. Half-filled
 			// rows show nothing here even though the check above will reject them.
-			if (this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() > 0 && this.objItem[i].GetComponent<Game12Item>().GetBtnChoiceType() > 0)
+			if (this.objItem[i].GetComponent<Game12Item>().getNowAmount() > 0 && this.objItem[i].GetComponent<Game12Item>().getCurType() > 0)
 			{
-				num += this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin();
-				num2 += this.objItem[i].GetComponent<Game12Item>().GetDis();
+				num += this.objItem[i].GetComponent<Game12Item>().getNowAmount();
+				num2 += this.objItem[i].GetComponent<Game12Item>().getDiscounMoney();
 				num3 += this.objItem[i].GetComponent<Game12Item>().getSubtotal();
 			}
 		}
 		// When no row counts, all three totals go back to "-" rather than showing 0.
 		if (num > 0)
 		{
-			this.objAllMoney.Find("TextNum").GetComponent<Text>().text = ShopManager.GetBalanceStr(num);
+			this.objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
 		}
 		else
 		{
@@ -186,14 +186,14 @@ public class Game1250 : GameIDManager
 			this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 			return;
 		}
-		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = ShopManager.GetBalanceStr(num2);
-		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = ShopManager.GetBalanceStr(num3);
+		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(num2);
+		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(num3);
 	}
 
 	public virtual void InitOnSetBalanceScore(int balanceScore)
 	{
-		this.objItem[this.ItemId].GetComponent<Game12Item>().SetDiscAfterInit(this.curRoomList.disc);
-		this.objItem[this.ItemId].GetComponent<Game12Item>().SetCurrentSelectedChip(balanceScore);
+		this.objItem[this.ItemId].GetComponent<Game12Item>().setDisCurrent(this.curRoomList.disc);
+		this.objItem[this.ItemId].GetComponent<Game12Item>().InputItem(balanceScore);
 		this.SetAllMoney();
 	}
 
@@ -232,14 +232,14 @@ public class Game1250 : GameIDManager
 		this.bets.Clear();
 		for (int i = 0; i < this.objItem.Length; i++)
 		{
-			Debug.Log("当前第" + (i + 1) + "行：钱数为" + this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() + " 类型为：" + this.objItem[i].GetComponent<Game12Item>().GetBtnChoiceType());
+			Debug.Log("当前第" + (i + 1) + "行：钱数为" + this.objItem[i].GetComponent<Game12Item>().getNowAmount() + " 类型为：" + this.objItem[i].GetComponent<Game12Item>().getCurType());
 			// A row is checked if it has a stake or a bet type. Rows with neither are skipped, so
 			// blank rows never block sending.
-			if (this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() > 0 || this.objItem[i].GetComponent<Game12Item>().GetBtnChoiceType() > 0)
+			if (this.objItem[i].GetComponent<Game12Item>().getNowAmount() > 0 || this.objItem[i].GetComponent<Game12Item>().getCurType() > 0)
 			{
 				// A stake with no bet type chosen is rejected here. A type with a zero stake goes
 				// on to the range check and fails it when minBet is above zero.
-				if (this.objItem[i].GetComponent<Game12Item>().GetBtnChoiceType() <= 0)
+				if (this.objItem[i].GetComponent<Game12Item>().getCurType() <= 0)
 				{
 					string text = "Line " + (i + 1) + " has the wrong type";
 					UIGame40Root.GetInstance().ShowPromptBoxContent(text);
@@ -248,12 +248,12 @@ public class Game1250 : GameIDManager
 					// from the confirm box.
 					return;
 				}
-				Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin());
+				Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + this.objItem[i].GetComponent<Game12Item>().getNowAmount());
 				// Both limits are inclusive. With minBet 10 and maxBet 500, stakes of 10 and 500
 				// pass and 9 or 501 are rejected.
-				if (this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() >= this.minCoin && this.objItem[i].GetComponent<Game12Item>().GetCurrentCoin() <= this.maxCoin)
+				if (this.objItem[i].GetComponent<Game12Item>().getNowAmount() >= this.minCoin && this.objItem[i].GetComponent<Game12Item>().getNowAmount() <= this.maxCoin)
 				{
-					this.bets.Add(this.objItem[i].GetComponent<Game12Item>().GetGameItem());
+					this.bets.Add(this.objItem[i].GetComponent<Game12Item>().getCurDisBet());
 				}
 				else
 				{
@@ -274,7 +274,7 @@ public class Game1250 : GameIDManager
 		}
 		// The message box opens before the count is known. It either asks for confirmation or
 		// reports that there is nothing valid to send.
-		GameObject gameObject = VoUtil.OpenPage(VoUtil.GetMessageBoxPage(), false);
+		GameObject gameObject = mn.bax(mn.zt(), false);
 		if (this.bets.Count != 0)
 		{
 			Debug.Log("没有不合法的 押注");
@@ -283,7 +283,7 @@ public class Game1250 : GameIDManager
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component != null)
 				{
-					component.SetMessageBox(EnMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new NetMessageBoxCallBack(this.DealOnResult));
+					component.Init(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new MessageOnCallBack(this.DealOnResult));
 				}
 			}
 		}
@@ -295,11 +295,11 @@ public class Game1250 : GameIDManager
 				UIMessageBoxPage component2 = gameObject.GetComponent<UIMessageBoxPage>();
 				if (component2 != null)
 				{
-					component2.SetMessageBox(EnMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", delegate(MessageBoxResult a)
+					component2.Init(enMessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", delegate(MessageBoxResult a)
 					{
 						if (a == MessageBoxResult.OK)
 						{
-							VoUtil.ClosePage(VoUtil.GetMessageBoxPage());
+							mn.bas(mn.zt());
 						}
 					});
 				}
@@ -317,8 +317,8 @@ public class Game1250 : GameIDManager
 		this.maxCoin = itemid.maxBet;
 		for (int i = 0; i < this.objItem.Length; i++)
 		{
-			this.objItem[i].GetComponent<Game12Item>().SetDisAfterReset(itemid.multiple);
-			this.objItem[i].GetComponent<Game12Item>().UpdateAllItemOdds(this.curRoomList.odds);
+			this.objItem[i].GetComponent<Game12Item>().SetOdds(itemid.multiple);
+			this.objItem[i].GetComponent<Game12Item>().SetOdds(this.curRoomList.odds);
 		}
 	}
 
@@ -330,7 +330,7 @@ public class Game1250 : GameIDManager
 	private void DealOnResult(MessageBoxResult result)
 	{
 		// The confirm box is closed whatever the result. Bets are sent only on OK.
-		VoUtil.ClosePage(VoUtil.GetMessageBoxPage());
+		mn.bas(mn.zt());
 		if (result == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");

@@ -82,7 +82,7 @@ public class Game12Item : MonoBehaviour
     void onItemClick(Transform obj)
     {
 		//当前为下注界面
-		UIGame40Root.Instance().btnData = UIGame40Root.BtnState.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
 		onPay(obj);
 		//保存当前下注按钮
 		curBtn = obj.gameObject;
@@ -107,12 +107,12 @@ public class Game12Item : MonoBehaviour
 	{
 		StopCoroutine("LoopFlash");
 		payBet.transform.Find("TextS").gameObject.SetActive(false);
-		UIGame40Root.Instance().closeBottomBtn();
-		UIGame40Root.Instance().setUpdateItemId(curItemId);
+		UIGame40Root.GetInstance().closeBottomBtn();
+		UIGame40Root.GetInstance().setUpdateItemId(curItemId);
 		if (obj != null && obj.name == "ButtonBet")
 		{
 			//当选择号码时，判断其它下注状态
-			UIGame40Root.Instance().closePayBtn();
+			UIGame40Root.GetInstance().closePayBtn();
 			//显示选择状态
 			obj.Find("ImageBg").gameObject.SetActive(true);
 			obj.Find("Texth").gameObject.SetActive(false);
@@ -120,7 +120,7 @@ public class Game12Item : MonoBehaviour
 		else
 		{
 			//当点击下注按钮，判断其它选择状态
-			UIGame40Root.Instance().openPayBtn();
+			UIGame40Root.GetInstance().openPayBtn();
 			//显示说
 			payBet.transform.Find("ImageBg").gameObject.SetActive(false);
 			if (curBet == string.Empty)
@@ -181,8 +181,8 @@ public class Game12Item : MonoBehaviour
 			base.transform.Find("TextType").gameObject.SetActive(ishow);
 			txtDiscount.text = val + "%";
 			//计算赔率
-			int k = UIGame40Root.Instance().sumIntTheDisCurrent(this.getCurType(), 10).odds;
-			WriteAllCoinData.setCoinDataAll(txtOdds[0], k);
+			int k = UIGame40Root.GetInstance().getOdds(this.getCurType(), 10).odds;
+			WriteAllCoinData.WriteToMulTiple(txtOdds[0], k);
 			// typeNum - 801 gives the offset inside the 801-816 range, and % 4 turns it into 0-3
 			// for big/small/odd/even. When typeNum is 0 or 801, the clamp makes the index 0.
 			base.transform.Find("TextType").GetComponent<Text>().text = getTypeStr((typeNum - 801 <= 0 ? 0 : typeNum - 801) % 4);
@@ -201,8 +201,8 @@ public class Game12Item : MonoBehaviour
 			base.transform.Find("TextType").gameObject.SetActive(ishow);
 			txtDiscount.text = val + "%";
 			//计算赔率
-			int k = UIGame40Root.Instance().sumIntTheDisCurrent(getCurType(), 10).odds;
-			WriteAllCoinData.setCoinDataAll(txtOdds[0], k);
+			int k = UIGame40Root.GetInstance().getOdds(getCurType(), 10).odds;
+			WriteAllCoinData.WriteToMulTiple(txtOdds[0], k);
 			base.transform.Find("TextType").GetComponent<Text>().text = getTypeStr((typeNum - 801 <= 0 ? 0 : typeNum - 801) % 4);
 		}
 	}
@@ -331,14 +331,14 @@ public class Game12Item : MonoBehaviour
 	public LotteryProto.oneBet getCurDis()
     {
 		LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
-		oneBet.countryType = UIGame40Root.Instance().curCountryId;
-		if (UIGame40Root.Instance().curGameId >= 4)
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			oneBet.roomType = UIGame40Root.Instance().curGameId;
+			oneBet.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			oneBet.roomType = UIGame40Root.Instance().speace4D;
+			oneBet.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		oneBet.betType = getCurType();
 		oneBet.betNumber = "0";
@@ -368,17 +368,17 @@ public class Game12Item : MonoBehaviour
 	{
 		StopCoroutine("LoopFlash");
 		payBet.transform.Find("TextS").gameObject.SetActive(false);
-		UIGame40Root.Instance().closeBottomBtn();
-		UIGame40Root.Instance().setUpdateItemId(curItemId);
+		UIGame40Root.GetInstance().closeBottomBtn();
+		UIGame40Root.GetInstance().setUpdateItemId(curItemId);
 		if (obj != null && obj.name == "ButtonBet")
 		{
-			UIGame40Root.Instance().closePayBtn();
+			UIGame40Root.GetInstance().closePayBtn();
 			obj.Find("ImageBg").gameObject.SetActive(true);
 			obj.Find("Texth").gameObject.SetActive(false);
 		}
 		else
 		{
-			UIGame40Root.Instance().openPayBtn();
+			UIGame40Root.GetInstance().openPayBtn();
 			payBet.transform.Find("ImageBg").gameObject.SetActive(false);
 			if (curBet == string.Empty)
 			{
@@ -393,7 +393,7 @@ public class Game12Item : MonoBehaviour
 	/// <param name="obj">点击的物体</param>
 	void onSelectItem(Transform obj)
 	{
-		UIGame40Root.Instance().btnData = UIGame40Root.BtnState.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
 		onPay(obj);
 		curBtn = obj.gameObject;
 		if (curBet != string.Empty)
@@ -425,14 +425,14 @@ public class Game12Item : MonoBehaviour
 	public LotteryProto.oneBet getCurDisBet()
     {
 		LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
-		oneBet.countryType = UIGame40Root.Instance().curCountryId;
-		if (UIGame40Root.Instance().curGameId >= 4)
+		oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
+		if (UIGame40Root.GetInstance().curGameId >= 4)
 		{
-			oneBet.roomType = UIGame40Root.Instance().curGameId;
+			oneBet.roomType = UIGame40Root.GetInstance().curGameId;
 		}
 		else
 		{
-			oneBet.roomType = UIGame40Root.Instance().speace4D;
+			oneBet.roomType = UIGame40Root.GetInstance().speace4D;
 		}
 		oneBet.betType = getCurType();
 		oneBet.betNumber = "0";
@@ -595,8 +595,8 @@ public class Game12Item : MonoBehaviour
 			}
 		}
 		//显示
-		txtSubtotal.text = CoinSeriesConvert.CommaChip ((long)subtoN);
-		txtDiscount.text = CoinSeriesConvert.CommaChip ((long)discN);
+		txtSubtotal.text = mp.bds ((long)subtoN);
+		txtDiscount.text = mp.bds ((long)discN);
 
 		// With no type picked or a zero stake, the value texts are hidden and the placeholder
 		// "Texth" children are shown in their place.
@@ -632,17 +632,17 @@ public class Game12Item : MonoBehaviour
 		switch (i)
 		{
 			case 0:
-				str = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Big);
+				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
 				break;
 
 			case 1:
-				str = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Small);
+				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
 				break;
 			case 2:
-				str = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_ODD);
+				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
 				break;
 			case 3:
-				str = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Even);
+				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
 				break;
 		}
 		return str;
@@ -659,16 +659,16 @@ public class Game12Item : MonoBehaviour
 		switch (i)
 		{
 			case 0:
-				str = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Big);
+				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
 				break;
 			case 1:
-				str = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Small);
+				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
 				break;
 			case 2:
-				str = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_ODD);
+				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
 				break;
 			case 3:
-				str = RenteZo<LocManager>.GetInstance().GetString(LocKey.KEY_GAMETYPE_Even);
+				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
 				break;
 		}
 		return str;
@@ -738,12 +738,12 @@ public class Game12Item : MonoBehaviour
 						if (odds[i].betType == 803)
 						{
 							oddsN = odds[i].odds / 10000f;
-							WriteAllCoinData.setCoinDataAll(txtOdds[0], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[0], odds[i].odds);
 						}
 						else if (odds[i].betType == 804)
 						{
 							oddsO = odds[i].odds / 10000f;
-							WriteAllCoinData.setCoinDataAll(txtOdds[1], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[1], odds[i].odds);
 						}
 					}
 				}
@@ -754,12 +754,12 @@ public class Game12Item : MonoBehaviour
 						if (odds[i].betType == 801)
 						{
 							oddsN = odds[i].odds / 10000f;
-							WriteAllCoinData.setCoinDataAll(txtOdds[0], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[0], odds[i].odds);
 						}
 						else if (odds[i].betType == 802)
 						{
 							oddsO = odds[i].odds / 10000f;
-							WriteAllCoinData.setCoinDataAll(txtOdds[1], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[1], odds[i].odds);
 						}
 					}
 				}
@@ -771,12 +771,12 @@ public class Game12Item : MonoBehaviour
 					{
 						if (odds[i].betType == 807)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[0], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[0], odds[i].odds);
 							oddsN = odds[i].odds / 10000f;
 						}
 						else if (odds[i].betType == 808)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[1], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[1], odds[i].odds);
 							oddsO = odds[i].odds / 10000f;
 						}
 					}
@@ -787,12 +787,12 @@ public class Game12Item : MonoBehaviour
 					{
 						if (odds[i].betType == 805)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[0], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[0], odds[i].odds);
 							oddsN = odds[i].odds / 10000f;
 						}
 						else if (odds[i].betType == 806)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[1], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[1], odds[i].odds);
 							oddsO = odds[i].odds / 10000f;
 						}
 					}
@@ -805,12 +805,12 @@ public class Game12Item : MonoBehaviour
 					{
 						if (odds[i].betType == 811)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[0], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[0], odds[i].odds);
 							oddsN = odds[i].odds / 10000f;
 						}
 						else if (odds[i].betType == 812)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[1], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[1], odds[i].odds);
 							oddsO = odds[i].odds / 10000f;
 						}
 					}
@@ -821,12 +821,12 @@ public class Game12Item : MonoBehaviour
 					{
 						if (odds[i].betType == 809)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[0], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[0], odds[i].odds);
 							oddsN = odds[i].odds / 10000f;
 						}
 						else if (odds[i].betType == 810)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[1], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[1], odds[i].odds);
 							oddsO = odds[i].odds / 10000f;
 						}
 					}
@@ -839,12 +839,12 @@ public class Game12Item : MonoBehaviour
 					{
 						if (odds[i].betType == 815)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[0], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[0], odds[i].odds);
 							oddsN = odds[i].odds / 10000f;
 						}
 						else if (odds[i].betType == 816)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[1], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[1], odds[i].odds);
 							oddsO = odds[i].odds / 10000f;
 						}
 					}
@@ -855,12 +855,12 @@ public class Game12Item : MonoBehaviour
 					{
 						if (odds[i].betType == 813)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[0], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[0], odds[i].odds);
 							oddsN = odds[i].odds / 10000f;
 						}
 						else if (odds[i].betType == 814)
 						{
-							WriteAllCoinData.setCoinDataAll(txtOdds[1], odds[i].odds);
+							WriteAllCoinData.WriteToMulTiple(txtOdds[1], odds[i].odds);
 							oddsO = odds[i].odds / 10000f;
 						}
 					}
@@ -984,8 +984,8 @@ public class Game12Item : MonoBehaviour
 			}
 		}
 		//显示
-		txtSubtotal.text = CoinSeriesConvert.CommaChip((long)subtoN);
-		txtDiscount.text = CoinSeriesConvert.CommaChip((long)discN);
+		txtSubtotal.text = mp.bds((long)subtoN);
+		txtDiscount.text = mp.bds((long)discN);
 
 		if (typeLast == -1 || b == 0)
 		{
@@ -1157,11 +1157,11 @@ public class Game12Item : MonoBehaviour
 				curBet = curBet.Substring(0, curBet.Length - 1);
 			}
 		}
-		else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance().betCount)
+		else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += num;
 		}
-		else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance().betCount)
+		else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
 		{
 			curBet += num;
 		}

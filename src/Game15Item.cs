@@ -238,11 +238,11 @@ public class Game15Item : MonoBehaviour
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.instance.betCount)
+        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.instance.betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
@@ -305,7 +305,7 @@ public class Game15Item : MonoBehaviour
 
     private void SelectButtonEvent(Transform btn)
     {
-        UIGame40Root.instance.btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
 
         SetSelectItem(btn);
 
@@ -375,8 +375,8 @@ public class Game15Item : MonoBehaviour
     /// </summary>
     private void SetMianEYouHui(float _value, int winMoney)
     {
-        txtSubtotal.text = MonBalanceMgr.FormatNum((int)(winMoney * 1000 - winMoney * 1000 * (_value / 10000f)));
-        txtDiscount.text = MonBalanceMgr.FormatNum((int)(winMoney * 1000 * (_value / 10000f)));
+        txtSubtotal.text = mp.bds((int)(winMoney * 1000 - winMoney * 1000 * (_value / 10000f)));
+        txtDiscount.text = mp.bds((int)(winMoney * 1000 * (_value / 10000f)));
         // A zero stake or a zero discount hides both amounts and shows their placeholder children
         // instead.
         if (winMoney == 0 || _value == 0)
@@ -419,7 +419,7 @@ public class Game15Item : MonoBehaviour
 
     public void SetSelectOdds(int _odds)
     {
-        WriteAllCoinData.SetText(txtOdds, _odds);
+        WriteAllCoinData.WriteToMulTiple(txtOdds, _odds);
         txtOdds.fontSize = 25;
     }
 
@@ -428,9 +428,9 @@ public class Game15Item : MonoBehaviour
     /// </summary>
     private void SetSelectItem(Transform _tran)
     {
-        UIGame40Root.instance.CloseAllPages();
-        UIGame40Root.instance.HideSelectPages();
-        UIGame40Root.instance.SelectButtomListener(curItemId);
+        UIGame40Root.GetInstance().CloseAllMask();
+        UIGame40Root.GetInstance().CloseAllMask();
+        UIGame40Root.GetInstance().SetCurItem(curItemId);
 
         _tran.Find("ImageBg").gameObject.SetActive(true);
         _tran.Find("Texth").gameObject.SetActive(false);
@@ -509,15 +509,15 @@ public class Game15Item : MonoBehaviour
     {
         LotteryProto.oneBet betInfo = new LotteryProto.oneBet();
 
-        betInfo.countryType = UIGame40Root.instance.curCountryId;
+        betInfo.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids below 4 send speace4D as the room type instead of the game id.
-        if (UIGame40Root.instance.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            betInfo.roomType = UIGame40Root.instance.curGameId;
+            betInfo.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            betInfo.roomType = UIGame40Root.instance.speace4D;
+            betInfo.roomType = UIGame40Root.GetInstance().speace4D;
         }
         betInfo.betType = typeBetOn[0] * 4 + typeNum[0] + 2001;
         betInfo.betType_2 = typeBetOn[1] * 4 + typeNum[1] + 2001;
@@ -537,7 +537,7 @@ public class Game15Item : MonoBehaviour
     #region private function
     private void NumberBtnClickEvent(Transform btn)
     {
-        UIGame40Root.instance.btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
 
         SetSelectItem(btn);
 
@@ -571,8 +571,8 @@ public class Game15Item : MonoBehaviour
             int j = i;
             typeObj[i].onValueChanged.AddListener(delegate (int value)
             {
-                UIGame40Root.instance.SelectButtomListener(curItemId);
-                UIGame40Root.instance.CloseAnstKindAllPages();
+                UIGame40Root.GetInstance().SetCurItem(curItemId);
+                UIGame40Root.GetInstance().CloseAllMask();
                 CheckBoxOnValueChange(value, j);
             });
         }
@@ -628,11 +628,11 @@ public class Game15Item : MonoBehaviour
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.instance.betCount)
+        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.instance.betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
@@ -666,9 +666,9 @@ public class Game15Item : MonoBehaviour
             // 60–61 and options 2 onward use keys 58 and up.
             for (int j = 0; j < typeObj[i].options.Count - 1; ++j)
             {
-                typeObj[i].options[j].text = LocManager.GetInstance().GetLocalizedText((LocalizeKey)(j >= 2 ? j + 56 : j + 60));
+                typeObj[i].options[j].text = LocManager.GetInstance().GetText((LocalizeKey)(j >= 2 ? j + 56 : j + 60));
 
-                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = LocManager.GetInstance().GetLocalizedText(LocalizeKey.KEY_GAMETYPE_GUESS);
+                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocalizeKey.KEY_GAMETYPE_GUESS);
             }
         }
         txtOdds.verticalOverflow = VerticalWrapMode.Overflow;
@@ -727,8 +727,8 @@ public class Game15Item : MonoBehaviour
             int j = i;
             typeObj[i].onValueChanged.AddListener(delegate (int value)
             {
-                UIGame40Root.instance.SelectButtomListener(curItemId);
-                UIGame40Root.instance.CloseAnstKindAllPages();
+                UIGame40Root.GetInstance().SetCurItem(curItemId);
+                UIGame40Root.GetInstance().CloseAllMask();
                 CheckBoxOnValueChange(value, j);
             });
         }
@@ -748,14 +748,14 @@ public class Game15Item : MonoBehaviour
     {
         LotteryProto.oneBet betInfo = new LotteryProto.oneBet();
 
-        betInfo.countryType = UIGame40Root.instance.curCountryId;
-        if (UIGame40Root.instance.curGameId >= 4)
+        betInfo.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            betInfo.roomType = UIGame40Root.instance.curGameId;
+            betInfo.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            betInfo.roomType = UIGame40Root.instance.speace4D;
+            betInfo.roomType = UIGame40Root.GetInstance().speace4D;
         }
         betInfo.betType = typeBetOn[0] * 4 + typeNum[0] + 2001;
         betInfo.betType_2 = typeBetOn[1] * 4 + typeNum[1] + 2001;
@@ -770,7 +770,7 @@ public class Game15Item : MonoBehaviour
 
     public void SetOdds(int _odds)
     {
-        WriteAllCoinData.SetText(txtOdds, _odds);
+        WriteAllCoinData.WriteToMulTiple(txtOdds, _odds);
         txtOdds.fontSize = 25;
     }
 
@@ -863,8 +863,8 @@ public class Game15Item : MonoBehaviour
 
     private void SetDiscountText(float _value, int winMoney)
     {
-        txtSubtotal.text = MonBalanceMgr.FormatNum((int)(winMoney * 1000 - winMoney * 1000 * (_value / 10000f)));
-        txtDiscount.text = MonBalanceMgr.FormatNum((int)(winMoney * 1000 * (_value / 10000f)));
+        txtSubtotal.text = mp.bds((int)(winMoney * 1000 - winMoney * 1000 * (_value / 10000f)));
+        txtDiscount.text = mp.bds((int)(winMoney * 1000 * (_value / 10000f)));
         if (winMoney == 0 || _value == 0)
         {
             transform.Find("TextDis").GetComponent<Text>().enabled = false;
@@ -927,9 +927,9 @@ public class Game15Item : MonoBehaviour
         {
             for (int j = 0; j < typeObj[i].options.Count - 1; ++j)
             {
-                typeObj[i].options[j].text = LocManager.GetInstance().GetLocalizedText((LocalizeKey)(j >= 2 ? j + 56 : j + 60));
+                typeObj[i].options[j].text = LocManager.GetInstance().GetText((LocalizeKey)(j >= 2 ? j + 56 : j + 60));
 
-                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = LocManager.GetInstance().GetLocalizedText(LocalizeKey.KEY_GAMETYPE_GUESS);
+                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(LocalizeKey.KEY_GAMETYPE_GUESS);
             }
         }
         txtOdds.verticalOverflow = VerticalWrapMode.Overflow;
@@ -937,9 +937,9 @@ public class Game15Item : MonoBehaviour
 
     private void SetSelectState(Transform _tran)
     {
-        UIGame40Root.instance.CloseAllPages();
-        UIGame40Root.instance.HideSelectPages();
-        UIGame40Root.instance.SelectButtomListener(curItemId);
+        UIGame40Root.GetInstance().CloseAllMask();
+        UIGame40Root.GetInstance().CloseAllMask();
+        UIGame40Root.GetInstance().SetCurItem(curItemId);
 
         _tran.Find("ImageBg").gameObject.SetActive(true);
         _tran.Find("Texth").gameObject.SetActive(false);

@@ -42,7 +42,7 @@ public class Game16Item1 : MonoBehaviour, IPlayGame
                 toogleType[id].transform.Find("Image").gameObject.SetActive(false);
                 betType = 0;
                 odds = 0;
-                UIGame40Root.Instance().CancelBet();
+                UIGame40Root.GetInstance().CancelBet();
             }
             else
             {
@@ -50,9 +50,9 @@ public class Game16Item1 : MonoBehaviour, IPlayGame
                 toogleType[id].transform.Find("Image").gameObject.SetActive(true);
                 betType = itemId * 4 + 801 + id;
                 odds = float.Parse(oddsT[id].text);
-                UIGame40Root.Instance().SubmitBet();
-                UIGame40Root.Instance().RecoverCoin(curItemId);
-                UIGame40Root.Instance().UpdateNowPay();
+                UIGame40Root.GetInstance().SubmitBet();
+                UIGame40Root.GetInstance().RecoverCoin(curItemId);
+                UIGame40Root.GetInstance().UpdateNowPay();
             }
         }
     }
@@ -62,7 +62,7 @@ public class Game16Item1 : MonoBehaviour, IPlayGame
         itemId = type;
         for (int i = 0; i < oddsT.Length; i++)
         {
-            WriteAllCoinData.WriteNum(oddsT[i], UIGame40Root.Instance().QueryOdds(type * 4 + 801 + i, 10).odds);
+            WriteAllCoinData.WriteToMulTiple(oddsT[i], UIGame40Root.GetInstance().getOdds(type * 4 + 801 + i, 10).odds);
         }
     }
 

@@ -31,11 +31,11 @@ public class Game16Item2 : MonoBehaviour,IPlayGame
    }
    public void UpdateOdds(oneRoom data)
    {
-        WriteAllCoinData.WriteNum(oddsT[2], UIGame40Root.Instance().QueryOdds(701, 9).odds);
-        WriteAllCoinData.WriteNum(oddsT[3], UIGame40Root.Instance().QueryOdds(702, 9).odds);
+        WriteAllCoinData.WriteToMulTiple(oddsT[2], UIGame40Root.GetInstance().getOdds(701, 9).odds);
+        WriteAllCoinData.WriteToMulTiple(oddsT[3], UIGame40Root.GetInstance().getOdds(702, 9).odds);
         // oddsT order must match the button order, so 703 and 704 go to the first two labels.
-        WriteAllCoinData.WriteNum(oddsT[0], UIGame40Root.Instance().QueryOdds(703, 9).odds);
-        WriteAllCoinData.WriteNum(oddsT[1], UIGame40Root.Instance().QueryOdds(704, 9).odds);
+        WriteAllCoinData.WriteToMulTiple(oddsT[0], UIGame40Root.GetInstance().getOdds(703, 9).odds);
+        WriteAllCoinData.WriteToMulTiple(oddsT[1], UIGame40Root.GetInstance().getOdds(704, 9).odds);
    }
    public void CloseUI()
    {
@@ -55,7 +55,7 @@ public class Game16Item2 : MonoBehaviour,IPlayGame
    }
    public void CancelBet()
    {
-        UIGame40Root.Instance().CancelBet();
+        UIGame40Root.GetInstance().CancelBet();
         betType = 0;
         CloseUI();
    }
@@ -83,7 +83,7 @@ public class Game16Item2 : MonoBehaviour,IPlayGame
                 {
                     typeLast = -1;
                     toogleType[id].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.Instance().CancelBet();
+                    UIGame40Root.GetInstance().CancelBet();
                     betType = 0;
                     odds = 0;
                 }
@@ -95,9 +95,9 @@ public class Game16Item2 : MonoBehaviour,IPlayGame
                     // and parse as a float; Substring over the full length returns the whole
                     // string.
                     odds = float.Parse(oddsT[id].text.Substring(0, oddsT[id].text.Length));
-                    UIGame40Root.Instance().SubmitBet();
-                    UIGame40Root.Instance().RecoverCoin(curItemId);
-                    UIGame40Root.Instance().UpdateNowPay();
+                    UIGame40Root.GetInstance().SubmitBet();
+                    UIGame40Root.GetInstance().RecoverCoin(curItemId);
+                    UIGame40Root.GetInstance().UpdateNowPay();
                     switch(id)
                     {
                         case 0:typeLast = 3;break;
@@ -118,10 +118,10 @@ public class Game16Item2 : MonoBehaviour,IPlayGame
 
     public void UpdateOdds1(oneRoom data)
     {
-        WriteAllCoinData.WriteNum(oddsT[2], UIGame40Root.Instance().QueryOdds(701, 9).odds);
-        WriteAllCoinData.WriteNum(oddsT[3], UIGame40Root.Instance().QueryOdds(702, 9).odds);
-        WriteAllCoinData.WriteNum(oddsT[0], UIGame40Root.Instance().QueryOdds(703, 9).odds);
-        WriteAllCoinData.WriteNum(oddsT[1], UIGame40Root.Instance().QueryOdds(704, 9).odds);
+        WriteAllCoinData.WriteToMulTiple(oddsT[2], UIGame40Root.GetInstance().getOdds(701, 9).odds);
+        WriteAllCoinData.WriteToMulTiple(oddsT[3], UIGame40Root.GetInstance().getOdds(702, 9).odds);
+        WriteAllCoinData.WriteToMulTiple(oddsT[0], UIGame40Root.GetInstance().getOdds(703, 9).odds);
+        WriteAllCoinData.WriteToMulTiple(oddsT[1], UIGame40Root.GetInstance().getOdds(704, 9).odds);
     }
 
     public void ResetBetType()
@@ -162,7 +162,7 @@ public class Game16Item2 : MonoBehaviour,IPlayGame
 
     public void ResetPlayGame()
     {
-        UIGame40Root.Instance().CancelBet();
+        UIGame40Root.GetInstance().CancelBet();
         betType = 0;
         CloseUI();
     }

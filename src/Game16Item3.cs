@@ -34,7 +34,7 @@ public class Game16Item3 : MonoBehaviour,IPlayGame
                     // Each button needs a child named "Image" as its highlight, or Find returns
                     // null and this throws.
                     toogleType[id].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.Instance().CancelBet();
+                    UIGame40Root.GetInstance().CancelBet();
                     betType = 0;
                     odds = 0;
                 }
@@ -49,9 +49,9 @@ public class Game16Item3 : MonoBehaviour,IPlayGame
                     // Parses the label that UpdateOdds filled in, so that text must parse as a
                     // float.
                     odds = float.Parse(oddsT[id].text.Substring(0, oddsT[id].text.Length));
-                    UIGame40Root.Instance().SubmitBet();
-                    UIGame40Root.Instance().RecoverCoin(curItemId);
-                    UIGame40Root.Instance().UpdateNowPay();
+                    UIGame40Root.GetInstance().SubmitBet();
+                    UIGame40Root.GetInstance().RecoverCoin(curItemId);
+                    UIGame40Root.GetInstance().UpdateNowPay();
                 }
             }
             else
@@ -63,15 +63,15 @@ public class Game16Item3 : MonoBehaviour,IPlayGame
 
     public void UpdateOdds(oneRoom data)
     {
-        int odds = UIGame40Root.Instance().QueryOdds(601, 8).odds;
-        WriteAllCoinData.WriteNum(oddsT[0],odds);
-            odds = UIGame40Root.Instance().QueryOdds(602, 8).odds;
-        WriteAllCoinData.WriteNum(oddsT[1],odds);
+        int odds = UIGame40Root.GetInstance().getOdds(601, 8).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds);
+            odds = UIGame40Root.GetInstance().getOdds(602, 8).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds);
     }
 
     public void ResetPlayGame()
     {
-        UIGame40Root.Instance().CancelBet();
+        UIGame40Root.GetInstance().CancelBet();
         betType = 0;
         CloseUI();
     }
@@ -127,10 +127,10 @@ public class Game16Item3 : MonoBehaviour,IPlayGame
 
     public void UpdateOdds1(oneRoom data)
     {
-        int odds = UIGame40Root.Instance().QueryOdds(601, 8).odds;
-        WriteAllCoinData.WriteNum(oddsT[0],odds);
-            odds = UIGame40Root.Instance().QueryOdds(602, 8).odds;
-        WriteAllCoinData.WriteNum(oddsT[1],odds);
+        int odds = UIGame40Root.GetInstance().getOdds(601, 8).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds);
+            odds = UIGame40Root.GetInstance().getOdds(602, 8).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds);
     }
 
     public void ResetBetType()
@@ -147,7 +147,7 @@ public class Game16Item3 : MonoBehaviour,IPlayGame
 
     public void CancelBet()
     {
-        UIGame40Root.Instance().CancelBet();
+        UIGame40Root.GetInstance().CancelBet();
         betType = 0;
         CloseUI();
     }

@@ -44,7 +44,7 @@ public class Game16Item4 : MonoBehaviour,IPlayGame
                     toogleType[id].transform.Find("Image").gameObject.SetActive(false);
                     betType = 0;
                     odds = 0;
-                    UIGame40Root.Instance().CancelBet();
+                    UIGame40Root.GetInstance().CancelBet();
                 }
                 else
                 {
@@ -57,9 +57,9 @@ public class Game16Item4 : MonoBehaviour,IPlayGame
                     // The odds come from the label text, so they are only as current as the last
                     // UpdateOdds call.
                     odds = float.Parse(oddsT[id].text.Substring(0, oddsT[id].text.Length));
-                    UIGame40Root.Instance().SubmitBet();
-                    UIGame40Root.Instance().RecoverCoin(curItemId);
-                    UIGame40Root.Instance().UpdateNowPay();
+                    UIGame40Root.GetInstance().SubmitBet();
+                    UIGame40Root.GetInstance().RecoverCoin(curItemId);
+                    UIGame40Root.GetInstance().UpdateNowPay();
                 }
             }
             else
@@ -70,7 +70,7 @@ public class Game16Item4 : MonoBehaviour,IPlayGame
     }
    public void CancelBet()
    {
-        UIGame40Root.Instance().CancelBet();
+        UIGame40Root.GetInstance().CancelBet();
         betType = 0;
         CloseUI();
    }
@@ -78,10 +78,10 @@ public class Game16Item4 : MonoBehaviour,IPlayGame
    {
         itemId = type;
         // Item type n uses codes 901+2n and 902+2n; for example, n=2 gives 905 and 906.
-        int odds1 = UIGame40Root.Instance().QueryOdds(type*2+901, 11).odds;
-        WriteAllCoinData.WriteNum(oddsT[0],odds1);
-        odds1 = UIGame40Root.Instance().QueryOdds(type*2+ 902, 11).odds;
-        WriteAllCoinData.WriteNum(oddsT[1],odds1);
+        int odds1 = UIGame40Root.GetInstance().getOdds(type*2+901, 11).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds1);
+        odds1 = UIGame40Root.GetInstance().getOdds(type*2+ 902, 11).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds1);
    }
    public float GetOdds()
    {     
@@ -160,10 +160,10 @@ public class Game16Item4 : MonoBehaviour,IPlayGame
     public void UpdateOdds1(List<roomOdds> odds,int type)
     {
         itemId = type;
-        int odds1 = UIGame40Root.Instance().QueryOdds(type*2+901, 11).odds;
-        WriteAllCoinData.WriteNum(oddsT[0],odds1);
-        odds1 = UIGame40Root.Instance().QueryOdds(type*2+ 902, 11).odds;
-        WriteAllCoinData.WriteNum(oddsT[1],odds1);
+        int odds1 = UIGame40Root.GetInstance().getOdds(type*2+901, 11).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds1);
+        odds1 = UIGame40Root.GetInstance().getOdds(type*2+ 902, 11).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds1);
     }
 
     public int GetBetType()
@@ -173,7 +173,7 @@ public class Game16Item4 : MonoBehaviour,IPlayGame
 
     public void ResetPlayGame()
     {
-        UIGame40Root.Instance().CancelBet();
+        UIGame40Root.GetInstance().CancelBet();
         betType = 0;
         CloseUI();
     }

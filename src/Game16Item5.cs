@@ -64,12 +64,12 @@ public class Game16Item5 : MonoBehaviour,IPlayGame
         itemId = type;
         // Item type n maps to codes 1001+3n through 1003+3n; for example, n=1 gives 1004, 1005 and
         // 1006.
-        int odds1 = UIGame40Root.Instance().QueryOdds(type*3+1001, 12).odds;
-        WriteAllCoinData.WriteNum(oddsT[0],odds1);
-        odds1 = UIGame40Root.Instance().QueryOdds(type*3+ 1002, 12).odds;
-        WriteAllCoinData.WriteNum(oddsT[1],odds1);
-        odds1 = UIGame40Root.Instance().QueryOdds(type*3 + 1003, 12).odds;
-        WriteAllCoinData.WriteNum(oddsT[2],odds1);
+        int odds1 = UIGame40Root.GetInstance().getOdds(type*3+1001, 12).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds1);
+        odds1 = UIGame40Root.GetInstance().getOdds(type*3+ 1002, 12).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds1);
+        odds1 = UIGame40Root.GetInstance().getOdds(type*3 + 1003, 12).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[2],odds1);
     }
 
     private void SelectType(int id)
@@ -87,7 +87,7 @@ public class Game16Item5 : MonoBehaviour,IPlayGame
                     toogleType[id].transform.Find("Image").gameObject.SetActive(false);
                     betType = 0;
                     odds = 0;
-                    UIGame40Root.Instance().CancelBet();
+                    UIGame40Root.GetInstance().CancelBet();
                 }
                 else
                 {
@@ -100,9 +100,9 @@ public class Game16Item5 : MonoBehaviour,IPlayGame
                     // The label text has to parse as a float, and it reflects the odds written by
                     // the last UpdateOdds call.
                     odds = float.Parse(oddsT[id].text.Substring(0, oddsT[id].text.Length));
-                    UIGame40Root.Instance().SubmitBet();
-                    UIGame40Root.Instance().RecoverCoin(curItemId);
-                    UIGame40Root.Instance().UpdateNowPay();
+                    UIGame40Root.GetInstance().SubmitBet();
+                    UIGame40Root.GetInstance().RecoverCoin(curItemId);
+                    UIGame40Root.GetInstance().UpdateNowPay();
                 }
             }
             else
@@ -134,7 +134,7 @@ public class Game16Item5 : MonoBehaviour,IPlayGame
 
     public void CancelBet()
     {
-        UIGame40Root.Instance().CancelBet();
+        UIGame40Root.GetInstance().CancelBet();
         betType = 0;
         CloseUI();
     }
@@ -153,7 +153,7 @@ public class Game16Item5 : MonoBehaviour,IPlayGame
 
     public void ResetPlayGame()
     {
-        UIGame40Root.Instance().CancelBet();
+        UIGame40Root.GetInstance().CancelBet();
         betType = 0;
         CloseUI();
     }
@@ -176,12 +176,12 @@ public class Game16Item5 : MonoBehaviour,IPlayGame
     public void UpdateOdds(List<roomOdds> odds,int type)
     {
         itemId = type;
-        int odds1 = UIGame40Root.Instance().QueryOdds(type*3+1001, 12).odds;
-        WriteAllCoinData.WriteNum(oddsT[0],odds1);
-        odds1 = UIGame40Root.Instance().QueryOdds(type*3 + 1002, 12).odds;
-        WriteAllCoinData.WriteNum(oddsT[1],odds1);
-        odds1 = UIGame40Root.Instance().QueryOdds(type*3 + 1003, 12).odds;
-        WriteAllCoinData.WriteNum(oddsT[2],odds1);
+        int odds1 = UIGame40Root.GetInstance().getOdds(type*3+1001, 12).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds1);
+        odds1 = UIGame40Root.GetInstance().getOdds(type*3 + 1002, 12).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds1);
+        odds1 = UIGame40Root.GetInstance().getOdds(type*3 + 1003, 12).odds;
+        WriteAllCoinData.WriteToMulTiple(oddsT[2],odds1);
     }
 
     public int GetBetType()

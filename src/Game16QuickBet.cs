@@ -54,11 +54,11 @@ public class Game16QuickBet : GameIDManager
         {
             // A stake can never start with 0, and its length is capped at betCount digits. Further
             // digits are ignored once the cap is reached.
-            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += num;
             }
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += num;
             }
@@ -84,12 +84,12 @@ public class Game16QuickBet : GameIDManager
             }
             //PAY = 下注金额 x 前面所选数量 x(1 - 佣金%数 / 10000)
             long adbet = (long)(int.Parse(curBet) * curMul * (1 - curRoomOne.disc.disc_normal / 10000f));
-            pay.text = ChangeMoney.ChangeMoneyStr(adbet);
+            pay.text = mp.bds(adbet);
             //PAYOUT = 下注金额 x 前面所选数量 x 赔率倍率
             string pomul = (int.Parse(curBet) * curMul * odds).ToString();
             // The shown payout is the winnings plus the discounted cost. Example: stake 100,
             // multiple 2, odds 1.5 and disc_normal 1500 give 300 + 170 = 470.
-            payOut.text = ChangeMoney.ChangeMoneyStr(int.Parse(pomul) + adbet);
+            payOut.text = mp.bds(int.Parse(pomul) + adbet);
         }
         else
         {
@@ -117,12 +117,12 @@ public class Game16QuickBet : GameIDManager
     {
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            maskObj = UIGame40Root.Instance.transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077, contenHeightHor + 100);
         }
         else
         {
-            maskObj = UIGame40Root.Instance.transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077, contenHeightVer + 100);
         }
 
@@ -148,11 +148,11 @@ public class Game16QuickBet : GameIDManager
         }
         else
         {
-            if (curBet == string.Empty && curNum != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+            if (curBet == string.Empty && curNum != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += curNum;
             }
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
             {
                 curBet += curNum;
             }
@@ -172,10 +172,10 @@ public class Game16QuickBet : GameIDManager
             }
             //PAY = 下注金额 x 前面所选数量 x(1 - 佣金%数 / 10000)
             long adbet = (long)(int.Parse(curBet) * curMul * (1 - curRoomOne.disc.disc_normal / 10000f));
-            pay.text = ChangeMoney.ChangeMoneyStr(adbet);
+            pay.text = mp.bds(adbet);
             //PAYOUT = 下注金额 x 前面所选数量 x 赔率倍率
             string pomul = (int.Parse(curBet) * curMul * odds).ToString();
-            payOut.text = ChangeMoney.ChangeMoneyStr(int.Parse(pomul) + adbet);
+            payOut.text = mp.bds(int.Parse(pomul) + adbet);
         }
         else
         {
@@ -441,7 +441,7 @@ public class Game16QuickBet : GameIDManager
 
     void SetItemNum()
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnState.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
         for (int i = 0; i < objItem.Length; i++)
         {
             objItem[i].GetComponent<IPlayGame>().BindItemId(i);
@@ -450,7 +450,7 @@ public class Game16QuickBet : GameIDManager
 
     void InitItemNum()
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.BtnState.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
         for (int i = 0; i < objItem.Length; i++)
         {
             objItem[i].GetComponent<IPlayGame>().BindItemId(i);
@@ -467,15 +467,15 @@ public class Game16QuickBet : GameIDManager
         if (curBet == string.Empty || int.Parse(curBet) * curRoomOne.multiple < curRoomOne.minBet || int.Parse(curBet) * curRoomOne.multiple > curRoomOne.maxBet)
         {
             string message = "The bet Number must be >= " + curRoomOne.minBet + " and <= " + curRoomOne.maxBet;
-            UIGame40Root.Instance.CallBackUI(message);
+            UIGame40Root.GetInstance().CallBackUI(message);
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LMSoundDefine.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LMSoundDefine.BANDERADuQ_UICLICK));
 
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         LotteryProto.oneBet endBet = new LotteryProto.oneBet();
         //国家id
-        endBet.countryType = UIGame40Root.Instance.curCountryId;
+        endBet.countryType = UIGame40Root.GetInstance().curCountryId;
         //游戏id
         endBet.roomType = gameType;
         //	玩法ID
@@ -487,10 +487,10 @@ public class Game16QuickBet : GameIDManager
         bets.Add(endBet);
         sendBet.betLists = bets.ToArray();
         string json = JsonUtility.ToJson(sendBet);
-        // The current connection is closed before the bet is sent.
-        instance.CloseNet(instance.curNet, false);
+        // Any waiting page is closed before the bet is sent.
+        mn.bas(mn.sn);
         //调用网络请求
-        instance.SendJsonString(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>
@@ -501,15 +501,15 @@ public class Game16QuickBet : GameIDManager
     {
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            payBtn = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
         }
         else
         {
-            payBtn = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
         }
         pay.text = string.Empty;
         payOut.text = string.Empty;
@@ -519,15 +519,15 @@ public class Game16QuickBet : GameIDManager
     {
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            payBtn = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.Instance.transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
         }
         else
         {
-            payBtn = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.Instance.transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
         }
         pay.text = string.Empty;
         payOut.text = string.Empty;
@@ -693,15 +693,15 @@ public class Game16QuickBet : GameIDManager
         if (curBet == string.Empty || int.Parse(curBet) * curRoomOne.multiple < curRoomOne.minBet || int.Parse(curBet) * curRoomOne.multiple > curRoomOne.maxBet)
         {
             string message = "The bet Number must be >= " + curRoomOne.minBet + " and <= " + curRoomOne.maxBet;
-            UIGame40Root.Instance.CallBackUI(message);
+            UIGame40Root.GetInstance().CallBackUI(message);
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LMSoundDefine.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LMSoundDefine.BANDERADuQ_UICLICK));
 
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         LotteryProto.oneBet endBet = new LotteryProto.oneBet();
         //国家id
-        endBet.countryType = UIGame40Root.Instance.curCountryId;
+        endBet.countryType = UIGame40Root.GetInstance().curCountryId;
         //游戏id
         endBet.roomType = gameType;
         //	玩法ID
@@ -713,9 +713,9 @@ public class Game16QuickBet : GameIDManager
         bets.Add(endBet);
         sendBet.betLists = bets.ToArray();
         string json = JsonUtility.ToJson(sendBet);
-        instance.CloseNet(instance.curNet, false);
+        mn.bas(mn.sn);
         //调用网络请求
-        instance.SendJsonString(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>
@@ -726,12 +726,12 @@ public class Game16QuickBet : GameIDManager
     {
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            maskObj = UIGame40Root.Instance.transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077, contenHeightHor + 100);
         }
         else
         {
-            maskObj = UIGame40Root.Instance.transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077, contenHeightVer + 100);
         }
         // The listener is added on every enable, and OnDisable removes it. Together they keep the

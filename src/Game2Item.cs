@@ -149,7 +149,7 @@ public class Game2Item : MonoBehaviour
     {
         isBlock = false;
         txtOdds.GetComponent<Text>().enabled = true;
-        WriteAllCoinData.SetItemMoneyText(txtOdds, a.odds);
+        WriteAllCoinData.WriteToMulTiple(txtOdds, a.odds);
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
 
         // The three-odds layout applies only when speace4D is 2 and the bet type is 21 or 22.
@@ -161,8 +161,8 @@ public class Game2Item : MonoBehaviour
             txtOdds.transform.Find("Texth").localPosition = new Vector3(0f, -3f, 0f);
             txtOdds.transform.Find("TextOdds2").gameObject.SetActive(true);
             txtOdds.transform.Find("TextOdds3").gameObject.SetActive(true);
-            WriteAllCoinData.SetItemMoneyText(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), a.odds_1);
-            WriteAllCoinData.SetItemMoneyText(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), a.odds_2);
+            WriteAllCoinData.WriteToMulTiple(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), a.odds_1);
+            WriteAllCoinData.WriteToMulTiple(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), a.odds_2);
         }
         else
         {
@@ -306,7 +306,7 @@ public class Game2Item : MonoBehaviour
 
     void OnPayClick(Transform btn)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
         PointToFirst(btn);
         curBtn = btn.gameObject;
         if (curBet != string.Empty)
@@ -323,7 +323,7 @@ public class Game2Item : MonoBehaviour
 
     void OnBetClick(Transform btn)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
         PointToFirst(btn);
         curBtn = btn.gameObject;
         if (curBet != string.Empty)
@@ -404,7 +404,7 @@ public class Game2Item : MonoBehaviour
                 index++;
             }
         }
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Go(tmpLuck, index);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().PlayAni(tmpLuck, index);
         stopLucklyNum = index;
     }
 
@@ -508,19 +508,19 @@ public class Game2Item : MonoBehaviour
         }
         else if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] == -1 && numBet[0] == -1)
         {
-            type = LocManager.GetInstance().GetLocalizeMessage(KeyConst.KEY_GAMETYPE_2DREAR);
+            type = LocManager.GetInstance().GetText(KeyConst.KEY_GAMETYPE_2DREAR);
             numType = 5;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] == -1)
         {
-            type = LocManager.GetInstance().GetLocalizeMessage(KeyConst.KEY_GAMETYPE_2DMIDDLE);
+            type = LocManager.GetInstance().GetText(KeyConst.KEY_GAMETYPE_2DMIDDLE);
             numType = 4;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] == -1 && numBet[1] != -1 && numBet[0] != -1)
         {
-            type = LocManager.GetInstance().GetLocalizeMessage(KeyConst.KEY_GAMETYPE_2DFRONT);
+            type = LocManager.GetInstance().GetText(KeyConst.KEY_GAMETYPE_2DFRONT);
             numType = 3;
             curDisNum = discT.disc_2d;
         }
@@ -583,13 +583,13 @@ public class Game2Item : MonoBehaviour
         switch (index)
         {
             case 1:
-                WriteAllCoinData.SetItemMoneyText(txtOdds, a);
+                WriteAllCoinData.WriteToMulTiple(txtOdds, a);
                 break;
             case 2:
-                WriteAllCoinData.SetItemMoneyText(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), a);
+                WriteAllCoinData.WriteToMulTiple(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), a);
                 break;
             case 3:
-                WriteAllCoinData.SetItemMoneyText(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), a);
+                WriteAllCoinData.WriteToMulTiple(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), a);
                 break;
         }
     }
@@ -643,7 +643,7 @@ public class Game2Item : MonoBehaviour
     }
     void OnNumberClick(Transform point, int index)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.num;
         PointToFirst(point);
         // index is set after PointToFirst, which still reads the previous slot through
         // numBet[index].
@@ -771,7 +771,7 @@ public class Game2Item : MonoBehaviour
     {
         isBlock = false;
         txtOdds.GetComponent<Text>().enabled = true;
-        WriteAllCoinData.SetItemMoneyText(txtOdds, a.odds);
+        WriteAllCoinData.WriteToMulTiple(txtOdds, a.odds);
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
 
         int betType = UIGame40Root.GetInstance().speace4D == 2 ? 20 : 0;
@@ -783,8 +783,8 @@ public class Game2Item : MonoBehaviour
             txtOdds.transform.Find("Texth").localPosition = new Vector3(0f, -3f, 0f);
             txtOdds.transform.Find("TextOdds2").gameObject.SetActive(true);
             txtOdds.transform.Find("TextOdds3").gameObject.SetActive(true);
-            WriteAllCoinData.SetItemMoneyText(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), a.odds_1);
-            WriteAllCoinData.SetItemMoneyText(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), a.odds_2);
+            WriteAllCoinData.WriteToMulTiple(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), a.odds_1);
+            WriteAllCoinData.WriteToMulTiple(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), a.odds_2);
         }
         else
         {
@@ -805,8 +805,8 @@ public class Game2Item : MonoBehaviour
         // The discount is stored in hundredths of a percent, so it is divided by 10000. The stake
         // is shown scaled by 1000. For example, stake 10 with discount 500 (5%) gives a subtotal
         // of 10000 - 500 = 9500 and a discount of 500. The casts to long truncate any fraction.
-        txtSubtotal.text = MyShoopingControll.GetInstance().GetAmountDetailsFormat((long)(s * 1000 - s * 1000 * (index / 10000)));
-        txtDiscount.text = MyShoopingControll.GetInstance().GetAmountDetailsFormat((long)(s * 1000 * (index / 10000)));
+        txtSubtotal.text = mp.bds((long)(s * 1000 - s * 1000 * (index / 10000)));
+        txtDiscount.text = mp.bds((long)(s * 1000 * (index / 10000)));
         // A stake of zero or less shows placeholders instead of the amounts, but the amount texts
         // are still written first.
         if (s <= 0)
@@ -930,7 +930,7 @@ public class Game2Item : MonoBehaviour
                 index++;
             }
         }
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Go(tmpLuck, index);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().PlayAni(tmpLuck, index);
         stopLucklyNum = index;
     }
 
@@ -959,19 +959,19 @@ public class Game2Item : MonoBehaviour
         }
         else if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] == -1 && numBet[0] == -1)
         {
-            type = LocManager.GetInstance().GetLocalizeMessage(KeyConst.KEY_GAMETYPE_2DREAR);
+            type = LocManager.GetInstance().GetText(KeyConst.KEY_GAMETYPE_2DREAR);
             numType = 5;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] == -1)
         {
-            type = LocManager.GetInstance().GetLocalizeMessage(KeyConst.KEY_GAMETYPE_2DMIDDLE);
+            type = LocManager.GetInstance().GetText(KeyConst.KEY_GAMETYPE_2DMIDDLE);
             numType = 4;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] == -1 && numBet[1] != -1 && numBet[0] != -1)
         {
-            type = LocManager.GetInstance().GetLocalizeMessage(KeyConst.KEY_GAMETYPE_2DFRONT);
+            type = LocManager.GetInstance().GetText(KeyConst.KEY_GAMETYPE_2DFRONT);
             numType = 3;
             curDisNum = discT.disc_2d;
         }
@@ -1218,7 +1218,7 @@ public class Game2Item : MonoBehaviour
     /// </summary>
     public void StopLuckNum()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StopAni();
     }
 
     /// <summary>
@@ -1226,7 +1226,7 @@ public class Game2Item : MonoBehaviour
     /// </summary>
     public void StopLuckyDial()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StopAni();
     }
 
     /// <summary>
@@ -1274,8 +1274,8 @@ public class Game2Item : MonoBehaviour
         // Same formula as SetGetDisCountAndSubtota: the discount is in units of 1/10000 and the
         // stake is scaled by 1000. Stake 10 with discount 500 gives a subtotal of 9500 and a
         // discount of 500.
-        txtSubtotal.text = MyShoopingControll.GetInstance().GetAmountDetailsFormat((long)(s * 1000 - s * 1000 * (index / 10000)));
-        txtDiscount.text = MyShoopingControll.GetInstance().GetAmountDetailsFormat((long)(s * 1000 * (index / 10000)));
+        txtSubtotal.text = mp.bds((long)(s * 1000 - s * 1000 * (index / 10000)));
+        txtDiscount.text = mp.bds((long)(s * 1000 * (index / 10000)));
         if (s <= 0)
         {
             transform.Find("TextDis").GetComponent<Text>().enabled = false;
@@ -1356,13 +1356,13 @@ public class Game2Item : MonoBehaviour
         switch (index)
         {
             case 1:
-                WriteAllCoinData.SetItemMoneyText(txtOdds, a);
+                WriteAllCoinData.WriteToMulTiple(txtOdds, a);
                 break;
             case 2:
-                WriteAllCoinData.SetItemMoneyText(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), a);
+                WriteAllCoinData.WriteToMulTiple(txtOdds.transform.Find("TextOdds2").GetComponent<Text>(), a);
                 break;
             case 3:
-                WriteAllCoinData.SetItemMoneyText(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), a);
+                WriteAllCoinData.WriteToMulTiple(txtOdds.transform.Find("TextOdds3").GetComponent<Text>(), a);
                 break;
         }
     }
@@ -1417,7 +1417,7 @@ public class Game2Item : MonoBehaviour
     }
     void OnNumberBtnClick(Transform num, int index)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.num;
         PointToFirstBtn(num);
         this.index = index;
         curBtn = num.gameObject;

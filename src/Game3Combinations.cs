@@ -179,7 +179,7 @@ public class Game3Combinations : GameIDManager
     /// still sees the previous button.
     /// </summary>
     void OnClickBet() {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.enPlayNumber.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
         SelectMode(curBet.transform);
         curBtn = curBet.gameObject;
         if (curBetNum != string.Empty) {
@@ -390,13 +390,13 @@ public class Game3Combinations : GameIDManager
         // The totals panel sits just below the last row.
         allMoney.transform.localPosition = new Vector2(571.5f, -allTNums1.Count * 163 - 80);
         // Total is stake × multiple × rows. For example, 10 × 2 × 12 = 240.
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.MoneyFormat(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
         // disc_2d is read in ten-thousandths, so 1500 means 15%. The discount per bet is truncated
         // before it is multiplied by the rows. For example, (long)(20 × 0.15) = 3, and 3 × 12 =
         // 36.
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.MoneyFormat((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
         // Net is truncated once over the whole product. For example, (long)(20 × 0.85 × 12) = 204.
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.MoneyFormat((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
     }
     //发送下注特定的 停在桌面上
     private void SetConbetType(bool status) {
@@ -537,12 +537,12 @@ public class Game3Combinations : GameIDManager
         }
 
         if (errorCode != KEY_ERROR_CODE.KEY_NONE) {
-            GameObject tips1 = OblaRen.UTILS.UIMgr.LoadUI(OblaRen.PageEnums.TipsPage, false);
+            GameObject tips1 = mn.bax(mn.zx(), false);
             if (tips1 != null) {
                 UITipsPage page1 = tips1.GetComponent<UITipsPage>();
                 if (page1 != null) {
-                    string tips2 = RenteZo<LocManager>.GetInstance().GetLocalValue(errorCode);
-                    page1.ShowTips(tips2, 1f);
+                    string tips2 = RenteZo<LocManager>.GetInstance().GetText(errorCode);
+                    page1.OpenTipsPage(tips2, 1f);
                 }
             }
             return;
@@ -657,7 +657,7 @@ public class Game3Combinations : GameIDManager
     /// </summary>
     private void QueDing(ng state) {
 
-        RenteZo<ServiceMessageBox>.GetInstance().CloseMessageBox(OblaRen.PageEnums.MessageBoxPage);
+        mn.bas(mn.zt());
         if (state == ng.YES) {
             Debug.Log("向服务器发送 赌注信息");
             SendBetMsg();
@@ -803,12 +803,12 @@ public class Game3Combinations : GameIDManager
             temOneBet.betJetton = long.Parse(curBetNum) * multiple;
             oneBet.Add(temOneBet);
         }
-        GameObject tips = OblaRen.UTILS.UIMgr.LoadUI(OblaRen.PageEnums.MessageBoxPage, false);
+        GameObject tips = mn.bax(mn.zt(), false);
         if (oneBet.Count != 0 && tips != null) {
             UIMessageBoxPage page = tips.GetComponent<UIMessageBoxPage>();
             if (page != null) {
 
-                page.SetMessageBoxInfo(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, QueDing);
+                page.Init(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, QueDing);
             }
         }
 
@@ -896,12 +896,12 @@ public class Game3Combinations : GameIDManager
             temOneBet.betJetton = long.Parse(curBetNum) * multiple;
             oneBet.Add(temOneBet);
         }
-        GameObject tips = OblaRen.UTILS.UIMgr.LoadUI(OblaRen.PageEnums.MessageBoxPage, false);
+        GameObject tips = mn.bax(mn.zt(), false);
         if (oneBet.Count != 0 && tips != null) {
             UIMessageBoxPage page = tips.GetComponent<UIMessageBoxPage>();
             if (page != null) {
 
-                page.SetMessageBoxInfo(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, QueDing);
+                page.Init(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, QueDing);
             }
         }
     }
@@ -1077,9 +1077,9 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529, -allTNums1.Count * 80 - 60);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.MoneyFormat(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.MoneyFormat((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.MoneyFormat((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
     }
     private void UpdataListB() {
         float top = mContent.transform.localPosition.y;
@@ -1106,14 +1106,14 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(571.5f, -allTNums1.Count * 163 - 80);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.MoneyFormat(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.MoneyFormat((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.MoneyFormat((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
     }
 
     //组合中 数字
     private void OnClickNum() {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.enPlayNumber.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.num;
         SelectMode(numCombination.transform);
         curBtn = numCombination.gameObject;
         if (curFiveNums != string.Empty) {
@@ -1156,7 +1156,7 @@ public class Game3Combinations : GameIDManager
     /// 组合中 数字
     /// </summary>
     void OnClickNumS() {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.enPlayNumber.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.num;
         SelectMode(numCombination.transform);
         curBtn = numCombination.gameObject;
         if (curFiveNums != string.Empty) {
@@ -1196,7 +1196,7 @@ public class Game3Combinations : GameIDManager
         BackGenerate();
     }
     private void QueDings(ng state) {
-        RenteZo<ServiceMessageBox>.GetInstance().CloseMessageBox(OblaRen.PageEnums.MessageBoxPage);
+        mn.bas(mn.zt());
         if (state == ng.YES) {
             Debug.Log("向服务器发送 赌注信息");
             SendBetMsg();
@@ -1289,8 +1289,8 @@ public class Game3Combinations : GameIDManager
     private void SendBetMsg() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
         string betJson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = oneBet.ToArray() });
-        OblaRen.UTILS.UIMgr.LoadUI(OblaRen.PageEnums.WaitingPage, false);
-        OblaRen.UTILS.UIMgr.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
+        mn.bax(mn.sn, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
     }
 
     private void ResetList1() {
@@ -1309,12 +1309,12 @@ public class Game3Combinations : GameIDManager
     private void SendBetMsgS() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
         string betJson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = oneBet.ToArray() });
-        OblaRen.UTILS.UIMgr.LoadUI(OblaRen.PageEnums.WaitingPage, false);
-        OblaRen.UTILS.UIMgr.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
+        mn.bax(mn.sn, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
     }
 
     void OnClickBetS() {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.enPlayNumber.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
         SelectModeS(curBet.transform);
         curBtn = curBet.gameObject;
         if (curBetNum != string.Empty) {
@@ -1423,9 +1423,9 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529, -allTNums1.Count * 80 - 60);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.MoneyFormat(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.MoneyFormat((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.MoneyFormat((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
     }
 
     public virtual void OnClickGameItem(int id) {
@@ -1507,12 +1507,12 @@ public class Game3Combinations : GameIDManager
         }
 
         if (errorCode != KEY_ERROR_CODE.KEY_NONE) {
-            GameObject tipsObj = OblaRen.UTILS.UIMgr.LoadUI(OblaRen.PageEnums.TipsPage, false);
+            GameObject tipsObj = mn.bax(mn.zx(), false);
             if (tipsObj != null) {
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null) {
-                    string tipsText = RenteZo<LocManager>.GetInstance().GetLocalValue(errorCode);
-                    tipsPage.ShowTips(tipsText, 1f);
+                    string tipsText = RenteZo<LocManager>.GetInstance().GetText(errorCode);
+                    tipsPage.OpenTipsPage(tipsText, 1f);
                 }
             }
             return;

@@ -271,14 +271,14 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.localPosition = new Vector2(529f, -myNumsBet.Count * 80 - 60);
 		// The total is stake × multiple × count. It is computed in long so large lists don't
 		// overflow. Stake 10, multiple 2 and 25 numbers give 500.
-		allMoney.transform.Find("TextBet").GetComponent<Text>().text = COMDataManager.convShJWan(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+		allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
 		// disc_2d is a rate in ten-thousandths. 500 means 5%. The discount is truncated per bet
 		// and then multiplied by the count: 20 × 0.05 = 1, times 25 gives 25.
-		allMoney.transform.Find("TextDis").GetComponent<Text>().text = COMDataManager.convShJWan((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+		allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
 		// The amount due is truncated once over the whole list: 20 × 0.95 × 25 = 475. Because of
 		// this, the discount and the amount due can fail to add up to the total by a rounding
 		// unit.
-		allMoney.transform.Find("TextSub").GetComponent<Text>().text = COMDataManager.convShJWan((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+		allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
 	public virtual void gkm(bool gi)
@@ -375,7 +375,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
 	private void BetNumsAction1()
 	{
-		UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
 		KeyBoardAction(betNums.transform);
 		if (curBetNum != string.Empty)
 		{
@@ -665,7 +665,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 	private void SendBet()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(ParamConf.eMusicPath.UI_BUTTONCLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.UI_BUTTONCLICK));
 		CS_SUBS_SEND_BET order= new CS_SUBS_SEND_BET();
 		onebtes.Clear();
 		for (int i = 0; i < myNumsBet.Count; i++)
@@ -690,14 +690,14 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		string sendData = JsonUtility.ToJson(order);
 		// A waiting dialog is opened before the send. The confirm callback closes the previous
 		// one.
-		NetworkManager.CreateWaitingReqMsg(NetworkManager.ConnServerId, false);
-		NetworkManager.order(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
+		mn.bax(mn.sn, false);
+		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
 	}
 
 	private void ClickBetCallBack(MessageBoxResult type)
 	{
 		// The waiting dialog is closed on both OK and cancel. Only OK sends.
-		NetworkManager.CloseWaitingMsg(NetworkManager.GetWaitingReqMsg());
+		mn.bas(mn.zt());
 		if (type == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");
@@ -731,7 +731,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
 	private void SendBet1()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(ParamConf.eMusicPath.UI_BUTTONCLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.UI_BUTTONCLICK));
 		CS_SUBS_SEND_BET order= new CS_SUBS_SEND_BET();
 		onebtes.Clear();
 		for (int i = 0; i < myNumsBet.Count; i++)
@@ -747,8 +747,8 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		}
 		order.betLists = onebtes.ToArray();
 		string sendData = JsonUtility.ToJson(order);
-		NetworkManager.CreateWaitingReqMsg(NetworkManager.ConnServerId, false);
-		NetworkManager.order(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
+		mn.bax(mn.sn, false);
+		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
 	}
 
 	private void SignUp()
@@ -791,9 +791,9 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.SetParent(mContent.transform);
 		allMoney.SetActive(true);
 		allMoney.transform.localPosition = new Vector2(571.5f, -myNumsBet.Count * 163 - 80);
-		allMoney.transform.Find("TextBet").GetComponent<Text>().text = COMDataManager.convShJWan(long.Parse(curBetNum) * multiple * myNumsBet.Count);
-		allMoney.transform.Find("TextDis").GetComponent<Text>().text = COMDataManager.convShJWan((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
-		allMoney.transform.Find("TextSub").GetComponent<Text>().text = COMDataManager.convShJWan((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+		allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+		allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+		allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
 	//投注界面显示隐藏
@@ -834,9 +834,9 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.SetParent(mContent.transform);
 		allMoney.SetActive(true);
 		allMoney.transform.localPosition = new Vector2(571.5f, -myNumsBet.Count * 163 - 80);
-		allMoney.transform.Find("TextBet").GetComponent<Text>().text = COMDataManager.convShJWan(long.Parse(curBetNum) * multiple * myNumsBet.Count);
-		allMoney.transform.Find("TextDis").GetComponent<Text>().text = COMDataManager.convShJWan((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
-		allMoney.transform.Find("TextSub").GetComponent<Text>().text = COMDataManager.convShJWan((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+		allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+		allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+		allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
 	//解绑按钮
@@ -957,7 +957,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
 	private void ClickBetCallBack1(MessageBoxResult type)
 	{
-		NetworkManager.CloseWaitingMsg(NetworkManager.GetWaitingReqMsg());
+		mn.bas(mn.zt());
 		if (type == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");
@@ -1083,27 +1083,27 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	/// </summary>
 	public virtual void befi()
 	{
-		GameObject msgObj = NetworkManager.CreateWaitingReqMsg(NetworkManager.GetWaitingReqMsg(), false);
+		GameObject msgObj = mn.bax(mn.zt(), false);
 		Debug.Log("没有不合法的 押注");
 		if (msgObj != null)
 		{
 			UIMessageBoxPage uiMessageBoxPage21 = msgObj.GetComponent<UIMessageBoxPage>();
 			if (uiMessageBoxPage21 != null)
 			{
-				uiMessageBoxPage21.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, ClickBetCallBack);
+				uiMessageBoxPage21.Init(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, ClickBetCallBack);
 			}
 		}
 	}
 	public virtual void gkq()
 	{
-		GameObject msgObj = NetworkManager.CreateWaitingReqMsg(NetworkManager.GetWaitingReqMsg(), false);
+		GameObject msgObj = mn.bax(mn.zt(), false);
 		Debug.Log("没有不合法的 押注");
 		if (msgObj != null)
 		{
 			UIMessageBoxPage uiMessageBoxPage21 = msgObj.GetComponent<UIMessageBoxPage>();
 			if (uiMessageBoxPage21 != null)
 			{
-				uiMessageBoxPage21.ccp(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, ClickBetCallBack);
+				uiMessageBoxPage21.Init(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, ClickBetCallBack);
 			}
 		}
 	}
@@ -1195,9 +1195,9 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.SetParent(mContent.transform);
 		allMoney.SetActive(true);
 		allMoney.transform.localPosition = new Vector2(529f, -myNumsBet.Count * 80 - 60);
-		allMoney.transform.Find("TextBet").GetComponent<Text>().text = COMDataManager.convShJWan(long.Parse(curBetNum) * multiple * myNumsBet.Count);
-		allMoney.transform.Find("TextDis").GetComponent<Text>().text = COMDataManager.convShJWan((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
-		allMoney.transform.Find("TextSub").GetComponent<Text>().text = COMDataManager.convShJWan((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+		allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+		allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+		allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
 	private void LowerPart1(Game4Item betItem, int i, string bnB, int toR)
@@ -1246,7 +1246,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
 	private void BetNumsAction()
 	{
-		UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
 		KeyBoardAction(betNums.transform);
 		if (curBetNum != string.Empty)
 		{

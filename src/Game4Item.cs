@@ -34,7 +34,7 @@ public class Game4Item : MonoBehaviour
         textTitle.text = (dataId + 1) + ".";
         textNum.text = number;
         long bet = string.IsNullOrEmpty(curBet) ? 0 : long.Parse(curBet) * room.multiple;
-        textBet.text = mp.MoneyFormat(bet);
-        textSub.text = mp.MoneyFormat((long)(bet * (1 - room.disc.disc_4d / 10000f)));
+        textBet.text = mp.bds(bet);
+        textSub.text = mp.bds((long)(bet * (1 - room.disc.disc_4d / 10000f)));
     }
 }

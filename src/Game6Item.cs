@@ -174,8 +174,8 @@ public class Game6Item : MonoBehaviour {
   /// </summary>
   private void UpdateSubtotal(float discount, int subtotal) {
     // The cast to int truncates, so fractional discounts round the subtotal down.
-    txtSubtotal.text = mp.getFormatCurrency((int) (subtotal * multiple - subtotal * multiple * (discount / 10000f)));
-    txtDiscount.text = mp.getFormatCurrency((int) (subtotal * multiple * (discount / 10000f)));
+    txtSubtotal.text = mp.bds((int) (subtotal * multiple - subtotal * multiple * (discount / 10000f)));
+    txtDiscount.text = mp.bds((int) (subtotal * multiple * (discount / 10000f)));
     if (subtotal == 0) {
       transform.Find("TextDis").GetComponent<Text>().enabled = false;
       transform.Find("TextSubtotal").GetComponent<Text>().enabled = false;
@@ -191,7 +191,7 @@ public class Game6Item : MonoBehaviour {
 
   public void SetOdds(int odds) {
     // Once odds are known, the fixed-width text replaces the placeholder child.
-    WriteAllCoinData.SetTextFixedWidth(txtOdds, odds);
+    WriteAllCoinData.WriteToMulTiple(txtOdds, odds);
     txtOdds.GetComponent<Text>().enabled = true;
     txtOdds.transform.Find("Texth").gameObject.SetActive(false);
   }
@@ -252,7 +252,7 @@ public class Game6Item : MonoBehaviour {
   }
 
   public void ShowOdds(int odds) {
-    WriteAllCoinData.SetTextFixedWidth(txtOdds, odds);
+    WriteAllCoinData.WriteToMulTiple(txtOdds, odds);
     txtOdds.GetComponent<Text>().enabled = true;
     txtOdds.transform.Find("Texth").gameObject.SetActive(false);
   }
@@ -338,7 +338,7 @@ public class Game6Item : MonoBehaviour {
   /// stake starts the blinking prompt so the player knows digits are expected.
   /// </summary>
   private void OnPayBetClick() {
-    UIGame40Root.GetInstance().btnData = UIGame40Root.Game40ButtonData.bet;
+    UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
     UIGame40Root.GetInstance().OnBettingShow();
     UIGame40Root.GetInstance().OnTypeFlash();
     UIGame40Root.GetInstance().OnTypeBet(curItemId);

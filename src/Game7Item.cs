@@ -101,11 +101,11 @@ public class Game7Item : MonoBehaviour
         else
         {
             // A leading zero is rejected, so curBet never starts with '0'. Its length is capped at
-            // UIGame40Root.ins.betCount, which keeps int.Parse within its range only as long as
+            // UIGame40Root.GetInstance().betCount, which keeps int.Parse within its range only as long as
             // betCount stays at 9 or below.
-            if (curBet == string.Empty && p_num != 0 && curBet.Length < UIGame40Root.ins.betCount)
+            if (curBet == string.Empty && p_num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
                 curBet += p_num;
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.ins.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
                 curBet += p_num;
         }
         if (curBtn != null)
@@ -171,13 +171,13 @@ public class Game7Item : MonoBehaviour
         {
             case 301:
                 //方程式赋值倍率
-                WriteAllCoinData.AddCoin(txtOdds[0], _odds.odds);
+                WriteAllCoinData.WriteToMulTiple(txtOdds[0], _odds.odds);
                 break;
             case 302:
-                WriteAllCoinData.AddCoin(txtOdds[1], _odds.odds);
+                WriteAllCoinData.WriteToMulTiple(txtOdds[1], _odds.odds);
                 break;
             case 303:
-                WriteAllCoinData.AddCoin(txtOdds[2], _odds.odds);
+                WriteAllCoinData.WriteToMulTiple(txtOdds[2], _odds.odds);
                 break;
             default:
                 break;
@@ -196,7 +196,7 @@ public class Game7Item : MonoBehaviour
     /// </summary>
     public void StopClanClip()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StopAni();
 
     }
     // Start is called before the first frame update
@@ -208,7 +208,7 @@ public class Game7Item : MonoBehaviour
 
     void BtnNum(Transform _trm)
     {
-        UIGame40Root.ins.btnData = UIGame40Root.BtnType.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
         //金额键盘
         OnBtnByClick(_trm);
         // OnBtnByClick compares curBtn with the new button, so curBtn must still point to the
@@ -294,9 +294,9 @@ public class Game7Item : MonoBehaviour
         }
         else
         {
-            if (curBet == string.Empty && _i != 0 && curBet.Length < UIGame40Root.ins.betCount)
+            if (curBet == string.Empty && _i != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
                 curBet += _i;
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.ins.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
                 curBet += _i;
         }
         if (curBtn != null)
@@ -408,7 +408,7 @@ public class Game7Item : MonoBehaviour
             }
         }
         stopLucklyNum = _num;
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().RandomNum(lastNum, _num);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().PlayAni(lastNum, _num);
     }
 
     /// <summary>
@@ -423,13 +423,13 @@ public class Game7Item : MonoBehaviour
         {
             case 301:
                 //方程式赋值倍率
-                WriteAllCoinData.AddCoin(txtOdds[0], _odd);
+                WriteAllCoinData.WriteToMulTiple(txtOdds[0], _odd);
                 break;
             case 302:
-                WriteAllCoinData.AddCoin(txtOdds[1], _odd);
+                WriteAllCoinData.WriteToMulTiple(txtOdds[1], _odd);
                 break;
             case 303:
-                WriteAllCoinData.AddCoin(txtOdds[2], _odd);
+                WriteAllCoinData.WriteToMulTiple(txtOdds[2], _odd);
                 break;
             default:
                 break;
@@ -507,7 +507,7 @@ public class Game7Item : MonoBehaviour
             }
         }
         stopLucklyNum = _num;
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().RandomNum(lastNum, _num);
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().PlayAni(lastNum, _num);
     }
     /// <summary>
     /// 下注总额
@@ -553,7 +553,7 @@ public class Game7Item : MonoBehaviour
     /// </summary>
     public void StopFlashClip()
     {
-        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().Stop();
+        curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StopAni();
     }
     /// <summary>
     /// 设置注单信息
@@ -562,16 +562,16 @@ public class Game7Item : MonoBehaviour
     public oneBet GetBetnote()
     {
         oneBet one = new oneBet();
-        one.countryType = UIGame40Root.ins.curCountryId;
+        one.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids 4 and above are sent as the roomType directly. Lower ids are all sent as
         // speace4D.
-        if (UIGame40Root.ins.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            one.roomType = UIGame40Root.ins.curGameId;
+            one.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            one.roomType = UIGame40Root.ins.speace4D;
+            one.roomType = UIGame40Root.GetInstance().speace4D;
         }
         one.betType = 301;
         // betNumber is set only when both digits are chosen. Otherwise it keeps whatever default
@@ -635,8 +635,8 @@ public class Game7Item : MonoBehaviour
     void SetSubtotalAndDisVal(float _dis, int _bet)
     {
         //还需要根据倍数计算
-        txtSubtotal.text = mp.set((int)(_bet * multiple - _bet * multiple * (_dis / 10000f)));
-        txtDiscount.text = mp.set((int)(_bet * multiple * (_dis / 10000f)));
+        txtSubtotal.text = mp.bds((int)(_bet * multiple - _bet * multiple * (_dis / 10000f)));
+        txtDiscount.text = mp.bds((int)(_bet * multiple * (_dis / 10000f)));
         // Until both digits are chosen (numType 0 or -1), the amounts stay hidden and the odds go
         // back to the "-" placeholder, whatever the stake is.
         if (numType <= 0)
@@ -799,7 +799,7 @@ public class Game7Item : MonoBehaviour
     void BtnNums(Transform _trm, int _index)
     {
         //骰子键盘
-        UIGame40Root.ins.btnData = UIGame40Root.BtnType.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.num;
         OnBtnByClick(_trm);
         index = _index;
         curBtn = _trm.gameObject;
@@ -974,9 +974,9 @@ public class Game7Item : MonoBehaviour
         StopCoroutine("LoopFlash");
         // Every row is deselected first, then this row becomes the current item, so only one field
         // across the screen flashes at a time.
-        UIGame40Root.ins.ClearItemsSelect();
-        UIGame40Root.ins.ShowKeyboard();
-        UIGame40Root.ins.SetCurItem(curItemId);
+        UIGame40Root.GetInstance().CloseAllMask();
+        UIGame40Root.GetInstance().ShowKeyboard();
+        UIGame40Root.GetInstance().SetCurItem(curItemId);
         _trm.Find("ImageBg").gameObject.SetActive(true);
         _trm.Find("Texth").gameObject.SetActive(false);
         // The previous button in the same row only has its highlight removed when a different
@@ -1005,7 +1005,7 @@ public class Game7Item : MonoBehaviour
     void BtnByNum(Transform _trm, int _index)
     {
         //骰子键盘
-        UIGame40Root.ins.btnData = UIGame40Root.BtnType.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.num;
         OnBtnByClick(_trm);
         index = _index;
         curBtn = _trm.gameObject;
@@ -1059,8 +1059,8 @@ public class Game7Item : MonoBehaviour
     void SetTxtSubAndDis(float _dis, int _bet)
     {
         //还需要根据倍数计算
-        txtSubtotal.text = mp.set((int)(_bet * multiple - _bet * multiple * (_dis / 10000f)));
-        txtDiscount.text = mp.set((int)(_bet * multiple * (_dis / 10000f)));
+        txtSubtotal.text = mp.bds((int)(_bet * multiple - _bet * multiple * (_dis / 10000f)));
+        txtDiscount.text = mp.bds((int)(_bet * multiple * (_dis / 10000f)));
         if (numType <= 0)
         {
             SetDisTxtEnabled(true);
@@ -1084,14 +1084,14 @@ public class Game7Item : MonoBehaviour
     public oneBet GetNote()
     {
         oneBet one = new oneBet();
-        one.countryType = UIGame40Root.ins.curCountryId;
-        if (UIGame40Root.ins.curGameId >= 4)
+        one.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            one.roomType = UIGame40Root.ins.curGameId;
+            one.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            one.roomType = UIGame40Root.ins.speace4D;
+            one.roomType = UIGame40Root.GetInstance().speace4D;
         }
         one.betType = 301;
         if (numBet[0] != -1 && numBet[1] != -1)

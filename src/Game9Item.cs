@@ -54,15 +54,15 @@ public class Game9Item : MonoBehaviour
         // betNumber is always "0" and betType_2 is always 0. The bet is identified by betType, the
         // chosen sign value, or 0 if none is chosen.
         LotteryProto.oneBet chc = new LotteryProto.oneBet();
-        chc.countryType = UIGame40Root.hjm().curCountryId;
+        chc.countryType = UIGame40Root.GetInstance().curCountryId;
         // Game ids of 4 and up are sent as the room type; lower ids use speace4D instead.
-        if (UIGame40Root.hjm().curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {// 序号4开始是进入4D游戏
-            chc.roomType = UIGame40Root.hjm().curGameId;
+            chc.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            chc.roomType = UIGame40Root.hjm().speace4D;
+            chc.roomType = UIGame40Root.GetInstance().speace4D;
         }
         chc.betType = numType;
         chc.betNumber = "0";
@@ -108,14 +108,14 @@ public class Game9Item : MonoBehaviour
             // capped at betCount digits.
             if (curBet == string.Empty && param != 0)
             {
-                if (curBet.Length < UIGame40Root.hjm().betCount)
+                if (curBet.Length < UIGame40Root.GetInstance().betCount)
                 {
                     curBet += param;
                 }
             }
             else if (curBet != string.Empty)
             {
-                if (curBet.Length < UIGame40Root.hjm().betCount)
+                if (curBet.Length < UIGame40Root.GetInstance().betCount)
                 {
                     curBet += param;
                 }
@@ -183,7 +183,7 @@ public class Game9Item : MonoBehaviour
     /// <summary>赔率显示</summary>
     public void ShowOdds(int odds)
     {
-        WriteAllCoinData.gmc(txtOdds, odds);
+        WriteAllCoinData.WriteCoinInfo3F(txtOdds, odds);
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
         txtOdds.enabled = true;
     }
@@ -235,7 +235,7 @@ public class Game9Item : MonoBehaviour
     //计算的赔率显示
     public void SetOdds(int odds)
     {
-        WriteAllCoinData.gmc(txtOdds, odds);
+        WriteAllCoinData.WriteCoinInfo3F(txtOdds, odds);
         txtOdds.transform.Find("Texth").gameObject.SetActive(false);
         txtOdds.enabled = true;
     }
@@ -262,14 +262,14 @@ public class Game9Item : MonoBehaviour
         {
             if (curBet == string.Empty && param != 0)
             {
-                if (curBet.Length < UIGame40Root.hjm().betCount)
+                if (curBet.Length < UIGame40Root.GetInstance().betCount)
                 {
                     curBet += param;
                 }
             }
             else if (curBet != string.Empty)
             {
-                if (curBet.Length < UIGame40Root.hjm().betCount)
+                if (curBet.Length < UIGame40Root.GetInstance().betCount)
                 {
                     curBet += param;
                 }
@@ -308,8 +308,8 @@ public class Game9Item : MonoBehaviour
             // example, a value of 503 gives index 2 and key 45.
             int luckNum = (item) - 501;
             count += 1;
-            type.options[count].text = LocManager.GetInstance().bum((o)(luckNum + 43));
-            type.options[count].image = UIGame40Root.hjm().shioName[luckNum];
+            type.options[count].text = LocManager.GetInstance().GetText((o)(luckNum + 43));
+            type.options[count].image = UIGame40Root.GetInstance().shioName[luckNum];
             shioBt.Add(item);
         }
     }
@@ -355,14 +355,14 @@ public class Game9Item : MonoBehaviour
     public LotteryProto.oneBet BuildBet()
     {
         LotteryProto.oneBet chc = new LotteryProto.oneBet();
-        chc.countryType = UIGame40Root.hjm().curCountryId;
-        if (UIGame40Root.hjm().curGameId >= 4)
+        chc.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {// 序号4开始是进入4D游戏
-            chc.roomType = UIGame40Root.hjm().curGameId;
+            chc.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            chc.roomType = UIGame40Root.hjm().speace4D;
+            chc.roomType = UIGame40Root.GetInstance().speace4D;
         }
         chc.betType = numType;
         chc.betNumber = "0";
@@ -446,9 +446,9 @@ public class Game9Item : MonoBehaviour
                     }
                 }
                 
-                UIGame40Root.hjm().hjp();
+                UIGame40Root.GetInstance().hjp();
                 Debug.Log("当前预制体为：" + curItemId + " 当前类型为:"  + numType);
-                UIGame40Root.hjm().hjr(curItemId);
+                UIGame40Root.GetInstance().hjr(curItemId);
                 if(writeOdds != null)
                 {
                     writeOdds();
@@ -464,8 +464,8 @@ public class Game9Item : MonoBehaviour
     /// </summary>
     private void RefreshSubtotal(float discount, int bet)
     {
-        txtSubtotal.text = mp.bdr((int)(bet * multiple - bet * multiple * (discount / 10000f)));
-        txtDiscount.text = mp.bdr((int)(bet * multiple * (discount / 10000f)));
+        txtSubtotal.text = mp.bds((int)(bet * multiple - bet * multiple * (discount / 10000f)));
+        txtDiscount.text = mp.bds((int)(bet * multiple * (discount / 10000f)));
         // Amounts are only shown once both a sign and a non-zero stake exist; otherwise the
         // placeholder texts are shown.
         if (numType == 0 || bet == 0)
@@ -501,8 +501,8 @@ public class Game9Item : MonoBehaviour
         {
             int luckNum = (item) - 501;
             count += 1;
-            type.options[count].text = LocManager.GetInstance().bum((o)(luckNum + 43));
-            type.options[count].image = UIGame40Root.hjm().shioName[luckNum];
+            type.options[count].text = LocManager.GetInstance().GetText((o)(luckNum + 43));
+            type.options[count].image = UIGame40Root.GetInstance().shioName[luckNum];
             shioBt.Add(item);
         }
     }
@@ -513,10 +513,10 @@ public class Game9Item : MonoBehaviour
     /// </summary>
     private void OnPayBetClick()
     {
-        UIGame40Root.hjm().btnData = UIGame40Root.b.bet;//按钮数据类型标志
-        UIGame40Root.hjm().hjo();
-        UIGame40Root.hjm().hjx();
-        UIGame40Root.hjm().hjr(curItemId);
+        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;//按钮数据类型标志
+        UIGame40Root.GetInstance().hjo();
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().hjr(curItemId);
 
         payBet.transform.Find("ImageBg").gameObject.SetActive(true);
         payBet.transform.Find("Texth").gameObject.SetActive(false);

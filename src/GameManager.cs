@@ -218,7 +218,7 @@ public partial class GameManager : RenteZo<GameManager>
 
     internal bool bgh(string a)
     {
-        string[] gLanguage = bfy();
+        string[] gLanguage = bfx();
 
         bool healthyRequire = false;
         // A null list yields false rather than throwing, so an unknown value is reported as
@@ -238,7 +238,7 @@ public partial class GameManager : RenteZo<GameManager>
 
     internal bool vhp(string jbb)
     {
-        string[] gLanguage = bfy();
+        string[] gLanguage = bfx();
 
         bool healthyRequire = false;
         if (gLanguage != null) {

@@ -9,4 +9,8 @@ public partial class GameManager
     public static readonly string LotteryNew = "Lottery";
 
     public static readonly string Big2 = "Big2";
+
+    public static readonly string BandarDaDu = "BandarDaDu";
+
+    public static readonly string FiveDragonNew = "FiveDragonNew";
 }

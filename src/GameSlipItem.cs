@@ -38,7 +38,7 @@ public class GameSlipItem : MonoBehaviour
 		gameObject.SetActive(true);
 		// The stake label shows betJetton divided by 1000 using integer division, so 1500 shows as
 		// 1 before formatting.
-		betText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton / 1000);
+		betText.text = mp.bds(old.betJetton / 1000);
 		// A smaller font is used from 1000000 upward so long stakes fit the label.
 		if (old.betJetton >= 1000000)
 		{
@@ -48,15 +48,15 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betActualJetton);
+		subText.text = mp.bds(old.betActualJetton);
 		// The discount is the stake minus the amount actually paid, e.g. 10000 bet and 9000 paid
 		// shows 1000.
-		disCountText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton - old.betActualJetton);
+		disCountText.text = mp.bds(old.betJetton - old.betActualJetton);
 		// Odds arrive scaled by 10000, so 25000 shows as "2D 2.5x".
 		oddsText[0].text = "2D " + (float)old.odds / 10000f + "x";
 		// The 3D and 4D odds come from the room table rather than from the bet itself.
-		LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().GetRoomOdds(302, 5);
-		LotteryProto.roomOdds roomOdds1 = UIGame40Root.GetInstance().GetRoomOdds(303, 5);
+		LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().getOdds(302, 5);
+		LotteryProto.roomOdds roomOdds1 = UIGame40Root.GetInstance().getOdds(303, 5);
 		oddsText[1].text = "3D " + (float)roomOdds.odds / 10000f + "x";
 		oddsText[2].text = "4D " + (float)roomOdds1.odds / 10000f + "x";
 		oddsText[1].gameObject.SetActive(true);
@@ -84,7 +84,7 @@ public class GameSlipItem : MonoBehaviour
 		}
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton / 1000);
+		betText.text = mp.bds(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -93,9 +93,9 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betActualJetton);
-		disCountText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton - old.betActualJetton);
-		WriteAllCoinData.SeteText(oddsText[0], old.odds);
+		subText.text = mp.bds(old.betActualJetton);
+		disCountText.text = mp.bds(old.betJetton - old.betActualJetton);
+		WriteAllCoinData.WriteToMulTiple(oddsText[0], old.odds);
 		if (old.betType >= 20)
 		{
 			oddsText[0].GetComponent<RectTransform>().anchoredPosition = new Vector2(-64f, 32f);
@@ -107,8 +107,8 @@ public class GameSlipItem : MonoBehaviour
 			// down.
 			if (old.betType == 21 || old.betType == 22)
 			{
-				WriteAllCoinData.SeteText(oddsText[1], old.odds_1);
-				WriteAllCoinData.SeteText(oddsText[2], old.odds_2);
+				WriteAllCoinData.WriteToMulTiple(oddsText[1], old.odds_1);
+				WriteAllCoinData.WriteToMulTiple(oddsText[2], old.odds_2);
 				oddsText[1].gameObject.SetActive(true);
 				oddsText[2].gameObject.SetActive(true);
 			}
@@ -192,7 +192,7 @@ public class GameSlipItem : MonoBehaviour
 		}
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton / 1000);
+		betText.text = mp.bds(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -201,9 +201,9 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betActualJetton);
-		LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().GetRoomOdds(402, 6);
-		disCountText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton - old.betActualJetton);
+		subText.text = mp.bds(old.betActualJetton);
+		LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().getOdds(402, 6);
+		disCountText.text = mp.bds(old.betJetton - old.betActualJetton);
 		oddsText[0].text = "3D " + (float)old.odds / 10000f + "x";
 		oddsText[1].text = "4D " + (float)roomOdds.odds / 10000f + "x";
 		oddsText[1].gameObject.SetActive(true);
@@ -231,7 +231,7 @@ public class GameSlipItem : MonoBehaviour
 		}
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton / 1000);
+		betText.text = mp.bds(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -240,9 +240,9 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betActualJetton);
-		disCountText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton - old.betActualJetton);
-		WriteAllCoinData.SeteText(oddsText[0], old.odds);
+		subText.text = mp.bds(old.betActualJetton);
+		disCountText.text = mp.bds(old.betJetton - old.betActualJetton);
+		WriteAllCoinData.WriteToMulTiple(oddsText[0], old.odds);
 		typeText.gameObject.SetActive(true);
 		typeText.fontSize = 40;
 		// betType 101-104 maps straight to slot 0-3, so any other value indexes out of range.
@@ -274,7 +274,7 @@ public class GameSlipItem : MonoBehaviour
 	{
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton / 1000);
+		betText.text = mp.bds(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -283,9 +283,9 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betActualJetton);
-		disCountText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton - old.betActualJetton);
-		WriteAllCoinData.SeteText(oddsText[0], old.odds);
+		subText.text = mp.bds(old.betActualJetton);
+		disCountText.text = mp.bds(old.betJetton - old.betActualJetton);
+		WriteAllCoinData.WriteToMulTiple(oddsText[0], old.odds);
 		// Animal bets start at 501; the same offset selects the sprite and, after adding 43, the
 		// localized name key.
 		itemNum[0].GetComponent<Image>().sprite = UIGame40Root.GetInstance().animalSprite[old.betType - 501];
@@ -407,7 +407,7 @@ public class GameSlipItem : MonoBehaviour
 	{
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton / 1000);
+		betText.text = mp.bds(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -416,9 +416,9 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betActualJetton);
-		disCountText.text = CoinHelper.ChangeCoinWithUnitFixed(old.betJetton - old.betActualJetton);
-		WriteAllCoinData.SeteText(oddsText[0], old.odds);
+		subText.text = mp.bds(old.betActualJetton);
+		disCountText.text = mp.bds(old.betJetton - old.betActualJetton);
+		WriteAllCoinData.WriteToMulTiple(oddsText[0], old.odds);
 		// Each Harmony pick encodes two parts as betType - 2001: divided by 4 gives the head group
 		// and the remainder gives the tail group, so 2007 gives 1 and 2.
 		itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = GetTypeA((old.betType - 2001) / 4);

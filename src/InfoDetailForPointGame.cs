@@ -72,7 +72,7 @@ public class InfoDetailForPointGame : MonoBehaviour
     /// </summary>
     void OnCloseButton()
     {
-        SoundManager.GetInstance().PlayAudio(SoundConstants.SOUND_ID_CLICK_2);
+        SoundManager.GetInstance().PlayEffect(SoundType.SOUND_COMMON_CLICK);
         ShowDetailToRight();
     }
 
@@ -103,21 +103,21 @@ public class InfoDetailForPointGame : MonoBehaviour
         {
             iconId = int.Parse(data.icon);
         }
-        mHeadIconImage.sprite = HeadIconHelper.GetHeadIconSpriteById(iconId);
+        mHeadIconImage.sprite = mn.baz(iconId);
 
         // The total-chips line is shown only for the local user, as account coins minus the chips
         // at this table, e.g. 5000 coins with 1200 jetton shows 3800.
-        if (data.id == LoginManager.GetInstance().GetLocalUser().id)
+        if (data.id == LoginManager.GetInstance().bxj().id)
         {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + NumberFormatHelper.NumberWithSign(LoginManager.GetInstance().GetLocalUser().coin - data.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(LoginManager.GetInstance().bxj().coin - data.jetton);
         }
         else
         {
             mChipsAll.gameObject.SetActive(false);
         }
 
-        mChips.text = NumberFormatHelper.NumberWithSign(data.jetton);
+        mChips.text = mp.bds(data.jetton);
         mNameText.text = data.name;
         if (this.gameObject.name.ToLower().EndsWith("v"))
         {

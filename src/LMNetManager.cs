@@ -425,8 +425,8 @@ public static partial class LMNetManager
 		request.cmd = 52;
 		request.body = new ClientProto.CS_CMD_RECONNECT_LOGIN_body();
 		request.body.gameid = "4";
-		request.body.playerId = RenteZo<LoginManager>.GetInstance().GetPlayerData().id;
-		request.body.token = RenteZo<LoginManager>.GetInstance().GetPlayerData().token;
+		request.body.playerId = RenteZo<LoginManager>.GetInstance().bxj().id;
+		request.body.token = RenteZo<LoginManager>.GetInstance().bxj().token;
 		string json = JsonUtility.ToJson(request);
 		// While this flag is set, Update sends no heartbeats and makes no retries. Only
 		// StopWaitReconnectLogin or the timeout ends the wait.
@@ -488,20 +488,20 @@ public static partial class LMNetManager
 			return UIGame11Root.GetInstance().GetLogicSeq();
 		if (Game12.UIGame12Root.GetInstance() != null)
 			return Game12.UIGame12Root.GetInstance().GetLogicSeq();
-		if (Game13.UIGame13Root.GetInstance() != null)
-			return Game13.UIGame13Root.GetInstance().GetLogicSeq();
+		if (Game13.UIGame13Root.Instance != null)
+			return Game13.UIGame13Root.Instance.LogicSeq;
 		if (UIGame14Root.GetInstance() != null)
 			return UIGame14Root.GetInstance().GetLogicSeq();
 		if (Game17.UIGame17Root.GetInstance() != null)
 			return Game17.UIGame17Root.GetInstance().GetLogicSeq();
 		if (Game18.UIGame18Root.GetInstance() != null)
 			return Game18.UIGame18Root.GetInstance().GetLogicSeq();
-		if (Game19.UIGame19Root.GetInstance() != null)
-			return Game19.UIGame19Root.GetInstance().GetLogicSeq();
+		if (Game19.UIGame19Root.Instance != null)
+			return Game19.UIGame19Root.Instance.LogicSeq;
 		if (Game20.UIGame20Root.GetInstance() != null)
 			return Game20.UIGame20Root.GetInstance().GetLogicSeq();
-		if (Game21.UIGame21Root.GetInstance() != null)
-			return Game21.UIGame21Root.GetInstance().GetLogicSeq();
+		if (Game21.UIGame21Root.root != null)
+			return Game21.UIGame21Root.root.Iseq;
 		if (UIGame25Root.GetInstance() != null)
 			return UIGame25Root.GetInstance().GetLogicSeq();
 		if (UIGame30Root.GetInstance() != null)

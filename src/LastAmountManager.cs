@@ -29,7 +29,7 @@ public class LastAmountManager : MonoBehaviour
     }
     private void epin()
     {
-        UIGame40Root.Instance.ShowAward();
+        UIGame40Root.GetInstance().ShowAward();
     }
     /// <summary>
     /// count is the number of digits shown and must be 1 to 4; only those cases place counters, and
@@ -55,27 +55,27 @@ public class LastAmountManager : MonoBehaviour
         // already arrived.
         for (int i = 0; i < localBouns.Length; i++)
         {
-            localBouns[i].SetTarget(false);
+            localBouns[i].showComp(false);
         }
         switch (count)
         {
             case 1:
-                localBouns[0].SetPos(pos1);
+                localBouns[0].setX(pos1);
                 break;
             case 2:
-                localBouns[0].SetPos(pos2[0]);
-                localBouns[1].SetPos(pos2[1]);
+                localBouns[0].setX(pos2[0]);
+                localBouns[1].setX(pos2[1]);
                 break;
             case 3:
-                localBouns[0].SetPos(pos3[0]);
-                localBouns[1].SetPos(pos3[1]);
-                localBouns[2].SetPos(pos3[2]);
+                localBouns[0].setX(pos3[0]);
+                localBouns[1].setX(pos3[1]);
+                localBouns[2].setX(pos3[2]);
                 break;
             case 4:
-                localBouns[0].SetPos(pos4[0]);
-                localBouns[1].SetPos(pos4[1]);
-                localBouns[2].SetPos(pos4[2]);
-                localBouns[3].SetPos(pos4[3]);
+                localBouns[0].setX(pos4[0]);
+                localBouns[1].setX(pos4[1]);
+                localBouns[2].setX(pos4[2]);
+                localBouns[3].setX(pos4[3]);
                 break;
         }
 
@@ -84,22 +84,22 @@ public class LastAmountManager : MonoBehaviour
             // A digit that already matches is marked done instead of animated; a digit that
             // differs rolls from its current value to its target value.
             if (cur[i] != target[i])
-                localBouns[i].AnimatoJump(int.Parse(cur[i].ToString()), int.Parse(target[i].ToString()));
+                localBouns[i].playAni(int.Parse(cur[i].ToString()), int.Parse(target[i].ToString()));
             else
-                localBouns[i].SetTarget(true);
+                localBouns[i].showComp(true);
         }
     }
     void OnEnable()
     {
         // The handler is attached to the first counter only, and removed from it again in
         // OnDisable.
-        localBouns[0].OnChange(epin);
+        localBouns[0].aniEnd += epin;
     }
 
     void OnDisable()
     {
 
-        localBouns[0].OnLeave(epin);
+        localBouns[0].aniEnd -= epin;
     }
     public void OnClickClose()
     {
@@ -107,9 +107,9 @@ public class LastAmountManager : MonoBehaviour
         // whatever count was used.
         for (int i = 0; i < 4; i++)
         {
-            localBouns[i].OnStopAnimator();
+            localBouns[i].stopAni();
         }
-        UIGame40Root.Instance.clickAward(target);
+        UIGame40Root.GetInstance().clickAward(target);
         this.gameObject.SetActive(false);
     }
 }

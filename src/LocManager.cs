@@ -4,7 +4,7 @@ using FenbeNex;
 using Games;
 using UnityEngine;
 
-public class LocManager : RenteZo<LocManager>
+public partial class LocManager : RenteZo<LocManager>
 {
 	private Dictionary<KEY_LANGUAGE, LocalizationItem> localizations = new Dictionary<KEY_LANGUAGE, LocalizationItem>();
 

@@ -4,7 +4,7 @@ using ClientProto;
 using Random = UnityEngine.Random;
 using UnityEngine.UI;
 
-public sealed class LoginManager : RenteZo<LoginManager>
+public sealed partial class LoginManager : RenteZo<LoginManager>
 {
     public string mBackLoginReason = string.Empty;
     //------------------ Login -------------------
@@ -202,7 +202,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         loginReq.body.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         loginReq.body.website = LoginManager.isDownLoadFromWebSite;
         loginReq.body.media = "android";
-        loginReq.body.language = UIDropDown.cce();
+        loginReq.body.language = UIDropDown.GetSytemLanguage();
 
         Debug.LogError("loginReq.body.deviceToken:" + loginReq.body.deviceToken);
         string jsonString = UnityEngine.JsonUtility.ToJson(loginReq);
@@ -536,8 +536,8 @@ public sealed class LoginManager : RenteZo<LoginManager>
                 mn.bas(mn.si);
                 UnityEngine.PlayerPrefs.SetString(mr.wv, registerAccount);
                 UnityEngine.PlayerPrefs.SetString(mr.ww, registerPassword);
-                UILoginPage.mfc().mfe(registerAccount, registerPassword);
-                UILoginPage.mfc().mfd();
+                UILoginPage.Install().AutoLogin(registerAccount, registerPassword);
+                UILoginPage.Install().OnPageFush();
             }
             else
             {
@@ -657,7 +657,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     {
         var req = new CS_LANGUAGE_CHOOSE();
         req.cmd = 102;
-        req.language = UIDropDown.cce();
+        req.language = UIDropDown.GetSytemLanguage();
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
         LMNetManager.SendRequest(jsonString, false);
     }
@@ -855,7 +855,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         loginReq.body.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         loginReq.body.website = LoginManager.isDownLoadFromWebSite;
         loginReq.body.media = "android";
-        loginReq.body.language = UIDropDown.cce();
+        loginReq.body.language = UIDropDown.GetSytemLanguage();
 
         Debug.LogError("loginReq.body.deviceToken:" + loginReq.body.deviceToken);
         string jsonString = UnityEngine.JsonUtility.ToJson(loginReq);
@@ -879,7 +879,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         registerReq.body.appid = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         registerReq.body.version = LoginManager.version;
         registerReq.body.media = "android";
-        registerReq.body.language = UIDropDown.cce();
+        registerReq.body.language = UIDropDown.GetSytemLanguage();
 
         string jsonString = UnityEngine.JsonUtility.ToJson(registerReq);
         LMNetManager.SendRequest(jsonString);
@@ -905,7 +905,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
         registerReq.body.appid = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         registerReq.body.version = LoginManager.version;
         registerReq.body.media = "android";
-        registerReq.body.language = UIDropDown.cce();
+        registerReq.body.language = UIDropDown.GetSytemLanguage();
 
         string jsonString = UnityEngine.JsonUtility.ToJson(registerReq);
         LMNetManager.SendRequest(jsonString);
@@ -992,7 +992,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     {
         var req = new ClientProto.CS_LANGUAGE_CHOOSE();
         req.cmd = 102;
-        req.language = UIDropDown.cce();
+        req.language = UIDropDown.GetSytemLanguage();
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
         LMNetManager.SendRequest(jsonString, false);
     }

@@ -108,7 +108,7 @@ namespace LotteryProto
     [Serializable]
     public partial class SC_SUBS_ROOM_BACKLOBBY
     {
-        public int result;
+        public bool result;
         public string levelPlayerId;
         public long jetton;
         public string reason;

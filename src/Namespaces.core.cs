@@ -7,3 +7,6 @@ namespace LGCommon { }
 namespace Mirilia { }
 namespace Proto { }
 namespace Lua { }
+namespace GameUtils { }
+namespace Logic { }
+namespace Orders { }

@@ -140,12 +140,12 @@ public partial class RootForPointGame : MonoBehaviour
 	/// The top box is closed for both answers; only OK leaves the table, by switching to the domino
 	/// page, requesting mGameID and sending the back-to-lobby command.
 	/// </summary>
-	private void HandleHandTableYesOrNoDialog(CommonCommand cmd)
+	private void HandleHandTableYesOrNoDialog(MessageBoxResult cmd)
 	{
-		MsgBoxManager.CloseBox(MsgBoxManager.GetTopBox());
+		mn.bas(mn.zt());
 		if (cmd == MessageBoxResult.OK)
 		{
-			RenteZo<GameManager>.GetInstance().SetFunction(FuncType.enFunc_DominoPage);
+			RenteZo<GameManager>.GetInstance().bfo(FuncType.enFunc_DominoPage);
 			RenteZo<GameManager>.GetInstance().SendReq(mGameID);
 			MsgBoxManager.SetBoxState(MsgBoxManager.AutoLeaveBox, false);
 			// The back-to-lobby request is sent as JSON with command value 32.
@@ -153,7 +153,7 @@ public partial class RootForPointGame : MonoBehaviour
 			{
 				cmd = 32
 			});
-			NetworkManager.SendData(tempStr, false);
+			mz.byu(tempStr, false);
 		}
 	}
 
@@ -171,7 +171,7 @@ public partial class RootForPointGame : MonoBehaviour
 		int betType = betInfo.betType;
 		int betCharId = betInfo.iCharId;
 		long totalJetton = betInfo.totalJetton;
-		int selfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int selfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		if (bIsPlayingStatus)
 		{
 			// A totalJetton of zero or less is shown as action type 3 instead of the sent betType.
@@ -187,12 +187,12 @@ public partial class RootForPointGame : MonoBehaviour
 				mTurnBar.DisableActionButton();
 			}
 
-			RenteZo<LoginManager>.GetInstance().UpdateScoreInClient(betInfo.allPacketJetton);
+			RenteZo<LoginManager>.GetInstance().bxk(betInfo.allPacketJetton);
 			// After a type-1 bet the add-chips button is re-enabled only while the room's maxGold
 			// is still above the player's totalJetton.
 			if (betType == 1)
 			{
-				DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomResponseBody().roomInfo.fixRoomPrivate);
+				DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
 				if (roomText.maxGold > betInfo.totalJetton)
 				{
 					SetAddChipsButtonState(mAddChipsButton, true);
@@ -203,42 +203,42 @@ public partial class RootForPointGame : MonoBehaviour
 		// set below.
 		if (betType == 1)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySoundByClipName(RenteZo<LocManager>.GetInstance().GetResByKey(ResKey.DOMINO_FOLD));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FOLD));
 			m_3DController.PlayerBeAutoAction(betCharId, true);
 			mGamePlayerList[betCharId].ResetBet();
 		}
 		if (betType == 2)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySoundByClipName(RenteZo<LocManager>.GetInstance().GetResByKey(ResKey.DOMINO_CHECK));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CHECK));
 		}
 		else if (betType == 4)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySoundByClipName(RenteZo<LocManager>.GetInstance().GetResByKey(ResKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 8)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySoundByClipName(RenteZo<LocManager>.GetInstance().GetResByKey(ResKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 5)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySoundByClipName(RenteZo<LocManager>.GetInstance().GetResByKey(ResKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 7)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySoundByClipName(RenteZo<LocManager>.GetInstance().GetResByKey(ResKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 6)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySoundByClipName(RenteZo<LocManager>.GetInstance().GetResByKey(ResKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		// A total of exactly zero also plays the all-in sound, on top of any type sound above.
 		if (totalJetton == 0)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySoundByClipName(RenteZo<LocManager>.GetInstance().GetResByKey(ResKey.DOMINO_ALL_IN));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ALL_IN));
 		}
 		mGamePlayerList[betCharId].SetBetValue(totalJetton, true);
-		mGamePlayerList[betCharId].PlayerBetActionBack((BetType)betType, jetton, false);
-		m_3DController.DealChipsToSelect((BetType)betType, betCharId, totalJetton, jetton, true);
+		mGamePlayerList[betCharId].PlayerBetActionBack((PointPokerType)betType, jetton, false);
+		m_3DController.DealChipsToSelect((PointPokerType)betType, betCharId, totalJetton, jetton, true);
 		// The all-in button is refreshed only for a seated local player in play mode whose hold
 		// state is not 1, and never for bet type 7.
 		if (betInfo.betType != 7 && selfChairId >= 0 && mGamePlayerList[selfChairId].GetPlayMode() && mGamePlayerList[selfChairId].GetIsHold() != 1)
@@ -260,7 +260,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		string format = RenteZo<LocManager>.GetInstance().GetText((LocKey)textKey);
 		format = format.Replace(MOVEHIS_KEY_NAME, name);
-		format = format.Replace(MOVEHIS_KEY_MONEY, GoldFormatter.Format(winJetton));
+		format = format.Replace(MOVEHIS_KEY_MONEY, mp.bds(winJetton));
 		// With a null cardList the card field is empty; a one-card list gives "0/0".
 		string cardPoints = string.Empty;
 		if (cardList != null)
@@ -297,8 +297,8 @@ public partial class RootForPointGame : MonoBehaviour
 			cardPoints = headPoint + "/" + tailPoint;
 		}
 		format = format.Replace(MOVEHIS_KEY_CARD, cardPoints);
-		format = format.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeHelper.GetCardTypeText(cardList));
-		format = format.Replace(MOVEHIS_KEY_FEE, GoldFormatter.Format(fee));
+		format = format.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardTypeName(cardList));
+		format = format.Replace(MOVEHIS_KEY_FEE, mp.bds(fee));
 		PrintMessageList(format);
 	}
 
@@ -320,7 +320,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void RestorePlayersCardBacks(DominoProto.SC_SUBS_GAME_STATUS gameStatus)
 	{
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		for (int i = 0; i < gameStatus.chairStatusList.Length; i++)
 		{
 			var chairStatus = gameStatus.chairStatusList[i];
@@ -353,7 +353,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void HandleNotifyBuyJackpot(int miaHint, object oData)
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomResponseBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().bjy();
 		if (roomBody == null)
 		{
 			return;
@@ -402,7 +402,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void ProcessSubsShowLastCard(DominoProto.SC_SUBS_SHOW_LAST_CARD scShowLastCard)
 	{
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		bool isSelf = selfCharId == scShowLastCard.iCharId;
 		m_3DController.Deal3CardsTableAndActionToPlayers(scShowLastCard.iCharId, scShowLastCard.card, true, true, isSelf);
 	}
@@ -412,7 +412,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void RefreshBuyJackpotState()
 	{
-		int iSelfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int iSelfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		if (iSelfChairId < 0)
 		{
 			mGame4BuyJackpot.gameObject.SetActive(false);
@@ -468,7 +468,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void UpdateRegularsButtonState()
 	{
-		int userSeat = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int userSeat = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		if (userSeat < 0)
 		{
 			return;
@@ -505,9 +505,9 @@ public partial class RootForPointGame : MonoBehaviour
 		}
 	}
 
-	private void HandlePreSelection(CommonCommand cmd)
+	private void HandlePreSelection(MessageBoxResult cmd)
 	{
-		MsgBoxManager.CloseBox(MsgBoxManager.GetTopBox());
+		mn.bas(mn.zt());
 	}
 
 	/// <summary>
@@ -635,10 +635,10 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void PreSelectionFlag()
 	{
-		int iSelfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int iSelfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		if (iSelfChairId >= 0)
 		{
-			MsgBoxManager.CloseBox(MsgBoxManager.GetGameBox());
+			mn.bas(mn.zt());
 		}
 	}
 
@@ -715,7 +715,7 @@ public partial class RootForPointGame : MonoBehaviour
 	public void ProcessTableResult(DominoProto.SC_SUBS_COMP_CARDS_RES botCmpRes)
 	{
 		DominoProto.CmpPlayer[] cmpRes = botCmpRes.AllPlayerCmpRes;
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
 			mGamePlayerList[i].ResetHoldCards();
@@ -735,7 +735,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void HandleChatButtonClick()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySoundByClipName(RenteZo<LocManager>.GetInstance().GetResByKey(ResKey.DOMINO_CLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 		if (mFixRoomTexasInfoCache == null)
 		{
 			return;
@@ -809,10 +809,10 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void ShowMoveMessagesAllChats()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomResponseBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
 		ClientProto.RoomMember[] memberList = enterBody.memberlist;
 		bool useIsSelfLeft = false;
-		string selfPlayerId = RenteZo<LoginManager>.GetInstance().GetBaseInfo().id;
+		string selfPlayerId = RenteZo<LoginManager>.GetInstance().bxj().id;
 		for (int i = 0; i < memberList.Length; i++)
 		{
 			if (memberList[i].id == selfPlayerId)
@@ -870,19 +870,19 @@ public partial class RootForPointGame : MonoBehaviour
 	private void ProcessSubsAddChips(DominoProto.SC_SUBS_ADD_CHIPS scAddChips)
 	{
 		int fromSeatId = scAddChips.iCharId;
-		int selfSeat = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int selfSeat = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		ClientNotifyAddChips(mGamePlayerList[fromSeatId].GetPlayerName(), scAddChips.addToJetton);
 		SetJackpotPanelState(false);
 		m_3DController.DealChipsToPile(fromSeatId);
 		if (selfSeat == fromSeatId)
 		{
-			DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomResponseBody().roomInfo.fixRoomPrivate);
+			DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
 			if (roomText.maxGold <= scAddChips.addToJetton)
 			{
 				SetAddChipsButtonState(mAddChipsButton, false);
-				MsgBoxManager.CloseBox(MsgBoxManager.GetGameBox());
+				mn.bas(mn.zt());
 			}
-			RenteZo<LoginManager>.GetInstance().UpdateScoreInClient(scAddChips.allPacketJetton);
+			RenteZo<LoginManager>.GetInstance().bxk(scAddChips.allPacketJetton);
 		}
 		mGamePlayerList[fromSeatId].SetBetValue(scAddChips.addToJetton, false);
 		m_3DController.DealChipsToPlayer(fromSeatId, scAddChips.allPacketJetton);
@@ -900,13 +900,13 @@ public partial class RootForPointGame : MonoBehaviour
 	private void HandleStandUpEvent(int miaHint, object oData)
 	{
 		Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		StandUpNotify cancelStandResponse = (StandUpNotify)oData;
-		if (isSameLogicSeq(cancelStandResponse.Info.logicSeq))
+		if (isSameLogicSeq(cancelStandResponse.body.logicSeq))
 		{
 			return;
 		}
-		int ichair = cancelStandResponse.Chair;
+		int ichair = cancelStandResponse.chairId;
 		ClientAutoStandUp(mGamePlayerList[ichair].GetPlayerName());
 		long mAddOnGold = mGamePlayerList[ichair].GetBetValue();
 		if (mGamePlayerList[ichair].GetIsReady())
@@ -916,7 +916,7 @@ public partial class RootForPointGame : MonoBehaviour
 			ClientUpdateEnergySkill();
 			SetAddChipsButtonState(mAddChipsButton, false);
 		}
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomResponseBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
 		ClientProto.RoomMember[] roomMemberArray = enterBody.memberlist;
 		// The member list is rebuilt without every entry at this chair, so the enter-room body
 		// stays in step with the seats.
@@ -946,9 +946,9 @@ public partial class RootForPointGame : MonoBehaviour
 		RefreshBuyJackpotState();
 		// The reason is shown as a tip only to the standing player, and only when it parses as a
 		// positive integer; a non-numeric reason makes int.Parse throw.
-		if (cancelStandResponse.Info.reason != null && cancelStandResponse.Info.reason.Length > 0 && cancelStandResponse.Info.chair == selfCharId && int.Parse(cancelStandResponse.Info.reason) > 0)
+		if (cancelStandResponse.body.reason != null && cancelStandResponse.body.reason.Length > 0 && cancelStandResponse.body.chair == selfCharId && int.Parse(cancelStandResponse.body.reason) > 0)
 		{
-			GameManager.ShowTip(cancelStandResponse.Info.reason, GameManager.TipType.enType_Tip, string.Empty);
+			GameManager.ShowTip(cancelStandResponse.body.reason, GameManager.TipType.enType_Tip, string.Empty);
 		}
 	}
 
@@ -1047,7 +1047,7 @@ public partial class RootForPointGame : MonoBehaviour
 	public void ShowTableResult(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
 	{
 		DominoProto.CmpPlayer[] cmpRes = compCardsRes.AllPlayerCmpRes;
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfSeat();
+		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		foreach (var player in mGamePlayerList)
 		{
 			player.ResetHoldCards();
@@ -1081,8 +1081,8 @@ public partial class RootForPointGame : MonoBehaviour
 	private bool CheckWatchMode()
 	{
 		bool result = true;
-		ClientProto.AccountBaseInfo mLocalBaseInfo = RenteZo<LoginManager>.GetInstance().GetBaseInfo();
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomResponseBody();
+		ClientProto.AccountBaseInfo mLocalBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
 		if (mLocalBaseInfo != null && enterBody != null)
 		{
 			string mSelfUid = mLocalBaseInfo.id;

@@ -4,6 +4,7 @@
 /// <summary>A symbol row of the five-dragon symbol tables.</summary>
 public enum DragonSymbol
 {
+	KEY_Wild = 0,
 }
 
 /// <summary>A reel row (left to right) of the five-dragon reel tables.</summary>

@@ -121,7 +121,7 @@ using ClientProto;
 				if(enterRoomBody != null)
 				{
 					var gameName = enterRoomBody.gameid;
-					if(!RenteZo<GameManager>.GetInstance().HasGame(gameName))
+					if(!RenteZo<GameManager>.GetInstance().bgb(gameName))
 					{
 						mn.PopUpSettingPanel(mn.KEY_UPDATE_RESOURCE_HINT);
 						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
@@ -421,7 +421,7 @@ using ClientProto;
 				if (enterRoomBody != null)
 				{
 					var gameName = enterRoomBody.gameid;
-					if (!RenteZo<GameManager>.GetInstance().HasGame(gameName))
+					if (!RenteZo<GameManager>.GetInstance().bgb(gameName))
 					{
 						mn.PopUpSettingPanel(mn.KEY_UPDATE_RESOURCE_HINT);
 	

@@ -8,13 +8,13 @@ using UnityEngine.UI;
 public class UGUIGame14LocText : MonoBehaviour
 {
 	public int locID;
-	public h locType;
+	public BigTwoTextId locType;
 
 	/// <summary>
 	/// Writes the enum into locID, so the lookup from then on goes through the locID branch rather
 	/// than locType.
 	/// </summary>
-	public void ApplyLocType(h type)
+	public void ApplyLocType(BigTwoTextId type)
 	{
 		locID = (int)type;
 		RefreshText();
@@ -25,11 +25,11 @@ public class UGUIGame14LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().bue((h)locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((BigTwoTextId)locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().bue(locType);
+			text = RenteZo<LocManager>.GetInstance().GetText(locType);
 		}
 		if (text != null && text.Length > 0)
 		{
@@ -54,7 +54,7 @@ public class UGUIGame14LocText : MonoBehaviour
 		RefreshText();
 	}
 
-	public void SetLocType(h type)
+	public void SetLocType(BigTwoTextId type)
 	{
 		locID = (int)type;
 		RefreshText();
@@ -65,11 +65,11 @@ public class UGUIGame14LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().bue((h)locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((BigTwoTextId)locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().bue(locType);
+			text = RenteZo<LocManager>.GetInstance().GetText(locType);
 		}
 		if (text != null && text.Length > 0)
 		{

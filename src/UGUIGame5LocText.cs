@@ -8,13 +8,13 @@ public class UGUIGame5LocText : MonoBehaviour
     /// A positive locID overrides locType; zero or negative falls back to the enum field.
     /// </summary>
     public int locID;
-    public LocType locType;
+    public LanguageId locType;
 
     public void Refresh()
     {
         var text = string.Empty;
         if (locID > 0)
-            text = RenteZo<LocManager>.GetInstance().GetText((LocType) locID);
+            text = RenteZo<LocManager>.GetInstance().GetText((LanguageId) locID);
         else
             text = RenteZo<LocManager>.GetInstance().GetText(locType);
         // Null or empty lookups clear the label instead of leaving stale text. "<br>" markers in
@@ -31,7 +31,7 @@ public class UGUIGame5LocText : MonoBehaviour
         Refresh();
     }
 
-    public void SetLocType(LocType type)
+    public void SetLocType(LanguageId type)
     {
         // Stored as locID so it takes precedence over the serialized locType on every later
         // Refresh.

@@ -380,7 +380,7 @@ public class UIBankGartaroPage : MonoBehaviour
     private void onClickWAmount()
     {
         mInputNumPage.onInputOk = OnAmountChanged;
-        mInputNumPage.SetInputType();
+        mInputNumPage.ResetShowTextToZero();
         mInputNumPage.gameObject.SetActive(true);
     }
 
@@ -904,7 +904,7 @@ public class UIBankGartaroPage : MonoBehaviour
     private void onClickWithdrawAmount()
     {
         mInputNumPage.onInputOk = OnAmountChanged;
-        mInputNumPage.SetInputType();
+        mInputNumPage.ResetShowTextToZero();
         mInputNumPage.gameObject.SetActive(true);
     }
 

@@ -429,7 +429,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             if (!result.body.result)
             {
                 mn.bas(mn.sn);
-                GameManager.bga(result.body.errmsg, GameManager.a.enType_Box, string.Empty);
+                GameManager.bga(result.body.errmsg, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
             }
         }
 
@@ -579,8 +579,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         /// </summary>
         private void OnWithdrawAmountClick()
         {
-            this.mInputNumPage.onInputOk = new UITakeCoinInputNumPage.a(this.OnInputAmount);
-            this.mInputNumPage.SetInputType();
+            this.mInputNumPage.onInputOk = new UITakeCoinInputNumPage.OnInputOk(this.OnInputAmount);
+            this.mInputNumPage.ResetShowTextToZero();
             this.mInputNumPage.gameObject.SetActive(true);
         }
 

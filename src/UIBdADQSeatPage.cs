@@ -197,7 +197,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 					// throws.
 					int index = int.Parse (tapButton.gameObject.name);
 					Debug.LogError("onClick:" + index);
-					RenteZo<SoundManager>.GetInstance().PlaySoundEffect( RenteZo<LocManager>.GetInstance().GetSoundInfoType( SoundInfoType.BANDERADuQ_UICLICK));
+					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 					sTableLimitIndex = index;
 					RefreshTableLimitState ();
 				});
@@ -210,7 +210,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 				{
 					int index = int.Parse (tapButton.gameObject.name);
 					Debug.LogError("onClick:" + index);
-					RenteZo<SoundManager>.GetInstance().PlaySoundEffect( RenteZo<LocManager>.GetInstance().GetSoundInfoType( SoundInfoType.BANDERADuQ_UICLICK));
+					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 					sPlayerLimitIndex = index;
 					RefreshPlayerLimitState ();
 				});
@@ -223,7 +223,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 				{
 					int index = int.Parse (tapButton.gameObject.name);
 					Debug.LogError("onClick:" + index);
-					RenteZo<SoundManager>.GetInstance().PlaySoundEffect( RenteZo<LocManager>.GetInstance().GetSoundInfoType( SoundInfoType.BANDERADuQ_UICLICK));
+					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 					sTableLimitIndex = index;
 					RefreshTableLimitState ();
 				});
@@ -236,7 +236,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 				{
 					int index = int.Parse (tapButton.gameObject.name);
 					Debug.LogError("onClick:" + index);
-					RenteZo<SoundManager>.GetInstance().PlaySoundEffect( RenteZo<LocManager>.GetInstance().GetSoundInfoType( SoundInfoType.BANDERADuQ_UICLICK));
+					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 					sPlayerLimitIndex = index;
 					RefreshPlayerLimitState ();
 				});
@@ -253,15 +253,15 @@ public class UIBdADQSeatPage : MonoBehaviour
 				mSearchBtn_v.enabled = false;
 				mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
 
-				RenteZo<SoundManager>.GetInstance().PlaySoundEffect( RenteZo<LocManager>.GetInstance().GetSoundInfoType( SoundInfoType.BANDERADuQ_UICLICK));
+				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 				// The request uses the stake index plus 2, so tab 0 asks for level 2.
-				RenteZo<LobbyManager>.GetInstance().RequestInTable(mGameId, sTableLimitIndex + 2, people, -1);
+				RenteZo<LobbyManager>.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
 			});
 
 		mCloseButton.onClick.AddListener (() => 
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySoundEffect( RenteZo<LocManager>.GetInstance().GetSoundInfoType( SoundInfoType.BANDERADuQ_UICLOSE));
-				UIManager.GetInstance().CloseUIForm(UI_ID.UIBanderADQSeat);
+				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
+				mn.bas(mn.ud);
 			});
 
 
@@ -273,14 +273,14 @@ public class UIBdADQSeatPage : MonoBehaviour
 				mSearchBtn_v.enabled = false;
 				mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
 
-				RenteZo<SoundManager>.GetInstance().PlaySoundEffect( RenteZo<LocManager>.GetInstance().GetSoundInfoType( SoundInfoType.BANDERADuQ_UICLICK));
-				RenteZo<LobbyManager>.GetInstance().RequestInTable(mGameId, sTableLimitIndex + 2, people, -1);
+				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+				RenteZo<LobbyManager>.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
 			});
 
 		mCloseButton_v.onClick.AddListener (() => 
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySoundEffect( RenteZo<LocManager>.GetInstance().GetSoundInfoType( SoundInfoType.BANDERADuQ_UICLOSE));
-				UIManager.GetInstance().CloseUIForm(UI_ID.UIBanderADQSeat);
+				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
+				mn.bas(mn.ud);
 			});
 
 
@@ -288,10 +288,10 @@ public class UIBdADQSeatPage : MonoBehaviour
 		RefreshPlayerLimitState ();
 		// The player list is re-requested only when the game type changes, so reopening the page
 		// for the same game sends no new request.
-		if(RenteZo<LobbyManager>.GetInstance().GetCurrentGameType() == null || RenteZo<LobbyManager>.GetInstance().GetCurrentGameType().CompareTo(data) != 0)
+		if(RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID() == null || RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(data) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().SetCurrentGameType(data);
-			RenteZo<LobbyManager>.GetInstance().RequestGetPlayerList(mGameId);
+			RenteZo<LobbyManager>.GetInstance().SetGameID(data);
+			RenteZo<LobbyManager>.GetInstance().RequestOpenThingsInfo(mGameId);
 		}
 	}
 }

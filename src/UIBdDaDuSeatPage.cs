@@ -112,10 +112,10 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
         // Records the game id after the request, so a later Init for the same game skips the
         // request.
-        if (RenteZo<LobbyManager>.GetInstance().GetSearchRoomInfoDic() == null || RenteZo<LobbyManager>.GetInstance().GetSearchGameID().CompareTo(gameId) != 0)
+        if (RenteZo<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(gameId) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestSearchRoom(gameId);
-            RenteZo<LobbyManager>.GetInstance().SetSearchGameID(mGameId);
+            RenteZo<LobbyManager>.GetInstance().RequestOpenThingsInfo(gameId);
+            RenteZo<LobbyManager>.GetInstance().SetGameID(mGameId);
         }
     }
 
@@ -184,10 +184,10 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         OnBarChangeTableLimit();
         OnBarChangePlayerLimit();
 
-        if (RenteZo<LobbyManager>.GetInstance().GetSearchRoomInfoDic() == null || RenteZo<LobbyManager>.GetInstance().GetSearchGameID().CompareTo(gameId) != 0)
+        if (RenteZo<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(gameId) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestSearchRoom(gameId);
-            RenteZo<LobbyManager>.GetInstance().SetSearchGameID(mGameId);
+            RenteZo<LobbyManager>.GetInstance().RequestOpenThingsInfo(gameId);
+            RenteZo<LobbyManager>.GetInstance().SetGameID(mGameId);
         }
     }
 
@@ -197,7 +197,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void OnClickActionTableLimit(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetSeNameWithTextInfo(TextID.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         sTableLimitIndex = index;
         OnBarChangeTableLimit();
     }
@@ -237,7 +237,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void OnClickActionPlayerLimit(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetSeNameWithTextInfo(TextID.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         sPlayerLimitIndex = index;
         OnBarChangePlayerLimit();
     }
@@ -289,9 +289,9 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
     private void CloseActionButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetSeNameWithTextInfo(TextID.BANDERDADU_UICLOSE));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
 
-        UIFlowManager.PopFlow(UIFlowManager.enBandarDaduRoot);
+        mn.bas(mn.to);
     }
 
     private void OnClickAction()
@@ -302,11 +302,11 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         mSearchBtn_v.enabled = false;
 
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
-        RenteZo<SoundManager>.GetInstance().PlaySe(RenteZo<LocManager>.GetInstance().GetSeNameWithTextInfo(TextID.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         // The tier is sent as the tab index plus 2, e.g. the first tab sends 2; the last argument
         // is -1.
-        RenteZo<LobbyManager>.GetInstance().RequestSearchBanderDaDu(mGameId, sTableLimitIndex + 2, people, -1);
+        RenteZo<LobbyManager>.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
     }
 
 }

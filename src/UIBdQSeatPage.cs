@@ -48,7 +48,7 @@ public class UIBdQSeatPage : MonoBehaviour
     {
         Debug.LogError("onClick:" + index);
         //播放按钮声音
-        SoundManager.GetInstance().PlayButtonSound(LocManager.GetInstance().GetText(LocKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         sPlayerLimitIndex = index;
         RefreshPlayerLimitTapBar();
     }
@@ -84,7 +84,7 @@ public class UIBdQSeatPage : MonoBehaviour
     {
         Debug.LogError("onClick:" + index);
         //播放按钮声音
-        SoundManager.GetInstance().PlayButtonSound(LocManager.GetInstance().GetText(LocKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         sTableLimitIndex = index;
         RefreshTableLimitTapBar();
     }
@@ -106,8 +106,8 @@ public class UIBdQSeatPage : MonoBehaviour
     void _OnCloseButtonOnClick()
     {
         //播放按钮声音
-        SoundManager.GetInstance().PlayButtonSound(LocManager.GetInstance().GetText(LocKey.BANDERQ_UICLOSE));
-        UIPathBDQ.CloseUIForms(UIPathBDQ.sROOMBANDERQPAGE);
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
+        mn.bas(mn.tw);
     }
 
     //btn状态
@@ -148,9 +148,9 @@ public class UIBdQSeatPage : MonoBehaviour
         mSearchBtn_v.enabled = false;
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
         //播放按钮声音
-        SoundManager.GetInstance().PlayButtonSound(LocManager.GetInstance().GetText(LocKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         //请求未满房间列表
-        LobbyManager.GetInstance().ReqNotFullRoomListBDQ(mGameId, sTableLimitIndex + 2, people, -1);
+        LobbyManager.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
     }
 
     private void Update()
@@ -255,10 +255,10 @@ public class UIBdQSeatPage : MonoBehaviour
         //刷新玩家人数索引
         RefreshPlayerLimitTapBar();
         //刷新房间列表
-        if (LobbyManager.GetInstance().getmInitialGameId() == null || LobbyManager.GetInstance().getmCurrentGameId().CompareTo(gameId) != 0)
+        if (LobbyManager.GetInstance().GetCacheOpenThingsInfo() == null || LobbyManager.GetInstance().GetCacheRequestOpenGameID().CompareTo(gameId) != 0)
         {
-            LobbyManager.GetInstance().UpdateInitialGameId(gameId);
-            LobbyManager.GetInstance().ReqMenuMsgBDQ(mGameId);
+            LobbyManager.GetInstance().SetGameID(gameId);
+            LobbyManager.GetInstance().RequestOpenThingsInfo(mGameId);
         }
 
 

@@ -69,11 +69,11 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 		}
 		if (status == UIDoItemDownScp.ItemStatus.HavenDownload)
 		{
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 		}
 		else if (status == UIDoItemDownScp.ItemStatus.NeedDownload)
 		{
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 			if (m_DownloadNeedRootGo != null)
 			{
 				m_DownloadNeedRootGo.SetActive(true);
@@ -141,7 +141,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 			{
 				m_DownloadUIRootGo.SetActive(false);
 			}
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 			Debug.LogError(("Init download item error. Item name is " + base.gameObject.name));
 			SetStatus(_enCurItemStatus);
 		}
@@ -174,7 +174,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 			// Rounds up, so 0.001 shows "1%" and 0.995 already shows "100%".
 			m_DownloadProgressText.text = Mathf.CeilToInt(progress * 100f).ToString() + "%";
 		}
-		UIDoItemDownPageScp.mjs(progress);
+		UIDoItemDownPageScp.mOnPercentage(progress);
 	}
 
 	internal void OnDownloadComplete()
@@ -230,11 +230,11 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 		}
 		if (status == UIDoItemDownScp.ItemStatus.HavenDownload)
 		{
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 		}
 		else if (status == UIDoItemDownScp.ItemStatus.NeedDownload)
 		{
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 			if (m_DownloadNeedRootGo != null)
 			{
 				m_DownloadNeedRootGo.SetActive(true);
@@ -289,7 +289,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 			{
 				m_DownloadUIRootGo.SetActive(false);
 			}
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 			Debug.LogError(("Init download item error. Item name is " + base.gameObject.name));
 			SetStatus(_enCurItemStatus);
 		}
@@ -318,13 +318,13 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 		{
 			m_DownloadProgressText.text = Mathf.CeilToInt(progress * 100f).ToString() + "%";
 		}
-		UIDoItemDownPageScp.mjs(progress);
+		UIDoItemDownPageScp.mOnPercentage(progress);
 	}
 
 	private bool IsInDownloadedList()
 	{
 		// Case-sensitive exact match between the GameObject name and each entry of the list.
-		return RenteZo<GameManager>.GetInstance().bfy().Any((string x) => x.Equals(base.gameObject.name));
+		return RenteZo<GameManager>.GetInstance().bfx().Any((string x) => x.Equals(base.gameObject.name));
 	}
 
 	/// <summary>
@@ -338,7 +338,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 			{
 				m_DownloadUIRootGo.SetActive(false);
 			}
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 			if (m_ItemDefaultPS != null)
 			{
 				m_ItemDefaultPS.gameObject.SetActive(true);
@@ -351,7 +351,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 			{
 				m_DownloadUIRootGo.SetActive(true);
 			}
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 			if (m_DownloadNeedRootGo != null)
 			{
 				m_DownloadNeedRootGo.SetActive(true);
@@ -452,7 +452,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 	{
 		// The item counts as downloaded only if its GameObject name appears exactly, including
 		// case, in the list.
-		return RenteZo<GameManager>.GetInstance().bfy().Any((string x) => x.Equals(base.gameObject.name));
+		return RenteZo<GameManager>.GetInstance().bfx().Any((string x) => x.Equals(base.gameObject.name));
 	}
 
 	private void DisplayStatus(UIDoItemDownScp.ItemStatus status)
@@ -463,7 +463,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 			{
 				m_DownloadUIRootGo.SetActive(false);
 			}
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 			if (m_ItemDefaultPS != null)
 			{
 				m_ItemDefaultPS.gameObject.SetActive(true);
@@ -476,7 +476,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 			{
 				m_DownloadUIRootGo.SetActive(true);
 			}
-			UIDoItemDownPageScp.mjq();
+			UIDoItemDownPageScp.mUninit();
 			if (m_DownloadNeedRootGo != null)
 			{
 				m_DownloadNeedRootGo.SetActive(true);

@@ -223,7 +223,7 @@ sealed partial class UIDownload : MonoBehaviour
     {
         // The message box is closed before acting on the choice; OK retries the update check,
         // Cancel quits, and any other result only closes the box.
-        UIManager.ClosePage(UIManager.GetMessageBoxPageId());
+        mn.bas(mn.zt());
         switch (result)
         {
             case MessageBoxResult.OK:
@@ -288,7 +288,7 @@ sealed partial class UIDownload : MonoBehaviour
         {
             // Any failure in the Java calls, such as a missing class or provider, is shown as a
             // message box whose OK button quits the game.
-            GameObject msgBox = UIManager.OpenPage(UIManager.GetMessageBoxPageId(), false);
+            GameObject msgBox = mn.bax(mn.zt(), false);
             if (msgBox)
             {
                 UIMessageBoxPage page = msgBox.GetComponent<UIMessageBoxPage>();

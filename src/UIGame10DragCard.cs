@@ -98,11 +98,11 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
 
     private void DisplayCardBack()
     {
-        UIGame10Root.Instance.SetCardImage(this.mCard.GetComponent<Image>(), this.cardNum[0]);
+        UIGame10Root.GetInstance().SetImage(this.mCard.GetComponent<Image>(), this.cardNum[0]);
     }
     private void DisplayCardFont()
     {
-        UIGame10Root.Instance.SetCardImage(this.mCard.GetComponent<Image>(), this.cardNum[1]);
+        UIGame10Root.GetInstance().SetImage(this.mCard.GetComponent<Image>(), this.cardNum[1]);
     }
     private void OnDisable()
     {
@@ -245,7 +245,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
 
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
 
-        RenteZo<SoundManager>.GetInstance().playAdvEftAudio(RenteZo<LocManager>.GetInstance().getLocalizedText(LocalizedKey.SE_ADV_FLIP));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
     }
 
     public void ResetCard()
@@ -260,7 +260,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
 
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
 
-        RenteZo<SoundManager>.GetInstance().playAdvEftAudio(RenteZo<LocManager>.GetInstance().getLocalizedText(LocalizedKey.SE_ADV_FLIP));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
     }
 
     /// <summary>
@@ -290,13 +290,13 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // other way round.
         if (cardFont)
         {
-            UIGame10Root.Instance.SetCardImage(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), cardNum[1]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[1]);
 
         }
         else
         {
-            UIGame10Root.Instance.SetCardImage(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), cardNum[0]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[1]);
         }
 
@@ -515,7 +515,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // The caller's array is kept by reference, not copied. num[0] and num[1] must both exist.
         this.cardNum = num;
         Debug.Log("进入 横版 卡牌偷看拼接 当前数字为" + this.cardNum[0] + " :" + this.cardNum[1]);
-        UIGame10Root.Instance.SetCardImage(this.mCard.GetComponent<Image>(), num[0]);
+        UIGame10Root.GetInstance().SetImage(this.mCard.GetComponent<Image>(), num[0]);
         this.rotateCard.gameObject.SetActive(true);
     }
     public void OnClickDel(OnClickCallback onClick)
@@ -585,7 +585,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
     {
         this.cardNum = num;
         Debug.Log("进入 横版 卡牌偷看拼接 当前数字为" + this.cardNum[0] + " :" + this.cardNum[1]);
-        UIGame10Root.Instance.SetCardImage(this.mCard.GetComponent<Image>(), num[0]);//守卡第一张
+        UIGame10Root.GetInstance().SetImage(this.mCard.GetComponent<Image>(), num[0]);//守卡第一张
         this.rotateCard.gameObject.SetActive(true);
     }
 
@@ -612,13 +612,13 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
 
         if (cardFont)
         {
-            UIGame10Root.Instance.SetCardImage(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), cardNum[1]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[1]);
 
         }
         else
         {
-            UIGame10Root.Instance.SetCardImage(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), cardNum[0]);
             Debug.Log("当横版前第二场卡牌的数字为:" + cardNum[1]);
         }
 
@@ -666,7 +666,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         {
             this.mCardGo.SetActive(false);//正面
             this.mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, 0));//反面
-            UIGame10Root.Instance.SetCardImage(this.mCard2.GetComponent<Image>(), num[show]);
+            UIGame10Root.GetInstance().SetImage(this.mCard2.GetComponent<Image>(), num[show]);
             this.mCard2.SetActive(true);
         }));
         mSequence.Append(mCard2.transform.DORotate(new Vector3(0, 180, 0), 0.3f));

@@ -115,7 +115,7 @@ public class UIGame10DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, I
         mIsCardBack = false;
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
-        RenteZo<SoundManager>.GetInstance().PlayOneShot(RenteZo<LocManager>.GetInstance().GetAudioClip(BundleItem.BANDERADuQ_SEE));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
     }
 
     // Start is called before the first frame update
@@ -144,11 +144,11 @@ public class UIGame10DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, I
 
       if (cardFont)
       {
-          UIGame10Root.GetInstance().SetImageSpr(mCard2.GetComponent<Image>(), cardNum[1]);
+          UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), cardNum[1]);
       }
       else
       {
-          UIGame10Root.GetInstance().SetImageSpr(mCard2.GetComponent<Image>(), cardNum[0]);
+          UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), cardNum[0]);
       }
         mCard2.SetActive(true);
         
@@ -189,7 +189,7 @@ public class UIGame10DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, I
         // Keeps the array reference, so CardTurn and Init read both dealt cards from it. They need
         // at least two entries.
         cardNum = num;
-        UIGame10Root.GetInstance().SetImageSpr(mCard.GetComponent<Image>(),num[0]);
+        UIGame10Root.GetInstance().SetImage(mCard.GetComponent<Image>(),num[0]);
         rotateCard.gameObject.SetActive(true);
     }
 
@@ -267,7 +267,7 @@ public class UIGame10DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, I
         {
             mCardGo.SetActive(false);
             mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, -90));
-            UIGame10Root.GetInstance().SetImageSpr(mCard2.GetComponent<Image>(), num[type]);
+            UIGame10Root.GetInstance().SetImage(mCard2.GetComponent<Image>(), num[type]);
             mCard2.SetActive(true);
         }));
         // The zero-length tweens make this an instant swap: mCardGo is hidden and mCard2 shows
@@ -339,7 +339,7 @@ public class UIGame10DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, I
             Debug.Log($"当前及旋转按钮 偷看牌  cardFont" + cardFont);
          if (cardFont)
          {
-             UIGame10Root.GetInstance().SetImageSpr(mCard.GetComponent<Image>(),cardNum[1]);
+             UIGame10Root.GetInstance().SetImage(mCard.GetComponent<Image>(),cardNum[1]);
              // The card turns edge-on over 0.15 s after its sprite has already been swapped, then
              // snaps back flat. cardFont records which of the two cards is now on the front.
              s.Append(mCard.transform.DORotate(new Vector3(90, 0,90), .15f)).Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0).OnComplete(FirstCardShow));
@@ -348,7 +348,7 @@ public class UIGame10DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, I
          }
          else
          {
-             UIGame10Root.GetInstance().SetImageSpr(mCard.GetComponent<Image>(),cardNum[0]);
+             UIGame10Root.GetInstance().SetImage(mCard.GetComponent<Image>(),cardNum[0]);
              s.Append(mCard.transform.DORotate(new Vector3(90, 0,90), .15f)).Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0).OnComplete(SecondCardShow));
              Debug.Log($"--------222222现在底牌为"+ cardNum[0]);
              cardFont = true;

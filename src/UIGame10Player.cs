@@ -122,7 +122,7 @@ public class UIGame10Player : MonoBehaviour
         Debug.Log("回收卡牌");
         for (int i = 0; i < 2; i++)
         {
-            UIGame10Root.Instance().ReplaceBmp(screenCard[i].GetComponent<Image>(), num[i]);
+            UIGame10Root.GetInstance().SetImage(screenCard[i].GetComponent<Image>(), num[i]);
         }
         screenCard[0].SetActive(true);
         screenCard[1].SetActive(true);
@@ -256,7 +256,7 @@ public class UIGame10Player : MonoBehaviour
         for (int i = 0; i < 2; ++i)
         {
             Image imgCard = leftCard.transform.GetChild(i).GetComponent<Image>();
-            UIGame10Root.Instance().ReplaceBmp(imgCard, num[i]);
+            UIGame10Root.GetInstance().SetImage(imgCard, num[i]);
         }
         // Card total is the sum of all four decimal digits of the two card codes, reduced to its
         // last digit. For example, cards 36 and 45 give 3+6+4+5 = 18, so sprite 8 is shown. The
@@ -371,10 +371,10 @@ public class UIGame10Player : MonoBehaviour
 
             if (mSurpriseCardImg != null)
             {
-                UIGame10Root.Instance().ReplaceBmp(mSurpriseCardImg, num[0]);
+                UIGame10Root.GetInstance().SetImage(mSurpriseCardImg, num[0]);
                 mSurpriseCardImg.gameObject.SetActive(true);
 
-                UIGame10Root.Instance().ReplaceBmp(mSurpriseCardImg1, num[1]);
+                UIGame10Root.GetInstance().SetImage(mSurpriseCardImg1, num[1]);
                 mSurpriseCardImg1.gameObject.SetActive(true);
             }
 
@@ -410,8 +410,8 @@ public class UIGame10Player : MonoBehaviour
         // A null hand leaves the card faces and the total untouched. ShowKaiCard still flips the
         // hand cards after this returns.
         if (num == null) return;
-        UIGame10Root.Instance().ReplaceBmp(leftCard.transform.GetChild(0).GetComponent<Image>(), num[0]);
-        UIGame10Root.Instance().ReplaceBmp(leftCard.transform.GetChild(1).GetComponent<Image>(), num[1]);
+        UIGame10Root.GetInstance().SetImage(leftCard.transform.GetChild(0).GetComponent<Image>(), num[0]);
+        UIGame10Root.GetInstance().SetImage(leftCard.transform.GetChild(1).GetComponent<Image>(), num[1]);
         // This is the same digit-sum rule used in ShowSupriseCardEffect, so both paths pick the
         // same total sprite. Keep the two in step if the rule changes.
         var temp = (num[0] % 10) + (num[0] / 10 % 10) + (num[1] % 10) + (num[1] / 10 % 10);
@@ -516,7 +516,7 @@ public class UIGame10Player : MonoBehaviour
         };
         string sendJson = JsonUtility.ToJson(cS_OPEN_INPUT_MONEY);
         LMNetManager.SendRequest(sendJson, false);
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buu(bi.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         AduQProto.FixRoomTexasInfo fix = JsonUtility.FromJson<FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
         // Sitting down needs a coin balance of at least the room's minGold from the private room
@@ -530,16 +530,16 @@ public class UIGame10Player : MonoBehaviour
         {
             mSelf = mChairID;
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xs);
 
             GameObject go = mn.baw(mn.ue, mr.xg);
             if (go != null)
             {
-                UIBdADQBuyPage buy = go.GetComponent<UIBdADQBuyPage>();
+                UITakeCoinPage buy = go.GetComponent<UITakeCoinPage>();
                 if (buy != null)
                 {
                     AccountBaseInfo userInfo = RenteZo<LoginManager>.GetInstance().bxj();
-                    buy.cyi(userInfo.coin, fix.minGold, 0, mRoomID, mChairID, false);
+                    buy.OpenTakeCoinPage(userInfo.coin, fix.minGold, userInfo.coin, "10", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
                 }
             }
         }
@@ -596,7 +596,7 @@ public class UIGame10Player : MonoBehaviour
     {
         for (int j = 0; j < 2; ++j)
         {
-            UIGame10Root.Instance().ReplaceBmp(leftCardHand[j].GetComponent<Image>(), num[j]);
+            UIGame10Root.GetInstance().SetImage(leftCardHand[j].GetComponent<Image>(), num[j]);
         }
     }
 
@@ -652,10 +652,10 @@ public class UIGame10Player : MonoBehaviour
         GameObject go = mn.baw(mn.uh, mr.xg);
         if (go != null)
         {
-            UIBandarADQStakesPage page = go.GetComponent<UIBandarADQStakesPage>();
+            UIBandarStakesPage page = go.GetComponent<UIBandarStakesPage>();
             if (page != null)
             {
-                page.cxs(seat, kind, amount, index);
+                page.RefreshStakeBtn(seat, kind, amount, index);
             }
         }
     }

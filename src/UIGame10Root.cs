@@ -215,18 +215,18 @@ public class UIGame10Root : MonoBehaviour
             {
                 UnityEngine.Debug.Log("我要砸牌+++++++++++++");
                 // 玩家选择砸卡牌
-                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().Hide();
+                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ClearClickListeners();
                 sendHit();
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_SEE));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
             }
         }
         else if (enCurHandleType == CurHandleType.paizhuozi)
         {
             // 玩家选择放桌子
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().Hide();
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ClearClickListeners();
             sendHit();
         }
         // The stamp is updated on every tap, including the one that committed, so a third quick
@@ -241,7 +241,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void OnBackHallEventHandle(MessageBoxResult result)
     {
-        GameUIHelper.HideForm(GameUIHelper.GetMessageBoxFormId());
+        mn.bas(mn.zt());
     }
     #endregion
 
@@ -288,16 +288,16 @@ public class UIGame10Root : MonoBehaviour
     // 查看规则
     void onBtnRules()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_UICLICK));
-        GameUIHelper.ShowForm(GameUIHelper.RULES_FORM, UIFormLayer.Popup);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+        mn.baw(mn.uf, mr.xg);
     }
 
     // 历史记录
     void onBtnHistory()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         mHistoryObj.SetActive(true);
-        mHistoryObj.GetComponent<UIGame10History>().sendHisRecordData();
+        mHistoryObj.GetComponent<UIGame8History>().Open();
     }
 	//===============================================================
 	//==================准备界面新增按钮=============================
@@ -305,46 +305,46 @@ public class UIGame10Root : MonoBehaviour
 	// 是否换桌
 	private void sendSameGame()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_UICLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         // The server command is chosen by the sub-id (3 here). The body is an empty bet, and the
         // waiting form stays until the matching reply hides it.
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
-        GameUIHelper.OpenForm(GameUIHelper.WAITING_FORM, false);
-        GameUIHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 3, sendjson);
+        mn.bax(mn.sm, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "10", 3, sendjson);
 	}
 	// 是否站起
 	private void sendStandUp()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_UICLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
-        GameUIHelper.OpenForm(GameUIHelper.WAITING_FORM, false);
-        GameUIHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 5, sendjson);
+        mn.bax(mn.sm, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "10", 5, sendjson);
 	}
 
 	// 是否留在房间
 	private void sendBreakRoom()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_UICLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().PlaySFX(SoundPath.BACK_LOBBY);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundPath.BACK_LOBBY);
 
         // Called by name, so it only stops a coroutine that was started with the string
         // "BackLobby".
         StopCoroutine("BackLobby");
-        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().GetEnterResult();
+        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().bjy();
         if (info != null)
         {
-            RenteZo<GameManager>.GetInstance().StartGame(info.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().bfq(info.roomInfo.roomtype);
         }
         // Set before the request is sent, so the leave state is marked locally without waiting for
         // the reply.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PlaySFX(SoundPath.BACK_ROOM);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundPath.BACK_ROOM);
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
-        GameUIHelper.OpenForm(GameUIHelper.WAITING_FORM, false);
-        GameUIHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 4, sendjson);
+        mn.bax(mn.sm, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "10", 4, sendjson);
 	}
     #endregion
 
@@ -355,8 +355,8 @@ public class UIGame10Root : MonoBehaviour
     public void MyStart()
     {
         AllStakes.text = " ";
-        RenteZo<SoundManager>.GetInstance().PlayBGSound(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_BG), true);
-        RenteZo<GameManager>.GetInstance().EnterGame(emGameFunc.enFunc_BanderADuQ);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_BG), true);
+        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderADuQ);
 
         // 全局事件监听
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnNetReconnection);
@@ -450,7 +450,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void OnEnterRoomCallBack(int itype, System.Object udata)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().GetEnterResult();
+        ClientProto.SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().bjy();
 
         if (info == null)
         {
@@ -473,7 +473,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (tipsPage != null)
         {
-            tipsPage.GetComponent<UIGameBDPrompt>().ShowPrompt(str, 2);
+            tipsPage.GetComponent<UIGameBDPrompt>().ShowText(str, 2);
         }
     }
 
@@ -565,7 +565,7 @@ public class UIGame10Root : MonoBehaviour
             UnityEngine.Debug.Log("当前座位ID为" + body.iCharId + "赌注为" + body.betCount + "我还剩下的钱为" + body.allPacketJetton);
             // Recorded so that RespAllBalance can tell which seats already animated their chips.
             betPeople.Add(body.iCharId);// 记录已经下注的玩家
-            curTableS[body.iCharId].SetUserNumber(true, body.betCount, body.totalJetton,true);
+            curTableS[body.iCharId].SetChairCoin(true, body.betCount, body.totalJetton,true);
         }
     }
 
@@ -578,8 +578,8 @@ public class UIGame10Root : MonoBehaviour
         Hide();
         //赋值局号
         pGameNum.text = ":" + body.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_START));
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_START));
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
         // waitTime is in milliseconds and is turned into whole seconds with integer division, so
         // 15000 gives 15 and 15999 also gives 15.
         index = body.waitTime / 1000;
@@ -599,7 +599,7 @@ public class UIGame10Root : MonoBehaviour
             // This loop is fixed at 9 seats and assumes curTableS has at least 9 entries.
             for (int i = 0; i < 9; i++)
             {
-                curTableS[i].BanderName(false);
+                curTableS[i].ShowBander(false);
             }
         }
         else
@@ -616,7 +616,7 @@ public class UIGame10Root : MonoBehaviour
                 {
                     // 已经下注玩家
                     betPeople.Add(body.playerIdList[i].charId);
-                    curTableS[body.playerIdList[i].charId].SetUserNumber(true, body.playerIdList[i].bet, body.playerIdList[i].jetton,true);
+                    curTableS[body.playerIdList[i].charId].SetChairCoin(true, body.playerIdList[i].bet, body.playerIdList[i].jetton,true);
                 }
             }
             //判断自己是否自动下注
@@ -650,7 +650,7 @@ public class UIGame10Root : MonoBehaviour
     private void RespAllBalance(SC_SUBS_GAME_STOP_BET body)
     {
         UnityEngine.Debug.Log("接收所有人的赌注成功");
-        GameUIHelper.HideForm(GameUIHelper.BET_TIPS_FORM);
+        mn.bas(mn.uh);
         //在下注界面显示谁是Bander
         if (bandarId != -1)
         {
@@ -662,8 +662,8 @@ public class UIGame10Root : MonoBehaviour
         //隐藏下注界面
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].ShowChip(false, true, true);
-            curTableS[i].HideBetButton();
+            curTableS[i].ShowStakesCard(false, true, true);
+            curTableS[i].PlayStartGame();
         }
         int museNum = 0;
         //获得玩家下注筹码
@@ -679,11 +679,11 @@ public class UIGame10Root : MonoBehaviour
             // 如果没有下注，点筹码
             if (!betPeople.Contains(body.chairBetSure[j].charId))
             {
-                curTableS[body.chairBetSure[j].charId].SetUserNumber(true, body.chairBetSure[j].bet, body.chairBetSure[j].totalJetton,true);
+                curTableS[body.chairBetSure[j].charId].SetChairCoin(true, body.chairBetSure[j].bet, body.chairBetSure[j].totalJetton,true);
             }
             else
             {
-                curTableS[body.chairBetSure[j].charId].SetUserNumber(true, body.chairBetSure[j].bet, body.chairBetSure[j].totalJetton,false);
+                curTableS[body.chairBetSure[j].charId].SetChairCoin(true, body.chairBetSure[j].bet, body.chairBetSure[j].totalJetton,false);
             }
             // 累加最后桌中间显示的赌注
             museNum += body.chairBetSure[j].bet;
@@ -694,10 +694,10 @@ public class UIGame10Root : MonoBehaviour
                 // amount passed is the wallet outside the table, allPacketJetton - totalJetton.
                 if (body.chairBetSure[j].totalJetton - body.chairBetSure[j].bet < minCoin)
                 {
-                    GameObject obj = GameUIHelper.ShowForm(GameUIHelper.ADD_CHIPS_FORM, UIFormLayer.Popup);
+                    GameObject obj = mn.baw(mn.ue, mr.xg);
                     if (obj != null)
                     {
-                        UIBandarADQTip adtip = obj.GetComponent<UIBandarADQTip>();
+                        UIBandarTip adtip = obj.GetComponent<UIBandarTip>();
                         if (adtip != null)
                         {
                             adtip.Init(body.chairBetSure[j].allPacketJetton - body.chairBetSure[j].totalJetton,minCoin, banderBuy,roomId1, myChair);
@@ -706,10 +706,10 @@ public class UIGame10Root : MonoBehaviour
                 }
                 UnityEngine.Debug.Log("我的座位是" + myChair + "当前下发的座位是" + body.chairBetSure[j].charId + "我拿上桌子的赌注" + body.chairBetSure[j].totalJetton + "我的押注" + body.chairBetSure[j].bet);
                 UnityEngine.Debug.Log("接收自己的赌注成功");
-                RenteZo<LoginManager>.GetInstance().UpdateCoin(body.chairBetSure[j].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().bxk(body.chairBetSure[j].allPacketJetton);
             }
         }
-        AllStakes.text = DouNiuTools.ReformatBytes2(museNum).ToString();
+        AllStakes.text = mp.bds(museNum).ToString();
         // Cleared here so that bets from the next round are tracked from empty.
         betPeople.Clear();
     }
@@ -723,7 +723,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if(body.iCharId == myChair)
         {
-            GameUIHelper.HideForm(GameUIHelper.WAITING_FORM);
+            mn.bas(mn.sm);
             if (body.willStandUp)
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -748,8 +748,8 @@ public class UIGame10Root : MonoBehaviour
         // Sub-id 13 commits the card to the table. The reply comes back as cmd 13 and is handled
         // by OnShowHandCard.
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
-        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_LOST));
-        GameUIHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 13, sendjson);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_LOST));
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "10", 13, sendjson);
         UnityEngine.Debug.Log("发送砸牌协议");
     }
 
@@ -767,10 +767,10 @@ public class UIGame10Root : MonoBehaviour
         {
             // Reads two entries, so a non-empty cardList is expected to hold at least two values.
             UnityEngine.Debug.Log("当前筛子一值为" + udata.cardList[0] + "二值为"+ udata.cardList[1]);
-            curTableS[udata.charId].SetImgCard(udata.cardList);
+            curTableS[udata.charId].ShowHandCard(udata.cardList);
             if (udata.charId == myChair)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_PLAYRSELF));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_PLAYRSELF));
             }
         }
         else
@@ -781,8 +781,8 @@ public class UIGame10Root : MonoBehaviour
         {
             UnityEngine.Debug.Log("当前我的座位号为" + myChair + "出现偷看界面");
             TipsTime.SetActive(true);
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetValue(udata.cardList);
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetValue(udata.cardList);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().OnClick(udata.cardList);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().OnMove(udata.cardList);
             if (cardDis)
             {
                 UpdataHandCard(udata.cardList);
@@ -813,35 +813,35 @@ public class UIGame10Root : MonoBehaviour
                 {
                     //胜利玩家
                     StartCoroutine(_ShowBankCoin(t));
-                    if (t.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (t.playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
                     {
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_WIN));
+                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_WIN));
                         // 玩家胜利 筹码加倍
                         tableMoney = t.totalJetton;
-                        RenteZo<LoginManager>.GetInstance().UpdateCoin(t.allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().bxk(t.allPacketJetton);
                         UnityEngine.Debug.Log("玩家当前的钱数为"+ t.allPacketJetton);
                         // For the local winner, continue skips ShowWin and the hole-card drawing
                         // below for this entry.
                         continue;
                     }
-                    curTableS[t.CharId].ShowWin(true);
+                    curTableS[t.CharId].ShowWinCoin(true);
                 }
                 else
                 {
-                    curTableS[t.CharId].ShowFee(false, 0, t.winJetton, t.totalJetton, t.bet);
-                    if (t.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    curTableS[t.CharId].DoWinCoinAction(false, 0, t.winJetton, t.totalJetton, t.bet);
+                    if (t.playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
                     {
                         // 玩家失败 筹码减法
                         tableMoney = t.totalJetton;
-                        RenteZo<LoginManager>.GetInstance().UpdateCoin(t.allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().bxk(t.allPacketJetton);
                         UnityEngine.Debug.Log("玩家当前的钱数为" + t.allPacketJetton);
                     }
                 }
                 // 玩家手牌存在
                 if (t.holeCards.Length > 0)
                 {
-                    curTableS[t.CharId].SetImgCard(t.holeCards);
+                    curTableS[t.CharId].ShowHandCard(t.holeCards);
                 }
             }
             // Only the first result entry is checked, and an empty hand there is reported to the
@@ -855,8 +855,8 @@ public class UIGame10Root : MonoBehaviour
         // 重置桌面显示
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].CloseBack();
-            curTableS[i].ShowChip(true, false, false);
+            curTableS[i].playWinSequence();
+            curTableS[i].ShowStakesCard(true, false, false);
         }
         StartCoroutine(ChapingResult(15));
     }
@@ -864,7 +864,7 @@ public class UIGame10Root : MonoBehaviour
     IEnumerator _ShowBankCoin(CmpPlayer t)
     {
         yield return new WaitForSeconds(1);
-        curTableS[t.CharId].ShowFee(true, t.winJetton, 0, t.totalJetton,t.bet);
+        curTableS[t.CharId].DoWinCoinAction(true, t.winJetton, 0, t.totalJetton,t.bet);
     }
 
     #region 更新游戏界面状态信息
@@ -887,17 +887,17 @@ public class UIGame10Root : MonoBehaviour
                         if (j == list[i].charId)
                         {
                             MaxBet = list[i].bet;
-                            curTableS[j].ResetBack(false);
-                            curTableS[j].ShowWaitState(false);
+                            curTableS[j].SetGreymask(false);
+                            curTableS[j].SetWaitImg(false);
                             if (j == roomInfo.button)
                             {
-                                curTableS[j].SetUserNumber(false, 0, list[i].jetton,true);
-                                curTableS[j].BanderName(true);
+                                curTableS[j].SetChairCoin(false, 0, list[i].jetton,true);
+                                curTableS[j].ShowBander(true);
                             }
                             else
                             {
-                                curTableS[j].SetUserNumber(true, list[i].bet, list[i].jetton,true);
-                                curTableS[j].BanderName(false);
+                                curTableS[j].SetChairCoin(true, list[i].bet, list[i].jetton,true);
+                                curTableS[j].ShowBander(false);
                             }
                             break;
                         }
@@ -906,13 +906,13 @@ public class UIGame10Root : MonoBehaviour
                 else
                 {
                     // Non-playing seated chairs are addressed by list position i, not by charId.
-                    curTableS[i].ResetBack(true);
-                    curTableS[i].ShowWaitState(true);
-                    curTableS[i].BanderName(false);
+                    curTableS[i].SetGreymask(true);
+                    curTableS[i].SetWaitImg(true);
+                    curTableS[i].ShowBander(false);
                 }
             }
         }
-        AllStakes.text = DouNiuTools.ReformatBytes2(playerNum * MaxBet).ToString();
+        AllStakes.text = mp.bds(playerNum * MaxBet).ToString();
     }
     #endregion
 
@@ -922,7 +922,7 @@ public class UIGame10Root : MonoBehaviour
     {
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].ShowWaitState(true);
+            curTableS[i].SetWaitImg(true);
         }
         UnityEngine.Debug.Log("当前座位的玩家个数" + list.Length);
         for (int i = 0; i < list.Length; i++)
@@ -933,13 +933,13 @@ public class UIGame10Root : MonoBehaviour
                 // 玩家已经参与游戏
                 if (list[i].isPlaying)
                 {
-                    curTableS[list[i].charId].ShowWaitState(false);
-                    curTableS[list[i].charId].ResetBack(false);
+                    curTableS[list[i].charId].SetWaitImg(false);
+                    curTableS[list[i].charId].SetGreymask(false);
                 }
                 else
                 {
-                    curTableS[list[i].charId].ShowWaitState(true);
-                    curTableS[list[i].charId].ResetBack(true);
+                    curTableS[list[i].charId].SetWaitImg(true);
+                    curTableS[list[i].charId].SetGreymask(true);
                 }
             }
         }
@@ -951,7 +951,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (body.iCharId == myChair)
         {
-            GameUIHelper.HideForm(GameUIHelper.WAITING_FORM);
+            mn.bas(mn.sm);
             if (body.willSameGame)
             {
                 sameGame.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -991,7 +991,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (body.iCharId == myChair)
         {
-            GameUIHelper.HideForm(GameUIHelper.WAITING_FORM);
+            mn.bas(mn.sm);
             if (body.willLobby)
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
@@ -1025,7 +1025,7 @@ public class UIGame10Root : MonoBehaviour
         ResetBtn();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].Clean();
+            curTableS[i].playWinSequence();
         }
     }
 
@@ -1060,14 +1060,14 @@ public class UIGame10Root : MonoBehaviour
     /// <param name="n_number">桌子的增量</param>
     void UpdataOtherTable(int n_number, ClientProto.RoomMember[] roomMemberList,string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body cData = RenteZo<LobbyManager>.GetInstance().GetEnterResult();
+        ClientProto.SC_CMD_ROOM_ENTER_body cData = RenteZo<LobbyManager>.GetInstance().bjy();
         FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(cData.roomInfo.fixRoomPrivate);
         ChairStatus[] list = fixRoomTexasInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].SetTableRoomID(roomId, i);
+            curTableS[i].ClearCharImg(roomId, i);
             // 玩家坐下
             if (list[i].bIsSet)
             {
@@ -1081,11 +1081,11 @@ public class UIGame10Root : MonoBehaviour
                     {
                         if (mysInfo.id == roomMemberList[j].id)
                         {
-                            curTableS[list[i].charId].OtherPlayerInRoom(roomMemberList[j], true);
+                            curTableS[list[i].charId].ShowCharImg(roomMemberList[j], true);
                         }
                         else
                         {
-                            curTableS[list[i].charId].OtherPlayerInRoom(roomMemberList[j], false);
+                            curTableS[list[i].charId].ShowCharImg(roomMemberList[j], false);
                         }
                         break;
                     }
@@ -1095,7 +1095,7 @@ public class UIGame10Root : MonoBehaviour
         UnityEngine.Debug.Log("当前座位上的人数为" + tablePeople.Count);
         Compart();
         //设置玩家所拥有的筹码
-        myStakes.text = DouNiuTools.ConvertByteString(mysInfo.coin);
+        myStakes.text = mp.bds(mysInfo.coin);
         // 判断自己是否坐下
         if (BtnAutoDisable())
         {
@@ -1150,7 +1150,7 @@ public class UIGame10Root : MonoBehaviour
         }
         // Recorded so that AlsoRan does not flip this seat face-up a second time.
         hitCardP.Add(body.charId);
-        StartCoroutine(curTableS[body.charId].ShowCard(body.cardList));
+        StartCoroutine(curTableS[body.charId].ShowSupriseCardEffect(body.cardList));
     }
     #region 刷新游戏信息
     // 刷新房间及游戏信息
@@ -1159,12 +1159,12 @@ public class UIGame10Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().GetEnterResult();
+        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().bjy();
         if (info == null)
         {
             return;
         }
-        GameUIHelper.HideForm(GameUIHelper.LOADING_FORM);
+        mn.bas(mn.sm);
         if(info.isReconnect)
         {
             ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
@@ -1189,10 +1189,10 @@ public class UIGame10Root : MonoBehaviour
         }
         roomNum.text = "<color=#FFDE00>" + ConvertRoomType((RoomType)room.roomtype) + "</color>    " + room.roomId;
         roomNum_v.text = "<color=#FFDE00>" + ConvertRoomType((RoomType)room.roomtype) + "</color>    " + room.roomId;
-        minStakes.text = DouNiuTools.ReformatBytes2(fixRoomTexasInfo.minGold);
-        minStakes_v.text = DouNiuTools.ReformatBytes2(fixRoomTexasInfo.minGold);
+        minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
+        minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
         minCoin = fixRoomTexasInfo.minGold;
-        maxStakes.text = DouNiuTools.ReformatBytes2(fixRoomTexasInfo.maxGold);
+        maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
         maxCoin = fixRoomTexasInfo.maxGold;
         banderBuy = fixRoomTexasInfo.minGold;
         pGameNum.text = ":" + fixRoomTexasInfo.gameStatus.gameUniqueId;
@@ -1289,7 +1289,7 @@ public class UIGame10Root : MonoBehaviour
             {
                 continue;
             }
-            curTableS[i].ShowCardFront(null);
+            curTableS[i].ShowKaiCard(null);
         }
     }
 
@@ -1406,8 +1406,8 @@ public class UIGame10Root : MonoBehaviour
             // After -1, only incoming values -1, 0 or 1 would pass the check, so normal traffic
             // stays blocked until a full refresh reassigns mLogicSeq.
             mLogicSeq = -1;
-            LockScreenHelper.SetLockTime(Time.realtimeSinceStartup + 2);
-            LockScreenHelper.ShowLockScreen();
+            mz.byr(Time.realtimeSinceStartup + 2);
+            mz.bzi();
             return true;
         }
         mLogicSeq = mInLogicSeq;
@@ -1428,11 +1428,11 @@ public class UIGame10Root : MonoBehaviour
             HandCard_v.SetActive(true);
         }
         // 暂时让玩家不对桌子产生干扰
-        curTableS[myChair].ShowChip(false, false, false);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetCouldDrag();
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetOnclickEvent(OnclickEvent);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetCouldDrag();
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetOnclickEvent(OnclickEvent);
+        curTableS[myChair].ShowStakesCard(false, false, false);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ResetCard();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetClickCallback(OnclickEvent);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().OnStartDrag();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetOnClick(OnclickEvent);
         enCurHandleType = CurHandleType.cuopai;
         // 定时翻牌后关闭
         coroutine = StartCoroutine(ChengedCard(card));
@@ -1447,8 +1447,8 @@ public class UIGame10Root : MonoBehaviour
     private bool BtnAutoDisable()
     {
         bool isPlaying = true;
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body _enterResult = RenteZo<LobbyManager>.GetInstance().GetEnterResult();
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.SC_CMD_ROOM_ENTER_body _enterResult = RenteZo<LobbyManager>.GetInstance().bjy();
 
         FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(_enterResult.roomInfo.fixRoomPrivate);
         // 地图上所有的玩家
@@ -1476,10 +1476,10 @@ public class UIGame10Root : MonoBehaviour
                     UnityEngine.Debug.Log("当前我钱包的钱为" + list[member.chair].allPacketJetton);
                     // The displayed wallet is the whole purse minus the chips brought to the
                     // table. With allPacketJetton 1000 and jetton 300, it shows 700.
-                    myStakes.text = DouNiuTools.ConvertByteString(list[member.chair].allPacketJetton - member.jetton);
+                    myStakes.text = mp.bds(list[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     //更新玩家金额
-                    RenteZo<LoginManager>.GetInstance().UpdateCoin(list[member.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().bxk(list[member.chair].allPacketJetton);
                     //要站起的按钮
                     bool willStandUp = list[member.chair].willStandUp;
                     breakRoom = list[member.chair].willLobby;
@@ -1501,26 +1501,26 @@ public class UIGame10Root : MonoBehaviour
     IEnumerator ChengedCard(int[]  num)
     {
         yield return new WaitForSeconds(6);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().HideMaskCard(UIGame10DragCard.card2);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().Hide();
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().HideMaskCard(UIGame10DragCards.card2);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().Hide();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().HideDrag(UIGame10DragCard.card2);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().ClearClickListeners();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().Init(UIGame10DragCards.card2);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().RemoveAllListeners();
         yield return new WaitForSeconds(0.5f);
         // The static card2 flag is used to check whether the second card is already shown; when it
         // is not, the face values are applied.
         if (!UIGame10DragCard.card2)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().UpdateCard(num);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().changeCardNum2(num);
         }
         if (!UIGame10DragCards.card2)
         {
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().UpdateCard(num);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().OnMain(num);
         }
        
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);
         HandCard_v.SetActive(false);
-        curTableS[myChair].ShowCardFromChapai(num);
+        curTableS[myChair].StartRecoveryCard(num);
     }
 
     #region 筹码移动
@@ -1531,7 +1531,7 @@ public class UIGame10Root : MonoBehaviour
         Transform chipTrans = null;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            chipTrans = curTableS[i].GetChipTransform();
+            chipTrans = curTableS[i].GetBanderTransform();
             if (chipTrans != null)
             {
                 fromChair = i;
@@ -1540,15 +1540,15 @@ public class UIGame10Root : MonoBehaviour
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].MoveChip(false, null, false);
+            curTableS[i].ShowBanderFrom(false, null, false);
         }
         if (fromChair >= 0)
         {
-            curTableS[chair].MoveChip(true, chipTrans, false).OnComplete(() => { });
+            curTableS[chair].ShowBanderFrom(true, chipTrans, false).OnComplete(() => { });
         }
         else
         {
-            curTableS[chair].MoveChip(true, null, false).OnComplete(() => { });
+            curTableS[chair].ShowBanderFrom(true, null, false).OnComplete(() => { });
         }
     }
     #endregion
@@ -1560,14 +1560,14 @@ public class UIGame10Root : MonoBehaviour
         UnityEngine.Debug.Log("接收我新添加的筹码");
         if (myChair == body.iCharId)
         {
-            curTableS[myChair].UpdataBalance(body.addToJetton - body.bet);
+            curTableS[myChair].OnlySetTableCoin(body.addToJetton - body.bet);
             UnityEngine.Debug.Log("当前我接收的筹码为" + body.addToJetton + "添加前我所有的筹码" + body.allPacketJetton + "当前我的押注为" + body.bet);
             int allNumber = body.allPacketJetton - body.addToJetton;
-            myStakes.text = DouNiuTools.ReformatBytes2(allNumber);
-            RenteZo<LoginManager>.GetInstance().UpdateCoin(allNumber);
+            myStakes.text = mp.bds(allNumber);
+            RenteZo<LoginManager>.GetInstance().bxk(allNumber);
         }
         // 临界值提示
-        GameUIHelper.HideForm(GameUIHelper.LOADING_FORM);
+        mn.bas(mn.sm);
     }
     #endregion
 
@@ -1599,18 +1599,18 @@ public class UIGame10Root : MonoBehaviour
     private void UpdataSitCallBack(int itype, System.Object udata)
     {
         UnityEngine.Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int local = RenteZo<LobbyManager>.GetInstance().GetLocalChair();
+        int local = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
         var result = (StandUpNotify)udata;
         // 汇报逻辑序列
-        if (RefreshSequence(result.standUp.logicSeq))
+        if (RefreshSequence(result.body.logicSeq))
         {
             return;
         }
 
         int chair = result.chairId;
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
         // 将发送消息的玩家隐藏
-        curTableS[chair].ResetBack(false);
+        curTableS[chair].SetGreymask(false);
         // 将玩家座位移除
         if (tablePeople.Contains(chair))
         {
@@ -1618,13 +1618,13 @@ public class UIGame10Root : MonoBehaviour
         }
         UnityEngine.Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前站起来的座位号为" + chair);
         // The local player is matched by display name, not by id.
-        if (mysInfo.name == curTableS[chair].GetName())
+        if (mysInfo.name == curTableS[chair].PlayerName)
         {
             UnityEngine.Debug.Log("我站起来了++++++++++++++++++++");
             myChair = -1;
             UnityEngine.Debug.Log("当前我的钱为" + mysInfo.coin);
             UnityEngine.Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = DouNiuTools.ConvertByteString(mysInfo.coin);
+            myStakes.text = mp.bds(mysInfo.coin);
             BtnActive(false);
             isSite = false;
         }
@@ -1633,16 +1633,16 @@ public class UIGame10Root : MonoBehaviour
             UnityEngine.Debug.Log("别人站起来了++++++++++++++++++++");
         }
         UnityEngine.Debug.Log("座位号为" + chair);
-        curTableS[chair].SetTableRoomID(string.Empty, chair);
+        curTableS[chair].ClearCharImg(string.Empty, chair);
         ShowSite(isSite);
         Compart();
         // 客户端需要处理因为余额等原因被踢下牌桌
-        if (result.standUp.reason != null && result.standUp.reason.Length > 0 &&
-            result.standUp.chair == local &&
-            int.Parse(result.standUp.reason) > 0)
+        if (result.body.reason != null && result.body.reason.Length > 0 &&
+            result.body.chair == local &&
+            int.Parse(result.body.reason) > 0)
         {
-            UnityEngine.Debug.Log("坐不下去的原因" + result.standUp.reason);
-            ClickSite(RenteZo<LocManager>.GetInstance().GetString((LocKey)int.Parse(result.standUp.reason)));
+            UnityEngine.Debug.Log("坐不下去的原因" + result.body.reason);
+            ClickSite(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(result.body.reason)));
         }
     }
     #endregion
@@ -1654,7 +1654,7 @@ public class UIGame10Root : MonoBehaviour
         SitDownNotify body = (SitDownNotify)udata;
 
         // 汇报逻辑序列
-        if (RefreshSequence(body.sitDown.logicSeq))
+        if (RefreshSequence(body.body.logicSeq))
         {
             return;
         }
@@ -1663,48 +1663,48 @@ public class UIGame10Root : MonoBehaviour
         //chair < 0代表没有座位则返回
         if (chair < 0)
         {
-            GameObject tipObj = GameUIHelper.OpenForm(GameUIHelper.GetMessageBoxFormId(), false);
+            GameObject tipObj = mn.bax(mn.zt(), false);
             if (tipObj != null)
             {
                 UIMessageBoxPage tips = tipObj.GetComponent<UIMessageBoxPage>();
                 if (tips != null)
                 {
-                    tips.InitMessageBoxPage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnBackHallEventHandle);
+                    tips.Init(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnBackHallEventHandle);
                 }
             }
             return;
         }
 
-        ClientProto.RoomMember member = body.sitDown.member;
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.RoomMember member = body.body.member;
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
         tableMoney = member.jetton;
         // 别人
         if (member.id != mysInfo.id)
         {
             UnityEngine.Debug.Log("别人坐下了++++++++++++++++++++");
-            bool isPlaying = body.sitDown.isPlaying;
-            curTableS[body.chairId].ResetBack(!isPlaying);
-            curTableS[body.chairId].ShowWaitState(!isPlaying);
+            bool isPlaying = body.body.isPlaying;
+            curTableS[body.chairId].SetGreymask(!isPlaying);
+            curTableS[body.chairId].SetWaitImg(!isPlaying);
             //显示坐下玩家的信息
-            curTableS[body.chairId].OtherPlayerInRoom(member, false);
+            curTableS[body.chairId].ShowCharImg(member, false);
         }
         // 自己
         else
         {
-            GameUIHelper.HideForm(GameUIHelper.LOADING_FORM);
+            mn.bas(mn.sm);
             myChair = chair;
-            isPlay = body.sitDown.isPlaying;
+            isPlay = body.body.isPlaying;
             UnityEngine.Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[body.chairId].ResetBack(!isPlay);
-            curTableS[body.chairId].ShowWaitState(!isPlay);
+            curTableS[body.chairId].SetGreymask(!isPlay);
+            curTableS[body.chairId].SetWaitImg(!isPlay);
 
             // The wallet shown excludes the chips just brought to the table. With coin 1000 and
             // jetton 300, it shows 700.
-            myStakes.text = DouNiuTools.ConvertByteString(mysInfo.coin - tableMoney);
+            myStakes.text = mp.bds(mysInfo.coin - tableMoney);
             UnityEngine.Debug.Log("我坐下了++++++++++++++++++++");
             BtnActive(true);
             isSite = true;
-            curTableS[body.chairId].OtherPlayerInRoom(member, true);
+            curTableS[body.chairId].ShowCharImg(member, true);
         }
         if (!tablePeople.Contains(chair))
         {
@@ -1713,7 +1713,7 @@ public class UIGame10Root : MonoBehaviour
         UnityEngine.Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前坐下的座位号为" + chair);
         UnityEngine.Debug.Log("座位号为" + chair);
         // This uses isPlay, the local player's state, even when another player sat down.
-        curTableS[body.chairId].SetUserNumber(isPlay, 0, tableMoney,true);
+        curTableS[body.chairId].SetChairCoin(isPlay, 0, tableMoney,true);
         ShowSite(isSite);
         Compart();
     }
@@ -1765,15 +1765,15 @@ public class UIGame10Root : MonoBehaviour
                 for (int i = 0; i < curTableS.Length; i++)
                 {
                     // 筛子界面为转动状态
-                    curTableS[i].ShowChip(false, true, true);
-                    curTableS[i].HideBetButton();
+                    curTableS[i].ShowStakesCard(false, true, true);
+                    curTableS[i].PlayStartGame();
                 }
                 for (int i = 0; i < playerId.Length; i++)
                 {
                     if (playerId[i].charId == myChair&& playerId[i].isPlaying&& playerId[i].cardList.Length > 0)
                     {
-                        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetValue(playerId[i].cardList);
-                        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetValue(playerId[i].cardList);
+                        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().OnClick(playerId[i].cardList);
+                        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().OnMove(playerId[i].cardList);
                         break;
                     }
                 }
@@ -1795,15 +1795,15 @@ public class UIGame10Root : MonoBehaviour
                 // 显示每个人的手牌
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].ShowChip(true, true, true);
+                    curTableS[i].ShowStakesCard(true, true, true);
                     if (playerId[i].cardList.Length > 0)
                     {
                         UnityEngine.Debug.Log("当前筛子一值为" + playerId[i].cardList[0] + "二值为"+ playerId[i].cardList[1]);
-                        curTableS[i].SetImgCard(playerId[i].cardList);
+                        curTableS[i].ShowHandCard(playerId[i].cardList);
                     }
                     if (playerId[i].isShowCard)
                     {
-                        curTableS[playerId[i].charId].ShowCardFront(playerId[i].cardList);
+                        curTableS[playerId[i].charId].ShowKaiCard(playerId[i].cardList);
                         // 显示已经砸牌的卡牌
                         hitCardP.Add(playerId[i].charId);
                     }
@@ -1817,8 +1817,8 @@ public class UIGame10Root : MonoBehaviour
                 {
                     if (playerId[i].charId == myChair && playerId[i].isPlaying&&playerId[i].cardList.Length > 0)
                     {
-                        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().SetValue(playerId[i].cardList);
-                        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().SetValue(playerId[i].cardList);
+                        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().OnClick(playerId[i].cardList);
+                        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().OnMove(playerId[i].cardList);
                         break;
                     }
                 }
@@ -1830,7 +1830,7 @@ public class UIGame10Root : MonoBehaviour
                 for (int i = 0; i < curTableS.Length; i++)
                 {
                     //显示卡牌点数正面
-                    curTableS[i].ShowCardFront(playerId[i].cardList);
+                    curTableS[i].ShowKaiCard(playerId[i].cardList);
                 }
                 UnityEngine.Debug.Log("进入结算状态 让每个玩家都和Bander 比较大小");
                 if (roomInfo.lastResult.AllPlayerCmpRes.Length > 0)
@@ -1841,7 +1841,7 @@ public class UIGame10Root : MonoBehaviour
                         {
                             UnityEngine.Debug.Log("当前 赢家筹码为" + t.feeJetton);
                             UnityEngine.Debug.Log("当前 赢家筹码为" + t.bet);
-                            curTableS[t.CharId].ShowFee(true, t.winJetton, 0, t.totalJetton, t.bet);
+                            curTableS[t.CharId].DoWinCoinAction(true, t.winJetton, 0, t.totalJetton, t.bet);
                         }
                     }
                 }
@@ -1889,7 +1889,7 @@ public class UIGame10Root : MonoBehaviour
                 index--;
                 if (index <= 3 && index >= 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlaySFX(RenteZo<LocManager>.GetInstance().GetSFX(SoundSource.BANDERADuQ_TIME));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_TIME));
                 }
             }
             // Once index goes below zero the countdown stops and index is reset to 9 as the idle
@@ -2071,7 +2071,7 @@ public class UIGame10Root : MonoBehaviour
             // 判断是否坐下
             if (b)
             {
-                curTableS[i].Down(false);
+                curTableS[i].SetSitDown(false);
             }
             else
             {
@@ -2080,11 +2080,11 @@ public class UIGame10Root : MonoBehaviour
                 if (tablePeople.Contains(i) || tablePeople.Count >= curMaxTable)
                 {
                     UnityEngine.Debug.Log("当前的最大人数为" + curMaxTable + "当前已经坐了" + tablePeople.Count + "人");
-                    curTableS[i].Down(false);
+                    curTableS[i].SetSitDown(false);
                 }
                 else
                 {
-                    curTableS[i].Down(true);
+                    curTableS[i].SetSitDown(true);
                 }
             }
         }
@@ -2098,14 +2098,14 @@ public class UIGame10Root : MonoBehaviour
         bool IsCurrBander = false;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].OnAddPlayerCoin() > 0)
+            if (curTableS[i].CurChairJeeton > 0)
             {
                 currr++;
             }
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].OnAddPlayerCoin() >= banderBuy)
+            if (curTableS[i].CurChairJeeton >= banderBuy)
             {
                 IsCurrBander = true;
                 break;

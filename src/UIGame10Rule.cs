@@ -43,9 +43,9 @@ public class UIGame10Rule : MonoBehaviour {
 	{
 		this.RenRoom = GameObject.Find("ButtonHoom");
 		// Start runs once, so titles are filled only on first activation.
-		string text = RenteZo<LocManager>.GetInstance().buc(d.KEY_GAME10BDADuQ_TITLE1);
-		string text2 = RenteZo<LocManager>.GetInstance().buc(d.KEY_GAME10BDADuQ_TITLE2);
-		string text3 = RenteZo<LocManager>.GetInstance().buc(d.KEY_GAME10BDADuQ_TITLE3);
+		string text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME10BDADuQ_TITLE1);
+		string text2 = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME10BDADuQ_TITLE2);
+		string text3 = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME10BDADuQ_TITLE3);
 		// Localized titles carry "{CM}" where a comma belongs; every occurrence is replaced, and
 		// text without it is left unchanged.
 		this.title1.text = text.Replace("{CM}", ",");
@@ -55,7 +55,7 @@ public class UIGame10Rule : MonoBehaviour {
 
 	private void OnCloseClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buu(bi.BANDERADuQ_UICLOSE));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
 		mn.bas(mn.uf);
 	}
 }

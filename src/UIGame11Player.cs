@@ -77,13 +77,13 @@ public class UIGame11Player: MonoBehaviour
 	public void CyclesStakesChip(int min_Chip ,int max_Chip,long gold,int number)
 	{
 		// If the page or its component is missing, nothing opens and no error is raised.
-		GameObject obj = RenteZo<LMUIManage>.GetInstance().GetModuleGame(LMUIType.PAGE_GAME_ENDRE);
+		GameObject obj = mn.baw(mn.uo, mr.xg);
 		if(obj != null)
 		{
-			UIBandarSaKongStakesPage bst = obj.GetComponent<UIBandarSaKongStakesPage>();
+			UIBandarStakesPage bst = obj.GetComponent<UIBandarStakesPage>();
 			if(bst != null)
 			{
-				bst.OpenPage (min_Chip,max_Chip,gold,number);
+				bst.RefreshStakeBtn(min_Chip,max_Chip,gold,number);
 			}
 		}
 	}
@@ -106,7 +106,7 @@ public class UIGame11Player: MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(isWin);
         winOrLoss1.SetActive(isWin);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = PublicTools.Instance.chips(yingOrShuJeton);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.bds(yingOrShuJeton);
         float sheewidth=winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         // The background is the text width plus 50. For example, a text width of 100 gives a
         // 150-wide background, and the arrow is placed at -(150)/2 + 5 = -70, just inside its left
@@ -134,24 +134,24 @@ public class UIGame11Player: MonoBehaviour
     {
            // The request is built and sent before the balance check below, so it goes out even
            // when the not-enough-money hint is shown.
-           ClientProto.SC_CMD_ROOM_ENTER_body enterInfo=RenteZo<LobbyManager>.GetInstance().EnterInfo;
+           ClientProto.SC_CMD_ROOM_ENTER_body enterInfo=RenteZo<LobbyManager>.GetInstance().bjy();
            ClientProto.CS_OPEN_INPUT_MONEY info = new ClientProto.CS_OPEN_INPUT_MONEY {
               cmd = 87,
               gameid=enterInfo.gameid,
               sitNum = mChairID-1,
             };
             string json = JsonUtility.ToJson(info);
-            LuaInterface.ClientLua.CallFunction(json,false);
+            mz.byu(json,false);
 
       //坐下音乐
-      RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetBGMName(BGMName.BANDERQ_UICLICK));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
 
      // The room rules come as JSON inside fixRoomPrivate. minGold is both the sit-down threshold
      // and the minimum passed to the buy page.
      DaduProto.FixRoomTexasInfo texasInfo= JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(enterInfo.roomInfo.fixRoomPrivate);
 
      // The account's total coin is compared, not the chips at this seat.
-     if (RenteZo<LoginManager>.GetInstance().BaseInfo.coin<texasInfo.minGold)
+     if (RenteZo<LoginManager>.GetInstance().bxj().coin<texasInfo.minGold)
      {
             Debug.Log("钱数太少坐不下去");   
             UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
@@ -159,20 +159,20 @@ public class UIGame11Player: MonoBehaviour
      }
 
      Debug.Log("坐下:" + mChairID);
-     RenteZo<SoundManager>.GetInstance().PlaySound(SoundNames.SIT_DOWN);
+     RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
 
-    GameObject obj = RenteZo<LMUIManage>.GetInstance().GetModule(LMUIType.PAGE_BANDER_BUY);
+    GameObject obj = mn.baw(mn.ul, mr.xg);
 
         if (obj != null)
         {
-            UIBandarSaKongBuyPage uibp= obj.GetComponent<UIBandarSaKongBuyPage>();
+            UITakeCoinPage uibp = obj.GetComponent<UITakeCoinPage>();
 
             if (uibp != null)
             {
-           AccountBaseInfo baseInfo=RenteZo<LoginManager>.GetInstance().BaseInfo;
+           AccountBaseInfo baseInfo=RenteZo<LoginManager>.GetInstance().bxj();
 
             // Receives the one-based mChairID, unlike the zero-based sitNum above.
-            uibp.BandarSaKongBuy(baseInfo.coin, texasInfo.minGold, texasInfo.bandarBuyIn, mRoomID,mChairID, false);
+            uibp.OpenTakeCoinPage(baseInfo.coin, texasInfo.minGold, baseInfo.coin, "11", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
             }
         }
     }
@@ -185,7 +185,7 @@ public class UIGame11Player: MonoBehaviour
     {
        // cardNum cycles 0, 1, 2, 0. leftCard needs at least three children, and a fourth call
        // overwrites the first card.
-       leftCard.transform.GetChild(cardNum).GetComponent<Image>().sprite =UIGame11Root.Instance().computeValue(card);
+       leftCard.transform.GetChild(cardNum).GetComponent<Image>().sprite =UIGame11Root.GetInstance().GetSprite(card);
         if (cardNum >= 2)
         {
             cardNum = 0;
@@ -263,8 +263,8 @@ public class UIGame11Player: MonoBehaviour
         }
         else
         {
-       playerJetton.text = PublicTools.Instance.chips(nowjettonNum);
-       addCoinNum.text =PublicTools.Instance.chips(nowJeton);
+       playerJetton.text = mp.bds(nowjettonNum);
+       addCoinNum.text =mp.bds(nowJeton);
         }
        
     }
@@ -418,7 +418,7 @@ public class UIGame11Player: MonoBehaviour
                 }
             else if (isReset)
             {
-                s = PublicTools.Instance.chips(num);
+                s = mp.bds(num);
             }
             bgJetton.text = s;
             if (onFinished != null)
@@ -437,11 +437,11 @@ public class UIGame11Player: MonoBehaviour
                 {
                     // The "+" appears only when changeColor is set and the value is above zero.
                     // Zero and negative values get no sign.
-                    bgJetton.text = "+" + PublicTools.Instance.chips(ncurGold);
+                    bgJetton.text = "+" + mp.bds(ncurGold);
                 }
                 else
                 {
-                    bgJetton.text = PublicTools.Instance.chips(ncurGold);
+                    bgJetton.text = mp.bds(ncurGold);
                 }
              
             }
@@ -588,14 +588,14 @@ public class UIGame11Player: MonoBehaviour
         {
             iconID = int.Parse(iconString);
         }
-        grey.GetComponent<Image>().sprite = UIGameRoot.Instance().RandIcons(iconID);
+        grey.GetComponent<Image>().sprite = mn.baz(iconID);
         playerName.text = member.name;
         myName = member.name;
         // Clears the sit button, the dealer marker and leftover result visuals before the new
         // player's data is shown.
         LeftSit();
         curChairJeeton = member.jetton;
-        playerJetton.text =PublicTools.Instance.chips(member.jetton);
+        playerJetton.text =mp.bds(member.jetton);
         if (isMyself)
         {
             grey.transform.Find("ImgMoney").GetComponent<Image>().sprite = coinBg[1];
@@ -643,12 +643,12 @@ public class UIGame11Player: MonoBehaviour
         {
             iconID = int.Parse(iconString);
         }
-        grey.GetComponent<Image>().sprite = UIGameRoot.Instance().RandIcons(iconID);
+        grey.GetComponent<Image>().sprite = mn.baz(iconID);
         playerName.text = member.name;
         myName = member.name;
         LeftSit();
         curChairJeeton = member.jetton;
-        playerJetton.text = PublicTools.Instance.chips(member.jetton);
+        playerJetton.text = mp.bds(member.jetton);
         if (isMyself)
         {
             grey.transform.Find("ImgMoney").GetComponent<Image>().sprite = coinBg[1];
@@ -707,7 +707,7 @@ public class UIGame11Player: MonoBehaviour
         // results after the reset. DOTween tweens already running are not stopped by this.
         this.StopAllCoroutines();
         // Shows the stored balance at once, in place of any count still in progress.
-        playerJetton.text = PublicTools.Instance.chips(curChairJeeton);
+        playerJetton.text = mp.bds(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -742,7 +742,7 @@ public class UIGame11Player: MonoBehaviour
                 }
             else if (isReset)
             {
-                s = PublicTools.Instance.chips(num);
+                s = mp.bds(num);
             }
             bgJetton.text = s;
             if (onFinished != null)
@@ -759,11 +759,11 @@ public class UIGame11Player: MonoBehaviour
             {
                 if (changeColor&& ncurGold>0)
                 {
-                    bgJetton.text = "+" + PublicTools.Instance.chips(ncurGold);
+                    bgJetton.text = "+" + mp.bds(ncurGold);
                 }
                 else
                 {
-                    bgJetton.text = PublicTools.Instance.chips(ncurGold);
+                    bgJetton.text = mp.bds(ncurGold);
                 }
              
             }
@@ -800,7 +800,7 @@ public class UIGame11Player: MonoBehaviour
     public void SetPlayerCoinNum(long coinNum)
     {
         curChairJeeton=coinNum;
-        playerJetton.text = PublicTools.Instance.chips(coinNum);
+        playerJetton.text = mp.bds(coinNum);
 	}
 
     /// <summary>
@@ -809,7 +809,7 @@ public class UIGame11Player: MonoBehaviour
     /// <param name="card">Card.</param>
     public void PacketCardShow11(int card)
     {
-        leftCard.transform.GetChild(cardNum).GetComponent<Image>().sprite = UIGame11Root.Instance().computeValue(card);
+        leftCard.transform.GetChild(cardNum).GetComponent<Image>().sprite = UIGame11Root.GetInstance().GetSprite(card);
         if (cardNum >= 2)
         {
             cardNum = 0;
@@ -958,8 +958,8 @@ public class UIGame11Player: MonoBehaviour
         }
         else
         {
-       playerJetton.text = PublicTools.Instance.chips(nowjettonNum);
-       addCoinNum.text =PublicTools.Instance.chips(nowJeton);
+       playerJetton.text = mp.bds(nowjettonNum);
+       addCoinNum.text =mp.bds(nowJeton);
         }
        
     }
@@ -1040,7 +1040,7 @@ public class UIGame11Player: MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(isWin);
         winOrLoss1.SetActive(isWin);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = PublicTools.Instance.chips(yingOrShuJeton);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.bds(yingOrShuJeton);
         float sheewidth=winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         winOrLoss.transform.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(sheewidth+50, 26);
         winOrLoss.transform.Find("Image").localPosition = new Vector3(-(sheewidth + 50) / 2+5, 0, 0);
@@ -1059,13 +1059,13 @@ public class UIGame11Player: MonoBehaviour
     /// </summary>
     public void CyclesStakesChip11(int min_Chip, int max_Chip, long gold, int number)
     {
-        GameObject obj = RenteZo<LMUIManage>.GetInstance().GetModuleGame(LMUIType.PAGE_GAME_ENDRE);
+        GameObject obj = mn.baw(mn.uo, mr.xg);
         if (obj != null)
         {
-            UIBandarSaKongStakesPage bst = obj.GetComponent<UIBandarSaKongStakesPage>();
+            UIBandarStakesPage bst = obj.GetComponent<UIBandarStakesPage>();
             if (bst != null)
             {
-                bst.OpenPage(min_Chip, max_Chip, gold, number);
+                bst.RefreshStakeBtn(min_Chip, max_Chip, gold, number);
             }
         }
     }
@@ -1119,7 +1119,7 @@ public class UIGame11Player: MonoBehaviour
     public void DeleteSelfUI11()
     {
         this.StopAllCoroutines();
-        playerJetton.text = PublicTools.Instance.chips(curChairJeeton);
+        playerJetton.text = mp.bds(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -1144,7 +1144,7 @@ public class UIGame11Player: MonoBehaviour
     public void SetPlayerCoinNum11(long coinNum)
     {
         curChairJeeton = coinNum;
-        playerJetton.text = PublicTools.Instance.chips(coinNum);
+        playerJetton.text = mp.bds(coinNum);
     }
 
     /// <summary>
@@ -1195,20 +1195,20 @@ public class UIGame11Player: MonoBehaviour
     /// </summary>
     private void OnImageSitClick11()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = RenteZo<LobbyManager>.GetInstance().EnterInfo;
+        ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = RenteZo<LobbyManager>.GetInstance().bjy();
         ClientProto.CS_OPEN_INPUT_MONEY info = new ClientProto.CS_OPEN_INPUT_MONEY {
             cmd = 87,
             gameid = enterInfo.gameid,
             sitNum = mChairID - 1,
         };
         string json = JsonUtility.ToJson(info);
-        LuaInterface.ClientLua.CallFunction(json, false);
+        mz.byu(json, false);
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetBGMName(BGMName.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
 
         DaduProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(enterInfo.roomInfo.fixRoomPrivate);
 
-        if (RenteZo<LoginManager>.GetInstance().BaseInfo.coin < texasInfo.minGold)
+        if (RenteZo<LoginManager>.GetInstance().bxj().coin < texasInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
             UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
@@ -1216,19 +1216,19 @@ public class UIGame11Player: MonoBehaviour
         }
 
         Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundNames.SIT_DOWN);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
 
-        GameObject obj = RenteZo<LMUIManage>.GetInstance().GetModule(LMUIType.PAGE_BANDER_BUY);
+        GameObject obj = mn.baw(mn.ul, mr.xg);
 
         if (obj != null)
         {
-            UIBandarSaKongBuyPage uibp = obj.GetComponent<UIBandarSaKongBuyPage>();
+            UITakeCoinPage uibp = obj.GetComponent<UITakeCoinPage>();
 
             if (uibp != null)
             {
-                AccountBaseInfo baseInfo = RenteZo<LoginManager>.GetInstance().BaseInfo;
+                AccountBaseInfo baseInfo = RenteZo<LoginManager>.GetInstance().bxj();
 
-                uibp.BandarSaKongBuy(baseInfo.coin, texasInfo.minGold, texasInfo.bandarBuyIn, mRoomID, mChairID, false);
+                uibp.OpenTakeCoinPage(baseInfo.coin, texasInfo.minGold, baseInfo.coin, "11", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
             }
         }
     }

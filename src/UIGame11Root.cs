@@ -99,7 +99,7 @@ public class UIGame11Root : MonoBehaviour
         for (int i = 0; i < curTableS.Length; i++)
         {
             //先把桌子上自己的那个牌给隐藏掉
-            curTableS[i].SetSelfPukeIsActiveFalse(true);
+            curTableS[i].ShowWaitGreyMask(true);
         }
         Debug.Log("当前座位的玩家个数" + playerLocation.Length);
         for (int i = 0; i < playerLocation.Length; i++)
@@ -108,13 +108,13 @@ public class UIGame11Root : MonoBehaviour
             {
                 if (playerLocation[i].isPlaying)
                 {
-                    curTableS[playerLocation[i].charId].SetSelfPukeIsActiveFalse(false);
-                    curTableS[playerLocation[i].charId].SetIsTableShowPlayerCard(false);
+                    curTableS[playerLocation[i].charId].ShowWaitGreyMask(false);
+                    curTableS[playerLocation[i].charId].SetGreyMask(false);
                 }
                 else
                 {
-                    curTableS[playerLocation[i].charId].SetSelfPukeIsActiveFalse(true);
-                    curTableS[playerLocation[i].charId].SetIsTableShowPlayerCard(true);
+                    curTableS[playerLocation[i].charId].ShowWaitGreyMask(true);
+                    curTableS[playerLocation[i].charId].SetGreyMask(true);
                 }
             }
         }
@@ -155,12 +155,12 @@ public class UIGame11Root : MonoBehaviour
     {
         if (willLoby.iCharId == myChair)
         {
-            GameUI.CloseWindow(GameUI.GameLoadingWindow);
+            mn.bas(mn.sm);
             if (willLoby.willLobby)
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                TipsShow(RenteZo<LocManager>.GetInstance().GetText(BandarLocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                TipsShow(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 StandUpBtnIsShow(false);
 
             }
@@ -180,7 +180,7 @@ public class UIGame11Root : MonoBehaviour
     {
         if (tipsPage != null)
         {
-            tipsPage.GetComponent<GameBD.UIGameBDPrompt>().InitData(text, 2);
+            tipsPage.GetComponent<GameBD.UIGameBDPrompt>().ShowText(text, 2);
         }
 
     }
@@ -245,7 +245,7 @@ public class UIGame11Root : MonoBehaviour
 
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].StopPushBtn();
+                    curTableS[i].GameBeginRunning();
                 }
                 for (int i = 0; i < curTableS.Length; i++)
                 {
@@ -253,10 +253,10 @@ public class UIGame11Root : MonoBehaviour
                     {
                         // The chair list is read by seat index and must hold three cards per
                         // chair.
-                        curTableS[i].ShowPuKe(playerLocation[i].cardList[j]);
+                        curTableS[i].PacketCardShow(playerLocation[i].cardList[j]);
                     }
-                    curTableS[i].ShowCard(0);
-                    curTableS[i].ShowCard(1);
+                    curTableS[i].PlayPointBanderCardMove(0);
+                    curTableS[i].PlayPointBanderCardMove(1);
 
                 }
                 //牌检之后显示第三张牌
@@ -267,8 +267,8 @@ public class UIGame11Root : MonoBehaviour
                     for (int i = 0; i < 6; i++)
                     {
 
-                        curTableS[i].ShowPlayerHoleCards(playerLocation[i].cardList);
-                        curTableS[i].ShowCard(2);
+                        curTableS[i].ShowSieveNumber(playerLocation[i].cardList);
+                        curTableS[i].PlayPointBanderCardMove(2);
                     }
                 }
 
@@ -309,11 +309,11 @@ public class UIGame11Root : MonoBehaviour
 
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].StopPushBtn();
+                    curTableS[i].GameBeginRunning();
                     for (int j = 0; j < 3; j++)
                     {
-                        curTableS[i].ShowPuKe(playerLocation[i].cardList[j]);
-                        curTableS[i].ShowCard(j);
+                        curTableS[i].PacketCardShow(playerLocation[i].cardList[j]);
+                        curTableS[i].PlayPointBanderCardMove(j);
                     }
                 }
                 ShowTable(playerLocation);
@@ -333,17 +333,17 @@ public class UIGame11Root : MonoBehaviour
                         {
                             Debug.Log("当前 赢家筹码为" + cmpResult[i].feeJetton);
                             Debug.Log("当前 赢家筹码为" + cmpResult[i].bet);
-                            curTableS[cmpResult[i].CharId].ShowAddGoldAni(true, cmpResult[i].winJetton, 0,
+                            curTableS[cmpResult[i].CharId].YingAndShu(true, cmpResult[i].winJetton, 0,
                                 cmpResult[i].totalJetton, cmpResult[i].bet);
                         }
                         else
                         {
                             Debug.Log("当前输家筹码为" + cmpResult[i].feeJetton);
                             Debug.Log("当前输家筹码为" + cmpResult[i].bet);
-                            curTableS[cmpResult[i].CharId].ShowAddGoldAni(false, 0, cmpResult[i].winJetton,
+                            curTableS[cmpResult[i].CharId].YingAndShu(false, 0, cmpResult[i].winJetton,
                                 cmpResult[i].totalJetton, cmpResult[i].bet);
                         }
-                        curTableS[i].ShowPlayerHoleCards(playerLocation[i].cardList);
+                        curTableS[i].ShowSieveNumber(playerLocation[i].cardList);
                     }
                 }
                 // The win and result visuals clear 5.5 seconds after settlement is drawn.
@@ -370,7 +370,7 @@ public class UIGame11Root : MonoBehaviour
                 // this round.
                 if (myChair > -1 && playerLocation[myChair].bet == 0 && myChair != bandarId)
                 {
-                    curTableS[myChair].ShowPushBtn(minCoin, maxCoin, playerLocation[myChair].jetton, index);
+                    curTableS[myChair].CyclesStakesChip(minCoin, maxCoin, playerLocation[myChair].jetton, index);
                 }
                 ShowTable(playerLocation);
                 ShowPlayerCoin(playerLocation, status);
@@ -385,7 +385,7 @@ public class UIGame11Root : MonoBehaviour
                 timePg.SetActive(false);
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].StopPushBtn();
+                    curTableS[i].GameBeginRunning();
                 }
                 break;
 
@@ -393,7 +393,7 @@ public class UIGame11Root : MonoBehaviour
             case 3:
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].StopPushBtn();
+                    curTableS[i].GameBeginRunning();
                 }
                 ShowTable(playerLocation);
                 ShowPlayerCoin(playerLocation, status);
@@ -407,12 +407,12 @@ public class UIGame11Root : MonoBehaviour
     {
         if (willStandup.iCharId == myChair)
         {
-            GameUI.CloseWindow(GameUI.GameLoadingWindow);
+            mn.bas(mn.sm);
             if (willStandup.willStandUp)
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                TipsShow(RenteZo<LocManager>.GetInstance().GetText(BandarLocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                TipsShow(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 ReturnBtnIsShow(false);
 
             }
@@ -440,51 +440,51 @@ public class UIGame11Root : MonoBehaviour
     // 站起
     private void StandUpEventHandle()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(ButtonSoundKey.BANDERSK_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         // Stand, leave and repeat-bet all send a zero-bet body. Only the sub-command differs: 5 to
         // stand, 4 to leave and 3 to repeat. These match the server command ids handled in
         // Subscribe for the replies.
         SAKONGProto.CS_SUBS_SEND_BET sendBet = new SAKONGProto.CS_SUBS_SEND_BET();
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
-        GameUI.OpenWindow(GameUI.GameLoadingWindow, false);
-        GameUI.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "11", 5, data);
+        mn.bax(mn.sm, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "11", 5, data);
 
     }
 
     private void BackLobbyEventHandleBackRoomEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(ButtonSoundKey.BANDERSK_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().PlayUISound(SoundType.BUTTON_BACK_LOBBY_SOUND);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BUTTON_BACK_LOBBY_SOUND);
         // The pending hide coroutine is stopped by name before leaving.
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBodyInfo = RenteZo<LobbyManager>.GetInstance().GetEnterBodyInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBodyInfo = RenteZo<LobbyManager>.GetInstance().bjy();
         if (enterBodyInfo != null)
         {
-            RenteZo<GameManager>.GetInstance().CheckBlackRoom(enterBodyInfo.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().bfq(enterBodyInfo.roomInfo.roomtype);
         }
         // The leave request is marked as made before the server answers; the reply then updates
         // the button look.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PlayUISound(SoundType.TIPS_BACK_LOBBY_OPERATE_SUCCEED_SOUND);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.TIPS_BACK_LOBBY_OPERATE_SUCCEED_SOUND);
         SAKONGProto.CS_SUBS_SEND_BET sendBet = new SAKONGProto.CS_SUBS_SEND_BET();
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
-        GameUI.OpenWindow(GameUI.GameLoadingWindow, false);
-        GameUI.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "11", 4, data);
+        mn.bax(mn.sm, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "11", 4, data);
     }
 
 
     // 同局点击
     private void SameGameEventHandle()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(ButtonSoundKey.BANDERSK_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         SAKONGProto.CS_SUBS_SEND_BET sendBet = new SAKONGProto.CS_SUBS_SEND_BET();
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
-        GameUI.OpenWindow(GameUI.GameLoadingWindow, false);
-        GameUI.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "11", 3, data);
+        mn.bax(mn.sm, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "11", 3, data);
 
     }
 
@@ -492,16 +492,16 @@ public class UIGame11Root : MonoBehaviour
     private void OpenHistory()
     {
         Debug.LogError("ClickOpenHistory:" + Time.realtimeSinceStartup);
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(ButtonSoundKey.BANDERSK_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         mHistoryObj.SetActive(true);
-        mHistoryObj.GetComponent<UIGame11History>().InitHistoryView();
+        mHistoryObj.GetComponent<UIGame8History>().Open();
     }
 
     // 玩法说明
     private void ClickRule()
     {
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(ButtonSoundKey.BANDERSK_UICLICK));
-        GameUI.ChangeWindow(GameUI.RuleWindow, WindowJumpMode.JUMP_NEW_WINDOW);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
+        mn.baw(mn.um, mr.xg);
     }
 
 
@@ -516,7 +516,7 @@ public class UIGame11Root : MonoBehaviour
             twoCard.Add(card[i * 3]);
             twoCard.Add(card[i * 3 + 1]);
             twoCard.Add(card[i * 3 + 2]);
-            curTableS[i].ShowPlayerHoleCards(twoCard.ToArray());
+            curTableS[i].ShowSieveNumber(twoCard.ToArray());
             yield return new WaitForSeconds(1f);
             twoCard.Clear();
         }
@@ -529,7 +529,7 @@ public class UIGame11Root : MonoBehaviour
         for (int i = 0; i < 6; i++)
         {
             Debug.Log("当前我的座位号为" + myChair + "出现偷看界面当前座位总数为" + card.Length);
-            curTableS[i].ShowCard(1);
+            curTableS[i].PlayPointBanderCardMove(1);
             // Only a seated, playing player with the peek toggle on gets the panel. Its third card
             // is stored so TanSuo can show the hand again later.
             if (myChair != -1 && isPlay && cardDis)
@@ -538,8 +538,8 @@ public class UIGame11Root : MonoBehaviour
                 // The card list is flat, with three entries per seat. Seat s owns entries s*3 to
                 // s*3+2, so six seats need 18 values.
                 CuoPai.transform.Find("Canvas/CuoPaiShowPuKe").GetComponent<PuKeCuoManager>().SetCard(card[myChair * 3 + 2]);
-                CuoPai_v.transform.Find("Canvas/CuoPaiShowPuKe").GetComponent<PuKeCuoManagerv>().SetCard(card[myChair * 3 + 2]);
-                RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(ButtonSoundKey.BANDERSK_PLAYRSELF));
+                CuoPai_v.transform.Find("Canvas/CuoPaiShowPuKe").GetComponent<PuKeCuoManager>().SetCard(card[myChair * 3 + 2]);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_PLAYRSELF));
                 if (renRoom.transform.rotation.eulerAngles.z < 45)
                 {
                     CuoPai.SetActive(true);
@@ -560,7 +560,7 @@ public class UIGame11Root : MonoBehaviour
         mask.SetActive(false);
         for (int i = 0; i < 6; i++)
         {
-            curTableS[i].ShowCard(2);
+            curTableS[i].PlayPointBanderCardMove(2);
         }
         StartCoroutine(SendSelfPai(card));
     }
@@ -599,10 +599,10 @@ public class UIGame11Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterBodyInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
         if (enterBody != null)
         {
-            GameUI.CloseWindow(GameUI.LobbyLoadingWindow);
+            mn.bas(mn.sm);
             if (enterBody.isReconnect)
             {
                 Debug.Log("显示断线重连++++");
@@ -627,11 +627,11 @@ public class UIGame11Root : MonoBehaviour
 
             roomNum.text = "<color=#FFDE00>" + ChangeToType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + ChangeToType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = StringMgr.FormatNum(fixRoomSakongInfo.minGold);
-            minStakes_v.text = StringMgr.FormatNum(fixRoomSakongInfo.minGold);
+            minStakes.text = mp.bds(fixRoomSakongInfo.minGold);
+            minStakes_v.text = mp.bds(fixRoomSakongInfo.minGold);
             minCoin = (int)fixRoomSakongInfo.minGold;
-            maxStakes.text = StringMgr.FormatNum(fixRoomSakongInfo.maxGold);
-            maxStakes_v.text = StringMgr.FormatNum(fixRoomSakongInfo.maxGold);
+            maxStakes.text = mp.bds(fixRoomSakongInfo.maxGold);
+            maxStakes_v.text = mp.bds(fixRoomSakongInfo.maxGold);
             maxCoin = (int)fixRoomSakongInfo.maxGold;
             banderBuy = fixRoomSakongInfo.bandarBuyIn;
             pGameNum.text = ":" + fixRoomSakongInfo.gameStatus.gameUniqueId;
@@ -667,15 +667,15 @@ public class UIGame11Root : MonoBehaviour
 
     private void ShowTablePlayers(int tableCount, ClientProto.RoomMember[] members, string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterBodyInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
         SAKONGProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] chairInfo = roomInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
         Debug.Log("当前的椅子数为" + chairInfo.Length);
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetPlayerInfo();
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].SetName(roomId, i);
+            curTableS[i].ClearInfoOnLeave(roomId, i);
             Debug.Log("i  " + i);
             // The chair list is indexed by table slot and must be at least as long as curTableS.
             if (chairInfo[i].bIsSet)
@@ -685,7 +685,7 @@ public class UIGame11Root : MonoBehaviour
                 {
                     if (chairInfo[i].charId == members[j].chair)
                     {
-                        curTableS[chairInfo[i].charId].SetMember(members[j], mainPlayer.id == members[j].id);
+                        curTableS[chairInfo[i].charId].CoverSits(members[j], mainPlayer.id == members[j].id);
                         break;
                     }
                 }
@@ -693,7 +693,7 @@ public class UIGame11Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         ShowTableNumber();
-        myStakes.text = StringMgr.FormatNum(mainPlayer.coin);
+        myStakes.text = mp.bds(mainPlayer.coin);
         // Watchers get disabled stand and repeat buttons and free-seat sit buttons. Seated players
         // get the opposite.
         if (CheckIsClickBtn())
@@ -715,8 +715,8 @@ public class UIGame11Root : MonoBehaviour
         // only watching. When found, the local seat and the button states are restored from the
         // chair data.
         bool isPlayer = true;
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetPlayerInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterBodyInfo();
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
         SAKONGProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] ChairInfo = roomInfo.gameStatus.chairStatusList;
 
@@ -738,9 +738,9 @@ public class UIGame11Root : MonoBehaviour
                     Debug.Log("当前我的筹码为" + roomMember.jetton);
                     Debug.Log("当前我钱包的钱为" + ChairInfo[roomMember.chair].allPacketJetton);
                     // The wallet text shows the total wallet minus the chips already on the table.
-                    myStakes.text = StringMgr.FormatNum(ChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
+                    myStakes.text = mp.bds(ChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
                     tableMoney = roomMember.jetton;
-                    RenteZo<LoginManager>.GetInstance().SetPlayervoucher(ChairInfo[roomMember.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().bxk(ChairInfo[roomMember.chair].allPacketJetton);
 
                     sameGameBet = ChairInfo[roomMember.chair].willSameGame;
                     bool standUpBtn = ChairInfo[roomMember.chair].willStandUp;
@@ -821,11 +821,11 @@ public class UIGame11Root : MonoBehaviour
         {
             // The ids removed here must match those added in MyStart, or handlers stay registered
             // after this screen is gone.
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveNotify(6, LoginEventHandle);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveNotify(9, Subscribe);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveNotify(12, ResultOK);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveNotify(13, UpdataSit);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveNotify(14, EnterRoomEventHandle);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(6, LoginEventHandle);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Subscribe);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(12, ResultOK);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, UpdataSit);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(14, EnterRoomEventHandle);
         }
     }
 
@@ -852,7 +852,7 @@ public class UIGame11Root : MonoBehaviour
         }
         for (int i = 0; i < 6; i++)
         {
-            curTableS[i].ShowPlayerHoleCards(lastGame[i].holeCards);
+            curTableS[i].ShowSieveNumber(lastGame[i].holeCards);
             yield return new WaitForSeconds(1.0f);
         }
     }
@@ -914,7 +914,7 @@ public class UIGame11Root : MonoBehaviour
         Transform fromFlag = null;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            fromFlag = curTableS[i].GetBanderFlag();
+            fromFlag = curTableS[i].GetHaPos();
             if (fromFlag != null)
             {
                 fromChair = i;
@@ -923,15 +923,15 @@ public class UIGame11Root : MonoBehaviour
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].MoveBanderFlag(false, null, false);
+            curTableS[i].HaMove(false, null, false);
         }
         if (fromChair >= 0)
         {
-            curTableS[bandarChair].MoveBanderFlag(true, fromFlag, false).OnComplete(() => { });
+            curTableS[bandarChair].HaMove(true, fromFlag, false).OnComplete(() => { });
         }
         else
         {
-            curTableS[bandarChair].MoveBanderFlag(true, null, false).OnComplete(() => { });
+            curTableS[bandarChair].HaMove(true, null, false).OnComplete(() => { });
         }
     }
 
@@ -951,8 +951,8 @@ public class UIGame11Root : MonoBehaviour
         StopAllCoroutines();
         HideAction();
         pGameNum.text = ":" + gameStart.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(ButtonSoundKey.BANDERSK_START));
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetPlayerInfo();
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_START));
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
         // Server wait time is in milliseconds, so 20000 starts the countdown at 20.
         index = gameStart.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
@@ -971,7 +971,7 @@ public class UIGame11Root : MonoBehaviour
             isPlay = false;
             for (int i = 0; i < 6; i++)
             {
-                curTableS[i].SetIsBanderNum(false);
+                curTableS[i].SetBanderFrameActive(false);
             }
         }
         else
@@ -990,7 +990,7 @@ public class UIGame11Root : MonoBehaviour
                     // Seats that already bet are remembered so that stop-bet does not animate
                     // their chips a second time.
                     betPeople.Add(gameStart.playerIdList[i].charId);
-                    curTableS[gameStart.playerIdList[i].charId].SetIsNum(true, gameStart.playerIdList[i].bet, gameStart.playerIdList[i].jetton, true, false);
+                    curTableS[gameStart.playerIdList[i].charId].RefreshJetton(true, gameStart.playerIdList[i].bet, gameStart.playerIdList[i].jetton, true, false);
                 }
             }
 
@@ -1043,7 +1043,7 @@ public class UIGame11Root : MonoBehaviour
         {
             Debug.Log("当前座位ID为" + sendBet.iCharId + "赌注为" + sendBet.betCount + "我还剩下的钱为" + sendBet.allPacketJetton);
             betPeople.Add(sendBet.iCharId);
-            curTableS[sendBet.iCharId].SetIsNum(true, sendBet.betCount, sendBet.totalJetton, true, false);
+            curTableS[sendBet.iCharId].RefreshJetton(true, sendBet.betCount, sendBet.totalJetton, true, false);
 
         }
 
@@ -1063,7 +1063,7 @@ public class UIGame11Root : MonoBehaviour
     private void SubscribeStopBet(SAKONGProto.SC_SUBS_GAME_STOP_BET stopBet)
     {
         Debug.Log("接收所有人的赌注成功");
-        GameUI.CloseWindow(GameUI.BetWindow);
+        mn.bas(mn.uo);
         if (bandarId != -1)
         {
             ShowTip(true, 2);
@@ -1073,7 +1073,7 @@ public class UIGame11Root : MonoBehaviour
         Debug.Log("此时应该是停止下注状态" + gameState);
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].StopPushBtn();
+            curTableS[i].GameBeginRunning();
         }
         SAKONGProto.betSure[] betsure = stopBet.chairBetSure;
 
@@ -1092,11 +1092,11 @@ public class UIGame11Root : MonoBehaviour
             // live bet, so each seat's chip display is triggered with that flag on once per round.
             if (!betPeople.Contains(betsure[i].charId))
             {
-                curTableS[betsure[i].charId].SetIsNum(true, betsure[i].bet, betsure[i].totalJetton, true, false);
+                curTableS[betsure[i].charId].RefreshJetton(true, betsure[i].bet, betsure[i].totalJetton, true, false);
             }
             else
             {
-                curTableS[betsure[i].charId].SetIsNum(true, betsure[i].bet, betsure[i].totalJetton, false, false);
+                curTableS[betsure[i].charId].RefreshJetton(true, betsure[i].bet, betsure[i].totalJetton, false, false);
             }
 
             if (betsure[i].charId == myChair)
@@ -1105,19 +1105,19 @@ public class UIGame11Root : MonoBehaviour
                 // top-up window opens. It is passed the wallet amount not yet on the table.
                 if (betsure[i].totalJetton - betsure[i].bet < minCoin)
                 {
-                    GameObject go = GameUI.ChangeWindow(GameUI.BandarTipWindow, WindowJumpMode.JUMP_NEW_WINDOW);
+                    GameObject go = mn.baw(mn.up, mr.xg);
                     if (go != null)
                     {
-                        UIBandarSaKongTip bandSKTip = go.GetComponent<UIBandarSaKongTip>();
+                        UIBandarTip bandSKTip = go.GetComponent<UIBandarTip>();
                         if (bandSKTip != null)
                         {
-                            bandSKTip.InitBandSaKong(betsure[i].allPacketJetton - betsure[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
+                            bandSKTip.Init(betsure[i].allPacketJetton - betsure[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
                         }
                     }
                 }
                 Debug.Log("我的座位是" + myChair + "当前下发的座位是" + betsure[i].charId + "我拿上桌子的赌注" + betsure[i].totalJetton + "我的押注" + betsure[i].bet);
                 Debug.Log("接收自己的赌注成功");
-                RenteZo<LoginManager>.GetInstance().SetPlayervoucher(betsure[i].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().bxk(betsure[i].allPacketJetton);
 
             }
 
@@ -1152,35 +1152,35 @@ public class UIGame11Root : MonoBehaviour
             {
                 // Third cards are flipped by loop position, while win displays go to each result's
                 // CharId.
-                curTableS[i].ShowCard(2);
+                curTableS[i].PlayPointBanderCardMove(2);
                 Debug.Log("座位号为" + allPlayercard[i].CharId + "得的人当前下了多少注" + allPlayercard[i].bet + "当前赢得钱" + allPlayercard[i].winJetton
                     + "当前输的钱?" + allPlayercard[i].feeJetton + "当前拿上桌子的筹码" + allPlayercard[i].totalJetton);
                 if (allPlayercard[i].winJetton > 0)
                 {
-                    curTableS[allPlayercard[i].CharId].ShowAddGoldAni(true, allPlayercard[i].winJetton, 0, allPlayercard[i].totalJetton, allPlayercard[i].bet);
+                    curTableS[allPlayercard[i].CharId].YingAndShu(true, allPlayercard[i].winJetton, 0, allPlayercard[i].totalJetton, allPlayercard[i].bet);
                     // The local player's own win shows the full-screen win image instead of the
                     // seat win animation. The continue also skips the hand display for that entry.
-                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().GetPlayerInfo().id)
+                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
                     {
                         // 如果是自己赢了
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(ButtonSoundKey.BANDERSK_WIN));
+                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_WIN));
                         tableMoney = allPlayercard[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetPlayervoucher(allPlayercard[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().bxk(allPlayercard[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + allPlayercard[i].allPacketJetton);
                         continue;
                     }
-                    curTableS[allPlayercard[i].CharId].SetTableWinAni(true);
+                    curTableS[allPlayercard[i].CharId].GameOverStart(true);
 
                 }
                 else
                 {
-                    curTableS[allPlayercard[i].CharId].SetTableWinAni(false);
-                    curTableS[allPlayercard[i].CharId].ShowAddGoldAni(false, 0, allPlayercard[i].winJetton, allPlayercard[i].totalJetton, allPlayercard[i].bet);
-                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().GetPlayerInfo().id)
+                    curTableS[allPlayercard[i].CharId].GameOverStart(false);
+                    curTableS[allPlayercard[i].CharId].YingAndShu(false, 0, allPlayercard[i].winJetton, allPlayercard[i].totalJetton, allPlayercard[i].bet);
+                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
                     {
                         tableMoney = allPlayercard[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetPlayervoucher(allPlayercard[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().bxk(allPlayercard[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + allPlayercard[i].allPacketJetton);
 
                     }
@@ -1189,14 +1189,14 @@ public class UIGame11Root : MonoBehaviour
                 //显示手牌对比大小
                 if (allPlayercard[i].holeCards.Length > 0)
                 {
-                    curTableS[allPlayercard[i].CharId].ShowPlayerHoleCards(allPlayercard[i].holeCards);
+                    curTableS[allPlayercard[i].CharId].ShowSieveNumber(allPlayercard[i].holeCards);
                 }
             }
             // When the first result carries no hole cards, the hands could not be shown and a
             // network notice is raised.
             if (allPlayercard[0].holeCards.Length <= 0)
             {
-                TipsShow(RenteZo<LocManager>.GetInstance().GetText(BandarLocKey.KEY_GAME8BDDADU_NETPROBLEM));
+                TipsShow(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         // Results are cleared 5.5 seconds after the comparison is drawn.
@@ -1230,16 +1230,16 @@ public class UIGame11Root : MonoBehaviour
         {
             // Only the local player's update changes the pushed amount, shown as the new table
             // chips minus the current bet.
-            curTableS[myChair].SetPushNum(addChips.addToJetton - addChips.bet);
+            curTableS[myChair].SetPlayerCoinNum(addChips.addToJetton - addChips.bet);
             Debug.Log("当前我接收的筹码为" + addChips.addToJetton + "添加前我所有的筹码" + addChips.allPacketJetton + "当前我的押注为" + addChips.bet);
             // The wallet shown is the total minus what is now on the table. For example, 5000 in
             // total with 1200 on the table shows 3800.
             long value = addChips.allPacketJetton - addChips.addToJetton;
-            myStakes.text = StringMgr.FormatNum(value);
-            RenteZo<LoginManager>.GetInstance().SetPlayervoucher(value);
+            myStakes.text = mp.bds(value);
+            RenteZo<LoginManager>.GetInstance().bxk(value);
         }
 
-        GameUI.CloseWindow(GameUI.LobbyLoadingWindow);
+        mn.bas(mn.sm);
     }
 
     /// <summary>
@@ -1265,9 +1265,9 @@ public class UIGame11Root : MonoBehaviour
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    curTableS[i].ShowPuKe(handCard.cardList[i * 3 + j]);
+                    curTableS[i].PacketCardShow(handCard.cardList[i * 3 + j]);
                 }
-                curTableS[i].ShowCard(0);
+                curTableS[i].PlayPointBanderCardMove(0);
             }
             StartCoroutine(ShowCuoPai(handCard.cardList));
         }
@@ -1296,13 +1296,13 @@ public class UIGame11Root : MonoBehaviour
     public void MyStart()
     {
         
-        RenteZo<SoundManager>.GetInstance().StartPlay(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(ButtonSoundKey.BANDERSK_BG), true);
-        RenteZo<GameManager>.GetInstance().SetCurGameFuncKind(FuncKind.enFunc_BanderSK);
-        RenteZo<GlobalEventNotify>.GetInstance().AddNotify(6, LoginEventHandle);
-        RenteZo<GlobalEventNotify>.GetInstance().AddNotify(9, Subscribe);
-        RenteZo<GlobalEventNotify>.GetInstance().AddNotify(12, ResultOK);
-        RenteZo<GlobalEventNotify>.GetInstance().AddNotify(13, UpdataSit);
-        RenteZo<GlobalEventNotify>.GetInstance().AddNotify(14, EnterRoomEventHandle);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_BG), true);
+        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderSK);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, LoginEventHandle);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Subscribe);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, ResultOK);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, UpdataSit);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, EnterRoomEventHandle);
         m_LiveStream.MyStart();
         ResetView();
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
@@ -1411,7 +1411,7 @@ public class UIGame11Root : MonoBehaviour
                 // The tick sound only plays on the steps 3, 2, 1 and 0.
                 if (index <= 3 && index >= 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetCommonButtonSoundData(TimeSoundKey.BANDERADuQ_TIME));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_TIME));
                 }
             }
             // Below zero the countdown stops and index is reset to 9 for the next use.
@@ -1425,7 +1425,7 @@ public class UIGame11Root : MonoBehaviour
 
     private void EnterRoomEventHandle(int id, object enterInfo)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterBodyInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
         if (enterBody == null)
         {
             return;
@@ -1492,7 +1492,7 @@ public class UIGame11Root : MonoBehaviour
         mask.SetActive(false);
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].HideWin();
+            curTableS[i].DeleteSelfUI();
         }
     }
 
@@ -1552,8 +1552,8 @@ public class UIGame11Root : MonoBehaviour
         {
             Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + mLogicSeq);
             mLogicSeq = -1;
-            GameReconnect.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-            GameReconnect.StartReconnect();
+            mz.byr(Time.realtimeSinceStartup + 2f);
+            mz.bzi();
             return true;
         }
         // Only accepted messages move the stored sequence forward, so a message that is dropped
@@ -1712,7 +1712,7 @@ public class UIGame11Root : MonoBehaviour
         // first suppresses them.
         if (gameState == gs.enGameState_bet)
         {
-            curTableS[bid].ShowPushBtn(minCoin, maxCoin, coin, index);
+            curTableS[bid].CyclesStakesChip(minCoin, maxCoin, coin, index);
         }
     }
 
@@ -1733,7 +1733,7 @@ public class UIGame11Root : MonoBehaviour
     {
         if (willSameGame.iCharId == myChair)
         {
-            GameUI.CloseWindow(GameUI.GameLoadingWindow);
+            mn.bas(mn.sm);
             if (willSameGame.willSameGame)
             {
                 sameGame.GetComponent<Image>().sprite = btnDelay[2];
@@ -1809,8 +1809,8 @@ public class UIGame11Root : MonoBehaviour
         // Shows the local player's stored three cards again. It has no effect when unseated.
         if (myChair != -1)
         {
-            curTableS[myChair].ShowCard(2);
-            curTableS[myChair].ShowPlayerHoleCards(myNum);
+            curTableS[myChair].PlayPointBanderCardMove(2);
+            curTableS[myChair].ShowSieveNumber(myNum);
         }
         return;
     }
@@ -1856,20 +1856,20 @@ public class UIGame11Root : MonoBehaviour
                     {
                         if (j == playerLocation[i].charId)
                         {
-                            curTableS[j].SetIsTableShowPlayerCard(false);
-                            curTableS[j].SetSelfPukeIsActiveFalse(false);
+                            curTableS[j].SetGreyMask(false);
+                            curTableS[j].ShowWaitGreyMask(false);
                             Debug.Log("Bander为" + gameStatus.button);
                             // The banker shows only chips on the table and no bet amount.
                             if (j == gameStatus.button)
                             {
                                 Debug.Log("当前座位" + j + "是Bander");
-                                curTableS[j].SetIsNum(false, 0, playerLocation[i].jetton, true, showWin);
-                                curTableS[j].SetIsBanderNum(true);
+                                curTableS[j].RefreshJetton(false, 0, playerLocation[i].jetton, true, showWin);
+                                curTableS[j].SetBanderFrameActive(true);
                             }
                             else
                             {
-                                curTableS[j].SetIsNum(true, playerLocation[i].bet, playerLocation[i].jetton, true, showWin);
-                                curTableS[j].SetIsBanderNum(false);
+                                curTableS[j].RefreshJetton(true, playerLocation[i].bet, playerLocation[i].jetton, true, showWin);
+                                curTableS[j].SetBanderFrameActive(false);
                             }
                             break;
                         }
@@ -1878,9 +1878,9 @@ public class UIGame11Root : MonoBehaviour
                 else
                 {
                     // An idle occupied chair is reset by list position i rather than by charId.
-                    curTableS[i].SetIsTableShowPlayerCard(true);
-                    curTableS[i].SetSelfPukeIsActiveFalse(true);
-                    curTableS[i].SetIsBanderNum(false);
+                    curTableS[i].SetGreyMask(true);
+                    curTableS[i].ShowWaitGreyMask(true);
+                    curTableS[i].SetBanderFrameActive(false);
                 }
             }
         }
@@ -1906,22 +1906,22 @@ public class UIGame11Root : MonoBehaviour
         // A negative chair id marks a failed sit, and the player is only shown a message.
         if (chairNum < 0)
         {
-            GameObject go = GameUI.OpenWindow(GameUI.MessageBoxWindow(), false);
+            GameObject go = mn.bax(mn.zt(), false);
             if (go != null)
             {
                 UIMessageBoxPage messageBox = go.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
                     messageBox.Init(MessageBoxType.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().GetText(SitDownLocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetText(SitDownLocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         OnSitDownFailConfirm);
                 }
             }
             return;
         }
         ClientProto.RoomMember member = sitDown.body.member;
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetPlayerInfo();
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
         // tableMoney takes the seated member's chips for every sit, whether it is the local player
         // or someone else.
         tableMoney = member.jetton;
@@ -1929,23 +1929,23 @@ public class UIGame11Root : MonoBehaviour
         {
             Debug.Log("别人坐下了++++++++++++++++++++");
             bool playing = sitDown.body.isPlaying;
-            curTableS[chairNum].SetIsTableShowPlayerCard(!playing);
-            curTableS[chairNum].SetSelfPukeIsActiveFalse(!playing);
-            curTableS[chairNum].SetMember(member, false);
+            curTableS[chairNum].SetGreyMask(!playing);
+            curTableS[chairNum].ShowWaitGreyMask(!playing);
+            curTableS[chairNum].CoverSits(member, false);
         }
         else
         {
-            GameUI.CloseWindow(GameUI.LobbyLoadingWindow);
+            mn.bas(mn.sm);
             myChair = chairNum;
             isPlay = sitDown.body.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[chairNum].SetIsTableShowPlayerCard(!isPlay);
-            curTableS[chairNum].SetSelfPukeIsActiveFalse(!isPlay);
-            myStakes.text = StringMgr.FormatNum(mainPlayer.coin - tableMoney);
+            curTableS[chairNum].SetGreyMask(!isPlay);
+            curTableS[chairNum].ShowWaitGreyMask(!isPlay);
+            myStakes.text = mp.bds(mainPlayer.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             SetSameGameBtnOnOff(true);
             isSite = true;
-            curTableS[chairNum].SetMember(member, true);
+            curTableS[chairNum].CoverSits(member, true);
             // Sitting while a round is open puts the view into betting and offers bet buttons
             // after the usual delay.
             if (isPlay)
@@ -1961,14 +1961,14 @@ public class UIGame11Root : MonoBehaviour
         }
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前坐下的座位号为" + chairNum);
         Debug.Log("座位号为" + chairNum);
-        curTableS[chairNum].SetIsNum(isPlay, 0, tableMoney, true, false);
+        curTableS[chairNum].RefreshJetton(isPlay, 0, tableMoney, true, false);
         SetBtnIsShow(isSite);
         ShowTableNumber();
     }
 
     private void OnSitDownFailConfirm(MessageBoxResult result)
     {
-        GameUI.CloseWindow(GameUI.MessageBoxWindow());
+        mn.bas(mn.zt());
     }
 
     /// <summary>
@@ -1987,8 +1987,8 @@ public class UIGame11Root : MonoBehaviour
             return;
         }
         int chairNum = sitDown.chairId;
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetPlayerInfo();
-        curTableS[chairNum].SetIsTableShowPlayerCard(false);
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
+        curTableS[chairNum].SetGreyMask(false);
         if (tablePeople.Contains(chairNum))
         {
             tablePeople.Remove(chairNum);
@@ -2001,7 +2001,7 @@ public class UIGame11Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + mainPlayer.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = StringMgr.FormatNum(mainPlayer.coin);
+            myStakes.text = mp.bds(mainPlayer.coin);
 
             SetSameGameBtnOnOff(false);
             isSite = false;
@@ -2012,7 +2012,7 @@ public class UIGame11Root : MonoBehaviour
         }
         Debug.Log("座位号为" + chairNum);
         // The seat name is cleared after the name check above, because that check reads it.
-        curTableS[chairNum].SetName(string.Empty, chairNum);
+        curTableS[chairNum].ClearInfoOnLeave(string.Empty, chairNum);
         SetBtnIsShow(isSite);
 
 
@@ -2038,14 +2038,14 @@ public class UIGame11Root : MonoBehaviour
         {
             // The number of players counts seats with chips. A banker counts as present when some
             // seat holds at least the banker buy-in.
-            if (curTableS[i].GetChangeBunous() > 0)
+            if (curTableS[i].GetPlayerCoinNum() > 0)
             {
                 num++;
             }
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].GetChangeBunous() >= banderBuy)
+            if (curTableS[i].GetPlayerCoinNum() >= banderBuy)
             {
                 isBander = true;
                 break;
@@ -2093,7 +2093,7 @@ public class UIGame11Root : MonoBehaviour
             if (isTrue)
             {
                 Debug.Log("我是坐下的");
-                curTableS[i].SetIsSitDown(false);
+                curTableS[i].J_Ctr_ImageSit(false);
             }
             else
             {
@@ -2102,11 +2102,11 @@ public class UIGame11Root : MonoBehaviour
                 if (tablePeople.Contains(i) || tablePeople.Count >= curMaxTable)
                 {
                     Debug.Log("当前的最大人数为" + curMaxTable + "当前已经坐了" + tablePeople.Count + "人");
-                    curTableS[i].SetIsSitDown(false);
+                    curTableS[i].J_Ctr_ImageSit(false);
                 }
                 else
                 {
-                    curTableS[i].SetIsSitDown(true);
+                    curTableS[i].J_Ctr_ImageSit(true);
                 }
             }
 

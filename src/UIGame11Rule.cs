@@ -25,8 +25,8 @@ public class UIGame11Rule : MonoBehaviour
     {
         // Same sound and hide as Action_CLOSE, but run on showing the panel rather than on a
         // click.
-        SoundManager.GetInstance().Play(LocManager.GetInstance().GetKeyValue(LocKeyStatic.BANDERSK_UICLOSE));
-        UIManager.HidePanel(UIManager.UI_GAME11_RULE);
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
+        mn.bas(mn.um);
     }
 
     void OnShow_v()
@@ -61,10 +61,10 @@ public class UIGame11Rule : MonoBehaviour
 
         // These lookups and replacements repeat in OnShow_h, so a text change must be made in both
         // places.
-        string text1 = LocManager.GetInstance().GetValue(StringKeyStatic.Key_GAME11BDSK_RULE_TITLE1);  
-        string text2 = LocManager.GetInstance().GetValue(StringKeyStatic.Key_GAME11BDSK_RULE_TITLE2);
-        string text3 = LocManager.GetInstance().GetValue(StringKeyStatic.Key_GAME11BDSK_RULE_TITLE3);
-        string text4 = LocManager.GetInstance().GetValue(StringKeyStatic.Key_GAME11BDSK_RULE_TITLE4);
+        string text1 = LocManager.GetInstance().GetText(LanguageId.Key_GAME11BDSK_RULE_TITLE1);  
+        string text2 = LocManager.GetInstance().GetText(LanguageId.Key_GAME11BDSK_RULE_TITLE2);
+        string text3 = LocManager.GetInstance().GetText(LanguageId.Key_GAME11BDSK_RULE_TITLE3);
+        string text4 = LocManager.GetInstance().GetText(LanguageId.Key_GAME11BDSK_RULE_TITLE4);
 
         // Localized strings carry "{CM}" where a comma belongs; every occurrence is replaced
         // before display.
@@ -82,8 +82,8 @@ public class UIGame11Rule : MonoBehaviour
     /// </summary>
     void Action_CLOSE()
     {
-        SoundManager.GetInstance().Play(LocManager.GetInstance().GetKeyValue(LocKeyStatic.BANDERSK_UICLOSE));
-        UIManager.HidePanel(UIManager.UI_GAME11_RULE);
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
+        mn.bas(mn.um);
     }
 
     // Update is called once per frame
@@ -96,10 +96,10 @@ public class UIGame11Rule : MonoBehaviour
     {
         RenRoom = GameObject.Find("ButtonHoom");
 
-        string text1 = LocManager.GetInstance().GetValue(StringKeyStatic.Key_GAME11BDSK_RULE_TITLE1);
-        string text2 = LocManager.GetInstance().GetValue(StringKeyStatic.Key_GAME11BDSK_RULE_TITLE2);
-        string text3 = LocManager.GetInstance().GetValue(StringKeyStatic.Key_GAME11BDSK_RULE_TITLE3);
-        string text4 = LocManager.GetInstance().GetValue(StringKeyStatic.Key_GAME11BDSK_RULE_TITLE4);
+        string text1 = LocManager.GetInstance().GetText(LanguageId.Key_GAME11BDSK_RULE_TITLE1);
+        string text2 = LocManager.GetInstance().GetText(LanguageId.Key_GAME11BDSK_RULE_TITLE2);
+        string text3 = LocManager.GetInstance().GetText(LanguageId.Key_GAME11BDSK_RULE_TITLE3);
+        string text4 = LocManager.GetInstance().GetText(LanguageId.Key_GAME11BDSK_RULE_TITLE4);
 
         title1.text = text1.Replace("{CM}", ",");
         title2.text = text2.Replace("{CM}", ",");

@@ -19,6 +19,10 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IEven
 
     internal bool IsSpecial { get; set; }
 
+    public void SetIndex(int index) { this.ChipsIndex = index; }
+
+    public void SetIsV(bool isV) { this.IsSpecial = isV; }
+
     public void OnPointerDown(PointerEventData eventData) {
         // onTableChipsPress fires once per press; further pointer-down events are ignored until
         // OnPointerUp clears the flag. The forwarding below still runs on every pointer-down.

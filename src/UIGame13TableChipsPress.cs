@@ -36,7 +36,7 @@ public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
             // chips are added.
             if (RectTransformUtility.ScreenPointToWorldPointInRectangle(transform.parent.gameObject.GetComponent<RectTransform>(), data.position, data.enterEventCamera, out worldPos))
             {
-                Game13.UIGame13Root.Instance.PlayAddChips(this.chipsValue, false, this.isPlayAnimation, worldPos);
+                Game13.UIGame13Root.Instance.ShowFloatingBox(this.chipsValue, false, this.isPlayAnimation, worldPos);
             }
         }
     }
@@ -71,7 +71,7 @@ public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
 
         if (Game13.UIGame13Root.Instance)
         {
-            Game13.UIGame13Root.Instance.StopAddChips();
+            Game13.UIGame13Root.Instance.CloseFloatingBox();
         }
     }
 }

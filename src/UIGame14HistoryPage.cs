@@ -162,17 +162,17 @@ public class UIGame14HistoryPage : MonoBehaviour
         mRightRootS.SetActive(false);
 
         // Removing before adding keeps a single handler when the page is opened more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().removeNotify(11, onGetQueryGameHistory);
-        RenteZo<GlobalEventNotify>.GetInstance().addNotify(11, onGetQueryGameHistory);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, onGetQueryGameHistory);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, onGetQueryGameHistory);
 
-        WaitingManager.Show(WaitType.IMMEDIATELY);
+        mn.bax(mn.sn);
 
         ClientProto.CS_CMD_QUERY_GAMEHISTORY _CS_CMD_QUERY_GAMEHISTORY = new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
         // Command 49 with game id "14" asks the server for this game's hand history; the reply
         // arrives through event 11.
         _CS_CMD_QUERY_GAMEHISTORY.cmd = 49;
         _CS_CMD_QUERY_GAMEHISTORY.gameid = "14";
-        ClientBase.sendToGame(JsonUtility.ToJson(_CS_CMD_QUERY_GAMEHISTORY), false);
+        LMNetManager.SendRequest(JsonUtility.ToJson(_CS_CMD_QUERY_GAMEHISTORY), false);
         print("history page send to server: " + Time.realtimeSinceStartup);
     }
 
@@ -186,14 +186,14 @@ public class UIGame14HistoryPage : MonoBehaviour
 
     void onClickBtnClose()
     {
-        RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().getAudioByID(AUDIO_ID.BigTwo_Close));
-        UIManager.Instance.hidePanel(PANEL.PANEL_BIG2_HISTORYPAGE);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
+        mn.bas(mn.uw);
     }
 
     void onGetQueryGameHistory(int eventId, object argv)
     {
         print("history page get from server time : " + Time.realtimeSinceStartup);
-        List<string> list = ((GameEventData)argv).gameHistoryList;
+        List<string> list = ((ClientProto.SC_CMD_QUERY_GAMEHISTORY)argv).lst;
         mHistoryList.Clear();
 
         // The server list comes oldest first; reversing it puts the newest hand at index 0, which
@@ -238,7 +238,7 @@ public class UIGame14HistoryPage : MonoBehaviour
             mLeftRootS.SetActive(true);
             mRightRootS.SetActive(true);
 
-            UIManager.Instance.showPanel(PANEL.PANEL_BIG2_HISTORYPAGE);
+            mn.bax(mn.uw);
         }
         print("history page open over time : " + Time.realtimeSinceStartup);
     }
@@ -265,13 +265,13 @@ public class UIGame14HistoryPage : MonoBehaviour
         // Avoids creating the notifier during shutdown just to unregister from it.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().removeNotify(11, onGetQueryGameHistory);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(11, onGetQueryGameHistory);
         }
     }
 
     private void onClickHistoryRecordButton(GameObject button)
     {
-        RenteZo<SoundManager>.GetInstance().playClickSound(RenteZo<LocManager>.GetInstance().getCommonAudioByID(COMMON_AUDIO_ID.DOMINO_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
         // The row index comes from the button's object name, so each item must be named by its
         // position, starting at 0.
         int index = int.Parse(button.name);

@@ -4,7 +4,7 @@ using System;
 
 public class UIGame14SeatPage : MonoBehaviour
 {
-    private const int QuickSeatInfoEvent = 19;
+    private const int QuickSeatInfoEvent = GlobalEventNotify.GAME_EVENT_KEY.GME_QUICK_SEAT_INFO;
 
     [SerializeField]
     private Button mSearchBtn;
@@ -54,7 +54,7 @@ public class UIGame14SeatPage : MonoBehaviour
         // is not rebuilt during teardown.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().removeEventListener(QuickSeatInfoEvent, JoinCallBack);
+            GlobalEventNotify.GetInstance().RemoveEventListener(QuickSeatInfoEvent, JoinCallBack);
         }
     }
 
@@ -109,7 +109,7 @@ public class UIGame14SeatPage : MonoBehaviour
     {
         mGameId = gameId;
         //增加事件侦听
-        GlobalEventNotify.GetInstance().addEventListener(QuickSeatInfoEvent, this.JoinCallBack);
+        GlobalEventNotify.GetInstance().AddEventListener(QuickSeatInfoEvent, this.JoinCallBack);
 
         //初始化底注选项
         for (int i = 0; i < mTableLimitTapBar.Length; ++i)
@@ -140,10 +140,10 @@ public class UIGame14SeatPage : MonoBehaviour
 
         // Only asks the server again when nothing is cached or the cache belongs to another game;
         // otherwise the cached options are drawn at once.
-        if (LobbyManager.GetInstance().GetQuickSeatInfo() == null || LobbyManager.GetInstance().GetStoreQuickGameId().CompareTo(gameId) != 0)
+        if (LobbyManager.GetInstance().GetCacheOpenThingsInfo() == null || LobbyManager.GetInstance().GetCacheRequestOpenGameID().CompareTo(gameId) != 0)
         {
-            LobbyManager.GetInstance().TryGetQuickSeatInfo(gameId);
-            LobbyManager.GetInstance().CSReqHallInfo(mGameId);
+            LobbyManager.GetInstance().SetGameID(gameId);
+            LobbyManager.GetInstance().RequestOpenThingsInfo(mGameId);
         }
         else
         {
@@ -161,17 +161,17 @@ public class UIGame14SeatPage : MonoBehaviour
 		mSearchBtn.enabled = false;
 		mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Click);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
         // The server counts stake and player count from 2 while the local indices count from 0,
         // hence the +2 on both; the speed index goes as it is.
-        LobbyManager.GetInstance().CSReqQuickJoin(mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
+        LobbyManager.GetInstance().RequestQuickStart(mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
     }
 
     //点击低倍场选项 发送请求时 +2
     private void OnTablePlayerFilterTapClick(int tableLimit)
     {
         Debug.LogError("onClick:" + tableLimit);
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Click);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
         UIQuickSeatPage.sTableLimitIndex = tableLimit;
         RefreshTablePlayerFilterTap();
         RefreshQuickSeatInfo();
@@ -181,7 +181,7 @@ public class UIGame14SeatPage : MonoBehaviour
     private void OnSpeedFilterTapClick(int speed)
     {
         Debug.LogError("onClick:" + speed);
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Click);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
         UIQuickSeatPage.sSpeedLimitIndex = speed;
         RefreshSpeedTap();
     }
@@ -213,7 +213,7 @@ public class UIGame14SeatPage : MonoBehaviour
     /// </summary>
     private void RefreshQuickSeatInfo()
     {
-        ClientProto.SC_CMD_QUICKSEAT_INFO_body quickSeatCenterInfo = LobbyManager.GetInstance().GetQuickSeatInfo();
+        ClientProto.SC_CMD_QUICKSEAT_INFO_body quickSeatCenterInfo = LobbyManager.GetInstance().GetCacheOpenThingsInfo();
         if (quickSeatCenterInfo != null)
         {
             //找出所有玩家选项
@@ -310,7 +310,7 @@ public class UIGame14SeatPage : MonoBehaviour
     /// <param name="data"></param>
     private void JoinCallBack(int eid, object data)
     {
-        ClientProto.SC_CMD_QUICKSEAT_INFO_body body = LobbyManager.GetInstance().GetQuickSeatInfo();
+        ClientProto.SC_CMD_QUICKSEAT_INFO_body body = LobbyManager.GetInstance().GetCacheOpenThingsInfo();
         if (body != null)
         {
             RefreshQuickSeatInfo();
@@ -325,8 +325,8 @@ public class UIGame14SeatPage : MonoBehaviour
     /// </summary>
     void OnCloseBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundType.Close);
-        UIMgr.ClosePage(UIMgr.QuickSeatPage);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Close);
+        mn.bas(mn.ur);
     }
 	#endregion
 

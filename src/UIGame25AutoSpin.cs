@@ -35,7 +35,7 @@ public class UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler,IPointerUpHan
             if (this.name == "ButtonSpin")
             {
                 UIGame25Root.GetInstance().AutoSpin();
-                SoundManager.GetInstance().Play(LocManager.GetInstance(). GetText(LocTextKey.NostrumGems_GAME_AUTOSTART));
+                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance(). GetText(LocTextKey.NostrumGems_GAME_AUTOSTART));
             }
             if (UIGame25Root.GetInstance().IsAutoSpin())
             {
@@ -56,7 +56,7 @@ public class UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler,IPointerUpHan
             if (this.name == "ButtonSpin")
             {
                 UIGame25Root.GetInstance().AutoSpin();
-                SoundManager.GetInstance().Play(LocManager.GetInstance(). GetText(LocTextKey.NostrumGems_GAME_START));
+                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance(). GetText(LocTextKey.NostrumGems_GAME_START));
             }
 
             else if(UIGame25Root.GetInstance().stop == UIGame25Root.StopState.idle && Time.time-StartTime <= 3)
@@ -92,7 +92,7 @@ public class UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler,IPointerUpHan
             if (this.name == "ButtonSpin")
             {
                 UIGame25Root.GetInstance().AutoSpin();
-                SoundManager.GetInstance().Play(LocManager.GetInstance(). GetText(LocTextKey.NostrumGems_GAME_AUTOSTART));
+                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance(). GetText(LocTextKey.NostrumGems_GAME_AUTOSTART));
             }
             if (UIGame25Root.GetInstance().IsAutoSpin())
             {
@@ -112,7 +112,7 @@ public class UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler,IPointerUpHan
             if (this.name == "ButtonSpin")
             {
                 UIGame25Root.GetInstance().AutoSpin();
-                SoundManager.GetInstance().Play(LocManager.GetInstance(). GetText(LocTextKey.NostrumGems_GAME_START));
+                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance(). GetText(LocTextKey.NostrumGems_GAME_START));
             }
 
             else if(UIGame25Root.GetInstance().stop == UIGame25Root.StopState.idle && Time.time-StartTime <= 3)

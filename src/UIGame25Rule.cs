@@ -64,7 +64,7 @@ public class UIGame25Rule : MonoBehaviour
     }
     void returnClick()
     {
-        UIManager.Instance.ShowUI(GameConst.PniaoGaubf);
+        mn.bax(mn.vr);
     }
 
     

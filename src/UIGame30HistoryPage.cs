@@ -112,9 +112,9 @@ public class UIGame30HistoryPage : MonoBehaviour
 
         // cardType values start at 6, so 6 to 12 map to cardType[0] to cardType[6].
         mTypeText.text = ("Tipe: " + (cardType[his.cardType - 6]));
-        mBetText.text = ("Bet: " + mp.getFundType(his.Bet));
+        mBetText.text = ("Bet: " + mp.bds(his.Bet));
 
-        mScoreText.text = ("Score: " + mp.getFundType(his.score));
+        mScoreText.text = ("Score: " + mp.bds(his.score));
         mDateText.text = ("Date: " + his.startDate);
         mPeriodeText.text = ("P: " + his.periode);
         // A periode of 0 hides the period label.
@@ -150,7 +150,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     // 调取牌局记录
     public void InitHistoryInfo(int roomcode)
     {
-        mn.playSEByID(8, false);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
         ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG msg = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
         msg.cmd = 302;
         msg.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
@@ -181,7 +181,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// </summary>
     public void historyClickButton(int roomcode)
     {
-        mn.playSEByID(8, false);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
         ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG msg = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
         msg.cmd = 302;
         msg.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
@@ -272,7 +272,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// </summary>
     private void recvHistoryListEvent(int resMsgCode, object resMsgContent)
     {
-        mn.popWaitingCircle(!mn.IS_SHOW_WAITING_CIRCLE);
+        mn.bas(mn.sn);
 
         JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL resMsg
             = (JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL)resMsgContent;
@@ -345,7 +345,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// </summary>
     private void recvHistoryDetailEvent(int resMsgCode, object resMsgContent)
     {
-        mn.popWaitingCircle(!mn.IS_SHOW_WAITING_CIRCLE);
+        mn.bas(mn.sn);
 
         JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL detailMsg
             = (JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL)resMsgContent;
@@ -418,13 +418,13 @@ public class UIGame30HistoryPage : MonoBehaviour
     private void clickClose()
     {
         Debug.Log("退出页面");
-        mn.removePopUpUI(mn.IS_REMOVE_BORDERIMG);
+        mn.bas(mn.vw);
     }
 
     private void closePage()
     {
         Debug.Log("退出页面");
-        mn.removePopUpUI(mn.IS_REMOVE_BORDERIMG);
+        mn.bas(mn.vw);
     }
 
     /// <summary>
@@ -499,9 +499,9 @@ public class UIGame30HistoryPage : MonoBehaviour
         mPlayerNameText.text = his.playerName;
 
         mTypeText.text = ("Tipe: " + (cardType[his.cardType - 6]));
-        mBetText.text = ("Bet: " + mp.getFundType(his.Bet));
+        mBetText.text = ("Bet: " + mp.bds(his.Bet));
 
-        mScoreText.text = ("Score: " + mp.getFundType(his.score));
+        mScoreText.text = ("Score: " + mp.bds(his.score));
         mDateText.text = ("Date: " + his.startDate);
         mPeriodeText.text = ("P: " + his.periode);
         mPeriodeText.gameObject.SetActive(his.periode == 0 ? false : true);

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Protocol;
 using UnityEngine.Events;
 using DG.Tweening;
-using HotfixInterface;
 using Object = UnityEngine.Object;
 
 public partial class UIGame30Root : MonoBehaviour
@@ -13,7 +11,7 @@ public partial class UIGame30Root : MonoBehaviour
 	/// <summary>
 	/// 用于数字跳动
 	/// </summary>
-	public float ChangeNumDisplay(long newNum, Text curText, bool isMoney, bool otherDispose, float delay, float jumpSequence = -1)
+	public float ChangeNumDisplay(long newNum, Text curText, bool isMoney = true, bool otherDispose = false, float delay = 0, float jumpSequence = -1)
 	{
 		long startNum = -1;
 		float endTime = 0;
@@ -66,7 +64,7 @@ public partial class UIGame30Root : MonoBehaviour
 		// is set directly and the looping count sound is stopped.
 		if (cutList.Count <= 0)
 		{
-			RenteZo<SoundManager>.GetInstance().StopBGTargetSound();
+			RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
 			PlayCompleted(newNum, curText, isMoney, otherDispose, null);
 			return 0;
 		}
@@ -92,7 +90,7 @@ public partial class UIGame30Root : MonoBehaviour
 				{
 					if (isMoney)
 					{
-						display = UtilTools.MoneyValueToShowString(countNum);
+						display = mp.bds(countNum);
 					}
 					else
 					{
@@ -170,9 +168,9 @@ public partial class UIGame30Root : MonoBehaviour
 		dealCardAction();
 		setHold(true);
 		appearGamble();
-		if (state == ViewMode.Main)
+		if (state == State.mePlayer)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayBGTargetSound(RenteZo<LocManager>.GetInstance().GetDefaultAudioKV(AudioKeys.FivePoker_CHIPS_FLY));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_CHIPS_FLY), true);
 		}
 
 		ChangeNumDisplay(myMoney, textMoney, true, false, 0, -1);
@@ -214,8 +212,8 @@ public partial class UIGame30Root : MonoBehaviour
 		cardRot = true;
 
 		//奖池
-		EventJackpot((int)rg.localJackpotScore, (int)rg.onlineJackpotScore);
-		EventRoomJackpot((int)rg.localJackpotScore, (int)rg.onlineJackpotScore);
+		ChangeJokerpot((int)rg.localJackpotScore, (int)rg.onlineJackpotScore);
+		APIUpdateJokerForS((int)rg.localJackpotScore, (int)rg.onlineJackpotScore);
 
 		BigBounsS.gameObject.SetActive(false);
 		btnGmableS.gameObject.SetActive(false);
@@ -236,13 +234,13 @@ public partial class UIGame30Root : MonoBehaviour
 
 	public void ShowTips(string message)
 	{
-		GameObject tipsPage = PageManager.GetPage(PageManager.GetTipsPageName(), false);
+		GameObject tipsPage = mn.bax(mn.zx(), false);
 		if (tipsPage != null)
 		{
 			UITipsPage tips = tipsPage.GetComponent<UITipsPage>();
 			if (tips != null)
 			{
-				tips.ShowTips(message, 1f);
+				tips.OpenTipsPage(message, 1f);
 			}
 		}
 	}
@@ -305,7 +303,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 			prefabe.GetComponent<Button>().onClick.AddListener(delegate ()
 			{
-				RenteZo<SoundManager>.GetInstance().PlayBaseEffectSound(7);
+				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
 				myOdds = betArry[n];
 				changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -314,7 +312,7 @@ public partial class UIGame30Root : MonoBehaviour
 			});
 			prefabe1.GetComponent<Button>().onClick.AddListener(delegate ()
 			{
-				RenteZo<SoundManager>.GetInstance().PlayBaseEffectSound(7);
+				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
 				myOdds = betArry[n];
 				changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -334,7 +332,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 	void setModle(bool isRunning)
 	{
-		if (isRunning && (state == ViewMode.Main))
+		if (isRunning && (state == State.mePlayer))
 		{
 			changeOddsS.onClick.AddListener(changeOddsFunc);
 			maxOddsS.onClick.AddListener(maxOddsFuncS);
@@ -348,7 +346,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 	void changeOddsFuncS()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayBaseEffectSound(RenteZo<LocManager>.GetInstance().GetDefaultAudioKV(AudioKeys.FivePoker_CLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_CLICK));
 		if (!openOdd)
 		{
 			oddsScroll.SetActive(true);
@@ -377,11 +375,11 @@ public partial class UIGame30Root : MonoBehaviour
 	public void MyStart()
 	{
 		IsPlayBGEffectSound = true;
-		RenteZo<SoundManager>.GetInstance().PlayBgSound(RenteZo<LocManager>.GetInstance().GetDefaultAudioKV(AudioKeys.FivePoker_BG), true);
-		RenteZo<SoundManager>.GetInstance().PlayBaseEffectSound(RenteZo<LocManager>.GetInstance().GetDefaultAudioKV(AudioKeys.FivePoker_GAME_IN));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnGambleSelectEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnSendCardsEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, EventReceiveJackpot);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_BG), true);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_IN));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnUpdateRoomData);
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, OnReconnect);
 
 		initOddsView();
 		SetMoney();
@@ -398,7 +396,7 @@ public partial class UIGame30Root : MonoBehaviour
 		}
 		else if (isMoney)
 		{
-			display = UtilTools.MoneyValueToShowString(num);
+			display = mp.bds(num);
 		}
 		else
 		{
@@ -488,9 +486,9 @@ public partial class UIGame30Root : MonoBehaviour
 	    if (!isAnimScend)
 	    {
 	        UnityEngine.Debug.Log("第一次点击SAVE 保存钱数");
-	        if(state == ViewMode.Main)
+	        if(state == State.mePlayer)
 	        {
-		        RenteZo<SoundManager>.GetInstance().PlayBGTargetSound(RenteZo<LocManager>.GetInstance().GetDefaultAudioKV(AudioKeys.FivePoker_CHIPS_FLY));
+		        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_CHIPS_FLY), true);
 	        }
 
 	        //自己的显示
@@ -512,17 +510,17 @@ public partial class UIGame30Root : MonoBehaviour
 		{
 		    UnityEngine.Debug.Log("第二次点击SAVE 杀掉动画");
 		    StopCoroutine("StopTextJump");
-		    RenteZo<SoundManager>.GetInstance().StopBGTargetSound();
+		    RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
 		    isAnimScend = false;
 		    saveBtn.gameObject.SetActive(false);
 		    saveBtnS.gameObject.SetActive(false) ;
-		    textMoney.text = UtilTools.MoneyValueToShowString(myMoney);
+		    textMoney.text = mp.bds(myMoney);
 		    cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-		    textMoneyS.text = UtilTools.MoneyValueToShowString(myMoney);
+		    textMoneyS.text = mp.bds(myMoney);
 		    cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
 		}
 
-		if (state == ViewMode.Main)
+		if (state == State.mePlayer)
 		{
 			// The mask shows only while the count animation runs, blocking other input.
 			animMask.SetActive(isAnimScend);
@@ -585,7 +583,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 	void changeOddsNum(int index)
 	{
-		RenteZo<SoundManager>.GetInstance().PlayBaseEffectSound(RenteZo<LocManager>.GetInstance().GetDefaultAudioKV(AudioKeys.FivePoker_GAME_coinend));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_coinend));
 		myOdds = betArry[index];
 		changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 		changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -608,8 +606,8 @@ public partial class UIGame30Root : MonoBehaviour
 
 		myMoney = money;
 		Debug.Log("gamble结束 我的钱为" + money);
-		textMoney.text = UtilTools.MoneyValueToShowString(myMoney);
-		textMoneyS.text = UtilTools.MoneyValueToShowString(myMoney);
+		textMoney.text = mp.bds(myMoney);
+		textMoneyS.text = mp.bds(myMoney);
 	}
 
 	void showHoldButtonS(bool isShow)
@@ -620,18 +618,6 @@ public partial class UIGame30Root : MonoBehaviour
 		}
 	}
 
-	public void ShowTipsMessage(string message)
-	{
-		GameObject tipsPage = PageManager.GetPage(PageManager.GetTipsPageName(), false);
-		if (tipsPage != null)
-		{
-			UITipsPage tips = tipsPage.GetComponent<UITipsPage>();
-			if (tips != null)
-			{
-				tips.ShowTips(message, 1f);
-			}
-		}
-	}
 
 	void showCardBackS(bool isShow)
 	{
@@ -645,7 +631,7 @@ public partial class UIGame30Root : MonoBehaviour
 	void bigClick()
 	{
 		RenteZo<SoundManager>.GetInstance()
-			.PlayBaseEffectSound(RenteZo<LocManager>.GetInstance().GetDefaultAudioKV(AudioKeys.FivePoker_GAME_coinend));
+			.PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_coinend));
 		// Max bet selects the last entry of betArry, so betArry must not be empty.
 		setOddsNum(betArry.Count - 1);
 		changeOddsNum(betArry.Count - 1);
@@ -686,19 +672,19 @@ public partial class UIGame30Root : MonoBehaviour
 		switch (cmd.CmdType)
 		{
 			case 1:
-				flag = checkOldDate(cmd.ScCardResult.logicSeq);
+				flag = ProcessNeedRevertGame(cmd.ScCardResult.logicSeq);
 				break;
 			case 2:
-				flag = checkOldDate(cmd.ScSendRecord.logicSeq);
+				flag = ProcessNeedRevertGame(cmd.ScSendRecord.logicSeq);
 				break;
 			case 12:
-				flag = checkOldDate(cmd.ScMaxBet.logicSeq);
+				flag = ProcessNeedRevertGame(cmd.ScMaxBet.logicSeq);
 				break;
 			case 13:
-				flag = checkOldDate(cmd.ScGambleSelect.logicSeq);
+				flag = ProcessNeedRevertGame(cmd.ScGambleSelect.logicSeq);
 				break;
 			case 18:
-				flag = checkOldDate(cmd.ScAutoBet.logicSeq);
+				flag = ProcessNeedRevertGame(cmd.ScAutoBet.logicSeq);
 				break;
 		}
 

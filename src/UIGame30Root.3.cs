@@ -15,24 +15,24 @@ public partial class UIGame30Root : MonoBehaviour
     
    void OnRegister()
     {
-        lobby.onClick.AddListener(OnLobbyClick);
-        cashier.onClick.AddListener(OnCashierClick);
+        lobby.onClick.AddListener(ShowLeaveConfirm);
+        cashier.onClick.AddListener(OnOpenBank);
         dealOrDrw.onClick.AddListener(OnDealOrDrawClick);
-        btnGmable.onClick.AddListener(OnGambleClick);
-        saveBtn.onClick.AddListener(OnSaveClick);
-        openRule.onClick.AddListener(OnOpenRuleClick);
-        openBtnMusic.onClick.AddListener(OnMusicClick);
-        refreshCoin.onClick.AddListener(OnRefreshCoinClick);
+        btnGmable.onClick.AddListener(OnToGamble);
+        saveBtn.onClick.AddListener(SendSaveMessage);
+        openRule.onClick.AddListener(OnOpenRule);
+        openBtnMusic.onClick.AddListener(OnMusicToggle);
+        refreshCoin.onClick.AddListener(OnRefreshCoin);
         
         
-        lobbyS.onClick.AddListener(OnLobbyClick);
-        cashierS.onClick.AddListener(OnCashierClick);
+        lobbyS.onClick.AddListener(ShowLeaveConfirm);
+        cashierS.onClick.AddListener(OnOpenBank);
         dealOrDrwS.onClick.AddListener(OnDealOrDrawClick);
-        btnGmableS.onClick.AddListener(OnGambleClick);
-        saveBtnS.onClick.AddListener(OnSaveClick);
-        openRuleS.onClick.AddListener(OnOpenRuleClick);
-        openBtnMusicS.onClick.AddListener(OnMusicClick);
-        refreshCoinS.onClick.AddListener(OnRefreshCoinClick);
+        btnGmableS.onClick.AddListener(OnToGamble);
+        saveBtnS.onClick.AddListener(SendSaveMessage);
+        openRuleS.onClick.AddListener(OnOpenRule);
+        openBtnMusicS.onClick.AddListener(OnMusicToggle);
+        refreshCoinS.onClick.AddListener(OnRefreshCoin);
 
         // Each odds button passes its 1-based position to ChangeOdd, so the first button selects
         // odd 1.
@@ -48,14 +48,14 @@ public partial class UIGame30Root : MonoBehaviour
         {
             // Copied for the same reason as i1: each hold button must report its own slot, 0 to 4.
             int num = i;
-            clickCard[i].GetComponent<Button>().onClick.AddListener(() => { laodPai(num); });
+            clickCard[i].GetComponent<Button>().onClick.AddListener(() => { ReceiveClickCard(num); });
         }
         
-        send.onClick.AddListener(OnSendClick);
+        send.onClick.AddListener(SendGameMessage);
         
-        openBtn.onClick.AddListener(OnOpenClick);
-        emptyBtn.onClick.AddListener(OnOpenClick);
-        closeBtn.onClick.AddListener(OnCloseClick);
+        openBtn.onClick.AddListener(OpenTestPanel);
+        emptyBtn.onClick.AddListener(OpenTestPanel);
+        closeBtn.onClick.AddListener(HanleTestOpen);
 
       
 
@@ -69,31 +69,31 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     void UnInit()
     {
-        lobby.onClick.RemoveListener(OnLobbyClick);
-        cashier.onClick.RemoveListener(OnCashierClick);
+        lobby.onClick.RemoveListener(ShowLeaveConfirm);
+        cashier.onClick.RemoveListener(OnOpenBank);
         dealOrDrw.onClick.RemoveListener(OnDealOrDrawClick);
-        btnGmable.onClick.RemoveListener(OnGambleClick);
-        saveBtn.onClick.RemoveListener(OnSaveClick);
+        btnGmable.onClick.RemoveListener(OnToGamble);
+        saveBtn.onClick.RemoveListener(SendSaveMessage);
 
         for (int i = 0; i < oddsContainer.transform.childCount; i++)
         {
             oddsContainer.transform.GetChild(i).GetComponent<Button>().onClick.RemoveAllListeners();
         }
 
-        openBtnMusic.onClick.RemoveListener(OnMusicClick);
-        refreshCoin.onClick.RemoveListener(OnRefreshCoinClick);
-        openRule.onClick.RemoveListener(OnOpenRuleClick);
+        openBtnMusic.onClick.RemoveListener(OnMusicToggle);
+        refreshCoin.onClick.RemoveListener(OnRefreshCoin);
+        openRule.onClick.RemoveListener(OnOpenRule);
         
         
         
-        lobbyS.onClick.RemoveListener(OnLobbyClick);
-        openRuleS.onClick.RemoveListener(OnOpenRuleClick);
-        cashierS.onClick.RemoveListener(OnCashierClick);
+        lobbyS.onClick.RemoveListener(ShowLeaveConfirm);
+        openRuleS.onClick.RemoveListener(OnOpenRule);
+        cashierS.onClick.RemoveListener(OnOpenBank);
         dealOrDrwS.onClick.RemoveListener(OnDealOrDrawClick);
-        btnGmableS.onClick.RemoveListener(OnGambleClick);
-        saveBtnS.onClick.RemoveListener(OnSaveClick);
-        openBtnMusicS.onClick.RemoveListener(OnMusicClick); 
-        refreshCoinS.onClick.RemoveListener(OnRefreshCoinClick);
+        btnGmableS.onClick.RemoveListener(OnToGamble);
+        saveBtnS.onClick.RemoveListener(SendSaveMessage);
+        openBtnMusicS.onClick.RemoveListener(OnMusicToggle); 
+        refreshCoinS.onClick.RemoveListener(OnRefreshCoin);
 
 
 
@@ -107,10 +107,10 @@ public partial class UIGame30Root : MonoBehaviour
             clickCard[i].GetComponent<Button>().onClick.RemoveAllListeners();
         }
 
-        send.onClick.RemoveListener(OnSendClick);
-        openBtn.onClick.RemoveListener(OnOpenClick);
-        closeBtn.onClick.RemoveListener(OnCloseClick);
-        emptyBtn.onClick.RemoveListener(OnOpenClick);
+        send.onClick.RemoveListener(SendGameMessage);
+        openBtn.onClick.RemoveListener(OpenTestPanel);
+        closeBtn.onClick.RemoveListener(HanleTestOpen);
+        emptyBtn.onClick.RemoveListener(OpenTestPanel);
 
         
         
@@ -299,12 +299,12 @@ public partial class UIGame30Root : MonoBehaviour
         switch (quikey)
         {
             case 1:
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetDataInSoundConfig(SoundType.FivePoker_Fulsh));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_Fulsh);
                 StartCoroutine(winBigBouns.PlayAnimRoutine(wincoin.ToString()));
                 StartCoroutine(winBigBounsS.PlayAnimRoutine(wincoin.ToString()));
                 break;
             case 2:
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetDataInSoundConfig(SoundType.FivePoker_Bouns));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_Bouns);
                 StartCoroutine(winBigBouns.PlayAnimRoutine(wincoin.ToString()));
                 StartCoroutine(winBigBounsS.PlayAnimRoutine(wincoin.ToString()));
                 break;
@@ -316,7 +316,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void ChangeOdds()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetDataInSoundConfig(SoundType.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
         if (!openOdd)
         {
             oddsScroll.SetActive(true);
@@ -401,7 +401,7 @@ public partial class UIGame30Root : MonoBehaviour
         });
 
         // Sends the queued card codes as the wanted list.
-        NetManager.SayToServerInJson(enMSGID.CMD_GAME_MESSAGE,"30",16,message);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE,"30",16,message);
     }
     
     private void ShowFlushHoldedCard(JokerPokerProto.SC_SUBS_HOLD_CARD message)
@@ -552,10 +552,10 @@ public partial class UIGame30Root : MonoBehaviour
             myPlayer.icon = mEnterInfo.memberlist[0].icon;
             textName.text = mEnterInfo.memberlist[0].name;
             myMoney = mEnterInfo.memberlist[0].jetton;
-            headImg.sprite = NetManager.GetMyHead(int.Parse(myPlayer.icon));
+            headImg.sprite = mn.baz(int.Parse(myPlayer.icon));
         }
 
-        textMoney.text = CoinUtil.ChangeCoin(myMoney);
+        textMoney.text = mp.bds(myMoney);
         
         animMask.SetActive(false);
         animMaskS.SetActive(false);
@@ -595,7 +595,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void SchemeBtn()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetDataInSoundConfig(SoundType.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
 
         if (!openOdd)
         {
@@ -630,7 +630,7 @@ public partial class UIGame30Root : MonoBehaviour
                 return;
         }
         Debug.Log("断线重连");
-        RenteZo<SoundManager>.GetInstance().ResumeBgSound();
+        RenteZo<SoundManager>.GetInstance().UnMuteEffect();
         RevertGameScene();
         StatRevertGame();
     }
@@ -639,7 +639,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         Debug.Log("当前音乐名称： " + clip.name);
         if(IsPlayBGEffectSound) 
-            RenteZo<SoundManager>.GetInstance().PlayBgSound();
+            RenteZo<SoundManager>.GetInstance().MuteEffect();
         mEffectAudioSource.clip = clip;
         mEffectAudioSource.Play();
     }
@@ -826,7 +826,7 @@ public partial class UIGame30Root : MonoBehaviour
     
     private void ChangeOddsS()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetDataInSoundConfig(SoundType.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
         if (!openOdd)
         {
             oddsScrollS.SetActive(true);

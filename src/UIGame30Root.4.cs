@@ -4,9 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using Proto;
 using UnityEngine.UI;
-using Com.LuaFramework;
 
 public partial class UIGame30Root : MonoBehaviour
 {
@@ -14,7 +12,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // The money text is animated from the current balance plus the bonus. myMoney itself is
         // not changed here.
-        OnChangeValue(myMoney + midValue, textMoney);
+        ChangeNumDisplay(myMoney + midValue, textMoney);
 
         Debug.Log("当前触发大奖的钱数为:+" + midValue);
         Debug.Log("当前我的钱为: " + myMoney);
@@ -24,12 +22,12 @@ public partial class UIGame30Root : MonoBehaviour
         switch (type)
         {
             case 1:
-                SoundManager.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_Fulsh));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_Fulsh));
                 StartCoroutine(winBigBouns.DoAnimForWinValue1(midValue.ToString()));
                 StartCoroutine(winBigBounsS.DoAnimForWinValue1(midValue.ToString()));
                 break;
             case 2:
-                SoundManager.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_Bouns));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_Bouns));
                 StartCoroutine(winBigBouns.DoAnimForWinValue1(midValue.ToString()));
                 StartCoroutine(winBigBounsS.DoAnimForWinValue1(midValue.ToString()));
                 break;
@@ -54,7 +52,7 @@ public partial class UIGame30Root : MonoBehaviour
         Debug.Log("接收到刷新jokerpot的协议");
         // Pool values arrive as wider numbers and are cast to int, so values above int range wrap
         // around.
-        APIUpdateJoker((int)rcvData.localJackpotScore, (int)rcvData.onlineJackpotScore);
+        ChangeJokerpot((int)rcvData.localJackpotScore, (int)rcvData.onlineJackpotScore);
         // The portrait update also stores the values in localStart and onlineStart, which are used
         // when the orientation changes.
         APIUpdateJokerForS((int)rcvData.localJackpotScore, (int)rcvData.onlineJackpotScore);
@@ -68,7 +66,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void HandleGambleStart(JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START rcvData)
     {
         Debug.Log("接收Gamble开始+++++++++++++");
-        mGamble = mGameManager.BuildPage(PageType.enSich_30_Gamble, MountType.enMountCurrScene);
+        mGamble = mn.baw(mn.vv, mr.xk);
         if (mGamble != null)
         {
             UIGame30Gamble theGamble = mGamble.GetComponent<UIGame30Gamble>();
@@ -79,12 +77,12 @@ public partial class UIGame30Root : MonoBehaviour
             btnGmableS.gameObject.SetActive(false);
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
-            textMoney.text = NumberTransform.AddThousandSeparator(myMoney);
+            textMoney.text = mp.bds(myMoney);
             // cardWinType is 1-based; the matching pay-table row is cleared once the win moves
             // into gamble.
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
 
-            textMoneyS.text = NumberTransform.AddThousandSeparator(myMoney);
+            textMoneyS.text = mp.bds(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
 
             animMask.SetActive(false);
@@ -99,7 +97,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void ChangeJokerValue()
     {
         Debug.Log("切换到横版了 当前的本地大奖为: " + localStart + " 在线大奖为：" + onlineStart);
-        APIUpdateJoker(localStart, onlineStart);
+        ChangeJokerpot(localStart, onlineStart);
     }
 
     private IEnumerator WaitOpenHoldCard(JokerPokerProto.SC_SUBS_HOLD_CARD protocol)
@@ -116,8 +114,8 @@ public partial class UIGame30Root : MonoBehaviour
     #region SEND  提交
     private void SendSaveMessage()
     {
-        SoundManager.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_CLICK));
-        mGameManager.ActiveMask(PlayerTipType.PT_Join, false);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
+        mn.bax(mn.sn, false);
         JokerPokerProto.CS_SUBS_GAME_START theSendPack = new JokerPokerProto.CS_SUBS_GAME_START();
         // The win amount is sent as the bet and cast to int, so amounts above int range wrap
         // around.
@@ -126,7 +124,7 @@ public partial class UIGame30Root : MonoBehaviour
         string protocol = JsonUtility.ToJson(theSendPack);
         // Save, query pool, gamble and gamble again use the same request type and differ only in
         // sub-command: 18, 19, 12 and 14.
-        mGameManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 18, protocol);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 18, protocol);
     }
     #endregion
 
@@ -148,7 +146,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnHTPlayerEnterRoom()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body protoco = RenteZo<LobbyManager>.GetInstance().GetFixRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body protoco = RenteZo<LobbyManager>.GetInstance().bjy();
         ClientProto.FixRoomInfo fixData = protoco.roomInfo;
         JokerPokerProto.TableInfo cureste = JsonUtility.FromJson<JokerPokerProto.TableInfo>(fixData.fixRoomPrivate);
         JokerPokerProto.GameState state = cureste.gameStatus;
@@ -185,9 +183,9 @@ public partial class UIGame30Root : MonoBehaviour
         if (protoco.memberlist.Length > 0)
         {
             textNameS.text = protoco.memberlist[0].name;
-            textMoneyS.text = NumberTransform.AddThousandSeparator((long)protoco.memberlist[0].jetton);
+            textMoneyS.text = mp.bds((long)protoco.memberlist[0].jetton);
             // playerHeadIndex is parsed as int, so a value that is not numeric throws here.
-            headImgS.sprite = mGameManager.GetHeadSpriteById(int.Parse(myPlayer.playerHeadIndex));
+            headImgS.sprite = mn.baz(int.Parse(myPlayer.icon));
         }
         ShowHideSelectCard(false);
         ShowSelectS(false);
@@ -202,7 +200,7 @@ public partial class UIGame30Root : MonoBehaviour
     #region Bank现金兑换
     private void OnOpenBank()
     {
-        SoundManager.GetInstance().PlayUI(CommonSound.Click);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
         Debug.Log("现金兑换");
 
         // Builds other than the live app id, and the Windows player, use the lobby bank page. The
@@ -258,7 +256,7 @@ public partial class UIGame30Root : MonoBehaviour
             // Listeners are only added while state is Play. Each call with show true adds another
             // listener without removing the old ones, so repeated calls make one click call
             // OnChangeHoldCard several times.
-            if (show && state == GameState.Play)
+            if (show && state == State.mePlayer)
             {
                 // The loop index is copied into a local so each delegate keeps its own slot number
                 // instead of the final value of i.
@@ -302,7 +300,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnMaxBetForS()
     {
-        SoundManager.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_GAME_coinend));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_GAME_coinend));
         // Picks the highest bet tier in both layouts; betArry must not be empty or the index is
         // -1.
         SetBetIndex(betArry.Count - 1);
@@ -313,7 +311,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         Debug.Log("发送查询jokerpot的消息");
         string protocol = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = 0 });
-        mGameManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 19, protocol);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 19, protocol);
     }
 
     private void HandleDrawEvent(int eventId, object data)
@@ -327,17 +325,17 @@ public partial class UIGame30Root : MonoBehaviour
     #region Rule规则
     private void OnOpenRule()
     {
-        mGameManager.BuildPage(PageType.enSich_30_Rule, MountType.enMountCurrScene);
+        mn.baw(mn.vy, mr.xk);
     }
     #endregion
 
     void OnDisable()
     {
-        lobby.onClick.RemoveListener(OnExitGame);
-        cashier.onClick.RemoveListener(OnChangeMoney);
-        dealOrDrw.onClick.RemoveListener(OnToCardChange);
+        lobby.onClick.RemoveListener(ShowLeaveConfirm);
+        cashier.onClick.RemoveListener(OnOpenBank);
+        dealOrDrw.onClick.RemoveListener(OnDealOrDrawClick);
         btnGmable.onClick.RemoveListener(OnToGamble);
-        saveBtn.onClick.RemoveListener(OnSave);
+        saveBtn.onClick.RemoveListener(SendSaveMessage);
 
         // Odds buttons are found by position under oddsContainer, and every child must have a
         // Button.
@@ -346,17 +344,17 @@ public partial class UIGame30Root : MonoBehaviour
             oddsContainer.transform.GetChild(i).GetComponent<Button>().onClick.RemoveAllListeners();
         }
 
-        openBtnMusic.onClick.RemoveListener(OnOpenMusicPage);
+        openBtnMusic.onClick.RemoveListener(OnMusicToggle);
         refreshCoin.onClick.RemoveListener(OnRefreshCoin);
-        openRule.onClick.RemoveListener(OnCloseMask);
+        openRule.onClick.RemoveListener(OnOpenRule);
 
-        lobbyS.onClick.RemoveListener(OnExitGame);
-        openRuleS.onClick.RemoveListener(OnCloseMask);
-        cashierS.onClick.RemoveListener(OnChangeMoney);
-        dealOrDrwS.onClick.RemoveListener(OnToCardChange);
+        lobbyS.onClick.RemoveListener(ShowLeaveConfirm);
+        openRuleS.onClick.RemoveListener(OnOpenRule);
+        cashierS.onClick.RemoveListener(OnOpenBank);
+        dealOrDrwS.onClick.RemoveListener(OnDealOrDrawClick);
         btnGmableS.onClick.RemoveListener(OnToGamble);
-        saveBtnS.onClick.RemoveListener(OnSave);
-        openBtnMusicS.onClick.RemoveListener(OnOpenMusicPage);
+        saveBtnS.onClick.RemoveListener(SendSaveMessage);
+        openBtnMusicS.onClick.RemoveListener(OnMusicToggle);
         refreshCoinS.onClick.RemoveListener(OnRefreshCoin);
 
         for (int i = 0; i < cardArry.Length; i++)
@@ -368,10 +366,10 @@ public partial class UIGame30Root : MonoBehaviour
         {
             clickCard[i].GetComponent<Button>().onClick.RemoveAllListeners();
         }
-        send.onClick.RemoveListener(OnSend);
-        openBtn.onClick.RemoveListener(OnOpenBtn);
+        send.onClick.RemoveListener(SendGameMessage);
+        openBtn.onClick.RemoveListener(OpenTestPanel);
         closeBtn.onClick.RemoveListener(HanleTestOpen);
-        emptyBtn.onClick.RemoveListener(OnOpenBtn);
+        emptyBtn.onClick.RemoveListener(OpenTestPanel);
     }
     /// <summary>
     /// 根据服务器消息设置换牌显示 （用于换牌）
@@ -411,7 +409,7 @@ public partial class UIGame30Root : MonoBehaviour
     #region SelectOdd选择倍率
     private void OnChangeOdd(int index)
     {
-        SoundManager.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_GAME_coinend));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_GAME_coinend));
         myOdds = betArry[index];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -425,18 +423,18 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void OnToGamble()
     {
-        SoundManager.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START theSendPack = new JokerPokerProto.CS_SUBS_GAME_START();
         theSendPack.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string protocol = JsonUtility.ToJson(theSendPack);
-        mGameManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 12, protocol);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 12, protocol);
     }
 
     private void HandlerGambleEnd()
     {
         Debug.Log("接收Gamble关闭+++++++++++++");
-        mGameManager.ClosePage(PageType.enSich_30_Gamble);
+        mn.bas(mn.vv);
     }
 
     private void HandleWhenSCSUBSHOLDCARD(JokerPokerProto.SC_SUBS_HOLD_CARD rcvData)
@@ -444,8 +442,8 @@ public partial class UIGame30Root : MonoBehaviour
         Debug.Log("接收第二次卡牌+++++同时游戏结束++++++++");
         // playerDeal is replaced with a new list on every reply, so earlier gamble-button values
         // never carry over.
-        myPlayer.playerDeal = new List<int>();
-        myPlayer.playerAllJetton = rcvData.allPacketJetton;
+        myPlayer.gambleButtons = new List<int>();
+        myPlayer.jetton = rcvData.allPacketJetton;
 
         mGameState = GameState.GameEnd;
 
@@ -471,7 +469,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             for (int i = 0; i < rcvData.gambleButton.Length; i++)
             {
-                myPlayer.playerDeal.Add(rcvData.gambleButton[i]);
+                myPlayer.gambleButtons.Add(rcvData.gambleButton[i]);
             }
         }
         ShowHideDealButton(false);
@@ -530,7 +528,7 @@ public partial class UIGame30Root : MonoBehaviour
 
                 if (toUseSeparator)
                 {
-                    toChangeValue.text = NumberTransform.AddThousandSeparator((long)x);
+                    toChangeValue.text = mp.bds((long)x);
                 }
                 else
                 {
@@ -552,9 +550,9 @@ public partial class UIGame30Root : MonoBehaviour
                 // not written; only the bottom bar gets the value.
                 if (toUseSeparator)
                 {
-                    GameUIManager.GetInstance().bottomCredit = NumberTransform.AddThousandSeparator((long)x);
+                    GameUIManager.GetInstance().bottomCredit = mp.bds((long)x);
                     UpdatePageUIData<UIGameBottom>(ResEvent.BottomUIEvent,
-                        new UIGameBottom("", NumberTransform.AddThousandSeparator((long)x)));
+                        new UIGameBottom("", mp.bds((long)x)));
                 }
                 else
                 {
@@ -562,14 +560,14 @@ public partial class UIGame30Root : MonoBehaviour
                     {
                         toChangeValue.text = NumberTransform.FromZeroFixed((long)x);
 
-                        GameUIManager.GetInstance().bottomCredit = NumberTransform.AddThousandSeparator((long)x);
+                        GameUIManager.GetInstance().bottomCredit = mp.bds((long)x);
                         UpdatePageUIData<UIGameBottom>(ResEvent.BottomUIEvent,
                            new UIGameBottom("", NumberTransform.FromZeroFixed((long)x)));
                     }
                     else
                     {
                         toChangeValue.text = ((long)x).ToString();
-                        GameUIManager.GetInstance().bottomCredit = NumberTransform.AddThousandSeparator((long)x);
+                        GameUIManager.GetInstance().bottomCredit = mp.bds((long)x);
                         UpdatePageUIData<UIGameBottom>(ResEvent.BottomUIEvent,
                         new UIGameBottom("", ((long)x).ToString()));
                     }
@@ -601,7 +599,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             // Same rule as the portrait version: listeners are added only in Play state, and each
             // call with show true adds to any existing listeners.
-            if (show && state == GameState.Play)
+            if (show && state == State.mePlayer)
             {
                 // Each delegate captures its own copy of the index.
                 int num = i;
@@ -629,7 +627,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void HandlePlayerLeaveRoom(JokerPokerProto.SC_SUBS_LEAVE protocol)
     {
         Debug.Log("收到返回房间的消息");
-        mGameManager.ActiveMask(PlayerTipType.PT_Disconnect, false);
+        mn.bax(mn.sn, false);
         // The disconnect mask is cleared before this check, so a failed leave still closes it.
         if (protocol.result == false)
         {
@@ -643,13 +641,13 @@ public partial class UIGame30Root : MonoBehaviour
             // left as it is.
             if (protocol.jetton > -999999999)
             {
-                LoginManager.GetInstance().SetJettonWithScene(protocol.jetton);
+                RenteZo<LoginManager>.GetInstance().bxk(protocol.jetton);
             }
 
             if (StateMachineManager.GetStateName() == "CStateGame")
             {
                 StateMachineManager.ChangeState("CStateHome", false);
-                LobbyManager.GetInstance().backReason = string.Empty;
+                LobbyManager.GetInstance().SetBackReason(string.Empty);
                 // A reason of "0" or empty means no message. A numeric reason is looked up as an
                 // error code; any other text is shown as it is.
                 if (!string.IsNullOrEmpty(protocol.reason) && protocol.reason != "0")
@@ -657,17 +655,17 @@ public partial class UIGame30Root : MonoBehaviour
                     int err = 0;
                     if (int.TryParse(protocol.reason, out err))
                     {
-                        LobbyManager.GetInstance().backReason = RenteZo<LocManager>.GetInstance().GetErrorText((ClientProto.ERROR_CODE)err);
+                        LobbyManager.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetErrorText((ClientProto.ERROR_CODE)err));
                     }
                     else
                     {
-                        LobbyManager.GetInstance().backReason = protocol.reason;
+                        LobbyManager.GetInstance().SetBackReason(protocol.reason);
                     }
                 }
-                Debug.LogError("backReason444:" + LobbyManager.GetInstance().backReason + ":");
+                Debug.LogError("backReason444:" + LobbyManager.GetInstance().GetBackReason() + ":");
             }
 
-            SoundManager.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(SevenPokerSound.SevenPoker_GAME_OUT));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_OUT));
         }
     }
     #region UpdatePoker for head
@@ -748,7 +746,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else if (useSep)
         {
-            strMoney = NumberTransform.AddThousandSeparator(playerMony);
+            strMoney = mp.bds(playerMony);
         }
         else
         {
@@ -770,18 +768,18 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnMaxBet()
     {
-        SoundManager.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_GAME_coinend));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_GAME_coinend));
         SetBetIndex(betArry.Count - 1);
         SetBetIndexForS(betArry.Count - 1);
     }
 
     #region To Exit退出游戏
-    private void HandleExitTip(TipResult result)
+    private void HandleExitTip(MessageBoxResult result)
     {
         mGameManager.ClosePage(mGameManager.GetExitTipPage());
-        if (result == TipResult.Confirm)
+        if (result == MessageBoxResult.OK)
         {
-            mGameManager.ActiveMask(PlayerTipType.PT_Join, false);
+            mn.bax(mn.sn, false);
             GameManager.GetInstance().SetFuncType(FuncType.enFunc_5Joker);
             GameManager.GetInstance().SetGameId("30");
             // Leaving goes through the lobby message with cmd 32. The screen changes when the
@@ -817,12 +815,12 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnToGambleAgain()
     {
-        SoundManager.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START theSendPack = new JokerPokerProto.CS_SUBS_GAME_START();
         theSendPack.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string protocol = JsonUtility.ToJson(theSendPack);
-        mGameManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 14, protocol);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 14, protocol);
     }
 
     /// <summary>
@@ -888,18 +886,18 @@ public partial class UIGame30Root : MonoBehaviour
         if (!isAnimScend) // 第一次 保存
         {
             Debug.Log("第一次点击SAVE 保存钱数");
-            if (state == GameState.Play)
+            if (state == State.mePlayer)
             {
                 SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_CHIPS_FLY));
             }
 
             // cardWinType is used as a 1-based index into cardTypeOdds; a value of 0 would index
             // -1 and throw.
-            OnChangeValue(0, cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>());
-            OnChangeValue(myMoney, textMoney);
+            ChangeNumDisplay(0, cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>());
+            ChangeNumDisplay(myMoney, textMoney);
 
-            OnChangeValue(0, cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>());
-            float time = OnChangeValue(myMoney, textMoneyS);
+            ChangeNumDisplay(0, cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>());
+            float time = ChangeNumDisplay(myMoney, textMoneyS);
             // The coroutine is started by name so StopCoroutine("StopTextJump") in the second
             // branch can find it.
             StartCoroutine("StopTextJump", time);
@@ -909,22 +907,22 @@ public partial class UIGame30Root : MonoBehaviour
         {
             Debug.Log("第二次点击SAVE 杀掉动画");
             StopCoroutine("StopTextJump");
-            SoundManager.GetInstance().StopAudioEffect();
+            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
             isAnimScend = false;
 
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
 
 
-            textMoney.text = NumberTransform.AddThousandSeparator(myMoney);
+            textMoney.text = mp.bds(myMoney);
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
 
-            textMoneyS.text = NumberTransform.AddThousandSeparator(myMoney);
+            textMoneyS.text = mp.bds(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
         }
         // The animation mask follows isAnimScend, shown while the count-up runs, but only in Play
         // state.
-        if (state == GameState.Play)
+        if (state == State.mePlayer)
         {
             animMask.SetActive(isAnimScend);
             animMaskS.SetActive(isAnimScend);

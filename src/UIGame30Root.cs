@@ -39,17 +39,15 @@ public partial class UIGame30Root : MonoBehaviour
   {
     for (int index = 0; index < fiveHoldS.Length; index++)
     {
-      // Listeners are added only in state gt.ys. Every other case removes them all, so calling
+      // Listeners are added only in state State.mePlayer. Every other case removes them all, so calling
       // with true in any other state clears the buttons.
-      if (enable && state == gt.ys)
+      if (enable && state == State.mePlayer)
       {
         // Each button gets its own handler object holding its index, so each click reports the
         // right slot.
-        t handler = new t();
-        handler.afq = this;
-        handler.num = index;
-        fiveHoldS[index].onClick.AddListener(handler.cis);
-        fiveHoldBtnS[index].onClick.AddListener(handler.cit);
+        int num = index;
+        fiveHoldS[index].onClick.AddListener(() => ClickCard(num));
+        fiveHoldBtnS[index].onClick.AddListener(() => ClickCard(num));
       }
       else
       {
@@ -90,8 +88,8 @@ public partial class UIGame30Root : MonoBehaviour
   private void OnQueryJackpot(JokerPokerProto.SC_SUBS_QUERY_JACKPOT msg)
   {
     Debug.Log("接收到刷新jokerpot的协议");
-    cjo((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
-    clv((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
+    ChangeJokerpot((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
+    APIUpdateJokerForS((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
   }
   private void OnGambleSelectStart(JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START msg)
   {
@@ -121,9 +119,9 @@ public partial class UIGame30Root : MonoBehaviour
     // notifier. The handlers must match the ones registered for events 6, 9 and 14.
     if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
     {
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(6, new GlobalEventHandler(OnUpdateRoomData));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new GlobalEventHandler(OnGameMessage));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new GlobalEventHandler(OnReconnect));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(6, new GlobalEventHandler(OnUpdateRoomData));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(OnGameMessage));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(OnReconnect));
     }
   }
   private void OnReconnect(int eventId, object data)
@@ -142,9 +140,9 @@ public partial class UIGame30Root : MonoBehaviour
       return;
     }
     Debug.Log("断线重连");
-    RenteZo<SoundManager>.GetInstance().cbg();
-    cje();
-    clo();
+    RenteZo<SoundManager>.GetInstance().UnMuteEffect();
+    RevertGameScene();
+    StatRevertGame();
   }
   private void ResetHoldCards()
   {
@@ -187,7 +185,7 @@ public partial class UIGame30Root : MonoBehaviour
     }
     changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = msg.iBet.ToString();
     changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = msg.iBet.ToString();
-    mGameState = b.Gaming;
+    mGameState = GameState.Gaming;
     isDeal = true;
     myWinCoin = 0L;
     myOdds = msg.iBet;
@@ -198,22 +196,22 @@ public partial class UIGame30Root : MonoBehaviour
     changeTitle.SetActive(true);
     changeTitleS.SetActive(true);
     winCardType.SetActive(false);
-    cky();
+    hideFloatCardPool();
     for (int index = 0; index < 5; index++)
     {
       fiveHold[index].transform.Find("poker").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
       fiveHoldS[index].transform.Find("poker").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
     }
-    cjh(false);
-    ckv(false);
+    holdBtnDispear(false);
+    winCard(false);
     RefreshWinCardType();
-    ckw(true);
-    cki();
-    if (state == gt.ys)
+    setHold(true);
+    appearGamble();
+    if (state == State.mePlayer)
     {
-      RenteZo<SoundManager>.GetInstance().cbe(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CHIPS_FLY));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_CHIPS_FLY), true);
     }
-    cld(myMoney, textMoney, true, false, 0f, -1f);
+    ChangeNumDisplay(myMoney, textMoney, true, false, 0f, -1f);
     // A periode of 0 hides the round number panel.
     roomP.transform.parent.gameObject.SetActive((msg.periode ==0) ? false : true);
     roomPS.transform.parent.gameObject.SetActive((msg.periode ==0) ? false : true);
@@ -241,25 +239,25 @@ public partial class UIGame30Root : MonoBehaviour
         break;
       }
     }
-    StartCoroutine(DealCardsRoutine(cardRot, msg.cardList));
-    StartCoroutine(clu(cardRot, msg.cardList));
-    StartCoroutine(cjr());
+    StartCoroutine(DealCards(cardRot, msg.cardList));
+    StartCoroutine(CardPositon(cardRot, msg.cardList));
+    StartCoroutine(WeiThePerfabe());
     // This is set after the coroutines start, so they receive the value it had before this deal.
     cardRot = true;
-    cjo((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
-    clv((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
+    ChangeJokerpot((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
+    APIUpdateJokerForS((int)(msg.localJackpotScore), (int)(msg.onlineJackpotScore));
 
     BigBounsS.gameObject.SetActive(false);
     btnGmableS.gameObject.SetActive(false);
     changeTitleS.SetActive(true);
     winCardTypeS.SetActive(false);
-    cmi();
-    StartCoroutine(cmc(true));
-    clr(false);
-    cmg(false);
-    cmb();
-    cmh(true);
-    cld(myMoney, textMoneyS, true, false, 0f, -1f);
+    hideFloatCardPoolS();
+    StartCoroutine(cardFloatS(true));
+    holdBtnDispearS(false);
+    winCardS(false);
+    send5joker();
+    appearGambleS(true);
+    ChangeNumDisplay(myMoney, textMoneyS, true, false, 0f, -1f);
     roomPS.text = msg.periode.ToString();
   }
   private void ShowHoldMarksS(bool show)
@@ -270,23 +268,25 @@ public partial class UIGame30Root : MonoBehaviour
       fiveHoldS[index].GetComponent<Image>().enabled = show;
     }
   }
-  [System.Diagnostics.DebuggerHidden]
   private IEnumerator StopTextJump(float time)
   {
-
-    return new j
-    {
-      time = time, 
-      t = this
-    };
+    // The count-up of a save has run its time: the count sound stops and the buttons and masks of
+    // the save go away, as a second press of save does.
+    yield return new WaitForSeconds(time);
+    RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
+    isAnimScend = false;
+    saveBtn.gameObject.SetActive(false);
+    saveBtnS.gameObject.SetActive(false);
+    animMask.SetActive(false);
+    animMaskS.SetActive(false);
   }
   private void OnDestroy()
   {
     if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
     {
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(6, new GlobalEventHandler(OnUpdateRoomData));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new GlobalEventHandler(OnGameMessage));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new GlobalEventHandler(OnReconnect));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(6, new GlobalEventHandler(OnUpdateRoomData));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(OnGameMessage));
+      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(OnReconnect));
     }
   }
   public void civ(bool value)
@@ -317,18 +317,6 @@ public partial class UIGame30Root : MonoBehaviour
     reciveTxt.text = "RECIVE : /n" + cardsText;
     cardTypeTxt.text = "CardType : /n" + msg.cardType.ToString();
   }
-  private static void KillTween(Tween tween)
-  {
-    TweenExtensions.Kill(tween, false);
-  }
-  private IEnumerator HoldCardRoutine(JokerPokerProto.SC_SUBS_HOLD_CARD msg)
-  {
-    return new i
-    {
-      bif = msg, 
-      t = this
-    };
-  }
   private void UpdateBackgroundMusic()
   {
     if (mEffectAudioSource == null)
@@ -341,24 +329,24 @@ public partial class UIGame30Root : MonoBehaviour
     {
       if (mEffectAudioSource.isPlaying)
       {
-        if (RenteZo<SoundManager>.GetInstance().cax())
+        if (RenteZo<SoundManager>.GetInstance().IsEffectMute())
         {
-          RenteZo<SoundManager>.GetInstance().caw();
+          RenteZo<SoundManager>.GetInstance().MuteEffect();
         }
       }
-      else if (!RenteZo<SoundManager>.GetInstance().cax())
+      else if (!RenteZo<SoundManager>.GetInstance().IsEffectMute())
       {
-        RenteZo<SoundManager>.GetInstance().cay();
+        RenteZo<SoundManager>.GetInstance().UnMuteEffect();
       }
     }
-    else if (!RenteZo<SoundManager>.GetInstance().cax())
+    else if (!RenteZo<SoundManager>.GetInstance().IsEffectMute())
     {
-      RenteZo<SoundManager>.GetInstance().cay();
+      RenteZo<SoundManager>.GetInstance().UnMuteEffect();
     }
   }
   private void SendCollectWin()
   {
-    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_CLICK));
     JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
     // The win is narrowed to int for the request, so wins above int.MaxValue would not fit.
     request.iBet = (int)myWinCoin;
@@ -377,8 +365,8 @@ public partial class UIGame30Root : MonoBehaviour
     // bet, so it skips this check.
     if (!isDeal && myMoney < myOdds)
     {
-      string message = RenteZo<LocManager>.GetInstance().bul(global::b.KEY_GAME5POKER_BALANCENT);
-      clm(message);
+      string message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5POKER_BALANCENT);
+      ShowTips(message);
       return;
     }
     animMask.SetActive(true);
@@ -394,8 +382,8 @@ public partial class UIGame30Root : MonoBehaviour
         (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143f, 0f), 0.2f, false);
         openOdd = false;
       }
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_START));
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_BET));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_GAME_START));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_GAME_BET));
       string startJson = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START
         {
           iBet = myOdds
@@ -404,7 +392,7 @@ public partial class UIGame30Root : MonoBehaviour
     }
     else
     {
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_CLICK));
       JokerPokerProto.CS_SUBS_HOLD_CARD holdRequest = new JokerPokerProto.CS_SUBS_HOLD_CARD();
       holdRequest.holdCardIndexList = myCard.ToArray();
       for (int index = 0; index < myCard.Count; index++)
@@ -469,7 +457,7 @@ public partial class UIGame30Root : MonoBehaviour
       if (StateMachineManager.GetStateName() == "CStateGame")
       {
         StateMachineManager.ChangeState("CStateHome", false);
-        RenteZo<LobbyManager>.GetInstance().bkb(string.Empty);
+        RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
         // A reason of "0" or an empty reason shows nothing. A numeric reason is looked up as a
         // localisation key, and any other text is shown as it is.
         if (!string.IsNullOrEmpty(msg.reason) && msg.reason != "0")
@@ -477,16 +465,16 @@ public partial class UIGame30Root : MonoBehaviour
           int reasonKey = 0;
           if (int.TryParse(msg.reason, out reasonKey))
           {
-            RenteZo<LobbyManager>.GetInstance().bkb(RenteZo<LocManager>.GetInstance().btu((global::a)reasonKey));
+            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LanguageId)reasonKey));
           }
           else
           {
-            RenteZo<LobbyManager>.GetInstance().bkb(msg.reason);
+            RenteZo<LobbyManager>.GetInstance().SetBackReason(msg.reason);
           }
         }
-        Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().bka() + ":");
+        Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
       }
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_GAME_OUT));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_OUT));
     }
   }
   private bool CanClickCards()
@@ -505,43 +493,25 @@ public partial class UIGame30Root : MonoBehaviour
     string json = JsonUtility.ToJson(request);
     mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 19, json);
   }
-  [System.Diagnostics.DebuggerHidden]
-  private IEnumerator DealCardsRoutine(bool rotate, int[] cards)
+  private IEnumerator DealCards(bool rotate, int[] cards)
   {
-
-    return new g
+    // The cards are turned one by one on both views; the first deal (rotate false) shows the backs
+    // first.
+    ShowCardBacksS(!rotate);
+    for (int index = 0; index < 5 && index < cards.Length; index++)
     {
-      bia = rotate, 
-      num = cards, 
-      t = this
-    };
+      yield return new WaitForSeconds(0.1f);
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
+    }
+    ShowCardBacksS(false);
+    ShowDealtCards(cards);
+    UpdatePokerForHead(cards);
   }
   private void OnUpdateRoomData(int eventId, object data)
   {
     Debug.Log("==========HandleUpdateRoomDataEvent=========");
-    cje();
-    clo();
-  }
-  public void clc(long value, Text label, bool firstFlag, bool secondFlag, d onDone = null, long startValue = 0L, bool thirdFlag = false, float duration = 0.5f)
-  {
-    n counter = new n();
-
-    counter.bih = firstFlag;
-
-    counter.bii = secondFlag;
-
-    counter.bij = label;
-
-    counter.bik = onDone;
-
-    counter.bil = value;
-
-    counter.bim = thirdFlag;
-
-    counter.t = this;
-    // Only one pot tween is kept in mTablePotChange; starting another replaces the reference
-    // without stopping the earlier one.
-    mTablePotChange = DOTween.To(counter.cij, startValue, counter.bil, duration).OnComplete(counter.cik);
+    RevertGameScene();
+    StatRevertGame();
   }
   private void MarkHeldCardsS(int[] cards, int[] heldCards)
   {
@@ -573,8 +543,8 @@ public partial class UIGame30Root : MonoBehaviour
     UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
     if (page != null)
     {
-      page.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), 
-        RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new nh(ckm));
+      page.Init(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
+        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new nh(HandleExitTip));
     }
   }
   private void ShowLeaveConfirm()
@@ -583,13 +553,13 @@ public partial class UIGame30Root : MonoBehaviour
     UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
     if (page != null)
     {
-      page.ccp(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), 
-        RenteZo<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), new nh(ckm));
+      page.Init(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
+        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new nh(HandleExitTip));
     }
   }
   private void SendGambleStart()
   {
-    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_CLICK));
     JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
     request.iBet = (int)myWinCoin;
     Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -607,7 +577,7 @@ public partial class UIGame30Root : MonoBehaviour
     // throw at the log line.
     if (IsPlayBGEffectSound)
     {
-      RenteZo<SoundManager>.GetInstance().caw();
+      RenteZo<SoundManager>.GetInstance().MuteEffect();
     }
     mEffectAudioSource.clip = clip;
     mEffectAudioSource.Play();
@@ -619,49 +589,40 @@ public partial class UIGame30Root : MonoBehaviour
       fiveHoldS[index].transform.Find("Card_back").gameObject.SetActive(show);
     }
   }
-  private bool IsAnimaEnd()
-  {
-
-    return animaEnd;
-  }
   private void OnEnable()
   {
 
-    lobby.onClick.AddListener(ckk);
-    cashier.onClick.AddListener(ckn);
+    lobby.onClick.AddListener(ShowLeaveConfirm);
+    cashier.onClick.AddListener(OnOpenBank);
     dealOrDrw.onClick.AddListener(OnDealOrDrawClick);
-    btnGmable.onClick.AddListener(ckt);
-    saveBtn.onClick.AddListener(ckz);
-    openRule.onClick.AddListener(cln);
+    btnGmable.onClick.AddListener(OnToGamble);
+    saveBtn.onClick.AddListener(SendSaveMessage);
+    openRule.onClick.AddListener(OnOpenRule);
     openBtnMusic.onClick.AddListener(OnMusicToggle);
-    refreshCoin.onClick.AddListener(clk);
-    lobbyS.onClick.AddListener(ckk);
-    cashierS.onClick.AddListener(ckn);
+    refreshCoin.onClick.AddListener(OnRefreshCoin);
+    lobbyS.onClick.AddListener(ShowLeaveConfirm);
+    cashierS.onClick.AddListener(OnOpenBank);
     dealOrDrwS.onClick.AddListener(OnDealOrDrawClick);
-    btnGmableS.onClick.AddListener(ckt);
-    saveBtnS.onClick.AddListener(ckz);
-    openRuleS.onClick.AddListener(cln);
+    btnGmableS.onClick.AddListener(OnToGamble);
+    saveBtnS.onClick.AddListener(SendSaveMessage);
+    openRuleS.onClick.AddListener(OnOpenRule);
     openBtnMusicS.onClick.AddListener(OnMusicToggle);
-    refreshCoinS.onClick.AddListener(clk);
+    refreshCoinS.onClick.AddListener(OnRefreshCoin);
     for (int index = 0; index < cardArry.Length; index++)
     {
-      e cardHandler = new e();
-      cardHandler.t = this;
       // Card buttons report 1-based values, while the slot buttons below report 0-based ones.
-      cardHandler.bhz = index + 1;
-      cardArry[index].GetComponent<Button>().onClick.AddListener(cardHandler.chw);
+      int card = index + 1;
+      cardArry[index].GetComponent<Button>().onClick.AddListener(() => ChangeOdd(card));
     }
     for (int slot = 0; slot < 5; slot++)
     {
-      f slotHandler = new f();
-      slotHandler.t = this;
-      slotHandler.bhz = slot;
-      clickCard[slot].GetComponent<Button>().onClick.AddListener(slotHandler.chx);
+      int index = slot;
+      clickCard[slot].GetComponent<Button>().onClick.AddListener(() => ReceiveClickCard(index));
     }
-    send.onClick.AddListener(cjd);
+    send.onClick.AddListener(SendGameMessage);
     openBtn.onClick.AddListener(OpenTestPanel);
     emptyBtn.onClick.AddListener(OpenTestPanel);
-    closeBtn.onClick.AddListener(ciz);
+    closeBtn.onClick.AddListener(HanleTestOpen);
   }
   private void OnGameMessage(int eventId, object data)
   {
@@ -672,22 +633,22 @@ public partial class UIGame30Root : MonoBehaviour
     switch (message.nc)
     {
     case 1:
-      outdated = clb(message.ni.logicSeq);
+      outdated = ProcessNeedRevertGame(message.ni.logicSeq);
       break;
     case 2:
-      outdated = clb(message.oq.logicSeq);
+      outdated = ProcessNeedRevertGame(message.oq.logicSeq);
       break;
     case 12:
-      outdated = clb(message.os.logicSeq);
+      outdated = ProcessNeedRevertGame(message.os.logicSeq);
       break;
     case 13:
-      outdated = clb(message.or.logicSeq);
+      outdated = ProcessNeedRevertGame(message.or.logicSeq);
       break;
     case 14:
     case 15:
       break;
     case 18:
-      outdated = clb(message.ov.logicSeq);
+      outdated = ProcessNeedRevertGame(message.ov.logicSeq);
       break;
     }
     // An outdated reply is dropped so it cannot undo the state of a newer round. mLogicSeq is
@@ -702,40 +663,32 @@ public partial class UIGame30Root : MonoBehaviour
       OnGameStart(message.ni);
       break;
     case 2:
-      cjs(message.oq);
+      ShowFlushHoldedCard(message.oq);
       break;
     case 12:
       OnGambleSelectStart(message.os);
       break;
     case 13:
-      cjz(message.or);
+      SelectGambleResult(message.or);
       break;
     case 14:
-      cka();
+      closeGambleCallback();
       break;
     case 8:
       OnLeave(message.ot);
       break;
     case 16:
-      cke(message.ou);
+      OnGmMessage(message.ou);
       break;
     case 17:
-      ckb();
+      HandleSaveCoin();
       break;
     case 18:
-      ckh(message.ov);
+      RefreshBalanceCallback(message.ov);
       break;
     case 19:
       OnQueryJackpot(message.ow);
       break;
     }
-  }
-  private IEnumerator SwitchRoutine(bool enable)
-  {
-    return new k
-    {
-      big = enable, 
-      t = this
-    };
   }
 }

@@ -362,7 +362,7 @@ public class UIGame40HisBetList : MonoBehaviour
 			{
 				// Bet rows for roomType 1 and 2 share the Normal pool. Higher room types go into
 				// pool roomType - 1.
-				this.betListOneCell = new ob(cellY, this.his.nb[l].betDetail[m], this.his.nb[l].roomType, this.his.nb[l].roomType <= 2 ? LotteryItemPool.PoolType.Normal : ((LotteryItemPool.PoolType)(this.his.nb[l].roomType - 1)));
+				this.betListOneCell = new ob(cellY, this.his.nb[l].betDetail[m], this.his.nb[l].roomType, this.his.nb[l].roomType <= 2 ? LotteryItemPool.PoolType.D4_D3_D2 : ((LotteryItemPool.PoolType)(this.his.nb[l].roomType - 1)));
 				totalBet += this.his.nb[l].betDetail[m].betJetton;
 				totalActual += this.his.nb[l].betDetail[m].actualBetJetton;
 				this.itemBetList.Add(this.betListOneCell);
@@ -411,9 +411,9 @@ public class UIGame40HisBetList : MonoBehaviour
 		item.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + mp.bds(data.btq);
 		item.transform.Find("TextTitle").GetComponent<Text>().text = string.Concat(new object[]
 		{
-			WriteAllCoinData.gml(data.pa),
+			WriteAllCoinData.GetTurnNumPeriod(data.pa),
 			" ",
-			WriteAllCoinData.gmk(data.bld),
+			WriteAllCoinData.GetNamePeriod(data.bld),
 			"-",
 			data.periode,
 			" ",
@@ -621,7 +621,7 @@ public class UIGame40HisBetList : MonoBehaviour
 		public int pa;
 		public int bld;
 		public string periode;
-		public int mt;
+		public long mt;
 		public string btw;
 		public string btx;
 		public string bty;

@@ -104,7 +104,7 @@ public class UIGame40Keys : MonoBehaviour
         Debug.Log("当前游戏的ID为：" + UIGame40Root.GetInstance().curGameId + "当前的DrowRowpID为：" + UIGame40Root.GetInstance().currentItem);
         // Lucky is active only while btnData holds its enum default and currentItem is neither 2
         // nor 3.
-        if (UIGame40Root.GetInstance().btnData == default(UIGame40Root.b) && UIGame40Root.GetInstance().currentItem != 2 && UIGame40Root.GetInstance().currentItem != 3)
+        if (UIGame40Root.GetInstance().btnData == default(UIGame40Root.BtnMode) && UIGame40Root.GetInstance().currentItem != 2 && UIGame40Root.GetInstance().currentItem != 3)
         {
             luckly.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
             luckly.transform.Find("Text").GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -120,7 +120,7 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnLucky()
     {
-        UIGame40Root.GetInstance().hjt();
+        UIGame40Root.GetInstance().SetAllCoin();
     }
 
     public void bddo(bool show)
@@ -186,14 +186,14 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnDelete()
     {
-        UIGame40Root.GetInstance().hjq(-1);
+        UIGame40Root.GetInstance().ShowAllBet(-1);
     }
 
     //LastAmount 是否为灰色
     public void god(bool enable)
     {
         // Repeat-last-bet lights only when asked to and btnData is already bet.
-        if (UIGame40Root.GetInstance().btnData == UIGame40Root.b.bet && enable)
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.BtnMode.bet && enable)
         {
             LastAmount.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
             LastAmount.transform.Find("Text").GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -217,13 +217,13 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnConfirm()
     {
-        UIGame40Root.GetInstance().hjv();
+        UIGame40Root.GetInstance().SubmitBet();
     }
 
     //LastAmount 是否为灰色
     public void bddm(bool enable)
     {
-        if (UIGame40Root.GetInstance().btnData == UIGame40Root.b.bet && enable)
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.BtnMode.bet && enable)
         {
             LastAmount.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
             LastAmount.transform.Find("Text").GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -254,11 +254,11 @@ public class UIGame40Keys : MonoBehaviour
         // Game 14 switches to bet mode on each key release before the key is passed on.
         if (UIGame40Root.GetInstance().curGameId == 14)
         {
-            UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
+            UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
         }
         // The key's value comes from its GameObject name, so number key objects must be named as
         // integers or int.Parse throws.
-        UIGame40Root.GetInstance().hjq(int.Parse(eventData.pointerPress.name));
+        UIGame40Root.GetInstance().ShowAllBet(int.Parse(eventData.pointerPress.name));
         // The pending preview is cleared on release whether it was shown or not, so a short tap
         // shows nothing.
         if (curImage != null)
@@ -270,7 +270,7 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnAddSlip()
     {
-        UIGame40Root.GetInstance().hjw();
+        UIGame40Root.GetInstance().AddSlip();
     }
 
     void Start()
@@ -320,7 +320,7 @@ public class UIGame40Keys : MonoBehaviour
     public void bddl()
     {
         Debug.Log("当前游戏的ID为：" + UIGame40Root.GetInstance().curGameId + "当前的DrowRowpID为：" + UIGame40Root.GetInstance().currentItem);
-        if (UIGame40Root.GetInstance().btnData == default(UIGame40Root.b) && UIGame40Root.GetInstance().currentItem != 2 && UIGame40Root.GetInstance().currentItem != 3)
+        if (UIGame40Root.GetInstance().btnData == default(UIGame40Root.BtnMode) && UIGame40Root.GetInstance().currentItem != 2 && UIGame40Root.GetInstance().currentItem != 3)
         {
             luckly.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
             luckly.transform.Find("Text").GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -336,6 +336,6 @@ public class UIGame40Keys : MonoBehaviour
 
     private void OnLastAmount()
     {
-        UIGame40Root.GetInstance().hju();
+        UIGame40Root.GetInstance().RepeatLastAmount();
     }
 }

@@ -1,10 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ClientProto;
-using Utility;
 using UnityEngine.EventSystems;
-using Data;
-using Account;
 using UnityEngine.Events;
 
 /// <summary>
@@ -73,9 +70,9 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     public void QueryWinnerDetail(string period, int country)
     {
         Debug.Log("查询中奖号码的人数");
-        UIManager.OpenUI(UIManager.LoadingUI, false);
+        mn.bax(mn.sm, false);
         string json = JsonUtility.ToJson(new ClientProto.CS_WIN_WINNER_Lottery { cmd = 108, periode = period, countryType = country });
-        NetClient.Send(json, false);
+        LMNetManager.SendRequest(json, false);
         // Remove before add so repeated queries leave a single handler and one reply fills the
         // panel once.
         RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(44, CountryWinner);
@@ -169,6 +166,6 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     }
     private void OnclickClose()
     {
-        UIManager.CloseUI(UIManager.LotteryNumberDetailsUI);
+        mn.bas(mn.wf);
     }
 }

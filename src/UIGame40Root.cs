@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class UIGame40Root : MonoBehaviour {
+public partial class UIGame40Root : MonoBehaviour {
     List<GameObject> allGame = new List<GameObject>();
     List<GameObject> allGameS = new List<GameObject>();
     List<GameObject> allGameH = new List<GameObject>();
@@ -286,11 +286,11 @@ public class UIGame40Root : MonoBehaviour {
     }
 
     public void SetKeysYP(bool flag) {
-        keysObjS.GetComponent<UIGame40Keys>().SetKeysYC(flag);
+        keysObjS.GetComponent<UIGame40Keys>().goe(flag);
     }
 
     public void SetKeysYPS(bool flag) {
-        keysObjS.GetComponent<UIGame40Keys>().SetKeysYC(flag);
+        keysObjS.GetComponent<UIGame40Keys>().goe(flag);
     }
 
     /// <summary>
@@ -352,12 +352,12 @@ public class UIGame40Root : MonoBehaviour {
             keysObjS.GetComponent<RectTransform>().DOAnchorPosY(129, 0.5f);
             if (currentItem == 0) {
                 imgMask.gameObject.SetActive(true);
-                keysObj.GetComponent<UIGame40Keys>().SetDropYC(true);
+                keysObj.GetComponent<UIGame40Keys>().gof(true);
                 imgMaskS.gameObject.SetActive(true);
-                keysObjS.GetComponent<UIGame40Keys>().SetDropYC(true);
+                keysObjS.GetComponent<UIGame40Keys>().gof(true);
             } else {
-                keysObj.GetComponent<UIGame40Keys>().SetDropYC(false);
-                keysObjS.GetComponent<UIGame40Keys>().SetDropYC(false);
+                keysObj.GetComponent<UIGame40Keys>().gof(false);
+                keysObjS.GetComponent<UIGame40Keys>().gof(false);
             }
         }
     }
@@ -546,8 +546,8 @@ public class UIGame40Root : MonoBehaviour {
             mLogicSeq = -1;
             // Gives the revert a 2-second limit measured on the real-time clock, so time scale
             // does not affect it.
-            GameRevert.SetRevertTimeMax(Time.realtimeSinceStartup + 2f);
-            GameRevert.StartRevertGame();
+            LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2f);
+            LMNetManager.UpdateRevert();
             return true;
         } else {
             mLogicSeq = iSEQ;
@@ -561,11 +561,11 @@ public class UIGame40Root : MonoBehaviour {
 
     //水平显示
     public void SetKeysYC(bool flag) {
-        keysObjS.GetComponent<UIGame40Keys>().SetKeysYP(flag);
+        keysObjS.GetComponent<UIGame40Keys>().god(flag);
     }
 
     public void SetKeysYCS(bool flag) {
-        keysObjS.GetComponent<UIGame40Keys>().SetKeysYP(flag);
+        keysObjS.GetComponent<UIGame40Keys>().god(flag);
     }
 
     /// <summary>
@@ -642,12 +642,12 @@ public class UIGame40Root : MonoBehaviour {
             keysObjS.GetComponent<RectTransform>().DOAnchorPosY(129, 0.5f);
             if (currentItem == 0) {
                 imgMask.gameObject.SetActive(true);
-                keysObj.GetComponent<UIGame40Keys>().SetDropYC(true);
+                keysObj.GetComponent<UIGame40Keys>().gof(true);
                 imgMaskS.gameObject.SetActive(true);
-                keysObjS.GetComponent<UIGame40Keys>().SetDropYC(true);
+                keysObjS.GetComponent<UIGame40Keys>().gof(true);
             } else {
-                keysObj.GetComponent<UIGame40Keys>().SetDropYC(false);
-                keysObjS.GetComponent<UIGame40Keys>().SetDropYC(false);
+                keysObj.GetComponent<UIGame40Keys>().gof(false);
+                keysObjS.GetComponent<UIGame40Keys>().gof(false);
             }
         }
     }
@@ -784,6 +784,7 @@ public class UIGame40Root : MonoBehaviour {
         if(btnData == BtnMode.num) {
             allGame[currentItem].GetComponent<GameIDManager>().showAllBetNum(value);
         } else {
+            lastAmount = value;
             allGame[currentItem].GetComponent<GameIDManager>().ShowAllBet(value);
         }
     }
@@ -939,8 +940,8 @@ public class UIGame40Root : MonoBehaviour {
 
     public void OnClickDrop() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
-        keysObj.GetComponent<UIGame40Keys>().SetDropShow();
-        keysObjS.GetComponent<UIGame40Keys>().SetDropShow();
+        keysObj.GetComponent<UIGame40Keys>().goc();
+        keysObjS.GetComponent<UIGame40Keys>().goc();
     }
 
     public void OnClickDropS() {
@@ -1049,7 +1050,7 @@ public class UIGame40Root : MonoBehaviour {
             // PlayerPrefs "Screen" 1 means landscape. allGame is pointed at the list for the
             // active orientation, and every allGame[currentItem] access uses it.
             if (PlayerPrefs.GetInt("Screen") != 1) {
-                gamePageS.transform.Find("GameM/TitleData/TextPool").GetComponent<Text>().text = WriteAllCoinData.IntToCoin(gameStatus.countryType);
+                gamePageS.transform.Find("GameM/TitleData/TextPool").GetComponent<Text>().text = WriteAllCoinData.GetTurnNumPeriod(gameStatus.countryType);
                 gamePageS.transform.Find("GameM/TitleData/TextDate").GetComponent<Text>().text = gameStatus.gameUniqueId;
                 gamePageS.transform.Find("GameM/TitleData/pID").GetComponent<Text>().text = "PERIODE:" + gameStatus.dateStr;
                 allGame = allGameS;
@@ -1059,7 +1060,7 @@ public class UIGame40Root : MonoBehaviour {
 
             for (int i = 0; i < allGame.Count; i++) {
                 if (PlayerPrefs.GetInt("Screen") == 1) {
-                    allGame[i].GetComponent<GameIDManager>().init(gameStatus.countryType, gameStatus.gameUniqueId, gameStatus.dateStr);
+                    allGame[i].GetComponent<GameIDManager>().InitIdData(gameStatus.countryType, gameStatus.gameUniqueId, gameStatus.dateStr);
                 }
                 for (int j = 0; j < gameStatus.roomLists.Length; j++) {
                     if (allGame[i].GetComponent<GameIDManager>().curRoomType == gameStatus.roomLists[j].roomType) {
@@ -1076,11 +1077,11 @@ public class UIGame40Root : MonoBehaviour {
             }
             // init16 runs before the delet16 calls, so the quick-bet page is reset and then has
             // the collected room types passed to delet16.
-            allGame[0].GetComponent<Game16QuickBet>().init16();
+            allGame[0].GetComponent<Game16QuickBet>().InitAllgameUIObj();
             if(quickBet.Count > 0) {
                 Debug.Log("当前quick有多少："+ quickBet.Count);
                 for (int j = 0; j < quickBet.Count; j++) {
-                    allGame[0].GetComponent<Game16QuickBet>().delet16(quickBet[j]);
+                    allGame[0].GetComponent<Game16QuickBet>().SetCurRoomType(quickBet[j]);
                 }
             }
 

@@ -1,12 +1,8 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Account;
 using ClientProto;
-using Data;
 using DG.Tweening;
-using TNetSdk;
 using UnityEngine.UI;
-using Utility;
 
 /// <summary>
 /// Component with empty Start and Update; it has no behaviour of its own.

@@ -73,9 +73,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
         // Labels are set before the hide checks, so a hidden button still keeps the text of its
         // last stake.
-        m500Text.text = Utils.ChangeMoneyToK(slx, 1);
-        m1000Text.text = Utils.ChangeMoneyToK(sly, 1);
-        m2000Text.text = Utils.ChangeMoneyToK(slz, 1);
+        m500Text.text = mp.bds(slx);
+        m1000Text.text = mp.bds(sly);
+        m2000Text.text = mp.bds(slz);
 
         // A stake of zero or less hides its button for good: nothing in this class turns it back
         // on, so a later call with a positive amount still leaves it hidden.
@@ -183,11 +183,11 @@ public class UIGame4BuyJackpot : MonoBehaviour
                 // message and, through BuyJackpotResult, clears every selection.
                 if (kSC_SUBS_BUY_JACKPOT.jackpotVal == 0)
                 {
-                    msg = RenteZo<LocManager>.GetInstance().GetText(LOC.KEY_GAME4_BUY_JACKPOT_TIPS_4);
+                    msg = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_4);
                 }
                 else
                 {
-                    msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LOC.KEY_GAME4_BUY_JACKPOT_TIPS_1), kSC_SUBS_BUY_JACKPOT.jackpotVal);
+                    msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_1), kSC_SUBS_BUY_JACKPOT.jackpotVal);
                 }
 
                 BuyJackpotResult(kSC_SUBS_BUY_JACKPOT.jackpotVal);
@@ -202,7 +202,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             {
                 // On failure the selection is left unchanged; the message is still formatted with
                 // the value the server returned.
-                msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LOC.KEY_GAME4_BUY_JACKPOT_TIPS_2), kSC_SUBS_BUY_JACKPOT.jackpotVal);
+                msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_2), kSC_SUBS_BUY_JACKPOT.jackpotVal);
             }
 
             showInfo(msg);
@@ -253,22 +253,22 @@ public class UIGame4BuyJackpot : MonoBehaviour
     private void showInfo(string msg)
     {
         // The message is dropped silently if no tips page is found.
-        GameObject go = CommonHelper.FindTipsObject(CommonHelper.GetTipsRoot(), false);
+        GameObject go = mn.bax(mn.zx());
         if (go != null)
         {
             UITipsPage tipPage = go.GetComponent<UITipsPage>();
             if (tipPage != null)
             {
-                tipPage.Show(msg, 1f);
+                tipPage.OpenTipsPage(msg, 1f);
             }
         }
     }
 
     private void OnBuyJackpot1Click()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySe(SE.CLICK);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
 
-        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
         if (accountInfo != null)
         {
             long coin = accountInfo.coin;
@@ -277,7 +277,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             // the same stake.
             if (coin < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
             {
-                showInfo(RenteZo<LocManager>.GetInstance().GetText(LOC.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                showInfo(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {
@@ -288,15 +288,15 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     private void OnBuyJackpot2Click()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySe(SE.CLICK);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
 
-        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
         if (accountInfo != null)
         {
             long coin = accountInfo.coin;
             if (coin < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
             {
-                showInfo(RenteZo<LocManager>.GetInstance().GetText(LOC.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                showInfo(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {
@@ -307,15 +307,15 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     private void OnBuyJackpot3Click()
     {
-        RenteZo<SoundManager>.GetInstance().PlaySe(SE.CLICK);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
 
-        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
         if (accountInfo != null)
         {
             long coin = accountInfo.coin;
             if (coin < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
             {
-                showInfo(RenteZo<LocManager>.GetInstance().GetText(LOC.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                showInfo(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {

@@ -60,7 +60,7 @@ public class UIGame4ChatEmotionItem : MonoBehaviour
 	{
 		if (this.mFather != null)
 		{
-			this.mFather.lnz(base.gameObject, this.mSpriteName);
+			this.mFather.OnClickEmotionItem(base.gameObject, this.mSpriteName);
 		}
 	}
 

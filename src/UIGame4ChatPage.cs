@@ -63,8 +63,8 @@ public class UIGame4ChatPage : MonoBehaviour
 
     public void OnClickEmotionItem(GameObject go, string content)
     {
-        SoundManager.GetInstance().PlayShortSE((int)GuizuSEType.ClickBtn1);
-        UIGame4Tools.ClearNoticePageOnUI();
+        SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
+        mn.bas(mn.zv());
         // The true flag marks this as an emoji message. Short messages send false with their
         // preset text.
         LobbyManager.GetInstance().SendChatDataToServer(true, content);
@@ -72,7 +72,7 @@ public class UIGame4ChatPage : MonoBehaviour
 
     public void OnClickShortMsgItem(GameObject go, string content)
     {
-        UIGame4Tools.ClearNoticePageOnUI();
+        mn.bas(mn.zv());
         LobbyManager.GetInstance().SendChatDataToServer(false, content);
     }
 
@@ -117,7 +117,7 @@ public class UIGame4ChatPage : MonoBehaviour
                 if (emotionItem != null)
                 {
                     emotionItem.mFather = this;
-                    emotionItem.SetItemContent(emojdata[i], mEmojItemSprite);
+                    emotionItem.SetEmotion(emojdata[i], mEmojItemSprite);
                 }
             }
         }
@@ -135,7 +135,7 @@ public class UIGame4ChatPage : MonoBehaviour
                 if (shortMsgItem != null)
                 {
                     shortMsgItem.mFather = this;
-                    shortMsgItem.SetItemContent(shotmsgdata[i]);
+                    shortMsgItem.SetItem(shotmsgdata[i]);
                 }
             }
         }
@@ -178,12 +178,12 @@ public class UIGame4ChatPage : MonoBehaviour
 
     private void OnBtnClickClose()
     {
-        SoundManager.GetInstance().PlayShortSE((int)GuizuSEType.ClickBtn1);
+        SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         if (gameObject.name.ToLower().EndsWith("v"))
         {
             mRootImage.rectTransform.DOAnchorPosY(-244f, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                UIGame4Tools.ClearNoticePageOnUI();
+                mn.bas(mn.zv());
             });
         }
         else
@@ -192,7 +192,7 @@ public class UIGame4ChatPage : MonoBehaviour
             // visible while it animates away.
             mRootImage.rectTransform.DOAnchorPosX(-778f, 0.25f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                UIGame4Tools.ClearNoticePageOnUI();
+                mn.bas(mn.zv());
             });
         }
     }

@@ -19,7 +19,7 @@ public class UIGame4ChatShortMsgItem : MonoBehaviour
 	public void SetItem(FenbeNex.ChatCommonItem item)
 	{
 		this.mChatCommonItem = item;
-		string text = RenteZo<LocManager>.GetInstance().btu((a)this.mChatCommonItem.mLocID);
+		string text = RenteZo<LocManager>.GetInstance().GetText((LanguageId)this.mChatCommonItem.mLocID);
 		this.mItemText.text = text;
 	}
 
@@ -29,7 +29,7 @@ public class UIGame4ChatShortMsgItem : MonoBehaviour
 		if (this.mChatCommonItem != null && this.mFather != null)
 		{
 			// Sends the displayed localized text, not the id.
-			this.mFather.loa(base.gameObject, this.mItemText.text);
+			this.mFather.OnClickShortMsgItem(base.gameObject, this.mItemText.text);
 		}
 	}
 

@@ -33,7 +33,7 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
 	/// </summary>
 	public void Play(long chips, long realChips, UIGame4PlayerPoker player)
 	{
-		string id = player.llo();
+		string id = player.GetPlayerId();
 		this.mPlayerId = id;
 		if (!base.transform.IsChildOf(this.mFather))
 		{
@@ -56,9 +56,9 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
 			this.mRootImage.transform.position = this.mInitPos;
 			// The player id is checked again when the tween ends so the chips are not applied if
 			// that seat's id changed during the flight.
-			if (player.llo() == this.mPlayerId)
+			if (player.GetPlayerId() == this.mPlayerId)
 			{
-				player.lld(realChips);
+				player.SetPlayerGold(realChips);
 			}
 		});
 	}

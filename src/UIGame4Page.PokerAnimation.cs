@@ -49,7 +49,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 		if (member.id == RenteZo<LoginManager>.GetInstance().bxj().id)
 		{
 			this.mChipsAll.gameObject.SetActive(true);
-			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().btu(a.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
+			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
 		}
 		else
 		{
@@ -94,7 +94,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 
 	private void OnCloseClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
 		this.Hide();
 	}
 

@@ -104,13 +104,13 @@ public class UIGame4Player : MonoBehaviour
         InitChipPoolSetting();
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.Init();
+            mUIGame4PlayerPokerGame.ResetPlayer();
         }
         // If both fields reference one component, calling Init again would repeat work on the same
         // object, so the reference comparison guards against that.
         if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.Init();
+            mUIGame4PlayerPokerWatch.ResetPlayer();
         }
         ClearCardPoker();
     }
@@ -123,11 +123,11 @@ public class UIGame4Player : MonoBehaviour
         InitChipPoolSetting();
         if (mUIGame4PlayerPokerGame != null)
         {
-            mUIGame4PlayerPokerGame.Init();
+            mUIGame4PlayerPokerGame.ResetPlayer();
         }
         if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.Init();
+            mUIGame4PlayerPokerWatch.ResetPlayer();
         }
         ClearCardPoker();
     }
@@ -176,18 +176,18 @@ public class UIGame4Player : MonoBehaviour
         // A turn amount of zero or below plays no chip animation.
         if (iTurnJetton > 0)
         {
-            mPlayerStartUpChip.OnOut(ChipFlyType.FOLD, iTurnJetton, true);
+            mPlayerStartUpChip.RefreshChip(ChouMaType.FOLD, iTurnJetton, true);
         }
 
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.Init();
+            mUIGame4PlayerPokerWatch.ResetPlayer();
         }
         // When the views are the same component it was already initialised just above, so it is
         // skipped here.
         if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
         {
-            mUIGame4PlayerPokerGame.Init();
+            mUIGame4PlayerPokerGame.ResetPlayer();
         }
 
         // The watch view is hidden last, after its Init, so it stays hidden whatever Init did to
@@ -201,7 +201,7 @@ public class UIGame4Player : MonoBehaviour
     //按钮交互
     void OnInvitePassed()
     {
-        SoundManager.GetInstance().PlayButton(buttonsound.buttonsound_0);
+        SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         Debug.Log("邀请好友");
     }
 
@@ -212,27 +212,27 @@ public class UIGame4Player : MonoBehaviour
     /// </summary>
     void OnSitDown()
     {
-        SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetCurRoomInfo();
+        SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().bjy();
         // fixRoomPrivate is a JSON string. Its minGold and maxGold fields bound the amount the
         // player can take to the table.
         FixRoomTexasInfo fixTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
         // The comparison is strict, so a player holding exactly minGold may sit down. For example,
         // with minGold 1000, a balance of 1000 passes and 999 is refused.
-        if (LoginManager.GetInstance().GetLoginData().coin < fixTexasInfo.minGold)
+        if (LoginManager.GetInstance().bxj().coin < fixTexasInfo.minGold)
         {
-            UIGame4Root.GetInstance().SetTips(LocManager.GetInstance().GetConentByID(msgid.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame4Root.GetInstance().SetTips(LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         Debug.Log("坐下:" + mChairID);
-        SoundManager.GetInstance().PlayButton(buttonsound.buttonsound_0);
+        SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         // The balance is read again here and passed to the take-coin popup as the amount the
         // player can choose from.
-        long iCoin = LoginManager.GetInstance().GetLoginData().coin;
+        long iCoin = LoginManager.GetInstance().bxj().coin;
 
         // The popup and its page component are both checked for null; if either is missing, the
         // click ends silently.
-        GameObject uiTake = PopUIManager.AddPop(PopUIManager.GetTakeCoinPop(), false);
+        GameObject uiTake = mn.bax(mn.bac(), false);
         if (uiTake != null)
         {
             UITakeCoinPage uTake = uiTake.GetComponent<UITakeCoinPage>();
@@ -240,7 +240,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 // Opens the take-coin page for this room and chair, limited to the room's minGold
                 // and maxGold range.
-                uTake.Init(iCoin, fixTexasInfo.minGold, fixTexasInfo.maxGold, roomInfo.gameid, mRoomID, 1, mChairID, true, 0);
+                uTake.OpenTakeCoinPage(iCoin, fixTexasInfo.minGold, fixTexasInfo.maxGold, roomInfo.gameid, mRoomID, 1, mChairID, true, 0);
             }
         }
     }
@@ -315,14 +315,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCoinChip(iChip);
+                mUIGame4PlayerPokerGame.SetPlayerGold(iChip);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCoinChip(iChip);
+                mUIGame4PlayerPokerWatch.SetPlayerGold(iChip);
             }
         }
     }
@@ -372,7 +372,7 @@ public class UIGame4Player : MonoBehaviour
         {
             if (iChipNum > 0)
             {
-                mPlayerStartUpChip.OnOut(ChipFlyType.FOLD, iChipNum, false);
+                mPlayerStartUpChip.RefreshChip(ChouMaType.FOLD, iChipNum, false);
             }
         }
         Debug.LogError("AddTurnChip：" + iChipNum);
@@ -388,14 +388,14 @@ public class UIGame4Player : MonoBehaviour
             if (mUIGame4PlayerPokerGame != null)
             {
                 // The view receives the running total, not the single bet.
-                mUIGame4PlayerPokerGame.SetBetState(iBetState, mTurnAllChip);
+                mUIGame4PlayerPokerGame.SetPlayerState(iBetState, mTurnAllChip);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetBetState(iBetState, mTurnAllChip);
+                mUIGame4PlayerPokerWatch.SetPlayerState(iBetState, mTurnAllChip);
             }
         }
     }
@@ -461,14 +461,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetSendCardAni();
+                return mUIGame4PlayerPokerGame.GetSendCardAnimation();
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetSendCardAni();
+                return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
             }
         }
 
@@ -482,14 +482,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowPlayerSelfPoker();
+                mUIGame4PlayerPokerGame.OpenHandCard();
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowPlayerSelfPoker();
+                mUIGame4PlayerPokerWatch.OpenHandCard();
             }
         }
     }
@@ -574,14 +574,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetRoundResult(comppare);
+                mUIGame4PlayerPokerGame.ShowPlayerResultType(comppare);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetRoundResult(comppare);
+                mUIGame4PlayerPokerWatch.ShowPlayerResultType(comppare);
             }
         }
     }
@@ -645,14 +645,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.OpenPlayerPoker(true);
+                mUIGame4PlayerPokerGame.PlayOpenPokerAnimation();
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.OpenPlayerPoker(true);
+                mUIGame4PlayerPokerWatch.PlayOpenPokerAnimation();
             }
         }
     }
@@ -689,14 +689,14 @@ public class UIGame4Player : MonoBehaviour
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.OutPokerTween(true, posPokerTrans, freeByPoker);
+                    return mUIGame4PlayerPokerGame.SetBankerMark(true, posPokerTrans, freeByPoker);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.OutPokerTween(true, posPokerTrans, freeByPoker);
+                    return mUIGame4PlayerPokerWatch.SetBankerMark(true, posPokerTrans, freeByPoker);
                 }
             }
         }
@@ -704,11 +704,11 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.OutPokerTween(false, null, false);
+                mUIGame4PlayerPokerGame.SetBankerMark(false, null, false);
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.OutPokerTween(false, null, false);
+                mUIGame4PlayerPokerWatch.SetBankerMark(false, null, false);
             }
         }
         return null;
@@ -720,14 +720,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetPlayerHeaderState(b);
+                mUIGame4PlayerPokerGame.SetHeadGray(b);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetPlayerHeaderState(b);
+                mUIGame4PlayerPokerWatch.SetHeadGray(b);
             }
         }
     }
@@ -763,7 +763,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 mSitdownRootObj.gameObject.SetActive(false);
             }
-            mUIGame4PlayerPokerGame.SetIsMeLocalPlayerState(seat, b);
+            mUIGame4PlayerPokerGame.UpdateByHisMemberInfo(seat, b);
         }
         else
         {
@@ -785,7 +785,7 @@ public class UIGame4Player : MonoBehaviour
 
     public void SendTalk(bool active, string str, Sprite[] emjSptites)
     {
-        mTalk.CloseTalk(active, str, emjSptites);
+        mTalk.ShowTalk(active, str, emjSptites);
     }
 
     /// <summary>
@@ -863,7 +863,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerGame.SetPlayerPosInto(member);
+                    mUIGame4PlayerPokerGame.SetRoomMember(member);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
@@ -875,7 +875,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerWatch != null)
                 {
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerWatch.SetPlayerPosInto(member);
+                    mUIGame4PlayerPokerWatch.SetRoomMember(member);
                 }
             }
         }
@@ -932,7 +932,7 @@ public class UIGame4Player : MonoBehaviour
             mSitdownRootObj.gameObject.SetActive(true);
             // The threshold is twice the big blind. For example, with a big blind of 50, a balance
             // below 100 hides "jiantou", and a balance of 100 or more shows it.
-            if (LoginManager.GetInstance().GetLoginData().coin < UIGame4Root.GetInstance().GetBigBlind() * 2)
+            if (LoginManager.GetInstance().bxj().coin < UIGame4Root.GetInstance().GetBigBlind() * 2)
             {
                 mSitdownButton.enabled = true;
                 mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -951,14 +951,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCmpPlayer(cmpPlayer, iCards);
+                mUIGame4PlayerPokerGame.ShowHandCard(cmpPlayer, iCards);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCmpPlayer(cmpPlayer, iCards);
+                mUIGame4PlayerPokerWatch.ShowHandCard(cmpPlayer, iCards);
             }
         }
     }
@@ -969,14 +969,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetResultChip(iFirst, iSecond, iThird);
+                mUIGame4PlayerPokerGame.ShowGetChipsAnimation(iFirst, iSecond, iThird);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetResultChip(iFirst, iSecond, iThird);
+                mUIGame4PlayerPokerWatch.ShowGetChipsAnimation(iFirst, iSecond, iThird);
             }
         }
     }
@@ -1150,14 +1150,14 @@ public class UIGame4Player : MonoBehaviour
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.OutPokerTween(true, posPokerTrans, freeByPoker);
+                    return mUIGame4PlayerPokerGame.SetBankerMark(true, posPokerTrans, freeByPoker);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.OutPokerTween(true, posPokerTrans, freeByPoker);
+                    return mUIGame4PlayerPokerWatch.SetBankerMark(true, posPokerTrans, freeByPoker);
                 }
             }
         }
@@ -1165,11 +1165,11 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.OutPokerTween(false, null, false);
+                mUIGame4PlayerPokerGame.SetBankerMark(false, null, false);
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.OutPokerTween(false, null, false);
+                mUIGame4PlayerPokerWatch.SetBankerMark(false, null, false);
             }
         }
         return null;
@@ -1297,14 +1297,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetPlayerHeaderState(b);
+                mUIGame4PlayerPokerGame.SetHeadGray(b);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetPlayerHeaderState(b);
+                mUIGame4PlayerPokerWatch.SetHeadGray(b);
             }
         }
     }
@@ -1333,14 +1333,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ShowPlayerSelfPoker();
+                mUIGame4PlayerPokerGame.OpenHandCard();
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ShowPlayerSelfPoker();
+                mUIGame4PlayerPokerWatch.OpenHandCard();
             }
         }
     }
@@ -1354,20 +1354,20 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mPlayerStartUpChip.transform.localScale.y == 1f)
         {
-            mPlayerStartUpChip.FlyChipsToCenter();
+            mPlayerStartUpChip.ShowAllGone();
         }
         if (mMode == PlayerMode.enPlayerMode_Game)
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.OnBetsOutPool();
+                mUIGame4PlayerPokerGame.ClearPlayerChip();
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.OnBetsOutPool();
+                mUIGame4PlayerPokerWatch.ClearPlayerChip();
             }
         }
     }
@@ -1379,20 +1379,20 @@ public class UIGame4Player : MonoBehaviour
     {
         if (mPlayerStartUpChip.transform.localScale.y == 1f)
         {
-            mPlayerStartUpChip.FlyChipsToCenter();
+            mPlayerStartUpChip.ShowAllGone();
         }
         if (mMode == PlayerMode.enPlayerMode_Game)
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.OnBetsOutPool();
+                mUIGame4PlayerPokerGame.ClearPlayerChip();
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.OnBetsOutPool();
+                mUIGame4PlayerPokerWatch.ClearPlayerChip();
             }
         }
     }
@@ -1443,14 +1443,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCoinChip(iChip);
+                mUIGame4PlayerPokerGame.SetPlayerGold(iChip);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCoinChip(iChip);
+                mUIGame4PlayerPokerWatch.SetPlayerGold(iChip);
             }
         }
     }
@@ -1468,7 +1468,7 @@ public class UIGame4Player : MonoBehaviour
 
     public void ShowTalk(bool active, string str, Sprite[] emjSptites)
     {
-        mTalk.CloseTalk(active, str, emjSptites);
+        mTalk.ShowTalk(active, str, emjSptites);
     }
 
     public long GetTurnAllChip()
@@ -1517,14 +1517,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetCmpPlayer(cmpPlayer, iCards);
+                mUIGame4PlayerPokerGame.ShowHandCard(cmpPlayer, iCards);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetCmpPlayer(cmpPlayer, iCards);
+                mUIGame4PlayerPokerWatch.ShowHandCard(cmpPlayer, iCards);
             }
         }
     }
@@ -1535,14 +1535,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetResultChip(iFirst, iSecond, iThird);
+                mUIGame4PlayerPokerGame.ShowGetChipsAnimation(iFirst, iSecond, iThird);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetResultChip(iFirst, iSecond, iThird);
+                mUIGame4PlayerPokerWatch.ShowGetChipsAnimation(iFirst, iSecond, iThird);
             }
         }
     }
@@ -1583,14 +1583,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetRoundResult(comppare);
+                mUIGame4PlayerPokerGame.ShowPlayerResultType(comppare);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetRoundResult(comppare);
+                mUIGame4PlayerPokerWatch.ShowPlayerResultType(comppare);
             }
         }
     }
@@ -1601,14 +1601,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                return mUIGame4PlayerPokerGame.GetSendCardAni();
+                return mUIGame4PlayerPokerGame.GetSendCardAnimation();
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.GetSendCardAni();
+                return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
             }
         }
 
@@ -1640,14 +1640,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.OpenPlayerPoker(true);
+                mUIGame4PlayerPokerGame.PlayOpenPokerAnimation();
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.OpenPlayerPoker(true);
+                mUIGame4PlayerPokerWatch.PlayOpenPokerAnimation();
             }
         }
     }
@@ -1703,7 +1703,7 @@ public class UIGame4Player : MonoBehaviour
         {
             if (iChipNum > 0)
             {
-                mPlayerStartUpChip.OnOut(ChipFlyType.FOLD, iChipNum, false);
+                mPlayerStartUpChip.RefreshChip(ChouMaType.FOLD, iChipNum, false);
             }
         }
         Debug.LogError("AddTurnChip：" + iChipNum);
@@ -1716,14 +1716,14 @@ public class UIGame4Player : MonoBehaviour
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.SetBetState(iBetState, mTurnAllChip);
+                mUIGame4PlayerPokerGame.SetPlayerState(iBetState, mTurnAllChip);
             }
         }
         else if (mMode == PlayerMode.enPlayerMode_Watch)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.SetBetState(iBetState, mTurnAllChip);
+                mUIGame4PlayerPokerWatch.SetPlayerState(iBetState, mTurnAllChip);
             }
         }
     }
@@ -1768,16 +1768,16 @@ public class UIGame4Player : MonoBehaviour
         Debug.LogError("iTurnJetton:" + iTurnJetton);
         if (iTurnJetton > 0)
         {
-            mPlayerStartUpChip.OnOut(ChipFlyType.FOLD, iTurnJetton, true);
+            mPlayerStartUpChip.RefreshChip(ChouMaType.FOLD, iTurnJetton, true);
         }
 
         if (mUIGame4PlayerPokerWatch != null)
         {
-            mUIGame4PlayerPokerWatch.Init();
+            mUIGame4PlayerPokerWatch.ResetPlayer();
         }
         if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
         {
-            mUIGame4PlayerPokerGame.Init();
+            mUIGame4PlayerPokerGame.ResetPlayer();
         }
 
         if (mUIGame4PlayerPokerWatch != null)
@@ -1794,7 +1794,7 @@ public class UIGame4Player : MonoBehaviour
         if (mSitdownRootObj != null)
         {
             mSitdownRootObj.gameObject.SetActive(true);
-            if (LoginManager.GetInstance().GetLoginData().coin < UIGame4Root.GetInstance().GetBigBlind() * 2)
+            if (LoginManager.GetInstance().bxj().coin < UIGame4Root.GetInstance().GetBigBlind() * 2)
             {
                 mSitdownButton.enabled = true;
                 mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -1835,7 +1835,7 @@ public class UIGame4Player : MonoBehaviour
             {
                 mSitdownRootObj.gameObject.SetActive(false);
             }
-            mUIGame4PlayerPokerGame.SetIsMeLocalPlayerState(seat, b);
+            mUIGame4PlayerPokerGame.UpdateByHisMemberInfo(seat, b);
         }
         else
         {
@@ -1889,7 +1889,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerGame.SetPlayerPosInto(member);
+                    mUIGame4PlayerPokerGame.SetRoomMember(member);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
@@ -1901,7 +1901,7 @@ public class UIGame4Player : MonoBehaviour
                 if (mUIGame4PlayerPokerWatch != null)
                 {
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                    mUIGame4PlayerPokerWatch.SetPlayerPosInto(member);
+                    mUIGame4PlayerPokerWatch.SetRoomMember(member);
                 }
             }
         }

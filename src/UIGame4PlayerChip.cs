@@ -108,6 +108,12 @@ public class UIGame4PlayerChip : MonoBehaviour
     ChouMaType mChipType;
     long mChipCount;
 
+    /// <summary>The amount this seat has out on the table this turn.</summary>
+    public long GetChipCount()
+    {
+        return gameObject.activeSelf ? mChipCount : 0;
+    }
+
 
     
     #region 清理内存
@@ -139,7 +145,7 @@ public class UIGame4PlayerChip : MonoBehaviour
         {
             mValueText.gameObject.SetActive(true);
         }
-        mValueText.text = Utils.FormatMoney(count);
+        mValueText.text = mp.bds(count);
 
         gameObject.SetActive(true);
 

@@ -5,7 +5,7 @@ using DG.Tweening;
 using TexaspokerProto;
 using LM;
 
-public class UIGame4PlayerPoker : MonoBehaviour
+public partial class UIGame4PlayerPoker : MonoBehaviour
 {
     [SerializeField]
     private UnityEngine.UI.Image mHeadImage = null;
@@ -184,7 +184,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mPlayerResult != null)
         {
-            mPlayerResult.ShowType(potCmpRes.winNoticeType);
+            mPlayerResult.SetType(potCmpRes.winNoticeType);
         }
     }
 
@@ -192,7 +192,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mPlayerResult != null)
         {
-            mPlayerResult.ShowType(potCmpRes.winNoticeType);
+            mPlayerResult.SetType(potCmpRes.winNoticeType);
         }
     }
 
@@ -204,7 +204,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             // Only slots covered by index get a new face. Extra slots keep their old sprite, and a
             // shorter array leaves stale faces.
             if(i < index.Length)
-                mOpenPokerArray[i].sprite = PokerManager.GetPokerSprite(index[i]);
+                mOpenPokerArray[i].sprite = PokerHelper.GetPokerSpriteById(index[i]);
         }
         if(null != mHandCardRoot && true == needanim)
         {
@@ -214,7 +214,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
     public void ResetPlayerGold(long chips)
     {
-        string value = GameUtility.GetChip(chips);
+        string value = mp.bds(chips);
         mChipsText.text = value;
 
         SetSmallFontSize();
@@ -222,7 +222,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
     public void SetPlayerGold(long chips)
     {
-        string value = GameUtility.GetChip(chips);
+        string value = mp.bds(chips);
         mChipsText.text = value;
 
         SetSmallFontSize();
@@ -305,7 +305,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         }
         // The fee text is delayed by 1.5 s so the chip-win animation runs first. A later
         // SetCardType call with no delay cancels it.
-        SetCardType(LocManager.GetInstance().GetContent(KEY.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
+        SetCardType(LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
     }
 
     public void UpdateByRoomMember(RoomMember roomMember)
@@ -325,7 +325,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             iconId = int.Parse(roomMember.icon);
         }
-        mHeadImage.sprite = UIGame4ProfilePageTools.GetImageSpriteById(iconId);
+        mHeadImage.sprite = mn.baz(iconId);
 
         if (mZhangJiaImage != null)
         {
@@ -388,10 +388,10 @@ public class UIGame4PlayerPoker : MonoBehaviour
             SetCardType(string.Empty);
             if (member.feeJetton > 0)
             {
-                SetCardType(LocManager.GetInstance().GetContent(KEY.KEY_GAME4_FEE).Replace("{MONEY}", member.feeJetton.ToString()));
+                SetCardType(LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_FEE).Replace("{MONEY}", member.feeJetton.ToString()));
             }
 
-            mPlayerResult.SetWin(winJetton > 0);
+            mPlayerResult.SetIsWinner(winJetton > 0);
 
             int iconId = 0;
             if (icon == null || (icon != null && icon.Length == 0))
@@ -402,7 +402,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             {
                 iconId = int.Parse(icon);
             }
-            mHeadImage.sprite = UIGame4ProfilePageTools.GetImageSpriteById(iconId);
+            mHeadImage.sprite = mn.baz(iconId);
 
             if (mZhangJiaImage != null)
             {
@@ -427,7 +427,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 SetTouXiangGray(true);
                 if (mPlayerChip != null)
                 {
-                    mPlayerChip.PlayFollowAnimation(ChouMaType.FOLD);
+                    mPlayerChip.OnlyActionIcon(ChouMaType.FOLD);
                 }
             }
             else if (isPlay == true)
@@ -438,7 +438,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 {
                     if (i < handCard.Length)
                     {
-                        mUnOpenPokerArray[i].sprite = PokerManager.GetPokerSprite(handCard[i]);
+                        mUnOpenPokerArray[i].sprite = PokerHelper.GetPokerSpriteById(handCard[i]);
                         mUnOpenPokerArray[i].gameObject.SetActive(true);
                     }
                     else
@@ -474,7 +474,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             // and shows the avatar's "touxiang" child. A nonzero stack keeps the number.
             if (true == isAllin && 0 == incr)
             {
-                mChipsText.text = LocManager.GetInstance().GetContent(global::KEY.KEY_GAME4_USER_GOLD_ALLIN);
+                mChipsText.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_USER_GOLD_ALLIN);
                 SetSmallFontSize();
                 mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
             }
@@ -483,24 +483,24 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
     private void OnHeadButtonClick()
     {
-        SoundManager.GetInstance().PlayEffect(MusicDefine.EFFECT_FEIGN);
+        SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         
         // 弹出玩家信息
-        if (UIGame4ProfilePageTools.GetCurrentHeadImageId().Equals(UIGame4ProfilePageTools.GetHeadImageId()))
+        if (GetPlayerId().Equals(RenteZo<LoginManager>.GetInstance().bxj().id))
         {
-            GameObject profilePage = UIGame4ProfilePageTools.GetSelfProfilePage();
+            GameObject profilePage = mn.bax(mn.bab());
             if (profilePage != null)
             {
                 UIGame4ProfilePage page = profilePage.GetComponent<UIGame4ProfilePage>();
                 if (page != null)
                 {
-                    page.OnClickSelfHead();
+                    page.Show(mRoomMember);
                 }
             }
         }
         else
         {
-            GameObject profilePage = UIGame4ProfilePageTools.GetPlayerHeadImage(UIGame4ProfilePageTools.GetHeadImageId(), false);
+            GameObject profilePage = mn.bax(mn.bab(), false);
             if (profilePage != null)
             {
                 UIGame4ProfilePage[] pages = profilePage.GetComponentsInChildren<UIGame4ProfilePage>();
@@ -509,7 +509,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                     foreach (UIGame4ProfilePage tmpPage in pages)
                     {
                         if(null != tmpPage)
-                            tmpPage.UpdatePlayerInfo(mRoomMember);
+                            tmpPage.Show(mRoomMember);
                     }
                 }
             }
@@ -594,7 +594,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             if (i < index.Length)
             {
-                mOpenPokerArray[i].sprite = PokerManager.GetPokerSprite(index[i]);
+                mOpenPokerArray[i].sprite = PokerHelper.GetPokerSpriteById(index[i]);
             }
         }
         if (null != mHandCardRoot && true == needanim)
@@ -667,10 +667,10 @@ public class UIGame4PlayerPoker : MonoBehaviour
             SetCardType(string.Empty);
             if (member.feeJetton > 0)
             {
-                SetCardType(LocManager.GetInstance().GetContent(KEY.KEY_GAME4_FEE).Replace("{MONEY}", member.feeJetton.ToString()));
+                SetCardType(LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_FEE).Replace("{MONEY}", member.feeJetton.ToString()));
             }
 
-            mPlayerResult.SetWin(winJetton > 0);
+            mPlayerResult.SetIsWinner(winJetton > 0);
 
             int iconId = 0;
             if (icon == null || (icon != null && icon.Length == 0))
@@ -681,7 +681,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             {
                 iconId = int.Parse(icon);
             }
-            mHeadImage.sprite = UIGame4ProfilePageTools.GetImageSpriteById(iconId);
+            mHeadImage.sprite = mn.baz(iconId);
 
             if (mZhangJiaImage != null)
             {
@@ -706,7 +706,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 SetTouXiangGray(true);
                 if (mPlayerChip != null)
                 {
-                    mPlayerChip.PlayFollowAnimation(ChouMaType.FOLD);
+                    mPlayerChip.OnlyActionIcon(ChouMaType.FOLD);
                 }
             }
             else if (isPlay == true)
@@ -715,7 +715,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                 {
                     if (i < handCard.Length)
                     {
-                        mUnOpenPokerArray[i].sprite = PokerManager.GetPokerSprite(handCard[i]);
+                        mUnOpenPokerArray[i].sprite = PokerHelper.GetPokerSpriteById(handCard[i]);
                         mUnOpenPokerArray[i].gameObject.SetActive(true);
                     }
                     else
@@ -810,7 +810,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         }
         if (mPlayerChip != null)
         {
-            mPlayerChip.PlayBetAnimation(chipType, amount, false);
+            mPlayerChip.RefreshChip(chipType, amount, false);
         }
     }
 
@@ -823,7 +823,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mTimeCutdown != null)
         {
-            mTimeCutdown.StartCutdown(time, totalTime);
+            mTimeCutdown.GameTimeSet(time, totalTime);
         }
     }
 
@@ -831,7 +831,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mTimeCutdown != null)
         {
-            mTimeCutdown.StartCutdown(time, totalTime);
+            mTimeCutdown.GameTimeSet(time, totalTime);
         }
     }
 
@@ -839,7 +839,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mTimeCutdown != null)
         {
-            mTimeCutdown.StopCutdown();
+            mTimeCutdown.GameKillTime();
         }
     }
 
@@ -847,7 +847,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mTimeCutdown != null)
         {
-            mTimeCutdown.StopCutdown();
+            mTimeCutdown.GameKillTime();
         }
     }
 
@@ -855,7 +855,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mPlayerChip != null)
         {
-            mPlayerChip.ClearChip();
+            mPlayerChip.Init();
         }
     }
 
@@ -863,7 +863,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         if (mPlayerChip != null)
         {
-            mPlayerChip.ClearChip();
+            mPlayerChip.Init();
         }
     }
 
@@ -937,7 +937,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             if (i < cardArr.Length)
             {
-                mUnOpenPokerArray[i].sprite = PokerManager.GetPokerSprite(cardArr[i]);
+                mUnOpenPokerArray[i].sprite = PokerHelper.GetPokerSpriteById(cardArr[i]);
             }
 
             mUnOpenPokerArray[i].gameObject.SetActive(true);
@@ -967,7 +967,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             mGetChipsAnimation.Play(fromchip, tochip, this);
         }
-        SetCardType(LocManager.GetInstance().GetContent(KEY.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
+        SetCardType(LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
     }
 
     public Transform GetBankerTransform()
@@ -1026,7 +1026,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             animator.enabled = false;
         }
         // Unlike the other fields, mSendCardAnimation is used without a null check.
-        mSendCardAnimation.ReSet();
+        mSendCardAnimation.StopAnimation();
         SetTouXiangGray(false);
 
         ShowWait(false);
@@ -1098,7 +1098,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             iconId = int.Parse(tmp.icon);
         }
-        mHeadImage.sprite = UIGame4ProfilePageTools.GetImageSpriteById(iconId);
+        mHeadImage.sprite = mn.baz(iconId);
 
         if (mZhangJiaImage != null)
         {
@@ -1157,7 +1157,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             ResetPlayerGold(value);
             if (true == isallin && 0 == value)
             {
-                mChipsText.text = LocManager.GetInstance().GetContent(global::KEY.KEY_GAME4_USER_GOLD_ALLIN);
+                mChipsText.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_USER_GOLD_ALLIN);
                 SetSmallFontSize();
                 mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
             }
@@ -1175,7 +1175,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             if (i < pokerarray.Length)
             {
-                mUnOpenPokerArray[i].sprite = PokerManager.GetPokerSprite(pokerarray[i]);
+                mUnOpenPokerArray[i].sprite = PokerHelper.GetPokerSpriteById(pokerarray[i]);
             }
 
             mUnOpenPokerArray[i].gameObject.SetActive(true);

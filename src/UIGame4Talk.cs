@@ -63,7 +63,7 @@ public class UIGame4Talk : MonoBehaviour
             ani.SpriteFrames = frames;
             ani.Loop = true;
             ani.FPS = 6;
-            ani.Pause(false);
+            ani.Play(false);
 
         }
         else

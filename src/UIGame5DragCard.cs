@@ -80,7 +80,7 @@ public class UIGame5DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
             this.mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition = this.mFingerStartRtf.anchoredPosition;
         }
         this.mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = this.mHandStartTf.GetComponent<RectTransform>().anchoredPosition;
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocalized(LocKeys.DOMINO_PEEP_CARD));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
     /// <summary>
     /// Ignores clicks while a drag is underway, so releasing a drag does not also run the callback.
@@ -111,6 +111,10 @@ public class UIGame5DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         this.transform.GetComponent<Button>().onClick.AddListener(new UnityAction(this.HandleClick));
     }
     private void OnDisable() {
+    }
+    /// <summary>Lets the card be dragged again (the squeeze starts).</summary>
+    public void SetHandBtnState() {
+        this.mIsDragCard = true;
     }
     public void RemoveClickListeners() {
         this.GetComponent<Button>().onClick.RemoveAllListeners();

@@ -153,9 +153,9 @@ public partial class UIGame5Root
 		return this.mLogicSeq;
 	}
 
-	public long GetSmallBind()
+	public int GetSmallBind()
 	{
-		return this.mSmallBlind;
+		return (int)this.mSmallBlind;
 	}
 
 	public long GetBasicChips()
@@ -281,7 +281,7 @@ public partial class UIGame5Root
 
 	public void PlayActionSound()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_CLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 	}
 
 	public int GetChipCount(long count)
@@ -294,7 +294,7 @@ public partial class UIGame5Root
 	/// <summary>Reads the room (size, buy-in, blind) and seats its members.</summary>
 	private void UpdateSelfInfo()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
 		if (roomInfo == null || roomInfo.roomInfo == null)
 		{
 			return;
@@ -316,8 +316,7 @@ public partial class UIGame5Root
 			}
 		}
 		this.mSitdownBusy.Clear();
-		int oldChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
-		string selfId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		string selfId = RenteZo<LoginManager>.GetInstance().bxj().id;
 		for (int i = 0; roomInfo.memberlist != null && i < roomInfo.memberlist.Length; i++)
 		{
 			ClientProto.RoomMember member = roomInfo.memberlist[i];
@@ -331,12 +330,6 @@ public partial class UIGame5Root
 				RenteZo<LobbyManager>.GetInstance().SetSelfChair(member.chair);
 			}
 			this.mGamePlayerList[member.chair].ResetPlayer(member, member.chair, this.mRoomID);
-		}
-		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
-		if (selfChair >= 0 && selfChair != oldChair)
-		{
-			// Seated: tells the table this player is ready for the next hand.
-			mn.bbb(il.CMD_GAME_MESSAGE, this.mGameID, SubCmd.GAME_START, "{\"chair\":" + selfChair + "}");
 		}
 	}
 
@@ -357,11 +350,34 @@ public partial class UIGame5Root
 
 	private void UpdateFaceScore(int type, object arg)
 	{
+		this.TakeSeatReply(arg);
+		this.UpdateSelfInfo();
+	}
+
+	/// <summary>
+	/// A sit-down or stand-up reply (posted on 12 and 13) joins the room's member list; a refused
+	/// one shows its message.
+	/// </summary>
+	private void TakeSeatReply(object arg)
+	{
+		MNetMsg msg = arg as MNetMsg;
+		if (msg == null || (msg.msgId != enMSGID.CMD_ROOM_SITDOWN && msg.msgId != enMSGID.CMD_ROOM_STANDUP))
+		{
+			return;
+		}
+		ClientProto.SC_CMD_ROOM_SITDOWN reply = msg.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>();
+		if (reply.body == null || !reply.body.result)
+		{
+			this.ShowNotice(reply.body == null ? string.Empty : reply.body.errmsg);
+			return;
+		}
+		RenteZo<LobbyManager>.GetInstance().UpdateRoomMember(reply.body.member);
 		this.UpdateSelfInfo();
 	}
 
 	private void HandleJackpotMessage(int type, object arg)
 	{
+		this.TakeSeatReply(arg);
 		ClientProto.SC_CMD_JACKPOT_PUSH_body push = arg as ClientProto.SC_CMD_JACKPOT_PUSH_body;
 		if (push != null)
 		{
@@ -406,7 +422,7 @@ public partial class UIGame5Root
 			CmpPlayer player = allFace.players[i];
 			if (player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
 			{
-				this.mGamePlayerList[player.CharId].UpdatePlayerFinalCard(player, player.cardList);
+				this.mGamePlayerList[player.CharId].GameCompareResult(player, player.cardList);
 			}
 		}
 	}
@@ -523,7 +539,7 @@ public partial class UIGame5Root
 		UIGame5Player seat = this.GetPlayerByUserId(player.playerid);
 		if (seat != null)
 		{
-			seat.UpdatePlayerFinalCard(player, keyCards);
+			seat.GameCompareResult(player, keyCards);
 		}
 		int[] cards = player.cardList;
 		this.AppendHistory(seat != null ? seat.GetPlayerName() : player.nickName, cards, player.cardType <= 1 ? 1 : player.cardType);
@@ -538,7 +554,7 @@ public partial class UIGame5Root
 	{
 		if (player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
 		{
-			this.mGamePlayerList[player.CharId].SetSeatJetton(player.totalJetton, false);
+			this.mGamePlayerList[player.CharId].SetPlayerNum(player.totalJetton);
 		}
 	}
 
@@ -570,7 +586,7 @@ public partial class UIGame5Root
 	{
 		for (int i = 0; i < this.mGamePlayerList.Count; i++)
 		{
-			this.mGamePlayerList[i].HideCardType();
+			this.mGamePlayerList[i].ShowResultText(string.Empty);
 		}
 	}
 

@@ -25,7 +25,7 @@ public partial class UIGame5Root : MonoBehaviour
 		}
 		else if (this.mNowIsFaPaiAni)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_SEND_CARD));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SEND_CARD));
 		}
 	}
 
@@ -34,8 +34,8 @@ public partial class UIGame5Root : MonoBehaviour
 		// Returns true when the account is missing from the room's member list, or when account or
 		// room info is null.
 		bool flag = true;
-		ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+		ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
 		if (accountBaseInfo != null && roomInfo != null)
 		{
 			string id = accountBaseInfo.id;
@@ -127,7 +127,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void OnBuyJackPot(int type, object data)
 	{
-		this.UpdateJackpotMsgCom(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+		this.UpdateJackpotMsgCom(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_3));
 	}
 
 	private void AppendHistory(string name, int[] array, int resultType)
@@ -164,16 +164,16 @@ public partial class UIGame5Root : MonoBehaviour
 			switch (resultType)
 			{
 			case 2:
-				text += RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+				text += RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
 				break;
 			case 5:
-				text += RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+				text += RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD);
 				break;
 			case 3:
-				text += RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+				text += RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
 				break;
 			case 4:
-				text += RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+				text += RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
 				break;
 			}
 			// Result types with no matching case still add the entry with the name only. Only type
@@ -213,15 +213,15 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			Debug.LogError("1.后台数据错误！！！");
 		}
-		UIManager.Pop(UIManager.GetCurrentState());
+		mn.bas(mn.bau());
 		this.mIsGameStart = false;
 		this.ReleaseSendCard();
 		this.ReleaseFinalTagMark();
 		this.TurnOffTexasCounter(false);
 		for (int i = 0; i < this.mGamePlayerList.Count; i++)
 		{
-			this.mGamePlayerList[i].ClearTurnToAutoState();
-			this.mGamePlayerList[i].ReleaseMyRevealSprite();
+			this.mGamePlayerList[i].ResetBetState();
+			this.mGamePlayerList[i].ResetHandCards();
 		}
 		if (this.mUserBar != null)
 		{
@@ -243,7 +243,7 @@ public partial class UIGame5Root : MonoBehaviour
 			{
 				if (pRes.AllPlayerCmpRes[i].CharId == selfChair)
 				{
-					RenteZo<LoginManager>.GetInstance().UpdateJetton(pRes.AllPlayerCmpRes[i].allPacketJetton);
+					RenteZo<LoginManager>.GetInstance().bxk(pRes.AllPlayerCmpRes[i].allPacketJetton);
 				}
 			}
 		}
@@ -259,19 +259,19 @@ public partial class UIGame5Root : MonoBehaviour
 		// Listeners are registered after the lists are cleared, so messages arriving during setup
 		// go into fresh lists.
 		this.mIsRoomPositionChange = true;
-		RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_BACKGROUND), true);
-		RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_GAME_IN));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BACKGROUND), true);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_GAME_IN));
 		this.mSendHandCard = null;
 		this.mGamePlayerList.Clear();
 		this.mPublicPokerList.Clear();
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, new CallBackFunc(this.HandleMessage));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, new CallBackFunc(this.HandleGroupMessage));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(10, new CallBackFunc(this.OnPlayerExit));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, new CallBackFunc(this.UpdateFaceScore));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, new CallBackFunc(this.HandleJackpotMessage));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, new CallBackFunc(this.OnChangeTurn));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(4, new CallBackFunc(this.OnGameEnd));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(16, new CallBackFunc(this.OnGameEnd));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, new GlobalEventHandler(this.HandleMessage));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(this.HandleGroupMessage));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(10, new GlobalEventHandler(this.OnPlayerExit));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, new GlobalEventHandler(this.UpdateFaceScore));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, new GlobalEventHandler(this.HandleJackpotMessage));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(this.OnChangeTurn));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(4, new GlobalEventHandler(this.OnGameEnd));
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(16, new GlobalEventHandler(this.OnGameEnd));
 		this.mGameResultControl.OnShowPlayerCard += new UIGame5ResultControl.PlayerCardHandler(this.ShowPlayerFinalCard);
 		this.mGameResultControl.OnShowPot += new UIGame5ResultControl.PotHandler(this.ShowPotResultTable);
 		this.mGameResultControl.OnEnd += new UIGame5ResultControl.EndHandler(this.TryToFinishResult);
@@ -291,7 +291,7 @@ public partial class UIGame5Root : MonoBehaviour
 	private void ProcessOneActionPlayCmd(DominoProto.SC_SUBS_SEND_BET response, bool playAni = true)
 	{
 		this.RefreshTableMark();
-		UIManager.Pop(UIManager.FacePointChangeNode);
+		mn.bas("FacePointChange");
 		long betCount = response.betCount;
 		int betType = response.betType;
 		int iCharId = response.iCharId;
@@ -301,21 +301,21 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			// A remaining stack of 0 shows the all-in chip style (type 3) regardless of the bet
 			// type.
-			this.PlayChipPipeAni(this.mGamePlayerList[iCharId].GetPlayerOffsetPos(), (response.totalJetton > 0L) ? response.betType : 3, response.betCount);
+			this.PlayChipPipeAni(this.mGamePlayerList[iCharId].GetSendCardPos().position, (response.totalJetton > 0L) ? response.betType : 3, response.betCount);
 		}
-		this.mGamePlayerList[iCharId].ClearLastTimeAction();
+		this.mGamePlayerList[iCharId].ResetBetState();
 		if (selfChair == iCharId)
 		{
 			if (this.mTurnBar != null)
 			{
 				this.mTurnBar.OnTurnEnd();
 			}
-			RenteZo<LoginManager>.GetInstance().UpdateJetton(response.allPacketJetton);
+			RenteZo<LoginManager>.GetInstance().bxk(response.allPacketJetton);
 			if (betType == 1)
 			{
 				// After the local player's own fold, the add-chips button appears only while their
 				// stack is below the room maximum.
-				DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetRoomInfo().roomInfo.fixRoomPrivate);
+				DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
 				if (fixRoomTexasInfo.maxGold > response.totalJetton)
 				{
 					this.mAddChipsButton.gameObject.SetActive(true);
@@ -324,54 +324,54 @@ public partial class UIGame5Root : MonoBehaviour
 		}
 		if (betType == 1)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_FOLD));
-			this.mGamePlayerList[iCharId].HideHandSprite();
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FOLD));
+			this.mGamePlayerList[iCharId].HideSendCards();
 			if (iCharId != selfChair)
 			{
-				this.mGamePlayerList[iCharId].ShowOtherFold();
+				this.mGamePlayerList[iCharId].ActionGiveUp();
 			}
 			else
 			{
-				this.mGamePlayerList[iCharId].PlayFold();
+				this.mGamePlayerList[iCharId].ActionFold();
 			}
 		}
 		if (betType == 2)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_CHECK));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CHECK));
 		}
 		else if (betType == 4)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 8)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 5)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 7)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 6)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_ADD_CHIPS));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		if (totalJetton == 0L)
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_ALL_IN));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ALL_IN));
 		}
-		this.mGamePlayerList[iCharId].SetSeatJetton(totalJetton, true);
-		this.mGamePlayerList[iCharId].ShowActionTip((Game5ActionType)betType, betCount, false);
+		this.mGamePlayerList[iCharId].SetPlayerNum(totalJetton);
+		this.mGamePlayerList[iCharId].AddTurnChip((TPBetState)betType, betCount, false);
 		// The local countdown restarts only when it is the local player's turn, the incoming bet
 		// is not type 7, and the player's last action was not 1.
-		if (response.betType != 7 && selfChair >= 0 && this.mGamePlayerList[selfChair].IsCurTurn() && this.mGamePlayerList[selfChair].GetLastAction() != 1)
+		if (response.betType != 7 && selfChair >= 0 && selfChair == this.mTurnChair && this.mGamePlayerList[selfChair].getBetState() != 1)
 		{
 			this.TurnOnTexasCunter();
 		}
-		if (this.mGamePlayerList[iCharId].IsCurTurn() && betType == 8)
+		if (iCharId == this.mTurnChair && betType == 8)
 		{
 			this.mUserBar.OnSelfAllin();
 		}
@@ -452,8 +452,8 @@ public partial class UIGame5Root : MonoBehaviour
 		}
 		for (int j = 0; j < this.mGamePlayerList.Count; j++)
 		{
-			this.mGamePlayerList[j].ClearLastTimeAction();
-			this.mGamePlayerList[j].HideCardType();
+			this.mGamePlayerList[j].ResetBetState();
+			this.mGamePlayerList[j].ShowResultText(string.Empty);
 		}
 		UIGame5Player uIGame5Player = null;
 		for (int j = 0; j < cmpPlayerList.Length; j++)
@@ -461,7 +461,7 @@ public partial class UIGame5Root : MonoBehaviour
 			uIGame5Player = this.GetPlayerByUserId(cmpPlayerList[j].playerid);
 			if (uIGame5Player != null)
 			{
-				uIGame5Player.HandleLeaveTexas(subPotInfo);
+				uIGame5Player.SetPotCmpResult(subPotInfo);
 				long winJetton = cmpPlayerList[j].winJetton;
 				long totalJetton = cmpPlayerList[j].totalJetton;
 				// The table total is floored at zero because the summed wins can exceed the
@@ -524,8 +524,8 @@ public partial class UIGame5Root : MonoBehaviour
 						}
 					}
 				}
-				RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_GET_CHIPS));
-				uIGame5Player.ShowResultScore(winJetton, totalJetton, cmpPlayerList[j].feeJetton);
+				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_GET_CHIPS));
+				uIGame5Player.SetGetScore(winJetton, totalJetton, cmpPlayerList[j].feeJetton);
 			}
 		}
 		if (ShouldUpdatePlayerDefaultPic && this.mGame5AllinChipsRoot != null)
@@ -560,14 +560,14 @@ public partial class UIGame5Root : MonoBehaviour
 		int[] showKeyCard = subPotInfo.ShowKeyCard;
 		for (int j = 0; j < this.mGamePlayerList.Count; j++)
 		{
-			this.mGamePlayerList[j].ShowResultCardType();
+			this.mGamePlayerList[j].ShowPlayerCards();
 		}
 		for (int j = 0; j < cmpPlayerList.Length; j++)
 		{
 			uIGame5Player = this.GetPlayerByUserId(cmpPlayerList[j].playerid);
 			if (uIGame5Player != null)
 			{
-				uIGame5Player.UpdatePlayerFinalCard(cmpPlayerList[j], showKeyCard);
+				uIGame5Player.GameCompareResult(cmpPlayerList[j], showKeyCard);
 			}
 		}
 	}
@@ -625,23 +625,23 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void OnBtnTop()
 	{
-		RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_CLICK));
-		long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+		long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
 		DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
 		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		if (selfChair < 0)
 		{
 			return;
 		}
-		long num = this.mGamePlayerList[selfChair].GetPlayerJetton();
-		GameObject popGO = UIManager.Push(UIManager.GetTakeCoinPageNode(), false);
+		long num = this.mGamePlayerList[selfChair].GetPlayerNum();
+		GameObject popGO = mn.bax(mn.bac(), false);
 		if (popGO != null)
 		{
 			UITakeCoinPage component = popGO.GetComponent<UITakeCoinPage>();
 			if (component != null)
 			{
-				component.SetMaxMinNum(coin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, roomInfo.gameid, this.mRoomID, 2, -1, false, num);
+				component.OpenTakeCoinPage(coin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, roomInfo.gameid, this.mRoomID, 2, -1, false, num);
 			}
 		}
 	}
@@ -677,9 +677,9 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			for (int i = 0; i < this.mGame4PlayerArray.Length; i++)
 			{
-				if (this.mGame4PlayerArray[i].IsJoinGame())
+				if (this.mGame4PlayerArray[i].IsPlaying())
 				{
-					this.mGame4PlayerArray[i].ClearJingBracelet();
+					this.mGame4PlayerArray[i].ResetPlayerCards();
 				}
 			}
 		}
@@ -687,13 +687,13 @@ public partial class UIGame5Root : MonoBehaviour
 		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		if (selfChair >= 0 && response.cardList != null && response.cardList.Length > 1)
 		{
-			this.mGamePlayerList[selfChair].HandlerIncomeCard(this.mSendHandCard.cardList, false, 0f, false, -1);
+			this.mGamePlayerList[selfChair].GameBestResult(this.mSendHandCard.cardList, false, 0f, false, -1);
 		}
 	}
 
-	private void onBtnIntro(XEventDispatcher.XEventArg nn)
+	private void onBtnIntro(int id, object nn)
 	{
-		UIManager.Pop(UIManager.GetIntroPageNode());
+		mn.bas(mn.baj());
 	}
 
 	public UnityEngine.UI.Text CreateCurrentBetChipsText(bool bIsNew = false)
@@ -748,13 +748,13 @@ public partial class UIGame5Root : MonoBehaviour
 	public void showJackPotWin(DominoProto.JackpotRes pResult)
 	{
 		Debug.LogError("showJackPotWin");
-		GameObject gameObject = UIManager.Push(UIManager.WinJackpotPageNode, false);
+		GameObject gameObject = mn.bax(mn.tk, false);
 		if (gameObject != null)
 		{
 			UIGame5WinJackpotPage component = gameObject.GetComponent<UIGame5WinJackpotPage>();
 			if (component != null)
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudio(AudioKey.DOMINO_JACKPOT));
+				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_JACKPOT));
 				component.SetJackpotText(pResult.winJetton, 3f);
 			}
 		}
@@ -762,7 +762,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void OnBtnPlayerInfo(string userName)
 	{
-		string text = RenteZo<LocManager>.GetInstance().GetText(Game5TextKey.KEY_GAME5_MOVEHISTORY_STANDUP);
+		string text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_MOVEHISTORY_STANDUP);
 		text = text.Replace(MOVEHIS_KEY_NAME, userName);
 		this.InsertNewHistory(text);
 	}
@@ -874,10 +874,10 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void UpdateOtherPlayersReadyStatus()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
 		ClientProto.RoomMember[] memberlist = roomInfo.memberlist;
 		bool flag = false;
-		string id = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		string id = RenteZo<LoginManager>.GetInstance().bxj().id;
 		for (int i = 0; i < memberlist.Length; i++)
 		{
 			if (memberlist[i].id == id)
@@ -890,14 +890,14 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			// When the local account is not in the member list, other players' ready state is
 			// shown as spectator.
-			this.mGamePlayerList[i].GetReadyAction(!flag);
+			this.mGamePlayerList[i].IsShowWatch(!flag);
 		}
 	}
 
 	private int GetCurrentLeftTableIndex()
 	{
 		int result = 0;
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
 		if (roomInfo != null)
 		{
 			int num = roomInfo.memberlist.Length;

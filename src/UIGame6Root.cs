@@ -139,11 +139,11 @@ public partial class UIGame6Root : MonoBehaviour
         Screen.autorotateToLandscapeLeft = true;
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
-        RenteZo<SoundManager>.GetInstance().PlayBGSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_BG), true);
-        RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_GAME_IN));
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventNotify(EVENT_ROOM_UPDATE, HandleUpdateRoomDataEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventNotify(EVENT_GAME_UPDATE, HandleUpdateGameDataEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventNotify(EVENT_ROOM_RECONNECT, HandleReconnectGameEvent);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_BG), true);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_IN));
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_UPDATE, HandleUpdateRoomDataEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_GAME_UPDATE, HandleUpdateGameDataEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_RECONNECT, HandleReconnectGameEvent);
         BindButton();
         mGameResulet.mMurniWin = this.HandleMurniWinHint;
         mGameResulet.mJpWin = this.HandleJappyWin;
@@ -152,16 +152,16 @@ public partial class UIGame6Root : MonoBehaviour
         mGameResulet.OnShowCard = HandleShowCard;
         mGameResulet.mShadowWin = HandleShadowWin;
 
-        mCashierButton.gameObject.SetActive(LoginManager.GetInstance().CheckIfShowMoneyExchung());
-        if (LoginManager.GetInstance().GlobalSetting())
+        mCashierButton.gameObject.SetActive(LoginManager.GetInstance().bwv());
+        if (LoginManager.GetInstance().bws())
         {
             mCashierButton.gameObject.SetActive(false);
         }
         GetDefaultRoomData();
-        LobbyManager.GetInstance().GetBackRepeatedMessageDictionary().Clear();
+        LobbyManager.GetInstance().GetCacheMsgList().Clear();
 
         // The placeholders are filled with the coin-to-cash rate and a fixed chip count of 1.
-        ShowTips(RenteZo<LocManager>.GetInstance().GetGameString(Game6TextKey.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CurCoin2Cash.ToString()).Replace(INFO_CHIPS, "1"));
+        ShowTips(RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CurCoin2Cash.ToString()).Replace(INFO_CHIPS, "1"));
         // The type is set to SPROT so that the following ChangeCard flips it to CARD, making the
         // card view the one shown first.
         CurGameType = ROOMTYPE.SPROT;
@@ -209,7 +209,7 @@ public partial class UIGame6Root : MonoBehaviour
     #region  UIGame6Root 方法
     private void ShowMessageBox(enMessageBoxType boxtype, string content, string strTitle, MessageOnCallBack okfunc)
     {
-        GameObject obj = GameHelper.OpenPage(UIGame6Config.S_GAME6_TISHIPAGE, false);
+        GameObject obj = mn.bax(UIGame6Config.S_GAME6_TISHIPAGE, false);
         UIGame6TishiPage uD = obj.GetComponent<UIGame6TishiPage>();
         if (uD != null)
         {
@@ -219,8 +219,8 @@ public partial class UIGame6Root : MonoBehaviour
 
     public void ShowTips(string strTips)
     {
-        GameHelper.ClosePage(UIGame6Config.S_GAME6_TIPSPAGE);
-        GameObject tips = GameHelper.OpenPage(UIGame6Config.S_GAME6_TIPSPAGE, false);
+        mn.bas(UIGame6Config.S_GAME6_TIPSPAGE);
+        GameObject tips = mn.bax(UIGame6Config.S_GAME6_TIPSPAGE, false);
         if (tips != null)
         {
             UIGame6TipsPage tip = tips.GetComponent<UIGame6TipsPage>();
@@ -238,35 +238,35 @@ public partial class UIGame6Root : MonoBehaviour
     /// </summary>
     void ClickExitButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_CLICK));
-        RenteZo<GameManager>.GetInstance().SetLastGameId(enFunc.enFunc_SevenPage);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CLICK));
+        RenteZo<GameManager>.GetInstance().bfo(enFunc.enFunc_SevenPage);
         RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
 
-        string content = RenteZo<LocManager>.GetInstance().GetString(LocTextKey.KEY_ESCAPE_TABLE);
-        string strTitle = RenteZo<LocManager>.GetInstance().GetString(LocTextKey.KEY_NOTICE_TITLE);
+        string content = RenteZo<LocManager>.GetInstance().GetText(LocTextKey.KEY_ESCAPE_TABLE);
+        string strTitle = RenteZo<LocManager>.GetInstance().GetText(LocTextKey.KEY_NOTICE_TITLE);
 
         ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, strTitle, content, OnExitMessageBoxResult);
     }
 
     void OnExitMessageBoxResult(enMessageBoxResult type)
     {
-        GameHelper.ClosePage(UIGame6Config.S_GAME6_TISHIPAGE);
+        mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
         if (type == enMessageBoxResult.enMessageBoxResult_OK)
         {
-            RenteZo<GameManager>.GetInstance().SetLastGameId(enFunc.enFunc_SevenPage);
+            RenteZo<GameManager>.GetInstance().bfo(enFunc.enFunc_SevenPage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
 
-            GameHelper.OpenPage(GameHelper.S_WAIT_PAGE, false);
+            mn.bax(mn.sn, false);
             CS_CMD_ROOM_BACKLOBBY request = new CS_CMD_ROOM_BACKLOBBY();
             request.cmd = 32;
             string json = JsonUtility.ToJson(request);
-            NetManager.SendMessage(json, false);
+            LMNetManager.SendRequest(json, false);
         }
     }
 
     void ClickRulerButton()
     {
-        GameHelper.OpenPage(UIGame6Config.S_GAME6_RULERPAGE, false);
+        mn.bax(UIGame6Config.S_GAME6_RULERPAGE, false);
     }
 
     private void OnDestroy()
@@ -282,9 +282,9 @@ public partial class UIGame6Root : MonoBehaviour
         {
             // These removals pair with the subscriptions in MyStart. Without them, a destroyed
             // screen would keep receiving room events.
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventNotify(EVENT_ROOM_UPDATE, HandleUpdateRoomDataEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventNotify(EVENT_GAME_UPDATE, HandleUpdateGameDataEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventNotify(EVENT_ROOM_RECONNECT, HandleReconnectGameEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_UPDATE, HandleUpdateRoomDataEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_GAME_UPDATE, HandleUpdateGameDataEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_RECONNECT, HandleReconnectGameEvent);
         }
 
         // UnBindButton nulls the button fields, so nothing after this point may use them.
@@ -371,11 +371,11 @@ public partial class UIGame6Root : MonoBehaviour
     }
     void ClickCashierButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CLICK));
         print("cashier button click");
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankForm = GameHelper.OpenPage(GameHelper.GetBankPageId(), false);
+            GameObject bankForm = mn.bax(mn.baf(), false);
             if (bankForm != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -398,7 +398,7 @@ public partial class UIGame6Root : MonoBehaviour
         }
         else
         {
-            GameObject bankForm = GameHelper.OpenPage(GameHelper.GetBankPageIdGartaro(), false);
+            GameObject bankForm = mn.bax(mn.bae(), false);
             if (bankForm != null)
             {
                 UIBankGartaroPage uI = bankForm.GetComponent<UIBankGartaroPage>();
@@ -497,7 +497,7 @@ public partial class UIGame6Root : MonoBehaviour
         IsCountWin = false;
         mTishiText.gameObject.SetActive(false);
         CurCard = CurPlayerInfo.holeCards;
-        mRoomIdText.text = RenteZo<LocManager>.GetInstance().GetGameString(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + CurServerCfgId;
+        mRoomIdText.text = RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + CurServerCfgId;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = UIGame6Config.GetPeriodeStr(CurGameUniqueID);
         if (CurPlayerInfo.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
@@ -525,11 +525,11 @@ public partial class UIGame6Root : MonoBehaviour
         bool isBigWin = winValue > 100000;
         if (isBigWin)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_GAME_WIN_BIG));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_WIN_BIG));
         }
         else
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_GAME_WIN));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_WIN));
         }
     }
 
@@ -678,7 +678,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void OnShowTishi(enMessageBoxResult type)
     {
-        GameHelper.ClosePage(UIGame6Config.S_GAME6_TISHIPAGE);
+        mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
         if (type == enMessageBoxResult.enMessageBoxResult_OK)
         {
             CallOut(1);
@@ -695,7 +695,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void HandleFullWin(long win)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_FUL_GOLD));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_FUL_GOLD));
         mCardPoker.ShowFulWin();
         mSprotPoker.ShowFulWin();
         mGameChips.SetFullWin(win);
@@ -736,19 +736,19 @@ public partial class UIGame6Root : MonoBehaviour
         // for straight flush, 3 for four of a kind. Other values play no sound here.
         if (10 - cardType == 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_CARDTYPE_ROYALFLUSH));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_ROYALFLUSH));
         }
         else if (10 - cardType == 1)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_CARDTYPE_5OFKIND));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_5OFKIND));
         }
         else if (10 - cardType == 2)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
         }
         else if (10 - cardType == 3)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_CARDTYPE_4OFKIND));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_4OFKIND));
         }
         PlayJappyEffectClip((Game6.UIGame6Chips.enJoppyType)(10 - cardType));
         mGameChips.SetOnlyWin(win, cardType);
@@ -766,7 +766,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void OpenEditFulPage()
     {
-        GameObject obj = GameHelper.OpenPage(UIGame6Config.S_GAME6_EDITFULPAGE, false);
+        GameObject obj = mn.bax(UIGame6Config.S_GAME6_EDITFULPAGE, false);
         if (obj != null)
         {
             UIGame6EditFULPage page = obj.GetComponent<UIGame6EditFULPage>();
@@ -791,7 +791,7 @@ public partial class UIGame6Root : MonoBehaviour
         request.nowCoin = CurBetCount;
         request.callCoinCount = count;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_IN, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_IN, json);
         print("call in + " + json);
     }
 
@@ -801,7 +801,7 @@ public partial class UIGame6Root : MonoBehaviour
         request.nowCoin = CurBetCount;
         request.callCoinCount = count;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_OUT, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_OUT, json);
         print("call out + " + json);
     }
 
@@ -810,7 +810,7 @@ public partial class UIGame6Root : MonoBehaviour
         CS_SUBS_SET_FULL request = new CS_SUBS_SET_FULL();
         request.card = card;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SET_FULL, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SET_FULL, json);
     }
 
     public bool SendBet(int betType)
@@ -825,7 +825,7 @@ public partial class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET request = new CS_SUBS_SEND_BET();
         request.betType = betType;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
         AfterSendRequest();
         return true;
     }
@@ -835,7 +835,7 @@ public partial class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET request = new CS_SUBS_SEND_BET();
         request.betType = betType;
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
         AfterSendRequest();
         return true;
     }
@@ -845,15 +845,15 @@ public partial class UIGame6Root : MonoBehaviour
         print("----------------------------send save-----------------------------");
         CS_SUBS_SEND_BET request = new CS_SUBS_SEND_BET();
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_SAVE, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_SAVE, json);
     }
 
     public void GameRefreshRequest()
     {
-        GameHelper.OpenPage(GameHelper.S_REFRESH_WAIT_PAGE, false);
+        mn.bax(mn.sn, false);
         SC_SUBS_REFRESH_BALANCE request = new SC_SUBS_REFRESH_BALANCE();
         string json = JsonUtility.ToJson(request);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_REFRESH_BALANCE, json);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_REFRESH_BALANCE, json);
     }
 
     void AfterSendRequest()
@@ -863,7 +863,7 @@ public partial class UIGame6Root : MonoBehaviour
         // to carry the next number. Sending without calling this would make the reply look out of
         // step.
         CurLogicSeq = CurLogicSeq + 1;
-        NetManager.SetLastSendTime(Time.realtimeSinceStartup);
+        LMNetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup);
     }
 
     bool NeedRevertGame(int logicSeq)
@@ -878,8 +878,8 @@ public partial class UIGame6Root : MonoBehaviour
             // A local sequence of -1 makes every later check fail until fresh room data resets it.
             // The last-send time is pushed 2 seconds ahead before the revert request is made.
             CurLogicSeq = -1;
-            NetManager.SetLastSendTime(Time.realtimeSinceStartup + 2f);
-            NetManager.RevertGame();
+            LMNetManager.SetLastSendHeartBeatTime(Time.realtimeSinceStartup + 2f);
+            LMNetManager.SendRevertGame();
             return true;
         }
         // On success the local sequence jumps to the server's value, so the next request counts up
@@ -1028,7 +1028,7 @@ public partial class UIGame6Root : MonoBehaviour
         mSprotPoker.StopCardAnimator();
         mGameChips.Init(false);
         IsStart = false;
-        GameHelper.ClosePage(GameHelper.S_WAIT_PAGE);
+        mn.bas(mn.sn);
         // Only bet type 5 carries new chip and cash totals. Other bet types just reset the view.
         if (response.betType == 5)
         {
@@ -1116,7 +1116,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void RefreshGame(SC_SUBS_REFRESH_BALANCE response)
     {
-        GameHelper.ClosePage(GameHelper.S_REFRESH_WAIT_PAGE);
+        mn.bas(mn.sn);
         CashMaxValue = response.allPacketJetton;
         mGameChips.SetCash(response.allPacketJetton, false);
     }
@@ -1151,7 +1151,7 @@ public partial class UIGame6Root : MonoBehaviour
         // bet buttons return only once a round has started.
         if (response.nowCoin == 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_CHIPS_TAKEOUT));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CHIPS_TAKEOUT));
         }
         else
         {
@@ -1161,7 +1161,7 @@ public partial class UIGame6Root : MonoBehaviour
                 mUserBar.ShowBFButton();
         }
 
-        GameHelper.ClosePage(GameHelper.S_WAIT_PAGE);
+        mn.bas(mn.sn);
         CurBetCount = response.nowCoin;
         CashMaxValue = response.allPacketJetton;
         mGameChips.SetTFCrditValue(response.nowCoin, true, true, false, 0f, -1f, false);
@@ -1171,8 +1171,8 @@ public partial class UIGame6Root : MonoBehaviour
 
     void SetFull(SC_SUBS_SET_FULL response)
     {
-        GameHelper.ClosePage(GameHelper.S_WAIT_PAGE);
-        GameHelper.ClosePage(UIGame6Config.S_GAME6_EDITFULPAGE);
+        mn.bas(mn.sn);
+        mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
         ShowFulVal(response.card);
     }
 
@@ -1180,15 +1180,15 @@ public partial class UIGame6Root : MonoBehaviour
     {
         if (!response.result)
         {
-            GameHelper.ClosePage(GameHelper.S_WAIT_PAGE);
-            GameManager.ShowTip(response.reason, GameManager.TipType.enType_Tip, string.Empty);
+            mn.bas(mn.sn);
+            GameManager.bga(response.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
         }
         else if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(response.levelPlayerId) == 0)
         {
             // A jetton value at or below -999999999 leaves the account coin unchanged.
             if (response.jetton > -999999999L)
             {
-                RenteZo<LoginManager>.GetInstance().UpdateCoin(response.jetton);
+                RenteZo<LoginManager>.GetInstance().bxk(response.jetton);
             }
             // The switch back to the home state only happens while the game state is active.
             if (StateMachineManager.GetStateName() == "CStateGame")
@@ -1197,7 +1197,7 @@ public partial class UIGame6Root : MonoBehaviour
                 // The back reason is first cleared, so an empty result replaces any earlier
                 // reason.
                 RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetBackReasonString(response.reason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.bfz(response.reason));
                 Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
                 if (LoginManager.IsVerticalMode)
                 {
@@ -1214,7 +1214,7 @@ public partial class UIGame6Root : MonoBehaviour
                     }
                 }
             }
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(RenteZo<LocManager>.GetInstance().GetBGSoundPath(BGSoundName.SevenPoker_GAME_OUT));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_OUT));
         }
     }
 
@@ -1224,7 +1224,7 @@ public partial class UIGame6Root : MonoBehaviour
     {
         // Reconnect events read the room data kept by the lobby manager. Without it nothing
         // happens.
-        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().GetPveRoomBaseDataInfo();
+        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().bjy();
         if (param == null)
         {
             return;
@@ -1254,7 +1254,7 @@ public partial class UIGame6Root : MonoBehaviour
         {
             CS_SUBS_SET_FULL request = new CS_SUBS_SET_FULL();
             string json = JsonUtility.ToJson(request);
-            GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_STOP_WIN, json);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_STOP_WIN, json);
         }
     }
     #endregion
@@ -1338,10 +1338,10 @@ public partial class UIGame6Root : MonoBehaviour
 
     void ClearCard()
     {
-        GameHelper.ClosePage(UIGame6Config.S_GAME6_TIPSPAGE);
-        GameHelper.ClosePage(UIGame6Config.S_GAME6_EDITFULPAGE);
-        GameHelper.ClosePage(UIGame6Config.S_GAME6_CHIPSPAGE);
-        GameHelper.ClosePage(GameHelper.S_WAIT_PAGE);
+        mn.bas(UIGame6Config.S_GAME6_TIPSPAGE);
+        mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
+        mn.bas(UIGame6Config.S_GAME6_CHIPSPAGE);
+        mn.bas(mn.sn);
     }
     #endregion
 
@@ -1420,8 +1420,8 @@ public partial class UIGame6Root : MonoBehaviour
         BGSoundName voiceName = BGSoundName.SevenPoker_GAME_IN;
         while (true)
         {
-            string CurSoundPath = RenteZo<LocManager>.GetInstance().GetBGSoundPath(voiceName);
-            RenteZo<SoundManager>.GetInstance().PlayEffectSound(CurSoundPath);
+            string CurSoundPath = RenteZo<LocManager>.GetInstance().GetSoundName(voiceName);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(CurSoundPath);
             print("cur sound is " + CurSoundPath);
             yield return new WaitForSeconds(5f);
             // The voice steps through consecutive enum values starting from SevenPoker_GAME_IN, 5
@@ -1517,7 +1517,7 @@ public partial class UIGame6Root : MonoBehaviour
     {
         //解释房间数据
 
-        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().GetPveRoomBaseDataInfo();
+        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().bjy();
         if (param == null)
         {
             return;
@@ -1544,7 +1544,7 @@ public partial class UIGame6Root : MonoBehaviour
         CurPlayerInfo = pokerInfo.gameStatus.nowPlayer;
         CurGameUniqueID = pokerInfo.gameStatus.gameUniqueId;
         CurGameId = param.gameid;
-        CurServerCfgId = param.roomid;
+        CurServerCfgId = param.roomInfo.roomId;
         CurCard = CurPlayerInfo.holeCards;
         CurBetCount = CurPlayerInfo.totalJetton;
         // An allPacketJetton of 0 falls back to the account's coin total for the cash limit.
@@ -1577,7 +1577,7 @@ public partial class UIGame6Root : MonoBehaviour
         mStopWinButoon.gameObject.SetActive(false);
         mTishiText.gameObject.SetActive(false);
         mViewModeText.gameObject.SetActive(false);
-        mRoomIdText.text = RenteZo<LocManager>.GetInstance().GetGameString(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + CurServerCfgId;
+        mRoomIdText.text = RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + CurServerCfgId;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = UIGame6Config.GetPeriodeStr(CurGameUniqueID);
         if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
@@ -1596,7 +1596,7 @@ public partial class UIGame6Root : MonoBehaviour
             mGameChips.HideCash();
             mCurGameState = GameMode.Watcher;
             mViewModeText.gameObject.SetActive(true);
-            ShowTips(RenteZo<LocManager>.GetInstance().GetGameString(Game6TextKey.KEY_GAME6_INFO_PALYING));
+            ShowTips(RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_PALYING));
         }
         mCardPoker.Init(CurPlayerInfo.holeCards, false);
         mSprotPoker.Init(CurPlayerInfo.holeCards, false);
@@ -1658,7 +1658,7 @@ public partial class UIGame6Root : MonoBehaviour
         // isReconnect is cleared after the tip, so the restored-game tip shows once per reconnect.
         if (param.isReconnect)
         {
-            ShowTips(RenteZo<LocManager>.GetInstance().GetGameString(Game6TextKey.KEY_GAME6_REVERT_OVER));
+            ShowTips(RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_REVERT_OVER));
             param.isReconnect = false;
         }
 

@@ -1,5 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// Seven Poker's card view: normal cards or the sport view (corner art by power).
+/// Seven Poker's card view: normal cards or the sport view (corner art by power); and the chips
+/// page the user bar opens to buy (call in) or sell (call out) chips.
 /// </summary>
 public partial class UIGame6Root
 {
@@ -7,5 +10,32 @@ public partial class UIGame6Root
     {
         Normal = 0,
         SPROT = 1,
+    }
+
+    // The page's cur_type: 1 buys chips with cash, 2 turns chips back into cash.
+    public enum ConverType
+    {
+        PurchasePanel = 1,
+        WithdrawPanel = 2,
+    }
+
+    /// <summary>
+    /// Opens the chips page as MoneySprite2Server counts: selling is bounded by the chips on the
+    /// table, buying by the cash.
+    /// </summary>
+    public void ShowCoinPanel(ConverType type)
+    {
+        GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_CHIPSPAGE, false);
+        if (page == null)
+        {
+            return;
+        }
+        long value = type == ConverType.WithdrawPanel ? CurBetCount : CashMaxValue;
+        page.GetComponent<Game6.UIGame6ButChipsPage>().OpenBuyChipPage(CurCoin2Cash, CanCallInVal, value, (int)type);
+    }
+
+    public int GetLogicSeq()
+    {
+        return GetCurLogicSeq();
     }
 }

@@ -38,11 +38,11 @@ public class UIGame7LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().btx((k)locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((k)locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().btx(locType);
+			text = RenteZo<LocManager>.GetInstance().GetText(locType);
 		}
 		if (text != null && text.Length > 0)
 		{
@@ -65,11 +65,11 @@ public class UIGame7LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().btx((k)locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((k)locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().btx(locType);
+			text = RenteZo<LocManager>.GetInstance().GetText(locType);
 		}
 		if (text != null && text.Length > 0)
 		{

@@ -16,6 +16,12 @@ public class UIGame7TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoint
 
     internal bool mPressAltFlag { get; set; } = false;
 
+    public void SetIndex(int index) { mBtnChipsIndex = index; }
+
+    public void SetIsExternal(bool isExternal) { mPressFlag = isExternal; }
+
+    public void SetIsVertical(bool isVertical) { mPressAltFlag = isVertical; }
+
     public TableChipsDelegate onTableChipsPress;
 
     public TableChipsDelegate onTableChipsExit;

@@ -77,7 +77,7 @@ public class UIGame8Player : MonoBehaviour
     public void Hide()
     {
         StopAllCoroutines();
-        playerJetton.text = StringHelper.formartGold(curChairJeeton);
+        playerJetton.text = mp.bds(curChairJeeton);
         greyMask.SetActive(false);
         win.SetActive(false);
         mCoin.SetActive(false);
@@ -117,7 +117,7 @@ public class UIGame8Player : MonoBehaviour
     {
         // mChairID is one-based (set to chairID + 1 in ClearChairData), so subtracting 1 sends the
         // zero-based seat index the server expects.
-        SC_CMD_ROOM_ENTER_body scRoomEnter = RenteZo<LobbyManager>.GetInstance().RoomEnterData;
+        SC_CMD_ROOM_ENTER_body scRoomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
         CS_OPEN_INPUT_MONEY sendMsg = new CS_OPEN_INPUT_MONEY
         {
             cmd = 87,
@@ -127,14 +127,14 @@ public class UIGame8Player : MonoBehaviour
         // This request goes out before the balance check below, so it is sent even when the player
         // then gets the not-enough-money tip.
         var json = JsonUtility.ToJson(sendMsg);
-        DataManager.RequestGame(json, false);
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetOfSoundPath(SoundKey.BANDERDADU_UICLICK));
+        mz.byu(json, false);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         FixRoomTexasInfo m_Panel = JsonUtility.FromJson<FixRoomTexasInfo>(scRoomEnter.roomInfo.fixRoomPrivate);
 
         // Only players holding at least the room's minGold reach the buy-in page; everyone else
         // gets a tip and nothing more is opened.
-        if (RenteZo<LoginManager>.GetInstance().LocalAccountInfo.coin < m_Panel.minGold)
+        if (RenteZo<LoginManager>.GetInstance().bxj().coin < m_Panel.minGold)
         {
             Debug.Log("钱数太少坐不下去");
             UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
@@ -145,16 +145,16 @@ public class UIGame8Player : MonoBehaviour
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(SoundKey.GAME2_SITIN);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundKey.GAME2_SITIN);
 
-        GameObject obj = UIHelper.Instantiate(UIHelper.BANDER_BUY_PAGE_UI_PATH, _UI_TYPE.G_HOT_UI);
+        GameObject obj = mn.baw(mn.tp, mr.xg);
         if (obj != null)
         {
-            UIBdDaDuBuyPage uiPage = obj.GetComponent<UIBdDaDuBuyPage>();
+            UITakeCoinPage uiPage = obj.GetComponent<UITakeCoinPage>();
             if (uiPage != null)
             {
-                AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().LocalAccountInfo;
-                uiPage.RefreshData(accountBaseInfo.coin, m_Panel.minGold, m_Panel.bandarBuyIn, mRoomID, mChairID, false);
+                AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
+                uiPage.OpenTakeCoinPage(accountBaseInfo.coin, m_Panel.minGold, accountBaseInfo.coin, scRoomEnter.gameid, mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
             }
         }
     }
@@ -207,7 +207,7 @@ public class UIGame8Player : MonoBehaviour
     public void Show()
     {
         StopAllCoroutines();
-        playerJetton.text = StringHelper.formartGold(curChairJeeton);
+        playerJetton.text = mp.bds(curChairJeeton);
         greyMask.SetActive(false);
         win.SetActive(false);
         mCoin.SetActive(false);
@@ -237,13 +237,13 @@ public class UIGame8Player : MonoBehaviour
     public void SetCurChairJeeton(long a)
     {
         curChairJeeton = a;
-        playerJetton.text = StringHelper.formartGold(a);
+        playerJetton.text = mp.bds(a);
     }
 
     public void SetChairJeeton(long a)
     {
         curChairJeeton = a;
-        playerJetton.text = StringHelper.formartGold(a);
+        playerJetton.text = mp.bds(a);
     }
 
     /// <summary>
@@ -291,7 +291,7 @@ public class UIGame8Player : MonoBehaviour
             }
             else if (isDecimalDivide)
             {
-                str = StringHelper.formartGold(r2);
+                str = mp.bds(r2);
             }
             dstText.text = str;
             // The callback runs on every frame, after the text changes, so it can measure the new
@@ -313,11 +313,11 @@ public class UIGame8Player : MonoBehaviour
                 // style; zero and losses show no sign.
                 if (isShowPlusPreFix && srcJetton > 0)
                 {
-                    dstText.text = "+" + StringHelper.formartGold(srcJetton);
+                    dstText.text = "+" + mp.bds(srcJetton);
                 }
                 else
                 {
-                    dstText.text = StringHelper.formartGold(srcJetton);
+                    dstText.text = mp.bds(srcJetton);
                 }
             }
             else
@@ -396,7 +396,7 @@ public class UIGame8Player : MonoBehaviour
     /// <param name="chairId"></param>
     public void SetDeskBtnForStake(int tMink, int tMax, long mstack, int chairId)
     {
-        GameObject obj = UIHelper.Instantiate(UIHelper.BANDAR_STAKES, _UI_TYPE.G_HOT_UI);
+        GameObject obj = mn.baw(mn.ts, mr.xg);
         if (obj != null)
         {
             UIBandarStakesPage page = obj.GetComponent<UIBandarStakesPage>();
@@ -428,8 +428,8 @@ public class UIGame8Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = StringHelper.formartGold(curJetton);
-            addCoinNum.text = StringHelper.formartGold(addAmount);
+            playerJetton.text = mp.bds(curJetton);
+            addCoinNum.text = mp.bds(addAmount);
         }
     }
 
@@ -446,8 +446,8 @@ public class UIGame8Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = StringHelper.formartGold(curJetton);
-            addCoinNum.text = StringHelper.formartGold(addAmount);
+            playerJetton.text = mp.bds(curJetton);
+            addCoinNum.text = mp.bds(addAmount);
         }
     }
 
@@ -467,7 +467,7 @@ public class UIGame8Player : MonoBehaviour
 
     public void SetShowDeskBtnForDynamic(int tMink, int tMax, long mstack, int chairId)
     {
-        GameObject obj = UIHelper.Instantiate(UIHelper.BANDAR_STAKES, _UI_TYPE.G_HOT_UI);
+        GameObject obj = mn.baw(mn.ts, mr.xg);
         if (obj != null)
         {
             UIBandarStakesPage page = obj.GetComponent<UIBandarStakesPage>();
@@ -600,7 +600,7 @@ public class UIGame8Player : MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(show);
         winOrLoss1.SetActive(show);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = StringHelper.formartGold(winCoin);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.bds(winCoin);
         float width = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         // The background is 50 wider than the text and the arrow sits 5 inside its left edge, e.g.
         // text width 100 gives a 150 background with the arrow at x = -70.
@@ -643,13 +643,13 @@ public class UIGame8Player : MonoBehaviour
             selfIcon = int.Parse(icon);
         }
 
-        grey.GetComponent<Image>().sprite = UIHelper.ResLoadeSelfAvatarSprite(selfIcon);
+        grey.GetComponent<Image>().sprite = mn.baz(selfIcon);
         this.isBander = isBander;
         playerName.text = memberData.name;
         myName = memberData.name;
         LeftCommonPool();
         curChairJeeton = memberData.jetton;
-        playerJetton.text = StringHelper.formartGold(memberData.jetton);
+        playerJetton.text = mp.bds(memberData.jetton);
         // coinBg needs at least six sprites: the local player's seat uses entries 1 to 3, other
         // seats use 0, 4 and 5.
         if (isSelfChair)

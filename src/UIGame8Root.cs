@@ -6,7 +6,7 @@ using DG.Tweening;
 using ClientProto;
 
 
-public class UIGame8Root : MonoBehaviour {
+public partial class UIGame8Root : MonoBehaviour {
     [SerializeField]
     private Text tableNum;//桌子号
 
@@ -240,7 +240,7 @@ public class UIGame8Root : MonoBehaviour {
                     if (player.playerid == RenteZo<LoginManager>.GetInstance().bxj().id) {
                         ImgWin.SetActive(true);
 
-                        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_WIN));
+                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_WIN));
 
                         tableMoney = player.totalJetton;
 
@@ -316,18 +316,18 @@ public class UIGame8Root : MonoBehaviour {
 
     public void MyStart() {
         m_LiveStream.MyStart();
-        RenteZo<SoundManager>.GetInstance().cau(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_BG), true);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_BG), true);
 
         RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderDaDu);
-        RenteZo<GlobalEventNotify>.GetInstance().tc(6, OnBetMessage);//下注协议
-        RenteZo<GlobalEventNotify>.GetInstance().tc(9, OnGameMessage);  //接收游戏状态
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnBetMessage);//下注协议
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);  //接收游戏状态
 
-        RenteZo<GlobalEventNotify>.GetInstance().tc(12, OnSitDown);  //成功坐下
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSitDown);  //成功坐下
 
-        RenteZo<GlobalEventNotify>.GetInstance().tc(13, OnStandUp);//成功站起
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, OnStandUp);//成功站起
 
 
-        RenteZo<GlobalEventNotify>.GetInstance().tc(14, OnReconnect);//重连
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, OnReconnect);//重连
 
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
         renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.651f, 0.651f, 0.651f);
@@ -336,9 +336,9 @@ public class UIGame8Root : MonoBehaviour {
 
 
     private void OnHistoryClick() {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         mHistoryObj.SetActive(true);
-        mHistoryObj.GetComponent<UIGame8History>().dgy();
+        mHistoryObj.GetComponent<UIGame8History>().Open();
     }
     public bool IsSeatTaken(int seat) {
 
@@ -483,7 +483,7 @@ public class UIGame8Root : MonoBehaviour {
             Debug.Log("当前座椅位置为" + card.charId + "当前筛子一值为" + card.cardList[0] + "二值为" + card.cardList[1]);
             curTableS[card.charId].ShowSieveAmination(true, card.cardList[0], card.cardList[1]);
             if (card.charId == myChair) {
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_PLAYRSELF));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_PLAYRSELF));
             }
         } else {
             Debug.Log("+++++++++++++++++筛子没收到值");
@@ -523,7 +523,7 @@ public class UIGame8Root : MonoBehaviour {
     }
 
     private void OnSameGameClick() {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         string json = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET() {
             betCount = 0
         });
@@ -534,22 +534,22 @@ public class UIGame8Root : MonoBehaviour {
 
     }
 
-    private string GetRoomTypeName(iq roomType) {
+    private string GetRoomTypeName(enRoomType roomType) {
         string name = string.Empty;
         switch (roomType) {
-            case iq.enRoomType_Smallest:
+            case enRoomType.enRoomType_Smallest:
                 name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
-            case iq.enRoomType_Small:
+            case enRoomType.enRoomType_Small:
                 name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
-            case iq.enRoomType_Medium:
+            case enRoomType.enRoomType_Medium:
                 name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
-            case iq.enRoomType_Large:
+            case enRoomType.enRoomType_Large:
                 name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
                 break;
-            case iq.enRoomType_VIP:
+            case enRoomType.enRoomType_VIP:
                 name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
@@ -562,14 +562,14 @@ public class UIGame8Root : MonoBehaviour {
 
     private void OnStandUp(int eventId, object data) {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int lobbyChair = RenteZo<LobbyManager>.GetInstance().bkk();
+        int lobbyChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 
 
-        er standUpMsg = (er)data;
-        if (IsStaleMessage(standUpMsg.mw.logicSeq)) {
+        StandUpNotify standUpMsg = (StandUpNotify)data;
+        if (IsStaleMessage(standUpMsg.body.logicSeq)) {
             return;
         }
-        int seat = standUpMsg.mv;
+        int seat = standUpMsg.chairId;
 
         AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
         curTableS[seat].SetShowGrey(false);
@@ -610,11 +610,11 @@ public class UIGame8Root : MonoBehaviour {
 
         // A non-empty reason that parses to a positive number is shown as a localised message,
         // only to the client in the lobby's chair. A non-numeric reason throws.
-        if (standUpMsg.mw.reason != null && standUpMsg.mw.reason.Length > 0 && standUpMsg.mw.chair == lobbyChair) {
-            if (int.Parse(standUpMsg.mw.reason) > 0) {
-                Debug.Log("坐不下去的原因" + standUpMsg.mw.reason);
+        if (standUpMsg.body.reason != null && standUpMsg.body.reason.Length > 0 && standUpMsg.body.chair == lobbyChair) {
+            if (int.Parse(standUpMsg.body.reason) > 0) {
+                Debug.Log("坐不下去的原因" + standUpMsg.body.reason);
 
-                ShowTips(RenteZo<LocManager>.GetInstance().btu((global::a)int.Parse(standUpMsg.mw.reason)));
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText((LanguageId)int.Parse(standUpMsg.body.reason)));
             }
         }
 
@@ -708,7 +708,7 @@ public class UIGame8Root : MonoBehaviour {
                 index--;
 
                 if (index <= 3 && index >= 0) {
-                    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_TIME));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_TIME));
                 }
             }
 
@@ -849,7 +849,7 @@ public class UIGame8Root : MonoBehaviour {
                         UIBandarTip bandarTip = tipObj.GetComponent<UIBandarTip>();
                         if (bandarTip != null) {
 
-                            bandarTip.dgl(bets[i].allPacketJetton - bets[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
+                            bandarTip.Init(bets[i].allPacketJetton - bets[i].totalJetton, minCoin, banderBuy, roomId1, myChair);
 
                         }
 
@@ -882,7 +882,7 @@ public class UIGame8Root : MonoBehaviour {
         StopAllCoroutines();
         HideExtraUi();
         pGameNum.text = ":" + start.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_START));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_START));
         AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
         // waitTime is in milliseconds; 12000 gives 12, clamped to 9, while 4500 gives 4 through
         // integer division.
@@ -1045,12 +1045,12 @@ public class UIGame8Root : MonoBehaviour {
     /// 返回大厅 
     /// </summary>
     private void OnBackLobbyClick() {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 
 
 
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xs);
         StopCoroutine("BackLobby");
         SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
         if (roomEnter != null) {
@@ -1062,7 +1062,7 @@ public class UIGame8Root : MonoBehaviour {
 
         // Marks the client as leaving, after recording the room type for the game manager.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
 
         string json = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET() {
             betCount = 0
@@ -1076,7 +1076,7 @@ public class UIGame8Root : MonoBehaviour {
     }
 
     private void OnStandUpClick() {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         string json = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET() {
             betCount = 0
         });
@@ -1446,7 +1446,7 @@ public class UIGame8Root : MonoBehaviour {
     #endregion
 
     private void OnRulesClick() {
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bus(bj.BANDERDADU_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         mn.baw(mn.tq, mr.xg);
     }
 
@@ -1489,14 +1489,14 @@ public class UIGame8Root : MonoBehaviour {
         // Network events are removed only if the notifier still exists, to avoid creating it again
         // during teardown.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-            RenteZo<GlobalEventNotify>.GetInstance().td(6, OnBetMessage);//下注协议
-            RenteZo<GlobalEventNotify>.GetInstance().td(9, OnGameMessage);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(6, OnBetMessage);//下注协议
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnGameMessage);
 
-            RenteZo<GlobalEventNotify>.GetInstance().td(12, OnSitDown);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(12, OnSitDown);
 
-            RenteZo<GlobalEventNotify>.GetInstance().td(13, OnStandUp);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, OnStandUp);
 
-            RenteZo<GlobalEventNotify>.GetInstance().td(14, OnReconnect);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(14, OnReconnect);
         }
 
     }
@@ -1571,13 +1571,13 @@ public class UIGame8Root : MonoBehaviour {
             }
 
 
-            tableNum.text = "<color=#FFDE00>" + GetRoomTypeName((iq)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            tableNum_v.text = "<color=#FFDE00>" + GetRoomTypeName((iq)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = mp.bdr(texasInfo.minGold);
-            minStakes_v.text = mp.bdr(texasInfo.minGold);
+            tableNum.text = "<color=#FFDE00>" + GetRoomTypeName((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
+            tableNum_v.text = "<color=#FFDE00>" + GetRoomTypeName((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
+            minStakes.text = mp.bds(texasInfo.minGold);
+            minStakes_v.text = mp.bds(texasInfo.minGold);
             minCoin = texasInfo.minGold;
-            maxStakes.text = mp.bdr(texasInfo.maxGold);
-            maxStakes_v.text = mp.bdr(texasInfo.maxGold);
+            maxStakes.text = mp.bds(texasInfo.maxGold);
+            maxStakes_v.text = mp.bds(texasInfo.maxGold);
             maxCoin = texasInfo.maxGold;
             banderBuy = texasInfo.bandarBuyIn;
             timePg.SetActive(false);//倒计时显示
@@ -1722,11 +1722,11 @@ public class UIGame8Root : MonoBehaviour {
     /// </summary>
 
     private void OnSitDown(int eventId, object data) {
-        es sitMsg = (es)data;
-        if (IsStaleMessage(sitMsg.mx.logicSeq)) {
+        SitDownNotify sitMsg = (SitDownNotify)data;
+        if (IsStaleMessage(sitMsg.body.logicSeq)) {
             return;
         }
-        int seat = sitMsg.mv;
+        int seat = sitMsg.chairId;
         // A negative seat means the sit request failed, and only a message box is shown.
         if (seat < 0) {
 
@@ -1740,7 +1740,7 @@ public class UIGame8Root : MonoBehaviour {
 
             return;
         }
-        RoomMember member = sitMsg.mx.member;
+        RoomMember member = sitMsg.body.member;
         AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
         tableMoney = member.jetton;
 
@@ -1753,14 +1753,14 @@ public class UIGame8Root : MonoBehaviour {
         if (member.id != account.id) {
             Debug.Log("别人坐下了++++++++++++++++++++");
 
-            curTableS[sitMsg.mv].Restore(member, false, canBeBandar);
+            curTableS[sitMsg.chairId].Restore(member, false, canBeBandar);
 
 
-            bool otherPlaying = sitMsg.mx.isPlaying;
+            bool otherPlaying = sitMsg.body.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + otherPlaying);
-            curTableS[sitMsg.mv].SetShowGrey(!otherPlaying);
+            curTableS[sitMsg.chairId].SetShowGrey(!otherPlaying);
 
-            curTableS[sitMsg.mv].SetShouldWait(!otherPlaying);
+            curTableS[sitMsg.chairId].SetShouldWait(!otherPlaying);
 
         } else {
             mn.bas(mn.tp);
@@ -1770,24 +1770,24 @@ public class UIGame8Root : MonoBehaviour {
             myStakes.text = mp.bds(account.coin - tableMoney);
 
             Debug.Log("我坐下了++++++++++++++++++++");
-            isPlay = sitMsg.mx.isPlaying;
+            isPlay = sitMsg.body.isPlaying;
 
             SetSeatButtonsEnabled(true);
 
             isSite = true;
 
-            curTableS[sitMsg.mv].Restore(member, true, canBeBandar);
+            curTableS[sitMsg.chairId].Restore(member, true, canBeBandar);
 
             if (isPlay) {
 
                 gameState = gs.enGameState_bet;
-                StartCoroutine(ShowBetPanelDelayed(sitMsg.mv, member.jetton));
+                StartCoroutine(ShowBetPanelDelayed(sitMsg.chairId, member.jetton));
 
             }
 
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[sitMsg.mv].SetShowGrey(!isPlay);
-            curTableS[sitMsg.mv].SetShouldWait(!isPlay);
+            curTableS[sitMsg.chairId].SetShowGrey(!isPlay);
+            curTableS[sitMsg.chairId].SetShouldWait(!isPlay);
 
 
 
@@ -1808,7 +1808,7 @@ public class UIGame8Root : MonoBehaviour {
         #region  当前是否等待下一局
         // isPlay is the client's own flag, so after another player sits, their seat is still drawn
         // with the client's play state.
-        curTableS[sitMsg.mv].showAddMoney(isPlay, 0, tableMoney, true);
+        curTableS[sitMsg.chairId].showAddMoney(isPlay, 0, tableMoney, true);
         #endregion
 
         SetSitButtons(isSite);

@@ -74,12 +74,12 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
 
     private void ShowSecondCardNum()
     {
-        UIGame9Root.self().SetCards(mCard.GetComponent<Image>(), cardNum[1]);
+        UIGame9Root.GetInstance().ChangePhoto(mCard.GetComponent<Image>(), cardNum[1]);
     }
 
     private void ShowFirstCardNum()
     {
-        UIGame9Root.self().SetCards(mCard.GetComponent<Image>(), cardNum[0]);
+        UIGame9Root.GetInstance().ChangePhoto(mCard.GetComponent<Image>(), cardNum[0]);
     }
 
     private void SetButtonAction3()
@@ -172,11 +172,11 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         Debug.Log("这是横版  停止拖拽后 当前cardFont" + cardFont + "当前我的牌为" + cardNum[0] + " " + cardNum[1]);
         if (cardFont)
         {
-            UIGame9Root.self().SetCards(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame9Root.GetInstance().ChangePhoto(mCard2.GetComponent<Image>(), cardNum[1]);
         }
         else
         {
-            UIGame9Root.self().SetCards(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame9Root.GetInstance().ChangePhoto(mCard2.GetComponent<Image>(), cardNum[0]);
         }
         mCard2.SetActive(value: true);
         Debug.Log(mDragBackPtn + "    ");
@@ -190,8 +190,8 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
     {
         this.cardNum = cardNum;
         Debug.Log("当前我的卡牌为" + cardNum[0] + " :" + cardNum[1]);
-        UIGame9Root.self().SetCards(mCard.GetComponent<Image>(), cardNum[0]);
-        UIGame9Root.self().SetCards(mCard2.GetComponent<Image>(), cardNum[1]);
+        UIGame9Root.GetInstance().ChangePhoto(mCard.GetComponent<Image>(), cardNum[0]);
+        UIGame9Root.GetInstance().ChangePhoto(mCard2.GetComponent<Image>(), cardNum[1]);
         rotateCard.gameObject.SetActive(value: true);
     }
 
@@ -301,7 +301,7 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         {
             mCardGo.SetActive(value: false);
             mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
-            UIGame9Root.self().SetCards(mCard2.GetComponent<Image>(), cardNum[turnOverCardNum]);
+            UIGame9Root.GetInstance().ChangePhoto(mCard2.GetComponent<Image>(), cardNum[turnOverCardNum]);
             mCard2.SetActive(value: true);
         })).Append(mCard2.transform.DORotate(new Vector3(0f, 180f, 0f), 0.3f));
     }
@@ -354,6 +354,6 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         mIsCardBack = false;
         mIsBackStart = true;
         mCardGo.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
-        SoundManager.GetInstance().PlaySFX(LocManager.GetInstance().GetString(LocKeys.DOMINO_PEEP_CARD));
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
 }

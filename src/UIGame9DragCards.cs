@@ -138,11 +138,11 @@ public class UIGame9DragCards : UnityEngine.MonoBehaviour, IDragHandler, IEndDra
         // cardFont is true, and cardNum[0] after a flip.
         if (cardFont)
         {
-            UIGame9Root.Instance.SetDominoCard(mCard2.GetComponent<Image>(), cardNum[1]);
+            UIGame9Root.GetInstance().ChangePhoto(mCard2.GetComponent<Image>(), cardNum[1]);
         }
         else
         {
-            UIGame9Root.Instance.SetDominoCard(mCard2.GetComponent<Image>(), cardNum[0]);
+            UIGame9Root.GetInstance().ChangePhoto(mCard2.GetComponent<Image>(), cardNum[0]);
         }
         mCard2.SetActive(true);
     }
@@ -224,7 +224,7 @@ public class UIGame9DragCards : UnityEngine.MonoBehaviour, IDragHandler, IEndDra
         s.Append(mCardGo.transform.DORotate(new Vector3(0, 90, -90), 0f).OnComplete(() => {
             mCardGo.SetActive(false);
             mCard2.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, -90));
-            UIGame9Root.Instance.SetDominoCard(mCard2.GetComponent<Image>(), ints[i]);
+            UIGame9Root.GetInstance().ChangePhoto(mCard2.GetComponent<Image>(), ints[i]);
             mCard2.SetActive(true);
 
         }));
@@ -250,8 +250,8 @@ public class UIGame9DragCards : UnityEngine.MonoBehaviour, IDragHandler, IEndDra
         // The array is kept as given and must hold at least two numbers. Index 0 is the face side,
         // index 1 the other side.
         cardNum = Ints;
-        UIGame9Root.Instance.SetDominoCard(mCard.GetComponent<Image>(), Ints[0]);
-        UIGame9Root.Instance.SetDominoCard(mCard2.GetComponent<Image>(), Ints[1]);
+        UIGame9Root.GetInstance().ChangePhoto(mCard.GetComponent<Image>(), Ints[0]);
+        UIGame9Root.GetInstance().ChangePhoto(mCard2.GetComponent<Image>(), Ints[1]);
         // The rotate button is shown again for the new pair. OnDrag hides it once the tile is
         // lifted.
         rotateCard.gameObject.SetActive(true);
@@ -425,7 +425,7 @@ public class UIGame9DragCards : UnityEngine.MonoBehaviour, IDragHandler, IEndDra
         // sound plays.
         mCardGo.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
 
-        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().FindAudio(eSoundG.DOMINO_PEEP_CARD));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
 
     private void OnDestroy()
@@ -450,7 +450,7 @@ public class UIGame9DragCards : UnityEngine.MonoBehaviour, IDragHandler, IEndDra
         Sequence s = DOTween.Sequence();
         if (cardFont)
         {
-            UIGame9Root.Instance.SetDominoCard(mCard.GetComponent<Image>(), cardNum[1]);
+            UIGame9Root.GetInstance().ChangePhoto(mCard.GetComponent<Image>(), cardNum[1]);
             s.Append(mCard.transform.DORotate(new Vector3(90, 0, 90), 0.15f))
                 .Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0.15f).OnComplete(DOTo));
             // cardFont changes at once, not when the tween ends, so a tap during the animation
@@ -460,7 +460,7 @@ public class UIGame9DragCards : UnityEngine.MonoBehaviour, IDragHandler, IEndDra
         }
         else
         {
-            UIGame9Root.Instance.SetDominoCard(mCard.GetComponent<Image>(), cardNum[0]);
+            UIGame9Root.GetInstance().ChangePhoto(mCard.GetComponent<Image>(), cardNum[0]);
 
             s.Append(mCard.transform.DORotate(new Vector3(90, 0, 90), 0.15f))
                .Append(mCard.transform.DORotate(new Vector3(0, 0, 90), 0.15f)

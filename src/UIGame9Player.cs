@@ -302,7 +302,7 @@ public class UIGame9Player : MonoBehaviour
             for(int i = 0; i < 2; i++)
             {
                 Image getImg = leftCard.transform.GetChild(i).GetComponent<Image>();
-                UIGame9Root.doq().dqs(getImg, cards[i]);
+                UIGame9Root.GetInstance().ChangePhoto(getImg, cards[i]);
             }
 
             //show bandarQ sieve
@@ -410,9 +410,9 @@ public class UIGame9Player : MonoBehaviour
                 // The revealed faces appear 0.1 s into the burst, after the trail is turned off.
                 if(mSurpriseCardImg != null)
                 {
-                    UIGame9Root.doq().dqs(mSurpriseCardImg, cards[0]);
+                    UIGame9Root.GetInstance().ChangePhoto(mSurpriseCardImg, cards[0]);
                     mSurpriseCardImg.gameObject.SetActive(true);
-                    UIGame9Root.doq().dqs(mSurpriseCardImg1, cards[1]);
+                    UIGame9Root.GetInstance().ChangePhoto(mSurpriseCardImg1, cards[1]);
                     mSurpriseCardImg1.gameObject.SetActive(true);
                 }
                 yield return new WaitForSeconds(0.3f);
@@ -541,10 +541,10 @@ public class UIGame9Player : MonoBehaviour
         var bdqbetPageGo = mn.baw(mn.ua, mr.xg);
         if(bdqbetPageGo != null)
         {
-            var bdqbetPage = bdqbetPageGo.GetComponent<UIBandarQStakesPage>();
+            var bdqbetPage = bdqbetPageGo.GetComponent<UIBandarStakesPage>();
             if(bdqbetPage != null)
             {
-                bdqbetPage.dnh(first, second, amount, type);
+                bdqbetPage.RefreshStakeBtn(first, second, amount, type);
             }
         }
     }
@@ -646,7 +646,7 @@ public class UIGame9Player : MonoBehaviour
         var str2 = JsonUtility.ToJson(inputCo2);
         LMNetManager.SendRequest(str2, false);
 
-        RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().but(bk.BANDERQ_UICLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
 
         // The room limits are read from the JSON carried in fixRoomPrivate.
         var forRoom = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
@@ -656,23 +656,23 @@ public class UIGame9Player : MonoBehaviour
         if(RenteZo<LoginManager>.GetInstance().bxj().coin < forRoom.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame9Root.doq().dou(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame9Root.GetInstance().ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         // Remembers this one-based chair as the player's own seat.
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xs);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xs);
 
         var bdqBuyPageGo = mn.baw(mn.tx, mr.xg);
         if(bdqBuyPageGo != null)
         {
-            var bdqBuyPage = bdqBuyPageGo.GetComponent<UIBdQBuyPage>();
+            var bdqBuyPage = bdqBuyPageGo.GetComponent<UITakeCoinPage>();
             if(bdqBuyPage != null)
             {
                 var acinfo = RenteZo<LoginManager>.GetInstance().bxj();
-                bdqBuyPage.dnx(acinfo.coin, forRoom.minGold, forRoom.bandarBuyIn, mRoomID, mChairID, false);
+                bdqBuyPage.OpenTakeCoinPage(acinfo.coin, forRoom.minGold, acinfo.coin, "9", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
             }
         }
     }
@@ -819,7 +819,7 @@ public class UIGame9Player : MonoBehaviour
             for(int i = 0; i < 2; i++)
             {
                 Image getImg = leftCard.transform.GetChild(i).GetComponent<Image>();
-                UIGame9Root.doq().dqs(getImg, cards[i]);
+                UIGame9Root.GetInstance().ChangePhoto(getImg, cards[i]);
             }
 
             //show bandarQ sieve
@@ -917,9 +917,9 @@ public class UIGame9Player : MonoBehaviour
 
                 if(mSurpriseCardImg != null)
                 {
-                    UIGame9Root.doq().dqs(mSurpriseCardImg, cards[0]);
+                    UIGame9Root.GetInstance().ChangePhoto(mSurpriseCardImg, cards[0]);
                     mSurpriseCardImg.gameObject.SetActive(true);
-                    UIGame9Root.doq().dqs(mSurpriseCardImg1, cards[1]);
+                    UIGame9Root.GetInstance().ChangePhoto(mSurpriseCardImg1, cards[1]);
                     mSurpriseCardImg1.gameObject.SetActive(true);
                 }
                 yield return new WaitForSeconds(0.3f);
@@ -990,7 +990,7 @@ public class UIGame9Player : MonoBehaviour
     {
         for(int i = 0; i < 2; i++)
         {
-            UIGame9Root.doq().dqs(screenCard[i].GetComponent<Image>(), cards[i]);
+            UIGame9Root.GetInstance().ChangePhoto(screenCard[i].GetComponent<Image>(), cards[i]);
         }
 
         screenCard[0].SetActive(true);
@@ -1035,8 +1035,8 @@ public class UIGame9Player : MonoBehaviour
             return;
         }
 
-        UIGame9Root.doq().dqs(leftCard.transform.GetChild(0).GetComponent<Image>(), cards[0]);
-        UIGame9Root.doq().dqs(leftCard.transform.GetChild(1).GetComponent<Image>(), cards[1]);
+        UIGame9Root.GetInstance().ChangePhoto(leftCard.transform.GetChild(0).GetComponent<Image>(), cards[0]);
+        UIGame9Root.GetInstance().ChangePhoto(leftCard.transform.GetChild(1).GetComponent<Image>(), cards[1]);
 
         // Digit sum of both cards, last digit only. Example: 12 and 9 give 2+1+9+0 = 12, which
         // shows sprite 2.
@@ -1062,10 +1062,10 @@ public class UIGame9Player : MonoBehaviour
         var bdqbetPageGo = mn.baw(mn.ua, mr.xg);
         if(bdqbetPageGo != null)
         {
-            var bdqbetPage = bdqbetPageGo.GetComponent<UIBandarQStakesPage>();
+            var bdqbetPage = bdqbetPageGo.GetComponent<UIBandarStakesPage>();
             if(bdqbetPage != null)
             {
-                bdqbetPage.dnh(first, second, amount, type);
+                bdqbetPage.RefreshStakeBtn(first, second, amount, type);
             }
         }
     }
@@ -1074,7 +1074,7 @@ public class UIGame9Player : MonoBehaviour
     {
         for(int i = 0; i < 2; i++)
         {
-            UIGame9Root.doq().dqs(leftCardHand[i].GetComponent<Image>(), cards[i]);
+            UIGame9Root.GetInstance().ChangePhoto(leftCardHand[i].GetComponent<Image>(), cards[i]);
         }
     }
 
@@ -1201,7 +1201,7 @@ public class UIGame9Player : MonoBehaviour
     {
         for(int i = 0; i < 2; i++)
         {
-            UIGame9Root.doq().dqs(leftCardHand[i].GetComponent<Image>(), cards[i]);
+            UIGame9Root.GetInstance().ChangePhoto(leftCardHand[i].GetComponent<Image>(), cards[i]);
         }
     }
 
@@ -1434,7 +1434,7 @@ public class UIGame9Player : MonoBehaviour
     {
         for(int i = 0; i < 2; i++)
         {
-            UIGame9Root.doq().dqs(screenCard[i].GetComponent<Image>(), cards[i]);
+            UIGame9Root.GetInstance().ChangePhoto(screenCard[i].GetComponent<Image>(), cards[i]);
         }
 
         screenCard[0].SetActive(true);
@@ -1465,8 +1465,8 @@ public class UIGame9Player : MonoBehaviour
             return;
         }
 
-        UIGame9Root.doq().dqs(leftCard.transform.GetChild(0).GetComponent<Image>(), cards[0]);
-        UIGame9Root.doq().dqs(leftCard.transform.GetChild(1).GetComponent<Image>(), cards[1]);
+        UIGame9Root.GetInstance().ChangePhoto(leftCard.transform.GetChild(0).GetComponent<Image>(), cards[0]);
+        UIGame9Root.GetInstance().ChangePhoto(leftCard.transform.GetChild(1).GetComponent<Image>(), cards[1]);
 
         // Same digit-sum rule as duk, e.g. 12 and 9 show sprite 2.
         var sum = (cards[0] % 10) + (cards[0] / 10 % 10) + (cards[1] % 10) + (cards[1] / 10 % 10);

@@ -180,11 +180,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         // unregister from it.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveGM_Msg_Handler(6, EventHandleEnterRoomEvent);
-            GlobalEventNotify.GetInstance().RemoveGM_Msg_Handler(9, OnGM_EVTID_BROADCASTGAMEPLAYSTATUS);
-            GlobalEventNotify.GetInstance().RemoveGM_Msg_Handler(12, this.EventHandleUpdateSitdownEvent);
-            GlobalEventNotify.GetInstance().RemoveGM_Msg_Handler(13, this.EventHandleUpdateStandupEvent);
-            GlobalEventNotify.GetInstance().RemoveGM_Msg_Handler(14, this.EventHandleReconnectEvent);
+            GlobalEventNotify.GetInstance().RemoveEventListener(6, EventHandleEnterRoomEvent);
+            GlobalEventNotify.GetInstance().RemoveEventListener(9, OnGM_EVTID_BROADCASTGAMEPLAYSTATUS);
+            GlobalEventNotify.GetInstance().RemoveEventListener(12, this.EventHandleUpdateSitdownEvent);
+            GlobalEventNotify.GetInstance().RemoveEventListener(13, this.EventHandleUpdateStandupEvent);
+            GlobalEventNotify.GetInstance().RemoveEventListener(14, this.EventHandleReconnectEvent);
         }
     }
 
@@ -217,13 +217,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     public void MyStart()
     {
         //播放背景声音
-        RenteZo<SoundManager>.GetInstance().PlayBGMusic(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_BG), true);
-        RenteZo<GameManager>.GetInstance().SetCurrPlayFunc(enFuncType.enFunc_BanderQ);
-        RenteZo<GlobalEventNotify>.GetInstance().AddGM_Msg_Handler(6, EventHandleEnterRoomEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddGM_Msg_Handler(9, OnGM_EVTID_BROADCASTGAMEPLAYSTATUS);
-        RenteZo<GlobalEventNotify>.GetInstance().AddGM_Msg_Handler(12, this.EventHandleUpdateSitdownEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddGM_Msg_Handler(13, this.EventHandleUpdateStandupEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddGM_Msg_Handler(14, this.EventHandleReconnectEvent);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_BG), true);
+        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderQ);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, EventHandleEnterRoomEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGM_EVTID_BROADCASTGAMEPLAYSTATUS);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, this.EventHandleUpdateSitdownEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, this.EventHandleUpdateStandupEvent);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, this.EventHandleReconnectEvent);
         m_LiveStream.MyStart();
         onEnterRoomHandle();
         // The back-to-lobby button starts in its off look: btnDelay[1] with grey text.
@@ -331,7 +331,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 index--;
                 if (index <= 3 && index >= 0)//时间倒数第五秒
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_TIME));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_TIME));
                 }
             }
             //循环倒计时
@@ -464,8 +464,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         bool isBeat = true;
         //首先判断自己是否坐下  
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetLoginProGame();
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
         // Parsed before the null check below, so enterData must already be non-null here.
         BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(enterData.roomInfo.fixRoomPrivate);
         BandarQProto.ChairStatus[] chairStatus = fixRoomTexasInfo.gameStatus.chairStatusList;
@@ -486,10 +486,10 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     Debug.Log("当前我钱包的钱为" + chairStatus[m.chair].allPacketJetton);
                     // Wallet shown = whole purse minus chips on the table. For example 1000 in
                     // total with 300 brought in shows 700.
-                    myStakes.text = ChipChange.TransToMoney(chairStatus[m.chair].allPacketJetton - m.jetton);
-                    myStakes_v.text = ChipChange.TransToMoney(chairStatus[m.chair].allPacketJetton - m.jetton);
+                    myStakes.text = mp.bds(chairStatus[m.chair].allPacketJetton - m.jetton);
+                    myStakes_v.text = mp.bds(chairStatus[m.chair].allPacketJetton - m.jetton);
                     tableMoney = m.jetton;
-                    RenteZo<LoginManager>.GetInstance().SetNetBalance(chairStatus[m.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().bxk(chairStatus[m.chair].allPacketJetton);
                     sameGameBet = chairStatus[m.chair].willSameGame;//是否勾选相同下注
                     bool yes = chairStatus[m.chair].willStandUp;//如果是玩家 可不可以站起来
                     breakRoom = chairStatus[m.chair].willLobby;
@@ -518,7 +518,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             if (isSite)
             {
                 Debug.Log("我是坐下的");
-                curTableS[i].ShowSitButton(false);
+                curTableS[i].dud(false);
             }
             else
             {
@@ -526,11 +526,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 if (tablePeople.Contains(i) || tablePeople.Count >= curMaxTable)
                 {
                     Debug.Log("当前的最大人数为" + curMaxTable + "当前已经坐了" + tablePeople.Count + "人");
-                    curTableS[i].ShowSitButton(false);
+                    curTableS[i].dud(false);
                 }
                 else
                 {
-                    curTableS[i].ShowSitButton(true);
+                    curTableS[i].dud(true);
                 }
             }
         }
@@ -542,28 +542,28 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     void EventHandleUpdateStandupEvent(int id, object data)
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int myReserveChairHold = RenteZo<LobbyManager>.GetInstance().GetReserveChairforUser();
-        StandUpEventData evt = (StandUpEventData)data;
+        int myReserveChairHold = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+        StandUpNotify evt = (StandUpNotify)data;
         // An out-of-order stand-up is dropped here, and a revert is requested instead.
         if (m_ChackLogicSeqIsJump(evt.body.logicSeq))
             return;
-        int a = evt.chair;
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetLoginProGame();
-        curTableS[a].transFormStarts(false);
+        int a = evt.chairId;
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
+        curTableS[a].duj(false);
         if (tablePeople.Contains(a))
         {
             tablePeople.Remove(a);
         }
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前站起来的座位号为" + a);
         // Decides by display name, not by id.
-        if (userinfo.name == curTableS[a].GetPlayerNik())//判断站起来的是不是自己
+        if (userinfo.name == curTableS[a].dtx())//判断站起来的是不是自己
         {
             Debug.Log("我站起来了++++++++++++++++++++");
             myChair = -1; //站起来时出当前座位改为-1
             Debug.Log("当前我的钱为" + userinfo.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = ChipChange.TransToMoney(userinfo.coin);
-            myStakes_v.text = ChipChange.TransToMoney(userinfo.coin);
+            myStakes.text = mp.bds(userinfo.coin);
+            myStakes_v.text = mp.bds(userinfo.coin);
             transformSameGameBtn(false);
             isSite = false;
         }
@@ -573,7 +573,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         }
         //将所有的数据清空
         Debug.Log("座位号为" + a);
-        curTableS[a].ClearDate(string.Empty, a);
+        curTableS[a].due(string.Empty, a);
         transformUserStates(isSite);
         whenGameStarTips();
         // A positive numeric reason aimed at the chair this user had reserved is a TextKey value
@@ -581,7 +581,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         if (evt.body.reason != null && evt.body.reason.Length > 0 && evt.body.chair == myReserveChairHold && int.Parse(evt.body.reason) > 0)
         {
             Debug.Log("坐不下去的原因" + evt.body.reason);
-            ShowPromptBox(RenteZo<LocManager>.GetInstance().GetTextValue((TextKey)int.Parse(evt.body.reason)));
+            ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText((TextKey)int.Parse(evt.body.reason)));
         }
     }
 
@@ -596,8 +596,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + mLogicSeq);
             mLogicSeq = -1;
             // The revert is scheduled two seconds ahead of real time, so pause does not delay it.
-            ReconnectHelper.SetNextRevertTime(Time.realtimeSinceStartup + 2f);
-            ReconnectHelper.ProcessNeedRevertGame();
+            mz.byr(Time.realtimeSinceStartup + 2f);
+            mz.bzi();
             return true;
         }
         mLogicSeq = logicSeq;
@@ -619,7 +619,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         yield return new WaitForSeconds(1f);
         if (gameState == gs.enGameState_bet)
         {
-            curTableS[c].transFromValueSite(minCoin, maxCoin, d, index);
+            curTableS[c].duq(minCoin, maxCoin, d, index);
         }
     }
 
@@ -633,7 +633,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         Transform mark = null;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            mark = curTableS[i].GetBanderMark();
+            mark = curTableS[i].duh();
             if (mark != null)
             {
                 markSeat = i;
@@ -642,15 +642,15 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].MoveBanderMark(false, null, false);
+            curTableS[i].dui(false, null, false);
         }
         if (markSeat >= 0)
         {
-            curTableS[chair].MoveBanderMark(true, mark, false).OnComplete(() => { });
+            curTableS[chair].dui(true, mark, false).OnComplete(() => { });
         }
         else
         {
-            curTableS[chair].MoveBanderMark(true, null, false).OnComplete(() => { });
+            curTableS[chair].dui(true, null, false).OnComplete(() => { });
         }
     }
 
@@ -659,15 +659,15 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     void EventHandleUpdateSitdownEvent(int id, object data)
     {
-        SitDownEventData evt = (SitDownEventData)data;
+        SitDownNotify evt = (SitDownNotify)data;
         if (m_ChackLogicSeqIsJump(evt.body.logicSeq))
             return;
-        int a = evt.chair;
+        int a = evt.chairId;
         // A negative chair means the sit-down failed. A message box is shown, and no seat state
         // changes.
         if (a < 0)
         {
-            GameObject msgBox = GameHelper.OpenUI(GameHelper.GetMessageBoxName(), false);
+            GameObject msgBox = mn.bax(mn.zt(), false);
             if (msgBox != null)
             {
                 UIMessageBoxPage box = msgBox.GetComponent<UIMessageBoxPage>();
@@ -682,37 +682,37 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             return;
         }
         ClientProto.RoomMember mem = evt.body.member;
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetLoginProGame();
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
         // Set from whoever sat down, not only from this player.
         tableMoney = mem.jetton;
         if (mem.id != userinfo.id)
         {
             Debug.Log("别人坐下了++++++++++++++++++++");
             bool isPlaying = evt.body.isPlaying;
-            curTableS[evt.chair].transFormStarts(!isPlaying);
-            curTableS[evt.chair].transformButtonSite(!isPlaying);
-            curTableS[evt.chair].SetUserStates(mem, false);
+            curTableS[evt.chairId].duj(!isPlaying);
+            curTableS[evt.chairId].dus(!isPlaying);
+            curTableS[evt.chairId].dua(mem, false);
         }
         else
         {
-            GameHelper.CloseUI(GameHelper.SystemFlowTips);
+            mn.bas(mn.sm);
             myChair = a;
             isPlay = evt.body.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[evt.chair].transFormStarts(!isPlay);
-            curTableS[evt.chair].transformButtonSite(!isPlay);
-            myStakes.text = ChipChange.TransToMoney(userinfo.coin - tableMoney);
-            myStakes_v.text = ChipChange.TransToMoney(userinfo.coin - tableMoney);
+            curTableS[evt.chairId].duj(!isPlay);
+            curTableS[evt.chairId].dus(!isPlay);
+            myStakes.text = mp.bds(userinfo.coin - tableMoney);
+            myStakes_v.text = mp.bds(userinfo.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             transformSameGameBtn(true);
             isSite = true;
-            curTableS[evt.chair].SetUserStates(mem, true);
+            curTableS[evt.chairId].dua(mem, true);
             // Sitting into a seat already playing forces the bet state so that OpenTimeOnClock's
             // check passes.
             if (isPlay)//中途坐下且已在游戏中时 弹出下注页面
             {
                 gameState = gs.enGameState_bet;
-                StartCoroutine(OpenTimeOnClock(evt.chair, mem.jetton));
+                StartCoroutine(OpenTimeOnClock(evt.chairId, mem.jetton));
             }
         }
         if (!tablePeople.Contains(a))//进来的是新玩家
@@ -723,7 +723,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         //传出数据
         Debug.Log("座位号为" + a);
         // isPlay here is this player's flag even when another player sat down.
-        curTableS[evt.chair].transFromValueSite(isPlay, 0, tableMoney, true, false);
+        curTableS[evt.chairId].duf(isPlay, 0, tableMoney, true, false);
         transformUserStates(isSite);
         whenGameStarTips();
 
@@ -732,9 +732,9 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// <summary>
     /// 坐下失败 关闭提示框
     /// </summary>
-    void onSitDownFail(MsgBoxParam param)
+    void onSitDownFail(MessageBoxResult param)
     {
-        GameHelper.CloseUI(GameHelper.GetMessageBoxName());
+        mn.bas(mn.zt());
     }
 
     /// <summary>
@@ -742,13 +742,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     private void onClickStandHandler()
     {
-        SoundManager.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         string csStr = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET()
         {
             betCount = 0
         });
-        GameHelper.OpenUI(GameHelper.WaitFlowTips, false);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 5, csStr);
+        mn.bax(mn.sm, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "9", 5, csStr);
     }
 
     /// <summary>
@@ -760,8 +760,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             betCount = 0
         });
-        SoundManager.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_LOST));
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 13, csStr);
+        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_LOST));
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "9", 13, csStr);
         Debug.Log("发送砸牌协议");
     }
 
@@ -776,19 +776,19 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             if (mOnclickTimeSecond - mOnclickTimeFirst <= 2f && mOnclickTimeSecond - mOnclickTimeFirst > 0f)
             {
                 Debug.Log("我要砸牌+++++++++++++");
-                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().HitTheCard();
-                HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().HitTheCard();
+                HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().EndTurnOver();
+                HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().ClearEvent();
                 onClickSendHit();
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_SEE));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_SEE));
             }
         }
         else if (enCurHandleType == enHandleType.paizhuozi)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().HitTheCard();
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().HitTheCard();
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().EndTurnOver();
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().ClearEvent();
             onClickSendHit();
         }
         // Updated on every tap. A third quick tap is measured against the second one.
@@ -800,8 +800,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     private void onClickRules()
     {
-        RenteZo<SoundManager>.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_UICLICK));
-        GameHelper.OpenUIByLayer(GameHelper.RulePage, UILayer.Popup);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
+        mn.baw(mn.ty, mr.xg);
     }
 
     /// <summary>
@@ -809,9 +809,9 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     private void openHistory()
     {
-        SoundManager.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         mHistoryObj.SetActive(true);
-        mHistoryObj.GetComponent<UIGame9History>().Open();
+        mHistoryObj.GetComponent<UIGame8History>().Open();
     }
 
     /// <summary>
@@ -842,7 +842,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         ResetHandCardPose();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].EvenyTableInit();
+            curTableS[i].dur();
         }
     }
 
@@ -891,22 +891,22 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     //退出房间的方法
     void backLobbyEventHandle()
     {
-        SoundManager.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
         //退出时播放游戏声音
-        RenteZo<SoundManager>.GetInstance().PlayClip(GameSounds.LeaveRoom);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BACK_ROOM);
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
         if (enterData != null)
-            RenteZo<GameManager>.GetInstance().RequestExitRoom(enterData.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().bfq(enterData.roomInfo.roomtype);
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PlayClip(GameSounds.BackLobby);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BACK_LOBBY);
         string csStr = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET()
         {
             betCount = 0
         });
-        GameHelper.OpenUI(GameHelper.WaitFlowTips, false);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 4, csStr);
+        mn.bax(mn.sm, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "9", 4, csStr);
     }
 
 
@@ -916,10 +916,10 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         base.StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
         if (enterData != null)
         {
-            GameHelper.CloseUI(GameHelper.SystemFlowTips);
+            mn.bas(mn.sm);
             if (enterData.isReconnect)
             {
                 Debug.Log("显示断线重连++++");
@@ -944,11 +944,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             }
             roomNum.text = "<color=#FFDE00>" + GetRoomLevelText((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + GetRoomLevelText((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = ChipChange.BeautifyStringCoin(fixRoomTexasInfo.minGold);
-            minStakes_v.text = ChipChange.BeautifyStringCoin(fixRoomTexasInfo.minGold);
+            minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
+            minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
             minCoin = fixRoomTexasInfo.minGold;
-            maxStakes.text = ChipChange.BeautifyStringCoin(fixRoomTexasInfo.maxGold);
-            maxStakes_v.text = ChipChange.BeautifyStringCoin(fixRoomTexasInfo.maxGold);
+            maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
+            maxStakes_v.text = mp.bds(fixRoomTexasInfo.maxGold);
             maxCoin = fixRoomTexasInfo.maxGold;
             banderBuy = fixRoomTexasInfo.bandarBuyIn;
             pGameNum.text = ":" + fixRoomTexasInfo.gameStatus.gameUniqueId;
@@ -1034,7 +1034,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     void EventHandleReconnectEvent(int id, object data)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
         if (enterData == null)
         {
             return;
@@ -1163,7 +1163,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 // The bet panel reopens only for a seated non-bander who has not bet yet.
                 if (myChair > -1 && chairStatus[myChair].bet == 0 && myChair != bandarId)
                 {
-                    curTableS[myChair].transFromValueSite(minCoin, maxCoin, chairStatus[myChair].jetton, index);
+                    curTableS[myChair].duq(minCoin, maxCoin, chairStatus[myChair].jetton, index);
                 }
                 HandlePositionChairState(chairStatus);
                 transformSmallBetty(chairStatus, status, false);
@@ -1182,8 +1182,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 }
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].transFormValueState(false, true);
-                    curTableS[i].CloseBetPage();
+                    curTableS[i].dux(false, true);
+                    curTableS[i].duu();
                 }
                 break;
             case 3:
@@ -1202,14 +1202,14 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     if (chairStatus[i].cardList.Length > 0)
                     {
                         Debug.Log("当前筛子一值为" + chairStatus[i].cardList[0] + "二值为" + chairStatus[i].cardList[1]);
-                        curTableS[i].HandDice(chairStatus[i].cardList);
+                        curTableS[i].duk(chairStatus[i].cardList);
                     }
-                    curTableS[i].transFormValueState(true, true);
+                    curTableS[i].dux(true, true);
                     // Cards already shown are drawn face-up. Otherwise, if the seat is this
                     // player's, the big hand card is reopened.
                     if (chairStatus[i].isShowCard)
                     {
-                        curTableS[chairStatus[i].charId].ShowOtherCardBack(chairStatus[i].cardList);
+                        curTableS[chairStatus[i].charId].dva(chairStatus[i].cardList);
                     }
                     else if (chairStatus[i].charId == myChair)
                     {
@@ -1222,7 +1222,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 transformSmallBetty(chairStatus, status, true);
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].ShowOtherCardBack(chairStatus[i].cardList);
+                    curTableS[i].dva(chairStatus[i].cardList);
                 }
                 Debug.Log("进入结算状态 让每个玩家都和Bander 比较大小");
                 if (status.lastResult.AllPlayerCmpRes.Length > 0)
@@ -1234,13 +1234,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                         {
                             Debug.Log("当前 赢家筹码为" + cmpRes[j].feeJetton);
                             Debug.Log("当前 赢家筹码为" + cmpRes[j].bet);
-                            curTableS[cmpRes[j].CharId].initCompareCards(true, cmpRes[j].winJetton, 0, cmpRes[j].totalJetton, cmpRes[j].bet);
+                            curTableS[cmpRes[j].CharId].dul(true, cmpRes[j].winJetton, 0, cmpRes[j].totalJetton, cmpRes[j].bet);
                         }
                         else
                         {
                             Debug.Log("当前输家筹码为" + cmpRes[j].feeJetton);
                             Debug.Log("当前输家筹码为" + cmpRes[j].bet);
-                            curTableS[cmpRes[j].CharId].initCompareCards(false, 0, cmpRes[j].winJetton, cmpRes[j].totalJetton, cmpRes[j].bet);
+                            curTableS[cmpRes[j].CharId].dul(false, 0, cmpRes[j].winJetton, cmpRes[j].totalJetton, cmpRes[j].bet);
                         }
                     }
                 }
@@ -1258,16 +1258,16 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// <param name="id">房间号</param>
     private void OnHandleMemberList(int count, ClientProto.RoomMember[] roomMembers, string id)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
         BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(enterData.roomInfo.fixRoomPrivate);
         BandarQProto.ChairStatus[] chairStatus = fixRoomTexasInfo.gameStatus.chairStatusList;
         // Rebuilt from scratch. After a fresh login the list starts empty.
         tablePeople.Clear();//这里要清空 重新登陆时 列表是空的
         Debug.Log("当前的椅子数为" + chairStatus.Length);
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetLoginProGame();
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].ClearDate(id, i);
+            curTableS[i].due(id, i);
             Debug.Log("i  " + i);
             if (chairStatus[i].bIsSet)//当服务器返回这个位置的桌子有玩家的时候 将桌子的状态改为true
             {
@@ -1278,11 +1278,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     {
                         if (userinfo.id == roomMembers[j].id)
                         {
-                            curTableS[chairStatus[i].charId].SetUserStates(roomMembers[j], true);
+                            curTableS[chairStatus[i].charId].dua(roomMembers[j], true);
                         }
                         else
                         {
-                            curTableS[chairStatus[i].charId].SetUserStates(roomMembers[j], false);
+                            curTableS[chairStatus[i].charId].dua(roomMembers[j], false);
                         }
                         break;
                     }
@@ -1292,8 +1292,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         //当座位上的人数有改变时 刷新等待Bander的提示
         whenGameStarTips();
-        myStakes.text = ChipChange.TransToMoney(userinfo.coin);
-        myStakes_v.text = ChipChange.TransToMoney(userinfo.coin);
+        myStakes.text = mp.bds(userinfo.coin);
+        myStakes_v.text = mp.bds(userinfo.coin);
         // The sense is inverted: true means not seated, so stand and same-game are greyed and
         // disabled.
         if (validateIsSit())
@@ -1336,10 +1336,10 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             {
                 Debug.Log("当前筛子一值为" + eventData.cardList[0] + "二值为" + eventData.cardList[1] + "我的座位是" + eventData.charId);
             }
-            curTableS[eventData.charId].HandDice(eventData.cardList);
+            curTableS[eventData.charId].duk(eventData.cardList);
             if (eventData.charId == myChair)//当筛子动画转动时播放声音
             {
-                RenteZo<SoundManager>.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_PLAYRSELF));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_PLAYRSELF));
             }
         }
         else
@@ -1351,8 +1351,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         if (myChair == eventData.charId && isPlay)//是自己的座位并且在游戏中时 出现砸牌页面
         {
             TipsTime.SetActive(true);
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().OnRunCards(eventData.cardList);
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().OnHorizontal(eventData.cardList);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().ShowResult(eventData.cardList);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().AddCards(eventData.cardList);
             if (cardDis)
             { 
                 onShowHandCard(eventData.cardList);
@@ -1376,7 +1376,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             }
         }
         hitCardP.Add(eventData.charId);
-        StartCoroutine(curTableS[eventData.charId].HandCompareHoleCard(eventData.cardList));
+        StartCoroutine(curTableS[eventData.charId].duv(eventData.cardList));
     }
 
     /// <summary>
@@ -1395,12 +1395,12 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             if (i != myChair && !hitCardP.Contains(i))
             {
-                curTableS[i].ShowOtherCardBack(null);
+                curTableS[i].dva(null);
             }
             if (i == myChair)
             {
-                curTableS[i].ShowCardInit();
-                curTableS[i].transFormValueState(true, false);
+                curTableS[i].dvb();
+                curTableS[i].dux(true, false);
             }
         }
         Debug.Log("当前砸牌的人数为" + hitCardP.Count);
@@ -1412,13 +1412,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 Debug.Log("座位号为" + eventData.AllPlayerCmpRes[j].CharId+ "得的人当前下了多少注"+ eventData.AllPlayerCmpRes[j].bet + "当前赢得钱" + eventData.AllPlayerCmpRes[j].winJetton + "当前输的钱?" + eventData.AllPlayerCmpRes[j].feeJetton + "当前拿上桌子的筹码" + eventData.AllPlayerCmpRes[j].totalJetton);
                 if (eventData.AllPlayerCmpRes[j].winJetton > 0)
                 {
-                    curTableS[eventData.AllPlayerCmpRes[j].CharId].initCompareCards(true, eventData.AllPlayerCmpRes[j].winJetton, 0, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
-                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().GetLoginProGame().id)
+                    curTableS[eventData.AllPlayerCmpRes[j].CharId].dul(true, eventData.AllPlayerCmpRes[j].winJetton, 0, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
+                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
                     {
                         ImgWin.SetActive(true);//自己得的时候显示图片
-                        RenteZo<SoundManager>.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_WIN));//播放赢的声音
+                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_WIN));//播放赢的声音
                         tableMoney = eventData.AllPlayerCmpRes[j].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetNetBalance(eventData.AllPlayerCmpRes[j].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().bxk(eventData.AllPlayerCmpRes[j].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + eventData.AllPlayerCmpRes[j].allPacketJetton);
                         // Skips isForDown for this player's own win. Other winners get
                         // isForDown(true).
@@ -1426,23 +1426,23 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     }
                     else
                     {
-                        curTableS[eventData.AllPlayerCmpRes[j].CharId].isForDown(true);
+                        curTableS[eventData.AllPlayerCmpRes[j].CharId].dun(true);
                     }
                 }
                 else
                 {
-                    curTableS[eventData.AllPlayerCmpRes[j].CharId].isForDown(false);
-                    curTableS[eventData.AllPlayerCmpRes[j].CharId].initCompareCards(false, 0, eventData.AllPlayerCmpRes[j].winJetton, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
-                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().GetLoginProGame().id)
+                    curTableS[eventData.AllPlayerCmpRes[j].CharId].dun(false);
+                    curTableS[eventData.AllPlayerCmpRes[j].CharId].dul(false, 0, eventData.AllPlayerCmpRes[j].winJetton, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
+                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
                     {
                         tableMoney = eventData.AllPlayerCmpRes[j].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetNetBalance(eventData.AllPlayerCmpRes[j].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().bxk(eventData.AllPlayerCmpRes[j].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + eventData.AllPlayerCmpRes[j].allPacketJetton);
                     }
                 }
                 if (eventData.AllPlayerCmpRes[j].holeCards.Length > 0)
                 {
-                    curTableS[eventData.AllPlayerCmpRes[j].CharId].HandDice(eventData.AllPlayerCmpRes[j].holeCards);
+                    curTableS[eventData.AllPlayerCmpRes[j].CharId].duk(eventData.AllPlayerCmpRes[j].holeCards);
                 }
             }
             // Only the first result entry is checked. If it carries no dice values, a
@@ -1468,11 +1468,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             HandCard_v.SetActive(true);
         }
-        curTableS[myChair].transFormValueState(false, false);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().OnShow();
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().RevalPostion(onDealHand);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().onVerticalShow();
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().RevalPostion(onDealHand);
+        curTableS[myChair].dux(false, false);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().RePosition();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetCustomAction(onDealHand);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().DragCard();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().AddDragClick(onDealHand);
         enCurHandleType = enHandleType.cuopai;
         // Kept so that a hit message or the comparison can stop the auto-hit.
         coroutine = StartCoroutine(onShowCap(num));
@@ -1484,26 +1484,26 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         //显示砸牌的时间
         yield return new WaitForSeconds(6f);
 
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().DelayMovetoPosition(UIGame9DragCard.card2);
-        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().HitTheCard();
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().PlayForDelay(UIGame9DragCards.card2);
-        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().HitTheCard();
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().Clear(UIGame9DragCard.card2);
+        HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().EndTurnOver();
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().SetDragBack(UIGame9DragCards.card2);
+        HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().ClearEvent();
         yield return new WaitForSeconds(0.5f);
        
         // The static card2 flags on the drag classes decide whether the card still needs the
         // automatic drag.
         if (UIGame9DragCard.card2 == false)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().AutoDragCard(num); //自动砸牌
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().ShowResualt(num); //自动砸牌
         }
         if (UIGame9DragCards.card2 == false)
         {
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().RunHorizontal(num); //自动砸牌
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().OnDragCard2NoPlayer(num); //自动砸牌
         }
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);
         HandCard_v.SetActive(false);
-        curTableS[myChair].HandCpHoldCard(num);
+        curTableS[myChair].duy(num);
     }
 
     /// <summary>
@@ -1511,13 +1511,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     private void onClickSameGameHandler()
     {
-        SoundManager.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         string csStr = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET()
         {
             betCount = 0
         });
-        GameHelper.OpenUI(GameHelper.WaitFlowTips, false);
-        GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 3, csStr);
+        mn.bax(mn.sm, false);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "9", 3, csStr);
     }
 
     /// <summary>
@@ -1530,8 +1530,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         stopBet();
         pGameNum.text = ":" + eventData.gameUniqueId;
         pGameNum_v.text = ":" + eventData.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().PlayClip(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(AudioKey.BANDERQ_START));
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetLoginProGame();
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_START));
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
         index = eventData.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
         timePg.SetActive(true);
@@ -1547,7 +1547,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             isPlay = false;
             for (int i = 0; i < 9; i++)
             {
-                curTableS[i].SendBanderState(false);
+                curTableS[i].dug(false);
             }
         }
         else
@@ -1562,7 +1562,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 if (eventData.playerIdList[i].bet > 0)
                 {
                     betPeople.Add(eventData.playerIdList[i].charId);
-                    curTableS[eventData.playerIdList[i].charId].transFromValueSite(true, eventData.playerIdList[i].bet, eventData.playerIdList[i].jetton, true, false);
+                    curTableS[eventData.playerIdList[i].charId].duf(true, eventData.playerIdList[i].bet, eventData.playerIdList[i].jetton, true, false);
                 }
             }
             // With same-game on, the method returns before myChair and isPlay are taken from the
@@ -1609,20 +1609,20 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     {
                         if (j == chairstatus[i].charId)
                         {
-                            curTableS[j].transFormStarts(false);
-                            curTableS[j].transformButtonSite(false);
+                            curTableS[j].duj(false);
+                            curTableS[j].dus(false);
                             Debug.Log("Bander为" + sc_subs_game_status.button);
                             // The bander's seat shows table chips with no bet.
                             if (j == sc_subs_game_status.button)
                             {
                                 Debug.Log("当前座位" + j + "是Bander");
-                                curTableS[j].transFromValueSite(false, 0, chairstatus[i].jetton,true, isClose);
-                                curTableS[j].SendBanderState(true);
+                                curTableS[j].duf(false, 0, chairstatus[i].jetton,true, isClose);
+                                curTableS[j].dug(true);
                             }
                             else
                             {
-                                curTableS[j].transFromValueSite(true, chairstatus[i].bet, chairstatus[i].jetton, true, isClose);//桌子为谁
-                                curTableS[j].SendBanderState(false);
+                                curTableS[j].duf(true, chairstatus[i].bet, chairstatus[i].jetton, true, isClose);//桌子为谁
+                                curTableS[j].dug(false);
                             }
                             break;
                         }
@@ -1630,9 +1630,9 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 }
                 else
                 {
-                    curTableS[i].transFormStarts(true);
-                    curTableS[i].transformButtonSite(true);
-                    curTableS[i].SendBanderState(false);
+                    curTableS[i].duj(true);
+                    curTableS[i].dus(true);
+                    curTableS[i].dug(false);
                 }
             }
         }
@@ -1680,7 +1680,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     void EvenetHandleEchoStopBet(BandarQProto.SC_SUBS_GAME_STOP_BET enentMsg)
     {
         Debug.Log("接收所有人的赌注成功");
-        GameHelper.CloseUI(GameHelper.BetCountDown);
+        mn.bas(mn.ua);
         if (bandarId != -1)
         {
             TipsStopBet(true, 2);
@@ -1689,8 +1689,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         Debug.Log("此时应该是停止下注状态" + gameState);
         for (int j = 0; j < curTableS.Length; j++)
         {
-            curTableS[j].transFormValueState(false,true);
-            curTableS[j].CloseBetPage();
+            curTableS[j].dux(false,true);
+            curTableS[j].duu();
         }
         BandarQProto.betSure[] msg = enentMsg.chairBetSure;
         for (int i = 0; i < msg.Length; i++)
@@ -1707,11 +1707,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 // get true.
                 if (!betPeople.Contains(msg[i].charId))
                 {
-                    curTableS[msg[i].charId].transFromValueSite(true, msg[i].bet, msg[i].totalJetton, true, false);
+                    curTableS[msg[i].charId].duf(true, msg[i].bet, msg[i].totalJetton, true, false);
                 }
                 else
                 {
-                    curTableS[msg[i].charId].transFromValueSite(true, msg[i].bet, msg[i].totalJetton, false, false);
+                    curTableS[msg[i].charId].duf(true, msg[i].bet, msg[i].totalJetton, false, false);
                 }
                 if (msg[i].charId == myChair)
                 {
@@ -1720,19 +1720,19 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     // opens.
                     if (msg[i].totalJetton - msg[i].bet < minCoin)//减去押注的筹码
                     {
-                        GameObject mGo = GameHelper.OpenUIByLayer(GameHelper.TipsPage, UILayer.Popup);
+                        GameObject mGo = mn.baw(mn.ub, mr.xg);
                         if (mGo != null )
                         {
-                            UIBandarQTip tip = mGo.GetComponent<UIBandarQTip>();
+                            UIBandarTip tip = mGo.GetComponent<UIBandarTip>();
                             if (tip != null)
                             {
-                                tip.viewInfo(msg[i].allPacketJetton - msg[i].totalJetton, minCoin, banderBuy, roomId1, myChair);  //将下注成功后的钱赋值
+                                tip.Init(msg[i].allPacketJetton - msg[i].totalJetton, minCoin, banderBuy, roomId1, myChair);  //将下注成功后的钱赋值
                             }
                         }
                     }
                     Debug.Log("我的座位是" + myChair + "当前下发的座位是" + msg[i].charId + "我拿上桌子的赌注" + msg[i].totalJetton + "我的押注" + msg[i].bet);//这里指得是总赌注
                     Debug.Log("接收自己的赌注成功");
-                    RenteZo<LoginManager>.GetInstance().SetNetBalance(msg[i].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().bxk(msg[i].allPacketJetton);
                 }
             }
         }
@@ -1801,7 +1801,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             Debug.Log("当前座位ID为" + eventData.iCharId + "赌注为" + eventData.betCount + "我还剩下的钱为" + eventData.allPacketJetton);
             betPeople.Add(eventData.iCharId);
-            curTableS[eventData.iCharId].transFromValueSite(true, eventData.betCount, eventData.totalJetton, true, false);
+            curTableS[eventData.iCharId].duf(true, eventData.betCount, eventData.totalJetton, true, false);
         }
     }
 
@@ -1817,7 +1817,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         if (eventData.iCharId == myChair)
         {
-            GameHelper.CloseUI(GameHelper.WaitFlowTips);
+            mn.bas(mn.sm);
             // Choosing to leave also turns the stand button's look off. The two choices are shown
             // as exclusive.
             if (eventData.willLobby == true)
@@ -1843,7 +1843,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         if (eventData.iCharId == myChair)
         {
-            GameHelper.CloseUI(GameHelper.WaitFlowTips);
+            mn.bas(mn.sm);
             // Choosing to stand also turns the leave button's look off.
             if (eventData.willStandUp == true)
             {
@@ -1864,7 +1864,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         if (eventData.iCharId == myChair)
         {
-            GameHelper.CloseUI(GameHelper.WaitFlowTips);
+            mn.bas(mn.sm);
             if (eventData.willSameGame == true)
             {
                 sameGame.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -1900,7 +1900,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         bool isBander = false;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].getJettons() > 0)
+            if (curTableS[i].dtz() > 0)
             {
                 num++;
             }
@@ -1908,7 +1908,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
 
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].getJettons() >= banderBuy)
+            if (curTableS[i].dtz() >= banderBuy)
             {
                 isBander = true;
                 break;
@@ -1950,7 +1950,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         // Every sit state is reset first, so seats missing from chairStatus end up open.
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].transformButtonSite(true);
+            curTableS[i].dus(true);
         }
         Debug.Log("当前座位的玩家个数" + chairStatus.Length);
         for (int i = 0; i < chairStatus.Length; i++)
@@ -1959,13 +1959,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             {
                 if (chairStatus[i].isPlaying == true)
                 {
-                    curTableS[chairStatus[i].charId].transformButtonSite(false);
-                    curTableS[chairStatus[i].charId].transFormStarts(false);
+                    curTableS[chairStatus[i].charId].dus(false);
+                    curTableS[chairStatus[i].charId].duj(false);
                 }
                 else
                 {
-                    curTableS[chairStatus[i].charId].transformButtonSite(true);
-                    curTableS[chairStatus[i].charId].transFormStarts(true);
+                    curTableS[chairStatus[i].charId].dus(true);
+                    curTableS[chairStatus[i].charId].duj(true);
                 }
             }
         }
@@ -2032,15 +2032,15 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         if (myChair == msg.iCharId)
         {
             // Seat chips shown = amount added minus the current bet.
-            curTableS[myChair].EchoBet(msg.addToJetton - msg.bet);
+            curTableS[myChair].dub(msg.addToJetton - msg.bet);
             Debug.Log("当前我接收的筹码为" + msg.addToJetton + "添加前我所有的筹码" + msg.allPacketJetton + "当前我的押注为" + msg.bet);
             // Wallet left = purse minus the chips added. For example 2000 with 500 added leaves
             // 1500.
             long a = msg.allPacketJetton - msg.addToJetton;
-            myStakes.text = ChipChange.TransToMoney(a);
-            myStakes_v.text = ChipChange.TransToMoney(a);
-            RenteZo<LoginManager>.GetInstance().SetNetBalance(a);
+            myStakes.text = mp.bds(a);
+            myStakes_v.text = mp.bds(a);
+            RenteZo<LoginManager>.GetInstance().bxk(a);
         }
-        GameHelper.CloseUI(GameHelper.SystemFlowTips);
+        mn.bas(mn.sm);
     }
 }

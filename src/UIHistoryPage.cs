@@ -71,7 +71,7 @@ public class UIHistoryPage : MonoBehaviour {
 		// GetInstanceWithoutCreate avoids creating the notifier during teardown just to
 		// unregister.
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEvent (11, HandleQueryHistoryEvent);
+			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(11, HandleQueryHistoryEvent);
 		}
 		mBackButton = null;
 		mPublicPokerArray = null;
@@ -174,7 +174,7 @@ public class UIHistoryPage : MonoBehaviour {
 	}
 	
 	
-	string GetFormatNumString(int value)
+	string GetFormatNumString(long value)
 	{
 		string result = string.Empty;
 		if (value < 1000) 
@@ -248,7 +248,7 @@ public class UIHistoryPage : MonoBehaviour {
 	
 	void UpdateUIWithGameHistory(TexaspokerProto.GameHistory data)
 	{
-		mGameUniqueId.text = RenteZo<LocManager>.GetInstance ().GetTextByKey (LocKey.KEY_GAME4_HISTORY_ROOMID_PRE) + data.uniqueId;
+		mGameUniqueId.text = RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_GAME4_HISTORY_ROOMID_PRE) + data.uniqueId;
 		int roomId = data.roomId;
 		int roomType = data.roomType;
 		int maxPlayer = data.mxPlayer;
@@ -339,7 +339,7 @@ public class UIHistoryPage : MonoBehaviour {
 				Debug.LogError("memList:" + roleList[memList[i].iChairId]+":" +memList.Length);
 
 				// iChairId 只是段偏移值
-				roleList [memList [i].iChairId].UpdateUI (memList [i], (memList [i].iChairId == data.Button));
+				roleList [memList [i].iChairId].SetIsMeLocalPlayerState (memList [i], (memList [i].iChairId == data.Button));
 			
 			}
 		}
@@ -372,8 +372,8 @@ public class UIHistoryPage : MonoBehaviour {
 		mRightRoot.SetActive (false);
 		// Remove before add keeps exactly one handler for event 11 however often the page is
 		// opened.
-		RenteZo<GlobalEventNotify>.GetInstance ().RemoveEvent (11, HandleQueryHistoryEvent);
-		RenteZo<GlobalEventNotify>.GetInstance ().AddEvent (11, HandleQueryHistoryEvent);
+		RenteZo<GlobalEventNotify>.GetInstance ().RemoveEventListener(11, HandleQueryHistoryEvent);
+		RenteZo<GlobalEventNotify>.GetInstance ().AddEventListener(11, HandleQueryHistoryEvent);
 
 		mn.bas(mn.sn);
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY cs = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();

@@ -51,7 +51,7 @@ public class UIInputNamePage : MonoBehaviour
 
         // 移除监听
         GlobalEventNotify instance = RenteZo<GlobalEventNotify>.GetInstance();
-        instance.RemoveEvent(3, new GlobalEvent(initRename));
+        instance.RemoveEventListener(3, new GlobalEventHandler(initRename));
     }
 
     /// <summary>
@@ -65,7 +65,7 @@ public class UIInputNamePage : MonoBehaviour
         GlobalEventNotify instanceWithoutCreate = RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate();
         if (instanceWithoutCreate != null)
         {
-            instanceWithoutCreate.RemoveEvent(3, new GlobalEvent(initRename));
+            instanceWithoutCreate.RemoveEventListener(3, new GlobalEventHandler(initRename));
         }
 
         // The mail-read query, command 92, is sent only when the login manager reports the player
@@ -76,11 +76,11 @@ public class UIInputNamePage : MonoBehaviour
                                         = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD();
             cS_SUBS_QUERY_MAIL_ISREAD.cmd = 92;
             string netData = JsonUtility.ToJson(cS_SUBS_QUERY_MAIL_ISREAD);
-            NetManager.SubsidiarySend(netData, false);
+            LMNetManager.SendRequest(netData, false);
 
         }
 
-        MiscHelper.OpenView(MiscHelper.LobbyMenuPage);
+        mn.bas(mn.sl);
 
     }
 
@@ -116,7 +116,7 @@ public class UIInputNamePage : MonoBehaviour
     private void InitState()
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -130,12 +130,12 @@ public class UIInputNamePage : MonoBehaviour
                 headIconID = int.Parse(@string);
             }
         }
-        Sprite sprite = MiscHelper.GetGameProfileHeadByID(headIconID);
+        Sprite sprite = mn.baz(headIconID);
         if (sprite != null)
         {
             mHeadImage.sprite = sprite;
         }
-        Sprite[] GameProfileHeadSprites = MiscHelper.GetGameProfileHeadSprites();
+        Sprite[] GameProfileHeadSprites = mn.bba();
         for (int i = 0; i < GameProfileHeadSprites.Length; i++)
         {
             GameObject gameObject = Instantiate(mHeadItemPrefab);
@@ -213,7 +213,7 @@ public class UIInputNamePage : MonoBehaviour
         }
         // Shared tail for every rejected name. A valid name returns early and opens no tip. The
         // second argument to RefreshContentWithAction is passed as 1f.
-        GameObject gameObject = MiscHelper.OpenCommonTipsPage(MiscHelper.GetUITipPage(), false);
+        GameObject gameObject = mn.bax(mn.zx(), false);
         if (gameObject != null)
         {
             UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -258,7 +258,7 @@ public class UIInputNamePage : MonoBehaviour
         // remove the same handler.
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
         InitState();
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
         if (accountInfo != null)
         {
             // Stamps the frame so that loading the stored name is not treated as typing.
@@ -274,7 +274,7 @@ public class UIInputNamePage : MonoBehaviour
     private void initRename(int eventType, object param)
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -297,7 +297,7 @@ public class UIInputNamePage : MonoBehaviour
 
         }
         //修改头部显示
-        Sprite sprite = MiscHelper.GetGameProfileHeadByID(headIconID);
+        Sprite sprite = mn.baz(headIconID);
         // mHeadImage is checked here because OnDestroy clears it, and this handler can run from an
         // event.
         if (sprite != null && mHeadImage != null)
@@ -327,7 +327,7 @@ public class UIInputNamePage : MonoBehaviour
 
         // 移除监听
         GlobalEventNotify instance = RenteZo<GlobalEventNotify>.GetInstance();
-        instance.RemoveEvent(3, new GlobalEvent(initRename));
+        instance.RemoveEventListener(3, new GlobalEventHandler(initRename));
     }
 
     private void _HeadChange_hotfix(UIProfilePageItem item)
@@ -350,7 +350,7 @@ public class UIInputNamePage : MonoBehaviour
     private void _InitState_hotfix()
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -363,12 +363,12 @@ public class UIInputNamePage : MonoBehaviour
                 headIconID = int.Parse(@string);
             }
         }
-        Sprite sprite = MiscHelper.GetGameProfileHeadByID(headIconID);
+        Sprite sprite = mn.baz(headIconID);
         if (sprite != null)
         {
             mHeadImage.sprite = sprite;
         }
-        Sprite[] GameProfileHeadSprites = MiscHelper.GetGameProfileHeadSprites();
+        Sprite[] GameProfileHeadSprites = mn.bba();
         for (int i = 0; i < GameProfileHeadSprites.Length; i++)
         {
             GameObject gameObject = Instantiate(mHeadItemPrefab);
@@ -411,7 +411,7 @@ public class UIInputNamePage : MonoBehaviour
         GlobalEventNotify instanceWithoutCreate = RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate();
         if (instanceWithoutCreate != null)
         {
-            instanceWithoutCreate.RemoveEvent(3, new GlobalEvent(initRename));
+            instanceWithoutCreate.RemoveEventListener(3, new GlobalEventHandler(initRename));
         }
 
         if (!RenteZo<LoginManager>.GetInstance().IsInGaming())
@@ -420,11 +420,11 @@ public class UIInputNamePage : MonoBehaviour
                                         = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD();
             cS_SUBS_QUERY_MAIL_ISREAD.cmd = 92;
             string netData = JsonUtility.ToJson(cS_SUBS_QUERY_MAIL_ISREAD);
-            NetManager.SubsidiarySend(netData, false);
+            LMNetManager.SendRequest(netData, false);
 
         }
 
-        MiscHelper.OpenView(MiscHelper.LobbyMenuPage);
+        mn.bas(mn.sl);
 
     }
 
@@ -457,7 +457,7 @@ public class UIInputNamePage : MonoBehaviour
         {
             text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
-        GameObject gameObject = MiscHelper.OpenCommonTipsPage(MiscHelper.GetUITipPage(), false);
+        GameObject gameObject = mn.bax(mn.zx(), false);
         if (gameObject != null)
         {
             UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -480,7 +480,7 @@ public class UIInputNamePage : MonoBehaviour
     {
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
         InitState();
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
         if (accountInfo != null)
         {
             mValueChangeFrameCount = Time.frameCount;
@@ -491,7 +491,7 @@ public class UIInputNamePage : MonoBehaviour
     private void _initRename_hotfix(int eventType, object param)
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -512,7 +512,7 @@ public class UIInputNamePage : MonoBehaviour
 
         }
         //修改头部显示
-        Sprite sprite = MiscHelper.GetGameProfileHeadByID(headIconID);
+        Sprite sprite = mn.baz(headIconID);
         if (sprite != null && mHeadImage != null)
         {
             mHeadImage.sprite = sprite;

@@ -158,7 +158,7 @@ public partial class UILobby : MonoBehaviour
         UnreadMailNotify mailArg = (UnreadMailNotify)arg;
         if (mailArg.body.isHaveUnreadMail)
         {
-            GameObject messageBoxGo = UIManager.ShowObjPath(UIPathData.MessageBoxPagePath, false);
+            GameObject messageBoxGo = mn.bax(mn.zt(), false);
             if (messageBoxGo)
             {
                 UIMessageBoxPage messageBox = messageBoxGo.GetComponent<UIMessageBoxPage>();
@@ -180,7 +180,7 @@ public partial class UILobby : MonoBehaviour
         {
             coin = 999999999L;
         }
-        string coinText = NumberFormatHelper.FormatCoin(coin);
+        string coinText = mp.bds(coin);
         string winnerName = jackpotPush.body.name;
         if (mJackpotNameText != null)
         {
@@ -197,10 +197,10 @@ public partial class UILobby : MonoBehaviour
         {
             case enMessageBoxClickType.OK:
                 OnMailButton();
-                UIManager.CloseUIForms(UIPathData.MessageBoxPagePath);
+                mn.bas(mn.zt());
                 break;
             case enMessageBoxClickType.CANCEL:
-                UIManager.CloseUIForms(UIPathData.MessageBoxPagePath);
+                mn.bas(mn.zt());
                 break;
             default:
                 break;
@@ -212,7 +212,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void ShowEscapeMessageBox()
     {
-        mEscapeMessageBox = UIManager.ShowObjPath(UIPathData.MessageBoxPagePath, false);
+        mEscapeMessageBox = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBox != null)
         {
@@ -223,7 +223,7 @@ public partial class UILobby : MonoBehaviour
     {
         // The dialog is closed before the state change, so it does not stay open on top of the
         // login state.
-        UIManager.CloseUIForms(UIPathData.MessageBoxPagePath);
+        mn.bas(mn.zt());
 
         if (clickType == enMessageBoxClickType.OK)
         {
@@ -270,7 +270,7 @@ public partial class UILobby : MonoBehaviour
     public void OpenLiveStreamGame()
     {
 
-        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().GetGameListData();
+        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().bxl();
         string urlPath = string.Empty;
 
         if (Data != null)
@@ -297,7 +297,7 @@ public partial class UILobby : MonoBehaviour
 
         Debug.LogError("appId:" + oldApkPackageName + ":LINK:" + urlPath);
 
-        GameObject messageBoxGo = UIManager.ShowObjPath(UIPathData.MessageBoxPagePath, false);
+        GameObject messageBoxGo = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBox = messageBoxGo.GetComponent<UIMessageBoxPage>();
         // Both arguments are the package name; IsAppInstalled only uses the first.
         bool isHaveOldApp = IsAppInstalled(oldApkPackageName, oldApkPackageName);
@@ -336,7 +336,7 @@ public partial class UILobby : MonoBehaviour
     private void OnDownloadLiveAppClick(enMessageBoxClickType clickType)
     {
 
-        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().GetGameListData();
+        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().bxl();
 
         if (clickType != enMessageBoxClickType.OK)
             return;
@@ -439,7 +439,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     void InitGameLayout()
     {
-        if (LoginManager.GetInstance().GetGameTypes() == null || LoginManager.GetInstance().GetGameTypes().Length < 1)
+        if (LoginManager.GetInstance().bwm() == null || LoginManager.GetInstance().bwm().Length < 1)
         {
             mHLG.spacing = mSpacing[0];
             mCVP.initPageIndex = 1;
@@ -451,21 +451,21 @@ public partial class UILobby : MonoBehaviour
         isShowNumberGame2 = false;
         // Only types 4, 5, 6 and 7 map to tiles here. Other values in the list are ignored by this
         // loop but still count toward Length below.
-        for (int i = 0; i < LoginManager.GetInstance().GetGameTypes().Length; i++)
+        for (int i = 0; i < LoginManager.GetInstance().bwm().Length; i++)
         {
-            if (LoginManager.GetInstance().GetGameTypes()[i] == 4)
+            if (LoginManager.GetInstance().bwm()[i] == 4)
             {
                 isShowTexas2 = true;
             }
-            else if (LoginManager.GetInstance().GetGameTypes()[i] == 5)
+            else if (LoginManager.GetInstance().bwm()[i] == 5)
             {
                 isShowDomin2 = true;
             }
-            else if (LoginManager.GetInstance().GetGameTypes()[i] == 6)
+            else if (LoginManager.GetInstance().bwm()[i] == 6)
             {
                 isShowSeven2 = true;
             }
-            else if (LoginManager.GetInstance().GetGameTypes()[i] == 7)
+            else if (LoginManager.GetInstance().bwm()[i] == 7)
             {
                 isShowNumberGame2 = true;
             }
@@ -510,7 +510,7 @@ public partial class UILobby : MonoBehaviour
         {
             mHLG.spacing = 0f;
 
-            mCVP.initPageIndex = LoginManager.GetInstance().GetGameTypes().Length / 2;
+            mCVP.initPageIndex = LoginManager.GetInstance().bwm().Length / 2;
         }
     }
 
@@ -523,7 +523,7 @@ public partial class UILobby : MonoBehaviour
     {
         // "7" marks the number game and "6" marks seven poker as already present on the device.
         // Other ids are not tracked here.
-        string[] haveGames = GameManager.GetInstance().GetGames();
+        string[] haveGames = GameManager.GetInstance().bfx();
         for (int i = 0; i < haveGames.Length; i++)
         {
             Debug.Log("!!!!!!game have " + haveGames[i]);
@@ -653,7 +653,7 @@ public partial class UILobby : MonoBehaviour
 
         // IsShowStore is checked after IsStoreButtonToStore and can only turn the cashier on, so
         // it wins over a false value from the first check.
-        if (LoginManager.GetInstance().IsStoreButtonToStore())
+        if (LoginManager.GetInstance().bww())
         {
             mCachierFather.gameObject.SetActive(true);
         }
@@ -662,11 +662,11 @@ public partial class UILobby : MonoBehaviour
             mCachierFather.gameObject.SetActive(false);
         }
 
-        if (LoginManager.GetInstance().IsShowStore())
+        if (LoginManager.GetInstance().bws())
         {
             mCachierFather.gameObject.SetActive(true);
         }
-        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().GetGameListData();
+        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().bxl();
         // The live-stream button is removed only when a game list exists and contains no gameid
         // "1000". With no list, the button stays.
         if (Data != null)
@@ -690,7 +690,7 @@ public partial class UILobby : MonoBehaviour
             }
         }
 
-        ClientProto.AccountBaseInfo playerData = LoginManager.GetInstance().GetPlayerData();
+        ClientProto.AccountBaseInfo playerData = LoginManager.GetInstance().bxj();
         GlobalEventNotify.GetInstance().AddEventListener(4, OnJackpotPush);
         GlobalEventNotify.GetInstance().AddEventListener(25, OnUnreadMailNotify);
         // The balance check is offset by one second from the jackpot query (11 s against 10 s), so
@@ -699,11 +699,11 @@ public partial class UILobby : MonoBehaviour
         mNextCheckBalanceTime = Time.time + 11;
         LobbyManager.GetInstance().QueryJackPotInfo();
 
-        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().IsShowStore() + "</color>");
+        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().bws() + "</color>");
 
         // Store mode hides these buttons regardless of the skin and stealth settings applied
         // above.
-        if (LoginManager.GetInstance().IsShowStore())
+        if (LoginManager.GetInstance().bws())
         {
             mTransactionButton.gameObject.SetActive(false);
             mMailButton.gameObject.SetActive(false);
@@ -719,7 +719,7 @@ public partial class UILobby : MonoBehaviour
             if (playerData.name == null || playerData.name.Equals(string.Empty))
             {
                 Debug.LogError("startPage");
-                GameObject go = UIManager.ShowObjPath(UIPathData.InputNamePath, false);
+                GameObject go = mn.bax(mn.sl, false);
                 if (go != null)
                 {
                     UIInputNamePage comp = go.GetComponent<UIInputNamePage>();
@@ -731,23 +731,23 @@ public partial class UILobby : MonoBehaviour
                 return;
             }
         }
-        if (GameManager.GetInstance().GetShowWinWindow() == enWindowFunc.enFunc_RoomPage)
+        if (GameManager.GetInstance().bfn() == enWindowFunc.enFunc_RoomPage)
         {
             // The saved room type is shifted down by 2 before it is passed on as the limit id; for
             // example, a stored 5 reopens with limit 2.
-            OnTexasRoomClick(GameManager.GetInstance().GetLastRoomType() - 2);
+            OnTexasRoomClick(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetShowWinWindow() == enWindowFunc.enFunc_DominoPage)
+        else if (GameManager.GetInstance().bfn() == enWindowFunc.enFunc_DominoPage)
         {
-            OnDominoRoomClick(GameManager.GetInstance().GetLastRoomType() - 2);
+            OnDominoRoomClick(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetShowWinWindow() == enWindowFunc.enFunc_SevenPage)
+        else if (GameManager.GetInstance().bfn() == enWindowFunc.enFunc_SevenPage)
         {
-            OnSevenRoomClick(GameManager.GetInstance().GetLastRoomType() - 2);
+            OnSevenRoomClick(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetShowWinWindow() == enWindowFunc.enFunc_NumbergamePage)
+        else if (GameManager.GetInstance().bfn() == enWindowFunc.enFunc_NumbergamePage)
         {
-            OnNumberGameClick(GameManager.GetInstance().GetLastRoomType() - 2);
+            OnNumberGameClick(GameManager.GetInstance().bfp() - 2);
         }
         else
         {
@@ -760,7 +760,7 @@ public partial class UILobby : MonoBehaviour
         // not show it again.
         if (LobbyManager.GetInstance().GetBackReason() != null && string.Empty != LobbyManager.GetInstance().GetBackReason())
         {
-            GameObject TipsPagego = UIManager.ShowObjPath(UIPathData.TipsPagePath, false);
+            GameObject TipsPagego = mn.bax(mn.zx(), false);
             if (TipsPagego != null)
             {
                 UITipsPage comp = TipsPagego.GetComponent<UITipsPage>();
@@ -829,7 +829,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void ReqQueryIsHaveUnreadMail()
     {
-        if (!LoginManager.GetInstance().IsShowStore())
+        if (!LoginManager.GetInstance().bws())
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD req = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD() { cmd = 92 };
             string json = JsonUtility.ToJson(req);
@@ -847,7 +847,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("教程");
-        GameObject TutorialPagego = UIManager.ShowObjPath(UIPathData.TutorialPagePath, false);
+        GameObject TutorialPagego = mn.bax(mn.so, false);
         if(TutorialPagego != null) {
             UITutorialPage comp = TutorialPagego.GetComponent<UITutorialPage>();
             if(comp != null) {
@@ -860,7 +860,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("历史回放");
-        GameObject historyPage = UIManager.ShowObjPath(UIPathData.HistoryPagePath, false);
+        GameObject historyPage = mn.bax(mn.sr, false);
         if(historyPage != null) {
             UIHistoryPage comp = historyPage.GetComponent<UIHistoryPage>();
             if(comp != null) {
@@ -872,7 +872,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("设置");
-        GameObject settingpage = UIManager.ShowObjPath(UIPathData.SettingPagePath, false);
+        GameObject settingpage = mn.bax(mn.zy(), false);
         if(settingpage != null) {
             UISettingPage comp = settingpage.GetComponent<UISettingPage>();
             if(comp != null) {
@@ -884,7 +884,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("Jackpot");
-        GameObject shoppage = UIManager.ShowObjPath(UIPathData.JackpotPagePath, false);
+        GameObject shoppage = mn.bax(mn.ss, false);
         if(shoppage != null) {
             UIJackpotPage comp = shoppage.GetComponent<UIJackpotPage>();
             if(comp != null) {
@@ -897,7 +897,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("银行存取记录");
-        GameObject historyPage = UIManager.ShowObjPath(UIPathData.BankRecordPagePath, false);
+        GameObject historyPage = mn.bax(mn.bag(), false);
         if(historyPage != null) {
             UIBankRecordPage comp = historyPage.GetComponent<UIBankRecordPage>();
             if(comp != null) {
@@ -910,7 +910,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("邮件");
-        GameObject goe_mail = UIManager.ShowObjPath(UIPathData.MailPagePath, false);
+        GameObject goe_mail = mn.bax(mn.zz(), false);
         if (goe_mail != null)
         {
             if (LoginManager.IsVerticalMode)
@@ -940,7 +940,7 @@ public partial class UILobby : MonoBehaviour
 
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            GameObject bankPageGo = UIManager.ShowObjPath(UIPathData.BankPagePath, false);
+            GameObject bankPageGo = mn.bax(mn.baf(), false);
             if (bankPageGo != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -963,7 +963,7 @@ public partial class UILobby : MonoBehaviour
         }
         else
         {
-            GameObject bankPageGo = UIManager.ShowObjPath(UIPathData.BankPagePath_gartaro, false);
+            GameObject bankPageGo = mn.bax(mn.bae(), false);
             if (bankPageGo != null)
             {
                 UIBankGartaroPage comp = bankPageGo.GetComponent<UIBankGartaroPage>();
@@ -979,7 +979,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("分享邀请码");
-        GameObject bonusPageGo = UIManager.ShowObjPath(UIPathData.BonusPagePath, false);
+        GameObject bonusPageGo = mn.bax(mn.sp, false);
         if (bonusPageGo != null)
         {
             UIBonusPage comp = bonusPageGo.GetComponent<UIBonusPage>();
@@ -996,16 +996,16 @@ public partial class UILobby : MonoBehaviour
         {
             mBroadcast.SetActive(false);
         }
-        UIManager.CloseUIForms(UIPathData.RoomPagePath);
-        UIManager.CloseUIForms(UIPathData.UIDuominoRoompagePath);
-        UIManager.CloseUIForms(UIPathData.UISevenRoomPagePath);
-        UIManager.CloseUIForms(UIPathData.NumberGameRoomPagePath);
-        UIManager.CloseUIForms(UIPathData.BanderDaDuRoomPagePath);
-        UIManager.CloseUIForms(UIPathData.BanderQRoomPagePath);
-        UIManager.CloseUIForms(UIPathData.UITexasRoomPagePath);
-        UIManager.CloseUIForms(UIPathData.QiuQiuRoomPagePath);
-        UIManager.CloseUIForms(UIPathData.CapsaRoomPagePath);
-        UIManager.CloseUIForms(UIPathData.SlotRoomPagePath);
+        mn.bas(mn.bam());
+        mn.bas(mn.bak());
+        mn.bas(mn.bal());
+        mn.bas(mn.tl);
+        mn.bas(mn.tn);
+        mn.bas(mn.tv);
+        mn.bas(mn.bam());
+        mn.bas(mn.bak());
+        mn.bas(mn.uq);
+        mn.bas(mn.uz);
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;
@@ -1068,12 +1068,12 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
         string mold = LocManager.GetInstance().GetText(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
-        if (CheckNeedDownload(StrManual.StrEnumCasinoMM.UINumberGamePage_index1, mold, mBandarDaDuSelectGo))
+        if (CheckNeedDownload(mr.xg, mold, mBandarDaDuSelectGo))
         {
             return false;
         }
 
-        mBandarDaDuPage = UIManager.ShowObjPath(UIPathData.BanderQRoomPagePath, StrManual.StrEnumCasinoMM.UINumberGamePage_index1);
+        mBandarDaDuPage = mn.baw(mn.tv, mr.xg);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().UidataInit("9");
@@ -1088,12 +1088,12 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
         string mold = LocManager.GetInstance().GetText(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
-        if (CheckNeedDownload(StrManual.StrEnumCasinoMM.UINumberGamePage_index1, mold, mBandarDaDuSelectGo))
+        if (CheckNeedDownload(mr.xg, mold, mBandarDaDuSelectGo))
         {
             return false;
         }
 
-        mBandarDaDuPage = UIManager.ShowObjPath(UIPathData.BanderDaDuRoomPagePath, StrManual.StrEnumCasinoMM.UINumberGamePage_index1);
+        mBandarDaDuPage = mn.baw(mn.tn, mr.xg);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().UidataInit("8");
@@ -1107,7 +1107,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     public bool OnTexasRoomClick(int LimitId)
     {
-        mRoomPage = UIManager.ShowObjPath(UIPathData.RoomPagePath, false);
+        mRoomPage = mn.bax(mn.bam(), false);
         mRoomPage.GetComponent<UIRoomPage>().UidataInit("4", LimitId);
         return true;
     }
@@ -1118,7 +1118,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
 
-        mDuononoRoomPage = UIManager.ShowObjPath(UIPathData.UIDuominoRoompagePath, false);
+        mDuononoRoomPage = mn.bax(mn.bak(), false);
         mDuononoRoomPage.GetComponent<UIRoomDuominoPage>().UidataInit("5");
         return true;
     }
@@ -1134,9 +1134,9 @@ public partial class UILobby : MonoBehaviour
         {
             mBroadcast.SetActive(false);
         }
-        UIManager.CloseUIForms(UIPathData.RoomPagePath);
-        UIManager.CloseUIForms(UIPathData.UIDuominoRoompagePath);
-        UIManager.CloseUIForms(UIPathData.UISevenRoomPagePath);
+        mn.bas(mn.bam());
+        mn.bas(mn.bak());
+        mn.bas(mn.bal());
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;
@@ -1253,26 +1253,26 @@ public partial class UILobby : MonoBehaviour
         {
             if (mRoomPage)
             {
-                UIManager.CloseUIForms(UIPathData.Shop2PagePath);
-                UIManager.CloseUIForms(UIPathData.StorePagePath);
-                UIManager.CloseUIForms(UIPathData.BankPagePath);
-                UIManager.CloseUIForms(UIPathData.BankPagePath_gartaro);
+                mn.bas(mn.baf());
+                mn.bas(mn.baf());
+                mn.bas(mn.baf());
+                mn.bas(mn.bae());
                 ResetSelectDone();
             }
             else if (mDuononoRoomPage)
             {
-                UIManager.CloseUIForms(UIPathData.Shop2PagePath);
-                UIManager.CloseUIForms(UIPathData.StorePagePath);
-                UIManager.CloseUIForms(UIPathData.BankPagePath);
-                UIManager.CloseUIForms(UIPathData.BankPagePath_gartaro);
+                mn.bas(mn.baf());
+                mn.bas(mn.baf());
+                mn.bas(mn.baf());
+                mn.bas(mn.bae());
                 ResetSelectDone();
             }
             else if (mSevenRoomPage)
             {
-                UIManager.CloseUIForms(UIPathData.Shop2PagePath);
-                UIManager.CloseUIForms(UIPathData.StorePagePath);
-                UIManager.CloseUIForms(UIPathData.BankPagePath);
-                UIManager.CloseUIForms(UIPathData.BankPagePath_gartaro);
+                mn.bas(mn.baf());
+                mn.bas(mn.baf());
+                mn.bas(mn.baf());
+                mn.bas(mn.bae());
                 ResetSelectDone();
             }
             else

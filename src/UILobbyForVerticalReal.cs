@@ -400,7 +400,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
 
     public void OnClickSetOlDApkDownLoad()
     {
-        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().GetGameList();
+        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().bxl();
         string lappUrl = string.Empty;
         // 添加游戏列表
         if (lBody != null)
@@ -425,7 +425,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         if (Message != null)
         {
             UGUILocText mUGUILocText = Message.mSingleOkButton.transform.Find("Text").GetComponent<UGUILocText>();
-            mUGUILocText.UpdateLocalisationKey((isExit ? KEY.KEY_DOWNLOAD_CIRCLE_BOX_CONTENT_SECOND : KEY.KEY_DOWNLOAD_CIRCLE_BOX_CONTENT_FIRST));
+            mUGUILocText.SetLocType((isExit ? KEY.KEY_DOWNLOAD_CIRCLE_BOX_CONTENT_SECOND : KEY.KEY_DOWNLOAD_CIRCLE_BOX_CONTENT_FIRST));
             string content = LocManager.GetInstance().GetText((isExit ? KEY.KEY_DOWNLOAD_CIRCLE_BOX_CONTENT_SECOND_SMALL : KEY.KEY_DOWNLOAD_CIRCLE_BOX_CONTENT_FIRST_SMALL));
             if (!isExit)
                 content = content.Replace("{LINK}", lappUrl);
@@ -566,7 +566,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             mNumbergameProgressBarTextV.text = Mathf.CeilToInt(progress * 100f).ToString() + "%";
         }
-        UIDoItemDownPageScp.SetDownLoadNumberValue(progress);
+        UIDoItemDownPageScp.mOnPercentage(progress);
         IsNumberGameLoading = true;
     }
 
@@ -685,7 +685,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
     /// </summary>
     private void GameBtnShowOrHideSet()
     {
-        string[] lGameArr = GameManager.GetInstance().GetGameArr();
+        string[] lGameArr = GameManager.GetInstance().bfx();
         for (int i = 0; i < lGameArr.Length; i++)
         {
             Debug.Log("!!!!!!game have " + lGameArr[i]);
@@ -703,7 +703,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
 
     private void InitHorizontalLayoutSetting()
     {
-        if (LoginManager.GetInstance().GeVer2SkinGameIdList() == null || LoginManager.GetInstance().GeVer2SkinGameIdList().Length < 1)
+        if (LoginManager.GetInstance().bwm() == null || LoginManager.GetInstance().bwm().Length < 1)
         {
             if (mHLG)
                 mHLG.spacing = mSpacing[0];
@@ -720,22 +720,22 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         isShowDomin2 = false;
         isShowSeven2 = false;
         isShowNumberGame2 = false;
-        for (int i = 0; i < LoginManager.GetInstance().GeVer2SkinGameIdList().Length; i++)
+        for (int i = 0; i < LoginManager.GetInstance().bwm().Length; i++)
         {
            
-            if (LoginManager.GetInstance().GeVer2SkinGameIdList()[i] == 4)
+            if (LoginManager.GetInstance().bwm()[i] == 4)
             {
                 isShowTexas2 = true;
             }
-            else if (LoginManager.GetInstance().GeVer2SkinGameIdList()[i] == 5)
+            else if (LoginManager.GetInstance().bwm()[i] == 5)
             {
                 isShowDomin2 = true;
             }
-            else if (LoginManager.GetInstance().GeVer2SkinGameIdList()[i] == 6)
+            else if (LoginManager.GetInstance().bwm()[i] == 6)
             {
                 isShowSeven2 = true;
             }
-            else if (LoginManager.GetInstance().GeVer2SkinGameIdList()[i] == 7)
+            else if (LoginManager.GetInstance().bwm()[i] == 7)
             {
                 isShowNumberGame2 = true;
             }
@@ -810,9 +810,9 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             if (mHLGV)
                 mHLGV.spacing = 0;
             if (mCVP)
-                mCVP.initPageIndex = LoginManager.GetInstance().GeVer2SkinGameIdList().Length / 2;
+                mCVP.initPageIndex = LoginManager.GetInstance().bwm().Length / 2;
             if (mCVPV)
-                mCVPV.initPageIndex = LoginManager.GetInstance().GeVer2SkinGameIdList().Length / 2;
+                mCVPV.initPageIndex = LoginManager.GetInstance().bwm().Length / 2;
         }
       
     }
@@ -878,7 +878,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         if (lCoin > 999999999)
             lCoin = 999999999;
 
-        string lStr = NumberHelper.NumTo(lCoin);
+        string lStr = mp.bds(lCoin);
 
         string lJackPotName = mSC_CMD_JACKPOT_PUSH.body.name;
         if (mJackpotNameText != null)
@@ -1001,7 +1001,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
     {
         if (result == enMessageBoxClickResult.OK)
         {
-            ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().GetGameList();
+            ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().bxl();
             if (lBody != null)
             {
                 for (int i = 0; i < lBody.gamelist.Length; i++)
@@ -1171,8 +1171,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
                 Title.transform.GetChild(0).GetComponent<UGUILocText>().locType = KEY.KEY_LOBBY_COME_SOON_DOWN;
             }
 
-            gameObject.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[0].UpdateLocalisationText();
-            gameObject.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[1].UpdateLocalisationText();
+            gameObject.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[0].Refresh();
+            gameObject.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[1].Refresh();
         }
         catch (System.Exception except)
         {
@@ -1252,7 +1252,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
                 mTutorialButtonV.gameObject.SetActive(false);
         }
         //沙龙审核是否显示现金兑换按钮
-        if (LoginManager.GetInstance().getIsOpenCash())
+        if (LoginManager.GetInstance().bww())
         {
             if (mCachierFather != null)
             {
@@ -1274,7 +1274,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
                 mCachierFatherV.gameObject.SetActive(false);
             }
         }
-        if (LoginManager.GetInstance().getIsNoPKMode())
+        if (LoginManager.GetInstance().bws())
         {
             if (mCachierFather != null)
             {
@@ -1286,7 +1286,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             }
         }
 
-        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().GetGameList();
+        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().bxl();
         // 添加游戏列表
         if (lBody != null)
         {
@@ -1314,7 +1314,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             }
         }
 
-        ClientProto.AccountBaseInfo playerInfo = LoginManager.GetInstance().GetPlayerBaseInfo();
+        ClientProto.AccountBaseInfo playerInfo = LoginManager.GetInstance().bxj();
         GlobalEventNotify.GetInstance().AddEventListener(4, OnGetJackPotPush);
         GlobalEventNotify.GetInstance().AddEventListener(25, _onOpenMailMessageBox);
 
@@ -1323,8 +1323,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         mNextCheckBalanceTime = Time.time + 11f;
         LobbyManager.GetInstance().QueryJackPotInfo();
 
-        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().getIsNoPKMode() + "</color>");
-        if (LoginManager.GetInstance().getIsNoPKMode())          //如果是沙龙审核模式，就不显示任何和商城邮箱有关的东西
+        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().bws() + "</color>");
+        if (LoginManager.GetInstance().bws())          //如果是沙龙审核模式，就不显示任何和商城邮箱有关的东西
         {
             if (mTransactionButton != null)
                 mTransactionButton.gameObject.SetActive(false);
@@ -1358,65 +1358,65 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
                     UIInputNamePage script = lPage.GetComponent<UIInputNamePage>();
                     if (script != null)
                     {
-                        script.ShowInputNamePage();
+                        script.RefreshData();
                     }
                 }
                 return;
             }
         }
 
-        if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_RoomPage)
+        if (GameManager.GetInstance().bfn() == enFunc.enFunc_RoomPage)
         {
-            OnClickRoomPageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickRoomPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_DominoPage)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_DominoPage)
         {
-            OnClickDuononoPageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickDuononoPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_SevenPage)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_SevenPage)
         {
-            OnClickSevenPageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickSevenPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_NumbergamePage)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_NumbergamePage)
         {
-            OnClickNumberGamePageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickRoulettePageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_BanderDaDu)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_BanderDaDu)
         {
-            OnClickBandarDaDuPageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickBandarDaDuPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_BanderQ)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_BanderQ)
         {
-            OnClickBandarQPageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickBandarQPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_BanderADuQ)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_BanderADuQ)
         {
-            OnClickBandarADuQPageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickBandarADuQPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_BanderSK)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_BanderSK)
         {
-            OnClickBandarSkPageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickBandarSkPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_Big2)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_Big2)
         {
-            OnClickBig2PageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickBig2PageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_SlotMachine || GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_FiveDragon || GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_TelriVex || GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_SDDeluxe
-        || GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_SuperDragon || GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_BirdParty || GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_NostrumGems)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_SlotMachine || GameManager.GetInstance().bfn() == enFunc.enFunc_FiveDragon || GameManager.GetInstance().bfn() == enFunc.enFunc_TelriVex || GameManager.GetInstance().bfn() == enFunc.enFunc_SDDeluxe
+        || GameManager.GetInstance().bfn() == enFunc.enFunc_SuperDragon || GameManager.GetInstance().bfn() == enFunc.enFunc_BirdParty || GameManager.GetInstance().bfn() == enFunc.enFunc_NostrumGems)
         {
-            OnClickSlotRoomPageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickSlotRoomPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() > enFunc.enFunc_TelriVex && GameManager.GetInstance().GetFlowEnfunc() < enFunc.enFunc_NostrumGems)
+        else if (GameManager.GetInstance().bfn() > enFunc.enFunc_TelriVex && GameManager.GetInstance().bfn() < enFunc.enFunc_NostrumGems)
         {
-            OnClickSlotRoomPageItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickSlotRoomPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_5Joker)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_5Joker)
         {
-            OnClickFiveJokerItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickFiveJokerItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().GetFlowEnfunc() == enFunc.enFunc_Lottery)
+        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_Lottery)
         {
-            OnClickSGameLotteryItem(GameManager.GetInstance().GetFlowEnInt() - 2);
+            OnClickSGameLotteryItem(GameManager.GetInstance().bfp() - 2);
         }
         else
         {
@@ -1489,21 +1489,21 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             mSevenProgressBarTextV.text = Mathf.CeilToInt(progress * 100f).ToString() + "%";
         }
-        UIDoItemDownPageScp.SetDownLoadNumberValue(progress);
+        UIDoItemDownPageScp.mOnPercentage(progress);
         IsSevenPokerLoading = true;
     }
 
     #endregion
     private void _OnCheckUnReadMail()
     {
-        if (!LoginManager.GetInstance().getIsNoPKMode())
+        if (!LoginManager.GetInstance().bws())
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD lCS_SUBS_QUERY_MAIL_ISREAD = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD()
             {
                 cmd = 92
             };
             string lSendMsg = JsonUtility.ToJson(lCS_SUBS_QUERY_MAIL_ISREAD);
-            WebSocketMsg.SendMessage(lSendMsg, false);
+            LMNetManager.SendRequest(lSendMsg, false);
         }
     }
 
@@ -1588,7 +1588,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         }
         else if (gameId == "7")
         {
-            isClose = OnClickNumberGamePageItem(-10);
+            isClose = OnClickRoulettePageItem(-10);
         }
         else if (gameId == "8")
         {
@@ -1675,16 +1675,16 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
                 }
             }
 
-            if (tagetList.Count > 0 && tagetList[0].IsHaveItemAsset())
+            if (tagetList.Count > 0 && tagetList[0].NeedsDownload())
             {
-                if (tagetList[0].DoDownLoad(dowloadDesc, delegate ()
+                if (tagetList[0].TryDownload(dowloadDesc, delegate ()
                 {
-                    UIDoItemDownPageScp.CloseDownLoadingPanel();
-                    UIDoItemDownPageScp.ShowDownLoading(tagetList[0].gameObject);
+                    UIDoItemDownPageScp.mUninit();
+                    UIDoItemDownPageScp.mHided(tagetList[0].gameObject);
                     for (int i = 1; i < tagetList.Count; i++)
                     {
-                        UIDoItemDownPageScp.ShowDownLoading(tagetList[i].gameObject);
-                        tagetList[i].SetCheckState();
+                        UIDoItemDownPageScp.mHided(tagetList[i].gameObject);
+                        tagetList[i].Setup();
                     }
                 }
                 ))

@@ -45,14 +45,14 @@ public partial class UILoginPage : MonoBehaviour
     {
         mUserNameInputField.text = userName;
         mPasswordInputField.text = password;
-        MsgHelper.OpenPanel(MsgHelper.NetLoadingPanel, false);
+        mn.bax(mn.sn, false);
         StartCoroutine(delayAutoLogin(0f));
     }
     IEnumerator delayAutoLogin(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        MsgHelper.ClosePanel(MsgHelper.NetLoadingPanel);
-        RenteZo<LoginManager>.GetInstance().posterloginguestsuccessful(mUserNameInputField.text, mPasswordInputField.text, true);
+        mn.bas(mn.sn);
+        RenteZo<LoginManager>.GetInstance().bxo(mUserNameInputField.text, mPasswordInputField.text, true);
     }
 
     private void Awake()
@@ -86,7 +86,7 @@ public partial class UILoginPage : MonoBehaviour
 
         mVersionText.text = "1.0." + LoginManager.version + (LoginManager.isDownLoadFromWebSite ? "p" : string.Empty);
 
-        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().IsHomeGame())
+        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().bwk())
         {
             mRegisterButton.gameObject.SetActive(false);
         }
@@ -94,7 +94,7 @@ public partial class UILoginPage : MonoBehaviour
 
     private void MessageBoxOnOnSelectEvent(ENUM_MESSAGEBOX_TYPE type, string title, string content, MessageBoxSelectEvent eventcallback)
     {
-        GameObject prefab = MsgHelper.OpenPanel(MsgHelper.GetMessageBoxPanel(), false);
+        GameObject prefab = mn.bax(mn.zt(), false);
         if (prefab != null)
         {
             UIMessageBoxPage messagePage = prefab.GetComponent<UIMessageBoxPage>();
@@ -146,7 +146,7 @@ public partial class UILoginPage : MonoBehaviour
 
         if (RenteZo<LoginManager>.GetInstance().mBackLoginReason != string.Empty && RenteZo<LoginManager>.GetInstance().mBackLoginReason != null)
         {
-            GameObject prefab = MsgHelper.OpenPanel(MsgHelper.GetMessageBoxPanel(), false);
+            GameObject prefab = mn.bax(mn.zt(), false);
             if (prefab != null)
             {
                 UIMessageBoxPage messagePage = prefab.GetComponent<UIMessageBoxPage>();
@@ -168,7 +168,7 @@ public partial class UILoginPage : MonoBehaviour
 
     void OnEnable()
     {
-        string curLanguage = UIDropDown.GetCurLanguageReal();
+        string curLanguage = UIDropDown.GetSytemLanguage();
         mSettingDropdown.mCurText.text = curLanguage;
         //添加按钮事件的监听
         if (mRegisterButton != null)
@@ -221,13 +221,13 @@ public partial class UILoginPage : MonoBehaviour
         }
         if (select == ENUM_MESSAGEBOX_SELECT.CANCEL)
         {
-            MsgHelper.ClosePanel(MsgHelper.GetMessageBoxPanel());
+            mn.bas(mn.zt());
         }
     }
 
     private void OpenEscapeMessageBox()
     {
-        mEscapeMessageBox = MsgHelper.OpenPanel(MsgHelper.GetMessageBoxPanel(), false);
+        mEscapeMessageBox = mn.bax(mn.zt(), false);
         UIMessageBoxPage page = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (page != null)
         {
@@ -237,7 +237,7 @@ public partial class UILoginPage : MonoBehaviour
 
     private void OpennetOKAndCancelEvent(ENUM_MESSAGEBOX_SELECT select)
     {
-        MsgHelper.ClosePanel(MsgHelper.GetMessageBoxPanel());
+        mn.bas(mn.zt());
     }
 
     //退出
@@ -278,7 +278,7 @@ public partial class UILoginPage : MonoBehaviour
 
         if (LMNetManager.GetSocketStatus() != lm_NetStatusDef.enConnectStatus_Connected)
         {
-            MsgHelper.OpenPanel(MsgHelper.NetConnectPanel, false);
+            mn.bax(mn.sm, false);
             LMNetManager.ConnectWebSocket();
             return;
         }
@@ -306,7 +306,7 @@ public partial class UILoginPage : MonoBehaviour
             PlayerPrefs.SetString(PlayerPrefsSaveLisit.AccoutLogin, mUserNameInputField.text);
             PlayerPrefs.SetString(PlayerPrefsSaveLisit.PassWorldLogin, mPasswordInputField.text);
         }
-        RenteZo<LoginManager>.GetInstance().posterloginguestsuccessful(mUserNameInputField.text, mPasswordInputField.text, false);
+        RenteZo<LoginManager>.GetInstance().bxo(mUserNameInputField.text, mPasswordInputField.text, false);
     }
 
     void _OnRegisterEvent()
@@ -314,7 +314,7 @@ public partial class UILoginPage : MonoBehaviour
         //判断有效性:有网络请求
         if (LMNetManager.GetSocketStatus() != lm_NetStatusDef.enConnectStatus_Connected)
         {
-            MsgHelper.OpenPanel(MsgHelper.NetConnectPanel, false);
+            mn.bax(mn.sm, false);
             LMNetManager.ConnectWebSocket();
             return;
         }
@@ -324,7 +324,7 @@ public partial class UILoginPage : MonoBehaviour
         if (null == mRegisterPage)
         {
             //实例化
-            GameObject gameObject = MsgHelper.OpenPanel(MsgHelper.RegisterBoxPanel, false);
+            GameObject gameObject = mn.bax(mn.si, false);
             if (gameObject != null)
             {
                 UIRegisterPage page = gameObject.GetComponent<UIRegisterPage>();
@@ -356,20 +356,20 @@ public partial class UILoginPage : MonoBehaviour
         RenteZo<GlobalEventNotify>.GetInstance().PostEvent(eEvents.Event_System_LocalizationLanguage, null);
         UGUILocText[] locTexts = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
         foreach (UGUILocText loc in locTexts)
-            loc.SetLocalOnValueChange();
+            loc.Refresh();
 
-        RenteZo<LoginManager>.GetInstance().SendGetLogoReq();
+        RenteZo<LoginManager>.GetInstance().bxs();
     }
 
     public void InitLocalization()
     {
-        string curLanguage = UIDropDown.GetCurLanguageReal();
+        string curLanguage = UIDropDown.GetSytemLanguage();
         List<LocalizationItem> lanData = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
-        mSettingDropdown.onItemEvent = new UIDropDown.ItemEvent(this._changeLang);
+        mSettingDropdown.onItemEvent = new UIDropDown.OnItemEvent(this._changeLang);
 
         for (int i = 0; i < lanData.Count; i++)
         {
-            mSettingDropdown.AddItem(lanData[i].mLanguageDes);
+            mSettingDropdown.AddValueLists(lanData[i].mLanguageDes);
             if (curLanguage.Equals(lanData[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = lanData[i].mLanguageDes;

@@ -17,7 +17,7 @@ public class UINetworkPage : MonoBehaviour
         if (Time.time - this.mStartTimer > 3f)
         {
             Debug.LogError("abc");
-            HallPlayModuleStatic.OpenOkDlg(HallPlayModuleStatic.NetworkTimeoutTip);
+            GameManager.bga(((int)LanguageId.KEY_LOGINPAGE_CONNECT_ERROR).ToString(), GameManager.BOXTIPTYPE.enType_Box);
         }
     }
 

@@ -11,6 +11,17 @@ public static partial class UIPageManager
 
 	private static List<string> mPageHistory = new List<string>();
 
+	/// <summary>Opens a page from its view (the point game's pages), as mn.bay does.</summary>
+	public static GameObject ShowPage(GameObject prefab)
+	{
+		return mn.bay(prefab);
+	}
+
+	public static void HidePage(string pageName)
+	{
+		mn.bas(pageName);
+	}
+
 	public static string GetPreviousPage()
 	{
 		return mPageHistory.Count > 1 ? mPageHistory[mPageHistory.Count - 2] : string.Empty;

@@ -22,7 +22,7 @@ public class UIPlayerInfo : MonoBehaviour
 
     void Preload()
     {
-        ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().CurMeAccountBaseInfo;
+        ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
 
         if (accountBaseInfo != null)
         {
@@ -38,7 +38,7 @@ public class UIPlayerInfo : MonoBehaviour
                 coin = coin / 100;//转换为美元
             }
 
-            mChipsText.text = CoinFormatUtility.FormatUIText(coin);
+            mChipsText.text = mp.bds(coin);
            
             int headIndex = 0;
             var icon = accountBaseInfo.icon;
@@ -56,7 +56,7 @@ public class UIPlayerInfo : MonoBehaviour
 
             
             // A null sprite leaves the previous head image in place.
-            Sprite targetSprite = HallPlayModuleStatic.GetHeadSprite(headIndex);
+            Sprite targetSprite = mn.baz(headIndex);
 
             if (targetSprite != null)
             {
@@ -76,7 +76,7 @@ public class UIPlayerInfo : MonoBehaviour
     void GetAccountProfileInfo(int unitId, object data)
     {
         int headIndex = 0;
-        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().CurMeAccountBaseInfo;
+        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().bxj();
 
         if (myProfile != null)
         {
@@ -91,7 +91,7 @@ public class UIPlayerInfo : MonoBehaviour
                 headIndex = int.Parse(icon);
             }
         }
-        Sprite targetSprite = HallPlayModuleStatic.GetHeadSprite(headIndex);
+        Sprite targetSprite = mn.baz(headIndex);
         // Guards mHeadImage because the event can arrive after OnDestroy has cleared the
         // reference.
         if (targetSprite != null && mHeadImage != null)
@@ -124,7 +124,7 @@ public class UIPlayerInfo : MonoBehaviour
     void GetNameAndHead(int unitId, object data)
     {
         int headIndex = 0;
-        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().CurMeAccountBaseInfo;
+        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().bxj();
 
         if (myProfile != null)
         {
@@ -139,7 +139,7 @@ public class UIPlayerInfo : MonoBehaviour
                 headIndex = int.Parse(icon);
             }
         }
-        Sprite targetSprite = HallPlayModuleStatic.GetHeadSprite(headIndex);
+        Sprite targetSprite = mn.baz(headIndex);
         if (targetSprite != null && mHeadImage != null)
         {
             mHeadImage.sprite = targetSprite;
@@ -156,13 +156,13 @@ public class UIPlayerInfo : MonoBehaviour
     {
         Debug.Log("弹出用户详情");
         RenteZo<SoundManager>.GetInstance().PlayEffect(ESound.Btn_Click);
-        GameObject go = HallPlayModuleStatic.OpenProfileUI(HallPlayModuleStatic.GetTop(), false);
+        GameObject go = mn.bax(mn.zw(), false);
         if(go!=null)
         {
             UIProfilePage myProfilePage = go.GetComponent<UIProfilePage>();
             if(myProfilePage!=null)
             {
-                myProfilePage.Init();
+                myProfilePage.OnOpen();
             }
         }
     }
@@ -173,7 +173,7 @@ public class UIPlayerInfo : MonoBehaviour
     /// </summary>
     void UpdatePlayerChips(int unitId, object data)
     {
-        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().CurMeAccountBaseInfo;
+        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().bxj();
 
         if (myProfile != null)
         {
@@ -183,7 +183,7 @@ public class UIPlayerInfo : MonoBehaviour
                 CoinNum = CoinNum / 100;//转换为美元
             }
 
-            mChipsText.text = CoinFormatUtility.FormatUIText(CoinNum);
+            mChipsText.text = mp.bds(CoinNum);
         }
     }
 
@@ -201,7 +201,7 @@ public class UIPlayerInfo : MonoBehaviour
 	{
 	    // Fills name, coins and head once at start; later changes arrive through the listeners
 	    // registered in OnEnable.
-	    ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().CurMeAccountBaseInfo;
+	    ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
 
 	    if (accountBaseInfo != null)
 	    {
@@ -215,7 +215,7 @@ public class UIPlayerInfo : MonoBehaviour
 	            coin = coin/100; //转换为美元
 	        }
 
-	        mChipsText.text = CoinFormatUtility.FormatUIText(coin);
+	        mChipsText.text = mp.bds(coin);
 
 	        int headIndex = 0;
 	        var icon = accountBaseInfo.icon;
@@ -230,7 +230,7 @@ public class UIPlayerInfo : MonoBehaviour
 	        }
 
 
-	        Sprite targetSprite = HallPlayModuleStatic.GetHeadSprite(headIndex);
+	        Sprite targetSprite = mn.baz(headIndex);
 
 	        if (targetSprite != null)
 	        {

@@ -24,9 +24,9 @@ public class UIPointGameHallPageItem : MonoBehaviour
 
 	private void AddButtonClickListener()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButtonAudio(SoundType.ButtonClick);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.ButtonClick);
 		// -1L is passed as the third argument on every tap from this row.
-		RenteZo<LobbyManager>.GetInstance().ReqJoinWithGameIDAndRoomID(this.mGameID, this.mRoomID, -1L);
+		RenteZo<LobbyManager>.GetInstance().EnterRoom(this.mGameID, this.mRoomID, -1L);
 	}
 
 	private void Awake()
@@ -56,8 +56,8 @@ public class UIPointGameHallPageItem : MonoBehaviour
 
 	private void JoinRoom()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayButtonAudio(SoundType.ButtonClick);
-		RenteZo<LobbyManager>.GetInstance().ReqJoinWithGameIDAndRoomID(this.mGameID, this.mRoomID, -1L);
+		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.ButtonClick);
+		RenteZo<LobbyManager>.GetInstance().EnterRoom(this.mGameID, this.mRoomID, -1L);
 	}
 
 	public void Setup(string gameId, UIPointGameHallPage.RoomInfo item)
@@ -92,11 +92,11 @@ public class UIPointGameHallPageItem : MonoBehaviour
 			"/",
 			item.usersCapcity
 		});
-		this.mBlindText.text = UIHelper.ConvertNumAddCommas(item.bigBlind, 1);
+		this.mBlindText.text = mp.bds(item.bigBlind, 1);
 		long minCoin = item.minCoin;
 		long maxCoin = item.maxCoin;
 		// The coin range is shown as min/max, each with thousands separators.
-		this.mMinMaxText.text = UIHelper.ConvertNumAddCommas(minCoin, 1) + "/" + UIHelper.ConvertNumAddCommas(maxCoin, 1);
+		this.mMinMaxText.text = mp.bds(minCoin, 1) + "/" + mp.bds(maxCoin, 1);
 		// Always set either way, because a reused row may still show the mark from an earlier
 		// room.
 		if (item.isNewRoom)
@@ -150,10 +150,10 @@ public class UIPointGameHallPageItem : MonoBehaviour
 			"/",
 			item.usersCapcity
 		});
-		this.mBlindText.text = UIHelper.ConvertNumAddCommas(item.bigBlind, 1);
+		this.mBlindText.text = mp.bds(item.bigBlind, 1);
 		long minCoin = item.minCoin;
 		long maxCoin = item.maxCoin;
-		this.mMinMaxText.text = UIHelper.ConvertNumAddCommas(minCoin, 1) + "/" + UIHelper.ConvertNumAddCommas(maxCoin, 1);
+		this.mMinMaxText.text = mp.bds(minCoin, 1) + "/" + mp.bds(maxCoin, 1);
 		if (item.isNewRoom)
 		{
 			this.mFastImg.gameObject.SetActive(true);

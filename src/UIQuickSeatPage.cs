@@ -152,7 +152,7 @@ public class UIQuickSeatPage : MonoBehaviour
     private void OnClickCloseButton()
     {
         SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLOSE);
-		UIManager.ClosePageWithId(UIManager.SC_QUICKSEAT);
+		mn.bas(mn.sx);
     }
 
     #endregion

@@ -194,8 +194,8 @@ public class UIRoom25Page : MonoBehaviour
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveEvent(GlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
-            GlobalEventNotify.GetInstance().RemoveEvent(GlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
+            GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
+            GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
         }
     }
 
@@ -350,10 +350,10 @@ public class UIRoom25Page : MonoBehaviour
         mGameId = int.Parse(gameId);
         // Each handler is removed before it is added, so calling this again leaves exactly one
         // registration per event.
-        GlobalEventNotify.GetInstance().RemoveEvent(GlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
-        GlobalEventNotify.GetInstance().AddEvent(GlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
-        GlobalEventNotify.GetInstance().RemoveEvent(GlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
-        GlobalEventNotify.GetInstance().AddEvent(GlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
+        GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
+        GlobalEventNotify.GetInstance().AddEventListener(GlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
+        GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
+        GlobalEventNotify.GetInstance().AddEventListener(GlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
 
         if (sendMsg)
         {
@@ -361,7 +361,7 @@ public class UIRoom25Page : MonoBehaviour
             OpenLobby(gameId, -10);
         }
 
-        GameObject tipGo = MonoSingleton<UIManager>.GetInstance().OpenPageByPath(UiPagePath.TipPagePath, false);
+        GameObject tipGo = mn.bax(UiPagePath.TipPagePath, false);
         if (tipGo != null)
         {
             UITipsPage tpage = tipGo.GetComponent<UITipsPage>();
@@ -403,12 +403,12 @@ public class UIRoom25Page : MonoBehaviour
 
     private void OnButtonOpenBankPage()
     {
-        SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioConfigText(BundleSystemConstant.NostrumGems_GAME_BTN));
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BundleSystemConstant.NostrumGems_GAME_BTN));
         // Non-live app ids and Windows builds use the regular bank page, whose layout depends on
         // IsBankRequireRule. Other builds open a separate bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankGo = MonoSingleton<UIManager>.GetInstance().OpenPageByPath(UiPagePath.UIBankPagePath, false);
+            GameObject bankGo = mn.bax(UiPagePath.UIBankPagePath, false);
             if (bankGo != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -432,7 +432,7 @@ public class UIRoom25Page : MonoBehaviour
         }
         else
         {
-            GameObject bankGo = MonoSingleton<UIManager>.GetInstance().OpenPageByPath(UiPagePath.UIBankGartaroPagePath, false);
+            GameObject bankGo = mn.bax(UiPagePath.UIBankGartaroPagePath, false);
             if (bankGo != null)
             {
                 UIBankGartaroPage bpage = bankGo.GetComponent<UIBankGartaroPage>();
@@ -453,7 +453,7 @@ public class UIRoom25Page : MonoBehaviour
         // Does nothing if no slot machine instance exists.
         if (UIRoomSlotMachine.GetInstance())
         {
-            SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioConfigText(BundleSystemConstant.NostrumGems_GAME_BTN));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BundleSystemConstant.NostrumGems_GAME_BTN));
             UIRoomSlotMachine.GetInstance().ResetGame();
         }
 
@@ -475,7 +475,7 @@ public class UIRoom25Page : MonoBehaviour
             },
         };
         string reqJson = JsonUtility.ToJson(req);
-        NetworkManager.Send(reqJson, false);
+        LMNetManager.SendRequest(reqJson, false);
     }
 
     /// <summary>
@@ -522,8 +522,8 @@ public class UIRoom25Page : MonoBehaviour
 
     void OnButtonHistory()
     {
-        SoundManager.GetInstance().PlayAudioClip(audio_config.Slot_Click.audio_asset_id);
-        GameObject chapterGo = MonoSingleton<UIManager>.GetInstance().OpenPageByPath(UiPagePath.UIBankRecordPagePath, false);
+        SoundManager.GetInstance().PlayEffect(audio_config.Slot_Click.audio_asset_id);
+        GameObject chapterGo = mn.bax(UiPagePath.UIBankRecordPagePath, false);
         if (chapterGo != null)
         {
             var upage = chapterGo.GetComponent<UIBankRecordPage>();
@@ -561,7 +561,7 @@ public class UIRoom25Page : MonoBehaviour
     void OnButtonTypeClick(UnityEngine.UI.Button go, int RoomIndex)
     {
         CurRoomIndex = RoomIndex;
-        SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioConfigText(BundleSystemConstant.NostrumGems_GAME_BTN));
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BundleSystemConstant.NostrumGems_GAME_BTN));
         SetRoomTypeBtnStatus(go.name);
         OpenLobby(mGameId.ToString(), RoomIndex);
     }
@@ -593,12 +593,12 @@ public class UIRoom25Page : MonoBehaviour
 
     void UpdateStarRoom()
     {
-        SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioConfigText(BundleSystemConstant.NostrumGems_GAME_BTN));
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BundleSystemConstant.NostrumGems_GAME_BTN));
         OpenLobby(mGameId.ToString(), CurRoomIndex);
     }
     void onbuClicked(UnityEngine.UI.Button go)
     {
-        SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioConfigText(BundleSystemConstant.NostrumGems_GAME_BTN));
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BundleSystemConstant.NostrumGems_GAME_BTN));
         ChangeBtnIconSort(go.name);
     }
 
@@ -653,7 +653,7 @@ public class UIRoom25Page : MonoBehaviour
         m_ChipsTextV = CreatText("Canvas_v/RootS/Image/PlayerInfo/ImageCoin/FaMa/Value");
         // The stored coin value is divided by 100 before display; 12345 becomes 123 as integer
         // division drops the remainder.
-        UpdateJettonBox(RenteZo<LoginManager>.GetInstance().GetPlayerInfo().coin / 100L);
+        UpdateJettonBox(RenteZo<LoginManager>.GetInstance().bxj().coin / 100L);
     }
 
     void ClearAllItemss()
@@ -680,7 +680,7 @@ public class UIRoom25Page : MonoBehaviour
     void SubsQueryRoomList_CallBack(int rType, object message)
     {
         SC_SUBS_QUERY_ROOMLIST qRoomLst = ((SubQueryRoomListResult)message).mQueryLst;
-        MonoSingleton<UIManager>.GetInstance().ClosePage(UiPagePath.LoadingPagePath);
+        mn.bas(UiPagePath.LoadingPagePath);
         if (qRoomLst.willShowMessage != null && qRoomLst.willShowMessage.Length > 0)
         {
             int msgId = 0;
@@ -696,7 +696,7 @@ public class UIRoom25Page : MonoBehaviour
 
             if (msgStr != null && msgStr != string.Empty)
             {
-                GameObject msgBoxGo = MonoSingleton<UIManager>.GetInstance().OpenPageByPath(UiPagePath.MessageBoxPagePath, false);
+                GameObject msgBoxGo = mn.bax(UiPagePath.MessageBoxPagePath, false);
                 if (msgBoxGo != null)
                 {
                     UIMessageBoxPage box = msgBoxGo.GetComponent<UIMessageBoxPage>();
@@ -715,7 +715,7 @@ public class UIRoom25Page : MonoBehaviour
         // Re-applies the last chosen sort and direction to the fresh list, and flags a full rebind
         // on the next frame.
         RefreashSortIcon();
-        GlobalEventNotify.GetInstance().BroadCast(GlobalEvent.NT_UI_GAMERTYPE_UPDATE_CORNER, null);
+        GlobalEventNotify.GetInstance().PostEvent(GlobalEvent.NT_UI_GAMERTYPE_UPDATE_CORNER, null);
     }
 
 
@@ -887,7 +887,7 @@ public class UIRoom25Page : MonoBehaviour
             return;
         }
 
-        GameObject msgBoxGo = MonoSingleton<UIManager>.GetInstance().OpenPageByPath(UiPagePath.MessageBoxPagePath, false);
+        GameObject msgBoxGo = mn.bax(UiPagePath.MessageBoxPagePath, false);
         if (msgBoxGo)
         {
             UIMessageBoxPage box = msgBoxGo.GetComponent<UIMessageBoxPage>();
@@ -901,13 +901,13 @@ public class UIRoom25Page : MonoBehaviour
     {
         if (btnID == enMsgBoxBtnID.enMsgBoxBtnID_OK)
         {
-            MonoSingleton<UIManager>.GetInstance().ClosePage(UiPagePath.MessageBoxPagePath);
+            mn.bas(UiPagePath.MessageBoxPagePath);
         }
     }
 
     void CloseRommErrorMsg(enMsgBoxBtnID btnID)
     {
-        MonoSingleton<UIManager>.GetInstance().ClosePage(UiPagePath.MessageBoxPagePath);
+        mn.bas(UiPagePath.MessageBoxPagePath);
     }
     /// <summary>
     /// Each frame runs either a full rebind after a sort or the cheaper diff update, never both.

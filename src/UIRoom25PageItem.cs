@@ -73,9 +73,9 @@ public class UIRoom25PageItem : MonoBehaviour
 
     private void OnJoinButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayButtonClick(RenteZo<LocManager>.GetInstance().GetText(br.NostrumGems_GAME_BTN));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(br.NostrumGems_GAME_BTN));
         // Both buttons share this handler, so join and view lead to the same table move.
-        RenteZo<LobbyManager>.GetInstance().MoveTable(mGameId.ToString(), mRoomId.ToString(), -1);
+        RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameId.ToString(), mRoomId.ToString(), -1);
     }
 
 

@@ -102,9 +102,9 @@ public class UIRoomBanderADQPageItem : MonoBehaviour {
 
 
         //庄家金额
-		mBounderText.text =  GameCommon_Bdq.FormatNumString(roomInfo.banker);
-        mMinText.text = GameCommon_Bdq.FormatNumString(roomInfo.banker);
-        mMaxText.text = GameCommon_Bdq.FormatNumString(roomInfo.banker);
+		mBounderText.text =  mp.bds(roomInfo.banker);
+        mMinText.text = mp.bds(roomInfo.banker);
+        mMaxText.text = mp.bds(roomInfo.banker);
 
     
         // The larger bound is tested first: a banker of 20,000,000 gets size 14, while a banker or

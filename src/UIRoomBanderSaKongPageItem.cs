@@ -77,9 +77,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
             {
                 transform.GetComponent<Image>().sprite = btnList[1];
             }
-		    mBounderText.text = GoldFormatter.FormatBounder(pRoomInfo.bounder);
-			mMinText.text = GoldFormatter.FormatGold(pRoomInfo.minGold);
-			mMaxText.text =GoldFormatter.FormatGold(pRoomInfo.maxGold);
+		    mBounderText.text = mp.bds(pRoomInfo.bounder);
+			mMinText.text = mp.bds(pRoomInfo.minGold);
+			mMaxText.text =mp.bds(pRoomInfo.maxGold);
 
 	
 
@@ -149,9 +149,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
             {
                 transform.GetComponent<Image>().sprite = btnList[1];
             }
-		    mBounderText.text = GoldFormatter.FormatBounder(pRoomInfo.bounder);
-			mMinText.text = GoldFormatter.FormatGold(pRoomInfo.minGold);
-			mMaxText.text =GoldFormatter.FormatGold(pRoomInfo.maxGold);
+		    mBounderText.text = mp.bds(pRoomInfo.bounder);
+			mMinText.text = mp.bds(pRoomInfo.minGold);
+			mMaxText.text =mp.bds(pRoomInfo.maxGold);
 
 	
 

@@ -194,9 +194,9 @@ public class UIRoomFivePage : MonoBehaviour
     }
 
 
-    void ShowMessageFun(MB.BOXEVENT evt)
+    void ShowMessageFun(MessageBoxResult evt)
     {
-        MB.closeMessageBox(EnumMessageBoxType.Normal);
+        mn.bas(mn.zt());
 
     }
 
@@ -217,11 +217,11 @@ public class UIRoomFivePage : MonoBehaviour
     /// <summary>
     /// Closes the notice box only on OK. Any other button event leaves it open.
     /// </summary>
-    private static void ShowBoxNotice(MB.BOXEVENT evt)
+    private static void ShowBoxNotice(MessageBoxResult evt)
     {
-        if (evt == MB.BOXEVENT.enClickOK)
+        if (evt == MessageBoxResult.OK)
         {
-            MB.closeMessageBox(EnumMessageBoxType.Normal);
+            mn.bas(mn.zt());
 
         }
     }
@@ -263,7 +263,7 @@ public class UIRoomFivePage : MonoBehaviour
     /// </summary>
     void OnSortButton(Button button)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().getAudioClip(AudioFullName.SevenPoker_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
         SortBtn(button.name);
     }
 
@@ -280,7 +280,7 @@ public class UIRoomFivePage : MonoBehaviour
         mCSSubsGameStart.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
         mCSSubsGameStart.body.gameId = "30";
         var Jjson = JsonUtility.ToJson(mCSSubsGameStart);
-        ProtocolHelper.sendPayload(Jjson, false);
+        LMNetManager.SendRequest(Jjson, false);
     }
 
     /// <summary>
@@ -668,13 +668,13 @@ public class UIRoomFivePage : MonoBehaviour
 
         Debug.Log("向服务器发送进入房间消息：" + Time.realtimeSinceStartup);
         OnEnterGame(gameId, 1001);
-        GameObject tips = MB.getRootNode(EnumMessageBoxType.Tips, false);
+        GameObject tips = mn.bax(mn.zx(), false);
         if (tips != null)
         {
             UITipsPage tipsPage = tips.GetComponent<UITipsPage>();
             if (tipsPage != null)
             {
-                tipsPage.showTipBoxDelayTime(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_ENTER_LOBBY), 2f);
+                tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_ENTER_LOBBY), 2f);
             }
         }
         RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveBoxMes);
@@ -936,13 +936,13 @@ public class UIRoomFivePage : MonoBehaviour
 
             if (errMsg != null && errMsg != string.Empty)
             {
-                GameObject tag = MB.getRootNode(EnumMessageBoxType.Normal, false);
+                GameObject tag = mn.bax(mn.zt(), false);
                 if (tag != null)
                 {
                     UIMessageBoxPage script = tag.GetComponent<UIMessageBoxPage>();
                     if (script != null)
                     {
-                        script.ShowMessageFun(MessageBoxType.enMessageBoxType_OK,
+                        script.Init(MessageBoxType.enMessageBoxType_OK,
                             RenteZo<LocManager>.GetInstance().GetText(MessageKey.KEY_NOTICE_TITLE), errMsg, ShowMessageFun);
                     }
                 }
@@ -1200,7 +1200,7 @@ public class UIRoomFivePage : MonoBehaviour
 
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject tag = MB.getRootNode(EnumMessageBoxType.Bank, false);
+            GameObject tag = mn.bax(mn.baf(), false);
             if (tag != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -1219,7 +1219,7 @@ public class UIRoomFivePage : MonoBehaviour
         }
         else
         {
-            GameObject tag = MB.getRootNode(EnumMessageBoxType.BankGartaro, false);
+            GameObject tag = mn.bax(mn.bae(), false);
             if (tag != null)
             {
                 UIBankGartaroPage script = tag.GetComponent<UIBankGartaroPage>();
@@ -1492,13 +1492,13 @@ public class UIRoomFivePage : MonoBehaviour
         if (string.IsNullOrEmpty(word))
             return;
 
-        GameObject tag = MB.getRootNode(EnumMessageBoxType.Normal, false);
+        GameObject tag = mn.bax(mn.zt(), false);
         if (tag)
         {
             UIMessageBoxPage script = tag.GetComponent<UIMessageBoxPage>();
             if (script != null)
             {
-                script.ShowMessageFun(MessageBoxType.enMessageBoxType_OK_CANCEL,
+                script.Init(MessageBoxType.enMessageBoxType_OK_CANCEL,
                     RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_LOBBY_BOX_TITLE), word, ShowBoxNotice);
             }
         }
@@ -1512,7 +1512,7 @@ public class UIRoomFivePage : MonoBehaviour
         Debug.Log("发送查询jokerpot的消息");
 
         var Jjson = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = 0 });
-        MB.sendGamePacket(enMSGID.CMD_GAME_MESSAGE, "30", 19, Jjson);
+        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 19, Jjson);
     }
 
     /// <summary>

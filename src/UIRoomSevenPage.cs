@@ -91,7 +91,7 @@ public class UIRoomSevenPage : MonoBehaviour
             return;
         }
 
-        GameObject tipGo = UIManagerControl.GetInstance().OpenPage(UIPageConst.UIName.Tips, false);
+        GameObject tipGo = mn.bax(mn.zx(), false);
         if (tipGo != null)
         {
             UITipsPage tipPage = tipGo.GetComponent<UITipsPage>();
@@ -106,7 +106,7 @@ public class UIRoomSevenPage : MonoBehaviour
     {
         var request = new ClientProto.CS_SUBS_LOBBY_WORD_7POKER() { cmd = 93 };
         string json = JsonUtility.ToJson(request);
-        NetManager.SendJsonMsg(json, false);
+        LMNetManager.SendRequest(json, false);
     }
 
     #region 刷新点击
@@ -191,7 +191,7 @@ public class UIRoomSevenPage : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
 
-            var bankGo = UIManagerControl.GetInstance().OpenPage(UIPageConst.UIName.BankPageWeb, false);
+            var bankGo = mn.bax(mn.baf(), false);
             if (bankGo != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -215,7 +215,7 @@ public class UIRoomSevenPage : MonoBehaviour
         else
         {
 
-            var go = UIManagerControl.GetInstance().OpenPage(UIPageConst.UIName.BankGartaroPageWeb, false);
+            var go = mn.bax(mn.bae(), false);
             if (go != null)
             {
                 var page = go.GetComponent<UIBankGartaroPage>();
@@ -344,7 +344,7 @@ public class UIRoomSevenPage : MonoBehaviour
 
             if (willShowMesg != null && willShowMesg != string.Empty)
             {
-                GameObject msgGO = UIManagerControl.GetInstance().OpenPage(UIPageConst.UIName.MessageBoxPage, false);
+                GameObject msgGO = mn.bax(mn.zt(), false);
                 if (msgGO != null)
                 {
                     UIMessageBoxPage msgPage = msgGO.GetComponent<UIMessageBoxPage>();
@@ -380,7 +380,7 @@ public class UIRoomSevenPage : MonoBehaviour
             return;
         }
 
-        GameObject msgGO = UIManagerControl.GetInstance().OpenPage(UIPageConst.UIName.MessageBoxPage, false);
+        GameObject msgGO = mn.bax(mn.zt(), false);
         if (msgGO)
         {
             UIMessageBoxPage msgPage = msgGO.GetComponent<UIMessageBoxPage>();
@@ -390,7 +390,7 @@ public class UIRoomSevenPage : MonoBehaviour
                 {
                     if (result == MessageBoxResult.enButtonType_OK)
                     {
-                        UIManagerControl.GetInstance().HidePageName(UIPageConst.UIName.MessageBoxPage);
+                        mn.bas(mn.zt());
                     }
                 });
             }
@@ -401,7 +401,7 @@ public class UIRoomSevenPage : MonoBehaviour
 
     private void OnKnowClicked(MessageBoxResult a)
     {
-        UIManagerControl.GetInstance().HidePageName(UIPageConst.UIName.MessageBoxPage);
+        mn.bas(mn.zt());
     }
 
     private void OnNewRoomListRecv(SC_SUBS_QUERY_ROOMLIST proto)

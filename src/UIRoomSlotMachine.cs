@@ -62,7 +62,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     void Start()
     {
 		(RenteZo<SoundManager>.GetInstance()).UIChangeStart();
-		(RenteZo<SoundManager>.GetInstance()).PlayEffects((RenteZo<LocManager>.GetInstance()).GetString(SoundStrings.FIVEDRAGON_BG_LOBBY), true);
+		(RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_BG_LOBBY), true);
 
 		if(m_CloseButton != null)
 		{
@@ -126,7 +126,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			// Switches back to the battle background music when the lobby is destroyed, but only
 			// if the sound manager still exists. GetInstanceWithoutCreate avoids creating one
 			// during teardown.
-			RenteZo<SoundManager>.GetInstanceWithoutCreate().PlayEffects(SystemConfig.CONFIG_BATTLE_BGM_NAME, true);
+			RenteZo<SoundManager>.GetInstanceWithoutCreate().PlayEffect(SystemConfig.CONFIG_BATTLE_BGM_NAME, true);
 		}
 	}
 
@@ -157,7 +157,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     //关闭按钮
 	internal void Close()
 	{
-        (RenteZo<SoundManager>.GetInstance()).PlayEffects((RenteZo<LocManager>.GetInstance()).GetString(SoundStrings.FIVEDRAGON_CLICK));
+        (RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
         //会刷新大游戏入口显示状态
         if (UILobbyForVerticalReal.GetInstance() != null)
         {
@@ -169,7 +169,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	bool OpenTelrivexPage()
 	{
         bool bRet = true;
-        if (CheckPkDownload(GameDefine.GameType.TelriVex.ToString(), RenteZo<LocManager>.GetInstance().GetString(Game18LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(18.ToString())))
+        if (CheckPkDownload(GameDefine.GameType.TelriVex.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game18LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(18.ToString())))
         {
 	        return false;
         }
@@ -265,28 +265,28 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 
 
 		//刷新面板
-		if (RenteZo<GameManager>.GetInstance().GetCurFunc() == FuncType.enFunc_FiveDragon)
+		if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_FiveDragon)
 		{
 			OpenFivedragonPage();
 
 		}
-		else if (RenteZo<GameManager>.GetInstance().GetCurFunc() == FuncType.enFunc_TelriVex)
+		else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_TelriVex)
 		{
             OpenTelrivexPage();
 		}
-		else if (RenteZo<GameManager>.GetInstance().GetCurFunc() == FuncType.enFunc_SDDeluxe)
+		else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_SDDeluxe)
 		{
 			OpenSuperDragonDeluxePage();
 		}
-		else if (RenteZo<GameManager>.GetInstance().GetCurFunc() == FuncType.enFunc_SuperDragon)
+		else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_SuperDragon)
 		{
 			OpenSuperDragonPage();
 		}
-        else if (RenteZo<GameManager>.GetInstance().GetCurFunc() == FuncType.enFunc_BirdParty)
+        else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_BirdParty)
         {
             OpenBirdsPartyPage();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetCurFunc() == FuncType.enFunc_NostrumGems)
+        else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_NostrumGems)
         {
             OpenNostrumGemsPage();
         }
@@ -304,14 +304,14 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		        UITipsPage tipScp = tipObj.GetComponent<UITipsPage>();
 		        if (tipScp != null)
 		        {
-			        string str = string.Format(RenteZo<LocManager>.GetInstance().GetString(Game17LocKey.KEY_GAME17_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
+			        string str = string.Format(RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
 			        tipScp.ShowTips(str, 2f);
 		        }
 	        }
         }
 
 		// The listener is added on every refresh, while OnDestroy removes it only once.
-		RenteZo<GlobalEventNotify>.GetInstance().AddListener(EventTypeEnum.LazyLoadHotUpdateFinished, LazyDownloadHotUpdateEndHandler);
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventTypeEnum.LazyLoadHotUpdateFinished, LazyDownloadHotUpdateEndHandler);
 	}
 
 	void LazyDownloadHotUpdateEndHandler(int dwEventID, object objEventParam)
@@ -385,7 +385,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			if(!string.IsNullOrEmpty(_pageOpenByGameIDStr))
 			    LobbySlotScrollView.ClearPrefab(_pageOpenByGameIDStr);
 
-            if (CheckPkDownload(((GameDefine.GameType)gameId).ToString(), RenteZo<LocManager>.GetInstance().GetString(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
+            if (CheckPkDownload(((GameDefine.GameType)gameId).ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
 	        {
 		        return false;
 	        }
@@ -431,7 +431,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		// lobby.
 		ClearPageInfo();
 		InitDragonInfo();
-		RenteZo<GameManager>.GetInstance().SetCurFunc(FuncType.enFunc_SlotMachine);
+		RenteZo<GameManager>.GetInstance().bfo(FuncType.enFunc_SlotMachine);
 		_enCurGameStatus = CurGameStatus.None;
 		RenteZo<LobbyManager>.GetInstance().RequestSlotHallInfo();
         _nextRequreTime = Time.time;
@@ -443,7 +443,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	/// </summary>
 	internal void ShareBySDK_xinlang()
 	{
-		(RenteZo<SoundManager>.GetInstance()).PlayEffects((RenteZo<LocManager>.GetInstance()).GetString(SoundStrings.FIVEDRAGON_CLICK));
+		(RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
 		GameObject bankRecordGo = LobbySlotScrollView.GetPrefab(LobbySlotScrollView.GetBankRecordPagePrefabName(), false);
 		if (bankRecordGo != null)
 		{
@@ -654,7 +654,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenFivedragonPage()
 	{
 		bool bReturnVal = true;
-        if (CheckPkDownload(GameDefine.FiveDragonName, RenteZo<LocManager>.GetInstance().GetString(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT_5DRAGON), _GetItemDownScpListUsingGameID(17.ToString())))
+        if (CheckPkDownload(GameDefine.FiveDragonName, RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT_5DRAGON), _GetItemDownScpListUsingGameID(17.ToString())))
         {
 	        return false;
         }
@@ -681,7 +681,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonDeluxePage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(GameDefine.GameType.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetString(Game20LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(20.ToString())))
+        if (CheckPkDownload(GameDefine.GameType.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game20LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(20.ToString())))
         {
             return false;
         }
@@ -707,7 +707,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonPage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(GameDefine.GameType.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetString(Game19LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(19.ToString())))
+        if (CheckPkDownload(GameDefine.GameType.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game19LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(19.ToString())))
         {
             return false;
         }
@@ -773,7 +773,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenBirdsPartyPage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(GameDefine.GameType.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetString(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(21.ToString())))
+        if (CheckPkDownload(GameDefine.GameType.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(21.ToString())))
         {
             return false;
         }
@@ -812,8 +812,8 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	}
 	internal void OpenBankPage()
 	{
-        (RenteZo<SoundManager>.GetInstance()).PlayEffects((RenteZo<LocManager>.GetInstance()).GetString(SoundStrings.FIVEDRAGON_CLICK));
-		BankPageHelper.OpenBankPage(false);
+        (RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
+		OriginalExtend.OpenBankPage(false);
 	}
 
 	#region 恐龙世界
@@ -821,7 +821,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	bool OpenNostrumGemsPage()
 	{
 		bool bReturnVal = true;
-		if (CheckPkDownload(GameDefine.NostrumGemsName, RenteZo<LocManager>.GetInstance().GetString(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(25.ToString())))
+		if (CheckPkDownload(GameDefine.NostrumGemsName, RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(25.ToString())))
 		{
 			return false;
 		}

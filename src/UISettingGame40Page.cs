@@ -1,6 +1,4 @@
 using FenbeNex;
-using LM_GameScripts_ClientProtocol.DataModel;
-using LM_Platform;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -91,7 +89,7 @@ public class UISettingGame40Page : MonoBehaviour
         // created.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegister(GlobalEventType.enLoc, UpdateLanguage);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
         }
 
         mOpenSprite = null;
@@ -120,16 +118,16 @@ public class UISettingGame40Page : MonoBehaviour
     void OnClick_Logout()
     {
         Debug.Log("退出登录");
-        RenteZo<SoundManager>.GetInstance().PlayClikcSound(eUISound.PMLOGO_ACTIVE);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
 
-        GameObject gObj = UIInGameConfig.OpenPanel(UIInGameConfig.MessagBoxPageTip(), false);
+        GameObject gObj = mn.bax(mn.zt(), false);
         if (gObj != null)
         {
             UIMessageBoxPage bPage = gObj.GetComponent<UIMessageBoxPage>();
             if (bPage != null)
             {
                 // OK_CANCEL box. OnLogoutConfirm receives the button the player pressed.
-                bPage.ShowMessageBox(eMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnLogoutConfirm);
+                bPage.Init(eMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnLogoutConfirm);
             }
         }
 
@@ -138,16 +136,16 @@ public class UISettingGame40Page : MonoBehaviour
     void OnClick_Back()
     {
         Debug.Log("关闭设置页面");
-        RenteZo<SoundManager>.GetInstance().PlayClikcSound(eUISound.PMLOGO_CLOSE);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_CLOSE));
         // Unregistering here as well as in OnDestroy stops enLoc from reaching this page once it
         // is closed. GetInstanceWithoutCreate avoids creating the notifier just to remove a
         // listener.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegister(GlobalEventType.enLoc, UpdateLanguage);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
         }
 
-        UIInGameConfig.ClosePanel(UIInGameConfig.LobbySettingPageTip);
+        mn.bas(mn.wh);
     }
 
     void Start()
@@ -172,7 +170,7 @@ public class UISettingGame40Page : MonoBehaviour
             mSoundImage.sprite = mCloseSprite;
         }
 
-        RenteZo<SoundManager>.GetInstance().PlayClikcSound(eUISound.PMLOGO_ACTIVE);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
     }
 
     /// <summary>
@@ -231,15 +229,15 @@ public class UISettingGame40Page : MonoBehaviour
         {
             PlayerPrefs.SetInt(Kvo.MusicOnOff, 0);
             mMusicImage.sprite = mOpenSprite;
-            RenteZo<SoundManager>.GetInstance().PlayMusic(eUISound.VICTORY, false);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.VICTORY), false);
         }
         else
         {
             PlayerPrefs.SetInt(Kvo.MusicOnOff, 1);
             mMusicImage.sprite = mCloseSprite;
-            RenteZo<SoundManager>.GetInstance().ResumeMusic();
+            RenteZo<SoundManager>.GetInstance().cas();
         }
-        RenteZo<SoundManager>.GetInstance().PlayClikcSound(eUISound.PMLOGO_ACTIVE);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
     }
 
     void UpdateLanguage(int evtType, object param)
@@ -257,13 +255,13 @@ public class UISettingGame40Page : MonoBehaviour
         // matches, the dropdown's current text stays as it was.
         string lang = PlayerPrefs.GetString(Kvo.Language, "EN");
 
-        List<LocalizationItem> allLangs = RenteZo<LocManager>.GetInstance().GetAllLangList();
+        List<LocalizationItem> allLangs = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
 
         // Items are appended on every call, so the dropdown list grows each time this runs.
         mSettingDropdown.onItemEvent = OnItemUpdate;
         for (int i = 0; i < allLangs.Count; i++)
         {
-            mSettingDropdown.Add(allLangs[i].mLanguageDes);
+            mSettingDropdown.AddValueToLists(allLangs[i].mLanguageDes);
 
             if (lang.Equals(allLangs[i].mLanguage))
             {
@@ -276,42 +274,42 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // The index is read from a fresh GetAllLangList, so it relies on the list order matching
         // the order the items were added.
-        string lang = RenteZo<LocManager>.GetInstance().GetAllLangList()[index].mLanguage;
+        string lang = RenteZo<LocManager>.GetInstance().GetLocalizationItems()[index].mLanguage;
         //更改语种设置
         PlayerPrefs.SetString(Kvo.Language, lang);
 
         // The enLoc event makes registered listeners, including UpdateLanguage here, relabel
         // themselves. UGUILocText components in the scene are then refreshed directly.
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventType.enLoc, null);
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, null);
 
         UGUILocText[] locText = FindObjectsOfType<UGUILocText>();
         foreach (var item in locText)
         {
-            item.UpdateAllLocTexts();
+            item.Refresh();
         }
     }
 
     void OnLogoutConfirm(eMessageBoxRet ret)
     {
 
-        if (ret == eMessageBoxRet.enMessageBoxRet_OK)
+        if (ret == eMessageBoxRet.OK)
         {
             //切换到登录状态
-            RenteZo<LobbyManager>.GetInstance().OnLogoutOK();
+            RenteZo<LobbyManager>.GetInstance().ReqLogout();
             StateMachineManager.ChangeState("CStateLogin", false);
 
         }
         // The message box is closed whatever the answer. On OK, the lobby logout runs before the
         // state changes to CStateLogin.
-        UIInGameConfig.ClosePanel(UIInGameConfig.MessagBoxPageTip());
+        mn.bas(mn.zt());
     }
 
     public void InitLanguage()
     {
         // Unregistering first keeps repeated calls from adding UpdateLanguage to the enLoc event
         // more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventType.enLoc, UpdateLanguage);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventType.enLoc, UpdateLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
         LangugeSetting();
         //初始化按钮图片
         if (PlayerPrefs.GetInt(Kvo.SoundOnOff, 0) > 0)

@@ -136,7 +136,7 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     public void InitSettingDropdown()
     {
-        string LocalLanguageType = UIDropDown.GetInitLanguage();
+        string LocalLanguageType = UIDropDown.GetSytemLanguage();
 
         List<LocalizationItem> languageList = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
 
@@ -144,7 +144,7 @@ public class UISettingPage : MonoBehaviour
 
         for (int i = 0; i < languageList.Count; i++)
         {
-            mSettingDropdown.AddOption(languageList[i].mLanguageDes);
+            mSettingDropdown.AddValueToLists(languageList[i].mLanguageDes);
 
             // Only the label is set for the stored language; if no entry matches, the current text
             // is left untouched.
@@ -290,10 +290,10 @@ public class UISettingPage : MonoBehaviour
         UGUILocText[] locTexts = Object.FindObjectsOfType<UGUILocText>(); //无法找到isActive为false的文本
         foreach (UGUILocText locText in locTexts)
         {
-            locText.ChangeLanguage();
+            locText.Refresh();
         }
 
-        RenteZo<LoginManager>.GetInstance().ChangCountText();
+        RenteZo<LoginManager>.GetInstance().bxs();
     }
     
     #region Start Over.

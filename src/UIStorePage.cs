@@ -101,7 +101,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         else
         {
             _realProductNamesForShow = m_ProductNamesForShow;
-            if (RenteZo<LoginManager>.GetInstance().isIos() && LoginManager.IsBig())
+            if (RenteZo<LoginManager>.GetInstance().isIos() && LoginManager.bxg())
             {
                 _realProductNamesForShow = m_ProductNamesShowForSkin6;
             }
@@ -160,12 +160,12 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		Debug.Log("start initiialize now");
 		// The handler is registered only after initialization starts. A buy result that arrives
 		// earlier is not handled by this page.
-		RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RegisterEvent(ClientProto.MSG_TYPE.SVR_S2C_BUY_RESULT, _on_cb_store_item_buy);
+		RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().AddEventListener((int)ClientProto.MSG_TYPE.SVR_S2C_BUY_RESULT, _on_cb_store_item_buy);
 	}
 
 	private static void _on_btn_buy_click_succ(enMessageBoxResult result)
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().SendEvent(ClientProto.MSG_TYPE.SVR_S2C_GET_MY_CUR_ITEM_LIST, null);
+		RenteZo<GlobalEventNotify>.GetInstance().PostEvent((int)ClientProto.MSG_TYPE.SVR_S2C_GET_MY_CUR_ITEM_LIST, null);
 		mn.bas(mn.zt());
 	}
 
@@ -231,7 +231,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		RenteZo<LoginManager>.GetInstance().setSoundText(sPluginData.productPrice);
 		if (RenteZo<LoginManager>.GetInstance().isIos())
 		{
-			if (LoginManager.IsSkin6 || LoginManager.IsBig())
+			if (LoginManager.IsSkin6 || LoginManager.bxg())
 			{
 				// The display lists for these builds are 100 times smaller, so the credited amount
 				// is scaled down the same way. For example, 275000 becomes 2750.
@@ -388,7 +388,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		// Resetting the static controller forces the next page to rebuild its rows and register
 		// its event.
 		m_Controller = null;
-		RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnregisterEvent(ClientProto.MSG_TYPE.SVR_S2C_BUY_RESULT, _on_cb_store_item_buy);
+		RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)ClientProto.MSG_TYPE.SVR_S2C_BUY_RESULT, _on_cb_store_item_buy);
 	}
 
 	public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)

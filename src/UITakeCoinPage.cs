@@ -111,7 +111,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// and sends no request.
 		if (this.mIsBuyNow)
 		{
-			if (RenteZo<LoginManager>.GetInstance().CanInsureOrTranst() && !RenteZo<LoginManager>.GetInstance().CanJustTranst())
+			if (RenteZo<LoginManager>.GetInstance().bww() && !RenteZo<LoginManager>.GetInstance().bws())
 			{
 				if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 				{
@@ -197,7 +197,7 @@ public class UITakeCoinPage : MonoBehaviour
 		{
 			this.mMinMoney = selfChips;
 		}
-		if (!RenteZo<LoginManager>.GetInstance().CanJustTranst() && RenteZo<LoginManager>.GetInstance().CanInsureOrTranst())
+		if (!RenteZo<LoginManager>.GetInstance().bws() && RenteZo<LoginManager>.GetInstance().bww())
 		{
 			this.mMaxMoney = maxValue;
 			if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID || opentype == 2)
@@ -267,7 +267,7 @@ public class UITakeCoinPage : MonoBehaviour
 		}
 		if (this.mIsBuyNow)
 		{
-			if (RenteZo<LoginManager>.GetInstance().CanInsureOrTranst() && !RenteZo<LoginManager>.GetInstance().CanJustTranst())
+			if (RenteZo<LoginManager>.GetInstance().bww() && !RenteZo<LoginManager>.GetInstance().bws())
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mBuySprite;
 				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_BUY);
@@ -410,7 +410,7 @@ public class UITakeCoinPage : MonoBehaviour
 		this.mCloseBtn.onClick.AddListener(new UnityAction(this.HandleCloseEvent));
 		this.mBuyBtn.onClick.AddListener(new UnityAction(this.HandleBuyEvent));
 		this.mTakeScrollBar.onValueChanged.AddListener(new UnityAction<float>(this.HandleScorllBarEvent));
-		this.mScrollClickBar.onPointDown = new ButtonPointerDown.PointDown(this.HandlScrollPointDownEvent);
+		this.mScrollClickBar.onPointDown = new ButtonPointerDown.Callback(this.HandlScrollPointDownEvent);
 		this.mInputNumPage.Init();
 		this.mInputNumPage.onInputOk = new UITakeCoinInputNumPage.OnInputOk(this.UpdateMoneyDrag);
 		this.mShowInputBtn.onClick.AddListener(new UnityAction(this.HandleShowInputEvent));

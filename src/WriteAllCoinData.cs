@@ -9,12 +9,12 @@ public class WriteAllCoinData : MonoBehaviour
     public static void WriteBarrage(Text Tex, long coin)
     {
         // WriteBarrage and WriteCoinInfo format coins the same way.
-        Tex.text = RegEx.CoinEx(coin);
+        Tex.text = mp.bds(coin);
     }
 
     public static void WriteCoinInfo(Text Tex, long coin)
     {
-        Tex.text = RegEx.CoinEx(coin);
+        Tex.text = mp.bds(coin);
     }
 
     #endregion
@@ -42,9 +42,9 @@ public class WriteAllCoinData : MonoBehaviour
     /// <param name="mcoin"></param>
     public void WriteAllCoinInfo(Text notes, Text play, Text roll, long ocoin, long pcoin, long mcoin)
     {
-        notes.text = RegEx.CoinEx(ocoin);
-        play.text = RegEx.CoinEx(pcoin);
-        roll.text = RegEx.CoinEx(mcoin);
+        notes.text = mp.bds(ocoin);
+        play.text = mp.bds(pcoin);
+        roll.text = mp.bds(mcoin);
 
     }
 

@@ -22,4 +22,19 @@ public partial class mn
         GameObject prefab = Resources.Load<GameObject>(page);
         return bay(prefab);
     }
+
+    /// <summary>The hint shown when a room's game is not installed (StateMachineManager).</summary>
+    public const LanguageId KEY_UPDATE_RESOURCE_HINT = LanguageId.KEY_UPDATE_RESOURCE_HINT;
+
+    /// <summary>
+    /// Pops the tips page with the text of the key.
+    /// </summary>
+    public static void PopUpSettingPanel(LanguageId key)
+    {
+        GameObject o = bax(zx());
+        if (o != null && o.GetComponent<UITipsPage>() != null)
+        {
+            o.GetComponent<UITipsPage>().OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(key), 1);
+        }
+    }
 }

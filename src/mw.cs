@@ -24,4 +24,5 @@ public enum mw
 	enFunc_NostrumGems,
 	enFunc_5Joker,
 	enFunc_Lottery,
+	enFunc_FiveDragonNew,
 }

@@ -49,7 +49,7 @@ public class UIGame4ResultItem : MonoBehaviour
         {
             if (i < cards.Length)
             {
-                mPokerArray[i].text = om.lgw(cards[i]);
+                mPokerArray[i].text = PokerHelper.GetPokerOriBottomTextById(cards[i]);
             }
             else
             {
@@ -70,7 +70,7 @@ public class UIGame4ResultItem : MonoBehaviour
         if (mFlushImage != null && cards.Length > 0)
         {
             // Guarded because an empty cards array has no first card.
-            mFlushImage.sprite = om.lgv(cards[0]);
+            mFlushImage.sprite = PokerHelper.GetPokerOriBottomFlushById(cards[0]);
         }
 
         gameObject.SetActive(true);
@@ -264,6 +264,13 @@ public class UIGame4SendCardAnimation : MonoBehaviour
         }
     }
 
+    /// <summary>The deal from its start: both cards fly in, the second a moment after the first.</summary>
+    public void FromSendCardEvent()
+    {
+        Play(0, 0);
+        Play(1, 1);
+    }
+
     public void StopAnimation()
     {
 
@@ -336,14 +343,14 @@ public class UIGame4TopTipsPage : MonoBehaviour
 
     void OnNewTable()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad);
         tweener.OnComplete(OnNewTableHidden);
     }
 
     void CloseButtonDown()
     {
-        RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad);
         tweener.OnComplete(OnCloseHidden);
     }
@@ -354,8 +361,8 @@ public class UIGame4TopTipsPage : MonoBehaviour
 
     static void OnNewTableHidden()
     {
-        RenteZo<LobbyManager>.GetInstance().bjt(-1);
-        RenteZo<LobbyManager>.GetInstance().bpl("4", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
+        RenteZo<LobbyManager>.GetInstance().SetSmallGameType(-1);
+        RenteZo<LobbyManager>.GetInstance().RequestQuickStart("4", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
         mn.bas(mn.sv);
     }
 

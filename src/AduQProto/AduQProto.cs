@@ -88,8 +88,8 @@ namespace AduQProto
 	public class SC_SUBS_ADD_CHIPS
 	{
 		public int iCharId;
-		public long addToJetton;
-		public long allPacketJetton;
+		public int addToJetton;
+		public int allPacketJetton;
 		public int bet;
 		public int logicSeq;
 	}

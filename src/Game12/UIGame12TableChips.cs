@@ -39,7 +39,7 @@ namespace Game12
 				// Table taps on the item reach OnClickTable from here on, which turns them into
 				// bets.
 				CurTableChipsItem.onTableClickEvent = OnClickTable;
-                CurTableChipsItem.RefreshChips();
+                CurTableChipsItem.ClearAllButton();
             }
 		}
 
@@ -50,43 +50,43 @@ namespace Game12
 
 		public void OnBtnClickDownMuzzle()
 		{
-			CurTableChipsItem.SwitchMuzzle(false);
+			CurTableChipsItem.SetChipScale(false);
 		}
 
 		public void OnBtnClickUpMuzzle()
 		{
-			CurTableChipsItem.SwitchMuzzle(true);
+			CurTableChipsItem.SetChipScale(true);
 		}
 
 		public void OnBtnClickUp()
 		{
-			CurTableChipsItem.ShowMuzzle();
+			CurTableChipsItem.ResetWillBetCount();
 		}
 
 		public void OnClickUp()
 		{
-			CurTableChipsItem.ShowMuzzle();
+			CurTableChipsItem.ResetWillBetCount();
 		}
     
 		public void SelClickMuzzle(int mBetMuzzleIndex)
 		{
-			CurTableChipsItem.SelectMuzzle(mBetMuzzleIndex,true);
+			CurTableChipsItem.Highlight(mBetMuzzleIndex,true);
 		}
 		public void ResetMuzzle()
 		{
-			CurTableChipsItem.ResetMuzzle (); 
+			CurTableChipsItem.ResetHighlight (); 
 		}
 		public void OnResetMuzzle()
 		{
-			CurTableChipsItem.ResetMuzzle ();
+			CurTableChipsItem.ResetHighlight ();
 		}
 		public void RefreshMuzzle()
 		{
-			CurTableChipsItem.RefreshMuzzle();
+			CurTableChipsItem.ClearHighlight();
 		}
 		public void OnRefreshMuzzle()
 		{
-			CurTableChipsItem.RefreshMuzzle();
+			CurTableChipsItem.ClearHighlight();
 		}
     
 		/// <summary>
@@ -110,15 +110,15 @@ namespace Game12
 				TweenerScaleH, TableTweenersH, mIsBetState);
 			SetTableChipsLocation (mTableTextH, TweenerPosH, TweenerRotationH,
 				TweenerScaleH, TableTweenersH, mIsBetState);
-			SetTableChipsLocation (CurTableChipsItem.GetChipsRootH(), TweenerPosH, TweenerRotationH,
+			SetTableChipsLocation (CurTableChipsItem.getAllBetPos(), TweenerPosH, TweenerRotationH,
 				TweenerScaleH, TableChipsTweenersH, mIsBetState);
 
 			// Only the horizontal parts are rotated; the vertical parts always get zero rotation.
 			SetTableChipsLocation (mTableImgV, TweenerPosV, Vector3.zero, TweenerScaleV, TableTweenersV, mIsBetState);
 			SetTableChipsLocation (mTableTextV, TweenerPosV, Vector3.zero, TweenerScaleV, TableTweenersV, mIsBetState);
-			SetTableChipsLocation (CurTableChipsItem.GetChipsRootV(), TweenerPosV, Vector3.zero, TweenerScaleV, TableChipsTweenersV, mIsBetState);
+			SetTableChipsLocation (CurTableChipsItem.getBetRootPos(), TweenerPosV, Vector3.zero, TweenerScaleV, TableChipsTweenersV, mIsBetState);
 			// The item is told the banker state after the table layout has been applied.
-			CurTableChipsItem.SetGrabBanker(isGrabBanker);
+			CurTableChipsItem.zhuomian(isGrabBanker);
 		}
         
 		/// <summary>
@@ -193,12 +193,12 @@ namespace Game12
 		//------------------------------
 		public void OnDownMuzzle()
 		{
-			CurTableChipsItem.SwitchMuzzle(false);
+			CurTableChipsItem.SetChipScale(false);
 		}
 
 		public void OnUpMuzzle()
 		{
-			CurTableChipsItem.SwitchMuzzle(true);
+			CurTableChipsItem.SetChipScale(true);
 		}
 
 		//------------------------------
@@ -206,17 +206,17 @@ namespace Game12
 		//------------------------------
 		public void OnSelClickMuzzle(int mBetMuzzleIndex)
 		{
-			CurTableChipsItem.SelectMuzzle(mBetMuzzleIndex,true);
+			CurTableChipsItem.Highlight(mBetMuzzleIndex,true);
 		}
 
 		public void RefreshPlayerBetValue(int mBetDbIndex,long mOldBetValue,long mNewBetValue,long mBetMaxValue,bool mIsNoBet = false)
 		{
-			CurTableChipsItem.AddPlayerBetValue (mBetDbIndex,mOldBetValue,mNewBetValue,mBetMaxValue,mIsNoBet);
+			CurTableChipsItem.BetSucess (mBetDbIndex,mOldBetValue,mNewBetValue,mBetMaxValue,mIsNoBet);
 		}
 
 		public void UpdatePlayerBetValue(int mBetDbIndex,long mOldBetValue,long mNewBetValue,long mBetMaxValue,bool mIsNoBet = false)
 		{
-			CurTableChipsItem.AddPlayerBetValue (mBetDbIndex,mOldBetValue,mNewBetValue,mBetMaxValue,mIsNoBet);
+			CurTableChipsItem.BetSucess (mBetDbIndex,mOldBetValue,mNewBetValue,mBetMaxValue,mIsNoBet);
 		}
 
 		/// <summary>
@@ -302,13 +302,13 @@ namespace Game12
 				TweenerScaleH, TableTweenersH, mIsBetState);
 			SetTableChipsLocation (mTableTextH, TweenerPosH, TweenerRotationH,
 				TweenerScaleH, TableTweenersH, mIsBetState);
-			SetTableChipsLocation (CurTableChipsItem.GetChipsRootH(), TweenerPosH, TweenerRotationH,
+			SetTableChipsLocation (CurTableChipsItem.getAllBetPos(), TweenerPosH, TweenerRotationH,
 				TweenerScaleH, TableChipsTweenersH, mIsBetState);
 
 			SetTableChipsLocation (mTableImgV, TweenerPosV, Vector3.zero, TweenerScaleV, TableTweenersV, mIsBetState);
 			SetTableChipsLocation (mTableTextV, TweenerPosV, Vector3.zero, TweenerScaleV, TableTweenersV, mIsBetState);
-			SetTableChipsLocation (CurTableChipsItem.GetChipsRootV(), TweenerPosV, Vector3.zero, TweenerScaleV, TableChipsTweenersV, mIsBetState);
-			CurTableChipsItem.SetGrabBanker(isGrabBanker);
+			SetTableChipsLocation (CurTableChipsItem.getBetRootPos(), TweenerPosV, Vector3.zero, TweenerScaleV, TableChipsTweenersV, mIsBetState);
+			CurTableChipsItem.zhuomian(isGrabBanker);
 		}
     }
 }

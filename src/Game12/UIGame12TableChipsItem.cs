@@ -146,18 +146,18 @@ namespace Game12
                         // The parent UIGame12TableChips chooses the sprite, so this item must sit
                         // under one. Otherwise GetComponentInParent returns null and the call
                         // throws.
-                        imageChip.sprite = GetComponentInParent<UIGame12TableChips>().ReadWheatherShowAddSprite(tempScore, tempMultiple, imageChip, bShow);
+                        imageChip.sprite = GetComponentInParent<UIGame12TableChips>().GetBetChipsSprite(tempScore, tempMultiple, imageChip, bShow);
                         imageChip = m_TableButtonV[index].GetComponentsInChildren<Image>()[1];
                         imageChip.color = new Color(1, 1, 1, 1);
-                        imageChip.sprite = GetComponentInParent<UIGame12TableChips>().ReadWheatherShowAddSprite(tempScore, tempMultiple, imageChip, bShow);
+                        imageChip.sprite = GetComponentInParent<UIGame12TableChips>().GetBetChipsSprite(tempScore, tempMultiple, imageChip, bShow);
                     }
                     // A negative value leaves its text as it was. Only a positive value writes a
                     // number and only zero clears the text. For example, count -5 keeps the
                     // previous count.
                     if (count > 0)
                     {
-                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[0].text = count.NumberToStr();
-                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[0].text = count.NumberToStr();
+                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[0].text = mp.bds(count);
+                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[0].text = mp.bds(count);
                     }
                     else if (count == 0)
                     {
@@ -166,8 +166,8 @@ namespace Game12
                     }
                     if (score > 0)
                     {
-                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[1].text = score.NumberToStr();
-                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[1].text = score.NumberToStr();
+                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[1].text = mp.bds(score);
+                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[1].text = mp.bds(score);
                     }
                     else if (score == 0)
                     {
@@ -177,8 +177,8 @@ namespace Game12
 
                     if (multiple > 0)
                     {
-                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[2].text = multiple.NumberToStr();
-                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[2].text = multiple.NumberToStr();
+                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[2].text = mp.bds(multiple);
+                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[2].text = mp.bds(multiple);
                     }
                     else if (multiple == 0)
                     {

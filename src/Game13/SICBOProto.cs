@@ -8,7 +8,7 @@ namespace SICBOProto
     [Serializable]
     public class oneBet
     {
-        public int betType;
+        public Game13.OddsType betType;
         public int betStart;
         public long betCount;
     }
@@ -45,7 +45,7 @@ namespace SICBOProto
     [Serializable]
     public class WinBet
     {
-        public int betType;
+        public Game13.OddsType betType;
         public long winJetton;
     }
 
@@ -64,7 +64,7 @@ namespace SICBOProto
     {
         public Game13.GameStateType gameStatus;
         public int logicSeq;
-        public int gameUniqueId;
+        public string gameUniqueId;
         public ChairStatus nowPlayer;
         public oneBet[] allConfirmBetLists;
         public historyBallLists bigBallList;
@@ -79,11 +79,11 @@ namespace SICBOProto
     [Serializable]
     public class PveRoomSICBOInfo
     {
-        public long blindMin;
-        public long blindMax;
-        public long[] blindShow;
-        public long[] blindMinLists;
-        public long[] blindMaxLists;
+        public int blindMin;
+        public int blindMax;
+        public int[] blindShow;
+        public int[] blindMinLists;
+        public int[] blindMaxLists;
         public float[] odds;
         public GameStatus gameStatus;
     }
@@ -91,7 +91,7 @@ namespace SICBOProto
     [Serializable]
     public class CS_SUBS_SEND_BET
     {
-        public int betType;
+        public Game13.OddsType betType;
         public int betStart;
         public long betCount;
     }
@@ -149,7 +149,7 @@ namespace SICBOProto
     [Serializable]
     public class SC_SUBS_GAME_START
     {
-        public int gameUniqueId;
+        public string gameUniqueId;
         public int waitTime;
         public string vedioAddress;
         public int logicSeq;
@@ -159,7 +159,7 @@ namespace SICBOProto
     public class SC_SUBS_GAME_STOP_BET
     {
         public Game13.GameStateType gameStatus;
-        public int gameUniqueId;
+        public string gameUniqueId;
         public int logicSeq;
     }
 
@@ -167,7 +167,7 @@ namespace SICBOProto
     public class SC_SUBS_GAME_DEALING
     {
         public Game13.GameStateType gameStatus;
-        public int gameUniqueId;
+        public string gameUniqueId;
         public int logicSeq;
     }
 

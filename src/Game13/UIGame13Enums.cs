@@ -43,4 +43,16 @@ namespace Game13
         enGameState_dealing,
         enGameState_result,
     }
+
+    /// <summary>
+    /// The game ids a history detail row names: game 12's rows show no win column, sicbo's do.
+    /// The two later sicbo tables are not in this client, so no id matches them.
+    /// </summary>
+    public static class As
+    {
+        public const string GameId_12 = "12";
+        public const string GameId_13 = "13";
+        public const string GameId_13New = null;
+        public const string GameId_13New2 = null;
+    }
 }

@@ -53,7 +53,7 @@ namespace Game13
         [SerializeField] private Text mCountText;
 
         public void SetTitle(string title) { mTitleText.text = title; }
-        public void SetGameUniqueId(int id) { mPeriodeText.text = id.ToString(); }
+        public void SetGameUniqueId(string id) { mPeriodeText.text = id.ToString(); }
         public void SetPlayerGold(string name, long gold, bool ani, float delay) { mPlayerNameText.text = name; mPlayerCoinText.text = mp.bds(gold); }
         public void SetTotalBet(long bet, bool ani, float delay) { mTotalBetText.text = mp.bds(bet); }
         public void SetBlindRange(long min, long max) { mLimitText.text = mp.bds(min) + " - " + mp.bds(max); }
@@ -91,10 +91,10 @@ namespace Game13
         [SerializeField] private GameObject mConfirmButtons;
         [SerializeField] private GameObject mUndoButtons;
         [SerializeField] private GameObject mSameButtons;
-        private long[] mBlindShow;
+        private int[] mBlindShow;
         private PanelType mPanel = PanelType.CloseAll;
 
-        public void Init(long[] blindShow) { mBlindShow = blindShow; }
+        public void Init(int[] blindShow) { mBlindShow = blindShow; }
         public void MyStart() { }
         public void SelectPanel(PanelType type) { mPanel = type; }
         public void SetBetState(bool ani) { mBetRoot.SetActive(true); mStopRoot.SetActive(false); }
@@ -174,7 +174,7 @@ namespace Game13
     {
         [SerializeField] private Text mRowsText;
 
-        public void SetData(SICBOProto.RowHistory[] his)
+        public void SetData(RouletteProto.RowHistory[] his)
         {
             List<string> rows = new List<string>();
             for (int i = 0; his != null && i < his.Length; i++)

@@ -172,14 +172,14 @@ namespace Game13
         {
             SC_SUBS_SEND_BET_UNDO BetInfo = new SC_SUBS_SEND_BET_UNDO();
             string param1 = JsonUtility.ToJson(BetInfo);
-            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 3, param1);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 3, param1);
         }
 
         internal void BetClear()
         {
             SC_SUBS_SEND_BET_CLEAR BetInfo = new SC_SUBS_SEND_BET_CLEAR();
             string param1 = JsonUtility.ToJson(BetInfo);
-            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 4, param1);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 4, param1);
         }
 
         // 重复上一局下注
@@ -187,7 +187,7 @@ namespace Game13
         {
             SC_SUBS_SEND_SAME_GAME BetInfo = new SC_SUBS_SEND_SAME_GAME();
             string param1 = JsonUtility.ToJson(BetInfo);
-            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 5, param1);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 5, param1);
         }
 
         /// <summary>
@@ -207,8 +207,8 @@ namespace Game13
                 {
                     Debug.LogError("ProcessNeedRevertGame:" + newSeq + ":" + LogicSeq);
                     LogicSeq = -1;
-                    NetworkManager.SetReconnectTime(Time.realtimeSinceStartup + 2);
-                    NetworkManager.Reconnect();
+                    LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2);
+                    LMNetManager.UpdateRevert();
                     return true;
                 }
 
@@ -226,8 +226,8 @@ namespace Game13
             {
                 Debug.LogError("ProcessNeedRevertGame:" + v_curGameSeq + ":" + LogicSeq);
                 LogicSeq = -1;
-                NetworkManager.SetReconnectTime(Time.realtimeSinceStartup + 2);
-                NetworkManager.Reconnect();
+                LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2);
+                LMNetManager.UpdateRevert();
                 return true;
             }
 
@@ -241,7 +241,7 @@ namespace Game13
         internal void BuGouSiChange()
         {
             mTableTipsScp.Show(mArtFontChipsBugouSpt, 2);
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(RouletteSoundKey.ROULETTE_NOMOREBET));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_NOMOREBET));
         }
 
         internal void PopTipInfo(string v_Info, float v_Time = 2.0f)
@@ -320,19 +320,19 @@ namespace Game13
         {
             mTableButtonsScp.MyStart();
             m_LiveStreamScp.MyStart();
-            RenteZo<SoundManager>.GetInstance().PlayBGM(RenteZo<LocManager>.GetInstance().GetSoundBy(SicboSoundKey.SICBO_BG), true);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_BG), true);
             OpenHistory();
 
             // Handlers are added on each MyStart and removed only in OnDestroy.
-            RenteZo<GlobalEventNotify>.GetInstance().AddListener(9, new EventNotifyHandler(LS_blindMsgAck));
-            RenteZo<GlobalEventNotify>.GetInstance().AddListener(14, new EventNotifyHandler(LS_roomOverTimeAck));
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(LS_blindMsgAck));
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(LS_roomOverTimeAck));
             WarnBetType = -1;
             IsFirst = true;
 
             InitRoomInfo();
             SC_SUBS_QUERY_BALL_HISTORY betIfno = new SC_SUBS_QUERY_BALL_HISTORY();
             string param1 = JsonUtility.ToJson(betIfno);
-            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
             // Cached lobby messages are discarded so they are not replayed into this game.
             RenteZo<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
             m_DataRecordScp.Init();
@@ -347,8 +347,8 @@ namespace Game13
             // matches by target and method, so new delegate instances still remove the ones added.
             if (null != RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(9, new EventNotifyHandler(LS_blindMsgAck));
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(14, new EventNotifyHandler(LS_roomOverTimeAck));
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(LS_blindMsgAck));
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(LS_roomOverTimeAck));
             }
 
             // Clearing the static reference keeps Instance from returning a destroyed object.
@@ -460,17 +460,16 @@ namespace Game13
         // 返回大厅
         private void LeaveCurrentScene()
         {
-            RenteZo<GameManager>.GetInstance().SetBackPage(FuncPageType.enFunc_NumbergamePage);
-            RenteZo<GameManager>.GetInstance().SetLastGameId(GameId);
-            // The game connection is marked closed before the lobby request, so the game socket is
-            // no longer used.
-            SocketManager.SetConnectState(SocketManager.GameConnection, false);
+            RenteZo<GameManager>.GetInstance().bfo(FuncPageType.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().SetLastGameServerId(GameId);
+            // A pending game resync is dropped before the lobby request.
+            LMNetManager.SendRevertAction(-1);
             ClientProto.CS_CMD_ROOM_BACKLOBBY PackData = new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
                 cmd = 32
             };
             string strParam = JsonUtility.ToJson(PackData);
-            NetworkManager.SendLobbyMsg(strParam, false);
+            LMNetManager.SendRequest(strParam, false);
         }
 
         /// <summary>
@@ -535,19 +534,19 @@ namespace Game13
             {
                 SC_SUBS_QUERY_BALL_HISTORY queryInfo = new SC_SUBS_QUERY_BALL_HISTORY();
                 string param1 = JsonUtility.ToJson(queryInfo);
-                SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
             }
             else if (v_Type == PanelType.Record)
             {
                 SC_SUBS_QUERY_HISTORY queryInfo = new SC_SUBS_QUERY_HISTORY();
                 string param1 = JsonUtility.ToJson(queryInfo);
-                SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 13, param1);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 13, param1);
             }
             if (v_Type == PanelType.Payment)
             {
                 SC_SUBS_QUERY_ROW_HISTORY queryInfo = new SC_SUBS_QUERY_ROW_HISTORY();
                 string param1 = JsonUtility.ToJson(queryInfo);
-                SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 14, param1);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 14, param1);
             }
         }
 
@@ -557,13 +556,13 @@ namespace Game13
         internal void QueryHistoryDetail(int v_Index, string v_Title, int v_HistoryId)
         {
             // The header is set before the request so the reply fills an already-labelled panel.
-            mHistoryDetail.SetHeader(v_Index, v_Title);
+            mHistoryDetail.Show(v_Index, v_Title);
             OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail detailInfo = new OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail()
             {
                 historyUniqueId = v_HistoryId
             };
             string param1 = JsonUtility.ToJson(detailInfo);
-            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 15, param1);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 15, param1);
         }
 
         /// <summary>
@@ -611,7 +610,7 @@ namespace Game13
                 betCount = OneChip
             };
             string param1 = JsonUtility.ToJson(playerBetInfo);
-            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 1, param1);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 1, param1);
         }
 
         /// <summary>
@@ -624,7 +623,7 @@ namespace Game13
             {
                 SC_SUBS_SEND_BET_CONFIRM playerBetInfo = new SC_SUBS_SEND_BET_CONFIRM();
                 string param1 = JsonUtility.ToJson(playerBetInfo);
-                SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 2, param1);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 2, param1);
             }
             else
             {
@@ -656,7 +655,7 @@ namespace Game13
 
             SC_SUBS_SEND_BET_2X PackData = new SC_SUBS_SEND_BET_2X();
             string param1 = JsonUtility.ToJson(PackData);
-            SocketManager.SendGameMsg(enMSGID.CMD_GAME_MESSAGE, GameId, 6, param1);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 6, param1);
         }
 
         /// <summary>
@@ -826,7 +825,7 @@ namespace Game13
 
         private void LS_roomOverTimeAck(int F, object v_PackData)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
             if (roomInfo == null)
             {
                 return;
@@ -855,7 +854,7 @@ namespace Game13
         {
             // This rebuilds the whole table from the cached room-enter data, and it runs both on
             // login and on room timeout. With no cached data, nothing changes.
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
             if (roomInfo == null)
             {
                 return;
@@ -901,7 +900,7 @@ namespace Game13
 
             PlayerJetton = custom_pack.gameStatus.nowPlayer.jetton;
             GameId = roomInfo.gameid;
-            RoomId = roomInfo.roomid;
+            RoomId = roomInfo.roomInfo.roomId;
 
             TotalBet = 0;
             UnConfirmBet = 0;
@@ -917,7 +916,7 @@ namespace Game13
             // Old chips, flashes and all three bet dictionaries must be cleared before the bets
             // below are replayed. Otherwise the counts would add onto the previous state.
             ReSetBefore();
-            mTableChipsScp.ResetChips();
+            mTableChipsScp.InitTable();
 
             mTableButtonsScp.Init(custom_pack.blindShow);
             mTextInfoScp.SetGameUniqueId(custom_pack.gameStatus.gameUniqueId);
@@ -1035,21 +1034,21 @@ namespace Game13
             switch (v_State)
             {
                 case GameStateType.enGameState_noStart:
-                    mTableChipsScp.SetLock(false, v_PlayAni);
+                    mTableChipsScp.RotateTable(false, v_PlayAni);
                     mTableButtonsScp.SetBetState(false);
                     mTextInfoScp.ShowWaitStart(v_AllTime / 1000, v_RemainTime / 1000);
                     RefreshBetButtons(false);
                     mResultScp.Hide();
                     break;
                 case GameStateType.enGameState_bet:
-                    mTableChipsScp.SetLock(false, v_PlayAni);
+                    mTableChipsScp.RotateTable(false, v_PlayAni);
                     mTableButtonsScp.SetBetState(v_PlayAni);
                     mTextInfoScp.ShowBetCountDown(v_AllTime / 1000, v_RemainTime / 1000);
                     RefreshBetButtons(true);
                     mResultScp.Hide();
                     break;
                 case GameStateType.enGameState_waitDealing:
-                    mTableChipsScp.SetLock(true, v_PlayAni);
+                    mTableChipsScp.RotateTable(true, v_PlayAni);
                     mTableButtonsScp.SetStopState(v_PlayAni);
                     mTextInfoScp.ShowWaitDealing();
                     RefreshBetButtons(false);
@@ -1058,16 +1057,16 @@ namespace Game13
                 case GameStateType.enGameState_dealing:
                     // Entering dealing never plays the lock or button animations, and it always
                     // shows the dealing art and sound.
-                    mTableChipsScp.SetLock(true, false);
+                    mTableChipsScp.RotateTable(true, false);
                     mTableButtonsScp.SetStopState(false);
                     mTextInfoScp.ShowDealing();
                     RefreshBetButtons(false);
                     mResultScp.Hide();
                     PopArtFont(mArtFontStartdealingSpt, 2.0f);
-                    RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(RouletteSoundKey.ROULETTE_STARTDEALING));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_STARTDEALING));
                     break;
                 case GameStateType.enGameState_result:
-                    mTableChipsScp.SetLock(true, v_PlayAni);
+                    mTableChipsScp.RotateTable(true, v_PlayAni);
                     mTableButtonsScp.SetStopState(v_PlayAni);
                     mTextInfoScp.ShowResult();
                     RefreshBetButtons(false);
@@ -1100,12 +1099,12 @@ namespace Game13
                 {
                     mTableButtonsScp.ShowEmptyButtons();
                 }
-                mTableChipsScp.EnableTouch();
+                mTableChipsScp.ShowTableLight();
             }
             else
             {
                 mTableButtonsScp.ShowConfirmedButtons();
-                mTableChipsScp.DisableTouch();
+                mTableChipsScp.HideTableLight();
             }
         }
 
@@ -1173,11 +1172,11 @@ namespace Game13
             if (ifUnConfirm)
             {
                 // -1 arguments leave that value of the chip display unchanged.
-                mTableChipsScp.UpdateChip(itemIndex, -1, mUnConfirmNumberDic[itemIndex], -1, isTouch);
+                mTableChipsScp.SetMyBetNum(itemIndex, -1, mUnConfirmNumberDic[itemIndex], -1, isTouch);
             }
             else
             {
-                mTableChipsScp.UpdateChip(itemIndex, mTotalCofmNumberDIc[itemIndex], -1, mConfirmBeNumberDic[itemIndex], false);
+                mTableChipsScp.SetMyBetNum(itemIndex, mTotalCofmNumberDIc[itemIndex], -1, mConfirmBeNumberDic[itemIndex], false);
             }
         }
 
@@ -1196,7 +1195,7 @@ namespace Game13
             {
                 mTotalCofmNumberDIc.Add(itemIndex, v_Data.betCount);
             }
-            mTableChipsScp.UpdateChip(itemIndex, mTotalCofmNumberDIc[itemIndex], -1, -1, false);
+            mTableChipsScp.SetMyBetNum(itemIndex, mTotalCofmNumberDIc[itemIndex], -1, -1, false);
         }
 
         /// <summary>
@@ -1210,11 +1209,11 @@ namespace Game13
                 // confirmed stake are zeroed.
                 if (mConfirmBeNumberDic.ContainsKey(unConfirmBet.Key))
                 {
-                    mTableChipsScp.UpdateChip(unConfirmBet.Key, -1, 0, mConfirmBeNumberDic[unConfirmBet.Key], false);
+                    mTableChipsScp.SetMyBetNum(unConfirmBet.Key, -1, 0, mConfirmBeNumberDic[unConfirmBet.Key], false);
                 }
                 else
                 {
-                    mTableChipsScp.UpdateChip(unConfirmBet.Key, 0, 0, 0, false);
+                    mTableChipsScp.SetMyBetNum(unConfirmBet.Key, 0, 0, 0, false);
                 }
             }
             CurBet = CurBet - UnConfirmBet;
@@ -1245,11 +1244,11 @@ namespace Game13
                 StopCoroutine(ShanshuoCor);
                 ShanshuoCor = null;
             }
-            mTableChipsScp.ClearWinFlash();
+            mTableChipsScp.HideTableLightBuying();
 
             foreach (KeyValuePair<int, long> unConfirmBet in mUnConfirmNumberDic)
             {
-                mTableChipsScp.UpdateChip(unConfirmBet.Key, 0, 0, 0, false);
+                mTableChipsScp.SetMyBetNum(unConfirmBet.Key, 0, 0, 0, false);
                 // Areas cleared here are removed from the confirmed tally so the next loop does
                 // not zero them again.
                 mConfirmBeNumberDic.Remove(unConfirmBet.Key);
@@ -1257,11 +1256,11 @@ namespace Game13
 
             foreach (KeyValuePair<int, long> confirmBet in mConfirmBeNumberDic)
             {
-                mTableChipsScp.UpdateChip(confirmBet.Key, 0, 0, 0, false);
+                mTableChipsScp.SetMyBetNum(confirmBet.Key, 0, 0, 0, false);
             }
             foreach (KeyValuePair<int, long> confirmBet in mTotalCofmNumberDIc)
             {
-                mTableChipsScp.UpdateChip(confirmBet.Key, 0, 0, 0, false);
+                mTableChipsScp.SetMyBetNum(confirmBet.Key, 0, 0, 0, false);
             }
 
             mUnConfirmNumberDic.Clear();
@@ -1290,7 +1289,7 @@ namespace Game13
             PlayerJetton = v_PackData.totalJetton;
             mTextInfoScp.SetPlayerGold(CurPlayerInfo.playerNickName, PlayerJetton, true, 0f);
             mTableButtonsScp.ShowUnConfirmButtons();
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(SicboSoundKey.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
             if (WarnBetType != -1)
             {
                 string dest = RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
@@ -1328,7 +1327,7 @@ namespace Game13
                     UnConfirmBet += oneRecord.betCount;
                 }
             }
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(SicboSoundKey.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
         }
 
         private void LS_sendBetUndoAck(SC_SUBS_SEND_BET_UNDO v_PackData)
@@ -1353,7 +1352,7 @@ namespace Game13
                 UnConfirmBet += oneRecord.betCount;
                 AddBetChip(true, oneRecord);
             }
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(SicboSoundKey.SICBO_CHIPS_ADD));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
             {
                 mTableButtonsScp.ShowEmptyButtons();
@@ -1427,7 +1426,7 @@ namespace Game13
                     UnConfirmBet += v_PackData.newBetLists[i].betCount;
                     AddBetChip(true, v_PackData.newBetLists[i]);
                 }
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(SicboSoundKey.SICBO_CHIPS_ADD));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
                 mTableButtonsScp.ShowUnConfirmButtons();
             }
         }
@@ -1459,7 +1458,7 @@ namespace Game13
             CurBet = 0;
             CurPlayerInfo.jetton = PlayerJetton;
             UpdateTextInfo(true, 0);
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(RouletteSoundKey.ROULETTE_BETCONFIRM));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_BETCONFIRM));
         }
 
         /// <summary>
@@ -1479,7 +1478,7 @@ namespace Game13
             Debug.Log("cur waite time is " + v_Data.waitTime);
             UpdateGameState(GameStateType.enGameState_bet, v_Data.waitTime, v_Data.waitTime, true);
             PopArtFont(mArtFontPlaceBetsSpt, 2.0f);
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
             if (!string.IsNullOrEmpty(v_Data.vedioAddress))
             {
                 m_LiveStreamScp.SetUrlParams(v_Data.vedioAddress, true);
@@ -1572,14 +1571,14 @@ namespace Game13
                         // Otherwise the normal win sound plays.
                         if (CurTenWinType.Contains(v_Data.winBet[i].betType))
                         {
-                            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(SicboSoundKey.SICBO_WIN_LUCK));
+                            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_WIN_LUCK));
                             isReach = true;
                             break;
                         }
                     }
                     if (!isReach)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundBy(SicboSoundKey.SICBO_WIN));
+                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_WIN));
                     }
                 }
             }
@@ -1657,7 +1656,7 @@ namespace Game13
                 return;
             }
 
-            mHistoryDetail.SetDetail(v_PackData.betLists, v_PackData.ball, v_PackData.gameId);
+            mHistoryDetail.Show(v_PackData.betLists, v_PackData.ball, v_PackData.gameId);
         }
 
         private void LS_backToLobbyAck(SC_SUBS_ROOM_BACKLOBBY v_PackData)
@@ -1673,7 +1672,7 @@ namespace Game13
                 // unchanged.
                 if (v_PackData.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetGold(v_PackData.jetton);
+                    RenteZo<LoginManager>.GetInstance().bxk(v_PackData.jetton);
                 }
                 if (StateMachineManager.GetStateName() == "CStateGame")
                 {
@@ -1730,7 +1729,7 @@ namespace Game13
                 float delay = 0f;
                 for (int i = 0; i < winIndexs.Length; i++)
                 {
-                    mTableChipsScp.FlashWinArea(winIndexs[i]);
+                    mTableChipsScp.ShowBuyingFrame(winIndexs[i]);
                     mWinGameBetLst.Add(winIndexs[i]);
                     yield return new WaitForSeconds(delay);
                 }

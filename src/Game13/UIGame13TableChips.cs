@@ -153,7 +153,7 @@ namespace Game13
                 UnityEngine.Debug.LogError("bet index error : " + a);
                 return;
             }
-            UIGame13Root.GetInstance().onTableChipsClickAutoBet(a);
+            UIGame13Root.Instance.SingleRepeatBet(a);
         }
 
         public void ShowMyBet()
@@ -175,7 +175,7 @@ namespace Game13
                 return mErrorBetSprite;
             }
             int num2 = -1;
-            if (UIGame13Root.GetInstance().GetChipsValues() == null)
+            if (UIGame13Root.Instance.BlindShow == null)
             {
                 return mChipsSprite[0];
             }
@@ -187,7 +187,7 @@ namespace Game13
                 return mChipsSprite[0];
             }
             // Needs at least one chip value. An empty, non-null array throws here.
-            if (num3 < UIGame13Root.GetInstance().GetChipsValues()[0])
+            if (num3 < UIGame13Root.Instance.BlindShow[0])
             {
                 return mChipsSprite[mChipsSprite.Length - 1];
             }
@@ -197,24 +197,24 @@ namespace Game13
             // of 700 matches no scanned range and gets bucket 2. If the current chip is 500, flag
             // stays true and the last sprite is used.
             bool flag = true;
-            if (UIGame13Root.GetInstance().GetChipsValues() != null)
+            if (UIGame13Root.Instance.BlindShow != null)
             {
-                for (int j = 0; j < UIGame13Root.GetInstance().GetChipsValues().Length - 2; j++)
+                for (int j = 0; j < UIGame13Root.Instance.BlindShow.Length - 2; j++)
                 {
-                    if (UIGame13Root.GetInstance().GetChipsValues()[j] <= num3 && num3 < UIGame13Root.GetInstance().GetChipsValues()[j + 1])
+                    if (UIGame13Root.Instance.BlindShow[j] <= num3 && num3 < UIGame13Root.Instance.BlindShow[j + 1])
                     {
                         num2 = j;
                     }
-                    if (UIGame13Root.GetInstance().GetCurChipsValue() == UIGame13Root.GetInstance().GetChipsValues()[j])
+                    if (UIGame13Root.Instance.OneChip == UIGame13Root.Instance.BlindShow[j])
                     {
                         flag = false;
                     }
                 }
                 if (num2 == -1)
                 {
-                    num2 = UIGame13Root.GetInstance().GetChipsValues().Length - 2;
+                    num2 = UIGame13Root.Instance.BlindShow.Length - 2;
                 }
-                if (UIGame13Root.GetInstance().GetCurChipsValue() == UIGame13Root.GetInstance().GetChipsValues()[UIGame13Root.GetInstance().GetChipsValues().Length - 2])
+                if (UIGame13Root.Instance.OneChip == UIGame13Root.Instance.BlindShow[UIGame13Root.Instance.BlindShow.Length - 2])
                 {
                     flag = false;
                 }
@@ -239,7 +239,7 @@ namespace Game13
                 return mErrorBetSprite;
             }
             int num2 = -1;
-            if (UIGame13Root.GetInstance().GetChipsValues() == null)
+            if (UIGame13Root.Instance.BlindShow == null)
             {
                 return mChipsSprite[0];
             }
@@ -250,29 +250,29 @@ namespace Game13
             {
                 return mChipsSprite[0];
             }
-            if (num3 < UIGame13Root.GetInstance().GetChipsValues()[0])
+            if (num3 < UIGame13Root.Instance.BlindShow[0])
             {
                 return mChipsSprite[mChipsSprite.Length - 1];
             }
             var flag = true;
-            if (UIGame13Root.GetInstance().GetChipsValues() != null)
+            if (UIGame13Root.Instance.BlindShow != null)
             {
-                for (int j = 0; j < UIGame13Root.GetInstance().GetChipsValues().Length - 2; j++)
+                for (int j = 0; j < UIGame13Root.Instance.BlindShow.Length - 2; j++)
                 {
-                    if (UIGame13Root.GetInstance().GetChipsValues()[j] <= num3 && num3 < UIGame13Root.GetInstance().GetChipsValues()[j + 1])
+                    if (UIGame13Root.Instance.BlindShow[j] <= num3 && num3 < UIGame13Root.Instance.BlindShow[j + 1])
                     {
                         num2 = j;
                     }
-                    if (UIGame13Root.GetInstance().GetCurChipsValue() == UIGame13Root.GetInstance().GetChipsValues()[j])
+                    if (UIGame13Root.Instance.OneChip == UIGame13Root.Instance.BlindShow[j])
                     {
                         flag = false;
                     }
                 }
                 if (num2 == -1)
                 {
-                    num2 = UIGame13Root.GetInstance().GetChipsValues().Length - 2;
+                    num2 = UIGame13Root.Instance.BlindShow.Length - 2;
                 }
-                if (UIGame13Root.GetInstance().GetCurChipsValue() == UIGame13Root.GetInstance().GetChipsValues()[UIGame13Root.GetInstance().GetChipsValues().Length - 2])
+                if (UIGame13Root.Instance.OneChip == UIGame13Root.Instance.BlindShow[UIGame13Root.Instance.BlindShow.Length - 2])
                 {
                     flag = false;
                 }
@@ -370,7 +370,7 @@ namespace Game13
                 UnityEngine.Debug.LogError("bet index error : " + ncg);
                 return;
             }
-            UIGame13Root.GetInstance().onTableChipsClickAutoBet(ncg);
+            UIGame13Root.Instance.SingleRepeatBet(ncg);
         }
 
 

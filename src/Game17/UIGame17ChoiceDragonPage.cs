@@ -80,7 +80,7 @@ namespace Game17
 
             if(m_whirlScp != null)
             {
-                m_whirlScp.SetWhirlChangeAciton(Whirl_Change);
+                m_whirlScp.AddOrientationChangeListener(Whirl_Change);
             }
         }
 
@@ -346,7 +346,7 @@ namespace Game17
         {
             if (dragonAnimation != null)
             {
-                dragonAnimation.PlayAnimation(true);
+                dragonAnimation.Play(true);
 
                 yield return new WaitForSeconds(UIGame17Def.DragonShowDelayTime);
 
@@ -354,7 +354,7 @@ namespace Game17
                 {
                     if (playSound)
                     {
-                        RenteZo<SoundManager>.GetInstance().StopAndPlaySound(RenteZo<LocManager>.GetInstance().GetText(ALocalizeKey.Key.FIVEDRAGON_FREEGAME_FIRE));
+                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.FIVEDRAGON_FREEGAME_FIRE));
                     }
 
                     fireParticle.gameObject.SetActive(true);
@@ -389,7 +389,7 @@ namespace Game17
         /// <summary>
         /// The whirl state is not used; any change re-applies the particle sort order.
         /// </summary>
-        private void Whirl_Change(UIWhirlScp.enuState whirlState)
+        private void Whirl_Change(UIWhirlScp.WindowsMode whirlState)
         {
             ChangeParticleSystemOrderLayer();
         }

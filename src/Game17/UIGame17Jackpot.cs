@@ -188,8 +188,8 @@ namespace Game17
                 m_WinRoot.SetActive(false);
             }
             _bCurIsWinAndCanNotClick = false;
-            RenteZo<SoundManager>.GetInstance().PlayAudio(RenteZo<LocManager>.GetInstance().GetAudioByKey(bf.FIVEDRAGON_GAMBLE_TURN));
-            RenteZo<SoundManager>.GetInstance().PlayLoopAudio(RenteZo<LocManager>.GetInstance().GetAudioByKey(bf.FIVEDRAGON_GAMBLE_TURN));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bf.FIVEDRAGON_GAMBLE_TURN));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bf.FIVEDRAGON_GAMBLE_TURN), true);
             // Runs before the new card is recorded. Matches from earlier flips show at once, while
             // this flip's matches wait for the delay.
             _fastStopAll();
@@ -426,7 +426,7 @@ namespace Game17
 
         private void _TurnOnCardBackLigth(int i)
         {
-            m_LightAni[i].TurnItOnLoop(true);
+            m_LightAni[i].Play(true);
             if (!m_LightAni[i].gameObject.activeSelf)
             {
                 m_LightAni[i].gameObject.SetActive(true);

@@ -64,7 +64,7 @@ namespace Game17
             {
                 long num = (long)Mathf.Floor(x);
                 target.text = num.ToString();
-            }), (float)result, (float)value, of.bwp).OnComplete(delegate
+            }), (float)result, (float)value, Const17New.IntervalForUpdateJackPot).OnComplete(delegate
             {
                 tweener = (Tweener)null;
             });
@@ -164,7 +164,7 @@ namespace Game17
            {
                int num = Mathf.RoundToInt(x);
                target.text = num.ToString();
-           }), (float)result1, (float)num3, of.bwp).SetEase<Tweener>(Ease.Linear).SetDelay<Tweener>(delay).OnComplete(() =>
+           }), (float)result1, (float)num3, Const17New.IntervalForUpdateJackPot).SetEase<Tweener>(Ease.Linear).SetDelay<Tweener>(delay).OnComplete(() =>
                 {
                     target.text = Mathf.RoundToInt((float)num3).ToString();
                     // Removing before restarting keeps the list holding only live tweens, which

@@ -38,11 +38,11 @@ namespace Game17New
 			{
 				if (this.locID > 0)
 				{
-					pMsg = RenteZo<LocManager>.GetInstance().bvs<LMDataGameNew5Dragon>(this.locID);
+					pMsg = RenteZo<LocManager>.GetInstance().GetGameText<LMDataGameNew5Dragon>(this.locID);
 				}
 				else
 				{
-					pMsg = RenteZo<LocManager>.GetInstance().bvs<LMDataGameNew5Dragon>((int)this.locType);
+					pMsg = RenteZo<LocManager>.GetInstance().GetGameText<LMDataGameNew5Dragon>((int)this.locType);
 				}
 			}
 
@@ -81,7 +81,7 @@ namespace Game17New
 			{
 				LocManager locManager = RenteZo<LocManager>.GetInstance();
 				int key = this.locID > 0 ? this.locID : (int)this.locType;
-				message = locManager.bvs<LMDataGameNew5Dragon>(key);
+				message = locManager.GetGameText<LMDataGameNew5Dragon>(key);
 			}
 
 			Text label = GetComponent<Text>();

@@ -185,7 +185,7 @@ namespace Game17New
         /// </summary>
         private void OnAutoSelectItemClick(int index)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             m_AutoSelectRootGoH.SetActive(false);
             m_AutoSelectRootGoV.SetActive(false);
@@ -195,7 +195,7 @@ namespace Game17New
 
         private void OnBetMenuButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             this.ToggleBetMenu(false);
         }
@@ -406,7 +406,7 @@ namespace Game17New
         {
             if (UIGame17NewRoot.INSTANCE().IsButtonEnable())
             {
-                RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
                 UIGame17NewRoot.INSTANCE().Spin();
             }
@@ -422,12 +422,12 @@ namespace Game17New
 
         private void OnClick_Bank()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             //open bank.
             { 
                  OnShowMenuButtons(false); 
-                 UIHelper.OpenBankPage(true); 
+                 OriginalExtend.OpenBankPage(true); 
             }
         }
 
@@ -540,7 +540,7 @@ namespace Game17New
 
         private void OnRulerClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             this.OnShowMenuButtons(false);
 
@@ -575,7 +575,7 @@ namespace Game17New
                 return;
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             // update data!
             this.onTurboClick?.Invoke();
@@ -660,7 +660,7 @@ namespace Game17New
                 return;
             }
 
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             if (this.onAutoClickCheck != null)
             {
@@ -816,7 +816,7 @@ namespace Game17New
         /// </summary>
         private void ModifyBet(int opcode)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
             UIGame17NewRoot.INSTANCE().SetBet(opcode);
         }
 
@@ -855,7 +855,7 @@ namespace Game17New
         {
             if (UIGame17NewRoot.INSTANCE().IsButtonEnable())
             {
-                RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
                 UIGame17NewRoot.INSTANCE().PlayFreeSpin();
             }
@@ -881,7 +881,7 @@ namespace Game17New
 
         private void OnLeaveClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             this.OnShowMenuButtons(false);
 
@@ -905,13 +905,13 @@ namespace Game17New
 
         private void OnClick_Menu()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
             OnShowMenuButtons(!m_MenuBtnMaskGoH.activeSelf);
         }
 
         private void OnClick_Refresh()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             UIGame17NewRoot.INSTANCE().RefreshPage();
         }
@@ -920,7 +920,7 @@ namespace Game17New
         {
             if (UIGame17NewRoot.INSTANCE().IsButtonEnable())
             {
-                RenteZo<SoundManager>.GetInstance().PlaySE(SE.FIVEDRAGON_CLICK);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
                 UIGame17NewRoot.INSTANCE().BonusStart();
             }

@@ -40,7 +40,7 @@ namespace Game17New
 			}
 			if (this.m_whirlScp != null)
 			{
-				this.m_whirlScp.mok(new UIWhirlScp.d(this.OnOrientationChanged));
+				this.m_whirlScp.AddOrientationChangeListener(this.OnOrientationChanged);
 			}
 			this.m_FullScreenPSH.Stop();
 			this.m_FullScreenPSH.gameObject.SetActive(false);
@@ -71,9 +71,9 @@ namespace Game17New
 		/// the saved time and resumed, so the effect continues rather than restarting. Nothing
 		/// happens if the outgoing system is inactive.
 		/// </summary>
-		private void OnOrientationChanged(UIWhirlScp.a orientation)
+		private void OnOrientationChanged(UIWhirlScp.WindowsMode orientation)
 		{
-			if (orientation == UIWhirlScp.a.Vertical)
+			if (orientation == UIWhirlScp.WindowsMode.Vertical)
 			{
 				if (this.m_FullScreenPSH.gameObject.activeSelf)
 				{
@@ -95,13 +95,13 @@ namespace Game17New
 
 		private void OnChoiceDragonClicked(int index)
 		{
-			// Out-of-range indices are ignored, so button arrays longer than og.bvb leave the
+			// Out-of-range indices are ignored, so button arrays longer than Game17Def.vFiveDragonTypes leave the
 			// extra buttons inert.
-			if (index < 0 || index >= og.bvb.Length)
+			if (index < 0 || index >= Game17Def.vFiveDragonTypes.Length)
 			{
 				return;
 			}
-			UIGame17NewRoot.ixv().jad(og.bvb[index]);
+			UIGame17NewRoot.ixv().jad(Game17Def.vFiveDragonTypes[index]);
 		}
 
 		internal void ResetChoice(int freeGameCount)
@@ -144,9 +144,9 @@ namespace Game17New
 			int index = -1;
 			// Stops at the first match. With no match index stays -1, and ChoiceAnimation then
 			// fails when it indexes m_DragonSpt.
-			for (int index2 = 0; index2 < og.bvb.Length && index == -1; index2++)
+			for (int index2 = 0; index2 < Game17Def.vFiveDragonTypes.Length && index == -1; index2++)
 			{
-				if (dragonName == og.bvb[index2])
+				if (dragonName == Game17Def.vFiveDragonTypes[index2])
 				{
 					index = index2;
 				}

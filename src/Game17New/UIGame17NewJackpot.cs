@@ -134,8 +134,8 @@ namespace Game17New
             _bCurIsWinAndCanNotClick = false;
             // Stopping before playing restarts the flip sound when cards are opened in quick
             // succession.
-            RenteZo<SoundManager>.GetInstance().Stop<EGame17_0_New_Sounds>(EGame17_0_New_Sounds.FIVEDRAGON_GAMBLE_TURN);
-            RenteZo<SoundManager>.GetInstance().Play<EGame17_0_New_Sounds>(EGame17_0_New_Sounds.FIVEDRAGON_GAMBLE_TURN);
+            RenteZo<SoundManager>.GetInstance().StopSound(EGame17_0_New_Sounds.FIVEDRAGON_GAMBLE_TURN);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(EGame17_0_New_Sounds.FIVEDRAGON_GAMBLE_TURN);
             // Clears the click lock taken in WhileClickedItem, so the next card can be picked once
             // the result arrives.
             _bIsClickAndWait = false;
@@ -278,8 +278,8 @@ namespace Game17New
             m_JackpotImgsV[id].gameObject.SetActive(false);
             m_JackpotImgsV[id].sprite = m_JackpotSpts[jackpot];
 
-            m_TurnAniH[id].Run(true);
-            m_TurnAniV[id].Run(true);
+            m_TurnAniH[id].Play(true);
+            m_TurnAniV[id].Play(true);
 
             yield return new WaitForSeconds(0.8f);
 
@@ -295,8 +295,8 @@ namespace Game17New
             m_JackpotImgsV[id].gameObject.SetActive(false);
             m_JackpotImgsV[id].sprite = m_JackpotSpts[jackpot];
 
-            m_TurnAniH[id].Run(true);
-            m_TurnAniV[id].Run(true);
+            m_TurnAniH[id].Play(true);
+            m_TurnAniV[id].Play(true);
 
             yield return new WaitForSeconds(0.8f);
 

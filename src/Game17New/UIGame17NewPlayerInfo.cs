@@ -63,15 +63,15 @@ namespace Game17New
         }
         internal void IncreaseChips(long amount)
         {
-            Debug.Log(UtilString.Linked(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             // Zero and negative amounts change nothing and play no sound; only the log lines run.
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(Game017Sound.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
                 this.PlayChipsJump();
             }
-            Debug.Log(UtilString.Linked(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         /// <summary>
         /// This adds to the count and plays the win sound but leaves the label as it is. A later
@@ -79,13 +79,13 @@ namespace Game17New
         /// </summary>
         internal void IncreaseChipsWithoutRefresh(long amount)
         {
-            Debug.Log(UtilString.Linked(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(Game017Sound.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
             }
-            Debug.Log(UtilString.Linked(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void HidePlayerRoot()
         {
@@ -113,7 +113,7 @@ namespace Game17New
             {
                 id = int.Parse(text);
             }
-            Sprite photoSprite = IconPhotoManager.GetPhotoSprite(id);
+            Sprite photoSprite = mn.uzt(id);
             // When no sprite is found, or the horizontal image is unassigned, both head images
             // keep their old sprite. The vertical image is updated only inside this check.
             if (null != photoSprite && null != this.m_PlayerHeadImg)
@@ -140,7 +140,7 @@ namespace Game17New
             // The shown balance is the internal count divided by the root's chips ratio and passed
             // through UITextUtility.Chip; the internal count itself is never divided. For example,
             // with a ratio of 100, an internal 250000 counts toward 2500 before Chip is applied.
-            this._chipsCountForShow = UITextUtility.Chip(this._curChipsCount / UIGame17NewRoot.GetInstance().GetChipsRatio());
+            this._chipsCountForShow = Const17New.GetAlignNum(this._curChipsCount / UIGame17NewRoot.GetInstance().GetChipsRatio());
             long d = 0L;
             // The tween starts from whatever the horizontal label shows now, with thousands
             // separators stripped. If the text does not parse, d stays 0 and the count runs up
@@ -148,19 +148,19 @@ namespace Game17New
             long.TryParse(this.m_PlayerChipsText.text.Replace(",", string.Empty), out d);
             if (this.m_PlayerChipsText)
             {
-                this._textJumpTweener = UITextUtility.TextJump(this.m_PlayerChipsText, d, this._chipsCountForShow, false).OnComplete(this.OnChipsJumpComplete);
+                this._textJumpTweener = OriginalExtend.TweenNumberText(this.m_PlayerChipsText, d, this._chipsCountForShow, false).OnComplete(this.OnChipsJumpComplete);
             }
             if (this.m_PlayerChipsTextV)
             {
-                this._textJumpTweenerV = UITextUtility.TextJump(this.m_PlayerChipsTextV, d, this._chipsCountForShow, false).OnComplete(this.OnChipsJumpCompleteV);
+                this._textJumpTweenerV = OriginalExtend.TweenNumberText(this.m_PlayerChipsTextV, d, this._chipsCountForShow, false).OnComplete(this.OnChipsJumpCompleteV);
             }
         }
         internal void DecreaseChips(long amount)
         {
-            Debug.Log(UtilString.Linked(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
                 this._curChipsCount -= amount;
                 // The balance is clamped at zero, so an overspend shows 0 rather than a negative
                 // number; the excess is not kept anywhere.
@@ -170,7 +170,7 @@ namespace Game17New
                 }
                 this.PlayChipsJump();
             }
-            Debug.Log(UtilString.Linked(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void SetHeadIcon(
        string icon)
@@ -185,7 +185,7 @@ namespace Game17New
             {
                 id = int.Parse(text);
             }
-            Sprite photoSprite = IconPhotoManager.GetPhotoSprite(id);
+            Sprite photoSprite = mn.uzt(id);
             if (null != photoSprite && null != this.m_PlayerHeadImg)
             {
                 this.m_PlayerHeadImg.sprite = photoSprite;
@@ -202,7 +202,7 @@ namespace Game17New
         /// </summary>
         private void SetChipsImmediately()
         {
-            this._chipsCountForShow = UITextUtility.Chip(this._curChipsCount / UIGame17NewRoot.GetInstance().GetChipsRatio());
+            this._chipsCountForShow = Const17New.GetAlignNum(this._curChipsCount / UIGame17NewRoot.GetInstance().GetChipsRatio());
             if (null != this._textJumpTweener)
             {
                 this._textJumpTweener.Kill(false);
@@ -213,11 +213,11 @@ namespace Game17New
             }
             if (this.m_PlayerChipsText != null)
             {
-                this.m_PlayerChipsText.text = SlotInfo.Nummerical(this._chipsCountForShow);
+                this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
             }
             if (this.m_PlayerChipsTextV != null)
             {
-                this.m_PlayerChipsTextV.text = SlotInfo.Nummerical(this._chipsCountForShow);
+                this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
             }
             this.FitTextBackground();
         }
@@ -287,28 +287,28 @@ namespace Game17New
             // whatever the tween's last step showed. No refit runs here, so the background keeps
             // the last width Update gave it.
             this._textJumpTweener = null;
-            this.m_PlayerChipsText.text = SlotInfo.Nummerical(this._chipsCountForShow);
+            this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
         }
 
         internal void AddChips(long
        amount)
         {
-            Debug.Log(UtilString.Linked(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(Game017Sound.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
                 this.PlayChipsJump();
             }
-            Debug.Log(UtilString.Linked(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
 
         internal void ReduceChips(long amount)
         {
-            Debug.Log(UtilString.Linked(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
                 this._curChipsCount -= amount;
                 if (this._curChipsCount < 0L)
                 {
@@ -316,7 +316,7 @@ namespace Game17New
                 }
                 this.PlayChipsJump();
             }
-            Debug.Log(UtilString.Linked(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
 
         /// <summary>
@@ -354,13 +354,13 @@ namespace Game17New
         }
         internal void AddChipsWithoutRefresh(long amount)
         {
-            Debug.Log(UtilString.Linked(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySFX(Game017Sound.FIVEDRAGON_CREDIT_WIN);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
             }
-            Debug.Log(UtilString.Linked(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void ShowPlayer()
         {
@@ -399,7 +399,7 @@ namespace Game17New
         private void OnChipsJumpCompleteV()
         {
             this._textJumpTweenerV = null;
-            this.m_PlayerChipsTextV.text = SlotInfo.Nummerical(this._chipsCountForShow);
+            this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
         }
         /// <summary>
         /// Only one of the chips text and the name text is expected to be active, as

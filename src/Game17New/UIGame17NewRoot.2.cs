@@ -16,8 +16,8 @@ namespace Game17New
         private int _iLineCount = 30;
 
         #region DataControl
-        private GameState _curGameStatus = GameState.enGameState_Init;     //当前游戏状态
-        private PlayerState _curPlayerStatus = PlayerState.enPlayerState_Init;   //当前玩家状态
+        private GameState _curGameStatus = enGameState.enGameState_Init;     //当前游戏状态
+        private PlayerState _curPlayerStatus = enPlayerState.enPlayerState_Init;   //当前玩家状态
         private float _fLocalResendOrRecetStartTime = -1;
         #endregion
         #region Time control
@@ -29,12 +29,12 @@ namespace Game17New
         #endregion
 
         #region Properties
-        internal GameState CurGameStatus
+        internal enGameState CurGameStatus
         {
             get { return _curGameStatus; }
         }
 
-        internal PlayerState CurPlayerStatus
+        internal enPlayerState CurPlayerStatus
         {
             get { return _curPlayerStatus; }
         }
@@ -77,8 +77,8 @@ namespace Game17New
             //自动开始
             if (_fAutoNextTime != -1 && _fAutoNextTime < Time.realtimeSinceStartup && (!_bIsWhirlingNow && _fLocalResendOrRecetStartTime == -1))
             {
-                if (_curGameStatus == GameState.enGameState_In_CommonGame 
-                    || _curGameStatus == GameState.enGameState_Init)
+                if (_curGameStatus == enGameState.enGameState_In_CommonGame 
+                    || _curGameStatus == enGameState.enGameState_Init)
                 {
                     if (_bIsAuto)
                     {
@@ -88,7 +88,7 @@ namespace Game17New
                         OnBtnClk_Whirl();
                     }
                 }
-                else if (_curGameStatus == GameState.enGameState_In_SmallGame)
+                else if (_curGameStatus == enGameState.enGameState_In_SmallGame)
                 {
                     // Free spins keep going on their own even when auto play is off, but only
                     // while some remain.
@@ -104,16 +104,16 @@ namespace Game17New
             if (_fUpdateJackpotPoolTime<Time.time)
             {
                 RequestJackpotPool();
-                _fUpdateJackpotPoolTime = Time.time+GameUtil.OfflineTime;
+                _fUpdateJackpotPoolTime = Time.time+Const17New.IntervalForUpdateJackPot;
             }
             //超时后停止自动开始
             if (_fLocalResendOrRecetStartTime != -1 && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
             {
-                if (_curGameStatus == GameState.enGameState_In_CommonGame || _curGameStatus == GameState.enGameState_Init)
+                if (_curGameStatus == enGameState.enGameState_In_CommonGame || _curGameStatus == enGameState.enGameState_Init)
                 {
                     _fAutoNextTime = -1;
                 }
-                else if (_curGameStatus == GameState.enGameState_In_SmallGame)
+                else if (_curGameStatus == enGameState.enGameState_In_SmallGame)
                 {
                     if (_iFreeTimes > 0)
                     {
@@ -141,7 +141,7 @@ namespace Game17New
             RenteZo<GameManager>.GetInstance().SetCurPlayFunction(EFunctionType.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().SetDragons5GameID(1017.ToString());
             RenteZo<SoundManager>.GetInstance().LoadSoundAndReleaseOthers(VoiceLanguageType.FiveDragonNew,typeof(Dragons5SoundName));
-            RenteZo<SoundManager>.GetInstance().Play_BGM(Dragons5SoundName.FIVEDRAGON_BG_DRAGON, true); //播放背景声音
+            RenteZo<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_BG_DRAGON, true); //播放背景声音
 
             // Clear any leftover kick flag from an earlier session before input and scroll events
             // can run.
@@ -179,8 +179,8 @@ namespace Game17New
             // Logic data cached by the lobby is cleared before the game registers for subs-game
             // messages, so stale entries are not processed for this game.
             RenteZo<LobbyManager>.GetInstance().GetLogicDataDictionary().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEvent((int)GlobalEventNotify.EventType.CMD_SUBS_GAME, EventMsgProcess);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEvent((int)GlobalEventNotify.EventType.CMD_ROOM_ENTER, OnRoomEnter);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.EventType.CMD_SUBS_GAME, EventMsgProcess);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.EventType.CMD_ROOM_ENTER, OnRoomEnter);
             InitGameView();
             ReConnectToCommonGame();
             
@@ -196,7 +196,7 @@ namespace Game17New
 
         private void OnRoomEnter(int eventId, object data)
         {
-            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterRspBody();
+            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
             if (roomEnterBody == null)
             {
                 return;
@@ -218,7 +218,7 @@ namespace Game17New
 
         private void OnRoomEnterNotify(int eventId, object data)
         {
-            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetRoomEnterRspBody();
+            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
             if (roomEnterBody == null)
             {
                 return;
@@ -317,7 +317,7 @@ namespace Game17New
         /// Restores UI and game state from the player state the server reports. If the player info
         /// panel is missing, nothing is stored, not even the new status.
         /// </summary>
-        private void SetPlayerStatus(PlayerState status, string sceneData)
+        private void SetPlayerStatus(enPlayerState status, string sceneData)
         {
             if (!m_PlayerInfoScp)
             {
@@ -326,37 +326,37 @@ namespace Game17New
             _curPlayerStatus = status;
             switch (status)
             {
-                case PlayerState.enPlayerState_None:
-                case PlayerState.enPlayerState_Init:
+                case enPlayerState.enPlayerState_None:
+                case enPlayerState.enPlayerState_Init:
                     m_PlayerInfoScp.ResetInfo();
-                    SetGameStatus(GameState.enGameState_In_CommonGame);
+                    SetGameStatus(enGameState.enGameState_In_CommonGame);
                     break;
-                case PlayerState.enPlayerState_Sit:
+                case enPlayerState.enPlayerState_Sit:
                     m_PlayerInfoScp.ShowSitInfo(false);
-                    SetGameStatus(GameState.enGameState_In_CommonGame);
+                    SetGameStatus(enGameState.enGameState_In_CommonGame);
                     break;
-                case PlayerState.enPlayerState_Playing_CommonGame_Show:
+                case enPlayerState.enPlayerState_Playing_CommonGame_Show:
                     m_PlayerInfoScp.ShowSitInfo(false);
-                    SetGameStatus(GameState.enGameState_In_CommonGame);
+                    SetGameStatus(enGameState.enGameState_In_CommonGame);
                     OnCommonGameShowScene(sceneData);
                     break;
-                case PlayerState.enPlayerState_Playing_Small_Game_Show:
+                case enPlayerState.enPlayerState_Playing_Small_Game_Show:
                     m_PlayerInfoScp.ShowSitInfo(false);
-                    SetGameStatus(GameState.enGameState_In_SmallGame);
+                    SetGameStatus(enGameState.enGameState_In_SmallGame);
                     OnFreeGameShowScene(sceneData);
                     break;
-                case PlayerState.enPlayerState_TurnOver_Dragon:
+                case enPlayerState.enPlayerState_TurnOver_Dragon:
                     m_PlayerInfoScp.ShowSitInfo(false);
-                    SetGameStatus(GameState.enGameState_In_TURNOVER_DRAGON);
+                    SetGameStatus(enGameState.enGameState_In_TURNOVER_DRAGON);
                     OnTurnOverDragonScene(sceneData);
                     break;
-                case PlayerState.enPlayerState_Gamble:
+                case enPlayerState.enPlayerState_Gamble:
                     m_PlayerInfoScp.ShowSitInfo(false);
-                    SetGameStatus(GameState.enGameState_In_GAMBLE);
+                    SetGameStatus(enGameState.enGameState_In_GAMBLE);
                     OnGambleScene(sceneData);
                     break;
                 // Offline only resets the panel and leaves the current game state as it was.
-                case PlayerState.enPlayerState_OffLine:
+                case enPlayerState.enPlayerState_OffLine:
                     m_PlayerInfoScp.ResetInfo();
                     break;
                 default:
@@ -386,7 +386,7 @@ namespace Game17New
             SetSelectDragonName(scene.selectDragonName);
             if (scene.TotalFreeTimes - scene.curFreeTimes <= 0)
             {
-                SetGameStatus(GameState.enGameState_In_CommonGame);
+                SetGameStatus(enGameState.enGameState_In_CommonGame);
             }
         }
 
@@ -403,7 +403,7 @@ namespace Game17New
             {
                 m_GambleScp.SetCardHistory(scene.cardColorHistory);
                 m_GambleScp.ShowHaveCards(scene.haveShowCard);
-                long amount = GameUtil.RoundAmount(scene.GambleAmount / GetCoinRatio());
+                long amount = Const17New.GetAlignNum(scene.GambleAmount / GetCoinRatio());
                 m_GambleScp.InitGambleAmount(amount);
                 m_GambleScp.InitSuitWinAmount(amount * 4L);
                 m_GambleScp.InitColorWinAmount(amount * 2L);
@@ -439,7 +439,7 @@ namespace Game17New
             _iLineCount = msg.iLineCnt;
             _lCurTotalWin = msg.iTotalWinScore;
             m_GameTextScp.SetWinText(0L);
-            SetGameStatus(GameState.enGameState_In_CommonGame);
+            SetGameStatus(enGameState.enGameState_In_CommonGame);
             UpdateJackpotPool(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             m_GameTextScp.SetTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
             // The player panel gets the total bet scaled by the coin ratio, while the text above
@@ -489,7 +489,7 @@ namespace Game17New
 
         private void Event_ChangeBet(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET msg)
         {
-            RenteZo<SoundManager>.GetInstance().Play_Sound(Dragons5SoundName.FIVEDRAGON_CREDIT_CHANGE);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_CREDIT_CHANGE);
             // Bet changes use the same tenths scale as the spin start.
             _iBetCount = msg.bet / 10f;
             m_GameTextScp.SetBetInfo(_iBetCount, _iLineCount);
@@ -500,7 +500,7 @@ namespace Game17New
         internal void BackToCommonGame()
         {
             ResetWaitStatus();
-            SetGameStatus(GameState.enGameState_In_CommonGame);
+            SetGameStatus(enGameState.enGameState_In_CommonGame);
         }
 
         /// <summary>
@@ -668,7 +668,7 @@ namespace Game17New
             // total of 800 gives 300.
             long curWin = msg.iTotalWinScore - _lCurTotalWin;
             _lCurTotalWin = msg.iTotalWinScore;
-            SetGameStatus(GameState.enGameState_In_SmallGame);
+            SetGameStatus(enGameState.enGameState_In_SmallGame);
             UpdateJackpotPool(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             m_GameTextScp.SetTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
             m_GameTextScp.SetPayLineNum(msg.PayLineNum);
@@ -725,7 +725,7 @@ namespace Game17New
 
         private void Event_FreeGameTrigger()
         {
-            SetGameStatus(GameState.enGameState_In_SmallGame);
+            SetGameStatus(enGameState.enGameState_In_SmallGame);
             ShowFreeGamePanel(false);
         }
 
@@ -760,7 +760,7 @@ namespace Game17New
         private void Event_SelectDragon(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON msg)
         {
             ResetWaitStatus();
-            SetGameStatus(GameState.enGameState_In_Select_Dragons);
+            SetGameStatus(enGameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
                 m_SelectDragonPage.ShowSelectDragon(msg.SelectWildName, OnSelectDragonFinish);
@@ -772,7 +772,7 @@ namespace Game17New
             UpdateJackpotPool(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, false);
             m_GameTextScp.SetFreeTimes(msg.curFreeTimes, msg.curTotalFreeTimes);
             // The running free-game total is converted to display units with the coin ratio.
-            m_GameTextScp.SetWinText(GameUtil.RoundAmount(_lFreeGameTotalWin / GetCoinRatio()));
+            m_GameTextScp.SetWinText(Const17New.GetAlignNum(_lFreeGameTotalWin / GetCoinRatio()));
             SetSelectDragonName(msg.SelectWildName);
             _iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
             _bOpenGamble = msg.bOpenGamble;
@@ -803,7 +803,7 @@ namespace Game17New
             }
             ResetWaitStatus();
             OnSpecialGameComing();
-            SetGameStatus(GameState.enGameState_In_TURNOVER_DRAGON);
+            SetGameStatus(enGameState.enGameState_In_TURNOVER_DRAGON);
             m_JackpotScp.ShowDragonSeq(msg.showDragonSeq);
         }
 
@@ -819,7 +819,7 @@ namespace Game17New
             var req = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON() { dragonSeqIndex = dragonSeqIndex, posX = posX, posY = 0 };
             string json = JsonUtility.ToJson(req);
             int subCmd = 5;
-            GameHelper.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), subCmd, json);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), subCmd, json);
             // The wait starts after sending, so CheckNextStep holds until the reply arrives.
             StartWaitResponse();
             return true;
@@ -866,7 +866,7 @@ namespace Game17New
             {
                 m_GambleScp.SetCardHistory(msg.cardHistory);
                 m_GambleScp.ShowCard((CardSuit)msg.selectNextCardSuit, msg.cardValue);
-                long amount = GameUtil.RoundAmount(msg.GambleAmount / GetCoinRatio());
+                long amount = Const17New.GetAlignNum(msg.GambleAmount / GetCoinRatio());
                 m_GambleScp.SetGambleAmount(amount);
                 m_GambleScp.SetColorWinAmount(amount * 2L);
                 m_GambleScp.SetSuitWinAmount(amount * 4L);

@@ -19,21 +19,21 @@ namespace Game17New
         /// </summary>
         void onDestroy()
         {
-            NetworkManager.RemoveGameSeqGetter(GetNetGameSeq);
+            LMNetManager.RemoveLogicSeqGetter(GetNetGameSeq);
             if (RenteZo<LocManager>.HasInstance())
             {
-                RenteZo<LocManager>.GetInstance().Clear<Game17NewLocTable>();
+                RenteZo<LocManager>.GetInstance().RemoveManager<Game17NewLocTable>();
             }
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.Clear(OnWhirlStatusEvent);
+                m_WhrilScp.RemoveOrientationChangeListener(OnWhirlStatusEvent);
             }
             // GetInstanceWithoutCreate is used so that teardown does not create the notifier again
             // if it is already gone.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(9, GameMessageNotify);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(14, DeviceTypeChange);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, GameMessageNotify);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, DeviceTypeChange);
 
             }
             _gTuichuBox = null;
@@ -69,7 +69,7 @@ namespace Game17New
                 CS_SUBS_GAMBLE_SELECT tSend = new CS_SUBS_GAMBLE_SELECT();
                 string tValueSend = JsonUtility.ToJson(tSend);
                 int tActionSend = 14;
-                MessageBoxManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
             }
         }
 
@@ -86,11 +86,11 @@ namespace Game17New
         {
             if (bMute)
             {
-                RenteZo<SoundManager>.GetInstance().Mute(tSoundId);
+                RenteZo<SoundManager>.GetInstance().StopSound(tSoundId);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().Play(tSoundId);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(tSoundId);
             }
         }
 
@@ -104,7 +104,7 @@ namespace Game17New
             CS_SUBS_SET_AUTO_TIMES tData = new CS_SUBS_SET_AUTO_TIMES();
             string tValueSend = JsonUtility.ToJson(tData);
             int tActionSend = 12;
-            MessageBoxManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
             RefreshCoinColor();
         }
 
@@ -230,16 +230,16 @@ namespace Game17New
             // confirm box, so a second press closes an open box instead of opening another one.
             if (IsPlayerInGame() && GetCurGameState() == enGameState.enGameState_In_SmallGame)
             {
-                OpenWarningBox(RenteZo<LocManager>.GetInstance().GetGameText(Game17NewLangKey.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
+                OpenWarningBox(RenteZo<LocManager>.GetInstance().GetText(Game17NewLangKey.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             if (_gTuichuBox != null)
             {
-                MessageBoxManager.CloseMessageBox(MessageBoxManager.GetBackBoxName());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
                 return;
             }
-            _gTuichuBox = MessageBoxManager.CreateNetworkMessageBox(MessageBoxManager.GetBackBoxName(), false);
+            _gTuichuBox = mn.bax(mn.zt(), false);
             UIMessageBoxPage boxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
             if (boxPage != null)
             {
@@ -331,7 +331,7 @@ namespace Game17New
             // text stays silent.
             if (int.TryParse(result, out number) && 0 <= number && number <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().Play(Game17NewSound.FIVEDRAGON_GAMBLE_WIN);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_GAMBLE_WIN);
             }
         }
         /// <summary>
@@ -412,7 +412,7 @@ namespace Game17New
             UpdateCoinColor(smallToBig);
         }
 
-        void OnWhirlEnventForSound(swp.enWhirlStatus tWhirlStatus)
+        void OnWhirlEnventForSound(swp.WindowsMode tWhirlStatus)
         {
 
         }
@@ -508,7 +508,7 @@ namespace Game17New
             // A leave notice for another player only resets the shared table view. The dialog
             // closing and coin updates further down apply only when the player who is leaving is
             // the local login.
-            if (msg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetLoginMsg().id) != 0)
+            if (msg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
             {
                 OnOtherLeave(enPlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.UpdateLnCurWin(0);
@@ -516,16 +516,16 @@ namespace Game17New
                 SetDefaultGameObj(true);
                 return;
             }
-            MessageBoxManager.CloseMessageBox(MessageBoxManager.GetBackBoxName());
+            mn.bas(mn.zt());
             _gTuichuBox = null;
-            MessageBoxManager.CloseMessageBox(MessageBoxManager.NetWaitingBox);
+            mn.bas(mn.sn);
             if (msg.result)
             {
                 // A jetton at or below -999999999 means no coin value was sent, so the stored
                 // coins are left unchanged.
                 if (msg.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetGambleCoins(msg.jetton);
+                    RenteZo<LoginManager>.GetInstance().bxk(msg.jetton);
                 }
                 _sKnickReason = msg.reason;
                 // The leave is deferred while the reels are still moving in the common or free
@@ -553,7 +553,7 @@ namespace Game17New
             else
             {
                 // A refused leave only shows the server's reason and keeps the player in the game.
-                GameManager.PopUpTips(msg.reason, GameManager.enTipsType.enType_Tip, string.Empty);
+                GameManager.bga(msg.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
                 return;
             }
         }
@@ -579,12 +579,12 @@ namespace Game17New
             // onDestroy, or a destroyed root would keep getting network messages.
             SetGameKindId(17.ToString());
             RenteZo<LocManager>.GetInstance().Init<Game17NewLocTable>();
-            NetworkManager.AddGameSeqGetter(GetNetGameSeq);
+            LMNetManager.AddLogicSeqGetter(GetNetGameSeq);
 
             RenteZo<GameManager>.GetInstance().AddFuncName(enFuncType.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().AddSpaceName(1017.ToString());
             RenteZo<SoundManager>.GetInstance().InitSoundTable(GameKindDefine.enKind.FiveDragonNew, typeof(Game17NewSound));
-            RenteZo<SoundManager>.GetInstance().PlayBgMusic(Game17NewSound.FIVEDRAGON_BG_DRAGON, true);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_BG_DRAGON, true);
 
             _bKnickFromServerForGetoutAfterScroll = false;
 
@@ -616,15 +616,15 @@ namespace Game17New
 
             RenteZo<LobbyManager>.GetInstance().GetSymbolImageCache().Clear();
 
-            RenteZo<GlobalEventNotify>.GetInstance().AddListener(9, GameMessageNotify);
-            RenteZo<GlobalEventNotify>.GetInstance().AddListener(14, DeviceTypeChange);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, GameMessageNotify);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, DeviceTypeChange);
             UpdateDeviceLayout();
             TotalDataInit();
 
             m_GameTextScp.UpdateLnCurWinText(string.Empty);
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.Init(OnWhirlStatusEvent);
+                m_WhrilScp.AddOrientationChangeListener(OnWhirlStatusEvent);
             }
         }
         internal void OnClickeMoneyIcon()
@@ -647,7 +647,7 @@ namespace Game17New
             CS_SUBS_GAME_START tSend = new CS_SUBS_GAME_START();
             string tValueSend = JsonUtility.ToJson(tSend);
             int tActionSend = 2;
-            MessageBoxManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
             RefreshCoinColor();
             // The buttons are locked right away as if spinning, before the server replies, so a
             // second tap cannot send the start again.
@@ -767,7 +767,7 @@ namespace Game17New
                 // this is not dispatched.
                 SetGameSeq(-1);
                 NetworkManager.SendRevertAction(Time.realtimeSinceStartup + 2);
-                NetworkManager.SendDisconnect();
+                LMNetManager.CloseWebSocket();
                 return true;
             }
             else
@@ -963,17 +963,17 @@ namespace Game17New
         {
             if (bMute)
             {
-                RenteZo<SoundManager>.GetInstance().Mute(tSoundId);
+                RenteZo<SoundManager>.GetInstance().StopSound(tSoundId);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().Play(tSoundId);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(tSoundId);
             }
         }
 
         internal void ShowTipsText(string text)
         {
-            GameObject tipsBox = MessageBoxManager.CreateNetworkMessageBox(MessageBoxManager.GetTipsBoxName(), false);
+            GameObject tipsBox = mn.bax(mn.zx(), false);
             if (tipsBox != null)
             {
                 UITipsPage tipsPage = tipsBox.GetComponent<UITipsPage>();
@@ -1054,7 +1054,7 @@ namespace Game17New
             int number = -1;
             if (int.TryParse(result, out number) && 0 <= number && number <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().Play(Game17NewSound.FIVEDRAGON_GAMBLE_WIN);
+                RenteZo<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_GAMBLE_WIN);
             }
         }
 
@@ -1065,14 +1065,14 @@ namespace Game17New
                 // With a gamble amount of zero or less, a warning is shown and no request is sent.
                 if (_lGambleAmount <= 0)
                 {
-                    OpenWarningBox(RenteZo<LocManager>.GetInstance().GetGameText(Game17NewLangKey.KEY_GAME17_TIPS_COIN_SHORTAGE));
+                    OpenWarningBox(RenteZo<LocManager>.GetInstance().GetText(Game17NewLangKey.KEY_GAME17_TIPS_COIN_SHORTAGE));
                     return;
                 }
                 CS_SUBS_GAMBLE_SELECT tSend = new CS_SUBS_GAMBLE_SELECT();
                 tSend.selectNextCardSuit = (int)type;
                 string tValueSend = JsonUtility.ToJson(tSend);
                 int tActionSend = 13;
-                MessageBoxManager.SendGamePacket(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
                 RefreshCoinColor();
             }
         }

@@ -194,8 +194,8 @@ namespace Game17New
         private void OnPlayClick()
         {
             print("enter room : " + base.name);
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_CLICK));
-            RenteZo<LobbyManager>.GetInstance().bpm(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
+            RenteZo<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
         }
 
         public int ItemIndex
@@ -271,8 +271,8 @@ namespace Game17New
         private void OnPlayButtonClick()
         {
             print("enter room : " + base.name);
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_CLICK));
-            RenteZo<LobbyManager>.GetInstance().bpm(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
+            RenteZo<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
         }
 
         /// <summary>

@@ -211,7 +211,7 @@ namespace Game18
         {
             if (m_ScorllIconSprites != null)
             {
-                string[] symbols = RenteZo<LocManager>.GetInstance().GetStringListSymbol();
+                string[] symbols = RenteZo<LocManager>.GetInstance().GetTelriVexShorthands();
                 if (symbols != null)
                 {
                     _scrollIconDic = new Dictionary<string, Sprite>();
@@ -310,7 +310,7 @@ namespace Game18
                 }
             };
             string json = JsonUtility.ToJson(CSCMD_SLOT_MSG);
-            SocketHandleCaashCove.SendAsync(json, false);
+            LMNetManager.SendRequest(json, false);
         }
 
 
@@ -368,7 +368,7 @@ namespace Game18
                 m_EndBalanceTextV.text = endBalance.ToString();
             }
 
-            str = StringHelper.ParseStatisticsText(record.we) + " coin";
+            str = mp.bds(record.we) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = str;
@@ -570,7 +570,7 @@ namespace Game18
                     // Only the layout that matches the current orientation is measured. After a
                     // rotation, OnWhirl schedules a new pass so the other layout gets measured
                     // too.
-                    if (m_WhirlScp.GetWhirlStatus() == UIWhirlScp.Status.Horizontal)
+                    if (m_WhirlScp.CurMode == UIWhirlScp.WindowsMode.Horizontal)
                     {
                         if (m_ScrollContent != null)
                         {
@@ -716,7 +716,7 @@ namespace Game18
         /// <summary>
         /// 画面の回転
         /// </summary>
-        void OnWhirl(UIWhirlScp.Status tate)
+        void OnWhirl(UIWhirlScp.WindowsMode tate)
         {
             // A rotation changes the item layout, so the content height is measured again two
             // frames later.

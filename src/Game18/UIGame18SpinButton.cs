@@ -74,12 +74,12 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 	internal void Init(UIGame18Root bootcampRoot)
 	{
 		_game17Root = bootcampRoot;
-		_spinTopDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_GAME17_BUTTON_SPIN);
-		_spinBotSortDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_GAME17_BUTTON_SPIN_SORT);
-		_spinBotLongDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_GAME17_BUTTON_SPIN_LONG);
-		_stopTopDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_GAME17_BUTTON_STOP);
-		_stopBotSortDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_GAME17_BUTTON_STOP_SORT);
-		_stopBotLongDes = RenteZo<LocManager>.GetInstance().buf(m.KEY_GAME17_BUTTON_STOP_LONG);
+		_spinTopDes = RenteZo<LocManager>.GetInstance().GetText(m.KEY_GAME17_BUTTON_SPIN);
+		_spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(m.KEY_GAME17_BUTTON_SPIN_SORT);
+		_spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(m.KEY_GAME17_BUTTON_SPIN_LONG);
+		_stopTopDes = RenteZo<LocManager>.GetInstance().GetText(m.KEY_GAME17_BUTTON_STOP);
+		_stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(m.KEY_GAME17_BUTTON_STOP_SORT);
+		_stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(m.KEY_GAME17_BUTTON_STOP_LONG);
 		_enClickStatus = EnClickStatus.SortStatus;
 		SetButtonStatus(EnButtonStatus.Defalut);
 	}
@@ -93,12 +93,12 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 			_clickDuringTime = Time.time - _clickStartTime;
 			// Auto spin toggles as soon as the hold reaches oj.bww, while the pointer is still
 			// down, and fires only once per press because the start time is cleared.
-			if (_clickDuringTime >= global::oj.bww)
+			if (_clickDuringTime >= GameConfig.LongPressTime)
 			{
 				_clickStartTime = -1f;
 				// The duration is clamped to oj.bww so OnPointerUp sees the threshold reached and
 				// skips the tap action for this press.
-				_clickDuringTime = global::oj.bww;
+				_clickDuringTime = GameConfig.LongPressTime;
 				ToggleAutoSpin();
 			}
 		}
@@ -123,7 +123,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 		_clickStartTime = -1f;
 		// A press that already toggled auto spin is not also treated as a tap; the duration is
 		// cleared so the next press starts fresh.
-		if (_clickDuringTime >= global::oj.bww)
+		if (_clickDuringTime >= GameConfig.LongPressTime)
 		{
 			_clickDuringTime = -1f;
 		}
@@ -135,7 +135,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 
 	private void ToggleAutoSpin()
 	{
-		RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buy(bo.TELRIVEX_CLICK_SPIN));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bo.TELRIVEX_CLICK_SPIN));
 		if (_enClickStatus == EnClickStatus.SortStatus)
 		{
 			_enClickStatus = EnClickStatus.LongStatus;
@@ -179,7 +179,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 		// state/mode pair plays the sound and forwards the tap.
 		if (_enClickStatus != EnClickStatus.LongStatus || _enButtonStatus != EnButtonStatus.Defalut)
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buy(bo.TELRIVEX_CLICK_SPIN));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bo.TELRIVEX_CLICK_SPIN));
 			if (_game17Root != null)
 			{
 				_game17Root.jxt();

@@ -259,7 +259,7 @@ namespace Game19
         {
             // The music starts before the listeners are registered; the listeners and the scroll
             // events below are removed again in OnDestroy.
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetSoundPath(EnSoundType.SUPERDRAGON_BGINGAME), true);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_BGINGAME), true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
 
@@ -308,11 +308,11 @@ namespace Game19
             // Cached lobby messages are cleared before the listeners are added, so nothing queued
             // earlier is handled by this screen.
             RenteZo<LobbyManager>.GetInstance().GetMessageCache().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().AddListener(
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
                 9,
                 OnGameMessage);
 
-            RenteZo<GlobalEventNotify>.GetInstance().AddListener(
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
                 14,
                 OnRoomInfoRefresh);
 
@@ -347,11 +347,11 @@ namespace Game19
             // already gone.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(
                     9,
                     OnGameMessage);
 
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(
                     14,
                     OnRoomInfoRefresh);
             }
@@ -426,7 +426,7 @@ namespace Game19
             // number, is silent.
             if (int.TryParse(winIndex, out tempV) && tempV >= 0 && tempV <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(EnSoundType.SUPERDRAGON_WINBIG));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_WINBIG));
             }
         }
 
@@ -493,14 +493,14 @@ namespace Game19
         internal void LocalAction_PlaySound(EnSoundType sound, bool isLoop)
         {
             if (isLoop)
-                RenteZo<SoundManager>.GetInstance().PlaySoundLoop(RenteZo<LocManager>.GetInstance().GetSoundPath(sound));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(sound), true);
             else
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(sound));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(sound));
         }
 
         internal void LocalAction_StopSound(EnSoundType sound, bool isLoop)
         {
-            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundPath(sound));
+            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(sound));
         }
         #endregion
 
@@ -522,7 +522,7 @@ namespace Game19
             {
                 _bIsAuto = true;
                 _iAutoTimes = autoTimes;
-                Debug.Log(GameHelper.ColorText(4, "change auto bool to true" + _iAutoTimes.ToString()));
+                Debug.Log(mr.bed(4, "change auto bool to true" + _iAutoTimes.ToString()));
             }
         }
 
@@ -567,7 +567,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_SET_AUTO_TIMES;
 
-            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             LocalFunction_IncreaseLogicSeq();
         }
@@ -610,7 +610,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_GAME_START;
 
-            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             // Every request that expects a sequenced reply bumps the counter once. This keeps the
             // next reply inside the accepted window.
@@ -665,7 +665,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET;
 
-            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             LocalFunction_IncreaseLogicSeq();
             result = true;
@@ -685,7 +685,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET;
 
-            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             LocalFunction_IncreaseLogicSeq();
         }
@@ -713,7 +713,7 @@ namespace Game19
             };
             string tempStr = JsonUtility.ToJson(temp);
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_HOLD_REEL;
-            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempStr);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempStr);
             tempR = true;
             return tempR;
         }
@@ -727,7 +727,7 @@ namespace Game19
             SC_SUBS_REFRESH_BALANCE tempR = new SC_SUBS_REFRESH_BALANCE();
             string tempS = JsonUtility.ToJson(tempR);
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE;
-            UIPageManager.SendTo(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
         }
 
         internal void Data_RequestClickReturnToLobby()
@@ -735,7 +735,7 @@ namespace Game19
             // The function is closed and the waiting page shown before the back-to-lobby request
             // is sent.
             RenteZo<GameManager>.GetInstance().CloseFunction(EnFunctionType.enFunc_SuperDragon);
-            UIPageManager.ShowPage(UIPageManager.WaitingPage, false);
+            mn.bax(mn.sn, false);
             string tempS = JsonUtility.ToJson(
                     new ClientProto.CS_CMD_ROOM_BACKLOBBY
                     {
@@ -765,16 +765,16 @@ namespace Game19
         /// <summary>
         /// 状态右转UI面板改变
         /// </summary>
-        private void LocalAction_ChangeOrientation(UIWhirlScp.EnOrientation orientation)
+        private void LocalAction_ChangeOrientation(UIWhirlScp.WindowsMode orientation)
         {
-            if (orientation == UIWhirlScp.EnOrientation.Horizontal)
+            if (orientation == UIWhirlScp.WindowsMode.Horizontal)
             {
                 if (m_GameButtonScp != null)
                 {
                     m_GameButtonScp.SetBottomVisible(!GameConfig.IsHideButtons());
                 }
             }
-            else if (orientation == UIWhirlScp.EnOrientation.Vertical)
+            else if (orientation == UIWhirlScp.WindowsMode.Vertical)
             {
                 if (m_GameButtonScpV != null)
                 {
@@ -934,20 +934,20 @@ namespace Game19
             // every close path.
             if (_gTuichuBox != null)
             {
-                UIPageManager.HidePage(UIPageManager.GetMessageBoxPage());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = UIPageManager.ShowPage(UIPageManager.GetMessageBoxPage(), false);
+                _gTuichuBox = mn.bax(mn.zt(), false);
                 UIMessageBoxPage tempPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (tempPage != null)
                 {
                     //调用公共对话框 显示对话框
                     tempPage.ShowMessageBox(
                     EnMessageBoxType.enMessageBoxType_OK_CACNEL,
-                    RenteZo<LocManager>.GetInstance().GetCommonText(EnCommonTextKey.KEY_NOTICE_TITLE),
-                    RenteZo<LocManager>.GetInstance().GetCommonText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE),
+                    RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
+                    RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE),
                     LocalAction_OnMsgBoxBtnClick
                     );
                 }
@@ -965,7 +965,7 @@ namespace Game19
             }
             else
             {
-                UIPageManager.HidePage(UIPageManager.GetMessageBoxPage());
+                mn.bas(mn.zt());
                 _gTuichuBox = null;
             }
         }
@@ -973,7 +973,7 @@ namespace Game19
 
         internal void LocalAction_showTipsText(string msg)
         {
-            GameObject tempObj = UIPageManager.ShowPage(UIPageManager.GetTipsPage(), false);
+            GameObject tempObj = mn.bax(mn.zx(), false);
             if (tempObj != null)
             {
                 UITipsPage tempUI;
@@ -1013,7 +1013,7 @@ namespace Game19
         {
             if (m_RuleRoot != null)
             {
-                UIPageManager.HidePage(UIPageManager.RulePage);
+                mn.bas(UIPageManager.RulePage);
                 m_RuleRoot = null;
             }
         }
@@ -1100,7 +1100,7 @@ namespace Game19
 
         private void OnRoomInfoRefresh(int packetHandle, object sourceMsg)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetLobbyInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
             if (roomInfo == null)
                 return;
             if (roomInfo.isReconnect)
@@ -1235,7 +1235,7 @@ namespace Game19
         #region process logic
         private void ProcessTableInfoFromRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetLobbyInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
             if (roomInfo == null)
                 return;
             LocalFunction_StopAction();
@@ -1281,7 +1281,7 @@ namespace Game19
 
                 // The first member is taken as the seated player. If that is not the local user,
                 // this client becomes a spectator and all send paths return early.
-                if (roomInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().getUserData().id) != 0)
+                if (roomInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -1326,7 +1326,7 @@ namespace Game19
             // restores the state the last start, bet or auto change left behind.
             LocalFunction_ProcessMsgService(jinhuaTable.lastSubMessage);
 
-            GameObject tempObj = UIPageManager.ShowPage(UIPageManager.GetTipsPage(), false);
+            GameObject tempObj = mn.bax(mn.zx(), false);
             if (tempObj != null)
             {
                 UITipsPage tempUI;
@@ -1412,7 +1412,7 @@ namespace Game19
                     // winType is 1-based against the odds list, so winType 1 reads _oddsCache[0].
                     // Any winType above zero needs a loaded odds list at least that long.
                     tempResulString.AppendFormat("Odds : {0} \n", _oddsCache[startMsg.winType - 1].odds);
-                    tempResulString.AppendFormat("Win total {0} \n", GameConfig.FormatCoin(_lCurTotalWin / RoomType));
+                    tempResulString.AppendFormat("Win total {0} \n", mp.bds(_lCurTotalWin / RoomType));
                     tempResulString.Append("......................................\n");
                 }
                 m_GameTextScp.setBonusGameStatus(tempResulString.ToString());
@@ -1421,7 +1421,7 @@ namespace Game19
 
         private void processCommonGameBet(SC_SUBS_BROAD_CHANGE_BET changeBetMsg)
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(EnSoundType.SUPERDRAGON_BETCHANGE));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_BETCHANGE));
 
             _iBetCount = changeBetMsg.bet / 10f;
 
@@ -1441,7 +1441,7 @@ namespace Game19
         /// </summary>
         private void OnPlayerLeave(SC_SUBS_LEAVE leaveMsg)
         {
-            if (leaveMsg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().getUserData().id) != 0)
+            if (leaveMsg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
             {
                 // A leave for some other player frees the seat, so this client drops the spectator
                 // view and takes the player layout.
@@ -1451,15 +1451,15 @@ namespace Game19
                 ChangeRootIsMineStatus(true);
                 return;
             }
-            UIPageManager.HidePage(UIPageManager.GetMessageBoxPage());
+            mn.bas(mn.zt());
             _gTuichuBox = null;
-            UIPageManager.HidePage(UIPageManager.WaitingPage);
+            mn.bas(mn.sn);
             if (leaveMsg.result)
             {
                 // The coin total is applied only when the value is above this bound.
                 if (leaveMsg.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().setCoinData(leaveMsg.jetton);
+                    RenteZo<LoginManager>.GetInstance().bxk(leaveMsg.jetton);
                 }
 
                 _sKnickReason = leaveMsg.reason;
@@ -1483,7 +1483,7 @@ namespace Game19
             }
             else
             {
-                GameManager.ShowNotice(leaveMsg.reason, GameManager.EnNoticeType.enType_Tip, string.Empty);
+                GameManager.bga(leaveMsg.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
             }
         }
 
@@ -1765,10 +1765,10 @@ namespace Game19
 
             if (winCoin > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(EnSoundType.SUPERDRAGON_WINCHANGE));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_WINCHANGE));
             }
             m_GameTextScp.playWinTextDataValue(
-                    GameConfig.FormatCoin(tempWinCoin / RoomType), 0f, false
+                    mp.bds(tempWinCoin / RoomType), 0f, false
                 );
 
             // Clearing IsSpinning before scheduling lets the Update timer start the next auto spin

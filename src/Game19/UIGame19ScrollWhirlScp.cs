@@ -493,12 +493,12 @@ namespace Game19
             float t_time = 0;
 
             if(m_WinText != null){
-                long mMaxScore = ok.khd (_lCurTotalWin / UIGame19Root.kje ().kjc ());
+                long mMaxScore = OriginalExtend.DoubleToLong(_lCurTotalWin / UIGame19Root.kje ().kjc ());
 
-                _curTweenerList.Add (ok.kgz (m_WinText, 0, mMaxScore, ok.bwr));
+                _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinText, 0, mMaxScore, ok.bwr));
 
                 if(m_WinTextV != null){
-                    _curTweenerList.Add (ok.kgz (m_WinTextV, 0, mMaxScore, ok.bwr));
+                    _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinTextV, 0, mMaxScore, ok.bwr));
                 }
 
                 t_time += ok.bwr;

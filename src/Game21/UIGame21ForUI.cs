@@ -265,7 +265,7 @@ namespace Game21
             SetWinText(0L);
             // The mute image starts from the stored sound setting, so both layouts match it before
             // any click.
-            SetMuteImage(!Game21Helper.IsSoundOn());
+            SetMuteImage(!OriginalExtend.IsSoundOn());
             // The level clear animation stays hidden until LevelShowAni turns it on.
             m_LevelEliminateAni.gameObject.SetActive(false);
             m_LevelEliminateAniV.gameObject.SetActive(false);
@@ -317,14 +317,14 @@ namespace Game21
         void OnMusicClick()
         {
             // Toggles mute and keeps the button image in step with the new sound state.
-            if (Game21Helper.IsSoundOn())
+            if (OriginalExtend.IsSoundOn())
             {
-                Game21Helper.SetMute(true);
+                OriginalExtend.SetSoundMuted(true);
                 SetMuteImage(true);
             }
             else
             {
-                Game21Helper.SetMute(false);
+                OriginalExtend.SetSoundMuted(false);
                 SetMuteImage(false);
             }
         }
@@ -347,8 +347,8 @@ namespace Game21
         //规则按钮
         void OnRuleClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetLocalizedSound(SoundName.BIRDSPARTY_BUTTON_CLICL));
-            UIPanelManager.OpenPanel(UIPanelManager.RULE_PANEL, GameDefine.GameType.BirdsParty.ToString());
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enAudioKey.BIRDSPARTY_BUTTON_CLICL));
+            mn.bax(mn.vp);
         }
 
         void OnBetReduceClick()
@@ -565,7 +565,7 @@ namespace Game21
 
         internal void SetWinText(long winGold)
         {
-            m_WinText.text = "WIN " + NumberHelper.FormatWithComma(winGold);
+            m_WinText.text = "WIN " + mp.bds(winGold);
             m_WinTextV.text = m_WinText.text;
         }
 
@@ -596,7 +596,7 @@ namespace Game21
 
         void OnWinTextTweenUpdate(float value)
         {
-            SetWinText(Game21Helper.ToLongValue(value));
+            SetWinText(OriginalExtend.FloatToLong(value));
         }
 
         void OnWinTextTweenKill()
@@ -867,8 +867,8 @@ namespace Game21
 
             // Both layouts count from 0 to winGold over _freeWinTextJumpTime. The panel then stays
             // for 3 more seconds before it hides.
-            _aniTwLst.Add(Game21Helper.WinTextCountAnimation(m_FreeGameWinText, 0, winGold, _freeWinTextJumpTime));
-            _aniTwLst.Add(Game21Helper.WinTextCountAnimation(m_FreeGameWinTextV, 0, winGold, _freeWinTextJumpTime));
+            _aniTwLst.Add(OriginalExtend.TweenImageNumberText(m_FreeGameWinText, 0, winGold, _freeWinTextJumpTime));
+            _aniTwLst.Add(OriginalExtend.TweenImageNumberText(m_FreeGameWinTextV, 0, winGold, _freeWinTextJumpTime));
             yield return new WaitForSeconds(_freeWinTextJumpTime);
             _aniTwLst.Clear();
             yield return new WaitForSeconds(3);

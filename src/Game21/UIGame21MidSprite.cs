@@ -675,7 +675,7 @@ namespace Game21
 
         private IEnumerator BigWinCoroutine()
         {
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_WIN_BIG));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bn.BIRDSPARTY_WIN_BIG));
             m_BigWinRootGo.SetActive(true);
             m_BigWinRootGoV.SetActive(true);
             m_BigWinTitleRT.localScale = Vector3.zero;
@@ -696,8 +696,8 @@ namespace Game21
             m_BigWinText.text = "0";
             m_BigWinTextV.text = "0";
             // The counter animates from 0 up to the total round win, not the odds.
-            _bigwinTw[1] = oi.jjj(m_BigWinText, 0L, _curRoundWin, m_BigWinTextJumpTime);
-            _bigwinTw[3] = oi.jjj(m_BigWinTextV, 0L, _curRoundWin, m_BigWinTextJumpTime);
+            _bigwinTw[1] = OriginalExtend.TweenImageNumberText(m_BigWinText, 0L, _curRoundWin, m_BigWinTextJumpTime);
+            _bigwinTw[3] = OriginalExtend.TweenImageNumberText(m_BigWinTextV, 0L, _curRoundWin, m_BigWinTextJumpTime);
             yield return _bigwinTw[1].WaitForCompletion();
 
             _bigwinTw[1] = null;
@@ -885,7 +885,7 @@ namespace Game21
                         }
                     }
 
-                    RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_ELIMINATE));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bn.BIRDSPARTY_ELIMINATE));
                     _curRoundWin += _curDelDataCache[group].winScore;
                     // Odds use integer division by the bet, so a zero _curBetCount throws here.
                     _curRoundWinOdds = Math.Max(_curRoundWinOdds, _curDelDataCache[group].winScore / _curBetCount);
@@ -1294,7 +1294,7 @@ namespace Game21
         {
             if (m_SpriteFrameAniScp != null && m_SpriteFrameAniScp.Length > index)
             {
-                if (m_SpriteFrameAniScp[index].SpriteFrames != null && m_SpriteFrameAniScp[index].cdd() > 0)
+                if (m_SpriteFrameAniScp[index].SpriteFrames != null && m_SpriteFrameAniScp[index].Length > 0)
                 {
                     if (m_SpriteFrameAniScp[index].IsPlaying || m_SpriteFrameAniScpV[index].IsPlaying)
                     {
@@ -1381,9 +1381,9 @@ namespace Game21
             if (m_SpriteFrameAniScp[index].SpriteFrames.Count > 0)
             {
                 m_SpriteFrameAniScp[index].gameObject.SetActive(true);
-                m_SpriteFrameAniScp[index].cdf(false);
+                m_SpriteFrameAniScp[index].Play(false);
                 m_SpriteFrameAniScpV[index].gameObject.SetActive(true);
-                m_SpriteFrameAniScpV[index].cdf(false);
+                m_SpriteFrameAniScpV[index].Play(false);
             }
         }
 

@@ -84,7 +84,7 @@ namespace Game21
 
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().Remove(RoomHistoryDetailResEvent, OnSingleGameToggle);
+                GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(RoomHistoryDetailResEvent, OnSingleGameToggle);
             }
         }
 
@@ -93,12 +93,12 @@ namespace Game21
             if (ginfos == null || ginfos.Length == 0)
                 return;
 
-            string strWin = RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_WIN);
+            string strWin = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_WIN);
             for (int i = 0; i < ginfos.Length; ++i)
             {
                 // The title is built from the localized template with the 1-based free-game number
                 // and the total, for example 2 and 5 for the second of five.
-                string title = string.Format(RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_TITLE), i + 1, ginfos.Length);
+                string title = string.Format(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_TITLE), i + 1, ginfos.Length);
                 InsatantiateChild(ginfos[i], title, strWin, 0);
             }
         }
@@ -108,10 +108,10 @@ namespace Game21
             if (ginfos == null || ginfos.Length == 0)
                 return;
 
-            string strWin = RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_WIN);
+            string strWin = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_WIN);
             for (int i = 0; i < ginfos.Length; ++i)
             {
-                string title = string.Format(RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_TITLE), i + 1, ginfos.Length);
+                string title = string.Format(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_TITLE), i + 1, ginfos.Length);
                 InsatantiateChild(ginfos[i], title, strWin, 0);
             }
         }
@@ -126,13 +126,13 @@ namespace Game21
             if (string.IsNullOrEmpty(message))
                 return;
 
-            string title = RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
-            string strwin = RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME17_RECORDS_BASEGAME_WIN);
+            string title = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+            string strwin = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASEGAME_WIN);
 
             InsatantiateChild(message, title, strwin, freegameCount);
         }
 
-        private void insOnReposition(UIWhirlScp.State state)
+        private void insOnReposition(UIWhirlScp.WindowsMode state)
         {
             // The resize waits until at least two frames later, so the layout has a chance to set
             // row heights before Update adds them up.
@@ -206,7 +206,7 @@ namespace Game21
                 m_UniqueIdText.text = uniqueid.ToString();
             if (m_UniqueIdTextV != null)
                 m_UniqueIdTextV.text = uniqueid.ToString();
-            string str = CommonUtils.AddDashForIDString(record.gi);
+            string str = StringHelper.ParseGRID(record.gi);
             if (m_GameIdText != null)
                 m_GameIdText.text = str;
             if (m_GameIdTextV != null)
@@ -221,7 +221,7 @@ namespace Game21
                 m_EndBalanceTextV.text = endBalance.ToString();
             // The win and bet values are divided by 100 with integer division when the field types
             // are integers, so any fraction is dropped; for example 12345 shows as 123.
-            str = CurrencyFormat.PublicStr(record.we / 100) + " coin";
+            str = mp.bds(record.we / 100) + " coin";
             if (m_WinScoreText != null)
                 m_WinScoreText.text = str;
             if (m_WinScoreTextV != null)
@@ -247,7 +247,7 @@ namespace Game21
             _updateContentSizeDetalFrame = Time.frameCount + 2;
         }
 
-        private void OnReposition(UIWhirlScp.State state)
+        private void OnReposition(UIWhirlScp.WindowsMode state)
         {
             _updateContentSizeDetalFrame = Time.frameCount + 2;
         }
@@ -257,8 +257,8 @@ namespace Game21
             if (string.IsNullOrEmpty(message))
                 return;
 
-            string title = RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
-            string strwin = RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME17_RECORDS_BASEGAME_WIN);
+            string title = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+            string strwin = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASEGAME_WIN);
 
             InsatantiateChild(message, title, strwin, freegameCount);
         }
@@ -324,7 +324,7 @@ namespace Game21
             }
             else
             {
-                descList.Add(RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_3));
+                descList.Add(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_3));
 
                 int_datas = new int[0];
                 // On a losing round the symbols are read from the raw JSON text, not from the
@@ -350,7 +350,7 @@ namespace Game21
             // caller that passes a non-zero count; free-game rows always pass 0.
             if (freeGameCountTotal > 0 && gameGraph.isFreeGame)
             {
-                string s = string.Format(RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_2), freeGameCountTotal, gameGraph.freeGameOverride);
+                string s = string.Format(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_2), freeGameCountTotal, gameGraph.freeGameOverride);
                 descList.Add(s);
             }
 
@@ -408,7 +408,7 @@ namespace Game21
                 m_UniqueIdText.text = uniqueid.ToString();
             if (m_UniqueIdTextV != null)
                 m_UniqueIdTextV.text = uniqueid.ToString();
-            string str = CommonUtils.AddDashForIDString(record.gi);
+            string str = StringHelper.ParseGRID(record.gi);
             if (m_GameIdText != null)
                 m_GameIdText.text = str;
             if (m_GameIdTextV != null)
@@ -421,7 +421,7 @@ namespace Game21
                 m_EndBalanceText.text = endBalance.ToString();
             if (m_EndBalanceTextV != null)
                 m_EndBalanceTextV.text = endBalance.ToString();
-            str = CurrencyFormat.PublicStr(record.we / 100) + " coin";
+            str = mp.bds(record.we / 100) + " coin";
             if (m_WinScoreText != null)
                 m_WinScoreText.text = str;
             if (m_WinScoreTextV != null)
@@ -485,7 +485,7 @@ namespace Game21
             // ClearInfo also hides both row templates, so only the clones made for this record are
             // visible.
             ClearInfo();
-            GlobalEventNotify.GetInstance().Add(RoomHistoryDetailResEvent, OnSingleGameToggle);
+            GlobalEventNotify.GetInstance().AddEventListener(RoomHistoryDetailResEvent, OnSingleGameToggle);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL currentSingleGameMessage = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
             {
                 cmd = QueryRoomHistoryDetailMsgId,
@@ -510,7 +510,7 @@ namespace Game21
                         }
                     };
             string requestJsonString = JsonUtility.ToJson(currentGlobalMessage);
-            NetworkManager.GetInstance().RequestJson(requestJsonString, false);
+            LMNetManager.SendRequest(requestJsonString, false);
         }
 
         internal void SetVeriticalHData(string roomid, string periode)
@@ -525,7 +525,7 @@ namespace Game21
             }
 
             ClearInfo();
-            GlobalEventNotify.GetInstance().Add(RoomHistoryDetailResEvent, OnSingleGameToggle);
+            GlobalEventNotify.GetInstance().AddEventListener(RoomHistoryDetailResEvent, OnSingleGameToggle);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL currentSingleGameMessage = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
             {
                 cmd = QueryRoomHistoryDetailMsgId,
@@ -547,7 +547,7 @@ namespace Game21
                         }
                     };
             string requestJsonString = JsonUtility.ToJson(currentGlobalMessage);
-            NetworkManager.GetInstance().RequestJson(requestJsonString, false);
+            LMNetManager.SendRequest(requestJsonString, false);
         }
 
         private void insOnDestroy()
@@ -563,7 +563,7 @@ namespace Game21
 
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().Remove(RoomHistoryDetailResEvent, OnSingleGameToggle);
+                GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(RoomHistoryDetailResEvent, OnSingleGameToggle);
             }
         }
 
@@ -678,7 +678,7 @@ namespace Game21
             }
             else
             {
-                descList.Add(RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_3));
+                descList.Add(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_3));
 
                 int_datas = new int[0];
                 string detail = json.Split(new string[] { "detail", "]]" }, StringSplitOptions.RemoveEmptyEntries)[1]
@@ -692,7 +692,7 @@ namespace Game21
 
             if (freeGameCountTotal > 0 && gameGraph.isFreeGame)
             {
-                descList.Add(string.Format(RenteZo<LocManager>.GetInstance().GetLocalizedText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_2), freeGameCountTotal, gameGraph.freeGameOverride));
+                descList.Add(string.Format(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_2), freeGameCountTotal, gameGraph.freeGameOverride));
             }
 
             string[] descriptions = descList.ToArray();

@@ -88,7 +88,7 @@ namespace Game21
 			{
 				SendStartSmallGame();
 			}
-			else if( m_SpinButtonScp.GetLongBtnState() == UIGame21SpinButton.enBtLongState.LongStatus )
+			else if( m_SpinButtonScp.GetButtonClickStatus() == UIGame21SpinButton.ClickStatus.LongStatus )
 			{
 				SendPlayGame();
 			}
@@ -102,7 +102,7 @@ namespace Game21
 		/// </summary>
 		private void ProcessEnterRoom()
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBodyData();
+			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().bjy();
 			if( body == null )
 				return;
 
@@ -149,34 +149,34 @@ namespace Game21
 				m_PlayerInfoScp.ChangeData( body.memberlist[ 0 ].icon, body.memberlist[ 0 ].jetton, body.memberlist[ 0 ].name );
 				// The local player drives the table only if they are the first member. Otherwise
 				// spin buttons are hidden and no bets or spins are sent.
-				_bIsPlayByMyself = body.memberlist[ 0 ].id.Equals( RenteZo<LoginManager>.GetInstance().GetLocalPlayer().id );
+				_bIsPlayByMyself = body.memberlist[ 0 ].id.Equals( RenteZo<LoginManager>.GetInstance().bxj().id );
 			}
 			UpdatePlayerStatus( _bIsPlayByMyself );
-			m_UIScp.ChangePeriode( tableInfo.gameUniqueId );
-			m_UIScp.ChangeFixRoomID( roomInfo.roomId );
-			m_UIScp.ShowBet( _curBetCount );
-			m_UIScp.ChangeCurTotalWinScore( 0 );
+			m_UIScp.SetPeriodeId( tableInfo.gameUniqueId );
+			m_UIScp.SetRoomId( roomInfo.roomId );
+			m_UIScp.SetBetText( _curBetCount );
+			m_UIScp.SetWinText( 0 );
 			m_UIScp.RefreshGameDataTotalBet();
-			m_UIScp.UpdateBetArray( tableInfo.betArry );
-			m_UIScp.ShowLevelAndCount( _curGameSymbolCount, _curGameSymbolTotal );
+			m_UIScp.CreateBetMenuButtons( tableInfo.betArry );
+			m_UIScp.SetLevelInfo( _curGameSymbolCount, _curGameSymbolTotal );
 			UpdatePlayerState( (enPlayerState)tableInfo.playerState, tableInfo.sceneInfo );
 
 
-			m_SpinButtonScp.ShowBtStatus( UIGame21SpinButton.enBtStatus.Defalut );
-			m_SpinButtonScpV.ShowBtStatus( UIGame21SpinButton.enBtStatus.Defalut );
+			m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.Defalut );
+			m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.Defalut );
 
 			// Replays the last server message so a reconnect shows the spin that was in progress.
 			ProcessLastSubCommand( tableInfo.lastSubMessage );
 
 			UpdateDropMidSpriteStatus( _curGameLevel, _curGameSymbolCount, _curGameSymbolTotal );
 
-			GameObject obj = GameHelper.ShowPage( GameHelper.GetTipsPageName(), false );
+			GameObject obj = mn.bax( mn.zx(), false );
 			if( obj != null )
 			{
 				UITipsPage tip = obj.GetComponent<UITipsPage>();
 				if( tip != null )
 				{
-					string s = string.Format( RenteZo<LocManager>.GetInstance().GetGameString( LocKeyGame.KEY_GAME17_OPEN_ROOM_TIPS ), 1, NoteLevel );
+					string s = string.Format( RenteZo<LocManager>.GetInstance().GetText( LocKeyGame.KEY_GAME17_OPEN_ROOM_TIPS ), 1, NoteLevel );
 					tip.ShowContent( s, 2f );
 				}
 			}
@@ -192,7 +192,7 @@ namespace Game21
 
 			string s = JsonUtility.ToJson( info );
 			int subcmd = 10;
-			GameHelper.SendGameMessage( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
+			mn.bbb( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
 
 			OnCommandResonsed();
 		}
@@ -241,7 +241,7 @@ namespace Game21
 		/// </summary>
 		private bool CanBet()
 		{
-			if( m_MidSpriteScp.CurDrop() != UIGame21MidSprite.enDropStatus.Default )
+			if( m_MidSpriteScp.CurDrop() != UIGame21MidSprite.SpriteStatus.Default )
 				return false;
 			if( _bHaveSmallGame )
 				return false;
@@ -279,12 +279,12 @@ namespace Game21
 
 			if( null != RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() )
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribe( 9, OnProcessServerData );
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribe( 14, OnReEnterRoom );
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener( 9, OnProcessServerData );
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener( 14, OnReEnterRoom );
 			}
 
 			if( null != m_WhrilScp )
-				m_WhrilScp.UnInit( OnWhirlChanged );
+				m_WhrilScp.RemoveOrientationChangeListener( OnWhirlChanged );
 		}
 
 		#region From Game21 Common
@@ -319,21 +319,21 @@ namespace Game21
 			RenteZo<LobbyManager>.GetInstance().GetReLoginRecord().Clear();
 
 			// Register server response event
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe( 9, OnProcessServerData );
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe( 14, OnReEnterRoom );
+			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener( 9, OnProcessServerData );
+			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener( 14, OnReEnterRoom );
 
 			// 进入房间
 			ProcessEnterRoom();
-			if( null != m_WhrilScp ) m_WhrilScp.Init( OnWhirlChanged );
+			if( null != m_WhrilScp ) m_WhrilScp.AddOrientationChangeListener( OnWhirlChanged );
 		}
 
-		private void OnWhirlChanged( UIWhirlScp.enWhirlDirection type )
+		private void OnWhirlChanged( UIWhirlScp.WindowsMode type )
 		{
 			switch( type )
 			{
-				case UIWhirlScp.enWhirlDirection.Horizontal:
+				case UIWhirlScp.WindowsMode.Horizontal:
 					break;
-				case UIWhirlScp.enWhirlDirection.Vertical:
+				case UIWhirlScp.WindowsMode.Vertical:
 					break;
 				default:
 					break;
@@ -342,8 +342,8 @@ namespace Game21
 
 		private void ClearGameTable()
 		{
-			m_MidSpriteScp.FastFinish();
-			m_UIScp.FastFinish();
+			m_MidSpriteScp.StopAll();
+			m_UIScp.StopAndHideFreeAni();
 			if( null != _freeGameCor )
 			{
 				StopCoroutine( _freeGameCor );
@@ -383,25 +383,25 @@ namespace Game21
 		// 层级变化
 		private IEnumerator ProcessLevelChanged()
 		{
-			m_SpinButtonScp.ShowBtStatus( UIGame21SpinButton.enBtStatus.CanNotClick );
-			m_SpinButtonScpV.ShowBtStatus( UIGame21SpinButton.enBtStatus.CanNotClick );
+			m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
+			m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
 			yield return new WaitForSeconds( Game21Const.FollowUserActionTime );
-			RenteZo<SoundManager>.GetInstance().PlaySfxInNext( RenteZo<LocManager>.GetInstance().GetAudioClip( enAudioKey.BIRDSPARTY_LEVEL_CHANGE ) );
+			RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_LEVEL_CHANGE ) );
 
 			float dropWait = m_MidSpriteScp.GetDropRollOverPosY();
 			{
 				// The wait grows with the column count of the current level.
-				dropWait = Game21Const.GetColumnCount( _curGameLevel ) * dropWait;
+				dropWait = OriginalExtend.GetCountForType( _curGameLevel ) * dropWait;
 			}
 
-			yield return m_UIScp.ShowSceneAni( _curGameLevel, dropWait );
-			yield return m_UIScp.HideCurScenes( _curGameLevel, _willGameLevel );
+			yield return m_UIScp.LevelShowAni( _curGameLevel, dropWait );
+			yield return m_UIScp.ChangeImageLevelAni( _curGameLevel, _willGameLevel );
 
 			{
 				CheckLevelUp();
 				UpdateRoomStatus( _curGameStatus );
 				UpdateDropMidSpriteStatus( _curGameLevel, _curGameSymbolCount, _curGameSymbolTotal );
-				m_UIScp.ShowLevelAndCount( _curGameSymbolCount, _curGameSymbolTotal );
+				m_UIScp.SetLevelInfo( _curGameSymbolCount, _curGameSymbolTotal );
 
 				// Returning to level 1 hides the win-number display before the table is cleared.
 				int value = _willGameLevel;
@@ -420,23 +420,23 @@ namespace Game21
 		private IEnumerator ProcessEnterFreeGame()
 		{
 			m_PlayerInfoScp.OnStartWinGoldCadd( true );
-			m_UIScp.ShowCurWinScore( 0 );
+			m_UIScp.ShowWinTextAni( 0 );
 			m_SpinButtonScp.gameObject.SetActive( false );
 			m_SpinButtonScpV.gameObject.SetActive( false );
 			yield return new WaitForSeconds( Game21Const.FollowUserActionTime );
 
-			RenteZo<SoundManager>.GetInstance().PlaySfxInNext( RenteZo<LocManager>.GetInstance().GetAudioClip( enAudioKey.BIRDSPARTY_WIN_FREE ) );
-			System.Tuple<Vector3, Vector3> flyPos = m_MidSpriteScp.GetFreeGameFlyPos();
-			yield return m_UIScp.ShowFreeGameAni( _freeGameOverride, flyPos.Item1, flyPos.Item2 );
+			RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_WIN_FREE ) );
+			System.Tuple<Vector3, Vector3> flyPos = m_MidSpriteScp.GetSpecialSymbolPosition();
+			yield return m_UIScp.ShowFreeTriggerUi( _freeGameOverride, flyPos.Item1, flyPos.Item2 );
 
-			m_MidSpriteScp.HideAllSprite();
+			m_MidSpriteScp.ClearSprites();
 			// MaxLevel + 1 stands for the free-game scene.
-			yield return m_UIScp.HideCurScenes( _curGameLevel, Game21Const.MaxLevel + 1 );
+			yield return m_UIScp.ChangeImageLevelAni( _curGameLevel, Game21Const.MaxLevel + 1 );
 
 			CheckLevelUp();
 			UpdateRoomStatus( enGameState.enGameState_In_SmallGame );
 			UpdateDropMidSpriteStatus( _curGameLevel, _curGameSymbolCount, _curGameSymbolTotal );
-			m_UIScp.FreeGameLeftCount( 0, 10 );
+			m_UIScp.SetFreeGameCount( 0, 10 );
 			_curTotalWin = 0;
 			UpdateCanClickG( false );
 		}
@@ -445,20 +445,20 @@ namespace Game21
 		{
 			yield return new WaitForSeconds( Game21Const.FollowUserActionTime );
 
-			RenteZo<SoundManager>.GetInstance().PlaySfxInNext( RenteZo<LocManager>.GetInstance().GetAudioClip( enAudioKey.BIRDSPARTY_COIN_RAINING ) );
-			yield return m_UIScp.ShowCoinRain( _curTotalWin );
+			RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_COIN_RAINING ) );
+			yield return m_UIScp.ShowFreeWinUi( _curTotalWin );
 
 			// Normalises the pending progress before choosing between a level change and a plain
 			// refresh.
 			CheckLevelUp( ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal );
-			yield return m_UIScp.HideCurScenes( Game21Const.MaxLevel + 1, _curGameLevel );
+			yield return m_UIScp.ChangeImageLevelAni( Game21Const.MaxLevel + 1, _curGameLevel );
 
 			UpdateRoomStatus( enGameState.enGameState_In_CommonGame );
 			UpdateDropMidSpriteStatus( _curGameLevel, _curGameSymbolCount, _curGameSymbolTotal );
 			m_PlayerInfoScp.OnStartWinGoldCadd( true );
 			if( _curTotalWin > 0 )
 			{
-				RenteZo<SoundManager>.GetInstance().PlaySfxInNext( RenteZo<LocManager>.GetInstance().GetAudioClip( enAudioKey.BIRDSPARTY_BET_ADD ) );
+				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET_ADD ) );
 			}
 
 			CheckLevelUp( ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal );
@@ -470,7 +470,7 @@ namespace Game21
 			{
 				CheckLevelUp();
 				UpdateDropMidSpriteStatus( _curGameLevel, _curGameSymbolCount, _curGameSymbolTotal );
-				m_UIScp.ShowLevelAndCount( _willGameSymbolCount, _willGameSymbolTotal );
+				m_UIScp.SetLevelInfo( _willGameSymbolCount, _willGameSymbolTotal );
 				UpdateCanClickG( false );
 			}
 		}
@@ -482,7 +482,7 @@ namespace Game21
 		/// </summary>
 		private int[][] BowEnd_GeneratorMyMidSchemeByNewInfo( SymbolInfo[] symbols )
 		{
-			int columnCount = Game21Const.GetColumnCount( _curGameLevel );
+			int columnCount = OriginalExtend.GetCountForType( _curGameLevel );
 			int[][] scheme = new int[ columnCount ][];
 			if( symbols != null )
 			{
@@ -596,7 +596,7 @@ namespace Game21
                         break;
                     case SUBS_COMMAND.SUBS_GAME_SMALLGAME_START:
                         combo.BowedEnd=JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(messObj.body.privatedata);
-                        m_UIScp.ChangeCurTotalWinScore( combo.BowedEnd.iTotalWinScore);
+                        m_UIScp.SetWinText( combo.BowedEnd.iTotalWinScore);
                         // Used rounds at or above total rounds means free play is over, so the
                         // room goes back to the common game.
                         if (combo.BowedEnd.curUseFreeTimes - combo.BowedEnd.curTotalFreeTimes >=0)
@@ -618,7 +618,7 @@ namespace Game21
                             }
                         }
 
-                         m_UIScp.ChangeCurTotalWinScore( _curTotalWin);
+                         m_UIScp.SetWinText( _curTotalWin);
                         }
                      break;
                     case SUBS_COMMAND.SUBS_LEAVE:
@@ -684,18 +684,18 @@ namespace Game21
 		private void UpdateRoomStatus( enGameState status )
 		{
 			_curGameStatus = status;
-			m_UIScp.ShowRoomStatus( status, _curGameLevel );
+			m_UIScp.ResetUiByState( status, _curGameLevel );
 			if( status == enGameState.enGameState_In_SmallGame )
 			{
 				m_SpinButtonScp.gameObject.SetActive( false );
 				m_SpinButtonScpV.gameObject.SetActive(false);
-				RenteZo<SoundManager>.GetInstance().PlayBgm( RenteZo<LocManager>.GetInstance().GetAudioClip( enAudioKey.BIRDSPARTY_BG_FREE ), true );
+				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BG_FREE ), true );
 			}
 			else
 			{
 				m_SpinButtonScp.gameObject.SetActive( _bIsPlayByMyself );
 				m_SpinButtonScpV.gameObject.SetActive(_bIsPlayByMyself);
-				RenteZo<SoundManager>.GetInstance().PlayBgm( RenteZo<LocManager>.GetInstance().GetAudioClip( (enAudioKey)_curGameLevel ), true );
+				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( (enAudioKey)_curGameLevel ), true );
 			}
 		}
 
@@ -710,7 +710,7 @@ namespace Game21
 			if( _curGameStatus == enGameState.enGameState_In_SmallGame )
 				curLevel = Game21Const.MaxLevel + 1;
 
-			m_MidSpriteScp.UpdateSceneContent( MidSpriteIdx, curLevel );
+			m_MidSpriteScp.ShowLeaves( MidSpriteIdx, curLevel );
 		}
 
 		#region From ForUI
@@ -723,14 +723,14 @@ namespace Game21
 		{
 			ClearGameTable();
 			UpdateDropMidSpriteStatus( _curGameLevel, _curGameSymbolCount, _curGameSymbolTotal );
-			m_UIScp.ShowCurWinScore( _curTotalWin );
+			m_UIScp.ShowWinTextAni( _curTotalWin );
 
 			if( _curGameStatus == enGameState.enGameState_Init || _curGameStatus == enGameState.enGameState_In_CommonGame )
 			{
 				m_PlayerInfoScp.OnStartWinGoldCadd( true );
 				if( _curTotalWin > 0 )
 				{
-					RenteZo<SoundManager>.GetInstance().PlaySfxInNext( RenteZo<LocManager>.GetInstance().GetAudioClip( enAudioKey.BIRDSPARTY_BET_ADD ) );
+					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET_ADD ) );
 				}
 				// A kick postponed until the drop ended is handled before any free-game or level
 				// transition starts.
@@ -774,7 +774,7 @@ namespace Game21
 
 		private void DisplayExplosionResults( long deltaScore, int totalWinSymbol, int winSymbolCnt )
 		{
-			m_UIScp.ShowCurWinScore( deltaScore );
+			m_UIScp.ShowWinTextAni( deltaScore );
 
 			// Five or fewer winning symbols never add to level progress.
 			if( totalWinSymbol <= 5 )
@@ -793,35 +793,35 @@ namespace Game21
 				for( int i = 0; i < winSymbolCnt && MidSpriteIdx >= 0; --MidSpriteIdx, ++i )
 				{
 					int curLevel = ( _curGameStatus == enGameState.enGameState_In_SmallGame ) ? Game21Const.MaxLevel + 1 : _curGameLevel;
-					m_MidSpriteScp.RefParentGameManager_RefUI_changeMajorItem( MidSpriteIdx, curLevel );
+					m_MidSpriteScp.PlayLeafAnimation( MidSpriteIdx, curLevel );
 				}
 			}
 
 			_curGameSymbolCount += winSymbolCnt;
-			m_UIScp.ShowLevelAndCount( _curGameSymbolCount, _curGameSymbolTotal );
+			m_UIScp.SetLevelInfo( _curGameSymbolCount, _curGameSymbolTotal );
 		}
 
-		private void OnDropStatusChange( UIGame21MidSprite.enDropStatus curStatus )
+		private void OnDropStatusChange( UIGame21MidSprite.SpriteStatus curStatus )
 		{
 			switch( curStatus )
 			{
-				case UIGame21MidSprite.enDropStatus.Default:
-					m_SpinButtonScp.ShowBtStatus( UIGame21SpinButton.enBtStatus.Defalut );
-					m_SpinButtonScpV.ShowBtStatus( UIGame21SpinButton.enBtStatus.Defalut );
+				case UIGame21MidSprite.SpriteStatus.Default:
+					m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.Defalut );
+					m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.Defalut );
 
 					break;
-				case UIGame21MidSprite.enDropStatus.Drop:
-				case UIGame21MidSprite.enDropStatus.Explosion:
-					m_SpinButtonScp.ShowBtStatus( UIGame21SpinButton.enBtStatus.StopScroll );
-					m_SpinButtonScpV.ShowBtStatus( UIGame21SpinButton.enBtStatus.StopScroll );
+				case UIGame21MidSprite.SpriteStatus.Drop:
+				case UIGame21MidSprite.SpriteStatus.Explosion:
+					m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.StopScroll );
+					m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.StopScroll );
 					break;
-				case UIGame21MidSprite.enDropStatus.Settlement:
-					m_SpinButtonScp.ShowBtStatus( UIGame21SpinButton.enBtStatus.StopSettlement );
-					m_SpinButtonScpV.ShowBtStatus( UIGame21SpinButton.enBtStatus.StopSettlement );
+				case UIGame21MidSprite.SpriteStatus.Settlement:
+					m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.StopSettlement );
+					m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.StopSettlement );
 					break;
 				default:
-					m_SpinButtonScp.ShowBtStatus( UIGame21SpinButton.enBtStatus.Defalut );
-					m_SpinButtonScpV.ShowBtStatus( UIGame21SpinButton.enBtStatus.Defalut );
+					m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.Defalut );
+					m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.Defalut );
 					break;
 			}
 		}
@@ -835,24 +835,24 @@ namespace Game21
 		#region from SpinButton
 		private void OnStartRolling()
 		{
-			if( m_MidSpriteScp.CurDrop() == UIGame21MidSprite.enDropStatus.Default &&
+			if( m_MidSpriteScp.CurDrop() == UIGame21MidSprite.SpriteStatus.Default &&
 				_curGameStatus != enGameState.enGameState_In_SmallGame &&
-				m_SpinButtonScp.GetBtStatus() != UIGame21SpinButton.enBtStatus.CanNotClick )
+				m_SpinButtonScp.GetStatus() != UIGame21SpinButton.ButtonStatus.CanNotClick )
 			{
 				if( SendPlayGame() )
 				{
-					RenteZo<SoundManager>.GetInstance().PlaySfxInNext( RenteZo<LocManager>.GetInstance().GetAudioClip( enAudioKey.BIRDSPARTY_BUTTON_SPIN ) );
-					m_SpinButtonScp.ShowBtStatus( UIGame21SpinButton.enBtStatus.CanNotClick );
-					m_SpinButtonScpV.ShowBtStatus( UIGame21SpinButton.enBtStatus.CanNotClick );
+					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BUTTON_SPIN ) );
+					m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
+					m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
 				}
 			}
 		}
 
-		private void OnLongClicked( UIGame21SpinButton.enBtLongState status )
+		private void OnLongClicked( UIGame21SpinButton.ClickStatus status )
 		{
 			if( _curGameStatus != enGameState.enGameState_In_SmallGame )
 			{
-				if( status == UIGame21SpinButton.enBtLongState.LongStatus )
+				if( status == UIGame21SpinButton.ClickStatus.LongStatus )
 				{
 					SendPlayGame();
 				}
@@ -871,7 +871,7 @@ namespace Game21
 			CS_SUBS_GAME_START info = new CS_SUBS_GAME_START() { LineCount = 0, iBet = _curBetCount, bIsAuto = false };
 			int subcmd = 1;
 			string s = JsonUtility.ToJson( info );
-			GameHelper.SendGameMessage( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
+			mn.bbb( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
 			OnCommandResonsed();
 			// Any queued auto action is cancelled once a spin is sent by hand.
 			_fAutoNextTime = -1f;
@@ -886,7 +886,7 @@ namespace Game21
 			CS_SUBS_GAME_START info = new CS_SUBS_GAME_START();
 			int subcmd = 2;
 			string s = JsonUtility.ToJson( info );
-			GameHelper.SendGameMessage( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
+			mn.bbb( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
 			OnCommandResonsed();
 		}
 
@@ -904,7 +904,7 @@ namespace Game21
 		private void UpdatePlayerStatus( bool bIsPlayByMyself )
 		{
 			_bIsPlayByMyself = bIsPlayByMyself;
-			m_UIScp.ChangeAutoMode( bIsPlayByMyself );
+			m_UIScp.SetPlayerMode( bIsPlayByMyself );
 			m_PlayerInfoScp.ChangeClockShowStatus( bIsPlayByMyself );
 		}
 
@@ -917,15 +917,15 @@ namespace Game21
 		{
 			if( _curGameStatus != enGameState.enGameState_In_SmallGame )
 			{
-				if( m_SpinButtonScp.GetLongBtnState() == UIGame21SpinButton.enBtLongState.LongStatus )
+				if( m_SpinButtonScp.GetButtonClickStatus() == UIGame21SpinButton.ClickStatus.LongStatus )
 				{
-					m_SpinButtonScp.ShowBtStatus( UIGame21SpinButton.enBtStatus.CanNotClick );
-					m_SpinButtonScpV.ShowBtStatus( UIGame21SpinButton.enBtStatus.CanNotClick );
+					m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
+					m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
 				}
 				else
 				{
-					m_SpinButtonScp.ShowBtStatus( UIGame21SpinButton.enBtStatus.Defalut );
-					m_SpinButtonScpV.ShowBtStatus( UIGame21SpinButton.enBtStatus.Defalut );
+					m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.Defalut );
+					m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.Defalut );
 					return;
 				}
 			}
@@ -984,7 +984,7 @@ namespace Game21
 		//GameRoot
 		private void OnReEnterRoom( int iEvtCode, object message )
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBodyData();
+			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().bjy();
 			if( body == null )
 				return;
 			if( body.isReconnect )
@@ -1011,10 +1011,10 @@ namespace Game21
 
 		internal void ReturnLobby()
 		{
-			RenteZo<GameManager>.GetInstance().SetCurFunc( enFuncType.enFunc_BirdParty );
-			GameHelper.ShowPage( GameHelper.WaitingPage, false );
+			RenteZo<GameManager>.GetInstance().bfo( enFuncType.enFunc_BirdParty );
+			mn.bax( mn.sn, false );
 			string s = JsonUtility.ToJson( new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 } );
-			NetworkManager.Send( s, false );
+			LMNetManager.SendRequest( s, false );
 		}
 		#endregion
 
@@ -1027,22 +1027,22 @@ namespace Game21
 		{
 			if( _bIsPlayByMyself && _curGameStatus == enGameState.enGameState_In_SmallGame )
 			{
-				ShowErrorMsg( RenteZo<LocManager>.GetInstance().GetGameString( LocKeyGame.KEY_GAME17_FREEGAME_LEAVE_LIMIT ) );
+				ShowErrorMsg( RenteZo<LocManager>.GetInstance().GetText( LocKeyGame.KEY_GAME17_FREEGAME_LEAVE_LIMIT ) );
 				return;
 			}
 
 			if( _gTuichuBox != null )
 			{
-				GameHelper.ClosePage( GameHelper.GetMessageBoxPageName() );
+				mn.bas( mn.zt() );
 				_gTuichuBox = null;
 			}
 			else
 			{
-				_gTuichuBox = GameHelper.ShowPage( GameHelper.GetMessageBoxPageName(), false );
+				_gTuichuBox = mn.bax( mn.zt(), false );
 				UIMessageBoxPage ui = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if( ui != null )
 				{
-					ui.ShowMessage( enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetString( LocKey.KEY_NOTICE_TITLE ), RenteZo<LocManager>.GetInstance().GetString( LocKey.KEY_BACKPAGE_BACK_MAKESURE ), ProcessBoxRtn );
+					ui.ShowMessage( enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText( LocKey.KEY_NOTICE_TITLE ), RenteZo<LocManager>.GetInstance().GetText( LocKey.KEY_BACKPAGE_BACK_MAKESURE ), ProcessBoxRtn );
 				}
 			}
 		}
@@ -1055,14 +1055,14 @@ namespace Game21
 			}
 			else
 			{
-				GameHelper.ClosePage( GameHelper.GetMessageBoxPageName() );
+				mn.bas( mn.zt() );
 				_gTuichuBox = null;
 			}
 		}
 
 		internal void ShowErrorMsg( string errorMsg )
 		{
-			GameObject go = GameHelper.ShowPage( GameHelper.GetTipsPageName(), false );
+			GameObject go = mn.bax( mn.zx(), false );
 			if( go != null )
 			{
 				UITipsPage tip = go.GetComponent<UITipsPage>();
@@ -1210,23 +1210,23 @@ namespace Game21
 
 			ClearGameTable();
 
-			m_UIScp.ChangeCurTotalWinScore( 0 );
+			m_UIScp.SetWinText( 0 );
 			UpdateRoomStatus( enGameState.enGameState_In_CommonGame );
 
-			m_UIScp.ShowLevelAndCount( _curGameSymbolCount, _curGameSymbolTotal );
-			m_UIScp.ShowBet( data.iBet );
+			m_UIScp.SetLevelInfo( _curGameSymbolCount, _curGameSymbolTotal );
+			m_UIScp.SetBetText( data.iBet );
 
-			m_UIScp.ChangePeriode( data.periode );
-			m_UIScp.ShowFreeGameOverride( data.freeGameOverride );
+			m_UIScp.SetPeriodeId( data.periode );
+			m_UIScp.SetFreeMultiText( data.freeGameOverride );
 
 			m_PlayerInfoScp.ChangeCurGoldCount( data.curJetton );
 			m_PlayerInfoScp.OnStartWinGoldCadd( _curBetCount * NoteLevel );
 
-			m_MidSpriteScp.IninMidTransform( BowEnd_GeneratorMyMidSchemeByNewInfo( data.allSymbol ) );
+			m_MidSpriteScp.SetShowData( BowEnd_GeneratorMyMidSchemeByNewInfo( data.allSymbol ) );
 			ProcessProcessDel( data.delInfo );
 
 			// Scene Info
-			m_MidSpriteScp.InitScrollSpriteByData( data.delInfo, data.iTotalWinScore, _curGameSymbol, 0, _curBetCount );
+			m_MidSpriteScp.StartDrop( data.delInfo, data.iTotalWinScore, _curGameSymbol, 0, _curBetCount );
 		}
 
 		private void ProcessFreeGameStart( BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START data )
@@ -1251,18 +1251,18 @@ namespace Game21
 			// Init Data
 			m_PlayerInfoScp.ChangeCurGoldCount( data.curJetton );
 
-			m_UIScp.ShowBet( _curBetCount );
-			m_UIScp.ShowLevelAndCount( _curGameSymbolCount, _curGameSymbolTotal );
+			m_UIScp.SetBetText( _curBetCount );
+			m_UIScp.SetLevelInfo( _curGameSymbolCount, _curGameSymbolTotal );
 
-			m_UIScp.FreeGameLeftCount( data.curUseFreeTimes, data.curTotalFreeTimes );
-			m_UIScp.ShowFreeGameOverride( data.freeGameOverride );
+			m_UIScp.SetFreeGameCount( data.curUseFreeTimes, data.curTotalFreeTimes );
+			m_UIScp.SetFreeMultiText( data.freeGameOverride );
 
-			m_MidSpriteScp.IninMidTransform( BowEnd_GeneratorMyMidSchemeByNewInfo( data.allSymbol ) );
+			m_MidSpriteScp.SetShowData( BowEnd_GeneratorMyMidSchemeByNewInfo( data.allSymbol ) );
 			ProcessProcessDel( data.delInfo );
 
 			// The running free-game total is passed before it is overwritten with the new total on
 			// the following line.
-			m_MidSpriteScp.InitScrollSpriteByData( data.delInfo, data.iTotalWinScore, _curGameSymbol, _curTotalWin, _curBetCount );
+			m_MidSpriteScp.StartDrop( data.delInfo, data.iTotalWinScore, _curGameSymbol, _curTotalWin, _curBetCount );
 			_curTotalWin = data.iTotalWinScore;
 		}
 
@@ -1273,19 +1273,19 @@ namespace Game21
 		/// </summary>
 		private void ProcessFreeGameLeave( SC_SUBS_LEAVE data )
 		{
-			if( data.levelPlayerId.CompareTo( RenteZo<LoginManager>.GetInstance().GetLocalPlayer().id ) != 0 )
+			if( data.levelPlayerId.CompareTo( RenteZo<LoginManager>.GetInstance().bxj().id ) != 0 )
 			{
 				UpdatePlayerState( enPlayerState.enPlayerState_Init, string.Empty );
-				m_UIScp.ChangeCurTotalWinScore( 0 );
-				m_UIScp.ShowBet( _curBetCount );
+				m_UIScp.SetWinText( 0 );
+				m_UIScp.SetBetText( _curBetCount );
 				UpdatePlayerStatus( true );
 
 				return;
 			}
 			{
-				GameHelper.ClosePage( GameHelper.GetMessageBoxPageName() );
+				mn.bas( mn.zt() );
 				_gTuichuBox = null;
-				GameHelper.ClosePage( GameHelper.WaitingPage );
+				mn.bas( mn.sn );
 			}
 
 			if( data.result )
@@ -1293,7 +1293,7 @@ namespace Game21
 				// Values at or below -999999999 mean no balance change.
 				if( data.jetton > -999999999 )
 				{
-					RenteZo<LoginManager>.GetInstance().ModifyGoldChange( data.jetton );
+					RenteZo<LoginManager>.GetInstance().bxk( data.jetton );
 				}
 
 				_sKnickReason = data.reason;
@@ -1302,7 +1302,7 @@ namespace Game21
 				{
 					TreatKnickOff();
 				}
-				else if( m_MidSpriteScp.CurDrop() != UIGame21MidSprite.enDropStatus.Default &&
+				else if( m_MidSpriteScp.CurDrop() != UIGame21MidSprite.SpriteStatus.Default &&
 						 _curGameStatus == enGameState.enGameState_In_CommonGame )
 				{
 					_bKnickFromServerForGetoutAfterScroll = true;
@@ -1318,15 +1318,15 @@ namespace Game21
 			}
 			else
 			{
-				GameManager.PopMessage( data.reason, GameManager.enErrorType.enType_Tip, string.Empty );
+				GameManager.bga( data.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty );
 			}
 		}
 
 		private void ProcessBroadCastBet( BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET data )
 		{
-			RenteZo<SoundManager>.GetInstance().PlaySfxInNext( RenteZo<LocManager>.GetInstance().GetAudioClip( enAudioKey.BIRDSPARTY_BET ) );
+			RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET ) );
 			_curBetCount = data.bet;
-			m_UIScp.ShowBet( _curBetCount );
+			m_UIScp.SetBetText( _curBetCount );
 			m_UIScp.RefreshGameDataTotalBet();
 		}
 
@@ -1340,8 +1340,8 @@ namespace Game21
         {
             FreeGame_Scene scene = JsonUtility.FromJson<FreeGame_Scene>(message);
 
-            m_UIScp.ChangeCurTotalWinScore(scene.totalWin);
-            m_UIScp.FreeGameLeftCount(scene.curFreeTimes, scene.TotalFreeTimes);
+            m_UIScp.SetWinText(scene.totalWin);
+            m_UIScp.SetFreeGameCount(scene.curFreeTimes, scene.TotalFreeTimes);
         }
 
 		#endregion

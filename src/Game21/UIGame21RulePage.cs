@@ -42,14 +42,14 @@ namespace Game21
         /// </summary>
         private void CloseAction()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioClip(SFX.BIRDSPARTY_BUTTON_CLICL));
-            EventCenter.Dispatch(EventCenter.RulePageClose);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFX.BIRDSPARTY_BUTTON_CLICL));
+            mn.bas(mn.vp);
         }
 
         private void OnCloseAction()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetAudioClip(SFX.BIRDSPARTY_BUTTON_CLICL));
-            EventCenter.Dispatch(EventCenter.RulePageClose);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFX.BIRDSPARTY_BUTTON_CLICL));
+            mn.bas(mn.vp);
         }
 
         /// <summary>
@@ -77,25 +77,25 @@ namespace Game21
         /// Horizontal takes the portrait view's current page, and switching to Vertical takes the
         /// landscape view's. Any other view type changes nothing.
         /// </summary>
-        private void OnHViewChangeAction(UIWhirlScp.ViewType viewType)
+        private void OnHViewChangeAction(UIWhirlScp.WindowsMode viewType)
         {
-            if (viewType == UIWhirlScp.ViewType.Horizontal)
+            if (viewType == UIWhirlScp.WindowsMode.Horizontal)
             {
                 m_ViewForDragon.GoToPage(m_ViewForDragonV.GetCurrentIndex());
             }
-            else if (viewType == UIWhirlScp.ViewType.Vertical)
+            else if (viewType == UIWhirlScp.WindowsMode.Vertical)
             {
                 m_ViewForDragonV.GoToPage(m_ViewForDragon.GetCurrentIndex());
             }
         }
 
-        private void OnViewChangeAction(UIWhirlScp.ViewType viewType)
+        private void OnViewChangeAction(UIWhirlScp.WindowsMode viewType)
         {
-            if (viewType == UIWhirlScp.ViewType.Horizontal)
+            if (viewType == UIWhirlScp.WindowsMode.Horizontal)
             {
                 m_ViewForDragon.GoToPage(m_ViewForDragonV.GetCurrentIndex());
             }
-            else if (viewType == UIWhirlScp.ViewType.Vertical)
+            else if (viewType == UIWhirlScp.WindowsMode.Vertical)
             {
                 m_ViewForDragonV.GoToPage(m_ViewForDragon.GetCurrentIndex());
             }
@@ -128,7 +128,7 @@ namespace Game21
             if (m_whirlScp != null)
             {
                 // Registers the orientation callback so the two views stay on the same page.
-                m_whirlScp.SetViewIndexChange(OnHViewChangeAction);
+                m_whirlScp.AddOrientationChangeListener(OnHViewChangeAction);
             }
         }
 
@@ -158,7 +158,7 @@ namespace Game21
             }
             if (m_whirlScp != null)
             {
-                m_whirlScp.SetViewIndexChange(OnHViewChangeAction);
+                m_whirlScp.AddOrientationChangeListener(OnHViewChangeAction);
             }
         }
     }

@@ -271,12 +271,12 @@ namespace Game21
         /// </summary>
         internal void Init()
         {
-            _spinTopDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_SPIN);
-            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_SPIN_SORT);
-            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_SPIN_LONG);
-            _stopTopDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_STOP);
-            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_STOP_SORT);
-            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_STOP_LONG);
+            _spinTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN);
+            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_SORT);
+            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_LONG);
+            _stopTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP);
+            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_SORT);
+            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_LONG);
             // Resets to short mode so a new session never starts with auto-spin captions.
             _enClickStatus = UIGame21SpinButton.ClickStatus.SortStatus;
             SetStyleStopCanNotClick(UIGame21SpinButton.ButtonStatus.Defalut);
@@ -381,12 +381,12 @@ namespace Game21
         /// </summary>
         internal void RefreshDes()
         {
-            _spinTopDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_SPIN);
-            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_SPIN_SORT);
-            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_SPIN_LONG);
-            _stopTopDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_STOP);
-            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_STOP_SORT);
-            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetString(KEY.KEY_GAME17_BUTTON_STOP_LONG);
+            _spinTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN);
+            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_SORT);
+            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_LONG);
+            _stopTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP);
+            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_SORT);
+            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_LONG);
             _enClickStatus = UIGame21SpinButton.ClickStatus.SortStatus;
             SetStyleStopCanNotClick(UIGame21SpinButton.ButtonStatus.Defalut);
             SetShowLongShow(false);
@@ -528,7 +528,7 @@ namespace Game21
                 SetShowLongShow(true);
                 return;
             }
-            Debug.Log(LogFormatter.Format(4, "on point down  but can't do"));
+            Debug.Log(mr.bed(4, "on point down  but can't do"));
         }
 
         public void OnPointerDownReaper(PointerEventData eventData)
@@ -539,7 +539,7 @@ namespace Game21
                 SetShowLongShow(true);
                 return;
             }
-            Debug.Log(LogFormatter.Format(4, "on point down  but can't do"));
+            Debug.Log(mr.bed(4, "on point down  but can't do"));
         }
 
         private void _SetStyleStopDefaultScrol()

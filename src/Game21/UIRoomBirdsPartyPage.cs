@@ -46,7 +46,7 @@ namespace Game21
                 cs_info.body.gameId = "21";
             }
             string SendString = JsonUtility.ToJson(cs_info);
-            MySocketMgr.SendMessageToMatch(SendString, false);
+            LMNetManager.SendRequest(SendString, false);
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace Game21
                 cs_info.body.gameId = "21";
             }
             string SendString = JsonUtility.ToJson(cs_info);
-            MySocketMgr.SendMessageToMatch(SendString, false);
+            LMNetManager.SendRequest(SendString, false);
         }
 
         /// <summary>
@@ -190,14 +190,14 @@ namespace Game21
             _UpdateCellBetList(eventParam.msg.showJetton);
 
             //关闭动画
-            GlobalEventNotify.GetInstance().Notify(18, null);
+            GlobalEventNotify.GetInstance().PostEvent(18, null);
 
             //房主提示
             if (!string.IsNullOrEmpty(data.willShowMessage))
             {
                 // The owner's notice is shown only if the tips page already exists; this call does
                 // not create it.
-                GameObject go = UIMgr.GetPageObj(UIMgr.GetTipsPagePath(), false);
+                GameObject go = mn.bax(mn.zx(), false);
                 if (go != null)
                 {
                     UITipsPage page = go.GetComponent<UITipsPage>();

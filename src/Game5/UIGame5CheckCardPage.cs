@@ -30,24 +30,24 @@ namespace Game5
 			// ms is the remaining time in milliseconds, measured on real time so time scale does
 			// not affect it.
 			mCloseTime = Time.realtimeSinceStartup+ms/1000f;
-				mCard1.mainTexture = ResourceManager.GetGame5CardMaterial(ids[0]);
+				mCard1.mainTexture = UIGame5Root.GetInstance().GetPokerTexture(ids[0]);
 
-				mCard2.mainTexture = ResourceManager.GetGame5CardMaterial(ids[1]);
+				mCard2.mainTexture = UIGame5Root.GetInstance().GetPokerTexture(ids[1]);
 				// -1 means no release is pending, so Update leaves the animation where the drag
 				// put it.
 				mStopSeeTime=-1;
 			isWillClosePage = false;
-				GameManager.PlayClickSound(GameManager.mBlingData);
+				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLICK);
 			}
 		public void fill(int[] ids, int ms) 
 			{
 				mCloseTime = Time.realtimeSinceStartup+ms/1000f;
-				mCard1.mainTexture = ResourceManager.GetGame5CardMaterial(ids[0]);
+				mCard1.mainTexture = UIGame5Root.GetInstance().GetPokerTexture(ids[0]);
 
-				mCard2.mainTexture = ResourceManager.GetGame5CardMaterial(ids[1]);
+				mCard2.mainTexture = UIGame5Root.GetInstance().GetPokerTexture(ids[1]);
 				mStopSeeTime=-1;
 			isWillClosePage = false;
-				GameManager.PlayClickSound(GameManager.mBlingData);
+				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLICK);
 			}
 	void Start()
 		{
@@ -107,7 +107,7 @@ return;
 			if (mTouchTime+0.5f>Time.realtimeSinceStartup)
 			{
 				
-				GameManager.PlayClickSound(GameManager.GetRefuseData());
+				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
 				return;
 			}
 			mStopSeeTime=Time.realtimeSinceStartup;
@@ -151,7 +151,7 @@ return;
 			// frame.
 			if(Time.realtimeSinceStartup>mCloseTime)
 			{
-				GameManager.PlayClickSound(GameManager.GetRefuseData());
+				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
 				return;
 			}
 			//松开手
@@ -170,7 +170,7 @@ return;
 
 				if(time>1.5f)
 				{
-					GameManager.PlayClickSound(GameManager.GetRefuseData());
+					RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
 					return;
 				}
 				else
@@ -217,7 +217,7 @@ return;
 			if (mTouchTime+0.5f>Time.realtimeSinceStartup)
 			{
 				
-				GameManager.PlayClickSound(GameManager.GetRefuseData());
+				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
 				return;
 			}
 				mStopSeeTime=Time.realtimeSinceStartup;

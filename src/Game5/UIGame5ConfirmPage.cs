@@ -114,7 +114,7 @@ namespace Game5
         /// </summary>
         private void HandleConfirmEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             int roundState = 0;
             // The round state sent depends only on bShowBet from the last betting notice.
             if (!mNoticeBet.bShowBet)
@@ -137,7 +137,7 @@ namespace Game5
         /// </summary>
         private void HandleFoldEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             RenteZo<LobbyManager>.GetInstance().dominoActionRequest(1, 0);
             RawCancelEvent();
@@ -148,7 +148,7 @@ namespace Game5
         /// </summary>
         private void HandleCallEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             RenteZo<LobbyManager>.GetInstance().dominoActionRequest(4, mCallValue);
             RawCancelEvent();
         }
@@ -158,7 +158,7 @@ namespace Game5
         /// </summary>
         private void HandleCheckEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             RenteZo<LobbyManager>.GetInstance().dominoActionRequest(2, 0);
             RawCancelEvent();
@@ -166,11 +166,11 @@ namespace Game5
 
         private void HandleAddEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.LogError("HandleAddEvent");
             if (mConfirmValue < mMaxRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             // Steps by two small blinds. HandleUpdateView then clamps the result, so going past
             // either limit only plays the click.
@@ -181,12 +181,12 @@ namespace Game5
 
         private void HandleMinusEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The drag sound plays only when there is room to go down. The value is clamped
             // afterwards anyway.
             if (mConfirmValue > mLessRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue -= mSmallBlind * 2;
             HandleUpdateView(mConfirmValue);
@@ -197,7 +197,7 @@ namespace Game5
         /// </summary>
         private void HandleAllInEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The value is a long, so the chip-amount overload clamps it to exactly the maximum.
             HandleUpdateView(mMaxRaiseValue);
         }
@@ -207,12 +207,12 @@ namespace Game5
         /// </summary>
         private void HandleOnePotEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The drag sound plays only when the pot shortcut changes the amount. The result is
             // still clamped to the raise limits.
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             HandleUpdateView(mNoticeBet.iPot);
         }
@@ -222,10 +222,10 @@ namespace Game5
         /// </summary>
         private void HandleThreePotEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 3)
             {
-                RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             HandleUpdateView(mNoticeBet.iPot * 3);
         }
@@ -235,10 +235,10 @@ namespace Game5
         /// </summary>
         private void HandleFivePotEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 5)
             {
-                RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             HandleUpdateView(mNoticeBet.iPot * 5);
         }
@@ -328,14 +328,14 @@ namespace Game5
             // true all-in only when the chips are the limit.
             if (bettingInfo.iAllInMost >= bettingInfo.iMyJetton)
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetGame5TextValue(ConstKeyValue.KEY_GAME5_SLIDER_ALLIN_BTN);
-                mSliderTitle.SetGame5TextValue(ConstKeyValue.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLocType(LanguageId.KEY_GAME5_SLIDER_ALLIN_BTN);
+                mSliderTitle.SetLocType(LanguageId.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = bettingInfo.iMyJetton;
             }
             else
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetGame5TextValue(ConstKeyValue.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                mSliderTitle.SetGame5TextValue(ConstKeyValue.KEY_GAME5_SLIDER_ALLIN_MAX);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLocType(LanguageId.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                mSliderTitle.SetLocType(LanguageId.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = bettingInfo.iAllInMost;
             }
             // The "RaiseButton" action means raise over the current highest bet. Any other action
@@ -345,7 +345,7 @@ namespace Game5
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = Game5Tools.FormatMyJetton(bettingInfo.callValue);
+                mCallText.text = mp.bds(bettingInfo.callValue);
                 mCallValue = bettingInfo.callValue;
                 // A raise must reach the current highest bet plus the smallest allowed raise.
                 mLessRaiseValue = bettingInfo.iCurTurnMaxJetton + bettingInfo.iRaiseLeast;
@@ -361,9 +361,9 @@ namespace Game5
             }
             // These labels show 90%, 70% and 40% of the maximum, cut to whole chips. For example,
             // a maximum of 1000 gives 900, 700 and 400.
-            mNumPercent9.text = Game5Tools.FormatInt((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = Game5Tools.FormatInt((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = Game5Tools.FormatInt((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = mp.bds((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = mp.bds((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = mp.bds((int)(mMaxRaiseValue * 0.4f));
             IntFivePotButtonState(bettingInfo.bCanPot5, mFivePotButton);
             IntFivePotButtonState(bettingInfo.bCanPot3, mThreePotButton);
             IntFivePotButtonState(bettingInfo.bCanPot1, mOnePotButton);
@@ -410,7 +410,7 @@ namespace Game5
                 {
                     mRootImage.rectTransform.DOAnchorPosX(width, 0.2f).SetEase(Ease.OutQuad).OnComplete((() =>
                     {
-                        UIManager.GetInstance().HideUI(UIType.Game5ConfirmPage);
+                        mn.bas(mn.te);
                     }));
                 });
             }
@@ -463,7 +463,7 @@ namespace Game5
             UpdateSliderShow(value);
             if (mTotalText != null)
             {
-                mTotalText.text = Game5Tools.FormatMyTotalJetton(amount);
+                mTotalText.text = mp.bds(amount);
             }
             ResetTotalText();
             // mConfirmValue holds only the clamped amount, so Confirm never sends more than the
@@ -548,14 +548,14 @@ namespace Game5
             }
             if (mTotalText != null)
             {
-                mTotalText.text = Game5Tools.FormatMyTotalJetton(loopValue);
+                mTotalText.text = mp.bds(loopValue);
             }
             ResetTotalText();
             // The drag sound plays only when the amount really changes, so a steady finger on one
             // step stays silent.
             if (mConfirmValue != loopValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetDominoSoundById(ConstKeyValue.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = loopValue;
             HandleADJustAllInHand(loopValue);

@@ -38,7 +38,7 @@ namespace Game5
        
         public void Play(long num, long real, UIGame5PlayerPoker p_player)
         {
-            mPlayerId = p_player.PlayerId;
+            mPlayerId = p_player.GetMemberId();
 
             // The object is moved under mFather before playing so its world-space target positions
             // share one hierarchy.
@@ -55,7 +55,7 @@ namespace Game5
 
             // Chips start at the target transform and fly back to the resting position.
             mRootImage.transform.position = mTargetTrans.position;
-            mChipsText.text = MiscUtil.FormatNumber(num);
+            mChipsText.text = mp.bds(num);
 
             EndChipsAnimation();
 
@@ -70,9 +70,9 @@ namespace Game5
                 // The credit is applied only if p_player still holds the id captured at start; a
                 // later Play on this object overwrites mPlayerId, so an earlier tween whose player
                 // differs skips its credit.
-                if (p_player.PlayerId == mPlayerId)
+                if (p_player.GetMemberId() == mPlayerId)
                 {
-                    p_player.setCoinThrow(real, false);
+                    p_player.UpdateUserChips(real, false);
                 }
 
             });

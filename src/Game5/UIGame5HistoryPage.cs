@@ -72,16 +72,16 @@ namespace Game5
 			mRightRoot.SetActive(false);
 			// Unsubscribing first keeps a repeated open from registering FakeUpdate twice for
 			// event 11.
-			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, FakeUpdate);
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, FakeUpdate);
-			UIManager.OpenWindow(UIManager.WINDOW_waiting, false);
+			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, FakeUpdate);
+			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, FakeUpdate);
+			mn.bax(mn.sn, false);
 			ClientProto.CS_CMD_QUERY_GAMEHISTORY obj = new ClientProto.CS_CMD_QUERY_GAMEHISTORY()
 			{
 				cmd = 49,
 				gameid = "5"
 			};
 			string text = JsonUtility.ToJson(obj);
-			HttpTool.Fetch(text, false);
+			LMNetManager.SendRequest(text, false);
 			print("history page send to server: " + Time.realtimeSinceStartup);
 		}
 	
@@ -90,22 +90,22 @@ namespace Game5
 		{
 			mLeftRoot.SetActive(false);
 			mRightRoot.SetActive(false);
-			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, FakeUpdate);
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, FakeUpdate);
-			UIManager.OpenWindow(UIManager.WINDOW_waiting, false);
+			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, FakeUpdate);
+			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, FakeUpdate);
+			mn.bax(mn.sn, false);
 			ClientProto.CS_CMD_QUERY_GAMEHISTORY obj = new ClientProto.CS_CMD_QUERY_GAMEHISTORY()
 			{
 				cmd = 49,
 				gameid = "5"
 			};
 			string text = JsonUtility.ToJson(obj);
-			HttpTool.Fetch(text, false);
+			LMNetManager.SendRequest(text, false);
 			print("history page send to server: " + Time.realtimeSinceStartup);
 		}
 	
 		private void HistoryItemClick(GameObject button)
 		{
-			RenteZo<SoundManager>.GetInstance().playEffectSound(RenteZo<LocManager>.GetInstance().getSoundPath(SoundKey.DOMINO_CLICK));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			// The item's GameObject name must parse as an integer index into
 			// mHistoryPageItemArray, or Parse throws.
 			int i = Int32.Parse(button.name);
@@ -123,15 +123,15 @@ namespace Game5
 		/// </summary>
 		private void FakeUpdate(int nEventId, object param)
 		{
-			UIManager.CloseWindow(UIManager.WINDOW_waitingMask);
+			mn.bas(mn.sn);
 			print("history page get from server time : " + Time.realtimeSinceStartup);
-			SC_CMD_GAMERECORD sC_CMD_GAMERECORD = (SC_CMD_GAMERECORD)param;
+			SC_CMD_QUERY_GAMEHISTORY sC_CMD_GAMERECORD = (SC_CMD_QUERY_GAMEHISTORY)param;
 			mHistoryList.Clear();
-			if (sC_CMD_GAMERECORD.record != null)
+			if (sC_CMD_GAMERECORD.lst != null)
 			{
-				for (int num = sC_CMD_GAMERECORD.record.Count - 1; num >= 0; num--)
+				for (int num = sC_CMD_GAMERECORD.lst.Count - 1; num >= 0; num--)
 				{
-					mHistoryList.Add(sC_CMD_GAMERECORD.record[num]);
+					mHistoryList.Add(sC_CMD_GAMERECORD.lst[num]);
 				}
 			}
 			if (mHistoryList.Count > 0)
@@ -207,7 +207,7 @@ namespace Game5
 				}
 				if (mGame5PlayerArray[i] != null)
 				{
-					mGame5PlayerArray[i].ShowPlayer(-1, num);
+					mGame5PlayerArray[i].ResetToMove(-1, num);
 				}
 				else
 				{
@@ -229,19 +229,19 @@ namespace Game5
 			switch (roomType)
 			{
 			case RoomType.enRoomType_Smallest:
-				text = RenteZo<LocManager>.GetInstance().getRoomListString(RoomListKey.KEY_ROOMLIST_TAP_SAMLLEST);
+				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
 				break;
 			case RoomType.enRoomType_Small:
-				text = RenteZo<LocManager>.GetInstance().getRoomListString(RoomListKey.KEY_ROOMLIST_TAP_SAMLL);
+				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
 				break;
 			case RoomType.enRoomType_Medium:
-				text = RenteZo<LocManager>.GetInstance().getRoomListString(RoomListKey.KEY_ROOMLIST_TAP_MEDIUM);
+				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
 				break;
 			case RoomType.enRoomType_Large:
-				text = RenteZo<LocManager>.GetInstance().getRoomListString(RoomListKey.KEY_ROOMLIST_TAP_LARGE);
+				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
 				break;
 			case RoomType.enRoomType_VIP:
-				text = RenteZo<LocManager>.GetInstance().getRoomListString(RoomListKey.KEY_ROOMLIST_TAP_VIP);
+				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
 				break;
 			}
 			return text;
@@ -251,8 +251,8 @@ namespace Game5
 		private void OnCloseButtonClick()
 		{
 			Debug.Log((object)"关闭历史");
-			RenteZo<SoundManager>.GetInstance().playEffectSound(RenteZo<LocManager>.GetInstance().getSoundPath(SoundKey.DOMINO_CLOSE));
-			UIManager.CloseWindow(UIManager.WINDOW_game5HistoryPage);
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+			mn.bas(mn.tj);
 		}
 
 	
@@ -295,9 +295,9 @@ namespace Game5
 			GameHistory gameHistory = JsonUtility.FromJson<GameHistory>(mHistoryList[itemId]);
 			int num = gameHistory.mxPlayer;
 			int num2 = gameHistory.selfChair;
-			mUniqueIdText.text = RenteZo<LocManager>.GetInstance().getString(LocalStringKey.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
+			mUniqueIdText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
 			mTableType.text = getRoomTypeString((RoomType)gameHistory.roomType) + " " + gameHistory.roomId;
-			mTableChips.text = CurrencyConvertUtils.normalizeCurrency(gameHistory.smallBlindCount);
+			mTableChips.text = mp.bds(gameHistory.smallBlindCount);
 			if (gameHistory.JackPot > 0)
 			{
 				mJackpotValue.gameObject.SetActive(true);
@@ -318,7 +318,7 @@ namespace Game5
 				{
 					// playerList is indexed by chair id after the rotation in scheduleContainer,
 					// so it must be filled before this loop.
-					playerList[array[j].iChairId].updateOtherInfo(array[j], array[j].iChairId == gameHistory.Button, true);
+					playerList[array[j].iChairId].ResetHistoryPlayer(array[j], array[j].iChairId == gameHistory.Button, true);
 				}
 			}
 		}
@@ -329,7 +329,7 @@ namespace Game5
 			mRightRoot = null;
 			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(11, FakeUpdate);
+				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(11, FakeUpdate);
 			}
 			mHistoryPageItemArray = null;
 			mGame5PlayerArray = null;

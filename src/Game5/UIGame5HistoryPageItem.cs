@@ -21,7 +21,7 @@ namespace Game5
 		public void open(string content)
 		{
 			DominoProto.GameHistory gameHistory = JsonUtility.FromJson<DominoProto.GameHistory>(content);
-			mPlayer.updateOtherInfo(gameHistory.memList[gameHistory.selfChair], gameHistory.memList[gameHistory.selfChair].iChairId == gameHistory.Button, false);
+			mPlayer.ResetHistoryPlayer(gameHistory.memList[gameHistory.selfChair], gameHistory.memList[gameHistory.selfChair].iChairId == gameHistory.Button, false);
 			// The Unix time is converted and shifted by a fixed 7 hours, not by the device time
 			// zone; e.g. time 0 shows 01-01 07:00.
 			DateTime dateTime = new DateTime(1970, 1, 1);
@@ -35,7 +35,7 @@ namespace Game5
 		{
 			DominoProto.GameHistory gameHistory = JsonUtility.FromJson<DominoProto.GameHistory>(content);
 			// memList must contain an entry at index selfChair, or this throws.
-			mPlayer.updateOtherInfo(gameHistory.memList[gameHistory.selfChair], gameHistory.memList[gameHistory.selfChair].iChairId == gameHistory.Button, false);
+			mPlayer.ResetHistoryPlayer(gameHistory.memList[gameHistory.selfChair], gameHistory.memList[gameHistory.selfChair].iChairId == gameHistory.Button, false);
 			DateTime dateTime = new DateTime(1970, 1, 1);
 			dateTime = dateTime.AddSeconds((double)gameHistory.time);
 			dateTime = dateTime.AddHours(7.0);

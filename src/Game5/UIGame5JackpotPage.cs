@@ -16,8 +16,8 @@ namespace Game5
 
 		private void OnCloseButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playEffectSound(RenteZo<LocManager>.GetInstance().getSoundPath(SoundKey.DOMINO_CLOSE));
-			UIManager.CloseWindow(UIManager.WINDOW_game5jackpotPage);
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+			mn.bas(mn.tf);
 		}
 
 		private void OnEnable()

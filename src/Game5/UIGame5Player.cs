@@ -109,7 +109,7 @@ namespace Game5
         /// <param name="Icon"></param>
         public void PopChat(bool IsPlayer, string sChartContent,Sprite[] Icon)
         {
-            mTalk.popChat(IsPlayer, sChartContent, Icon);
+            mTalk.SetBubbleContent(IsPlayer, sChartContent, Icon);
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace Game5
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.RefleshPlayer(player);
+                        mUIGame4PlayerPokerGame.SetRoomMember(player);
                         // A new occupant in game mode starts unfolded. Watch mode leaves the fold
                         // flag as it was.
                         IsPlayerFold = false;
@@ -166,7 +166,7 @@ namespace Game5
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.RefleshPlayer(player);
+                        mUIGame4PlayerPokerWatch.SetRoomMember(player);
                     }
                 }
             }
@@ -254,7 +254,7 @@ namespace Game5
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.RefleshHistoryPlayer(member, isSelf, isShowCards);
+                mUIGame4PlayerPokerGame.SetHisMemberInfo(member, isSelf, isShowCards);
             }
             else
             {
@@ -354,19 +354,19 @@ namespace Game5
                            {
                                if (mPlayerStartUpChip != null)
                                {
-                                   mPlayerStartUpChip.ResetNumList(mCurRoomCount);
+                                   mPlayerStartUpChip.SetChipsRootPosition(mCurRoomCount);
                                }
 
                                if (mUIGame4PlayerPokerGame != null)
                                {
                                    // Passes false for the playing flag after a move, where
                                    // ResetToMove passes mIsPlaying.
-                                   mUIGame4PlayerPokerGame.ResetData(mCurRoomCount, false);
+                                   mUIGame4PlayerPokerGame.SetCardRootDisplay(mCurRoomCount, false);
                                }
 
                                if (mUIGame4PlayerPokerWatch != null)
                                {
-                                   mUIGame4PlayerPokerWatch.ResetData(mCurRoomCount, false);
+                                   mUIGame4PlayerPokerWatch.SetCardRootDisplay(mCurRoomCount, false);
                                }
                            }
 
@@ -462,14 +462,14 @@ namespace Game5
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
-                        return mUIGame4PlayerPokerGame.ShowTips(true, target, isSelf);
+                        return mUIGame4PlayerPokerGame.ShowZhuang(true, target, isSelf);
                     }
                 }
                 else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
-                        return mUIGame4PlayerPokerWatch.ShowTips(true, target, isSelf);
+                        return mUIGame4PlayerPokerWatch.ShowZhuang(true, target, isSelf);
                     }
                 }
             }
@@ -478,12 +478,12 @@ namespace Game5
                 // Hiding clears the tips on both panels, whatever the mode.
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ShowTips(false, null, false);
+                    mUIGame4PlayerPokerGame.ShowZhuang(false, null, false);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ShowTips(false, null, false);
+                    mUIGame4PlayerPokerWatch.ShowZhuang(false, null, false);
                 }
             }
             return null;
@@ -503,14 +503,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.CloseTips();
+                    mUIGame4PlayerPokerGame.CloseZhuangImage();
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.CloseTips();
+                    mUIGame4PlayerPokerWatch.CloseZhuangImage();
                 }
             }
         }
@@ -619,14 +619,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.GameCompareResult(player, myCmpCards);
+                    mUIGame4PlayerPokerGame.SetCompareCardState(player, myCmpCards);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.GameCompareResult(player, myCmpCards);
+                    mUIGame4PlayerPokerWatch.SetCompareCardState(player, myCmpCards);
                 }
             }
         }
@@ -665,14 +665,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetPotCmpResult(effective);
+                    mUIGame4PlayerPokerGame.ShowPokerResultAnimation(effective);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetPotCmpResult(effective);
+                    mUIGame4PlayerPokerWatch.ShowPokerResultAnimation(effective);
                 }
             }
         }
@@ -688,14 +688,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefleshTotalChips(minBet, true);
+                    mUIGame4PlayerPokerGame.UpdateUserChips(minBet, true);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefleshTotalChips(minBet, true);
+                    mUIGame4PlayerPokerWatch.UpdateUserChips(minBet, true);
                 }
             }
         }
@@ -708,7 +708,7 @@ namespace Game5
         #region 玩家聊天
         public void ShowPlayerChat(bool isPlayer, string str, Sprite[] chatEX)
         {
-            mTalk.popChat(isPlayer, str, chatEX);
+            mTalk.SetBubbleContent(isPlayer, str, chatEX);
         }
         #endregion
 
@@ -718,7 +718,7 @@ namespace Game5
 
         private void InviteButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(SoundKeyDefine.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             Debug.Log("邀请好友");
         }
@@ -728,22 +728,22 @@ namespace Game5
         /// </summary>
         private void SitdownButton()
         {
-            var room_info = RenteZo<LobbyManager>.GetInstance().GetServerEnterInfo();
+            var room_info = RenteZo<LobbyManager>.GetInstance().bjy();
             // fixRoomPrivate holds the room limits as JSON, and minGold and maxGold come from it.
             var roominfo = JsonUtility.FromJson<FixRoomTexasInfo>(room_info.roomInfo.fixRoomPrivate);
             // The coin check runs before the click sound and the coin page, so a player below the
             // minimum hears nothing and sees only the message.
-            if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin < roominfo.minGold)
+            if (RenteZo<LoginManager>.GetInstance().bxj().coin < roominfo.minGold)
             {
-                UIGame5Root.Instance.GameMessageDisplay(RenteZo<LocManager>.GetInstance().GetString(Key_Defines.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.Instance.GameMessageDisplay(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClip(SoundKeyDefine.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            var totalCoin = RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin;
-            var takeCoin = CoinTakingCtrl.GetUiTakeCoinPage(CoinTakingCtrl.GetTakeCoinPageName(), false);
+            var totalCoin = RenteZo<LoginManager>.GetInstance().bxj().coin;
+            var takeCoin = mn.bax(mn.bac(), false);
 
             if (takeCoin != null)
             {
@@ -752,7 +752,7 @@ namespace Game5
                 {
                     // The take-coin page is filled only if it already exists; GetUiTakeCoinPage is
                     // called with false.
-                    uiTakeCoin.UpdateInitPage(totalCoin, roominfo.minGold, roominfo.maxGold, room_info.gameid, mRoomID, 1, mChairID, true, 0);
+                    uiTakeCoin.OpenTakeCoinPage(totalCoin, roominfo.minGold, roominfo.maxGold, room_info.gameid, mRoomID, 1, mChairID, true, 0);
                 }
             }
 
@@ -850,12 +850,12 @@ namespace Game5
             // clears the seat.
             if (winnerAddChips > 0)
             {
-                mPlayerStartUpChip.PlayGetTotalChipAnimation(CoinType.FOLD, winnerAddChips, true);
+                mPlayerStartUpChip.ShowSelfState(PLAYER_CHIP_TYPE.FOLD, winnerAddChips, true);
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ResetTimer();
+                mUIGame4PlayerPokerWatch.HideDiDiCutdown();
             }
 
             // The game panel's timer is reset only when it is a different object from the watch
@@ -863,7 +863,7 @@ namespace Game5
             // mUIGame4PlayerPokerGame for null.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.ResetTimer();
+                mUIGame4PlayerPokerGame.HideDiDiCutdown();
             }
             // The watch panel ends hidden after a round, but the game panel keeps its active
             // state.
@@ -944,14 +944,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetGetScore(score1, score2, score3);
+                    mUIGame4PlayerPokerGame.GameOverChangeChips(score1, score2, score3);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetGetScore(score1, score2, score3);
+                    mUIGame4PlayerPokerWatch.GameOverChangeChips(score1, score2, score3);
                 }
             }
         }
@@ -972,7 +972,7 @@ namespace Game5
             {
                 if (mPlayerStartUpChip.transform.localScale.y == 1)
                 {
-                    mPlayerStartUpChip.PlayGetTotalChipAnimationForPos(false, 0, coinBeginPosType, isDirect);
+                    mPlayerStartUpChip.HideTableChips();
                 }
                 return;
             }
@@ -1024,14 +1024,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetPanelEffectImage(enable);
+                    mUIGame4PlayerPokerGame.SetWaitMessage(enable);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetPanelEffectImage(enable);
+                    mUIGame4PlayerPokerWatch.SetWaitMessage(enable);
                 }
             }
         }
@@ -1053,13 +1053,13 @@ namespace Game5
 
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ResetTimer();
+                mUIGame4PlayerPokerGame.HideDiDiCutdown();
             }
 
             // Avoids a second timer reset when both fields point to the same panel.
             if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ResetTimer();
+                mUIGame4PlayerPokerWatch.HideDiDiCutdown();
             }
 
             // Stops the stored coroutine, but the DOTween move sequences are stopped only by
@@ -1114,11 +1114,11 @@ namespace Game5
         {
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.ResetCards();
+                mUIGame4PlayerPokerGame.ResetCard();
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerWatch.ResetCards();
+                mUIGame4PlayerPokerWatch.ResetCard();
             }
         }
 
@@ -1137,14 +1137,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.getPlayerSendCardsRef();
+                    return mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.getPlayerSendCardsRef();
+                    return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
                 }
             }
             return null;
@@ -1188,7 +1188,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetFoldState(true);
+                    mUIGame4PlayerPokerGame.SetHeadGray(true);
                     IsPlayerFold = true;
                 }
             }
@@ -1196,7 +1196,7 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetFoldState(true);
+                    mUIGame4PlayerPokerWatch.SetHeadGray(true);
                     IsPlayerFold = true;
                 }
             }
@@ -1317,17 +1317,17 @@ namespace Game5
             {
                 if (mPlayerStartUpChip != null)
                 {
-                    mPlayerStartUpChip.ResetNumList(mCurRoomCount);
+                    mPlayerStartUpChip.SetChipsRootPosition(mCurRoomCount);
                 }
 
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ResetData(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerGame.SetCardRootDisplay(mCurRoomCount, mIsPlaying);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ResetData(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerWatch.SetCardRootDisplay(mCurRoomCount, mIsPlaying);
                 }
             }
         }
@@ -1365,7 +1365,7 @@ namespace Game5
 
             if (mPlayerStartUpChip != null)
             {
-                mPlayerStartUpChip.PlayGetTotalChipAnimation_UIFight();
+                mPlayerStartUpChip.HideTableChips();
             }
         }
 
@@ -1387,7 +1387,7 @@ namespace Game5
                 // coins. Both branches enable the button, so the coins only switch the "jiantou"
                 // child, hidden when short and shown otherwise. Find throws if that child is
                 // missing.
-                if (RenteZo<LoginManager>.GetInstance().GetAccountInfo().coin < UIGame5Root.Instance.GetBasicChips() * 2)
+                if (RenteZo<LoginManager>.GetInstance().bxj().coin < UIGame5Root.Instance.GetBasicChips() * 2)
                 {
 
                     mSitdownButton.enabled = true;
@@ -1473,14 +1473,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.RefleshTotalChips(num, true);
+                    mUIGame4PlayerPokerGame.UpdateUserChips(num, true);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.RefleshTotalChips(num, true);
+                    mUIGame4PlayerPokerWatch.UpdateUserChips(num, true);
                 }
             }
 
@@ -1519,7 +1519,7 @@ namespace Game5
             }
             if (waitFlag && iTurnJetton > 0)
             {
-                mPlayerStartUpChip.PlayGetTotalChipAnimation(CoinType.FOLD, iTurnJetton, false);
+                mPlayerStartUpChip.ShowSelfState(PLAYER_CHIP_TYPE.FOLD, iTurnJetton, false);
             }
 
             Debug.LogError("AddTurnChip：" + iTurnJetton);
@@ -1532,14 +1532,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.UpdatePanelBetState(iBetState, mTurnAllChip, isUpdatePanel);
+                    mUIGame4PlayerPokerGame.SetBetState(iBetState, mTurnAllChip, isUpdatePanel);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.UpdatePanelBetState(iBetState, mTurnAllChip, isUpdatePanel);
+                    mUIGame4PlayerPokerWatch.SetBetState(iBetState, mTurnAllChip, isUpdatePanel);
                 }
             }
         }
@@ -1585,14 +1585,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.setMappingCards(cards, isAni);
+                    mUIGame4PlayerPokerGame.ShowImage(cards, isAni);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.setMappingCards(cards, isAni);
+                    mUIGame4PlayerPokerWatch.ShowImage(cards, isAni);
                 }
             }
         }
@@ -1608,14 +1608,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.GetTotalChips();
+                    return mUIGame4PlayerPokerGame.GetCurJumpChips();
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.GetTotalChips();
+                    return mUIGame4PlayerPokerWatch.GetCurJumpChips();
                 }
             }
             return 0;
@@ -1632,14 +1632,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.getPlayerSendCardsRef();
+                    return mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.getPlayerSendCardsRef();
+                    return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
                 }
             }
             return null;
@@ -1703,14 +1703,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.SetPanelEffectImage(isShow);
+                    mUIGame4PlayerPokerGame.SetWaitMessage(isShow);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.SetPanelEffectImage(isShow);
+                    mUIGame4PlayerPokerWatch.SetWaitMessage(isShow);
                 }
             }
         }
@@ -1749,7 +1749,7 @@ namespace Game5
             // Shows nothing for a seat whose panels are shared, or in watch mode.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.ShowResultText(text, time);
+                mUIGame4PlayerPokerGame.ShowPokerTypeAndFee(text, time);
             }
         }
 

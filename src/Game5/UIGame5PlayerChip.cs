@@ -328,7 +328,7 @@ namespace Game5
             // At settlement the state is set directly, with no flight or scale animation.
             if (alwaysShow)   //结算的时候直接设置属性
             {
-                mValueText.text = NumberTextFormat.ToThousandth(chipValue);
+                mValueText.text = mp.bds(chipValue);
                 ValueTextPos();
                 SetRealChips(type, chipValue, true);
             }
@@ -349,7 +349,7 @@ namespace Game5
             }
             else//过牌、弃牌状态
             {
-                mValueText.text = NumberTextFormat.ToThousandth(chipValue);
+                mValueText.text = mp.bds(chipValue);
                 ValueTextPos();
                 SetRealChips(type, chipValue, false);
             }
@@ -445,6 +445,44 @@ namespace Game5
                     Debug.LogError("error player postion count :" + playerCount);
                     break;
             }
+        }
+
+        /// <summary>The chip badge sits beside the hand; a hand of 4 cards pushes it further out.</summary>
+        public void SetImagePos(int cardNum)
+        {
+            if (mCachePos == Vector3.zero)
+            {
+                mCachePos = mPlayerChipRootImage.rectTransform.anchoredPosition3D;
+            }
+            mPlayerChipRootImage.rectTransform.anchoredPosition3D = mCachePos + new Vector3(cardNum >= 4 ? 20f : 0f, 0f, 0f);
+        }
+
+        /// <summary>
+        /// Chips fly between the seat and the table: in to the seat when isGet (showing the amount),
+        /// out of it otherwise; the callback runs when they land.
+        /// </summary>
+        public void ShowCoinFlow(bool isGet, long count, CoinFlowCallback callBack, bool isWin)
+        {
+            SetGetChipState();
+            mValueText.text = mp.bds(count);
+            mValueText.gameObject.SetActive(isGet && count > 0);
+            mChipsImgTween = mPlayerChipRootImage.rectTransform.DOScaleY(isGet ? 1 : 0, 0.4f).OnComplete(() =>
+            {
+                if (callBack != null)
+                {
+                    callBack();
+                }
+            });
+        }
+
+        /// <summary>The badge turns to the winner's colour to take chips in.</summary>
+        public void SetGetChipState()
+        {
+            if (mChipsImgTween != null)
+            {
+                mChipsImgTween.Kill();
+            }
+            mPlayerChipRootImage.color = mTypeColor[(int)PLAYER_CHIP_TYPE.Partake];
         }
 
         public void HideTableChips()

@@ -9,7 +9,7 @@ using DominoProto;
 using ClientProto;
 namespace Game5
 {
-    public class UIGame5PlayerPoker : MonoBehaviour
+    public partial class UIGame5PlayerPoker : MonoBehaviour
     {
         enum FanpaiType { fanpai, disizhangpai, };
         enum PokerAnimState { disizhangpai = 1, paizhuozi, shuaipai, disipai };
@@ -398,7 +398,7 @@ namespace Game5
             {
                 iconIndex = int.Parse(_member.icon);
             }
-            mHeadImage.sprite = CommonUtil.GetHeadSprite(iconIndex);
+            mHeadImage.sprite = mn.baz(iconIndex);
             if (mZhangJiaImage != null)
             {
                 // The result of this call is not used, and the dealer badge is not changed here.
@@ -446,14 +446,14 @@ namespace Game5
                 ShowPokerTypeAndFee(string.Empty, -1f);
                 if (_info.feeJetton > 0)
                 {
-                    ShowPokerTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LocalKey.KEY_GAME5_FEE).Replace("{MONEY}", _info.feeJetton.ToString()), -1f);
+                    ShowPokerTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", _info.feeJetton.ToString()), -1f);
                 }
                 if (_showResult)
                 {
                     string winText = PokerTypeHelper.GetSpecialWinText(handCards);
                     // A folded seat (betState 1) is never shown as a winner, even with positive
                     // winJetton.
-                    mPlayerResult.ShowResult(winJetton > 0 && !(_info.betState == 1), winText);
+                    mPlayerResult.ShowWinner(winJetton > 0 && !(_info.betState == 1), winText);
                 }
                 int iconIndex = 0;
                 if (icon == null || icon != null && icon.Length == 0)
@@ -464,7 +464,7 @@ namespace Game5
                 {
                     iconIndex = int.Parse(icon);
                 }
-                mHeadImage.sprite = CommonUtil.GetHeadSprite(iconIndex);
+                mHeadImage.sprite = mn.baz(iconIndex);
                 if (mZhangJiaImage != null)
                 {
                     if (_isZhuang)
@@ -489,7 +489,7 @@ namespace Game5
                     }
                     SetHeadImageGray(true);
                     if (mPlayerChip != null)
-                        mPlayerChip.SetChipType(ChipShowType.FOLD);
+                        mPlayerChip.ShowSelfState(PLAYER_CHIP_TYPE.FOLD, 0, true);
                 }
                 else if (isPlay)
                 {
@@ -524,33 +524,33 @@ namespace Game5
         //下注状态
         public void SetBetState(TPBetState _state, long _chips, bool _animation = false)
         {
-            ChipShowType showType = ChipShowType.BIG_BLIND;
+            PLAYER_CHIP_TYPE showType = PLAYER_CHIP_TYPE.BIG_BLIND;
             switch (_state)
             {
                 case TPBetState.enTPBetState_ALLIN:
                 case TPBetState.enTPBetState_BET:
                 case TPBetState.enTPBetState_RAISE:
-                    showType = ChipShowType.RIASE;
+                    showType = PLAYER_CHIP_TYPE.Partake;
                     break;
                 case TPBetState.enTPBetState_BIGBLIND:
-                    showType = ChipShowType.BIG_BLIND;
+                    showType = PLAYER_CHIP_TYPE.BIG_BLIND;
                     break;
                 case TPBetState.enTPBetState_SMALLBLIND:
-                    showType = ChipShowType.MIN_BLIND;
+                    showType = PLAYER_CHIP_TYPE.SMALL_BLIND;
                     break;
                 case TPBetState.enTPBetState_CHECK:
-                    showType = ChipShowType.CHECK;
+                    showType = PLAYER_CHIP_TYPE.CHECK;
                     break;
                 case TPBetState.enTPBetState_CALL:
-                    showType = ChipShowType.CALL;
+                    showType = PLAYER_CHIP_TYPE.Partake;
                     break;
                 case TPBetState.enTPBetState_FOLD:
-                    showType = ChipShowType.FOLD;
+                    showType = PLAYER_CHIP_TYPE.FOLD;
                     break;
             }
             if (mPlayerChip != null)
             {
-                mPlayerChip.ShowChipState(showType, _chips, _animation);
+                mPlayerChip.ShowSelfState(showType, _chips, !_animation);
             }
         }
         #endregion
@@ -625,7 +625,7 @@ namespace Game5
                 Animator an = mHandCardRoot.GetComponent<Animator>();
                 if (an != null) an.enabled = false;
             }
-            mSendCardAnimation.ResetAnimation();
+            mSendCardAnimation.Clear();
 
             SetHeadImageGray(false);
             //隐藏准备标志
@@ -710,8 +710,8 @@ namespace Game5
                 }
                 if (mBigCardGo != null)
                 {
-                    mBigCardGo.GetComponent<UIGame5DragCard>().SetHand1();
-                    mBigCardGo.GetComponent<UIGame5DragCard>().SetHand2();
+                    mBigCardGo.GetComponent<UIGame5DragCard>().ShowPeekedState();
+                    mBigCardGo.GetComponent<UIGame5DragCard>().StartPeek();
                     mBigCardGo.SetActive(false);
                 }
                 // A slam flight that was stopped early hides the open fourth slot, and the check
@@ -784,7 +784,7 @@ namespace Game5
                 {
                     mOpenPokerArray[j].transform.localPosition = new Vector3(x + 30 * j, 20.0f, 0f);
                 }
-                this.mSendCardAnimation.SetSendingCardPos(new Vector3(x, mOpenPokerArray[0].transform.localPosition.y, 0.0f));
+                this.mSendCardAnimation.SetPositions(new Vector3(x, mOpenPokerArray[0].transform.localPosition.y, 0.0f));
                 if (mNeedToBig)
                 {
                     x = _cardnum == 5 ? -806f : 100f;
@@ -1236,7 +1236,7 @@ namespace Game5
                 // of a number.
                 if (_checkAllin && _chipsNum == 0)
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocalKey.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
                     UpdateChipsTextBorder();
                     mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
                 }
@@ -1247,7 +1247,7 @@ namespace Game5
         {
             if (!show)
             {
-                string tmp = StringUtils.GetLongDes(cur);
+                string tmp = mp.bds(cur);
                 mChipsText.text = tmp;
                 UpdateChipsTextBorder();
             }
@@ -1257,7 +1257,7 @@ namespace Game5
                 if (cur != 0)
                     UIGame5Root.Instance.UpdateGradientText(cur, mChipsText, false, true, SetChipsTextSize, 0.5f);
                 else
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocalKey.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
             }
         }
 
@@ -1393,7 +1393,7 @@ namespace Game5
         {
             if (this.mTimeCutdown != null)
             {
-                this.mTimeCutdown.ShowSelf(_all, _cur);
+                this.mTimeCutdown.SetStartCutime(_all, _cur);
             }
         }
 
@@ -1401,7 +1401,7 @@ namespace Game5
         {
             if (this.mTimeCutdown != null)
             {
-                this.mTimeCutdown.HideSelf();
+                this.mTimeCutdown.HideTimer();
             }
         }
 
@@ -1425,14 +1425,14 @@ namespace Game5
         {
             if (mPlayerResult != null)
             {
-                mPlayerResult.ShowPokerType(_p.CmpPlayerList[0].cardType, mSpecialWinText);
+                mPlayerResult.ShowNormalResult(_p.CmpPlayerList[0].cardType, mSpecialWinText);
             }
         }
         public void ResetPokerAnimation()
         {
             if (mPlayerResult != null)
             {
-                mPlayerResult.ResetAnimation();
+                mPlayerResult.ResetResult();
             }
         }
 
@@ -1447,7 +1447,7 @@ namespace Game5
                 mPlayerChip.ShowCoinFlow(true, _changeChipsNum, new UIGame5PlayerChip.CoinFlowCallback(() => UpdateUserChips(_jetton, true)), true);
 
             }
-            ShowPokerTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LocalKey.KEY_GAME5_FEE).Replace("{MONEY}", _changeChipsNumSub.ToString()), 1.5f);
+            ShowPokerTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", _changeChipsNumSub.ToString()), 1.5f);
         }
         #endregion
         #region 开始:
@@ -1455,34 +1455,34 @@ namespace Game5
         //点击头像显示玩家信息
         void OnClickSelfInfo()
         {
-            RenteZo<SoundManager>.GetInstance().PlayInidSound(RenteZo<LocManager>.GetInstance().GetAudioId(AudioKey.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the profile page is already on top, it is only told to refresh. Otherwise every
             // profile page found is filled with this seat's member.
-            if (CommonUtil.GetTopUIName().Equals(CommonUtil.GetProfileUIName()))
+            if (mn.bau().Equals(mn.tg))
             {
-                GameObject m1 = CommonUtil.GetTopUI();
+                GameObject m1 = mn.bav();
                 if (m1 != null)
                 {
-                    UIGame4ProfilePage m2 = m1.GetComponent<UIGame4ProfilePage>();
+                    UIGame5ProfilePage m2 = m1.GetComponent<UIGame5ProfilePage>();
                     if (m2 != null)
                     {
-                        m2.PopNotice();
+                        m2.SetData(mRoomMember);
                     }
                 }
             }
             else
             {
-                GameObject m3 = CommonUtil.GetUI(CommonUtil.GetProfileUIName(), false);
+                GameObject m3 = mn.bax(mn.tg, false);
                 if (m3 != null)
                 {
-                    UIGame4ProfilePage[] pageList = m3.GetComponentsInChildren<UIGame4ProfilePage>();
+                    UIGame5ProfilePage[] pageList = m3.GetComponentsInChildren<UIGame5ProfilePage>();
                     if (pageList != null)
                     {
-                        foreach (UIGame4ProfilePage page in pageList)
+                        foreach (UIGame5ProfilePage page in pageList)
                         {
                             if (page != null)
                             {
-                                page.ShowUserProfile(mRoomMember);
+                                page.SetData(mRoomMember);
                             }
                         }
                     }
@@ -1510,7 +1510,7 @@ namespace Game5
             int showCount = _cardCount;
             // With four cards, a self seat that will squeeze keeps the fourth card hidden here;
             // CheckCard and the reveal animations show it later.
-            if (showCount == 4 && transform.GetComponentInParent<UIGame5Player>().IsSelf() && _checkCard)
+            if (showCount == 4 && transform.GetComponentInParent<UIGame5Player>().IsSelf && _checkCard)
             {
                 showCount--;
                 needClosing = false;
@@ -1618,7 +1618,7 @@ namespace Game5
         {
             this.mIsShowFourthCard = true;
             mBigCardGo.SetActive(true);
-            mBigCardGo.GetComponent<UIGame5DragCard>().SetDragBackDel(OnDragBackCallBack);
+            mBigCardGo.GetComponent<UIGame5DragCard>().SetOnClick(OnDragBackCallBack);
             enCurHandleType = HandleType.cuopai;
             yield return new WaitForSeconds(1f);
             if (mCuopai2D != null)
@@ -1629,7 +1629,7 @@ namespace Game5
                 // The first second has already been waited above, so the squeeze view stays up for
                 // mWaitCuopaiTime seconds in total. Example: 5 - 1 = 4 here, plus 1 below.
                 yield return new WaitForSeconds(mWaitCuopaiTime - 1);
-                mBigCardGo.GetComponent<UIGame5DragCard>().SetHand2();
+                mBigCardGo.GetComponent<UIGame5DragCard>().StartPeek();
                 yield return new WaitForSeconds(1);
                 mCuopai2D.SetActive(false);
             }
@@ -1649,7 +1649,7 @@ namespace Game5
             // check that the squeeze phase needs.
             enCurHandleType = HandleType.paizhuozi;
             yield return new WaitForSeconds(mWaitPaizhuoziTime);
-            mBigCardGo.GetComponent<UIGame5DragCard>().SetHand1();
+            mBigCardGo.GetComponent<UIGame5DragCard>().ShowPeekedState();
             mBigCardGo.SetActive(false);
             // The automatic animation is skipped once a slam has begun.
             if (mIsPaizhuozi == false)
@@ -1672,22 +1672,22 @@ namespace Game5
                     // This stops the squeeze coroutine, so the big-card and automatic-animation
                     // steps after it never run.
                     StopCoroutine(mCheckCardCor);
-                    mBigCardGo.GetComponent<UIGame5DragCard>().SetHand1();
+                    mBigCardGo.GetComponent<UIGame5DragCard>().ShowPeekedState();
                     DominoProto.CS_SUBS_SHOW_LAST_CARD mCS_SUBS_SHOW_LAST_CARD = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     string _des = UnityEngine.JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                     Debug.Log("send message :" + _des);
                     // The reveal request is an empty CS_SUBS_SHOW_LAST_CARD sent as JSON under
                     // game message code 16.
-                    CommonUtil.channelBroadcastForceCheck(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
+                    mn.bbb(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
                 }
             }
             else if (enCurHandleType == HandleType.paizhuozi)
             {
-                mBigCardGo.GetComponent<UIGame5DragCard>().SetHand1();
+                mBigCardGo.GetComponent<UIGame5DragCard>().ShowPeekedState();
                 DominoProto.CS_SUBS_SHOW_LAST_CARD mCS_SUBS_SHOW_LAST_CARD = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                 string _des = UnityEngine.JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                 Debug.Log("send message :" + _des);
-                CommonUtil.channelBroadcastForceCheck(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
             }
             mOnclickTimeFirst = mOnclickTimeSecond;
         }
@@ -1727,7 +1727,7 @@ namespace Game5
 
         IEnumerator PlayPaizhuoziAnimation(bool _yinhuan, int _paizCard = 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlayInidSound(RenteZo<LocManager>.GetInstance().GetAudioId(AudioKey.DOMINO_THROW_CARD));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
 
             if (mPsRootGo != null)
                 mPsRootGo.SetActive(false);

@@ -29,7 +29,7 @@ namespace Game5
 
 		private void OnCloseButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayOneShotUi(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundKey.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			Out();
 		}
 
@@ -39,7 +39,7 @@ namespace Game5
 			// visible.
 			TweenCallback value = delegate
 			{
-				UICommon.HidePanel(UICommon.ProfilePanelId);
+				mn.bas(mn.tg);
 			};
 			mRootImage.rectTransform.DOLocalMoveX(718f, 0.3f).SetEase(Ease.OutQuad).OnComplete(value);
 		}
@@ -57,20 +57,20 @@ namespace Game5
 			{
 				iconBuyIndex = int.Parse(mMyselfRoomMember.icon);
 			}
-			mHeadIconImage.sprite = UICommon.GetHeadIcon(iconBuyIndex);
+			mHeadIconImage.sprite = mn.baz(iconBuyIndex);
 			// Only the local player sees chips held off the table: account coin minus chips at the
 			// table, e.g. 5000 coin with 1200 at the table shows 3800.
-			if (mMyselfRoomMember.id == RenteZo<LoginManager>.GetInstance().GetLocalUser().id)
+			if (mMyselfRoomMember.id == RenteZo<LoginManager>.GetInstance().bxj().id)
 			{
 				mChipsAll.transform.parent.gameObject.SetActive(true);
-				mChipsAll.text = Utils.MoneyToString(RenteZo<LoginManager>.GetInstance().GetLocalUser().coin - mMyselfRoomMember.jetton);
+				mChipsAll.text = mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - mMyselfRoomMember.jetton);
 				FitTextWidth(mChipsAll);
 			}
 			else
 			{
 				mChipsAll.transform.parent.gameObject.SetActive(false);
 			}
-			mChips.text = Utils.MoneyToString(mMyselfRoomMember.jetton);
+			mChips.text = mp.bds(mMyselfRoomMember.jetton);
 			FitTextWidth(mChips);
 			mNameText.text = mMyselfRoomMember.name;
 			// Slides in after a 0.1s delay; Out moves back to 718 over 0.3s.

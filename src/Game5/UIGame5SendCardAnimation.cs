@@ -74,6 +74,25 @@ namespace Game5
             initUI();
         }
 
+        /// <summary>Shows the dealt cards where they lie.</summary>
+        public void ShowCards()
+        {
+            for (int i = 0; i < mPokerImage.Length; i++)
+            {
+                mPokerImage[i].gameObject.SetActive(true);
+            }
+        }
+
+        /// <summary>Hides the dealt cards and stops their flights.</summary>
+        public void HideCards()
+        {
+            Clear();
+            for (int i = 0; i < mPokerImage.Length; i++)
+            {
+                mPokerImage[i].gameObject.SetActive(false);
+            }
+        }
+
         public void ResetCards()
         {
             initUI();
@@ -229,7 +248,7 @@ namespace Game5
 
         private void HidePlayer4()
         {
-            if (transform.parent.parent.GetComponent<UIGame5Player>().isMe())
+            if (transform.parent.parent.GetComponent<UIGame5Player>().IsSelf)
             {
                 mPokerImage[3].gameObject.SetActive(false);
             }

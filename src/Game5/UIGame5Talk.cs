@@ -80,7 +80,7 @@ namespace Game5
                 anim.SpriteFrames = listSps;
                 anim.Loop = true;
                 anim.FPS = 6;
-                anim.ResetToBeginning(false);
+                anim.PlayFromStart(false);
             }
             else
             {
@@ -157,7 +157,7 @@ namespace Game5
                 anim.SpriteFrames = listSps;
                 anim.Loop = true;
                 anim.FPS = 6;
-                anim.ResetToBeginning(false);
+                anim.PlayFromStart(false);
             }
             else
             {

@@ -36,7 +36,7 @@ namespace Game5
 
         private void OnNewTableButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClipPath(SoundConstant.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             // Slides the banner up to y 368 and switches tables only after the move finishes.
             mRootImage.rectTransform.DOLocalMoveY(368, .4f).SetDelay(.1f).
                 SetEase(Ease.OutQuad).OnComplete(LoadNewTableUI);
@@ -61,9 +61,9 @@ namespace Game5
         {
             // Selects room "5" again with the current room type, so the player goes to a fresh
             // table of the same kind.
-            RenteZo<LobbyManager>.GetInstance().PushBackGameTypeList(-1);
-            RenteZo<LobbyManager>.GetInstance().SelectRoom("5", RenteZo<LobbyManager>.GetInstance().GetRoomInfo().roomInfo.roomtype, -1, -1);
-            mn.ShowPanel(mn.th);
+            RenteZo<LobbyManager>.GetInstance().SetSmallGameType(-1);
+            RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
+            mn.bax(mn.th);
         }
 
         private void OnEnable()
@@ -87,11 +87,11 @@ namespace Game5
 
         private static void ClosePopUI()
         {
-            mn.ShowPanel(mn.th);
+            mn.bax(mn.th);
         }
         private void OnCloseButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetAudioClipPath(SoundConstant.DOMINO_CLOSE));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             mRootImage.rectTransform.DOLocalMoveY(368, .4f).SetDelay(.1f).
                 SetEase(Ease.OutQuad).OnComplete(ClosePopUI);
         }

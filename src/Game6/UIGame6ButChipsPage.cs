@@ -67,14 +67,14 @@ namespace Game6
 
         void HandleCloseEvent ()
         {
-            UIPageManager.ClosePage(UIGame6Config.S_GAME6_CHIPSPAGE);
-            RenteZo<SoundManager>.GetInstance().PlayButtonSound(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLOSE));
+            mn.bas(UIGame6Config.S_GAME6_CHIPSPAGE);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLOSE));
         }
 
         void SetCashText(long cash)
         {
             // countText is set in OpenBuyChipPage and is empty until that runs.
-            mCashText.text = countText + LMString.FormatMoney(cash);
+            mCashText.text = countText + mp.bds(cash);
         }
 
         void HandleConfirmEvent ()
@@ -87,13 +87,13 @@ namespace Game6
                     // The request amount is the count in units of oneCashCoin, and integer
                     // division drops any remainder. In the CoinOut example a count of 200 sends 2;
                     // in the CoinIn example a count of 100 sends 1.
-                    UIGame6Root.Instance.BuyChipReq(mCurChips / oneCashCoin); 
+                    UIGame6Root.GetInstance().CallOut(mCurChips / oneCashCoin); 
                 }
                 else
                 {
                     // Default as well as CoinIn ends up here. In HandleAddChipsEvent, however,
                     // Default takes the CoinOut stepping branch.
-                    UIGame6Root.Instance.BuyCoinsReq(mCurChips / oneCashCoin);
+                    UIGame6Root.GetInstance().CallIn(mCurChips / oneCashCoin);
                 }
                 
                 HandleCloseEvent();
@@ -278,13 +278,13 @@ namespace Game6
             // Only CoinOut gets its own title and coin label; Default shares the CoinIn texts.
             if (enCurType == ENCurType.CoinOut)
             {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetString((c.KEY_GAME6_BUYCHIPS_TITLE_COINOUT));
-                countText = RenteZo<LocManager>.GetInstance().GetString(c.KEY_GAME6_BUYCHIPS_COIN);
+                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText((c.KEY_GAME6_BUYCHIPS_TITLE_COINOUT));
+                countText = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_BUYCHIPS_COIN);
             }
             else
             {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetString(c.KEY_GAME6_BUYCHIPS_TITLE_COININ);
-                countText = RenteZo<LocManager>.GetInstance().GetString(c.KEY_GAME6_BUYCHIPS_CASH); 
+                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_BUYCHIPS_TITLE_COININ);
+                countText = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_BUYCHIPS_CASH); 
             }
 
             // 玩家现金数量
@@ -295,7 +295,7 @@ namespace Game6
             mBuyCountText.text = string.Empty + 0;
 
             // 比例
-            mRatioText.text = RenteZo<LocManager>.GetInstance().GetString(c.KEY_GAME6_BUYCHIPS_COIN)
+            mRatioText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_BUYCHIPS_COIN)
                                 + " = " + ratio + ": 1";
 
             // 变化的调兑换筹码数量

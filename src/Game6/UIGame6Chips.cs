@@ -153,7 +153,7 @@ namespace Game6
             mJappyTween[3] = null;
             mJappyTween[4] = null;
 
-            RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_JIPPY_LOOP));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_JIPPY_LOOP));
 
             bool isEnd = false;
             for (int i = 0; i <= UIGame6Config.TWEEN_JAPPY_COUNT; i++)
@@ -234,7 +234,7 @@ namespace Game6
 
                 LetNumberJump(jappyCount, tempBonusText, true, false, null);
 
-                RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_JIPPY_WIN));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_JIPPY_WIN));
                 if (soundAction != null)
                 {
                     soundAction();
@@ -243,7 +243,7 @@ namespace Game6
 
             // Hands control back to the game root once the reel and win count have been set going.
             // The count itself keeps running after this point.
-            UIGame6Root.css().cts();
+            UIGame6Root.GetInstance().GameRefreshRequest();
         }
 
         #endregion
@@ -326,7 +326,7 @@ namespace Game6
 
             long cur = long.Parse(mChipsCountTexts[index].text.Replace(",", string.Empty));
             cur = cur - a < 0 ? 0 : cur - a;
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
             float showTime = OnlyWinTextJump(cur, mChipsCountTexts[index], true, false, null);
             return showTime;
         }
@@ -383,7 +383,7 @@ namespace Game6
                 a += long.Parse(mTFCrditText.GetComponentsInChildren<Text>()[1].text.Replace(",", string.Empty));
             }
             // The label is rewritten on every call so it follows the current language.
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().btw(global::c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
             if (isHave)
             {
                 if (isLerp)
@@ -418,12 +418,12 @@ namespace Game6
         /// </summary>
         public void SetJappyValue(int index, enJoppyType type, bool isTween, int curBlind)
         {
-            int[] cards = new int[UIGame6Root.css().csh().Length];
+            int[] cards = new int[UIGame6Root.GetInstance().CurJappyValue.Length];
             // Example: 3 bets of 20 give a multiplier of 60.
             int mutile = index == -1 ? 1 : curBlind * index;
             for (int i = 0; i < cards.Length; i++)
             {
-                cards[i] = (UIGame6Root.css().csh()[i] * mutile);
+                cards[i] = (UIGame6Root.GetInstance().CurJappyValue[i] * mutile);
             }
             if (isTween)
             {
@@ -498,7 +498,7 @@ namespace Game6
         {
             long cur = long.Parse(mJappyValueTexts[b].text.Replace(",", string.Empty));
             cur = cur - a < 0 ? 0 : cur - a;
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[b].color = Color.red;
             float showTime = OnlyWinTextJump(cur, mJappyValueTexts[b], true, false, null);
             return showTime;
@@ -584,7 +584,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(a))
             {
-                mTFFULText.text = RenteZo<LocManager>.GetInstance().btw(c.KEY_GAME6_TEXT_FUL) + " " + a;
+                mTFFULText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_FUL) + " " + a;
             }
             else
             {
@@ -627,7 +627,7 @@ namespace Game6
 
         public void SetTFBetValue(string a)
         {
-            mTFBetText.text = RenteZo<LocManager>.GetInstance().btw(c.KET_GAME6_TEXT_BET);
+            mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_BUTTON_BET);
             mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(a) ? "error" : a + "X";
         }
         #endregion
@@ -693,16 +693,16 @@ namespace Game6
         /// </summary>
         private void SetJappyText(int[] a)
         {
-            mJappyValueTexts[0].text = mp.bdr(a[10]);
-            mJappyValueTexts[1].text = mp.bdr(a[9]);
-            mJappyValueTexts[2].text = mp.bdr(a[8]);
-            mJappyValueTexts[3].text = mp.bdr(a[7]);
-            mJappyValueTexts[4].text = mp.bdr(a[6]);
-            mJappyValueTexts[5].text = mp.bdr(a[5]);
-            mJappyValueTexts[6].text = mp.bdr(a[4]);
-            mJappyValueTexts[7].text = mp.bdr(a[3]);
-            mJappyValueTexts[8].text = mp.bdr(a[2]);
-            mJappyValueTexts[9].text = mp.bdr(a[1]);
+            mJappyValueTexts[0].text = mp.bds(a[10]);
+            mJappyValueTexts[1].text = mp.bds(a[9]);
+            mJappyValueTexts[2].text = mp.bds(a[8]);
+            mJappyValueTexts[3].text = mp.bds(a[7]);
+            mJappyValueTexts[4].text = mp.bds(a[6]);
+            mJappyValueTexts[5].text = mp.bds(a[5]);
+            mJappyValueTexts[6].text = mp.bds(a[4]);
+            mJappyValueTexts[7].text = mp.bds(a[3]);
+            mJappyValueTexts[8].text = mp.bds(a[2]);
+            mJappyValueTexts[9].text = mp.bds(a[1]);
             for (int i = 0; i < mJappyValueTexts.Length; i++)
             {
                 if (i % 2 == 0)
@@ -931,7 +931,7 @@ namespace Game6
         /// </summary>
         private float OnlyWinTextJump(long targetCount, Text targetText, bool isAddComma = false, bool isAddLeftZero = false, UIGame6Config.CountJumpDelegate onCountJumpEvent = null, float delayTime = 0, float allShowTime = -1)
         {
-            RenteZo<SoundManager>.GetInstance().cbe(RenteZo<LocManager>.GetInstance().buo(bh.SevenPoker_CHIPS_MOVETO_TABLE));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CHIPS_MOVETO_TABLE));
             float returnShowTime = 0;
             long curCount = -1;
             string[] strs = targetText.text.Split(':');
@@ -1027,7 +1027,7 @@ namespace Game6
                         onCountJumpEvent();
                     }
 
-                }, 0, returnShowTime, returnShowTime).SetDelay(delayTime).SetEase(Ease.Linear).OnComplete(() => { SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs); RenteZo<SoundManager>.GetInstance().cbh(); });
+                }, 0, returnShowTime, returnShowTime).SetDelay(delayTime).SetEase(Ease.Linear).OnComplete(() => { SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs); RenteZo<SoundManager>.GetInstance().StopEffectSound(); });
                 mCountJumpTweenLst.Add(tween);
             }
             return returnShowTime;

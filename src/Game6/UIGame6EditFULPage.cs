@@ -54,11 +54,11 @@ namespace Game6
 
         private void HandleConfirmEvent()
         {
-            SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioClip(AudioKey.SevenPoker_CLICK));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
             HandleCloseEvent();
             // The selected button's GameObject name must be an integer string, or int.Parse
             // throws; the window is closed before the room change starts.
-            UIGame6Root.Instance.ChangeRoom(int.Parse(mSelectBtn.name));
+            UIGame6Root.GetInstance().SendFullVal(int.Parse(mSelectBtn.name));
             mSelectBtn = null;
         }
         private void OnDestroy()
@@ -103,7 +103,7 @@ namespace Game6
 
         private void HandleSelectEvent(Button _btn)
         {
-            SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioClip(AudioKey.SevenPoker_CLICK));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
             // Order matters: the old selection is toggled off before the new one is toggled on.
             // Clicking the already selected button toggles it twice, so it stays selected.
             ChangeButtonSelect(mSelectBtn);
@@ -113,8 +113,8 @@ namespace Game6
 
         private void HandleCloseEvent()
         {
-            SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioClip(AudioKey.SevenPoker_CLOSE));
-            UIManager.GetInstance().CloseWindow(UIGame6Config.S_GAME6_EDITFULPAGE);
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundType.SevenPoker_CLOSE));
+            mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
         }
 
         private void AddButtonListener()

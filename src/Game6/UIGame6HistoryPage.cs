@@ -131,10 +131,10 @@ namespace Game6
             }
             mPlayerText.text = _item.PlayerName;
 
-            mBetText.text = LocManager.GetInstance().GetText((int)Game6TextId.KEY_GAME6_HISTORYPAGE_BET) + Utils.ConvertBigNum(_item.Bet); ;
-            mScoreText.text = LocManager.GetInstance().GetText((int)Game6TextId.KEY_GAME6_HISTORYPAGE_SCORE) + Utils.ConvertBigNum(_item.Score); ;
+            mBetText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_BET) + mp.bds(_item.Bet); ;
+            mScoreText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bds(_item.Score); ;
 
-            mDateText.text = LocManager.GetInstance().GetText((int)Game6TextId.KEY_GAME6_HISTORYPAGE_DATE) + _item.Date;
+            mDateText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_DATE) + _item.Date;
 
             mPlayerText.GetComponent<RectTransform>().sizeDelta = new Vector2(mPlayerText.preferredWidth, mPlayerText.GetComponent<RectTransform>().sizeDelta.y);
             // These hand types are shown in the default colour; every other type is wrapped in a
@@ -143,11 +143,11 @@ namespace Game6
                     && _item.Tipe.CompareTo("4K") != 0 && _item.Tipe.CompareTo("4Kf") != 0
                     && _item.Tipe.CompareTo("FUL") != 0 && _item.Tipe.CompareTo("JP4K") != 0 && _item.Tipe.CompareTo("JP4Kf") != 0)
             {
-                mTypeText.text = LocManager.GetInstance().GetText((int)Game6TextId.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + _item.Tipe + "</color>";
+                mTypeText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + _item.Tipe + "</color>";
             }
             else
             {
-                mTypeText.text = LocManager.GetInstance().GetText((int)Game6TextId.KEY_GAME6_HISTORYPAGE_TIPE) + _item.Tipe;
+                mTypeText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_TIPE) + _item.Tipe;
             }
 
             // KeyCard must be sorted because SelectIndex does a binary search on it.
@@ -191,13 +191,13 @@ namespace Game6
 
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 query = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7()
             {
-                cmd = (int)PokerGameCommand.POKER7_QUERY_GAMEHISTORY_POKER7,
+                cmd = (int)enMSGID.CMD_QUERY_GAMEHISTORY_POKER7,
                 gameid = _gameID.ToString(),
                 roomid = _rootDI
             };
 
             string content = JsonUtility.ToJson(query);
-            GameMsgNotify.GetInstance().SendData(content);
+            LMNetManager.SendRequest(content);
 
 
         }
@@ -247,22 +247,22 @@ namespace Game6
         /// </summary>
         void HandleQueryHistoryEvent(int eventid, object data)
         {
-            UIManager.GetInstance().CloseWindow(UIGame6Config.S_GAME6_LOADING);
-            GameHistoryDataNotify msgData = (GameHistoryDataNotify)data;
+            mn.bas(UIGame6Config.S_GAME6_LOADING);
+            ClientProto.SC_CMD_QUERY_GAMEHISTORY msgData = (ClientProto.SC_CMD_QUERY_GAMEHISTORY)data;
 
             // The list is replaced before the null check, so an empty reply leaves no hands from
             // an earlier query.
             historyItemsLst = new List<HistoryItem>();
-            if (msgData.History == null)
+            if (msgData.lst == null)
             {
                 Debug.LogError("empty history");
                 return;
             }
             int roomid = 0;
             // Walks the reply backwards so the last entry received is shown first.
-            for (int i = msgData.History.Count - 1; i >= 0; --i)
+            for (int i = msgData.lst.Count - 1; i >= 0; --i)
             {
-                Poker7Proto.GameHistory history = JsonUtility.FromJson<Poker7Proto.GameHistory>(msgData.History[i]);
+                Poker7Proto.GameHistory history = JsonUtility.FromJson<Poker7Proto.GameHistory>(msgData.lst[i]);
                 roomid = history.roomId;
                 historyItemsLst.Add(new HistoryItem()
                 {
@@ -301,19 +301,19 @@ namespace Game6
 
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 query = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7()
             {
-                cmd = (int)PokerGameCommand.POKER7_QUERY_GAMEHISTORY_POKER7,
+                cmd = (int)enMSGID.CMD_QUERY_GAMEHISTORY_POKER7,
                 gameid = _gameID.ToString(),
                 roomid = _rootDI
             };
 
             string content = JsonUtility.ToJson(query);
-            GameMsgNotify.GetInstance().SendData(content);
+            LMNetManager.SendRequest(content);
         }
 
         private void HandleCloseEvent()
         {
-            SoundManager.GetInstance().PlayAudioClip(LocManager.GetInstance().GetAudioClip(AudioKey.SevenPoker_CLOSE));
-            UIManager.GetInstance().CloseWindow(UIGame6Config.S_GAME6_HISTORYPAGE);
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundType.SevenPoker_CLOSE));
+            mn.bas(UIGame6Config.S_GAME6_HISTORYPAGE);
         }
 
         /// <summary>

@@ -129,7 +129,7 @@ namespace Game6
 				if (pokers[i] == 0)
 				{
 					mPokerMaskImg[i].gameObject.SetActive(true);
-					RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSound(SoundKey.SevenPoker_CARD_DEALER));
+					RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_DEALER));
 					// The delay per card is 1 / speed seconds, so speed 2 gives 0.5 s. speed is a
 					// float, so this is not integer division.
 					yield return new WaitForSeconds(1 / speed);
@@ -150,7 +150,7 @@ namespace Game6
 						{
 							mPokerMaskImg[i].gameObject.SetActive(false);
 						}
-						RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSound(SoundKey.SevenPoker_CARD_DEALER));
+						RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_DEALER));
 					}
 
 				}
@@ -159,7 +159,7 @@ namespace Game6
 					Sprite pkSprite;
 					Sprite cornerSpr;
 					Color color;
-					UIGame6Root.Instance.GetCornerByPower(pokers[i], out pkSprite, out cornerSpr, out color);
+					UIGame6Root.GetInstance().ShowSportInfoByCout(pokers[i], out pkSprite, out cornerSpr, out color);
 					if (pkSprite != null)
 					{
 						mPokerHandImg[i].sprite = pkSprite;
@@ -189,7 +189,7 @@ namespace Game6
 							mPokerMaskImg[i].gameObject.SetActive(false);
 						}
 
-						RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSound(SoundKey.SevenPoker_CARD_DEALER));
+						RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_DEALER));
 					}
 
 				}
@@ -254,7 +254,7 @@ namespace Game6
 				item.Play("Card" + cardIndex[i], 0, 0);
 				item.speed = 2;
 				mTweenLst.Add(item);
-				RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSound(SoundKey.SevenPoker_CARD_FLIPPING));
+				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_FLIPPING));
 				yield return new WaitForSeconds(0.6f);
 				item.enabled = false;
 				// The Animator is disabled mid-pose, so rotations are reset by hand or the card
@@ -340,7 +340,7 @@ namespace Game6
 						Sprite pkSprite;
 						Sprite cornerSpr;
 						Color color;
-						UIGame6Root.Instance.GetCornerByPower(a[j], out pkSprite, out cornerSpr, out color);
+						UIGame6Root.GetInstance().ShowSportInfoByCout(a[j], out pkSprite, out cornerSpr, out color);
 						if (pkSprite != null)
 						{
 							mPokerHandImg[j].sprite = pkSprite;

@@ -50,7 +50,7 @@ namespace Game6
             {
                 print("执行1");
                 isDirectWin = false;
-                curRoot.UpdatePlayCard(6f, data.cardList);
+                curRoot.HandCards(6f, data.cardList);
                 // The wait is one TWEEN_SHOWCARD_TIME per card. For example, 5 cards with a time
                 // of 0.2 gives 1 second.
                 mNextToThingTime = Time.time + data.cardList.Length * UIGame6Config.TWEEN_SHOWCARD_TIME;
@@ -60,7 +60,7 @@ namespace Game6
                 print("执行2" + Time.time);
                 mNextToThingTime = Time.time + (data.cardList.Length - curRoot.CurCard.Length) * UIGame6Config.TWEEN_SHOWCARD_TIME;
                 isDirectWin = false;
-                curRoot.UpdatePlayCard(6f, data.cardList);
+                curRoot.HandCards(6f, data.cardList);
             }
             // No new cards are being dealt, so the cards are shown at once and the first
             // announcement follows one second later.
@@ -154,7 +154,7 @@ namespace Game6
                             }
                             if (AllWin > 0 && !mIsJappyWin)
                             {
-                                mGameRoot.myChangeMoney();
+                                mGameRoot.GameRefreshRequest();
                             }
                             // The sequence ends here, and the balance is updated only if something
                             // was won and there was no jackpot.
@@ -166,13 +166,13 @@ namespace Game6
                             {
                                 if (!mIsJappyWin)
                                 {
-                                    mGameRoot.myChangeMoney();
+                                    mGameRoot.GameRefreshRequest();
                                 }
                             }
                             else
                             {
                                 // The loss sound plays only when every win kind totalled zero.
-                                RenteZo<SoundManager>.GetInstance().PlayMusic(RenteZo<LocManager>.GetInstance().GetText(Localization.SevenPoker_GAME_LOSE));
+                                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_LOSE));
                             }
 
                             print("not win");

@@ -54,7 +54,7 @@ namespace Game6
         /// way.
         /// </summary>
         private void HandleCloseEvent() {
-            RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
             mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
         }
 
@@ -120,14 +120,14 @@ namespace Game6
         /// do not close the box themselves.
         /// </summary>
         private void HandleSingleOkEvent() {
-            RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
             if (mCallback != null) {
                 mCallback.Invoke(ng.OK);
             }
         }
 
         private void HandleOkEvent() {
-            RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
             if (mCallback != null) {
                 mCallback.Invoke(ng.OK);
             }
@@ -140,7 +140,7 @@ namespace Game6
         /// A null callback is allowed. The click sound still plays and nothing is reported.
         /// </summary>
         private void HandleCancelEvent() {
-            RenteZo<SoundManager>.GetInstance().cbb(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
             if (mCallback != null) {
                 mCallback.Invoke(ng.CANCEL);
             }

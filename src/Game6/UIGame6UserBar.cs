@@ -139,15 +139,15 @@ namespace Game6
 
             // This binds to whatever UIGame6Root instance exists when Start runs, so the root has
             // to be created before this bar starts.
-            mCashRefreshButton.onClick.AddListener(UIGame6Root.GetInstance().RefreshPlayerCash);
+            mCashRefreshButton.onClick.AddListener(UIGame6Root.GetInstance().GameRefreshRequest);
 
         }
 
         private void HandleConvertEvent()
         {
 
-            RenteZo<SoundManager>.GetInstance().PlayVX(
-                RenteZo<LocManager>.GetInstance().GetText(LocalizeKey.SevenPoker_CHIPS_REDEEM));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(
+                RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CHIPS_REDEEM));
             UIGame6Root.GetInstance().ShowCoinPanel(UIGame6Root.ConverType.WithdrawPanel);
         }
 
@@ -197,10 +197,10 @@ namespace Game6
         private void HandleFullHouseOpenEvent()
         {
 
-            RenteZo<SoundManager>.GetInstance().PlayVX(
-                RenteZo<LocManager>.GetInstance().GetText(LocalizeKey.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(
+                RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
 
-            UIGame6Root.GetInstance().ShowFullHouseInfoPanel();
+            UIGame6Root.GetInstance().ShowEditFul();
 
         }
 
@@ -260,8 +260,8 @@ namespace Game6
         private void HandleCoinOutEvent()
         {
 
-            RenteZo<SoundManager>.GetInstance().PlayVX(
-                RenteZo<LocManager>.GetInstance().GetText(LocalizeKey.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(
+                RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
             UIGame6Root.GetInstance().ShowCoinPanel(UIGame6Root.ConverType.PurchasePanel);
         }
 
@@ -337,10 +337,10 @@ namespace Game6
 
         private void HandleSaveEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayVX(
-                RenteZo<LocManager>.GetInstance().GetText(LocalizeKey.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(
+                RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
 
-            UIGame6Root.GetInstance().AutoKeep();
+            UIGame6Root.GetInstance().SendSave();
         }
 
         public void HideBetButton()
@@ -396,28 +396,28 @@ namespace Game6
         {
             // The bet amount is fixed at 5 and the fold argument at 1. A false result is shown to
             // the player as not having enough chips.
-            if (UIGame6Root.GetInstance().TryBet(5))
+            if (UIGame6Root.GetInstance().SendBet(5))
             {
-                RenteZo<SoundManager>.GetInstance().PlayVX(
-                    RenteZo<LocManager>.GetInstance().GetText(LocalizeKey.SevenPoker_GAME_BET));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_GAME_BET));
             }
             else
             {
-                UIGame6Root.GetInstance().ShowInfoBox(
+                UIGame6Root.GetInstance().ShowTips(
                     RenteZo<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_INFO_NOCHIPS));
             }
         }
 
         private void HandleFlodEvent()
         {
-            if (UIGame6Root.GetInstance().TryFold(1))
+            if (UIGame6Root.GetInstance().SendBetDirect(1))
             {
-                RenteZo<SoundManager>.GetInstance().PlayVX(
-                    RenteZo<LocManager>.GetInstance().GetText(LocalizeKey.SevenPoker_GAME_FOLD));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(
+                    RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_GAME_FOLD));
             }
             else
             {
-                UIGame6Root.GetInstance().ShowInfoBox(
+                UIGame6Root.GetInstance().ShowTips(
                     RenteZo<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_INFO_NOCHIPS));
             }
         }

@@ -46,7 +46,7 @@ namespace RouletteProto
     [Serializable]
     public class WinBet
     {
-        public int betType;
+        public Game7.BetType betType;
         public long winJetton;
     }
 
@@ -65,7 +65,7 @@ namespace RouletteProto
     {
         public Game7.GameState gameStatus;
         public int logicSeq;
-        public int gameUniqueId;
+        public string gameUniqueId;
         public ChairStatus nowPlayer;
         public oneBet[] allConfirmBetLists;
         public historyBallLists bigBallList;
@@ -91,7 +91,7 @@ namespace RouletteProto
     [Serializable]
     public class CS_SUBS_SEND_BET
     {
-        public int betType;
+        public Game7.BetType betType;
         public int betStart;
         public long betCount;
     }
@@ -155,7 +155,7 @@ namespace RouletteProto
     [Serializable]
     public class SC_SUBS_GAME_START
     {
-        public int gameUniqueId;
+        public string gameUniqueId;
         public int waitTime;
         public string vedioAddress;
         public int logicSeq;
@@ -165,7 +165,7 @@ namespace RouletteProto
     public class SC_SUBS_GAME_STOP_BET
     {
         public Game7.GameState gameStatus;
-        public int gameUniqueId;
+        public string gameUniqueId;
         public int logicSeq;
     }
 
@@ -173,7 +173,7 @@ namespace RouletteProto
     public class SC_SUBS_GAME_DEALING
     {
         public Game7.GameState gameStatus;
-        public int gameUniqueId;
+        public string gameUniqueId;
         public int logicSeq;
     }
 

@@ -69,7 +69,7 @@ namespace Game7
         void HandlePayoutButtonClick()
         {
             UIGame7Root.Instance.HandlePayoutClick();
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
 
         public void SetEndBetButtonShow()
@@ -324,12 +324,12 @@ namespace Game7
         void HandleClearButtonClick()
         {
             UIGame7Root.Instance.SendClearBet();
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
         void HandleConfirmButtonClick()
         {
             UIGame7Root.Instance.SendConfirmBet();
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
 
         /// <summary>
@@ -349,7 +349,7 @@ namespace Game7
         void HandleStatisticButtonClick()
         {
             UIGame7Root.Instance.SendDataRequest("统计", true);
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
         void Update()
         {
@@ -380,7 +380,7 @@ namespace Game7
         void HandleUndoButtonClick()
         {
             UIGame7Root.Instance.SendUndoBet();
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
         /// <summary>
         /// Any running slide is stopped first, so a show that follows a hide does not race it. The
@@ -574,7 +574,7 @@ namespace Game7
                     }
                 }
             }
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CHIPS));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CHIPS));
         }
 
         /// <summary>
@@ -613,18 +613,18 @@ namespace Game7
         void Handle2XButtonClick()
         {
             UIGame7Root.Instance.Send2XBet();
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
         void HandleLimitButtonClick()
         {
             UIGame7Root.Instance.HandleLimitClick();
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
 
         void HanldeHistoryButtonClick()
         {
             UIGame7Root.Instance.SendDataRequest("历史", true);
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
         /// <summary>
         /// When flag is true, the overlay child (index 1) is shown on each action button. This
@@ -677,12 +677,12 @@ namespace Game7
         void HanldleSameButtonClick()
         {
             UIGame7Root.Instance.SendSameBet();
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
         void HandleLeaveButtonClick()
         {
             UIGame7Root.Instance.SendLeaveRequest();
-            RenteZo<SoundManager>.GetInstance().PlayUISound(RenteZo<LocManager>.GetInstance().GetString(bt.ROULETTE_CLICK2));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bt.ROULETTE_CLICK2));
         }
 
     }

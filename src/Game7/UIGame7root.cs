@@ -183,8 +183,8 @@ namespace Game7
             // notifier has already been destroyed.
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEvent(Lottery.Event.EventTypeEnum.GameNotify7, HandleGameMessageEvent);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEvent(Lottery.Event.EventTypeEnum.GameRevert, HandleRoomRevertEvent);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessageEvent);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, HandleRoomRevertEvent);
             }
 
             _instance = null;
@@ -216,7 +216,7 @@ namespace Game7
         public void ShowTipsWithTime0()
         {
             mTableTipsScp.Show(mArtFontChipsBugouSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_NOMOREBET));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_NOMOREBET));
         }
 
         /// <summary>
@@ -409,7 +409,7 @@ namespace Game7
                     mResultScp.Hide();
                     mTableChipsScp.HideTableMask();
                     ShowTips(mArtFontStartdealingSpt, 2f);
-                    RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_STARTDEALING));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_STARTDEALING));
                     break;
                 case GameState.enGameState_result:
                     mTableChipsScp.TableTo3D(true, needAni);
@@ -646,13 +646,13 @@ namespace Game7
             switch (type)
             {
                 case enRoomType.enRoomType_24ball:
-                    str = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                    str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                     break;
                 case enRoomType.enRoomType_36ball:
-                    str = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                    str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                     break;
                 case enRoomType.enRoomType_50ball:
-                    str = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                    str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                     break;
                 default:
                     break;
@@ -863,7 +863,7 @@ namespace Game7
             {
                 RouletteProto.SC_SUBS_QUERY_ROW_HISTORY res = new RouletteProto.SC_SUBS_QUERY_ROW_HISTORY();
                 string resSend = JsonUtility.ToJson(res);
-                NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 14, resSend);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 14, resSend);
             }
             if (isShowResPage)
             {
@@ -929,7 +929,7 @@ namespace Game7
         {
             if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
                 return;
             }
             BetType type = BetType.enOdds_straightSingle;
@@ -956,7 +956,7 @@ namespace Game7
                 betCount = CurOneChips
             };
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
         }
 
         /// <summary>
@@ -968,7 +968,7 @@ namespace Game7
             Debug.LogError("CurOneChipsNow:" + CurOneChips);
             if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
                 return;
             }
             // On the 50 table the incoming index is shifted down by one, and the shifted value
@@ -1007,7 +1007,7 @@ namespace Game7
                 betCount = CurOneChips
             };
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
         }
 
         /// <summary>
@@ -1017,7 +1017,7 @@ namespace Game7
         {
             RouletteProto.SC_SUBS_SEND_BET_CLEAR req = new RouletteProto.SC_SUBS_SEND_BET_CLEAR();
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 4, jsonInfo);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 4, jsonInfo);
         }
 
         /// <summary>
@@ -1027,7 +1027,7 @@ namespace Game7
         {
             RouletteProto.SC_SUBS_SEND_SAME_GAME req = new RouletteProto.SC_SUBS_SEND_SAME_GAME();
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 5, jsonInfo);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 5, jsonInfo);
         }
 
         /// <summary>
@@ -1049,7 +1049,7 @@ namespace Game7
             }
             RouletteProto.SC_SUBS_SEND_BET_2X req = new RouletteProto.SC_SUBS_SEND_BET_2X();
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 6, jsonInfo);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 6, jsonInfo);
         }
 
         /// <summary>
@@ -1061,11 +1061,11 @@ namespace Game7
             {
                 RouletteProto.SC_SUBS_SEND_BET_CONFIRM req = new RouletteProto.SC_SUBS_SEND_BET_CONFIRM();
                 string jsonInfo = JsonUtility.ToJson(req);
-                NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 2, jsonInfo);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 2, jsonInfo);
             }
             else
             {
-                string str = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_CONFIRM_ERROR);
+                string str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_CONFIRM_ERROR);
                 str = string.Format(str, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]), UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
                 ShowTips(str, 2f);
             }
@@ -1078,7 +1078,7 @@ namespace Game7
         {
             RouletteProto.SC_SUBS_SEND_BET_UNDO req = new RouletteProto.SC_SUBS_SEND_BET_UNDO();
             string jsonInfo = JsonUtility.ToJson(req);
-            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 3, jsonInfo);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 3, jsonInfo);
         }
 
         /// <summary>
@@ -1086,8 +1086,8 @@ namespace Game7
         /// </summary>
         public void SendLeaveRequest()
         {
-            mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE),
-                RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE),
+            mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE),
+                RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE),
                 HandleLeaveRequest
                 );
 
@@ -1098,13 +1098,13 @@ namespace Game7
         /// </summary>
         private void HandleLeaveRequest()
         {
-            RenteZo<GameManager>.GetInstance().PushNecessaryPage(enNecessaryFunc.enFunc_NumbergamePage);
-            RenteZo<GameManager>.GetInstance().PushNecessaryPrm(CurGameId);
-            NetworkManager.RequestBackLobby(NetworkManager.instance, false);
+            RenteZo<GameManager>.GetInstance().bfo(enNecessaryFunc.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
+            mn.bax(mn.sn, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             req.cmd = 32;
             string jsonInfo = JsonUtility.ToJson(req);
-            RoomNetworkManager.RequestRoomBackLobby(jsonInfo, false);
+            LMNetManager.SendRequest(jsonInfo, false);
         }
 
         #region NetWorkResonse
@@ -1124,7 +1124,7 @@ namespace Game7
             Debug.Log("cur waite time is " + a.waitTime);
             SetGameStatus(GameState.enGameState_bet, a.waitTime, a.waitTime);
             ShowTips(mArtFontPlaceBetsSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_PLACEYOURBETS));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_PLACEYOURBETS));
             m_LiveStream.SetUrlParams(a.vedioAddress, true);
         }
 
@@ -1163,7 +1163,7 @@ namespace Game7
             Debug.Log("----------> process result");
             if (a.ball == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_RESULT_LATER), 2f);
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_RESULT_LATER), 2f);
                 return;
             }
             CurPlayerInfo.playerNickName = a.nowPlayer.nickName;
@@ -1180,7 +1180,7 @@ namespace Game7
             // Result sounds are laid out by ball number from 11 upwards: ball 1 plays 11 and ball
             // 50 plays 60.
             int soundIndex = 11 + (a.ball == 0 ? 50 : a.ball) - 1;
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization((SFXManager)soundIndex));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName((SFXManager)soundIndex));
             if (a.nowPlayer.confirmBet != 0)
             {
                 if (a.winBet != null)
@@ -1202,14 +1202,14 @@ namespace Game7
                     {
                         if (CurTenWinType.Contains(a.winBet[i].betType))
                         {
-                            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_LUCKYWIN));
+                            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_LUCKYWIN));
                             flag = true;
                             break;
                         }
                     }
                     if (!flag)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_BETWIN));
+                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_BETWIN));
                     }
                 }
             }
@@ -1254,13 +1254,13 @@ namespace Game7
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
             mTextInfoScp.SetPlayerInfoText(CurPlayerInfo.playerNickName, CurTotalJotten);
             mTableButtonsScp.SetMidBetButtonShow();
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_CHIPADDON));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
 
             // The server accepts the bet even when the cell total is outside limits; this only
             // warns that confirmation will be refused.
             if (CurErrorOddsIndex != -1)
             {
-                string res = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_CONFIRM_ERROR);
+                string res = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_CONFIRM_ERROR);
                 res = string.Format(res, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]), UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
                 ShowTips(res, 2f);
             }
@@ -1283,7 +1283,7 @@ namespace Game7
             }
             else if (a.newBetLists == null || a.newBetLists.Length == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_PROMPT_BET_2XBET), 2f);
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_2XBET), 2f);
             }
             else
             {
@@ -1296,7 +1296,7 @@ namespace Game7
                 }
                 mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
             }
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_CHIPADDON));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
         }
 
         /// <summary>
@@ -1330,7 +1330,7 @@ namespace Game7
             CurPlayerInfo.jetton = CurTotalJotten;
             ResetPlayerInfoText();
             ShowTips(mArtFontBetConfirmSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_BETCONFIRM));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_BETCONFIRM));
             if (mDataBaseScp.CurPageIsHistory)
             {
                 SendDataRequest("历史");
@@ -1354,7 +1354,7 @@ namespace Game7
         {
             BetType type;
             TransformTypeFromIndexType(out type, index);
-            string str = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_CONFIRM_ERROR);
+            string str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_CONFIRM_ERROR);
             str = string.Format(str, UIGame7Config.GetKg(CurAllMinBlind[(int)type]), UIGame7Config.GetKg(CurAllMaxBlind[(int)type]));
             ShowTips(str, 2f);
         }
@@ -1371,7 +1371,7 @@ namespace Game7
             }
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_PROMPT_BET_UNDO), 2f);
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_UNDO), 2f);
                 return;
             }
             ClearUnConfirmBet();
@@ -1382,7 +1382,7 @@ namespace Game7
                 SaveBetDicFormOneBet(true, child);
             }
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
-            RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_CHIPADDON));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
             // Buttons follow what is left: start state when the table is empty, end state when
             // only confirmed bets remain.
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
@@ -1417,7 +1417,7 @@ namespace Game7
             }
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_PROMPT_BET_CLEAR), 2f);
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_CLEAR), 2f);
                 return;
             }
             ClearUnConfirmBet();
@@ -1448,7 +1448,7 @@ namespace Game7
             }
             else if (a.newBetLists == null || a.newBetLists.Length == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_PROMPT_BET_SAME), 2f);
+                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_SAME), 2f);
             }
             else
             {
@@ -1459,7 +1459,7 @@ namespace Game7
                     CurUnConfirmChips += a.newBetLists[i].betCount;
                     SaveBetDicFormOneBet(true, a.newBetLists[i]);
                 }
-                RenteZo<SoundManager>.GetInstance().PlaySoundEffect(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_CHIPADDON));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
                 mTableButtonsScp.SetMidBetButtonShow();
             }
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
@@ -1489,7 +1489,7 @@ namespace Game7
         /// <param name="content"></param>
         void HandleRoomRevertEvent(int msgCode, object content)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().SC_CMD_ROOM_ENTER;
+            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().bjy();
             if (a == null)
             {
                 return;
@@ -1513,7 +1513,7 @@ namespace Game7
         /// </summary>
         private void UpdateRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().SC_CMD_ROOM_ENTER;
+            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().bjy();
             if (a == null)
             {
                 return;
@@ -1540,19 +1540,19 @@ namespace Game7
                     // Room types 2, 3 and 4 are the 24, 36 and 50 tables. Any other value keeps
                     // the previous table type.
                     case 2:
-                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_24));
+                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_24));
                         mWhirlMgScp.InitWhirl(enTableType.T24, state);
                         mTableChipsScp.Init(enTableType.T24);
                         CurTableType = enTableType.T24;
                         break;
                     case 3:
-                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_36));
+                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_36));
                         mWhirlMgScp.InitWhirl(enTableType.T36, state);
                         mTableChipsScp.Init(enTableType.T36);
                         CurTableType = enTableType.T36;
                         break;
                     case 4:
-                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_50));
+                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_50));
                         mWhirlMgScp.InitWhirl(enTableType.T50, state);
                         mTableChipsScp.Init(enTableType.T50);
                         CurTableType = enTableType.T50;
@@ -1575,7 +1575,7 @@ namespace Game7
             CurPlayerInfo = roomInfoDetail.gameStatus.nowPlayer;
             CurTotalJotten = roomInfoDetail.gameStatus.nowPlayer.jetton;
             CurGameId = a.gameid;
-            CurRoomId = a.roomid;
+            CurRoomId = a.roomInfo.roomId;
 
             CurConfirmBetChips = 0;
             CurUnConfirmChips = 0;
@@ -1762,8 +1762,8 @@ namespace Game7
             {
                 Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + LogicSeq);
                 LogicSeq = -1;
-                RoomNetworkManager.StartRoomRevertTimer(Time.realtimeSinceStartup + 2f);
-                RoomNetworkManager.StopRevertRoom();
+                LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2f);
+                LMNetManager.UpdateRevert();
                 return true;
             }
             LogicSeq = logicSeq;
@@ -1782,8 +1782,8 @@ namespace Game7
             {
                 Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + LogicSeq);
                 LogicSeq = -1;
-                RoomNetworkManager.StartRoomRevertTimer(Time.realtimeSinceStartup + 2f);
-                RoomNetworkManager.StopRevertRoom();
+                LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2f);
+                LMNetManager.UpdateRevert();
                 return true;
             }
             LogicSeq = logicSeq;
@@ -1821,7 +1821,7 @@ namespace Game7
             };
 
             string jsonData = JsonUtility.ToJson(res);
-            NetworkManager.RequestGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 15, jsonData);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 15, jsonData);
         }
 
 
@@ -1858,12 +1858,12 @@ namespace Game7
                 // A jetton at or below -999999999 does not update the stored balance.
                 if (a.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetUserJetton(a.jetton);
+                    RenteZo<LoginManager>.GetInstance().bxk(a.jetton);
                 }
                 if (StateMachineManager.GetStateName() == "CStateGame")
                 {
                     StateMachineManager.ChangeState("CStateHome", false);
-                    RenteZo<LobbyManager>.GetInstance().backReason = string.Empty;
+                    RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                     // A numeric reason is a server error code and is localized. Any other non-"0"
                     // text is shown as it is.
                     if (!string.IsNullOrEmpty(a.reason) && a.reason != "0")
@@ -1871,14 +1871,14 @@ namespace Game7
                         int res = 0;
                         if (int.TryParse(a.reason, out res))
                         {
-                            RenteZo<LobbyManager>.GetInstance().backReason = RenteZo<LocManager>.GetInstance().GetLocalizationByID((ServerErrorCode)res);
+                            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((ServerErrorCode)res));
                         }
                         else
                         {
-                            RenteZo<LobbyManager>.GetInstance().backReason = a.reason;
+                            RenteZo<LobbyManager>.GetInstance().SetBackReason(a.reason);
                         }
                     }
-                    Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().backReason + ":");
+                    Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
                     if (LoginManager.IsVerticalMode)
                     {
                         if (mWhirlMgScp.GetCurScenceStatus() == enSceneStatus.VerticalScreen)
@@ -2109,11 +2109,11 @@ namespace Game7
                 }
                 else if (a.his[index].gameId.Equals("12"))
                 {
-                    temp.game = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfoGame12.KEY_GAME12_TITLE);
+                    temp.game = RenteZo<LocManager>.GetInstance().GetText(LocInfoGame12.KEY_GAME12_TITLE);
                 }
                 else if (a.his[index].gameId.Equals("13"))
                 {
-                    temp.game = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfoGame13.KEY_GAME13_TITLE);
+                    temp.game = RenteZo<LocManager>.GetInstance().GetText(LocInfoGame13.KEY_GAME13_TITLE);
                 }
                 mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, temp);
                 for (index = a.his.Length - 2; index >= 0; index--)
@@ -2133,11 +2133,11 @@ namespace Game7
                     }
                     else if (a.his[index].gameId.Equals("12"))
                     {
-                        temp.game = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfoGame12.KEY_GAME12_TITLE);
+                        temp.game = RenteZo<LocManager>.GetInstance().GetText(LocInfoGame12.KEY_GAME12_TITLE);
                     }
                     else if (a.his[index].gameId.Equals("13"))
                     {
-                        temp.game = RenteZo<LocManager>.GetInstance().GetLocalization(LocInfoGame13.KEY_GAME13_TITLE);
+                        temp.game = RenteZo<LocManager>.GetInstance().GetText(LocInfoGame13.KEY_GAME13_TITLE);
                     }
                     mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, temp);
                 }
@@ -2173,17 +2173,17 @@ namespace Game7
             mDataBaseScp.MyStart();
             mTableButtonsScp.MyStart();
             m_LiveStream.MyStart();
-            RenteZo<SoundManager>.GetInstance().PlayBackgroundMusic(RenteZo<LocManager>.GetInstance().GetLocalization(SFXManager.ROULETTE_BG), true);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_BG), true);
             if (RenteZo<GameManager>.GetInstance().IsVertical())
             {
                 HandleSpecialOpen();
             }
-            RenteZo<GlobalEventNotify>.GetInstance().AddEvent(Lottery.Event.EventTypeEnum.GameNotify7, HandleGameMessageEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEvent(Lottery.Event.EventTypeEnum.GameRevert, HandleRoomRevertEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessageEvent);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, HandleRoomRevertEvent);
             CurErrorOddsIndex = -1;
             IsFirst = true;
             UpdateRoom();
-            RenteZo<LobbyManager>.GetInstance().GameTempData.Clear();
+            RenteZo<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
             mHistoryDetail.ForceAllClose();
         }
 
@@ -2210,8 +2210,8 @@ namespace Game7
                 }
                 else
                 {
-                    mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE),
-                    RenteZo<LocManager>.GetInstance().GetLocalization(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE),
+                    mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE),
+                    RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE),
                     HandleLeaveRequest
                     );
                 }

@@ -234,7 +234,7 @@ namespace PointGame
                     // third dealt card starts at 0.1 + 0.2*2 = 0.5 s.
                     float fDelayTime = RateTime * i + DelayTime;
                     this._3Dctr.SetPointRoundEffect(1);
-                    tw = _MoveCardToDestByIndex(j, true, jumpNormalVal, this._cardOriginPosition[j], this.m_CardClosRotation, _CARD_TURN_TIME_, fDelayTime, Point_Game_Res.DOMINO_SEND_CARD);
+                    tw = _MoveCardToDestByIndex(j, true, jumpNormalVal, this._cardOriginPosition[j], this.m_CardClosRotation, _CARD_TURN_TIME_, fDelayTime, DominoSoundId.DOMINO_SEND_CARD);
                     i++;
 
                 }
@@ -316,7 +316,7 @@ namespace PointGame
                     jumpNormalVal.z += _CARD_FLY_OFFSET_AXIS_Z_ * 2;
                     float fDelayTime = RateTime * i + DelayTime;
                     this._3Dctr.SetPointRoundEffect(1);
-                    tw = _MoveCardToDestByIndex(j, true, jumpNormalVal, this._cardOriginPosition[j], this.m_CardClosRotation, _CARD_TURN_TIME_, fDelayTime, Point_Game_Res.DOMINO_SEND_CARD);
+                    tw = _MoveCardToDestByIndex(j, true, jumpNormalVal, this._cardOriginPosition[j], this.m_CardClosRotation, _CARD_TURN_TIME_, fDelayTime, DominoSoundId.DOMINO_SEND_CARD);
                     i++;
 
                 }
@@ -535,7 +535,7 @@ namespace PointGame
                     // The delay uses the absolute card index, so turning only card 3 still waits
                     // 0.2 * 3 = 0.6 s.
                     float fDelayTime = _CARD_TURN_DELAYTIME_ * i;
-                    tw = _MoveCardToDestByIndex(i, true, jumpNormalVal, this._cardOriginPosition[i], this.m_CardClosRotation, _CARD_TURN_TIME_, fDelayTime, Point_Game_Res.DOMINO_NONE);
+                    tw = _MoveCardToDestByIndex(i, true, jumpNormalVal, this._cardOriginPosition[i], this.m_CardClosRotation, _CARD_TURN_TIME_, fDelayTime, DominoSoundId.DOMINO_NONE);
                 }
                 tw.OnComplete(delegate
                 {
@@ -566,13 +566,13 @@ namespace PointGame
                 // isFourthCard is set. Every other flip turns the range face up in place.
                 if (index == 0 || !isFourthCard)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlaySoundById(RenteZo<LocManager>.GetInstance().GetResId(Point_Game_Res.DOMINO_FLIPPING_CARDS));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FLIPPING_CARDS));
                     Tweener tw = null;
                     for (int i = index; i < index + count; i++)
                     {
                         Vector3 jumpNormalVal = new Vector3(this._cardOriginPosition[i].x + _CARD_TURN_AXIS_X_, _CARD_TURN_AXIS_Y_, _CARD_TURN_AXIS_Z_);
                         float fDelayTime = _CARD_TURN_DELAYTIME_ * i;
-                        tw = _MoveCardToDestByIndex(i, true, jumpNormalVal, this._cardOriginPosition[i], this.m_CardOpenRotation, _CARD_TURN_TIME_, fDelayTime, Point_Game_Res.DOMINO_NONE);
+                        tw = _MoveCardToDestByIndex(i, true, jumpNormalVal, this._cardOriginPosition[i], this.m_CardOpenRotation, _CARD_TURN_TIME_, fDelayTime, DominoSoundId.DOMINO_NONE);
 
                     }
                     tw.OnComplete(delegate
@@ -683,7 +683,7 @@ namespace PointGame
                         continue;
                     }
                     float fDelayTime = _CARD_TURN_DELAYTIME_ * i;
-                    tweens = _MoveCardToDestByIndex(i, true, dis, normalVal, turnRotation, _CARD_FLY_TIME_, fDelayTime, Point_Game_Res.DOMINO_NONE);
+                    tweens = _MoveCardToDestByIndex(i, true, dis, normalVal, turnRotation, _CARD_FLY_TIME_, fDelayTime, DominoSoundId.DOMINO_NONE);
 
 
                     // The cards run from 3 down to 0 and delay by 0.2 s per index. The first tween
@@ -1097,7 +1097,7 @@ namespace PointGame
             // Before the throw there is a 0.1 s delay, matching the throw's own duration.
             yield return new WaitForSeconds(_CARD_FOURTH_CLICK_FLY_TO_TABLE_TIME_);
             {
-                RenteZo<SoundManager>.GetInstance().PlaySoundById(RenteZo<LocManager>.GetInstance().GetResId(Point_Game_Res.DOMINO_THROW_CARD));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
                 // The throw arcs through the midpoint between the card and the fly-back anchor,
                 // and lands on that anchor.
                 Vector3 jumpNormalVal = (this.m_CardFourthFlyBackTf.localPosition + this.m_Cards[3].transform.localPosition) / 2f;
@@ -1330,7 +1330,7 @@ namespace PointGame
         /// <param name="vDelayTime">延迟多少时间开始动画</param>
         /// <param name="vECardMusic">动画开始时播放的音效</param>
         /// <returns></returns>
-        Tweener _MoveCardToDestByIndex(int index, bool add, Vector3 vJumpPosition, Vector3 vRoadPosition, Vector3 vCardValue, float vDesTime, float vDelayTime = 0f, Point_Game_Res vECardMusic = Point_Game_Res.DOMINO_NONE)
+        Tweener _MoveCardToDestByIndex(int index, bool add, Vector3 vJumpPosition, Vector3 vRoadPosition, Vector3 vCardValue, float vDesTime, float vDelayTime = 0f, Point_Game_Res vECardMusic = DominoSoundId.DOMINO_NONE)
         {
 
             // The card is activated first, because a hidden card would animate unseen.
@@ -1345,9 +1345,9 @@ namespace PointGame
                 {
                     this.m_Cards[index].transform.localScale = new UnityEngine.Vector3(1.3f, 1.3f, 1.3f);
                 }
-                if (vECardMusic != Point_Game_Res.DOMINO_NONE)
+                if (vECardMusic != DominoSoundId.DOMINO_NONE)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlaySoundById(RenteZo<LocManager>.GetInstance().GetResId(vECardMusic));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetResId(vECardMusic));
                 }
             });
 

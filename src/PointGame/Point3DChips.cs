@@ -86,28 +86,28 @@ namespace PointGame
         /// 更新说话状态显示文字
         /// </summary>
         /// <param name="t"></param>
-        private void _UpdateSayText(BetType t)
+        private void _UpdateSayText(PointPokerType t)
         {
             if (null != m_CheckAndFoldShowText)
             {
                 switch (t)
                 {
-                    case BetType.MIN_BLIND:
-                    case BetType.BIG_BLIND:
+                    case PointPokerType.MIN_BLIND:
+                    case PointPokerType.BIG_BLIND:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
-                    case BetType.CALL:
+                    case PointPokerType.CALL:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
-                    case BetType.FOLD:
+                    case PointPokerType.FOLD:
                         m_CheckAndFoldShowText.text = "FOLD";
                         break;
-                    case BetType.CHECK:
+                    case PointPokerType.CHECK:
                         m_CheckAndFoldShowText.text = "CHECK";
                         break;
-                    case BetType.NONE:
-                    case BetType.RIASE:
-                    case BetType.ALLIN:
+                    case PointPokerType.NONE:
+                    case PointPokerType.RIASE:
+                    case PointPokerType.ALLIN:
                     default:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
@@ -198,7 +198,7 @@ namespace PointGame
                 else
                 {
                     m_UIChipsRootGo.SetActive(true);
-                    m_UIChipsText.text = MoneyUtil.GetShortMoneyStr(cacheValue);
+                    m_UIChipsText.text = mp.bds(cacheValue);
                 }
             }
 
@@ -418,7 +418,7 @@ namespace PointGame
             _curTotalChipsCount += count;
 
             _UpdateChip(_curTotalChipsCount);
-            _UpdateSayText(BetType.NONE);
+            _UpdateSayText(PointPokerType.NONE);
         }
 
 
@@ -426,7 +426,7 @@ namespace PointGame
         /// 更新说话状态和筹码数量
         /// </summary>
         /// <param name="t"></param>
-        internal void UpdateSay(BetType t, long c)
+        internal void UpdateSay(PointPokerType t, long c)
         {
             _UpdateSayText(t);
             // The amount is replaced, not added to, unlike AddChipCount.
@@ -513,7 +513,7 @@ namespace PointGame
             // With nothing to fly, everything is cleared and the callback gets false right away.
             if (_curTotalChipsCount <= 0)
             {
-                _UpdateSayText(BetType.NONE);
+                _UpdateSayText(PointPokerType.NONE);
                 CleanAllChip();
 
                 if (null != callback)

@@ -243,46 +243,46 @@ namespace PointGame
             _playerChips[_chair].send.Reset();
         }
 
-        private ChipsType GetChipsTypeByState(TPBetState _state)
+        private PointPokerType GetChipsTypeByState(TPBetState _state)
         {
-            ChipsType chipsType = ChipsType.BIG_BLIND;
+            PointPokerType chipsType = PointPokerType.BIG_BLIND;
             switch (_state)
             {
                 case TPBetState.enTPBetState_ALLIN:
                 case TPBetState.enTPBetState_BET:
                 case TPBetState.enTPBetState_RAISE:
                     {
-                        chipsType = ChipsType.RIASE;
+                        chipsType = PointPokerType.RIASE;
                         break;
                     }
 
                 case TPBetState.enTPBetState_BIGBLIND:
                     {
-                        chipsType = ChipsType.BIG_BLIND;
+                        chipsType = PointPokerType.BIG_BLIND;
                         break;
                     }
 
                 case TPBetState.enTPBetState_SMALLBLIND:
                     {
-                        chipsType = ChipsType.MIN_BLIND;
+                        chipsType = PointPokerType.MIN_BLIND;
                         break;
                     }
 
                 case TPBetState.enTPBetState_CHECK:
                     {
-                        chipsType = ChipsType.CHECK;
+                        chipsType = PointPokerType.CHECK;
                         break;
                     }
 
                 case TPBetState.enTPBetState_CALL:
                     {
-                        chipsType = ChipsType.CALL;
+                        chipsType = PointPokerType.CALL;
                         break;
                     }
 
                 case TPBetState.enTPBetState_FOLD:
                     {
-                        chipsType = ChipsType.FOLD;
+                        chipsType = PointPokerType.FOLD;
                         break;
                     }
             }
@@ -299,7 +299,7 @@ namespace PointGame
             }
             _ClearPlayerChip(_chair);
             _playerChips[_chair].bet.Clear();
-            _playerChips[_chair].bet.Init(ChipsType.NONE, _count);
+            _playerChips[_chair].bet.Init(PointPokerType.NONE, _count);
             _playerInfo[_chair].SetChips(_count);
         }
 
@@ -317,7 +317,7 @@ namespace PointGame
             }
             _ClearPlayerChip(chairID);
             _playerChips[chairID].bet.Clear();
-            _playerChips[chairID].bet.Init(ChipsType.NONE, _member.jetton);
+            _playerChips[chairID].bet.Init(PointPokerType.NONE, _member.jetton);
             _playerInfo[chairID].SetMember(_member);
         }
 
@@ -326,7 +326,7 @@ namespace PointGame
         {
             SetPlayerBetAction(GetChipsTypeByState(_state), _chair, _chips);
         }
-        internal void SetPlayerBetAction(ChipsType _chipsType, int _chair, long _chips)
+        internal void SetPlayerBetAction(PointPokerType _chipsType, int _chair, long _chips)
         {
             if (!CheckCanUseTableChairIndex(ref _chair))
             {
@@ -419,7 +419,7 @@ namespace PointGame
         internal void PlayerExitRoom(int _chair, long _chips)
         {
             int curChair = _chair;
-            SetPlayerBetAction(ChipsType.NONE, _chair, _chips);
+            SetPlayerBetAction(PointPokerType.NONE, _chair, _chips);
             if (!CheckCanUseTableChairIndex(ref _chair))
             {
                 return;
@@ -499,7 +499,7 @@ namespace PointGame
                 return;
             }
             _ClearPlayerChip(_tableIndex);
-            _tableChips[_tableIndex].Init(ChipsType.NONE, _value);
+            _tableChips[_tableIndex].Init(PointPokerType.NONE, _value);
         }
 
         internal void _tableChipsToPlayerChips()
@@ -525,7 +525,7 @@ namespace PointGame
             {
                 if (false == isLocalPlayer)
                 {
-                    isLocalPlayer = _chairs[i] == RenteZo<LobbyManager>.GetInstance().GetInSeat();
+                    isLocalPlayer = _chairs[i] == RenteZo<LobbyManager>.GetInstance().GetSelfChair();
                 }
                 if (!CheckCanUseTableChairIndex(ref _chairs[i]))
                 {
@@ -651,7 +651,7 @@ namespace PointGame
             _playerInfo[_chair].StatusRefresh(_status);
         }
 
-        internal void SetPlayerInfoMode(PlayerInfoMode _mode)
+        internal void SetPlayerInfoMode(PlayerMode _mode)
         {
             for (int i = 0; i < _playerInfo.Length; ++i)
             {
@@ -665,7 +665,7 @@ namespace PointGame
             string arg = JsonUtility.ToJson(new DominoProto.CS_SUBS_SHOW_LAST_CARD());
             // Asks the server to reveal the last card. The request is an empty
             // CS_SUBS_SHOW_LAST_CARD serialized as JSON and sent under game message sub-id 16.
-            MNetService.Push(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetRoomData().mGameID, 16, arg);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetRoomData().mGameID, 16, arg);
         }
         #endregion
 

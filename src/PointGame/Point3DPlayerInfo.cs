@@ -197,7 +197,7 @@ namespace PointGame
             }
             if (m_ChipText != null)
             {
-                m_ChipText.text = chairStatus.bIsSet ? UIHelper.GetMoneyString(chairStatus.totalJetton) : "-";
+                m_ChipText.text = chairStatus.bIsSet ? mp.bds(chairStatus.totalJetton) : "-";
             }
             if (chairStatus.bIsSet)
             {
@@ -212,12 +212,12 @@ namespace PointGame
 
         void OnInviteIPInfoClicked()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetSfxClip(SfxId.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the info detail page is already open it is only refreshed; otherwise a new panel
             // is created and given this seat's occupant.
-            if (PageManager.GetCurrentPageName().Equals(RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name))
+            if (mn.bau().Equals(RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name))
             {
-                GameObject Panelinfo = PageManager.GetCurrentPage();
+                GameObject Panelinfo = mn.bav();
                 if (Panelinfo != null)
                 {
                     InfoDetailForPointGame w = Panelinfo.GetComponent<InfoDetailForPointGame>();
@@ -306,7 +306,7 @@ namespace PointGame
             {
                 StringBuilder text = new StringBuilder();
 
-                text.Append(UIHelper.GetMoneyString(hisMemberInfo.winJetton));
+                text.Append(mp.bds(hisMemberInfo.winJetton));
 
                 // A second line for the fee is added only when the fee is positive. The fee uses
                 // its raw number, while the win amount goes through GetMoneyString.
@@ -336,7 +336,7 @@ namespace PointGame
                 // as it was unless HideResult is called.
                 if (hisMemberInfo.winJetton > 0)
                 {
-                    var textType = HandCardHelper.GetHandcardType(hisMemberInfo.handCards);
+                    var textType = CardTypeJudgeLogic.GetCardTypeName(hisMemberInfo.handCards);
                     m_SpecialForHisResult.ShowResult(true, textType);
                 }
             }
@@ -350,7 +350,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = UIHelper.GetMoneyString(chips);
+                m_ChipText.text = mp.bds(chips);
             }
         }
         internal void Init(int chairId)
@@ -397,12 +397,12 @@ namespace PointGame
             {
                 StringBuilder text = new StringBuilder();
 
-                text.Append(UIHelper.GetMoneyString(a));
+                text.Append(mp.bds(a));
                 text.Append("\n");
                 text.Append("+");
-                text.Append(UIHelper.GetMoneyString(b));
+                text.Append(mp.bds(b));
                 text.Append("\n");
-                string fee = UIHelper.GetMoneyString(c);
+                string fee = mp.bds(c);
                 text.Append(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee));
                 m_ChipText.text = text.ToString();
             }
@@ -415,7 +415,7 @@ namespace PointGame
 
         private void OnInviteClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetSfxClip(SfxId.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -526,7 +526,7 @@ namespace PointGame
             {
                 StringBuilder text = new StringBuilder();
 
-                text.Append(UIHelper.GetMoneyString(hisMemberInfo.winJetton));
+                text.Append(mp.bds(hisMemberInfo.winJetton));
 
                 if (hisMemberInfo.feeJetton > 0)
                 {
@@ -552,7 +552,7 @@ namespace PointGame
             {
                 if (hisMemberInfo.winJetton > 0)
                 {
-                    var textType = HandCardHelper.GetHandcardType(hisMemberInfo.handCards);
+                    var textType = CardTypeJudgeLogic.GetCardTypeName(hisMemberInfo.handCards);
                     m_SpecialForHisResult.ShowResult(true, textType);
                 }
             }
@@ -560,21 +560,21 @@ namespace PointGame
 
         private void OnSitDownClick()
         {
-            SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetRoomEnterInfo();
+            SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().bjy();
             // The room's private settings are a JSON string. minGold and maxGold bound the coins a
             // player may take to the table.
             FixRoomTexasInfo body2 = JsonUtility.FromJson<FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
             // If the player's coin is below the room minimum, a tip is shown instead of the
             // take-coin page.
-            if (RenteZo<LoginManager>.GetInstance().GetUserInfo().coin < body2.minGold)
+            if (RenteZo<LoginManager>.GetInstance().bxj().coin < body2.minGold)
             {
                 RootForPointGame.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + _chairId);
-            RenteZo<SoundManager>.GetInstance().PlaySfx(RenteZo<LocManager>.GetInstance().GetSfxClip(SfxId.DOMINO_CLICK));
-            long coin = RenteZo<LoginManager>.GetInstance().GetUserInfo().coin;
-            GameObject obj = PageManager.OpenPage(PageManager.GetTakeCoinPageName(), false);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
+            GameObject obj = mn.bax(mn.bac(), false);
             if (obj != null)
             {
                 UITakeCoinPage component = obj.GetComponent<UITakeCoinPage>();
@@ -648,7 +648,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = UIHelper.GetMoneyString(a);
+                m_ChipText.text = mp.bds(a);
             }
         }
 

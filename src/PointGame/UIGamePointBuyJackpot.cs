@@ -50,12 +50,12 @@ namespace PointGame
 
         private void ShowTips(string message)
         {
-            GameManager.ShowTips(message, GameManager.TipType.enType_Tip, string.Empty);
+            GameManager.bga(message, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
         }
         private void On500Click()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundId.DOMINO_CLICK));
-            var accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            var accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
             // With no account info the click plays its sound and nothing else happens, with no tip
             // and no request.
             if (accountInfo != null)
@@ -66,7 +66,7 @@ namespace PointGame
                 // active.
                 if (coin < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -76,8 +76,8 @@ namespace PointGame
         }
         private void On2000Click()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundId.DOMINO_CLICK));
-            var accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            var accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
             if (accountInfo != null)
             {
                 long coin = accountInfo.coin;
@@ -86,7 +86,7 @@ namespace PointGame
                 // purchase the server already holds.
                 if (coin < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -149,9 +149,9 @@ namespace PointGame
             mBuyJackpotMoney1 = money1;
             mBuyJackpotMoney2 = money2;
             mBuyJackpotMoney3 = money3;
-            m500Text.text = StringHelper.FormatNumber(money1, 1);
-            m1000Text.text = StringHelper.FormatNumber(money2, 1);
-            m2000Text.text = StringHelper.FormatNumber(money3, 1);
+            m500Text.text = mp.bds(money1, 1);
+            m1000Text.text = mp.bds(money2, 1);
+            m2000Text.text = mp.bds(money3, 1);
             if (money1 <= 0)
             {
                 m500Button.gameObject.SetActive(false);
@@ -185,12 +185,12 @@ namespace PointGame
         {
             // Game id "5" and sub-command 6 must match the 6 used in SendBuyJackpot, or responses
             // to this panel's requests are never received.
-            NetEventCenter.AddGameListener("5", 6, new NetEventCenter.Callback(OnBuyJackpotResponse));
+            LMNetManager.AddEventListener("5", 6, new LMNetManager.dMessageHandler(OnBuyJackpotResponse));
             m500Button.onClick.AddListener(On500Click);
             m1000Button.onClick.AddListener(On1000Click);
             m2000Button.onClick.AddListener(On2000Click);
         }
-        private void OnBuyJackpotResponse(NetMessage message)
+        private void OnBuyJackpotResponse(MNetMsg message)
         {
             if (message != null)
             {
@@ -205,11 +205,11 @@ namespace PointGame
                     // checks in UpdateCheck.
                     if (response.jackpotVal == 0)
                     {
-                        tips = RenteZo<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                        tips = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                     }
                     else
                     {
-                        tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), response.jackpotVal);
+                        tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_1), response.jackpotVal);
                     }
                     // The check marks change only on a successful response; a failure leaves the
                     // current selection as it was.
@@ -223,7 +223,7 @@ namespace PointGame
                 }
                 else
                 {
-                    tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), response.jackpotVal);
+                    tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_2), response.jackpotVal);
                 }
                 ShowTips(tips);
             }
@@ -234,7 +234,7 @@ namespace PointGame
             {
                 jackpotVal = jackpotVal,
             });
-            NetSender.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, json);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, json);
         }
         /// <summary>
         /// A value that is positive but matches no tier changes nothing, so the previous check
@@ -271,7 +271,7 @@ namespace PointGame
         {
             // A new delegate over the same method compares equal, so this removes the listener
             // added in OnEnable as long as NetEventCenter matches delegates by equality.
-            NetEventCenter.RemoveGameListener("5", 6, new NetEventCenter.Callback(OnBuyJackpotResponse));
+            LMNetManager.RemoveEventListener("5", 6, new LMNetManager.dMessageHandler(OnBuyJackpotResponse));
             m500Button.onClick.RemoveListener(On500Click);
             m1000Button.onClick.RemoveListener(On1000Click);
             m2000Button.onClick.RemoveListener(On2000Click);
@@ -284,9 +284,9 @@ namespace PointGame
             mBuyJackpotMoney1 = money1;
             mBuyJackpotMoney2 = money2;
             mBuyJackpotMoney3 = money3;
-            m500Text.text = StringHelper.FormatNumber(money1, 1);
-            m1000Text.text = StringHelper.FormatNumber(money2, 1);
-            m2000Text.text = StringHelper.FormatNumber(money3, 1);
+            m500Text.text = mp.bds(money1, 1);
+            m1000Text.text = mp.bds(money2, 1);
+            m2000Text.text = mp.bds(money3, 1);
             if (money1 <= 0)
             {
                 m500Button.gameObject.SetActive(false);
@@ -311,8 +311,8 @@ namespace PointGame
         }
         private void On1000Click()
         {
-            RenteZo<SoundManager>.GetInstance().PlaySound(RenteZo<LocManager>.GetInstance().GetSoundPath(SoundId.DOMINO_CLICK));
-            var accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountInfo();
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            var accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
             if (accountInfo != null)
             {
                 long coin = accountInfo.coin;
@@ -320,7 +320,7 @@ namespace PointGame
                 // checked.
                 if (coin < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {

@@ -77,7 +77,7 @@ namespace PointGame
         {
             if (mFather != null)
             {
-                mFather.OnEmotionClick(this.gameObject, mSpriteName);
+                mFather.OnEmotionOnClick(this.gameObject, mSpriteName);
             }
         }
     }

@@ -131,7 +131,7 @@ public class UIPointChatPage : MonoBehaviour
 		/// </summary>
 		private void OnCloseMaskButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(Id.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetText(DominoSoundId.DOMINO_CLOSE));
 			float width = mRootImage.rectTransform.sizeDelta.x; //横版大小
 			float height = mRootImage.rectTransform.sizeDelta.y; //纵版大小
 			if (gameObject.name.ToLower().EndsWith("v"))
@@ -204,7 +204,7 @@ public class UIPointChatPage : MonoBehaviour
 					if (emotionItemScript != null)
 					{
 						emotionItemScript.mFather = this;
-						emotionItemScript.InitData(mEmotionInfoList[i], mEmojItemSprite);
+						emotionItemScript.SetItem(mEmotionInfoList[i], mEmojItemSprite);
 					}
 				}
 			}
@@ -224,7 +224,7 @@ public class UIPointChatPage : MonoBehaviour
 					if (mShorMsgItemScript != null)
 					{
 						mShorMsgItemScript.mFather = this;
-						mShorMsgItemScript.InitData(mShorMessageInfoList[i]);
+						mShorMsgItemScript.SetItem(mShorMessageInfoList[i]);
 					}
 				}
 			}
@@ -390,11 +390,11 @@ public class UIPointChatPage : MonoBehaviour
 		/// </summary>
 		public void OnEmotionOnClick(GameObject obj, string text)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayUI(RenteZo<LocManager>.GetInstance().GetText(Id.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetText(DominoSoundId.DOMINO_CLOSE));
 
 			// Closes the panel right away, without the slide animation used by the close button.
 			UGUIHelper.SetActive(RenteZo<UGUIHelper>.GetInstance().GetRootCanvasSlibing());
-            RenteZo<LobbyManager>.GetInstance().SendChatMsgContent(true,text);
+            RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(true,text);
 
 		}
 
@@ -404,7 +404,7 @@ public class UIPointChatPage : MonoBehaviour
 		public void OnShortMsgOnClick(GameObject obj, string text)
 		{
 			UGUIHelper.SetActive(RenteZo<UGUIHelper>.GetInstance().GetRootCanvasSlibing());
-			RenteZo<LobbyManager>.GetInstance().SendChatMsgContent(false, text);
+			RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(false, text);
 		}
 
 		/// <summary>

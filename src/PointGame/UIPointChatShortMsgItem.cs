@@ -25,7 +25,7 @@ namespace PointGame
             mChatCommonItem = item;
 
             // mLocID is cast to the Constants enum to look up the localized string.
-            string content = LocManager.GetInstance().GetString((Constants)mChatCommonItem.mLocID);
+            string content = LocManager.GetInstance().GetText((LanguageId)mChatCommonItem.mLocID);
 
             mItemText.text = content;
         }
@@ -59,7 +59,7 @@ namespace PointGame
             {
                 if (mFather != null)
                 {
-                    mFather.OnSendMsgClick(this.gameObject, mItemText.text);
+                    mFather.OnShortMsgOnClick(this.gameObject, mItemText.text);
                 }
             }
         }

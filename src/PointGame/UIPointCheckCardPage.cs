@@ -82,8 +82,8 @@ namespace PointGame
             // Close deadline in real time, measured from now in milliseconds.
             mCloseTime = Time.realtimeSinceStartup + (timeMs / 1000.0f);
             // Only the first two entries are read, so cardlist must hold at least two cards.
-            mCard1.mainTexture = CardHelper.getCardMaterial(cardlist[0]);
-            mCard2.mainTexture = CardHelper.getCardMaterial(cardlist[1]);
+            mCard1.mainTexture = PokerCardUtil.LoadCardTexture(cardlist[0]);
+            mCard2.mainTexture = PokerCardUtil.LoadCardTexture(cardlist[1]);
             // Resets the reveal state so a page reused after a finished reveal accepts input
             // again.
             mStopSeeTime = -1;
@@ -94,8 +94,8 @@ namespace PointGame
         public void showCardPage(int[] cards, int delayMs)
         {
             mCloseTime = Time.realtimeSinceStartup + (delayMs / 1000.0f);
-            mCard1.mainTexture = CardHelper.getCardMaterial(cards[0]);
-            mCard2.mainTexture = CardHelper.getCardMaterial(cards[1]);
+            mCard1.mainTexture = PokerCardUtil.LoadCardTexture(cards[0]);
+            mCard2.mainTexture = PokerCardUtil.LoadCardTexture(cards[1]);
             mStopSeeTime = -1;
             isWillClosePage = false;
             UGUIHelper.SetTopPanelDepth(RenteZo<UGUIHelper>.GetInstance().getPintuPanel());

@@ -89,11 +89,11 @@ namespace PointGame
         private void HandleAddEvent()
         {
             //增加小筹码
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.LogError("HandleAddEvent");
             if (mConfirmValue < mMaxRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             // Steps by one big blind; UpdateConfirmValue clamps the result, and the drag sound
             // plays only when there was room to move.
@@ -105,10 +105,10 @@ namespace PointGame
         private void HandleSubEvent()
         {
             //减少小筹码
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue > mLessRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue -= mSmallBlind * 2;
             UpdateConfirmValue(mConfirmValue);
@@ -116,7 +116,7 @@ namespace PointGame
 
         private void HandleConfirmEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             int mDoType = 0;
             // The action code depends on bShowBet from the server notice: 5 when it is set, 8
             // otherwise.
@@ -133,9 +133,9 @@ namespace PointGame
             // in this round (mTurnBet) is subtracted, so the server receives only the added chips;
             // e.g. target 800 with 200 already in sends 600.
             if (mIsBet == true)
-                RenteZo<LobbyManager>.GetInstance().SendDominoProto(mDoType, mConfirmValue);
+                RenteZo<LobbyManager>.GetInstance().dominoActionRequest(mDoType, mConfirmValue);
             else
-                RenteZo<LobbyManager>.GetInstance().SendDominoProto(mDoType, mConfirmValue - mTurnBet);
+                RenteZo<LobbyManager>.GetInstance().dominoActionRequest(mDoType, mConfirmValue - mTurnBet);
             Hide();
         }
 
@@ -150,14 +150,14 @@ namespace PointGame
             //是否为ALLIN
             if (msg.iAllInMost >= msg.iMyJetton)
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLocalizeKey(LocalizeKey.KEY_GAME5_SLIDER_ALLIN_BTN);
-                mSliderTitle.SetLocalizeKey(LocalizeKey.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLocType(LanguageId.KEY_GAME5_SLIDER_ALLIN_BTN);
+                mSliderTitle.SetLocType(LanguageId.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = msg.iMyJetton;
             }
             else
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLocalizeKey(LocalizeKey.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                mSliderTitle.SetLocalizeKey(LocalizeKey.KEY_GAME5_SLIDER_ALLIN_MAX);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLocType(LanguageId.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                mSliderTitle.SetLocType(LanguageId.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = msg.iAllInMost;
             }
 
@@ -169,7 +169,7 @@ namespace PointGame
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = msg.callValue.FormatToCeilIntString();
+                mCallText.text = mp.bds(msg.callValue);
                 mCallValue = msg.callValue;
                 mLessRaiseValue = msg.iCurTurnMaxJetton + msg.iRaiseLeast;
                 mConfirmValue = msg.iCurTurnMaxJetton + msg.iRaiseLeast;
@@ -184,9 +184,9 @@ namespace PointGame
             }
 
             //设置百分比加注Text文本
-            mNumPercent9.text = ((int)(mMaxRaiseValue * 0.9f)).CeilNumTransformK();
-            mNumPercent7.text = ((int)(mMaxRaiseValue * 0.7f)).CeilNumTransformK();
-            mNumPercent4.text = ((int)(mMaxRaiseValue * 0.4f)).CeilNumTransformK();
+            mNumPercent9.text = mp.bds(((int)(mMaxRaiseValue * 0.9f)));
+            mNumPercent7.text = mp.bds(((int)(mMaxRaiseValue * 0.7f)));
+            mNumPercent4.text = mp.bds(((int)(mMaxRaiseValue * 0.4f)));
 
             //设置百分比加注按钮是否可以使用
             SetPercentBtnActive(msg.bCanPot5, mFivePotButton);
@@ -413,14 +413,14 @@ namespace PointGame
         //处理btn事件
         private void HandleFoldEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendDominoProto(1, 0);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(1, 0);
             Hide();
         }
         // 处理全押事件
         private void HandleAllInEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // All-in only selects the maximum; nothing is sent until confirm is pressed.
             UpdateConfirmValue(mMaxRaiseValue);
         }
@@ -428,28 +428,28 @@ namespace PointGame
         // 处理check事事件
         private void HandleCheckEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendDominoProto(2, 0);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(2, 0);
             Hide();
         }
         // 处理跟注事件
         private void HandleCallEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendDominoProto(4, mCallValue);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(4, mCallValue);
             Hide();
         }
 
         // 处理5石底池
         private void ONClickFiveButtonHandler()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The pot buttons set a multiple of iPot, which UpdateConfirmValue then clamps into
             // the raise range; the chip sound plays only when the amount differs from the current
             // one.
             if (mConfirmValue != mNoticeBet.iPot * 5L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             UpdateConfirmValue(mNoticeBet.iPot * 5L);
 
@@ -458,10 +458,10 @@ namespace PointGame
         // 处理3石底池
         private void ONClickThreeButtonHandler()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 3L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             UpdateConfirmValue(mNoticeBet.iPot * 3L);
         }
@@ -469,10 +469,10 @@ namespace PointGame
         // 处理1石底池
         private void ONClickOneButtonHandler()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             UpdateConfirmValue(mNoticeBet.iPot);
         }
@@ -497,7 +497,7 @@ namespace PointGame
             showSliderImage(NumPercent);
             if (mTotalText != null)
             {
-                mTotalText.text = inputValue.FormatNormalIntString();
+                mTotalText.text = mp.bds(inputValue);
             }
             OnRefreshTotalText();
             mConfirmValue = inputValue;
@@ -581,14 +581,14 @@ namespace PointGame
 
             if (mTotalText != null)
             {
-                mTotalText.text = confirmValue.FormatNormalIntString();
+                mTotalText.text = mp.bds(confirmValue);
             }
             OnRefreshTotalText();
             // The chip sound plays only when the amount actually changes, so dragging within one
             // big-blind step stays silent.
             if (mConfirmValue != confirmValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundClipByKey(SoundKeys.DOMINO_DRAGE_CHIPS));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = confirmValue;
 

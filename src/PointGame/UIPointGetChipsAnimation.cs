@@ -24,7 +24,7 @@ namespace PointGame
         Vector3 mInitPos = Vector3.zero;
         public void SetAwardAnimation(long award, long winMoney, UIPointPlayerPoker playerPoker)
         {
-            mPlayerId = playerPoker.getPlayerId();
+            mPlayerId = playerPoker.GetUserId();
 
             // The label is re-parented under mFather when it is not already a child of it, so the
             // move happens within that parent.
@@ -43,7 +43,7 @@ namespace PointGame
 
             mRootImage.transform.position = mTargetTrans.position;
 
-            mChipsText.text = NumberFormatHelper.NumberWithSign(award);
+            mChipsText.text = mp.bds(award);
             resizeChipsText();
             mRootImage.gameObject.SetActive(true);
 
@@ -57,9 +57,9 @@ namespace PointGame
 
                     // mPlayerId is overwritten on every call, so the seat award plays only if the
                     // seat still holds the same player id as the one set by the latest call.
-                    if (playerPoker.getPlayerId() == mPlayerId)
+                    if (playerPoker.GetUserId() == mPlayerId)
                     {
-                        playerPoker.PlayChipAward(winMoney, false);
+                        playerPoker.SetChips(winMoney, false);
                     }
                 }
                 );
@@ -88,7 +88,7 @@ namespace PointGame
         /// </summary>
         public void Play(long award, long winMoney, UIPointPlayerPoker playerPoker)
         {
-            mPlayerId = playerPoker.getPlayerId();
+            mPlayerId = playerPoker.GetUserId();
 
             if (!this.transform.IsChildOf(mFather))
             {
@@ -102,7 +102,7 @@ namespace PointGame
 
             mRootImage.transform.position = mTargetTrans.position;
 
-            mChipsText.text = NumberFormatHelper.NumberWithSign(award);
+            mChipsText.text = mp.bds(award);
             resizeChipsText();
             mRootImage.gameObject.SetActive(true);
 
@@ -112,9 +112,9 @@ namespace PointGame
                     mRootImage.gameObject.SetActive(false);
                     mRootImage.transform.position = mInitPos;
 
-                    if (playerPoker.getPlayerId() == mPlayerId)
+                    if (playerPoker.GetUserId() == mPlayerId)
                     {
-                        playerPoker.PlayChipAward(winMoney, false);
+                        playerPoker.SetChips(winMoney, false);
                     }
                 }
                 );

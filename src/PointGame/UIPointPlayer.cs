@@ -31,7 +31,7 @@ namespace PointGame
 
         [SerializeField] private UIPointPlayerChip mPlayerStartUpChip = null;
 
-        [SerializeField] private vp mMode = vp.enPlayerMode_Game;
+        [SerializeField] private PlayerMode mMode = PlayerMode.enPlayerMode_Game;
 
         private string mRoomID;
 
@@ -145,54 +145,54 @@ namespace PointGame
 
         public void ogk(long chip)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oji(chip);
+                    mUIGame4PlayerPokerGame.SetChips(chip);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oji(chip);
+                    mUIGame4PlayerPokerWatch.SetChips(chip);
                 }
             }
         }
 
         public void bnwg(long chip)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oji(chip);
+                    mUIGame4PlayerPokerGame.SetChips(chip);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oji(chip);
+                    mUIGame4PlayerPokerWatch.SetChips(chip);
                 }
             }
         }
 
         public void oho()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okv();
+                    mUIGame4PlayerPokerGame.StopTimeCutdown();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okv();
+                    mUIGame4PlayerPokerWatch.StopTimeCutdown();
                 }
             }
         }
@@ -248,12 +248,12 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojg(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerGame.InitLayout(mCurRoomCount, mIsPlaying);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojg(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerWatch.InitLayout(mCurRoomCount, mIsPlaying);
                 }
             }
         }
@@ -306,12 +306,12 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojg(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerGame.InitLayout(mCurRoomCount, mIsPlaying);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojg(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerWatch.InitLayout(mCurRoomCount, mIsPlaying);
                 }
             }
         }
@@ -330,14 +330,14 @@ namespace PointGame
 
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ojk();
+                mUIGame4PlayerPokerGame.Reset();
             }
 
             // Both fields can point at the same view object. The second reset only runs when they
             // differ, so one shared view is reset once.
             if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojk();
+                mUIGame4PlayerPokerWatch.Reset();
             }
 
             if (mPlayerMoveCor != null)
@@ -357,14 +357,14 @@ namespace PointGame
 
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ojk();
+                mUIGame4PlayerPokerGame.Reset();
             }
 
             // Skip the second reset when both fields reference one shared view, so it is reset
             // only once.
             if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojk();
+                mUIGame4PlayerPokerWatch.Reset();
             }
 
             if (mPlayerMoveCor != null)
@@ -377,18 +377,18 @@ namespace PointGame
 
         public void bnwm(bool vnc)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojw(vnc);
+                    mUIGame4PlayerPokerGame.SetWaitTextEnable(vnc);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojw(vnc);
+                    mUIGame4PlayerPokerWatch.SetWaitTextEnable(vnc);
                 }
             }
         }
@@ -406,7 +406,7 @@ namespace PointGame
                 mPokerRootObj.gameObject.SetActive(false);
             }
 
-            if (this.mMode == vp.enPlayerMode_Game)
+            if (this.mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mInviteRootObj != null)
                 {
@@ -418,7 +418,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (this.mMode == vp.enPlayerMode_Watch)
+            else if (this.mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mInviteRootObj != null)
                 {
@@ -438,14 +438,14 @@ namespace PointGame
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojk();
+                mUIGame4PlayerPokerWatch.Reset();
             }
 
             // The game view is reset only when it is a different object from the watch view. It is
             // not null-checked here, so it must be assigned when the two differ.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.ojk();
+                mUIGame4PlayerPokerGame.Reset();
             }
 					
             if (mUIGame4PlayerPokerWatch != null)
@@ -456,18 +456,18 @@ namespace PointGame
 
         public void ohn(DominoProto.PotCmpRes result)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okr(result);
+                    mUIGame4PlayerPokerGame.ShowResult(result);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okr(result);
+                    mUIGame4PlayerPokerWatch.ShowResult(result);
                 }
             }
         }
@@ -475,7 +475,7 @@ namespace PointGame
         public void ohs(bool isTalkRight, string content, Sprite[] emojis)
         {
             // mTalk is not null-checked and must be assigned in the inspector.
-            mTalk.olq(isTalkRight, content, emojis);
+            mTalk.ShowTalk(isTalkRight, content, emojis);
         }
 
         /// <summary>
@@ -483,14 +483,14 @@ namespace PointGame
         /// </summary>
         public void bnxb()
         {
-            if (this.mMode == vp.enPlayerMode_Game)
+            if (this.mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     this.ofu(true);
                 }
             }
-            else if (this.mMode == vp.enPlayerMode_Watch)
+            else if (this.mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -501,18 +501,18 @@ namespace PointGame
 
         public Transform bnwl()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.okt();
+                    return mUIGame4PlayerPokerGame.GetZhuangTransform();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    return this.mUIGame4PlayerPokerWatch.okt();
+                    return this.mUIGame4PlayerPokerWatch.GetZhuangTransform();
                 }
             }
 
@@ -521,18 +521,18 @@ namespace PointGame
 
         public Transform ogp()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.okt();
+                    return mUIGame4PlayerPokerGame.GetZhuangTransform();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    return this.mUIGame4PlayerPokerWatch.okt();
+                    return this.mUIGame4PlayerPokerWatch.GetZhuangTransform();
                 }
             }
 
@@ -541,18 +541,18 @@ namespace PointGame
 
         public UIPointSendCardAnimation ohc()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.okl();
+                    return mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.okl();
+                    return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
                 }
             }
 
@@ -568,22 +568,22 @@ namespace PointGame
             // not the local player. When neither view is active, the call does nothing.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.ola(ofv(), cardNum);
+                mUIGame4PlayerPokerGame.StartPaiZhuoZi(ofv(), cardNum);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerWatch.ola(false, cardNum);
+                mUIGame4PlayerPokerWatch.StartPaiZhuoZi(false, cardNum);
             }
         }
         /// <summary>
         /// 玩家是否为自己
         /// </summary>
-        public bool ofv() { return mMode == vp.enPlayerMode_Game && this.gameObject.name == "PlayerInfo_0 (0)"; }
+        public bool ofv() { return mMode == PlayerMode.enPlayerMode_Game && this.gameObject.name == "PlayerInfo_0 (0)"; }
 
         /// <summary>
         /// 玩家是否为自己
         /// </summary>
-        public bool bnvn() { return this.mMode == vp.enPlayerMode_Game && this.gameObject.name == "PlayerInfo_0 (0)"; }
+        public bool bnvn() { return this.mMode == PlayerMode.enPlayerMode_Game && this.gameObject.name == "PlayerInfo_0 (0)"; }
 
 		/// <summary>
 		/// Binds a room member to a chair. ogi runs first so cards, animations and chip displays
@@ -619,7 +619,7 @@ namespace PointGame
 
                 // Only the view for the current mode is shown and filled. The other view is hidden
                 // so that both are never visible at once.
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -629,11 +629,11 @@ namespace PointGame
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.ojo(member);
+                        mUIGame4PlayerPokerGame.SetBaseInfo(member);
                         this.ofu(false);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -643,7 +643,7 @@ namespace PointGame
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.ojo(member);
+                        mUIGame4PlayerPokerWatch.SetBaseInfo(member);
                     }
                 }
             }
@@ -664,7 +664,7 @@ namespace PointGame
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
                 }
 
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -676,7 +676,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -722,18 +722,18 @@ namespace PointGame
 
         public void ohp(DominoProto.CmpPlayer player, int[] cards)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okw(player, cards);
+                    mUIGame4PlayerPokerGame.SetCompareResult(player, cards);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okw(player, cards);
+                    mUIGame4PlayerPokerWatch.SetCompareResult(player, cards);
                 }
             }
         }
@@ -754,16 +754,16 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ojj();
+                mUIGame4PlayerPokerGame.RefreshCards();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojj();
+                mUIGame4PlayerPokerWatch.RefreshCards();
             }
         }
 
-        public void ohh(UIPointPlayerChip.a chipType, bool isPlaying = false)
+        public void ohh(PointPokerType chipType, bool isPlaying = false)
         {
         }
 
@@ -772,7 +772,7 @@ namespace PointGame
             UIPointSendCardAnimation sendCardAnimation = this.ohc();
             if (sendCardAnimation != null)
             {
-                sendCardAnimation.oeb();
+                sendCardAnimation.StopAll();
             }
         }
         
@@ -783,7 +783,7 @@ namespace PointGame
             // Runs only for the local player's seat, and only while the game view is active.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && ofv())
             {
-                mUIGame4PlayerPokerGame.ojs();
+                mUIGame4PlayerPokerGame.StopCheckCard();
             }
         }
 
@@ -848,12 +848,12 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.oks();
+                mUIGame4PlayerPokerGame.ClearChip();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.oks();
+                mUIGame4PlayerPokerWatch.ClearChip();
             }
         }
 
@@ -891,7 +891,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.ojn(memberInfo, isSelf, isAnimate);
+                mUIGame4PlayerPokerGame.SetHistoryInfo(memberInfo, isSelf, isAnimate);
             }
             else
             {
@@ -910,7 +910,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.ojm();
+                mUIGame4PlayerPokerGame.HideZhuang();
             }
         }
 
@@ -947,7 +947,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.ojn(memberInfo, isSelf, isAnimate);
+                mUIGame4PlayerPokerGame.SetHistoryInfo(memberInfo, isSelf, isAnimate);
             }
             else
             {
@@ -966,7 +966,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.ojm();
+                mUIGame4PlayerPokerGame.HideZhuang();
             }
         }
         #endregion
@@ -1117,7 +1117,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -1127,11 +1127,11 @@ namespace PointGame
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.ojo(vmy);
+                        mUIGame4PlayerPokerGame.SetBaseInfo(vmy);
                         this.ofu(false);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -1141,7 +1141,7 @@ namespace PointGame
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.ojo(vmy);
+                        mUIGame4PlayerPokerWatch.SetBaseInfo(vmy);
                     }
                 }
             }
@@ -1162,7 +1162,7 @@ namespace PointGame
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
                 }
 
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1174,7 +1174,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1203,7 +1203,7 @@ namespace PointGame
                 mPokerRootObj.gameObject.SetActive(false);
             }
 
-            if (this.mMode == vp.enPlayerMode_Game)
+            if (this.mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mInviteRootObj != null)
                 {
@@ -1215,7 +1215,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (this.mMode == vp.enPlayerMode_Watch)
+            else if (this.mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mInviteRootObj != null)
                 {
@@ -1237,14 +1237,14 @@ namespace PointGame
             // is reset once.
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojk();
+                mUIGame4PlayerPokerWatch.Reset();
             }
 
             // This call has no null check and relies on the game view being assigned whenever the
             // two fields differ.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.ojk();
+                mUIGame4PlayerPokerGame.Reset();
             }
 					
             if (mUIGame4PlayerPokerWatch != null)
@@ -1261,7 +1261,7 @@ namespace PointGame
         /// Player data is cleared before the mode changes. The mode is set before SetActive, so
         /// OnEnable and later calls already see the new mode.
         /// </summary>
-        public void bnwf(vp vmu, bool vmv)
+        public void bnwf(PlayerMode vmu, bool vmv)
         {
             ResetPlayerData();
             mMode = vmu;
@@ -1272,7 +1272,7 @@ namespace PointGame
         /// Resets the data, then sets the mode, then activates. Keep this order so that activation
         /// never observes a stale mode or a previous player's name.
         /// </summary>
-        public void ogj(vp mode, bool isActive)
+        public void ogj(PlayerMode mode, bool isActive)
         {
             ResetPlayerData();
             mMode = mode;
@@ -1281,18 +1281,18 @@ namespace PointGame
 
         public void bnxh()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okm();
+                    mUIGame4PlayerPokerGame.StartFanpai();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okm();
+                    mUIGame4PlayerPokerWatch.StartFanpai();
                 }
             }
         }
@@ -1300,7 +1300,7 @@ namespace PointGame
         /// <summary>
         /// Nothing happens when no chips were bet this turn, meaning mTurnAllChip is 0.
         /// </summary>
-        public void ohk(UIPointPlayerChip.a chipType)
+        public void ohk(PointPokerType chipType)
         {
             if (mTurnAllChip != 0)
             {
@@ -1310,18 +1310,18 @@ namespace PointGame
 
         public void ohl()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okm();
+                    mUIGame4PlayerPokerGame.StartFanpai();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okm();
+                    mUIGame4PlayerPokerWatch.StartFanpai();
                 }
             }
         }
@@ -1332,18 +1332,18 @@ namespace PointGame
         /// </summary>
         public long bnxa()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.ojx();
+                    return mUIGame4PlayerPokerGame.GetChips();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    return this.mUIGame4PlayerPokerWatch.ojx();
+                    return this.mUIGame4PlayerPokerWatch.GetChips();
                 }
             }
 
@@ -1355,18 +1355,18 @@ namespace PointGame
         /// </summary>
         public long ohe()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return this.mUIGame4PlayerPokerGame.ojx();
+                    return this.mUIGame4PlayerPokerGame.GetChips();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    return this.mUIGame4PlayerPokerWatch.ojx();
+                    return this.mUIGame4PlayerPokerWatch.GetChips();
                 }
             }
 
@@ -1430,18 +1430,18 @@ namespace PointGame
         {
             if (isShow)
             {
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
-                        return mUIGame4PlayerPokerGame.oku(true, target, isAnimate);
+                        return mUIGame4PlayerPokerGame.SetZhuang(true, target, isAnimate);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
-                        return mUIGame4PlayerPokerWatch.oku(true, target, isAnimate);
+                        return mUIGame4PlayerPokerWatch.SetZhuang(true, target, isAnimate);
                     }
                 }
             }
@@ -1449,12 +1449,12 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oku(false, null);
+                    mUIGame4PlayerPokerGame.SetZhuang(false, null);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oku(false, null);
+                    mUIGame4PlayerPokerWatch.SetZhuang(false, null);
                 }
             }
 
@@ -1469,18 +1469,18 @@ namespace PointGame
         {
             if (isShow)
             {
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
-                        return mUIGame4PlayerPokerGame.oku(true, target, isAnimate);
+                        return mUIGame4PlayerPokerGame.SetZhuang(true, target, isAnimate);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
-                        return mUIGame4PlayerPokerWatch.oku(true, target, isAnimate);
+                        return mUIGame4PlayerPokerWatch.SetZhuang(true, target, isAnimate);
                     }
                 }
             }
@@ -1488,12 +1488,12 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oku(false, null);
+                    mUIGame4PlayerPokerGame.SetZhuang(false, null);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oku(false, null);
+                    mUIGame4PlayerPokerWatch.SetZhuang(false, null);
                 }
             }
 
@@ -1506,18 +1506,18 @@ namespace PointGame
         /// </summary>
         public void bnwu(long chip, bool isAnimate = false)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojl(chip, mIsPlaying, isAnimate);
+                    mUIGame4PlayerPokerGame.UpdateChips(chip, mIsPlaying, isAnimate);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojl(chip, mIsPlaying, isAnimate);
+                    mUIGame4PlayerPokerWatch.UpdateChips(chip, mIsPlaying, isAnimate);
                 }
             }
         }
@@ -1537,14 +1537,14 @@ namespace PointGame
             UIPointSendCardAnimation sendCardAnimation = this.ohc();
             if (sendCardAnimation != null)
             {
-                sendCardAnimation.oea();
+                sendCardAnimation.CollectCards();
             }
         }
 
         /// <summary>
         /// This acts only when the turn total is nonzero.
         /// </summary>
-        public void bnxg(UIPointPlayerChip.a chipType)
+        public void bnxg(PointPokerType chipType)
         {
             if (mTurnAllChip != 0)
             {
@@ -1554,54 +1554,54 @@ namespace PointGame
 
         public void bnxj(DominoProto.PotCmpRes vns)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okr(vns);
+                    mUIGame4PlayerPokerGame.ShowResult(vns);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okr(vns);
+                    mUIGame4PlayerPokerWatch.ShowResult(vns);
                 }
             }
         }
 
         public void bnxk()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okv();
+                    mUIGame4PlayerPokerGame.StopTimeCutdown();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okv();
+                    mUIGame4PlayerPokerWatch.StopTimeCutdown();
                 }
             }
         }
 
         public void bnxl(DominoProto.CmpPlayer vnt, int[] vnu)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okw(vnt, vnu);
+                    mUIGame4PlayerPokerGame.SetCompareResult(vnt, vnu);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okw(vnt, vnu);
+                    mUIGame4PlayerPokerWatch.SetCompareResult(vnt, vnu);
                 }
             }
         }
@@ -1610,12 +1610,12 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.oks();
+                mUIGame4PlayerPokerGame.ClearChip();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.oks();
+                mUIGame4PlayerPokerWatch.ClearChip();
             }
         }
 
@@ -1626,7 +1626,7 @@ namespace PointGame
         public void bnxo(bool vny, string vnz, UnityEngine.Sprite[] voa)
         {
             // mTalk must be assigned, because there is no null check.
-            mTalk.olq(vny, vnz, voa);
+            mTalk.ShowTalk(vny, vnz, voa);
         }
 
         public string bnxq()
@@ -1639,7 +1639,7 @@ namespace PointGame
             // Runs only for the local player's seat with the game view active.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && ofv())
             {
-                mUIGame4PlayerPokerGame.ojs();
+                mUIGame4PlayerPokerGame.StopCheckCard();
             }
         }
         
@@ -1656,14 +1656,14 @@ namespace PointGame
         /// </summary>
         public void ohf()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     this.ofu(true);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1676,12 +1676,12 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ojj();
+                mUIGame4PlayerPokerGame.RefreshCards();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojj();
+                mUIGame4PlayerPokerWatch.RefreshCards();
             }
         }
 
@@ -1690,7 +1690,7 @@ namespace PointGame
             UIPointSendCardAnimation sendCardAnimation = this.ohc();
             if (sendCardAnimation != null)
             {
-                sendCardAnimation.oea();
+                sendCardAnimation.CollectCards();
             }
         }
 
@@ -1701,26 +1701,26 @@ namespace PointGame
             // A bubble is shown only in Game mode, and only when the two views are separate
             // objects. Spectators and shared-view setups show nothing.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && 
-                mMode == vp.enPlayerMode_Game)
+                mMode == PlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.ojz(content, duration);
+                mUIGame4PlayerPokerGame.SetCardTypeAndFee(content, duration);
             }
         }
 
         public void ogq(bool isShow)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojw(isShow);
+                    mUIGame4PlayerPokerGame.SetWaitTextEnable(isShow);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojw(isShow);
+                    mUIGame4PlayerPokerWatch.SetWaitTextEnable(isShow);
                 }
             }
         }
@@ -1730,19 +1730,19 @@ namespace PointGame
         /// </summary>
         public void ogo()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.oju(true);
+                    this.mUIGame4PlayerPokerGame.SetPlayerState(true);
                     this.ofu(true);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    this.mUIGame4PlayerPokerWatch.oju(true);
+                    this.mUIGame4PlayerPokerWatch.SetPlayerState(true);
                     this.ofu(true);
                 }
             }
@@ -1753,19 +1753,19 @@ namespace PointGame
         /// </summary>
         public void bnwk()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
-                    this.mUIGame4PlayerPokerGame.oju(true);
+                    this.mUIGame4PlayerPokerGame.SetPlayerState(true);
                     this.ofu(true);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
-                    this.mUIGame4PlayerPokerWatch.oju(true);
+                    this.mUIGame4PlayerPokerWatch.SetPlayerState(true);
                     this.ofu(true);
                 }
             }
@@ -1865,18 +1865,18 @@ namespace PointGame
         /// </summary>
         public void ogy(long chip, bool isAnimate = false)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojl(chip, mIsPlaying, isAnimate);
+                    mUIGame4PlayerPokerGame.UpdateChips(chip, mIsPlaying, isAnimate);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojl(chip, mIsPlaying, isAnimate);
+                    mUIGame4PlayerPokerWatch.UpdateChips(chip, mIsPlaying, isAnimate);
                 }
             }
         }
@@ -1892,18 +1892,18 @@ namespace PointGame
 
         public UIPointSendCardAnimation bnwy()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.okl();
+                    return mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.okl();
+                    return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
                 }
             }
 
@@ -1912,41 +1912,41 @@ namespace PointGame
 
         public void bnwz(int vnk, int vnl)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okk(vnk, vnl);
+                    mUIGame4PlayerPokerGame.StartTimeCutdown(vnk, vnl);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okk(vnk, vnl);
+                    mUIGame4PlayerPokerWatch.StartTimeCutdown(vnk, vnl);
                 }
             }
         }
 
         public void ohd(int first, int second)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okk(first, second);
+                    mUIGame4PlayerPokerGame.StartTimeCutdown(first, second);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okk(first, second);
+                    mUIGame4PlayerPokerWatch.StartTimeCutdown(first, second);
                 }
             }
         }
 
-        public void bnxc(ja vnm, long vnn, bool vno = false)
+        public void bnxc(PointPokerType vnm, long vnn, bool vno = false)
         {
             // The bet is added to the running total for the turn, and the total is what gets
             // drawn. For example, a call of 100 followed by a raise of 50 displays 150. The bet
@@ -1954,23 +1954,23 @@ namespace PointGame
             mTurnAllChip += vnn;
             this.mBetState = (int)vnm;
 
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oko(vnm, mTurnAllChip, vno);
+                    mUIGame4PlayerPokerGame.SetBet(vnm, mTurnAllChip, vno);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oko(vnm, mTurnAllChip, vno);
+                    mUIGame4PlayerPokerWatch.SetBet(vnm, mTurnAllChip, vno);
                 }
             }
         }
 
-        public void ohg(ja betType, long chip, bool isAnimate = false)
+        public void ohg(PointPokerType betType, long chip, bool isAnimate = false)
         {
             // The chip value adds to mTurnAllChip, so the view receives the total for the turn,
             // not this single bet. For example, 200 followed by 300 shows 500. Clear the total
@@ -1978,18 +1978,18 @@ namespace PointGame
             mTurnAllChip += chip;
             this.mBetState = (int)betType;
 
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oko(betType, mTurnAllChip, isAnimate);
+                    mUIGame4PlayerPokerGame.SetBet(betType, mTurnAllChip, isAnimate);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oko(betType, mTurnAllChip, isAnimate);
+                    mUIGame4PlayerPokerWatch.SetBet(betType, mTurnAllChip, isAnimate);
                 }
             }
         }
@@ -2004,15 +2004,15 @@ namespace PointGame
             // flag. When neither is active, nothing is drawn.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.ola(this.ofv(), cardNum);
+                mUIGame4PlayerPokerGame.StartPaiZhuoZi(this.ofv(), cardNum);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerWatch.ola(false, cardNum);
+                mUIGame4PlayerPokerWatch.StartPaiZhuoZi(false, cardNum);
             }
         }
 
-        public void bnxd(UIPointPlayerChip.a vnp, bool vnq = false)
+        public void bnxd(PointPokerType vnp, bool vnq = false)
         {
         }
 
@@ -2021,7 +2021,7 @@ namespace PointGame
             UIPointSendCardAnimation sendCardAnimation = this.ohc();
             if (sendCardAnimation != null)
             {
-                sendCardAnimation.oeb();
+                sendCardAnimation.StopAll();
             }
         }
 
@@ -2035,9 +2035,9 @@ namespace PointGame
             // Shown only in Game mode with two distinct views. The game view is not null-checked
             // here.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && 
-                mMode == vp.enPlayerMode_Game)
+                mMode == PlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.ojz(vob, voc);
+                mUIGame4PlayerPokerGame.SetCardTypeAndFee(vob, voc);
             }
         }
 
@@ -2060,7 +2060,7 @@ namespace PointGame
             Debug.Log("坐下:" + mChairID);
 
             RenteZo<SoundManager>.GetInstance()
-                .cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+                .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
             // The buy-in page receives the player's coins, the room's min and max gold, the game
@@ -2071,7 +2071,7 @@ namespace PointGame
             {
                 UITakeCoinPage takeCoinPage = pageObj.GetComponent<UITakeCoinPage>();
                 if (takeCoinPage != null)
-                    takeCoinPage.cef(coin, roomInfo.minGold, roomInfo.maxGold, enterBody.gameid, mRoomID, 1, mChairID);
+                    takeCoinPage.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, enterBody.gameid, mRoomID, 1, mChairID);
             }
 
             // The seat number comes from the object name: "PlayerInfo_0 (0)" splits on the space
@@ -2089,7 +2089,7 @@ namespace PointGame
         private void RequestInvite()
         {
             RenteZo<SoundManager>.GetInstance()
-                .cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+                .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             Debug.Log("邀请好友");
         }
@@ -2110,7 +2110,7 @@ namespace PointGame
             Debug.Log("坐下:" + this.mChairID);
 
             RenteZo<SoundManager>.GetInstance()
-                .cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+                .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
             // Opens the buy-in page with the player's coins, the room limits, the game id, the
@@ -2120,7 +2120,7 @@ namespace PointGame
             {
                 UITakeCoinPage takeCoinPage = pageObj.GetComponent<UITakeCoinPage>();
                 if (takeCoinPage != null)
-                    takeCoinPage.cef(coin, roomInfo.minGold, roomInfo.maxGold, enterBody.gameid, this.mRoomID, 1, this.mChairID);
+                    takeCoinPage.OpenTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, enterBody.gameid, this.mRoomID, 1, this.mChairID);
             }
 
             // The seat number comes from the object name: "PlayerInfo_3 (3)" yields "(3)", and
@@ -2136,7 +2136,7 @@ namespace PointGame
         private void OnClickInviteButton()
         {
             RenteZo<SoundManager>.GetInstance()
-                .cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+                .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             Debug.Log("邀请好友");
         }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ClientProto;
-using static DominoProto;
+using DominoProto;
 
 namespace PointGame
 {
@@ -301,7 +301,7 @@ namespace PointGame
         public void InitLayout(int ptn, bool refresh = false)
         {
             mZhangJiaImage.transform.localPosition = new Vector3(-53, -104);
-            mPlayerChip.SetPtn(ptn);
+            mPlayerChip.setSeatPosition(ptn);
             // Only the panel under the parent named "PlayerInfo_1 (3)" is re-laid out by seat
             // count. A seat count of 5 shifts the row left, and any other count uses the
             // right-hand offsets.
@@ -313,7 +313,7 @@ namespace PointGame
                 {
                     mOpenPokerArray[i].transform.localPosition = new Vector3(startX + 30 * i, 20, 0);
                 }
-                mSendCardAnimation.SetStartPosition(new Vector3(startX, mOpenPokerArray[0].transform.localPosition.y, 0));
+                mSendCardAnimation.SetBasePosition(new Vector3(startX, mOpenPokerArray[0].transform.localPosition.y, 0));
                 if (mNeedToBig)
                 {
                     // Wide layout: face-down tiles 133 apart, point labels 270 apart. For 5 seats
@@ -402,7 +402,7 @@ namespace PointGame
             // the all-in text instead of counting down to 0.
             if (!isAni)
             {
-                string chipsStr = NumberTools.FormatChips(chips);
+                string chipsStr = mp.bds(chips);
                 mChipsText.text = chipsStr;
                 ResizeChipsText();
             }
@@ -418,7 +418,7 @@ namespace PointGame
 
         public void ClearChip()
         {
-            mPlayerChip.Clear();
+            mPlayerChip.initState();
         }
 
         /// <summary>
@@ -441,7 +441,7 @@ namespace PointGame
             {
                 headIndex = int.Parse(roomInfo.icon);
             }
-            mHeadImage.sprite = PublicHallModel.Instance.GetHeadByIndex(headIndex);
+            mHeadImage.sprite = mn.baz(headIndex);
             if (mZhangJiaImage != null)
             {
                 bool show = RootForPointGame.Instance.IsBanker(mRoomMember.chair) ? true : false;
@@ -503,10 +503,10 @@ namespace PointGame
             }
             if (showResult)
             {
-                string specialText = VoerkaTypeTools.GetSpecialCardType(handCards);
+                string specialText = CardTypeJudgeLogic.GetCardTypeName(handCards);
                 // A betState of 1 is treated as folded, so it never shows as a win even with
                 // positive winnings.
-                mPlayerResult.ShowHistoryResult(winJetton > 0 && !(info.betState == 1), specialText);
+                mPlayerResult.ShowWinResult(winJetton > 0 && !(info.betState == 1), specialText);
             }
 
             int headIndex = 0;
@@ -518,7 +518,7 @@ namespace PointGame
             {
                 headIndex = int.Parse(icon);
             }
-            mHeadImage.sprite = PublicHallModel.Instance.GetHeadByIndex(headIndex);
+            mHeadImage.sprite = mn.baz(headIndex);
             if (mZhangJiaImage != null)
             {
                 mZhangJiaImage.gameObject.SetActive(isBanker);
@@ -537,7 +537,7 @@ namespace PointGame
                 }
                 SetOnLookersState(true);
                 if (mPlayerChip != null)
-                    mPlayerChip.SetState(PlayerChipState.FOLD);
+                    mPlayerChip.changeChipsImgWithFold(PointPokerType.FOLD);
             }
             else if (isPlay)
             {
@@ -658,7 +658,7 @@ namespace PointGame
                     animator.enabled = false;
             }
 
-            mSendCardAnimation.DisEnable();
+            mSendCardAnimation.StopAll();
 
             //头像置灰
             SetOnLookersState(false);
@@ -1072,7 +1072,7 @@ namespace PointGame
         public void StartTimeCutdown(int time, int totalTime)
         {
             if (mTimeCutdown != null)
-                mTimeCutdown.StartCutdown(time, totalTime);
+                mTimeCutdown.startCutTime(time, totalTime);
         }
 
         public UIPointSendCardAnimation GetSendCardAnimation()
@@ -1083,7 +1083,7 @@ namespace PointGame
         public void StopTimeCutdown()
         {
             if (mTimeCutdown != null)
-                mTimeCutdown.StopCutdown();
+                mTimeCutdown.forceEnd();
         }
 
         /// <summary>
@@ -1109,11 +1109,11 @@ namespace PointGame
             }
         }
 
-        public void SetBet(BetType type, long chips, bool isAni = false)
+        public void SetBet(PointPokerType type, long chips, bool isAni = false)
         {
         }
 
-        public void ShowWinChips(UIPointPlayerChip.ChipCallback callback, bool show)
+        public void ShowWinChips(UIPointPlayerChip.FlyingCallBack callback, bool show)
         {
         }
 
@@ -1134,7 +1134,7 @@ namespace PointGame
         public void HideResult()
         {
             if (mPlayerResult != null)
-                mPlayerResult.Hide();
+                mPlayerResult.HideResult();
         }
 
         public Transform GetZhuangTransform()
@@ -1227,7 +1227,7 @@ namespace PointGame
             if (mGetChipsAnimation != null)
             {
                 print("--------------------------游戏结束--------------");
-                mPlayerChip.PlayGetChips(true, winChips, () => { SetChips(chips, true); }, true);
+                mPlayerChip.FlyToTableChips(true, winChips, () => { SetChips(chips, true); }, true);
             }
             // The fee text waits 1.5 s so it appears after the chip collection starts.
             SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
@@ -1235,10 +1235,10 @@ namespace PointGame
 
         void OnClickForUser()
         {
-            RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(DataKey.DOMINO_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the other-player info page is already on top, a click closes it instead of
             // opening it again.
-            if (OtherInfoUIMediator.NAME.Equals(RenteZo<UGUIHelper>.GetInstance().GetCurPageObj().name))
+            if (RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name.Equals(RenteZo<UGUIHelper>.GetInstance().GetCurPageObj().name))
             {
                 var otherInfoUIMediator = RootForPointGame.GetOtherInfoUIMediator();
                 if (otherInfoUIMediator!=null)
@@ -1246,7 +1246,7 @@ namespace PointGame
                     InfoDetailForPointGame infoDetail = otherInfoUIMediator.GetComponent<InfoDetailForPointGame>();
                     if (infoDetail != null)
                     {
-                        infoDetail.OnBack();
+                        infoDetail.Destroy();
                     }
                 }
                 return;
@@ -1261,7 +1261,7 @@ namespace PointGame
                     {
                         if (item != null)
                         {
-                            item.ShowInfo(mRoomMember);
+                            item.ShowPlayerDetail(mRoomMember);
                         }
                     }
                 }
@@ -1287,9 +1287,9 @@ namespace PointGame
                 mCuopai2D.SetActive(true);
 
                 SetPorkerPoint(mCuopai2D.transform.Find("Card").GetComponent<Image>(), mFourthCardCount);
-                mBigCardGo.GetComponent<UIPointDragCard>().EnableDrag();
+                mBigCardGo.GetComponent<UIPointDragCard>().Init();
                 yield return new WaitForSeconds(mWaitCuopaiTime - 1);//4
-                mBigCardGo.GetComponent<UIPointDragCard>().DisEnableDrag();
+                mBigCardGo.GetComponent<UIPointDragCard>().HideCard();
                 yield return new WaitForSeconds(1);//1
                 mCuopai2D.SetActive(false);
             }
@@ -1367,7 +1367,7 @@ namespace PointGame
         /// </summary>
         IEnumerator NotifyShowFourthCard(bool preCuopai, int fourthCard = 0)
         {
-            RenteZo<SoundManager>.GetInstance().Play(RenteZo<LocManager>.GetInstance().GetAudioClipByKey(DataKey.DOMINO_THROW_CARD));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
             if (mPsRootGo != null)
                 mPsRootGo.SetActive(false);
 
@@ -1441,7 +1441,7 @@ namespace PointGame
 
                 // The special-hand text is computed from the server hand and shown after a 2 s
                 // delay, so it appears once the cards have settled.
-                mSpecialWinText = VoerkaTypeTools.GetSpecialCardType(mHandCardFromServer.ToArray());
+                mSpecialWinText = CardTypeJudgeLogic.GetCardTypeName(mHandCardFromServer.ToArray());
                 SetCardTypeAndFee(mSpecialWinText, 2);
 
                 ShowCardResultAni();
@@ -1491,7 +1491,7 @@ namespace PointGame
                     CS_SUBS_SHOW_LAST_CARD showCardMsg = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     string cs = JsonUtility.ToJson(showCardMsg);
                     print("send message :" + cs);
-                    UIComData.netWorkMessageManger.SendMsgToServer(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
+                    mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
                 }
             }
             else if (enCurHandleType == CheckCardHandleType.paizhuozi)
@@ -1499,7 +1499,7 @@ namespace PointGame
                 CS_SUBS_SHOW_LAST_CARD showCardMsg = new CS_SUBS_SHOW_LAST_CARD();
                 string cs = JsonUtility.ToJson(showCardMsg);
                 print("send message :" + cs);
-                UIComData.netWorkMessageManger.SendMsgToServer(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
             }
 
             // Every click is remembered as the first click of the next pair, including clicks made
@@ -1542,7 +1542,7 @@ namespace PointGame
             }
 
             //最后的时候加入特殊牌型提示
-            mSpecialWinText = VoerkaTypeTools.GetSpecialCardType(mHandCardFromServer.ToArray());
+            mSpecialWinText = CardTypeJudgeLogic.GetCardTypeName(mHandCardFromServer.ToArray());
             SetCardTypeAndFee(mSpecialWinText, 2);
 
             ShowCardResultAni();

@@ -52,19 +52,19 @@ namespace PointGame
             // sound.
             if (key == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().playBGM(RenteZo<LocManager>.GetInstance().GetCurrentLangAudioClip(BundleId.DOMINO_SMALL_SERIES));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SMALL_SERIES));
             }
             else if (key == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().playBGM(RenteZo<LocManager>.GetInstance().GetCurrentLangAudioClip(BundleId.DOMINO_BI_SERIES));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BI_SERIES));
             }
             else if (key == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().playBGM(RenteZo<LocManager>.GetInstance().GetCurrentLangAudioClip(BundleId.DOMINO_TWIN_SERIES));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TWIN_SERIES));
             }
             else if (key == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD))
             {
-                RenteZo<SoundManager>.GetInstance().playBGM(RenteZo<LocManager>.GetInstance().GetCurrentLangAudioClip(BundleId.DOMINO_SIX_GOD));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SIX_GOD));
             }
             #endregion
         }

@@ -104,21 +104,21 @@ namespace PointGame
         // else.
         avatarId = int.Parse(loginID.icon);
       }
-      mHeadIconImage.sprite = AvatarMgr.GetHeadIconByID(avatarId);
+      mHeadIconImage.sprite = mn.baz(avatarId);
       // The balance row is shown only when the panel is for the viewer.
-      if (loginID.id == RenteZo<LoginManager>.GetInstance().GetMySelfInfo().id)
+      if (loginID.id == RenteZo<LoginManager>.GetInstance().bxj().id)
       {
         mChipsAll.transform.parent.gameObject.SetActive(true);
         // This is the viewer's coins minus the chips on the table. For example, 5000 coins with
         // 1200 on the table shows 3800.
-        mChipsAll.text = Utility.FormatPublicNormalNum(RenteZo<LoginManager>.GetInstance().GetMySelfInfo().coin - loginID.jetton);
+        mChipsAll.text = mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - loginID.jetton);
         adjustPokerWith(mChipsAll);
       }
       else
       {
         mChipsAll.transform.parent.gameObject.SetActive(false);
       }
-      mChips.text = Utility.FormatPublicNormalNum(loginID.jetton);
+      mChips.text = mp.bds(loginID.jetton);
       adjustPokerWith(mChips);
       mNameText.text = loginID.name;
       // The panel slides to x = 0 over 0.4 s after a 0.1 s delay.
@@ -148,7 +148,7 @@ namespace PointGame
     /// </summary>
     private void OnClosePage()
     {
-      RenteZo<SoundManager>.GetInstance().PlayNormalEffect(RenteZo<LocManager>.GetInstance().GetEffect(bp.DOMINO_CLOSE));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
       ShowClose();
     }
 
@@ -199,19 +199,19 @@ namespace PointGame
       {
         iconId = int.Parse(member.icon);
       }
-      mHeadIconImage.sprite = AvatarMgr.GetHeadIconByID(iconId);
-      bool isSelf = member.id == RenteZo<LoginManager>.GetInstance().GetMySelfInfo().id;
+      mHeadIconImage.sprite = mn.baz(iconId);
+      bool isSelf = member.id == RenteZo<LoginManager>.GetInstance().bxj().id;
       if (isSelf)
       {
         mChipsAll.transform.parent.gameObject.SetActive(true);
-        mChipsAll.text = Utility.FormatPublicNormalNum(RenteZo<LoginManager>.GetInstance().GetMySelfInfo().coin - member.jetton);
+        mChipsAll.text = mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
         adjustPokerWith(mChipsAll);
       }
       else
       {
         mChipsAll.transform.parent.gameObject.SetActive(false);
       }
-      mChips.text = Utility.FormatPublicNormalNum(member.jetton);
+      mChips.text = mp.bds(member.jetton);
       adjustPokerWith(mChips);
       mNameText.text = member.name;
       RectTransform rootRect = mRootImage.rectTransform;
@@ -230,7 +230,7 @@ namespace PointGame
 
     private void OnCloseClick()
     {
-      RenteZo<SoundManager>.GetInstance().PlayNormalEffect(RenteZo<LocManager>.GetInstance().GetEffect(bp.DOMINO_CLOSE));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
       ShowClose();
     }
 

@@ -25,7 +25,7 @@ namespace PointGame
       {
         if (index < num.Length)
         {
-          mPokerArray[index].text = PointPokerSpriteMgr.GetPointCardValueStr(num[index]);
+          mPokerArray[index].text = PokerHelper.GetPokerOriBottomTextById(num[index]);
         }
         else
         {
@@ -47,7 +47,7 @@ namespace PointGame
       // num[0].
       if (mFlushImage != null)
       {
-        mFlushImage.sprite = PointPokerSpriteMgr.GetPointPokerSp(num[0]);
+        mFlushImage.sprite = PokerHelper.GetPokerOriBottomFlushById(num[0]);
       }
       // The row activates itself, so callers can keep it hidden until data arrives.
       gameObject.SetActive(true);
@@ -89,7 +89,7 @@ namespace PointGame
       {
         if (index < num.Length)
         {
-          mPokerArray[index].text = PointPokerSpriteMgr.GetPointCardValueStr(num[index]);
+          mPokerArray[index].text = PokerHelper.GetPokerOriBottomTextById(num[index]);
         }
         else
         {
@@ -107,7 +107,7 @@ namespace PointGame
       }
       if (mFlushImage != null)
       {
-        mFlushImage.sprite = PointPokerSpriteMgr.GetPointPokerSp(num[0]);
+        mFlushImage.sprite = PokerHelper.GetPokerOriBottomFlushById(num[0]);
       }
       gameObject.SetActive(true);
     }

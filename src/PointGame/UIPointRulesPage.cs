@@ -40,7 +40,7 @@ namespace PointGame
 
         private void OnPage2RightClick()
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             ozk(false, false, true, false);
             if (mAnotherRulePageForVertical != null)
             {
@@ -50,7 +50,7 @@ namespace PointGame
 
         private void OnPage3RightClick()
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             ozk(false, false, false, true);
             if (mAnotherRulePageForVertical != null)
             {
@@ -60,7 +60,7 @@ namespace PointGame
 
         private void OnPage3LeftClick()
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             ozk(false, true, false, false);
             if (mAnotherRulePageForVertical != null)
             {
@@ -70,13 +70,13 @@ namespace PointGame
 
         private void OnCloseClick()
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             UGUIHelper.pbl(UGUIHelper.GetInstance().pbj());
         }
 
         private void OnPage2LeftClick()
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             ozk(true, false, false, false);
             if (mAnotherRulePageForVertical != null)
             {
@@ -105,7 +105,7 @@ namespace PointGame
 
         private void OnPage1RightClick()
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             ozk(false, true, false, false);
             if (mAnotherRulePageForVertical != null)
             {
@@ -115,7 +115,7 @@ namespace PointGame
 
         private void OnPage4LeftClick()
         {
-            SoundManager.GetInstance().cbb(LocManager.GetInstance().bun(bp.DOMINO_CLICK));
+            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             ozk(false, false, true, false);
             if (mAnotherRulePageForVertical != null)
             {

@@ -80,7 +80,7 @@ namespace PointGame
                 spriteAni.SpriteFrames = spriteList;
                 spriteAni.Loop = true;
                 spriteAni.FPS = 6.0f;
-                spriteAni.ResetToBeginning();
+                spriteAni.PlayFromStart();
             }
             else
             {

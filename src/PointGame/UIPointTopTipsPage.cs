@@ -52,14 +52,14 @@ namespace PointGame
 		{
 			// Runs only after the hide tween ends, so the lobby switch waits until the notice is
 			// offscreen.
-			RenteZo<LobbyManager>.GetInstance().bjt(-1);
-			RenteZo<LobbyManager>.GetInstance().bpl("5", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
+			RenteZo<LobbyManager>.GetInstance().SetSelfChair(-1);
+			RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
 			UGUIHelper.pbl(RenteZo<UGUIHelper>.GetInstance().pbi());
 		}
 
 		private void OnCloseButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			// Tapping again starts another tween, which runs the completion callback a second
 			// time.
 			Tweener tweener = this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false).SetDelay(0.1f).SetEase(Ease.Linear);
@@ -77,7 +77,7 @@ namespace PointGame
 
 		private void OnNewTableButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().cbb(RenteZo<LocManager>.GetInstance().bun(bp.DOMINO_CLOSE));
+			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			Tweener tweener = this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false).SetDelay(0.1f).SetEase(Ease.Linear);
 			tweener.OnComplete(new TweenCallback(UIPointTopTipsPage.OnNewTableTipsHidden));
 		}

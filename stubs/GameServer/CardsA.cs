@@ -1,8 +1,9 @@
 // Game server stand-in, part cardsA: one round of Texas Hold'em (game 4) and of Domino QiuQiu
-// (game 5) between the player and one house seat, dealt with the server's Random. The client's
-// ready message (Texas sub 1, Domino sub 2, body {"chair":n}) opens a round; each bet (sub 4)
+// (game 5) between the player and one house seat, dealt with the server's Random. A round opens
+// when the player sits down at the table (the sit-down reply goes out first); each bet (sub 4)
 // moves it on: the house calls, the next street or card follows, and after the last bet the
-// hands are compared and the pot paid. Buy jackpot (sub 6) answers with the amount kept.
+// hands are compared and the pot paid. Buy jackpot (sub 6) answers with the amount kept; stand up
+// takes the player off the chair.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,10 +24,8 @@ namespace GameServer
 
         void RegisterCardsA()
         {
-            OnGame("4", TexaspokerProto.SubCmd.GAME_START, (s, req) => TexasStart(s, ReadyChair(req)));
             OnGame("4", TexaspokerProto.SubCmd.SEND_BET, (s, req) => TexasBet(s, Read<TexaspokerProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
             OnGame("4", TexaspokerProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "4", Private(req).GetProperty("jackpotVal").GetInt32()));
-            OnGame("5", DominoProto.SubCmd.GAME_START, (s, req) => DominoStart(s, ReadyChair(req)));
             OnGame("5", DominoProto.SubCmd.SEND_BET, (s, req) => DominoBet(s, Read<DominoProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
             OnGame("5", DominoProto.SubCmd.SHOW_LAST_CARD, (s, req) => DominoShowLast(s));
             OnGame("5", DominoProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "5", Private(req).GetProperty("jackpotVal").GetInt32()));
@@ -34,10 +33,34 @@ namespace GameServer
 
         static T Read<T>(string json) => UnityEngine.JsonUtility.FromJson<T>(json);
 
-        static int ReadyChair(JsonElement req)
+        /// <summary>
+        /// Runs after the core part (by name): a sit-down at a Texas or Domino table that seats the
+        /// player opens a round; stand up gives the chair back.
+        /// </summary>
+        void RegisterRoundsCardsA()
         {
-            var p = Private(req);
-            return p.TryGetProperty("chair", out var c) ? c.GetInt32() : 0;
+            var sitDown = handlers[(int)enMSGID.CMD_ROOM_SITDOWN];
+            On((int)enMSGID.CMD_ROOM_SITDOWN, (s, req) =>
+            {
+                sitDown(s, req);
+                var me = s.Account == null ? null : MemberOf(s.Account);
+                var room = s.Account == null ? null : RoomOf(s.Account);
+                if (me == null || me.chair < 0 || room == null || RoundOf(s, room.GameId) != null) return;
+                if (room.GameId == "4") TexasStart(s, me.chair);
+                else if (room.GameId == "5") DominoStart(s, me.chair);
+            });
+            if (!handlers.ContainsKey((int)enMSGID.CMD_ROOM_STANDUP))
+                On((int)enMSGID.CMD_ROOM_STANDUP, (s, req) =>
+                {
+                    var me = s.Account == null ? null : MemberOf(s.Account);
+                    var room = s.Account == null ? null : RoomOf(s.Account);
+                    if (me == null || room == null) return;
+                    s.Account.Coins += me.jetton;
+                    me.jetton = 0;
+                    me.chair = -1;
+                    SendToRoom(room, new ClientProto.SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_STANDUP, body = new ClientProto.SC_CMD_ROOM_SITDOWN_body { result = true, gameid = room.GameId, roomid = room.RoomId, member = me } });
+                    SendAsset(s);
+                });
         }
 
         CardRound RoundOf(Session s, string gid) => s.Account.Data.TryGetValue("round" + gid, out var o) ? (CardRound)o : null;
@@ -45,11 +68,14 @@ namespace GameServer
         CardRound NewRound(Session s, string gid, int chair, List<int> deck, long blind)
         {
             var r = new CardRound { Chair = chair, House = chair == 0 ? 1 : 0, Blind = blind, Deck = deck.OrderBy(_ => Random.Next()).ToList() };
-            r.MyJetton = Math.Min(s.Account.Coins, blind * 100);
+            r.MyJetton = MemberOf(s.Account)?.jetton ?? 0;
             r.HouseJetton = blind * 100;
             s.Account.Data["round" + gid] = r;
             return r;
         }
+
+        /// <summary>The player's chips on the table follow the round.</summary>
+        void KeepJetton(Session s, CardRound r) { var me = MemberOf(s.Account); if (me != null) me.jetton = r.MyJetton; }
 
         static int Draw(CardRound r) { int c = r.Deck[0]; r.Deck.RemoveAt(0); return c; }
 
@@ -64,8 +90,11 @@ namespace GameServer
 
         // ---------------- Texas Hold'em ----------------
 
-        /// <summary>Cards are suit * 100 + rank (2..14).</summary>
-        static List<int> PokerDeck() { var d = new List<int>(); for (int su = 1; su <= 4; su++) for (int rk = 2; rk <= 14; rk++) d.Add(su * 100 + rk); return d; }
+        /// <summary>Cards as the client draws them (PokerHelper): suit block * 16 + rank (1 ace .. 13 king).</summary>
+        static List<int> PokerDeck() { var d = new List<int>(); for (int su = 0; su < 4; su++) for (int rk = 1; rk <= 13; rk++) d.Add(su * 16 + rk); return d; }
+
+        /// <summary>The rank for comparing: the ace is high (14).</summary>
+        static int Rank(int card) => card % 16 == 1 ? 14 : card % 16;
 
         void TexasStart(Session s, int chair)
         {
@@ -81,7 +110,7 @@ namespace GameServer
         void TexasPut(Session s, CardRound r, bool mine, int betType, long count)
         {
             count = Math.Min(count, mine ? r.MyJetton : r.HouseJetton);
-            if (mine) { r.MyJetton -= count; r.MyBet += count; s.Account.Coins -= count; } else { r.HouseJetton -= count; r.HouseBet += count; }
+            if (mine) { r.MyJetton -= count; r.MyBet += count; KeepJetton(s, r); } else { r.HouseJetton -= count; r.HouseBet += count; }
             r.Pot += count;
             s.SendGame("4", 4, new TexaspokerProto.SC_SUBS_SEND_BET { iCharId = mine ? r.Chair : r.House, betType = betType, betCount = count, totalJetton = mine ? r.MyJetton : r.HouseJetton, allPacketJetton = s.Account.Coins, pot = r.Pot, logicSeq = ++r.LogicSeq });
         }
@@ -125,7 +154,7 @@ namespace GameServer
         {
             long win = iWin ? r.Pot : 0;
             r.MyJetton += win;
-            s.Account.Coins += win;
+            KeepJetton(s, r);
             var me = new TexaspokerProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), winJetton = win, totalJetton = r.MyJetton, holeCards = r.MyCards.ToArray(), cardList = r.MyCards.Concat(r.Board).ToArray(), cardType = TexasValue(r.MyCards.Concat(r.Board)) >> 20 };
             var house = new TexaspokerProto.CmpPlayer { CharId = r.House, playerid = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, holeCards = r.HouseCards.ToArray(), cardList = r.HouseCards.Concat(r.Board).ToArray(), cardType = TexasValue(r.HouseCards.Concat(r.Board)) >> 20 };
             var pot = new TexaspokerProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, potJetton = r.Pot, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House } };
@@ -153,8 +182,8 @@ namespace GameServer
 
         static int FiveValue(List<int> five)
         {
-            var ranks = five.Select(c => c % 100).OrderByDescending(x => x).ToList();
-            bool flush = five.Select(c => c / 100).Distinct().Count() == 1;
+            var ranks = five.Select(Rank).OrderByDescending(x => x).ToList();
+            bool flush = five.Select(c => c / 16).Distinct().Count() == 1;
             if (ranks.SequenceEqual(new[] { 14, 5, 4, 3, 2 })) ranks = new List<int> { 5, 4, 3, 2, 1 };
             bool straight = ranks.Distinct().Count() == 5 && ranks[0] - ranks[4] == 4;
             var groups = ranks.GroupBy(x => x).OrderByDescending(g => g.Count()).ThenByDescending(g => g.Key).ToList();
@@ -183,7 +212,7 @@ namespace GameServer
         void DominoPut(Session s, CardRound r, bool mine, int betType, long count)
         {
             count = Math.Min(count, mine ? r.MyJetton : r.HouseJetton);
-            if (mine) { r.MyJetton -= count; r.MyBet += count; s.Account.Coins -= count; } else { r.HouseJetton -= count; r.HouseBet += count; }
+            if (mine) { r.MyJetton -= count; r.MyBet += count; KeepJetton(s, r); } else { r.HouseJetton -= count; r.HouseBet += count; }
             r.Pot += count;
             s.SendGame("5", 4, new DominoProto.SC_SUBS_SEND_BET { iCharId = mine ? r.Chair : r.House, betType = betType, betCount = count, totalJetton = mine ? r.MyJetton : r.HouseJetton, allPacketJetton = s.Account.Coins, logicSeq = ++r.LogicSeq });
         }
@@ -232,11 +261,22 @@ namespace GameServer
         {
             long win = iWin ? r.Pot : 0;
             r.MyJetton += win;
-            s.Account.Coins += win;
+            KeepJetton(s, r);
             var me = new DominoProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), nickName = s.Account.Name, winJetton = win, totalJetton = r.MyJetton, allPacketJetton = s.Account.Coins, cardList = DominoBestOrder(r.MyCards), holeCards = r.MyCards.Take(2).ToArray(), cardType = 1 };
             var house = new DominoProto.CmpPlayer { CharId = r.House, playerid = "house", nickName = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, cardList = DominoBestOrder(r.HouseCards), holeCards = r.HouseCards.Take(2).ToArray(), cardType = 1, directOver = directOver };
             var pot = new DominoProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House }, ShowKeyCard = new int[0] };
             s.SendGame("5", 5, new DominoProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, JackpotResult = new DominoProto.JackpotRes[0], logicSeq = ++r.LogicSeq });
+            var room = RoomOf(s.Account);
+            History(s.Account, "5").Add(UnityEngine.JsonUtility.ToJson(new DominoProto.GameHistory
+            {
+                selfChair = r.Chair, Button = r.House, time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), mxPlayer = room?.MaxMember > 5 ? 7 : 5, uniqueId = NextId(),
+                roomType = room?.RoomType ?? 0, roomId = int.TryParse(room?.RoomId, out var id) ? id : 0, smallBlindCount = r.Blind,
+                memList = new[]
+                {
+                    new DominoProto.hisMemberInfo { iChairId = r.Chair, name = s.Account.Name, icon = s.Account.Head.ToString(), handCards = r.MyCards.ToArray(), winJetton = win, bIsSet = true, bIsPlay = true, betState = directOver ? 1 : 0 },
+                    new DominoProto.hisMemberInfo { iChairId = r.House, name = "house", icon = "0", handCards = r.HouseCards.ToArray(), winJetton = r.Pot - win, bIsSet = true, bIsPlay = true },
+                },
+            }));
             s.Account.Data.Remove("round5");
         }
 

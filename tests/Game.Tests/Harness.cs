@@ -46,10 +46,10 @@ public static class Harness
     public static GameObject Find(string path)
     {
         string[] names = path.Split('/');
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<GameObject>())
         {
-            if (t.parent != null || t.name != names[0]) continue;
-            Transform child = names.Length == 1 ? t : t.Find(string.Join("/", names.Skip(1)));
+            if (root.transform.parent != null || root.name != names[0]) continue;
+            Transform child = names.Length == 1 ? root.transform : root.transform.Find(string.Join("/", names.Skip(1)));
             if (child != null && child.gameObject.activeInHierarchy) return child.gameObject;
         }
         return null;

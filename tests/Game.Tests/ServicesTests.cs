@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // The shared services: the event bus, the page manager and the text tables.
-public class ServicesTests
+public partial class ServicesTests
 {
     class Listener
     {
@@ -23,21 +23,6 @@ public class ServicesTests
         bus.RemoveEventListener(9001, new GlobalEventHandler(listener.OnEvent));
         bus.PostEvent(9001, "after removal");
         Assert.Equal(new object[] { "first" }, listener.Received);
-    }
-
-    [Fact]
-    public void PageOpensFromItsViewAndCloses()
-    {
-        if (GameObject.Find("DyUIRoot") == null) new GameObject("DyUIRoot");
-        if (GameObject.Find("Camera") == null) new GameObject("Camera").AddComponent<Camera>();
-        GameObject page = mn.bax(mn.sn, false);
-        Assert.NotNull(page);
-        Assert.NotNull(page.GetComponent<UIWaitTipsPage>());
-        Assert.Equal("waitTipsPage", mn.bau());
-        Assert.Equal("DyUIRoot", page.transform.parent.name);
-        mn.bas(mn.sn);
-        Assert.False(mn.bat("waitTipsPage"));
-        Assert.Null(mn.bax("Prefabs/UI/NoSuchPage", false));
     }
 
     [Fact]

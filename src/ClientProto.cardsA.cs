@@ -1,0 +1,12 @@
+using System;
+
+namespace ClientProto
+{
+	// The table chat (CMD_CHAT): a line of text (type 1) or an emoji name (type 3), sent to the
+	// entered room and echoed to its members with the sender's chair.
+	[Serializable] public partial class ChatContent { public int type; public string tent; }
+	[Serializable] public partial class CS_CMD_CHAT { public int cmd; public CS_CMD_CHAT_body body; }
+	[Serializable] public partial class CS_CMD_CHAT_body { public string gameid; public ChatContent content; }
+	[Serializable] public partial class SC_CMD_CHAT { public int cmd; public SC_CMD_CHAT_body body; }
+	[Serializable] public partial class SC_CMD_CHAT_body { public string gameid; public int playerId; public string name; public ChatContent content; }
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace ClientProto
+{
+	// The Bandar tables' part of the room-enter reply: whether the round's countdown runs and its seconds.
+	public partial class SC_CMD_ROOM_ENTER_body { public bool isCountDownStart; public int countDownTime; }
+}

@@ -1,0 +1,4 @@
+// The coin message field UILotteryDetailsPage keeps (never filled).
+public class CoinMsg
+{
+}

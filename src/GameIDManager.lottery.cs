@@ -1,0 +1,22 @@
+using LotteryProto;
+
+/// <summary>
+/// The calls UIGame40Root makes on the bet page of the chosen sub-game: one name each, overridden
+/// by the pages; the room type is kept here, the rest is the page's own.
+/// </summary>
+public partial class GameIDManager
+{
+    public virtual void init(int roomType) { curRoomType = roomType; }
+    public virtual void init(oneRoom room) { }
+    public virtual void SetButtonSelect(bool select) { }
+    public virtual void btnMask() { }
+    public virtual void RevertNumbet() { }
+    public virtual void SetAllCoin(int value) { }
+    public virtual void SetAllCoinS() { }
+    public virtual void showAllBetNum(int value) { }
+    public virtual void ShowAllBet(int value) { }
+    public virtual void showallBet(int value) { }
+    public virtual void EnterSmallPage() { }
+    public virtual void Submit4D() { }
+    public virtual void ClearBet() { }
+}

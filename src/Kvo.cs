@@ -1,0 +1,10 @@
+/// <summary>
+/// The settings keys of the lottery's settings page: the sound mute flag SoundManager reads
+/// (1 = muted), the music flag, and the language the texts are read in.
+/// </summary>
+public static class Kvo
+{
+	public static readonly string SoundOnOff = mr.wu;
+	public static readonly string MusicOnOff = "MusicMute";
+	public static readonly string Language = PlayerPrefsSaveLisit.LocalizationLanguage;
+}

@@ -1,0 +1,96 @@
+using System.Collections.Generic;
+using ClientProto;
+using UnityEngine;
+
+/// <summary>
+/// The card tables' part of the lobby service: the own chair in the entered room, stand up, back
+/// to lobby, the Domino action and the table chat.
+/// </summary>
+public partial class LobbyManager
+{
+	private int mSelfChair = -1;
+
+	public int GetSelfChair()
+	{
+		return this.mSelfChair;
+	}
+
+	public void SetSelfChair(int chair)
+	{
+		this.mSelfChair = chair;
+	}
+
+	/// <summary>The members of the entered room, kept in the room-enter reply.</summary>
+	public List<RoomMember> GetCurrentMemberList()
+	{
+		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		List<RoomMember> members = new List<RoomMember>();
+		if (room != null && room.memberlist != null)
+		{
+			members.AddRange(room.memberlist);
+		}
+		return members;
+	}
+
+	/// <summary>
+	/// Takes a sit-down reply into the entered room's member list (a chair of -1 stands up), so the
+	/// tables read the seats from one place.
+	/// </summary>
+	public void UpdateRoomMember(RoomMember member)
+	{
+		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		if (room == null || member == null)
+		{
+			return;
+		}
+		List<RoomMember> members = this.GetCurrentMemberList();
+		members.RemoveAll((RoomMember m) => m.id == member.id);
+		members.Add(member);
+		room.memberlist = members.ToArray();
+	}
+
+	public void SendStandUp()
+	{
+		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		CS_CMD_ROOM_BACKLOBBY request = new CS_CMD_ROOM_BACKLOBBY();
+		request.cmd = (int)enMSGID.CMD_ROOM_STANDUP;
+		request.body = new CS_CMD_ROOM_BACKLOBBY_body();
+		request.body.gameid = room == null ? string.Empty : room.gameid;
+		request.body.roomid = room == null || room.roomInfo == null ? string.Empty : room.roomInfo.roomId;
+		Send(request);
+	}
+
+	public void SendBackLobby()
+	{
+		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		CS_CMD_ROOM_BACKLOBBY request = new CS_CMD_ROOM_BACKLOBBY();
+		request.cmd = (int)enMSGID.CMD_ROOM_BACKLOBBY;
+		request.body = new CS_CMD_ROOM_BACKLOBBY_body();
+		request.body.gameid = room == null ? string.Empty : room.gameid;
+		request.body.roomid = room == null || room.roomInfo == null ? string.Empty : room.roomInfo.roomId;
+		Send(request);
+	}
+
+	/// <summary>The own Domino action of this turn (bet type as TPBetState, amount).</summary>
+	public void dominoActionRequest(int betType, long amount)
+	{
+		DominoProto.CS_SUBS_SEND_BET bet = new DominoProto.CS_SUBS_SEND_BET();
+		bet.betType = betType;
+		bet.betCount = amount;
+		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "5", DominoProto.SubCmd.SEND_BET, JsonUtility.ToJson(bet));
+	}
+
+	/// <summary>A chat line or an emoji (content type 3) to the table of the entered room.</summary>
+	public void SendChatDataToServer(bool isEmoji, string content)
+	{
+		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		CS_CMD_CHAT request = new CS_CMD_CHAT();
+		request.cmd = (int)enMSGID.CMD_CHAT;
+		request.body = new CS_CMD_CHAT_body();
+		request.body.gameid = room == null ? string.Empty : room.gameid;
+		request.body.content = new ChatContent();
+		request.body.content.type = isEmoji ? 3 : 1;
+		request.body.content.tent = content;
+		Send(request);
+	}
+}

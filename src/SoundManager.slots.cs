@@ -1,0 +1,33 @@
+using UnityEngine;
+
+// The music switch the slot games call: the same mute flag (PlayerPrefs mr.wu) as the lobby's.
+public partial class SoundManager
+{
+	public bool IsMusicOn()
+	{
+		return !this.mMute;
+	}
+
+	public void MuteMusic()
+	{
+		PlayerPrefs.SetInt(mr.wu, 1);
+		this.cas();
+	}
+
+	public void UnMuteMusic()
+	{
+		PlayerPrefs.SetInt(mr.wu, 0);
+		this.cas();
+	}
+
+	/// <summary>
+	/// A page with its own music opens: the music playing before it stops.
+	/// </summary>
+	public void UIChangeStart()
+	{
+		foreach (AudioSource source in this.mLoopSources.Values)
+		{
+			source.Stop();
+		}
+	}
+}

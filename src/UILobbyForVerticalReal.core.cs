@@ -1,0 +1,79 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The vertical lobby's room-page helpers that its other part calls.
+/// </summary>
+public partial class UILobbyForVerticalReal
+{
+    /// <summary>
+    /// 点击二八杠 (game 6): opens the seven poker room page
+    /// </summary>
+    public bool OnClickSevenPageItem(int index)
+    {
+        if (!isShowSeven || IsSevenPokerLoading)
+            return false;
+        mSevenRoomPage = mn.bax(mn.bal(), false);
+        if (mSevenRoomPage == null)
+            return false;
+        mSevenRoomPage.GetComponentInChildren<UIRoomSevenPage>().InitPreloadAssetData("6");
+        return true;
+    }
+
+    /// <summary>
+    /// 从房间页面返回大厅: closes the room page that is open and shows the lobby's broadcast again
+    /// </summary>
+    private void EscapeFromRoomPage()
+    {
+        GameObject[] pages = { mRoomPage, mDuononoRoomPage, mSevenRoomPage, mNumberGamePage, mBandarDaDuPage, mBandarQPage, mBandarADuQPage, mBandarSKPage, mBig2Page, mSlotRoomPage, mFiveJoker, mLottery };
+        foreach (GameObject page in pages)
+        {
+            if (page != null)
+            {
+                mn.bas(page.name);
+                Destroy(page);
+            }
+        }
+        mRoomPage = mDuononoRoomPage = mSevenRoomPage = mNumberGamePage = null;
+        mBandarDaDuPage = mBandarQPage = mBandarADuQPage = mBandarSKPage = null;
+        mBig2Page = mSlotRoomPage = mFiveJoker = mLottery = null;
+        if (mBroadcast != null)
+            mBroadcast.SetActive(true);
+        if (mBroadcastV != null)
+            mBroadcastV.SetActive(true);
+    }
+
+    /// <summary>
+    /// 奖池显示初始化: empty until the first jackpot push (event 4)
+    /// </summary>
+    private void InitJackpotUI()
+    {
+        Text[] texts = { mJackpotNameText, mJackpotNameTextV, mJackpotVlaueText, mJackpotVlaueTextV };
+        foreach (Text text in texts)
+        {
+            if (text != null)
+                text.text = string.Empty;
+        }
+    }
+
+    /// <summary>
+    /// 房间按钮: the single-room button when the server lists one game, the generated game buttons otherwise
+    /// </summary>
+    private void SetRoomPageBtn()
+    {
+        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().bxl();
+        bool justOne = lBody != null && lBody.gamelist != null && lBody.gamelist.Length == 1;
+        GameObject[] many = { mOpenRoomBtnFather, mOpenRoomBtnFatherV };
+        GameObject[] one = { mOpenRoomJustOneFather, mOpenRoomJustOneFatherV };
+        foreach (GameObject go in many)
+        {
+            if (go != null)
+                go.SetActive(!justOne);
+        }
+        foreach (GameObject go in one)
+        {
+            if (go != null)
+                go.SetActive(justOne);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using ClientProto;
+using UnityEngine;
+
+/// <summary>
+/// Bandar ADuQ (game 10) 房间列表页面
+/// </summary>
+public class UIRoomBanderADQPage : UIRoomListPage
+{
+    [Serializable]
+    public class RoomInfo
+    {
+        public string roomId;
+        public long banker;
+        public long betMinLimit;
+        public long betMaxLimit;
+        public int currentPlayers;
+        public int maxPlayers;
+        public int tableType;
+    }
+
+    public void PushBanderQRoomPage(string gameId)
+    {
+        QueryRoomList(gameId);
+    }
+
+    protected override void SetRoomItem(GameObject item, FixRoomInfo room, int index)
+    {
+        RoomInfo info = ReadRoom<RoomInfo>(room);
+        info.roomId = room.roomId;
+        info.tableType = room.roomtype;
+        info.currentPlayers = room.curmember;
+        info.maxPlayers = room.maxmember;
+        info.betMinLimit = room.minGold;
+        info.betMaxLimit = room.maxGold;
+        item.GetComponent<UIRoomBanderADQPageItem>().Init(mGameID, info, index);
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using ClientProto;
+using UnityEngine;
+
+/// <summary>
+/// Bandar DaDu (game 8) 房间列表页面
+/// </summary>
+public class UIRoomBanderDaDuPage : UIRoomListPage
+{
+    [Serializable]
+    public class RoomInfo
+    {
+        public string roomId;
+        public int roomType;
+        public int curPeople;
+        public int totalPeople;
+        public long reset2y;
+        public long limitMin;
+        public long limitMax;
+    }
+
+    public void PushBanderQRoomPage(string gameId)
+    {
+        QueryRoomList(gameId);
+    }
+
+    protected override void SetRoomItem(GameObject item, FixRoomInfo room, int index)
+    {
+        RoomInfo info = ReadRoom<RoomInfo>(room);
+        info.roomId = room.roomId;
+        info.roomType = room.roomtype;
+        info.curPeople = room.curmember;
+        info.totalPeople = room.maxmember;
+        info.limitMin = room.minGold;
+        info.limitMax = room.maxGold;
+        item.GetComponent<UIRoomBanderDaDuPageItem>().Init(mGameID, info);
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using ClientProto;
+using UnityEngine;
+
+/// <summary>
+/// BandarQ (game 9) 房间列表页面
+/// </summary>
+public class UIRoomBanderQPage : UIRoomListPage
+{
+    [Serializable]
+    public class RoomInfo
+    {
+        public string roomId;
+        public int playerCount;
+        public int playerLimit;
+        public long topCoin;
+        public long lowerLimit;
+        public long toppestLimit;
+        public int gameCoinType;
+    }
+
+    public void PushBanderQRoomPage(string gameId)
+    {
+        QueryRoomList(gameId);
+    }
+
+    protected override void SetRoomItem(GameObject item, FixRoomInfo room, int index)
+    {
+        RoomInfo info = ReadRoom<RoomInfo>(room);
+        info.roomId = room.roomId;
+        info.gameCoinType = room.roomtype;
+        info.playerCount = room.curmember;
+        info.playerLimit = room.maxmember;
+        info.lowerLimit = room.minGold;
+        info.toppestLimit = room.maxGold;
+        item.GetComponent<UIRoomBanderQPageItem>().Init(mGameID, info, index);
+    }
+}

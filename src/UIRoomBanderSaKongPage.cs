@@ -1,0 +1,38 @@
+using System;
+using ClientProto;
+using UnityEngine;
+
+/// <summary>
+/// Bandar SaKong (game 11) 房间列表页面
+/// </summary>
+public class UIRoomBanderSaKongPage : UIRoomListPage
+{
+    [Serializable]
+    public class RoomInfo
+    {
+        public string roomId;
+        public int roomType;
+        public int memberCount;
+        public int maxMemberCount;
+        public long bounder;
+        public long minGold;
+        public long maxGold;
+    }
+
+    public void PushBanderQRoomPage(string gameId)
+    {
+        QueryRoomList(gameId);
+    }
+
+    protected override void SetRoomItem(GameObject item, FixRoomInfo room, int index)
+    {
+        RoomInfo info = ReadRoom<RoomInfo>(room);
+        info.roomId = room.roomId;
+        info.roomType = room.roomtype;
+        info.memberCount = room.curmember;
+        info.maxMemberCount = room.maxmember;
+        info.minGold = room.minGold;
+        info.maxGold = room.maxGold;
+        item.GetComponent<UIRoomBanderSaKongPageItem>().InitItem(mGameID, info, index);
+    }
+}

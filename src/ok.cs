@@ -1,0 +1,7 @@
+/// <summary>
+/// Super Dragon's (19) win-number timing: the win text counts up over bwr seconds.
+/// </summary>
+internal static class ok
+{
+	internal static readonly float bwr = 1f;
+}

@@ -1,0 +1,249 @@
+// Game server stand-in, part lottery: the lottery (game 40) and Joker Poker (game 30).
+// Lottery: a bet slip (sub 1) is checked (a number on every line, stakes within the room's
+// limits, coins enough for the amount paid after discount), paid from the account and kept; the
+// balance (sub 14), the bet history and transactions (106), winning numbers drawn with the
+// server's Random (107) and a draw's winners (108) are read from that state.
+// Joker Poker: the deal (sub 1) takes the stake and deals five cards of a 53-card deck (joker 66);
+// the draw (sub 2) replaces the cards not held, scores the hand and pays stake * odds; the gamble
+// (12, 13) stakes that win on an even chance; save (18) answers the balance; the room history
+// (302, sub-message 15) lists the last hands.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using ClientProto;
+
+namespace GameServer
+{
+    public sealed partial class Server
+    {
+        /// <summary>The lottery's rooms: stake limits, discount (ten-thousandths) and odds (ten-thousandths).</summary>
+        public static readonly LotteryProto.oneRoom[] LotteryRooms = Enumerable.Range(1, 13).Select(t => new LotteryProto.oneRoom
+        {
+            roomType = t, multiple = 1, minBet = 100, maxBet = 100000,
+            disc = new LotteryProto.roomDisc { disc_normal = 1000, disc_4d = 3000, disc_3d = 2000, disc_2d = 1000 },
+            odds = new[] { new LotteryProto.roomOdds { betType = 1, odds = 30000000 }, new LotteryProto.roomOdds { betType = 2, odds = 4000000 }, new LotteryProto.roomOdds { betType = 3, odds = 700000 } },
+            specailOdds = new LotteryProto.specalNumRoomOdds[0],
+        }).ToArray();
+
+        /// <summary>Joker Poker pays stake * odds for hand types 6 (jacks or better) to 15 (five of a kind).</summary>
+        public static readonly int[] JokerOdds = { 1, 2, 3, 5, 7, 10, 40, 100, 200, 1000 };
+
+        sealed class LotteryState { public List<oneMoveListHistory_Lottery> Moves = new List<oneMoveListHistory_Lottery>(); public int LogicSeq; }
+        sealed class JokerState { public List<int> Deck = new List<int>(); public int[] Cards; public int Bet; public int LogicSeq; public long LastWin, Gamble; public List<JokerPokerProto.HistoryDetail> History = new List<JokerPokerProto.HistoryDetail>(); }
+        readonly Dictionary<int, winNumber_Lottery[]> lotteryDraws = new Dictionary<int, winNumber_Lottery[]>();
+
+        static T State<T>(Account a, string key) where T : new()
+        {
+            if (!a.Data.TryGetValue(key, out var o)) { o = new T(); a.Data[key] = o; }
+            return (T)o;
+        }
+
+        /// <summary>The lottery room's status, as the client reads it from fixRoomPrivate.</summary>
+        public static LotteryProto.SC_SUBS_GAME_STATUS LotteryStatus(int logicSeq) => new LotteryProto.SC_SUBS_GAME_STATUS
+        {
+            countryType = 1, dateStr = DateTime.UtcNow.ToString("yyyy-MM-dd"), gameUniqueId = "1", isPlayModeA = true, logicSeq = logicSeq, roomLists = LotteryRooms,
+        };
+
+        void RegisterLottery()
+        {
+            OnGame("40", 1, (s, req) => LotteryBet(s, Read<LotteryProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
+            OnGame("40", 14, (s, req) =>
+            {
+                var st = State<LotteryState>(s.Account, "lottery");
+                s.SendGame("40", 14, new LotteryProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++st.LogicSeq });
+            });
+            On((int)enMSGID.CMD_QUERY_LOTTERY_HISTORY, (s, req) =>
+            {
+                var q = Read<CS_SUBS_QUERY_LOTTERY_HISTORY>(req);
+                var moves = State<LotteryState>(s.Account, "lottery").Moves.Where(m => q.countryType == 0 || m.countryType == q.countryType).ToList();
+                s.Send(new SC_SUBS_QUERY_LOTTERY_HISTORY { cmd = q.cmd, nb = moves });
+            });
+            On((int)enMSGID.CMD_WIN_NUMBER_LOTTERY, (s, req) =>
+            {
+                var q = Read<CS_WIN_NUMBER_LOTTERY>(req);
+                s.Send(new SC_WIN_NUMBER_LOTTERY { cmd = q.cmd, lists = Draws(q.countryType == 0 ? 1 : q.countryType) });
+            });
+            On((int)enMSGID.CMD_WIN_WINNER_LOTTERY, (s, req) =>
+            {
+                var q = Read<CS_WIN_WINNER_Lottery>(req);
+                var draw = Draws(q.countryType).FirstOrDefault(d => d.periode == q.periode);
+                var winners = draw == null ? new winnerDetail_Lottery[0] : Accounts.Values
+                    .SelectMany(a => State<LotteryState>(a, "lottery").Moves.Where(m => m.periode == q.periode && m.countryType == q.countryType)
+                    .SelectMany(m => m.betDetail.Where(b => b.win > 0).Select(b => new winnerDetail_Lottery { gameShow = "2D_REAR", winner = a.Name })))
+                    .Take(5).ToArray();
+                s.Send(new SC_WIN_WINNER_LOTTERY { cmd = q.cmd, countryType = q.countryType, periode = q.periode, detail = winners });
+            });
+            OnGame("30", 1, (s, req) => JokerDeal(s, Read<JokerPokerProto.CS_SUBS_GAME_START>(Private(req).GetRawText())));
+            OnGame("30", 2, (s, req) => JokerDraw(s, Read<JokerPokerProto.CS_SUBS_HOLD_CARD>(Private(req).GetRawText())));
+            OnGame("30", 12, (s, req) => JokerGambleStart(s, Read<JokerPokerProto.CS_SUBS_GAME_START>(Private(req).GetRawText())));
+            OnGame("30", 13, (s, req) => JokerGamble(s));
+            OnGame("30", 18, (s, req) =>
+            {
+                var st = State<JokerState>(s.Account, "joker");
+                s.SendGame("30", 18, new JokerPokerProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++st.LogicSeq });
+            });
+            OnGame("30", 19, (s, req) => s.SendGame("30", 19, new JokerPokerProto.SC_SUBS_QUERY_JACKPOT { localJackpotScore = 500000, onlineJackpotScore = 1000000 }));
+            On((int)enMSGID.CMD_SINGLG_GAME_GLOBAL_MSG, (s, req) =>
+            {
+                var q = Read<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(req);
+                var room = UnityEngine.JsonUtility.FromJson<JokerPokerProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(q.body.subMsg ?? "{}");
+                var list = State<JokerState>(s.Account, "joker").History.Where(h => h.roomId == room.roomId).Reverse().Take(10).ToArray();
+                s.Send(new JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = q.cmd, roomId = room.roomId, histroyList = list });
+            });
+        }
+
+        winNumber_Lottery[] Draws(int country)
+        {
+            lock (Gate)
+            {
+                if (!lotteryDraws.TryGetValue(country, out var draws))
+                {
+                    draws = Enumerable.Range(1, 3).Select(p => new winNumber_Lottery
+                    {
+                        countryType = country, periode = p.ToString(), date = DateTime.UtcNow.AddDays(p - 3).ToString("yyyy-MM-dd"),
+                        number1st = Random.Next(10000).ToString("D4"), d4d3d2 = true, jitu = true, bebas = true, shio = true, shioWinBetType = 1 + Random.Next(12),
+                    }).ToArray();
+                    lotteryDraws[country] = draws;
+                }
+                return draws;
+            }
+        }
+
+        /// <summary>
+        /// Checks and pays a slip. Refused: an empty slip, a line with no number, a stake outside the
+        /// room's limits, or fewer coins than the amount paid.
+        /// </summary>
+        void LotteryBet(Session s, LotteryProto.CS_SUBS_SEND_BET bet)
+        {
+            var st = State<LotteryState>(s.Account, "lottery");
+            var reply = new LotteryProto.SC_SUBS_SEND_BET { playerid = s.Account.Id.ToString(), betLists = bet.betLists ?? new LotteryProto.oneBet[0] };
+            string error = LotteryBetError(reply.betLists, s.Account.Coins);
+            if (error == null)
+            {
+                s.Account.Coins -= reply.betLists.Sum(b => b.betActualJetton);
+                string periode = Draws(reply.betLists[0].countryType == 0 ? 1 : reply.betLists[0].countryType).Last().periode;
+                foreach (var b in reply.betLists) { b.periode = periode; b.bet_time = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm"); }
+                reply.strRef = "REF" + NextId();
+                st.Moves.Add(new oneMoveListHistory_Lottery
+                {
+                    date = reply.betLists[0].bet_time, strRef = reply.strRef, countryType = reply.betLists[0].countryType, roomType = reply.betLists[0].roomType, periode = periode, balance = s.Account.Coins,
+                    betDetail = reply.betLists.Select(b => new oneBetHistory_Lottery { betType = b.betType, betNumber = b.betNumber, betJetton = b.betJetton, actualBetJetton = b.betActualJetton, disc = b.disc, odds = b.odds }).ToArray(),
+                });
+            }
+            reply.isOk = error == null;
+            reply.error = error;
+            reply.totalJetton = s.Account.Coins;
+            reply.logicSeq = ++st.LogicSeq;
+            s.SendGame("40", 1, reply);
+        }
+
+        public static string LotteryBetError(LotteryProto.oneBet[] bets, long coins)
+        {
+            if (bets == null || bets.Length == 0) return "No bet";
+            foreach (var b in bets)
+            {
+                if (string.IsNullOrEmpty(b.betNumber)) return "Empty number";
+                var room = LotteryRooms.FirstOrDefault(r => r.roomType == b.roomType) ?? LotteryRooms[0];
+                if (b.betJetton < room.minBet || b.betJetton > room.maxBet) return "The bet Number must be >= " + room.minBet + " and <= " + room.maxBet;
+            }
+            return bets.Sum(b => b.betActualJetton) > coins ? "Not enough coins" : null;
+        }
+
+        void JokerDeal(Session s, JokerPokerProto.CS_SUBS_GAME_START start)
+        {
+            var st = State<JokerState>(s.Account, "joker");
+            if (start.iBet <= 0 || start.iBet > s.Account.Coins) return;
+            s.Account.Coins -= start.iBet;
+            st.Deck = Enumerable.Range(0, 4).SelectMany(suit => Enumerable.Range(1, 13).Select(r => suit * 16 + r)).Append(66).OrderBy(_ => Random.Next()).ToList();
+            st.Cards = st.Deck.Take(5).ToArray();
+            st.Deck.RemoveRange(0, 5);
+            st.Bet = start.iBet;
+            s.SendGame("30", 1, new JokerPokerProto.SC_SUBS_GAME_START { iBet = start.iBet, allPacketJetton = s.Account.Coins, cardList = st.Cards, periode = (int)NextId(), localJackpotScore = 500000, onlineJackpotScore = 1000000, logicSeq = ++st.LogicSeq });
+        }
+
+        void JokerDraw(Session s, JokerPokerProto.CS_SUBS_HOLD_CARD hold)
+        {
+            var st = State<JokerState>(s.Account, "joker");
+            if (st.Cards == null) return;
+            var held = new HashSet<int>(hold.holdCardIndexList ?? new int[0]);
+            for (int i = 0; i < 5; i++)
+                if (!held.Contains(i)) { st.Cards[i] = st.Deck[0]; st.Deck.RemoveAt(0); }
+            int type = JokerHandType(st.Cards);
+            long win = type >= 6 ? (long)st.Bet * JokerOdds[type - 6] : 0;
+            s.Account.Coins += win;
+            st.LastWin = win;
+            st.History.Add(new JokerPokerProto.HistoryDetail { roomId = 1, nickName = s.Account.Name, cardType = Math.Max(type, 6), Bet = st.Bet, score = win, cardList = st.Cards.ToArray(), WinCardList = type >= 6 ? st.Cards.ToArray() : new int[0], timeStamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
+            s.SendGame("30", 2, new JokerPokerProto.SC_SUBS_HOLD_CARD { allPacketJetton = s.Account.Coins, cardList = st.Cards, iBet = st.Bet, iWinScore = win, winCardType = type, keyCardList = st.Cards, logicSeq = ++st.LogicSeq });
+            st.Cards = null;
+        }
+
+        /// <summary>
+        /// The gamble stakes the last win (taken back from the coins, at most the win paid): a
+        /// guess (sub 13) doubles it or loses it, at even chances of the server's Random.
+        /// </summary>
+        void JokerGambleStart(Session s, JokerPokerProto.CS_SUBS_GAME_START start)
+        {
+            var st = State<JokerState>(s.Account, "joker");
+            long amount = Math.Min(Math.Min(start.iBet, st.LastWin), s.Account.Coins);
+            if (amount <= 0) return;
+            s.Account.Coins -= amount;
+            st.Gamble = amount;
+            st.LastWin = 0;
+            s.SendGame("30", 12, new JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START { logicSeq = ++st.LogicSeq });
+        }
+
+        void JokerGamble(Session s)
+        {
+            var st = State<JokerState>(s.Account, "joker");
+            if (st.Gamble <= 0) return;
+            long result = Random.Next(2) == 0 ? st.Gamble * 2 : 0;
+            s.Account.Coins += result;
+            st.LastWin = result;
+            st.Gamble = 0;
+            s.SendGame("30", 13, new JokerPokerProto.SC_SUBS_GAMBLE_SELECT { GambleAmount = result, logicSeq = ++st.LogicSeq });
+        }
+
+        /// <summary>
+        /// 0 nothing; 6 jacks or better, 7 two pair, 8 three of a kind, 9 straight, 10 flush,
+        /// 11 full house, 12 four of a kind, 13 straight flush, 14 royal flush, 15 five of a kind.
+        /// The joker (66) stands for the card that makes the best hand.
+        /// </summary>
+        public static int JokerHandType(int[] cards)
+        {
+            int best = 0;
+            if (cards.Contains(66))
+            {
+                int j = Array.IndexOf(cards, 66);
+                for (int c = 1; c < 64; c++)
+                {
+                    if (c % 16 == 0 || c % 16 > 13) continue;
+                    var tryCards = (int[])cards.Clone();
+                    tryCards[j] = c;
+                    best = Math.Max(best, PlainHandType(tryCards, true));
+                }
+                return best;
+            }
+            return PlainHandType(cards, false);
+        }
+
+        static int PlainHandType(int[] cards, bool joker)
+        {
+            var ranks = cards.Select(c => c % 16).ToArray();
+            var counts = ranks.GroupBy(r => r).Select(g => g.Count()).OrderByDescending(n => n).ToArray();
+            bool flush = cards.Select(c => c / 16).Distinct().Count() == 1;
+            var sorted = ranks.OrderBy(r => r).ToArray();
+            bool straight = counts[0] == 1 && (sorted[4] - sorted[0] == 4 || sorted.SequenceEqual(new[] { 1, 10, 11, 12, 13 }));
+            if (counts[0] == 5) return 15;
+            if (straight && flush) return sorted[0] == 1 && sorted[1] == 10 ? 14 : 13;
+            if (counts[0] == 4) return 12;
+            if (counts[0] == 3 && counts[1] == 2) return 11;
+            if (flush) return 10;
+            if (straight) return 9;
+            if (counts[0] == 3) return 8;
+            if (counts[0] == 2 && counts[1] == 2) return 7;
+            if (counts[0] == 2 && ranks.GroupBy(r => r).Any(g => g.Count() == 2 && (g.Key == 1 || g.Key >= 11))) return 6;
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Part lottery: the lottery (game 40) and Joker Poker (game 30).
+public class LotteryTests
+{
+    static LotteryProto.oneRoom Room() => new LotteryProto.oneRoom
+    {
+        roomType = 1, multiple = 2, minBet = 100, maxBet = 1000,
+        disc = new LotteryProto.roomDisc { disc_normal = 1000, disc_4d = 3000, disc_3d = 2000, disc_2d = 1000 },
+        odds = new[] { new LotteryProto.roomOdds { betType = 1, odds = 30000000, odds_1 = 5, odds_2 = 6 } },
+        specailOdds = new[] { new LotteryProto.specalNumRoomOdds { betType = 1, detail = new[] { new LotteryProto.specalNumDetail { specalNum = "1234", odds = 50000000 } } } },
+    };
+
+    [Fact]
+    public void BetLinePaysTheStakeLessTheDiscountOfItsBucketAtItsOdds()
+    {
+        var root = new GameObject("UIGame40Root").AddComponent<UIGame40Root>();
+        root.curGameId = 1;
+        root.speace4D = 1;
+        root.curCountryId = 3;
+        var line = root.GetBetData(Room(), "5678", "100", 1);
+        Assert.Equal(200, line.betJetton);
+        Assert.Equal(140, line.betActualJetton);
+        Assert.Equal(30000000, line.odds);
+        Assert.Equal(1, line.roomType);
+        Assert.Equal(3, line.countryType);
+        // a special number keeps odds_1/odds_2 of the table and takes its own odds
+        var special = root.GetBetData(Room(), "1234", "100", 1);
+        Assert.Equal(50000000, special.odds);
+        Assert.Equal(5, special.odds_1);
+        // room types from 3 on take the normal discount
+        root.curGameId = 7;
+        Assert.Equal(180, root.GetBetData(Room(), "5678", "100", 1).betActualJetton);
+    }
+
+    [Fact]
+    public void ASlipWithAnEmptyNumberAStakeOutOfLimitsOrTooFewCoinsIsRefused()
+    {
+        LotteryProto.oneBet Line(string number, long stake) => new LotteryProto.oneBet { roomType = 1, betNumber = number, betJetton = stake, betActualJetton = stake * 7 / 10 };
+        Assert.Equal("No bet", GameServer.Server.LotteryBetError(new LotteryProto.oneBet[0], 1000));
+        Assert.Equal("Empty number", GameServer.Server.LotteryBetError(new[] { Line("12", 100), Line("", 100) }, 1000));
+        Assert.StartsWith("The bet Number must be", GameServer.Server.LotteryBetError(new[] { Line("12", 99) }, 1000));
+        Assert.StartsWith("The bet Number must be", GameServer.Server.LotteryBetError(new[] { Line("12", 100001) }, 1000000));
+        Assert.Equal("Not enough coins", GameServer.Server.LotteryBetError(new[] { Line("12", 1000), Line("34", 1000) }, 1399));
+        Assert.Null(GameServer.Server.LotteryBetError(new[] { Line("12", 1000), Line("34", 1000) }, 1400));
+    }
+
+    [Fact]
+    public void TheJokerStandsForTheCardThatMakesTheBestHand()
+    {
+        Assert.Equal(0, GameServer.Server.JokerHandType(new[] { 2, 20, 36, 53, 7 }));
+        Assert.Equal(6, GameServer.Server.JokerHandType(new[] { 11, 27, 3, 20, 38 }));
+        Assert.Equal(12, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 66, 2 }));
+        Assert.Equal(14, GameServer.Server.JokerHandType(new[] { 1, 10, 11, 12, 66 }));
+        Assert.Equal(15, GameServer.Server.JokerHandType(new[] { 9, 25, 41, 57, 66 }));
+    }
+
+    static object lastEvent;
+    static void Keep(int id, object data) => lastEvent = data;
+
+    [Fact]
+    public void ASubmittedSlipIsPaidAndListedInTheBetHistory()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("lotto", "secret"));
+            long coins = server.Accounts["lotto"].Coins;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, Keep);
+            var root = new GameObject("UIGame40Root").AddComponent<UIGame40Root>();
+            root.curGameId = 1;
+            root.speace4D = 1;
+            root.curCountryId = 1;
+            var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "1234", "1000", 1) } };
+            lastEvent = null;
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
+            Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData));
+            var reply = ((LotteryEventData)lastEvent).sendBet;
+            Assert.True(reply.isOk);
+            Assert.Equal(coins - 700, reply.totalJetton);
+            Assert.Equal(coins - 700, server.Accounts["lotto"].Coins);
+
+            lastEvent = null;
+            LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY { cmd = 106, isBetList = true }), false);
+            Assert.True(Harness.RunUntil(() => lastEvent is fj));
+            var move = ((fj)lastEvent).nb.Single();
+            Assert.Equal(reply.strRef, move.strRef);
+            Assert.Equal("1234", move.betDetail.Single().betNumber);
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, Keep);
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void JokerPokerDealsFiveCardsAndTheDrawKeepsTheHeldOnes()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("joker", "secret"));
+            long coins = server.Accounts["joker"].Coins;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            lastEvent = null;
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 1, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = 100 }));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh));
+            var deal = ((fh)lastEvent).ni;
+            Assert.Equal(5, deal.cardList.Distinct().Count());
+            Assert.Equal(coins - 100, deal.allPacketJetton);
+
+            lastEvent = null;
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 2, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_HOLD_CARD { holdCardIndexList = new[] { 0, 2 } }));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh));
+            var draw = ((fh)lastEvent).oq;
+            Assert.Equal(deal.cardList[0], draw.cardList[0]);
+            Assert.Equal(deal.cardList[2], draw.cardList[2]);
+            Assert.Equal(GameServer.Server.JokerHandType(draw.cardList), draw.winCardType);
+            Assert.Equal(coins - 100 + draw.iWinScore, draw.allPacketJetton);
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
+    }
+}

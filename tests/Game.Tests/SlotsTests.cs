@@ -1,0 +1,118 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Part slots: the slot roots against the server stand-in, and the win-line and payout rules.
+public class SlotsTests
+{
+    static T StartRoot<T>(GameServer.Server server, string account) where T : Component
+    {
+        Harness.StartProgram(server);
+        Assert.True(Harness.LoginToLobby(account, "secret"));
+        var root = new GameObject(typeof(T).Name).AddComponent<T>();
+        EngineLoop.Tick();
+        return root;
+    }
+
+    [Fact]
+    public void NostrumGemsSpinPaysWhatTheGemsAndMultiplierWin()
+    {
+        var server = Harness.StartServer(3);
+        try
+        {
+            var root = StartRoot<UIGame25Root>(server, "gem");
+            long before = server.Accounts["gem"].Coins;
+            root.AutoSpin();
+            Assert.True(Harness.RunUntil(() => root.GetCoins() != 0));
+            Assert.Equal(server.Accounts["gem"].Coins, root.GetCoins());
+            Assert.Equal(before - 10 + root.GetLastWin(), root.GetCoins());
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void ASpinWithTooFewCoinsIsRefused()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = StartRoot<UIGame25Root>(server, "poor");
+            server.Accounts["poor"].Coins = 5;
+            root.AutoSpin();
+            Assert.True(Harness.RunUntil(() => root.GetLastRefused() == 1));
+            Assert.Equal(5, server.Accounts["poor"].Coins);
+            Assert.False(root.IsSpinning());
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TelriVexTapSpinsAndTheResultShowsItsReels()
+    {
+        var server = Harness.StartServer(5);
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("telri", "secret"));
+            var type = typeof(UIGame25Root).Assembly.GetType("Game18.UIGame18Root");
+            var root = new GameObject("UIGame18Root").AddComponent(type);
+            EngineLoop.Tick();
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            long before = server.Accounts["telri"].Coins;
+            type.GetMethod("jxt", flags).Invoke(root, null);
+            Assert.True(Harness.RunUntil(() => type.GetMethod("GetLastReels", flags).Invoke(root, null) != null));
+            var reels = (string[])type.GetMethod("GetLastReels", flags).Invoke(root, null);
+            Assert.Equal(3, reels.Length);
+            long win = (long)type.GetMethod("GetLastWin", flags).Invoke(root, null);
+            Assert.Equal(before - 25 + win, server.Accounts["telri"].Coins);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void FiveDragonJackpotTurnsACardOnceAndWaitsForTheAnswer()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = StartRoot<Game17.UIGame17Root>(server, "dragon");
+            Assert.True(root.CanBeOpen(1, 4));
+            Assert.False(root.CanBeOpen(2, 5));
+            Assert.True(Harness.RunUntil(() => root.CanBeOpen(2, 5)));
+            Assert.True(Harness.RunUntil(() => root.GetLogicSeq() != 0));
+            root.StartGame(Game17.Game17Def.vFiveDragonTypes[2]);
+            Assert.True(Harness.RunUntil(() => root.GetSelectedDragon() == "Black"));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void WinLinesPayFromTheLeftWithWildsAndNotPastAScatter()
+    {
+        string[,] window =
+        {
+            { "A", "A", "W", "A", "K" },
+            { "K", "W", "K", "F", "K" },
+            { "Q", "Q", "Q", "Q", "Q" },
+        };
+        var wins = GameServer.Server.TelriVexWins(window, 2, out bool jackpot);
+        Assert.False(jackpot);
+        // top row A A W A: four A; middle K W K then a scatter: three K; bottom: five Q;
+        // the V from the bottom Q W W then a scatter: three Q; the other V breaks at Q after A W.
+        Assert.Equal(new long[] { 2 * 3, 2 * 4, 2 * 10, 2 * 15 }, wins.Select(w => w.winScore).OrderBy(x => x));
+        Assert.Equal(0, GameServer.Server.NostrumPay(new[] { 1, 2, 1 }, 5, 10));
+        Assert.Equal(10 * 5 * 3, GameServer.Server.NostrumPay(new[] { 3, 3, 3 }, 3, 10));
+    }
+
+    [Fact]
+    public void WhirlManagerSwitchesUnderEachBandarName()
+    {
+        var manager = new GameObject("whirl").AddComponent<UIGameWhirlManager>();
+        Assert.False(manager.ccm(SmGameState.HorizontalScreen));
+        Assert.True(manager.ScreenStateChange(SmGameState.VerticalScreen));
+        Assert.Equal(SmGameState.Vertical, manager.GetSceneState());
+        Assert.True(manager.OnWhirlScreen(SmGameState.HorizontalScreen));
+        Assert.False(manager.SetScreenContent(SmGameState.HorizontalScreen));
+    }
+}
