@@ -314,7 +314,7 @@ public partial class Game10Item : MonoBehaviour
 
 	private void setBtnStateTop(Transform tr)
 	{
-		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnType.bet;
+		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
 		setState(tr);
 		curBtn = tr.gameObject;
 		if (curBet != string.Empty)

@@ -1,6 +1,4 @@
 using LotteryProto;
-using mH;
-using mM;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,65 +19,65 @@ public class Game11Dasar : GameIDManager
     List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();       //下的注
     int ItemId = 0;
 
-    public override void gkl(int index)
+    public override void SelectWhichItem(int index)
     {
         // The previously selected row is notified before the index changes, so only one row is
         // treated as active at a time.
         if (ItemId != index)
         {
-            objItem[ItemId].GetComponent<Game11Item>().gso();
+            objItem[ItemId].GetComponent<Game11Item>().LoseBet();
             ItemId = index;
         }
         Debug.Log("当前点击的item为"+index);
     }
 
-    public override void bdkr(int index)
+    public void bdkr(int index)
     {
-        gkl(index);
+        SelectWhichItem(index);
     }
 
-    public override void bdks(bool value)
+    public void bdks(bool value)
     {
 
     }
 
-    public override void bdko(int roomType)
+    public void bdko(int roomType)
     {
         curRoomType = roomType;
     }
 
-    public override void bdkp(int value)
+    public void bdkp(int value)
     {
 
     }
 
-    public override void bdkq(int amount)
+    public void bdkq(int amount)
     {
         // The room's discount is set on the row before the amount so the row's derived values use
         // the current room.
-        objItem[ItemId].GetComponent<Game11Item>().gsr(curRoomList.disc);     //赔率
-        objItem[ItemId].GetComponent<Game11Item>().gsn(amount);      //押注值
+        objItem[ItemId].GetComponent<Game11Item>().RenewRoomSet(curRoomList.disc);     //赔率
+        objItem[ItemId].GetComponent<Game11Item>().SetBetNum(amount);      //押注值
         RefreshTotals();
     }
 
-    public override void gkr()
+    public override void btnMask()
     {
         UIGame40Root.GetInstance().hjp();
-        objItem[ItemId].GetComponent<Game11Item>().gso();
+        objItem[ItemId].GetComponent<Game11Item>().LoseBet();
     }
 
-    public override void gks()
+    public override void ClearBet()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game11Item>().gtd();
+            objItem[i].GetComponent<Game11Item>().ResetData();
         }
         ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
         ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
         ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
     }
 
-    public override void gkt(LotteryProto.oneRoom room)
+    public override void init(LotteryProto.oneRoom room)
     {
         // Inputs are bound before the room is stored; BindItemInputs adds the odds handler again
         // on each call, so repeated room loads add repeated subscriptions.
@@ -94,51 +92,51 @@ public class Game11Dasar : GameIDManager
         maxCoin = room.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game11Item>().gss(room.multiple);         //设置赔率单位  item类里
-            objItem[i].GetComponent<Game11Item>().gsp(curRoomList.odds);  //所有赔率率
+            objItem[i].GetComponent<Game11Item>().SwitchCart(room.multiple);         //设置赔率单位  item类里
+            objItem[i].GetComponent<Game11Item>().RenewGameType(curRoomList.odds);  //所有赔率率
         }
     }
 
-    public override void gku(int roomType)
+    public override void init(int roomType)
     {
         curRoomType = roomType;
     }
 
-    public override void bdkt(int value)
+    public void bdkt(int value)
     {
 
     }
 
-    public override void gkq()
+    public override void Submit4D()
     {
         bdkv();
     }
 
-    public override void bdkv()
+    public void bdkv()
     {
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
         {
             // A row is considered only when it has an amount or a type; a row with neither is
             // skipped, so an empty panel yields no bets rather than an error.
-            if (objItem[i].GetComponent<Game11Item>().gsz() > 0 || objItem[i].GetComponent<Game11Item>().gst() > 0)
+            if (objItem[i].GetComponent<Game11Item>().ReturnBetCoin() > 0 || objItem[i].GetComponent<Game11Item>().ReturnBetType() > 0)
             {
                 // A row with an amount but no chosen type stops the whole submission at that row,
                 // so no partial bet list is ever confirmed.
-                if (objItem[i].GetComponent<Game11Item>().gst() <= 0)
+                if (objItem[i].GetComponent<Game11Item>().ReturnBetType() <= 0)
                 {
                     string notice = "Line " + (i + 1) + " has the wrong type";
                     UIGame40Root.GetInstance().hko(notice);
                     return;
                 }
-                Debug.Log("当前为第 ：" + (i + 1)+ "行  钱数为"+objItem[i].GetComponent<Game11Item>().gsz());
+                Debug.Log("当前为第 ：" + (i + 1)+ "行  钱数为"+objItem[i].GetComponent<Game11Item>().ReturnBetCoin());
                 // Both bounds are inclusive, e.g. with minBet 10 and maxBet 500 an amount of 10 or
                 // 500 passes and 9 or 501 stops the submission at that row.
-                if (objItem[i].GetComponent<Game11Item>().gsz() >= minCoin && objItem[i].GetComponent<Game11Item>().gsz() <= maxCoin)
+                if (objItem[i].GetComponent<Game11Item>().ReturnBetCoin() >= minCoin && objItem[i].GetComponent<Game11Item>().ReturnBetCoin() <= maxCoin)
                 {
                     // bets only holds rows that passed; it is cleared at the start of each
                     // submission so a rejected earlier attempt leaves nothing behind.
-                    bets.Add(objItem[i].GetComponent<Game11Item>().gtc());
+                    bets.Add(objItem[i].GetComponent<Game11Item>().SendData());
                 }
                 else
                 {
@@ -184,24 +182,24 @@ public class Game11Dasar : GameIDManager
         }
     }
 
-    public override void bdkw()
+    public void bdkw()
     {
         UIGame40Root.GetInstance().hjp();
-        objItem[ItemId].GetComponent<Game11Item>().gso();
+        objItem[ItemId].GetComponent<Game11Item>().LoseBet();
     }
 
-    public override void bdkx()
+    public void bdkx()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game11Item>().gtd();
+            objItem[i].GetComponent<Game11Item>().ResetData();
         }
         ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
         ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
         ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
     }
 
-	public override void bdky(LotteryProto.oneRoom room)
+	public void bdky(LotteryProto.oneRoom room)
 	{
         BindItemInputs();
         curRoomList = room;
@@ -212,8 +210,8 @@ public class Game11Dasar : GameIDManager
         maxCoin = room.maxBet;
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game11Item>().gss(room.multiple);         //设置赔率单位  item类里
-            objItem[i].GetComponent<Game11Item>().gsp(curRoomList.odds);  //所有赔率率
+            objItem[i].GetComponent<Game11Item>().SwitchCart(room.multiple);         //设置赔率单位  item类里
+            objItem[i].GetComponent<Game11Item>().RenewGameType(curRoomList.odds);  //所有赔率率
         }
     }
 
@@ -222,7 +220,7 @@ public class Game11Dasar : GameIDManager
         //输入框监听
         for (int i = 0; i < objItem.Length; i++)
         {
-            objItem[i].GetComponent<Game11Item>().gsj(i);
+            objItem[i].GetComponent<Game11Item>().OnRenewItemId(i);
             //赔率
             objItem[i].GetComponent<Game11Item>().writeOdds += OnOddsWritten;
         }
@@ -231,10 +229,10 @@ public class Game11Dasar : GameIDManager
         ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
     }
 
-    public override void gkk(int amount)
+    public override void SetAllCoin(int amount)
     {
-        objItem[ItemId].GetComponent<Game11Item>().gsr(curRoomList.disc);     //赔率
-        objItem[ItemId].GetComponent<Game11Item>().gsn(amount);      //押注值
+        objItem[ItemId].GetComponent<Game11Item>().RenewRoomSet(curRoomList.disc);     //赔率
+        objItem[ItemId].GetComponent<Game11Item>().SetBetNum(amount);      //押注值
         RefreshTotals();
     }
 
@@ -242,9 +240,9 @@ public class Game11Dasar : GameIDManager
     {
         // A type of -1 means no type is chosen for the current row, so its amount is cleared from
         // the totals instead of being matched against the room's odds.
-        if (objItem[ItemId].GetComponent<Game11Item>().gst() == -1)
+        if (objItem[ItemId].GetComponent<Game11Item>().ReturnBetType() == -1)
         {
-            objItem[ItemId].GetComponent<Game11Item>().gsy();    //用于计算押注的金额 设置值为0 执行
+            objItem[ItemId].GetComponent<Game11Item>().RenewNotBet();    //用于计算押注的金额 设置值为0 执行
             RefreshTotals();
             return;
         }
@@ -252,9 +250,9 @@ public class Game11Dasar : GameIDManager
         // leaves the row unchanged but totals are still refreshed.
         for (int i = 0; i < curRoomList.odds.Length; i++)
         {
-            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game11Item>().gst())
+            if (curRoomList.odds[i].betType == objItem[ItemId].GetComponent<Game11Item>().ReturnBetType())
             {
-                objItem[ItemId].GetComponent<Game11Item>().gsu();
+                objItem[ItemId].GetComponent<Game11Item>().LoopHide();
                 break;
             }
         }
@@ -284,15 +282,15 @@ public class Game11Dasar : GameIDManager
     {
         // Listener is added on enable and removed on disable so repeated activation does not stack
         // handlers.
-        maskObj.onClick.AddListener(gkr);
+        maskObj.onClick.AddListener(btnMask);
     }
 
     private void OnDisable()
     {
-        maskObj.onClick.RemoveListener(gkr);
+        maskObj.onClick.RemoveListener(btnMask);
     }
 
-    public override void gko()
+    public override void EnterSmallPage()
     {
 
     }
@@ -327,11 +325,11 @@ public class Game11Dasar : GameIDManager
         {
             // Unlike submission, totals need both an amount and a type, so a row with only one of
             // them adds nothing here.
-            if (objItem[i].GetComponent<Game11Item>().gsz() > 0 && objItem[i].GetComponent<Game11Item>().gst() > 0)
+            if (objItem[i].GetComponent<Game11Item>().ReturnBetCoin() > 0 && objItem[i].GetComponent<Game11Item>().ReturnBetType() > 0)
             {
-                allnum += objItem[i].GetComponent<Game11Item>().gsz();
-                allsContime += objItem[i].GetComponent<Game11Item>().gtb();
-                alldisprice += objItem[i].GetComponent<Game11Item>().gta();
+                allnum += objItem[i].GetComponent<Game11Item>().ReturnBetCoin();
+                allsContime += objItem[i].GetComponent<Game11Item>().ReturnSubTotal();
+                alldisprice += objItem[i].GetComponent<Game11Item>().ReturnDiscount();
             }
         }
         // With no counted amount all three fields fall back to "-" and the discount and subtotal
@@ -356,22 +354,22 @@ public class Game11Dasar : GameIDManager
 
     }
 
-    public override void gkn(int value)
+    public override void showAllBetNum(int value)
     {
 
     }
 
-    public override void gkj(int value)
+    public override void showallBet(int value)
     {
 
     }
 
-    public override void gkm(bool value)
+    public override void SetButtonSelect(bool value)
     {
 
     }
 
-    public override void bdku()
+    public void bdku()
     {
 
     }

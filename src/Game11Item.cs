@@ -231,7 +231,7 @@ public class Game11Item : MonoBehaviour
 
     void ChoseBetBtn(Transform tran)
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnState.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;
         ShowSelectOrBet(tran);
         curBtn = tran.gameObject;
         if (curBet != string.Empty)
@@ -256,17 +256,17 @@ public class Game11Item : MonoBehaviour
     {
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.GetInstance().CancelBetType();
-        UIGame40Root.GetInstance().CurChoseBetBtn(curItemId);
+        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().SetCurItem(curItemId);
         if (tran != null && tran.name == "ButtonBet")
         {
-            UIGame40Root.GetInstance().clickNull();
+            UIGame40Root.GetInstance().hjo();
             tran.Find("ImageBg").gameObject.SetActive(true);
             tran.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.GetInstance().clickBetAndSelect();
+            UIGame40Root.GetInstance().hjp();
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBet == string.Empty)
             {

@@ -10,7 +10,7 @@ public class Game1250 : GameIDManager
 	{
 	}
 
-	public virtual void OnSetCurrentItemId(int item_id)
+	public override void SelectWhichItem(int item_id)
 	{
 		// The row that was selected before is deselected before the index moves, so only one row
 		// looks chosen at a time.
@@ -22,7 +22,7 @@ public class Game1250 : GameIDManager
 		Debug.Log("当前点击的item为" + item_id);
 	}
 
-	public virtual void InitSetView(int balanceScore)
+	public override void SetAllCoin(int balanceScore)
 	{
 		// The room discount is applied before the chip value, and the totals are refreshed after
 		// both have changed.
@@ -31,7 +31,7 @@ public class Game1250 : GameIDManager
 		this.SetAllMoney();
 	}
 
-	public virtual void InitSetRoomType(int ops)
+	public override void init(int ops)
 	{
 		this.curRoomType = ops;
 	}
@@ -84,7 +84,7 @@ public class Game1250 : GameIDManager
 	{
 	}
 
-	public virtual void OnTouZhuBackPageReturnClk()
+	public override void btnMask()
 	{
 		UIGame40Root.GetInstance().CancelCurrentShouzhuPage();
 		this.objItem[this.ItemId].GetComponent<Game12Item>().close();
@@ -122,7 +122,7 @@ public class Game1250 : GameIDManager
 		this.objItem[this.ItemId].GetComponent<Game12Item>().close();
 	}
 
-	public virtual void InitOnGetCurrentRoomType(LotteryProto.oneRoom oneroomlist)
+	public override void init(LotteryProto.oneRoom oneroomlist)
 	{
 		// OnInit resets rows and totals before the new room's multiple, limits and odds are
 		// applied over them.
@@ -138,7 +138,7 @@ public class Game1250 : GameIDManager
 		}
 	}
 
-	public virtual void ResetGameDisc()
+	public override void ClearBet()
 	{
 		for (int i = 0; i < this.objItem.Length; i++)
 		{
@@ -155,7 +155,7 @@ public class Game1250 : GameIDManager
 
 	private void OnDisable()
 	{
-		this.maskObj.onClick.RemoveListener(new UnityAction(this.OnTouZhuBackPageReturnClk));
+		this.maskObj.onClick.RemoveListener(new UnityAction(this.btnMask));
 	}
 
 	private void SetAllMoney()
@@ -207,7 +207,7 @@ public class Game1250 : GameIDManager
 
 	public virtual void InitResetGameDisc()
 	{
-		this.ResetGameDisc();
+		this.ClearBet();
 	}
 
 	public virtual void CloseEvent()
@@ -218,14 +218,14 @@ public class Game1250 : GameIDManager
 	{
 		// The mask listener is added on enable and removed on disable, so repeated show and hide
 		// cycles never stack handlers.
-		this.maskObj.onClick.AddListener(new UnityAction(this.OnTouZhuBackPageReturnClk));
+		this.maskObj.onClick.AddListener(new UnityAction(this.btnMask));
 	}
 
 	public virtual void GameButtonSoundDeal(int a)
 	{
 	}
 
-	public virtual void QueryAddOrChaseClick()
+	public override void Submit4D()
 	{
 		// The bets list is rebuilt on every check, so a repeated press or a retry never sends
 		// duplicate bets.
@@ -324,7 +324,7 @@ public class Game1250 : GameIDManager
 
 	public virtual void InitQueryAddOrChaseClick()
 	{
-		this.QueryAddOrChaseClick();
+		this.Submit4D();
 	}
 
 	private void DealOnResult(MessageBoxResult result)

@@ -37,7 +37,7 @@ public class Game16QuickBet : GameIDManager
     private int contenHeightHor;
     private int contenHeightVer;
 
-    public virtual void InputBtnNum(int num)
+    public override void SetAllCoin(int num)
     {
         //解决只有一次删除按钮的问题
         if (num == -1)
@@ -270,12 +270,12 @@ public class Game16QuickBet : GameIDManager
         StartCoroutine("LoopFlash");
     }
 
-    public virtual void SendClick_QuickBet()
+    public override void Submit4D()
     {
         BetClick();
     }
 
-    public virtual void Set_GameData(oneRoom data)
+    public override void init(oneRoom data)
     {
         // Every call appends to the list, and the list is never cleared in this class. A repeated
         // room type therefore stays shadowed by its first entry in the lookup.
@@ -304,7 +304,7 @@ public class Game16QuickBet : GameIDManager
         SetItemNum();
     }
 
-    public virtual void SetMyItem(int tag)
+    public override void SelectWhichItem(int tag)
     {
         if (ItemId != tag)
         {
@@ -384,7 +384,7 @@ public class Game16QuickBet : GameIDManager
         curRoomType = type;
     }
 
-    public virtual void ChangeRoomType(int type)
+    public override void init(int type)
     {
         curRoomType = type;
     }
@@ -641,7 +641,7 @@ public class Game16QuickBet : GameIDManager
     {
     }
 
-    public virtual void ResetCurGame()
+    public override void btnMask()
     {
         maskObj.gameObject.SetActive(false);
         objItem[ItemId].GetComponent<IPlayGame>().CloseUI();

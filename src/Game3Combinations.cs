@@ -83,7 +83,7 @@ public class Game3Combinations : GameIDManager
 
     GameObject curBtn;
 
-    public virtual void OnClickItem(int i) {
+    public override void SelectWhichItem(int i) {
         Debug.Log("当前点击的item为" + i);
     }
 
@@ -569,7 +569,7 @@ public class Game3Combinations : GameIDManager
 
     /// <summary>
     /// Two-digit bets carry a trailing letter, F, M or R, for front, middle or rear. The letter
-    /// keeps them three characters long, and RegBetData tells them apart from plain 3-digit bets by
+    /// keeps them three characters long, and Submit4D tells them apart from plain 3-digit bets by
     /// that letter. For example, "12" with F gives "12F" and "21F".
     /// </summary>
     private void TwoNumBet(char[] chars, string bNum) {
@@ -596,7 +596,7 @@ public class Game3Combinations : GameIDManager
     /// Stake entry: -1 deletes the last digit. The first digit cannot be 0, and the length is
     /// capped at the root's betCount.
     /// </summary>
-    public virtual void OnClickDelete(int inType) {
+    public override void SetAllCoin(int inType) {
         if (inType == -1) {
             if (curBetNum != string.Empty) {
                 curBetNum = curBetNum.Substring(0, curBetNum.Length - 1);
@@ -740,7 +740,7 @@ public class Game3Combinations : GameIDManager
     /// Builds one bet per generated string and asks for confirmation. A blocked number stops the
     /// whole list before the dialog, and nothing is sent.
     /// </summary>
-    public virtual void RegBetData() {
+    public override void Submit4D() {
         oneBet.Clear();
 
         for (int i = 0; i < allTNums1.Count; i++) {
@@ -818,7 +818,7 @@ public class Game3Combinations : GameIDManager
     /// Room settings. The stake limits and multiple apply to the next generate, and the block list
     /// and discount apply to the next list refresh and submission.
     /// </summary>
-    public virtual void GetRoomData(oneRoom ontOneRoom) {
+    public override void init(oneRoom ontOneRoom) {
         curRoomList = ontOneRoom;
         txtMultiple.text = "(x" + ontOneRoom.multiple + ")";
         minCoin = ontOneRoom.minBet;
@@ -837,7 +837,7 @@ public class Game3Combinations : GameIDManager
     }
 
     /// <summary>
-    /// Same steps as RegBetData: build the bets, stop at the first blocked number, then confirm.
+    /// Same steps as Submit4D: build the bets, stop at the first blocked number, then confirm.
     /// </summary>
     public virtual void GetBetInfo() {
         oneBet.Clear();
@@ -962,7 +962,7 @@ public class Game3Combinations : GameIDManager
     /// Turning toggles off here raises their change events, which also remove the indices from
     /// illegalItem while the listeners are attached.
     /// </summary>
-    public virtual void ClearText() {
+    public override void ClearBet() {
         curBet.transform.Find("TextNum").gameObject.SetActive(false);
         curBet.transform.Find("ImageBg").gameObject.SetActive(false);
         curBet.transform.Find("TextS").gameObject.SetActive(false);
@@ -1148,7 +1148,7 @@ public class Game3Combinations : GameIDManager
     public virtual void IsGameActivity(int id) {
     }
 
-    public virtual void SwitchRoomType(int itemId) {
+    public override void init(int itemId) {
         curRoomType = itemId;
     }
 
@@ -1283,7 +1283,7 @@ public class Game3Combinations : GameIDManager
     }
 
     /// <summary>
-    /// Sends the bets in oneBet, as last filled by RegBetData or GetBetInfo, as JSON. It shows the
+    /// Sends the bets in oneBet, as last filled by Submit4D or GetBetInfo, as JSON. It shows the
     /// waiting page until the server replies.
     /// </summary>
     private void SendBetMsg() {
@@ -1380,7 +1380,7 @@ public class Game3Combinations : GameIDManager
 
     }
 
-    public virtual void TouchMask() {
+    public override void btnMask() {
         UIGame40Root.GetInstance().ButtonToggleClose();
         maskObj.gameObject.SetActive(false);
     }

@@ -70,7 +70,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
 	private List<LotteryProto.oneBet> onebtes = new List<LotteryProto.oneBet>();
 
-	public virtual void gko()
+	public override void EnterSmallPage()
 	{
 	}
 
@@ -171,7 +171,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 
 	//初始化房间
-	public virtual void gku(int roomId)
+	public override void init(int roomId)
 	{
 		curRoomType = roomId;
 	}
@@ -203,7 +203,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 
 	//区分数字按钮点击
-	public virtual void gkk(int a)
+	public override void SetAllCoin(int a)
 	{
 		if (a == -1)
 		{
@@ -281,7 +281,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
-	public virtual void gkm(bool gi)
+	public override void SetButtonSelect(bool gi)
 	{
 	}
 
@@ -357,7 +357,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 			break;
 		}
 	}
-	public virtual void gkr()
+	public override void btnMask()
 	{
 	}
 
@@ -390,7 +390,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 
 	//re-playing
-	public virtual void gks()
+	public override void ClearBet()
 	{
 		for (int i = 0; i < toogleType.Length; i++)
 		{
@@ -705,7 +705,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		}
 	}
 
-	public virtual void gkn(int index)
+	public override void showAllBetNum(int index)
 	{
 	}
 
@@ -985,7 +985,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	{
 	}
 
-	public virtual void gkj(int index)
+	public override void showallBet(int index)
 	{
 	}
 
@@ -1067,7 +1067,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		multiple = curRoomList.multiple;
 	}
 
-	public virtual void gkt(LotteryProto.oneRoom roomData)
+	public override void init(LotteryProto.oneRoom roomData)
 	{
 		curRoomList = roomData;
 		txtMultiple.text = "(" + roomData.multiple + ")";
@@ -1094,7 +1094,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 			}
 		}
 	}
-	public virtual void gkq()
+	public override void Submit4D()
 	{
 		GameObject msgObj = mn.bax(mn.zt(), false);
 		Debug.Log("没有不合法的 押注");
@@ -1107,7 +1107,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 			}
 		}
 	}
-	public virtual void gkl(int index)
+	public override void SelectWhichItem(int index)
 	{
 	}
 	public virtual void beff(bool gi)

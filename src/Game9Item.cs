@@ -308,7 +308,7 @@ public class Game9Item : MonoBehaviour
             // example, a value of 503 gives index 2 and key 45.
             int luckNum = (item) - 501;
             count += 1;
-            type.options[count].text = LocManager.GetInstance().GetText((o)(luckNum + 43));
+            type.options[count].text = LocManager.GetInstance().GetText((LotteryTextId)(luckNum + 43));
             type.options[count].image = UIGame40Root.GetInstance().shioName[luckNum];
             shioBt.Add(item);
         }
@@ -501,7 +501,7 @@ public class Game9Item : MonoBehaviour
         {
             int luckNum = (item) - 501;
             count += 1;
-            type.options[count].text = LocManager.GetInstance().GetText((o)(luckNum + 43));
+            type.options[count].text = LocManager.GetInstance().GetText((LotteryTextId)(luckNum + 43));
             type.options[count].image = UIGame40Root.GetInstance().shioName[luckNum];
             shioBt.Add(item);
         }
@@ -513,7 +513,7 @@ public class Game9Item : MonoBehaviour
     /// </summary>
     private void OnPayBetClick()
     {
-        UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;//按钮数据类型标志
+        UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;//按钮数据类型标志
         UIGame40Root.GetInstance().hjo();
         UIGame40Root.GetInstance().hjx();
         UIGame40Root.GetInstance().hjr(curItemId);

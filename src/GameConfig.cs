@@ -19,4 +19,10 @@ internal static class GameConfig
 	{
 		return HideButtons;
 	}
+
+	/// <summary>A coin amount as the money text shows it; the fraction is dropped.</summary>
+	internal static string FormatCoin(double coins)
+	{
+		return mp.bds((long)coins);
+	}
 }

@@ -1,9 +1,9 @@
 using LotteryProto;
 
 /// <summary>
-/// The per-room handlers every lottery bet panel (Game10ColokTengaHtepi, Game11Dasar, Game1250,
-/// Game16QuickBet, Game3Combinations, Game4DDCOMBINATIONS) overrides: one name set, empty by
-/// default like the other handlers of this base.
+/// The per-room handlers of the lottery bet panels: with the root's calls (GameIDManager.lottery.cs:
+/// init, SetAllCoin, Submit4D, ClearBet, btnMask, ...) one name set, which each panel overrides
+/// under these names; empty by default like the other handlers of this base.
 /// </summary>
 public partial class GameIDManager
 {

@@ -48,3 +48,5 @@ global using EnPlayerState = enPlayerState;
 global using enFuncType = mw;
 global using EFunctionType = mw;
 global using EnFunctionType = mw;
+// The name the slot hub uses for the event ids.
+global using EventTypeEnum = GlobalEventNotify.GAME_EVENT_KEY;

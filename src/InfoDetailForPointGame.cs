@@ -43,7 +43,7 @@ public class InfoDetailForPointGame : MonoBehaviour
     /// </summary>
     void OnMoveToRight()
     {
-        PointGame.UGUIHelper.ClosePanel(PointGame.UGUIHelper.GetInstance().GetCurrentPanel());
+        PointGame.UGUIHelper.ClosePage(base.gameObject);
     }
 
     void OnMoveFinished()

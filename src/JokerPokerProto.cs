@@ -28,9 +28,9 @@ namespace JokerPokerProto
 	[Serializable] public partial class CS_SUBS_HOLD_CARD { public int[] holdCardIndexList; }
 	[Serializable] public partial class SC_SUBS_HOLD_CARD
 	{
-		public long allPacketJetton; public int[] cardList; public int clientHoldSeq; public int[] gambleButton; public int iBet; public long iWinScore; public int winCardType; public int[] keyCardList; public int logicSeq;
+		public long allPacketJetton; public int[] cardList; public int[] clientHoldSeq; public int[] gambleButton; public int iBet; public long iWinScore; public int winCardType; public int[] keyCardList; public int logicSeq;
 	}
-	[Serializable] public partial class SC_SUBS_GAMBLE_SELECT_START { public int logicSeq; }
+	[Serializable] public partial class SC_SUBS_GAMBLE_SELECT_START { public long GambleAmount; public int logicSeq; }
 	[Serializable] public partial class SC_SUBS_GAMBLE_SELECT { public long GambleAmount; public int logicSeq; }
 	[Serializable] public partial class SC_SUBS_LEAVE { public bool result; public string levelPlayerId; public long jetton; public string reason; }
 	[Serializable] public partial class SC_SUBS_QUERY_JACKPOT { public long localJackpotScore; public long onlineJackpotScore; }

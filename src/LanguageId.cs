@@ -276,6 +276,10 @@ public enum LanguageId
 	KEY_Wild = 269,
 	NostrumGems_GAME_AUTOSTART = 270,
 	NostrumGems_GAME_START = 271,
+	Key_GAME11BDSK_RULE_TITLE1 = 272,
+	Key_GAME11BDSK_RULE_TITLE2 = 273,
+	Key_GAME11BDSK_RULE_TITLE3 = 274,
+	Key_GAME11BDSK_RULE_TITLE4 = 275,
 }
 
 /// <summary>

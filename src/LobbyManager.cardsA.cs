@@ -80,6 +80,26 @@ public partial class LobbyManager
 		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "5", DominoProto.SubCmd.SEND_BET, JsonUtility.ToJson(bet));
 	}
 
+	/// <summary>The emoji rows of the chat page (table ChatEmoj, read once).</summary>
+	public List<FenbeNex.ChatEmojItem> GetEmotionData(string gameId)
+	{
+		if (RenteZo<GameRes>.GetInstance().GetTable<FenbeNex.ChatEmojItem>() == null)
+		{
+			RenteZo<GameRes>.GetInstance().LoadTable<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
+		}
+		return RenteZo<GameRes>.GetInstance().GetTable<FenbeNex.ChatEmojItem>();
+	}
+
+	/// <summary>The quick chat rows of the chat page (table ChatCommon, read once).</summary>
+	public List<FenbeNex.ChatCommonItem> GetCommonChatData(string gameId)
+	{
+		if (RenteZo<GameRes>.GetInstance().GetTable<FenbeNex.ChatCommonItem>() == null)
+		{
+			RenteZo<GameRes>.GetInstance().LoadTable<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
+		}
+		return RenteZo<GameRes>.GetInstance().GetTable<FenbeNex.ChatCommonItem>();
+	}
+
 	/// <summary>A chat line or an emoji (content type 3) to the table of the entered room.</summary>
 	public void SendChatDataToServer(bool isEmoji, string content)
 	{

@@ -6,7 +6,7 @@ namespace NostrumProto
 	/// <summary>A paytable row: the gem type (1-based, the index into the root's icons) and its odds.</summary>
 	[Serializable] public class GameOddsUnit { public int type; public int odds; }
 	[Serializable] public class RoomUnit { public int roomId; public string playerName; public bool bIsCanPlay; }
-	[Serializable] public class SC_SUBS_QUERY_ROOMLIST { public int roomType; public int[] roomTypeList; public RoomUnit[] roomList; public string showJetton; public string willShowMessage; }
+	[Serializable] public class SC_SUBS_QUERY_ROOMLIST { public int roomType; public int[] roomTypeList; public RoomUnit[] roomList; public long showJetton; public string willShowMessage; }
 }
 
 namespace NostrumProto

@@ -153,7 +153,7 @@ public partial class RootForPointGame : MonoBehaviour
 			{
 				cmd = 32
 			});
-			mz.byu(tempStr, false);
+			LMNetManager.SendRequest(tempStr, false);
 		}
 	}
 
@@ -740,7 +740,7 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = PointGame.UGUIHelper.OpenPointJackpotPanel(RenteZo<PointGame.UGUIHelper>.GetInstance().GetPointJackpotPanel());
+		GameObject gameObject = PointGame.UGUIHelper.OpenPage(RenteZo<PointGame.UGUIHelper>.GetInstance().JackpotPagePrefab);
 		if (gameObject != null)
 		{
 			PointGame.UIPointJackpotPage component = gameObject.GetComponent<PointGame.UIPointJackpotPage>();

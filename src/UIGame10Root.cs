@@ -1406,8 +1406,8 @@ public class UIGame10Root : MonoBehaviour
             // After -1, only incoming values -1, 0 or 1 would pass the check, so normal traffic
             // stays blocked until a full refresh reassigns mLogicSeq.
             mLogicSeq = -1;
-            mz.byr(Time.realtimeSinceStartup + 2);
-            mz.bzi();
+            LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2);
+            LMNetManager.SendDisconnect();
             return true;
         }
         mLogicSeq = mInLogicSeq;

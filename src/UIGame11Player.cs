@@ -141,7 +141,7 @@ public class UIGame11Player: MonoBehaviour
               sitNum = mChairID-1,
             };
             string json = JsonUtility.ToJson(info);
-            mz.byu(json,false);
+            LMNetManager.SendRequest(json,false);
 
       //坐下音乐
       RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
@@ -1202,7 +1202,7 @@ public class UIGame11Player: MonoBehaviour
             sitNum = mChairID - 1,
         };
         string json = JsonUtility.ToJson(info);
-        mz.byu(json, false);
+        LMNetManager.SendRequest(json, false);
 
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
 

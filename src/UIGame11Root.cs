@@ -1552,8 +1552,8 @@ public class UIGame11Root : MonoBehaviour
         {
             Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + mLogicSeq);
             mLogicSeq = -1;
-            mz.byr(Time.realtimeSinceStartup + 2f);
-            mz.bzi();
+            LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2f);
+            LMNetManager.SendDisconnect();
             return true;
         }
         // Only accepted messages move the stored sequence forward, so a message that is dropped

@@ -12,7 +12,7 @@ public class UIGame14Root : MonoBehaviour
 
 	/// <summary>Card faces: the card's rank (value % 100) plus 0, 16, 32 or 48 for its suit.</summary>
 	[SerializeField]
-	private Sprite[] mCardSprites = new Sprite[64];
+	private Sprite[] mCardSprites;
 
 	private int mLogicSeq;
 

@@ -213,6 +213,14 @@ public sealed class Game25Message
 	{
 		LobbyManager.GameMessageReaders[UIGame25Root.GameId] = (sub, json) =>
 		{
+			// The room list (asked by LobbyManager.RequestRoomList) goes to the room page's event.
+			if (sub == (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST)
+			{
+				SubQueryRoomListResult result = new SubQueryRoomListResult();
+				result.mQueryLst = JsonUtility.FromJson<NostrumProto.SC_SUBS_QUERY_ROOMLIST>(json);
+				RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.NT_SC_SUBS_QUERY_ROOMLIST, result);
+				return result;
+			}
 			Game25Message message = new Game25Message();
 			message.subCmd = sub;
 			if (sub == UIGame25Root.SubGameStart) message.start = JsonUtility.FromJson<SC_SUBS_GAME_START>(json);

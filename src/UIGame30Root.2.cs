@@ -129,7 +129,7 @@ public partial class UIGame30Root : MonoBehaviour
 		{
 			UIGame30Gamble fge = mGamble.GetComponent<UIGame30Gamble>();
 			myGambleCount = ddz.GambleAmount;
-			fge.GambleSelect(ddz);
+			fge.ShowResult(ddz);
 		}
 	}
 
@@ -165,7 +165,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 		holdBtnDispear(false);
 		winCard(false);
-		dealCardAction();
+		RefreshWinCardType();
 		setHold(true);
 		appearGamble();
 		if (state == State.mePlayer)
@@ -185,8 +185,8 @@ public partial class UIGame30Root : MonoBehaviour
 		// afterwards, so later rounds skip this block.
 		if (!cardRot)
 		{
-			UIGame30SitchFruits.Instance.turnPoker();
-			UIGame30SitchFruits.Instance.EventSendSetCards(rg.cardList);
+			UIGame30SitchFruits.GetInstance().turnPoker();
+			UIGame30SitchFruits.GetInstance().EventSendSetCards(rg.cardList);
 		}
 
 		// judge5joker ends true only if every dealt card is 66. The first other card resets it and
@@ -308,7 +308,7 @@ public partial class UIGame30Root : MonoBehaviour
 				changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				openOdd = true;
-				openOrCloseOdds();
+				ChangeOdds();
 			});
 			prefabe1.GetComponent<Button>().onClick.AddListener(delegate ()
 			{
@@ -317,7 +317,7 @@ public partial class UIGame30Root : MonoBehaviour
 				changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				openOdd = true;
-				openOrCloseOdds();
+				ChangeOdds();
 			});
 			// Even rows get a faint tint to stripe the list.
 			if (i % 2 == 0)
@@ -334,13 +334,13 @@ public partial class UIGame30Root : MonoBehaviour
 	{
 		if (isRunning && (state == State.mePlayer))
 		{
-			changeOddsS.onClick.AddListener(changeOddsFunc);
-			maxOddsS.onClick.AddListener(maxOddsFuncS);
+			changeOddsS.onClick.AddListener(ChangeOddsS);
+			maxOddsS.onClick.AddListener(OnMaxBetForS);
 		}
 		else
 		{
-			changeOddsS.onClick.RemoveListener(changeOddsFunc);
-			maxOddsS.onClick.RemoveListener(maxOddsFuncS);
+			changeOddsS.onClick.RemoveListener(ChangeOddsS);
+			maxOddsS.onClick.RemoveListener(OnMaxBetForS);
 		}
 	}
 
@@ -407,7 +407,7 @@ public partial class UIGame30Root : MonoBehaviour
 		// replaced.
 		if (splitParts != null && splitParts.Length != 0)
 		{
-			setSplitText(splitParts, curText, display);
+			SetTextValue(splitParts, curText, display);
 		}
 		else
 		{
@@ -456,15 +456,15 @@ public partial class UIGame30Root : MonoBehaviour
 		sendTxt.text = "Send : \n" + cardsText;
 	}
 
-	void OnWhirlEnd(UIWhirlScp.WhirlDirection direction)
+	void OnWhirlEnd(UIWhirlScp.WindowsMode direction)
 	{
-		if (direction == UIWhirlScp.WhirlDirection.Horizontal)
+		if (direction == UIWhirlScp.WindowsMode.Horizontal)
 		{
-			whirlHorizontalEnd();
+			ChangeJokerValue();
 		}
-		else if (direction == UIWhirlScp.WhirlDirection.Vertical)
+		else if (direction == UIWhirlScp.WindowsMode.Vertical)
 		{
-			whirlVerticalEnd();
+			ChangeJokerValueForS();
 		}
 	}
 
@@ -588,12 +588,12 @@ public partial class UIGame30Root : MonoBehaviour
 		changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 		changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 		openOdd = true;
-		openOrCloseOdds();
+		ChangeOdds();
 	}
 
 	void OpenHelpPage()
 	{
-		PageManager.OpenPage(PageManager.HelpPage, PageLayer.Top);
+		mn.baw(mn.vy, mr.xk);
 	}
 
 	public void SetGambleEndMoney(long money)
@@ -633,10 +633,10 @@ public partial class UIGame30Root : MonoBehaviour
 		RenteZo<SoundManager>.GetInstance()
 			.PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_coinend));
 		// Max bet selects the last entry of betArry, so betArry must not be empty.
-		setOddsNum(betArry.Count - 1);
+		SetBetIndex(betArry.Count - 1);
 		changeOddsNum(betArry.Count - 1);
 		openOdd = true;
-		changeOddsFunc(); // 更改奖区按钮上文字
+		ChangeOddsS(); // 更改奖区按钮上文字
 	}
 
 	void showCardTypeInfo()
@@ -660,71 +660,6 @@ public partial class UIGame30Root : MonoBehaviour
 			cardTypeOdds[cardWinType - 1].transform.Find("name").GetComponent<Outline>().enabled = !isDeal;
 			cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Outline>().enabled = !isDeal;
 			cardTypeOdds[cardWinType - 1].transform.Find("Image").gameObject.SetActive(!isDeal);
-		}
-	}
-
-	void getAgainCard(int eventId, object data)
-	{
-		// Replies with a sequence number are checked with checkOldDate first, and a true result
-		// drops them. Types 8, 14, 16, 17 and 19 skip that check.
-		JokerPokerCmd cmd = (JokerPokerCmd) data;
-		bool flag = false;
-		switch (cmd.CmdType)
-		{
-			case 1:
-				flag = ProcessNeedRevertGame(cmd.ScCardResult.logicSeq);
-				break;
-			case 2:
-				flag = ProcessNeedRevertGame(cmd.ScSendRecord.logicSeq);
-				break;
-			case 12:
-				flag = ProcessNeedRevertGame(cmd.ScMaxBet.logicSeq);
-				break;
-			case 13:
-				flag = ProcessNeedRevertGame(cmd.ScGambleSelect.logicSeq);
-				break;
-			case 18:
-				flag = ProcessNeedRevertGame(cmd.ScAutoBet.logicSeq);
-				break;
-		}
-
-		if (flag)
-		{
-			return;
-		}
-
-		switch (cmd.CmdType)
-		{
-			case 1:
-				EventChangeCard(cmd.ScCardResult);
-				break;
-			case 2:
-				EventRequestPoolRecodeJson(cmd.ScSendRecord);
-				break;
-			case 12:
-				EventMaxBet(cmd.ScMaxBet);
-				break;
-			case 13:
-				EventUpOdds(cmd.ScGambleSelect);
-				break;
-			case 14:
-				EventRequestPoolRecode();
-				break;
-			case 8:
-				SetJackpot(cmd.ScJackpot);
-				break;
-			case 16:
-				SetJackpotNum(cmd.ScJackpotNum);
-				break;
-			case 17:
-				EventUpResult();
-				break;
-			case 18:
-				EventSendBet(cmd.ScAutoBet);
-				break;
-			case 19:
-				EventConTrol(cmd.ScControlResult);
-				break;
 		}
 	}
 }

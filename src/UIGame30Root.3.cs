@@ -293,20 +293,20 @@ public partial class UIGame30Root : MonoBehaviour
     private void CalcSelfTime(int quikey, long wincoin, long localJackpot, long onlineJackpot)
     {
         
-        AddMoney(myMoney + wincoin, textMoney,isbgMusic:true);
+        ChangeNumDisplay(myMoney + wincoin, textMoney);
         Debug.Log("当前触发大奖的钱数为:+" + wincoin);
         Debug.Log("当前我的钱为: " + myMoney);
         switch (quikey)
         {
             case 1:
                 RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_Fulsh);
-                StartCoroutine(winBigBouns.PlayAnimRoutine(wincoin.ToString()));
-                StartCoroutine(winBigBounsS.PlayAnimRoutine(wincoin.ToString()));
+                StartCoroutine(winBigBouns.DoAnimForWinValue1(wincoin.ToString()));
+                StartCoroutine(winBigBounsS.DoAnimForWinValue1(wincoin.ToString()));
                 break;
             case 2:
                 RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_Bouns);
-                StartCoroutine(winBigBouns.PlayAnimRoutine(wincoin.ToString()));
-                StartCoroutine(winBigBounsS.PlayAnimRoutine(wincoin.ToString()));
+                StartCoroutine(winBigBouns.DoAnimForWinValue1(wincoin.ToString()));
+                StartCoroutine(winBigBounsS.DoAnimForWinValue1(wincoin.ToString()));
                 break;
             default:
                 Debug.Log("当前奖励没有任何触发大奖 奖励类型为 " + quikey);
@@ -324,13 +324,13 @@ public partial class UIGame30Root : MonoBehaviour
             // give 300.
             var betArryHeight = Math.Ceiling((float)betArry.Count) * 60;
             betArryHeight = betArryHeight > 300 ? 300 : Math.Ceiling((float)betArry.Count) * 60;
-            oddsScroll.transform.DOSizeDelta(new Vector2(143, (int)betArryHeight), 0.2f);
+            (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143, (int)betArryHeight), 0.2f);
             openOdd = true;
             changeOdds.transform.Find("UIarrow").localRotation = Quaternion.Euler(0, 0, 180);
         }
         else {
             // Shrinks to zero first; the container is disabled only when the tween completes.
-            oddsScroll.transform.DOSizeDelta(new Vector2(143, 0), 0.2f).OnComplete(DisableOddContainer);
+            (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143, 0), 0.2f).OnComplete(HideOddsScroll);
             changeOdds.transform.Find("UIarrow").localRotation = Quaternion.Euler(0, 0, 0);
             openOdd = false;
         }
@@ -472,10 +472,10 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void RevertGameScene()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().bjy();
         ClientProto.FixRoomInfo roomInfo = mEnterInfo.roomInfo;
         JokerPokerProto.TableInfo message = JsonUtility.FromJson<JokerPokerProto.TableInfo>(roomInfo.fixRoomPrivate);
-        TableStatus gameStatus = message.gameStatus;
+        JokerPokerProto.GameState gameStatus = message.gameStatus;
         // Running count-jump tweens are killed before the table is rebuilt, so old numbers stop
         // animating over the restored values.
         if (mCountJumpTweenLst != null)
@@ -603,13 +603,13 @@ public partial class UIGame30Root : MonoBehaviour
             var betArryHeight = Math.Ceiling((float)betArry.Count) * 60;
             betArryHeight = betArryHeight > 565 ? 565 : Math.Ceiling((float)betArry.Count) * 90;
             
-            oddsScrollS.transform.DOSizeDelta(new Vector2(200,(int)betArryHeight),0.2f);
+            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200,(int)betArryHeight),0.2f);
             openOdd = true;
             changeOddsS.transform.Find("UIarrow").localRotation = Quaternion.Euler(0,0,180);
         }
         else
         {
-            oddsScrollS.transform.DOSizeDelta(new Vector2(200,0),0.2f).OnComplete(DisableOddContainerS);
+            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200,0),0.2f).OnComplete(DisableOddContainerS);
             openOdd = false;
             changeOddsS.transform.Find("UIarrow").localRotation = Quaternion.Euler(0,0,0);
 
@@ -618,7 +618,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnRevertGameTimer(int pid, object pString)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().GetRoomInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().bjy();
         if (mEnterInfo == null)
             return;
         ClientProto.FixRoomInfo roomInfo = mEnterInfo.roomInfo;
@@ -648,7 +648,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void closeGambleCallback()
     {
         Debug.Log("接收Gamble关闭+++++++++++++");
-        NetManager.SendToSelf(NetManager.GambleClose);
+        HandlerGambleEnd();
     }
 
     private bool ProcessNeedRevertGame(int iseq)
@@ -661,8 +661,8 @@ public partial class UIGame30Root : MonoBehaviour
         {
             Debug.LogError("ProcessNeedRevertGame:"+iseq+":"+mLogicSeq);
             mLogicSeq = -1;
-             TimerManager.RegisterTimer(Time.realtimeSinceStartup + 2);
-             TimerManager.UnRegisterTimer();
+             LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2);
+             LMNetManager.UpdateRevert();
             return true;
         }
         mLogicSeq = iseq;
@@ -680,7 +680,7 @@ public partial class UIGame30Root : MonoBehaviour
     
     private void RefreshBalanceCallback(JokerPokerProto.SC_SUBS_REFRESH_BALANCE message)
     {
-        NetManager.SendToSelf(NetManager.RefreshBalance);
+        RenteZo<LoginManager>.GetInstance().bxk(message.allPacketJetton);
         ChangeJokerFogotPost(message.allPacketJetton);
     }
 
@@ -737,8 +737,8 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void ChangeJokerpot(int localJackpot, int online)
     {
-        JokerpotBounS.ChangeLocalVauleColor(online);
-        JokerpotBounS.ChangeOnlineVauleColor(localJackpot);
+        JokerpotBounS.OnRefreshNormal(localJackpot);
+        JokerpotBounS.OnRefreshImportant(online);
         localStart = localJackpot;
         onlineStart = online;
     }
@@ -800,8 +800,8 @@ public partial class UIGame30Root : MonoBehaviour
     {
         for (int i = 0; i < Ratio.Length ; i++)
         {
-            UpdateMoneyCountText(Ratio[i] * myOdds, cardTypeOdds[i].transform.Find("num").GetComponent<Text>());
-            UpdateMoneyCountText(Ratio[i] * myOdds, cardTypeOddsS[i].transform.Find("num").GetComponent<Text>());
+            ChangeNumDisplay(Ratio[i] * myOdds, cardTypeOdds[i].transform.Find("num").GetComponent<Text>());
+            ChangeNumDisplay(Ratio[i] * myOdds, cardTypeOddsS[i].transform.Find("num").GetComponent<Text>());
         }
     }
     /// <summary>
@@ -835,13 +835,13 @@ public partial class UIGame30Root : MonoBehaviour
             var betArryHeight = Math.Ceiling((float)betArry.Count) * 60;
             betArryHeight = betArryHeight > 565 ? 565 : Math.Ceiling((float)betArry.Count) * 90;
             
-            oddsScrollS.transform.DOSizeDelta(new Vector2(200,(int)betArryHeight),0.2f);
+            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200,(int)betArryHeight),0.2f);
             openOdd = true;
             changeOddsS.transform.Find("UIarrow").localRotation = Quaternion.Euler(0,0,180);
         }
         else
         {
-            oddsScrollS.transform.DOSizeDelta(new Vector2(200,0),0.2f).OnComplete(DisableOddContainerS);
+            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200,0),0.2f).OnComplete(DisableOddContainerS);
             openOdd = false;
             changeOddsS.transform.Find("UIarrow").localRotation = Quaternion.Euler(0,0,0);
 

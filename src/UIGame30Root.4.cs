@@ -108,7 +108,7 @@ public partial class UIGame30Root : MonoBehaviour
         openHandAnim.SetActive(false);
         // The event id is offset from WinBigBound1 and passes type 2 with the win score; the last
         // two values are zero.
-        EventManager.HandleExtraEvent(ResEvent.WinBigBound1 + 0x5, 2, (long)protocol.iWinScore, 0L, 0L);
+        HandleWinBigBoundEvent(2, (long)protocol.iWinScore, 0L, 0L);
     }
 
     #region SEND  提交
@@ -208,7 +208,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID ||
             Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject mExchange = mGameManager.ActiveMask(mGameManager.GetLobbyBankByResolution(), false);
+            GameObject mExchange = mn.bax(mn.baf(), false);
             if (mExchange != null)
             {
                 // IsBankRequireRule selects the portrait bank page, which takes an extra argument.
@@ -232,7 +232,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else
         {
-            GameObject mExchange = mGameManager.ActiveMask(mGameManager.GetGartaRoBankByResolution(), false);
+            GameObject mExchange = mn.bax(mn.bae(), false);
             if (mExchange != null)
             {
                 UIBankGartaroPage mExchangePage = mExchange.GetComponent<UIBankGartaroPage>();
@@ -263,12 +263,12 @@ public partial class UIGame30Root : MonoBehaviour
                 int num = i;
                 fiveHoldS[i].onClick.AddListener(delegate
                 {
-                    OnChangeHoldCard(num);
+                    ClickCard(num);
                 });
 
                 fiveHoldBtnS[i].onClick.AddListener(delegate
                 {
-                    OnChangeHoldCard(num);
+                    ClickCard(num);
                 });
             }
             else
@@ -284,15 +284,15 @@ public partial class UIGame30Root : MonoBehaviour
         oddsScroll.SetActive(false);
     }
 
-    private void OnScreenDirectionChanged(UIWhirlScp.Orientation direction)
+    private void OnScreenDirectionChanged(UIWhirlScp.WindowsMode direction)
     {
         // Each layout reads the same stored pool values, so switching orientation redraws the pool
         // without a new request.
-        if (direction == UIWhirlScp.Orientation.Horizontal)
+        if (direction == UIWhirlScp.WindowsMode.Horizontal)
         {
             ChangeJokerValue();
         }
-        else if (direction == UIWhirlScp.Orientation.Vertical)
+        else if (direction == UIWhirlScp.WindowsMode.Vertical)
         {
             ChangeJokerValueForS();
         }
@@ -317,7 +317,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void HandleDrawEvent(int eventId, object data)
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
-        OnUpdateRoomData();
+        OnUpdateRoomData(eventId, data);
         EnableHesitateCard();
     }
 
@@ -414,7 +414,7 @@ public partial class UIGame30Root : MonoBehaviour
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         openOdd = true;
-        ChangeToggle();
+        ChangeOdds();
     }
     #endregion
     #region Gamble
@@ -475,7 +475,7 @@ public partial class UIGame30Root : MonoBehaviour
         ShowHideDealButton(false);
         ShowHideDrwButton(true);
         ShowHideHoldCardsButton(false);
-        StartCoroutine(SendCardToMe(cardRot, rcvData.cardList));
+        StartCoroutine(MoveTheCard(cardRot, rcvData.cardList));
         ShowHideNumberViewForS(false);
         ShowBtnS(true);
         ShowSelectS(false);
@@ -514,7 +514,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    public void OnChangeValueTween(long start, Text toChangeValue, bool toUseSeparator, bool toUseZeroFixed, CallBackFunc func = null, long startFrom = 0, bool onlyAnim = false, float times = 0.5f)
+    public void OnChangeValueTween(long start, Text toChangeValue, bool toUseSeparator, bool toUseZeroFixed, Action func = null, long startFrom = 0, bool onlyAnim = false, float times = 0.5f)
     {
         // The tween is stored in mTablePotChange, which replaces any earlier reference held there.
         mTablePotChange = DOTween.To(delegate (float x)
@@ -534,7 +534,7 @@ public partial class UIGame30Root : MonoBehaviour
                 {
                     if (toUseZeroFixed)
                     {
-                        toChangeValue.text = NumberTransform.FromZeroFixed((long)x);
+                        toChangeValue.text = ((long)x).ToString().PadLeft(9, '0');
                     }
                     else
                     {
@@ -550,26 +550,20 @@ public partial class UIGame30Root : MonoBehaviour
                 // not written; only the bottom bar gets the value.
                 if (toUseSeparator)
                 {
-                    GameUIManager.GetInstance().bottomCredit = mp.bds((long)x);
-                    UpdatePageUIData<UIGameBottom>(ResEvent.BottomUIEvent,
-                        new UIGameBottom("", mp.bds((long)x)));
+                    textMoneyS.text = mp.bds((long)x);
                 }
                 else
                 {
                     if (toUseZeroFixed)
                     {
-                        toChangeValue.text = NumberTransform.FromZeroFixed((long)x);
+                        toChangeValue.text = ((long)x).ToString().PadLeft(9, '0');
 
-                        GameUIManager.GetInstance().bottomCredit = mp.bds((long)x);
-                        UpdatePageUIData<UIGameBottom>(ResEvent.BottomUIEvent,
-                           new UIGameBottom("", NumberTransform.FromZeroFixed((long)x)));
+                        textMoneyS.text = mp.bds((long)x);
                     }
                     else
                     {
                         toChangeValue.text = ((long)x).ToString();
-                        GameUIManager.GetInstance().bottomCredit = mp.bds((long)x);
-                        UpdatePageUIData<UIGameBottom>(ResEvent.BottomUIEvent,
-                        new UIGameBottom("", ((long)x).ToString()));
+                        textMoneyS.text = mp.bds((long)x);
                     }
                 }
             }
@@ -605,12 +599,12 @@ public partial class UIGame30Root : MonoBehaviour
                 int num = i;
                 fiveHold[i].onClick.AddListener(delegate
                 {
-                    OnChangeHoldCard(num);
+                    ClickCard(num);
                 });
 
                 fiveHoldBtn[i].onClick.AddListener(delegate
                 {
-                    OnChangeHoldCard(num);
+                    ClickCard(num);
                 });
             }
             else
@@ -655,7 +649,7 @@ public partial class UIGame30Root : MonoBehaviour
                     int err = 0;
                     if (int.TryParse(protocol.reason, out err))
                     {
-                        LobbyManager.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetErrorText((ClientProto.ERROR_CODE)err));
+                        LobbyManager.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LanguageId)err));
                     }
                     else
                     {
@@ -757,7 +751,7 @@ public partial class UIGame30Root : MonoBehaviour
         // directly.
         if (prfix != null && prfix.Length != 0)
         {
-            FillScoreNum(prfix, valText, strMoney);
+            SetTextValue(prfix, valText, strMoney);
         }
         else
         {
@@ -776,16 +770,16 @@ public partial class UIGame30Root : MonoBehaviour
     #region To Exit退出游戏
     private void HandleExitTip(MessageBoxResult result)
     {
-        mGameManager.ClosePage(mGameManager.GetExitTipPage());
+        mn.bas(mn.zt());
         if (result == MessageBoxResult.OK)
         {
             mn.bax(mn.sn, false);
-            GameManager.GetInstance().SetFuncType(FuncType.enFunc_5Joker);
-            GameManager.GetInstance().SetGameId("30");
+            GameManager.GetInstance().bfo(FuncType.enFunc_5Joker);
+            GameManager.GetInstance().SetLastGameServerId("30");
             // Leaving goes through the lobby message with cmd 32. The screen changes when the
             // leave reply arrives in HandlePlayerLeaveRoom.
             string protocol = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
-            GameNetClient.SendMessage(protocol, false);
+            LMNetManager.SendRequest(protocol, false);
         }
     }
     #endregion
@@ -803,8 +797,8 @@ public partial class UIGame30Root : MonoBehaviour
             // sequence -1, 0 or 1, so the sequence is re-established after reconnecting.
             mLogicSeq = -1;
             // The retry time is set two seconds ahead before Reconnect is called.
-            GameNetClient.SetRetryTime(Time.realtimeSinceStartup + 2f);
-            GameNetClient.Reconnect();
+            LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2f);
+            LMNetManager.UpdateRevert();
             return true;
         }
         // Only a sequence that passes the check is stored, so the window moves forward with each
@@ -888,7 +882,7 @@ public partial class UIGame30Root : MonoBehaviour
             Debug.Log("第一次点击SAVE 保存钱数");
             if (state == State.mePlayer)
             {
-                SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetText(FivePokerSound.FivePoker_CHIPS_FLY));
+                SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CHIPS_FLY));
             }
 
             // cardWinType is used as a 1-based index into cardTypeOdds; a value of 0 would index

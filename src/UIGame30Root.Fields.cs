@@ -136,8 +136,8 @@ public partial class UIGame30Root : MonoBehaviour
     private long myMoney;
     private long myWinCoin;
     private long myGambleCount;
-    private long localStart;
-    private long onlineStart;
+    private int localStart;
+    private int onlineStart;
     private int[] wantCardType = new int[0];
     private bool isDeal;
     private bool openOdd;

@@ -98,7 +98,7 @@ public partial class UIGame30Root : MonoBehaviour
     if (mGamble != null)
     {
       UIGame30Gamble gamble = mGamble.GetComponent<UIGame30Gamble>();
-      gamble.cgl(msg, myPlayer, state);
+      gamble.SetScoreState(msg, myPlayer, state);
       btnGmable.gameObject.SetActive(false);
       btnGmableS.gameObject.SetActive(false);
       saveBtn.gameObject.SetActive(false);
@@ -222,8 +222,8 @@ public partial class UIGame30Root : MonoBehaviour
     // the flag is set true for all later rounds.
     if (!cardRot)
     {
-      UIGame30SitchFruits.cmx().cna();
-      UIGame30SitchFruits.cmx().cmz(msg.cardList);
+      UIGame30SitchFruits.GetInstance().turnPoker();
+      UIGame30SitchFruits.GetInstance().EventSendSetCards(msg.cardList);
     }
     // judge5joker ends true only if every dealt card is 66; the first other card sets it false and
     // stops the loop. With an empty card list it keeps its previous value.

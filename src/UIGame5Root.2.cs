@@ -36,21 +36,21 @@ public partial class UIGame5Root
 	public int mCurSitNum;
 
 	[SerializeField]
-	private Sprite[] cardFornt = new Sprite[29];
+	private Sprite[] cardFornt;
 	[SerializeField]
-	private Sprite[] mChipsImage = new Sprite[6];
+	private Sprite[] mChipsImage;
 	[SerializeField]
-	private Texture[] mPokerTextures = new Texture[29];
+	private Texture[] mPokerTextures;
 	[SerializeField]
-	private GameObject[] mGame5AllinChipsRoot = new GameObject[7];
+	private GameObject[] mGame5AllinChipsRoot;
 	[SerializeField]
-	private Text[] mGame5AllinChipsText = new Text[7];
+	private Text[] mGame5AllinChipsText;
 	[SerializeField]
-	private UIGame5Player[] mGame4PlayerArray = new UIGame5Player[7];
+	private UIGame5Player[] mGame4PlayerArray;
 	[SerializeField]
-	private GameObject[] mPlayerFivePtn = new GameObject[5];
+	private GameObject[] mPlayerFivePtn;
 	[SerializeField]
-	private GameObject[] mPlayerSevenPtn = new GameObject[7];
+	private GameObject[] mPlayerSevenPtn;
 	[SerializeField]
 	private UIGame5ResultControl mGameResultControl;
 	[SerializeField]

@@ -38,4 +38,17 @@ public partial class UIGame6Root
     {
         return GetCurLogicSeq();
     }
+
+    /// <summary>The broadcast frame the lobby marquee asked for (the part of a game-6 message after '^').</summary>
+    public string CurBroadcastFrame { get; private set; }
+
+    public void SwitchBroadcastFrame(string frame)
+    {
+        CurBroadcastFrame = frame;
+    }
+
+    public void OnBroadcast(string frame)
+    {
+        SwitchBroadcastFrame(frame);
+    }
 }

@@ -127,7 +127,7 @@ public class UIGame8Player : MonoBehaviour
         // This request goes out before the balance check below, so it is sent even when the player
         // then gets the not-enough-money tip.
         var json = JsonUtility.ToJson(sendMsg);
-        mz.byu(json, false);
+        LMNetManager.SendRequest(json, false);
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         FixRoomTexasInfo m_Panel = JsonUtility.FromJson<FixRoomTexasInfo>(scRoomEnter.roomInfo.fixRoomPrivate);

@@ -596,8 +596,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + mLogicSeq);
             mLogicSeq = -1;
             // The revert is scheduled two seconds ahead of real time, so pause does not delay it.
-            mz.byr(Time.realtimeSinceStartup + 2f);
-            mz.bzi();
+            LMNetManager.SendRevertAction(Time.realtimeSinceStartup + 2f);
+            LMNetManager.SendDisconnect();
             return true;
         }
         mLogicSeq = logicSeq;

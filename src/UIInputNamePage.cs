@@ -152,14 +152,14 @@ public class UIInputNamePage : MonoBehaviour
                 {
                     // The sprite index i serves as the head ID, which is why headIconID can be
                     // compared directly with i.
-                    component.Init(GameProfileHeadSprites[i], i, new UIProfilePageItem.onHeadItemClickDelegate(HeadChange));
+                    component.init(GameProfileHeadSprites[i], i, new UIProfilePageItem.onHeadItemHandler(HeadChange));
                     if (headIconID == i)
                     {
-                        component.Selected();
+                        component.markIconSelectedState();
                     }
                     else
                     {
-                        component.UnSelected();
+                        component.markIconNormalState();
                     }
                 }
             }
@@ -233,11 +233,11 @@ public class UIInputNamePage : MonoBehaviour
     {
         for (int i = 0; i < mRootObject.transform.childCount; i++)
         {
-            mRootObject.transform.GetChild(i).GetComponent<UIProfilePageItem>().UnSelected();
+            mRootObject.transform.GetChild(i).GetComponent<UIProfilePageItem>().markIconNormalState();
 
         }
-        item.Selected();
-        RenteZo<LobbyManager>.GetInstance().RequestChangeIcon(item.GetHeadID().ToString());
+        item.markIconSelectedState();
+        RenteZo<LobbyManager>.GetInstance().RequestChangeIcon(item.getItemID().ToString());
 
     }
 
@@ -334,11 +334,11 @@ public class UIInputNamePage : MonoBehaviour
     {
         for (int i = 0; i < mRootObject.transform.childCount; i++)
         {
-            mRootObject.transform.GetChild(i).GetComponent<UIProfilePageItem>().UnSelected();
+            mRootObject.transform.GetChild(i).GetComponent<UIProfilePageItem>().markIconNormalState();
 
         }
-        item.Selected();
-        RenteZo<LobbyManager>.GetInstance().RequestChangeIcon(item.GetHeadID().ToString());
+        item.markIconSelectedState();
+        RenteZo<LobbyManager>.GetInstance().RequestChangeIcon(item.getItemID().ToString());
 
     }
 
@@ -381,14 +381,14 @@ public class UIInputNamePage : MonoBehaviour
                 UIProfilePageItem component = gameObject.GetComponent<UIProfilePageItem>();
                 if (component != null)
                 {
-                    component.Init(GameProfileHeadSprites[i], i, new UIProfilePageItem.onHeadItemClickDelegate(HeadChange));
+                    component.init(GameProfileHeadSprites[i], i, new UIProfilePageItem.onHeadItemHandler(HeadChange));
                     if (headIconID == i)
                     {
-                        component.Selected();
+                        component.markIconSelectedState();
                     }
                     else
                     {
-                        component.UnSelected();
+                        component.markIconNormalState();
                     }
                 }
             }

@@ -638,7 +638,7 @@ public partial class UILobby : MonoBehaviour
         InitDownloadItems();
         InitGameLayout();
 
-        if (LoginManager.GetInstance().IsNewStealthMode() || LoginManager.IsSkin5 || LoginManager.IsSkin6)
+        if (LoginManager.GetInstance().IfGuestAccount() || LoginManager.IsSkin5 || LoginManager.IsSkin6)
         {
             if (mJackpotButton != null)
             {
@@ -725,7 +725,7 @@ public partial class UILobby : MonoBehaviour
                     UIInputNamePage comp = go.GetComponent<UIInputNamePage>();
                     if (comp != null)
                     {
-                        comp.InitPageData();
+                        comp.RefreshData();
                     }
                 }
                 return;
@@ -810,11 +810,11 @@ public partial class UILobby : MonoBehaviour
                 }
             }
 
-            if (downItemScp[0].DownAreadyExist() && downItemScp[0].ShowUpdateTip(gameName, () =>
+            if (downItemScp[0].NeedsDownload() && downItemScp[0].TryDownload(gameName, () =>
             {
                 for (int i = 1; i < downItemScp.Count; i++)
                 {
-                    downItemScp[i].BtnDoneDoLogic();
+                    downItemScp[i].Setup();
                 }
             }))
             {
@@ -833,7 +833,7 @@ public partial class UILobby : MonoBehaviour
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD req = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD() { cmd = 92 };
             string json = JsonUtility.ToJson(req);
-            NetworkManager.SendJson(json, false);
+            LMNetManager.SendRequest(json, false);
         }
     }
 
@@ -1076,7 +1076,7 @@ public partial class UILobby : MonoBehaviour
         mBandarDaDuPage = mn.baw(mn.tv, mr.xg);
         if (mBandarDaDuPage != null)
         {
-            mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().UidataInit("9");
+            mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().PushBanderQRoomPage("9");
             return true;
         }
         return false;
@@ -1096,7 +1096,7 @@ public partial class UILobby : MonoBehaviour
         mBandarDaDuPage = mn.baw(mn.tn, mr.xg);
         if (mBandarDaDuPage != null)
         {
-            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().UidataInit("8");
+            mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().PushBanderQRoomPage("8");
             return true;
         }
         return false;
@@ -1108,7 +1108,7 @@ public partial class UILobby : MonoBehaviour
     public bool OnTexasRoomClick(int LimitId)
     {
         mRoomPage = mn.bax(mn.bam(), false);
-        mRoomPage.GetComponent<UIRoomPage>().UidataInit("4", LimitId);
+        mRoomPage.GetComponent<UIRoomPage>().PushRoomPage("4", LimitId);
         return true;
     }
     public bool OnDominoRoomClick(int LimitId)
@@ -1119,7 +1119,7 @@ public partial class UILobby : MonoBehaviour
         }
 
         mDuononoRoomPage = mn.bax(mn.bak(), false);
-        mDuononoRoomPage.GetComponent<UIRoomDuominoPage>().UidataInit("5");
+        mDuononoRoomPage.GetComponent<UIRoomDuominoPage>().PushRoomPage("5");
         return true;
     }
     #endregion
@@ -1233,8 +1233,8 @@ public partial class UILobby : MonoBehaviour
 
             // Title must have at least two UGUILocText children, because both the top line and the
             // bottom line are re-localized after the type change.
-            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[0].updateText();
-            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[1].updateText();
+            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[0].Refresh();
+            go.transform.Find("Title").GetComponentsInChildren<UGUILocText>()[1].Refresh();
         }
         catch (Exception ex)
         {

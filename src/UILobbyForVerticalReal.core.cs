@@ -76,4 +76,25 @@ public partial class UILobbyForVerticalReal
                 go.SetActive(justOne);
         }
     }
+
+    public static UILobbyForVerticalReal SafeGetInstance()
+    {
+        return _instance;
+    }
+
+    /// <summary>The room pages' way back to the lobby (EscapeFromRoomPage).</summary>
+    public void back2LobbyPage()
+    {
+        EscapeFromRoomPage();
+    }
+
+    public void Retrun()
+    {
+        EscapeFromRoomPage();
+    }
+
+    public void CloseAllShownPages()
+    {
+        EscapeFromRoomPage();
+    }
 }

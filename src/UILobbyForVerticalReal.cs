@@ -1218,7 +1218,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         mFiveJoker = LobbyManager.createPage(LobbyManager.FiveJokerGameScene, mr.xk);
         if (mFiveJoker != null)
         {
-            mFiveJoker.GetComponent<UIRoomFivePage>().PushFiveRoomPage("30");
+            mFiveJoker.GetComponent<UIRoomFivePage>().OnEnterGame("30");
             return true;
         }
         return false;

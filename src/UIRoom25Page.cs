@@ -194,8 +194,8 @@ public class UIRoom25Page : MonoBehaviour
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
-            GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
+            GlobalEventNotify.GetInstance().RemoveEventListener(EGlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
+            GlobalEventNotify.GetInstance().RemoveEventListener(EGlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
         }
     }
 
@@ -205,7 +205,7 @@ public class UIRoom25Page : MonoBehaviour
     /// </summary>
     void UpdateJettonBox(long showNum)
     {
-        string jettonStr = MoneyFormatHelper.GetMoneyAbbreviation(showNum);
+        string jettonStr = GameConstants.ToShortAmount(showNum);
 
         if (m_ChipsTextH != null)
         {
@@ -350,10 +350,10 @@ public class UIRoom25Page : MonoBehaviour
         mGameId = int.Parse(gameId);
         // Each handler is removed before it is added, so calling this again leaves exactly one
         // registration per event.
-        GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
-        GlobalEventNotify.GetInstance().AddEventListener(GlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
-        GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
-        GlobalEventNotify.GetInstance().AddEventListener(GlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
+        GlobalEventNotify.GetInstance().RemoveEventListener(EGlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
+        GlobalEventNotify.GetInstance().AddEventListener(EGlobalEvent.NT_SC_SUBS_QUERY_ROOMLIST, SubsQueryRoomList_CallBack);
+        GlobalEventNotify.GetInstance().RemoveEventListener(EGlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
+        GlobalEventNotify.GetInstance().AddEventListener(EGlobalEvent.CG_COMMAND_LOBBY_WORD_GAME, Notify_Error);
 
         if (sendMsg)
         {
@@ -361,13 +361,13 @@ public class UIRoom25Page : MonoBehaviour
             OpenLobby(gameId, -10);
         }
 
-        GameObject tipGo = mn.bax(UiPagePath.TipPagePath, false);
+        GameObject tipGo = mn.bax(mn.zx(), false);
         if (tipGo != null)
         {
             UITipsPage tpage = tipGo.GetComponent<UITipsPage>();
             if (tpage != null)
             {
-                tpage.ShowTipText(RenteZo<LocManager>.GetInstance().GetText(LocGameTextKey.KEY_GAME6_ENTER_LOBBY), 2);
+                tpage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LocGameTextKey.KEY_GAME6_ENTER_LOBBY), 2);
             }
         }
     }
@@ -408,7 +408,7 @@ public class UIRoom25Page : MonoBehaviour
         // IsBankRequireRule. Other builds open a separate bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankGo = mn.bax(UiPagePath.UIBankPagePath, false);
+            GameObject bankGo = mn.bax(mn.baf(), false);
             if (bankGo != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -432,7 +432,7 @@ public class UIRoom25Page : MonoBehaviour
         }
         else
         {
-            GameObject bankGo = mn.bax(UiPagePath.UIBankGartaroPagePath, false);
+            GameObject bankGo = mn.bax(mn.bae(), false);
             if (bankGo != null)
             {
                 UIBankGartaroPage bpage = bankGo.GetComponent<UIBankGartaroPage>();
@@ -522,8 +522,8 @@ public class UIRoom25Page : MonoBehaviour
 
     void OnButtonHistory()
     {
-        SoundManager.GetInstance().PlayEffect(audio_config.Slot_Click.audio_asset_id);
-        GameObject chapterGo = mn.bax(UiPagePath.UIBankRecordPagePath, false);
+        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BundleSystemConstant.NostrumGems_GAME_BTN));
+        GameObject chapterGo = mn.bax(mn.bag(), false);
         if (chapterGo != null)
         {
             var upage = chapterGo.GetComponent<UIBankRecordPage>();
@@ -588,7 +588,7 @@ public class UIRoom25Page : MonoBehaviour
 
     void OpenLobby(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().GameWord(gameId, roomType);
+        RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, roomType);
     }
 
     void UpdateStarRoom()
@@ -680,7 +680,7 @@ public class UIRoom25Page : MonoBehaviour
     void SubsQueryRoomList_CallBack(int rType, object message)
     {
         SC_SUBS_QUERY_ROOMLIST qRoomLst = ((SubQueryRoomListResult)message).mQueryLst;
-        mn.bas(UiPagePath.LoadingPagePath);
+        mn.bas(mn.sn);
         if (qRoomLst.willShowMessage != null && qRoomLst.willShowMessage.Length > 0)
         {
             int msgId = 0;
@@ -696,13 +696,13 @@ public class UIRoom25Page : MonoBehaviour
 
             if (msgStr != null && msgStr != string.Empty)
             {
-                GameObject msgBoxGo = mn.bax(UiPagePath.MessageBoxPagePath, false);
+                GameObject msgBoxGo = mn.bax(mn.zt(), false);
                 if (msgBoxGo != null)
                 {
                     UIMessageBoxPage box = msgBoxGo.GetComponent<UIMessageBoxPage>();
                     if (box != null)
                     {
-                        box.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocTextKey.KEY_NOTICE_TITLE), msgStr, CloseRommErrorMsg);
+                        box.Init(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocTextKey.KEY_NOTICE_TITLE), msgStr, CloseRommErrorMsg);
                     }
                 }
             }
@@ -715,7 +715,7 @@ public class UIRoom25Page : MonoBehaviour
         // Re-applies the last chosen sort and direction to the fresh list, and flags a full rebind
         // on the next frame.
         RefreashSortIcon();
-        GlobalEventNotify.GetInstance().PostEvent(GlobalEvent.NT_UI_GAMERTYPE_UPDATE_CORNER, null);
+        GlobalEventNotify.GetInstance().PostEvent(EGlobalEvent.NT_UI_GAMERTYPE_UPDATE_CORNER, null);
     }
 
 
@@ -760,7 +760,7 @@ public class UIRoom25Page : MonoBehaviour
                 tItemGo.UpdateItem(mGameId, tShowData);
                 // Alternates the background on even and odd list indexes, so stripes stay stable
                 // while scrolling.
-                tItemGo.RefreashBkColor(i % 2 == 0);
+                tItemGo.SetDimOn(i % 2 == 0);
             }
         }
     }
@@ -798,7 +798,7 @@ public class UIRoom25Page : MonoBehaviour
                 tItemGo.gameObject.SetActive(true);
                 tItemGo.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - mTableItemObjS.GetComponent<RectTransform>().sizeDelta.y * i);
                 tItemGo.UpdateItem(mGameId, tShowData);
-                tItemGo.RefreashBkColor(i % 2 == 0);
+                tItemGo.SetDimOn(i % 2 == 0);
             }
         }
     }
@@ -864,7 +864,7 @@ public class UIRoom25Page : MonoBehaviour
                     tItemGo.gameObject.SetActive(true);
                     tItemGo.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * i);
                     tItemGo.UpdateItem(mGameId, tShowData);
-                    tItemGo.RefreashBkColor(i % 2 == 0);
+                    tItemGo.SetDimOn(i % 2 == 0);
                 }
             }
         }
@@ -887,27 +887,27 @@ public class UIRoom25Page : MonoBehaviour
             return;
         }
 
-        GameObject msgBoxGo = mn.bax(UiPagePath.MessageBoxPagePath, false);
+        GameObject msgBoxGo = mn.bax(mn.zt(), false);
         if (msgBoxGo)
         {
             UIMessageBoxPage box = msgBoxGo.GetComponent<UIMessageBoxPage>();
             if (box != null)
             {
-                box.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocGameTextKey.KEY_GAME6_LOBBY_BOX_TITLE), msgStr, CloseRommError);
+                box.Init(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocGameTextKey.KEY_GAME6_LOBBY_BOX_TITLE), msgStr, CloseRommError);
             }
         }
     }
-    static void CloseRommError(enMsgBoxBtnID btnID)
+    static void CloseRommError(MessageBoxResult btnID)
     {
-        if (btnID == enMsgBoxBtnID.enMsgBoxBtnID_OK)
+        if (btnID == MessageBoxResult.OK)
         {
-            mn.bas(UiPagePath.MessageBoxPagePath);
+            mn.bas(mn.zt());
         }
     }
 
-    void CloseRommErrorMsg(enMsgBoxBtnID btnID)
+    void CloseRommErrorMsg(MessageBoxResult btnID)
     {
-        mn.bas(UiPagePath.MessageBoxPagePath);
+        mn.bas(mn.zt());
     }
     /// <summary>
     /// Each frame runs either a full rebind after a sort or the cheaper diff update, never both.
@@ -1017,7 +1017,7 @@ public class UIRoom25Page : MonoBehaviour
                     tItemGo.gameObject.SetActive(true);
                     tItemGo.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - mTableItemObjS.GetComponent<RectTransform>().sizeDelta.y * i);
                     tItemGo.UpdateItem(mGameId, tShowData);
-                    tItemGo.RefreashBkColor(i % 2 == 0);
+                    tItemGo.SetDimOn(i % 2 == 0);
                 }
             }
         }
@@ -1170,6 +1170,17 @@ public class UIRoom25Page : MonoBehaviour
 
 
     #endregion
+
+    /// <summary>
+    /// A room as its row shows it: its id, whether a player may join it (otherwise it can only be
+    /// watched) and the name of the player in it.
+    /// </summary>
+    public class RoomItem
+    {
+        public int roomId;
+        public bool bConnected;
+        public string creatorName;
+    }
 
     /// <summary>
     /// One row of room data, compared by value when views are matched to rows.

@@ -65,6 +65,27 @@ public class UIRoom25PageItem : MonoBehaviour
         RoomItem = proomitem;
 	}
 
+	private UIRoom25Page.struct_AllLst mItemData;
+
+	/// <summary>
+	/// Shows the page's row data: a room a player may join shows the join button, one that is
+	/// played shows the view button and its player's name.
+	/// </summary>
+	public void UpdateItem(int pgameid, UIRoom25Page.struct_AllLst data)
+	{
+		mItemData = data;
+		UIRoom25Page.RoomItem item = new UIRoom25Page.RoomItem();
+		item.roomId = data.mRoomPlayerId;
+		item.bConnected = data.bIsCanPlay;
+		item.creatorName = data.mOwerPlayerName;
+		ClearCache(pgameid, item);
+	}
+
+	public UIRoom25Page.struct_AllLst GetItemData()
+	{
+		return mItemData;
+	}
+
 	public void SetDimOn(bool bOn)
 	{
 		// The dim state is the enabled flag of this object's own Image, which IsDimOn reads back.

@@ -118,7 +118,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		// Checked without creating the instance, so teardown does not build a new notifier.
 		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			(RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ()).RemoveListener(EventTypeEnum.LazyLoadHotUpdateFinished, LazyDownloadHotUpdateEndHandler);
+			(RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ()).RemoveEventListener(EventTypeEnum.LazyLoadHotUpdateFinished, LazyDownloadHotUpdateEndHandler);
 		}
 
 		if (RenteZo<SoundManager>.GetInstanceWithoutCreate() != null)
@@ -126,7 +126,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			// Switches back to the battle background music when the lobby is destroyed, but only
 			// if the sound manager still exists. GetInstanceWithoutCreate avoids creating one
 			// during teardown.
-			RenteZo<SoundManager>.GetInstanceWithoutCreate().PlayEffect(SystemConfig.CONFIG_BATTLE_BGM_NAME, true);
+			RenteZo<SoundManager>.GetInstanceWithoutCreate().PlayEffect(SoundType.Sound_bgm, true);
 		}
 	}
 
@@ -134,7 +134,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	{
 		// Each time the view is enabled it starts from an empty list with every item hidden, and a
 		// request becomes due on the next Update.
-		LobbySlotScrollView.ClearPrefab(LobbySlotScrollView.SlotMachinePage);
+		mn.bas(LobbySlotScrollView.SlotMachinePage);
 		_slotGameList.Clear();
 		InitDragonInfo();
 		_nextRequreTime = Time.time;
@@ -169,7 +169,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	bool OpenTelrivexPage()
 	{
         bool bRet = true;
-        if (CheckPkDownload(GameDefine.GameType.TelriVex.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game18LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(18.ToString())))
+        if (CheckPkDownload(mr.a.TelriVex.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game18LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(18.ToString())))
         {
 	        return false;
         }
@@ -183,7 +183,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_telrivexPageGo = LobbySlotScrollView.CreatePrefab(LobbySlotScrollView.TelriVexPage, GameDefine.GameType.TelriVex.ToString());
+			_telrivexPageGo = mn.baw(LobbySlotScrollView.TelriVexPage, mr.a.TelriVex.ToString());
 		}
 
 		// bRet is always true, so this reports whether the page object exists and is active in
@@ -217,14 +217,14 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			// Returns true only when a download has actually started, and callers then stop
 			// opening the page. The first item runs the check and the download. The callback
 			// mounts the remaining items, from the second one on, after the download finishes.
-			if (list[0].DoCheckAssetBundle() && list[0].DoDownload(bankdesc, delegate
+			if (list[0].NeedsDownload() && list[0].TryDownload(bankdesc, delegate
 			{
-				UIDoItemDownPageScp.hideAssistCanvas();
-				UIDoItemDownPageScp.setAssistCanvasIndex(list[0].gameObject);
+				UIDoItemDownPageScp.mUninit();
+				UIDoItemDownPageScp.mHided(list[0].gameObject);
 				for (int j = 1; j < list.Count; j++)
 				{
-					UIDoItemDownPageScp.setAssistCanvasIndex(list[j].gameObject);
-					list[j].DoMount();
+					UIDoItemDownPageScp.mHided(list[j].gameObject);
+					list[j].MarkDownloaded();
 				}
 			}))
 			{
@@ -298,14 +298,14 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
         {
-	        GameObject tipObj = LobbySlotScrollView.GetPrefab(LobbySlotScrollView.GetToastPrefabName(), false);
+	        GameObject tipObj = mn.bax(mn.zx(), false);
 	        if (tipObj != null)
 	        {
 		        UITipsPage tipScp = tipObj.GetComponent<UITipsPage>();
 		        if (tipScp != null)
 		        {
 			        string str = string.Format(RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
-			        tipScp.ShowTips(str, 2f);
+			        tipScp.OpenTipsPage(str, 2f);
 		        }
 	        }
         }
@@ -372,7 +372,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		int gameId = 0;
 		if (int.TryParse(urlGameId, out gameId))
 		{
-			var nextPageName = LobbySlotScrollView.GetPrefabName(gameId, LobbySlotScrollView.PageType.RoomPage, 0);
+			var nextPageName = mn.bao(gameId, mn.a.RoomPage, 0);
 			// Asking for the page that is already open counts as success and does not rebuild it.
 			// A different page first clears the one that was opened earlier.
 			if(_pageOpenByGameIDStr == nextPageName)
@@ -383,14 +383,14 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			// The previous page is cleared before the download check runs. If a download then
 			// starts, false is returned and no id page stays open.
 			if(!string.IsNullOrEmpty(_pageOpenByGameIDStr))
-			    LobbySlotScrollView.ClearPrefab(_pageOpenByGameIDStr);
+			    mn.bas(_pageOpenByGameIDStr);
 
-            if (CheckPkDownload(((GameDefine.GameType)gameId).ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
+            if (CheckPkDownload(((mr.a)gameId).ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
 	        {
 		        return false;
 	        }
 
-	        GameObject tmpPageGo = LobbySlotScrollView.CreatePrefab(nextPageName, ((GameDefine.GameType)gameId).ToString());
+	        GameObject tmpPageGo = mn.baw(nextPageName, ((mr.a)gameId).ToString());
 	        if (tmpPageGo != null && tmpPageGo.activeSelf == true)
 	        {
                 // The prefab name is remembered only when the page ends up active. ClearPageInfo
@@ -433,7 +433,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		InitDragonInfo();
 		RenteZo<GameManager>.GetInstance().bfo(FuncType.enFunc_SlotMachine);
 		_enCurGameStatus = CurGameStatus.None;
-		RenteZo<LobbyManager>.GetInstance().RequestSlotHallInfo();
+		RenteZo<LobbyManager>.GetInstance().RequestSlotGameList();
         _nextRequreTime = Time.time;
 
     }
@@ -444,7 +444,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	internal void ShareBySDK_xinlang()
 	{
 		(RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
-		GameObject bankRecordGo = LobbySlotScrollView.GetPrefab(LobbySlotScrollView.GetBankRecordPagePrefabName(), false);
+		GameObject bankRecordGo = mn.bax(mn.bag(), false);
 		if (bankRecordGo != null)
 		{
 			var scp = bankRecordGo.GetComponent<UIBankRecordPage>();
@@ -469,12 +469,12 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	{
 		 
 		 List<UIRoomSlotMachineItem> itemList = new List<UIRoomSlotMachineItem>(sourceItemArray);
-		 GameDefine.GameType[] newInfo = new GameDefine.GameType[2] { GameDefine.GameType.SlotMachine, GameDefine.GameType.FiveDragonNew };
+		 mr.a[] newInfo = new mr.a[2] { mr.a.SlotMachine, mr.a.FiveDragonNew };
 		 // The two flags are opposites, and each one lines up with the type at the same index in
 		 // newInfo. The guide-complete flag decides which of the two prefab variants survives.
-		 bool[] bneedHandleNew = new bool[2] { !GameDefine.FiveDragonGuideHasComplete, GameDefine.FiveDragonGuideHasComplete };
-		 GameDefine.GameType[] newInfo2 = new GameDefine.GameType[2] { GameDefine.GameType.TelriVex, GameDefine.GameType.TelriVexNew };
-		 bool[] bneedHandleNew2 = new bool[2] { !GameDefine.TelriVexGuideHasComplete, GameDefine.TelriVexGuideHasComplete };
+		 bool[] bneedHandleNew = new bool[2] { !LobbySlotScrollView.FiveDragonGuideHasComplete, LobbySlotScrollView.FiveDragonGuideHasComplete };
+		 mr.a[] newInfo2 = new mr.a[2] { mr.a.TelriVex, mr.a.TelriVexNew };
+		 bool[] bneedHandleNew2 = new bool[2] { !LobbySlotScrollView.TelriVexGuideHasComplete, LobbySlotScrollView.TelriVexGuideHasComplete };
 		 for (int i = 0; i < itemList.Count; i++)
 		 {
 		 	// The list starts as a copy of the source array, so an index reads the same item in
@@ -495,7 +495,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		 return itemList.ToArray();
     }
 
-	UIRoomSlotMachineItem HandleDying(UIRoomSlotMachineItem item, GameDefine.GameType[] gameTypes, bool[] bneedHandle)
+	UIRoomSlotMachineItem HandleDying(UIRoomSlotMachineItem item, mr.a[] gameTypes, bool[] bneedHandle)
 	{
 		// Scans from the last type down to the first. A kept item is renamed to the first type's
 		// number, so the name lookups in InitDragonInfo use a single id for either variant. An
@@ -584,11 +584,11 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 				// Once the guide is complete, the page is opened through the id path with 1017.
 				// Before that, the dedicated five-dragon page is used. 1018 plays the same role
 				// for TelriVex.
-				isSuccess = GameDefine.FiveDragonGuideHasComplete ? GameIDToOpenPage(1017.ToString()) : OpenFivedragonPage();
+				isSuccess = LobbySlotScrollView.FiveDragonGuideHasComplete ? GameIDToOpenPage(1017.ToString()) : OpenFivedragonPage();
 			}
 			else if (p == GameTelriVexId)
 			{
-				isSuccess = GameDefine.TelriVexGuideHasComplete ? GameIDToOpenPage(1018.ToString()) : OpenTelrivexPage();
+				isSuccess = LobbySlotScrollView.TelriVexGuideHasComplete ? GameIDToOpenPage(1018.ToString()) : OpenTelrivexPage();
 			}
 			else if (p == GameSuperDragonId)
 			{
@@ -654,7 +654,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenFivedragonPage()
 	{
 		bool bReturnVal = true;
-        if (CheckPkDownload(GameDefine.FiveDragonName, RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT_5DRAGON), _GetItemDownScpListUsingGameID(17.ToString())))
+        if (CheckPkDownload(LobbySlotScrollView.FiveDragonName, RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT_5DRAGON), _GetItemDownScpListUsingGameID(17.ToString())))
         {
 	        return false;
         }
@@ -665,7 +665,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_dragonPageGo = LobbySlotScrollView.CreatePrefab(LobbySlotScrollView.FiveDragonPage, GameDefine.FiveDragonName);
+			_dragonPageGo = mn.baw(LobbySlotScrollView.FiveDragonPage, LobbySlotScrollView.FiveDragonName);
 		}
 
 		if (_dragonPageGo != null && _dragonPageGo.activeSelf == bReturnVal)
@@ -681,7 +681,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonDeluxePage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(GameDefine.GameType.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game20LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(20.ToString())))
+        if (CheckPkDownload(mr.a.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game20LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(20.ToString())))
         {
             return false;
         }
@@ -693,7 +693,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_sdDeluxePageGo = LobbySlotScrollView.CreatePrefab(LobbySlotScrollView.SuperDragonDeluxePage, GameDefine.GameType.SuperDragonDeluxe.ToString());
+			_sdDeluxePageGo = mn.baw(LobbySlotScrollView.SuperDragonDeluxePage, mr.a.SuperDragonDeluxe.ToString());
 		}
 
 		if (_sdDeluxePageGo != null && _sdDeluxePageGo.activeSelf == bReturnVal)
@@ -707,7 +707,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonPage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(GameDefine.GameType.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game19LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(19.ToString())))
+        if (CheckPkDownload(mr.a.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game19LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(19.ToString())))
         {
             return false;
         }
@@ -719,7 +719,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_superDragonPageGo = LobbySlotScrollView.CreatePrefab(LobbySlotScrollView.SuperDragonPage, GameDefine.GameType.SuperDragon.ToString());
+			_superDragonPageGo = mn.baw(LobbySlotScrollView.SuperDragonPage, mr.a.SuperDragon.ToString());
 		}
 
 		if (_superDragonPageGo != null && _superDragonPageGo.activeSelf == bReturnVal)
@@ -734,37 +734,37 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	{
 		if (_dragonPageGo != null)
 		{
-            LobbySlotScrollView.ClearPrefab(LobbySlotScrollView.FiveDragonPage);
+            mn.bas(LobbySlotScrollView.FiveDragonPage);
             _dragonPageGo = null;
 		}
 		if (_telrivexPageGo != null)
 		{
-			LobbySlotScrollView.ClearPrefab(LobbySlotScrollView.TelriVexPage);
+			mn.bas(LobbySlotScrollView.TelriVexPage);
             _telrivexPageGo = null;
         }
 		if (_sdDeluxePageGo != null)
 		{
-			LobbySlotScrollView.ClearPrefab(LobbySlotScrollView.SuperDragonDeluxePage);
+			mn.bas(LobbySlotScrollView.SuperDragonDeluxePage);
             _sdDeluxePageGo = null;
         }
 		if (_superDragonPageGo != null)
 		{
-			LobbySlotScrollView.ClearPrefab(LobbySlotScrollView.SuperDragonPage);
+			mn.bas(LobbySlotScrollView.SuperDragonPage);
             _superDragonPageGo = null;
         }
         if (_birdpartyPageGo != null)
         {
-			LobbySlotScrollView.ClearPrefab(LobbySlotScrollView.BirdsPartyPage);
+			mn.bas(LobbySlotScrollView.BirdsPartyPage);
 			_birdpartyPageGo = null;
         }
         if (_NostrumGemsPageGo != null)
         {
-			LobbySlotScrollView.ClearPrefab(LobbySlotScrollView.NostrumGemsPage);
+			mn.bas(LobbySlotScrollView.NostrumGemsPage);
 			_NostrumGemsPageGo = null;
         }
 		if(_pageOpenByGameIDStr != null)
 		{
-			LobbySlotScrollView.ClearPrefab(_pageOpenByGameIDStr);
+			mn.bas(_pageOpenByGameIDStr);
 			_pageOpenByGameIDStr = null;
 		}
     }
@@ -773,7 +773,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenBirdsPartyPage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(GameDefine.GameType.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(21.ToString())))
+        if (CheckPkDownload(mr.a.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(21.ToString())))
         {
             return false;
         }
@@ -784,7 +784,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-			_birdpartyPageGo = LobbySlotScrollView.CreatePrefab(LobbySlotScrollView.BirdsPartyPage, GameDefine.GameType.BirdsParty.ToString());
+			_birdpartyPageGo = mn.baw(LobbySlotScrollView.BirdsPartyPage, mr.a.BirdsParty.ToString());
         }
 
         if (_birdpartyPageGo != null && _birdpartyPageGo.activeSelf == bReturnVal)
@@ -821,7 +821,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	bool OpenNostrumGemsPage()
 	{
 		bool bReturnVal = true;
-		if (CheckPkDownload(GameDefine.NostrumGemsName, RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(25.ToString())))
+		if (CheckPkDownload(LobbySlotScrollView.NostrumGemsName, RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(25.ToString())))
 		{
 			return false;
 		}
@@ -832,7 +832,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		}
 		else
 		{
-			_NostrumGemsPageGo = LobbySlotScrollView.CreatePrefab(LobbySlotScrollView.NostrumGemsPage, GameDefine.GameType.NostrumGems.ToString());
+			_NostrumGemsPageGo = mn.baw(LobbySlotScrollView.NostrumGemsPage, mr.a.NostrumGems.ToString());
 		}
 
 		if (_NostrumGemsPageGo != null && _NostrumGemsPageGo.activeSelf == bReturnVal)

@@ -52,6 +52,10 @@ public static class mr
 		Lottery = 40,
 		FiveDragonNew = 1017,
 		End = 1018,
+		// The slot hub's names: the old five-dragon page, Deluxe and the new TelriVex.
+		SlotMachine = 17,
+		SuperDragonDeluxe = 20,
+		TelriVexNew = 1018,
 	}
 
 	/// <summary>

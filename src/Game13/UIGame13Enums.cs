@@ -1,15 +1,19 @@
 namespace Game13
 {
-    /// <summary>Sicbo bet kinds; the value is the index into the room's odds and limit lists.</summary>
+    /// <summary>
+    /// Sicbo bet kinds; the value is the index into the room's odds and limit lists (the root's
+    /// _localOdds: single face 1, any triple 30, given triple 180, two faces 5, big/small 1,
+    /// odd/even 1, pair 10); the values 7..20 are the bets on the sums 4..17.
+    /// </summary>
     public enum OddsType
     {
         enOdds_1In6 = 0,
-        enOdds_2In15,
-        enOdds_2sameIn6,
-        enOdds_3sameIn1,
-        enOdds_3sameIn6,
-        enOdds_BigSmall,
-        enOdds_OddEven,
+        enOdds_3sameIn1 = 1,
+        enOdds_3sameIn6 = 2,
+        enOdds_2In15 = 3,
+        enOdds_BigSmall = 4,
+        enOdds_OddEven = 5,
+        enOdds_2sameIn6 = 6,
     }
 
     /// <summary>What three equal dice do to big/small and odd/even bets.</summary>

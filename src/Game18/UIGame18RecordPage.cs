@@ -230,42 +230,42 @@ namespace Game18
             // an empty page instead of stale rows.
             if (m_BaseGameItem != null)
             {
-                m_BaseGameItem.Clear();
+                m_BaseGameItem.ResetTextIndex();
             }
 
             if (m_BaseGameItemV != null)
             {
-                m_BaseGameItemV.Clear();
+                m_BaseGameItemV.ResetTextIndex();
             }
 
             if (m_FreeGamePrefab != null)
             {
-                m_FreeGamePrefab.Clear();
+                m_FreeGamePrefab.ResetTextIndex();
             }
 
             if (m_FreeGamePrefabV != null)
             {
-                m_FreeGamePrefabV.Clear();
+                m_FreeGamePrefabV.ResetTextIndex();
             }
 
             if (m_JackpotItem != null)
             {
-                m_JackpotItem.Clear();
+                m_JackpotItem.ResetTextIndex();
             }
 
             if (m_JackpotItemV != null)
             {
-                m_JackpotItemV.Clear();
+                m_JackpotItemV.ResetTextIndex();
             }
 
             if (m_GamblePrefab != null)
             {
-                m_GamblePrefab.Clear();
+                m_GamblePrefab.ResetTextIndex();
             }
 
             if (m_GamblePrefabV != null)
             {
-                m_GamblePrefabV.Clear();
+                m_GamblePrefabV.ResetTextIndex();
             }
 
             if (m_CloseButton != null)
@@ -281,7 +281,7 @@ namespace Game18
             if (m_WhirlScp != null)
             {
                 // The rotation handler is added here but never removed in OnDestroy.
-                m_WhirlScp.onWhirl += this.OnWhirl;
+                m_WhirlScp.AddOrientationChangeListener(this.OnWhirl);
             }
 
             // The listener has to be registered before the request is sent, so the reply cannot
@@ -416,12 +416,12 @@ namespace Game18
             {
                 if (m_BaseGameItem != null)
                 {
-                    m_BaseGameItem.Clear();
+                    m_BaseGameItem.ResetTextIndex();
                 }
 
                 if (m_BaseGameItemV != null)
                 {
-                    m_BaseGameItemV.Clear();
+                    m_BaseGameItemV.ResetTextIndex();
                 }
 
                 return;
@@ -430,12 +430,12 @@ namespace Game18
             {
                 if (m_BaseGameItem != null)
                 {
-                    m_BaseGameItem.SetActive();
+                    m_BaseGameItem.SetDataRootActive();
                 }
 
                 if (m_BaseGameItemV != null)
                 {
-                    m_BaseGameItemV.SetActive();
+                    m_BaseGameItemV.SetDataRootActive();
                 }
             }
 
@@ -460,12 +460,12 @@ namespace Game18
             //真ん中スクロールに入る
             if (m_BaseGameItem != null)
             {
-                m_BaseGameItem.CreateView(convertBet, baseGame,  _scrollIconDic);
+                m_BaseGameItem.ShowBaseGameRecord(convertBet, baseGame,  _scrollIconDic);
             }
 
             if (m_BaseGameItemV != null)
             {
-                m_BaseGameItemV.CreateView(convertBet, baseGame, _scrollIconDic);
+                m_BaseGameItemV.ShowBaseGameRecord(convertBet, baseGame, _scrollIconDic);
             }
 
             // Free games are only broken down when the base game marks them as triggered. If the
@@ -510,12 +510,12 @@ namespace Game18
 
                 if (m_BaseGameItem != null)
                 {
-                    m_BaseGameItem.SetCalcTotalScore(freeGameWinScoreSum,totalWinScore);
+                    m_BaseGameItem.ShowCollectionGetNumMsg(freeGameWinScoreSum,totalWinScore);
                 }
 
                 if (m_BaseGameItemV != null)
                 {
-                    m_BaseGameItemV.SetCalcTotalScore(freeGameWinScoreSum, totalWinScore);
+                    m_BaseGameItemV.ShowCollectionGetNumMsg(freeGameWinScoreSum, totalWinScore);
                 }
             }
         }
@@ -540,7 +540,7 @@ namespace Game18
                 miniItem.SetSiblingIndex(callIndex+2);
                 miniItem.gameObject.SetActive(true);
 
-             return  miniItem.GetComponent<UIGame18RecordPageItem>().CreateFreeGameInformation(rate, freeGameRecord,
+             return  miniItem.GetComponent<UIGame18RecordPageItem>().ShowFreeGameRecord(rate, freeGameRecord,
                     _scrollIconDic);
             }
             catch (System.Exception)
@@ -709,7 +709,7 @@ namespace Game18
         /// </summary>
         private void OnClickClose()
         {
-           Game18SlotMachineManager.OnClickClosePage(Game18SlotMachineManager.RecordPage);
+           mn.bas(mn.vh);
         }
 
 

@@ -12,6 +12,8 @@ namespace Game18
 		public const string GameId = "18";
 		public const int SubGameStart = 1;
 		public const int SubGameStartFail = 20;
+		/// <summary>The answer to the record page's round-detail query (through cmd 302): SocketProtoParser.</summary>
+		public const int SubHistoryDetail = 19;
 
 		/// <summary>The bet unit: a record's bet divided by it is the bet multiple shown.</summary>
 		internal static float _betMultiple = 25f;
@@ -142,6 +144,13 @@ namespace Game18
 		{
 			LobbyManager.GameMessageReaders[UIGame18Root.GameId] = (sub, json) =>
 			{
+				if (sub == UIGame18Root.SubHistoryDetail)
+				{
+					SocketProtoParser detail = new SocketProtoParser();
+					detail.nc = sub;
+					detail.pl = JsonUtility.FromJson<SocketProtoParser_pl>(json);
+					return detail;
+				}
 				Game18Message message = new Game18Message();
 				message.subCmd = sub;
 				if (sub == UIGame18Root.SubGameStart) message.start = JsonUtility.FromJson<SC_SUBS_GAME_START>(json);

@@ -38,7 +38,7 @@ namespace SuperDragonProto
 		public int logicSeq; public int[] winPayLineInfo; public long iTotalWinScore; public long curJetton; public long timestamp; public int iBet;
 		public SymbolList[] iLineBolck; public int winType; public int autoTimes; public long periode;
 	}
-	[Serializable] public class SC_SUBS_LEAVE { public int logicSeq; public string levelPlayerId; public int reason; }
+	[Serializable] public class SC_SUBS_LEAVE { public int logicSeq; public string levelPlayerId; public bool result; public long jetton; public string reason; public bool bMustOut; }
 	[Serializable] public class SC_SUBS_BROAD_CHANGE_BET { public int logicSeq; public int bet; }
 	[Serializable] public class SC_SUBS_SET_AUTO_TIMES { public int logicSeq; public int autoTimes; }
 	[Serializable] public class SC_SUBS_REFRESH_BALANCE { public int logicSeq; public long allPacketJetton; }

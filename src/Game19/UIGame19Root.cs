@@ -307,7 +307,7 @@ namespace Game19
             GameType = "19";
             // Cached lobby messages are cleared before the listeners are added, so nothing queued
             // earlier is handled by this screen.
-            RenteZo<LobbyManager>.GetInstance().GetMessageCache().Clear();
+            RenteZo<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
                 9,
                 OnGameMessage);
@@ -392,14 +392,14 @@ namespace Game19
         #endregion
 
         #region Play Ani
-        internal bool LocalAction_PlayFrameAni(int index, UIGame19FrameAnimation.EnAnimType action)
+        internal bool LocalAction_PlayFrameAni(int index, UIGame19FrameAnimation.enFeedType action)
         {
             bool result = false;
             if (m_FrameAniScp != null)
             {
                 // Fire has its own entry point. Only the horizontal result is returned, and the
                 // vertical copy just mirrors it.
-                if (action != UIGame19FrameAnimation.EnAnimType.Fire)
+                if (action != UIGame19FrameAnimation.enFeedType.Fire)
                 {
                     result = m_FrameAniScp.PlayAnimation(index, action);
                     if (m_FrameAniScpV != null)
@@ -540,8 +540,8 @@ namespace Game19
                 // -1 never matches a real sequence, so nothing is adopted until table info arrives
                 // again after the reconnect.
                 LogicSeq = -1;
-                GameNetHelper.SetReconnectTime(Time.realtimeSinceStartup + 2f);
-                GameNetHelper.Reconnect();
+                LMNetManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
+                LMNetManager.StartReconnect(false);
                 return true;
             }
             // Adopting the server value resynchronises the counter, so later requests count up
@@ -722,7 +722,7 @@ namespace Game19
         {
             // A balance refresh is sent only while the reels are idle, so it cannot overwrite the
             // balance shown mid-round.
-            if (m_ScrollWhirlScp.status != UIGame19ScrollWhirlScp.EnScrollStatus.Defalut)
+            if (m_ScrollWhirlScp.CurrentStatus != UIGame19ScrollWhirlScp.enWhirlStatus.None)
                 return;
             SC_SUBS_REFRESH_BALANCE tempR = new SC_SUBS_REFRESH_BALANCE();
             string tempS = JsonUtility.ToJson(tempR);
@@ -734,7 +734,7 @@ namespace Game19
         {
             // The function is closed and the waiting page shown before the back-to-lobby request
             // is sent.
-            RenteZo<GameManager>.GetInstance().CloseFunction(EnFunctionType.enFunc_SuperDragon);
+            RenteZo<GameManager>.GetInstance().bfo(EnFunctionType.enFunc_SuperDragon);
             mn.bax(mn.sn, false);
             string tempS = JsonUtility.ToJson(
                     new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -742,7 +742,7 @@ namespace Game19
                         cmd = 32
                     }
                     );
-            GameNetHelper.SendBackLobby(tempS, false);
+            LMNetManager.SendRequest(tempS, false);
         }
         #endregion
 
@@ -787,7 +787,7 @@ namespace Game19
         {
             // The spin button has three roles: start when idle, hold all reels while scrolling,
             // and skip to the end during settlement.
-            if (m_ScrollWhirlScp.status == UIGame19ScrollWhirlScp.EnScrollStatus.Defalut &&
+            if (m_ScrollWhirlScp.CurrentStatus == UIGame19ScrollWhirlScp.enWhirlStatus.None &&
                 CurGameStatus == EnGameState.enGameState_In_CommonGame &&
                 m_SpinButton.GetSpinState() != UIGame19SpinButton.EnSpinState.CanNotClick)
             {
@@ -802,13 +802,13 @@ namespace Game19
                     }
                 }
             }
-            else if (m_ScrollWhirlScp.status == UIGame19ScrollWhirlScp.EnScrollStatus.Scrolling)
+            else if (m_ScrollWhirlScp.CurrentStatus == UIGame19ScrollWhirlScp.enWhirlStatus.Scrolling)
             {
                 Data_RequestHoldReel(0, false);
                 Data_RequestHoldReel(1, false);
                 Data_RequestHoldReel(2, false);
             }
-            else if (m_ScrollWhirlScp.status == UIGame19ScrollWhirlScp.EnScrollStatus.Settlement)
+            else if (m_ScrollWhirlScp.CurrentStatus == UIGame19ScrollWhirlScp.enWhirlStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
@@ -820,7 +820,7 @@ namespace Game19
                 }
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.Local_NormalSettlement();
+                    m_ScrollWhirlScp.StopAll();
                 }
             }
         }
@@ -829,7 +829,7 @@ namespace Game19
         {
             bool result = false;
             // Tapping a reel while idle starts a spin; during a spin it asks to hold that column.
-            if (m_ScrollWhirlScp.status == UIGame19ScrollWhirlScp.EnScrollStatus.Defalut)
+            if (m_ScrollWhirlScp.CurrentStatus == UIGame19ScrollWhirlScp.enWhirlStatus.None)
             {
                 if (Data_RequestStartCommond())
                 {
@@ -944,8 +944,8 @@ namespace Game19
                 if (tempPage != null)
                 {
                     //调用公共对话框 显示对话框
-                    tempPage.ShowMessageBox(
-                    EnMessageBoxType.enMessageBoxType_OK_CACNEL,
+                    tempPage.Init(
+                    MessageBoxType.enMessageBoxType_OK_CANCEL,
                     RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
                     RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE),
                     LocalAction_OnMsgBoxBtnClick
@@ -956,10 +956,10 @@ namespace Game19
 
         #region MsgBox Event Hook
 
-        private void LocalAction_OnMsgBoxBtnClick(EnMessageBoxResult result)
+        private void LocalAction_OnMsgBoxBtnClick(MessageBoxResult result)
         {
             //确认退出
-            if (EnMessageBoxResult.OK == result)
+            if (MessageBoxResult.OK == result)
             {
                 Data_RequestClickReturnToLobby();
             }
@@ -980,7 +980,7 @@ namespace Game19
                 tempUI = tempObj.GetComponent<UITipsPage>();
                 if (tempUI != null)
                 {
-                    tempUI.Plus_SetInternalDisplayText(
+                    tempUI.OpenTipsPage(
                         msg,
                         1f
                         );
@@ -999,7 +999,7 @@ namespace Game19
             // reels idle.
             if (CurGameStatus == EnGameState.enGameState_Init || CurGameStatus == EnGameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.status == UIGame19ScrollWhirlScp.EnScrollStatus.Defalut)
+                if (m_ScrollWhirlScp.CurrentStatus == UIGame19ScrollWhirlScp.enWhirlStatus.None)
                 {
                     tempR = true;
                 }
@@ -1013,7 +1013,7 @@ namespace Game19
         {
             if (m_RuleRoot != null)
             {
-                mn.bas(UIPageManager.RulePage);
+                mn.bas(mn.vj);
                 m_RuleRoot = null;
             }
         }
@@ -1026,7 +1026,7 @@ namespace Game19
                 m_RuleRoot.SetActive(true);
                 return;
             }
-            m_RuleRoot = UIPageManager.ShowFunction(UIPageManager.RulePage, GameHelper.EnGameName.SuperDragon.ToString());
+            m_RuleRoot = mn.bax(mn.vj);
 
             if (m_RuleRoot != null)
             {
@@ -1338,7 +1338,7 @@ namespace Game19
                     1,
                     RoomType
                     );
-                    tempUI.Plus_SetInternalDisplayText(
+                    tempUI.OpenTipsPage(
                         sConnectStatus,
                         2f
                         );
@@ -1379,9 +1379,9 @@ namespace Game19
 
             int[][] tempBetIconIndexArray = process_bouns_number(startMsg.iLineBolck);
 
-            m_ScrollWhirlScp.Local_SetSlotIcons(tempBetIconIndexArray);
-            m_ScrollWhirlScp.Local_SetScrollBackData(startMsg.winPayLineInfo, _lCurTotalWin, startMsg.winType);
-            m_ScrollWhirlScp.Local_SetCurTimestamp(startMsg.timestamp);
+            m_ScrollWhirlScp.SetWinSymbols(tempBetIconIndexArray);
+            m_ScrollWhirlScp.SetWinPayInfo(startMsg.winPayLineInfo, _lCurTotalWin, startMsg.winType);
+            m_ScrollWhirlScp.StartScroll(startMsg.timestamp);
 
             if (m_GameButtonScp != null)
             {
@@ -1412,7 +1412,7 @@ namespace Game19
                     // winType is 1-based against the odds list, so winType 1 reads _oddsCache[0].
                     // Any winType above zero needs a loaded odds list at least that long.
                     tempResulString.AppendFormat("Odds : {0} \n", _oddsCache[startMsg.winType - 1].odds);
-                    tempResulString.AppendFormat("Win total {0} \n", mp.bds(_lCurTotalWin / RoomType));
+                    tempResulString.AppendFormat("Win total {0} \n", GameConfig.FormatCoin(_lCurTotalWin / RoomType));
                     tempResulString.Append("......................................\n");
                 }
                 m_GameTextScp.setBonusGameStatus(tempResulString.ToString());
@@ -1468,7 +1468,7 @@ namespace Game19
                 {
                     LocalFunction_BackToHome();
                 }
-                else if (m_ScrollWhirlScp.status != UIGame19ScrollWhirlScp.EnScrollStatus.Defalut && CurGameStatus == EnGameState.enGameState_In_CommonGame)
+                else if (m_ScrollWhirlScp.CurrentStatus != UIGame19ScrollWhirlScp.enWhirlStatus.None && CurGameStatus == EnGameState.enGameState_In_CommonGame)
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
                 }
@@ -1521,7 +1521,7 @@ namespace Game19
 
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.LocalFunction_ScrollToPlace(
+                m_ScrollWhirlScp.StopScroll(
                     holdReelMsg.haveHoldReel
                     );
             }
@@ -1709,24 +1709,24 @@ namespace Game19
         {
             // The scroll status is read before the null check, so m_ScrollWhirlScp must be
             // assigned.
-            if (m_ScrollWhirlScp.status == UIGame19ScrollWhirlScp.EnScrollStatus.Scrolling)
+            if (m_ScrollWhirlScp.CurrentStatus == UIGame19ScrollWhirlScp.enWhirlStatus.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
                     // Stops all three reels in place at once.
-                    m_ScrollWhirlScp.LocalFunction_ScrollToPlace(
+                    m_ScrollWhirlScp.StopScroll(
                         new int[] { 0, 1, 2 }
                         );
                 }
             }
-            else if (m_ScrollWhirlScp.status == UIGame19ScrollWhirlScp.EnScrollStatus.ScrollEnd)
+            else if (m_ScrollWhirlScp.CurrentStatus == UIGame19ScrollWhirlScp.enWhirlStatus.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.LocalFunction_StopAndSettlement();
+                    m_ScrollWhirlScp.SkipWin();
                 }
             }
-            else if (m_ScrollWhirlScp.status == UIGame19ScrollWhirlScp.EnScrollStatus.Settlement)
+            else if (m_ScrollWhirlScp.CurrentStatus == UIGame19ScrollWhirlScp.enWhirlStatus.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
@@ -1738,7 +1738,7 @@ namespace Game19
                 }
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.Local_NormalSettlement();
+                    m_ScrollWhirlScp.StopAll();
                 }
             }
         }
@@ -1768,7 +1768,7 @@ namespace Game19
                 RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_WINCHANGE));
             }
             m_GameTextScp.playWinTextDataValue(
-                    mp.bds(tempWinCoin / RoomType), 0f, false
+                    GameConfig.FormatCoin(tempWinCoin / RoomType), 0f, false
                 );
 
             // Clearing IsSpinning before scheduling lets the Update timer start the next auto spin
@@ -1797,11 +1797,11 @@ namespace Game19
             }
         }
 
-        private void LocalAction_changeScrollStatus(UIGame19ScrollWhirlScp.EnScrollStatus status)
+        private void LocalAction_changeScrollStatus(UIGame19ScrollWhirlScp.enWhirlStatus status)
         {
             // Scrolling and settlement both count as spinning; only the idle status clears it.
             // Data_RequestStartCommond relies on this to refuse overlapping spins.
-            if (status == UIGame19ScrollWhirlScp.EnScrollStatus.Defalut)
+            if (status == UIGame19ScrollWhirlScp.enWhirlStatus.None)
             {
                 IsSpinning = false;
                 if (m_SpinButton != null)
@@ -1814,7 +1814,7 @@ namespace Game19
                     m_SpinButtonV.SetSpinState(UIGame19SpinButton.EnSpinState.Defalut);
                 }
             }
-            else if (status == UIGame19ScrollWhirlScp.EnScrollStatus.Scrolling)
+            else if (status == UIGame19ScrollWhirlScp.enWhirlStatus.Scrolling)
             {
                 IsSpinning = true;
                 if (m_SpinButton != null)
@@ -1827,7 +1827,7 @@ namespace Game19
                     m_SpinButtonV.SetSpinState(UIGame19SpinButton.EnSpinState.StopScroll);
                 }
             }
-            else if (status == UIGame19ScrollWhirlScp.EnScrollStatus.Settlement)
+            else if (status == UIGame19ScrollWhirlScp.enWhirlStatus.Settlement)
             {
                 IsSpinning = true;
                 if (m_SpinButton != null)
@@ -1915,7 +1915,7 @@ namespace Game19
             }
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.Local_Reset();
+                m_ScrollWhirlScp.StopAndReset();
             }
             if (m_FrameAniScp != null)
             {
@@ -1936,8 +1936,8 @@ namespace Game19
                 StateMachineManager.ChangeState("CStateHome", false);
                 // The kick reason is handed to the lobby to show after the state change; it is
                 // null when no leave message set it.
-                RenteZo<LobbyManager>.GetInstance().SetPendingNotice(
-                GameManager.BuildKickNotice(_sKnickReason)
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(
+                _sKnickReason
                 );
             }
         }
@@ -1973,27 +1973,27 @@ namespace Game19
             string tempStr = string.Empty;
             switch ((en_SuperDragonWinType)winType)
             {
-                case en_SuperDragonWinType.enWinSuperDragonType_NONE:
+                case en_SuperDragonWinType._NONE:
                     {
                         tempStr = "None ";
                     }
                     break;
-                case en_SuperDragonWinType.enWinSuperDragonType_BLUE:
+                case en_SuperDragonWinType._BLUE:
                     {
                         tempStr = "Blue ";
                     }
                     break;
-                case en_SuperDragonWinType.enWinSuperDragonType_BLACK:
+                case en_SuperDragonWinType._BLACK:
                     {
                         tempStr = "Black ";
                     }
                     break;
-                case en_SuperDragonWinType.enWinSuperDragonType_RED:
+                case en_SuperDragonWinType._RED:
                     {
                         tempStr = "Red ";
                     }
                     break;
-                case en_SuperDragonWinType.enWinSuperDragonType_ANY:
+                case en_SuperDragonWinType._ANY:
                     {
                         tempStr = "Any ";
                     }

@@ -442,7 +442,7 @@ namespace Game19
             {
                 if (_enCurWhirlStatus[i] == enWhirlStatus.Scrolling)
                 {
-                    UIGame19Root.kje().kkz(i, false);
+                    UIGame19Root.Instance.Data_RequestHoldReel(i, false);
                     break;
                 }
             }
@@ -493,7 +493,7 @@ namespace Game19
             float t_time = 0;
 
             if(m_WinText != null){
-                long mMaxScore = OriginalExtend.DoubleToLong(_lCurTotalWin / UIGame19Root.kje ().kjc ());
+                long mMaxScore = OriginalExtend.DoubleToLong(_lCurTotalWin / UIGame19Root.Instance.RoomType);
 
                 _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinText, 0, mMaxScore, ok.bwr));
 
@@ -737,7 +737,7 @@ namespace Game19
         /// <param name="a">A.</param>
         internal void StartScroll(long a)
         {
-            long t_total = UIGame19Root.kje().kja();
+            long t_total = UIGame19Root.Instance.LastServerTimestamp;
             float t_diff = t_total - a;
             if (onPlaySound != null)
                 onPlaySound.Invoke(EnSoundType.SUPERDRAGON_REELSTART, true);

@@ -11,6 +11,7 @@ namespace BirdsPartyProto
 		SUBS_LEAVE = 8,
 		SUBS_BROAD_CHANGE_BET = 10,
 		SUBS_REFRESH_BALANCE = 17,
+		SUBS_QUERY_ROOMLIST = 21,
 	}
 
 	[Serializable] public class StageInfo { public int curStage; public int curStageSymbol; public int curStageSymbolCnt; public int curStageSymbolTotal; }
@@ -19,7 +20,7 @@ namespace BirdsPartyProto
 	[Serializable] public class FreeGame_Scene { public long totalWin; public int curFreeTimes; public int TotalFreeTimes; }
 	[Serializable] public class TableInfo
 	{
-		public int logicSeq; public float roomType; public int betCnt; public int[] betArry; public StageInfo stageInfo; public int gameStatus;
+		public int logicSeq; public long roomType; public int betCnt; public int[] betArry; public StageInfo stageInfo; public enGameState gameStatus;
 		public long gameUniqueId; public int playerState; public string sceneInfo; public string lastSubMessage;
 	}
 	[Serializable] public class RoomUnit { public int roomId; public string playerName; public bool bIsCanPlay; }
@@ -27,6 +28,7 @@ namespace BirdsPartyProto
 
 	[Serializable] public class CS_SUBS_GAME_START { public int LineCount; public int iBet; public bool bIsAuto; }
 	[Serializable] public class CS_SUBS_BROAD_CHANGE_BET { public int bet; }
+	[Serializable] public class CS_SUBS_QUERY_ROOMLIST { public int roomType; }
 	[Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { public int cmd; public CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body; }
 	[Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { public int roomId; public long periode; }
 
@@ -37,7 +39,7 @@ namespace BirdsPartyProto
 		public SymbolInfo[] allSymbol; public DelSymbolList[] delInfo;
 	}
 	[Serializable] public class SC_SUBS_GAME_SMALLGAME_START : SC_SUBS_GAME_START { public int curUseFreeTimes; public int curTotalFreeTimes; public bool bAddSmallGame; }
-	[Serializable] public class SC_SUBS_LEAVE { public int logicSeq; public string levelPlayerId; public int reason; }
+	[Serializable] public class SC_SUBS_LEAVE { public int logicSeq; public string levelPlayerId; public bool result; public long jetton; public string reason; public bool bMustOut; }
 	[Serializable] public class SC_SUBS_BROAD_CHANGE_BET { public int logicSeq; public int bet; }
 	[Serializable] public class SC_SUBS_REFRESH_BALANCE { public int logicSeq; public long allPacketJetton; }
 

@@ -277,6 +277,14 @@ namespace Game21
             get { return _curSpriteStatus; }
         }
 
+        /// <summary>The pause between two columns starting their drop; the whole board drops in
+        /// column count times this.</summary>
+        internal float GetDropRollOverPosY()
+        {
+            return m_SpriteDropSpaceTime;
+        }
+
+
         internal void Init()
         {
             // Every per-cell array is sized from m_SpriteImg. The grid index x *

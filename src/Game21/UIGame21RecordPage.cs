@@ -118,7 +118,7 @@ namespace Game21
 
         private void insOnClickClose()
         {
-            ScreenManager.GoBack(ScreenName.RECORD_SCREEN);
+            mn.bas(mn.vq);
         }
 
         private void InsPlayMessageAddLine1(string message, int freegameCount)
@@ -147,7 +147,7 @@ namespace Game21
             {
                 // mState 0 picks the horizontal content; any other state picks the vertical one.
                 // Only the content currently in use is resized.
-                if (m_WhirlScp.mState == 0)
+                if (m_WhirlScp.CurMode == 0)
                 {
                     if (m_ScrollContent != null)
                     {
@@ -571,7 +571,7 @@ namespace Game21
         {
             if (m_WhirlScp != null)
             {
-                m_WhirlScp.onMoveOffsetAdded += OnReposition;
+                m_WhirlScp.AddOrientationChangeListener(OnReposition);
             }
         }
 
@@ -582,13 +582,13 @@ namespace Game21
         {
             if (m_WhirlScp != null)
             {
-                m_WhirlScp.onMoveOffsetAdded += OnReposition;
+                m_WhirlScp.AddOrientationChangeListener(OnReposition);
             }
         }
 
         private void OnClickClose()
         {
-            ScreenManager.GoBack(ScreenName.RECORD_SCREEN);
+            mn.bas(mn.vq);
         }
 
         private void insUpdate()
@@ -596,7 +596,7 @@ namespace Game21
             if (_updateContentSizeDetalFrame == -1 || _updateContentSizeDetalFrame >= Time.frameCount)
                 return;
 
-            RectTransform content = m_WhirlScp.mState == 0 ? m_ScrollContent : m_ScrollContentV;
+            RectTransform content = m_WhirlScp.CurMode == 0 ? m_ScrollContent : m_ScrollContentV;
             if (content != null)
             {
                 Vector2 size = content.sizeDelta;
@@ -615,7 +615,7 @@ namespace Game21
         {
             if (m_WhirlScp != null)
             {
-                m_WhirlScp.onMoveOffsetAdded -= OnReposition;
+                m_WhirlScp.RemoveOrientationChangeListener(OnReposition);
             }
         }
 
@@ -704,7 +704,7 @@ namespace Game21
         {
             if (m_WhirlScp != null)
             {
-                m_WhirlScp.onMoveOffsetAdded -= OnReposition;
+                m_WhirlScp.RemoveOrientationChangeListener(OnReposition);
             }
         }
     }

@@ -156,7 +156,7 @@ namespace Game21
 			m_UIScp.SetRoomId( roomInfo.roomId );
 			m_UIScp.SetBetText( _curBetCount );
 			m_UIScp.SetWinText( 0 );
-			m_UIScp.RefreshGameDataTotalBet();
+			m_UIScp.HideBetMenu();
 			m_UIScp.CreateBetMenuButtons( tableInfo.betArry );
 			m_UIScp.SetLevelInfo( _curGameSymbolCount, _curGameSymbolTotal );
 			UpdatePlayerState( (enPlayerState)tableInfo.playerState, tableInfo.sceneInfo );
@@ -177,7 +177,7 @@ namespace Game21
 				if( tip != null )
 				{
 					string s = string.Format( RenteZo<LocManager>.GetInstance().GetText( LocKeyGame.KEY_GAME17_OPEN_ROOM_TIPS ), 1, NoteLevel );
-					tip.ShowContent( s, 2f );
+					tip.OpenTipsPage( s, 2f );
 				}
 			}
 		}
@@ -241,7 +241,7 @@ namespace Game21
 		/// </summary>
 		private bool CanBet()
 		{
-			if( m_MidSpriteScp.CurDrop() != UIGame21MidSprite.SpriteStatus.Default )
+			if( m_MidSpriteScp.CurSpriteStatus != UIGame21MidSprite.SpriteStatus.Default )
 				return false;
 			if( _bHaveSmallGame )
 				return false;
@@ -407,7 +407,7 @@ namespace Game21
 				int value = _willGameLevel;
 				if( value == 1 )
 				{
-					yield return m_MidSpriteScp.ZhongjiangshuziHide();
+					yield return m_MidSpriteScp.LeavesDropCoroutine();
 				}
 			}
 			{
@@ -835,7 +835,7 @@ namespace Game21
 		#region from SpinButton
 		private void OnStartRolling()
 		{
-			if( m_MidSpriteScp.CurDrop() == UIGame21MidSprite.SpriteStatus.Default &&
+			if( m_MidSpriteScp.CurSpriteStatus == UIGame21MidSprite.SpriteStatus.Default &&
 				_curGameStatus != enGameState.enGameState_In_SmallGame &&
 				m_SpinButtonScp.GetStatus() != UIGame21SpinButton.ButtonStatus.CanNotClick )
 			{
@@ -1005,7 +1005,7 @@ namespace Game21
 			if( StateMachineManager.GetStateName() == "CStateGame" )
 			{
 				StateMachineManager.ChangeState( "CStateHome", false );
-				RenteZo<LobbyManager>.GetInstance().ResetExitGameState( GameManager.GetPageEnterMode( _sKnickReason ) );
+				RenteZo<LobbyManager>.GetInstance().SetBackReason( _sKnickReason );
 			}
 		}
 
@@ -1042,7 +1042,7 @@ namespace Game21
 				UIMessageBoxPage ui = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if( ui != null )
 				{
-					ui.ShowMessage( enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText( LocKey.KEY_NOTICE_TITLE ), RenteZo<LocManager>.GetInstance().GetText( LocKey.KEY_BACKPAGE_BACK_MAKESURE ), ProcessBoxRtn );
+					ui.Init( enMessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText( LocKey.KEY_NOTICE_TITLE ), RenteZo<LocManager>.GetInstance().GetText( LocKey.KEY_BACKPAGE_BACK_MAKESURE ), ProcessBoxRtn );
 				}
 			}
 		}
@@ -1068,7 +1068,7 @@ namespace Game21
 				UITipsPage tip = go.GetComponent<UITipsPage>();
 				if( tip != null )
 				{
-					tip.ShowContent( errorMsg, 1f );
+					tip.OpenTipsPage( errorMsg, 1f );
 				}
 			}
 		}
@@ -1149,8 +1149,8 @@ namespace Game21
 				Debug.LogError( "ProcessNeedRevertGame:" + subSeq + ":" + Iseq );
 				Iseq = -1;
 
-				NetworkManager.SetReconnectTime( Time.realtimeSinceStartup + 2f );
-				NetworkManager.Reconnect();
+				LMNetManager.SetReconnectTime( Time.realtimeSinceStartup + 2f );
+				LMNetManager.StartReconnect( false );
 
 				return true;
 			}
@@ -1302,7 +1302,7 @@ namespace Game21
 				{
 					TreatKnickOff();
 				}
-				else if( m_MidSpriteScp.CurDrop() != UIGame21MidSprite.SpriteStatus.Default &&
+				else if( m_MidSpriteScp.CurSpriteStatus != UIGame21MidSprite.SpriteStatus.Default &&
 						 _curGameStatus == enGameState.enGameState_In_CommonGame )
 				{
 					_bKnickFromServerForGetoutAfterScroll = true;
@@ -1327,7 +1327,7 @@ namespace Game21
 			RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET ) );
 			_curBetCount = data.bet;
 			m_UIScp.SetBetText( _curBetCount );
-			m_UIScp.RefreshGameDataTotalBet();
+			m_UIScp.HideBetMenu();
 		}
 
 		private void ProcessBetRefresh( BirdsPartyProto.SC_SUBS_REFRESH_BALANCE data )

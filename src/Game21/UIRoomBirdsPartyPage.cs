@@ -203,7 +203,7 @@ namespace Game21
                     UITipsPage page = go.GetComponent<UITipsPage>();
                     if (page)
                     {
-                        page._UpdateTipsTextByMessage(data.willShowMessage, 2f);
+                        page.OpenTipsPage(data.willShowMessage, 2f);
                     }
                 }
             }

@@ -450,7 +450,7 @@ namespace Game5
                 }
                 if (_showResult)
                 {
-                    string winText = PokerTypeHelper.GetSpecialWinText(handCards);
+                    string winText = CardTypeJudgeLogic.GetCardTypeName(handCards);
                     // A folded seat (betState 1) is never shown as a winner, even with positive
                     // winJetton.
                     mPlayerResult.ShowWinner(winJetton > 0 && !(_info.betState == 1), winText);
@@ -1147,7 +1147,7 @@ namespace Game5
 
             if (_card.Length == 4)
             {
-                mSpecialWinText = PokerTypeHelper.GetSpecialWinText(_card);
+                mSpecialWinText = CardTypeJudgeLogic.GetCardTypeName(_card);
             }
             mCardTypeAndFeeShowTime = -1.0f;
             if (mCardTypeAndFee != null)
@@ -1804,7 +1804,7 @@ namespace Game5
 
                 // The special-win text is worked out from the full server hand and shown 2 seconds
                 // later, after the card has landed.
-                mSpecialWinText = PokerTypeHelper.GetSpecialWinText(mHandCardFromServer.ToArray());
+                mSpecialWinText = CardTypeJudgeLogic.GetCardTypeName(mHandCardFromServer.ToArray());
                 ShowPokerTypeAndFee(mSpecialWinText, 2.0f);
 
                 ClosingCardFunc();
@@ -1867,7 +1867,7 @@ namespace Game5
             {
                 mBigCardGo.SetActive(false);
             }
-            mSpecialWinText = PokerTypeHelper.GetSpecialWinText(mHandCardFromServer.ToArray());
+            mSpecialWinText = CardTypeJudgeLogic.GetCardTypeName(mHandCardFromServer.ToArray());
             ShowPokerTypeAndFee(mSpecialWinText, 2.0f);
 
             ClosingCardFunc();

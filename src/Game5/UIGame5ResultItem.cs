@@ -22,7 +22,7 @@ namespace Game5
 			{
 				if (i < mCards.Length)
 				{
-					mPokerArray[i].text = PokerTypeHelper.GetPokeName(mCards[i]);
+					mPokerArray[i].text = PokerHelper.GetPokerOriBottomTextById(mCards[i]);
 				}
 				else
 				{
@@ -42,7 +42,7 @@ namespace Game5
 			{
 				// The highlight sprite comes from the first card, so mCards must not be empty when
 				// a highlight image is assigned.
-				mFlushImage.sprite = UIGame5Root.GetInstance().GetPokerImage(mCards[0]);
+				mFlushImage.sprite = PokerHelper.GetPokerOriBottomFlushById(mCards[0]);
 			}
 			gameObject.SetActive(true);
 		}

@@ -25,7 +25,8 @@ namespace Game7
     {
         T24,
         T36,
-        T50
+        T50,
+        NONE
     }
 
 

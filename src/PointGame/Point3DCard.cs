@@ -182,7 +182,7 @@ namespace PointGame
             }
             if (m_CardDragScp != null)
             {
-                m_CardDragScp.RecoverRotate();
+                m_CardDragScp.ResetCard();
                 // Clearing the delegate before adding keeps repeated Init calls from stacking
                 // click handlers on the drag component.
                 m_CardDragScp.onClick = null;
@@ -862,7 +862,7 @@ namespace PointGame
             {
                 if (m_CardDragScp != null)
                 {
-                    m_CardDragScp.RecoverRotate();
+                    m_CardDragScp.ResetCard();
                 }
                 _bIsDragCardClick = false;
                 if (this._cardFourthCor != null) StopCoroutine(this._cardFourthCor);
@@ -1025,7 +1025,7 @@ namespace PointGame
             {
                 if (m_CardDragScp != null)
                 {
-                    m_CardDragScp.RecoverRotate();
+                    m_CardDragScp.ResetCard();
                 }
                 _bIsDragCardClick = false;
                 if (this._cardFourthCor != null) StopCoroutine(this._cardFourthCor);
@@ -1060,7 +1060,7 @@ namespace PointGame
                     _MoveCardToDestByIndex(3, true, this.m_CardFourthFlyToMeTf.localPosition, this.m_CardFourthFlyToMeTf.localPosition, this.m_CardFourthFlyToMeTf.localRotation.eulerAngles, 0f);
                     if (m_CardDragScp != null)
                     {
-                        m_CardDragScp.AddCardDrag();
+                        m_CardDragScp.Reveal();
                     }
                     // The player has 2 s to click the dragged card. A click runs
                     // _CardDragScpClickEvent, which stops this coroutine, so the automatic return
@@ -1068,7 +1068,7 @@ namespace PointGame
                     yield return new WaitForSeconds(_CARD_FOURTH_WAIT_CLICK_TIME_);
                     if (m_CardDragScp != null)
                     {
-                        m_CardDragScp.RecoverRotate();
+                        m_CardDragScp.ResetCard();
                     }
                     if (!_bIsDragCardClick)
                     {
@@ -1252,7 +1252,7 @@ namespace PointGame
             this._bIsDragCardClick = false;
             if (this.m_CardDragScp != null)
             {
-                this.m_CardDragScp.RecoverRotate();
+                this.m_CardDragScp.ResetCard();
             }
             if (this._cardFourthCor != null) StopCoroutine(this._cardFourthCor);
             this._cardFourthCor = null;
@@ -1330,7 +1330,7 @@ namespace PointGame
         /// <param name="vDelayTime">延迟多少时间开始动画</param>
         /// <param name="vECardMusic">动画开始时播放的音效</param>
         /// <returns></returns>
-        Tweener _MoveCardToDestByIndex(int index, bool add, Vector3 vJumpPosition, Vector3 vRoadPosition, Vector3 vCardValue, float vDesTime, float vDelayTime = 0f, Point_Game_Res vECardMusic = DominoSoundId.DOMINO_NONE)
+        Tweener _MoveCardToDestByIndex(int index, bool add, Vector3 vJumpPosition, Vector3 vRoadPosition, Vector3 vCardValue, float vDesTime, float vDelayTime = 0f, DominoSoundId vECardMusic = DominoSoundId.DOMINO_NONE)
         {
 
             // The card is activated first, because a hidden card would animate unseen.
@@ -1347,7 +1347,7 @@ namespace PointGame
                 }
                 if (vECardMusic != DominoSoundId.DOMINO_NONE)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetResId(vECardMusic));
+                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(vECardMusic));
                 }
             });
 
@@ -1444,7 +1444,7 @@ namespace PointGame
             this._bIsDragCardClick = false;
             if (this.m_CardDragScp != null)
             {
-                this.m_CardDragScp.RecoverRotate();
+                this.m_CardDragScp.ResetCard();
             }
             if (this._cardFourthCor != null) StopCoroutine(this._cardFourthCor);
             this._cardFourthCor = null;

@@ -223,13 +223,13 @@ namespace PointGame
                     InfoDetailForPointGame w = Panelinfo.GetComponent<InfoDetailForPointGame>();
                     if (w != null)
                     {
-                        w.Refresh();
+                        w.ShowDetailToRight();
                     }
                 }
             }
             else
             {
-                GameObject Panelinfo = UGUIHelper.CreatePanel(RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab());
+                GameObject Panelinfo = UGUIHelper.OpenPage(RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab());
                 if (Panelinfo != null)
                 {
                     var reporteds = Panelinfo.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -239,7 +239,7 @@ namespace PointGame
                         {
                             if (report != null)
                             {
-                                report.SetPlayerInfo(_playerInfo);
+                                report.SetPlayerDetail(_playerInfo);
                             }
                         }
                     }
@@ -337,7 +337,7 @@ namespace PointGame
                 if (hisMemberInfo.winJetton > 0)
                 {
                     var textType = CardTypeJudgeLogic.GetCardTypeName(hisMemberInfo.handCards);
-                    m_SpecialForHisResult.ShowResult(true, textType);
+                    m_SpecialForHisResult.ShowWinResult(true, textType);
                 }
             }
         }
@@ -553,7 +553,7 @@ namespace PointGame
                 if (hisMemberInfo.winJetton > 0)
                 {
                     var textType = CardTypeJudgeLogic.GetCardTypeName(hisMemberInfo.handCards);
-                    m_SpecialForHisResult.ShowResult(true, textType);
+                    m_SpecialForHisResult.ShowWinResult(true, textType);
                 }
             }
         }
@@ -582,7 +582,7 @@ namespace PointGame
                 {
                     // The take-coin page receives the player's coins, the room limits, the game
                     // and room ids, and this seat's chair id.
-                    component.Init(coin, body2.minGold, body2.maxGold, body.gameid, RootForPointGame.GetInstance().GetRoomId(), 1, _chairId, true, 0L);
+                    component.OpenTakeCoinPage(coin, body2.minGold, body2.maxGold, body.gameid, RootForPointGame.GetInstance().GetRoomId(), 1, _chairId, true, 0L);
                 }
             }
             // The seat's GameObject name is parsed as its seat number into a shared field; if the

@@ -96,17 +96,17 @@ namespace PointGame
 		}
 
 		/// <summary>
-		/// Same as OpenPage; both pass the template straight to UIPageManager.ShowPage and return
+		/// Same as OpenPage; both pass the template straight to mn.bay and return
 		/// what it returns.
 		/// </summary>
 		public static GameObject ShowPage(GameObject prefab)
 		{
-			return UIPageManager.ShowPage(prefab);
+			return mn.bay(prefab);
 		}
 
 		public static GameObject OpenPage(GameObject prefab)
 		{
-			return UIPageManager.ShowPage(prefab);
+			return mn.bay(prefab);
 		}
 
 		public GameObject PagePrefab
@@ -126,12 +126,12 @@ namespace PointGame
 		}
 
 		/// <summary>
-		/// Pages are hidden by the GameObject's name, so the name must match the one UIPageManager
+		/// Pages are hidden by the GameObject's name, so the name must match the one mn
 		/// knows. A null page throws before anything is hidden.
 		/// </summary>
 		public static void HidePage(GameObject page)
 		{
-			UIPageManager.HidePage(page.name);
+			mn.bas(page.name);
 		}
 
 		/// <summary>
@@ -139,7 +139,7 @@ namespace PointGame
 		/// </summary>
 		public static void ClosePage(GameObject page)
 		{
-			UIPageManager.HidePage(page.name);
+			mn.bas(page.name);
 		}
 
 		public GameObject ChatPagePrefab
@@ -200,5 +200,77 @@ namespace PointGame
 
 		[SerializeField]
 		private GameObject m_PointGameRulesPagePrefab;
+
+		[SerializeField]
+		private GameObject m_InfoDetailPrefab;
+
+		[SerializeField]
+		private GameObject m_PointCardPanelPrefab;
+
+		public GameObject GetInfoDetailPrefab()
+		{
+			return this.m_InfoDetailPrefab;
+		}
+
+		/// <summary>The squeeze (check-card) panel, shown over the table.</summary>
+		public GameObject GetPointCardPanel()
+		{
+			return this.m_PointCardPanelPrefab;
+		}
+
+		public GameObject getPintuPanel()
+		{
+			return this.m_PointCardPanelPrefab;
+		}
+
+		/// <summary>The table page itself: the view this helper sits on.</summary>
+		public GameObject GetPointGamePage()
+		{
+			return base.gameObject;
+		}
+
+		public GameObject GetGamePanel()
+		{
+			return base.gameObject;
+		}
+
+		/// <summary>Opens the page unless a page of that name is already open.</summary>
+		public static void SetPointCardPanelOpen(GameObject prefab)
+		{
+			if (prefab != null && !mn.bat(prefab.name))
+			{
+				OpenPage(prefab);
+			}
+		}
+
+		/// <summary>Puts the open page of that name in front of the other pages.</summary>
+		public static void SetTopPanelDepth(GameObject prefab)
+		{
+			GameObject root = GameObject.Find("DyUIRoot");
+			Transform page = (prefab == null || root == null) ? null : root.transform.Find(prefab.name);
+			if (page != null)
+			{
+				page.SetAsLastSibling();
+			}
+		}
+
+		/// <summary>Shows the page again and lets it take input (after a page over it closed).</summary>
+		public static void RefreshPage(GameObject page)
+		{
+			SetRaycast(page);
+		}
+
+		public static void SetRaycast(GameObject page)
+		{
+			if (page == null)
+			{
+				return;
+			}
+			page.SetActive(true);
+			foreach (UnityEngine.UI.GraphicRaycaster raycaster in page.GetComponentsInChildren<UnityEngine.UI.GraphicRaycaster>(true))
+			{
+				raycaster.enabled = true;
+			}
+		}
 	}
 }

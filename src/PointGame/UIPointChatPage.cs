@@ -393,7 +393,7 @@ public class UIPointChatPage : MonoBehaviour
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetText(DominoSoundId.DOMINO_CLOSE));
 
 			// Closes the panel right away, without the slide animation used by the close button.
-			UGUIHelper.SetActive(RenteZo<UGUIHelper>.GetInstance().GetRootCanvasSlibing());
+			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().ChatPagePrefab);
             RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(true,text);
 
 		}
@@ -403,7 +403,7 @@ public class UIPointChatPage : MonoBehaviour
 		/// </summary>
 		public void OnShortMsgOnClick(GameObject obj, string text)
 		{
-			UGUIHelper.SetActive(RenteZo<UGUIHelper>.GetInstance().GetRootCanvasSlibing());
+			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().ChatPagePrefab);
 			RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(false, text);
 		}
 
@@ -412,7 +412,7 @@ public class UIPointChatPage : MonoBehaviour
 		/// </summary>
 		private static void AfterCloseToHide()
 		{
-			UGUIHelper.SetActive(RenteZo<UGUIHelper>.GetInstance().GetRootCanvasSlibing());
+			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().ChatPagePrefab);
 		}
 	}
 }

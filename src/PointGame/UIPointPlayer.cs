@@ -205,7 +205,7 @@ namespace PointGame
             // A room count of -1 means the caller did not supply one, so the room's own seat count
             // is read from the game root. Only 5 and 7 are placed; any other count is logged and
             // leaves the transform where it was.
-            mCurRoomCount = (curRoomCount == -1 ? RootForPointGame.omj().omh() : curRoomCount);
+            mCurRoomCount = (curRoomCount == -1 ? RootForPointGame.GetInstance().omh() : curRoomCount);
             mCurPosition = curPosition;
 
             switch (mCurRoomCount)
@@ -221,7 +221,7 @@ namespace PointGame
                     // missing anchor hides the whole seat instead.
                     this.transform.position = (curPosition == -1 ?
                         playerFivePosition.position :
-                        RootForPointGame.omj().omn(curPosition).transform.position
+                        RootForPointGame.GetInstance().omn(curPosition).transform.position
                     );
                     break;
                 case 7:
@@ -233,7 +233,7 @@ namespace PointGame
                     // Same rule for seven-seat rooms, using the seven-slot table on the root.
                     this.transform.position = (curPosition == -1 ?
                         playerSevenPosition.position :
-                        RootForPointGame.omj().omo(curPosition).transform.position
+                        RootForPointGame.GetInstance().omo(curPosition).transform.position
                     );
                     break;
 
@@ -265,7 +265,7 @@ namespace PointGame
         {
             // A room count of -1 means the count is read from the game root. Only 5 and 7 are
             // handled; other values are logged and leave the position unchanged.
-            mCurRoomCount = (curRoomCount == -1 ? RootForPointGame.omj().omh() : curRoomCount);
+            mCurRoomCount = (curRoomCount == -1 ? RootForPointGame.GetInstance().omh() : curRoomCount);
             mCurPosition = curPosition;
 
             switch (mCurRoomCount)
@@ -280,7 +280,7 @@ namespace PointGame
                     // five-seat slot of that index.
                     this.transform.position = (curPosition == -1 ?
                         playerFivePosition.position :
-                        RootForPointGame.omj().omn(curPosition).transform.position
+                        RootForPointGame.GetInstance().omn(curPosition).transform.position
                     );
                     break;
                 case 7:
@@ -293,7 +293,7 @@ namespace PointGame
                     // seven-seat slot of that index.
                     this.transform.position = (curPosition == -1 ?
                         playerSevenPosition.position :
-                        RootForPointGame.omj().omo(curPosition).transform.position
+                        RootForPointGame.GetInstance().omo(curPosition).transform.position
                     );
                     break;
                 default:
@@ -815,7 +815,7 @@ namespace PointGame
 
                 // The threshold is twice the value from the root's onf. With onf = 50, coins under
                 // 100 take the first branch.
-                if (RenteZo<LoginManager>.GetInstance().bxj().coin < RootForPointGame.omj().onf() * 2)
+                if (RenteZo<LoginManager>.GetInstance().bxj().coin < RootForPointGame.GetInstance().onf() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -833,7 +833,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
 
                 // The threshold is twice the root's onf value. For example, onf = 50 gives 100.
-                if (RenteZo<LoginManager>.GetInstance().bxj().coin < RootForPointGame.omj().onf() * 2)
+                if (RenteZo<LoginManager>.GetInstance().bxj().coin < RootForPointGame.GetInstance().onf() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -2053,7 +2053,7 @@ namespace PointGame
             // sound plays or page opens. A player with exactly minGold may proceed.
             if (RenteZo<LoginManager>.GetInstance().bxj().coin < roomInfo.minGold)
             {
-                RootForPointGame.omj().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
@@ -2080,9 +2080,9 @@ namespace PointGame
             // writes 0 into mCurSitNum. This runs after the buy-in page is opened, so the page
             // never sees the updated value.
             if (int.TryParse(this.gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty),
-                    out RootForPointGame.omj().mCurSitNum))
+                    out RootForPointGame.GetInstance().mCurSitNum))
             {
-                print("cur Click is " + RootForPointGame.omj().mCurSitNum);
+                print("cur Click is " + RootForPointGame.GetInstance().mCurSitNum);
             }
         }
 
@@ -2103,7 +2103,7 @@ namespace PointGame
             // Coins below minGold stop here with a notice; a balance equal to minGold passes.
             if (RenteZo<LoginManager>.GetInstance().bxj().coin < roomInfo.minGold)
             {
-                RootForPointGame.omj().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
@@ -2127,9 +2127,9 @@ namespace PointGame
             // then 3 once the brackets are stripped. A name without a space throws here. A failed
             // parse still writes 0 into mCurSitNum. This runs after the buy-in page is opened.
             if (int.TryParse(this.gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty),
-                    out RootForPointGame.omj().mCurSitNum))
+                    out RootForPointGame.GetInstance().mCurSitNum))
             {
-                print("cur Click is " + RootForPointGame.omj().mCurSitNum);
+                print("cur Click is " + RootForPointGame.GetInstance().mCurSitNum);
             }
         }
 

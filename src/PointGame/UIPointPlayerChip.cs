@@ -177,7 +177,7 @@ namespace PointGame
                 System.Action callBack = () =>
                 {
                     changeChipsImgWithTween(type, count, false);
-                    RootForPointGame.getInstance().countChipsTween(count, mValueText, false, true, showValue, 0.5f);
+                    RootForPointGame.GetInstance().countChipsTween(count, mValueText, false, true, showValue, 0.5f);
                 };
                 // Only a real bet flies chips. Fold, check and zero bets go straight to the label
                 // and icon.
@@ -242,7 +242,7 @@ namespace PointGame
                 System.Action callBack = () =>
                 {
                     changeChipsImgWithTween(type, count, false);
-                    RootForPointGame.getInstance().countChipsTween(count, mValueText, false, true, showValue, 0.5f);
+                    RootForPointGame.GetInstance().countChipsTween(count, mValueText, false, true, showValue, 0.5f);
                 };
                 if (mChipType != PointPokerType.FOLD && mChipType != PointPokerType.CHECK && count != 0)
                 {
@@ -534,7 +534,7 @@ namespace PointGame
 
             FlyingCallBack act1 = () =>
             {
-                RootForPointGame.getInstance().setChipsText(count, valueText);
+                RootForPointGame.GetInstance().setChipsText(count, valueText);
             };
             ChipsFlyingWithTween(translateOffset, false, count, act1, true);
         }
@@ -566,7 +566,7 @@ namespace PointGame
                 }
                 recycleChips();
                 if (!needAnim)
-                    RootForPointGame.getInstance().countChipsTween(0, mValueText, false, true, showValue, 0.5f);
+                    RootForPointGame.GetInstance().countChipsTween(0, mValueText, false, true, showValue, 0.5f);
             };
             System.Action ChipsEndFlyingMethod2 = () =>
             {
@@ -575,7 +575,7 @@ namespace PointGame
                     callBack();
                 }
                 if (!needAnim)
-                    RootForPointGame.getInstance().countChipsTween(0, mValueText, false, true, showValue, 0.5f);
+                    RootForPointGame.GetInstance().countChipsTween(0, mValueText, false, true, showValue, 0.5f);
             };
 
             // The background's world position is cached only once. stop uses it to put the
@@ -607,7 +607,7 @@ namespace PointGame
                 else
                 {
 
-                    centPosition = RootForPointGame.getInstance().getMainPotValueLink(false).transform.parent.position;
+                    centPosition = RootForPointGame.GetInstance().getMainPotValueLink(false).transform.parent.position;
                 }
                 // A non-zero buffCount sets the chip sprite in place of the last bet.
                 ChipsFlyingWithTween(centPosition, isBuff, buffCount == 0 ? mChipCount : buffCount, new FlyingCallBack(ChipsEndFlyingMethod1), false, value);
@@ -621,7 +621,7 @@ namespace PointGame
                 }
                 else
                 {
-                    countText = RootForPointGame.getInstance().getMainPotValueLink(false);
+                    countText = RootForPointGame.GetInstance().getMainPotValueLink(false);
                 }
                 if (countText != null)
                 {
@@ -663,7 +663,7 @@ namespace PointGame
 
             FlyingCallBack countChipsCallBack = () =>
             {
-                RootForPointGame.getInstance().setChipsText(count, valueText);
+                RootForPointGame.GetInstance().setChipsText(count, valueText);
             };
             ChipsFlyingWithTween(translateOffset, false, count, countChipsCallBack, true);
         }
@@ -680,7 +680,7 @@ namespace PointGame
         {
             // The sprite of each flying chip is picked from the amount through the main pot's chip
             // images.
-            chipObj.GetComponent<Image>().sprite = RootForPointGame.getInstance().getMainPotChipImg(RootForPointGame.getInstance().getMainPotChipIndex(count));
+            chipObj.GetComponent<Image>().sprite = RootForPointGame.GetInstance().getMainPotChipImg(RootForPointGame.GetInstance().getMainPotChipIndex(count));
 
             chipObj.SetActive(true);
             // Every tween is recorded in mTweeners so that stop can kill it and hide the chips.
@@ -813,7 +813,7 @@ namespace PointGame
         /// <param name="act"></param>
         private void runChipsBack1(GameObject chipObj, long count, Vector3 endP, float backDelay, FlyingCallBack act = null)
         {
-            chipObj.GetComponent<Image>().sprite = RootForPointGame.getInstance().getMainPotChipImg(RootForPointGame.getInstance().getMainPotChipIndex(count));
+            chipObj.GetComponent<Image>().sprite = RootForPointGame.GetInstance().getMainPotChipImg(RootForPointGame.GetInstance().getMainPotChipIndex(count));
 
             chipObj.SetActive(true);
             Tweener tweener = chipObj.transform.DOMove(endP, backDelay).SetEase(Ease.OutQuad);
@@ -851,7 +851,7 @@ namespace PointGame
                 }
                 recycleChips();
                 if (!isFlying)
-                    RootForPointGame.getInstance().countChipsTween(0, mValueText, false, true, showValue, 0.5f);
+                    RootForPointGame.GetInstance().countChipsTween(0, mValueText, false, true, showValue, 0.5f);
             };
             System.Action ChipsEndFlyingMethod2 = () =>
             {
@@ -860,7 +860,7 @@ namespace PointGame
                     callBack();
                 }
                 if (!isFlying)
-                    RootForPointGame.getInstance().countChipsTween(0, mValueText, false, true, showValue, 0.5f);
+                    RootForPointGame.GetInstance().countChipsTween(0, mValueText, false, true, showValue, 0.5f);
 
             };
 
@@ -886,7 +886,7 @@ namespace PointGame
                 else
                 {
 
-                    centPosition = RootForPointGame.getInstance().getMainPotValueLink(false).transform.parent.position;
+                    centPosition = RootForPointGame.GetInstance().getMainPotValueLink(false).transform.parent.position;
                 }
                 ChipsFlyingWithTween(centPosition, isBuff, buffCount == 0 ? mChipCount : buffCount, new FlyingCallBack(ChipsEndFlyingMethod1), false, value);
             }
@@ -899,7 +899,7 @@ namespace PointGame
                 }
                 else
                 {
-                    countText = RootForPointGame.getInstance().getMainPotValueLink(false);
+                    countText = RootForPointGame.GetInstance().getMainPotValueLink(false);
                 }
                 if (countText != null)
                 {

@@ -408,7 +408,7 @@ namespace PointGame
             }
             else if (chips != 0)
             {
-                RootForPointGame.Instance.PlayNumberAnimation(chips, mChipsText, false, true, () => { ResizeChipsText(); }, 0.5f);
+                RootForPointGame.GetInstance().PlayNumberAnimation(chips, mChipsText, false, true, () => { ResizeChipsText(); }, 0.5f);
             }
             else
             {
@@ -444,10 +444,10 @@ namespace PointGame
             mHeadImage.sprite = mn.baz(headIndex);
             if (mZhangJiaImage != null)
             {
-                bool show = RootForPointGame.Instance.IsBanker(mRoomMember.chair) ? true : false;
+                bool show = RootForPointGame.GetInstance().IsBanker(mRoomMember.chair) ? true : false;
             }
 
-            Sprite poker = RootForPointGame.Instance.GetOpenPoker(0);
+            Sprite poker = RootForPointGame.GetInstance().GetOpenPoker(0);
             for (int i = 0; i < mOpenPokerArray.Length; i++)
             {
                 mOpenPokerArray[i].sprite = poker;
@@ -613,7 +613,7 @@ namespace PointGame
             mFourthCardCount = -1;
 
             //发牌显示
-            Sprite poker = RootForPointGame.Instance.GetOpenPoker(0);
+            Sprite poker = RootForPointGame.GetInstance().GetOpenPoker(0);
             for (int i = 0; i < mOpenPokerArray.Length; i++)
             {
                 mOpenPokerArray[i].sprite = poker;
@@ -974,7 +974,7 @@ namespace PointGame
                 mSurpriseCardImg.gameObject.SetActive(false);
             // If slot 3 already shows a revealed face rather than the default back sprite, it
             // stays visible after the cleanup.
-            if (mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null && mOpenPokerArray[3].sprite != RootForPointGame.Instance.GetOpenPoker(0))
+            if (mOpenPokerArray.Length == 4 && mOpenPokerArray[3] != null && mOpenPokerArray[3].sprite != RootForPointGame.GetInstance().GetOpenPoker(0))
             {
                 mOpenPokerArray[3].gameObject.SetActive(true);
             }
@@ -1002,13 +1002,13 @@ namespace PointGame
             int up = point / 10 % 10;
             // Sprite 1 is the face background, and pip sprites start at index 2, so half value n
             // uses sprite n + 1. A blank half hides its image.
-            poker.sprite = RootForPointGame.Instance.GetOpenPoker(1);
+            poker.sprite = RootForPointGame.GetInstance().GetOpenPoker(1);
 
             Image upImage = poker.gameObject.transform.Find("PokerUp").GetComponent<Image>();
             if (up > 0)
             {
                 upImage.enabled = true;
-                upImage.sprite = RootForPointGame.Instance.GetOpenPoker(up + 1);
+                upImage.sprite = RootForPointGame.GetInstance().GetOpenPoker(up + 1);
             }
             else
             {
@@ -1019,7 +1019,7 @@ namespace PointGame
             if (down > 0)
             {
                 downImage.enabled = true;
-                downImage.sprite = RootForPointGame.Instance.GetOpenPoker(down + 1);
+                downImage.sprite = RootForPointGame.GetInstance().GetOpenPoker(down + 1);
             }
             else
             {
@@ -1038,9 +1038,9 @@ namespace PointGame
             int down = point % 10;
             int up = point / 10 % 10;
             Renderer upRenderer = poker.transform.GetChild(0).GetComponent<Renderer>();
-            upRenderer.materials[0].mainTexture = RootForPointGame.Instance.GetOpenMesh(up > 0 ? up + 1 : 8);
+            upRenderer.materials[0].mainTexture = RootForPointGame.GetInstance().GetOpenMesh(up > 0 ? up + 1 : 8);
             Renderer downRenderer = poker.transform.GetChild(1).GetComponent<Renderer>();
-            downRenderer.materials[0].mainTexture = RootForPointGame.Instance.GetOpenMesh(down > 0 ? down + 1 : 8);
+            downRenderer.materials[0].mainTexture = RootForPointGame.GetInstance().GetOpenMesh(down > 0 ? down + 1 : 8);
         }
 
         public void StartFanpai()
@@ -1238,7 +1238,7 @@ namespace PointGame
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the other-player info page is already on top, a click closes it instead of
             // opening it again.
-            if (RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name.Equals(RenteZo<UGUIHelper>.GetInstance().GetCurPageObj().name))
+            if (RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name.Equals(mn.bav().name))
             {
                 var otherInfoUIMediator = RootForPointGame.GetOtherInfoUIMediator();
                 if (otherInfoUIMediator!=null)
@@ -1251,7 +1251,7 @@ namespace PointGame
                 }
                 return;
             }
-            GameObject panel = UGUIHelper.GetPanel(RenteZo<UGUIHelper>.GetInstance().GetCurPageObj());
+            GameObject panel = mn.bav();
             if (panel != null)
             {
                 InfoDetailForPointGame[] info = panel.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -1491,7 +1491,7 @@ namespace PointGame
                     CS_SUBS_SHOW_LAST_CARD showCardMsg = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     string cs = JsonUtility.ToJson(showCardMsg);
                     print("send message :" + cs);
-                    mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
+                    mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, cs);
                 }
             }
             else if (enCurHandleType == CheckCardHandleType.paizhuozi)
@@ -1499,7 +1499,7 @@ namespace PointGame
                 CS_SUBS_SHOW_LAST_CARD showCardMsg = new CS_SUBS_SHOW_LAST_CARD();
                 string cs = JsonUtility.ToJson(showCardMsg);
                 print("send message :" + cs);
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.Instance.mGameID, 16, cs);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, cs);
             }
 
             // Every click is remembered as the first click of the next pair, including clicks made

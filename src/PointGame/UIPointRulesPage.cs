@@ -71,7 +71,7 @@ namespace PointGame
         private void OnCloseClick()
         {
             SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            UGUIHelper.pbl(UGUIHelper.GetInstance().pbj());
+            UGUIHelper.ClosePage(UGUIHelper.GetInstance().RulesPagePrefab);
         }
 
         private void OnPage2LeftClick()

@@ -54,7 +54,7 @@ namespace PointGame
 			// offscreen.
 			RenteZo<LobbyManager>.GetInstance().SetSelfChair(-1);
 			RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
-			UGUIHelper.pbl(RenteZo<UGUIHelper>.GetInstance().pbi());
+			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().TopTipPagePrefab);
 		}
 
 		private void OnCloseButtonClick()
@@ -68,7 +68,7 @@ namespace PointGame
 
 		private static void OnCloseTipsHidden()
 		{
-			UGUIHelper.pbl(RenteZo<UGUIHelper>.GetInstance().pbi());
+			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().TopTipPagePrefab);
 		}
 
 		private static void OnShowFinished()

@@ -50,7 +50,7 @@ namespace PointGame
         //打开小条
         public void Open(int iType)
         {
-            int preBtnType = RootForPointGame.Instance().cUserBarIndex;
+            int preBtnType = RootForPointGame.GetInstance().cUserBarIndex;
             // Eight slots, one per possible button index; the loop below reads the item array up
             // to index 7, so the array needs at least eight entries.
             bool[] res = new bool[8];
@@ -71,12 +71,12 @@ namespace PointGame
                 // and a queued check (3) is cleared.
                 if (preBtnType == 2)
                 {
-                    RootForPointGame.Instance().SetuserBarIndex(1);
+                    RootForPointGame.GetInstance().SetuserBarIndex(1);
                 }
 
                 if (preBtnType == 3)
                 {
-                    RootForPointGame.Instance().SetuserBarIndex(0);
+                    RootForPointGame.GetInstance().SetuserBarIndex(0);
                 }
             }
             else if (iType == TYPE_OPEN_ALLIN)
@@ -87,22 +87,22 @@ namespace PointGame
                 // cleared, because only fold and all-in stay visible.
                 if (preBtnType == 2)
                 {
-                    RootForPointGame.Instance().SetuserBarIndex(1);
+                    RootForPointGame.GetInstance().SetuserBarIndex(1);
                 }
 
                 if (preBtnType == 3)
                 {
-                    RootForPointGame.Instance().SetuserBarIndex(0);
+                    RootForPointGame.GetInstance().SetuserBarIndex(0);
                 }
 
                 if (preBtnType == 4)
                 {
-                    RootForPointGame.Instance().SetuserBarIndex(6);
+                    RootForPointGame.GetInstance().SetuserBarIndex(6);
                 }
 
                 if (preBtnType == 5)
                 {
-                    RootForPointGame.Instance().SetuserBarIndex(0);
+                    RootForPointGame.GetInstance().SetuserBarIndex(0);
                 }
             }
 
@@ -133,9 +133,9 @@ namespace PointGame
 
             // The stored index is read again after the remaps above, so the highlight shows the
             // adjusted choice. It assumes that button is one of the visible ones.
-            if (RootForPointGame.Instance().cUserBarIndex > 0)
+            if (RootForPointGame.GetInstance().cUserBarIndex > 0)
             {
-                mUserBarItemArray[RootForPointGame.Instance().cUserBarIndex].Select();
+                mUserBarItemArray[RootForPointGame.GetInstance().cUserBarIndex].Select();
             }
             // Slides the bar up to y 0. The tween is kept so OnBarClose can kill it midway.
             mCloseTween = mRootImage.rectTransform.DOLocalMoveY(0, 0.4f, false).SetDelay(0.1f).SetEase(Ease.OutQuad).
@@ -215,13 +215,13 @@ namespace PointGame
                 {
                     UnityEngine.Debug.Log("UnSelcet:" + selItem);
                     mUserBarItemArray[selItem].off();
-                    RootForPointGame.Instance().SetuserBarIndex(0);
+                    RootForPointGame.GetInstance().SetuserBarIndex(0);
                 }
                 else
                 {
                     mUserBarItemArray[selItem].Select();
                     UnityEngine.Debug.Log("Select:" + selItem);
-                    RootForPointGame.Instance().SetuserBarIndex(selItem);
+                    RootForPointGame.GetInstance().SetuserBarIndex(selItem);
                 }
 
             }
@@ -257,9 +257,9 @@ namespace PointGame
         public void OnOpenPreSelcetTime()
         {
             // Only a queued call (5) is dropped here; the other queued actions are kept.
-            if (RootForPointGame.Instance().cUserBarIndex == 5)
+            if (RootForPointGame.GetInstance().cUserBarIndex == 5)
             {
-                RootForPointGame.Instance().SetuserBarIndex(0);
+                RootForPointGame.GetInstance().SetuserBarIndex(0);
                 mUserBarItemArray[5].off();
             }
         }

@@ -49,6 +49,15 @@ namespace GameServer
                 if (room.GameId == "4") TexasStart(s, me.chair);
                 else if (room.GameId == "5") DominoStart(s, me.chair);
             });
+            if (!handlers.ContainsKey((int)enMSGID.CMD_CHAT))
+                On((int)enMSGID.CMD_CHAT, (s, req) =>
+                {
+                    var b = Read<ClientProto.CS_CMD_CHAT>(req).body;
+                    var me = s.Account == null ? null : MemberOf(s.Account);
+                    var room = s.Account == null ? null : RoomOf(s.Account);
+                    if (b == null || me == null || room == null) return;
+                    SendToRoom(room, new ClientProto.SC_CMD_CHAT { cmd = (int)enMSGID.CMD_CHAT, body = new ClientProto.SC_CMD_CHAT_body { gameid = room.GameId, playerId = me.chair, name = me.name, content = b.content } });
+                });
             if (!handlers.ContainsKey((int)enMSGID.CMD_ROOM_STANDUP))
                 On((int)enMSGID.CMD_ROOM_STANDUP, (s, req) =>
                 {

@@ -236,7 +236,7 @@ namespace GameServer
         /// <summary>The account's member entry in its room, or null.</summary>
         public RoomMember MemberOf(Account a) => RoomOf(a)?.Members.FirstOrDefault(m => m.id == a.Id.ToString());
 
-        static FixRoomInfo RoomInfo(Room r) => new FixRoomInfo { roomId = r.RoomId, roomtype = r.RoomType, maxmember = r.MaxMember, curmember = r.Members.Count, minGold = r.MinGold, maxGold = r.MaxGold, fixRoomPrivate = "{}" };
+        FixRoomInfo RoomInfo(Room r) => new FixRoomInfo { roomId = r.RoomId, roomtype = r.RoomType, maxmember = r.MaxMember, curmember = r.Members.Count, minGold = r.MinGold, maxGold = r.MaxGold, fixRoomPrivate = RoomPrivates.TryGetValue(r.GameId, out var p) ? p(r) : "{}" };
 
         void CoreRoomEnter(Session s, JsonElement req)
         {

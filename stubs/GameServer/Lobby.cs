@@ -1,6 +1,7 @@
 // Game server stand-in, part lobby services: rename and avatar (the account changes and the reply
 // carries it), logout (the account leaves its room and the link), and quick seat (the room kinds a
-// game offers, and a quick start that enters the first room of the asked kind with a free chair).
+// game offers, and a quick start that enters the first room of the asked kind with a free chair),
+// and the table chat (passed to everyone in the sender's room).
 using System.Linq;
 using System.Text.Json;
 using ClientProto;
@@ -38,6 +39,19 @@ namespace GameServer
                 s.Send(new SC_CMD_QUICKSEAT_INFO { cmd = (int)enMSGID.CMD_QUICKSEAT_INFO, body = new SC_CMD_QUICKSEAT_INFO_body { openThings = things } });
             });
             On((int)enMSGID.CMD_QUICK_START, LobbyQuickStart);
+            On((int)enMSGID.CMD_CHAT, LobbyChat);
+        }
+
+        /// <summary>A chat line or emoji goes to everyone in the sender's room (to the sender alone outside one).</summary>
+        void LobbyChat(Session s, JsonElement req)
+        {
+            var b = Read<CS_CMD_CHAT>(req).body;
+            if (s.Account == null || b == null || b.content == null) return;
+            var chat = new SC_CMD_CHAT { cmd = (int)enMSGID.CMD_CHAT, body = new SC_CMD_CHAT_body { gameid = b.gameid, playerId = (int)s.Account.Id, name = s.Account.Name, content = b.content } };
+            var room = RoomOf(s.Account);
+            var ids = room == null ? new[] { s.Account.Id.ToString() } : room.Members.Select(m => m.id).ToArray();
+            foreach (var a in Accounts.Values.Where(a => ids.Contains(a.Id.ToString()) && a.Session != null))
+                a.Session.Send(chat);
         }
 
         void SendAccountChange(Session s, int cmd, bool ok, string errmsg) =>

@@ -4,9 +4,11 @@
 // balance (sub 14), the bet history and transactions (106), winning numbers drawn with the
 // server's Random (107) and a draw's winners (108) are read from that state.
 // Joker Poker: the deal (sub 1) takes the stake and deals five cards of a 53-card deck (joker 66);
-// the draw (sub 2) replaces the cards not held, scores the hand and pays stake * odds; the gamble
-// (12, 13) stakes that win on an even chance; save (18) answers the balance; the room history
-// (302, sub-message 15) lists the last hands.
+// the draw (sub 2) replaces the cards not held, scores the hand (types 1-12, as the client's
+// paytable) and pays stake * odds; the gamble (12) stakes that win, each guess (13) doubles or
+// loses it on an even chance and collect (14) pays it back; save (18) answers the balance; the
+// room history (302, sub-message 15) lists the last hands. Each room's TableInfo (fixRoomPrivate)
+// gives the bets, the paytable and the room's logic sequence.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,11 +28,30 @@ namespace GameServer
             specailOdds = new LotteryProto.specalNumRoomOdds[0],
         }).ToArray();
 
-        /// <summary>Joker Poker pays stake * odds for hand types 6 (jacks or better) to 15 (five of a kind).</summary>
-        public static readonly int[] JokerOdds = { 1, 2, 3, 5, 7, 10, 40, 100, 200, 1000 };
+        /// <summary>Joker Poker pays stake * JokerOdds[type - 1] for hand types 1 to 12 (see JokerHandType).</summary>
+        public static readonly int[] JokerOdds = { 1, 1, 3, 5, 7, 10, 10, 60, 120, 200, 500, 500 };
 
-        sealed class LotteryState { public List<oneMoveListHistory_Lottery> Moves = new List<oneMoveListHistory_Lottery>(); public int LogicSeq; }
-        sealed class JokerState { public List<int> Deck = new List<int>(); public int[] Cards; public int Bet; public int LogicSeq; public long LastWin, Gamble; public List<JokerPokerProto.HistoryDetail> History = new List<JokerPokerProto.HistoryDetail>(); }
+        /// <summary>The logic sequence of each lottery and Joker Poker room: each reply in the room counts on from the one its fixRoomPrivate gave.</summary>
+        readonly Dictionary<string, int> roomSeqs = new Dictionary<string, int>();
+
+        int RoomSeq(Room r)
+        {
+            lock (Gate) return r != null && roomSeqs.TryGetValue(r.GameId + "/" + r.RoomId, out int seq) ? seq : 0;
+        }
+
+        int NextRoomSeq(Session s, string gameId)
+        {
+            lock (Gate)
+            {
+                var r = RoomOf(s.Account);
+                string key = (r?.GameId ?? gameId) + "/" + (r?.RoomId ?? "");
+                roomSeqs.TryGetValue(key, out int seq);
+                return roomSeqs[key] = seq + 1;
+            }
+        }
+
+        sealed class LotteryState { public List<oneMoveListHistory_Lottery> Moves = new List<oneMoveListHistory_Lottery>(); }
+        sealed class JokerState { public List<int> Deck = new List<int>(); public int[] Cards; public int Bet; public long LastWin, Gamble; public List<JokerPokerProto.HistoryDetail> History = new List<JokerPokerProto.HistoryDetail>(); }
         readonly Dictionary<int, winNumber_Lottery[]> lotteryDraws = new Dictionary<int, winNumber_Lottery[]>();
 
         static T State<T>(Account a, string key) where T : new()
@@ -47,11 +68,19 @@ namespace GameServer
 
         void RegisterLottery()
         {
+            RoomPrivates["40"] = r => UnityEngine.JsonUtility.ToJson(LotteryStatus(RoomSeq(r)));
+            RoomPrivates["30"] = r =>
+            {
+                return UnityEngine.JsonUtility.ToJson(new JokerPokerProto.TableInfo
+                {
+                    logicSeq = RoomSeq(r), roomType = r.RoomType, betArry = new[] { 10, 20, 50, 100, 200 }.Select(b => b * r.RoomType).ToArray(), gameOddsList = JokerOdds,
+                    gameStatus = JokerPokerProto.GameState.GameEnd, gameUniqueId = 0, localJackpotScore = 500000, onlineJackpotScore = 1000000, sceneInfo = "",
+                });
+            };
             OnGame("40", 1, (s, req) => LotteryBet(s, Read<LotteryProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
             OnGame("40", 14, (s, req) =>
             {
-                var st = State<LotteryState>(s.Account, "lottery");
-                s.SendGame("40", 14, new LotteryProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++st.LogicSeq });
+                s.SendGame("40", 14, new LotteryProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = NextRoomSeq(s, "40") });
             });
             On((int)enMSGID.CMD_QUERY_LOTTERY_HISTORY, (s, req) =>
             {
@@ -78,11 +107,15 @@ namespace GameServer
             OnGame("30", 2, (s, req) => JokerDraw(s, Read<JokerPokerProto.CS_SUBS_HOLD_CARD>(Private(req).GetRawText())));
             OnGame("30", 12, (s, req) => JokerGambleStart(s, Read<JokerPokerProto.CS_SUBS_GAME_START>(Private(req).GetRawText())));
             OnGame("30", 13, (s, req) => JokerGamble(s));
-            OnGame("30", 18, (s, req) =>
+            OnGame("30", 14, (s, req) =>
             {
                 var st = State<JokerState>(s.Account, "joker");
-                s.SendGame("30", 18, new JokerPokerProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++st.LogicSeq });
+                s.Account.Coins += st.Gamble;
+                st.LastWin = st.Gamble;
+                st.Gamble = 0;
+                s.SendGame("30", 14, new JokerPokerProto.Gamble_Scene { GambleAmount = st.LastWin });
             });
+            OnGame("30", 18, (s, req) => s.SendGame("30", 18, new JokerPokerProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = NextRoomSeq(s, "30") }));
             OnGame("30", 19, (s, req) => s.SendGame("30", 19, new JokerPokerProto.SC_SUBS_QUERY_JACKPOT { localJackpotScore = 500000, onlineJackpotScore = 1000000 }));
             On((int)enMSGID.CMD_SINGLG_GAME_GLOBAL_MSG, (s, req) =>
             {
@@ -134,7 +167,7 @@ namespace GameServer
             reply.isOk = error == null;
             reply.error = error;
             reply.totalJetton = s.Account.Coins;
-            reply.logicSeq = ++st.LogicSeq;
+            reply.logicSeq = NextRoomSeq(s, "40");
             s.SendGame("40", 1, reply);
         }
 
@@ -159,7 +192,7 @@ namespace GameServer
             st.Cards = st.Deck.Take(5).ToArray();
             st.Deck.RemoveRange(0, 5);
             st.Bet = start.iBet;
-            s.SendGame("30", 1, new JokerPokerProto.SC_SUBS_GAME_START { iBet = start.iBet, allPacketJetton = s.Account.Coins, cardList = st.Cards, periode = (int)NextId(), localJackpotScore = 500000, onlineJackpotScore = 1000000, logicSeq = ++st.LogicSeq });
+            s.SendGame("30", 1, new JokerPokerProto.SC_SUBS_GAME_START { iBet = start.iBet, allPacketJetton = s.Account.Coins, cardList = st.Cards, periode = (int)NextId(), localJackpotScore = 500000, onlineJackpotScore = 1000000, logicSeq = NextRoomSeq(s, "30") });
         }
 
         void JokerDraw(Session s, JokerPokerProto.CS_SUBS_HOLD_CARD hold)
@@ -170,17 +203,18 @@ namespace GameServer
             for (int i = 0; i < 5; i++)
                 if (!held.Contains(i)) { st.Cards[i] = st.Deck[0]; st.Deck.RemoveAt(0); }
             int type = JokerHandType(st.Cards);
-            long win = type >= 6 ? (long)st.Bet * JokerOdds[type - 6] : 0;
+            long win = type > 0 ? (long)st.Bet * JokerOdds[type - 1] : 0;
             s.Account.Coins += win;
             st.LastWin = win;
-            st.History.Add(new JokerPokerProto.HistoryDetail { roomId = 1, nickName = s.Account.Name, cardType = Math.Max(type, 6), Bet = st.Bet, score = win, cardList = st.Cards.ToArray(), WinCardList = type >= 6 ? st.Cards.ToArray() : new int[0], timeStamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
-            s.SendGame("30", 2, new JokerPokerProto.SC_SUBS_HOLD_CARD { allPacketJetton = s.Account.Coins, cardList = st.Cards, iBet = st.Bet, iWinScore = win, winCardType = type, keyCardList = st.Cards, logicSeq = ++st.LogicSeq });
+            st.History.Add(new JokerPokerProto.HistoryDetail { roomId = 1, nickName = s.Account.Name, cardType = type, Bet = st.Bet, score = win, cardList = st.Cards.ToArray(), WinCardList = type > 0 ? st.Cards.ToArray() : new int[0], timeStamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
+            s.SendGame("30", 2, new JokerPokerProto.SC_SUBS_HOLD_CARD { allPacketJetton = s.Account.Coins, cardList = st.Cards, clientHoldSeq = held.OrderBy(i => i).ToArray(), iBet = st.Bet, iWinScore = win, winCardType = type, keyCardList = st.Cards, logicSeq = NextRoomSeq(s, "30") });
             st.Cards = null;
         }
 
         /// <summary>
-        /// The gamble stakes the last win (taken back from the coins, at most the win paid): a
-        /// guess (sub 13) doubles it or loses it, at even chances of the server's Random.
+        /// The gamble stakes the last win (taken back from the coins, at most the win paid): each
+        /// guess (sub 13) doubles it or loses it, at even chances of the server's Random, until it
+        /// is lost or collected (sub 14).
         /// </summary>
         void JokerGambleStart(Session s, JokerPokerProto.CS_SUBS_GAME_START start)
         {
@@ -190,59 +224,55 @@ namespace GameServer
             s.Account.Coins -= amount;
             st.Gamble = amount;
             st.LastWin = 0;
-            s.SendGame("30", 12, new JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START { logicSeq = ++st.LogicSeq });
+            s.SendGame("30", 12, new JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START { GambleAmount = amount, logicSeq = NextRoomSeq(s, "30") });
         }
 
         void JokerGamble(Session s)
         {
             var st = State<JokerState>(s.Account, "joker");
             if (st.Gamble <= 0) return;
-            long result = Random.Next(2) == 0 ? st.Gamble * 2 : 0;
-            s.Account.Coins += result;
-            st.LastWin = result;
-            st.Gamble = 0;
-            s.SendGame("30", 13, new JokerPokerProto.SC_SUBS_GAMBLE_SELECT { GambleAmount = result, logicSeq = ++st.LogicSeq });
+            st.Gamble = Random.Next(2) == 0 ? st.Gamble * 2 : 0;
+            s.SendGame("30", 13, new JokerPokerProto.SC_SUBS_GAMBLE_SELECT { GambleAmount = st.Gamble, logicSeq = NextRoomSeq(s, "30") });
         }
 
         /// <summary>
-        /// 0 nothing; 6 jacks or better, 7 two pair, 8 three of a kind, 9 straight, 10 flush,
-        /// 11 full house, 12 four of a kind, 13 straight flush, 14 royal flush, 15 five of a kind.
+        /// The client's hand types: 0 nothing; 1 kings or better, 2 two pair, 3 three of a kind,
+        /// 4 straight, 5 flush, 6 full house, 7 four of a kind with the joker, 8 four of a kind,
+        /// 9 straight flush, 10 five of a kind, 11 royal flush with the joker, 12 royal flush.
         /// The joker (66) stands for the card that makes the best hand.
         /// </summary>
         public static int JokerHandType(int[] cards)
         {
+            int j = Array.IndexOf(cards, 66);
+            if (j < 0) return PlainHandType(cards);
             int best = 0;
-            if (cards.Contains(66))
+            for (int c = 1; c < 64; c++)
             {
-                int j = Array.IndexOf(cards, 66);
-                for (int c = 1; c < 64; c++)
-                {
-                    if (c % 16 == 0 || c % 16 > 13) continue;
-                    var tryCards = (int[])cards.Clone();
-                    tryCards[j] = c;
-                    best = Math.Max(best, PlainHandType(tryCards, true));
-                }
-                return best;
+                if (c % 16 == 0 || c % 16 > 13) continue;
+                var tryCards = (int[])cards.Clone();
+                tryCards[j] = c;
+                int type = PlainHandType(tryCards);
+                best = Math.Max(best, type == 8 ? 7 : type == 12 ? 11 : type);
             }
-            return PlainHandType(cards, false);
+            return best;
         }
 
-        static int PlainHandType(int[] cards, bool joker)
+        static int PlainHandType(int[] cards)
         {
             var ranks = cards.Select(c => c % 16).ToArray();
             var counts = ranks.GroupBy(r => r).Select(g => g.Count()).OrderByDescending(n => n).ToArray();
             bool flush = cards.Select(c => c / 16).Distinct().Count() == 1;
             var sorted = ranks.OrderBy(r => r).ToArray();
             bool straight = counts[0] == 1 && (sorted[4] - sorted[0] == 4 || sorted.SequenceEqual(new[] { 1, 10, 11, 12, 13 }));
-            if (counts[0] == 5) return 15;
-            if (straight && flush) return sorted[0] == 1 && sorted[1] == 10 ? 14 : 13;
-            if (counts[0] == 4) return 12;
-            if (counts[0] == 3 && counts[1] == 2) return 11;
-            if (flush) return 10;
-            if (straight) return 9;
-            if (counts[0] == 3) return 8;
-            if (counts[0] == 2 && counts[1] == 2) return 7;
-            if (counts[0] == 2 && ranks.GroupBy(r => r).Any(g => g.Count() == 2 && (g.Key == 1 || g.Key >= 11))) return 6;
+            if (counts[0] == 5) return 10;
+            if (straight && flush) return sorted[0] == 1 && sorted[1] == 10 ? 12 : 9;
+            if (counts[0] == 4) return 8;
+            if (counts[0] == 3 && counts[1] == 2) return 6;
+            if (flush) return 5;
+            if (straight) return 4;
+            if (counts[0] == 3) return 3;
+            if (counts[0] == 2 && counts[1] == 2) return 2;
+            if (counts[0] == 2 && ranks.GroupBy(r => r).Any(g => g.Count() == 2 && (g.Key == 1 || g.Key == 13))) return 1;
             return 0;
         }
     }

@@ -4,7 +4,8 @@
 // whose first 3+ symbols from the left match (W stands for any symbol but F and J), gives 5 free
 // spins for 3+ F anywhere and the jackpot pool for 5 J on a line. A Nostrum Gems spin draws 3 gems
 // and a multiplier; 3 equal gems pay bet x odds x multiplier. A spin whose bet is above the coins
-// is refused (sub 20, result 1) and costs nothing.
+// is refused (sub 20, result 1) and costs nothing. Super Dragon (19) and Birds Party (21): see
+// their sections below; the slot hub's game list and the room lists of 21 and 25 too.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,6 +53,33 @@ namespace GameServer
             OnGame("25", SlotSubStart, (s, req) => NostrumSpin(s, Read<NostrumProto.CS_SUBS_GAME_START>(Private(req))));
             OnGame("17", 3, (s, req) => SelectDragon(s, Read<Dragons5Proto.CS_SUBS_SELECT_DRAGON>(Private(req))));
             OnGame("17", 5, (s, req) => JackpotTurnOver(s, Read<Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(Private(req))));
+            On(ClientLobbySlotGameListCmd, (s, req) => SlotGameList(s));
+            RegisterSuperDragon();
+            RegisterBirdsParty();
+        }
+
+        public const int ClientLobbySlotGameListCmd = LobbyManager.CMD_SLOT_GAME_LIST;
+
+        /// <summary>The slot games of the hub, in its order.</summary>
+        public static readonly string[] SlotGameIds = { "17", "1017", "18", "19", "20", "21", "25" };
+
+        /// <summary>
+        /// The hub's list: each slot game with the players online whose last spin was in it, and
+        /// for the five-dragon games the jackpots (the grand one is TelriVex's pool, the major a
+        /// tenth of it).
+        /// </summary>
+        void SlotGameList(Session s)
+        {
+            var games = new List<ClientProto.SoltUnitInfo>();
+            foreach (var id in SlotGameIds)
+            {
+                int players = Accounts.Values.Count(a => a.Session != null && a.Data.TryGetValue("slot", out var g) && (string)g == id);
+                string data = id == "17" || id == "1017"
+                    ? UnityEngine.JsonUtility.ToJson(new ClientProto.Dragon5SoltInfo { grandJackpot = TelriVexJackpot, majorJackPot = TelriVexJackpot / 10 })
+                    : string.Empty;
+                games.Add(new ClientProto.SoltUnitInfo { gameId = id, playerCnt = players, privateData = data });
+            }
+            s.Send(new ClientProto.SC_CMD_SLOT_GAME_LIST { cmd = LobbyManager.CMD_SLOT_GAME_LIST, body = new ClientProto.SC_CMD_SLOT_GAME_LIST_body { games = games } });
         }
 
         /// <summary>The symbol of a reel strip at a position (10 is one symbol).</summary>
@@ -109,6 +137,7 @@ namespace GameServer
 
         void TelriVexSpin(Session s, TelriVexProto.CS_SUBS_GAME_START req)
         {
+            s.Account.Data["slot"] = "18";
             long bet = Math.Max(1, req.iBet);
             int free = s.Account.Data.TryGetValue("18.free", out var f) ? (int)f : 0;
             if (free == 0 && bet > s.Account.Coins)
@@ -142,6 +171,7 @@ namespace GameServer
 
         void NostrumSpin(Session s, NostrumProto.CS_SUBS_GAME_START req)
         {
+            s.Account.Data["slot"] = "25";
             long bet = Math.Max(1, req.iBet);
             if (bet > s.Account.Coins)
             {
@@ -193,6 +223,229 @@ namespace GameServer
             {
                 logicSeq = (int)NextId(), dragonSeqIndex = req.dragonSeqIndex, posX = req.posX, dragon = dragon, curJetton = s.Account.Coins,
                 bAward = award, JackPotDragon = award ? dragon : "", jackPotScore = score, totalWin = score,
+            });
+        }
+    
+        // ---- Super Dragon (19): 3 reels of 3 rows, symbols 0 empty, 1 blue, 2 black, 3 red dragon.
+        // The middle row pays: three of one colour pay that colour's odds (win type = the colour),
+        // three dragons of mixed colours pay the ANY odds (win type 4). A spin costs iBet / 10 x the
+        // room type and wins cost x odds. A held reel keeps its column for the next spin.
+
+        /// <summary>Super Dragon's odds by win type (1 blue, 2 black, 3 red, 4 any), in that order.</summary>
+        public static readonly int[] SuperDragonOdds = { 10, 20, 50, 3 };
+        public static readonly int[] SuperDragonBets = { 10, 20, 50, 100 };
+
+        void RegisterSuperDragon()
+        {
+            RoomPrivates["19"] = r => UnityEngine.JsonUtility.ToJson(new SuperDragonProto.TableInfo
+            {
+                roomType = r.RoomType, betCnt = SuperDragonBets[0], betArry = SuperDragonBets, curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                gameUniqueId = NextId(), haveHoldReelList = new int[0], playerState = (int)enPlayerState.enPlayerState_Sit,
+                gameOddsList = Enumerable.Range(0, SuperDragonOdds.Length).Select(i => new SuperDragonProto.GameOddsUnit { type = i + 1, odds = SuperDragonOdds[i] }).ToArray(),
+            });
+            OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_GAME_START, (s, req) => SuperDragonSpin(s, Read<SuperDragonProto.CS_SUBS_GAME_START>(Private(req))));
+            OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_HOLD_REEL, (s, req) => SuperDragonHold(s, Read<SuperDragonProto.CS_SUBS_HOLD_REEL>(Private(req))));
+            OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET, (s, req) =>
+            {
+                var b = Read<SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET>(Private(req));
+                if (Array.IndexOf(SuperDragonBets, b.bet) < 0) return;
+                s.Account.Data["19.bet"] = b.bet;
+                s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET, new SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET { logicSeq = NextSeq(s, "19"), bet = b.bet });
+            });
+            OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_SET_AUTO_TIMES, (s, req) =>
+            {
+                var a = Read<SuperDragonProto.CS_SUBS_SET_AUTO_TIMES>(Private(req));
+                s.Account.Data["19.auto"] = Math.Max(0, a.autoTimes);
+                s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_SET_AUTO_TIMES, new SuperDragonProto.SC_SUBS_SET_AUTO_TIMES { logicSeq = NextSeq(s, "19"), autoTimes = Math.Max(0, a.autoTimes) });
+            });
+            OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE, (s, req) =>
+                s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE, new SuperDragonProto.SC_SUBS_REFRESH_BALANCE { logicSeq = NextSeq(s, "19"), allPacketJetton = s.Account.Coins }));
+        }
+
+        /// <summary>The next logic sequence of the account's table of the game (starts at 1).</summary>
+        int NextSeq(Session s, string gameId)
+        {
+            int seq = s.Account.Data.TryGetValue(gameId + ".seq", out var q) ? (int)q + 1 : 1;
+            s.Account.Data[gameId + ".seq"] = seq;
+            return seq;
+        }
+
+        /// <summary>The win type of a middle row: the colour of three equal dragons, 4 for three
+        /// dragons of mixed colours, 0 otherwise.</summary>
+        public static int SuperDragonWinType(int[] middle)
+        {
+            if (middle.Any(x => x == 0)) return 0;
+            return middle.All(x => x == middle[0]) ? middle[0] : 4;
+        }
+
+        void SuperDragonHold(Session s, SuperDragonProto.CS_SUBS_HOLD_REEL req)
+        {
+            if (req.reel < 0 || req.reel > 2) return;
+            var held = s.Account.Data.TryGetValue("19.hold", out var h) ? (HashSet<int>)h : new HashSet<int>();
+            if (!held.Remove(req.reel)) held.Add(req.reel);
+            s.Account.Data["19.hold"] = held;
+            s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_HOLD_REEL, new SuperDragonProto.SC_SUBS_HOLD_REEL { logicSeq = NextSeq(s, "19"), haveHoldReel = held.OrderBy(x => x).ToArray() });
+        }
+
+        void SuperDragonSpin(Session s, SuperDragonProto.CS_SUBS_GAME_START req)
+        {
+            s.Account.Data["slot"] = "19";
+            var room = RoomOf(s.Account);
+            int roomType = room == null ? 1 : Math.Max(1, room.RoomType);
+            long cost = Math.Max(1, req.iBet) * roomType / 10;
+            if (cost <= 0 || cost > s.Account.Coins)
+            {
+                s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE, new SuperDragonProto.SC_SUBS_REFRESH_BALANCE { logicSeq = NextSeq(s, "19"), allPacketJetton = s.Account.Coins });
+                return;
+            }
+            var held = s.Account.Data.TryGetValue("19.hold", out var h) ? (HashSet<int>)h : new HashSet<int>();
+            var last = s.Account.Data.TryGetValue("19.last", out var l) ? (int[][])l : null;
+            var reels = new int[3][];
+            for (int r = 0; r < 3; r++)
+                reels[r] = held.Contains(r) && last != null ? last[r] : new[] { Random.Next(4), Random.Next(4), Random.Next(4) };
+            s.Account.Data["19.last"] = reels;
+            s.Account.Data.Remove("19.hold");
+            var middle = reels.Select(c => c[1]).ToArray();
+            int winType = SuperDragonWinType(middle);
+            long win = winType == 0 ? 0 : cost * SuperDragonOdds[winType - 1];
+            s.Account.Coins += win - cost;
+            int auto = s.Account.Data.TryGetValue("19.auto", out var a) ? (int)a : 0;
+            if (req.bIsAuto && auto > 0) s.Account.Data["19.auto"] = --auto;
+            s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_GAME_START, new SuperDragonProto.SC_SUBS_GAME_START
+            {
+                logicSeq = NextSeq(s, "19"), iBet = req.iBet, iLineBolck = reels.Select(c => new SuperDragonProto.SymbolList { Symbol = c }).ToArray(),
+                winPayLineInfo = middle, winType = winType, iTotalWinScore = win, curJetton = s.Account.Coins,
+                timestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), autoTimes = auto, periode = NextId(),
+            });
+        }
+
+        // ---- Birds Party (21): a square board of birds (4, 5 or 6 a side by stage 1, 2, 3-4).
+        // Every group of 4 or more equal birds touching side by side is cleared and pays
+        // bet x its size x the bird's value; the birds of the stage's own kind count toward the
+        // stage, and a full count moves to the next stage (after the last, back to the first).
+
+        public static readonly int[] BirdsPartyBets = { 10, 20, 50, 100 };
+        public static readonly int[] BirdsPartyValues = { 0, 1, 2, 3, 4, 5 };
+        public const int BirdsPartyKinds = 5, BirdsPartyMinGroup = 4, BirdsPartyStageTotal = 30, BirdsPartyMaxStage = 4;
+
+        void RegisterBirdsParty()
+        {
+            RoomPrivates["21"] = r => UnityEngine.JsonUtility.ToJson(new BirdsPartyProto.TableInfo
+            {
+                roomType = r.RoomType, betCnt = BirdsPartyBets[0], betArry = BirdsPartyBets, gameStatus = enGameState.enGameState_In_CommonGame,
+                stageInfo = new BirdsPartyProto.StageInfo { curStage = 1, curStageSymbol = 1, curStageSymbolCnt = 0, curStageSymbolTotal = BirdsPartyStageTotal },
+                gameUniqueId = NextId(), playerState = (int)enPlayerState.enPlayerState_Sit,
+            });
+            OnGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_START, (s, req) => BirdsPartySpin(s, Read<BirdsPartyProto.CS_SUBS_GAME_START>(Private(req))));
+            OnGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_BROAD_CHANGE_BET, (s, req) =>
+            {
+                var b = Read<BirdsPartyProto.CS_SUBS_BROAD_CHANGE_BET>(Private(req));
+                if (Array.IndexOf(BirdsPartyBets, b.bet) < 0) return;
+                s.SendGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_BROAD_CHANGE_BET, new BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET { logicSeq = NextSeq(s, "21"), bet = b.bet });
+            });
+            OnGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST, (s, req) => SlotRoomList(s, Read<BirdsPartyProto.CS_SUBS_QUERY_ROOMLIST>(Private(req)), "21"));
+            OnGame("25", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST, (s, req) => SlotRoomList(s, Read<BirdsPartyProto.CS_SUBS_QUERY_ROOMLIST>(Private(req)), "25"));
+        }
+
+        /// <summary>The rooms of a slot game with rooms at a stake tier (a tier under 1 asks for the
+        /// first): each with the name of its player, free when nobody plays in it.</summary>
+        void SlotRoomList(Session s, BirdsPartyProto.CS_SUBS_QUERY_ROOMLIST req, string gameId)
+        {
+            var rooms = RoomsOf(gameId);
+            var tiers = rooms.Select(r => r.RoomType).Distinct().OrderBy(t => t).ToArray();
+            int tier = tiers.Contains(req.roomType) ? req.roomType : tiers[0];
+            var list = rooms.Where(r => r.RoomType == tier).ToList();
+            if (gameId == "25")
+            {
+                s.SendGame(gameId, (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST, new NostrumProto.SC_SUBS_QUERY_ROOMLIST
+                {
+                    roomType = tier, roomTypeList = tiers, showJetton = list[0].MinGold, willShowMessage = string.Empty,
+                    roomList = list.Select(r => new NostrumProto.RoomUnit { roomId = int.Parse(r.RoomId), playerName = r.Members.Count > 0 ? r.Members[0].name : string.Empty, bIsCanPlay = r.Members.Count == 0 }).ToArray(),
+                });
+                return;
+            }
+            s.SendGame(gameId, (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST, new BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST
+            {
+                roomType = tier, roomTypeList = tiers, showJetton = list[0].MinGold.ToString(), willShowMessage = string.Empty,
+                roomList = list.Select(r => new BirdsPartyProto.RoomUnit { roomId = int.Parse(r.RoomId), playerName = r.Members.Count > 0 ? r.Members[0].name : string.Empty, bIsCanPlay = r.Members.Count == 0 }).ToArray(),
+            });
+        }
+
+        /// <summary>The groups of 4 or more equal birds touching side by side on the board
+        /// (board[x][y], x the column).</summary>
+        public static List<List<(int x, int y)>> BirdsPartyGroups(int[][] board)
+        {
+            int n = board.Length;
+            var seen = new bool[n, n];
+            var groups = new List<List<(int x, int y)>>();
+            for (int x = 0; x < n; x++)
+                for (int y = 0; y < n; y++)
+                {
+                    if (seen[x, y]) continue;
+                    var group = new List<(int x, int y)>();
+                    var stack = new Stack<(int x, int y)>();
+                    stack.Push((x, y));
+                    seen[x, y] = true;
+                    while (stack.Count > 0)
+                    {
+                        var c = stack.Pop();
+                        group.Add(c);
+                        foreach (var d in new[] { (1, 0), (-1, 0), (0, 1), (0, -1) })
+                        {
+                            int nx = c.x + d.Item1, ny = c.y + d.Item2;
+                            if (nx < 0 || ny < 0 || nx >= n || ny >= n || seen[nx, ny] || board[nx][ny] != board[x][y]) continue;
+                            seen[nx, ny] = true;
+                            stack.Push((nx, ny));
+                        }
+                    }
+                    if (group.Count >= BirdsPartyMinGroup) groups.Add(group);
+                }
+            return groups;
+        }
+
+        void BirdsPartySpin(Session s, BirdsPartyProto.CS_SUBS_GAME_START req)
+        {
+            s.Account.Data["slot"] = "21";
+            var room = RoomOf(s.Account);
+            int roomType = room == null ? 1 : Math.Max(1, room.RoomType);
+            long bet = Math.Max(1, req.iBet);
+            long cost = bet * roomType;
+            if (cost > s.Account.Coins)
+            {
+                s.SendGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_REFRESH_BALANCE, new BirdsPartyProto.SC_SUBS_REFRESH_BALANCE { logicSeq = NextSeq(s, "21"), allPacketJetton = s.Account.Coins });
+                return;
+            }
+            var stage = s.Account.Data.TryGetValue("21.stage", out var st) ? (BirdsPartyProto.StageInfo)st
+                : new BirdsPartyProto.StageInfo { curStage = 1, curStageSymbol = 1, curStageSymbolTotal = BirdsPartyStageTotal };
+            int lastStage = stage.curStage;
+            int n = stage.curStage == 1 ? 4 : stage.curStage == 2 ? 5 : 6;
+            var board = Enumerable.Range(0, n).Select(_ => Enumerable.Range(0, n).Select(__ => 1 + Random.Next(BirdsPartyKinds)).ToArray()).ToArray();
+            var groups = BirdsPartyGroups(board);
+            long win = 0;
+            var del = new List<BirdsPartyProto.DelSymbolList>();
+            foreach (var g in groups)
+            {
+                int symbol = board[g[0].x][g[0].y];
+                long score = cost * g.Count * BirdsPartyValues[symbol];
+                win += score;
+                if (symbol == stage.curStageSymbol) stage.curStageSymbolCnt += g.Count;
+                del.Add(new BirdsPartyProto.DelSymbolList { winScore = score, allPoint = g.Select(c => new BirdsPartyProto.SymbolInfo { posx = c.x, posy = c.y, symbol = symbol }).ToArray() });
+            }
+            if (stage.curStageSymbolCnt >= stage.curStageSymbolTotal)
+            {
+                stage.curStage = stage.curStage >= BirdsPartyMaxStage ? 1 : stage.curStage + 1;
+                stage.curStageSymbolCnt = 0;
+                stage.curStageSymbol = 1 + Random.Next(BirdsPartyKinds);
+            }
+            s.Account.Data["21.stage"] = stage;
+            s.Account.Coins += win - cost;
+            s.SendGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_START, new BirdsPartyProto.SC_SUBS_GAME_START
+            {
+                logicSeq = NextSeq(s, "21"), lastStage = lastStage, curStage = stage.curStage, curStageSymbol = stage.curStageSymbol,
+                curStageSymbolCnt = stage.curStageSymbolCnt, curStageSymbolTotal = stage.curStageSymbolTotal, iTotalWinScore = win, curJetton = s.Account.Coins,
+                bHaveSmallGame = false, iBet = req.iBet, periode = NextId(),
+                allSymbol = Enumerable.Range(0, n).SelectMany(x => Enumerable.Range(0, n).Select(y => new BirdsPartyProto.SymbolInfo { posx = x, posy = y, symbol = board[x][y] })).ToArray(),
+                delInfo = del.ToArray(),
             });
         }
     }

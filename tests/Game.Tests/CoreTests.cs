@@ -58,14 +58,18 @@ public class CoreTests
     }
 
     [Fact]
-    public void EnteringARoomStartsThatGamesRoot()
+    public void ARoomRowOfTheLobbysRoomPageStartsThatGamesRoot()
     {
         var server = Harness.StartServer();
         try
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("dave", "secret"));
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("4", "1");
+            // the game tile opens the game's room page, which lists the server's rooms
+            UILobbyForVerticalReal.GetInstance().UpdateSelBoardCastState("4");
+            string row = "DyUIRoot/RoomPageVertical/mRoomItemParent/1/mRoomPageItemButton";
+            Assert.True(Harness.RunUntil(() => Harness.Find(row) != null, 5f));
+            Assert.True(Harness.Tap(row));
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4") != null, 5f));
             Assert.Equal("4", server.RoomOf(server.Accounts["dave"]).GameId);

@@ -51,10 +51,13 @@ public class LotteryTests
     public void TheJokerStandsForTheCardThatMakesTheBestHand()
     {
         Assert.Equal(0, GameServer.Server.JokerHandType(new[] { 2, 20, 36, 53, 7 }));
-        Assert.Equal(6, GameServer.Server.JokerHandType(new[] { 11, 27, 3, 20, 38 }));
-        Assert.Equal(12, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 66, 2 }));
-        Assert.Equal(14, GameServer.Server.JokerHandType(new[] { 1, 10, 11, 12, 66 }));
-        Assert.Equal(15, GameServer.Server.JokerHandType(new[] { 9, 25, 41, 57, 66 }));
+        Assert.Equal(0, GameServer.Server.JokerHandType(new[] { 11, 27, 3, 20, 38 }));
+        Assert.Equal(1, GameServer.Server.JokerHandType(new[] { 13, 29, 3, 20, 38 }));
+        Assert.Equal(7, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 66, 2 }));
+        Assert.Equal(8, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 53, 2 }));
+        Assert.Equal(11, GameServer.Server.JokerHandType(new[] { 1, 10, 11, 12, 66 }));
+        Assert.Equal(12, GameServer.Server.JokerHandType(new[] { 1, 10, 11, 12, 13 }));
+        Assert.Equal(10, GameServer.Server.JokerHandType(new[] { 9, 25, 41, 57, 66 }));
     }
 
     static object lastEvent;

@@ -10,15 +10,14 @@ public partial class ServicesTests
     {
         if (GameObject.Find("DyUIRoot") == null) new GameObject("DyUIRoot");
         if (GameObject.Find("Camera") == null) new GameObject("Camera").AddComponent<Camera>();
-        // A wait tip left open by an earlier test would be the one closed first.
-        while (mn.bat("waitTipsPage")) mn.bas("waitTipsPage");
         GameObject page = mn.bax(mn.sn, false);
         Assert.NotNull(page);
         Assert.NotNull(page.GetComponent<UIWaitTipsPage>());
         Assert.Equal("waitTipsPage", mn.bau());
+        Assert.Same(page, mn.bav());
         Assert.Equal("DyUIRoot", page.transform.parent.name);
         mn.bas(mn.sn);
-        Assert.False(mn.bat("waitTipsPage"));
+        Assert.NotSame(page, mn.bav());
         Assert.Null(mn.bax("Prefabs/UI/NoSuchPage", false));
     }
 }

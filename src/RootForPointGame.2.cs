@@ -1,0 +1,228 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The point game's table (Domino QiuQiu on the 3D table, skin 11, game "5"), the rest of the class:
+/// the instance, the entered room's ids and stakes, the seat layouts, and what its seats and pages
+/// read from it (user-bar choice, chip and card art, number animations, tips, chat page).
+/// </summary>
+public partial class RootForPointGame : MonoBehaviour
+{
+	public const string MOVEHIS_KEY_NAME = "{name}";
+	public const string MOVEHIS_KEY_MONEY = "{money}";
+	public const string MOVEHIS_KEY_CARD = "{card}";
+	public const string MOVEHIS_KEY_CARDTYPE = "{cardtype}";
+	public const string MOVEHIS_KEY_FEE = "{fee}";
+	public const string CHECK_CARD_KEY_TIME = "{time}";
+
+	private static RootForPointGame _instance;
+
+	public string mGameID = "5";
+
+	public int mCurSitNum = -1;
+
+	/// <summary>The pre-selected action of the user bar (0 none).</summary>
+	public int cUserBarIndex;
+
+	private int mLogicSeq;
+
+	private int mMaxPlayer = 5;
+
+	private int mZhuangJiaChair = -1;
+
+	[SerializeField]
+	private Sprite[] mChipsImage = new Sprite[6];
+
+	[SerializeField]
+	private Sprite[] mOpenPokerSprites = new Sprite[9];
+
+	[SerializeField]
+	private Texture[] cardForntTexture = new Texture[9];
+
+	[SerializeField]
+	private GameObject[] mPlayerFivePtn = new GameObject[5];
+
+	[SerializeField]
+	private GameObject[] mPlayerSevenPtn = new GameObject[7];
+
+	[SerializeField]
+	private Text mMainPotValueText;
+
+	public static RootForPointGame GetInstance()
+	{
+		return _instance;
+	}
+
+	public static RootForPointGame GetRoomData()
+	{
+		return _instance;
+	}
+
+	/// <summary>The page on top, where the other player's info page opens.</summary>
+	public static GameObject GetOtherInfoUIMediator()
+	{
+		return mn.bav();
+	}
+
+	private void Awake()
+	{
+		_instance = this;
+	}
+
+	private void OnDestroy()
+	{
+		if (_instance == this)
+		{
+			_instance = null;
+		}
+	}
+
+	public int GetLogicSeq()
+	{
+		return this.mLogicSeq;
+	}
+
+	public string GetRoomId()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		return room == null ? string.Empty : room.roomInfo.roomId;
+	}
+
+	public int GetSmallBlind()
+	{
+		return (int)this.onf();
+	}
+
+	/// <summary>The small blind of the entered room (its FixRoomTexasInfo).</summary>
+	public long onf()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		if (room == null || string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate))
+		{
+			return 0L;
+		}
+		return JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate).smallBlind;
+	}
+
+	/// <summary>The seats of the entered room (5 or 7).</summary>
+	public int omh()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		return room == null ? this.mMaxPlayer : room.roomInfo.maxmember;
+	}
+
+	/// <summary>The anchor of a seat at a five-seat table.</summary>
+	public GameObject omn(int position)
+	{
+		return this.mPlayerFivePtn[position];
+	}
+
+	/// <summary>The anchor of a seat at a seven-seat table.</summary>
+	public GameObject omo(int position)
+	{
+		return this.mPlayerSevenPtn[position];
+	}
+
+	public bool IsBanker(int chair)
+	{
+		return chair >= 0 && chair == this.mZhuangJiaChair;
+	}
+
+	public void SetuserBarIndex(int index)
+	{
+		this.cUserBarIndex = index;
+	}
+
+	public void ShowTip(string text)
+	{
+		GameObject tips = mn.bax(mn.zx());
+		if (tips != null)
+		{
+			tips.GetComponent<UITipsPage>().OpenTipsPage(text, 1f);
+		}
+	}
+
+	public void oph(string text)
+	{
+		this.ShowTip(text);
+	}
+
+	/// <summary>Opens the chat page, or closes it.</summary>
+	public void HandleChatModule(bool open)
+	{
+		GameObject chatPage = RenteZo<PointGame.UGUIHelper>.GetInstance().ChatPagePrefab;
+		if (open)
+		{
+			PointGame.UGUIHelper.OpenPage(chatPage);
+		}
+		else if (chatPage != null)
+		{
+			PointGame.UGUIHelper.ClosePage(chatPage);
+		}
+	}
+
+	/// <summary>A face-up domino tile by its pips (index 0 the back).</summary>
+	public Sprite GetOpenPoker(int index)
+	{
+		return this.mOpenPokerSprites[index];
+	}
+
+	public Texture GetOpenMesh(int index)
+	{
+		return this.cardForntTexture[index];
+	}
+
+	public Text getMainPotValueLink(bool sidePot)
+	{
+		return this.mMainPotValueText;
+	}
+
+	/// <summary>The chip picture for an amount: one picture a power of ten, the last for all above.</summary>
+	public int getMainPotChipIndex(long count)
+	{
+		int index = 0;
+		for (long value = Math.Max(count, 1L) / 10L; value > 0 && index < this.mChipsImage.Length - 1; value /= 10L)
+		{
+			index++;
+		}
+		return index;
+	}
+
+	public Sprite getMainPotChipImg(int index)
+	{
+		return this.mChipsImage[index];
+	}
+
+	public Texture GetHeadTexture(string url)
+	{
+		int headId;
+		Sprite head = int.TryParse(url, out headId) ? mn.baz(headId) : null;
+		return head == null ? null : head.texture;
+	}
+
+	public void setChipsText(long count, Text text)
+	{
+		text.text = mp.bds(count);
+	}
+
+	public void countChipsTween(long count, Text text, bool padZero, bool format, Action onStep, float duration)
+	{
+		this.PlayNumberAnimation(count, text, padZero, format, onStep, duration);
+	}
+
+	/// <summary>Counts the text from 0 up to the amount over the duration, calling onStep at each step.</summary>
+	public void PlayNumberAnimation(long count, Text text, bool padZero, bool format, Action onStep, float duration)
+	{
+		DOTween.To((float value) =>
+		{
+			long step = (long)value;
+			text.text = format ? mp.bds(step) : step.ToString();
+			if (onStep != null)
+			{
+				onStep();
+			}
+		}, 0f, (float)count, duration);
+	}
+}

@@ -1,0 +1,305 @@
+// Game server stand-in, part table: the Roulette (7) and Sicbo (13) tables and Seven Poker's (6)
+// chips. At a roulette or sicbo table the player keys bets (kept unconfirmed), may undo, clear,
+// double them or repeat the last round's, and confirms: confirming takes the chips and plays the
+// round at once with the server's Random (stop bets, dealing, the ball 0..max or three dice, the
+// result), then the next round starts. A confirmed bet that wins pays its chips times the room's
+// odds for its type, plus the chips back. A bet whose chips are outside the room's limits for its
+// type, or above the coins not yet bet, is refused with a bet error. Seven Poker's call-in and
+// call-out move chips between the coins and the table; refresh answers the table's chips; the
+// history page gets the room's hands (none are played here).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public sealed partial class Server
+    {
+        /// <summary>A room's fixRoomPrivate by game id (the room-enter reply carries it).</summary>
+        public readonly Dictionary<string, Func<Room, string>> RoomPrivates = new Dictionary<string, Func<Room, string>>();
+
+        /// <summary>Roulette odds by BetType ordinal, and the limits of a bet of each type.</summary>
+        public static readonly float[] RouletteOdds = { 35, 1, 1, 1, 2, 2, 9, 3, 3 };
+        public const long TableBlindMin = 100, TableBlindMax = 100000;
+        public static readonly long[] TableChips = { 100, 500, 1000, 5000, 10000 };
+
+        /// <summary>
+        /// Sicbo odds by OddsType ordinal: a face (per die showing it), any triple, a given triple,
+        /// two faces, big/small, odd/even, a pair, then the sums 4..17 (types 7..20).
+        /// </summary>
+        public static readonly float[] SicboOdds = { 1, 30, 180, 5, 1, 1, 10, 50, 30, 18, 12, 8, 6, 6, 6, 6, 8, 12, 18, 30, 50 };
+
+        static readonly int[] Red24 = { 1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23 };
+        static readonly int[] Red36 = { 1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36 };
+        static readonly int[] Red50 = { 1, 3, 5, 7, 9, 10, 12, 14, 16, 18, 21, 23, 25, 27, 29, 30, 32, 34, 36, 38, 41, 43, 45, 47, 49 };
+
+        public const int TableSubBet = 1, TableSubConfirm = 2, TableSubUndo = 3, TableSubClear = 4, TableSubSame = 5, TableSubDouble = 6;
+        public const int TableSubResult = 7, TableSubStart = 8, TableSubStop = 9, TableSubDealing = 10, TableSubBackLobby = 12;
+
+        /// <summary>One player's table: bets keyed and confirmed this round, the last round's, the sequence.</summary>
+        public sealed class TableState
+        {
+            public List<RouletteProto.oneBet> Unconfirmed = new List<RouletteProto.oneBet>();
+            public List<RouletteProto.oneBet> Confirmed = new List<RouletteProto.oneBet>();
+            public List<RouletteProto.oneBet> Last = new List<RouletteProto.oneBet>();
+            public int LogicSeq;
+            public int Round = 1;
+            public int Ball = -1;
+            public int[] Dice;
+            public List<int[]> Draws = new List<int[]>();
+            public List<RouletteProto.RowHistory> Rows = new List<RouletteProto.RowHistory>();
+        }
+
+        public TableState TableOf(Account a, string gameId)
+        {
+            if (!a.Data.TryGetValue("table" + gameId, out var o)) { o = new TableState(); a.Data["table" + gameId] = o; }
+            return (TableState)o;
+        }
+
+        /// <summary>The highest ball of a roulette room: types 2, 3 and 4 are the 24, 36 and 50 tables.</summary>
+        public static int RouletteMax(int roomType) => roomType == 4 ? 49 : roomType == 3 ? 36 : 24;
+
+        void RegisterTable()
+        {
+            RoomPrivates["7"] = RoulettePrivate;
+            RoomPrivates["13"] = SicboPrivate;
+            RoomPrivates["6"] = r => UnityEngine.JsonUtility.ToJson(new Poker7Proto.PveRoomPoker7Info { blind = (int)r.MinGold / 10, callInCoin = (int)r.MinGold, coinToCash = 1, gameStatus = new Poker7Proto.SC_SUBS_GAME_STATUS { mWinGet = new[] { 1000, 500, 250, 100, 50, 25, 10, 5, 3, 2 } } });
+            foreach (var game in new[] { "7", "13" })
+            {
+                string id = game;
+                OnGame(id, TableSubBet, (s, req) => TableBet(s, id, Read<RouletteProto.oneBet>(Private(req))));
+                OnGame(id, TableSubConfirm, (s, req) => TableConfirm(s, id));
+                OnGame(id, TableSubUndo, (s, req) => { var t = TableOf(s.Account, id); if (t.Unconfirmed.Count > 0) t.Unconfirmed.RemoveAt(t.Unconfirmed.Count - 1); s.SendGame(id, TableSubUndo, new RouletteProto.SC_SUBS_SEND_BET_UNDO { playerid = s.Account.Id.ToString(), newBetLists = t.Unconfirmed.ToArray(), logicSeq = ++t.LogicSeq }); });
+                OnGame(id, TableSubClear, (s, req) => { var t = TableOf(s.Account, id); t.Unconfirmed.Clear(); s.SendGame(id, TableSubClear, new RouletteProto.SC_SUBS_SEND_BET_CLEAR { playerid = s.Account.Id.ToString(), logicSeq = ++t.LogicSeq }); });
+                OnGame(id, TableSubSame, (s, req) => TableRebet(s, id, TableSubSame, TableOf(s.Account, id).Last.Select(b => Copy(b, 1)).ToList()));
+                OnGame(id, 13, (s, req) => TableDraws(s, id));
+                OnGame(id, 14, (s, req) => s.SendGame(id, 14, new RouletteProto.SC_SUBS_QUERY_ROW_HISTORY { his = TableOf(s.Account, id).Rows.ToArray() }));
+                OnGame(id, TableSubDouble, (s, req) => TableRebet(s, id, TableSubDouble, TableOf(s.Account, id).Unconfirmed.Select(b => Copy(b, 2)).ToList()));
+            }
+            OnGame("13", 16, (s, req) => { var t = TableOf(s.Account, "13"); s.SendGame("13", 16, new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY { his = t.Draws.Select((d, i) => new SICBOProto.BallHistory { ball = d, periode = i + 1 }).ToArray() }); });
+            OnGame("6", 1, (s, req) => Poker7Call(s, Read<Poker7Proto.CS_SUBS_CALL_IN>(Private(req)), 1));
+            OnGame("6", 2, (s, req) => Poker7Call(s, Read<Poker7Proto.CS_SUBS_CALL_IN>(Private(req)), -1));
+            // the history page's hands of a room: the Seven Poker hands this account played there (none
+            // are played by this stand-in, so the list is empty)
+            On((int)enMSGID.CMD_QUERY_GAMEHISTORY_POKER7, (s, req) =>
+            {
+                var q = Read<ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7>(req);
+                var hands = s.Account != null && s.Account.Data.TryGetValue("poker7Hands", out var h) ? (List<string>)h : new List<string>();
+                s.Send(new ClientProto.SC_CMD_QUERY_GAMEHISTORY { cmd = q.cmd, gameid = q.gameid, lst = hands });
+            });
+            OnGame("6", 15, (s, req) => s.SendGame("6", 15, new Poker7Proto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++TableOf(s.Account, "6").LogicSeq }));
+        }
+
+        /// <summary>The past draws: the ball (roulette) or the dice total (sicbo), and whether each was big and even.</summary>
+        void TableDraws(Session s, string gameId)
+        {
+            var t = TableOf(s.Account, gameId);
+            var room = RoomOf(s.Account);
+            int half = gameId == "7" ? RouletteMax(room == null ? 2 : room.RoomType) / 2 : 10;
+            int[] values = t.Draws.Select(d => d.Sum()).ToArray();
+            s.SendGame(gameId, 13, new RouletteProto.SC_SUBS_QUERY_HISTORY { bigBallList = new RouletteProto.historyBallLists { balls = values, bigLists = values.Select(v => v > half ? 1 : 0).ToArray(), evenLists = values.Select(v => v % 2 == 0 ? 1 : 0).ToArray() } });
+        }
+
+        static RouletteProto.oneBet Copy(RouletteProto.oneBet b, int times) => new RouletteProto.oneBet { betType = b.betType, betStart = b.betStart, betCount = b.betCount * times };
+
+        /// <summary>The player a PVE table room was entered for: its last member.</summary>
+        Account TablePlayer(Room r)
+        {
+            var me = r.Members.LastOrDefault();
+            return me == null ? null : Accounts.Values.FirstOrDefault(a => a.Id.ToString() == me.id);
+        }
+
+        string RoulettePrivate(Room r)
+        {
+            var a = TablePlayer(r);
+            var t = a == null ? new TableState() : TableOf(a, "7");
+            return UnityEngine.JsonUtility.ToJson(new RouletteProto.PveRoomRouletteInfo
+            {
+                blindMin = TableBlindMin, blindMax = TableBlindMax, blindShow = TableChips,
+                blindMinLists = RouletteOdds.Select(o => TableBlindMin).ToArray(), blindMaxLists = RouletteOdds.Select(o => TableBlindMax).ToArray(), odds = RouletteOdds,
+                gameStatus = new RouletteProto.GameStatus
+                {
+                    gameStatus = Game7.GameState.enGameState_bet, gameUniqueId = t.Round.ToString(), logicSeq = t.LogicSeq,
+                    nowPlayer = new RouletteProto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, jetton = a == null ? 0 : a.Coins, notSureBetList = t.Unconfirmed.ToArray(), confirmBetLists = t.Confirmed.ToArray() },
+                    allConfirmBetLists = t.Confirmed.ToArray(), bigBallList = new RouletteProto.historyBallLists { balls = new int[0], bigLists = new int[0], evenLists = new int[0] },
+                },
+            });
+        }
+
+        static SICBOProto.oneBet[] SicboBets(List<RouletteProto.oneBet> bets) =>
+            bets.Select(b => new SICBOProto.oneBet { betType = (Game13.OddsType)b.betType, betStart = b.betStart, betCount = b.betCount }).ToArray();
+
+        string SicboPrivate(Room r)
+        {
+            var a = TablePlayer(r);
+            var t = a == null ? new TableState() : TableOf(a, "13");
+            return UnityEngine.JsonUtility.ToJson(new SICBOProto.PveRoomSICBOInfo
+            {
+                blindMin = (int)TableBlindMin, blindMax = (int)TableBlindMax, blindShow = TableChips.Select(c => (int)c).ToArray(),
+                blindMinLists = SicboOdds.Select(o => (int)TableBlindMin).ToArray(), blindMaxLists = SicboOdds.Select(o => (int)TableBlindMax).ToArray(), odds = SicboOdds,
+                gameStatus = new SICBOProto.GameStatus
+                {
+                    gameStatus = Game13.GameStateType.enGameState_bet, gameUniqueId = t.Round.ToString(), logicSeq = t.LogicSeq,
+                    nowPlayer = new SICBOProto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, jetton = a == null ? 0 : a.Coins, notSureBetList = SicboBets(t.Unconfirmed), confirmBetLists = SicboBets(t.Confirmed) },
+                    allConfirmBetLists = SicboBets(t.Confirmed), bigBallList = new SICBOProto.historyBallLists { balls = new int[0], bigLists = new int[0], evenLists = new int[0] },
+                },
+            });
+        }
+
+        /// <summary>The chips not yet on the table: the coins less the unconfirmed bets.</summary>
+        static long Free(Account a, TableState t) => a.Coins - t.Unconfirmed.Sum(b => b.betCount);
+
+        void TableBet(Session s, string gameId, RouletteProto.oneBet bet)
+        {
+            var t = TableOf(s.Account, gameId);
+            long sameArea = t.Unconfirmed.Concat(t.Confirmed).Where(b => b.betType == bet.betType && b.betStart == bet.betStart).Sum(b => b.betCount) + bet.betCount;
+            if (bet.betCount < TableBlindMin || sameArea > TableBlindMax || bet.betCount > Free(s.Account, t))
+            {
+                TableError(s, gameId, t, bet.betCount > Free(s.Account, t) ? "Not enough coins" : "The bet is outside the limits");
+                return;
+            }
+            t.Unconfirmed.Add(bet);
+            s.SendGame(gameId, TableSubBet, new RouletteProto.SC_SUBS_SEND_BET { playerid = s.Account.Id.ToString(), bet = bet, totalJetton = Free(s.Account, t), logicSeq = ++t.LogicSeq });
+        }
+
+        void TableError(Session s, string gameId, TableState t, string message)
+        {
+            // roulette's bet error is sub 16, sicbo's 17
+            s.SendGame(gameId, gameId == "7" ? 16 : 17, new RouletteProto.SC_SUBS_BET_ERROR { errorMsg = message, logicSeq = ++t.LogicSeq });
+        }
+
+        void TableRebet(Session s, string gameId, int sub, List<RouletteProto.oneBet> bets)
+        {
+            var t = TableOf(s.Account, gameId);
+            string error = string.Empty;
+            if (bets.Sum(b => b.betCount) - (sub == TableSubDouble ? t.Unconfirmed.Sum(b => b.betCount) : 0) > Free(s.Account, t)) error = "Not enough coins";
+            else if (bets.Any(b => b.betCount > TableBlindMax)) error = "The bet is outside the limits";
+            else t.Unconfirmed = bets;
+            s.SendGame(gameId, sub, new RouletteProto.SC_SUBS_SEND_BET_2X { playerid = s.Account.Id.ToString(), errorMsg = error, newBetLists = t.Unconfirmed.ToArray(), logicSeq = ++t.LogicSeq });
+        }
+
+        void TableConfirm(Session s, string gameId)
+        {
+            var t = TableOf(s.Account, gameId);
+            var room = RoomOf(s.Account);
+            s.Account.Coins -= t.Unconfirmed.Sum(b => b.betCount);
+            t.Confirmed.AddRange(t.Unconfirmed);
+            t.Unconfirmed.Clear();
+            string me = s.Account.Id.ToString();
+            s.SendGame(gameId, TableSubConfirm, new RouletteProto.SC_SUBS_SEND_BET_CONFIRM { playerid = me, betConfirm = t.Confirmed.ToArray(), logicSeq = ++t.LogicSeq });
+            string round = t.Round.ToString();
+            s.SendGame(gameId, TableSubStop, new RouletteProto.SC_SUBS_GAME_STOP_BET { gameStatus = Game7.GameState.enGameState_waitDealing, gameUniqueId = round, logicSeq = ++t.LogicSeq });
+            s.SendGame(gameId, TableSubDealing, new RouletteProto.SC_SUBS_GAME_DEALING { gameStatus = Game7.GameState.enGameState_dealing, gameUniqueId = round, logicSeq = ++t.LogicSeq });
+            long bet = t.Confirmed.Sum(b => b.betCount), win = 0;
+            if (gameId == "7")
+            {
+                int max = RouletteMax(room == null ? 2 : room.RoomType);
+                t.Ball = Random.Next(0, max + 1);
+                var wins = t.Confirmed.Where(b => RouletteWins(b, t.Ball, max)).ToList();
+                win = wins.Sum(b => b.betCount + (long)(b.betCount * RouletteOdds[b.betType]));
+                s.Account.Coins += win;
+                s.SendGame(gameId, TableSubResult, new RouletteProto.SC_SUBS_GAME_RESULET
+                {
+                    ball = t.Ball, bigBallList = new RouletteProto.historyBallLists(),
+                    nowPlayer = new RouletteProto.ResultPlayer { playerid = me, nickName = s.Account.Name, bet = bet, confirmBet = bet, totalJetton = s.Account.Coins, winLose = win - bet },
+                    winBet = wins.Select(b => new RouletteProto.WinBet { betType = (Game7.BetType)b.betType, winJetton = b.betCount + (long)(b.betCount * RouletteOdds[b.betType]) }).ToArray(),
+                    logicSeq = ++t.LogicSeq,
+                });
+            }
+            else
+            {
+                t.Dice = new[] { Random.Next(1, 7), Random.Next(1, 7), Random.Next(1, 7) };
+                var wins = t.Confirmed.Select(b => (b, pay: SicboPays(b, t.Dice))).Where(w => w.pay > 0).ToList();
+                win = wins.Sum(w => w.pay);
+                s.Account.Coins += win;
+                s.SendGame(gameId, TableSubResult, new SICBOProto.SC_SUBS_GAME_RESULET
+                {
+                    ball = t.Dice,
+                    nowPlayer = new SICBOProto.ResultPlayer { playerid = me, nickName = s.Account.Name, bet = bet, confirmBet = bet, totalJetton = s.Account.Coins, winLose = win - bet },
+                    winBet = wins.Select(w => new SICBOProto.WinBet { betType = (Game13.OddsType)w.b.betType, winJetton = w.pay }).ToArray(),
+                    logicSeq = ++t.LogicSeq,
+                });
+            }
+            t.Draws.Add(gameId == "7" ? new[] { t.Ball } : t.Dice);
+            t.Rows.Add(new RouletteProto.RowHistory { periode = t.Round, type = "bet", amount = bet, finalJetton = s.Account.Coins, historyUniqueId = t.Round, gameId = gameId, roomType = room == null ? 0 : room.RoomType });
+            t.Last = t.Confirmed;
+            t.Confirmed = new List<RouletteProto.oneBet>();
+            t.Round++;
+            s.SendGame(gameId, TableSubStart, new RouletteProto.SC_SUBS_GAME_START { gameUniqueId = t.Round.ToString(), waitTime = 30, logicSeq = ++t.LogicSeq });
+        }
+
+        /// <summary>
+        /// Whether a roulette bet wins on the ball: a number; red (start 1) or black/blue (2); small
+        /// (start 1) or big; even (2) or odd (1); a dozen or a head of ten from its first number; a
+        /// column (2 to 1, start 1-3); big or small and even or odd together. 0 loses every outside bet.
+        /// </summary>
+        public static bool RouletteWins(RouletteProto.oneBet b, int ball, int max)
+        {
+            int half = max / 2;
+            int[] red = max == 49 ? Red50 : max == 36 ? Red36 : Red24;
+            if ((Game7.BetType)b.betType == Game7.BetType.enOdds_straightSingle) return b.betStart == ball;
+            if (ball == 0) return false;
+            bool big = ball > half, even = ball % 2 == 0;
+            switch ((Game7.BetType)b.betType)
+            {
+                case Game7.BetType.enOdds_redBlack: return red.Contains(ball) == (b.betStart == 1);
+                case Game7.BetType.enOdds_smallBig: return big == (b.betStart > 1);
+                case Game7.BetType.enOdds_evenOdd: return even == (b.betStart == 2);
+                case Game7.BetType.enOdds_dozen:
+                    // the table sends 1, 13 and 31 for the three dozens
+                    int first = b.betStart == 1 ? 1 : b.betStart == 13 ? 13 : 25;
+                    return ball >= first && ball < first + 12;
+                case Game7.BetType.enOdds_2to1: return ball % 3 == b.betStart % 3;
+                case Game7.BetType.enOdds_head: return ball >= b.betStart && ball < b.betStart + 10;
+                case Game7.BetType.enOdds_bigEvenOdd: return big && even == (b.betStart % 2 == 0);
+                case Game7.BetType.enOdds_smallEvenOdd: return !big && even == (b.betStart % 2 == 0);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// What a sicbo bet pays on three dice (0 when it loses), with the table's bet starts: a face
+        /// pays once per die showing it; any triple (start 0); a given triple or a pair of the start's
+        /// face; two faces (start 12 = faces 1 and 2); small (start 4, totals 4-10) or big (17, 11-17)
+        /// and odd (5) or even (6) totals, which a triple loses; a sum bet (types 7..20) on the total.
+        /// </summary>
+        public static long SicboPays(RouletteProto.oneBet b, int[] dice)
+        {
+            int sum = dice.Sum();
+            bool triple = dice[0] == dice[1] && dice[1] == dice[2];
+            if (b.betType < 0 || b.betType >= SicboOdds.Length) return 0;
+            long pay = b.betCount + (long)(b.betCount * SicboOdds[b.betType]);
+            if (b.betType >= 7) return sum == b.betStart ? pay : 0;
+            switch ((Game13.OddsType)b.betType)
+            {
+                case Game13.OddsType.enOdds_1In6:
+                    int n = dice.Count(d => d == b.betStart);
+                    return n == 0 ? 0 : b.betCount + (long)(b.betCount * SicboOdds[0] * n);
+                case Game13.OddsType.enOdds_3sameIn1: return triple ? pay : 0;
+                case Game13.OddsType.enOdds_3sameIn6: return triple && dice[0] == b.betStart ? pay : 0;
+                case Game13.OddsType.enOdds_2In15: return dice.Contains(b.betStart / 10) && dice.Contains(b.betStart % 10) ? pay : 0;
+                case Game13.OddsType.enOdds_BigSmall: return !triple && (sum >= 11) == (b.betStart == 17) ? pay : 0;
+                case Game13.OddsType.enOdds_OddEven: return !triple && (sum % 2 == 0) == (b.betStart == 6) ? pay : 0;
+                case Game13.OddsType.enOdds_2sameIn6: return dice.Count(d => d == b.betStart) >= 2 ? pay : 0;
+            }
+            return 0;
+        }
+
+        /// <summary>Seven Poker call-in (+1) takes count x blind coins to the table; call-out (-1) gives them back.</summary>
+        void Poker7Call(Session s, Poker7Proto.CS_SUBS_CALL_IN req, int sign)
+        {
+            var t = TableOf(s.Account, "6");
+            var room = RoomOf(s.Account);
+            long unit = room == null ? 1000 : room.MinGold;
+            long amount = req.callCoinCount * unit;
+            long onTable = s.Account.Data.TryGetValue("poker7Chips", out var c) ? (long)c : 0;
+            if (req.callCoinCount > 0 && (sign > 0 ? amount <= s.Account.Coins : amount <= onTable))
+            {
+                s.Account.Coins -= sign * amount;
+                onTable += sign * amount;
+                s.Account.Data["poker7Chips"] = onTable;
+            }
+            s.SendGame("6", sign > 0 ? 1 : 2, new Poker7Proto.SC_SUBS_CALL_IN { nowCoin = onTable, allPacketJetton = s.Account.Coins, logicSeq = ++t.LogicSeq });
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Part table: the roulette, sicbo and Seven Poker game messages between the program and the server
+// stand-in, read through each game's reader from event 9, and the chip and dice rules the tables
+// rest on. The table games' types are looked up by name, as the root classes are.
+public class TableTests
+{
+    const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+    static Type GameType(string name) => typeof(LobbyManager).Assembly.GetType(name);
+
+    static object Get(object o, string field) => o.GetType().GetField(field, All).GetValue(o);
+
+    /// <summary>Logs in, enters room 1 of the game and collects what event 9 posts.</summary>
+    static List<object> EnterTable(GameServer.Server server, string account, string gameId)
+    {
+        Harness.StartProgram(server);
+        Assert.True(Harness.LoginToLobby(account, "secret"));
+        var posted = new List<object>();
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, (id, data) => posted.Add(data));
+        RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, "1");
+        Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts[account]) != null));
+        return posted;
+    }
+
+    static object Await(List<object> posted, string type, string subField, int sub) =>
+        Harness.RunUntil(() => posted.Any(p => p.GetType().FullName == type && (int)Get(p, subField) == sub))
+            ? posted.Last(p => p.GetType().FullName == type && (int)Get(p, subField) == sub) : null;
+
+    [Fact]
+    public void RouletteBetAndConfirmPlayTheRoundAndPayTheWinningNumber()
+    {
+        var server = Harness.StartServer(7);
+        try
+        {
+            var posted = EnterTable(server, "roulette", "7");
+            long before = server.Accounts["roulette"].Coins;
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "7", 1, "{\"betType\":0,\"betStart\":5,\"betCount\":1000}");
+            object bet = Await(posted, "Game7.NetWorkData", "Command", 1);
+            Assert.NotNull(bet);
+            Assert.Equal(before - 1000, (long)Get(Get(bet, "SC_SUBS_SEND_BET"), "totalJetton"));
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "7", 2, "{}");
+            object result = Get(Await(posted, "Game7.NetWorkData", "Command", 7), "SC_SUBS_GAME_RESULET");
+            int ball = (int)Get(result, "ball");
+            long expected = before - 1000 + (ball == 5 ? 36000 : 0);
+            Assert.Equal(expected, server.Accounts["roulette"].Coins);
+            Assert.Equal(expected, (long)Get(Get(result, "nowPlayer"), "totalJetton"));
+            Assert.NotNull(Await(posted, "Game7.NetWorkData", "Command", 8));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void SicboBetAboveTheTableLimitIsRefusedAndTakesNoCoins()
+    {
+        var server = Harness.StartServer(13);
+        try
+        {
+            var posted = EnterTable(server, "sicbo", "13");
+            long before = server.Accounts["sicbo"].Coins;
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "13", 1, "{\"betType\":5,\"betStart\":2,\"betCount\":200000}");
+            object error = Await(posted, "Game13.SicboGameMessage", "subCmd", 17);
+            Assert.NotNull(error);
+            Assert.False(string.IsNullOrEmpty((string)Get(Get(error, "betError"), "errorMsg")));
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "13", 2, "{}");
+            object result = Get(Await(posted, "Game13.SicboGameMessage", "subCmd", 7), "gameResult");
+            Assert.Equal(3, ((int[])Get(result, "ball")).Length);
+            Assert.Equal(before, server.Accounts["sicbo"].Coins);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void SevenPokerCallInMovesChipsFromTheCoinsToTheTable()
+    {
+        var server = Harness.StartServer(6);
+        try
+        {
+            var posted = EnterTable(server, "poker7", "6");
+            long before = server.Accounts["poker7"].Coins;
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "6", 1, "{\"nowCoin\":0,\"callCoinCount\":2}");
+            object callIn = Get(Await(posted, "NotifyCallBackParam", "wRoomEvent", 1), "callInData");
+            long taken = before - server.Accounts["poker7"].Coins;
+            Assert.True(taken > 0);
+            Assert.Equal(taken, (long)Get(callIn, "nowCoin"));
+            Assert.Equal(server.Accounts["poker7"].Coins, (long)Get(callIn, "allPacketJetton"));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void SicboTripleIsOnlyThreeEqualDice()
+    {
+        var root = new GameObject("UIGame13Root").AddComponent(GameType("Game13.UIGame13Root"));
+        MethodInfo leopard = root.GetType().GetMethod("IsLeopard", All);
+        Assert.True((bool)leopard.Invoke(root, new object[] { new[] { 4, 4, 4 } }));
+        Assert.False((bool)leopard.Invoke(root, new object[] { new[] { 4, 4, 5 } }));
+        Assert.False((bool)leopard.Invoke(root, new object[] { new[] { 4, 4 } }));
+        UnityEngine.Object.Destroy(root.gameObject);
+    }
+
+    [Fact]
+    public void Game12ChipSpriteFollowsTheBetBandAndTheCurrentChip()
+    {
+        var go = new GameObject("UIGame12Root");
+        var root = go.AddComponent(GameType("Game12.UIGame12Root"));
+        var chips = go.AddComponent(GameType("Game12.UIGame12TableChips"));
+        var sprites = Enumerable.Range(0, 4).Select(i => new Sprite { name = "chip" + i }).ToArray();
+        chips.GetType().GetField("mChipsSprite", All).SetValue(chips, sprites);
+        root.GetType().GetField("mBetChipValues", All).SetValue(root, new long[] { 100, 500, 1000, 5000 });
+        MethodInfo pick = chips.GetType().GetMethod("GetBetChipsSprite", All);
+        var image = new GameObject("chip").AddComponent<Image>();
+        Func<long, long, Sprite> sprite = (cur, total) =>
+        {
+            root.GetType().GetField("mCurChipValue", All).SetValue(root, cur);
+            return (Sprite)pick.Invoke(chips, new object[] { 0L, total, image, false });
+        };
+        Assert.Equal(sprites[0], sprite(100, 0));
+        Assert.Equal(sprites[1], sprite(500, 600));
+        Assert.Equal(sprites[3], sprite(500, 50));
+        // with the top chip selected every band shows the last sprite
+        Assert.Equal(sprites[3], sprite(5000, 600));
+        UnityEngine.Object.Destroy(go);
+    }
+}
