@@ -13,8 +13,8 @@ namespace ClientProto
 	/// <summary>The five-dragon jackpots the hub's ticker shows.</summary>
 	[Serializable] public partial class Dragon5SoltInfo { public long grandJackpot; public long majorJackPot; }
 
-	/// <summary>The slot game list request (cmd LobbyManager.CMD_SLOT_GAME_LIST) and its answer.</summary>
-	[Serializable] public partial class CS_CMD_SLOT_GAME_LIST { public int cmd; }
+	/// <summary>The slot game list request (cmd CMD) and its answer.</summary>
+	[Serializable] public partial class CS_CMD_SLOT_GAME_LIST { public const int CMD = 110; public int cmd; }
 	[Serializable] public partial class SC_CMD_SLOT_GAME_LIST { public int cmd; public SC_CMD_SLOT_GAME_LIST_body body; }
 	[Serializable] public partial class SC_CMD_SLOT_GAME_LIST_body { public List<SoltUnitInfo> games; }
 }

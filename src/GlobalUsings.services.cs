@@ -68,4 +68,5 @@ global using CommonAudio = SoundType;
 global using SdConstant = SoundType;
 global using ASSET_SOUNDS = SoundType;
 global using mt = SoundType;
+global using bm = BigTwoSoundId;
 global using SoundPath = SoundType;

@@ -44,4 +44,19 @@ namespace JokerPokerProto
 		public int roomId; public string nickName; public int cardType; public long Bet; public long score; public int[] cardList; public int[] WinCardList; public int periode; public int timeStamp;
 	}
 	[Serializable] public partial class SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { public int cmd; public int roomId; public HistoryDetail[] histroyList; }
+
+	// The room list of Joker Poker (FiveJokerRoomPage): rooms with their last hands, the room
+	// types and the jackpot of each type.
+	[Serializable] public partial class HistorySnapshotNew { public int cardType; public long winJetton; }
+	[Serializable] public partial class RoomSnapshot { public int roomId; public string playerName; public long localJackPotScore; public HistorySnapshotNew[] history; }
+	[Serializable] public partial class JackpotRoomType { public int roomType; public int[] jackpotList; }
+	[Serializable] public partial class SC_SUBS_QUERY_ROOMLIST
+	{
+		public RoomSnapshot[] roomList;
+		public int roomType;
+		public int[] roomTypeList;
+		public JackpotRoomType[] jackpotRoomType;
+		public long OnlineJackPotScore;
+		public string willShowMessage;
+	}
 }

@@ -24,23 +24,21 @@ public partial class LobbyManager
 	}
 }
 
-// The slot hub's game list: asked with cmd CMD_SLOT_GAME_LIST; the answer is posted as event
-// LazyLoadHotUpdateFinished with the games.
+// The slot hub's game list: asked with cmd CS_CMD_SLOT_GAME_LIST.CMD; the answer is posted as
+// event LazyLoadHotUpdateFinished with the games.
 public partial class LobbyManager
 {
-	public const int CMD_SLOT_GAME_LIST = 110;
-
 	private bool mSlotGameListListening;
 
 	public void RequestSlotGameList()
 	{
 		if (!this.mSlotGameListListening)
 		{
-			LMNetManager.AddEventListener((enMSGID)CMD_SLOT_GAME_LIST, this.OnSlotGameList);
+			LMNetManager.AddEventListener((enMSGID)ClientProto.CS_CMD_SLOT_GAME_LIST.CMD, this.OnSlotGameList);
 			this.mSlotGameListListening = true;
 		}
 		ClientProto.CS_CMD_SLOT_GAME_LIST req = new ClientProto.CS_CMD_SLOT_GAME_LIST();
-		req.cmd = CMD_SLOT_GAME_LIST;
+		req.cmd = ClientProto.CS_CMD_SLOT_GAME_LIST.CMD;
 		LMNetManager.SendRequest(UnityEngine.JsonUtility.ToJson(req), false);
 	}
 

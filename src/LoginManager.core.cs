@@ -19,4 +19,22 @@ public sealed partial class LoginManager
     {
         return false;
     }
+
+    /// <summary>The cashier button's switch (bww).</summary>
+    public bool IsCashierButtonOpen()
+    {
+        return bww();
+    }
+
+    /// <summary>The new skins' style (bwu).</summary>
+    public bool IsChangeStyle()
+    {
+        return bwu();
+    }
+
+    /// <summary>Any of the reskinned builds (bwj).</summary>
+    public static bool IsAllInOneSkin()
+    {
+        return GetInstance().bwj();
+    }
 }

@@ -175,7 +175,7 @@ public partial class RootForPointGame : MonoBehaviour
 		if (bIsPlayingStatus)
 		{
 			// A totalJetton of zero or less is shown as action type 3 instead of the sent betType.
-			ShowActionName(mGamePlayerList[betCharId].GetPlayerName(), betInfo.totalJetton <= 0 ? 3 : betInfo.betType, betInfo.betCount);
+			ShowActionName(mGamePlayerList[betCharId].ohu(), betInfo.totalJetton <= 0 ? 3 : betInfo.betType, betInfo.betCount);
 		}
 		m_3DController.DealChipsToPile(betCharId);
 		// Only the local seat disables its turn buttons and takes the server's allPacketJetton as
@@ -205,7 +205,7 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FOLD));
 			m_3DController.PlayerBeAutoAction(betCharId, true);
-			mGamePlayerList[betCharId].ResetBet();
+			mGamePlayerList[betCharId].bnwo();
 		}
 		if (betType == 2)
 		{
@@ -236,17 +236,17 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ALL_IN));
 		}
-		mGamePlayerList[betCharId].SetBetValue(totalJetton, true);
-		mGamePlayerList[betCharId].PlayerBetActionBack((PointPokerType)betType, jetton, false);
-		m_3DController.DealChipsToSelect((PointPokerType)betType, betCharId, totalJetton, jetton, true);
+		mGamePlayerList[betCharId].bnwu(totalJetton, true);
+		mGamePlayerList[betCharId].ohg((PointPokerType)betType, jetton, false);
+		m_3DController.SetPlayerBetMoveToPool((TPBetState)betType, betCharId, totalJetton, jetton, true);
 		// The all-in button is refreshed only for a seated local player in play mode whose hold
 		// state is not 1, and never for bet type 7.
-		if (betInfo.betType != 7 && selfChairId >= 0 && mGamePlayerList[selfChairId].GetPlayMode() && mGamePlayerList[selfChairId].GetIsHold() != 1)
+		if (betInfo.betType != 7 && selfChairId >= 0 && mGamePlayerList[selfChairId].ogz() && mGamePlayerList[selfChairId].bnwt() != 1)
 		{
 			RefreshAllinButton();
 		}
 		// Type 8 on a seat in play mode uses up the user bar's time bank.
-		if (mGamePlayerList[betCharId].GetPlayMode() && betType == 8)
+		if (mGamePlayerList[betCharId].ogz() && betType == 8)
 		{
 			mUserBar.UseTimebank();
 		}
@@ -330,11 +330,11 @@ public partial class RootForPointGame : MonoBehaviour
 			}
 			if (gameStatus.gamePlayingStatus == 2 || gameStatus.gamePlayingStatus == 3)
 			{
-				m_3DController.ShowPlayerCards(chairStatus.charId, null, 3);
+				m_3DController.SetPlayerCards(chairStatus.charId, null, 3);
 			}
 			else if (gameStatus.gamePlayingStatus == 4 || gameStatus.gamePlayingStatus == 9)
 			{
-				m_3DController.ShowPlayerCards(chairStatus.charId, null, 4);
+				m_3DController.SetPlayerCards(chairStatus.charId, null, 4);
 			}
 		}
 	}
@@ -404,7 +404,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		bool isSelf = selfCharId == scShowLastCard.iCharId;
-		m_3DController.Deal3CardsTableAndActionToPlayers(scShowLastCard.iCharId, scShowLastCard.card, true, true, isSelf);
+		m_3DController.SetPlayerCardShow(scShowLastCard.iCharId, scShowLastCard.card, true, true, isSelf);
 	}
 
 	/// <summary>
@@ -476,20 +476,20 @@ public partial class RootForPointGame : MonoBehaviour
 		long addOnJetton = 0L;
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
-			if (mGamePlayerList[i].GetPlayMode() && i != userSeat && mGamePlayerList[i].GetBetValue() > addOnJetton)
+			if (mGamePlayerList[i].ogz() && i != userSeat && mGamePlayerList[i].ohe() > addOnJetton)
 			{
-				addOnJetton = mGamePlayerList[i].GetBetValue();
+				addOnJetton = mGamePlayerList[i].ohe();
 			}
 		}
-		if (mGamePlayerList[userSeat].GetBigRollCnt() > 0L)
+		if (mGamePlayerList[userSeat].bnws() > 0L)
 		{
 			if (mUserBar != null)
 			{
-				if (mGamePlayerList[userSeat].GetBigRollCnt() + mGamePlayerList[userSeat].GetBetValue() <= addOnJetton)
+				if (mGamePlayerList[userSeat].bnws() + mGamePlayerList[userSeat].ohe() <= addOnJetton)
 				{
 					mUserBar.SetRegularsBtnState(2);
 				}
-				else if (mGamePlayerList[userSeat].GetBetValue() < addOnJetton)
+				else if (mGamePlayerList[userSeat].ohe() < addOnJetton)
 				{
 					mUserBar.SetRegularsBtnState(1);
 				}
@@ -542,9 +542,9 @@ public partial class RootForPointGame : MonoBehaviour
 		// shown as an emoji.
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
-			if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetCharId() == data.body.playerId)
+			if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].ofw() == data.body.playerId)
 			{
-				mGamePlayerList[i].ShowPlayerChatOrEnoji(data.body.content.type == 3 ? true : false, data.body.content.tent, mEmojAllSpriteLists);
+				mGamePlayerList[i].ohs(data.body.content.type == 3 ? true : false, data.body.content.tent, mEmojAllSpriteLists);
 			}
 		}
 	}
@@ -653,16 +653,16 @@ public partial class RootForPointGame : MonoBehaviour
 		List<int> playerCharIds = new System.Collections.Generic.List<int>();
 		for (int j = this.mZhuangJiaChair + 1; j < this.mGamePlayerList.Count; j++)
 		{
-			if (this.mGamePlayerList[j].IsPlayer() && !this.mGamePlayerList[j].CheckIsLeave())
+			if (this.mGamePlayerList[j].ogr() && !this.mGamePlayerList[j].oft())
 			{
-				playerCharIds.Add(this.mGamePlayerList[j].GetPlayerCharId());
+				playerCharIds.Add(this.mGamePlayerList[j].ofw());
 			}
 		}
 		for (int i = 0; i < this.mZhuangJiaChair + 1; i++)
 		{
-			if (this.mGamePlayerList[i].IsPlayer() && !this.mGamePlayerList[i].CheckIsLeave())
+			if (this.mGamePlayerList[i].ogr() && !this.mGamePlayerList[i].oft())
 			{
-				playerCharIds.Add(this.mGamePlayerList[i].GetPlayerCharId());
+				playerCharIds.Add(this.mGamePlayerList[i].ofw());
 			}
 		}
 
@@ -699,7 +699,7 @@ public partial class RootForPointGame : MonoBehaviour
 		}
 		// leftCardCount can go negative when cardTime is larger than the number of card moves.
 		int leftCardCount = cardMoveState - cardTime;
-		this.m_3DController.Deal5CardsToPlayer(playerCharIds.ToArray(), useCardArray, cardCountPerPlayer, cardCountPerTime, leftCardCount, useIsFirstTurn);
+		this.m_3DController.SetPlayerCards(playerCharIds.ToArray(), useCardArray, cardCountPerPlayer, cardCountPerTime, leftCardCount, useIsFirstTurn);
 	}
 
 	private void OnUpdateRoomDataEvent(int miaHint, object oData)
@@ -718,13 +718,13 @@ public partial class RootForPointGame : MonoBehaviour
 		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
-			mGamePlayerList[i].ResetHoldCards();
+			mGamePlayerList[i].bnwp();
 		}
 		for (int j = 0; j < cmpRes.Length; j++)
 		{
 			if (selfCharId != cmpRes[j].CharId)
 			{
-				m_3DController.ShowHoleCardsToPlayer(cmpRes[j].CharId, cmpRes[j].holeCards, true);
+				m_3DController.Player_ShowCards(cmpRes[j].CharId, cmpRes[j].holeCards, true);
 			}
 		}
 	}
@@ -871,7 +871,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		int fromSeatId = scAddChips.iCharId;
 		int selfSeat = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
-		ClientNotifyAddChips(mGamePlayerList[fromSeatId].GetPlayerName(), scAddChips.addToJetton);
+		ClientNotifyAddChips(mGamePlayerList[fromSeatId].ohu(), scAddChips.addToJetton);
 		SetJackpotPanelState(false);
 		m_3DController.DealChipsToPile(fromSeatId);
 		if (selfSeat == fromSeatId)
@@ -884,8 +884,8 @@ public partial class RootForPointGame : MonoBehaviour
 			}
 			RenteZo<LoginManager>.GetInstance().bxk(scAddChips.allPacketJetton);
 		}
-		mGamePlayerList[fromSeatId].SetBetValue(scAddChips.addToJetton, false);
-		m_3DController.DealChipsToPlayer(fromSeatId, scAddChips.allPacketJetton);
+		mGamePlayerList[fromSeatId].bnwu(scAddChips.addToJetton, false);
+		m_3DController.SetPlayerChips(fromSeatId, scAddChips.allPacketJetton);
 	}
 
 	public void ClickChatPageIsChat(bool bOK)
@@ -907,12 +907,12 @@ public partial class RootForPointGame : MonoBehaviour
 			return;
 		}
 		int ichair = cancelStandResponse.chairId;
-		ClientAutoStandUp(mGamePlayerList[ichair].GetPlayerName());
-		long mAddOnGold = mGamePlayerList[ichair].GetBetValue();
-		if (mGamePlayerList[ichair].GetIsReady())
+		ClientAutoStandUp(mGamePlayerList[ichair].ohu());
+		long mAddOnGold = mGamePlayerList[ichair].ohe();
+		if (mGamePlayerList[ichair].ohw())
 		{
-			mGamePlayerList[ichair].ShowInReadyModeState(PlayerMode.enPlayerMode_Watch, true);
-			m_3DController.HideOrShowChairByStatus(PlayerMode.enPlayerMode_Watch);
+			mGamePlayerList[ichair].ogj(PlayerMode.enPlayerMode_Watch, true);
+			m_3DController.SetPlayerInfoMode(PlayerMode.enPlayerMode_Watch);
 			ClientUpdateEnergySkill();
 			SetAddChipsButtonState(mAddChipsButton, false);
 		}
@@ -941,8 +941,8 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			mUserBar.RemoveRegularsBtnState();
 		}
-		mGamePlayerList[ichair].SetPlayerStandUp(mAddOnGold);
-		m_3DController.PlayerIsLeaveDisAppearChip(ichair, mAddOnGold);
+		mGamePlayerList[ichair].oge(mAddOnGold);
+		m_3DController.PlayerExitRoom(ichair, mAddOnGold);
 		RefreshBuyJackpotState();
 		// The reason is shown as a tip only to the standing player, and only when it parses as a
 		// positive integer; a non-numeric reason makes int.Parse throw.
@@ -1008,21 +1008,21 @@ public partial class RootForPointGame : MonoBehaviour
 		List<int> playerCharIds = new List<int>();
 		for (int j = mZhuangJiaChair + 1; j < mGamePlayerList.Count; j++)
 		{
-			if (mGamePlayerList[j].IsPlayer() && !mGamePlayerList[j].CheckIsLeave())
+			if (mGamePlayerList[j].ogr() && !mGamePlayerList[j].oft())
 			{
-				playerCharIds.Add(mGamePlayerList[j].GetPlayerCharId());
+				playerCharIds.Add(mGamePlayerList[j].ofw());
 			}
 		}
 		for (int i = 0; i < mZhuangJiaChair + 1; i++)
 		{
-			if (mGamePlayerList[i].IsPlayer() && !mGamePlayerList[i].CheckIsLeave())
+			if (mGamePlayerList[i].ogr() && !mGamePlayerList[i].oft())
 			{
-				playerCharIds.Add(mGamePlayerList[i].GetPlayerCharId());
+				playerCharIds.Add(mGamePlayerList[i].ofw());
 			}
 		}
 		int cardCountPerPlayer = sendHandCard.isFirstTurn ? 0 : 3;
 		int cardCountPerTime = sendHandCard.isFirstTurn ? 3 : 1;
-		m_3DController.Deal5CardsToPlayer(playerCharIds.ToArray(), sendHandCard.cardList, cardCountPerPlayer, cardCountPerTime, 0, sendHandCard.isFirstTurn);
+		m_3DController.SetPlayerCards(playerCharIds.ToArray(), sendHandCard.cardList, cardCountPerPlayer, cardCountPerTime, 0, sendHandCard.isFirstTurn);
 	}
 
 	/// <summary>
@@ -1056,7 +1056,7 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			if (cmpPlayer.CharId != selfCharId)
 			{
-				m_3DController.ShowHoleCardsToPlayer(cmpPlayer.CharId, cmpPlayer.holeCards, true);
+				m_3DController.Player_ShowCards(cmpPlayer.CharId, cmpPlayer.holeCards, true);
 			}
 		}
 	}

@@ -62,4 +62,14 @@ public partial class UILobby
             mSevenProgressBarText.text = "0%";
         }
     }
+
+    public static UILobby SafeGetInstance()
+    {
+        return GetInstance();
+    }
+
+    public void CloseAllShownPages()
+    {
+        CloseAllRoomPages();
+    }
 }

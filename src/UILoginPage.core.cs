@@ -4,13 +4,6 @@ using UnityEngine.Networking;
 
 public partial class UILoginPage
 {
-    /// <summary>Fills the account and password fields (after a registration).</summary>
-    public void mfe(string account, string password)
-    {
-        mUserNameInputField.text = account;
-        mPasswordInputField.text = password;
-    }
-
     /// <summary>Shows the logo of the address the login reply stored, when there is one.</summary>
     IEnumerator GetLogoConfiger()
     {

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// Lobby page that shows the same room list twice, as a landscape set of fields and a portrait set
 /// suffixed "S". The two layouts share one data list, one sort state and one selected room code.
 /// </summary>
-public class UIRoomFivePage : MonoBehaviour
+public partial class UIRoomFivePage : MonoBehaviour
 {
     [SerializeField]
     UIRoomFivePageItem[] mItemCatch; //滚动列表Item数组
@@ -397,7 +397,7 @@ public class UIRoomFivePage : MonoBehaviour
         RemoveRatioTypeButtonEvent();
         AddRatioTypeButtonEvent();
         // A new list restarts the jackpot animation from 0 up to the server total.
-        mOnlineBounds.setSNum(0, (int)roomArray.OnlineJackPotScore, 40);
+        mOnlineBounds.Setjumpvalue(0, (int)roomArray.OnlineJackPotScore, 40);
         this.lastJokerpot = roomArray.OnlineJackPotScore;
         mRoomAllLst = new List<RoomItemStrct>();
         mRoomCatchLst = new List<RoomItemStrct>();
@@ -496,7 +496,7 @@ public class UIRoomFivePage : MonoBehaviour
         RemoveVerttalButtonEvent();
         AddVerticalButtonEvent();
 
-        mOnlineBoundsS.setSNum(0, (int)roomArray.OnlineJackPotScore, 40);
+        mOnlineBoundsS.Setjumpvalue(0, (int)roomArray.OnlineJackPotScore, 40);
 
 
         mRoomAllLst = new List<RoomItemStrct>();
@@ -691,7 +691,7 @@ public class UIRoomFivePage : MonoBehaviour
         {
             Debug.Log("接收到刷新jokerpot的协议");
             Push_Notice_Result result = (Push_Notice_Result)param;
-            mOnlineBounds.setSNum((int)lastJokerpot, (int)result.param.onlineJackpotScore, 40);
+            mOnlineBounds.Setjumpvalue((int)lastJokerpot, (int)result.param.onlineJackpotScore, 40);
             this.lastJokerpot = result.param.onlineJackpotScore;
         }
     }
@@ -744,7 +744,7 @@ public class UIRoomFivePage : MonoBehaviour
 
     void ActiveRefThing()
     {
-        mOnlineBounds.setSNum(0);
+        mOnlineBounds.SetIninValue(0);
     }
 
     /// <summary>
@@ -908,7 +908,7 @@ public class UIRoomFivePage : MonoBehaviour
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, ResponceOnlineJackpot);
         if (transform.GetComponent<UIWhirlScp>() != null)
         {
-            transform.GetComponent<UIWhirlScp>().addListener(LrorHHandle);
+            transform.GetComponent<UIWhirlScp>().AddOrientationChangeListener(LrorHHandle);
         }
 
     }
@@ -1388,7 +1388,7 @@ public class UIRoomFivePage : MonoBehaviour
         RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveBoxMes);
         if (transform.GetComponent<UIWhirlScp>() != null)
         {
-            transform.GetComponent<UIWhirlScp>().removeListener(LrorHHandle);
+            transform.GetComponent<UIWhirlScp>().RemoveOrientationChangeListener(LrorHHandle);
         }
 
 
@@ -1396,7 +1396,7 @@ public class UIRoomFivePage : MonoBehaviour
 
     void ActiveRefThingH()
     {
-        mOnlineBoundsS.setSNum(0);
+        mOnlineBoundsS.SetIninValue(0);
     }
 
     void OnEnterGameH(string gameId, int roomType)

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Poker7Proto;
 
-public class UIRoomSevenPage : MonoBehaviour
+public partial class UIRoomSevenPage : MonoBehaviour
 {
     public struct RoomItemType
     {
@@ -554,7 +554,7 @@ public class UIRoomSevenPage : MonoBehaviour
                     emptyObj.SetInitData(mGameId, data);
                     // Alternating backgrounds follow the list index, not the slot, so the stripes
                     // stay in step while scrolling.
-                    emptyObj.SetItemBg(i % 2 == 0);
+                    emptyObj.SetChecked(i % 2 == 0);
                 }
             }
         }
@@ -655,7 +655,7 @@ public class UIRoomSevenPage : MonoBehaviour
                 emptyObj.gameObject.SetActive(true);
                 emptyObj.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * i, 0);
                 emptyObj.SetInitData(mGameId, data);
-                emptyObj.SetItemBg(i % 2 == 0);
+                emptyObj.SetChecked(i % 2 == 0);
             }
         }
     }

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// One row of the room list, filled by Setdata; Init must run before clicks work, and OnDestroy
 /// removes the same listeners.
 /// </summary>
-public class UIRoomSevenPageItem : MonoBehaviour {
+public partial class UIRoomSevenPageItem : MonoBehaviour {
 	[SerializeField]
 	private Text mNoText;
 	[SerializeField]

@@ -91,11 +91,33 @@ namespace Game13
         [SerializeField] private GameObject mConfirmButtons;
         [SerializeField] private GameObject mUndoButtons;
         [SerializeField] private GameObject mSameButtons;
+        [SerializeField] private Button[] mBetChipsButtons;
+        [SerializeField] private Button mConfirmButton;
+        [SerializeField] private Button mUndoButton;
+        [SerializeField] private Button mClearButton;
+        [SerializeField] private Button mSameButton;
+        [SerializeField] private Button mBet2xButton;
+        [SerializeField] private Button mLeaveButton;
         private int[] mBlindShow;
         private PanelType mPanel = PanelType.CloseAll;
 
         public void Init(int[] blindShow) { mBlindShow = blindShow; }
-        public void MyStart() { }
+
+        /// <summary>Wires the chip buttons (the room's chip values in order) and the bet row to the root, as Game 7's buttons are.</summary>
+        public void MyStart()
+        {
+            for (int i = 0; i < mBetChipsButtons.Length; i++)
+            {
+                int index = i;
+                mBetChipsButtons[i].onClick.AddListener(() => { if (mBlindShow != null && index < mBlindShow.Length) UIGame13Root.Instance.SetOneChip(mBlindShow[index]); });
+            }
+            mConfirmButton.onClick.AddListener(() => UIGame13Root.Instance.ConfirmBet());
+            mUndoButton.onClick.AddListener(() => UIGame13Root.Instance.BetUndo());
+            mClearButton.onClick.AddListener(() => UIGame13Root.Instance.BetClear());
+            mSameButton.onClick.AddListener(() => UIGame13Root.Instance.AlreadyRepeatBet());
+            mBet2xButton.onClick.AddListener(() => UIGame13Root.Instance.Send2XBet());
+            mLeaveButton.onClick.AddListener(() => UIGame13Root.Instance.OpenOperateDialog());
+        }
         public void SelectPanel(PanelType type) { mPanel = type; }
         public void SetBetState(bool ani) { mBetRoot.SetActive(true); mStopRoot.SetActive(false); }
         public void SetStopState(bool ani) { mBetRoot.SetActive(false); mStopRoot.SetActive(true); }
@@ -191,11 +213,22 @@ namespace Game13
         [SerializeField] private RectTransform mTableChipsRect;
         [SerializeField] private RectTransform mTableChipsRect1;
         [SerializeField] private Text[] mMyBetTexts;
+        [SerializeField] private Button[] mAreaButtons;
         private Dictionary<int, long> mMyBets = new Dictionary<int, long>();
 
         public System.Action<int> onTableClickEvent;
 
-        public void Init() { mMyBets.Clear(); }
+        /// <summary>Clears the own bets; a tap on area i reports i (0-1 big/small ... 46-51 single faces).</summary>
+        public void Init()
+        {
+            mMyBets.Clear();
+            for (int i = 0; i < mAreaButtons.Length; i++)
+            {
+                int index = i;
+                mAreaButtons[i].onClick.RemoveAllListeners();
+                mAreaButtons[i].onClick.AddListener(() => { if (onTableClickEvent != null) onTableClickEvent(index); });
+            }
+        }
         public void TableChipsShow(bool horizontal) { mTableChipsRect.gameObject.SetActive(horizontal); mTableChipsRect1.gameObject.SetActive(!horizontal); }
         public RectTransform GetTableChipsRect() { return mTableChipsRect; }
         public RectTransform GetTableChipsRect1() { return mTableChipsRect1; }

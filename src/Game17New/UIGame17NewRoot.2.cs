@@ -16,8 +16,8 @@ namespace Game17New
         private int _iLineCount = 30;
 
         #region DataControl
-        private GameState _curGameStatus = enGameState.enGameState_Init;     //当前游戏状态
-        private PlayerState _curPlayerStatus = enPlayerState.enPlayerState_Init;   //当前玩家状态
+        private enGameState _curGameStatus = enGameState.enGameState_Init;     //当前游戏状态
+        private enPlayerState _curPlayerStatus = enPlayerState.enPlayerState_Init;   //当前玩家状态
         private float _fLocalResendOrRecetStartTime = -1;
         #endregion
         #region Time control
@@ -160,20 +160,20 @@ namespace Game17New
             // scroll and win events raised while the restored scene is built are not lost.
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.onScrollStatusChangeEvent += Event_ScrollStatusChange;
+                m_ScrollWhirlScp.onScrollStatusChangeEvent += ControlBtnWhenScrollStatusChange;
                 m_ScrollWhirlScp.onScrollWinEvent += Event_WinEvent;
-                m_ScrollWhirlScp.onRedBagFlyEvent += OnRedBagFly;
-                m_ScrollWhirlScp.onPlayRechargedEvent += OnPlayRecharged;
-                m_ScrollWhirlScp.onPlayScrollAniEvent += OnPlayScrollAni;
+                m_ScrollWhirlScp.onRedBagFlyEvent += Event_RedBagFly;
+                m_ScrollWhirlScp.onPlayRechargedEvent += OnPlayRechargedEvent;
+                m_ScrollWhirlScp.onPlayScrollAniEvent += PlayFrameAni;
                 m_ScrollWhirlScp.onPlaySound += OnPlaySound;
-                m_ScrollWhirlScp.onPlayLianhuaEvent += OnPlayLianhua;
+                m_ScrollWhirlScp.onPlayLianhuaEvent += ShowLianhua;
                 m_ScrollWhirlScp.onSetLianhuaValueEvent += SetLianhuaValue;
                 m_ScrollWhirlScp.onStopFrameAniEvent += Event_StopFrameAni;
             }
 
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.onPlayScrollAniEvent += OnPlayScrollAniV;
+                m_ScrollWhirlScpV.onPlayScrollAniEvent += TurnOnOneLineV;
             }
 
             // Logic data cached by the lobby is cleared before the game registers for subs-game
@@ -184,7 +184,7 @@ namespace Game17New
             InitGameView();
             ReConnectToCommonGame();
             
-            m_GameTextScp.SetLogText(string.Empty);
+            m_GameTextScp.UpdateLnCurWinText(string.Empty);
             
             if (m_WhrilScp != null)
             {
@@ -379,8 +379,8 @@ namespace Game17New
             FreeGame_Scene scene = JsonUtility.FromJson<FreeGame_Scene>(sceneData);
             _lCurTotalWin = scene.totalWin;
             _lFreeGameTotalWin = scene.totalWin;
-            m_GameTextScp.SetFreeTimes(scene.curFreeTimes, scene.TotalFreeTimes);
-            m_GameTextScp.SetSelectDragonTimes(scene.rmaindSelectDragonTimes);
+            m_GameTextScp.UpdateLnFreeTime(scene.curFreeTimes, scene.TotalFreeTimes);
+            m_GameTextScp.UpdateLnChooseFreeTime(scene.rmaindSelectDragonTimes);
             _iFreeTimes = scene.TotalFreeTimes - scene.curFreeTimes;
             _iFreeGameAllowTimes = scene.rmaindSelectDragonTimes;
             SetSelectDragonName(scene.selectDragonName);
@@ -438,7 +438,7 @@ namespace Game17New
             _iBetCount = msg.iBet / 10f;
             _iLineCount = msg.iLineCnt;
             _lCurTotalWin = msg.iTotalWinScore;
-            m_GameTextScp.SetWinText(0L);
+            m_GameTextScp.UpdateLnCurWin(0L);
             SetGameStatus(enGameState.enGameState_In_CommonGame);
             UpdateJackpotPool(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             m_GameTextScp.SetTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
@@ -483,7 +483,7 @@ namespace Game17New
                     log = log + "Win total : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * GetBetAmount()).ToString() + "\n";
                     log += "......................................\n";
                 }
-                m_GameTextScp.SetLogText(log);
+                m_GameTextScp.UpdateLnCurWinText(log);
             }
         }
 
@@ -510,7 +510,7 @@ namespace Game17New
         /// </summary>
         internal void SkipScroll()
         {
-            if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Scrolling)
+            if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17NewScrollWhirlScp.enScrollStatsu.Scrolling)
             {
                 if (m_ScrollWhirlScp != null)
                 {
@@ -521,7 +521,7 @@ namespace Game17New
                     m_ScrollWhirlScpV.StopScroll();
                 }
             }
-            else if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.ScrollEnd)
+            else if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17NewScrollWhirlScp.enScrollStatsu.ScrollEnd)
             {
                 if (m_ScrollWhirlScp != null)
                 {
@@ -532,7 +532,7 @@ namespace Game17New
                     m_ScrollWhirlScpV.SkipScrollEnd();
                 }
             }
-            else if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17NewScrollWhirlScp.ScrollStatus.Settlement)
+            else if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17NewScrollWhirlScp.enScrollStatsu.Settlement)
             {
                 if (m_FrameAniScp != null)
                 {
@@ -598,12 +598,12 @@ namespace Game17New
         /// Only the landscape frame animation reports a result. The portrait one is not played
         /// here.
         /// </summary>
-        internal bool PlayFrameAni(int index, UIGame17NewFrameAnimation.AniType aniType)
+        internal bool PlayFrameAni(int index, UIGame17NewFrameAnimation.enReactType aniType)
         {
             bool result = false;
             if (m_FrameAniScp != null)
             {
-                result = m_FrameAniScp.PlayAni(index, aniType);
+                result = m_FrameAniScp.TurnOnOneLine(index, aniType);
             }
             return result;
         }
@@ -647,7 +647,7 @@ namespace Game17New
                     m_LianhuaCharV.gameObject.SetActive(false);
                 }
             }
-            m_GameTextScp.SetLianhuaText(value);
+            m_GameTextScp.UpdateLnLianhuaValue(value);
         }
         #endregion
 
@@ -672,7 +672,7 @@ namespace Game17New
             UpdateJackpotPool(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, true);
             m_GameTextScp.SetTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
             m_GameTextScp.SetPayLineNum(msg.PayLineNum);
-            m_GameTextScp.SetFreeTimes(msg.curUseFreeTimes, msg.curTotalFreeTimes);
+            m_GameTextScp.UpdateLnFreeTime(msg.curUseFreeTimes, msg.curTotalFreeTimes);
             _iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
             // The bonus count is shown only when it is greater than 1. The same condition tells
             // the reels to play their bonus effect.
@@ -719,7 +719,7 @@ namespace Game17New
                     log = log + "Win total : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * GetBetAmount()).ToString() + "\n";
                     log += "......................................\n";
                 }
-                m_GameTextScp.SetLogText(log);
+                m_GameTextScp.UpdateLnCurWinText(log);
             }
         }
 
@@ -763,16 +763,16 @@ namespace Game17New
             SetGameStatus(enGameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.ShowSelectDragon(msg.SelectWildName, OnSelectDragonFinish);
+                m_SelectDragonPage.PlayChoiceAnimation(msg.SelectWildName, OnSelectDragonFinish);
             }
             m_GameTextScp.SetPayLineNum(msg.PayLineNum);
-            m_GameTextScp.SetSelectDragonTimes(msg.rmaindSelectDragonTimes);
+            m_GameTextScp.UpdateLnChooseFreeTime(msg.rmaindSelectDragonTimes);
             // The bet is again sent in tenths.
             m_GameTextScp.SetBetInfo(msg.iBet / 10f, _iLineCount);
             UpdateJackpotPool(msg.GrandScore, msg.MajorScore, msg.MinorScore, msg.MiniScore, false);
-            m_GameTextScp.SetFreeTimes(msg.curFreeTimes, msg.curTotalFreeTimes);
+            m_GameTextScp.UpdateLnFreeTime(msg.curFreeTimes, msg.curTotalFreeTimes);
             // The running free-game total is converted to display units with the coin ratio.
-            m_GameTextScp.SetWinText(Const17New.GetAlignNum(_lFreeGameTotalWin / GetCoinRatio()));
+            m_GameTextScp.UpdateLnCurWin(Const17New.GetAlignNum(_lFreeGameTotalWin / GetCoinRatio()));
             SetSelectDragonName(msg.SelectWildName);
             _iFreeGameAllowTimes = msg.rmaindSelectDragonTimes;
             _bOpenGamble = msg.bOpenGamble;
@@ -865,7 +865,7 @@ namespace Game17New
             if (m_GambleScp != null)
             {
                 m_GambleScp.SetCardHistory(msg.cardHistory);
-                m_GambleScp.ShowCard((CardSuit)msg.selectNextCardSuit, msg.cardValue);
+                m_GambleScp.UpdateCardValue((enCardSuit)msg.selectNextCardSuit, msg.cardValue);
                 long amount = Const17New.GetAlignNum(msg.GambleAmount / GetCoinRatio());
                 m_GambleScp.SetGambleAmount(amount);
                 m_GambleScp.SetColorWinAmount(amount * 2L);

@@ -40,15 +40,15 @@ namespace Game17New
             _instance = null;
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChangeEvent;
-                m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWinEvent;
-                m_ScrollWhirlScp.onRedBagFlyEvent -= OnRedbagFlyEvent;
+                m_ScrollWhirlScp.onScrollStatusChangeEvent -= ControlBtnWhenScrollStatusChange;
+                m_ScrollWhirlScp.onScrollWinEvent -= Event_WinEvent;
+                m_ScrollWhirlScp.onRedBagFlyEvent -= Event_RedBagFly;
                 m_ScrollWhirlScp.onPlayRechargedEvent -= OnPlayRechargedEvent;
-                m_ScrollWhirlScp.onPlayScrollAniEvent -= OnPlayScrollAniEvent;
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= PlayFrameAni;
                 m_ScrollWhirlScp.onPlaySound -= OnPlaySound;
                 m_ScrollWhirlScp.onPlayLianhuaEvent -= OnPlayLianhuaEvent;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent -= OnSetLianhuaValueEvent;
-                m_ScrollWhirlScp.onStopFrameAniEvent -= OnStopFrameAniEvent;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent -= ShowGainLianhuaMessage;
+                m_ScrollWhirlScp.onStopFrameAniEvent -= Event_StopFrameAni;
             }
             if (m_ScrollWhirlScpV != null)
             {
@@ -262,7 +262,7 @@ namespace Game17New
                     m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17NewChoiceDragonPage>();
                     if (m_SelectDragonPage != null)
                     {
-                        m_SelectDragonPage.SetChoiceTime(_iFreeGameAllowTimes);
+                        m_SelectDragonPage.ShowFreeGameCount(_iFreeGameAllowTimes);
                         return true;
                     }
                 }
@@ -352,7 +352,7 @@ namespace Game17New
             if (GetCurGameState() == enGameState.enGameState_Init
                 || GetCurGameState() == enGameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.CanPlayScroll() == UIGame17NewScrollWhirlScp.enScrollStatsu.Idle)
+                if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17NewScrollWhirlScp.enScrollStatsu.Idle)
                 {
                     rVal = true;
                 }
@@ -531,7 +531,7 @@ namespace Game17New
                 // The leave is deferred while the reels are still moving in the common or free
                 // game, so the round can finish before the player exits. A deferred leave is
                 // handled later through _bKnickFromServerForGetoutAfterScroll.
-                if (m_ScrollWhirlScp.CanPlayScroll() != UIGame17NewScrollWhirlScp.enScrollStatsu.Idle
+                if (m_ScrollWhirlScp.GetScrollStatus() != UIGame17NewScrollWhirlScp.enScrollStatsu.Idle
                     && (GetCurGameState() == enGameState.enGameState_In_CommonGame || GetCurGameState() == enGameState.enGameState_In_SmallGame))
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
@@ -599,15 +599,15 @@ namespace Game17New
             m_JackpotScp.MyStart();
             if (m_ScrollWhirlScp != null)
             {
-                m_ScrollWhirlScp.onScrollStatusChangeEvent += OnScrollStatusChangeEvent;
-                m_ScrollWhirlScp.onScrollWinEvent += OnScrollWinEvent;
-                m_ScrollWhirlScp.onRedBagFlyEvent += OnRedbagFlyEvent;
+                m_ScrollWhirlScp.onScrollStatusChangeEvent += ControlBtnWhenScrollStatusChange;
+                m_ScrollWhirlScp.onScrollWinEvent += Event_WinEvent;
+                m_ScrollWhirlScp.onRedBagFlyEvent += Event_RedBagFly;
                 m_ScrollWhirlScp.onPlayRechargedEvent += OnPlayRechargedEvent;
-                m_ScrollWhirlScp.onPlayScrollAniEvent += OnPlayScrollAniEvent;
+                m_ScrollWhirlScp.onPlayScrollAniEvent += PlayFrameAni;
                 m_ScrollWhirlScp.onPlaySound += OnPlaySound;
                 m_ScrollWhirlScp.onPlayLianhuaEvent += OnPlayLianhuaEvent;
-                m_ScrollWhirlScp.onSetLianhuaValueEvent += OnSetLianhuaValueEvent;
-                m_ScrollWhirlScp.onStopFrameAniEvent += OnStopFrameAniEvent;
+                m_ScrollWhirlScp.onSetLianhuaValueEvent += ShowGainLianhuaMessage;
+                m_ScrollWhirlScp.onStopFrameAniEvent += Event_StopFrameAni;
             }
             if (m_ScrollWhirlScpV != null)
             {

@@ -5,10 +5,10 @@ using UnityEngine.UI;
 namespace Game20
 {
 	/// <summary>
-	/// The room list of Super Dragon Deluxe, which Birds Party's room page reuses: stake tiers
-	/// (buttons) above a list of rooms, each showing its id and the player in it. The game's page
-	/// asks for the list (doRefreshAction) and fills it from the answer (doRecvMessageRoomList,
-	/// event 9); a tap on a room enters it.
+	/// The room list of Super Dragon Deluxe (20), which Birds Party's room page reuses: stake tiers
+	/// (buttons) above a list of rooms, each showing its id and the player in it. The page asks
+	/// for the list (doRefreshAction) and fills it from the answer (doRecvMessageRoomList, event 9,
+	/// an EventParam1); a tap on a room enters it.
 	/// </summary>
 	internal class UIRoomSDDeluxePage : MonoBehaviour
 	{
@@ -82,16 +82,41 @@ namespace Game20
 			}
 		}
 
+		public const string GameId = "20";
+
+		/// <summary>Game 20's room list (sub-command SUBS_QUERY_ROOMLIST) is read as an EventParam1;
+		/// its other messages stay as the lobby posts them.</summary>
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void RegisterGame20Reader()
+		{
+			LobbyManager.GameMessageReaders[GameId] = (sub, json) =>
+			{
+				if (sub == (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST)
+				{
+					EventParam1 param = new EventParam1();
+					param.msg = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST>(json);
+					return param;
+				}
+				MNetMsg msg = new MNetMsg();
+				msg.msgId = enMSGID.CMD_GAME_MESSAGE;
+				msg.msgData = json;
+				return msg;
+			};
+		}
+
 		protected virtual void doBack()
 		{
+			mn.bas(mn.vl);
 		}
 
 		protected virtual void OnClickUIItem(int iRoomIndex)
 		{
+			RenteZo<LobbyManager>.GetInstance().EnterRoom(GameId, iRoomIndex.ToString(), -1L);
 		}
 
 		protected virtual void doClickRoomItem(int iRoomIndex)
 		{
+			OnClickUIItem(iRoomIndex);
 		}
 
 		protected virtual void doGetGameInfo()
@@ -100,6 +125,7 @@ namespace Game20
 
 		protected virtual void doRefreshAction()
 		{
+			RenteZo<LobbyManager>.GetInstance().RequestRoomList(GameId, _iRoomTypeIndex);
 		}
 
 		protected virtual void doShowSubInfo()
@@ -110,9 +136,46 @@ namespace Game20
 		{
 		}
 
-		/// <summary>Called with every game message (event 9); a page reads only its room lists.</summary>
+		/// <summary>Called with every game message (event 9); only a room list (EventParam1) fills
+		/// the page.</summary>
 		protected virtual void doRecvMessageRoomList(int event_id, object param1)
 		{
+			EventParam1 param = param1 as EventParam1;
+			if (param == null || param.msg == null)
+			{
+				return;
+			}
+			BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST data = param.msg;
+			_RestInfo();
+			_iRoomTypeIndex = data.roomType;
+			if (data.roomTypeList != null)
+			{
+				_CreateBtnJettonTypes(data.roomTypeList);
+			}
+			_OnSelectBtnJettonType();
+			_UpdateBtnJettonTypes(string.Empty);
+			if (_roomInfoShowLst == null)
+			{
+				_roomInfoShowLst = new List<RoomInfo>();
+			}
+			if (_roomInfoItemLst == null)
+			{
+				_roomInfoItemLst = new List<UIRoomSDDeluxePageItem>(m_DataItems ?? new UIRoomSDDeluxePageItem[0]);
+			}
+			if (_roomInfoItemLstV == null)
+			{
+				_roomInfoItemLstV = new List<UIRoomSDDeluxePageItem>(m_DataItemsV ?? new UIRoomSDDeluxePageItem[0]);
+			}
+			for (int i = 0; data.roomList != null && i < data.roomList.Length; i++)
+			{
+				RoomInfo info = new RoomInfo();
+				info.roomId = data.roomList[i].roomId;
+				info.playName = data.roomList[i].playerName;
+				info.bIsCanPlay = data.roomList[i].bIsCanPlay;
+				_roomInfoShowLst.Add(info);
+			}
+			DOVirtualUpdateScroll();
+			_UpdateCellBetList(data.showJetton);
 		}
 
 		/// <summary>Shows the rooms of _roomInfoShowLst on the rows, one a row; spare rows hide.</summary>

@@ -1,4 +1,5 @@
 using BirdsPartyProto;
+using Game20;
 
 namespace Game21
 {

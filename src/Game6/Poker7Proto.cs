@@ -157,4 +157,28 @@ namespace Poker7Proto
         public int[] cardList;
         public int[] ShowKeyCard;
     }
+
+    // The room list of Seven Poker (UIRoomSevenPage): each room's last leader, its top pots and
+    // the hands of today and yesterday.
+    [Serializable]
+    public class RoomRow
+    {
+        public int roomId;
+        public string nowName;
+        public long royal;
+        public long k5;
+        public long str;
+        public long k4;
+        public int[] hisToday;
+        public int[] hisYesterday;
+    }
+
+    [Serializable]
+    public class SC_SUBS_QUERY_ROOMLIST
+    {
+        public RoomRow[] roomList;
+        public int roomType;
+        public int[] roomTypeList;
+        public string willShowMessage;
+    }
 }

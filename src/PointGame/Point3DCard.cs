@@ -233,7 +233,7 @@ namespace PointGame
                     // Cards start one after another. With DelayTime 0.1 and RateTime 0.2, the
                     // third dealt card starts at 0.1 + 0.2*2 = 0.5 s.
                     float fDelayTime = RateTime * i + DelayTime;
-                    this._3Dctr.SetPointRoundEffect(1);
+                    this._3Dctr.SetMidFakePokerCount(1);
                     tw = _MoveCardToDestByIndex(j, true, jumpNormalVal, this._cardOriginPosition[j], this.m_CardClosRotation, _CARD_TURN_TIME_, fDelayTime, DominoSoundId.DOMINO_SEND_CARD);
                     i++;
 
@@ -270,7 +270,7 @@ namespace PointGame
             {
                 // Without the turn-over animation, the round effect gets the whole count at once
                 // instead of one call per card.
-                this._3Dctr.SetPointRoundEffect(vCount);
+                this._3Dctr.SetMidFakePokerCount(vCount);
 
                 if (bWithOpen)
                 {
@@ -315,7 +315,7 @@ namespace PointGame
                     Vector3 jumpNormalVal = (this.m_Cards[j].gameObject.transform.localPosition + this._cardOriginPosition[j]) / 2f;
                     jumpNormalVal.z += _CARD_FLY_OFFSET_AXIS_Z_ * 2;
                     float fDelayTime = RateTime * i + DelayTime;
-                    this._3Dctr.SetPointRoundEffect(1);
+                    this._3Dctr.SetMidFakePokerCount(1);
                     tw = _MoveCardToDestByIndex(j, true, jumpNormalVal, this._cardOriginPosition[j], this.m_CardClosRotation, _CARD_TURN_TIME_, fDelayTime, DominoSoundId.DOMINO_SEND_CARD);
                     i++;
 
@@ -347,7 +347,7 @@ namespace PointGame
             }
             else
             {
-                this._3Dctr.SetPointRoundEffect(vCount);
+                this._3Dctr.SetMidFakePokerCount(vCount);
 
                 if (bWithOpen)
                 {
@@ -387,7 +387,7 @@ namespace PointGame
                 // next time they are shown.
                 this.m_Cards[i].SetActive(false);
             }
-            this._3Dctr.ClearPointRoundEffect(4);
+            this._3Dctr.HideMidFakePokerCount(4);
             _HiddenCircleRoot();
         }
 
@@ -478,7 +478,7 @@ namespace PointGame
             count = Mathf.Clamp(count, 0, m_Cards.Length);
             if (this._curSendedCard != count)
             {
-                this._3Dctr.SetPointRoundEffect(count);
+                this._3Dctr.SetMidFakePokerCount(count);
                 this._curSendedCard = count;
             }
             // A null indexs means "redraw from cache". With a cache the cards are shown face up,
@@ -782,7 +782,7 @@ namespace PointGame
         {
             for (int i = 0; i < vCardValues.Length; i++)
             {
-                m_Cards[i].GetComponent<MeshFilter>().mesh = this._3Dctr.GetMeshByIndex(vCardValues[i]);
+                m_Cards[i].GetComponent<MeshFilter>().mesh = this._3Dctr.GetPokerMesh(vCardValues[i]);
             }
         }
         /// <summary>
@@ -809,7 +809,7 @@ namespace PointGame
             count = Mathf.Clamp(count, 0, m_Cards.Length);
             if (this._curSendedCard != count)
             {
-                this._3Dctr.SetPointRoundEffect(count);
+                this._3Dctr.SetMidFakePokerCount(count);
                 this._curSendedCard = count;
             }
             if (handCards == null)
@@ -950,7 +950,7 @@ namespace PointGame
             {
                 m_Cards[i].SetActive(false);
             }
-            this._3Dctr.ClearPointRoundEffect(4);
+            this._3Dctr.HideMidFakePokerCount(4);
         }
         #endregion
 
@@ -1379,7 +1379,7 @@ namespace PointGame
             // later cards' meshes untouched.
             for (int i = 0; i < tValue.Length; i++)
             {
-                m_Cards[i].GetComponent<MeshFilter>().mesh = this._3Dctr.GetMeshByIndex(tValue[i]);
+                m_Cards[i].GetComponent<MeshFilter>().mesh = this._3Dctr.GetPokerMesh(tValue[i]);
             }
         }
         #endregion
@@ -1406,7 +1406,7 @@ namespace PointGame
                 value %= 10;
                 // The backing material under each text is chosen by the total, so the same 0..9
                 // value drives both colour and digit.
-                m_CircleLeftText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = this._3Dctr.GetFlagMaterialByValue(value);
+                m_CircleLeftText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = this._3Dctr.GetTableTypeMaterial(value);
                 m_CircleLeftText.text = value.ToString();
             }
             value = 0;
@@ -1419,7 +1419,7 @@ namespace PointGame
 
                 }
                 value %= 10;
-                m_CircleRightText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = this._3Dctr.GetFlagMaterialByValue(value);
+                m_CircleRightText.gameObject.transform.parent.GetComponent<MeshRenderer>().material = this._3Dctr.GetTableTypeMaterial(value);
                 m_CircleRightText.text = value.ToString();
             }
         }

@@ -204,7 +204,7 @@ namespace PointGame
 
             //2.3D显示
             Mesh[][] temp = null;
-            int topIndex = _3DCtr.GetChipMeshLst(cacheValue, out _chipsValAry, out temp);
+            int topIndex = _3DCtr.CalcChipsHeap(cacheValue, out _chipsValAry, out temp);
 
             // A top index of zero or less means no chips to show. Every chip is hidden and the
             // cached positions are dropped, so the next amount lays out fresh positions.
@@ -239,7 +239,7 @@ namespace PointGame
             GameObject chipGo = null;
             long[] flyValue;
             Mesh[][] temp;
-            int flyTopIndex = _3DCtr.GetChipMeshLst(count, out flyValue, out temp);
+            int flyTopIndex = _3DCtr.CalcChipsHeap(count, out flyValue, out temp);
 
             _UpdateFlyChip(temp, _chipsGoForFlyLst);
 
@@ -480,7 +480,7 @@ namespace PointGame
 
             long[] cc;
             Mesh[][] m;
-            int topIndex = _3DCtr.GetChipMeshLst(tempCount, out cc, out m);
+            int topIndex = _3DCtr.CalcChipsHeap(tempCount, out cc, out m);
             if (isAnim)
             {
                 _callback = callback;

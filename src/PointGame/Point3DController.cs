@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using GARBEZO;
 using DG.Tweening;
 using DominoProto;
 
@@ -183,7 +182,7 @@ namespace PointGame
             for (int i = 0; i < _playerCardByChairId.Length; ++i)
             {
                 int midIndex = GetMidCardNumber(i);
-                if (_playerCardByChairId[i].CheckBackToMid(midIndex, m_MidCardTF.position))
+                if (_playerCardByChairId[i].FlyCardToTableByIndex(midIndex, m_MidCardTF.position))
                 {
                     _RemoveData(i);
                 }
@@ -229,7 +228,7 @@ namespace PointGame
         {
             for (int i = 0; i < _tableChips.Length; ++i)
             {
-                _tableChips[i].Reset();
+                _tableChips[i].ChipStopFly();
             }
             for (int i = 0; i < _playerChips.Length; ++i)
             {
@@ -239,8 +238,8 @@ namespace PointGame
 
         private void _ClearPlayerChip(int _chair)
         {
-            _playerChips[_chair].bet.Reset();
-            _playerChips[_chair].send.Reset();
+            _playerChips[_chair].bet.ChipStopFly();
+            _playerChips[_chair].send.ChipStopFly();
         }
 
         private PointPokerType GetChipsTypeByState(TPBetState _state)
@@ -298,8 +297,8 @@ namespace PointGame
                 return;
             }
             _ClearPlayerChip(_chair);
-            _playerChips[_chair].bet.Clear();
-            _playerChips[_chair].bet.Init(PointPokerType.NONE, _count);
+            _playerChips[_chair].bet.CleanAllChip();
+            _playerChips[_chair].bet.UpdateSay(PointPokerType.NONE, _count);
             _playerInfo[_chair].SetChips(_count);
         }
 
@@ -316,9 +315,9 @@ namespace PointGame
                 return;
             }
             _ClearPlayerChip(chairID);
-            _playerChips[chairID].bet.Clear();
-            _playerChips[chairID].bet.Init(PointPokerType.NONE, _member.jetton);
-            _playerInfo[chairID].SetMember(_member);
+            _playerChips[chairID].bet.CleanAllChip();
+            _playerChips[chairID].bet.UpdateSay(PointPokerType.NONE, _member.jetton);
+            _playerInfo[chairID].SetPlayerInfo(_member);
         }
 
         #region JETTON
@@ -333,7 +332,7 @@ namespace PointGame
                 return;
             }
             _ClearPlayerChip(_chair);
-            _playerChips[_chair].send.Init(_chipsType, _chips);
+            _playerChips[_chair].send.UpdateSay(_chipsType, _chips);
         }
 
         /// <summary>
@@ -350,15 +349,15 @@ namespace PointGame
             _ClearPlayerChip(_chair);
             if (_chips > 0)
             {
-                _playerChips[_chair].bet.Init(_userTotalChips, _IsBigWin, _playerChips[_chair].send.GetChipsGroup(_CHIPS_HEAP_CLIP_.Length), (b) =>
+                _playerChips[_chair].bet.ChipFlyStart(_userTotalChips, _IsBigWin, _playerChips[_chair].send.Get3DChips(_CHIPS_HEAP_CLIP_.Length), (b) =>
                  {
                      _playerInfo[_chair].SetChips(_userTotalChips);
-                     _playerChips[_chair].send.Show(_chips);
+                     _playerChips[_chair].send.AddChipCount(_chips);
                  });
             }
             else
             {
-                _playerChips[_chair].send.Init(GetChipsTypeByState(_state), _chips);
+                _playerChips[_chair].send.UpdateSay(GetChipsTypeByState(_state), _chips);
                 _playerInfo[_chair].SetChips(_userTotalChips);
             }
         }
@@ -370,7 +369,7 @@ namespace PointGame
             {
                 return;
             }
-            _playerCardByChairId[_chair].MoveCardToHand(_cards, _cardCount);
+            _playerCardByChairId[_chair].SetCardShowAll(_cards, _cardCount);
         }
         internal void Player_ShowCards(int _chair, int[] _cards, bool _bAni = false)
         {
@@ -378,8 +377,8 @@ namespace PointGame
             {
                 return;
             }
-            _playerCardByChairId[_chair].MoveCardToHand(0, _cards.Length, false);
-            _playerCardByChairId[_chair].AAnimation_CardFanShowByValue(_cards, _bAni);
+            _playerCardByChairId[_chair].DiscoverCard(0, _cards.Length, false);
+            _playerCardByChairId[_chair].DiscoverAllCard(_cards, _bAni);
         }
         internal void SetPlayerCardShow(int _chair, int _index, bool _flag1 = false, bool _flag2 = false, bool _flag3 = false)
         {
@@ -387,7 +386,7 @@ namespace PointGame
             {
                 return;
             }
-            _playerCardByChairId[_chair].ShowCard(_index, _flag1, _flag2, _flag3);
+            _playerCardByChairId[_chair].ShowActionBrun(_index, _flag1, _flag2, _flag3);
         }
 
         internal void HideHandCardAndFakeInMid_All(bool _isAni = true)
@@ -411,7 +410,7 @@ namespace PointGame
                 return;
             }
             int midIndex = GetMidCardNumber(_chair);
-            _playerCardByChairId[_chair].SetOrAnimation_MoveCardToMid(midIndex, m_MidCardTF.position, _bAni);
+            _playerCardByChairId[_chair].FlyToTableByIndex(midIndex, m_MidCardTF.position, _bAni);
             _playerInfo[_chair].ShowThinkPanel(true);
         }
         #endregion
@@ -426,10 +425,10 @@ namespace PointGame
             }
 
             int midIndex = GetMidCardNumber(_chair);
-            _playerCardByChairId[_chair].SetOrAnimation_MoveCardToMid(midIndex, m_MidCardTF.position, false);
-            _playerChips[_chair].bet.Clear();
+            _playerCardByChairId[_chair].FlyToTableByIndex(midIndex, m_MidCardTF.position, false);
+            _playerChips[_chair].bet.CleanAllChip();
             _playerInfo[_chair].Init(curChair);
-            _playerInfo[_chair].InitKickTime();
+            _playerInfo[_chair].HideHeadMaskScp();
         }
 
         internal void BlackCar_ChairChange(int _chair)
@@ -441,10 +440,10 @@ namespace PointGame
             }
 
             _playerInfo[_chair].Init(curChair);
-            _playerChips[_chair].bet.Clear();
-            _playerChips[_chair].send.Clear();
+            _playerChips[_chair].bet.CleanAllChip();
+            _playerChips[_chair].send.CleanAllChip();
             int midIndex = GetMidCardNumber(_chair);
-            _playerCardByChairId[_chair].SetOrAnimation_MoveCardToMid(midIndex, m_MidCardTF.position, false);
+            _playerCardByChairId[_chair].FlyToTableByIndex(midIndex, m_MidCardTF.position, false);
         }
 
         internal void DoWinAnimationWithChips(int _tableIndex, long _value, bool _IsBigWin, Action _callback)
@@ -458,11 +457,11 @@ namespace PointGame
          
             for(int i = 0, endIndex = _playerChips.Length -1; i <= endIndex; ++i)
             {
-                _playerChips[i].send.FlyTo(_IsBigWin, _tableChips[_tableIndex].GetChipsGroup(_CHIPS_HEAP_CLIP_.Length), (b) => 
+                _playerChips[i].send.ChipFlyStart(_IsBigWin, _tableChips[_tableIndex].Get3DChips(_CHIPS_HEAP_CLIP_.Length), (b) => 
                 {
                     if(b && !isCallback)
                     {
-                        _tableChips[_tableIndex].Show(_value);
+                        _tableChips[_tableIndex].AddChipCount(_value);
                         isCallback = true;
                         _callback?.Invoke();
                     }
@@ -481,10 +480,10 @@ namespace PointGame
             _tableChipsToPlayerChips();
             for (int i = 0; i < _tableChips.Length; ++i)
             {
-                _tableChips[i].FlyTo(_IsUp, _playerChips[_chair].bet.GetChipsGroup(_CHIPS_HEAP_CLIP_.Length), (b) =>
+                _tableChips[i].ChipFlyStart(_IsUp, _playerChips[_chair].bet.Get3DChips(_CHIPS_HEAP_CLIP_.Length), (b) =>
                  {
-                     _playerChips[_chair].bet.Show(_value);
-                     _playerInfo[_chair].SetWinChips(_value, _addValue, _extraValue);
+                     _playerChips[_chair].bet.AddChipCount(_value);
+                     _playerInfo[_chair].ShowChipsChange(_value, _addValue, _extraValue);
                      SetShowTableChipsCount(0);
                  });
             }
@@ -499,7 +498,7 @@ namespace PointGame
                 return;
             }
             _ClearPlayerChip(_tableIndex);
-            _tableChips[_tableIndex].Init(PointPokerType.NONE, _value);
+            _tableChips[_tableIndex].UpdateSay(PointPokerType.NONE, _value);
         }
 
         internal void _tableChipsToPlayerChips()
@@ -507,7 +506,7 @@ namespace PointGame
             _ClearPlayerAndTableChips();
             for (int i = 0; i < _playerChips.Length; ++i)
             {
-                _playerChips[i].send.Clear();
+                _playerChips[i].send.CleanAllChip();
             }
         }
         #endregion
@@ -544,7 +543,7 @@ namespace PointGame
                 int centermCardCount = Mathf.CeilToInt((float)_commonCard / (float)_chairs.Length);
                 for (int i = 0; i < playerCount; ++i)
                 {
-                    _playerCardByChairId[_chairs[i]].MoveCardToHand(_bAni, _handCard, centermCardCount, false, 0f, 0f, false, false);
+                    _playerCardByChairId[_chairs[i]].SendCard(_bAni, _handCard, centermCardCount, false, 0f, 0f, false, false);
                 }
                 _handCard += centermCardCount;
                 _handCardCount -= centermCardCount;
@@ -561,7 +560,7 @@ namespace PointGame
                 for (int i = 0; i < _chairs.Length; ++i)
                 {
                     commonCardStartPos = _CARD_INTERVALS_ * i;
-                    _playerCardByChairId[_chairs[i]].MoveCardToHand(_bAni, _handCard, _handCardCount, true, commonCardStartPos, commonCardInterval, _playerCardByChairId[_chairs[i]] == m_CardItems[0] && (_midCards != null && _midCards.Length > 0), isLocalPlayer);
+                    _playerCardByChairId[_chairs[i]].SendCard(_bAni, _handCard, _handCardCount, true, commonCardStartPos, commonCardInterval, _playerCardByChairId[_chairs[i]] == m_CardItems[0] && (_midCards != null && _midCards.Length > 0), isLocalPlayer);
                 }
             }
             #endregion
@@ -573,7 +572,7 @@ namespace PointGame
             }
             if (_midCards != null)
             {
-                m_CardItems[0].ShowMidCards(_midCards);
+                m_CardItems[0].SetCardDataByCardIndex(_midCards);
             }
         }
         internal void AllFlyCardInMid(bool _bAni)
@@ -584,7 +583,7 @@ namespace PointGame
                 for (int i = 0; i < _playerCardByChairId.Length; ++i)
                 {
                     midIndex = GetMidCardNumber(i);
-                    _playerCardByChairId[i].SetOrAnimation_MoveCardToMid(midIndex, m_MidCardTF.position, _bAni);
+                    _playerCardByChairId[i].FlyToTableByIndex(midIndex, m_MidCardTF.position, _bAni);
                 }
             }
         }
@@ -632,7 +631,7 @@ namespace PointGame
                 return;
             }
 
-            _playerInfo[_chair].InitKickTime(_countDownTime, _beginCountDownTime);
+            _playerInfo[_chair].StartHeadMaskCountdown(_countDownTime, _beginCountDownTime);
         }
 
         internal void RefreshBatch()
@@ -648,14 +647,14 @@ namespace PointGame
             {
                 return;
             }
-            _playerInfo[_chair].StatusRefresh(_status);
+            _playerInfo[_chair].RefreshChairStatus(_status);
         }
 
         internal void SetPlayerInfoMode(PlayerMode _mode)
         {
             for (int i = 0; i < _playerInfo.Length; ++i)
             {
-                _playerInfo[i].SetMode(_mode);
+                _playerInfo[i].SetPlayerMode(_mode);
             }
         }
 
@@ -721,18 +720,18 @@ namespace PointGame
             {
                 return;
             }
-            _playerInfo[chairID].SetNameAndHead(_hi);
+            _playerInfo[chairID].SetHistoryInfo(_hi);
 
             // A chair with no hand cards or with betState 1 has its cards sent to the mid pile
             // instead of its hand.
             if (_hi.handCards == null || _hi.handCards.Length == 0 || _hi.betState == 1)
             {
                 int midIndex = GetMidCardNumber(chairID);
-                _playerCardByChairId[chairID].SetOrAnimation_MoveCardToMid(midIndex, m_MidCardTF.position, false);
+                _playerCardByChairId[chairID].FlyToTableByIndex(midIndex, m_MidCardTF.position, false);
             }
             else
             {
-                _playerCardByChairId[chairID].MoveCardToHand(_hi.handCards, _hi.handCards.Length);
+                _playerCardByChairId[chairID].SetCardShowAll(_hi.handCards, _hi.handCards.Length);
             }
         }
 
@@ -753,7 +752,7 @@ namespace PointGame
                 return;
             }
 
-            _playerInfo[_chair].SetFree();
+            _playerInfo[_chair].ClearPlayerInfo();
         }
 
         private void Update()
@@ -765,8 +764,8 @@ namespace PointGame
         {
             for (int i = 0; i < _tableMaxCapacity; ++i)
             {
-                _playerChips[i].bet.Clear();
-                _playerChips[i].send.Clear();
+                _playerChips[i].bet.CleanAllChip();
+                _playerChips[i].send.CleanAllChip();
             }
         }
 
@@ -819,10 +818,10 @@ namespace PointGame
                 }
                 else
                 {
-                    m_CardItems[i].HideObject();
-                    m_PlayerInfoItems[i].HideObject();
-                    m_PlayerChipsItems[i].HideObject();
-                    m_SendChipsItems[i].HideObject();
+                    m_CardItems[i].HideAllCards();
+                    m_PlayerInfoItems[i].HideInfo();
+                    m_PlayerChipsItems[i].Hide3D();
+                    m_SendChipsItems[i].Hide3D();
                 }
             }
             _tableChips = new Point3DChips[m_PoolChipsItems.Length];
@@ -860,7 +859,7 @@ namespace PointGame
                 {
                     _playerCardByChairId[realIndex] = m_CardItems[i];
                     _playerCardByChairId[realIndex].Init(realIndex, this);
-                    _playerCardByChairId[realIndex].SetCardPos(realIndex);
+                    _playerCardByChairId[realIndex].SetIndex(realIndex);
                     _playerCardByChairId[realIndex].SetCardDir();
                     _chair2ItemMap[realIndex] = realIndex;
                     _playerInfo[realIndex] = m_PlayerInfoItems[i];
@@ -874,10 +873,10 @@ namespace PointGame
                 }
                 else
                 {
-                    m_CardItems[i].HideObject();
-                    m_PlayerInfoItems[i].HideObject();
-                    m_PlayerChipsItems[i].HideObject();
-                    m_SendChipsItems[i].HideObject();
+                    m_CardItems[i].HideAllCards();
+                    m_PlayerInfoItems[i].HideInfo();
+                    m_PlayerChipsItems[i].Hide3D();
+                    m_SendChipsItems[i].Hide3D();
                 }
             }
             AllFlyCardInMid(false);

@@ -1,19 +1,20 @@
 namespace PointGame
 {
 	/// <summary>
-	/// The bet a point-game seat shows beside its chips; the value indexes the seat's chip icons and
-	/// their colours (blinds, call and check green, big blind and raise yellow, fold red).
+	/// The bet a point-game seat shows beside its chips. The values are the betType ints of the
+	/// game messages (the tables cast betType to it): 1 fold, 2 check, 4 call, 5 raise, 6 big blind,
+	/// 7 small blind, 8 all-in; the seat's chip icons are indexed by it.
 	/// </summary>
 	public enum PointPokerType
 	{
-		MIN_BLIND = 0,
-		SMALL_BLIND = 0,
-		BIG_BLIND = 1,
-		CALL = 2,
-		FOLD = 3,
-		CHECK = 4,
+		NONE = 0,
+		FOLD = 1,
+		CHECK = 2,
+		CALL = 4,
 		RIASE = 5,
-		ALLIN = 6,
-		NONE = 7
+		BIG_BLIND = 6,
+		MIN_BLIND = 7,
+		SMALL_BLIND = 7,
+		ALLIN = 8
 	}
 }

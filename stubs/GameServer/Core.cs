@@ -221,12 +221,16 @@ namespace GameServer
 
         // ---------------- rooms ----------------
 
-        /// <summary>The rooms of a game: three room types, made on first ask.</summary>
+        /// <summary>The rooms of a game: three room types, made on first ask. The Bandar games' rows
+        /// read the room number after a two-character table prefix ("081").</summary>
         public List<Room> RoomsOf(string gameId)
         {
             for (int t = 1; t <= 3; t++)
-                if (!rooms.ContainsKey((gameId, t.ToString())))
-                    rooms[(gameId, t.ToString())] = new Room { GameId = gameId, RoomId = t.ToString(), RoomType = t, MinGold = 1000L * t * t, MaxGold = 1000000L * t };
+            {
+                string id = (gameId == "8" || gameId == "9" || gameId == "10" || gameId == "11" ? gameId.PadLeft(2, '0') : string.Empty) + t;
+                if (!rooms.ContainsKey((gameId, id)))
+                    rooms[(gameId, id)] = new Room { GameId = gameId, RoomId = id, RoomType = t, MinGold = 1000L * t * t, MaxGold = 1000000L * t };
+            }
             return rooms.Values.Where(r => r.GameId == gameId).OrderBy(r => int.Parse(r.RoomId)).ToList();
         }
 
@@ -252,6 +256,7 @@ namespace GameServer
                 if (room.Members.Count >= room.MaxMember) { fail.body.errmsg = "The room is full"; s.Send(fail); return; }
                 room.Members.Add(new RoomMember { id = s.Account.Id.ToString(), name = s.Account.Name, icon = s.Account.Head.ToString(), chair = -1 });
                 s.Account.Data["room"] = room;
+                RoomJoined?.Invoke(s, room);
             }
             SendRoomEnter(s, room, false);
         }

@@ -7,8 +7,8 @@
 // the draw (sub 2) replaces the cards not held, scores the hand (types 1-12, as the client's
 // paytable) and pays stake * odds; the gamble (12) stakes that win, each guess (13) doubles or
 // loses it on an even chance and collect (14) pays it back; save (18) answers the balance; the
-// room history (302, sub-message 15) lists the last hands. Each room's TableInfo (fixRoomPrivate)
-// gives the bets, the paytable and the room's logic sequence.
+// room history (302, sub-message 15) lists the last big hands (a full house or better). Each
+// room's TableInfo (fixRoomPrivate) gives the bets, the paytable and the room's logic sequence.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,6 +33,20 @@ namespace GameServer
 
         /// <summary>The logic sequence of each lottery and Joker Poker room: each reply in the room counts on from the one its fixRoomPrivate gave.</summary>
         readonly Dictionary<string, int> roomSeqs = new Dictionary<string, int>();
+
+        /// <summary>The handlers of message 302 by the game id in its body.</summary>
+        public readonly Dictionary<string, Action<Session, CS_CMD_SINGLG_GAME_GLOBAL_MSG>> GlobalGameMessages = new Dictionary<string, Action<Session, CS_CMD_SINGLG_GAME_GLOBAL_MSG>>();
+
+        /// <summary>Called when an account joins a room (Core's room enter).</summary>
+        public event Action<Session, Room> RoomJoined;
+
+        /// <summary>Joker Poker plays with the coins on the table: all of the account's, taken in when it joins the room.</summary>
+        ref long JokerCoins(Session s)
+        {
+            var me = MemberOf(s.Account);
+            if (me != null) return ref me.jetton;
+            return ref s.Account.Coins;
+        }
 
         int RoomSeq(Room r)
         {
@@ -68,6 +82,12 @@ namespace GameServer
 
         void RegisterLottery()
         {
+            RoomJoined += (s, r) =>
+            {
+                if (r.GameId != "30") return;
+                MemberOf(s.Account).jetton += s.Account.Coins;
+                s.Account.Coins = 0;
+            };
             RoomPrivates["40"] = r => UnityEngine.JsonUtility.ToJson(LotteryStatus(RoomSeq(r)));
             RoomPrivates["30"] = r =>
             {
@@ -110,20 +130,26 @@ namespace GameServer
             OnGame("30", 14, (s, req) =>
             {
                 var st = State<JokerState>(s.Account, "joker");
-                s.Account.Coins += st.Gamble;
+                JokerCoins(s) += st.Gamble;
                 st.LastWin = st.Gamble;
                 st.Gamble = 0;
                 s.SendGame("30", 14, new JokerPokerProto.Gamble_Scene { GambleAmount = st.LastWin });
             });
-            OnGame("30", 18, (s, req) => s.SendGame("30", 18, new JokerPokerProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = NextRoomSeq(s, "30") }));
+            OnGame("30", 18, (s, req) => s.SendGame("30", 18, new JokerPokerProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = JokerCoins(s), logicSeq = NextRoomSeq(s, "30") }));
             OnGame("30", 19, (s, req) => s.SendGame("30", 19, new JokerPokerProto.SC_SUBS_QUERY_JACKPOT { localJackpotScore = 500000, onlineJackpotScore = 1000000 }));
+            // 302 carries a game's own message (body.gameId, subMsgId, subMsg): one handler passes it
+            // to the game's entry in GlobalGameMessages (other parts add theirs).
             On((int)enMSGID.CMD_SINGLG_GAME_GLOBAL_MSG, (s, req) =>
             {
                 var q = Read<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(req);
+                if (q.body != null && GlobalGameMessages.TryGetValue(q.body.gameId ?? "", out var handle)) handle(s, q);
+            });
+            GlobalGameMessages["30"] = (s, q) =>
+            {
                 var room = UnityEngine.JsonUtility.FromJson<JokerPokerProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(q.body.subMsg ?? "{}");
                 var list = State<JokerState>(s.Account, "joker").History.Where(h => h.roomId == room.roomId).Reverse().Take(10).ToArray();
                 s.Send(new JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = q.cmd, roomId = room.roomId, histroyList = list });
-            });
+            };
         }
 
         winNumber_Lottery[] Draws(int country)
@@ -186,13 +212,13 @@ namespace GameServer
         void JokerDeal(Session s, JokerPokerProto.CS_SUBS_GAME_START start)
         {
             var st = State<JokerState>(s.Account, "joker");
-            if (start.iBet <= 0 || start.iBet > s.Account.Coins) return;
-            s.Account.Coins -= start.iBet;
+            if (start.iBet <= 0 || start.iBet > JokerCoins(s)) return;
+            JokerCoins(s) -= start.iBet;
             st.Deck = Enumerable.Range(0, 4).SelectMany(suit => Enumerable.Range(1, 13).Select(r => suit * 16 + r)).Append(66).OrderBy(_ => Random.Next()).ToList();
             st.Cards = st.Deck.Take(5).ToArray();
             st.Deck.RemoveRange(0, 5);
             st.Bet = start.iBet;
-            s.SendGame("30", 1, new JokerPokerProto.SC_SUBS_GAME_START { iBet = start.iBet, allPacketJetton = s.Account.Coins, cardList = st.Cards, periode = (int)NextId(), localJackpotScore = 500000, onlineJackpotScore = 1000000, logicSeq = NextRoomSeq(s, "30") });
+            s.SendGame("30", 1, new JokerPokerProto.SC_SUBS_GAME_START { iBet = start.iBet, allPacketJetton = JokerCoins(s), cardList = st.Cards, periode = (int)NextId(), localJackpotScore = 500000, onlineJackpotScore = 1000000, logicSeq = NextRoomSeq(s, "30") });
         }
 
         void JokerDraw(Session s, JokerPokerProto.CS_SUBS_HOLD_CARD hold)
@@ -204,10 +230,10 @@ namespace GameServer
                 if (!held.Contains(i)) { st.Cards[i] = st.Deck[0]; st.Deck.RemoveAt(0); }
             int type = JokerHandType(st.Cards);
             long win = type > 0 ? (long)st.Bet * JokerOdds[type - 1] : 0;
-            s.Account.Coins += win;
+            JokerCoins(s) += win;
             st.LastWin = win;
-            st.History.Add(new JokerPokerProto.HistoryDetail { roomId = 1, nickName = s.Account.Name, cardType = type, Bet = st.Bet, score = win, cardList = st.Cards.ToArray(), WinCardList = type > 0 ? st.Cards.ToArray() : new int[0], timeStamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
-            s.SendGame("30", 2, new JokerPokerProto.SC_SUBS_HOLD_CARD { allPacketJetton = s.Account.Coins, cardList = st.Cards, clientHoldSeq = held.OrderBy(i => i).ToArray(), iBet = st.Bet, iWinScore = win, winCardType = type, keyCardList = st.Cards, logicSeq = NextRoomSeq(s, "30") });
+            if (type >= 6) st.History.Add(new JokerPokerProto.HistoryDetail { roomId = int.TryParse(RoomOf(s.Account)?.RoomId, out int rid) ? rid : 0, nickName = s.Account.Name, cardType = type, Bet = st.Bet, score = win, cardList = st.Cards.ToArray(), WinCardList = type > 0 ? st.Cards.ToArray() : new int[0], timeStamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
+            s.SendGame("30", 2, new JokerPokerProto.SC_SUBS_HOLD_CARD { allPacketJetton = JokerCoins(s), cardList = st.Cards, clientHoldSeq = held.OrderBy(i => i).ToArray(), iBet = st.Bet, iWinScore = win, winCardType = type, keyCardList = st.Cards, logicSeq = NextRoomSeq(s, "30") });
             st.Cards = null;
         }
 
@@ -219,9 +245,9 @@ namespace GameServer
         void JokerGambleStart(Session s, JokerPokerProto.CS_SUBS_GAME_START start)
         {
             var st = State<JokerState>(s.Account, "joker");
-            long amount = Math.Min(Math.Min(start.iBet, st.LastWin), s.Account.Coins);
+            long amount = Math.Min(Math.Min(start.iBet, st.LastWin), JokerCoins(s));
             if (amount <= 0) return;
-            s.Account.Coins -= amount;
+            JokerCoins(s) -= amount;
             st.Gamble = amount;
             st.LastWin = 0;
             s.SendGame("30", 12, new JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START { GambleAmount = amount, logicSeq = NextRoomSeq(s, "30") });
@@ -237,7 +263,7 @@ namespace GameServer
 
         /// <summary>
         /// The client's hand types: 0 nothing; 1 kings or better, 2 two pair, 3 three of a kind,
-        /// 4 straight, 5 flush, 6 full house, 7 four of a kind with the joker, 8 four of a kind,
+        /// 4 straight, 5 flush, 6 full house with the joker, 7 full house, 8 four of a kind,
         /// 9 straight flush, 10 five of a kind, 11 royal flush with the joker, 12 royal flush.
         /// The joker (66) stands for the card that makes the best hand.
         /// </summary>
@@ -252,7 +278,7 @@ namespace GameServer
                 var tryCards = (int[])cards.Clone();
                 tryCards[j] = c;
                 int type = PlainHandType(tryCards);
-                best = Math.Max(best, type == 8 ? 7 : type == 12 ? 11 : type);
+                best = Math.Max(best, type == 7 ? 6 : type == 12 ? 11 : type);
             }
             return best;
         }
@@ -267,7 +293,7 @@ namespace GameServer
             if (counts[0] == 5) return 10;
             if (straight && flush) return sorted[0] == 1 && sorted[1] == 10 ? 12 : 9;
             if (counts[0] == 4) return 8;
-            if (counts[0] == 3 && counts[1] == 2) return 6;
+            if (counts[0] == 3 && counts[1] == 2) return 7;
             if (flush) return 5;
             if (straight) return 4;
             if (counts[0] == 3) return 3;

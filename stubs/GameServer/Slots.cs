@@ -58,7 +58,7 @@ namespace GameServer
             RegisterBirdsParty();
         }
 
-        public const int ClientLobbySlotGameListCmd = LobbyManager.CMD_SLOT_GAME_LIST;
+        public const int ClientLobbySlotGameListCmd = ClientProto.CS_CMD_SLOT_GAME_LIST.CMD;
 
         /// <summary>The slot games of the hub, in its order.</summary>
         public static readonly string[] SlotGameIds = { "17", "1017", "18", "19", "20", "21", "25" };
@@ -79,7 +79,7 @@ namespace GameServer
                     : string.Empty;
                 games.Add(new ClientProto.SoltUnitInfo { gameId = id, playerCnt = players, privateData = data });
             }
-            s.Send(new ClientProto.SC_CMD_SLOT_GAME_LIST { cmd = LobbyManager.CMD_SLOT_GAME_LIST, body = new ClientProto.SC_CMD_SLOT_GAME_LIST_body { games = games } });
+            s.Send(new ClientProto.SC_CMD_SLOT_GAME_LIST { cmd = ClientProto.CS_CMD_SLOT_GAME_LIST.CMD, body = new ClientProto.SC_CMD_SLOT_GAME_LIST_body { games = games } });
         }
 
         /// <summary>The symbol of a reel strip at a position (10 is one symbol).</summary>
@@ -243,6 +243,9 @@ namespace GameServer
                 gameUniqueId = NextId(), haveHoldReelList = new int[0], playerState = (int)enPlayerState.enPlayerState_Sit,
                 gameOddsList = Enumerable.Range(0, SuperDragonOdds.Length).Select(i => new SuperDragonProto.GameOddsUnit { type = i + 1, odds = SuperDragonOdds[i] }).ToArray(),
             });
+            // Deluxe (20) plays as Super Dragon: its table is the same and its root sends as 19.
+            RoomPrivates["20"] = RoomPrivates["19"];
+            OnGame("20", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST, (s, req) => SlotRoomList(s, Read<BirdsPartyProto.CS_SUBS_QUERY_ROOMLIST>(Private(req)), "20"));
             OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_GAME_START, (s, req) => SuperDragonSpin(s, Read<SuperDragonProto.CS_SUBS_GAME_START>(Private(req))));
             OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_HOLD_REEL, (s, req) => SuperDragonHold(s, Read<SuperDragonProto.CS_SUBS_HOLD_REEL>(Private(req))));
             OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET, (s, req) =>

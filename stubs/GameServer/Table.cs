@@ -230,7 +230,7 @@ namespace GameServer
 
         /// <summary>
         /// Whether a roulette bet wins on the ball: a number; red (start 1) or black/blue (2); small
-        /// (start 1) or big; even (2) or odd (1); a dozen or a head of ten from its first number; a
+        /// (start 1) or big; even (2) or odd (1); a dozen (start 1, 13, 31) or a head of ten from its first number; a
         /// column (2 to 1, start 1-3); big or small and even or odd together. 0 loses every outside bet.
         /// </summary>
         public static bool RouletteWins(RouletteProto.oneBet b, int ball, int max)

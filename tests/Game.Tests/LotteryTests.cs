@@ -53,7 +53,9 @@ public class LotteryTests
         Assert.Equal(0, GameServer.Server.JokerHandType(new[] { 2, 20, 36, 53, 7 }));
         Assert.Equal(0, GameServer.Server.JokerHandType(new[] { 11, 27, 3, 20, 38 }));
         Assert.Equal(1, GameServer.Server.JokerHandType(new[] { 13, 29, 3, 20, 38 }));
-        Assert.Equal(7, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 66, 2 }));
+        Assert.Equal(8, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 66, 2 }));
+        Assert.Equal(6, GameServer.Server.JokerHandType(new[] { 5, 21, 2, 18, 66 }));
+        Assert.Equal(7, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 2, 18 }));
         Assert.Equal(8, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 53, 2 }));
         Assert.Equal(11, GameServer.Server.JokerHandType(new[] { 1, 10, 11, 12, 66 }));
         Assert.Equal(12, GameServer.Server.JokerHandType(new[] { 1, 10, 11, 12, 13 }));
@@ -102,6 +104,9 @@ public class LotteryTests
         }
     }
 
+    static T Field<T>(object o, string name) =>
+        (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+
     [Fact]
     public void JokerPokerDealsFiveCardsAndTheDrawKeepsTheHeldOnes()
     {
@@ -111,22 +116,37 @@ public class LotteryTests
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("joker", "secret"));
             long coins = server.Accounts["joker"].Coins;
+            RenteZo<LobbyManager>.GetInstance().EnterRoom("30", "1");
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            Assert.True(Harness.RunUntil(() => UIGame30Root.GetInstance() != null, 5f));
+            var root = UIGame30Root.GetInstance();
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            int bet = Field<int>(root, "myOdds");
+            Assert.Equal(10, bet);
+
+            // deal: the table's button sends the bet; five cards come back and may be held
             lastEvent = null;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 1, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = 100 }));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "mCardR"), 5f));
             var deal = ((fh)lastEvent).ni;
             Assert.Equal(5, deal.cardList.Distinct().Count());
-            Assert.Equal(coins - 100, deal.allPacketJetton);
+            Assert.Equal(coins - bet, deal.allPacketJetton);
+            Assert.True(Field<bool>(root, "isDeal"));
 
+            // hold the first and third cards, then draw: the held ones stay, the hand is paid
+            Assert.True(Harness.Tap("DyUIRoot/Game30/fiveHold/0"));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/fiveHold/2"));
             lastEvent = null;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 2, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_HOLD_CARD { holdCardIndexList = new[] { 0, 2 } }));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
             var draw = ((fh)lastEvent).oq;
+            Assert.Equal(new[] { 0, 2 }, draw.clientHoldSeq);
             Assert.Equal(deal.cardList[0], draw.cardList[0]);
             Assert.Equal(deal.cardList[2], draw.cardList[2]);
             Assert.Equal(GameServer.Server.JokerHandType(draw.cardList), draw.winCardType);
-            Assert.Equal(coins - 100 + draw.iWinScore, draw.allPacketJetton);
+            // the table holds the account's coins while it plays
+            Assert.Equal(coins - bet + draw.iWinScore, server.MemberOf(server.Accounts["joker"]).jetton);
+            Assert.Equal(draw.allPacketJetton, server.MemberOf(server.Accounts["joker"]).jetton);
         }
         finally
         {

@@ -115,4 +115,31 @@ public class SlotsTests
         Assert.True(manager.OnWhirlScreen(SmGameState.HorizontalScreen));
         Assert.False(manager.SetScreenContent(SmGameState.HorizontalScreen));
     }
+
+    [Fact]
+    public void SuperDragonPaysTheMiddleRowByColourOrAnyThreeDragons()
+    {
+        Assert.Equal(1, GameServer.Server.SuperDragonWinType(new[] { 1, 1, 1 }));
+        Assert.Equal(3, GameServer.Server.SuperDragonWinType(new[] { 3, 3, 3 }));
+        Assert.Equal(4, GameServer.Server.SuperDragonWinType(new[] { 1, 2, 3 }));
+        Assert.Equal(0, GameServer.Server.SuperDragonWinType(new[] { 2, 0, 2 }));
+    }
+
+    [Fact]
+    public void BirdsPartyClearsOnlyGroupsOfFourTouchingSideBySide()
+    {
+        // board[x][y]: the 2s form an L of four; the 3s touch only corner to corner; the 1s are
+        // three in a row.
+        int[][] board =
+        {
+            new[] { 2, 3, 1, 4 },
+            new[] { 2, 5, 1, 3 },
+            new[] { 2, 2, 1, 5 },
+            new[] { 4, 3, 5, 4 },
+        };
+        var groups = GameServer.Server.BirdsPartyGroups(board);
+        Assert.Single(groups);
+        Assert.Equal(4, groups[0].Count);
+        Assert.All(groups[0], c => Assert.Equal(2, board[c.x][c.y]));
+    }
 }

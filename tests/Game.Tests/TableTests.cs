@@ -18,10 +18,11 @@ public class TableTests
     static object Get(object o, string field) => o.GetType().GetField(field, All).GetValue(o);
 
     /// <summary>Logs in, enters room 1 of the game and collects what event 9 posts.</summary>
-    static List<object> EnterTable(GameServer.Server server, string account, string gameId)
+    static List<object> EnterTable(GameServer.Server server, string account, string gameId, long coins = 0)
     {
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
+        if (coins > 0) server.Accounts[account].Coins = coins;
         var posted = new List<object>();
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, (id, data) => posted.Add(data));
         RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, "1");
@@ -57,21 +58,32 @@ public class TableTests
     }
 
     [Fact]
-    public void SicboBetAboveTheTableLimitIsRefusedAndTakesNoCoins()
+    public void SicboTableRefusesAChipAboveTheCoinsAndConfirmPlaysTheRound()
     {
         var server = Harness.StartServer(13);
         try
         {
-            var posted = EnterTable(server, "sicbo", "13");
-            long before = server.Accounts["sicbo"].Coins;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "13", 1, "{\"betType\":5,\"betStart\":2,\"betCount\":200000}");
-            object error = Await(posted, "Game13.SicboGameMessage", "subCmd", 17);
-            Assert.NotNull(error);
-            Assert.False(string.IsNullOrEmpty((string)Get(Get(error, "betError"), "errorMsg")));
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "13", 2, "{}");
+            var posted = EnterTable(server, "sicbo", "13", 1500);
+            Type rootType = GameType("Game13.UIGame13Root");
+            PropertyInfo instance = rootType.GetProperty("Instance", All);
+            Assert.True(Harness.RunUntil(() => instance.GetValue(null) != null && (string)rootType.GetProperty("GameId", All).GetValue(instance.GetValue(null)) == "13"));
+            const string Buttons = "DyUIRoot/Game13/mTableButtonsScp/", Big = "DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mAreaButtons/1";
+            var table = server.TableOf(server.Accounts["sicbo"], "13");
+            // the chips are the room's 100, 500, 1000, 5000, 10000: 5000 is above the 1500 coins
+            Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/3"));
+            Assert.True(Harness.Tap(Big));
+            Harness.RunUntil(() => false, 0.5f);
+            Assert.Empty(table.Unconfirmed);
+            Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/2"));
+            Assert.True(Harness.Tap(Big));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
+            // area 1 is big: its start is 17, the highest big total
+            Assert.Equal(17, table.Unconfirmed[0].betStart);
+            Assert.True(Harness.Tap(Buttons + "mConfirmButton"));
             object result = Get(Await(posted, "Game13.SicboGameMessage", "subCmd", 7), "gameResult");
-            Assert.Equal(3, ((int[])Get(result, "ball")).Length);
-            Assert.Equal(before, server.Accounts["sicbo"].Coins);
+            int[] dice = (int[])Get(result, "ball");
+            bool triple = dice.Distinct().Count() == 1;
+            Assert.Equal(500 + (!triple && dice.Sum() >= 11 ? 2000 : 0), server.Accounts["sicbo"].Coins);
         }
         finally { server.Stop(); }
     }

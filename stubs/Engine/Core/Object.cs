@@ -39,6 +39,7 @@ namespace UnityEngine
             if (t > 0f) { EngineLoop.Delay(t, () => Destroy(obj)); return; }
             EngineLoop.DestroyLater(obj);
         }
+        public static void DestroyObject(Object obj) => Destroy(obj, 0f);
         public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
         public static void DestroyImmediate(Object obj, bool allowAssets) { if (!IsNull(obj)) EngineLoop.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)

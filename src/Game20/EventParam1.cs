@@ -1,9 +1,9 @@
 using BirdsPartyProto;
 
-namespace Game21
+namespace Game20
 {
 	/// <summary>
-	/// A Birds Party room list as the room page reads it on event 9.
+	/// A room list of Super Dragon Deluxe or Birds Party as their room page reads it on event 9.
 	/// </summary>
 	public class EventParam1
 	{

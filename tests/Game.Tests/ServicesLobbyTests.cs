@@ -1,0 +1,53 @@
+using UnityEngine;
+using Xunit;
+
+// The services that join the build with the net layer (it waits for every game root): the page
+// manager, and LobbyManager's round trip through the server stand-in.
+public partial class ServicesTests
+{
+    [Fact]
+    public void PageOpensFromItsViewAndCloses()
+    {
+        if (GameObject.Find("DyUIRoot") == null) new GameObject("DyUIRoot");
+        if (GameObject.Find("Camera") == null) new GameObject("Camera").AddComponent<Camera>();
+        // wait tips that earlier tests left open would be the first one closed
+        for (int i = 0; i < 10; i++) mn.bas(mn.sn);
+        GameObject page = mn.bax(mn.sn, false);
+        Assert.NotNull(page);
+        Assert.NotNull(page.GetComponent<UIWaitTipsPage>());
+        Assert.Equal("waitTipsPage", mn.bau());
+        Assert.Same(page, mn.bav());
+        Assert.Equal("DyUIRoot", page.transform.parent.name);
+        mn.bas(mn.sn);
+        Assert.NotSame(page, mn.bav());
+        Assert.Null(mn.bax("Prefabs/UI/NoSuchPage", false));
+    }
+
+    [Fact]
+    public void LobbyRequestComesBackAsItsEvent()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("erin", "secret"));
+            var received = new System.Collections.Generic.List<object>();
+            GlobalEventHandler onAccount = (id, data) => received.Add(data);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_HEAD, onAccount);
+            try
+            {
+                RenteZo<LobbyManager>.GetInstance().RequestRename("Erin the Bold");
+                Assert.True(Harness.RunUntil(() => received.Count == 1, 5f));
+                Assert.Equal("Erin the Bold", ((ClientProto.AccountBaseInfo)received[0]).name);
+                Assert.Equal("Erin the Bold", server.Accounts["erin"].Name);
+                // an empty name is refused: no event, the name stays
+                RenteZo<LobbyManager>.GetInstance().RequestRename(" ");
+                Harness.RunUntil(() => received.Count > 1, 1f);
+                Assert.Single(received);
+                Assert.Equal("Erin the Bold", RenteZo<LoginManager>.GetInstance().bxj().name);
+            }
+            finally { RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_HEAD, onAccount); }
+        }
+        finally { server.Stop(); }
+    }
+}
