@@ -4,7 +4,6 @@ global using NOTIFY_EVENT = GlobalEventNotify.GAME_EVENT_KEY;
 global using MessageId = GlobalEventNotify.GAME_EVENT_KEY;
 global using eGEN = GlobalEventNotify.GAME_EVENT_KEY;
 global using eEvents = GlobalEventNotify.GAME_EVENT_KEY;
-global using GlobalEvent = GlobalEventHandler;
 global using nf = MessageBoxType;
 global using enMessageBoxType = MessageBoxType;
 global using ENUM_MESSAGEBOX_TYPE = MessageBoxType;

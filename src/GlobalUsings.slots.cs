@@ -50,3 +50,6 @@ global using EFunctionType = mw;
 global using EnFunctionType = mw;
 // The name the slot hub uses for the event ids.
 global using EventTypeEnum = GlobalEventNotify.GAME_EVENT_KEY;
+// The names Five Dragon New uses for its text and sound tables (LocManagerBase of game 1017).
+global using Dragons5LocText = LMDataGameNew5Dragon;
+global using Game17NewLocTable = LMDataGameNew5Dragon;

@@ -62,6 +62,8 @@ public partial class UIGame5Root
 	[SerializeField]
 	private Button mAddChipsButton;
 	[SerializeField]
+	private Button mHistoryButton;
+	[SerializeField]
 	private GameObject mTablePKGo;
 	[SerializeField]
 	private Text mTableJackPotText;
@@ -127,6 +129,21 @@ public partial class UIGame5Root
 	private void Awake()
 	{
 		sInstance = this;
+		if (this.mHistoryButton != null)
+		{
+			this.mHistoryButton.onClick.AddListener(this.OpenHistoryPage);
+		}
+	}
+
+	/// <summary>The table's history button: the hand history page asks the server for the hands.</summary>
+	private void OpenHistoryPage()
+	{
+		this.PlayActionSound();
+		GameObject page = mn.bax(mn.tj);
+		if (page != null && page.GetComponent<UIGame5HistoryPage>() != null)
+		{
+			page.GetComponent<UIGame5HistoryPage>().open();
+		}
 	}
 
 	private void OnDestroy()

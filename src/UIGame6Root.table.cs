@@ -12,7 +12,8 @@ public partial class UIGame6Root
         SPROT = 1,
     }
 
-    // The page's cur_type: 1 buys chips with cash, 2 turns chips back into cash.
+    // The page's cur_type: 2 (coins out of the wallet) buys chips with cash, 1 turns chips back
+    // into coins.
     public enum ConverType
     {
         PurchasePanel = 1,
@@ -20,8 +21,8 @@ public partial class UIGame6Root
     }
 
     /// <summary>
-    /// Opens the chips page as MoneySprite2Server counts: selling is bounded by the chips on the
-    /// table, buying by the cash.
+    /// Opens the chips page: buying chips is bounded by the cash, selling them by the chips on the
+    /// table.
     /// </summary>
     public void ShowCoinPanel(ConverType type)
     {
@@ -30,7 +31,7 @@ public partial class UIGame6Root
         {
             return;
         }
-        long value = type == ConverType.WithdrawPanel ? CurBetCount : CashMaxValue;
+        long value = type == ConverType.WithdrawPanel ? CashMaxValue : CurBetCount;
         page.GetComponent<Game6.UIGame6ButChipsPage>().OpenBuyChipPage(CurCoin2Cash, CanCallInVal, value, (int)type);
     }
 

@@ -159,14 +159,14 @@ namespace Game17New
                 return;
             }
 
-            if (!UIGame17NewRoot.INSTANCE().CanOpenBetMenu())
+            if (!UIGame17NewRoot.Instance.CanOpenBetMenu())
                 return;
 
             this.m_BetMenuRootH.SetActive(true);
 
             // The selected marker matches by GameObject name, which CreateBetMenu sets to the
             // shown text. Two bets with the same text therefore both show img_on.
-            string selectTile = GetBetText(UIGame17NewRoot.INSTANCE().GetBet());
+            string selectTile = GetBetText(UIGame17NewRoot.Instance.GetBet());
             for (int z = 0; z < this._BetMenuButtonsH.Length; z++)
             {
                 this._BetMenuButtonsH[z].transform.Find("img_on")
@@ -177,7 +177,7 @@ namespace Game17New
 
         private void OnSpinClick()
         {
-            UIGame17NewRoot.INSTANCE().Spin();
+            UIGame17NewRoot.Instance.Spin();
         }
 
         /// <summary>
@@ -404,20 +404,20 @@ namespace Game17New
         /// </summary>
         private void OnSpecialForSkipAniClick()
         {
-            if (UIGame17NewRoot.INSTANCE().IsButtonEnable())
+            if (UIGame17NewRoot.Instance.CanScrollGame())
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
-                UIGame17NewRoot.INSTANCE().Spin();
+                UIGame17NewRoot.Instance.Spin();
             }
         }
 
         private void InitBankButton()
         {
             m_BankButtonH.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsBankOpen());
-            m_BankButtonH.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuestLogin());
+            m_BankButtonH.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IfGuestAccount());
             m_BankButtonV.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsBankOpen());
-            m_BankButtonV.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuestLogin());
+            m_BankButtonV.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IfGuestAccount());
         }
 
         private void OnClick_Bank()
@@ -526,7 +526,7 @@ namespace Game17New
 
         private void OnBetMenuItemClick(int index)
         {
-            UIGame17NewRoot.INSTANCE().ChangeCol(index);
+            UIGame17NewRoot.Instance.ChangeCol(index);
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ namespace Game17New
             this.OnShowMenuButtons(false);
 
             // open the ruler page.
-            UIGame17NewRoot.INSTANCE().OpenRule();
+            UIGame17NewRoot.Instance.OnClickeRuleBtn();
 
         }
 
@@ -570,7 +570,7 @@ namespace Game17New
 
         private void OnTurboClick()
         {
-            if (!UIGame17NewRoot.INSTANCE().GetCanChangeTurbo())
+            if (!UIGame17NewRoot.Instance.GetCanChangeTurbo())
             {
                 return;
             }
@@ -655,7 +655,7 @@ namespace Game17New
         /// </summary>
         private void OnAutoClick()
         {
-            if (!UIGame17NewRoot.INSTANCE().GetCanChangeAuto())
+            if (!UIGame17NewRoot.Instance.GetCanChangeAuto())
             {
                 return;
             }
@@ -670,7 +670,7 @@ namespace Game17New
                 }
                 else
                 {
-                    UIGame17NewRoot.INSTANCE().CancelAuto();
+                    UIGame17NewRoot.Instance.onAutoStop();
                     this.SetAutoButton(false, -1);
                 }
             }
@@ -787,9 +787,9 @@ namespace Game17New
         /// <param name="show"></param>
         internal void SetGambleButtonVisible(bool show)
         {
-            if (UIGame17NewRoot.INSTANCE() != null)
+            if (UIGame17NewRoot.Instance != null)
             {
-                if (!UIGame17NewRoot.INSTANCE().HasGamble())
+                if (!UIGame17NewRoot.Instance.HasGamble())
                     show = false;
             }
             m_GambleButtonH.gameObject.SetActive(show);
@@ -817,7 +817,7 @@ namespace Game17New
         private void ModifyBet(int opcode)
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
-            UIGame17NewRoot.INSTANCE().SetBet(opcode);
+            UIGame17NewRoot.Instance.SetBet(opcode);
         }
 
         private void SetTurboInteractable(bool inter)
@@ -853,11 +853,11 @@ namespace Game17New
 
         private void OnFreeGameClick()
         {
-            if (UIGame17NewRoot.INSTANCE().IsButtonEnable())
+            if (UIGame17NewRoot.Instance.CanScrollGame())
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
-                UIGame17NewRoot.INSTANCE().PlayFreeSpin();
+                UIGame17NewRoot.Instance.PlayFreeSpin();
             }
         }
 
@@ -885,7 +885,7 @@ namespace Game17New
 
             this.OnShowMenuButtons(false);
 
-            UIGame17NewRoot.INSTANCE().ExitButtonClicked();
+            UIGame17NewRoot.Instance.OnClickeBackBtn();
         }
 
         /// <summary>
@@ -913,16 +913,16 @@ namespace Game17New
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
-            UIGame17NewRoot.INSTANCE().RefreshPage();
+            UIGame17NewRoot.Instance.RefreshPage();
         }
 
         private void OnGambleClick()
         {
-            if (UIGame17NewRoot.INSTANCE().IsButtonEnable())
+            if (UIGame17NewRoot.Instance.CanScrollGame())
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
-                UIGame17NewRoot.INSTANCE().BonusStart();
+                UIGame17NewRoot.Instance.BonusStart();
             }
 
 

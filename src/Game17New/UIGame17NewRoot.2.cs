@@ -138,9 +138,9 @@ namespace Game17New
             
             RenteZo<LocManager>.GetInstance().Init<Dragons5LocText>();
             CommonDataMethod.SelectGameType(GetGType);
-            RenteZo<GameManager>.GetInstance().SetCurPlayFunction(EFunctionType.enFunc_FiveDragonNew);
-            RenteZo<GameManager>.GetInstance().SetDragons5GameID(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().LoadSoundAndReleaseOthers(VoiceLanguageType.FiveDragonNew,typeof(Dragons5SoundName));
+            RenteZo<GameManager>.GetInstance().bfo(EFunctionType.enFunc_FiveDragonNew);
+            RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
+            RenteZo<SoundManager>.GetInstance().LoadSoundAndReleaseOthers(mr.a.FiveDragonNew,typeof(Dragons5SoundName));
             RenteZo<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_BG_DRAGON, true); //播放背景声音
 
             // Clear any leftover kick flag from an earlier session before input and scroll events
@@ -179,8 +179,8 @@ namespace Game17New
             // Logic data cached by the lobby is cleared before the game registers for subs-game
             // messages, so stale entries are not processed for this game.
             RenteZo<LobbyManager>.GetInstance().GetLogicDataDictionary().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.EventType.CMD_SUBS_GAME, EventMsgProcess);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.EventType.CMD_ROOM_ENTER, OnRoomEnter);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, EventMsgProcess);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, OnRoomEnter);
             InitGameView();
             ReConnectToCommonGame();
             
@@ -785,7 +785,7 @@ namespace Game17New
         {
             if (m_SelectDragonRoot != null)
             {
-                GameHelper.UnloadPage(VoiceLanguageType.FiveDragonNew, GameHelper.PageType.ExtraPage, 0);
+                mn.uzl(mr.a.FiveDragonNew, mn.a.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }

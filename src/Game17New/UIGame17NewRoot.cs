@@ -243,7 +243,7 @@ namespace Game17New
             UIMessageBoxPage boxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
             if (boxPage != null)
             {
-                boxPage.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_NOTICE_TITLE),
+                boxPage.Init(enMessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_NOTICE_TITLE),
                     RenteZo<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_BACKPAGE_BACK_MAKESURE), onAcceptBackToEntrance);
             }
         }
@@ -256,7 +256,7 @@ namespace Game17New
             }
             else
             {
-                m_SelectDragonRoot = MessageBoxManager.CreateCommenMessageBoxByType(GameKindDefine.enKind.FiveDragonNew, MessageBoxManager.enPageType.ExtraPage, 0);
+                m_SelectDragonRoot = mn.uzk(mr.a.FiveDragonNew, mn.a.ExtraPage, 0);
                 if (m_SelectDragonRoot != null)
                 {
                     m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17NewChoiceDragonPage>();
@@ -364,7 +364,7 @@ namespace Game17New
         {
             if (m_GambleRoot != null)
             {
-                MessageBoxManager.DestroyCommenMessageBoxByType(GameKindDefine.enKind.FiveDragonNew, MessageBoxManager.enPageType.ExtraPage, 1);
+                mn.uzl(mr.a.FiveDragonNew, mn.a.ExtraPage, 1);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -378,7 +378,7 @@ namespace Game17New
             }
             else
             {
-                m_GambleRoot = MessageBoxManager.CreateCommenMessageBoxByType(GameKindDefine.enKind.FiveDragonNew, MessageBoxManager.enPageType.ExtraPage, 1);
+                m_GambleRoot = mn.uzk(mr.a.FiveDragonNew, mn.a.ExtraPage, 1);
                 if (m_GambleRoot != null)
                 {
                     m_GambleScp = m_GambleRoot.GetComponent<UIGame17NewGamble>();
@@ -425,7 +425,7 @@ namespace Game17New
             }
             else
             {
-                m_RuleRoot = MessageBoxManager.CreateCommenMessageBoxByType(GameKindDefine.enKind.FiveDragonNew, MessageBoxManager.enPageType.RulePage, 0);
+                m_RuleRoot = mn.uzk(mr.a.FiveDragonNew, mn.a.RulePage, 0);
             }
         }
 
@@ -453,7 +453,7 @@ namespace Game17New
         {
             if (m_SelectDragonRoot != null)
             {
-                MessageBoxManager.DestroyCommenMessageBoxByType(GameKindDefine.enKind.FiveDragonNew, MessageBoxManager.enPageType.ExtraPage, 0);
+                mn.uzl(mr.a.FiveDragonNew, mn.a.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }
@@ -581,9 +581,9 @@ namespace Game17New
             RenteZo<LocManager>.GetInstance().Init<Game17NewLocTable>();
             LMNetManager.AddLogicSeqGetter(GetNetGameSeq);
 
-            RenteZo<GameManager>.GetInstance().AddFuncName(enFuncType.enFunc_FiveDragonNew);
-            RenteZo<GameManager>.GetInstance().AddSpaceName(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().InitSoundTable(GameKindDefine.enKind.FiveDragonNew, typeof(Game17NewSound));
+            RenteZo<GameManager>.GetInstance().bfo(enFuncType.enFunc_FiveDragonNew);
+            RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
+            RenteZo<SoundManager>.GetInstance().InitSoundTable(mr.a.FiveDragonNew, typeof(Game17NewSound));
             RenteZo<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_BG_DRAGON, true);
 
             _bKnickFromServerForGetoutAfterScroll = false;
@@ -766,7 +766,7 @@ namespace Game17New
                 // seconds from now, and the connection is dropped, so the message that triggered
                 // this is not dispatched.
                 SetGameSeq(-1);
-                NetworkManager.SendRevertAction(Time.realtimeSinceStartup + 2);
+                LMNetManager.SendRevertGame();
                 LMNetManager.CloseWebSocket();
                 return true;
             }
@@ -979,7 +979,7 @@ namespace Game17New
                 UITipsPage tipsPage = tipsBox.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.ShowTips(text, 1f);
+                    tipsPage.OpenTipsPage(text, 1f);
                 }
             }
         }

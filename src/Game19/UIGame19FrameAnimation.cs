@@ -80,7 +80,6 @@ namespace Game19
 			{
 				if (m_FireAnis[i] != null)
 				{
-					m_FireAnis[i].Stop();
 					m_FireAnis[i].gameObject.SetActive(false);
 				}
 			}

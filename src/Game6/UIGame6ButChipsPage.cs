@@ -87,13 +87,13 @@ namespace Game6
                     // The request amount is the count in units of oneCashCoin, and integer
                     // division drops any remainder. In the CoinOut example a count of 200 sends 2;
                     // in the CoinIn example a count of 100 sends 1.
-                    UIGame6Root.GetInstance().CallOut(mCurChips / oneCashCoin); 
+                    UIGame6Root.GetInstance().CallIn(mCurChips / oneCashCoin); 
                 }
                 else
                 {
                     // Default as well as CoinIn ends up here. In HandleAddChipsEvent, however,
                     // Default takes the CoinOut stepping branch.
-                    UIGame6Root.GetInstance().CallIn(mCurChips / oneCashCoin);
+                    UIGame6Root.GetInstance().CallOut(mCurChips / oneCashCoin);
                 }
                 
                 HandleCloseEvent();

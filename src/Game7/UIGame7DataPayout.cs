@@ -96,8 +96,9 @@ namespace Game7
             go.SetActive(true);
             // Text components are matched by position: the first Text under the item gets the
             // title and the second gets the value, so the prefab must hold at least two Text
-            // children in that order.
-            go.GetComponentsInChildren<Text>()[0].text = title;
+            // children in that order. Rows are filled while the page may be hidden, so hidden
+            // texts count too.
+            go.GetComponentsInChildren<Text>(true)[0].text = title;
             string text = string.Empty;
             switch (CurType)
             {
@@ -116,7 +117,7 @@ namespace Game7
                 default:
                     break;
             }
-            go.GetComponentsInChildren<Text>()[1].text = text;
+            go.GetComponentsInChildren<Text>(true)[1].text = text;
         }
 
         public void SetData(object obj)

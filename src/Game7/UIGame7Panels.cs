@@ -163,7 +163,8 @@ namespace Game7
 
         public new void SetData(object data)
         {
-            StatisticData s = (StatisticData)data;
+            // the root clears the page with null when it enters a room
+            StatisticData s = data as StatisticData ?? new StatisticData();
             mHistoryText.text = s.historys == null ? string.Empty : string.Join(",", s.historys);
             mBigText.text = s.bigLst == null ? string.Empty : string.Join(",", s.bigLst);
             mEvenText.text = s.evenLst == null ? string.Empty : string.Join(",", s.evenLst);

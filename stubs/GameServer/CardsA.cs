@@ -49,15 +49,6 @@ namespace GameServer
                 if (room.GameId == "4") TexasStart(s, me.chair);
                 else if (room.GameId == "5") DominoStart(s, me.chair);
             });
-            if (!handlers.ContainsKey((int)enMSGID.CMD_CHAT))
-                On((int)enMSGID.CMD_CHAT, (s, req) =>
-                {
-                    var b = Read<ClientProto.CS_CMD_CHAT>(req).body;
-                    var me = s.Account == null ? null : MemberOf(s.Account);
-                    var room = s.Account == null ? null : RoomOf(s.Account);
-                    if (b == null || me == null || room == null) return;
-                    SendToRoom(room, new ClientProto.SC_CMD_CHAT { cmd = (int)enMSGID.CMD_CHAT, body = new ClientProto.SC_CMD_CHAT_body { gameid = room.GameId, playerId = me.chair, name = me.name, content = b.content } });
-                });
             if (!handlers.ContainsKey((int)enMSGID.CMD_ROOM_STANDUP))
                 On((int)enMSGID.CMD_ROOM_STANDUP, (s, req) =>
                 {
@@ -271,8 +262,8 @@ namespace GameServer
             long win = iWin ? r.Pot : 0;
             r.MyJetton += win;
             KeepJetton(s, r);
-            var me = new DominoProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), nickName = s.Account.Name, winJetton = win, totalJetton = r.MyJetton, allPacketJetton = s.Account.Coins, cardList = DominoBestOrder(r.MyCards), holeCards = r.MyCards.Take(2).ToArray(), cardType = 1 };
-            var house = new DominoProto.CmpPlayer { CharId = r.House, playerid = "house", nickName = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, cardList = DominoBestOrder(r.HouseCards), holeCards = r.HouseCards.Take(2).ToArray(), cardType = 1, directOver = directOver };
+            var me = new DominoProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), nickName = s.Account.Name, winJetton = win, totalJetton = r.MyJetton, allPacketJetton = s.Account.Coins, cardList = DominoBestOrder(r.MyCards), holeCards = r.MyCards.ToArray(), cardType = 1 };
+            var house = new DominoProto.CmpPlayer { CharId = r.House, playerid = "house", nickName = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, cardList = DominoBestOrder(r.HouseCards), holeCards = r.HouseCards.ToArray(), cardType = 1, directOver = directOver };
             var pot = new DominoProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House }, ShowKeyCard = new int[0] };
             s.SendGame("5", 5, new DominoProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, JackpotResult = new DominoProto.JackpotRes[0], logicSeq = ++r.LogicSeq });
             var room = RoomOf(s.Account);
@@ -280,11 +271,11 @@ namespace GameServer
             {
                 selfChair = r.Chair, Button = r.House, time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), mxPlayer = room?.MaxMember > 5 ? 7 : 5, uniqueId = NextId(),
                 roomType = room?.RoomType ?? 0, roomId = int.TryParse(room?.RoomId, out var id) ? id : 0, smallBlindCount = r.Blind,
-                memList = new[]
-                {
-                    new DominoProto.hisMemberInfo { iChairId = r.Chair, name = s.Account.Name, icon = s.Account.Head.ToString(), handCards = r.MyCards.ToArray(), winJetton = win, bIsSet = true, bIsPlay = true, betState = directOver ? 1 : 0 },
-                    new DominoProto.hisMemberInfo { iChairId = r.House, name = "house", icon = "0", handCards = r.HouseCards.ToArray(), winJetton = r.Pot - win, bIsSet = true, bIsPlay = true },
-                },
+                // one entry a chair, the chair's index (empty chairs not set)
+                memList = Enumerable.Range(0, Math.Max(r.Chair, r.House) + 1).Select(c =>
+                    c == r.Chair ? new DominoProto.hisMemberInfo { iChairId = c, name = s.Account.Name, icon = s.Account.Head.ToString(), handCards = r.MyCards.ToArray(), winJetton = win, bIsSet = true, bIsPlay = true, betState = directOver ? 1 : 0 }
+                    : c == r.House ? new DominoProto.hisMemberInfo { iChairId = c, name = "house", icon = "0", handCards = r.HouseCards.ToArray(), winJetton = r.Pot - win, bIsSet = true, bIsPlay = true }
+                    : new DominoProto.hisMemberInfo { iChairId = c, handCards = new int[0] }).ToArray(),
             }));
             s.Account.Data.Remove("round5");
         }

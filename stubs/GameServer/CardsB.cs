@@ -17,12 +17,20 @@ namespace GameServer
             public int Chair;
             public long Jetton;
             public int LastBet;
-            public int LogicSeq;
             public int Round;
             public readonly List<int> History = new List<int>();
         }
 
         const int BandarChair = -1;
+
+        /// <summary>The logic sequence of each Bandar game: every message counts on from the one the room snapshot gave.</summary>
+        readonly Dictionary<string, int> bandarLogicSeq = new Dictionary<string, int>();
+
+        int BandarNextSeq(string gid)
+        {
+            bandarLogicSeq.TryGetValue(gid, out var n);
+            return bandarLogicSeq[gid] = n + 1;
+        }
 
         void RegisterCardsB()
         {
@@ -33,6 +41,7 @@ namespace GameServer
                 OnGame(game, 3, (s, req) => { var seat = BandarSeatOf(s, game); BandarWill(s, game, 3, seat); if (seat.LastBet > 0) BandarBet(s, game, seat.LastBet); });
                 OnGame(game, 4, (s, req) => BandarWill(s, game, 4, BandarSeatOf(s, game)));
                 OnGame(game, 5, (s, req) => BandarWill(s, game, 5, BandarSeatOf(s, game)));
+                RoomPrivates[game] = r => BandarPrivate(game, r);
             }
         }
 
@@ -54,8 +63,33 @@ namespace GameServer
             dynamic payload = Activator.CreateInstance(t);
             fill(payload);
             var f = t.GetField("logicSeq");
-            if (f != null) f.SetValue(payload, ++seat.LogicSeq);
+            if (f != null) f.SetValue(payload, BandarNextSeq(gid));
             s.SendGame(gid, sub, payload);
+        }
+
+        /// <summary>
+        /// The room's FixRoomTexasInfo (fixRoomPrivate of the room-enter reply): stakes, the bandar
+        /// buy-in and the table waiting for bets, every chair empty, at the game's current logicSeq.
+        /// </summary>
+        string BandarPrivate(string gid, Room r)
+        {
+            dynamic info = BandarObject(gid, "FixRoomTexasInfo");
+            info.minGold = (int)r.MinGold; info.maxGold = (int)r.MaxGold; info.bandarBuyIn = (int)r.MinGold * 10;
+            dynamic status = BandarObject(gid, "SC_SUBS_GAME_STATUS");
+            status.button = BandarChair; status.gameStatus = (int)gs.enGameState_noStart; status.gameUniqueId = "0";
+            bandarLogicSeq.TryGetValue(gid, out var seq);
+            status.logicSeq = seq;
+            var chairs = new object[r.MaxMember];
+            for (int i = 0; i < chairs.Length; i++)
+            {
+                dynamic chair = BandarObject(gid, "ChairStatus");
+                chair.charId = i; chair.cardList = new int[0];
+                chairs[i] = chair;
+            }
+            BandarSetField(status, "chairStatusList", chairs);
+            BandarSetField(status, "shortHistory", new int[0]);
+            info.gameStatus = status;
+            return UnityEngine.JsonUtility.ToJson(info);
         }
 
         object BandarObject(string gid, string type)

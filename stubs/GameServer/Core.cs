@@ -111,8 +111,10 @@ namespace GameServer
             {
                 var b = Read<CS_CMD_READ_MAIL>(req).body;
                 var mail = MailsOf(s.Account).FirstOrDefault(m => m.Id == b.mailId);
-                if (mail != null) mail.Read = mail.Read || b.isRead;
-                s.Send(new SC_CMD_READ_MAIL { cmd = (int)enMSGID.CMD_READ_MAIL, body = new SC_CMD_READ_MAIL_body { result = mail != null, isRead = mail != null && mail.Read, mailId = b.mailId, errmsg = mail == null ? "No such mail" : string.Empty } });
+                // isRead false is the client's delete (the mail page sends no other delete)
+                if (mail != null && b.isRead) mail.Read = true;
+                else if (mail != null) MailsOf(s.Account).Remove(mail);
+                s.Send(new SC_CMD_READ_MAIL { cmd = (int)enMSGID.CMD_READ_MAIL, body = new SC_CMD_READ_MAIL_body { result = mail != null, isRead = b.isRead, mailId = b.mailId, errmsg = mail == null ? "No such mail" : string.Empty } });
                 if (mail != null) SendUnread(s);
             });
             On((int)enMSGID.CMD_DELETE_MAIL, (s, req) =>

@@ -1,7 +1,8 @@
 // Game server stand-in, part lobby services: rename and avatar (the account changes and the reply
-// carries it), logout (the account leaves its room and the link), and quick seat (the room kinds a
+// carries it), logout (the account leaves its room and the link), quick seat (the room kinds a
 // game offers, and a quick start that enters the first room of the asked kind with a free chair),
-// and the table chat (passed to everyone in the sender's room).
+// the table chat (passed to everyone in the sender's room), and a game's notice (its latest
+// jackpot win).
 using System.Linq;
 using System.Text.Json;
 using ClientProto;
@@ -40,6 +41,14 @@ namespace GameServer
             });
             On((int)enMSGID.CMD_QUICK_START, LobbyQuickStart);
             On((int)enMSGID.CMD_CHAT, LobbyChat);
+            // the game's notice: its latest jackpot win, empty while it has none
+            On((int)enMSGID.CMD_LOBBY_WORD_GAME, (s, req) =>
+            {
+                string gameId = Read<CS_CMD_LOBBY_WORD_GAME>(req).body?.gameId;
+                var last = jackpotWins.LastOrDefault(w => w.gameId == gameId);
+                string word = last.name == null ? string.Empty : last.name + " won the jackpot: " + last.win;
+                s.Send(new SC_CMD_LOBBY_WORD_GAME { cmd = (int)enMSGID.CMD_LOBBY_WORD_GAME, body = new SC_CMD_LOBBY_WORD_GAME_body { gameId = gameId, word = word } });
+            });
         }
 
         /// <summary>A chat line or emoji goes to everyone in the sender's room (to the sender alone outside one).</summary>

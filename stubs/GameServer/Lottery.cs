@@ -94,7 +94,7 @@ namespace GameServer
                 return UnityEngine.JsonUtility.ToJson(new JokerPokerProto.TableInfo
                 {
                     logicSeq = RoomSeq(r), roomType = r.RoomType, betArry = new[] { 10, 20, 50, 100, 200 }.Select(b => b * r.RoomType).ToArray(), gameOddsList = JokerOdds,
-                    gameStatus = JokerPokerProto.GameState.GameEnd, gameUniqueId = 0, localJackpotScore = 500000, onlineJackpotScore = 1000000, sceneInfo = "",
+                    gameStatus = JokerPokerProto.GameState.GameEnd, gameUniqueId = (int)NextId(), localJackpotScore = 500000, onlineJackpotScore = 1000000, sceneInfo = "",
                 });
             };
             OnGame("40", 1, (s, req) => LotteryBet(s, Read<LotteryProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));

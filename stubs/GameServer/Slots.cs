@@ -56,6 +56,7 @@ namespace GameServer
             On(ClientLobbySlotGameListCmd, (s, req) => SlotGameList(s));
             RegisterSuperDragon();
             RegisterBirdsParty();
+            GlobalGameMessages["18"] = TelriVexHistoryDetail;
         }
 
         public const int ClientLobbySlotGameListCmd = ClientProto.CS_CMD_SLOT_GAME_LIST.CMD;
@@ -157,12 +158,31 @@ namespace GameServer
             if (scatters >= 3) free += TelriVexFreeSpins;
             s.Account.Data["18.free"] = free;
             s.Account.Coins += win;
-            s.SendGame("18", SlotSubStart, new TelriVexProto.SC_SUBS_GAME_START
+            var result = new TelriVexProto.SC_SUBS_GAME_START
             {
                 logicSeq = (int)NextId(), iBet = (int)bet, iTotalWinScore = win, curJetton = s.Account.Coins, freeTimes = free, periode = NextId(),
                 lb = Enumerable.Range(0, 3).Select(row => string.Join("-", Enumerable.Range(0, 5).Select(r => window[row, r]))).ToArray(),
                 wo = wins.Select(w => UnityEngine.JsonUtility.ToJson(w)).ToArray(),
-            });
+            };
+            TelriVexRecords[result.periode] = new TelriVexProto.GameRecord
+            {
+                gi = result.periode.ToString(), pe = s.Account.Name, we = s.Account.Coins, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), ft = new string[0], go = new string[0], jn = string.Empty,
+                be = UnityEngine.JsonUtility.ToJson(new TelriVexProto.BaseGameRecord { bet = bet, FreeGame = scatters >= 3, lb = result.lb, wo = result.wo, te = win }),
+            };
+            s.SendGame("18", SlotSubStart, result);
+        }
+
+        /// <summary>The TelriVex rounds played, by periode, for the history's round detail.</summary>
+        public readonly Dictionary<long, TelriVexProto.GameRecord> TelriVexRecords = new Dictionary<long, TelriVexProto.GameRecord>();
+
+        /// <summary>The round detail the record page asks through message 302 (sub-message 19):
+        /// answered as game 18's message 19 with the round's record, or nothing for an unknown round.</summary>
+        void TelriVexHistoryDetail(Session s, ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG msg)
+        {
+            if (msg.body == null || msg.body.subMsgId != 19) return;
+            var q = UnityEngine.JsonUtility.FromJson<TelriVexProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
+            if (q?.body == null || !TelriVexRecords.TryGetValue(q.body.periode, out var record)) return;
+            s.SendGame("18", 19, "{\"body\":" + UnityEngine.JsonUtility.ToJson(new Game18.SocketProtoParser_body { roomId = q.body.roomId, periode = q.body.periode, recode = record }) + "}");
         }
 
         /// <summary>Nostrum Gems: what 3 gems and a multiplier pay for the bet.</summary>
@@ -235,11 +255,23 @@ namespace GameServer
         public static readonly int[] SuperDragonOdds = { 10, 20, 50, 3 };
         public static readonly int[] SuperDragonBets = { 10, 20, 50, 100 };
 
+        /// <summary>At a slot table the player plays with all his coins: the members' chips are
+        /// their accounts' coins whenever the table is sent.</summary>
+        Room SlotTable(Room r)
+        {
+            foreach (var m in r.Members)
+            {
+                var a = Accounts.Values.FirstOrDefault(x => x.Id.ToString() == m.id);
+                if (a != null) m.jetton = a.Coins;
+            }
+            return r;
+        }
+
         void RegisterSuperDragon()
         {
             RoomPrivates["19"] = r => UnityEngine.JsonUtility.ToJson(new SuperDragonProto.TableInfo
             {
-                roomType = r.RoomType, betCnt = SuperDragonBets[0], betArry = SuperDragonBets, curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                roomType = SlotTable(r).RoomType, betCnt = SuperDragonBets[0], betArry = SuperDragonBets, curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
                 gameUniqueId = NextId(), haveHoldReelList = new int[0], playerState = (int)enPlayerState.enPlayerState_Sit,
                 gameOddsList = Enumerable.Range(0, SuperDragonOdds.Length).Select(i => new SuperDragonProto.GameOddsUnit { type = i + 1, odds = SuperDragonOdds[i] }).ToArray(),
             });
@@ -331,11 +363,25 @@ namespace GameServer
         public static readonly int[] BirdsPartyValues = { 0, 1, 2, 3, 4, 5 };
         public const int BirdsPartyKinds = 5, BirdsPartyMinGroup = 4, BirdsPartyStageTotal = 30, BirdsPartyMaxStage = 4;
 
+        /// <summary>The Birds Party rounds played, by periode, for the history's round detail.</summary>
+        public readonly Dictionary<long, BirdsPartyProto.GameRecord> BirdsPartyRecords = new Dictionary<long, BirdsPartyProto.GameRecord>();
+
+        /// <summary>The round detail the record page asks through message 302 (sub-message 17):
+        /// answered as game 21's message with gid 17 and the round's record.</summary>
+        void BirdsPartyHistoryDetail(Session s, ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG msg)
+        {
+            if (msg.body == null || msg.body.subMsgId != 17) return;
+            var q = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
+            if (q?.body == null || !BirdsPartyRecords.TryGetValue(q.body.periode, out var record)) return;
+            s.SendGame("21", 17, new Game21.Game21AckMsg { gid = 17, message = new Game21.Game21AckMsg_message { body = new Game21.Game21AckMsg_body { periode = q.body.periode, recode = record, roomId = q.body.roomId } } });
+        }
+
         void RegisterBirdsParty()
         {
+            GlobalGameMessages["21"] = BirdsPartyHistoryDetail;
             RoomPrivates["21"] = r => UnityEngine.JsonUtility.ToJson(new BirdsPartyProto.TableInfo
             {
-                roomType = r.RoomType, betCnt = BirdsPartyBets[0], betArry = BirdsPartyBets, gameStatus = enGameState.enGameState_In_CommonGame,
+                roomType = SlotTable(r).RoomType, betCnt = BirdsPartyBets[0], betArry = BirdsPartyBets, gameStatus = enGameState.enGameState_In_CommonGame,
                 stageInfo = new BirdsPartyProto.StageInfo { curStage = 1, curStageSymbol = 1, curStageSymbolCnt = 0, curStageSymbolTotal = BirdsPartyStageTotal },
                 gameUniqueId = NextId(), playerState = (int)enPlayerState.enPlayerState_Sit,
             });
@@ -442,11 +488,21 @@ namespace GameServer
             }
             s.Account.Data["21.stage"] = stage;
             s.Account.Coins += win - cost;
+            long periode = NextId();
+            BirdsPartyRecords[periode] = new BirdsPartyProto.GameRecord
+            {
+                gi = periode.ToString(), pe = s.Account.Name, we = s.Account.Coins, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), bet = bet, ft = new string[0],
+                be = UnityEngine.JsonUtility.ToJson(new BirdsPartyProto.GameGraphEx
+                {
+                    isWin = win > 0, totalScore = win,
+                    winInfo = groups.Select(g => new BirdsPartyProto.WinInfo { da = new[] { (int)(cost * g.Count * BirdsPartyValues[board[g[0].x][g[0].y]]), board[g[0].x][g[0].y], g.Count } }).ToArray(),
+                }),
+            };
             s.SendGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_START, new BirdsPartyProto.SC_SUBS_GAME_START
             {
                 logicSeq = NextSeq(s, "21"), lastStage = lastStage, curStage = stage.curStage, curStageSymbol = stage.curStageSymbol,
                 curStageSymbolCnt = stage.curStageSymbolCnt, curStageSymbolTotal = stage.curStageSymbolTotal, iTotalWinScore = win, curJetton = s.Account.Coins,
-                bHaveSmallGame = false, iBet = req.iBet, periode = NextId(),
+                bHaveSmallGame = false, iBet = req.iBet, periode = periode,
                 allSymbol = Enumerable.Range(0, n).SelectMany(x => Enumerable.Range(0, n).Select(y => new BirdsPartyProto.SymbolInfo { posx = x, posy = y, symbol = board[x][y] })).ToArray(),
                 delInfo = del.ToArray(),
             });

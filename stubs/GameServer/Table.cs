@@ -63,7 +63,7 @@ namespace GameServer
         {
             RoomPrivates["7"] = RoulettePrivate;
             RoomPrivates["13"] = SicboPrivate;
-            RoomPrivates["6"] = r => UnityEngine.JsonUtility.ToJson(new Poker7Proto.PveRoomPoker7Info { blind = (int)r.MinGold / 10, callInCoin = (int)r.MinGold, coinToCash = 1, gameStatus = new Poker7Proto.SC_SUBS_GAME_STATUS { mWinGet = new[] { 1000, 500, 250, 100, 50, 25, 10, 5, 3, 2 } } });
+            RoomPrivates["6"] = Poker7Private;
             foreach (var game in new[] { "7", "13" })
             {
                 string id = game;
@@ -122,6 +122,21 @@ namespace GameServer
                     gameStatus = Game7.GameState.enGameState_bet, gameUniqueId = t.Round.ToString(), logicSeq = t.LogicSeq,
                     nowPlayer = new RouletteProto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, jetton = a == null ? 0 : a.Coins, notSureBetList = t.Unconfirmed.ToArray(), confirmBetLists = t.Confirmed.ToArray() },
                     allConfirmBetLists = t.Confirmed.ToArray(), bigBallList = new RouletteProto.historyBallLists { balls = new int[0], bigLists = new int[0], evenLists = new int[0] },
+                },
+            });
+        }
+
+        string Poker7Private(Room r)
+        {
+            var a = TablePlayer(r);
+            long onTable = a != null && a.Data.TryGetValue("poker7Chips", out var c) ? (long)c : 0;
+            return UnityEngine.JsonUtility.ToJson(new Poker7Proto.PveRoomPoker7Info
+            {
+                blind = (int)r.MinGold / 10, callInCoin = (int)r.MinGold, coinToCash = 1,
+                gameStatus = new Poker7Proto.SC_SUBS_GAME_STATUS
+                {
+                    gameStatus = Game6.GameStatus.enGameState_waitRestart_0, gameUniqueId = 1, mWinGet = new[] { 0, 2, 3, 5, 10, 25, 50, 100, 250, 500, 1000 },
+                    nowPlayer = new Poker7Proto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, totalJetton = onTable, allPacketJetton = a == null ? 0 : a.Coins, holeCards = new int[0], betLists = new int[0] },
                 },
             });
         }

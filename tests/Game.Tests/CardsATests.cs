@@ -90,6 +90,43 @@ public class CardsATests
     }
 
     [Fact]
+    public void TexasHeadOpensTheProfileCardOfTheSeatedPlayer()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "prof", "4");
+            var root = UIGame4Root.GetInstance();
+            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            var seat = root.GetPlayerByChair(RenteZo<LobbyManager>.GetInstance().GetSelfChair());
+            var head = Field<UnityEngine.UI.Button>(Field<UIGame4PlayerPoker>(seat, "mUIGame4PlayerPokerGame"), "mHeadButton");
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(head.gameObject));
+            UIGame4ProfilePage page = null;
+            Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ProfilePage>()) != null, 5f));
+            Assert.Equal(server.Accounts["prof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TexasChatLineShowsInTheSendersTalkBubble()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "chat", "4");
+            var root = UIGame4Root.GetInstance();
+            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            // a quick chat line picked on the chat page goes to the table and back to the seat
+            var page = mn.bax(mn.zv()).GetComponent<UIGame4ChatPage>();
+            page.OnClickShortMsgItem(null, "nice hand");
+            var talk = Field<UIGame4Talk>(root.GetPlayerByChair(RenteZo<LobbyManager>.GetInstance().GetSelfChair()), "mTalk");
+            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == "nice hand", 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void DominoRoundRunsFromSittingDownToTheResult()
     {
         var server = Harness.StartServer();
@@ -108,9 +145,38 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 5f));
             Assert.True(Harness.Tap(ConfirmPage + "/mCallButton") || Harness.Tap(ConfirmPage + "/mCheckButton"));
             Assert.True(Harness.RunUntil(() => server.Accounts["dom"].Data.ContainsKey("round5") == false, 10f));
-            // the hand went into the player's history, which the history page asks for
-            Assert.Single(GameServer.Server.History(server.Accounts["dom"], "5"));
+            // the table's history button opens the history page, which asks for and lists the hand
+            Assert.True(Harness.Tap("DyUIRoot/Game5/mHistoryButton"));
+            Game5.UIGame5HistoryPage page = null;
+            Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5HistoryPage>()) != null
+                && Field<UnityEngine.GameObject>(page, "mLeftRoot").activeSelf, 10f));
+            Assert.Single(Field<System.Collections.Generic.List<string>>(page, "mHistoryList"));
         }
         finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void BigTwoCardPressRaisesItAndASecondPressDropsIt()
+    {
+        UnityEngine.EngineLoop.ClearScene(true);
+        var table = new UnityEngine.GameObject("Game14");
+        table.AddComponent<UIGame14Root>();
+        var hand = new UnityEngine.GameObject("Hand");
+        hand.transform.SetParent(table.transform, false);
+        var manager = hand.AddComponent<CardDataManager>();
+        table.GetComponent<UIGame14Root>().cardManager = manager;
+        var card = new UnityEngine.GameObject("2", typeof(UnityEngine.RectTransform));
+        card.transform.SetParent(hand.transform, false);
+        new UnityEngine.GameObject("back", typeof(UnityEngine.RectTransform)).transform.SetParent(card.transform, false);
+        card.AddComponent<CardMove>();
+        UnityEngine.EngineLoop.Tick();
+        // the hand's second card (name "2", index 1) goes up with its back shown
+        UnityEngine.EventSystems.EventSystem.Tap(card);
+        Assert.Equal(new[] { 1 }, manager.cardIndex);
+        Assert.Equal(34f, card.transform.localPosition.y);
+        // pressed again it goes back down
+        UnityEngine.EventSystems.EventSystem.Tap(card);
+        Assert.Empty(manager.cardIndex);
+        Assert.Equal(0f, card.transform.localPosition.y);
     }
 }

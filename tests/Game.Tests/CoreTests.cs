@@ -77,4 +77,47 @@ public class CoreTests
         }
         finally { server.Stop(); }
     }
+
+    [Fact]
+    public void RegisteringFromTheLoginPageMakesTheAccountAndLogsIn()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mRegisterButton") != null && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected));
+            Assert.True(Harness.Tap(Harness.LoginPage + "/mRegisterButton"));
+            string page = Harness.LoginPage + "/mRegisterPage";
+            Harness.Type(page + "/mAccountInput", "erin");
+            Harness.Type(page + "/mPasswordInput", "pw1234");
+            Harness.Type(page + "/mConfirmInput", "pw1234");
+            Assert.True(Harness.Tap(page + "/mRegisterButton"));
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Assert.Equal("pw1234", server.Accounts["erin"].Password);
+            Assert.Equal("erin", RenteZo<LoginManager>.GetInstance().bxj().name);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void EscapeInTheLobbyAsksAndGoesBackToLogin()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("fred", "secret"));
+            // Escape first leaves a room page when one is held, then asks to leave the lobby
+            for (int i = 0; i < 3 && Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") == null; i++)
+            {
+                UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
+                UnityEngine.EngineLoop.Tick();
+                UnityEngine.EngineLoop.Tick();
+            }
+            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+            Assert.True(Harness.RunUntilState("CStateLogin"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mLoginButton") != null, 5f));
+        }
+        finally { server.Stop(); }
+    }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // Part lottery: the lottery (game 40) and Joker Poker (game 30).
@@ -74,9 +75,12 @@ public class LotteryTests
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("lotto", "secret"));
             long coins = server.Accounts["lotto"].Coins;
+            RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 5f));
+            var root = UIGame40Root.GetInstance();
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, Keep);
-            var root = new GameObject("UIGame40Root").AddComponent<UIGame40Root>();
             root.curGameId = 1;
             root.speace4D = 1;
             root.curCountryId = 1;
@@ -88,11 +92,14 @@ public class LotteryTests
             Assert.True(reply.isOk);
             Assert.Equal(coins - 700, reply.totalJetton);
             Assert.Equal(coins - 700, server.Accounts["lotto"].Coins);
+            // the room shows the new balance, then the slip's details
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/LotterySendBet") != null, 6f));
+            Assert.Equal(mp.bds(coins - 700), Field<Text>(root, "myCoin").text);
 
             lastEvent = null;
             LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY { cmd = 106, isBetList = true }), false);
-            Assert.True(Harness.RunUntil(() => lastEvent is fj));
-            var move = ((fj)lastEvent).nb.Single();
+            Assert.True(Harness.RunUntil(() => lastEvent is ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY));
+            var move = ((ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)lastEvent).nb.Single();
             Assert.Equal(reply.strRef, move.strRef);
             Assert.Equal("1234", move.betDetail.Single().betNumber);
         }
@@ -113,13 +120,8 @@ public class LotteryTests
         var server = Harness.StartServer();
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("joker", "secret"));
-            long coins = server.Accounts["joker"].Coins;
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("30", "1");
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.True(Harness.RunUntil(() => UIGame30Root.GetInstance() != null, 5f));
-            var root = UIGame30Root.GetInstance();
+            var root = EnterJokerRoom(server, "joker");
+            long coins = server.MemberOf(server.Accounts["joker"]).jetton;
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             int bet = Field<int>(root, "myOdds");
             Assert.Equal(10, bet);
@@ -147,6 +149,62 @@ public class LotteryTests
             // the table holds the account's coins while it plays
             Assert.Equal(coins - bet + draw.iWinScore, server.MemberOf(server.Accounts["joker"]).jetton);
             Assert.Equal(draw.allPacketJetton, server.MemberOf(server.Accounts["joker"]).jetton);
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
+    }
+
+    /// <summary>Enters Joker Poker room 1 from the lobby and waits for its table.</summary>
+    static UIGame30Root EnterJokerRoom(GameServer.Server server, string account)
+    {
+        Harness.StartProgram(server);
+        Assert.True(Harness.LoginToLobby(account, "secret"));
+        RenteZo<LobbyManager>.GetInstance().EnterRoom("30", "1");
+        Assert.True(Harness.RunUntilState("CStateGame"));
+        Assert.True(Harness.RunUntil(() => UIGame30Root.GetInstance() != null, 5f));
+        return UIGame30Root.GetInstance();
+    }
+
+    [Fact]
+    public void AWonHandIsGambledAndCollectedBackToTheTable()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterJokerRoom(server, "gambler");
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            // hands are dealt and drawn with no hold until one wins
+            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+            for (int hand = 0; hand < 40 && (draw == null || draw.iWinScore == 0); hand++)
+            {
+                lastEvent = null;
+                Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+                Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "mCardR"), 5f));
+                lastEvent = null;
+                Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+                Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
+                draw = ((fh)lastEvent).oq;
+            }
+            Assert.True(draw.iWinScore > 0);
+            long table = server.MemberOf(server.Accounts["gambler"]).jetton;
+
+            // gamble: the win is staked, a guess doubles or loses it, collect brings it back
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/btnGmable") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/btnGmable"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble/bigBtn") != null, 5f));
+            Assert.Equal(table - draw.iWinScore, server.MemberOf(server.Accounts["gambler"]).jetton);
+            lastEvent = null;
+            Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/bigBtn"));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh && ((fh)lastEvent).nc == 13, 5f));
+            long amount = ((fh)lastEvent).or.GambleAmount;
+            Assert.True(amount == 0 || amount == 2 * draw.iWinScore);
+            Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/collectBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble") == null, 5f));
+            Assert.Equal(table - draw.iWinScore + amount, server.MemberOf(server.Accounts["gambler"]).jetton);
+            Assert.Equal(server.MemberOf(server.Accounts["gambler"]).jetton, Field<long>(root, "myMoney"));
         }
         finally
         {

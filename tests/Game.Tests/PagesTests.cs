@@ -35,24 +35,37 @@ public class PagesTests
     }
 
     [Fact]
-    public void MailPageListsTheInboxReadsAMailAndRefusesAnEmptyTitle()
+    public void MailPageReadsAndDeletesAnInboxMailAndSendsOneToTheOutbox()
     {
         var server = Harness.StartServer();
         try
         {
-            Click(Lobby(server, "mia"), "mMailButtonV");
+            UILobbyForVerticalReal lobby = Lobby(server, "mia");
+            Click(lobby, "mMailButtonV");
             UIMailPageForVertical page = Page<UIMailPageForVertical>();
             GameObject root = Field<GameObject>(page, "mRootObject");
             // the server stand-in greets each new account with one inbox mail
             Assert.True(Harness.RunUntil(() => root.transform.childCount == 1));
             Click(root.transform.GetChild(0).GetComponent<UIMailPageItemForVertical>(), "mButton");
             Assert.Equal("Welcome", Field<Text>(page, "mReadPageTitle").text);
+            Click(page, "mReadPageDeleteBtn");
+            Assert.True(Harness.RunUntil(() => root.transform.childCount == 0));
 
             Click(page, "mSendButton");
             UISendMailPage send = Page<UISendMailPage>();
             Click(send, "mSendButton");
             Harness.RunUntil(() => false, 0.5f);
             Assert.NotNull(Object.FindObjectOfType<UISendMailPage>());
+            // a mail with a title and a body goes out and stands in the outbox
+            Field<InputField>(send, "mTitleInputField").text = "Hello";
+            Field<InputField>(send, "mContentField").text = "A question";
+            Click(send, "mSendButton");
+            Assert.True(Harness.RunUntil(() => Harness.Shows(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_SEND_MAIL_OK))));
+            Click(lobby, "mMailButtonV");
+            page = Object.FindObjectsOfType<UIMailPageForVertical>().Last();
+            Click(page, "mOutboxButton");
+            root = Field<GameObject>(page, "mRootObject");
+            Assert.True(Harness.RunUntil(() => root.transform.childCount == 1));
         }
         finally { server.Stop(); }
     }
@@ -60,12 +73,13 @@ public class PagesTests
     [Fact]
     public void SettingsKeepTheSwitchesChangeTheLanguageAndLogOut()
     {
+        string language = PlayerPrefs.GetString(PlayerPrefsSaveLisit.LocalizationLanguage);
+        int music = PlayerPrefs.GetInt(Global.GAME_MUSIC, 0), sound = PlayerPrefs.GetInt(Global.GAME_SOUND, 0);
         var server = Harness.StartServer();
         try
         {
             Click(Lobby(server, "sam"), "mSettingButtonV");
             UISettingPage page = Page<UISettingPage>();
-            int music = PlayerPrefs.GetInt(Global.GAME_MUSIC, 0), sound = PlayerPrefs.GetInt(Global.GAME_SOUND, 0);
             Click(page, "mMusicButton");
             Click(page, "mSoundButton");
             Assert.Equal(music > 0 ? 0 : 1, PlayerPrefs.GetInt(Global.GAME_MUSIC, 0));
@@ -81,7 +95,13 @@ public class PagesTests
             Click(Page<UIMessageBoxPage>(), "mOkButton");
             Assert.True(Harness.RunUntilState("CStateLogin"));
         }
-        finally { server.Stop(); }
+        finally
+        {
+            server.Stop();
+            PlayerPrefs.SetString(PlayerPrefsSaveLisit.LocalizationLanguage, language);
+            PlayerPrefs.SetInt(Global.GAME_MUSIC, music);
+            PlayerPrefs.SetInt(Global.GAME_SOUND, sound);
+        }
     }
 
     [Fact]
@@ -317,6 +337,30 @@ public class PagesTests
             Assert.Equal("6", view.getPagePointer().name);
             Click(panel, "mLeftButton");
             Assert.Equal("5", view.getPagePointer().name);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void FirstLoginAsksForANameOfThreeToTwelveLettersAndAnAvatar()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var account = server.Accounts["kim"] = new GameServer.Account { Id = server.NextId(), Name = string.Empty, Password = "secret" };
+            Lobby(server, "kim");
+            UIInputNamePage page = Page<UIInputNamePage>();
+            GameObject heads = Field<GameObject>(page, "mRootObject");
+            Click(heads.transform.GetChild(3).GetComponent<UIProfilePageItem>(), "mHeadItemButton");
+            Assert.True(Harness.RunUntil(() => account.Head == 3));
+            InputField name = Field<InputField>(page, "mNameInputField");
+            name.text = "ki";
+            Click(page, "mSubmitButton");
+            Harness.RunUntil(() => false, 0.5f);
+            Assert.Equal(string.Empty, account.Name);
+            name.text = "kimberly";
+            Click(page, "mSubmitButton");
+            Assert.True(Harness.RunUntil(() => account.Name == "kimberly" && Object.FindObjectOfType<UIInputNamePage>() == null));
         }
         finally { server.Stop(); }
     }

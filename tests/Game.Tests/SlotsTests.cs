@@ -142,4 +142,52 @@ public class SlotsTests
         Assert.Equal(4, groups[0].Count);
         Assert.All(groups[0], c => Assert.Equal(2, board[c.x][c.y]));
     }
+
+    [Fact]
+    public void SuperDragonSpinFromItsRoomTakesTheBetAndPaysTheMiddleRow()
+    {
+        var server = Harness.StartServer(7);
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("sdragon", "secret"));
+            RenteZo<LobbyManager>.GetInstance().EnterRoom("19", "1");
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            var flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+            var type = typeof(UIGame25Root).Assembly.GetType("Game19.UIGame19Root");
+            object root = null;
+            Assert.True(Harness.RunUntil(() => (root = type.GetProperty("Instance", flags).GetValue(null)) != null));
+            long before = server.Accounts["sdragon"].Coins;
+            Assert.True((bool)type.GetMethod("Data_RequestStartCommond", flags).Invoke(root, null));
+            Assert.True(Harness.RunUntil(() => server.Accounts["sdragon"].Data.ContainsKey("19.last") && (int)type.GetProperty("LogicSeq", flags).GetValue(root) >= 1));
+            // The room-1 bet of 10 tenths costs 1 coin; the middle row pays by its win type.
+            var reels = (int[][])server.Accounts["sdragon"].Data["19.last"];
+            int winType = GameServer.Server.SuperDragonWinType(new[] { reels[0][1], reels[1][1], reels[2][1] });
+            long win = winType == 0 ? 0 : GameServer.Server.SuperDragonOdds[winType - 1];
+            Assert.Equal(before - 1 + win, server.Accounts["sdragon"].Coins);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void BirdsPartyRoomPageListsTheRoomsOfItsTierAndEntersOne()
+    {
+        var server = Harness.StartServer(3);
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("roomer", "secret"));
+            var page = mn.bax("UIRoomBirdsPartyForVertical");
+            Assert.NotNull(page);
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            var comp = page.GetComponents<MonoBehaviour>()[0];
+            var items = (System.Array)comp.GetType().BaseType.GetField("m_DataItems", flags).GetValue(comp);
+            var first = items.GetValue(0);
+            Assert.True(Harness.RunUntil(() => (int)first.GetType().GetProperty("RoomId", flags).GetValue(first) == 1));
+            ((UnityEngine.UI.Button)first.GetType().GetField("m_EnterBtn", flags).GetValue(first)).onClick.Invoke();
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            Assert.Equal("21", RenteZo<LobbyManager>.GetInstance().bjy().gameid);
+        }
+        finally { server.Stop(); }
+    }
 }

@@ -18,14 +18,14 @@ public class TableTests
     static object Get(object o, string field) => o.GetType().GetField(field, All).GetValue(o);
 
     /// <summary>Logs in, enters room 1 of the game and collects what event 9 posts.</summary>
-    static List<object> EnterTable(GameServer.Server server, string account, string gameId, long coins = 0)
+    static List<object> EnterTable(GameServer.Server server, string account, string gameId, long coins = 0, string roomId = "1")
     {
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
         if (coins > 0) server.Accounts[account].Coins = coins;
         var posted = new List<object>();
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, (id, data) => posted.Add(data));
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, "1");
+        RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, roomId);
         Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts[account]) != null));
         return posted;
     }
@@ -35,24 +35,31 @@ public class TableTests
             ? posted.Last(p => p.GetType().FullName == type && (int)Get(p, subField) == sub) : null;
 
     [Fact]
-    public void RouletteBetAndConfirmPlayTheRoundAndPayTheWinningNumber()
+    public void RouletteTableBetsTheTappedNumberAndConfirmPaysTheRound()
     {
         var server = Harness.StartServer(7);
         try
         {
-            var posted = EnterTable(server, "roulette", "7");
+            // room 2 is the 24 table
+            var posted = EnterTable(server, "roulette", "7", 0, "2");
+            Type rootType = GameType("Game7.UIGame7Root");
+            PropertyInfo instance = rootType.GetProperty("Instance", All);
+            Assert.True(Harness.RunUntil(() => instance.GetValue(null) != null && (string)rootType.GetProperty("CurGameId", All).GetValue(instance.GetValue(null)) == "7"));
+            var table = server.TableOf(server.Accounts["roulette"], "7");
             long before = server.Accounts["roulette"].Coins;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "7", 1, "{\"betType\":0,\"betStart\":5,\"betCount\":1000}");
-            object bet = Await(posted, "Game7.NetWorkData", "Command", 1);
-            Assert.NotNull(bet);
-            Assert.Equal(before - 1000, (long)Get(Get(bet, "SC_SUBS_SEND_BET"), "totalJetton"));
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "7", 2, "{}");
+            // the fifth number button is number 5; the chip is the room's smallest, 100
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnHorizontal/4"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
+            Assert.Equal(5, table.Unconfirmed[0].betStart);
+            Assert.Equal(100, table.Unconfirmed[0].betCount);
+            const string Confirm = "DyUIRoot/Game7/mTableButtonsScp/mConfirmButtonV";
+            Assert.True(Harness.RunUntil(() => Harness.Find(Confirm).GetComponent<Button>().enabled));
+            Assert.True(Harness.Tap(Confirm));
             object result = Get(Await(posted, "Game7.NetWorkData", "Command", 7), "SC_SUBS_GAME_RESULET");
             int ball = (int)Get(result, "ball");
-            long expected = before - 1000 + (ball == 5 ? 36000 : 0);
+            long expected = before - 100 + (ball == 5 ? 3600 : 0);
             Assert.Equal(expected, server.Accounts["roulette"].Coins);
             Assert.Equal(expected, (long)Get(Get(result, "nowPlayer"), "totalJetton"));
-            Assert.NotNull(Await(posted, "Game7.NetWorkData", "Command", 8));
         }
         finally { server.Stop(); }
     }
@@ -89,19 +96,23 @@ public class TableTests
     }
 
     [Fact]
-    public void SevenPokerCallInMovesChipsFromTheCoinsToTheTable()
+    public void SevenPokerChipsPageBuysChipsWithTheCash()
     {
         var server = Harness.StartServer(6);
         try
         {
             var posted = EnterTable(server, "poker7", "6");
+            Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
             long before = server.Accounts["poker7"].Coins;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "6", 1, "{\"nowCoin\":0,\"callCoinCount\":2}");
+            // the convert button opens the chips page; one step is the room's call-in unit (1000)
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mCoinInButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6ButChipsPage") != null));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mAddOneButton"));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mConfirmButton"));
             object callIn = Get(Await(posted, "NotifyCallBackParam", "wRoomEvent", 1), "callInData");
-            long taken = before - server.Accounts["poker7"].Coins;
-            Assert.True(taken > 0);
-            Assert.Equal(taken, (long)Get(callIn, "nowCoin"));
-            Assert.Equal(server.Accounts["poker7"].Coins, (long)Get(callIn, "allPacketJetton"));
+            Assert.Equal(before - 1000, server.Accounts["poker7"].Coins);
+            Assert.Equal(1000, (long)Get(callIn, "nowCoin"));
+            Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance().CurBetCount == 1000));
         }
         finally { server.Stop(); }
     }

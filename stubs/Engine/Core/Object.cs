@@ -337,7 +337,8 @@ namespace UnityEngine
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p == parentField) return;
+            // as the engine, a transform never becomes a child of its own descendant
+            if (p == parentField || (p != null && p.IsChildOf(this))) return;
             bool was = gameObject.activeInHierarchy;
             var worldPos = position;
             if (parentField != null) parentField.children.Remove(this);

@@ -30,7 +30,7 @@ public partial class ServicesTests
         try
         {
             Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("erin", "secret"));
+            Assert.True(Harness.Login("erin", "secret") && Harness.RunUntilState("CStateHome"));
             var received = new System.Collections.Generic.List<object>();
             GlobalEventHandler onAccount = (id, data) => received.Add(data);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_HEAD, onAccount);
