@@ -540,6 +540,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	public void switchFullPage()
 	{
 		destroyPage(UIBankGartaroPageIDKey);
+		destroyPage(UIBankPageKey);
 	}
 
 	/// <summary>

@@ -17,6 +17,86 @@ public partial class RootForPointGame : MonoBehaviour
 	public const string MOVEHIS_KEY_FEE = "{fee}";
 	public const string CHECK_CARD_KEY_TIME = "{time}";
 
+	/// <summary>
+	/// Rows are indexed by mMaxPlayer (0..7) and columns by seat (0..6); a 1 shows that seat.
+	/// mMaxPlayer outside 0..7 throws IndexOutOfRangeException in SetVirtualPlayerEnable.
+	/// </summary>
+	public static int[,] mSetOpenSet = new int[8, 7]
+	{
+		{
+			0,
+			0,
+			0,
+			0,
+			0,
+			0,
+			0
+		},
+		{
+			1,
+			0,
+			0,
+			0,
+			0,
+			0,
+			0
+		},
+		{
+			1,
+			0,
+			0,
+			1,
+			0,
+			0,
+			0
+		},
+		{
+			1,
+			0,
+			0,
+			1,
+			1,
+			0,
+			0
+		},
+		{
+			1,
+			0,
+			0,
+			1,
+			1,
+			1,
+			0
+		},
+		{
+			1,
+			1,
+			0,
+			1,
+			1,
+			0,
+			1
+		},
+		{
+			1,
+			1,
+			1,
+			1,
+			1,
+			1,
+			0
+		},
+		{
+			1,
+			1,
+			1,
+			1,
+			1,
+			1,
+			1
+		}
+	};
+
 	private static RootForPointGame _instance;
 
 	public string mGameID = "5";

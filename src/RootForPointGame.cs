@@ -38,86 +38,6 @@ public partial class RootForPointGame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rows are indexed by mMaxPlayer (0..7) and columns by seat (0..6); a 1 shows that seat.
-	/// mMaxPlayer outside 0..7 throws IndexOutOfRangeException in SetVirtualPlayerEnable.
-	/// </summary>
-	public static int[,] mSetOpenSet = new int[8, 7]
-	{
-		{
-			0,
-			0,
-			0,
-			0,
-			0,
-			0,
-			0
-		},
-		{
-			1,
-			0,
-			0,
-			0,
-			0,
-			0,
-			0
-		},
-		{
-			1,
-			0,
-			0,
-			1,
-			0,
-			0,
-			0
-		},
-		{
-			1,
-			0,
-			0,
-			1,
-			1,
-			0,
-			0
-		},
-		{
-			1,
-			0,
-			0,
-			1,
-			1,
-			1,
-			0
-		},
-		{
-			1,
-			1,
-			0,
-			1,
-			1,
-			0,
-			1
-		},
-		{
-			1,
-			1,
-			1,
-			1,
-			1,
-			1,
-			0
-		},
-		{
-			1,
-			1,
-			1,
-			1,
-			1,
-			1,
-			1
-		}
-	};
-
-	/// <summary>
 	/// mGame4PlayerArray must have at most 7 entries, or the column index runs past the table.
 	/// Example: mMaxPlayer 3 shows seats 0, 3 and 4 and hides the rest.
 	/// </summary>
@@ -146,8 +66,8 @@ public partial class RootForPointGame : MonoBehaviour
 		if (cmd == MessageBoxResult.OK)
 		{
 			RenteZo<GameManager>.GetInstance().bfo(FuncType.enFunc_DominoPage);
-			RenteZo<GameManager>.GetInstance().SendReq(mGameID);
-			MsgBoxManager.SetBoxState(MsgBoxManager.AutoLeaveBox, false);
+			RenteZo<LobbyManager>.GetInstance().SetGameID(mGameID);
+			mEscapeMessageBox = null;
 			// The back-to-lobby request is sent as JSON with command value 32.
 			string tempStr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
 			{
@@ -163,7 +83,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void ProcessSubsPlayerBet(DominoProto.SC_SUBS_SEND_BET betInfo, bool bIsPlayingStatus = true)
 	{
-		ResetWinAnim();
+		StopWinAnim();
 
 		PointGame.UGUIHelper.SetPointCardPanelOpen(RenteZo<PointGame.UGUIHelper>.GetInstance().GetPointCardPanel());
 
@@ -184,7 +104,7 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			if (mTurnBar != null)
 			{
-				mTurnBar.DisableActionButton();
+				mTurnBar.Hide();
 			}
 
 			RenteZo<LoginManager>.GetInstance().bxk(betInfo.allPacketJetton);
@@ -243,12 +163,12 @@ public partial class RootForPointGame : MonoBehaviour
 		// state is not 1, and never for bet type 7.
 		if (betInfo.betType != 7 && selfChairId >= 0 && mGamePlayerList[selfChairId].ogz() && mGamePlayerList[selfChairId].bnwt() != 1)
 		{
-			RefreshAllinButton();
+			UpdateRegularsButtonState();
 		}
 		// Type 8 on a seat in play mode uses up the user bar's time bank.
 		if (mGamePlayerList[betCharId].ogz() && betType == 8)
 		{
-			mUserBar.UseTimebank();
+			mUserBar.OnOpenPreSelcetTime();
 		}
 	}
 
@@ -343,7 +263,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		for (int i = 0; i < mGame4PlayerArray.Length; i++)
 		{
-			mGame4PlayerArray[i].ResetMode();
+			mGame4PlayerArray[i].ogg();
 		}
 	}
 
@@ -388,7 +308,7 @@ public partial class RootForPointGame : MonoBehaviour
 	private void Handle_LackOfJackpot(int miaHint, object oData)
 	{
 		string tips = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_3);
-		RuningTips(tips);
+		ShowTip(tips);
 	}
 
 	private void ProcessPreSelection(DominoProto.SC_SUBS_PRE_SELECTION scPrePicker)
@@ -396,7 +316,7 @@ public partial class RootForPointGame : MonoBehaviour
 		UnityEngine.Debug.Log("==== ProcessPreSelection ====");
 		if (mUserBar != null)
 		{
-			mUserBar.PreSelection(scPrePicker);
+			mUserBar.ActivePreSelection(scPrePicker);
 		}
 	}
 
@@ -435,7 +355,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		for (int i = 0; i < mGame4PlayerArray.Length; i++)
 		{
-			mGame4PlayerArray[i].ApplyMode();
+			mGame4PlayerArray[i].ogb();
 		}
 	}
 
@@ -487,21 +407,21 @@ public partial class RootForPointGame : MonoBehaviour
 			{
 				if (mGamePlayerList[userSeat].bnws() + mGamePlayerList[userSeat].ohe() <= addOnJetton)
 				{
-					mUserBar.SetRegularsBtnState(2);
+					mUserBar.Open(2);
 				}
 				else if (mGamePlayerList[userSeat].ohe() < addOnJetton)
 				{
-					mUserBar.SetRegularsBtnState(1);
+					mUserBar.Open(1);
 				}
 				else
 				{
-					mUserBar.SetRegularsBtnState(0);
+					mUserBar.Open(0);
 				}
 			}
 		}
 		else if (mUserBar != null)
 		{
-			mUserBar.RemoveRegularsBtnState();
+			mUserBar.OnBarClose();
 		}
 	}
 
@@ -554,7 +474,7 @@ public partial class RootForPointGame : MonoBehaviour
 		Debug.Log("==== ProcessPreSelection ====");
 		if (mUserBar != null)
 		{
-			mUserBar.PreSelection(scPrePicker);
+			mUserBar.ActivePreSelection(scPrePicker);
 		}
 	}
 
@@ -760,7 +680,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		for (int i = 0; i < mGame4PlayerArray.Length; i++)
 		{
-			mGame4PlayerArray[i].SetChangTableState(false);
+			mGame4PlayerArray[i].bnwj(false);
 		}
 	}
 
@@ -785,7 +705,7 @@ public partial class RootForPointGame : MonoBehaviour
 		if (Time.time > mNextQueryJeackPotTime && !gameObject.name.ToLower().EndsWith("v"))
 		{
 			mNextQueryJeackPotTime = Time.time + 10f;
-			RenteZo<LobbyManager>.GetInstance().QueryPointJackpotInfo();
+			RenteZo<LobbyManager>.GetInstance().QueryJackPotInfo();
 		}
 		if (mCheckCardEndTime > 0f)
 		{
@@ -871,7 +791,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		int fromSeatId = scAddChips.iCharId;
 		int selfSeat = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
-		ClientNotifyAddChips(mGamePlayerList[fromSeatId].ohu(), scAddChips.addToJetton);
+		ProcessClientNotifyAddChips(mGamePlayerList[fromSeatId].ohu(), scAddChips.addToJetton);
 		SetJackpotPanelState(false);
 		m_3DController.DealChipsToPile(fromSeatId);
 		if (selfSeat == fromSeatId)
@@ -939,7 +859,7 @@ public partial class RootForPointGame : MonoBehaviour
 		}
 		if (mUserBar != null)
 		{
-			mUserBar.RemoveRegularsBtnState();
+			mUserBar.OnBarClose();
 		}
 		mGamePlayerList[ichair].oge(mAddOnGold);
 		m_3DController.PlayerExitRoom(ichair, mAddOnGold);
@@ -948,7 +868,7 @@ public partial class RootForPointGame : MonoBehaviour
 		// positive integer; a non-numeric reason makes int.Parse throw.
 		if (cancelStandResponse.body.reason != null && cancelStandResponse.body.reason.Length > 0 && cancelStandResponse.body.chair == selfCharId && int.Parse(cancelStandResponse.body.reason) > 0)
 		{
-			GameManager.ShowTip(cancelStandResponse.body.reason, GameManager.TipType.enType_Tip, string.Empty);
+			GameManager.bga(cancelStandResponse.body.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
 		}
 	}
 
@@ -999,7 +919,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void ProcessSendHandCard(DominoProto.SC_SUBS_SEND_HAND_CARD sendHandCard)
 	{
-		ResetWinAnim();
+		StopWinAnim();
 		if (sendHandCard.isFirstTurn)
 		{
 			SetJackpotPanelState(false);
@@ -1033,7 +953,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		if (effectRoot == null)
 		{
-			effectRoot = GetPotChipsText(false).transform.parent.gameObject;
+			effectRoot = getMainPotValueLink(false).transform.parent.gameObject;
 		}
 		RectTransform rootTransform = effectRoot.GetComponent<RectTransform>();
 		if (rootTransform.localScale == new Vector3(1f, 0f, 1f))
@@ -1050,7 +970,7 @@ public partial class RootForPointGame : MonoBehaviour
 		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		foreach (var player in mGamePlayerList)
 		{
-			player.ResetHoldCards();
+			player.bnwp();
 		}
 		foreach (DominoProto.CmpPlayer cmpPlayer in cmpRes)
 		{

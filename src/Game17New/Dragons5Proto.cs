@@ -62,5 +62,5 @@ namespace Dragons5Proto
 	[Serializable] public class SC_SUBS_UPDATE_JACKPOT_POOL { public long GrandScore; public long MajorScore; public long MinorScore; public long MiniScore; }
 	[Serializable] public class SC_SUBS_BROAD_CHANGE_BET { public int logicSeq; public int bet; }
 	[Serializable] public class SC_SUBS_SET_AUTO_TIMES { public int logicSeq; public int autoTimes; }
-	[Serializable] public class SC_SUBS_LEAVE { public int logicSeq; public string levelPlayerId; public int result; public long jetton; public int reason; public bool bMustOut; }
+	[Serializable] public class SC_SUBS_LEAVE { public int logicSeq; public string levelPlayerId; public bool result; public long jetton; public string reason; public bool bMustOut; }
 }

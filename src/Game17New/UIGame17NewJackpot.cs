@@ -158,7 +158,7 @@ namespace Game17New
             }
             // The lock is taken only when the root accepts the request; until SetOpendCard
             // answers, further clicks are ignored.
-            if (UIGame17NewRoot.Instance.PosOpenedAnim(_iCurHaveBeenTurnedCard + 1, id))
+            if (UIGame17NewRoot.Instance.SendTurnOverDragon(_iCurHaveBeenTurnedCard + 1, id))
             {
                 _bIsClickAndWait = true;
             }
@@ -210,7 +210,7 @@ namespace Game17New
             {
                 return;
             }
-            if (UIGame17NewRoot.Instance.PosOpenedAnim(_iCurHaveBeenTurnedCard + 1, id))
+            if (UIGame17NewRoot.Instance.SendTurnOverDragon(_iCurHaveBeenTurnedCard + 1, id))
             {
                 _bIsClickAndWait = true;
             }

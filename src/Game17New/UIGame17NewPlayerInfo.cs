@@ -140,7 +140,7 @@ namespace Game17New
             // The shown balance is the internal count divided by the root's chips ratio and passed
             // through UITextUtility.Chip; the internal count itself is never divided. For example,
             // with a ratio of 100, an internal 250000 counts toward 2500 before Chip is applied.
-            this._chipsCountForShow = Const17New.GetAlignNum(this._curChipsCount / UIGame17NewRoot.Instance.GetChipsRatio());
+            this._chipsCountForShow = Const17New.GetAlignNum(this._curChipsCount / UIGame17NewRoot.Instance.GetCoinRatio());
             long d = 0L;
             // The tween starts from whatever the horizontal label shows now, with thousands
             // separators stripped. If the text does not parse, d stays 0 and the count runs up
@@ -202,7 +202,7 @@ namespace Game17New
         /// </summary>
         private void SetChipsImmediately()
         {
-            this._chipsCountForShow = Const17New.GetAlignNum(this._curChipsCount / UIGame17NewRoot.Instance.GetChipsRatio());
+            this._chipsCountForShow = Const17New.GetAlignNum(this._curChipsCount / UIGame17NewRoot.Instance.GetCoinRatio());
             if (null != this._textJumpTweener)
             {
                 this._textJumpTweener.Kill(false);

@@ -19,7 +19,7 @@ namespace Game17New
         /// </summary>
         void onDestroy()
         {
-            LMNetManager.RemoveLogicSeqGetter(GetNetGameSeq);
+            LMNetManager.RemoveLogicSeqGetter(GetLogicSeq);
             if (RenteZo<LocManager>.HasInstance())
             {
                 RenteZo<LocManager>.GetInstance().RemoveManager<Game17NewLocTable>();
@@ -69,7 +69,7 @@ namespace Game17New
                 CS_SUBS_GAMBLE_SELECT tSend = new CS_SUBS_GAMBLE_SELECT();
                 string tValueSend = JsonUtility.ToJson(tSend);
                 int tActionSend = 14;
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
             }
         }
 
@@ -104,7 +104,7 @@ namespace Game17New
             CS_SUBS_SET_AUTO_TIMES tData = new CS_SUBS_SET_AUTO_TIMES();
             string tValueSend = JsonUtility.ToJson(tData);
             int tActionSend = 12;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
             RefreshCoinColor();
         }
 
@@ -579,7 +579,7 @@ namespace Game17New
             // onDestroy, or a destroyed root would keep getting network messages.
             SetGameKindId(17.ToString());
             RenteZo<LocManager>.GetInstance().Init<Game17NewLocTable>();
-            LMNetManager.AddLogicSeqGetter(GetNetGameSeq);
+            LMNetManager.AddLogicSeqGetter(GetLogicSeq);
 
             RenteZo<GameManager>.GetInstance().bfo(enFuncType.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
@@ -647,7 +647,7 @@ namespace Game17New
             CS_SUBS_GAME_START tSend = new CS_SUBS_GAME_START();
             string tValueSend = JsonUtility.ToJson(tSend);
             int tActionSend = 2;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
             RefreshCoinColor();
             // The buttons are locked right away as if spinning, before the server replies, so a
             // second tap cannot send the start again.
@@ -755,17 +755,17 @@ namespace Game17New
 
         bool ProcessNeedRevertGame(int iSeq)
         {
-            UnityEngine.Debug.LogError("ISEQ:" + iSeq + ":" + GetCurGameSeq());
+            UnityEngine.Debug.LogError("ISEQ:" + iSeq + ":" + GetLogicSeq());
             // Accepts a message whose sequence is equal to the current one or at most two ahead of
             // it. Example: at current seq 10, message seqs 10, 11 and 12 pass and become the new
             // current seq, while 9 or 13 force a revert.
-            if (GetCurGameSeq() != iSeq && GetCurGameSeq() != iSeq - 1 && GetCurGameSeq() != iSeq - 2)
+            if (GetLogicSeq() != iSeq && GetLogicSeq() != iSeq - 1 && GetLogicSeq() != iSeq - 2)
             {
-                UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + GetCurGameSeq());
+                UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + iSeq + ":" + GetLogicSeq());
                 // On a sequence gap the local seq is reset to -1, a revert is scheduled two
                 // seconds from now, and the connection is dropped, so the message that triggered
                 // this is not dispatched.
-                SetGameSeq(-1);
+                SetLogicSeq(-1);
                 LMNetManager.SendRevertGame();
                 LMNetManager.CloseWebSocket();
                 return true;
@@ -774,7 +774,7 @@ namespace Game17New
             {
                 // An accepted message moves the local seq straight to its own value, so a jump of
                 // two also skips the one in between.
-                SetGameSeq(iSeq);
+                SetLogicSeq(iSeq);
             }
             return false;
         }
@@ -801,7 +801,7 @@ namespace Game17New
 
         void OnRoundOverRecv()
         {
-            SetGameSeq(GetCurGameSeq() + 1);
+            SetLogicSeq(GetLogicSeq() + 1);
         }
 
         void ShowRollOver(int pos)
@@ -1072,7 +1072,7 @@ namespace Game17New
                 tSend.selectNextCardSuit = (int)type;
                 string tValueSend = JsonUtility.ToJson(tSend);
                 int tActionSend = 13;
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetHeader(), tActionSend, tValueSend);
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
                 RefreshCoinColor();
             }
         }

@@ -94,10 +94,11 @@ namespace Game17New
 		[SerializeField]
 		private Sprite m_MultSpt;
 
-		/// <summary>The logic sequence (asn) and the game sequence (aso) of the table.</summary>
+		/// <summary>The table's logic sequence (asn) and its game (scene) id, the game id its
+		/// messages are sent under (aso).</summary>
 		private int asn;
 
-		private int aso;
+		private string aso;
 
 		private float _iBetCount;
 
@@ -180,6 +181,53 @@ namespace Game17New
 			{
 				m_FrameAniScpV.StopAll();
 			}
+		}
+			internal int GetLogicSeq()
+		{
+			return asn;
+		}
+
+		internal string GetSceneID()
+		{
+			return aso;
+		}
+
+		/// <summary>The room's rate: amounts from the server are divided by it to be shown.</summary>
+		internal long GetCoinRatio()
+		{
+			return (long)_roomType;
+		}
+
+		/// <summary>The total bet of a spin (bet x lines).</summary>
+		internal long GetCurBetCount()
+		{
+			return (long)CurTotalBet;
+		}
+
+		internal float GetBetAmount()
+		{
+			return CurTotalBet;
+		}
+
+		internal bool HasGamble()
+		{
+			return _bOpenGamble;
+		}
+
+		internal float GetBet()
+		{
+			return _iBetCount;
+		}
+			/// <summary>The player chose the dragon of the free games (sub-command 3).</summary>
+		internal void jad(string dragon)
+		{
+			if (!_bIsMyPlayNow)
+			{
+				return;
+			}
+			Dragons5Proto.CS_SUBS_SELECT_DRAGON req = new Dragons5Proto.CS_SUBS_SELECT_DRAGON();
+			req.dragon = dragon;
+			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), 3, JsonUtility.ToJson(req));
 		}
 	}
 }

@@ -1521,5 +1521,21 @@ namespace PointGame
             this._SetCardRoseByIndex(0, this._cardFakeIndex.Length);
         }
         #endregion
+    
+        /// <summary>The seat's cards stand for the pile in the middle, so they hide with it.</summary>
+        internal void SetShow_ByFakeInMid()
+        {
+            HideAllCards();
+        }
+
+        /// <summary>Turns the seat's cards to face the middle of the table.</summary>
+        internal void SetCardDir()
+        {
+            if (this._3Dctr != null)
+            {
+                Vector3 mid = this._3Dctr.transform.position;
+                this.transform.LookAt(new Vector3(mid.x, this.transform.position.y, mid.z));
+            }
+        }
     }
 }

@@ -596,5 +596,15 @@ namespace PointGame
         /// ends or is stopped.
         /// </summary>
         internal delegate void FlyCallback(bool isDirect);
+    
+        /// <summary>Turns the chip group to face the middle of the table.</summary>
+        internal void SetGroupDir()
+        {
+            if (this._3DCtr != null)
+            {
+                Vector3 mid = this._3DCtr.transform.position;
+                this.transform.LookAt(new Vector3(mid.x, this.transform.position.y, mid.z));
+            }
+        }
     }
 }

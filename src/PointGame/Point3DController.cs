@@ -991,5 +991,46 @@ namespace PointGame
             return totalChips;
         }
         #endregion
+    
+        [SerializeField]
+        private GameObject m_TableHighlight = null;
+
+        /// <summary>Lights the table (the local player's turn).</summary>
+        internal void ShowHighlight()
+        {
+            if (m_TableHighlight != null)
+            {
+                m_TableHighlight.SetActive(true);
+            }
+        }
+
+        internal void HideHighlight()
+        {
+            if (m_TableHighlight != null)
+            {
+                m_TableHighlight.SetActive(false);
+            }
+        }
+
+        /// <summary>Clears the chair's chips before its new bet flies to the pile.</summary>
+        internal void DealChipsToPile(int _chair)
+        {
+            if (CheckCanUseTableChairIndex(ref _chair))
+            {
+                _ClearPlayerChip(_chair);
+            }
+        }
+
+        /// <summary>Shows the chair's automatic action (fold) beside its chips.</summary>
+        internal void PlayerBeAutoAction(int _chair, bool _isFold)
+        {
+            SetPlayerBetAction(_isFold ? PointPokerType.FOLD : PointPokerType.NONE, _chair, 0);
+        }
+
+        /// <summary>Opens the card rules page (a tap on the squeezed fourth card).</summary>
+        internal void ShowCardRules()
+        {
+            UGUIHelper.OpenPage(RenteZo<UGUIHelper>.GetInstance().RulesPagePrefab);
+        }
     }
 }

@@ -812,5 +812,44 @@ namespace PointGame
         {
             return GetRightCloseBtnTrans();
         }
+    
+        [SerializeField]
+        private GameObject m_ThinkPanel;
+
+        [SerializeField]
+        private Transform m_DFlagPoint;
+
+        /// <summary>Shows that the seat is thinking over its turn.</summary>
+        internal void ShowThinkPanel(bool isShow)
+        {
+            if (m_ThinkPanel != null)
+            {
+                m_ThinkPanel.SetActive(isShow);
+            }
+        }
+
+        /// <summary>Shows the seat's info again after the table was laid out anew.</summary>
+        internal void RefreshBatch()
+        {
+            if (gameObject.activeSelf)
+            {
+                TurnInfoOn();
+            }
+        }
+
+        /// <summary>Where the dealer flag stands beside this seat.</summary>
+        internal Vector3 GetDPosition()
+        {
+            return m_DFlagPoint != null ? m_DFlagPoint.position : transform.position;
+        }
+
+        /// <summary>Turns the head panel to face the camera.</summary>
+        internal void SetHeadDir()
+        {
+            if (Camera.main != null)
+            {
+                transform.rotation = Camera.main.transform.rotation;
+            }
+        }
     }
 }

@@ -472,6 +472,15 @@ namespace PointGame
             }
         }
 
+        /// <summary>Shows or hides the seat's chat bubble.</summary>
+        public void SetChatShowOpen(bool open)
+        {
+            if (mTalk != null)
+            {
+                mTalk.gameObject.SetActive(open);
+            }
+        }
+
         public void ohs(bool isTalkRight, string content, Sprite[] emojis)
         {
             // mTalk is not null-checked and must be assigned in the inspector.

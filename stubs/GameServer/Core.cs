@@ -96,6 +96,7 @@ namespace GameServer
                 if (s.Account == null) return;
                 var room = RoomOf(s.Account);
                 LeaveRoom(s.Account);
+                if (room != null) RoomLeft?.Invoke(s, room);
                 s.Send(new SC_CMD_ROOM_BACKLOBBY { cmd = (int)enMSGID.CMD_ROOM_BACKLOBBY, body = new SC_CMD_ROOM_BACKLOBBY_body { result = room != null, gameid = room?.GameId, coin = s.Account.Coins } });
             });
             // mail

@@ -37,8 +37,8 @@ namespace GameServer
         /// <summary>The handlers of message 302 by the game id in its body.</summary>
         public readonly Dictionary<string, Action<Session, CS_CMD_SINGLG_GAME_GLOBAL_MSG>> GlobalGameMessages = new Dictionary<string, Action<Session, CS_CMD_SINGLG_GAME_GLOBAL_MSG>>();
 
-        /// <summary>Called when an account joins a room (Core's room enter).</summary>
-        public event Action<Session, Room> RoomJoined;
+        /// <summary>Called when an account joins a room (Core's room enter) and when it has left one (Core's back to lobby).</summary>
+        public event Action<Session, Room> RoomJoined, RoomLeft;
 
         /// <summary>Joker Poker plays with the coins on the table: all of the account's, taken in when it joins the room.</summary>
         ref long JokerCoins(Session s)
@@ -87,6 +87,12 @@ namespace GameServer
                 if (r.GameId != "30") return;
                 MemberOf(s.Account).jetton += s.Account.Coins;
                 s.Account.Coins = 0;
+            };
+            // leaving answers with the game's own leave message, which takes the client back to the lobby
+            RoomLeft += (s, r) =>
+            {
+                if (r.GameId == "30") s.SendGame("30", 8, new JokerPokerProto.SC_SUBS_LEAVE { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
+                if (r.GameId == "40") s.SendGame("40", 12, new LotteryProto.SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
             };
             RoomPrivates["40"] = r => UnityEngine.JsonUtility.ToJson(LotteryStatus(RoomSeq(r)));
             RoomPrivates["30"] = r =>

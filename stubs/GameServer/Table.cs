@@ -5,8 +5,10 @@
 // result), then the next round starts. A confirmed bet that wins pays its chips times the room's
 // odds for its type, plus the chips back. A bet whose chips are outside the room's limits for its
 // type, or above the coins not yet bet, is refused with a bet error. Seven Poker's call-in and
-// call-out move chips between the coins and the table; refresh answers the table's chips; the
-// history page gets the room's hands (none are played here).
+// call-out move chips between the coins and the table; with chips on the table a hand starts: each
+// bet puts a blind in and deals (4, 5, 6, then 7 cards), a fold ends it, and the seventh card shows
+// the best five, paid as the room's table says; refresh answers the table's chips; the history page
+// gets the room's hands (none are kept here).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -87,6 +89,7 @@ namespace GameServer
                 var hands = s.Account != null && s.Account.Data.TryGetValue("poker7Hands", out var h) ? (List<string>)h : new List<string>();
                 s.Send(new ClientProto.SC_CMD_QUERY_GAMEHISTORY { cmd = q.cmd, gameid = q.gameid, lst = hands });
             });
+            OnGame("6", 4, (s, req) => Poker7Bet(s, Read<Poker7Proto.CS_SUBS_SEND_BET>(Private(req)).betType));
             OnGame("6", 15, (s, req) => s.SendGame("6", 15, new Poker7Proto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++TableOf(s.Account, "6").LogicSeq }));
         }
 
@@ -315,6 +318,129 @@ namespace GameServer
                 s.Account.Data["poker7Chips"] = onTable;
             }
             s.SendGame("6", sign > 0 ? 1 : 2, new Poker7Proto.SC_SUBS_CALL_IN { nowCoin = onTable, allPacketJetton = s.Account.Coins, logicSeq = ++t.LogicSeq });
+            var p = Poker7Of(s.Account);
+            if (p.Status <= Game6.GameStatus.enGameState_waitRestart_0 && onTable >= Poker7Blind(room)) Poker7Start(s, p);
+        }
+
+        /// <summary>One Seven Poker hand: the deck, the cards dealt, the bets and the state.</summary>
+        public sealed class Poker7State
+        {
+            public Game6.GameStatus Status = Game6.GameStatus.enGameState_waitRestart_0;
+            public List<int> Deck = new List<int>();
+            public List<int> Hand = new List<int>();
+            public List<int> Bets = new List<int>();
+            public int Round;
+        }
+
+        public Poker7State Poker7Of(Account a)
+        {
+            if (!a.Data.TryGetValue("poker7", out var o)) { o = new Poker7State(); a.Data["poker7"] = o; }
+            return (Poker7State)o;
+        }
+
+        static long Poker7Blind(Room room) => (room == null ? 1000 : room.MinGold) / 10;
+
+        static long Poker7Chips(Account a) => a.Data.TryGetValue("poker7Chips", out var c) ? (long)c : 0;
+
+        Poker7Proto.ChairStatus Poker7Player(Account a, Poker7State p) => new Poker7Proto.ChairStatus
+        {
+            playerid = a.Id.ToString(), playerNickName = a.Name, holeCards = p.Hand.ToArray(), totalJetton = Poker7Chips(a), allPacketJetton = a.Coins, betLists = p.Bets.ToArray(),
+        };
+
+        /// <summary>A new hand: a shuffled deck (suits in blocks of 16: 1-13, 17-29, 33-45, 49-61) and the first bet awaited.</summary>
+        void Poker7Start(Session s, Poker7State p)
+        {
+            p.Deck = Enumerable.Range(0, 4).SelectMany(suit => Enumerable.Range(1, 13).Select(rank => suit * 16 + rank)).OrderBy(c => Random.Next()).ToList();
+            p.Hand.Clear();
+            p.Bets.Clear();
+            p.Round++;
+            p.Status = Game6.GameStatus.enGameState_waitBet_1;
+            s.SendGame("6", 9, new Poker7Proto.SC_SUBS_GAME_START { nowPlayer = Poker7Player(s.Account, p), gameUniqueId = p.Round, gameStatus = p.Status, murniWinGet = new int[0], logicSeq = ++TableOf(s.Account, "6").LogicSeq });
+        }
+
+        /// <summary>
+        /// A bet (type 5) puts one blind in and deals: 4, 5 and 6 cards after the first three bets, all 7
+        /// after the fourth, which shows the hand. A fold (type 1) ends the hand, the bets lost.
+        /// </summary>
+        void Poker7Bet(Session s, int betType)
+        {
+            var p = Poker7Of(s.Account);
+            var t = TableOf(s.Account, "6");
+            long blind = Poker7Blind(RoomOf(s.Account));
+            int step = ((int)p.Status - (int)Game6.GameStatus.enGameState_waitBet_1) / 2 + 1;
+            bool waiting = p.Status >= Game6.GameStatus.enGameState_waitBet_1 && p.Status <= Game6.GameStatus.enGameState_waitBet_4 && ((int)p.Status - (int)Game6.GameStatus.enGameState_waitBet_1) % 2 == 0;
+            if (!waiting || (betType == 5 && Poker7Chips(s.Account) < blind)) return;
+            if (betType != 5)
+            {
+                s.SendGame("6", 5, new Poker7Proto.SC_SUBS_SEND_BET { betType = betType, betLists = p.Bets.ToArray(), mGameState = (int)Game6.GameStatus.enGameState_CompareCard, murniWinGet = new int[0], allPacketJetton = s.Account.Coins, totalJetton = Poker7Chips(s.Account), logicSeq = ++t.LogicSeq });
+                Poker7Compare(s, p, false);
+                return;
+            }
+            s.Account.Data["poker7Chips"] = Poker7Chips(s.Account) - blind;
+            p.Bets.Add((int)blind);
+            p.Status = (Game6.GameStatus)((int)p.Status + 1);
+            s.SendGame("6", 4, new Poker7Proto.SC_SUBS_SEND_BET { betType = 5, betLists = p.Bets.ToArray(), mGameState = (int)p.Status, murniWinGet = new int[0], allPacketJetton = s.Account.Coins, totalJetton = Poker7Chips(s.Account), logicSeq = ++t.LogicSeq });
+            int count = step < 4 ? 3 + step : 7;
+            while (p.Hand.Count < count) { p.Hand.Add(p.Deck[0]); p.Deck.RemoveAt(0); }
+            s.SendGame("6", 6, new Poker7Proto.SC_SUBS_SEND_HAND_CARD { cardList = p.Hand.ToArray(), logicSeq = ++t.LogicSeq });
+            if (step < 4) p.Status = (Game6.GameStatus)((int)p.Status + 1);
+            else Poker7Compare(s, p, true);
+        }
+
+        /// <summary>Pays the bets times the room's table (mWinGet) for the best five of the seven cards.</summary>
+        void Poker7Compare(Session s, Poker7State p, bool shown)
+        {
+            int[] best = new int[0];
+            int type = shown ? Poker7Best(p.Hand, out best) : 0;
+            long win = type > 0 ? p.Bets.Sum() * (long)Poker7Pays[type] : 0;
+            s.Account.Data["poker7Chips"] = Poker7Chips(s.Account) + win;
+            p.Status = Game6.GameStatus.enGameState_waitRestart_0;
+            s.SendGame("6", shown ? 8 : 7, new Poker7Proto.SC_SUBS_COMP_CARDS_RES
+            {
+                cardList = p.Hand.ToArray(), cardType = type, ShowKeyCard = best,
+                nowPlayer = new Poker7Proto.ResultPlayer { playerid = s.Account.Id.ToString(), winJetton = win, totalJetton = Poker7Chips(s.Account) },
+                logicSeq = ++TableOf(s.Account, "6").LogicSeq,
+            });
+        }
+
+        /// <summary>The room's pay table by hand type (the same numbers as its fixRoomPrivate's mWinGet).</summary>
+        public static readonly int[] Poker7Pays = { 0, 2, 3, 5, 10, 25, 50, 100, 250, 500, 1000 };
+
+        /// <summary>
+        /// The best hand of five among the cards: 10 royal flush, 8 straight flush, 7 four of a kind,
+        /// 6 full house, 5 flush, 4 straight, 3 three of a kind, 2 two pairs, 1 a pair of aces, 0 none.
+        /// </summary>
+        public static int Poker7Best(List<int> cards, out int[] best)
+        {
+            best = cards.Take(5).ToArray();
+            int top = -1;
+            int n = cards.Count;
+            for (int a = 0; a < n; a++) for (int b = a + 1; b < n; b++) for (int c = b + 1; c < n; c++) for (int d = c + 1; d < n; d++) for (int e = d + 1; e < n; e++)
+            {
+                var five = new[] { cards[a], cards[b], cards[c], cards[d], cards[e] };
+                int type = Poker7Type(five);
+                if (type > top) { top = type; best = five; }
+            }
+            return Math.Max(top, 0);
+        }
+
+        static int Poker7Type(int[] five)
+        {
+            var ranks = five.Select(c => c % 16).OrderBy(r => r).ToArray();
+            bool flush = five.Select(c => c / 16).Distinct().Count() == 1;
+            bool royal = ranks.SequenceEqual(new[] { 1, 10, 11, 12, 13 });
+            bool straight = royal || (ranks.Distinct().Count() == 5 && ranks[4] - ranks[0] == 4);
+            var groups = ranks.GroupBy(r => r).Select(g => g.Count()).OrderByDescending(x => x).ToArray();
+            if (flush && royal) return 10;
+            if (flush && straight) return 8;
+            if (groups[0] == 4) return 7;
+            if (groups[0] == 3 && groups[1] == 2) return 6;
+            if (flush) return 5;
+            if (straight) return 4;
+            if (groups[0] == 3) return 3;
+            if (groups[0] == 2 && groups[1] == 2) return 2;
+            if (ranks.Count(r => r == 1) == 2) return 1;
+            return 0;
         }
     }
 }

@@ -35,4 +35,26 @@ public class CardsBBandarTests
         }
         finally { server.Stop(); }
     }
+
+    [Fact]
+    public void BandarTableResyncsOnAMessageOutOfStep()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("bandarseq", "secret"));
+            RenteZo<LobbyManager>.GetInstance().EnterRoom("8", "081");
+            Assert.True(Harness.RunUntil(() => UIGame8Root.GetInstance() != null, 15f));
+            var root = UIGame8Root.GetInstance();
+            var bus = RenteZo<GlobalEventNotify>.GetInstance();
+            // the next sequence is in step and taken
+            bus.PostEvent(9, fa.Read(3, "{\"iCharId\":-5,\"willSameGame\":true,\"logicSeq\":1}"));
+            Assert.Equal(1, root.GetLogicSeq());
+            // three ahead is out of step: the table drops it and waits for the resync
+            bus.PostEvent(9, fa.Read(3, "{\"iCharId\":-5,\"willSameGame\":true,\"logicSeq\":4}"));
+            Assert.Equal(-1, root.GetLogicSeq());
+        }
+        finally { server.Stop(); }
+    }
 }

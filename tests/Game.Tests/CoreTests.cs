@@ -107,13 +107,10 @@ public class CoreTests
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("fred", "secret"));
-            // Escape first leaves a room page when one is held, then asks to leave the lobby
-            for (int i = 0; i < 3 && Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") == null; i++)
-            {
-                UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
-                UnityEngine.EngineLoop.Tick();
-                UnityEngine.EngineLoop.Tick();
-            }
+            // with no room page open, one Escape asks to leave the lobby
+            UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
+            UnityEngine.EngineLoop.Tick();
+            UnityEngine.EngineLoop.Tick();
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateLogin"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mLoginButton") != null, 5f));

@@ -212,4 +212,23 @@ public class LotteryTests
             server.Stop();
         }
     }
+
+    [Fact]
+    public void LeavingTheJokerTableReturnsToTheLobbyWithTheTablesCoins()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterJokerRoom(server, "leaver");
+            long table = server.MemberOf(server.Accounts["leaver"]).jetton;
+            Assert.Equal(0, server.Accounts["leaver"].Coins);
+            Assert.True(Harness.Tap("DyUIRoot/Game30/lobby"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+            Assert.True(Harness.RunUntilState("CStateHome", 5f));
+            Assert.Equal(table, server.Accounts["leaver"].Coins);
+            Assert.Equal(table, RenteZo<LoginManager>.GetInstance().bxj().coin);
+        }
+        finally { server.Stop(); }
+    }
 }

@@ -190,4 +190,27 @@ public class SlotsTests
         }
         finally { server.Stop(); }
     }
+
+    [Fact]
+    public void BirdsPartyRecordPageShowsTheRoundItAsksFor()
+    {
+        var server = Harness.StartServer(3);
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("hist", "secret"));
+            server.BirdsPartyRecords[77] = new BirdsPartyProto.GameRecord
+            {
+                gi = "77", pe = "hist", we = 500, tp = 0, bet = 10, ft = new string[0],
+                be = JsonUtility.ToJson(new BirdsPartyProto.GameGraphEx { isWin = true, totalScore = 40, winInfo = new[] { new BirdsPartyProto.WinInfo { da = new[] { 40, 2, 4 } } } }),
+            };
+            var page = mn.bax("UIGame21RecordPage");
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            var comp = page.GetComponents<MonoBehaviour>()[0];
+            comp.GetType().GetMethod("SetInfo", flags).Invoke(comp, new object[] { "1", "77" });
+            var name = (UnityEngine.UI.Text)comp.GetType().GetField("m_PlayerNameText", flags).GetValue(comp);
+            Assert.True(Harness.RunUntil(() => name.text == "hist"));
+        }
+        finally { server.Stop(); }
+    }
 }

@@ -96,23 +96,37 @@ public class TableTests
     }
 
     [Fact]
-    public void SevenPokerChipsPageBuysChipsWithTheCash()
+    public void SevenPokerBuysChipsAndPlaysAHandToTheResult()
     {
         var server = Harness.StartServer(6);
         try
         {
             var posted = EnterTable(server, "poker7", "6");
             Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
-            long before = server.Accounts["poker7"].Coins;
+            var account = server.Accounts["poker7"];
+            long before = account.Coins;
             // the convert button opens the chips page; one step is the room's call-in unit (1000)
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mCoinInButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6ButChipsPage") != null));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mAddOneButton"));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mConfirmButton"));
-            object callIn = Get(Await(posted, "NotifyCallBackParam", "wRoomEvent", 1), "callInData");
-            Assert.Equal(before - 1000, server.Accounts["poker7"].Coins);
-            Assert.Equal(1000, (long)Get(callIn, "nowCoin"));
-            Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance().CurBetCount == 1000));
+            Assert.Equal(1000, (long)Get(Get(Await(posted, "NotifyCallBackParam", "wRoomEvent", 1), "callInData"), "nowCoin"));
+            Assert.Equal(before - 1000, account.Coins);
+            // with chips on the table a hand starts; four bets deal 4, 5, 6 and 7 cards
+            var hand = server.Poker7Of(account);
+            Assert.True(Harness.RunUntil(() => hand.Status == Game6.GameStatus.enGameState_waitBet_1));
+            foreach (int cards in new[] { 4, 5, 6, 7 })
+            {
+                // the bet button takes taps a second after the cards are shown
+                Harness.RunUntil(() => false, 1.2f);
+                Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
+                Assert.True(Harness.RunUntil(() => hand.Hand.Count == cards));
+            }
+            object result = Get(Await(posted, "NotifyCallBackParam", "wRoomEvent", 8), "endWinData");
+            Assert.Equal(7, ((int[])Get(result, "cardList")).Length);
+            long chips = (long)account.Data["poker7Chips"];
+            Assert.Equal(600 + (long)Get(Get(result, "nowPlayer"), "winJetton"), chips);
+            Assert.Equal(chips, UIGame6Root.GetInstance().CurBetCount);
         }
         finally { server.Stop(); }
     }

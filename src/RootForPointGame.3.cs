@@ -1,0 +1,240 @@
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using PointGame;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The point game's table, the part the message handlers (RootForPointGame.cs) work on: the seats,
+/// the 3D table, the action bars and pages, the pot animations, the squeeze timer and the move
+/// history the chat page lists.
+/// </summary>
+public partial class RootForPointGame
+{
+	[SerializeField]
+	private Point3DController m_3DController;
+
+	[SerializeField]
+	private UIPointUserBar mUserBar;
+
+	[SerializeField]
+	private UIPointConfirmPage mTurnBar;
+
+	[SerializeField]
+	private UIGame5ResultControl mGameResultControl;
+
+	[SerializeField]
+	private UIGamePointBuyJackpot mGame4BuyJackpot;
+
+	[SerializeField]
+	private UIPointPlayer[] mGame4PlayerArray = new UIPointPlayer[7];
+
+	[SerializeField]
+	private GameObject[] mGame5AllinChipsRoot = new GameObject[7];
+
+	[SerializeField]
+	private GameObject mTablePKGo;
+
+	[SerializeField]
+	private GameObject mTablePkTxt;
+
+	[SerializeField]
+	private Transform[] mPkGoTf = new Transform[7];
+
+	[SerializeField]
+	private Transform[] mPkTxtTf = new Transform[7];
+
+	[SerializeField]
+	private Button mAddChipsButton;
+
+	[SerializeField]
+	private Button mChatButton;
+
+	[SerializeField]
+	private Text mCheckCardTimeText;
+
+	[SerializeField]
+	private Sprite[] mEmojAllSpriteLists;
+
+	private readonly List<UIPointPlayer> mGamePlayerList = new List<UIPointPlayer>();
+
+	/// <summary>The move history of the round, listed by the chat page.</summary>
+	private readonly List<string> mGameMoveList = new List<string>();
+
+	private Tweener mPkGoTweener;
+
+	private Tweener mPkTxtTweener;
+
+	private Coroutine pkCoroutine;
+
+	private Coroutine chipsCoroutine;
+
+	private Coroutine mChipTextChangeCor;
+
+	private long mMaxGold;
+
+	private float mCheckCardEndTime = -1f;
+
+	private float mCountAllTime;
+
+	private float mCountSubTime;
+
+	private float mCountTableTime;
+
+	private float mNextQueryJeackPotTime;
+
+	private int mPreSelectIndex;
+
+	private bool mChatPageIsChat;
+
+	private GameObject mEscapeMessageBox;
+
+	private DominoProto.FixRoomTexasInfo mFixRoomTexasInfoCache;
+
+	private DominoProto.SC_SUBS_SEND_HAND_CARD mSendHandCard;
+
+	private void PrintMessageList(string line)
+	{
+		this.mGameMoveList.Add(line);
+	}
+
+	/// <summary>One history line for a seat's action: its name, the action and the amount.</summary>
+	private void ShowActionName(string name, int betType, long betCount)
+	{
+		this.PrintMessageList(name + " " + ((PointPokerType)betType).ToString() + " " + mp.bds(betCount));
+	}
+
+	private void SetAddChipsButtonState(Button button, bool enable)
+	{
+		if (button != null)
+		{
+			button.interactable = enable;
+		}
+	}
+
+	private void SetJackpotPanelState(bool show)
+	{
+		if (this.mGame4BuyJackpot != null)
+		{
+			this.mGame4BuyJackpot.gameObject.SetActive(show);
+		}
+	}
+
+	/// <summary>Keeps the entered room's table info: its stakes and seat count.</summary>
+	private void CacheRoomInfo()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		if (room == null || string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate))
+		{
+			return;
+		}
+		this.mFixRoomTexasInfoCache = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
+		this.mMaxGold = this.mFixRoomTexasInfoCache.maxGold;
+		this.mMaxPlayer = room.roomInfo.maxmember;
+	}
+
+	/// <summary>True for a logicSeq the table has already applied (a repeat); a new one is kept.</summary>
+	private bool isSameLogicSeq(int logicSeq)
+	{
+		if (logicSeq == this.mLogicSeq)
+		{
+			return true;
+		}
+		this.mLogicSeq = logicSeq;
+		return false;
+	}
+
+	private void OnEnable()
+	{
+		GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
+		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, this.OnGameMessage);
+		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, this.HandleStandUpEvent);
+		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, this.HandleUpdateRoomDataEvent);
+		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, this.HandleNotifyBuyJackpot);
+	}
+
+	private void OnDisable()
+	{
+		GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
+		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, this.OnGameMessage);
+		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, this.HandleStandUpEvent);
+		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, this.HandleUpdateRoomDataEvent);
+		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, this.HandleNotifyBuyJackpot);
+	}
+
+	/// <summary>
+	/// The Domino messages of game 5 (event 9, read into Game5MessageArg): each goes to its handler;
+	/// the ones the reader keeps only as JSON are read here.
+	/// </summary>
+	private void OnGameMessage(int id, object data)
+	{
+		Game5MessageArg arg = data as Game5MessageArg;
+		if (arg == null)
+		{
+			return;
+		}
+		switch (arg.msgType)
+		{
+			case DominoProto.SubCmd.SEND_BET:
+				this.ProcessSubsPlayerBet(arg.sendBet);
+				break;
+			case DominoProto.SubCmd.SEND_HAND_CARD:
+				this.mSendHandCard = arg.sendHandCard;
+				this.ProcessSendHandCard(arg.sendHandCard);
+				break;
+			case DominoProto.SubCmd.COMP_CARDS:
+				this.ShowTableResult(arg.compCards);
+				break;
+			case DominoProto.SubCmd.SHOW_LAST_CARD_RES:
+				this.ProcessSubsShowLastCard(JsonUtility.FromJson<DominoProto.SC_SUBS_SHOW_LAST_CARD>(arg.json));
+				break;
+			case DominoProto.SubCmd.ADD_CHIPS:
+				this.ProcessSubsAddChips(JsonUtility.FromJson<DominoProto.SC_SUBS_ADD_CHIPS>(arg.json));
+				break;
+			case DominoProto.SubCmd.PRE_SELECTION:
+				this.ProcessPreSelection(JsonUtility.FromJson<DominoProto.SC_SUBS_PRE_SELECTION>(arg.json));
+				break;
+			case DominoProto.SubCmd.GAME_STATUS:
+				this.RestorePlayersCardBacks(JsonUtility.FromJson<DominoProto.SC_SUBS_GAME_STATUS>(arg.json));
+				break;
+		}
+	}
+
+	/// <summary>Each pot's compare result on the seats of its players.</summary>
+	private void ShowPotCmpResult(DominoProto.PotCmpRes potCmpRes, float showTime, bool isLose)
+	{
+		foreach (DominoProto.CmpPlayer player in potCmpRes.CmpPlayerList)
+		{
+			if (player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
+			{
+				this.mGamePlayerList[player.CharId].ohp(player, player.cardList);
+			}
+		}
+	}
+
+	/// <summary>A seat turned to watching: the action bar follows the seat's new state.</summary>
+	private void ClientUpdateEnergySkill()
+	{
+		this.UpdateRegularsButtonState();
+	}
+
+	/// <summary>Asks whether to leave the table; OK goes back to the lobby.</summary>
+	private void OnReturnBackToLobby()
+	{
+		this.mEscapeMessageBox = mn.bax(mn.zt());
+		if (this.mEscapeMessageBox != null)
+		{
+			this.mEscapeMessageBox.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CACNEL, string.Empty, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ESCAPE_TABLE), new MessageOnCallBack(this.HandleHandTableYesOrNoDialog));
+		}
+	}
+
+	/// <summary>The pot's chips fly in after the wait, counting the pot text up to the amount.</summary>
+	private IEnumerator DelayFlyChips(int serie, bool show, GameObject effectRoot, long goldNumber, float waitTime, bool isPlayer)
+	{
+		yield return new WaitForSeconds(waitTime);
+		effectRoot.SetActive(show);
+		this.countChipsTween(goldNumber, this.getMainPotValueLink(false), false, true, null, 0.5f);
+		this.chipsCoroutine = null;
+	}
+}
