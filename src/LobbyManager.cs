@@ -87,8 +87,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	{
 		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_ENTER, this.OnRoomEnter);
 		LMNetManager.AddEventListener(enMSGID.CMD_GAME_MESSAGE, this.OnGameMessage);
-		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_SITDOWN, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, msg));
-		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_STANDUP, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, msg));
+		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_SITDOWN, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, SitDownNotify.Read(msg)));
+		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_STANDUP, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, StandUpNotify.Read(msg)));
 		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_INFO_UPDATE, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, msg));
 		LMNetManager.AddEventListener(enMSGID.CMD_QUERY_ROOMLIST, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, msg));
 		LMNetManager.AddEventListener(enMSGID.CMD_LOBBY_WORD_GAME, this.OnLobbyWord);

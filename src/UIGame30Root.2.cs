@@ -219,7 +219,7 @@ public partial class UIGame30Root : MonoBehaviour
 		btnGmableS.gameObject.SetActive(false);
 		changeTitleS.SetActive(true);
 		winCardTypeS.SetActive(false);
-		hideFloatCardPoolS();
+		ShowHideSelectCard(false);
 		StartCoroutine(cardFloatS(true));
 		holdBtnDispearS(false);
 		winCardS(false);

@@ -560,8 +560,8 @@ public partial class UIGame30Root : MonoBehaviour
         animMask.SetActive(false);
         animMaskS.SetActive(false);
         // The jackpot values are narrowed to int for display.
-        ShowJokerFogotPost((int)message.localJackpotScore,(int)message.onlineJackpotScore);
-        LoadJackpotHistoryPool((int)message.localJackpotScore,(int)message.onlineJackpotScore);
+        ChangeJokerpot((int)message.localJackpotScore,(int)message.onlineJackpotScore);
+        APIUpdateJokerForS((int)message.localJackpotScore,(int)message.onlineJackpotScore);
         ShowWinLoseFiveCardEffec(false);
         EnableGetMoneyBtn(false);
         Show5CardHeldEffect(true);
@@ -732,7 +732,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void ResetReSetScreem()
     {
         Debug.Log("切换到横版了 当前的本地大奖为: "+localStart+ " 在线大奖为：" +onlineStart );
-        ShowJokerFogotPost(localStart,onlineStart);
+        ChangeJokerpot(localStart,onlineStart);
     }
 
     private void ChangeJokerpot(int localJackpot, int online)

@@ -188,10 +188,10 @@ public partial class UIGame30Root : MonoBehaviour
             headImgS.sprite = mn.baz(int.Parse(myPlayer.icon));
         }
         ShowHideSelectCard(false);
-        ShowSelectS(false);
+        ShowHideHoldCardsButtonForS(false);
         ShowHidePokerForS(true);
         ShowBtnS(true);
-        ShowCardS();
+        ShowCardBacksS(true);
         dealOrDrwS.transform.Find("Image").GetComponent<Image>().sprite = dealOrDraw[0];
         // Scene parameters are restored last, after the portrait UI has been reset to its default
         // view.
@@ -478,7 +478,7 @@ public partial class UIGame30Root : MonoBehaviour
         StartCoroutine(MoveTheCard(cardRot, rcvData.cardList));
         ShowHideNumberViewForS(false);
         ShowBtnS(true);
-        ShowSelectS(false);
+        ShowHideHoldCardsButtonForS(false);
         StartCoroutine(SendCardForHead(cardRot, rcvData.cardList));
 
         // Only a positive win stops the pool refresh and starts the win display; zero or less is
@@ -858,7 +858,7 @@ public partial class UIGame30Root : MonoBehaviour
     #region SendOdds换倍率
     private void OnSendOdds()
     {
-        ShowOdds();
+        ChangeOdds();
     }
     #endregion
     #region SaveSend保存钱币

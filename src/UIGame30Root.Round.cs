@@ -119,11 +119,6 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    private void hideFloatCardPoolS()
-    {
-        ShowHideSelectCard(false);
-    }
-
     /// <summary>The hold buttons under the cards: hidden (true) or shown (false).</summary>
     private void holdBtnDispear(bool disappear)
     {
@@ -304,7 +299,7 @@ public partial class UIGame30Root : MonoBehaviour
     private IEnumerator DelayEnableSelect(bool enable)
     {
         yield return new WaitForSeconds(0.6f);
-        ShowSelectS(enable);
+        ShowHideHoldCardsButtonForS(enable);
     }
 
     private IEnumerator DelayShowPayTable(bool show)
@@ -334,22 +329,12 @@ public partial class UIGame30Root : MonoBehaviour
         dealOrDrwS.gameObject.SetActive(show && state != State.meAudience);
     }
 
-    private void ShowCardS()
-    {
-        ShowCardBacksS(true);
-    }
-
     private void ShowHidePokerForS(bool show)
     {
         for (int i = 0; i < 5; i++)
         {
             fiveHoldS[i].transform.Find("poker").gameObject.SetActive(show);
         }
-    }
-
-    private void ShowSelectS(bool show)
-    {
-        ShowHideHoldCardsButtonForS(show);
     }
 
     // ---- gamble and save ----
@@ -412,11 +397,6 @@ public partial class UIGame30Root : MonoBehaviour
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = betArry[index].ToString();
     }
 
-    private void ShowOdds()
-    {
-        ChangeOdds();
-    }
-
     private void DisableOddContainerS()
     {
         oddsScrollS.SetActive(false);
@@ -459,18 +439,6 @@ public partial class UIGame30Root : MonoBehaviour
             cardTypeOdds[i].transform.Find("Image").gameObject.SetActive(show);
             cardTypeOddsS[i].transform.Find("Image").gameObject.SetActive(show);
         }
-    }
-
-    // ---- jackpot ----
-
-    private void ShowJokerFogotPost(int localJackpot, int onlineJackpot)
-    {
-        ChangeJokerpot(localJackpot, onlineJackpot);
-    }
-
-    private void LoadJackpotHistoryPool(int localJackpot, int onlineJackpot)
-    {
-        APIUpdateJokerForS(localJackpot, onlineJackpot);
     }
 
     // ---- GM test panel ----

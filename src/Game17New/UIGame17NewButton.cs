@@ -857,7 +857,7 @@ namespace Game17New
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
-                UIGame17NewRoot.Instance.PlayFreeSpin();
+                UIGame17NewRoot.Instance.OnClickeMoneyIcon();
             }
         }
 

@@ -85,7 +85,7 @@ namespace Game17New
                         // Clear the schedule before spinning so the same deadline cannot start a
                         // second spin on the next frame.
                         _fAutoNextTime = -1;
-                        OnBtnClk_Whirl();
+                        Spin();
                     }
                 }
                 else if (_curGameStatus == enGameState.enGameState_In_SmallGame)
@@ -95,7 +95,7 @@ namespace Game17New
                     if (_iFreeTimes > 0)
                     {
                         _fAutoNextTime = -1;
-                        OnFreeGameWhirl();
+                        OnClickeMoneyIcon();
                     }
                 }
             }
@@ -124,7 +124,7 @@ namespace Game17New
             #endregion
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                OnBtnClk_Exit();
+                OnClickeBackBtn();
             }
         }
         #endregion
@@ -179,7 +179,7 @@ namespace Game17New
             // Logic data cached by the lobby is cleared before the game registers for subs-game
             // messages, so stale entries are not processed for this game.
             RenteZo<LobbyManager>.GetInstance().GetLogicDataDictionary().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, EventMsgProcess);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, GameMessageNotify);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, OnRoomEnter);
             InitGameView();
             ReConnectToCommonGame();
@@ -328,7 +328,7 @@ namespace Game17New
             {
                 case enPlayerState.enPlayerState_None:
                 case enPlayerState.enPlayerState_Init:
-                    m_PlayerInfoScp.ResetInfo();
+                    m_PlayerInfoScp.HidePlayer();
                     SetGameStatus(enGameState.enGameState_In_CommonGame);
                     break;
                 case enPlayerState.enPlayerState_Sit:
@@ -343,21 +343,21 @@ namespace Game17New
                 case enPlayerState.enPlayerState_Playing_Small_Game_Show:
                     m_PlayerInfoScp.ShowSitInfo(false);
                     SetGameStatus(enGameState.enGameState_In_SmallGame);
-                    OnFreeGameShowScene(sceneData);
+                    ParseFreeGameScene(sceneData);
                     break;
                 case enPlayerState.enPlayerState_TurnOver_Dragon:
                     m_PlayerInfoScp.ShowSitInfo(false);
                     SetGameStatus(enGameState.enGameState_In_TURNOVER_DRAGON);
-                    OnTurnOverDragonScene(sceneData);
+                    OnTurnOverDragonUpdate(sceneData);
                     break;
                 case enPlayerState.enPlayerState_Gamble:
                     m_PlayerInfoScp.ShowSitInfo(false);
                     SetGameStatus(enGameState.enGameState_In_GAMBLE);
-                    OnGambleScene(sceneData);
+                    ParseGambleScene(sceneData);
                     break;
                 // Offline only resets the panel and leaves the current game state as it was.
                 case enPlayerState.enPlayerState_OffLine:
-                    m_PlayerInfoScp.ResetInfo();
+                    m_PlayerInfoScp.HidePlayer();
                     break;
                 default:
                     break;
@@ -421,7 +421,7 @@ namespace Game17New
         private void Event_GameStart(Dragons5Proto.SC_SUBS_GAME_START msg, bool bIsReconnect)
         {
             m_GameButtonScp.UpdateBetButtons();
-            m_PlayerInfoScp.SetJetton(msg.curJetton);
+            m_PlayerInfoScp.SetServerChips(msg.curJetton);
             _lFreeGameTotalWin = 0L;
             SetSelectDragonName(string.Empty);
             _fLocalResendOrRecetStartTime = -1;
@@ -566,16 +566,16 @@ namespace Game17New
             DoNextStep();
         }
 
-        private void OnExitBoxResult(MsgBoxResult result)
+        private void OnExitBoxResult(MessageBoxResult result)
         {
             // Any result other than Cancel leaves for the lobby.
-            if (result == MsgBoxResult.Cancel)
+            if (result == MessageBoxResult.CANCEL)
             {
                 OnCancelExit();
             }
             else
             {
-                GameHelper.LoadScene(GameHelper.GetLobbySceneName());
+                StateMachineManager.ChangeState("CStateHome", false);
                 _gTuichuBox = null;
             }
         }
@@ -655,7 +655,7 @@ namespace Game17New
         private void Event_FreeGameStart(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START msg, bool bIsReconnect)
         {
             m_GameButtonScp.UpdateBetButtons();
-            m_PlayerInfoScp.SetJetton(msg.curJetton);
+            m_PlayerInfoScp.SetServerChips(msg.curJetton);
             ResetWaitStatus();
             _fLocalResendOrRecetStartTime = -1;
             if (!bIsReconnect)
@@ -763,7 +763,7 @@ namespace Game17New
             SetGameStatus(enGameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.PlayChoiceAnimation(msg.SelectWildName, OnSelectDragonFinish);
+                m_SelectDragonPage.PlayChoiceAnimation(msg.SelectWildName, CloseSelectDragonPage);
             }
             m_GameTextScp.SetPayLineNum(msg.PayLineNum);
             m_GameTextScp.UpdateLnChooseFreeTime(msg.rmaindSelectDragonTimes);
@@ -828,7 +828,7 @@ namespace Game17New
         private void OnJackpotTurnOverDragon(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON msg)
         {
             m_JackpotScp.ShowTurnOver(msg.posX, msg.dragonSeqIndex, msg.dragon);
-            m_PlayerInfoScp.SetJetton(msg.curJetton);
+            m_PlayerInfoScp.SetServerChips(msg.curJetton);
             // The win path runs only for an award. Otherwise the win flag is cleared.
             if (msg.bAward)
             {
@@ -845,7 +845,7 @@ namespace Game17New
         private void Event_JackpotTurnOverDragon(Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON msg)
         {
             m_JackpotScp.ShowTurnOver(msg.posX, msg.dragonSeqIndex, msg.dragon);
-            m_PlayerInfoScp.SetJetton(msg.curJetton);
+            m_PlayerInfoScp.SetServerChips(msg.curJetton);
             if (msg.bAward)
             {
                 m_JackpotScp.ShowJackpotDragon(msg.JackPotDragon);

@@ -26,7 +26,7 @@ namespace Game17New
             }
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.RemoveOrientationChangeListener(OnWhirlStatusEvent);
+                m_WhrilScp.RemoveOrientationChangeListener(OnWhirlEnventForSound);
             }
             // GetInstanceWithoutCreate is used so that teardown does not create the notifier again
             // if it is already gone.
@@ -204,14 +204,14 @@ namespace Game17New
             // passed the total switches back to the common game.
             if (baseMsg.curFreeTimes - baseMsg.TotalFreeTimes <= 0)
             {
-                UpdateGameStatus(enGameState.enGameState_In_CommonGame);
+                SetGameStatus(enGameState.enGameState_In_CommonGame);
             }
         }
 
         internal void OnFreeGameRechargedEnds()
         {
             ControlCoinTime();
-            UpdateGameStatus(enGameState.enGameState_In_CommonGame);
+            SetGameStatus(enGameState.enGameState_In_CommonGame);
         }
 
         internal bool OnPlayScrollAniEventV(int index, UIGame17NewFrameAnimation.enReactType type)
@@ -228,7 +228,7 @@ namespace Game17New
         {
             // Leaving is blocked during the free game. Otherwise the back button toggles the
             // confirm box, so a second press closes an open box instead of opening another one.
-            if (IsPlayerInGame() && GetCurGameState() == enGameState.enGameState_In_SmallGame)
+            if (IsMyPlayNow && CurGameStatus == enGameState.enGameState_In_SmallGame)
             {
                 OpenWarningBox(RenteZo<LocManager>.GetInstance().GetText(Game17NewLangKey.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
                 return;
@@ -341,7 +341,7 @@ namespace Game17New
         internal bool CanScrollGame()
         {
             bool rVal = false;
-            if (!IsPlayerInGame())
+            if (!IsMyPlayNow)
             {
                 return false;
             }
@@ -349,8 +349,8 @@ namespace Game17New
             {
                 return false;
             }
-            if (GetCurGameState() == enGameState.enGameState_Init
-                || GetCurGameState() == enGameState.enGameState_In_CommonGame)
+            if (CurGameStatus == enGameState.enGameState_Init
+                || CurGameStatus == enGameState.enGameState_In_CommonGame)
             {
                 if (m_ScrollWhirlScp.GetScrollStatus() == UIGame17NewScrollWhirlScp.enScrollStatsu.Idle)
                 {
@@ -532,7 +532,7 @@ namespace Game17New
                 // game, so the round can finish before the player exits. A deferred leave is
                 // handled later through _bKnickFromServerForGetoutAfterScroll.
                 if (m_ScrollWhirlScp.GetScrollStatus() != UIGame17NewScrollWhirlScp.enScrollStatsu.Idle
-                    && (GetCurGameState() == enGameState.enGameState_In_CommonGame || GetCurGameState() == enGameState.enGameState_In_SmallGame))
+                    && (CurGameStatus == enGameState.enGameState_In_CommonGame || CurGameStatus == enGameState.enGameState_In_SmallGame))
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
                 }
@@ -571,7 +571,7 @@ namespace Game17New
             {
                 StopCoroutine(_freeGameTriggerCor);
             }
-            _freeGameTriggerCor = StartCoroutine(PlayFreeTrigger(enter));
+            _freeGameTriggerCor = StartCoroutine(FreeGameTriggerCoroutine(enter));
         }
         internal void SetupGame()
         {
@@ -624,7 +624,7 @@ namespace Game17New
             m_GameTextScp.UpdateLnCurWinText(string.Empty);
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.AddOrientationChangeListener(OnWhirlStatusEvent);
+                m_WhrilScp.AddOrientationChangeListener(OnWhirlEnventForSound);
             }
         }
         internal void OnClickeMoneyIcon()
@@ -783,7 +783,7 @@ namespace Game17New
         {
             ControlCoinTime();
             m_PlayerInfoScp.UpdateGambleCoins(startMsg.GambleAmount);
-            UpdateGameStatus(enGameState.enGameState_In_GAMBLE);
+            SetGameStatus(enGameState.enGameState_In_GAMBLE);
 
             RefreshAutoState();
             if (m_GambleScp != null)

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -228,6 +229,146 @@ namespace Game17New
 			Dragons5Proto.CS_SUBS_SELECT_DRAGON req = new Dragons5Proto.CS_SUBS_SELECT_DRAGON();
 			req.dragon = dragon;
 			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), 3, JsonUtility.ToJson(req));
+		}
+			/// <summary>The table moves to another state (common game, free game, gamble, ...).</summary>
+		private void SetGameStatus(enGameState status)
+		{
+			_curGameStatus = status;
+		}
+			/// <summary>The server's jackpot pool (grand, major, minor, mini) on the jackpot texts.</summary>
+		private void UpdateJackpotPool(long grand, long major, long minor, long mini, bool justUpdatePool)
+		{
+			ShowTotalJackpot(grand, mini, minor, major, justUpdatePool);
+		}
+			/// <summary>The pause of the free game's trigger and end shows, and of the gamble's leave.</summary>
+		[SerializeField]
+		private float m_ShowDelayTime = 1f;
+
+		private static void SetActive(GameObject go, bool active)
+		{
+			if (go != null)
+			{
+				go.SetActive(active);
+			}
+		}
+
+		/// <summary>Shows the free game's panel (false) or the main game's (true).</summary>
+		private void ShowFreeGamePanel(bool mainGame)
+		{
+			SetActive(m_PlayerHaveFreeGameRoot, !mainGame);
+			SetActive(m_PlayerHaveFreeGameRootV, !mainGame);
+			SetActive(m_PlayerHaveMainGameBetRoot, mainGame);
+			SetActive(m_PlayerHaveMainGameBetRootV, mainGame);
+		}
+
+		/// <summary>The lotus of the free game fades out after its show.</summary>
+		private IEnumerator HideLianhuaElements()
+		{
+			yield return new WaitForSeconds(m_ShowDelayTime);
+			SetActive(m_FreeLianhuaRoot, false);
+			SetActive(m_FreeLianhuaRootV, false);
+			SetActive(m_FreeMuliteRoot, false);
+			SetActive(m_FreeMuliteRootV, false);
+			if (m_LianhuaChar != null)
+			{
+				m_LianhuaChar.gameObject.SetActive(false);
+			}
+			if (m_LianhuaCharV != null)
+			{
+				m_LianhuaCharV.gameObject.SetActive(false);
+			}
+			_freeGameShowLianhuaCor = null;
+		}
+
+		/// <summary>Free games are won (or more are added): the free game's panel shows after the
+		/// trigger's show.</summary>
+		private IEnumerator FreeGameTriggerCoroutine(bool isAdd)
+		{
+			_bIsFreeGameAdd = isAdd;
+			yield return new WaitForSeconds(m_ShowDelayTime);
+			ShowFreeGamePanel(false);
+			_freeGameTriggerCor = null;
+		}
+
+		/// <summary>The free games end: their total win shows, then the main game is back.</summary>
+		private IEnumerator FreeGameWinCoroutine()
+		{
+			if (m_GameTextScp != null)
+			{
+				m_GameTextScp.UpdateLnCurWin(Const17New.GetAlignNum(_lFreeGameTotalWin / GetCoinRatio()));
+			}
+			yield return new WaitForSeconds(m_ShowDelayTime);
+			ShowFreeGamePanel(true);
+			SetGameStatus(enGameState.enGameState_In_CommonGame);
+			_freeGameWinCor = null;
+		}
+
+		/// <summary>The gamble ends: its panel closes and the main game is back.</summary>
+		private IEnumerator GambleLeaveCoroutine()
+		{
+			yield return new WaitForSeconds(m_ShowDelayTime);
+			SetActive(m_GambleRoot, false);
+			SetGameStatus(enGameState.enGameState_In_CommonGame);
+			_gambleLeaveCor = null;
+		}
+			/// <summary>The reels' result as rows x reels: each row list names its row.</summary>
+		private static string[,] ConvertLineBlock(Dragons5Proto.SymbolList[] lines)
+		{
+			int rows = 0;
+			int reels = 0;
+			for (int i = 0; lines != null && i < lines.Length; i++)
+			{
+				rows = Mathf.Max(rows, lines[i].row + 1);
+				reels = Mathf.Max(reels, lines[i].Symbol == null ? 0 : lines[i].Symbol.Length);
+			}
+			string[,] block = new string[rows, reels];
+			for (int i = 0; lines != null && i < lines.Length; i++)
+			{
+				for (int r = 0; lines[i].Symbol != null && r < lines[i].Symbol.Length; r++)
+				{
+					block[lines[i].row, r] = lines[i].Symbol[r];
+				}
+			}
+			return block;
+		}
+
+		/// <summary>A request was sent: its answer is awaited until the resend time.</summary>
+		private void StartWaitResponse()
+		{
+			_fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + Const17New.IntervalTimeForReceiveScrollup;
+		}
+
+		private void ResetWaitStatus()
+		{
+			_fLocalResendOrRecetStartTime = -1f;
+		}
+
+		private bool IsWaitingServer()
+		{
+			return _fLocalResendOrRecetStartTime != -1f;
+		}
+
+		/// <summary>The player stays: the exit box closes.</summary>
+		private void OnCancelExit()
+		{
+			mn.bas(mn.zt());
+			_gTuichuBox = null;
+		}
+			/// <summary>The spin button: spins the reels when they are idle (sub-command 1), or moves
+		/// the turning reels on to their next step.</summary>
+		internal void Spin()
+		{
+			if (m_ScrollWhirlScp != null && m_ScrollWhirlScp.GetScrollStatus() != UIGame17NewScrollWhirlScp.enScrollStatsu.Idle)
+			{
+				SkipScroll();
+				return;
+			}
+			if (!_bIsMyPlayNow || IsWaitingServer())
+			{
+				return;
+			}
+			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), 1, JsonUtility.ToJson(new Dragons5Proto.CS_SUBS_GAME_START()));
+			StartWaitResponse();
 		}
 	}
 }

@@ -32,6 +32,12 @@ namespace GameServer
             return bandarLogicSeq[gid] = n + 1;
         }
 
+        /// <summary>Games whose room-enter reply lists only the seated members (the tables index them by chair).</summary>
+        public readonly HashSet<string> SeatedMemberLists = new HashSet<string>();
+
+        /// <summary>Per game: fills its part of a granted sit reply (the table's logicSeq, whether the player joins the round).</summary>
+        public readonly Dictionary<string, Action<Session, Room, ClientProto.SC_CMD_ROOM_SITDOWN_body>> SitReplies = new Dictionary<string, Action<Session, Room, ClientProto.SC_CMD_ROOM_SITDOWN_body>>();
+
         void RegisterCardsB()
         {
             foreach (var gid in new[] { "8", "9", "10", "11" })
@@ -40,8 +46,17 @@ namespace GameServer
                 OnGame(game, 2, (s, req) => BandarBet(s, game, Private(req).GetProperty("betCount").GetInt32()));
                 OnGame(game, 3, (s, req) => { var seat = BandarSeatOf(s, game); BandarWill(s, game, 3, seat); if (seat.LastBet > 0) BandarBet(s, game, seat.LastBet); });
                 OnGame(game, 4, (s, req) => BandarWill(s, game, 4, BandarSeatOf(s, game)));
-                OnGame(game, 5, (s, req) => BandarWill(s, game, 5, BandarSeatOf(s, game)));
+                OnGame(game, 5, (s, req) => { BandarWill(s, game, 5, BandarSeatOf(s, game)); BandarStandUp(s, game); });
                 RoomPrivates[game] = r => BandarPrivate(game, r);
+                SeatedMemberLists.Add(game);
+                SitReplies[game] = (s, room, body) =>
+                {
+                    var seat = BandarSeatOf(s, game);
+                    seat.Chair = body.member.chair;
+                    seat.Jetton = body.member.jetton;
+                    body.logicSeq = BandarNextSeq(game);
+                    body.isPlaying = true;
+                };
             }
         }
 
@@ -69,14 +84,14 @@ namespace GameServer
 
         /// <summary>
         /// The room's FixRoomTexasInfo (fixRoomPrivate of the room-enter reply): stakes, the bandar
-        /// buy-in and the table waiting for bets, every chair empty, at the game's current logicSeq.
+        /// buy-in and the table waiting for bets (10 s to bet), every chair empty, at the game's current logicSeq.
         /// </summary>
         string BandarPrivate(string gid, Room r)
         {
             dynamic info = BandarObject(gid, "FixRoomTexasInfo");
             info.minGold = (int)r.MinGold; info.maxGold = (int)r.MaxGold; info.bandarBuyIn = (int)r.MinGold * 10;
             dynamic status = BandarObject(gid, "SC_SUBS_GAME_STATUS");
-            status.button = BandarChair; status.gameStatus = (int)gs.enGameState_noStart; status.gameUniqueId = "0";
+            status.button = BandarChair; status.gameStatus = (int)gs.enGameState_bet; status.curOpRemainSec = 10000; status.gameUniqueId = "0";
             bandarLogicSeq.TryGetValue(gid, out var seq);
             status.logicSeq = seq;
             var chairs = new object[r.MaxMember];
@@ -96,6 +111,19 @@ namespace GameServer
         {
             string ns = gid == "8" ? "DaduProto" : gid == "9" ? "BandarQProto" : gid == "10" ? "AduQProto" : "SAKONGProto";
             return Activator.CreateInstance(typeof(DaduProto.ChairStatus).Assembly.GetType(ns + "." + type));
+        }
+
+        /// <summary>Stands the player up once the round is over (every round here ends with its bet): the chips go back to the coins.</summary>
+        void BandarStandUp(Session s, string gid)
+        {
+            var me = MemberOf(s.Account);
+            var room = RoomOf(s.Account);
+            if (me == null || me.chair < 0) return;
+            int chair = me.chair;
+            s.Account.Coins += me.jetton;
+            me.jetton = 0;
+            me.chair = -1;
+            SendToRoom(room, new ClientProto.SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_STANDUP, body = new ClientProto.SC_CMD_ROOM_SITDOWN_body { result = true, gameid = gid, roomid = room.RoomId, member = me, chair = chair, reason = string.Empty, logicSeq = BandarNextSeq(gid) } });
         }
 
         void BandarWill(Session s, string gid, int sub, BandarSeat seat)
@@ -143,7 +171,7 @@ namespace GameServer
             var chairs = Array.CreateInstance(chair.GetType(), 1); chairs.SetValue(chair, 0);
             BandarSend(s, gid, 7, "SC_SUBS_GAME_START", seat, m =>
             {
-                m.button = BandarChair; m.waitTime = 10;
+                m.button = BandarChair; m.waitTime = 10000;
                 if (gid == "10") m.gameUniqueId = seat.Round; else m.gameUniqueId = seat.Round.ToString();
                 BandarSetField(m, "playerIdList", chairs);
                 BandarSetField(m, "shortHistory", seat.History.ToArray());
@@ -158,7 +186,7 @@ namespace GameServer
             sure.charId = seat.Chair; sure.bet = betCount; sure.totalJetton = (int)seat.Jetton; sure.allPacketJetton = (int)Math.Min(account.Coins, int.MaxValue);
             var sures = Array.CreateInstance(sure.GetType(), 1); sures.SetValue(sure, 0);
             BandarSend(s, gid, 9, "SC_SUBS_GAME_STOP_BET", seat, m => { BandarSetField(m, "chairBetSure", sures); m.gameStatus = gs.enGameState_dealing; });
-            BandarSend(s, gid, 10, "SC_SUBS_GAME_DEALING", seat, m => { m.waitTime = 3; });
+            BandarSend(s, gid, 10, "SC_SUBS_GAME_DEALING", seat, m => { m.waitTime = 3000; });
             int[] mine = BandarDeal(gid), bandar = BandarDeal(gid);
             BandarSend(s, gid, 1, "SC_SUBS_SEND_HAND_CARD", seat, m => { m.charId = seat.Chair; m.cardList = mine; });
             bool win = BandarScore(gid, mine) > BandarScore(gid, bandar);
@@ -170,9 +198,8 @@ namespace GameServer
             dynamic me = BandarObject(gid, "CmpPlayer");
             me.CharId = seat.Chair; me.playerid = account.Id.ToString(); me.bet = betCount; me.holeCards = mine;
             me.winJetton = win ? betCount - fee : -betCount; me.feeJetton = fee; me.totalJetton = seat.Jetton; me.allPacketJetton = account.Coins;
-            dynamic house = BandarObject(gid, "CmpPlayer");
-            house.CharId = BandarChair; house.playerid = ""; house.holeCards = bandar; house.winJetton = win ? -(betCount - fee) : betCount;
-            var players = Array.CreateInstance(me.GetType(), 2); players.SetValue(me, 0); players.SetValue(house, 1);
+            // the house has no chair at the table (the tables index the results by chair): only the player's result goes out
+            var players = Array.CreateInstance(me.GetType(), 1); players.SetValue(me, 0);
             BandarSend(s, gid, 6, "SC_SUBS_COMP_CARDS_RES", seat, m => { BandarSetField(m, "AllPlayerCmpRes", players); });
         }
 

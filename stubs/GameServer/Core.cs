@@ -265,7 +265,7 @@ namespace GameServer
         }
 
         void SendRoomEnter(Session s, Room room, bool reconnect) =>
-            s.Send(new SC_CMD_ROOM_ENTER { cmd = (int)enMSGID.CMD_ROOM_ENTER, body = new SC_CMD_ROOM_ENTER_body { result = true, gameid = room.GameId, roomInfo = RoomInfo(room), memberlist = room.Members.ToArray(), isReconnect = reconnect } });
+            s.Send(new SC_CMD_ROOM_ENTER { cmd = (int)enMSGID.CMD_ROOM_ENTER, body = new SC_CMD_ROOM_ENTER_body { result = true, gameid = room.GameId, roomInfo = RoomInfo(room), memberlist = room.Members.Where(m => m.chair >= 0 || !SeatedMemberLists.Contains(room.GameId)).ToArray(), isReconnect = reconnect } });
 
         /// <summary>Leaves the room, taking the chips on the table back to the account's coins.</summary>
         public void LeaveRoom(Account a)
@@ -296,6 +296,7 @@ namespace GameServer
                 reply.body.result = true;
                 reply.body.gameid = room.GameId;
                 reply.body.member = me;
+                if (SitReplies.TryGetValue(room.GameId, out var fill)) fill(s, room, reply.body);
             }
             if (reply.body.result) SendToRoom(room, reply); else s.Send(reply);
         }

@@ -57,4 +57,47 @@ public class CardsBBandarTests
         }
         finally { server.Stop(); }
     }
+
+    /// <summary>Logs in and enters the game's first Bandar room, until the table has started.</summary>
+    static void EnterTable(GameServer.Server server, string account, string gameId)
+    {
+        Harness.StartProgram(server);
+        Assert.True(Harness.LoginToLobby(account, "secret"));
+        RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, gameId.PadLeft(2, '0') + "1");
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 15f));
+    }
+
+    [Theory]
+    [InlineData("8", "tab8", "BandarBuy", "BandarStakes")]
+    [InlineData("9", "tab9", "BandarQBuy", "BandarQStakes")]
+    [InlineData("10", "tab9", "BandarADuQBuy", "BandarADuQStakes")]
+    [InlineData("11", "tab9", "SaKongBuy", "SaKongStakes")]
+    public void BandarTableSitsBetsRebetsAndStands(string gameId, string seats, string buyPage, string stakesPage)
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            string account = "seat" + gameId, table = "DyUIRoot/Game" + gameId + "/";
+            EnterTable(server, account, gameId);
+            var me = server.Accounts[account];
+            // the seat's sit button opens the buy-in page, whose buy button sits the player down
+            Assert.True(Harness.Tap(table + seats + "/2/imgSit"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + buyPage + "/mBuyBtn") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/" + buyPage + "/mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => server.MemberOf(me)?.chair == 2, 5f));
+            // seated at a table waiting for bets: the bet page opens; its bet runs the round to the result
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + stakesPage + "/mBetBtn") != null, 5f));
+            int seq = LogicSeq(gameId);
+            Assert.True(Harness.Tap("DyUIRoot/" + stakesPage + "/mBetBtn"));
+            Assert.True(Harness.RunUntil(() => LogicSeq(gameId) == seq + 6, 10f));
+            // rebet: the same stake again, a second round
+            Assert.True(Harness.Tap(table + "sameGame"));
+            Assert.True(Harness.RunUntil(() => LogicSeq(gameId) == seq + 13, 10f));
+            // stand: the seat empties and the chips go back to the coins
+            Assert.True(Harness.Tap(table + "standUp"));
+            Assert.True(Harness.RunUntil(() => LogicSeq(gameId) == seq + 15, 10f));
+            Assert.Equal(-1, server.MemberOf(me).chair);
+        }
+        finally { server.Stop(); }
+    }
 }

@@ -168,6 +168,50 @@ public class LotteryTests
         return UIGame30Root.GetInstance();
     }
 
+    /// <summary>Deals and draws with no hold until a hand wins; the winning draw.</summary>
+    static JokerPokerProto.SC_SUBS_HOLD_CARD PlayUntilAWin(UIGame30Root root)
+    {
+        JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+        for (int hand = 0; hand < 40 && (draw == null || draw.iWinScore == 0); hand++)
+        {
+            lastEvent = null;
+            Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "mCardR"), 5f));
+            lastEvent = null;
+            Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
+            draw = ((fh)lastEvent).oq;
+        }
+        Assert.True(draw.iWinScore > 0);
+        return draw;
+    }
+
+    [Fact]
+    public void AWonHandIsSavedIntoTheTablesBalance()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterJokerRoom(server, "saver");
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            var draw = PlayUntilAWin(root);
+            // the win is shown on its paytable row until saved; save counts it into the money
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/saveBtn") != null, 5f));
+            Assert.Equal(draw.iWinScore, Field<long>(root, "myWinCoin"));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/saveBtn"));
+            Assert.True(Harness.RunUntil(() => Field<long>(root, "myWinCoin") == 0, 5f));
+            long table = server.MemberOf(server.Accounts["saver"]).jetton;
+            Assert.Equal(draw.allPacketJetton, table);
+            Assert.Equal(table, Field<long>(root, "myMoney"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(table), 10f));
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
+    }
+
     [Fact]
     public void AWonHandIsGambledAndCollectedBackToTheTable()
     {
@@ -176,19 +220,7 @@ public class LotteryTests
         {
             var root = EnterJokerRoom(server, "gambler");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
-            // hands are dealt and drawn with no hold until one wins
-            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
-            for (int hand = 0; hand < 40 && (draw == null || draw.iWinScore == 0); hand++)
-            {
-                lastEvent = null;
-                Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-                Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "mCardR"), 5f));
-                lastEvent = null;
-                Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-                Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
-                draw = ((fh)lastEvent).oq;
-            }
-            Assert.True(draw.iWinScore > 0);
+            var draw = PlayUntilAWin(root);
             long table = server.MemberOf(server.Accounts["gambler"]).jetton;
 
             // gamble: the win is staked, a guess doubles or loses it, collect brings it back
