@@ -5,6 +5,8 @@ using System.Collections.Generic;
 
 namespace ClientProto
 {
+	// The room list of a room type (Joker Poker's code multiplier * 1000 + group, e.g. 1001).
+	public partial class CS_CMD_QUERY_ROOMLIST_body { public int roomType; }
 	[Serializable] public partial class CS_SUBS_QUERY_LOTTERY_HISTORY { public int cmd; public int countryType; public bool isBetList; }
 	[Serializable] public partial class oneBetHistory_Lottery
 	{

@@ -90,7 +90,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_SITDOWN, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, SitDownNotify.Read(msg)));
 		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_STANDUP, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, StandUpNotify.Read(msg)));
 		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_INFO_UPDATE, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, msg));
-		LMNetManager.AddEventListener(enMSGID.CMD_QUERY_ROOMLIST, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, msg));
+		LMNetManager.AddEventListener(enMSGID.CMD_QUERY_ROOMLIST, (MNetMsg msg) => this.Post(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, RoomListOf(msg)));
 		LMNetManager.AddEventListener(enMSGID.CMD_LOBBY_WORD_GAME, this.OnLobbyWord);
 		LMNetManager.AddEventListener(enMSGID.CMD_JACKPOT_PUSH, this.OnJackpotPush);
 		LMNetManager.AddEventListener(enMSGID.CMD_QUERY_MAIL_ISREAD, this.OnUnreadMail);
@@ -181,6 +181,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		request.cmd = (int)enMSGID.CMD_QUERY_ROOMLIST;
 		request.body = new CS_CMD_QUERY_ROOMLIST_body();
 		request.body.gameid = gameId;
+		request.body.roomType = roomType;
 		Send(request);
 	}
 

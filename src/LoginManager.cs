@@ -1003,7 +1003,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     private void OnQueryCurrentFixRoom(MNetMsg message)
     {
-        mn.bas(mn.sm);
+        mn.bas(mn.sn);
         if (message != null)
         {
             var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(message.msgData);

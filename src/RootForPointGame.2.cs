@@ -113,19 +113,19 @@ public partial class RootForPointGame : MonoBehaviour
 	private int mZhuangJiaChair = -1;
 
 	[SerializeField]
-	private Sprite[] mChipsImage = new Sprite[6];
+	private Sprite[] mChipsImage;
 
 	[SerializeField]
-	private Sprite[] mOpenPokerSprites = new Sprite[9];
+	private Sprite[] mOpenPokerSprites;
 
 	[SerializeField]
-	private Texture[] cardForntTexture = new Texture[9];
+	private Texture[] cardForntTexture;
 
 	[SerializeField]
-	private GameObject[] mPlayerFivePtn = new GameObject[5];
+	private GameObject[] mPlayerFivePtn;
 
 	[SerializeField]
-	private GameObject[] mPlayerSevenPtn = new GameObject[7];
+	private GameObject[] mPlayerSevenPtn;
 
 	[SerializeField]
 	private Text mMainPotValueText;

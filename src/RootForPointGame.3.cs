@@ -28,10 +28,10 @@ public partial class RootForPointGame
 	private UIGamePointBuyJackpot mGame4BuyJackpot;
 
 	[SerializeField]
-	private UIPointPlayer[] mGame4PlayerArray = new UIPointPlayer[7];
+	private UIPointPlayer[] mGame4PlayerArray;
 
 	[SerializeField]
-	private GameObject[] mGame5AllinChipsRoot = new GameObject[7];
+	private GameObject[] mGame5AllinChipsRoot;
 
 	[SerializeField]
 	private GameObject mTablePKGo;
@@ -40,10 +40,10 @@ public partial class RootForPointGame
 	private GameObject mTablePkTxt;
 
 	[SerializeField]
-	private Transform[] mPkGoTf = new Transform[7];
+	private Transform[] mPkGoTf;
 
 	[SerializeField]
-	private Transform[] mPkTxtTf = new Transform[7];
+	private Transform[] mPkTxtTf;
 
 	[SerializeField]
 	private Button mAddChipsButton;

@@ -1705,6 +1705,10 @@ public class UIGame10Root : MonoBehaviour
             BtnActive(true);
             isSite = true;
             curTableS[body.chairId].ShowCharImg(member, true);
+            if (isPlay)
+            {
+                curTableS[body.chairId].ShowStakesPage(minCoin, maxCoin, tableMoney, index);
+            }
         }
         if (!tablePeople.Contains(chair))
         {

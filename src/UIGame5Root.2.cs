@@ -64,6 +64,8 @@ public partial class UIGame5Root
 	[SerializeField]
 	private Button mHistoryButton;
 	[SerializeField]
+	private Sprite[] mEmotionSprites;
+	[SerializeField]
 	private GameObject mTablePKGo;
 	[SerializeField]
 	private Text mTableJackPotText;
@@ -133,6 +135,24 @@ public partial class UIGame5Root
 		{
 			this.mHistoryButton.onClick.AddListener(this.OpenHistoryPage);
 		}
+		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, this.OnChat);
+	}
+
+	/// <summary>A table chat line or emoji (type 3) shows in its sender's (player id) talk bubble.</summary>
+	private void OnChat(MNetMsg msg)
+	{
+		ClientProto.SC_CMD_CHAT chat = msg.Parse<ClientProto.SC_CMD_CHAT>();
+		if (chat.body == null || chat.body.content == null || chat.body.gameid != this.mGameID)
+		{
+			return;
+		}
+		foreach (ClientProto.RoomMember member in RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList())
+		{
+			if (member.id == chat.body.playerId.ToString() && member.chair >= 0 && member.chair < this.mGamePlayerList.Count)
+			{
+				this.mGamePlayerList[member.chair].ShowPlayerChat(chat.body.content.type == 3, chat.body.content.tent, this.mEmotionSprites);
+			}
+		}
 	}
 
 	/// <summary>The table's history button: the hand history page asks the server for the hands.</summary>
@@ -157,6 +177,7 @@ public partial class UIGame5Root
 		notify.RemoveEventListener(14, this.OnChangeTurn);
 		notify.RemoveEventListener(4, this.OnGameEnd);
 		notify.RemoveEventListener(16, this.OnGameEnd);
+		LMNetManager.RemoveEventListener(enMSGID.CMD_CHAT, this.OnChat);
 		if (sInstance == this)
 		{
 			sInstance = null;

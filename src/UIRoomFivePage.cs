@@ -648,7 +648,7 @@ public partial class UIRoomFivePage : MonoBehaviour
         }
 
         // 二次刷新房间
-        RenteZo<LobbyManager>.GetInstance().SendHall_ReqStartGame_H(mGameId.ToString(), b);
+        RenteZo<LobbyManager>.GetInstance().GetRoomInfo(mGameId.ToString(), b);
     }
 
 
@@ -739,7 +739,7 @@ public partial class UIRoomFivePage : MonoBehaviour
     /// <param name="roomType"></param>
     void OnEnterGame(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().SendHall_ReqStartGame_H(gameId, roomType);
+        RenteZo<LobbyManager>.GetInstance().GetRoomInfo(gameId, roomType);
     }
 
     void ActiveRefThing()
@@ -1401,7 +1401,7 @@ public partial class UIRoomFivePage : MonoBehaviour
 
     void OnEnterGameH(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().SendHall_ReqStartGame_H(gameId, roomType);
+        RenteZo<LobbyManager>.GetInstance().GetRoomInfo(gameId, roomType);
     }
 
     void Click_Reflash()

@@ -166,7 +166,7 @@ namespace Game17New
 
             // The selected marker matches by GameObject name, which CreateBetMenu sets to the
             // shown text. Two bets with the same text therefore both show img_on.
-            string selectTile = GetBetText(UIGame17NewRoot.Instance.GetBet());
+            string selectTile = GetBetText(UIGame17NewRoot.Instance.CurGameBetCount);
             for (int z = 0; z < this._BetMenuButtonsH.Length; z++)
             {
                 this._BetMenuButtonsH[z].transform.Find("img_on")
@@ -789,7 +789,7 @@ namespace Game17New
         {
             if (UIGame17NewRoot.Instance != null)
             {
-                if (!UIGame17NewRoot.Instance.HasGamble())
+                if (!UIGame17NewRoot.Instance.IsOpenGamble)
                     show = false;
             }
             m_GambleButtonH.gameObject.SetActive(show);
@@ -922,7 +922,7 @@ namespace Game17New
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
-                UIGame17NewRoot.Instance.BonusStart();
+                UIGame17NewRoot.Instance.OnClickGambleStartBtn();
             }
 
 

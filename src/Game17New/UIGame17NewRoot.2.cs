@@ -464,7 +464,7 @@ namespace Game17New
             {
                 OnSpecialGameComing();
             }
-            m_GameButtonScp.RefreshButtonStatus(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
+            m_GameButtonScp.ChangeSpinButton(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
             m_GameTextScp.SetPeriode(msg.periode.ToString());
             m_GameTextScp.SetPeriodeV(msg.periode.ToString());
             _bOpenGamble = msg.bOpenGamble;
@@ -478,9 +478,9 @@ namespace Game17New
                     log = log + "Periode : " + msg.periode.ToString() + "\n";
                     log = log + "Line : " + msg.winPayLineInfo[i].iLineNum.ToString() + "\n";
                     log = log + "combination : " + msg.winPayLineInfo[i].WinSymbol.ToString() + "\n";
-                    log = log + "Bet amount : " + GetBetAmount().ToString() + "\n";
+                    log = log + "Bet amount : " + CurTotalBet.ToString() + "\n";
                     log = log + "Odds : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
-                    log = log + "Win total : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * GetBetAmount()).ToString() + "\n";
+                    log = log + "Win total : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * CurTotalBet).ToString() + "\n";
                     log += "......................................\n";
                 }
                 m_GameTextScp.UpdateLnCurWinText(log);
@@ -714,9 +714,9 @@ namespace Game17New
                     log += "Periode : - \n";
                     log = log + "Line : " + msg.winPayLineInfo[i].iLineNum + "\n";
                     log = log + "combination : " + msg.winPayLineInfo[i].WinSymbol + "\n";
-                    log = log + "Bet amount : " + GetBetAmount().ToString() + "\n";
+                    log = log + "Bet amount : " + CurTotalBet.ToString() + "\n";
                     log = log + "Odds : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier).ToString() + "\n";
-                    log = log + "Win total : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * GetBetAmount()).ToString() + "\n";
+                    log = log + "Win total : " + (msg.winPayLineInfo[i].winScore * msg.winPayLineInfo[i].SelectMultiplier * CurTotalBet).ToString() + "\n";
                     log += "......................................\n";
                 }
                 m_GameTextScp.UpdateLnCurWinText(log);

@@ -182,7 +182,7 @@ namespace Game17New
             {
                 m_GameButtonScp.EnableTurbo();
             }
-            m_GameButtonScp.UpdateStatus(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.ChangeSpinButton(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
 
         }
 
@@ -397,7 +397,7 @@ namespace Game17New
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
                 RefreshAutoState();
-                m_GameButtonScp.UpdateStatus(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+                m_GameButtonScp.ChangeSpinButton(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             }
             else
             {
@@ -651,7 +651,7 @@ namespace Game17New
             RefreshCoinColor();
             // The buttons are locked right away as if spinning, before the server replies, so a
             // second tap cannot send the start again.
-            m_GameButtonScp.UpdateStatus(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.ChangeSpinButton(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
             // This sets the deadline for the server's reply to the start request.
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + Const17New.IntervalTimeForReceiveScrollup;
         }
@@ -808,7 +808,7 @@ namespace Game17New
         {
             ShowGainWinCoin(pos);
             UpdateCoinColor(true);
-            m_GameButtonScp.UpdateStatus(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.ChangeSpinButton(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, false);
         }
 
         string PendingText

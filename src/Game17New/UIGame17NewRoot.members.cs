@@ -183,7 +183,8 @@ namespace Game17New
 				m_FrameAniScpV.StopAll();
 			}
 		}
-			internal int GetLogicSeq()
+
+		internal int GetLogicSeq()
 		{
 			return asn;
 		}
@@ -205,20 +206,6 @@ namespace Game17New
 			return (long)CurTotalBet;
 		}
 
-		internal float GetBetAmount()
-		{
-			return CurTotalBet;
-		}
-
-		internal bool HasGamble()
-		{
-			return _bOpenGamble;
-		}
-
-		internal float GetBet()
-		{
-			return _iBetCount;
-		}
 			/// <summary>The player chose the dragon of the free games (sub-command 3).</summary>
 		internal void jad(string dragon)
 		{

@@ -313,7 +313,7 @@ namespace Game6
             {
                 mCashText.gameObject.SetActive(state != UIGame6Root.GameMode.Watcher);
             }
-            this.mBetButton.GetComponentInChildren<Text>().text =
+            this.mBetButton.GetComponentInChildren<Text>(true).text =
                 RenteZo<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_BUTTON_BET);
         }
         #region 补充协同

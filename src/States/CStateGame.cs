@@ -10,6 +10,11 @@ public class CStateGame : ml
 	public const string GameRootPath = "Prefabs/GameRoot/Game";
 
 	/// <summary>
+	/// 皮肤11的多米诺 (游戏5) 在点数游戏的3D桌上玩 (房间页 mn.bak 也是点数游戏的)
+	/// </summary>
+	public const string PointGameRootPath = "Prefabs/GameRoot/PointGame";
+
+	/// <summary>
 	/// 各游戏根的启动方法名
 	/// </summary>
 	static readonly string[] StartMethods = { "MyStart", "SetupGame" };
@@ -24,7 +29,7 @@ public class CStateGame : ml
 			StateMachineManager.ChangeState("CStateHome");
 			return;
 		}
-		GameObject prefab = Resources.Load<GameObject>(GameRootPath + enter.gameid);
+		GameObject prefab = Resources.Load<GameObject>(LoginManager.IsSkin11 && enter.gameid == "5" ? PointGameRootPath : GameRootPath + enter.gameid);
 		if (prefab == null)
 		{
 			Debug.LogError("no game root for game " + enter.gameid);

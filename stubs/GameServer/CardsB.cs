@@ -1,7 +1,9 @@
 // Game server stand-in, part cardsB: one round of each Bandar table (8 DaDu, 9 BandarQ, 10 ADuQ,
 // 11 SaKong) against the house bandar, dealt with the server's Random. A bet (sub 2) opens the
 // round: start, the bet, stop-bet, dealing, the hands and the result follow, each with the next
-// logicSeq. Sub 3 (same game again), 4 (back to lobby) and 5 (stand up) answer with their will-flags.
+// logicSeq. Sub 3 (same game again), 4 (back to lobby) and 5 (stand up) answer with their will-flags;
+// as the round is over, 4 then leaves the room and 5 stands the player up. The chips at the table are
+// the sit's buy-in (the member's jetton).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,7 +47,8 @@ namespace GameServer
                 string game = gid;
                 OnGame(game, 2, (s, req) => BandarBet(s, game, Private(req).GetProperty("betCount").GetInt32()));
                 OnGame(game, 3, (s, req) => { var seat = BandarSeatOf(s, game); BandarWill(s, game, 3, seat); if (seat.LastBet > 0) BandarBet(s, game, seat.LastBet); });
-                OnGame(game, 4, (s, req) => BandarWill(s, game, 4, BandarSeatOf(s, game)));
+                // the round is over (every round here ends with its bet): the player leaves for the lobby as cmd 32 does
+                OnGame(game, 4, (s, req) => { BandarWill(s, game, 4, BandarSeatOf(s, game)); handlers[(int)enMSGID.CMD_ROOM_BACKLOBBY](s, req); });
                 OnGame(game, 5, (s, req) => { BandarWill(s, game, 5, BandarSeatOf(s, game)); BandarStandUp(s, game); });
                 RoomPrivates[game] = r => BandarPrivate(game, r);
                 SeatedMemberLists.Add(game);
@@ -64,7 +67,7 @@ namespace GameServer
         {
             if (!s.Account.Data.TryGetValue("bandar" + gid, out var o))
             {
-                o = new BandarSeat { Jetton = Math.Min(s.Account.Coins, 20000) };
+                o = new BandarSeat();
                 s.Account.Data["bandar" + gid] = o;
             }
             return (BandarSeat)o;
@@ -176,28 +179,33 @@ namespace GameServer
                 BandarSetField(m, "playerIdList", chairs);
                 BandarSetField(m, "shortHistory", seat.History.ToArray());
             });
+            // the chips on the table are the member's (the buy-in of the sit); the coins off the table stay
+            var member = MemberOf(account);
             seat.Jetton -= betCount;
-            account.Coins -= betCount;
+            if (member != null) member.jetton = seat.Jetton;
             BandarSend(s, gid, 2, "SC_SUBS_SEND_BET", seat, m =>
             {
-                m.iCharId = seat.Chair; m.betCount = betCount; m.totalJetton = seat.Jetton; m.allPacketJetton = account.Coins;
+                m.iCharId = seat.Chair; m.betCount = betCount; m.totalJetton = seat.Jetton; m.allPacketJetton = account.Coins + seat.Jetton;
             });
             dynamic sure = BandarObject(gid, "betSure");
-            sure.charId = seat.Chair; sure.bet = betCount; sure.totalJetton = (int)seat.Jetton; sure.allPacketJetton = (int)Math.Min(account.Coins, int.MaxValue);
+            sure.charId = seat.Chair; sure.bet = betCount; sure.totalJetton = (int)seat.Jetton; sure.allPacketJetton = (int)Math.Min(account.Coins + seat.Jetton, int.MaxValue);
             var sures = Array.CreateInstance(sure.GetType(), 1); sures.SetValue(sure, 0);
             BandarSend(s, gid, 9, "SC_SUBS_GAME_STOP_BET", seat, m => { BandarSetField(m, "chairBetSure", sures); m.gameStatus = gs.enGameState_dealing; });
             BandarSend(s, gid, 10, "SC_SUBS_GAME_DEALING", seat, m => { m.waitTime = 3000; });
             int[] mine = BandarDeal(gid), bandar = BandarDeal(gid);
-            BandarSend(s, gid, 1, "SC_SUBS_SEND_HAND_CARD", seat, m => { m.charId = seat.Chair; m.cardList = mine; });
+            // SaKong deals every chair's three cards in one list (chair * 3 onwards); the others a hand of their own
+            int[] dealt = mine;
+            if (gid == "11") { dealt = new int[3 * Math.Max(6, RoomOf(account)?.MaxMember ?? 0)]; Array.Copy(mine, 0, dealt, Math.Max(seat.Chair, 0) * 3, 3); }
+            BandarSend(s, gid, 1, "SC_SUBS_SEND_HAND_CARD", seat, m => { m.charId = seat.Chair; m.cardList = dealt; });
             bool win = BandarScore(gid, mine) > BandarScore(gid, bandar);
             long fee = win ? betCount / 20 : 0;
             long won = win ? betCount * 2 - fee : 0;
             seat.Jetton += won;
-            account.Coins += won;
+            if (member != null) member.jetton = seat.Jetton;
             seat.History.Add(win ? (int)gt.enWinShort_PlayerWin : (int)gt.enWinShort_bandarWin);
             dynamic me = BandarObject(gid, "CmpPlayer");
             me.CharId = seat.Chair; me.playerid = account.Id.ToString(); me.bet = betCount; me.holeCards = mine;
-            me.winJetton = win ? betCount - fee : -betCount; me.feeJetton = fee; me.totalJetton = seat.Jetton; me.allPacketJetton = account.Coins;
+            me.winJetton = win ? betCount - fee : -betCount; me.feeJetton = fee; me.totalJetton = seat.Jetton; me.allPacketJetton = account.Coins + seat.Jetton;
             // the house has no chair at the table (the tables index the results by chair): only the player's result goes out
             var players = Array.CreateInstance(me.GetType(), 1); players.SetValue(me, 0);
             BandarSend(s, gid, 6, "SC_SUBS_COMP_CARDS_RES", seat, m => { BandarSetField(m, "AllPlayerCmpRes", players); });

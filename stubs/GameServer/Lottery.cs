@@ -103,6 +103,14 @@ namespace GameServer
                     gameStatus = JokerPokerProto.GameState.GameEnd, gameUniqueId = (int)NextId(), localJackpotScore = 500000, onlineJackpotScore = 1000000, sceneInfo = "",
                 });
             };
+            // Joker Poker's room page asks the room list of a room type (multiplier * 1000 + group);
+            // the other games keep Core's list (Core registers first)
+            handlers.TryGetValue((int)enMSGID.CMD_QUERY_ROOMLIST, out var coreRoomList);
+            On((int)enMSGID.CMD_QUERY_ROOMLIST, (s, req) =>
+            {
+                var q = Read<CS_CMD_QUERY_ROOMLIST>(req).body;
+                if (q?.gameid == "30") JokerRoomList(s, q.roomType); else coreRoomList?.Invoke(s, req);
+            });
             OnGame("40", 1, (s, req) => LotteryBet(s, Read<LotteryProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
             OnGame("40", 14, (s, req) =>
             {
@@ -213,6 +221,31 @@ namespace GameServer
                 if (b.betJetton < room.minBet || b.betJetton > room.maxBet) return "The bet Number must be >= " + room.minBet + " and <= " + room.maxBet;
             }
             return bets.Sum(b => b.betActualJetton) > coins ? "Not enough coins" : null;
+        }
+
+        /// <summary>The room list reply of game 30: the body carries the game id beside the list.</summary>
+        [Serializable] sealed class JokerRoomListBody : JokerPokerProto.SC_SUBS_QUERY_ROOMLIST { public string gameid; }
+        [Serializable] sealed class JokerRoomListReply { public int cmd; public JokerRoomListBody body; }
+
+        /// <summary>Joker Poker's rooms of a room type: each room type of the game is a multiplier with one
+        /// group (R1); a room shows its player and its last big hands.</summary>
+        void JokerRoomList(Session s, int code)
+        {
+            var rooms = RoomsOf("30");
+            if (code == 0) code = 1001;
+            var types = rooms.Select(r => r.RoomType).Distinct().OrderBy(t => t).ToArray();
+            var body = new JokerRoomListBody
+            {
+                gameid = "30", roomType = code, roomTypeList = types, OnlineJackPotScore = 1000000, willShowMessage = "",
+                jackpotRoomType = types.Select(t => new JokerPokerProto.JackpotRoomType { roomType = t, jackpotList = new[] { 1 } }).ToArray(),
+                roomList = rooms.Where(r => r.RoomType == code / 1000 && code % 1000 == 1).Select(r => new JokerPokerProto.RoomSnapshot
+                {
+                    roomId = int.Parse(r.RoomId), playerName = r.Members.FirstOrDefault()?.name ?? "", localJackPotScore = 500000,
+                    history = Accounts.Values.SelectMany(a => State<JokerState>(a, "joker").History).Where(h => h.roomId == int.Parse(r.RoomId))
+                        .Reverse().Take(5).Select(h => new JokerPokerProto.HistorySnapshotNew { cardType = h.cardType, winJetton = h.score }).ToArray(),
+                }).ToArray(),
+            };
+            s.Send(new JokerRoomListReply { cmd = (int)enMSGID.CMD_QUERY_ROOMLIST, body = body });
         }
 
         void JokerDeal(Session s, JokerPokerProto.CS_SUBS_GAME_START start)

@@ -155,6 +155,45 @@ public class CardsATests
         finally { server.Stop(); }
     }
 
+    /// <summary>The own seat of the Domino table, once the player sits.</summary>
+    static Game5.UIGame5Player DominoSeat(UIGame5Root root)
+    {
+        Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+        return Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList")[RenteZo<LobbyManager>.GetInstance().GetSelfChair()];
+    }
+
+    [Fact]
+    public void DominoHeadOpensTheProfileCardOfTheSeatedPlayer()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dprof", "5");
+            var seat = DominoSeat(UIGame5Root.GetInstance());
+            var head = Field<UnityEngine.UI.Button>(Field<Game5.UIGame5PlayerPoker>(seat, "mUIGame4PlayerPokerGame"), "mHeadButton");
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(head.gameObject));
+            Game5.UIGame5ProfilePage page = null;
+            Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5ProfilePage>()) != null, 5f));
+            Assert.Equal(server.Accounts["dprof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void DominoChatLineShowsInTheSendersTalkBubble()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dchat", "5");
+            var seat = DominoSeat(UIGame5Root.GetInstance());
+            mn.bax(mn.bai()).GetComponent<Game5.UIGame5ChatPage>().SetShowChatText(null, "good luck");
+            var talk = Field<Game5.UIGame5Talk>(seat, "mTalk");
+            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == "good luck", 5f));
+        }
+        finally { server.Stop(); }
+    }
+
     [Fact]
     public void BigTwoCardPressRaisesItAndASecondPressDropsIt()
     {

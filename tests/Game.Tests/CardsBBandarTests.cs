@@ -15,37 +15,13 @@ public class CardsBBandarTests
         }
     }
 
-    [Theory]
-    [InlineData("8")]
-    [InlineData("9")]
-    [InlineData("10")]
-    [InlineData("11")]
-    public void BandarTableStartsFromTheLobby(string gameId)
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("bandar" + gameId, "secret"));
-            RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, gameId.PadLeft(2, '0') + "1");
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 5f));
-            // the table started from the room snapshot and took its logic sequence
-            Assert.Equal(0, LogicSeq(gameId));
-        }
-        finally { server.Stop(); }
-    }
-
     [Fact]
     public void BandarTableResyncsOnAMessageOutOfStep()
     {
         var server = Harness.StartServer();
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("bandarseq", "secret"));
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("8", "081");
-            Assert.True(Harness.RunUntil(() => UIGame8Root.GetInstance() != null, 15f));
+            EnterTable(server, "bandarseq", "8");
             var root = UIGame8Root.GetInstance();
             var bus = RenteZo<GlobalEventNotify>.GetInstance();
             // the next sequence is in step and taken
@@ -64,7 +40,10 @@ public class CardsBBandarTests
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
         RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, gameId.PadLeft(2, '0') + "1");
-        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 15f));
+        Assert.True(Harness.RunUntilState("CStateGame"));
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 5f));
+        // the table started from the room snapshot and took its logic sequence
+        Assert.Equal(0, LogicSeq(gameId));
     }
 
     [Theory]
@@ -97,6 +76,9 @@ public class CardsBBandarTests
             Assert.True(Harness.Tap(table + "standUp"));
             Assert.True(Harness.RunUntil(() => LogicSeq(gameId) == seq + 15, 10f));
             Assert.Equal(-1, server.MemberOf(me).chair);
+            // back to lobby: the table's lobby button takes the player out of the room
+            Assert.True(Harness.Tap(table + "renRoom"));
+            Assert.True(Harness.RunUntil(() => server.RoomOf(me) == null, 5f));
         }
         finally { server.Stop(); }
     }

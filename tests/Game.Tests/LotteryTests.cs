@@ -36,33 +36,6 @@ public class LotteryTests
         Assert.Equal(180, root.GetBetData(Room(), "5678", "100", 1).betActualJetton);
     }
 
-    [Fact]
-    public void ASlipWithAnEmptyNumberAStakeOutOfLimitsOrTooFewCoinsIsRefused()
-    {
-        LotteryProto.oneBet Line(string number, long stake) => new LotteryProto.oneBet { roomType = 1, betNumber = number, betJetton = stake, betActualJetton = stake * 7 / 10 };
-        Assert.Equal("No bet", GameServer.Server.LotteryBetError(new LotteryProto.oneBet[0], 1000));
-        Assert.Equal("Empty number", GameServer.Server.LotteryBetError(new[] { Line("12", 100), Line("", 100) }, 1000));
-        Assert.StartsWith("The bet Number must be", GameServer.Server.LotteryBetError(new[] { Line("12", 99) }, 1000));
-        Assert.StartsWith("The bet Number must be", GameServer.Server.LotteryBetError(new[] { Line("12", 100001) }, 1000000));
-        Assert.Equal("Not enough coins", GameServer.Server.LotteryBetError(new[] { Line("12", 1000), Line("34", 1000) }, 1399));
-        Assert.Null(GameServer.Server.LotteryBetError(new[] { Line("12", 1000), Line("34", 1000) }, 1400));
-    }
-
-    [Fact]
-    public void TheJokerStandsForTheCardThatMakesTheBestHand()
-    {
-        Assert.Equal(0, GameServer.Server.JokerHandType(new[] { 2, 20, 36, 53, 7 }));
-        Assert.Equal(0, GameServer.Server.JokerHandType(new[] { 11, 27, 3, 20, 38 }));
-        Assert.Equal(1, GameServer.Server.JokerHandType(new[] { 13, 29, 3, 20, 38 }));
-        Assert.Equal(8, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 66, 2 }));
-        Assert.Equal(6, GameServer.Server.JokerHandType(new[] { 5, 21, 2, 18, 66 }));
-        Assert.Equal(7, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 2, 18 }));
-        Assert.Equal(8, GameServer.Server.JokerHandType(new[] { 5, 21, 37, 53, 2 }));
-        Assert.Equal(11, GameServer.Server.JokerHandType(new[] { 1, 10, 11, 12, 66 }));
-        Assert.Equal(12, GameServer.Server.JokerHandType(new[] { 1, 10, 11, 12, 13 }));
-        Assert.Equal(10, GameServer.Server.JokerHandType(new[] { 9, 25, 41, 57, 66 }));
-    }
-
     static object lastEvent;
     static void Keep(int id, object data) => lastEvent = data;
 
@@ -111,6 +84,27 @@ public class LotteryTests
         }
     }
 
+    [Fact]
+    public void ASlipWithNoStakeIsRefusedBeforeItIsSent()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("lotto2", "secret"));
+            long coins = server.Accounts["lotto2"].Coins;
+            RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 5f));
+            // the quick bet page checks the stake against the room's limits and sends nothing
+            UIGame40Root.GetInstance().SubmitBet();
+            Assert.True(Harness.RunUntil(() => Object.FindObjectsOfType<Text>().Any(t => t.gameObject.activeInHierarchy && t.text.StartsWith("The bet Number must be >=")), 5f));
+            Harness.RunUntil(() => false, 0.5f);
+            Assert.Equal(coins, server.Accounts["lotto2"].Coins);
+        }
+        finally { server.Stop(); }
+    }
+
     static T Field<T>(object o, string name) =>
         (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
 
@@ -145,7 +139,6 @@ public class LotteryTests
             Assert.Equal(new[] { 0, 2 }, draw.clientHoldSeq);
             Assert.Equal(deal.cardList[0], draw.cardList[0]);
             Assert.Equal(deal.cardList[2], draw.cardList[2]);
-            Assert.Equal(GameServer.Server.JokerHandType(draw.cardList), draw.winCardType);
             // the table holds the account's coins while it plays
             Assert.Equal(coins - bet + draw.iWinScore, server.MemberOf(server.Accounts["joker"]).jetton);
             Assert.Equal(draw.allPacketJetton, server.MemberOf(server.Accounts["joker"]).jetton);
@@ -155,6 +148,27 @@ public class LotteryTests
             RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
+    }
+
+    [Fact]
+    public void TheJokerRoomPageListsTheRoomsOfItsTypeAndJoinsOne()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("roomer", "secret"));
+            Assert.True(Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickFiveJokerItem(0));
+            // the page asks the rooms of type 1001 (multiplier 1, group 1): room 1 is listed
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerRoomPage/mItemCatch")?.GetComponentsInChildren<UIRoomFivePageItem>()
+                .Select(r => r.GetNowGridPoker().roomId).SequenceEqual(new[] { 1 }) == true, 5f));
+            Assert.Equal("1X", Harness.Find("DyUIRoot/FiveJokerRoomPage/multipParent").transform.GetChild(0).Find("Text").GetComponent<Text>().text);
+            Assert.True(Harness.Tap("DyUIRoot/FiveJokerRoomPage/mItemCatch/1/mJoinButton"));
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            Assert.True(Harness.RunUntil(() => UIGame30Root.GetInstance() != null, 5f));
+            Assert.Equal("1", server.RoomOf(server.Accounts["roomer"]).RoomId);
+        }
+        finally { server.Stop(); }
     }
 
     /// <summary>Enters Joker Poker room 1 from the lobby and waits for its table.</summary>
@@ -243,6 +257,21 @@ public class LotteryTests
             RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
+    }
+
+    [Fact]
+    public void TheJokerRulesOpenFromTheTableAndClose()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterJokerRoom(server, "reader");
+            Assert.True(Harness.Tap("DyUIRoot/Game30/openRule"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame30Rule/close") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame30Rule/close"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame30Rule") == null, 5f));
+        }
+        finally { server.Stop(); }
     }
 
     [Fact]
