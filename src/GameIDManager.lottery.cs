@@ -13,8 +13,9 @@ public partial class GameIDManager
     public virtual void RevertNumbet() { }
     public virtual void SetAllCoin(int value) { }
     public virtual void SetAllCoinS() { }
-    public virtual void showAllBetNum(int value) { }
-    public virtual void ShowAllBet(int value) { }
+    // a keypad key (a digit, -1 delete) of the number or the stake: the pages take it in SetAllCoin
+    public virtual void showAllBetNum(int value) { SetAllCoin(value); }
+    public virtual void ShowAllBet(int value) { SetAllCoin(value); }
     public virtual void showallBet(int value) { }
     public virtual void EnterSmallPage() { }
     public virtual void Submit4D() { }

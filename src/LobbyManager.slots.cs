@@ -50,3 +50,21 @@ public partial class LobbyManager
 		this.Post(GlobalEventNotify.GAME_EVENT_KEY.LazyLoadHotUpdateFinished, param);
 	}
 }
+
+// The caches a slot game clears as it starts: the symbol images and the logic data kept for it
+// by the lobby.
+public partial class LobbyManager
+{
+	private readonly Dictionary<string, UnityEngine.Sprite> mSymbolImageCache = new Dictionary<string, UnityEngine.Sprite>();
+	private readonly Dictionary<int, string> mLogicDataDictionary = new Dictionary<int, string>();
+
+	public Dictionary<string, UnityEngine.Sprite> GetSymbolImageCache()
+	{
+		return this.mSymbolImageCache;
+	}
+
+	public Dictionary<int, string> GetLogicDataDictionary()
+	{
+		return this.mLogicDataDictionary;
+	}
+}

@@ -31,3 +31,13 @@ public partial class SoundManager
 		}
 	}
 }
+
+// A slot game's sound table: its clips load by name from ClipFolder when first played, so taking
+// the table only ends the music of the page before it.
+public partial class SoundManager
+{
+	public void InitSoundTable(mr.a game, System.Type soundIds)
+	{
+		this.UIChangeStart();
+	}
+}

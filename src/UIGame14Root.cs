@@ -14,6 +14,13 @@ public class UIGame14Root : MonoBehaviour
 	[SerializeField]
 	private Sprite[] mCardSprites;
 
+	/// <summary>The seats' talk bubbles, by chair.</summary>
+	[SerializeField]
+	private UIGame14Talk[] mTalks;
+
+	[SerializeField]
+	private Sprite[] mEmotionSprites;
+
 	private int mLogicSeq;
 
 	public static UIGame14Root GetInstance()
@@ -33,10 +40,48 @@ public class UIGame14Root : MonoBehaviour
 		{
 			cardManager = GetComponentInChildren<CardDataManager>();
 		}
+		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, OnChat);
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSeatChanged);
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, OnSeatChanged);
+	}
+
+	/// <summary>A sit-down or stand-up reply (posted on 12 and 13) joins the room's member list.</summary>
+	private void OnSeatChanged(int id, object arg)
+	{
+		MNetMsg msg = arg as MNetMsg;
+		if (msg == null || (msg.msgId != enMSGID.CMD_ROOM_SITDOWN && msg.msgId != enMSGID.CMD_ROOM_STANDUP))
+		{
+			return;
+		}
+		ClientProto.SC_CMD_ROOM_SITDOWN reply = msg.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>();
+		if (reply.body != null && reply.body.result)
+		{
+			RenteZo<LobbyManager>.GetInstance().UpdateRoomMember(reply.body.member);
+		}
+	}
+
+	/// <summary>A table chat line or emoji (type 3) shows in its sender's (player id) talk bubble.</summary>
+	private void OnChat(MNetMsg msg)
+	{
+		ClientProto.SC_CMD_CHAT chat = msg.Parse<ClientProto.SC_CMD_CHAT>();
+		if (chat.body == null || chat.body.content == null || chat.body.gameid != "14" || mTalks == null)
+		{
+			return;
+		}
+		foreach (ClientProto.RoomMember member in RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList())
+		{
+			if (member.id == chat.body.playerId.ToString() && member.chair >= 0 && member.chair < mTalks.Length)
+			{
+				mTalks[member.chair].ShowTalk(chat.body.content.type == 3, chat.body.content.tent, mEmotionSprites);
+			}
+		}
 	}
 
 	private void OnDestroy()
 	{
+		LMNetManager.RemoveEventListener(enMSGID.CMD_CHAT, OnChat);
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(12, OnSeatChanged);
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, OnSeatChanged);
 		if (instance == this)
 		{
 			instance = null;

@@ -20,4 +20,10 @@ public partial class UIRoomSevenPage
 public class RoomListData
 {
     public SC_SUBS_QUERY_ROOMLIST roomListProto;
+
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void RegisterGame6RoomList()
+    {
+        LobbyManager.RoomListReaders["6"] = (string body) => new RoomListData { roomListProto = UnityEngine.JsonUtility.FromJson<SC_SUBS_QUERY_ROOMLIST>(body) };
+    }
 }

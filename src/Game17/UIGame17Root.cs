@@ -7,7 +7,7 @@ namespace Game17
 {
 	/// <summary>
 	/// The Five Dragon (17) table: the free-game dragon choice, the 12-card jackpot turn and the
-	/// broadcast tag. Game messages arrive as event 9 (Game17Message), the rest goes out through mn.bbb.
+	/// broadcast tag. Game messages arrive as event 9 (GameNtfBean), the rest goes out through mn.bbb.
 	/// </summary>
 	public sealed class UIGame17Root : MonoBehaviour
 	{
@@ -113,14 +113,14 @@ namespace Game17
 
 		private void OnGameMessage(int id, object data)
 		{
-			Game17Message msg = data as Game17Message;
+			GameNtfBean msg = data as GameNtfBean;
 			if (msg == null)
 			{
 				return;
 			}
-			if (msg.jackpotStart != null)
+			if (msg.jackpotMsg != null)
 			{
-				_logicSeq = msg.jackpotStart.logicSeq;
+				_logicSeq = msg.jackpotMsg.logicSeq;
 				Array.Clear(_opened, 0, _opened.Length);
 				_waitTurnOver = false;
 				if (m_JackpotScp != null)
@@ -128,52 +128,24 @@ namespace Game17
 					m_JackpotScp.gameObject.SetActive(true);
 				}
 			}
-			if (msg.turnOver != null)
+			if (msg.turnOverMsg != null)
 			{
-				_logicSeq = msg.turnOver.logicSeq;
+				_logicSeq = msg.turnOverMsg.logicSeq;
 				_waitTurnOver = false;
-				if (msg.turnOver.posX >= 0 && msg.turnOver.posX < _opened.Length)
+				if (msg.turnOverMsg.posX >= 0 && msg.turnOverMsg.posX < _opened.Length)
 				{
-					_opened[msg.turnOver.posX] = true;
+					_opened[msg.turnOverMsg.posX] = true;
 				}
 				if (m_JackpotScp != null)
 				{
-					m_JackpotScp.TurnCardAni(msg.turnOver.posX, msg.turnOver.dragonSeqIndex, Array.IndexOf(Game17Def.vFiveDragonTypes, msg.turnOver.dragon));
+					m_JackpotScp.TurnCardAni(msg.turnOverMsg.posX, msg.turnOverMsg.dragonSeqIndex, Array.IndexOf(Game17Def.vFiveDragonTypes, msg.turnOverMsg.dragon));
 				}
 			}
-			if (msg.selectDragon != null)
+			if (msg.selectDragonMsg != null)
 			{
-				_logicSeq = msg.selectDragon.logicSeq;
-				_selectedDragon = msg.selectDragon.SelectWildName;
+				_logicSeq = msg.selectDragonMsg.logicSeq;
+				_selectedDragon = msg.selectDragonMsg.SelectWildName;
 			}
-		}
-	}
-
-	/// <summary>The event-9 payload of game 17: the message of its sub command.</summary>
-	public sealed class Game17Message
-	{
-		public int subCmd;
-		public SC_SUBS_GAME_START_JACKPOT jackpotStart;
-		public SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turnOver;
-		public SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectDragon;
-
-		public static object Read(int sub, string json)
-		{
-			Game17Message message = new Game17Message();
-			message.subCmd = sub;
-			switch (sub)
-			{
-				case UIGame17Root.SubSelectDragon: message.selectDragon = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(json); break;
-				case 4: message.jackpotStart = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(json); break;
-				case UIGame17Root.SubJackpotTurnOver: message.turnOver = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(json); break;
-			}
-			return message;
-		}
-
-		[System.Runtime.CompilerServices.ModuleInitializer]
-		internal static void RegisterGame17Reader()
-		{
-			LobbyManager.GameMessageReaders[UIGame17Root.GameId] = (sub, json) => Read(sub, json);
 		}
 	}
 }

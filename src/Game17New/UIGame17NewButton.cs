@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 namespace Game17New
 {
-    internal sealed class UIGame17NewButton : MonoBehaviour
+    internal sealed partial class UIGame17NewButton : MonoBehaviour
     {
         #region Panel Setting
 
@@ -414,9 +414,9 @@ namespace Game17New
 
         private void InitBankButton()
         {
-            m_BankButtonH.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsBankOpen());
+            m_BankButtonH.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsCashierButtonOpen());
             m_BankButtonH.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IfGuestAccount());
-            m_BankButtonV.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsBankOpen());
+            m_BankButtonV.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsCashierButtonOpen());
             m_BankButtonV.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IfGuestAccount());
         }
 

@@ -10,7 +10,7 @@ namespace Game17New
     /// Jackpot card board mirrored in a horizontal (H) and vertical (V) layout; every state change
     /// is applied to both so they stay in step.
     /// </summary>
-    internal sealed class UIGame17NewJackpot : MonoBehaviour
+    internal sealed partial class UIGame17NewJackpot : MonoBehaviour
     {
         #region Res
         [Header("Res")]

@@ -4,7 +4,7 @@ namespace Game17New
     using UnityEngine;
     using UnityEngine.UI;
     using DG.Tweening;
-    internal sealed class UIGame17NewPlayerInfo : MonoBehaviour
+    internal sealed partial class UIGame17NewPlayerInfo : MonoBehaviour
     {
         [Header("Horizontal")]
         [SerializeField]

@@ -137,10 +137,10 @@ namespace Game17New
             SetSceneID(17.ToString());
             
             RenteZo<LocManager>.GetInstance().Init<Dragons5LocText>();
-            CommonDataMethod.SelectGameType(GetGType);
+            LMNetManager.AddLogicSeqGetter(GetLogicSeq);
             RenteZo<GameManager>.GetInstance().bfo(EFunctionType.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().LoadSoundAndReleaseOthers(mr.a.FiveDragonNew,typeof(Dragons5SoundName));
+            RenteZo<SoundManager>.GetInstance().InitSoundTable(mr.a.FiveDragonNew,typeof(Dragons5SoundName));
             RenteZo<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_BG_DRAGON, true); //播放背景声音
 
             // Clear any leftover kick flag from an earlier session before input and scroll events
@@ -148,9 +148,9 @@ namespace Game17New
             _bKnickFromServerForGetoutAfterScroll = false;
 
             m_GameButtonScp.MyStart();
-            m_GameButtonScp.onAutoClickCheck = AutoStatusCheck;
-            m_GameButtonScp.onTurboClick = OnAllStop;
-            m_GameButtonScp.onAutoSelectClick = SetAutoTimes;
+            m_GameButtonScp.onAutoClickCheck = CheckWhenAutoClick;
+            m_GameButtonScp.onTurboClick = OnTurboStart;
+            m_GameButtonScp.onAutoSelectClick = onAutoClickHandler;
 
             m_ScrollWhirlScp.MyStart();
             m_ScrollWhirlScpV.MyStart();
@@ -181,7 +181,7 @@ namespace Game17New
             RenteZo<LobbyManager>.GetInstance().GetLogicDataDictionary().Clear();
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, GameMessageNotify);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, OnRoomEnter);
-            InitGameView();
+            UpdateDeviceLayout();
             ReConnectToCommonGame();
             
             m_GameTextScp.UpdateLnCurWinText(string.Empty);
@@ -190,7 +190,7 @@ namespace Game17New
             {
                 // When the reels finish, the game returns to the common game through
                 // DelayEnterCommonGame.
-                m_WhrilScp.SetFinishCallback(this.DelayEnterCommonGame);
+                m_WhrilScp.AddOrientationChangeListener(OnWhirlEnventForSound);
             }
         }
 
@@ -237,18 +237,18 @@ namespace Game17New
 
         private void Event_SubsGame(int eventId, object data)
         {
-            if (data.GetType() != typeof(SubsGameMsg))
+            if (data.GetType() != typeof(GameNtfBean))
             {
                 return;
             }
-            SubsGameMsg msg = (SubsGameMsg)data;
+            GameNtfBean msg = (GameNtfBean)data;
             // Messages already handled, for example ones replayed after a reconnect, are dropped
             // before any state changes.
-            if (IsRepeatedMsg(msg))
+            if (ProcessReceivedData(msg))
             {
                 return;
             }
-            ProcessSubsMsg(msg, false);
+            GameMessageProcess(msg, false);
         }
 
         private void Event_UpdateJackpotPool(Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL updatePackage)

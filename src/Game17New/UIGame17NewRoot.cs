@@ -198,7 +198,7 @@ namespace Game17New
             // total of 10 and 3 used, 7 remain.
             _iFreeTimes = baseMsg.TotalFreeTimes - baseMsg.curFreeTimes;
             _iFreeGameAllowTimes = baseMsg.rmaindSelectDragonTimes;
-            UpdateSelectDragonSprite(baseMsg.selectDragonName);
+            SetSelectDragonName(baseMsg.selectDragonName);
             // The check passes whenever curFreeTimes is no larger than TotalFreeTimes, not only
             // when the free games are used up. So any scene update in which the count has not
             // passed the total switches back to the common game.
@@ -244,7 +244,7 @@ namespace Game17New
             if (boxPage != null)
             {
                 boxPage.Init(enMessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_NOTICE_TITLE),
-                    RenteZo<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_BACKPAGE_BACK_MAKESURE), onAcceptBackToEntrance);
+                    RenteZo<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
             }
         }
         internal bool OnClickeSelectDragonBtn()
@@ -510,7 +510,7 @@ namespace Game17New
             // the local login.
             if (msg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
             {
-                OnOtherLeave(enPlayerState.enPlayerState_Init, string.Empty);
+                SetPlayerStatus(enPlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.UpdateLnCurWin(0);
                 m_GameTextScp.UpdateLnFree(0);
                 SetDefaultGameObj(true);
@@ -577,7 +577,7 @@ namespace Game17New
         {
             // The seq getter and the global listeners registered here must be removed in
             // onDestroy, or a destroyed root would keep getting network messages.
-            SetGameKindId(17.ToString());
+            SetSceneID(17.ToString());
             RenteZo<LocManager>.GetInstance().Init<Game17NewLocTable>();
             LMNetManager.AddLogicSeqGetter(GetLogicSeq);
 
@@ -619,7 +619,7 @@ namespace Game17New
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, GameMessageNotify);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, DeviceTypeChange);
             UpdateDeviceLayout();
-            TotalDataInit();
+            ReConnectToCommonGame();
 
             m_GameTextScp.UpdateLnCurWinText(string.Empty);
             if (m_WhrilScp != null)
@@ -720,7 +720,7 @@ namespace Game17New
             GameNtfBean tNtfBean = (GameNtfBean)vGameMessage;
             // When RetryStateActionNow returns true, the message is held by the retry path and is
             // not processed again here.
-            if (RetryStateActionNow(tNtfBean))
+            if (ProcessReceivedData(tNtfBean))
             {
                 return;
             }

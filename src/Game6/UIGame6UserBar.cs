@@ -551,16 +551,16 @@ namespace Game6
                 }
 
                 Color a = mBetButton.GetComponent<Image>().color;
-                Color b = mBetButton.GetComponentInChildren<Text>().color;
+                Color b = mBetButton.GetComponentInChildren<Text>(true).color;
 
                 mBetButton.GetComponent<Image>().color = new Color(a.r, a.g, a.b, isCanBet ? 1f : 0.5f);
-                mBetButton.GetComponentInChildren<Text>().color = new Color(b.r, b.g, b.b, isCanBet ? 1f : 0.5f);
+                mBetButton.GetComponentInChildren<Text>(true).color = new Color(b.r, b.g, b.b, isCanBet ? 1f : 0.5f);
 
                 a = mFoldButton.GetComponent<Image>().color;
-                b = mFoldButton.GetComponentInChildren<Text>().color;
+                b = mFoldButton.GetComponentInChildren<Text>(true).color;
 
                 mFoldButton.GetComponent<Image>().color = new Color(a.r, a.g, a.b, isCanFold ? 1f : 0.5f);
-                mFoldButton.GetComponentInChildren<Text>().color = new Color(b.r, b.g, b.b, isCanFold ? 1f : 0.5f);
+                mFoldButton.GetComponentInChildren<Text>(true).color = new Color(b.r, b.g, b.b, isCanFold ? 1f : 0.5f);
             }
 
         }

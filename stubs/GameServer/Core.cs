@@ -86,6 +86,7 @@ namespace GameServer
             On((int)enMSGID.CMD_QUERY_ROOMLIST, (s, req) =>
             {
                 var gameId = Read<CS_CMD_QUERY_ROOMLIST>(req).body.gameid;
+                if (gameId == "6") { SevenRoomList(s, Read<CS_CMD_QUERY_ROOMLIST>(req).body.roomType); return; }
                 s.Send(new SC_CMD_QUERY_ROOMLIST { cmd = (int)enMSGID.CMD_QUERY_ROOMLIST, body = new SC_CMD_QUERY_ROOMLIST_body { gameid = gameId, roomList = RoomsOf(gameId).Select(RoomInfo).ToArray() } });
             });
             On((int)enMSGID.CMD_ROOM_ENTER, CoreRoomEnter);
@@ -235,6 +236,28 @@ namespace GameServer
                     rooms[(gameId, id)] = new Room { GameId = gameId, RoomId = id, RoomType = t, MinGold = 1000L * t * t, MaxGold = 1000000L * t };
             }
             return rooms.Values.Where(r => r.GameId == gameId).OrderBy(r => int.Parse(r.RoomId)).ToList();
+        }
+
+        /// <summary>The room list reply of game 6: the body carries the game id beside the list.</summary>
+        [Serializable] sealed class SevenRoomListBody : Poker7Proto.SC_SUBS_QUERY_ROOMLIST { public string gameid; }
+        [Serializable] sealed class SevenRoomListReply { public int cmd; public SevenRoomListBody body; }
+
+        /// <summary>Seven Poker's rooms of a room type; its page counts types from 2 (0 and 1 are
+        /// reserved), so room type t shows as t + 1, and a type below 2 asks for the first.</summary>
+        void SevenRoomList(Session s, int type)
+        {
+            var rooms = RoomsOf("6");
+            var types = rooms.Select(r => r.RoomType + 1).Distinct().OrderBy(t => t).ToArray();
+            if (!types.Contains(type)) type = types[0];
+            var body = new SevenRoomListBody
+            {
+                gameid = "6", roomType = type, roomTypeList = types, willShowMessage = "",
+                roomList = rooms.Where(r => r.RoomType + 1 == type).Select(r => new Poker7Proto.RoomRow
+                {
+                    roomId = int.Parse(r.RoomId), nowName = r.Members.FirstOrDefault()?.name ?? "", hisToday = new int[0], hisYesterday = new int[0],
+                }).ToArray(),
+            };
+            s.Send(new SevenRoomListReply { cmd = (int)enMSGID.CMD_QUERY_ROOMLIST, body = body });
         }
 
         /// <summary>The room the account is in, or null.</summary>

@@ -1,5 +1,5 @@
 // Game server stand-in, part slots: the spins of TelriVex (18) and Nostrum Gems (25) and the
-// jackpot card turn and dragon choice of Five Dragon (17), computed with the server's Random.
+// jackpot card turn and dragon choice of Five Dragon (17) and the rounds of Five Dragon New (1017), computed with the server's Random.
 // A TelriVex spin stops each of 5 reel strips at a random place (3 rows shown), pays every line
 // whose first 3+ symbols from the left match (W stands for any symbol but F and J), gives 5 free
 // spins for 3+ F anywhere and the jackpot pool for 5 J on a line. A Nostrum Gems spin draws 3 gems
@@ -56,6 +56,7 @@ namespace GameServer
             On(ClientLobbySlotGameListCmd, (s, req) => SlotGameList(s));
             RegisterSuperDragon();
             RegisterBirdsParty();
+            RegisterFiveDragonNew();
             GlobalGameMessages["18"] = TelriVexHistoryDetail;
         }
 
@@ -211,7 +212,8 @@ namespace GameServer
 
         void SelectDragon(Session s, Dragons5Proto.CS_SUBS_SELECT_DRAGON req)
         {
-            s.SendGame("17", 3, new Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON { logicSeq = (int)NextId(), SelectWildName = req.dragon, curFreeTimes = 0, curTotalFreeTimes = 8 });
+            s.Account.Data["17.dragon"] = req.dragon;
+            s.SendGame("17", 7, new Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON { logicSeq = Seq17(s), SelectWildName = req.dragon, curFreeTimes = 0, curTotalFreeTimes = FreeSpins17(s), iBet = Bet17(s), PayLineNum = Lines17 });
         }
 
         /// <summary>Five Dragon's jackpot board: 12 cards, each a dragon; the first dragon turned three
@@ -239,9 +241,9 @@ namespace GameServer
             long score = award ? DragonJackpots[Array.IndexOf(Dragons, dragon)] : 0;
             s.Account.Coins += score;
             if (award) { s.Account.Data.Remove("17.board"); s.Account.Data.Remove("17.turned"); }
-            s.SendGame("17", 5, new Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON
+            s.SendGame("17", 4, new Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON
             {
-                logicSeq = (int)NextId(), dragonSeqIndex = req.dragonSeqIndex, posX = req.posX, dragon = dragon, curJetton = s.Account.Coins,
+                logicSeq = Seq17(s), dragonSeqIndex = req.dragonSeqIndex, posX = req.posX, dragon = dragon, curJetton = s.Account.Coins,
                 bAward = award, JackPotDragon = award ? dragon : "", jackPotScore = score, totalWin = score,
             });
         }
@@ -505,6 +507,162 @@ namespace GameServer
                 bHaveSmallGame = false, iBet = req.iBet, periode = periode,
                 allSymbol = Enumerable.Range(0, n).SelectMany(x => Enumerable.Range(0, n).Select(y => new BirdsPartyProto.SymbolInfo { posx = x, posy = y, symbol = board[x][y] })).ToArray(),
                 delInfo = del.ToArray(),
+            });
+        }
+    }
+    // ---- Five Dragon New (1017, game id 17 on the wire): 5 reels of 3 rows. A spin costs the line
+    // bet (tenths) x 30 lines / 10. Each row is a pay line: 3, 4 or 5 of one symbol from the left
+    // (Wild stands for any but Scatter) pay the symbol's odds x the line bet; 3 Scatters anywhere
+    // give free spins, played after a dragon is chosen. A won spin may be gambled: guess a colour
+    // (x2) or a suit (x4) of the next card; a wrong guess loses the stake, and the stake is banked
+    // when the gamble is left (sub 14 again).
+    public sealed partial class Server
+    {
+        public static readonly string[] DragonNewSymbols = { "Wild", "Scatter", "Ace", "King", "Queen", "Jack", "Ten", "Nine" };
+        public static readonly int[] DragonNewOdds = { 50, 0, 20, 15, 10, 8, 5, 4 };
+        public const int Lines17 = 30, FiveDragonFreeSpins = 8;
+        public static readonly int[] Bets17 = { 10, 20, 50, 100, 200 };
+        public long DragonNewGrand = 100000, DragonNewMajor = 20000, DragonNewMinor = 5000, DragonNewMini = 1000;
+
+        static int Seq17(Session s)
+        {
+            int seq = s.Account.Data.TryGetValue("17.seq", out var v) ? (int)v + 1 : 1;
+            s.Account.Data["17.seq"] = seq;
+            return seq;
+        }
+
+        static int Bet17(Session s) => s.Account.Data.TryGetValue("17.bet", out var v) ? (int)v : Bets17[0];
+        static int FreeSpins17(Session s) => s.Account.Data.TryGetValue("17.free", out var v) ? (int)v : 0;
+
+        void RegisterFiveDragonNew()
+        {
+            OnGame("17", 1, (s, req) => DragonNewSpin(s, false));
+            OnGame("17", 2, (s, req) => DragonNewSpin(s, true));
+            OnGame("17", 11, (s, req) =>
+            {
+                int bet = Read<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(Private(req)).bet;
+                if (Array.IndexOf(Bets17, bet) < 0) return;
+                s.Account.Data["17.bet"] = bet;
+                s.SendGame("17", 11, new Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET { logicSeq = Seq17(s), bet = bet });
+            });
+            OnGame("17", 12, (s, req) =>
+            {
+                int times = Math.Max(0, Read<Dragons5Proto.CS_SUBS_SET_AUTO_TIMES>(Private(req)).autoTimes);
+                s.SendGame("17", 12, new Dragons5Proto.SC_SUBS_SET_AUTO_TIMES { logicSeq = Seq17(s), autoTimes = times });
+            });
+            OnGame("17", 14, (s, req) => DragonNewGambleStartOrLeave(s));
+            OnGame("17", 13, (s, req) => DragonNewGamble(s, Read<Dragons5Proto.CS_SUBS_GAMBLE_SELECT>(Private(req)).selectNextCardSuit));
+            OnGame("17", 16, (s, req) => s.SendGame("17", 16, new Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL
+            {
+                GrandScore = DragonNewGrand, MajorScore = DragonNewMajor, MinorScore = DragonNewMinor, MiniScore = DragonNewMini,
+            }));
+        }
+
+        /// <summary>The pay lines of a 3x5 window (rows top to bottom): the rows that pay.</summary>
+        public static List<Dragons5Proto.PayLineData> DragonNewWins(string[][] rows, long lineBet)
+        {
+            var wins = new List<Dragons5Proto.PayLineData>();
+            for (int r = 0; r < rows.Length; r++)
+            {
+                string symbol = rows[r].FirstOrDefault(x => x != "Wild") ?? "Wild";
+                if (symbol == "Scatter") continue;
+                int count = 0, wilds = 0;
+                while (count < rows[r].Length && (rows[r][count] == symbol || rows[r][count] == "Wild"))
+                {
+                    if (rows[r][count] == "Wild") wilds++;
+                    count++;
+                }
+                if (count < 3) continue;
+                long score = DragonNewOdds[Array.IndexOf(DragonNewSymbols, symbol)] * (count - 2) * lineBet;
+                wins.Add(new Dragons5Proto.PayLineData { iLineNum = r + 1, WinSymbol = symbol, winScore = score, WildCnt = wilds, SelectMultiplier = 1 });
+            }
+            return wins;
+        }
+
+        void DragonNewSpin(Session s, bool free)
+        {
+            int bet = Bet17(s);
+            long lineBet = Math.Max(1, bet / 10);
+            long cost = bet * Lines17 / 10;
+            int freeLeft = FreeSpins17(s);
+            if (free ? freeLeft <= 0 || !s.Account.Data.ContainsKey("17.dragon") : s.Account.Coins < cost) return;
+            if (!free) s.Account.Coins -= cost;
+            var rows = Enumerable.Range(0, 3).Select(_ => Enumerable.Range(0, 5).Select(_ => DragonNewSymbols[Random.Next(DragonNewSymbols.Length)]).ToArray()).ToArray();
+            var wins = DragonNewWins(rows, lineBet);
+            long win = wins.Sum(w => w.winScore);
+            bool trigger = rows.Sum(r => r.Count(x => x == "Scatter")) >= 3;
+            s.Account.Coins += win;
+            s.Account.Data["17.lastWin"] = win;
+            var block = rows.Select((r, i) => new Dragons5Proto.SymbolList { row = i, Symbol = r }).ToArray();
+            if (!free)
+            {
+                if (trigger) { s.Account.Data["17.free"] = FiveDragonFreeSpins; s.Account.Data.Remove("17.dragon"); }
+                s.SendGame("17", 2, new Dragons5Proto.SC_SUBS_GAME_START
+                {
+                    logicSeq = Seq17(s), curJetton = s.Account.Coins, timestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), iBet = bet, iLineCnt = Lines17,
+                    iTotalWinScore = win, GrandScore = DragonNewGrand, MajorScore = DragonNewMajor, MinorScore = DragonNewMinor, MiniScore = DragonNewMini,
+                    iLineBolck = block, winPayLineInfo = wins.ToArray(), bHaveSmallGame = trigger, periode = NextId().ToString(), bOpenGamble = win > 0,
+                });
+            }
+            else
+            {
+                freeLeft--;
+                s.Account.Data["17.free"] = freeLeft;
+                long total = (s.Account.Data.TryGetValue("17.freeWin", out var fw) ? (long)fw : 0) + win;
+                s.Account.Data["17.freeWin"] = total;
+                s.SendGame("17", 3, new Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START
+                {
+                    logicSeq = Seq17(s), curJetton = s.Account.Coins, timestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), iBet = bet, iLineCnt = Lines17,
+                    iTotalWinScore = total, iLineBolck = block, winPayLineInfo = wins.ToArray(), curTotalFreeTimes = FiveDragonFreeSpins,
+                    curUseFreeTimes = FiveDragonFreeSpins - freeLeft, PayLineNum = Lines17, periode = NextId().ToString(),
+                });
+                if (freeLeft == 0)
+                {
+                    s.Account.Data.Remove("17.dragon"); s.Account.Data.Remove("17.freeWin");
+                    s.SendGame("17", 18, new Dragons5Proto.SC_SUBS_GAME_OVER { logicSeq = Seq17(s), totalWin = total, curJetton = s.Account.Coins });
+                }
+            }
+            s.SendGame("17", 14, null);
+            Seq17(s);
+        }
+
+        void DragonNewGambleStartOrLeave(Session s)
+        {
+            if (s.Account.Data.TryGetValue("17.gamble", out var g))
+            {
+                s.Account.Coins += (long)g;
+                s.Account.Data.Remove("17.gamble");
+                s.SendGame("17", 15, new Dragons5Proto.SC_SUBS_GAMBLE_WIN { logicSeq = Seq17(s), winScore = (long)g, curJetton = s.Account.Coins });
+                return;
+            }
+            long win = s.Account.Data.TryGetValue("17.lastWin", out var w) ? (long)w : 0;
+            if (win <= 0) return;
+            s.Account.Data["17.lastWin"] = 0L;
+            s.Account.Coins -= win;
+            s.Account.Data["17.gamble"] = win;
+            s.Account.Data["17.cards"] = new List<int>();
+            s.SendGame("17", 10, new Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START { logicSeq = Seq17(s), GambleAmount = win, cardHistory = new int[0] });
+        }
+
+        /// <summary>Suits 0 spade, 1 heart, 2 club, 3 diamond; guesses 4 red, 5 black pay x2, a suit x4.</summary>
+        public static long DragonNewGamblePay(int guess, int suit, long stake)
+        {
+            bool red = suit == 1 || suit == 3;
+            if (guess == 4 || guess == 5) return (guess == 4) == red ? stake * 2 : 0;
+            return guess == suit ? stake * 4 : 0;
+        }
+
+        void DragonNewGamble(Session s, int guess)
+        {
+            if (!s.Account.Data.TryGetValue("17.gamble", out var g) || guess < 0 || guess > 5) return;
+            int suit = Random.Next(4), value = 1 + Random.Next(13);
+            var cards = (List<int>)s.Account.Data["17.cards"];
+            cards.Add(suit);
+            long stake = DragonNewGamblePay(guess, suit, (long)g);
+            if (stake > 0) s.Account.Data["17.gamble"] = stake; else s.Account.Data.Remove("17.gamble");
+            s.SendGame("17", 13, new Dragons5Proto.SC_SUBS_GAMBLE_SELECT
+            {
+                logicSeq = Seq17(s), cardHistory = cards.ToArray(), selectNextCardSuit = suit, cardValue = value, GambleAmount = stake, curJetton = s.Account.Coins,
             });
         }
     }

@@ -195,6 +195,73 @@ public class CardsATests
     }
 
     [Fact]
+    public void BigTwoQuickSeatSearchSeatsThePlayerAtABigTwoTable()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("b2seat", "secret"));
+            var page = mn.bax(mn.ur).GetComponent<UIGame14SeatPage>();
+            page.OpenQuickSeatPage("14");
+            Assert.True(Harness.RunUntil(() => LobbyManager.GetInstance().GetCacheOpenThingsInfo() != null, 5f));
+            // the search asks for a table of the chosen stake and joins one
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(page, "mSearchBtn").gameObject));
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2seat"])?.GameId == "14", 5f));
+            Assert.Equal(UIQuickSeatPage.sTableLimitIndex + 2, server.RoomOf(server.Accounts["b2seat"]).RoomType);
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null, 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void BigTwoChatLineShowsInTheSendersTalkBubble()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "b2chat", "14");
+            string id = server.Accounts["b2chat"].Id.ToString();
+            ClientProto.RoomMember me = null;
+            Assert.True(Harness.RunUntil(() => (me = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().Find(m => m.id == id && m.chair >= 0)) != null, 10f));
+            mn.bax(mn.uv).GetComponent<UIGame14ChatPage>().sendChatMsg(null, "your turn");
+            var talk = Field<UIGame14Talk[]>(UIGame14Root.GetInstance(), "mTalks")[me.chair];
+            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == "your turn", 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void BigTwoHistoryPageListsTheHandsAndReplaysTheChosenOne()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("b2his", "secret"));
+            // two hands played earlier, kept by the server oldest first
+            foreach (int room in new[] { 1, 2 })
+                GameServer.Server.History(server.Accounts["b2his"], "14").Add(UnityEngine.JsonUtility.ToJson(new Big2Proto.GameHistory
+                {
+                    roomId = room, uniqueId = 700 + room, blind = 100, chair = 1, handLeftCard = new[] { 103, 211 },
+                    memList = new[] { new Big2Proto.hisMemberInfo { iChairId = 1, name = "b2his", winJetton = -300 }, new Big2Proto.hisMemberInfo { iChairId = 2, name = "other", cardCount = 0, winJetton = 300 } },
+                }));
+            var page = mn.bax(mn.uw).GetComponent<UIGame14HistoryPage>();
+            page.openHistoryPage();
+            // the newest hand is shown first, with the own cards left
+            Assert.True(Harness.RunUntil(() => Field<UnityEngine.GameObject>(page, "mLeftRoot").activeSelf, 5f));
+            Assert.Equal("2", Field<UnityEngine.UI.Text>(page, "roomNum").text);
+            Assert.Equal(new[] { 103, 211 }, Field<Game14.HistoryMy>(page, "cardManager").GetHandLeftCard());
+            // the older row replays its hand
+            var rows = Field<UIGame14HistoryPageItem[]>(page, "mHistoryPageItemArray");
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(rows[1].gameObject));
+            Assert.Equal("1", Field<UnityEngine.UI.Text>(page, "roomNum").text);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void BigTwoCardPressRaisesItAndASecondPressDropsIt()
     {
         UnityEngine.EngineLoop.ClearScene(true);

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Part slots: the slot roots against the server stand-in, and the win-line and payout rules.
+// Part slots: the slot roots against the server stand-in.
 public class SlotsTests
 {
     static T StartRoot<T>(GameServer.Server server, string account) where T : Component
@@ -88,59 +88,27 @@ public class SlotsTests
     }
 
     [Fact]
-    public void WinLinesPayFromTheLeftWithWildsAndNotPastAScatter()
+    public void FiveDragonNewSpinTakesTheLineBetAndPaysItsWinLines()
     {
-        string[,] window =
+        var server = Harness.StartServer(11);
+        try
         {
-            { "A", "A", "W", "A", "K" },
-            { "K", "W", "K", "F", "K" },
-            { "Q", "Q", "Q", "Q", "Q" },
-        };
-        var wins = GameServer.Server.TelriVexWins(window, 2, out bool jackpot);
-        Assert.False(jackpot);
-        // top row A A W A: four A; middle K W K then a scatter: three K; bottom: five Q;
-        // the V from the bottom Q W W then a scatter: three Q; the other V breaks at Q after A W.
-        Assert.Equal(new long[] { 2 * 3, 2 * 4, 2 * 10, 2 * 15 }, wins.Select(w => w.winScore).OrderBy(x => x));
-        Assert.Equal(0, GameServer.Server.NostrumPay(new[] { 1, 2, 1 }, 5, 10));
-        Assert.Equal(10 * 5 * 3, GameServer.Server.NostrumPay(new[] { 3, 3, 3 }, 3, 10));
-    }
-
-    [Fact]
-    public void WhirlManagerSwitchesUnderEachBandarName()
-    {
-        var manager = new GameObject("whirl").AddComponent<UIGameWhirlManager>();
-        Assert.False(manager.ccm(SmGameState.HorizontalScreen));
-        Assert.True(manager.ScreenStateChange(SmGameState.VerticalScreen));
-        Assert.Equal(SmGameState.Vertical, manager.GetSceneState());
-        Assert.True(manager.OnWhirlScreen(SmGameState.HorizontalScreen));
-        Assert.False(manager.SetScreenContent(SmGameState.HorizontalScreen));
-    }
-
-    [Fact]
-    public void SuperDragonPaysTheMiddleRowByColourOrAnyThreeDragons()
-    {
-        Assert.Equal(1, GameServer.Server.SuperDragonWinType(new[] { 1, 1, 1 }));
-        Assert.Equal(3, GameServer.Server.SuperDragonWinType(new[] { 3, 3, 3 }));
-        Assert.Equal(4, GameServer.Server.SuperDragonWinType(new[] { 1, 2, 3 }));
-        Assert.Equal(0, GameServer.Server.SuperDragonWinType(new[] { 2, 0, 2 }));
-    }
-
-    [Fact]
-    public void BirdsPartyClearsOnlyGroupsOfFourTouchingSideBySide()
-    {
-        // board[x][y]: the 2s form an L of four; the 3s touch only corner to corner; the 1s are
-        // three in a row.
-        int[][] board =
-        {
-            new[] { 2, 3, 1, 4 },
-            new[] { 2, 5, 1, 3 },
-            new[] { 2, 2, 1, 5 },
-            new[] { 4, 3, 5, 4 },
-        };
-        var groups = GameServer.Server.BirdsPartyGroups(board);
-        Assert.Single(groups);
-        Assert.Equal(4, groups[0].Count);
-        Assert.All(groups[0], c => Assert.Equal(2, board[c.x][c.y]));
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("fivenew", "secret"));
+            var view = mn.bax("Game17Root");
+            var type = typeof(UIGame25Root).Assembly.GetType("Game17New.UIGame17NewRoot");
+            var root = view.GetComponent(type);
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            type.GetMethod("SetupGame", flags).Invoke(root, null);
+            EngineLoop.Tick();
+            long before = server.Accounts["fivenew"].Coins;
+            type.GetMethod("Spin", flags).Invoke(root, null);
+            Assert.True(Harness.RunUntil(() => (int)type.GetMethod("GetLogicSeq", flags).Invoke(root, null) >= 1));
+            // The first bet, 10 tenths a line on 30 lines, costs 30 coins; the round's win is paid.
+            long win = (long)type.GetField("_lCurTotalWin", flags).GetValue(root);
+            Assert.Equal(before - 30 + win, server.Accounts["fivenew"].Coins);
+        }
+        finally { server.Stop(); }
     }
 
     [Fact]

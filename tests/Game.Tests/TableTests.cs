@@ -103,6 +103,8 @@ public class TableTests
         {
             var posted = EnterTable(server, "poker7", "6");
             Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
+            // the user bar binds its buttons in its Start, on the frame after the root starts
+            EngineLoop.Tick();
             var account = server.Accounts["poker7"];
             long before = account.Coins;
             // the convert button opens the chips page; one step is the room's call-in unit (1000)
