@@ -6,7 +6,7 @@
 //   key NAME          presses a key for one frame (e.g. key Escape)
 //   wait SECONDS      runs frames for that long
 //   show              lists the active objects and their texts
-//   quit              stops (so does the end of the input)
+//   quit              stops (so does the end of the input, and the program's Application.Quit)
 // The game server's port comes from the first argument or GAME_SERVER_PORT and replaces the
 // port of the settings file; the address stays the settings' 127.0.0.1.
 using System;
@@ -35,7 +35,8 @@ public static class Host
 
         while (true)
         {
-            EngineLoop.RunUntil(() => lines.Count > 0 || lines.IsCompleted, 1f);
+            EngineLoop.RunUntil(() => lines.Count > 0 || lines.IsCompleted || Application.QuitRequested, 1f);
+            if (Application.QuitRequested) return 0;
             if (!lines.TryTake(out var command))
             {
                 if (lines.IsCompleted) return 0;

@@ -150,7 +150,7 @@ public class UIDropDown : MonoBehaviour
         // The item prefab must have a child named "Item_Checkmark", a Text in its children, and a
         // Button on its root.
         Image cur_checkImage = tempTrans.Find("Item_Checkmark").GetComponent<Image>();
-        tempTrans.GetComponentInChildren<Text>().text = valueLists[i];
+        tempTrans.GetComponentInChildren<Text>(true).text = valueLists[i];
         // Any entry whose text equals the current choice gets a checkmark, so duplicate texts are
         // all marked.
         if (valueLists[i] == mCurText.text)

@@ -101,7 +101,6 @@ namespace Game17New
 		{
 			m_PlayerInfoScp.SetServerChips(msg.curJetton);
 			SetGambleValue(msg);
-			OnGambleSelect(msg);
 			if (msg.GambleAmount <= 0)
 			{
 				StartGambleLeave();
@@ -133,9 +132,9 @@ namespace Game17New
 			BackToCommonGame();
 		}
 
+		/// <summary>The server closes the table: back to the lobby.</summary>
 		void ProcAction_SC_SUBS_SERVER_CLOSE()
 		{
-			OpenWarningBox(RenteZo<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_NOTICE_TITLE));
 			AcceptToLobby();
 		}
 		#endregion

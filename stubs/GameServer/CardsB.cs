@@ -87,7 +87,7 @@ namespace GameServer
 
         /// <summary>
         /// The room's FixRoomTexasInfo (fixRoomPrivate of the room-enter reply): stakes, the bandar
-        /// buy-in and the table waiting for bets (10 s to bet), every chair empty, at the game's current logicSeq.
+        /// buy-in and the table waiting for bets (10 s to bet), the seated members on their chairs, at the game's current logicSeq.
         /// </summary>
         string BandarPrivate(string gid, Room r)
         {
@@ -102,6 +102,13 @@ namespace GameServer
             {
                 dynamic chair = BandarObject(gid, "ChairStatus");
                 chair.charId = i; chair.cardList = new int[0];
+                // a seated member (a resync or reconnect re-enters the room): the chair holds its chips, all its coins beside
+                var m = r.Members.FirstOrDefault(x => x.chair == i);
+                if (m != null)
+                {
+                    long coins = Accounts.Values.FirstOrDefault(a => a.Id.ToString() == m.id)?.Coins ?? 0;
+                    chair.playerid = m.id; chair.bIsSet = true; chair.isPlaying = true; chair.jetton = m.jetton; chair.allPacketJetton = coins + m.jetton;
+                }
                 chairs[i] = chair;
             }
             BandarSetField(status, "chairStatusList", chairs);

@@ -30,6 +30,8 @@ public class CardsBBandarTests
             // three ahead is out of step: the table drops it and waits for the resync
             bus.PostEvent(9, fa.Read(3, "{\"iCharId\":-5,\"willSameGame\":true,\"logicSeq\":4}"));
             Assert.Equal(-1, root.GetLogicSeq());
+            // the resync reconnects and the room's snapshot gives the table the server's sequence back
+            Assert.True(Harness.RunUntil(() => UIGame8Root.GetInstance() != null && UIGame8Root.GetInstance().GetLogicSeq() == 0, 15f));
         }
         finally { server.Stop(); }
     }

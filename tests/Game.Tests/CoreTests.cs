@@ -12,6 +12,8 @@ public class CoreTests
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("alice", "secret"));
+            // the current-room query's reply takes its wait page down
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/waitTipsPage") == null, 5f));
             var me = RenteZo<LoginManager>.GetInstance().bxj();
             var account = server.Accounts["alice"];
             Assert.Equal("alice", me.name);

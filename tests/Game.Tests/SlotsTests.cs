@@ -138,6 +138,30 @@ public class SlotsTests
     }
 
     [Fact]
+    public void BirdsPartySpinFromItsRoomDropsTheBoardAndTakesTheBet()
+    {
+        var server = Harness.StartServer(5);
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("birds", "secret"));
+            RenteZo<LobbyManager>.GetInstance().EnterRoom("21", "1");
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            var flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+            var type = typeof(UIGame25Root).Assembly.GetType("Game21.UIGame21Root");
+            object root = null;
+            Assert.True(Harness.RunUntil(() => (root = type.GetProperty("root", flags).GetValue(null)) != null));
+            long before = server.Accounts["birds"].Coins;
+            type.GetMethod("OnStartRolling", flags).Invoke(root, null);
+            // The spin costs the table's bet; the board then drops the server's symbols.
+            Assert.True(Harness.RunUntil(() => server.Accounts["birds"].Coins != before));
+            var mid = type.GetField("m_MidSpriteScp", flags).GetValue(root);
+            Assert.True(Harness.RunUntil(() => mid.GetType().GetProperty("CurSpriteStatus", flags).GetValue(mid).ToString() != "Default"));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void BirdsPartyRoomPageListsTheRoomsOfItsTierAndEntersOne()
     {
         var server = Harness.StartServer(3);
