@@ -5,10 +5,14 @@ using UnityEngine;
 /// </summary>
 internal sealed partial class UIRoomSlotMachine
 {
-	/// <summary>The lobby opens the hub: it shows and asks for the slot game list on its next frame.</summary>
+	/// <summary>
+	/// The lobby opens the hub: it shows, refreshes its items and listens for the slot game list,
+	/// which it asks for on its next frame.
+	/// </summary>
 	internal void PushRoomPage()
 	{
 		gameObject.SetActive(true);
+		RefreshBtnAndText();
 		_nextRequreTime = Time.time;
 	}
 

@@ -64,6 +64,8 @@ namespace GameServer
         void RegisterTable()
         {
             RoomPrivates["7"] = RoulettePrivate;
+            // roulette's third table: room 4 is the 50 table (room types 2, 3 and 4: 24, 36 and 50 balls)
+            rooms[("7", "4")] = new Room { GameId = "7", RoomId = "4", RoomType = 4, MinGold = 16000, MaxGold = 4000000 };
             RoomPrivates["13"] = SicboPrivate;
             RoomPrivates["6"] = Poker7Private;
             foreach (var game in new[] { "7", "13" })

@@ -112,6 +112,30 @@ public class SlotsTests
     }
 
     [Fact]
+    public void SlotHubListsTheGamesWithTheirPlayersAndOpensARoomPage()
+    {
+        var server = Harness.StartServer(3);
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("hub", "secret"));
+            var type = typeof(UIGame25Root).Assembly.GetType("UIRoomSlotMachine");
+            var hub = mn.bax("Prefabs/Special/UIRoomSlotMachineInLobby").GetComponent(type);
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            type.GetMethod("PushRoomPage", flags).Invoke(hub, null);
+            var list = (System.Collections.Generic.Dictionary<string, ClientProto.SoltUnitInfo>)type.GetField("_slotGameList", flags).GetValue(hub);
+            Assert.True(Harness.RunUntil(() => list.ContainsKey("21")));
+            // The one player online is the hub's own login, who has not spun yet.
+            Assert.Equal(0, list["21"].playerCnt);
+            type.GetMethod("EnterPlayer", flags).Invoke(hub, new object[] { "21" });
+            var page = (GameObject)type.GetField("_birdpartyPageGo", flags).GetValue(hub);
+            Assert.NotNull(page);
+            Assert.True(page.activeSelf);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void SuperDragonSpinFromItsRoomTakesTheBetAndPaysTheMiddleRow()
     {
         var server = Harness.StartServer(7);

@@ -60,6 +60,29 @@ public class TableTests
             long expected = before - 100 + (ball == 5 ? 3600 : 0);
             Assert.Equal(expected, server.Accounts["roulette"].Coins);
             Assert.Equal(expected, (long)Get(Get(result, "nowPlayer"), "totalJetton"));
+            // the history page lists the bet of the round and the balance after its payout
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mHistoryButton"));
+            Transform rows = null;
+            Assert.True(Harness.RunUntil(() => (rows = Harness.Find("DyUIRoot/Game7/mDataBaseScp/History/ScrollH/Viewport/mContentH")?.transform) != null && rows.childCount > 0));
+            Assert.Equal(mp.bds(100), rows.GetChild(0).Find("text_amount").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(expected), rows.GetChild(0).Find("text_balance").GetComponent<Text>().text);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void RouletteFiftyTableBetsANumberAboveTheOtherTables()
+    {
+        var server = Harness.StartServer(7);
+        try
+        {
+            // room 4 is the 50 table
+            EnterTable(server, "roulette50", "7", 0, "4");
+            Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T50));
+            var table = server.TableOf(server.Accounts["roulette50"], "7");
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableNumberChipsBtnHorizontal/40"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
+            Assert.Equal(40, table.Unconfirmed[0].betStart);
         }
         finally { server.Stop(); }
     }
@@ -91,6 +114,10 @@ public class TableTests
             int[] dice = (int[])Get(result, "ball");
             bool triple = dice.Distinct().Count() == 1;
             Assert.Equal(500 + (!triple && dice.Sum() >= 11 ? 2000 : 0), server.Accounts["sicbo"].Coins);
+            // the dice history (a page of the horizontal layout) lists the round's period and dice as drawn
+            int[] drawn = table.Draws.Last();
+            Text history = UnityEngine.Object.FindObjectsOfType<Text>(true).Single(t => t.name == "mDiceText" && t.transform.parent.name == "m_DataHishtoryScp");
+            Assert.True(Harness.RunUntil(() => history.text == "1: " + string.Join(" ", drawn)));
         }
         finally { server.Stop(); }
     }
@@ -168,7 +195,7 @@ public class TableTests
         UnityEngine.Object.Destroy(go);
     }
     [Fact]
-    public void LotteryFiftyFiftyPanelShowsTheSubtotalAndSendsTheConfirmedStake()
+    public void LotteryFiftyFiftyPanelRefusesAStakeUnderTheLimitAndSendsTheConfirmedOne()
     {
         var server = Harness.StartServer();
         try
@@ -184,19 +211,23 @@ public class TableTests
             ((Dropdown)Get(root, "dropDown")).value = record.IndexOf(10);
             string panel = "DyUIRoot/Game40/gameMiddle/10(Clone)";
             Assert.True(Harness.RunUntil(() => Harness.Find(panel) != null));
-            // the first row: big, then its stake keyed as 1000, less the room's 10% discount
+            // the first row: big, then its stake keyed; 50 is under the room's 100 and refused
             Assert.True(Harness.Tap(panel + "/objItem/0/toogleType/0"));
             Assert.True(Harness.Tap(panel + "/objItem/0/payBet"));
-            foreach (int key in new[] { 1, 0, 0, 0 }) root.ShowAllBet(key);
-            Assert.Equal(mp.bds(900), Harness.Find(panel + "/objAllMoney/TextSubtotal").GetComponent<Text>().text);
+            foreach (int key in new[] { 5, 0 }) root.ShowAllBet(key);
             var posted = new List<object>();
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, (id, data) => posted.Add(data));
             root.SubmitBet();
+            Assert.True(Harness.RunUntil(() => Harness.Shows("The bet Number must be >= 100 and <= 100000 in row1"), 2f));
+            // 500 passes, less the room's 10% discount
+            root.ShowAllBet(0);
+            Assert.Equal(mp.bds(450), Harness.Find(panel + "/objAllMoney/TextSubtotal").GetComponent<Text>().text);
+            root.SubmitBet();
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntil(() => posted.OfType<LotteryEventData>().Any(e => e.sendBet != null)));
-            var reply = posted.OfType<LotteryEventData>().Last(e => e.sendBet != null).sendBet;
+            var reply = posted.OfType<LotteryEventData>().Single(e => e.sendBet != null).sendBet;
             Assert.True(reply.isOk);
-            Assert.Equal(1000, reply.betLists.Single().betJetton);
+            Assert.Equal(500, reply.betLists.Single().betJetton);
             Assert.Equal(10, reply.betLists.Single().roomType);
         }
         finally { server.Stop(); }
