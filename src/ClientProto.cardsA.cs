@@ -9,4 +9,9 @@ namespace ClientProto
 	[Serializable] public partial class CS_CMD_CHAT_body { public string gameid; public ChatContent content; }
 	[Serializable] public partial class SC_CMD_CHAT { public int cmd; public SC_CMD_CHAT_body body; }
 	[Serializable] public partial class SC_CMD_CHAT_body { public string gameid; public int playerId; public string name; public ChatContent content; }
+
+	// A room's news to its members (CMD_ROOM_INFO_UPDATE): the room as it stands now and a message for
+	// them (the table was left to one player: the "new table?" banner asks it).
+	[Serializable] public partial class SC_CMD_ROOM_INFO_UPDATE { public int cmd; public SC_CMD_ROOM_INFO_UPDATE_body body; }
+	[Serializable] public partial class SC_CMD_ROOM_INFO_UPDATE_body { public string gameid; public FixRoomInfo roomInfo; public string msg; }
 }

@@ -62,7 +62,7 @@ public class Game16Item1 : MonoBehaviour, IPlayGame
         itemId = type;
         for (int i = 0; i < oddsT.Length; i++)
         {
-            WriteAllCoinData.WriteToMulTiple(oddsT[i], UIGame40Root.GetInstance().getOdds(type * 4 + 801 + i, 10).odds);
+            WriteAllCoinData.WriteNum(oddsT[i], UIGame40Root.GetInstance().getOdds(type * 4 + 801 + i, 10).odds);
         }
     }
 

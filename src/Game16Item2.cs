@@ -31,11 +31,11 @@ public class Game16Item2 : MonoBehaviour,IPlayGame
    }
    public void UpdateOdds(oneRoom data)
    {
-        WriteAllCoinData.WriteToMulTiple(oddsT[2], UIGame40Root.GetInstance().getOdds(701, 9).odds);
-        WriteAllCoinData.WriteToMulTiple(oddsT[3], UIGame40Root.GetInstance().getOdds(702, 9).odds);
+        WriteAllCoinData.WriteNum(oddsT[2], UIGame40Root.GetInstance().getOdds(701, 9).odds);
+        WriteAllCoinData.WriteNum(oddsT[3], UIGame40Root.GetInstance().getOdds(702, 9).odds);
         // oddsT order must match the button order, so 703 and 704 go to the first two labels.
-        WriteAllCoinData.WriteToMulTiple(oddsT[0], UIGame40Root.GetInstance().getOdds(703, 9).odds);
-        WriteAllCoinData.WriteToMulTiple(oddsT[1], UIGame40Root.GetInstance().getOdds(704, 9).odds);
+        WriteAllCoinData.WriteNum(oddsT[0], UIGame40Root.GetInstance().getOdds(703, 9).odds);
+        WriteAllCoinData.WriteNum(oddsT[1], UIGame40Root.GetInstance().getOdds(704, 9).odds);
    }
    public void CloseUI()
    {
@@ -118,10 +118,10 @@ public class Game16Item2 : MonoBehaviour,IPlayGame
 
     public void UpdateOdds1(oneRoom data)
     {
-        WriteAllCoinData.WriteToMulTiple(oddsT[2], UIGame40Root.GetInstance().getOdds(701, 9).odds);
-        WriteAllCoinData.WriteToMulTiple(oddsT[3], UIGame40Root.GetInstance().getOdds(702, 9).odds);
-        WriteAllCoinData.WriteToMulTiple(oddsT[0], UIGame40Root.GetInstance().getOdds(703, 9).odds);
-        WriteAllCoinData.WriteToMulTiple(oddsT[1], UIGame40Root.GetInstance().getOdds(704, 9).odds);
+        WriteAllCoinData.WriteNum(oddsT[2], UIGame40Root.GetInstance().getOdds(701, 9).odds);
+        WriteAllCoinData.WriteNum(oddsT[3], UIGame40Root.GetInstance().getOdds(702, 9).odds);
+        WriteAllCoinData.WriteNum(oddsT[0], UIGame40Root.GetInstance().getOdds(703, 9).odds);
+        WriteAllCoinData.WriteNum(oddsT[1], UIGame40Root.GetInstance().getOdds(704, 9).odds);
     }
 
     public void ResetBetType()

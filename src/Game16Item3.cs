@@ -64,9 +64,9 @@ public class Game16Item3 : MonoBehaviour,IPlayGame
     public void UpdateOdds(oneRoom data)
     {
         int odds = UIGame40Root.GetInstance().getOdds(601, 8).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds);
+        WriteAllCoinData.WriteNum(oddsT[0],odds);
             odds = UIGame40Root.GetInstance().getOdds(602, 8).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds);
+        WriteAllCoinData.WriteNum(oddsT[1],odds);
     }
 
     public void ResetPlayGame()
@@ -128,9 +128,9 @@ public class Game16Item3 : MonoBehaviour,IPlayGame
     public void UpdateOdds1(oneRoom data)
     {
         int odds = UIGame40Root.GetInstance().getOdds(601, 8).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds);
+        WriteAllCoinData.WriteNum(oddsT[0],odds);
             odds = UIGame40Root.GetInstance().getOdds(602, 8).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds);
+        WriteAllCoinData.WriteNum(oddsT[1],odds);
     }
 
     public void ResetBetType()

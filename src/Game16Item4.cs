@@ -79,9 +79,9 @@ public class Game16Item4 : MonoBehaviour,IPlayGame
         itemId = type;
         // Item type n uses codes 901+2n and 902+2n; for example, n=2 gives 905 and 906.
         int odds1 = UIGame40Root.GetInstance().getOdds(type*2+901, 11).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds1);
+        WriteAllCoinData.WriteNum(oddsT[0],odds1);
         odds1 = UIGame40Root.GetInstance().getOdds(type*2+ 902, 11).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds1);
+        WriteAllCoinData.WriteNum(oddsT[1],odds1);
    }
    public float GetOdds()
    {     
@@ -161,9 +161,9 @@ public class Game16Item4 : MonoBehaviour,IPlayGame
     {
         itemId = type;
         int odds1 = UIGame40Root.GetInstance().getOdds(type*2+901, 11).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds1);
+        WriteAllCoinData.WriteNum(oddsT[0],odds1);
         odds1 = UIGame40Root.GetInstance().getOdds(type*2+ 902, 11).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds1);
+        WriteAllCoinData.WriteNum(oddsT[1],odds1);
     }
 
     public int GetBetType()

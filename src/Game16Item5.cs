@@ -65,11 +65,11 @@ public class Game16Item5 : MonoBehaviour,IPlayGame
         // Item type n maps to codes 1001+3n through 1003+3n; for example, n=1 gives 1004, 1005 and
         // 1006.
         int odds1 = UIGame40Root.GetInstance().getOdds(type*3+1001, 12).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds1);
+        WriteAllCoinData.WriteNum(oddsT[0],odds1);
         odds1 = UIGame40Root.GetInstance().getOdds(type*3+ 1002, 12).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds1);
+        WriteAllCoinData.WriteNum(oddsT[1],odds1);
         odds1 = UIGame40Root.GetInstance().getOdds(type*3 + 1003, 12).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[2],odds1);
+        WriteAllCoinData.WriteNum(oddsT[2],odds1);
     }
 
     private void SelectType(int id)
@@ -177,11 +177,11 @@ public class Game16Item5 : MonoBehaviour,IPlayGame
     {
         itemId = type;
         int odds1 = UIGame40Root.GetInstance().getOdds(type*3+1001, 12).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[0],odds1);
+        WriteAllCoinData.WriteNum(oddsT[0],odds1);
         odds1 = UIGame40Root.GetInstance().getOdds(type*3 + 1002, 12).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[1],odds1);
+        WriteAllCoinData.WriteNum(oddsT[1],odds1);
         odds1 = UIGame40Root.GetInstance().getOdds(type*3 + 1003, 12).odds;
-        WriteAllCoinData.WriteToMulTiple(oddsT[2],odds1);
+        WriteAllCoinData.WriteNum(oddsT[2],odds1);
     }
 
     public int GetBetType()

@@ -1022,7 +1022,11 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     private void OnAssetChanged(MNetMsg message)
     {
-
+        SC_CMD_ASSET_CHG lAsset = message.Parse<SC_CMD_ASSET_CHG>();
+        if (lAsset.body == null || mAccountBaseInfo == null)
+            return;
+        bxk(lAsset.body.coin);
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_DATA, mAccountBaseInfo);
     }
 
     private void SetNewSkinGroup(bool value)

@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// One row of the winning numbers page: the draw's date, period and its three prize numbers.
+/// One row of the winning numbers page: the draw's date, period and its three prize numbers; its
+/// buttons open the draw's categories and its winners.
 /// </summary>
 public class NumberItem : MonoBehaviour
 {
@@ -13,7 +14,38 @@ public class NumberItem : MonoBehaviour
     [SerializeField]
     private Text txtNumber;
 
+    [SerializeField]
+    private Button btnData;
+    [SerializeField]
+    private Button btnWinners;
+
     public winNumber_Lottery data;
+
+    void Awake()
+    {
+        btnData.onClick.AddListener(OnClickData);
+        btnWinners.onClick.AddListener(OnClickWinners);
+    }
+
+    // The draw's categories ("LotteryNumbarData").
+    void OnClickData()
+    {
+        GameObject go = mn.bax(mn.we, false);
+        if (go != null)
+        {
+            go.GetComponent<UIGame40LotteryNumberData>().SetData(data);
+        }
+    }
+
+    // The draw's winners ("LotteryNumbarDetails"), asked of the server.
+    void OnClickWinners()
+    {
+        GameObject go = mn.bax(mn.wf, false);
+        if (go != null)
+        {
+            go.GetComponent<UIGame40LotteryNumberDetails>().QueryWinnerDetailBtn(data.periode, data.countryType);
+        }
+    }
 
     public void hlj(winNumber_Lottery number)
     {

@@ -297,6 +297,11 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		DOTween.To((float value) =>
 		{
+			// the table may have been left before the count ends
+			if (text == null)
+			{
+				return;
+			}
 			long step = (long)value;
 			text.text = format ? mp.bds(step) : step.ToString();
 			if (onStep != null)

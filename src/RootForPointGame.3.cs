@@ -131,7 +131,128 @@ public partial class RootForPointGame
 		}
 		this.mFixRoomTexasInfoCache = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
 		this.mMaxGold = this.mFixRoomTexasInfoCache.maxGold;
-		this.mMaxPlayer = room.roomInfo.maxmember;
+		this.mMaxPlayer = room.roomInfo.maxmember > 5 ? 7 : 5;
+	}
+
+	/// <summary>
+	/// Started by CStateGame once the table is made: the room's stakes, its table of 5 or 7 seats
+	/// (2D seats and the 3D table), and the room's members on their chairs.
+	/// </summary>
+	private void MyStart()
+	{
+		this.InitCompent();
+		this.CacheRoomInfo();
+		this.SetVirtualPlayerEnable();
+		this.mGamePlayerList.Clear();
+		for (int i = 0; i < this.mGame4PlayerArray.Length; i++)
+		{
+			if (mSetOpenSet[this.mMaxPlayer, i] == 1)
+			{
+				this.mGamePlayerList.Add(this.mGame4PlayerArray[i]);
+			}
+		}
+		this.m_3DController.Init(this.mMaxPlayer);
+		this.SeatMembers();
+	}
+
+	private void Update()
+	{
+		this.UpdateTableState();
+	}
+
+	/// <summary>
+	/// Each chair shows its member of the room's list, or stays empty; the own chair is kept in
+	/// LobbyManager. Seated, the table plays (empty seats invite); else it watches (they offer a seat).
+	/// </summary>
+	private void SeatMembers()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		string selfId = RenteZo<LoginManager>.GetInstance().bxj().id;
+		List<ClientProto.RoomMember> members = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList();
+		ClientProto.RoomMember self = members.Find((ClientProto.RoomMember m) => m.id == selfId);
+		RenteZo<LobbyManager>.GetInstance().SetSelfChair(self == null ? -1 : self.chair);
+		PlayerMode mode = RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0 ? PlayerMode.enPlayerMode_Game : PlayerMode.enPlayerMode_Watch;
+		this.m_3DController.SetPlayerInfoMode(mode);
+		for (int i = 0; i < this.mGamePlayerList.Count; i++)
+		{
+			ClientProto.RoomMember member = members.Find((ClientProto.RoomMember m) => m.chair == i);
+			this.mGamePlayerList[i].ogj(mode, true);
+			this.mGamePlayerList[i].ogm(member, i, room.roomInfo.roomId);
+			this.m_3DController.SetPlayerMember(member);
+		}
+		this.RefreshBuyJackpotState();
+	}
+
+	/// <summary>
+	/// A sit-down (event 12) joins the room's member list and takes its seat; the own sit turns the
+	/// table from watching to playing, every seat again.
+	/// </summary>
+	private void HandleSitDownEvent(int id, object data)
+	{
+		SitDownNotify notify = data as SitDownNotify;
+		if (notify == null || notify.chairId < 0 || notify.chairId >= this.mGamePlayerList.Count)
+		{
+			return;
+		}
+		RenteZo<LobbyManager>.GetInstance().UpdateRoomMember(notify.body.member);
+		if (notify.body.member.id == RenteZo<LoginManager>.GetInstance().bxj().id)
+		{
+			this.SeatMembers();
+			return;
+		}
+		this.mGamePlayerList[notify.chairId].ogm(notify.body.member, notify.chairId, this.GetRoomId());
+		this.m_3DController.SetPlayerMember(notify.body.member);
+	}
+
+	/// <summary>A round starts: the dealer's chair, and the chairs that play it.</summary>
+	private void ProcessGameStart(DominoProto.SC_SUBS_GAME_START gameStart)
+	{
+		this.mZhuangJiaChair = gameStart.button;
+		this.mGameMoveList.Clear();
+		for (int i = 0; i < this.mGamePlayerList.Count; i++)
+		{
+			this.mGamePlayerList[i].bnwj(System.Array.IndexOf(gameStart.playerChairs, i) >= 0);
+		}
+	}
+
+	/// <summary>
+	/// The own turn: a pre-selected action of the user bar answers it at once (fold, check or
+	/// fold, check, call any, call, all-in); else the turn bar opens with the bet limits.
+	/// </summary>
+	private void ProcessNoticeBet(DominoProto.SC_SUBS_NOTICE_BET notice)
+	{
+		if (notice.iCharId != RenteZo<LobbyManager>.GetInstance().GetSelfChair())
+		{
+			return;
+		}
+		int pre = this.cUserBarIndex;
+		this.SetuserBarIndex(0);
+		if (this.mUserBar != null)
+		{
+			this.mUserBar.OnBarClose();
+		}
+		LobbyManager lobby = RenteZo<LobbyManager>.GetInstance();
+		if (pre == 1 || (pre == 2 && notice.callValue > 0))
+		{
+			lobby.dominoActionRequest(1, 0);
+		}
+		else if ((pre == 2 || pre == 3 || pre == 4) && notice.callValue == 0)
+		{
+			lobby.dominoActionRequest(2, 0);
+		}
+		else if ((pre == 4 || pre == 5) && notice.callValue > 0)
+		{
+			lobby.dominoActionRequest(4, notice.callValue);
+		}
+		else if (pre == 6)
+		{
+			lobby.dominoActionRequest((int)TPBetState.enTPBetState_ALLIN, notice.iMyJetton);
+		}
+		else
+		{
+			this.mTurnBar.gameObject.SetActive(true);
+			this.mTurnBar.Init(notice.callValue > 0 ? "RaiseButton" : "BetButton", notice);
+		}
 	}
 
 	/// <summary>True for a logicSeq the table has already applied (a repeat); a new one is kept.</summary>
@@ -149,6 +270,7 @@ public partial class RootForPointGame
 	{
 		GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, this.OnGameMessage);
+		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, this.HandleSitDownEvent);
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, this.HandleStandUpEvent);
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, this.HandleUpdateRoomDataEvent);
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, this.HandleNotifyBuyJackpot);
@@ -158,6 +280,7 @@ public partial class RootForPointGame
 	{
 		GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, this.OnGameMessage);
+		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, this.HandleSitDownEvent);
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, this.HandleStandUpEvent);
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, this.HandleUpdateRoomDataEvent);
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, this.HandleNotifyBuyJackpot);
@@ -176,6 +299,12 @@ public partial class RootForPointGame
 		}
 		switch (arg.msgType)
 		{
+			case DominoProto.SubCmd.GAME_START:
+				this.ProcessGameStart(arg.gameStart);
+				break;
+			case DominoProto.SubCmd.ASK_FOR_CHIP:
+				this.ProcessNoticeBet(arg.askForChip);
+				break;
 			case DominoProto.SubCmd.SEND_BET:
 				this.ProcessSubsPlayerBet(arg.sendBet);
 				break;
@@ -185,6 +314,8 @@ public partial class RootForPointGame
 				break;
 			case DominoProto.SubCmd.COMP_CARDS:
 				this.ShowTableResult(arg.compCards);
+				// the round is over: a seated player may buy into the next round's jackpot
+				this.RefreshBuyJackpotState();
 				break;
 			case DominoProto.SubCmd.SHOW_LAST_CARD_RES:
 				this.ProcessSubsShowLastCard(JsonUtility.FromJson<DominoProto.SC_SUBS_SHOW_LAST_CARD>(arg.json));

@@ -17,6 +17,8 @@ namespace TexaspokerProto
 		public long maxGold;
 		public long smallBlind;
 		public long bigBlind;
+		/// <summary>The three stakes of the table's buy-jackpot panel.</summary>
+		public int[] buyJackpotList;
 	}
 
 	[Serializable]

@@ -144,9 +144,10 @@ public class UIGame25Root : MonoBehaviour
 		}
 	}
 
+	/// <summary>The reels that report their landing: the multiplier reel (the gem reels only bounce).</summary>
 	private int ReelCount()
 	{
-		return (m_ScrollItems != null ? m_ScrollItems.Length : 0) + (m_MultyItem != null ? 1 : 0);
+		return m_MultyItem != null ? 1 : 0;
 	}
 
 	private void EndSpin()
@@ -179,11 +180,13 @@ public class UIGame25Root : MonoBehaviour
 				for (int i = 0; i < m_ScrollItems.Length; i++)
 				{
 					m_ScrollItems[i].JieshouResultArr(new int[] { msg.start.gems[i % msg.start.gems.Length], msg.start.gems[(i + 1) % msg.start.gems.Length], msg.start.gems[(i + 2) % msg.start.gems.Length] });
+					m_ScrollItems[i].StartDeceleration(true);
 				}
 			}
 			if (m_MultyItem != null)
 			{
 				m_MultyItem.SetItemResult(msg.start.multiple);
+				m_MultyItem.ItemTwoPunishAnim(true);
 			}
 			if (ReelCount() == 0)
 			{

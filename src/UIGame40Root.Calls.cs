@@ -170,9 +170,11 @@ public partial class UIGame40Root
         ClearBet();
     }
 
+    // A row of the page was chosen: the page takes it as its current item and the keys come up for its stake.
     public void RecoverCoin(int line) {
         curBetLine = line;
-        DownKeys();
+        allGame[currentItem].GetComponent<GameIDManager>().SelectWhichItem(line);
+        UpKeys();
     }
 
     public void UpdateNowPay() {

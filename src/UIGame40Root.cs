@@ -1081,7 +1081,7 @@ public partial class UIGame40Root : MonoBehaviour {
             if(quickBet.Count > 0) {
                 Debug.Log("当前quick有多少："+ quickBet.Count);
                 for (int j = 0; j < quickBet.Count; j++) {
-                    allGame[0].GetComponent<Game16QuickBet>().SetCurRoomType(quickBet[j]);
+                    allGame[0].GetComponent<Game16QuickBet>().InitAllUIWithRoomType(quickBet[j]);
                 }
             }
 

@@ -371,9 +371,16 @@ public partial class UIGame5Root
 		}
 	}
 
+	/// <summary>A message of this table's room (it was left to one player) asks in the "new table?" banner.</summary>
 	private void HandleMessage(int type, object arg)
 	{
 		this.UpdateSelfInfo();
+		MNetMsg msg = arg as MNetMsg;
+		ClientProto.SC_CMD_ROOM_INFO_UPDATE update = msg == null ? null : msg.Parse<ClientProto.SC_CMD_ROOM_INFO_UPDATE>();
+		if (update != null && update.body != null && update.body.gameid == this.mGameID && !string.IsNullOrEmpty(update.body.msg))
+		{
+			mn.bax(mn.th).GetComponent<Game5.UIGame5TopTipsPage>().Show(update.body.msg);
+		}
 	}
 
 	private void OnPlayerExit(int type, object arg)

@@ -248,7 +248,7 @@ public class UIMailPage : MonoBehaviour
 
                 // Passes the box flag from the reply, not mSelectedInbox, so each item's unread
                 // marker matches the list the server sent.
-                itemObj.GetComponent<UIMailPageItem>().Init(sc_cmd_query_mailbox.body.mailList[i], this, sc_cmd_query_mailbox.body.isInBox);
+                InitItem(itemObj, sc_cmd_query_mailbox.body.mailList[i], sc_cmd_query_mailbox.body.isInBox);
                 
             }
             
@@ -272,20 +272,20 @@ public class UIMailPage : MonoBehaviour
                 if (sc_cmd_read_mail.body.isRead)
                 {
                     //更新已读状态
-                    UIMailPageItem itemScript = null;
+                    GameObject itemScript = null;
                     // Searches from the end and stops at the first matching mailid, so with
                     // duplicate ids only the last item changes.
                     for (int i = mRootObject.transform.childCount - 1; i >= 0; i--)
                     {
 
-                        // Assumes every child of mRootObject carries UIMailPageItem; any other
-                        // child throws here.
+                        // Assumes every child of mRootObject is a row of the page's row type; any
+                        // other child throws here.
                         itemScript = mRootObject.transform.GetChild(i).
-                            gameObject.GetComponent<UIMailPageItem>();
+                            gameObject;
 
-                        if (itemScript.GetMailid() == sc_cmd_read_mail.body.mailId)
+                        if (GetMailid(itemScript) == sc_cmd_read_mail.body.mailId)
                         {
-                            itemScript.SetIsRead();
+                            SetIsRead(itemScript);
                             break;
                         }
 
@@ -293,14 +293,14 @@ public class UIMailPage : MonoBehaviour
                 }
                 else
                 {
-                    UIMailPageItem itemScript = null;
+                    GameObject itemScript = null;
                     for (int i = mRootObject.transform.childCount - 1; i >= 0; i--)
                     {
 
                         itemScript = mRootObject.transform.GetChild(i).
-                            gameObject.GetComponent<UIMailPageItem>();
+                            gameObject;
 
-                        if (itemScript.GetMailid() == sc_cmd_read_mail.body.mailId)
+                        if (GetMailid(itemScript) == sc_cmd_read_mail.body.mailId)
                         {
                             // Destroy takes effect at frame end, so childCount still includes this
                             // item until then.
@@ -375,6 +375,22 @@ public class UIMailPage : MonoBehaviour
 
         string content = JsonUtility.ToJson(cs_cmd_read_mail);
         LMNetManager.SendRequest(content);
+    }
+
+    /// <summary>Fills a new row; the vertical page has its own row type.</summary>
+    protected virtual void InitItem(GameObject itemObj, MailItem mail, bool isInBox)
+    {
+        itemObj.GetComponent<UIMailPageItem>().Init(mail, this, isInBox);
+    }
+
+    protected virtual string GetMailid(GameObject itemObj)
+    {
+        return itemObj.GetComponent<UIMailPageItem>().GetMailid();
+    }
+
+    protected virtual void SetIsRead(GameObject itemObj)
+    {
+        itemObj.GetComponent<UIMailPageItem>().SetIsRead();
     }
 
     /// <summary>

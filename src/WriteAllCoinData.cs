@@ -175,6 +175,14 @@ public class WriteAllCoinData : MonoBehaviour
     }
 
     /// <summary>
+    /// 倍率 as a plain number (ten-thousandths: 25000 gives "2.5"), which the quick-bet rows read back with float.Parse
+    /// </summary>
+    public static void WriteNum(Text tex, int info)
+    {
+        tex.text = (info / 10000f).ToString();
+    }
+
+    /// <summary>
     /// 倍率
     /// </summary>
     /// <param name="tex"></param>

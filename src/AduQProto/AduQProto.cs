@@ -21,16 +21,8 @@ namespace AduQProto
 	}
 
 	[Serializable]
-	public class CmpPlayer
+	public class CmpPlayer : DaduProto.CmpPlayer
 	{
-		public int CharId;
-		public string playerid;
-		public int bet;
-		public long winJetton;
-		public long feeJetton;
-		public long totalJetton;
-		public long allPacketJetton;
-		public int[] holeCards;
 	}
 
 	[Serializable]
@@ -67,21 +59,13 @@ namespace AduQProto
 
 
 	[Serializable]
-	public class SC_SUBS_SEND_BET
+	public class SC_SUBS_SEND_BET : DaduProto.SC_SUBS_SEND_BET
 	{
-		public int iCharId;
-		public int betCount;
-		public long totalJetton;
-		public long allPacketJetton;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_SEND_HAND_CARD
+	public class SC_SUBS_SEND_HAND_CARD : DaduProto.SC_SUBS_SEND_HAND_CARD
 	{
-		public int charId;
-		public int[] cardList;
-		public int logicSeq;
 	}
 
 	[Serializable]
@@ -95,39 +79,27 @@ namespace AduQProto
 	}
 
 	[Serializable]
-	public class SC_SUBS_GAME_DEALING
+	public class SC_SUBS_GAME_DEALING : DaduProto.SC_SUBS_GAME_DEALING
 	{
-		public int waitTime;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_WILL_LOBBY
+	public class SC_SUBS_WILL_LOBBY : DaduProto.SC_SUBS_WILL_LOBBY
 	{
-		public int iCharId;
-		public bool willLobby;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_WILL_SAME_GAME
+	public class SC_SUBS_WILL_SAME_GAME : DaduProto.SC_SUBS_WILL_SAME_GAME
 	{
-		public int iCharId;
-		public bool willSameGame;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_WILL_STANDUP
+	public class SC_SUBS_WILL_STANDUP : DaduProto.SC_SUBS_WILL_STANDUP
 	{
-		public int iCharId;
-		public bool willStandUp;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class CS_SUBS_SEND_BET
+	public class CS_SUBS_SEND_BET : DaduProto.CS_SUBS_SEND_BET
 	{
-		public int betCount;
 	}
 }

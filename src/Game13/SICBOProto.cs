@@ -1,5 +1,6 @@
 // Protocol messages of Sicbo (game "13"): the JSON bodies of its game messages and its room's
-// fixRoomPrivate. Same shapes as Roulette's, with three dice (ball is int[]) and the leopard rule.
+// fixRoomPrivate. Same shapes as Roulette's, with three dice (ball is int[]) and the leopard rule;
+// the result's player, the bet rows and their details are Roulette's own classes.
 using System;
 
 namespace SICBOProto
@@ -32,17 +33,6 @@ namespace SICBOProto
     }
 
     [Serializable]
-    public class ResultPlayer
-    {
-        public string playerid;
-        public string nickName;
-        public long bet;
-        public long confirmBet;
-        public long totalJetton;
-        public long winLose;
-    }
-
-    [Serializable]
     public class WinBet
     {
         public Game13.OddsType betType;
@@ -54,7 +44,7 @@ namespace SICBOProto
     {
         public int[] ball;
         public historyBallLists bigBallList;
-        public ResultPlayer nowPlayer;
+        public RouletteProto.ResultPlayer nowPlayer;
         public WinBet[] winBet;
         public int logicSeq;
     }
@@ -178,39 +168,9 @@ namespace SICBOProto
     }
 
     [Serializable]
-    public class RowHistory
-    {
-        public int periode;
-        public string type;
-        public long amount;
-        public long finalJetton;
-        public int historyUniqueId;
-        public string gameId;
-        public int roomType;
-    }
-
-    [Serializable]
     public class SC_SUBS_QUERY_ROW_HISTORY
     {
-        public RowHistory[] his;
-    }
-
-    [Serializable]
-    public class HistoryBet
-    {
-        public oneBet bet;
-        public float odds;
-        public long win;
-        public long time;
-        public long winTime;
-    }
-
-    [Serializable]
-    public class SC_SUBS_QUERY_HISTORY_Detail
-    {
-        public HistoryBet[] betLists;
-        public int[] ball;
-        public string gameId;
+        public RouletteProto.RowHistory[] his;
     }
 
     [Serializable]

@@ -46,7 +46,15 @@ namespace Game17New
 		[SerializeField]
 		private Button[] m_GuessButtons;
 
-		private bool _isMyPlay;
+		/// <summary>Each guess button asks the root to gamble on its guess (its index as enCardSuit).</summary>
+		private void Start()
+		{
+			for (int i = 0; m_GuessButtons != null && i < m_GuessButtons.Length; i++)
+			{
+				enCardSuit guess = (enCardSuit)i;
+				m_GuessButtons[i].onClick.AddListener(() => UIGame17NewRoot.Instance.OnClickGambleSelect(guess));
+			}
+		}
 
 		private static void SetText(Text text, long value)
 		{
@@ -69,7 +77,6 @@ namespace Game17New
 
 		internal void SetMyPlay(bool isMyPlay)
 		{
-			_isMyPlay = isMyPlay;
 			SetHiLowBtnInteractable(isMyPlay);
 		}
 
@@ -79,7 +86,7 @@ namespace Game17New
 			{
 				if (m_GuessButtons[i] != null)
 				{
-					m_GuessButtons[i].interactable = on && _isMyPlay;
+					m_GuessButtons[i].interactable = on;
 				}
 			}
 		}

@@ -958,7 +958,7 @@ namespace Game5
             {
                 // startTime is reduced by the number of missing cards out of four. Example:
                 // startTime 2 with 3 cards gives 1.
-                ShowAnimation(startTime - (4 - _deepcopyCard.Length), _deepcopyCard.Length, false, true);
+                ShowAnimation(startTime - (4 - _deepcopyCard.Length), _deepcopyCard.Length, true, true);
                 ShowPokerTypeAndPoint(true, _deepcopyCard.Length);
             }
         }

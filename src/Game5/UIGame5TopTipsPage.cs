@@ -63,7 +63,7 @@ namespace Game5
             // table of the same kind.
             RenteZo<LobbyManager>.GetInstance().SetSmallGameType(-1);
             RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
-            mn.bax(mn.th);
+            mn.bas(mn.th);
         }
 
         private void OnEnable()
@@ -87,7 +87,7 @@ namespace Game5
 
         private static void ClosePopUI()
         {
-            mn.bax(mn.th);
+            mn.bas(mn.th);
         }
         private void OnCloseButtonClick()
         {

@@ -163,8 +163,9 @@ namespace Game7
 
         public new void SetData(object data)
         {
-            // the root clears the page with null when it enters a room
-            StatisticData s = data as StatisticData ?? new StatisticData();
+            // with null (on entering a room and on each result) the page shows the root's ball list
+            RouletteProto.historyBallLists balls = UIGame7Root.Instance == null ? null : UIGame7Root.Instance.BigballList;
+            StatisticData s = data as StatisticData ?? (balls == null ? new StatisticData() : new StatisticData { historys = balls.balls, bigLst = balls.bigLists, evenLst = balls.evenLists });
             mHistoryText.text = s.historys == null ? string.Empty : string.Join(",", s.historys);
             mBigText.text = s.bigLst == null ? string.Empty : string.Join(",", s.bigLst);
             mEvenText.text = s.evenLst == null ? string.Empty : string.Join(",", s.evenLst);

@@ -14,22 +14,14 @@ namespace SAKONGProto
 		public string playerid;
 		public bool isPlaying;
 		public bool bIsSet;
-				public bool willLobby;
+		public bool willLobby;
 		public bool willStandUp;
 		public bool willSameGame;
 	}
 
 	[Serializable]
-	public class CmpPlayer
+	public class CmpPlayer : DaduProto.CmpPlayer
 	{
-		public int CharId;
-		public string playerid;
-		public int bet;
-		public long winJetton;
-		public long feeJetton;
-		public long totalJetton;
-		public long allPacketJetton;
-		public int[] holeCards;
 	}
 
 	[Serializable]
@@ -64,12 +56,8 @@ namespace SAKONGProto
 	}
 
 	[Serializable]
-	public class betSure
+	public class betSure : DaduProto.betSure
 	{
-		public int charId;
-		public int bet;
-		public long totalJetton;
-		public long allPacketJetton;
 	}
 
 	[Serializable]
@@ -92,67 +80,42 @@ namespace SAKONGProto
 	}
 
 	[Serializable]
-	public class SC_SUBS_SEND_BET
+	public class SC_SUBS_SEND_BET : DaduProto.SC_SUBS_SEND_BET
 	{
-		public int iCharId;
-		public int betCount;
-		public long totalJetton;
-		public long allPacketJetton;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_SEND_HAND_CARD
+	public class SC_SUBS_SEND_HAND_CARD : DaduProto.SC_SUBS_SEND_HAND_CARD
 	{
-		public int charId;
-		public int[] cardList;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_ADD_CHIPS
+	public class SC_SUBS_ADD_CHIPS : DaduProto.SC_SUBS_ADD_CHIPS
 	{
-		public int iCharId;
-		public long addToJetton;
-		public long allPacketJetton;
-		public int bet;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_GAME_DEALING
+	public class SC_SUBS_GAME_DEALING : DaduProto.SC_SUBS_GAME_DEALING
 	{
-		public int waitTime;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_WILL_LOBBY
+	public class SC_SUBS_WILL_LOBBY : DaduProto.SC_SUBS_WILL_LOBBY
 	{
-		public int iCharId;
-		public bool willLobby;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_WILL_SAME_GAME
+	public class SC_SUBS_WILL_SAME_GAME : DaduProto.SC_SUBS_WILL_SAME_GAME
 	{
-		public int iCharId;
-		public bool willSameGame;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class SC_SUBS_WILL_STANDUP
+	public class SC_SUBS_WILL_STANDUP : DaduProto.SC_SUBS_WILL_STANDUP
 	{
-		public int iCharId;
-		public bool willStandUp;
-		public int logicSeq;
 	}
 
 	[Serializable]
-	public class CS_SUBS_SEND_BET
+	public class CS_SUBS_SEND_BET : DaduProto.CS_SUBS_SEND_BET
 	{
-		public int betCount;
 	}
 }

@@ -2,7 +2,8 @@
 // (game 5) between the player and one house seat, dealt with the server's Random. A round opens
 // when the player sits down at the table (the sit-down reply goes out first); each bet (sub 4)
 // moves it on: the house calls, the next street or card follows, and after the last bet the
-// hands are compared and the pot paid. Buy jackpot (sub 6) answers with the amount kept; stand up
+// hands are compared and the pot paid. Buy jackpot (sub 6) takes the stake from the account (the
+// same stake again gives it back) and a Domino special hand pays it times the room's rate; stand up
 // takes the player off the chair.
 using System;
 using System.Collections.Generic;
@@ -28,7 +29,15 @@ namespace GameServer
             OnGame("4", TexaspokerProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "4", Private(req).GetProperty("jackpotVal").GetInt32()));
             OnGame("5", DominoProto.SubCmd.SEND_BET, (s, req) => DominoBet(s, Read<DominoProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
             OnGame("5", DominoProto.SubCmd.SHOW_LAST_CARD, (s, req) => DominoShowLast(s));
-            OnGame("5", DominoProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "5", Private(req).GetProperty("jackpotVal").GetInt32()));
+            // the rooms' three buy-jackpot stakes grow with the room type
+            RoomPrivates["4"] = r => UnityEngine.JsonUtility.ToJson(new TexaspokerProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, buyJackpotList = new[] { 500 * r.RoomType, 1000 * r.RoomType, 2000 * r.RoomType } });
+            // a Texas or Domino table left with one player seated: the room tells its members so (the "new table?" banner)
+            RoomLeft += (s, room) =>
+            {
+                var seated = room.Members.Where(m => m.chair >= 0).ToList();
+                if ((room.GameId == "4" || room.GameId == "5") && seated.Count == 1)
+                    SendToRoom(room, new ClientProto.SC_CMD_ROOM_INFO_UPDATE { cmd = (int)enMSGID.CMD_ROOM_INFO_UPDATE, body = new ClientProto.SC_CMD_ROOM_INFO_UPDATE_body { gameid = room.GameId, roomInfo = RoomInfo(room), msg = seated[0].name + ", the other players have left this table. Move to a new table?" } });
+            };
         }
 
         static T Read<T>(string json) => UnityEngine.JsonUtility.FromJson<T>(json);
@@ -39,6 +48,10 @@ namespace GameServer
         /// </summary>
         void RegisterRoundsCardsA()
         {
+            // game 5's buy jackpot and room info after the cardsB part's own: the stake charged as at the
+            // Texas table, the room's jackpot rates by hand beside its stakes
+            OnGame("5", DominoProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "5", Private(req).GetProperty("jackpotVal").GetInt32()));
+            RoomPrivates["5"] = r => UnityEngine.JsonUtility.ToJson(new DominoProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, smallBlind = 100, royalFlushTimes = 100, straightFlushTimes = 50, fourKindTimes = 20, fullHouseTimes = 10 });
             var sitDown = handlers[(int)enMSGID.CMD_ROOM_SITDOWN];
             On((int)enMSGID.CMD_ROOM_SITDOWN, (s, req) =>
             {
@@ -79,13 +92,27 @@ namespace GameServer
 
         static int Draw(CardRound r) { int c = r.Deck[0]; r.Deck.RemoveAt(0); return c; }
 
+        /// <summary>The jackpot stake the account holds at the game's table (0: none).</summary>
+        static int JackpotOf(Session s, string gid) => s.Account.Data.TryGetValue("jackpot" + gid, out var o) ? (int)o : 0;
+
         void BuyJackpot(Session s, string gid, int value)
         {
-            var r = RoundOf(s, gid);
-            bool ok = value == 0 || s.Account.Coins >= value;
-            if (ok && r != null) r.Jackpot = value;
+            int had = JackpotOf(s, gid);
+            if (value == had) value = 0;
+            bool ok = value >= 0 && s.Account.Coins + had >= value;
+            if (ok)
+            {
+                s.Account.Coins += had - value;
+                s.Account.Data["jackpot" + gid] = value;
+                SendAsset(s);
+            }
             if (gid == "4") s.SendGame(gid, 6, new TexaspokerProto.SC_SUBS_BUY_JACKPOT { result = ok, jackpotVal = value });
-            else s.SendGame(gid, 6, new DominoProto.SC_SUBS_BUY_JACKPOT { result = ok, jackpotVal = value });
+            else
+            {
+                // the point table reads the payload as JSON in body.privatedata, the Domino table the body itself
+                string json = UnityEngine.JsonUtility.ToJson(new DominoProto.SC_SUBS_BUY_JACKPOT { result = ok, jackpotVal = value });
+                s.SendGame(gid, 6, json.Substring(0, json.Length - 1) + ",\"privatedata\":" + JsonSerializer.Serialize(json) + "}");
+            }
         }
 
         // ---------------- Texas Hold'em ----------------
@@ -262,11 +289,16 @@ namespace GameServer
             long win = iWin ? r.Pot : 0;
             r.MyJetton += win;
             KeepJetton(s, r);
-            var me = new DominoProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), nickName = s.Account.Name, winJetton = win, totalJetton = r.MyJetton, allPacketJetton = s.Account.Coins, cardList = DominoBestOrder(r.MyCards), holeCards = r.MyCards.ToArray(), cardType = 1 };
-            var house = new DominoProto.CmpPlayer { CharId = r.House, playerid = "house", nickName = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, cardList = DominoBestOrder(r.HouseCards), holeCards = r.HouseCards.ToArray(), cardType = 1, directOver = directOver };
-            var pot = new DominoProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House }, ShowKeyCard = new int[0] };
-            s.SendGame("5", 5, new DominoProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, JackpotResult = new DominoProto.JackpotRes[0], logicSeq = ++r.LogicSeq });
             var room = RoomOf(s.Account);
+            // a special hand shown with a jackpot stake bought wins the stake times the room's rate for that hand
+            int myType = directOver ? 1 : DominoType(r.MyCards);
+            var rates = room == null ? null : Read<DominoProto.FixRoomTexasInfo>(RoomPrivates["5"](room));
+            long jackpot = rates == null ? 0 : JackpotOf(s, "5") * (long)(myType == 5 ? rates.royalFlushTimes : myType == 4 ? rates.straightFlushTimes : myType == 2 ? rates.fourKindTimes : myType == 3 ? rates.fullHouseTimes : 0);
+            if (jackpot > 0) { s.Account.Coins += jackpot; SendAsset(s); }
+            var me = new DominoProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), nickName = s.Account.Name, winJetton = win, totalJetton = r.MyJetton, allPacketJetton = s.Account.Coins, cardList = DominoBestOrder(r.MyCards), holeCards = r.MyCards.ToArray(), cardType = myType };
+            var house = new DominoProto.CmpPlayer { CharId = r.House, playerid = "house", nickName = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, cardList = DominoBestOrder(r.HouseCards), holeCards = r.HouseCards.ToArray(), cardType = directOver ? 1 : DominoType(r.HouseCards), directOver = directOver };
+            var pot = new DominoProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House }, ShowKeyCard = new int[0] };
+            s.SendGame("5", 5, new DominoProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, JackpotResult = jackpot > 0 ? new[] { new DominoProto.JackpotRes { CharId = r.Chair, winJetton = jackpot } } : new DominoProto.JackpotRes[0], logicSeq = ++r.LogicSeq });
             History(s.Account, "5").Add(UnityEngine.JsonUtility.ToJson(new DominoProto.GameHistory
             {
                 selfChair = r.Chair, Button = r.House, time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), mxPlayer = room?.MaxMember > 5 ? 7 : 5, uniqueId = NextId(),
@@ -296,11 +328,22 @@ namespace GameServer
             return best;
         }
 
-        /// <summary>A hand's value: the higher pair then the lower pair of its best split (99 is qiu-qiu).</summary>
+        /// <summary>
+        /// A hand's value: its kind, then the higher pair and the lower pair of its best split (99 is
+        /// qiu-qiu), so a special hand beats any pairs.
+        /// </summary>
         public static int DominoValue(List<int> cards)
         {
             var o = DominoBestOrder(cards);
-            return ((Pips(o[0]) + Pips(o[1])) % 10) * 10 + (Pips(o[2]) + Pips(o[3])) % 10;
+            return DominoType(cards) * 100 + ((Pips(o[0]) + Pips(o[1])) % 10) * 10 + (Pips(o[2]) + Pips(o[3])) % 10;
         }
+
+        /// <summary>
+        /// The kind of four tiles as the client names them (cardType): 5 six god (a six on every
+        /// tile), 4 twin series (all doubles), 3 small series (9 pips or fewer), 2 big series (39 pips
+        /// or more), else 1 (pairs).
+        /// </summary>
+        static int DominoType(List<int> cards) =>
+            cards.All(c => c / 10 == 6 || c % 10 == 6) ? 5 : cards.All(c => c / 10 == c % 10) ? 4 : cards.Sum(Pips) <= 9 ? 3 : cards.Sum(Pips) >= 39 ? 2 : 1;
     }
 }

@@ -1,9 +1,10 @@
 // Game server stand-in, part lottery: the lottery (game 40) and Joker Poker (game 30).
 // Lottery: a bet slip (sub 1) is checked (a number on every line, stakes within the room's
-// limits, coins enough for the amount paid after discount), paid from the account and kept; the
+// limits, coins enough for the stake sent less the room's discount), paid from the account and kept; the
 // balance (sub 14), the bet history and transactions (106), winning numbers drawn with the
 // server's Random (107) and a draw's winners (108) are read from that state.
-// Joker Poker: the deal (sub 1) takes the stake and deals five cards of a 53-card deck (joker 66);
+// Joker Poker: the deal (sub 1) takes the stake (a tenth of it feeds the jackpot pools, sub 19 reads
+// them) and deals five cards of a 53-card deck (joker 66);
 // the draw (sub 2) replaces the cards not held, scores the hand (types 1-12, as the client's
 // paytable) and pays stake * odds; the gamble (12) stakes that win, each guess (13) doubles or
 // loses it on an even chance and collect (14) pays it back; save (18) answers the balance; the
@@ -30,6 +31,9 @@ namespace GameServer
 
         /// <summary>Joker Poker pays stake * JokerOdds[type - 1] for hand types 1 to 12 (see JokerHandType).</summary>
         public static readonly int[] JokerOdds = { 1, 1, 3, 5, 7, 10, 10, 60, 120, 200, 500, 500 };
+
+        /// <summary>Joker Poker's jackpot pools, the room's (local) and the online one: each stake dealt adds a tenth of it to both.</summary>
+        long jokerLocalJackpot = 500000, jokerOnlineJackpot = 1000000;
 
         /// <summary>The logic sequence of each lottery and Joker Poker room: each reply in the room counts on from the one its fixRoomPrivate gave.</summary>
         readonly Dictionary<string, int> roomSeqs = new Dictionary<string, int>();
@@ -100,7 +104,7 @@ namespace GameServer
                 return UnityEngine.JsonUtility.ToJson(new JokerPokerProto.TableInfo
                 {
                     logicSeq = RoomSeq(r), roomType = r.RoomType, betArry = new[] { 10, 20, 50, 100, 200 }.Select(b => b * r.RoomType).ToArray(), gameOddsList = JokerOdds,
-                    gameStatus = JokerPokerProto.GameState.GameEnd, gameUniqueId = (int)NextId(), localJackpotScore = 500000, onlineJackpotScore = 1000000, sceneInfo = "",
+                    gameStatus = JokerPokerProto.GameState.GameEnd, gameUniqueId = (int)NextId(), localJackpotScore = jokerLocalJackpot, onlineJackpotScore = jokerOnlineJackpot, sceneInfo = "",
                 });
             };
             // Joker Poker's room page asks the room list of a room type (multiplier * 1000 + group);
@@ -150,7 +154,7 @@ namespace GameServer
                 s.SendGame("30", 14, new JokerPokerProto.Gamble_Scene { GambleAmount = st.LastWin });
             });
             OnGame("30", 18, (s, req) => s.SendGame("30", 18, new JokerPokerProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = JokerCoins(s), logicSeq = NextRoomSeq(s, "30") }));
-            OnGame("30", 19, (s, req) => s.SendGame("30", 19, new JokerPokerProto.SC_SUBS_QUERY_JACKPOT { localJackpotScore = 500000, onlineJackpotScore = 1000000 }));
+            OnGame("30", 19, (s, req) => s.SendGame("30", 19, new JokerPokerProto.SC_SUBS_QUERY_JACKPOT { localJackpotScore = jokerLocalJackpot, onlineJackpotScore = jokerOnlineJackpot }));
             // 302 carries a game's own message (body.gameId, subMsgId, subMsg): one handler passes it
             // to the game's entry in GlobalGameMessages (other parts add theirs).
             On((int)enMSGID.CMD_SINGLG_GAME_GLOBAL_MSG, (s, req) =>
@@ -194,6 +198,7 @@ namespace GameServer
             string error = LotteryBetError(reply.betLists, s.Account.Coins);
             if (error == null)
             {
+                foreach (var b in reply.betLists) b.betActualJetton = LotteryPaid(b);
                 s.Account.Coins -= reply.betLists.Sum(b => b.betActualJetton);
                 string periode = Draws(reply.betLists[0].countryType == 0 ? 1 : reply.betLists[0].countryType).Last().periode;
                 foreach (var b in reply.betLists) { b.periode = periode; b.bet_time = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm"); }
@@ -220,7 +225,22 @@ namespace GameServer
                 var room = LotteryRooms.FirstOrDefault(r => r.roomType == b.roomType) ?? LotteryRooms[0];
                 if (b.betJetton < room.minBet || b.betJetton > room.maxBet) return "The bet Number must be >= " + room.minBet + " and <= " + room.maxBet;
             }
-            return bets.Sum(b => b.betActualJetton) > coins ? "Not enough coins" : null;
+            return bets.Sum(LotteryPaid) > coins ? "Not enough coins" : null;
+        }
+
+        /// <summary>
+        /// What a bet line costs: the stake sent (betJetton, the stake times the room's multiple as
+        /// the bet page computes it) less the room's discount, in ten-thousandths: the normal
+        /// discount from room type 3 on, else the 4D, 3D or 2D discount of the bet type, as the
+        /// lottery root reckons it.
+        /// </summary>
+        public static long LotteryPaid(LotteryProto.oneBet b)
+        {
+            var room = LotteryRooms.FirstOrDefault(r => r.roomType == b.roomType) ?? LotteryRooms[0];
+            int disc = b.roomType >= 3 ? room.disc.disc_normal
+                : b.betType % 20 == 1 ? room.disc.disc_4d : b.betType % 20 == 2 ? room.disc.disc_3d
+                : b.betType % 20 >= 3 && b.betType % 20 <= 5 ? room.disc.disc_2d : 0;
+            return b.betJetton - b.betJetton * disc / 10000;
         }
 
         /// <summary>The room list reply of game 30: the body carries the game id beside the list.</summary>
@@ -236,11 +256,11 @@ namespace GameServer
             var types = rooms.Select(r => r.RoomType).Distinct().OrderBy(t => t).ToArray();
             var body = new JokerRoomListBody
             {
-                gameid = "30", roomType = code, roomTypeList = types, OnlineJackPotScore = 1000000, willShowMessage = "",
+                gameid = "30", roomType = code, roomTypeList = types, OnlineJackPotScore = jokerOnlineJackpot, willShowMessage = "",
                 jackpotRoomType = types.Select(t => new JokerPokerProto.JackpotRoomType { roomType = t, jackpotList = new[] { 1 } }).ToArray(),
                 roomList = rooms.Where(r => r.RoomType == code / 1000 && code % 1000 == 1).Select(r => new JokerPokerProto.RoomSnapshot
                 {
-                    roomId = int.Parse(r.RoomId), playerName = r.Members.FirstOrDefault()?.name ?? "", localJackPotScore = 500000,
+                    roomId = int.Parse(r.RoomId), playerName = r.Members.FirstOrDefault()?.name ?? "", localJackPotScore = jokerLocalJackpot,
                     history = Accounts.Values.SelectMany(a => State<JokerState>(a, "joker").History).Where(h => h.roomId == int.Parse(r.RoomId))
                         .Reverse().Take(5).Select(h => new JokerPokerProto.HistorySnapshotNew { cardType = h.cardType, winJetton = h.score }).ToArray(),
                 }).ToArray(),
@@ -253,11 +273,12 @@ namespace GameServer
             var st = State<JokerState>(s.Account, "joker");
             if (start.iBet <= 0 || start.iBet > JokerCoins(s)) return;
             JokerCoins(s) -= start.iBet;
+            lock (Gate) { jokerLocalJackpot += start.iBet / 10; jokerOnlineJackpot += start.iBet / 10; }
             st.Deck = Enumerable.Range(0, 4).SelectMany(suit => Enumerable.Range(1, 13).Select(r => suit * 16 + r)).Append(66).OrderBy(_ => Random.Next()).ToList();
             st.Cards = st.Deck.Take(5).ToArray();
             st.Deck.RemoveRange(0, 5);
             st.Bet = start.iBet;
-            s.SendGame("30", 1, new JokerPokerProto.SC_SUBS_GAME_START { iBet = start.iBet, allPacketJetton = JokerCoins(s), cardList = st.Cards, periode = (int)NextId(), localJackpotScore = 500000, onlineJackpotScore = 1000000, logicSeq = NextRoomSeq(s, "30") });
+            s.SendGame("30", 1, new JokerPokerProto.SC_SUBS_GAME_START { iBet = start.iBet, allPacketJetton = JokerCoins(s), cardList = st.Cards, periode = (int)NextId(), localJackpotScore = jokerLocalJackpot, onlineJackpotScore = jokerOnlineJackpot, logicSeq = NextRoomSeq(s, "30") });
         }
 
         void JokerDraw(Session s, JokerPokerProto.CS_SUBS_HOLD_CARD hold)

@@ -214,6 +214,19 @@ namespace GameServer
         {
             s.Account.Data["17.dragon"] = req.dragon;
             s.SendGame("17", 7, new Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON { logicSeq = Seq17(s), SelectWildName = req.dragon, curFreeTimes = 0, curTotalFreeTimes = FreeSpins17(s), iBet = Bet17(s), PayLineNum = Lines17 });
+            int free = FreeSpins17(s);
+            if (free <= 0) return;
+            var scene = new Dragons5Proto.FreeGame_Scene { TotalFreeTimes = FiveDragonFreeSpins, curFreeTimes = FiveDragonFreeSpins - free, selectDragonName = req.dragon };
+            SendPlayerState17(s, 4, UnityEngine.JsonUtility.ToJson(scene));
+        }
+
+        /// <summary>Five Dragon New's table moves the player to a state (3 common game, 4 free game)
+        /// with its scene; the round is over.</summary>
+        void SendPlayerState17(Session s, int playerState, string scene)
+        {
+            s.SendGame("17", 6, new Dragons5Proto.SC_SUBS_CHANGE_PLAYER { logicSeq = Seq17(s), playerId = s.Account.Id.ToString(), playerState = playerState, sceneInfo = scene, curJetton = s.Account.Coins });
+            s.SendGame("17", 14, null);
+            Seq17(s);
         }
 
         /// <summary>Five Dragon's jackpot board: 12 cards, each a dragon; the first dragon turned three
@@ -246,6 +259,7 @@ namespace GameServer
                 logicSeq = Seq17(s), dragonSeqIndex = req.dragonSeqIndex, posX = req.posX, dragon = dragon, curJetton = s.Account.Coins,
                 bAward = award, JackPotDragon = award ? dragon : "", jackPotScore = score, totalWin = score,
             });
+            if (award) SendPlayerState17(s, 3, string.Empty);
         }
     
         // ---- Super Dragon (19): 3 reels of 3 rows, symbols 0 empty, 1 blue, 2 black, 3 red dragon.
@@ -359,11 +373,13 @@ namespace GameServer
         // ---- Birds Party (21): a square board of birds (4, 5 or 6 a side by stage 1, 2, 3-4).
         // Every group of 4 or more equal birds touching side by side is cleared and pays
         // bet x its size x the bird's value; the birds of the stage's own kind count toward the
-        // stage, and a full count moves to the next stage (after the last, back to the first).
+        // stage, and a full count moves to the next stage (after the last, back to the first, with
+        // 10 free games won: boards at the new stage that cost nothing and pay x2).
 
         public static readonly int[] BirdsPartyBets = { 10, 20, 50, 100 };
         public static readonly int[] BirdsPartyValues = { 0, 1, 2, 3, 4, 5 };
         public const int BirdsPartyKinds = 5, BirdsPartyMinGroup = 4, BirdsPartyStageTotal = 30, BirdsPartyMaxStage = 4;
+        public const int BirdsPartyFreeGames = 10, BirdsPartyFreeMultiple = 2, BirdsPartyFreeSign = 9;
 
         /// <summary>The Birds Party rounds played, by periode, for the history's round detail.</summary>
         public readonly Dictionary<long, BirdsPartyProto.GameRecord> BirdsPartyRecords = new Dictionary<long, BirdsPartyProto.GameRecord>();
@@ -384,10 +400,10 @@ namespace GameServer
             RoomPrivates["21"] = r => UnityEngine.JsonUtility.ToJson(new BirdsPartyProto.TableInfo
             {
                 roomType = SlotTable(r).RoomType, betCnt = BirdsPartyBets[0], betArry = BirdsPartyBets, gameStatus = enGameState.enGameState_In_CommonGame,
-                stageInfo = new BirdsPartyProto.StageInfo { curStage = 1, curStageSymbol = 1, curStageSymbolCnt = 0, curStageSymbolTotal = BirdsPartyStageTotal },
-                gameUniqueId = NextId(), playerState = (int)enPlayerState.enPlayerState_Sit,
+                stageInfo = BirdsPartyStageOf(r), gameUniqueId = NextId(), playerState = (int)enPlayerState.enPlayerState_Sit,
             });
             OnGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_START, (s, req) => BirdsPartySpin(s, Read<BirdsPartyProto.CS_SUBS_GAME_START>(Private(req))));
+            OnGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_SMALLGAME_START, (s, req) => BirdsPartyFreeGame(s));
             OnGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_BROAD_CHANGE_BET, (s, req) =>
             {
                 var b = Read<BirdsPartyProto.CS_SUBS_BROAD_CHANGE_BET>(Private(req));
@@ -454,6 +470,42 @@ namespace GameServer
             return groups;
         }
 
+        /// <summary>A board of n columns dropping: each column holds its birds from the bottom up.
+        /// The groups are cleared one at a time, at their places when cleared; the birds above fall
+        /// and new ones refill the column from the top, until no group is left. Returns each column
+        /// as the birds come into it (shown ones, then refills), the groups in clearing order and the
+        /// place in the first column of the bird shown on its top at the end.</summary>
+        (int[][] columns, List<BirdsPartyProto.SymbolInfo[]> groups, int top) BirdsPartyDrop(int n)
+        {
+            var all = Enumerable.Range(0, n).Select(_ => Enumerable.Range(0, n).Select(__ => 1 + Random.Next(BirdsPartyKinds)).ToList()).ToArray();
+            var shown = all.Select(c => c.ToList()).ToArray();
+            var place = all.Select(c => Enumerable.Range(0, n).ToList()).ToArray();
+            var groups = new List<BirdsPartyProto.SymbolInfo[]>();
+            for (int step = 0; step < 50; step++)
+            {
+                var found = BirdsPartyGroups(shown.Select(c => c.ToArray()).ToArray());
+                if (found.Count == 0) break;
+                groups.Add(found[0].Select(c => new BirdsPartyProto.SymbolInfo { posx = c.x, posy = c.y, symbol = shown[c.x][c.y] }).ToArray());
+                foreach (var c in found[0].OrderByDescending(c => c.y)) { shown[c.x].RemoveAt(c.y); place[c.x].RemoveAt(c.y); }
+                for (int x = 0; x < n; x++)
+                    while (shown[x].Count < n) { int bird = 1 + Random.Next(BirdsPartyKinds); shown[x].Add(bird); place[x].Add(all[x].Count); all[x].Add(bird); }
+            }
+            return (all.Select(c => c.ToArray()).ToArray(), groups, place[0][n - 1]);
+        }
+
+        static int BirdsPartySide(int stage) => stage == 1 ? 4 : stage == 2 ? 5 : 6;
+
+        static BirdsPartyProto.SymbolInfo[] BirdsPartySymbols(int[][] columns) =>
+            columns.SelectMany((c, x) => c.Select((bird, y) => new BirdsPartyProto.SymbolInfo { posx = x, posy = y, symbol = bird })).ToArray();
+
+        /// <summary>The stage of the table's player (the first stage for a new one).</summary>
+        BirdsPartyProto.StageInfo BirdsPartyStageOf(Room r)
+        {
+            var a = Accounts.Values.FirstOrDefault(x => r.Members.Any(m => m.id == x.Id.ToString()));
+            return a != null && a.Data.TryGetValue("21.stage", out var st) ? (BirdsPartyProto.StageInfo)st
+                : new BirdsPartyProto.StageInfo { curStage = 1, curStageSymbol = 1, curStageSymbolCnt = 0, curStageSymbolTotal = BirdsPartyStageTotal };
+        }
+
         void BirdsPartySpin(Session s, BirdsPartyProto.CS_SUBS_GAME_START req)
         {
             s.Account.Data["slot"] = "21";
@@ -469,25 +521,29 @@ namespace GameServer
             var stage = s.Account.Data.TryGetValue("21.stage", out var st) ? (BirdsPartyProto.StageInfo)st
                 : new BirdsPartyProto.StageInfo { curStage = 1, curStageSymbol = 1, curStageSymbolTotal = BirdsPartyStageTotal };
             int lastStage = stage.curStage;
-            int n = stage.curStage == 1 ? 4 : stage.curStage == 2 ? 5 : 6;
-            var board = Enumerable.Range(0, n).Select(_ => Enumerable.Range(0, n).Select(__ => 1 + Random.Next(BirdsPartyKinds)).ToArray()).ToArray();
-            var groups = BirdsPartyGroups(board);
+            int n = BirdsPartySide(stage.curStage);
+            var (columns, groups, top) = BirdsPartyDrop(n);
             long win = 0;
             var del = new List<BirdsPartyProto.DelSymbolList>();
             foreach (var g in groups)
             {
-                int symbol = board[g[0].x][g[0].y];
-                long score = cost * g.Count * BirdsPartyValues[symbol];
+                int symbol = g[0].symbol;
+                long score = cost * g.Length * BirdsPartyValues[symbol];
                 win += score;
-                if (symbol == stage.curStageSymbol) stage.curStageSymbolCnt += g.Count;
-                del.Add(new BirdsPartyProto.DelSymbolList { winScore = score, allPoint = g.Select(c => new BirdsPartyProto.SymbolInfo { posx = c.x, posy = c.y, symbol = symbol }).ToArray() });
+                if (symbol == stage.curStageSymbol) stage.curStageSymbolCnt += g.Length;
+                del.Add(new BirdsPartyProto.DelSymbolList { winScore = score, allPoint = g });
             }
+            bool free = false;
             if (stage.curStageSymbolCnt >= stage.curStageSymbolTotal)
             {
+                free = stage.curStage >= BirdsPartyMaxStage;
+                if (free) { s.Account.Data["21.free"] = BirdsPartyFreeGames; s.Account.Data["21.freeWin"] = 0L; }
                 stage.curStage = stage.curStage >= BirdsPartyMaxStage ? 1 : stage.curStage + 1;
                 stage.curStageSymbolCnt = 0;
                 stage.curStageSymbol = 1 + Random.Next(BirdsPartyKinds);
             }
+            // a won free game shows its sign on the board when it has dropped
+            if (free) columns[0][top] = BirdsPartyFreeSign;
             s.Account.Data["21.stage"] = stage;
             s.Account.Coins += win - cost;
             long periode = NextId();
@@ -497,30 +553,55 @@ namespace GameServer
                 be = UnityEngine.JsonUtility.ToJson(new BirdsPartyProto.GameGraphEx
                 {
                     isWin = win > 0, totalScore = win,
-                    winInfo = groups.Select(g => new BirdsPartyProto.WinInfo { da = new[] { (int)(cost * g.Count * BirdsPartyValues[board[g[0].x][g[0].y]]), board[g[0].x][g[0].y], g.Count } }).ToArray(),
+                    winInfo = del.Select(d => new BirdsPartyProto.WinInfo { da = new[] { (int)d.winScore, d.allPoint[0].symbol, d.allPoint.Length } }).ToArray(),
                 }),
             };
             s.SendGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_START, new BirdsPartyProto.SC_SUBS_GAME_START
             {
                 logicSeq = NextSeq(s, "21"), lastStage = lastStage, curStage = stage.curStage, curStageSymbol = stage.curStageSymbol,
                 curStageSymbolCnt = stage.curStageSymbolCnt, curStageSymbolTotal = stage.curStageSymbolTotal, iTotalWinScore = win, curJetton = s.Account.Coins,
-                bHaveSmallGame = false, iBet = req.iBet, periode = periode,
-                allSymbol = Enumerable.Range(0, n).SelectMany(x => Enumerable.Range(0, n).Select(y => new BirdsPartyProto.SymbolInfo { posx = x, posy = y, symbol = board[x][y] })).ToArray(),
-                delInfo = del.ToArray(),
+                bHaveSmallGame = free, freeGameOverride = free ? BirdsPartyFreeMultiple : 0, iBet = req.iBet, periode = periode,
+                allSymbol = BirdsPartySymbols(columns), delInfo = del.ToArray(),
+            });
+        }
+
+        /// <summary>A free game of Birds Party: a board of the stage at the table's bet that costs nothing,
+        /// its groups paying x2; the total of the free games is sent with each.</summary>
+        void BirdsPartyFreeGame(Session s)
+        {
+            int left = s.Account.Data.TryGetValue("21.free", out var f) ? (int)f : 0;
+            if (left <= 0) return;
+            var room = RoomOf(s.Account);
+            long cost = BirdsPartyBets[0] * (room == null ? 1 : Math.Max(1, room.RoomType));
+            var stage = (BirdsPartyProto.StageInfo)s.Account.Data["21.stage"];
+            var (columns, groups, _) = BirdsPartyDrop(BirdsPartySide(stage.curStage));
+            var del = groups.Select(g => new BirdsPartyProto.DelSymbolList { winScore = cost * g.Length * BirdsPartyValues[g[0].symbol] * BirdsPartyFreeMultiple, allPoint = g }).ToArray();
+            long win = del.Sum(d => d.winScore);
+            long total = (long)s.Account.Data["21.freeWin"] + win;
+            s.Account.Data["21.free"] = --left;
+            s.Account.Data["21.freeWin"] = total;
+            s.Account.Coins += win;
+            s.SendGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_SMALLGAME_START, new BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START
+            {
+                logicSeq = NextSeq(s, "21"), lastStage = stage.curStage, curStage = stage.curStage, curStageSymbol = stage.curStageSymbol,
+                curStageSymbolCnt = stage.curStageSymbolCnt, curStageSymbolTotal = stage.curStageSymbolTotal, iTotalWinScore = total, curJetton = s.Account.Coins,
+                freeGameOverride = BirdsPartyFreeMultiple, periode = NextId(), curTotalFreeTimes = BirdsPartyFreeGames, curUseFreeTimes = BirdsPartyFreeGames - left,
+                allSymbol = BirdsPartySymbols(columns), delInfo = del,
             });
         }
     }
     // ---- Five Dragon New (1017, game id 17 on the wire): 5 reels of 3 rows. A spin costs the line
     // bet (tenths) x 30 lines / 10. Each row is a pay line: 3, 4 or 5 of one symbol from the left
     // (Wild stands for any but Scatter) pay the symbol's odds x the line bet; 3 Scatters anywhere
-    // give free spins, played after a dragon is chosen. A won spin may be gambled: guess a colour
+    // give free spins, played after a dragon is chosen; 4 or more Wilds anywhere open the jackpot
+    // board (its cards turned as Five Dragon's). A won spin may be gambled: guess a colour
     // (x2) or a suit (x4) of the next card; a wrong guess loses the stake, and the stake is banked
     // when the gamble is left (sub 14 again).
     public sealed partial class Server
     {
         public static readonly string[] DragonNewSymbols = { "Wild", "Scatter", "Ace", "King", "Queen", "Jack", "Ten", "Nine" };
         public static readonly int[] DragonNewOdds = { 50, 0, 20, 15, 10, 8, 5, 4 };
-        public const int Lines17 = 30, FiveDragonFreeSpins = 8;
+        public const int Lines17 = 30, FiveDragonFreeSpins = 8, DragonNewJackpotWilds = 4;
         public static readonly int[] Bets17 = { 10, 20, 50, 100, 200 };
         public long DragonNewGrand = 100000, DragonNewMajor = 20000, DragonNewMinor = 5000, DragonNewMini = 1000;
 
@@ -591,6 +672,7 @@ namespace GameServer
             var wins = DragonNewWins(rows, lineBet);
             long win = wins.Sum(w => w.winScore);
             bool trigger = rows.Sum(r => r.Count(x => x == "Scatter")) >= 3;
+            bool jackpot = !free && rows.Sum(r => r.Count(x => x == "Wild")) >= DragonNewJackpotWilds;
             s.Account.Coins += win;
             s.Account.Data["17.lastWin"] = win;
             var block = rows.Select((r, i) => new Dragons5Proto.SymbolList { row = i, Symbol = r }).ToArray();
@@ -601,8 +683,13 @@ namespace GameServer
                 {
                     logicSeq = Seq17(s), curJetton = s.Account.Coins, timestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), iBet = bet, iLineCnt = Lines17,
                     iTotalWinScore = win, GrandScore = DragonNewGrand, MajorScore = DragonNewMajor, MinorScore = DragonNewMinor, MiniScore = DragonNewMini,
-                    iLineBolck = block, winPayLineInfo = wins.ToArray(), bHaveSmallGame = trigger, periode = NextId().ToString(), bOpenGamble = win > 0,
+                    iLineBolck = block, winPayLineInfo = wins.ToArray(), bHaveSmallGame = trigger, bHaveJackPot = jackpot, periode = NextId().ToString(), bOpenGamble = win > 0,
                 });
+                if (jackpot)
+                {
+                    s.Account.Data.Remove("17.board"); s.Account.Data.Remove("17.turned");
+                    s.SendGame("17", 5, new Dragons5Proto.SC_SUBS_GAME_START_JACKPOT { logicSeq = Seq17(s), showDragonSeq = Dragons });
+                }
             }
             else
             {

@@ -5,10 +5,12 @@
 // result), then the next round starts. A confirmed bet that wins pays its chips times the room's
 // odds for its type, plus the chips back. A bet whose chips are outside the room's limits for its
 // type, or above the coins not yet bet, is refused with a bet error. Seven Poker's call-in and
-// call-out move chips between the coins and the table; with chips on the table a hand starts: each
+// call-out move chips between the coins and the table, and the full-house rank the player picks is
+// kept; with chips on the table a hand starts: each
 // bet puts a blind in and deals (4, 5, 6, then 7 cards), a fold ends it, and the seventh card shows
-// the best five, paid as the room's table says; refresh answers the table's chips; the history page
-// gets the room's hands (none are kept here).
+// the best five, paid as the room's table says; refresh answers the table's chips; each ended hand
+// is kept for its room's history page; stop-win after a hand starts the next one. Leaving any of
+// these rooms answers with the game's own leave message.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,6 +26,9 @@ namespace GameServer
         public static readonly float[] RouletteOdds = { 35, 1, 1, 1, 2, 2, 9, 3, 3 };
         public const long TableBlindMin = 100, TableBlindMax = 100000;
         public static readonly long[] TableChips = { 100, 500, 1000, 5000, 10000 };
+
+        /// <summary>Roulette's chip row: six chips and the keyed one (-1), one for each of the table's seven chip buttons.</summary>
+        public static readonly long[] RouletteChips = { 100, 500, 1000, 5000, 10000, 50000, -1 };
 
         /// <summary>
         /// Sicbo odds by OddsType ordinal: a face (per die showing it), any triple, a given triple,
@@ -83,26 +88,46 @@ namespace GameServer
             OnGame("13", 16, (s, req) => { var t = TableOf(s.Account, "13"); s.SendGame("13", 16, new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY { his = t.Draws.Select((d, i) => new SICBOProto.BallHistory { ball = d, periode = i + 1 }).ToArray() }); });
             OnGame("6", 1, (s, req) => Poker7Call(s, Read<Poker7Proto.CS_SUBS_CALL_IN>(Private(req)), 1));
             OnGame("6", 2, (s, req) => Poker7Call(s, Read<Poker7Proto.CS_SUBS_CALL_IN>(Private(req)), -1));
-            // the history page's hands of a room: the Seven Poker hands this account played there (none
-            // are played by this stand-in, so the list is empty)
+            // the history page's hands of a room: the Seven Poker hands played there, oldest first
             On((int)enMSGID.CMD_QUERY_GAMEHISTORY_POKER7, (s, req) =>
             {
                 var q = Read<ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7>(req);
-                var hands = s.Account != null && s.Account.Data.TryGetValue("poker7Hands", out var h) ? (List<string>)h : new List<string>();
+                List<string> hands;
+                lock (Gate) hands = poker7Hands.TryGetValue(q.roomid.ToString(), out var h) ? h.ToList() : new List<string>();
                 s.Send(new ClientProto.SC_CMD_QUERY_GAMEHISTORY { cmd = q.cmd, gameid = q.gameid, lst = hands });
             });
+            // leaving a table room answers with the game's own leave message, which takes the client back to the lobby
+            RoomLeft += (s, r) =>
+            {
+                if (r.GameId == "6") s.SendGame("6", 13, new Poker7Proto.SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
+                if (r.GameId == "7" || r.GameId == "13") s.SendGame(r.GameId, TableSubBackLobby, new RouletteProto.SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
+            };
+            // the full-house rank (1 A .. 13 K) the player picks for the FUL row; it stays with the account
+            OnGame("6", 3, (s, req) =>
+            {
+                int card = Read<Poker7Proto.CS_SUBS_SET_FULL>(Private(req)).card;
+                if (card >= 1 && card <= 13) s.Account.Data["poker7Full"] = card;
+                s.SendGame("6", 3, new Poker7Proto.SC_SUBS_SET_FULL { card = Poker7Full(s.Account), logicSeq = ++TableOf(s.Account, "6").LogicSeq });
+            });
             OnGame("6", 4, (s, req) => Poker7Bet(s, Read<Poker7Proto.CS_SUBS_SEND_BET>(Private(req)).betType));
+            // stop-win ends the count of a shown hand's win: the next hand starts while the table has a blind
+            OnGame("6", 14, (s, req) =>
+            {
+                var p = Poker7Of(s.Account);
+                if (p.Status == Game6.GameStatus.enGameState_waitRestart_0 && Poker7Chips(s.Account) >= Poker7Blind(RoomOf(s.Account))) Poker7Start(s, p);
+            });
             OnGame("6", 15, (s, req) => s.SendGame("6", 15, new Poker7Proto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++TableOf(s.Account, "6").LogicSeq }));
         }
 
         /// <summary>The past draws: the ball (roulette) or the dice total (sicbo), and whether each was big and even.</summary>
-        void TableDraws(Session s, string gameId)
+        void TableDraws(Session s, string gameId) =>
+            s.SendGame(gameId, 13, new RouletteProto.SC_SUBS_QUERY_HISTORY { bigBallList = BallLists(TableOf(s.Account, gameId), gameId, RoomOf(s.Account)) });
+
+        static RouletteProto.historyBallLists BallLists(TableState t, string gameId, Room room)
         {
-            var t = TableOf(s.Account, gameId);
-            var room = RoomOf(s.Account);
             int half = gameId == "7" ? RouletteMax(room == null ? 2 : room.RoomType) / 2 : 10;
             int[] values = t.Draws.Select(d => d.Sum()).ToArray();
-            s.SendGame(gameId, 13, new RouletteProto.SC_SUBS_QUERY_HISTORY { bigBallList = new RouletteProto.historyBallLists { balls = values, bigLists = values.Select(v => v > half ? 1 : 0).ToArray(), evenLists = values.Select(v => v % 2 == 0 ? 1 : 0).ToArray() } });
+            return new RouletteProto.historyBallLists { balls = values, bigLists = values.Select(v => v > half ? 1 : 0).ToArray(), evenLists = values.Select(v => v % 2 == 0 ? 1 : 0).ToArray() };
         }
 
         static RouletteProto.oneBet Copy(RouletteProto.oneBet b, int times) => new RouletteProto.oneBet { betType = b.betType, betStart = b.betStart, betCount = b.betCount * times };
@@ -120,13 +145,13 @@ namespace GameServer
             var t = a == null ? new TableState() : TableOf(a, "7");
             return UnityEngine.JsonUtility.ToJson(new RouletteProto.PveRoomRouletteInfo
             {
-                blindMin = TableBlindMin, blindMax = TableBlindMax, blindShow = TableChips,
+                blindMin = TableBlindMin, blindMax = TableBlindMax, blindShow = RouletteChips,
                 blindMinLists = RouletteOdds.Select(o => TableBlindMin).ToArray(), blindMaxLists = RouletteOdds.Select(o => TableBlindMax).ToArray(), odds = RouletteOdds,
                 gameStatus = new RouletteProto.GameStatus
                 {
                     gameStatus = Game7.GameState.enGameState_bet, gameUniqueId = t.Round.ToString(), logicSeq = t.LogicSeq,
                     nowPlayer = new RouletteProto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, jetton = a == null ? 0 : a.Coins, notSureBetList = t.Unconfirmed.ToArray(), confirmBetLists = t.Confirmed.ToArray() },
-                    allConfirmBetLists = t.Confirmed.ToArray(), bigBallList = new RouletteProto.historyBallLists { balls = new int[0], bigLists = new int[0], evenLists = new int[0] },
+                    allConfirmBetLists = t.Confirmed.ToArray(), bigBallList = BallLists(t, "7", r),
                 },
             });
         }
@@ -140,8 +165,8 @@ namespace GameServer
                 blind = (int)r.MinGold / 10, callInCoin = (int)r.MinGold, coinToCash = 1,
                 gameStatus = new Poker7Proto.SC_SUBS_GAME_STATUS
                 {
-                    gameStatus = Game6.GameStatus.enGameState_waitRestart_0, gameUniqueId = 1, mWinGet = new[] { 0, 2, 3, 5, 10, 25, 50, 100, 250, 500, 1000 },
-                    nowPlayer = new Poker7Proto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, totalJetton = onTable, allPacketJetton = a == null ? 0 : a.Coins, holeCards = new int[0], betLists = new int[0] },
+                    gameStatus = Game6.GameStatus.enGameState_waitRestart_0, gameUniqueId = 1, fullSet = a == null ? 1 : Poker7Full(a), mWinGet = new[] { 0, 2, 3, 5, 10, 25, 50, 100, 250, 500, 1000 },
+                    nowPlayer = new Poker7Proto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, fullSet = a == null ? 1 : Poker7Full(a), totalJetton = onTable, allPacketJetton = a == null ? 0 : a.Coins, holeCards = new int[0], betLists = new int[0] },
                 },
             });
         }
@@ -215,12 +240,13 @@ namespace GameServer
             {
                 int max = RouletteMax(room == null ? 2 : room.RoomType);
                 t.Ball = Random.Next(0, max + 1);
+                t.Draws.Add(new[] { t.Ball });
                 var wins = t.Confirmed.Where(b => RouletteWins(b, t.Ball, max)).ToList();
                 win = wins.Sum(b => b.betCount + (long)(b.betCount * RouletteOdds[b.betType]));
                 s.Account.Coins += win;
                 s.SendGame(gameId, TableSubResult, new RouletteProto.SC_SUBS_GAME_RESULET
                 {
-                    ball = t.Ball, bigBallList = new RouletteProto.historyBallLists(),
+                    ball = t.Ball, bigBallList = BallLists(t, gameId, room),
                     nowPlayer = new RouletteProto.ResultPlayer { playerid = me, nickName = s.Account.Name, bet = bet, confirmBet = bet, totalJetton = s.Account.Coins, winLose = win - bet },
                     winBet = wins.Select(b => new RouletteProto.WinBet { betType = (Game7.BetType)b.betType, winJetton = b.betCount + (long)(b.betCount * RouletteOdds[b.betType]) }).ToArray(),
                     logicSeq = ++t.LogicSeq,
@@ -229,18 +255,18 @@ namespace GameServer
             else
             {
                 t.Dice = new[] { Random.Next(1, 7), Random.Next(1, 7), Random.Next(1, 7) };
+                t.Draws.Add(t.Dice);
                 var wins = t.Confirmed.Select(b => (b, pay: SicboPays(b, t.Dice))).Where(w => w.pay > 0).ToList();
                 win = wins.Sum(w => w.pay);
                 s.Account.Coins += win;
                 s.SendGame(gameId, TableSubResult, new SICBOProto.SC_SUBS_GAME_RESULET
                 {
                     ball = t.Dice,
-                    nowPlayer = new SICBOProto.ResultPlayer { playerid = me, nickName = s.Account.Name, bet = bet, confirmBet = bet, totalJetton = s.Account.Coins, winLose = win - bet },
+                    nowPlayer = new RouletteProto.ResultPlayer { playerid = me, nickName = s.Account.Name, bet = bet, confirmBet = bet, totalJetton = s.Account.Coins, winLose = win - bet },
                     winBet = wins.Select(w => new SICBOProto.WinBet { betType = (Game13.OddsType)w.b.betType, winJetton = w.pay }).ToArray(),
                     logicSeq = ++t.LogicSeq,
                 });
             }
-            t.Draws.Add(gameId == "7" ? new[] { t.Ball } : t.Dice);
             t.Rows.Add(new RouletteProto.RowHistory { periode = t.Round, type = "bet", amount = bet, finalJetton = s.Account.Coins, historyUniqueId = t.Round, gameId = gameId, roomType = room == null ? 0 : room.RoomType });
             t.Last = t.Confirmed;
             t.Confirmed = new List<RouletteProto.oneBet>();
@@ -344,9 +370,11 @@ namespace GameServer
 
         static long Poker7Chips(Account a) => a.Data.TryGetValue("poker7Chips", out var c) ? (long)c : 0;
 
+        static int Poker7Full(Account a) => a.Data.TryGetValue("poker7Full", out var f) ? (int)f : 1;
+
         Poker7Proto.ChairStatus Poker7Player(Account a, Poker7State p) => new Poker7Proto.ChairStatus
         {
-            playerid = a.Id.ToString(), playerNickName = a.Name, holeCards = p.Hand.ToArray(), totalJetton = Poker7Chips(a), allPacketJetton = a.Coins, betLists = p.Bets.ToArray(),
+            playerid = a.Id.ToString(), playerNickName = a.Name, holeCards = p.Hand.ToArray(), fullSet = Poker7Full(a), totalJetton = Poker7Chips(a), allPacketJetton = a.Coins, betLists = p.Bets.ToArray(),
         };
 
         /// <summary>A new hand: a shuffled deck (suits in blocks of 16: 1-13, 17-29, 33-45, 49-61) and the first bet awaited.</summary>
@@ -397,6 +425,17 @@ namespace GameServer
             long win = type > 0 ? p.Bets.Sum() * (long)Poker7Pays[type] : 0;
             s.Account.Data["poker7Chips"] = Poker7Chips(s.Account) + win;
             p.Status = Game6.GameStatus.enGameState_waitRestart_0;
+            var room = RoomOf(s.Account);
+            string roomId = room == null ? "0" : room.RoomId;
+            lock (Gate)
+            {
+                if (!poker7Hands.TryGetValue(roomId, out var hands)) poker7Hands[roomId] = hands = new List<string>();
+                hands.Add(UnityEngine.JsonUtility.ToJson(new Poker7Proto.GameHistory
+                {
+                    uniqueId = p.Round, roomId = int.Parse(roomId), time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), name = s.Account.Name,
+                    bet = p.Bets.Sum(), score = win - p.Bets.Sum(), tipe = Poker7Labels[type], cardList = p.Hand.ToArray(), ShowKeyCard = best,
+                }));
+            }
             s.SendGame("6", shown ? 8 : 7, new Poker7Proto.SC_SUBS_COMP_CARDS_RES
             {
                 cardList = p.Hand.ToArray(), cardType = type, ShowKeyCard = best,
@@ -404,6 +443,12 @@ namespace GameServer
                 logicSeq = ++TableOf(s.Account, "6").LogicSeq,
             });
         }
+
+        /// <summary>The hands played in each Seven Poker room (GameHistory JSON), by room id.</summary>
+        readonly Dictionary<string, List<string>> poker7Hands = new Dictionary<string, List<string>>();
+
+        /// <summary>The history page's short name of each hand type (as the room list labels them; none for no hand).</summary>
+        static readonly string[] Poker7Labels = { "", "AA", "2P", "3K", "STR", "FL", "FUL", "4K", "mSTR", "", "mROYAL" };
 
         /// <summary>The room's pay table by hand type (the same numbers as its fixRoomPrivate's mWinGet).</summary>
         public static readonly int[] Poker7Pays = { 0, 2, 3, 5, 10, 25, 50, 100, 250, 500, 1000 };

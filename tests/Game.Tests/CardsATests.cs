@@ -90,6 +90,22 @@ public class CardsATests
     }
 
     [Fact]
+    public void TexasBackButtonLeavesTheTableForTheLobby()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "tback", "4");
+            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mBackButton"));
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Assert.Null(server.RoomOf(server.Accounts["tback"]));
+            Assert.Null(UIGame4Root.GetInstance());
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void TexasHeadOpensTheProfileCardOfTheSeatedPlayer()
     {
         var server = Harness.StartServer();
@@ -122,6 +138,23 @@ public class CardsATests
             page.OnClickShortMsgItem(null, "nice hand");
             var talk = Field<UIGame4Talk>(root.GetPlayerByChair(RenteZo<LobbyManager>.GetInstance().GetSelfChair()), "mTalk");
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == "nice hand", 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TexasChatButtonOpensTheGameMoveLogOfTheRound()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "tlog", "4");
+            Assert.True(Harness.RunUntil(() => UIGame4Root.GetInstance().GetTurnChair() >= 0, 10f));
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mChatButton"));
+            UIGame4ChatPage page = null;
+            Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ChatPage>()) != null, 5f));
+            // the move tab lists the round so far: the player's small blind first
+            Assert.StartsWith(server.Accounts["tlog"].Name + " SMALLBLIND 50\n", Field<UnityEngine.UI.Text>(page, "mGameMoveText").text);
         }
         finally { server.Stop(); }
     }
@@ -257,6 +290,133 @@ public class CardsATests
             var rows = Field<UIGame14HistoryPageItem[]>(page, "mHistoryPageItemArray");
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(rows[1].gameObject));
             Assert.Equal("1", Field<UnityEngine.UI.Text>(page, "roomNum").text);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TexasBuyJackpotTakesTheChosenStakeOfTheRoom()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "tjp", "4");
+            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            var panel = Field<UIGame4BuyJackpot>(UIGame4Root.GetInstance(), "mBuyJackpot");
+            // the room (type 1) offers 500, 1000 and 2000; the middle stake is bought from the coins
+            Assert.Equal(1000, Field<int>(panel, "mBuyJackpotMoney2"));
+            long before = server.Accounts["tjp"].Coins;
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(panel, "m1000Button").gameObject));
+            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Image>(panel, "m1000CheckImg").gameObject.activeSelf, 5f));
+            Assert.Equal(before - 1000, server.Accounts["tjp"].Coins);
+            // the asset change the server sends brings the client's coins along
+            Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().bxj().coin == before - 1000, 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    /// <summary>A second player on its own connection sits at room 1 of the game, then leaves for the lobby.</summary>
+    static void AnotherPlayerSitsAndLeaves(GameServer.Server server, string gameId)
+    {
+        using var ws = new System.Net.WebSockets.ClientWebSocket();
+        ws.ConnectAsync(new System.Uri("ws://127.0.0.1:" + server.Port), default).Wait();
+        foreach (string json in new[] {
+            "{\"cmd\":" + (int)enMSGID.CMD_LOGIN + ",\"body\":{\"account\":\"other\",\"password\":\"secret\"}}",
+            "{\"cmd\":" + (int)enMSGID.CMD_ROOM_ENTER + ",\"body\":{\"gameid\":\"" + gameId + "\",\"roomid\":\"1\"}}",
+            "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"1\",\"takeInJetton\":5000}}",
+            "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"" + gameId + "\",\"roomid\":\"1\"}}" })
+            ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
+        Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && a.Data.ContainsKey("round" + gameId) && server.RoomOf(a) == null, 5f));
+    }
+
+    [Fact]
+    public void TexasTableLeftToOnePlayerOffersANewTable()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "tnew", "4");
+            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            AnotherPlayerSitsAndLeaves(server, "4");
+            UIGame4TopTipsPage banner = null;
+            Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null, 5f));
+            Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
+            // "new table" asks the server for a table of the same room type and closes the banner
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mNewTableButton").gameObject));
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>() == null, 5f));
+            Assert.Equal(1, server.RoomOf(server.Accounts["tnew"]).RoomType);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void DominoTableLeftToOnePlayerOffersANewTableThatCloses()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dnew", "5");
+            DominoSeat(UIGame5Root.GetInstance());
+            AnotherPlayerSitsAndLeaves(server, "5");
+            Game5.UIGame5TopTipsPage banner = null;
+            Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>()) != null, 5f));
+            Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mCloseButton").gameObject));
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>() == null, 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void DominoSpecialHandWithABoughtJackpotShowsTheJackpotWin()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "djp", "5");
+            var root = UIGame5Root.GetInstance();
+            DominoSeat(root);
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
+            // a jackpot stake of 500 is bought, as the buy panel sends it
+            long before = server.Accounts["djp"].Coins;
+            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "5", 6, UnityEngine.JsonUtility.ToJson(new DominoProto.CS_SUBS_BUY_JACKPOT { jackpotVal = 500 }));
+            Assert.True(Harness.RunUntil(() => server.Accounts["djp"].Coins == before - 500, 5f));
+            // the deal comes out as six god (a six on every tile): the room pays 100 times the stake
+            object round = server.Accounts["djp"].Data["round5"];
+            var mine = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
+            mine.Clear();
+            mine.AddRange(new[] { 66, 16, 26 });
+            ((System.Collections.Generic.List<int>)round.GetType().GetField("Deck").GetValue(round)).Insert(0, 36);
+            Assert.True(Harness.Tap(ConfirmPage + "/mCallButton") || Harness.Tap(ConfirmPage + "/mCheckButton"));
+            Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4, 10f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 5f));
+            Assert.True(Harness.Tap(ConfirmPage + "/mCallButton") || Harness.Tap(ConfirmPage + "/mCheckButton"));
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame5WinJackpotPage>() != null, 10f));
+            Assert.Equal(before - 500 + 50000, server.Accounts["djp"].Coins);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void DominoFourthCardComesToBeSqueezedAndADoubleTapTurnsIt()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dpeek", "5");
+            var poker = Field<Game5.UIGame5PlayerPoker>(DominoSeat(UIGame5Root.GetInstance()), "mUIGame4PlayerPokerGame");
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
+            Assert.True(Harness.Tap(ConfirmPage + "/mCallButton") || Harness.Tap(ConfirmPage + "/mCheckButton"));
+            // the fourth card stays face down under the big card, to be squeezed
+            Assert.True(Harness.RunUntil(() => Field<bool>(poker, "mIsShowFourthCard"), 10f));
+            var bigCard = Field<UnityEngine.GameObject>(poker, "mBigCardGo");
+            Assert.True(bigCard.activeSelf);
+            Assert.False(Field<UnityEngine.UI.Image[]>(poker, "mUnOpenPokerArray")[3].gameObject.activeSelf);
+            // two taps within two seconds turn it over (and ask the table to show it)
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(bigCard));
+            UnityEngine.EngineLoop.Tick();
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(bigCard));
+            Assert.True(Field<bool>(bigCard.GetComponent<UIGame5DragCard>(), "mIsCardBack"));
         }
         finally { server.Stop(); }
     }

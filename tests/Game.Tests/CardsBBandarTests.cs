@@ -78,9 +78,11 @@ public class CardsBBandarTests
             Assert.True(Harness.Tap(table + "standUp"));
             Assert.True(Harness.RunUntil(() => LogicSeq(gameId) == seq + 15, 10f));
             Assert.Equal(-1, server.MemberOf(me).chair);
-            // back to lobby: the table's lobby button takes the player out of the room
+            // back to lobby: the table's lobby button takes the player out of the room and back to the lobby
             Assert.True(Harness.Tap(table + "renRoom"));
             Assert.True(Harness.RunUntil(() => server.RoomOf(me) == null, 5f));
+            Assert.True(Harness.RunUntilState("CStateHome", 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null && Harness.Find("DyUIRoot/Game" + gameId) == null, 5f));
         }
         finally { server.Stop(); }
     }

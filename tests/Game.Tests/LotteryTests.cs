@@ -105,6 +105,230 @@ public class LotteryTests
         finally { server.Stop(); }
     }
 
+    /// <summary>Logs in and enters lottery room 1; the room's root once it is built.</summary>
+    static UIGame40Root EnterLottery(GameServer.Server server, string account)
+    {
+        Harness.StartProgram(server);
+        Assert.True(Harness.LoginToLobby(account, "secret"));
+        RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
+        Assert.True(Harness.RunUntilState("CStateGame"));
+        Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null && Field<System.Collections.Generic.List<int>>(UIGame40Root.GetInstance(), "record").Count > 0, 5f));
+        return UIGame40Root.GetInstance();
+    }
+
+    /// <summary>Picks the dropdown entry of a sub-game, as the player does; its bet page once shown.</summary>
+    static GameObject Choose(UIGame40Root root, int entry)
+    {
+        Field<Dropdown>(root, "dropDown").value = entry;
+        Field<Dropdown>(root, "dropDownS").value = entry;
+        var pages = Field<System.Collections.Generic.List<GameObject>>(root, "allGame");
+        Assert.True(Harness.RunUntil(() => pages[entry].activeInHierarchy, 5f));
+        Harness.RunUntil(() => false, 0.2f); // its rows start
+        return pages[entry];
+    }
+
+    [Fact]
+    public void TheIndexOfSubGamesOpensTheOneTapped()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "chooser");
+            // back to the index: one button a room of the draw; the tenth is 50-50
+            Assert.True(Harness.Tap("DyUIRoot/Game40/btnBack"));
+            var index = Field<UILotteryGamePage>(root, PlayerPrefs.GetInt("Screen") == 1 ? "smallGamePage" : "smallGamePageS");
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(index.transform.Find("games/9").gameObject));
+            var record = Field<System.Collections.Generic.List<int>>(root, "record");
+            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<GameObject>>(root, "allGame")[record.IndexOf(10)].activeInHierarchy, 5f));
+            Assert.Equal(10, root.curGameId);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheQuickBetPageOpensWithASectionForEachQuickRoomOfTheDraw()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "quick");
+            // quick bet is the first entry; another is chosen, then quick bet again
+            Choose(root, 1);
+            var page = Choose(root, 0);
+            // the draw plays rooms 8 to 12: each has its section, and the list is sized to hold them
+            foreach (string section in new[] { "obj50", "objDasar", "objTT", "objSH", "objKK" })
+                Assert.True(page.transform.Find(section).gameObject.activeSelf);
+            float height = PlayerPrefs.GetInt("Screen") == 1 ? 382 + 147 + 143 + 302 + 277 + 100 : 826 + 272 + 248 + 563 + 421 + 100;
+            Assert.Equal(height, page.transform.Find("content").GetComponent<RectTransform>().sizeDelta.y);
+            Assert.Equal("50-50(Disc 10%)", page.transform.Find("obj50/ImageNmae50/TextSubtotal").GetComponent<Text>().text);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheRefreshKeyShowsTheAccountsBalance()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "refresher");
+            server.Accounts["refresher"].Coins = 12345;
+            Assert.True(Harness.Tap("DyUIRoot/Game40/refershCoin"));
+            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(12345), 5f));
+            Assert.Equal(mp.bds(12345), Field<Text>(root, "myCoinS").text);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void ASlipBeyondTheCoinsOrWithAnEmptyNumberIsRefusedWithItsReason()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "poor");
+            server.Accounts["poor"].Coins = 500;
+            root.curGameId = 1;
+            root.speace4D = 1;
+            root.curCountryId = 1;
+            // 1000 on a 4D number costs 700 after the discount: more than the 500 held
+            foreach (var (number, reason) in new[] { ("1234", "Not enough coins"), ("", "Empty number") })
+            {
+                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], number, "1000", 1) } };
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
+                Assert.True(Harness.RunUntil(() => Harness.Shows(reason), 5f));
+            }
+            Assert.Equal(500, server.Accounts["poor"].Coins);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheLotteryShellListsTransactionsBetsOfACountryWinningNumbersADrawsCategoriesAndItsWinners()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("shell", "secret"));
+            // the lobby's lottery item opens the shell, which enters the room
+            Assert.True(Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickSGameLotteryItem(0));
+            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 10f));
+            var root = UIGame40Root.GetInstance();
+            var shell = Object.FindObjectOfType<UILotteryPage>();
+            root.curGameId = 1;
+            root.speace4D = 1;
+            long coins = server.Accounts["shell"].Coins;
+            foreach (int country in new[] { 1, 2, 3 })
+            {
+                root.curCountryId = country;
+                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "4321", "1000", 1) } };
+                mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
+                coins -= 700;
+                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins), 5f));
+            }
+            // transactions of every country: one row a slip
+            var trans = shell.SetPageData((int)UILotteryPage.LiveLottery.Transaction).GetComponent<UIGame40HisTrans>();
+            var rows = Field<GameObject[]>(trans, "obj");
+            Assert.True(Harness.RunUntil(() => !rows[3].activeSelf, 5f));
+            Assert.True(rows[2].activeSelf);
+            Assert.Equal(mp.bds(700), rows[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtBet").text);
+            mn.bas(mn.wg);
+            // bet history: the first country's slip (its title, its line, its totals), then the country picked
+            var bets = shell.SetPageData((int)UILotteryPage.LiveLottery.BetList).GetComponent<UIGame40HisBetList>();
+            var lines = Field<System.Collections.Generic.List<HistoryOneBetItem>>(bets, "itemBetList");
+            Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[0].hisBetInfo.pa == 1, 5f));
+            Field<Dropdown>(bets, PlayerPrefs.GetInt("Screen") == 1 ? "dpCountry" : "dpCountryS").value = 1;
+            Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[0].hisBetInfo.pa == 2, 5f));
+            Assert.Equal(700, lines[0].hisBetInfo.btq);
+            mn.bas(mn.wa);
+            // winning numbers: the draws of the first country, newest first
+            var numbers = shell.SetPageData((int)UILotteryPage.LiveLottery.Number).GetComponent<UIGame40LotteryNumber>();
+            var draws = Field<GameObject[]>(numbers, "obj");
+            Assert.True(Harness.RunUntil(() => draws[0].GetComponent<NumberItem>().data != null && !draws[3].activeSelf, 5f));
+            Assert.Equal("3", draws[0].GetComponent<NumberItem>().data.periode);
+            var newest = draws[0].GetComponent<NumberItem>().data;
+            Assert.Equal(newest.number1st, draws[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtNumber").text);
+            // the row opens the draw's categories, and its winners as the server counts them
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnData").gameObject));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Number:" + newest.number1st), 5f));
+            mn.bas(mn.we);
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnWinners").gameObject));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("INDOLOTERE 11.30-3 Winner"), 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheKeypadPreviewsAHeldKeyAndKeysAndDeletesTheStakeOfTheChosenRow()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "keyer");
+            var page = Choose(root, Field<System.Collections.Generic.List<int>>(root, "record").IndexOf(10));
+            // the 50-50 page: the first row's "big", then its stake
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.transform.Find("objItem/0/toogleType/0").gameObject));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.transform.Find("objItem/0/payBet").gameObject));
+            var keys = Field<GameObject>(root, "keysObj").transform;
+            GameObject five = keys.Find("numItems/5").gameObject, big = five.transform.Find("ImageBig").gameObject;
+            var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current)
+            { pointerCurrentRaycast = new UnityEngine.EventSystems.RaycastResult { gameObject = five }, pointerPress = five };
+            // held over a second, the key shows its big preview; released, it is keyed and the preview goes
+            UnityEngine.EventSystems.ExecuteEvents.Execute(five, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
+            Assert.True(Harness.RunUntil(() => big.activeSelf, 3f));
+            UnityEngine.EventSystems.ExecuteEvents.Execute(five, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+            Assert.False(big.activeSelf);
+            // 5, 0, 0, 0, delete: the stake is 500, less the room's 10% discount
+            foreach (string key in new[] { "numItems/0", "numItems/0", "numItems/0", "delete" })
+                UnityEngine.EventSystems.EventSystem.Tap(keys.Find(key).gameObject);
+            Assert.Equal(mp.bds(450), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheLotterySettingsFlipSoundAndMusicChooseALanguageAndLogOut()
+    {
+        var server = Harness.StartServer();
+        int sound = PlayerPrefs.GetInt(Kvo.SoundOnOff), music = PlayerPrefs.GetInt(Kvo.MusicOnOff);
+        string language = PlayerPrefs.GetString(Kvo.Language, "EN");
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("setter", "secret"));
+            Assert.True(Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickSGameLotteryItem(0));
+            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 10f));
+            Object.FindObjectOfType<UILotteryPage>().SetPageData((int)UILotteryPage.LiveLottery.Setting);
+            const string page = "DyUIRoot/SettingGame40Page";
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mSoundButton") != null, 5f));
+            Assert.True(Harness.Tap(page + "/mSoundButton"));
+            Assert.Equal(sound > 0 ? 0 : 1, PlayerPrefs.GetInt(Kvo.SoundOnOff));
+            Assert.True(Harness.Tap(page + "/mMusicButton"));
+            Assert.Equal(music > 0 ? 0 : 1, PlayerPrefs.GetInt(Kvo.MusicOnOff));
+            // the language list offers the game's languages; the one picked is kept
+            var langs = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
+            int pick = langs.FindIndex(l => l.mLanguage != language);
+            Assert.True(pick >= 0);
+            Assert.True(Harness.Tap(page + "/mSettingDropdown/mDropDownBtn"));
+            Assert.True(Harness.Tap(page + "/mSettingDropdown/mListViewGo/" + pick));
+            Assert.Equal(langs[pick].mLanguage, PlayerPrefs.GetString(Kvo.Language));
+            Assert.Equal(langs[pick].mLanguageDes, Harness.Find(page + "/mSettingDropdown/mCurText").GetComponent<Text>().text);
+            // log out, confirmed: back to the login
+            Assert.True(Harness.Tap(page + "/mLogoutButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+            Assert.True(Harness.RunUntilState("CStateLogin", 5f));
+        }
+        finally
+        {
+            PlayerPrefs.SetInt(Kvo.SoundOnOff, sound);
+            PlayerPrefs.SetInt(Kvo.MusicOnOff, music);
+            PlayerPrefs.SetString(Kvo.Language, language);
+            server.Stop();
+        }
+    }
+
     static T Field<T>(object o, string name) =>
         (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
 
@@ -167,6 +391,31 @@ public class LotteryTests
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => UIGame30Root.GetInstance() != null, 5f));
             Assert.Equal("1", server.RoomOf(server.Accounts["roomer"]).RoomId);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheJokerRoomPageRollsItsJackpotTickerAndItsMultiplierTabListsThoseRooms()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("tabber", "secret"));
+            Assert.True(Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickFiveJokerItem(0));
+            const string page = "DyUIRoot/FiveJokerRoomPage";
+            System.Func<int[]> listed = () => Harness.Find(page + "/mItemCatch")?.GetComponentsInChildren<UIRoomFivePageItem>().Select(r => r.GetNowGridPoker().roomId).ToArray();
+            Assert.True(Harness.RunUntil(() => listed()?.SequenceEqual(new[] { 1 }) == true, 5f));
+            // the jackpot ticker rolls its digits (units first) up to the online jackpot
+            var rooms = Object.FindObjectOfType<UIRoomFivePage>();
+            var ticker = Field<TextAnimation>(rooms, PlayerPrefs.GetInt("Screen") == 1 ? "mOnlineBounds" : "mOnlineBoundsS");
+            Assert.True(Harness.RunUntil(() => string.Concat(Field<System.Collections.Generic.List<Text>>(ticker, "mCenterText").Select(t => t.text).Reverse()) == "001000000", 10f));
+            // the "2X" tab asks the rooms of type 2001: room 2 is listed in place of room 1
+            var tab = Harness.Find(page + "/multipParent").transform.GetChild(1).gameObject;
+            Assert.Equal("2X", tab.transform.Find("Text").GetComponent<Text>().text);
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(tab));
+            Assert.True(Harness.RunUntil(() => listed()?.SequenceEqual(new[] { 2 }) == true, 5f));
         }
         finally { server.Stop(); }
     }
@@ -270,6 +519,37 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame30Rule/close") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/UIGame30Rule/close"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame30Rule") == null, 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void EachJokerStakeFeedsTheJackpotAndTheTablesBoardRollsToIt()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterJokerRoom(server, "potter");
+            var board = Field<JokerpotBoun>(root, "JokerpotBounS");
+            Assert.True(Harness.RunUntil(() => Field<int>(board, "mNormal") == 500000, 5f));
+            // a deal of 10 adds 1 to the room's pool and to the online one
+            Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+            Assert.True(Harness.RunUntil(() => Field<int>(board, "mNormal") == 500001 && Field<int>(board, "mImportant") == 1000001, 5f));
+            var digits = Field<System.Collections.Generic.List<Text>>(Field<TextAnimation>(board, "normalJackpot"), "mCenterText");
+            Assert.True(Harness.RunUntil(() => string.Concat(digits.Select(t => t.text).Reverse()) == "000500001", 10f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheJokerTablesCashierOpensTheBank()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterJokerRoom(server, "banker");
+            Assert.True(Harness.Tap("DyUIRoot/Game30/cashier"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + System.IO.Path.GetFileName(mn.baf())) != null, 5f));
         }
         finally { server.Stop(); }
     }

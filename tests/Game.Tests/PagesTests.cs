@@ -46,8 +46,12 @@ public class PagesTests
             GameObject root = Field<GameObject>(page, "mRootObject");
             // the server stand-in greets each new account with one inbox mail
             Assert.True(Harness.RunUntil(() => root.transform.childCount == 1));
-            Click(root.transform.GetChild(0).GetComponent<UIMailPageItemForVertical>(), "mButton");
+            UIMailPageItemForVertical row = root.transform.GetChild(0).GetComponent<UIMailPageItemForVertical>();
+            Assert.True(Field<Image>(row, "mRedImage").gameObject.activeSelf);
+            Click(row, "mButton");
             Assert.Equal("Welcome", Field<Text>(page, "mReadPageTitle").text);
+            // reading the unread mail marks it read: its red dot goes
+            Assert.True(Harness.RunUntil(() => !Field<Image>(row, "mRedImage").gameObject.activeSelf));
             Click(page, "mReadPageDeleteBtn");
             Assert.True(Harness.RunUntil(() => root.transform.childCount == 0));
 
@@ -110,9 +114,8 @@ public class PagesTests
         var server = Harness.StartServer();
         try
         {
-            Lobby(server, "pia");
-            // the player bar opens the profile this way
-            mn.bax(mn.zw(), false).GetComponent<UIProfilePage>().OnOpen();
+            // the lobby's player bar: its head opens the profile
+            Click(Lobby(server, "pia").GetComponentInChildren<UIPlayerInfo>(), "mHeadButton");
             UIProfilePage page = Page<UIProfilePage>();
             var account = server.Accounts["pia"];
             GameObject heads = Field<GameObject>(page, "mRootObject");
@@ -337,6 +340,48 @@ public class PagesTests
             Assert.Equal("6", view.getPagePointer().name);
             Click(panel, "mLeftButton");
             Assert.Equal("5", view.getPagePointer().name);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void QuickSeatFromTheLobbySeatsThePlayerAtATableOfTheChosenStake()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            UILobbyForVerticalReal lobby = Lobby(server, "quin");
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(lobby.transform.Find("QuickSeatButton").gameObject));
+            UIQuickSeatPage page = Page<UIQuickSeatPage>();
+            // the server's Texas tables seat nine: once the open kinds are in, only that size tab shows
+            Button[] sizes = Field<Button[]>(page, "mPlayerLimitTapBar");
+            Assert.True(Harness.RunUntil(() => sizes[7].gameObject.activeSelf && !sizes[0].gameObject.activeSelf));
+            UnityEngine.EventSystems.EventSystem.Tap(Field<Button[]>(page, "mTableLimitTapBar")[1].gameObject);
+            Click(page, "mSearchBtn");
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["quin"])?.GameId == "4"));
+            Assert.Equal(3, server.RoomOf(server.Accounts["quin"]).RoomType);
+            Assert.True(Harness.RunUntilState("CStateGame"));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void GameCarouselCentresATappedGameAndTheCentredOneOpensItsRoomList()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Transform list = Lobby(server, "cora").transform.Find("GameList");
+            Transform domino = list.Find("5"), texas = list.Find("4");
+            // laid out along the curves: the first game in the middle, the other beside it
+            Assert.True(Harness.RunUntil(() => domino.localPosition.x > 0f && texas.localPosition.x == 0f));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(domino.gameObject));
+            Assert.True(Harness.RunUntil(() => domino.localPosition.x == 0f && texas.localPosition.x < 0f));
+            Assert.Null(Object.FindObjectOfType<UIRoomDuominoPage>());
+            Harness.RunUntil(() => false, 0.1f);
+            UnityEngine.EventSystems.EventSystem.Tap(domino.gameObject);
+            UIRoomDuominoPage rooms = Page<UIRoomDuominoPage>();
+            Assert.True(Harness.RunUntil(() => Field<Transform>(rooms, "mRoomItemParent").childCount == 3));
         }
         finally { server.Stop(); }
     }

@@ -66,6 +66,109 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => (rows = Harness.Find("DyUIRoot/Game7/mDataBaseScp/History/ScrollH/Viewport/mContentH")?.transform) != null && rows.childCount > 0));
             Assert.Equal(mp.bds(100), rows.GetChild(0).Find("text_amount").GetComponent<Text>().text);
             Assert.Equal(mp.bds(expected), rows.GetChild(0).Find("text_balance").GetComponent<Text>().text);
+            // the statistics page lists the drawn balls
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mStatisticButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game7/mDataBaseScp/Statistic/mHistoryText")?.GetComponent<Text>().text == ball.ToString()));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void RouletteUndoDoubleClearAndSameEditTheUnconfirmedBets()
+    {
+        var server = Harness.StartServer(7);
+        try
+        {
+            EnterTable(server, "rouletteedit", "7", 0, "2");
+            Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
+            var table = server.TableOf(server.Accounts["rouletteedit"], "7");
+            const string Numbers = "DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnHorizontal/", Buttons = "DyUIRoot/Game7/mTableButtonsScp/";
+            Func<string, bool> tap = name => Harness.RunUntil(() => Harness.Find(Buttons + name)?.GetComponent<Button>().enabled == true) && Harness.Tap(Buttons + name);
+            // numbers 5 and 7, then undo takes the last back
+            Assert.True(Harness.Tap(Numbers + "4"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
+            Assert.True(Harness.Tap(Numbers + "6"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2));
+            Assert.True(tap("mUndoButtonV"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
+            Assert.Equal(5, table.Unconfirmed[0].betStart);
+            // 2x doubles it, clear takes it all back
+            Assert.True(tap("mBet2xButtonV"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1 && table.Unconfirmed[0].betCount == 200));
+            Assert.True(tap("mClearButtonV"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 0));
+            // after a played round, same keys that round's bets again
+            Assert.True(Harness.Tap(Numbers + "6"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
+            Assert.True(tap("mConfirmButtonV"));
+            Assert.True(Harness.RunUntil(() => table.Round == 2));
+            Assert.True(tap("mSameButtonV"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1 && table.Unconfirmed[0].betStart == 7 && table.Unconfirmed[0].betCount == 100));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void RouletteLeaveBoxReturnsToTheNumberGameRoomList()
+    {
+        var server = Harness.StartServer(7);
+        try
+        {
+            EnterTable(server, "rouletteleave", "7", 0, "2");
+            Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mLeaveButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game7/mBoxInfoScp/mButtonOk") != null));
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mBoxInfoScp/mButtonOk"));
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Assert.Null(server.RoomOf(server.Accounts["rouletteleave"]));
+            // the lobby opens the page the table was entered from
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIRoomCasinoRoulettePage>() != null));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void RouletteKeypadChipBetsTheKeyedAmount()
+    {
+        var server = Harness.StartServer(7);
+        try
+        {
+            EnterTable(server, "roulettekeys", "7", 0, "2");
+            Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
+            var table = server.TableOf(server.Accounts["roulettekeys"], "7");
+            const string Buttons = "DyUIRoot/Game7/mTableButtonsScp/", Keypad = Buttons + "mInputChips/";
+            // the last chip opens the keypad; 250 keyed becomes the chip
+            Assert.True(Harness.Tap(Buttons + "mBetChipsButtonsK/6"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Keypad + "mOkBtn") != null));
+            foreach (string digit in new[] { "2", "5", "0" }) Harness.Tap(Keypad + "mNumberButton/" + digit);
+            Assert.True(Harness.Tap(Keypad + "mOkBtn"));
+            Assert.Null(Harness.Find(Keypad + "mOkBtn"));
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnHorizontal/4"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
+            Assert.Equal(250, table.Unconfirmed[0].betCount);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void RouletteLimitAndPayoutPagesShowTheRoomsTable()
+    {
+        var server = Harness.StartServer(7);
+        try
+        {
+            EnterTable(server, "roulettedata", "7", 0, "2");
+            Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
+            const string Data = "DyUIRoot/Game7/mDataBaseScp/", Buttons = "DyUIRoot/Game7/mTableButtonsScp/";
+            // the first row is a straight number: its limits, then its payout 1 : 35
+            Assert.True(Harness.Tap(Buttons + "mLimitButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Data + "Limit/mContentH") != null));
+            Assert.Equal(Game7.UIGame7Config.GetKg(GameServer.Server.TableBlindMin) + " - " + Game7.UIGame7Config.GetKg(GameServer.Server.TableBlindMax),
+                Harness.Find(Data + "Limit/mContentH").transform.GetChild(0).Find("Value").GetComponent<Text>().text);
+            Assert.True(Harness.Tap(Buttons + "mPayoutButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Data + "Payout/mContentH") != null));
+            Assert.Null(Harness.Find(Data + "Limit/mContentH"));
+            string payout = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_VALUE).Replace("{0}", "1").Replace("{1}", "35");
+            Assert.Equal(payout, Harness.Find(Data + "Payout/mContentH").transform.GetChild(0).Find("Value").GetComponent<Text>().text);
         }
         finally { server.Stop(); }
     }
@@ -83,6 +186,29 @@ public class TableTests
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableNumberChipsBtnHorizontal/40"));
             Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
             Assert.Equal(40, table.Unconfirmed[0].betStart);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void RouletteLongPressOnAnAreaShowsItsLimitsAndOddsUntilReleased()
+    {
+        var server = Harness.StartServer(7);
+        try
+        {
+            EnterTable(server, "roulettepress", "7", 0, "2");
+            Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
+            // the 14th outside area is the first head of ten: its limits and odds (x 9) from the room
+            GameObject head = Harness.Find("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableExternalBtnHorizontal/13");
+            var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = Vector2.zero };
+            UnityEngine.EventSystems.ExecuteEvents.Execute(head, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
+            const string Box = "DyUIRoot/Game7/m_FloatingBox/";
+            Assert.NotNull(Harness.Find(Box + "m_ODDSValue"));
+            Assert.Equal("x 9", Harness.Find(Box + "m_ODDSValue").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(GameServer.Server.TableBlindMin), Harness.Find(Box + "m_MinbetValue").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), Harness.Find(Box + "m_MaxbetValue").GetComponent<Text>().text);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(head, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+            Assert.Null(Harness.Find(Box + "m_ODDSValue"));
         }
         finally { server.Stop(); }
     }
@@ -123,7 +249,7 @@ public class TableTests
     }
 
     [Fact]
-    public void SevenPokerBuysChipsAndPlaysAHandToTheResult()
+    public void SevenPokerBuysChipsPlaysAHandToTheResultAndStopWinStartsTheNext()
     {
         var server = Harness.StartServer(6);
         try
@@ -156,6 +282,111 @@ public class TableTests
             long chips = (long)account.Data["poker7Chips"];
             Assert.Equal(600 + (long)Get(Get(result, "nowPlayer"), "winJetton"), chips);
             Assert.Equal(chips, UIGame6Root.GetInstance().CurBetCount);
+            // stop-win, shown while the win is counted, starts the next hand
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mStopWinButoon"));
+            Assert.True(Harness.RunUntil(() => hand.Round == 2 && hand.Status == Game6.GameStatus.enGameState_waitBet_1));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void SevenPokerFullHousePageSetsTheRankOfTheFulRow()
+    {
+        var server = Harness.StartServer(6);
+        try
+        {
+            EnterTable(server, "poker7ful", "6");
+            Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
+            EngineLoop.Tick();
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mCoinInButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6ButChipsPage") != null));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mAddOneButton"));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mConfirmButton"));
+            var account = server.Accounts["poker7ful"];
+            Assert.True(Harness.RunUntil(() => server.Poker7Of(account).Status == Game6.GameStatus.enGameState_waitBet_1));
+            // in a hand the FUL button opens the rank page; rank 12 (Q) is picked and confirmed
+            const string Page = "DyUIRoot/UIGame6EditFULPage/";
+            Harness.RunUntil(() => false, 0.5f);
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mFullHouseBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Page + "mConfirmButton") != null));
+            Assert.True(Harness.Tap(Page + "mSelectButton/12"));
+            Assert.True(Harness.Tap(Page + "mConfirmButton"));
+            Assert.True(Harness.RunUntil(() => account.Data.TryGetValue("poker7Full", out var f) && (int)f == 12));
+            string ful = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_FUL) + " Q";
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game6/mGameChips/mTFFULText").GetComponent<Text>().text == ful));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void SevenPokerRulesPageTurnsItsPagesAndCloses()
+    {
+        var server = Harness.StartServer(6);
+        try
+        {
+            EnterTable(server, "poker7rules", "6");
+            Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mRulerButton"));
+            const string Page = "DyUIRoot/UIGame6RulesPage/";
+            Assert.True(Harness.RunUntil(() => Harness.Find(Page + "mPage1RightBtn") != null));
+            EngineLoop.Tick();
+            Assert.True(Harness.Tap(Page + "mPage1RightBtn"));
+            Assert.Null(Harness.Find(Page + "mPg1"));
+            Assert.NotNull(Harness.Find(Page + "mPg2"));
+            Assert.True(Harness.Tap(Page + "mCloseButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6RulesPage") == null));
+        }
+        finally { server.Stop(); }
+    }
+
+    /// <summary>The active row of the Seven Poker room list for a room.</summary>
+    static UIRoomSevenPageItem SevenRow(int roomId)
+    {
+        UIRoomSevenPageItem row = null;
+        Harness.RunUntil(() => (row = UnityEngine.Object.FindObjectsOfType<UIRoomSevenPageItem>().FirstOrDefault(r => r.gameObject.activeInHierarchy && (int)Get(r, "mRoomId") == roomId)) != null);
+        return row;
+    }
+
+    [Fact]
+    public void SevenPokerLeaveBoxReturnsToTheRoomListWhoseHistoryShowsTheFoldedHand()
+    {
+        var server = Harness.StartServer(6);
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("poker7h", "secret"));
+            // the lobby's Seven Poker tile opens the room list; a row's join enters its room
+            UILobbyForVerticalReal.GetInstance().UpdateSelBoardCastState("6");
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Button)Get(SevenRow(1), "mJoinButton")).gameObject));
+            Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
+            EngineLoop.Tick();
+            var account = server.Accounts["poker7h"];
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mCoinInButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6ButChipsPage") != null));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mAddOneButton"));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mConfirmButton"));
+            // one bet (a blind of 100 and four cards), then fold: the hand ends with the bet lost
+            var hand = server.Poker7Of(account);
+            Assert.True(Harness.RunUntil(() => hand.Status == Game6.GameStatus.enGameState_waitBet_1));
+            Harness.RunUntil(() => false, 1.2f);
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
+            Assert.True(Harness.RunUntil(() => hand.Hand.Count == 4));
+            Harness.RunUntil(() => false, 1.2f);
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mFoldButton"));
+            Assert.True(Harness.RunUntil(() => hand.Status == Game6.GameStatus.enGameState_waitRestart_0));
+            // Escape asks in the leave box; OK leaves to the lobby, which opens the room list again
+            UnityEngine.Input.PressKey(KeyCode.Escape);
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6TishiPage/mOkButton") != null));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame6TishiPage/mOkButton"));
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Assert.Null(server.RoomOf(account));
+            // the row's history opens the room's hands: the folded one, its bet and its loss
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Text)Get(SevenRow(1), "mHistoryText")).transform.parent.gameObject));
+            const string Page = "DyUIRoot/UIGame6HistoryPage/";
+            var loc = RenteZo<LocManager>.GetInstance();
+            Assert.True(Harness.RunUntil(() => Harness.Find(Page + "mBetText")?.GetComponent<Text>().text == loc.GetText(LanguageId.KEY_GAME6_HISTORYPAGE_BET) + mp.bds(100)));
+            Assert.Equal(loc.GetText(LanguageId.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bds(-100), Harness.Find(Page + "mScoreText").GetComponent<Text>().text);
+            Assert.Equal(4, Enumerable.Range(0, 7).Count(i => Harness.Find(Page + "mCardImage/" + i) != null));
         }
         finally { server.Stop(); }
     }

@@ -438,14 +438,17 @@ namespace UnityEngine
             foreach (var c in children.ToArray())
                 foreach (var d in c.SelfAndDescendants(includeInactive)) yield return d;
         }
+        // the object it is called on is searched whatever its active state; its children only when active or asked for
         public T GetComponentInChildren<T>(bool includeInactive)
         {
+            { var own = gameObject.GetComponent<T>(); if (own != null) return own; }
             foreach (var t in SelfAndDescendants(includeInactive))
             { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
             return default;
         }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
+            { var own = gameObject.GetComponent(type); if (own != null) return own; }
             foreach (var t in SelfAndDescendants(includeInactive))
             { var c = t.gameObject.GetComponent(type); if (c != null) return c; }
             return null;

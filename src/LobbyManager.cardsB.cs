@@ -1,0 +1,25 @@
+using ClientProto;
+
+/// <summary>
+/// The Bandar tables' and the point game's part of the lobby service: the lobby's back-to-lobby
+/// reply (cmd 32), which these tables get instead of a leave message of their own game.
+/// </summary>
+public partial class LobbyManager
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void RegisterBackLobby()
+	{
+		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_BACKLOBBY, (MNetMsg msg) => RenteZo<LobbyManager>.GetInstance().OnBackLobby(msg.Parse<SC_CMD_ROOM_BACKLOBBY>().body));
+	}
+
+	/// <summary>A granted leave takes the coins back and the table gives way to the lobby, as the games' own leave replies do.</summary>
+	private void OnBackLobby(SC_CMD_ROOM_BACKLOBBY_body body)
+	{
+		if (body != null && body.result && StateMachineManager.GetStateName() == "CStateGame")
+		{
+			RenteZo<LoginManager>.GetInstance().bxk(body.coin);
+			StateMachineManager.ChangeState("CStateHome", false);
+			this.SetBackReason(string.Empty);
+		}
+	}
+}
