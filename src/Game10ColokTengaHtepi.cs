@@ -76,7 +76,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         objItem[ItemId].GetComponent<Game10Item>().DonParamKey(_value);
         UpdateAllMoney();
     }
-    public override void RefreshItemMoney(int value)
+    public override void SetAllCoin(int value)
     {
         objItem[ItemId].GetComponent<Game10Item>().setDiscType(curRoomList.disc);
         objItem[ItemId].GetComponent<Game10Item>().DonParamKey(value);
@@ -191,13 +191,13 @@ public class Game10ColokTengaHtepi : GameIDManager
     /// Stores the room, then rebuilds rows and resets totals before applying limits and odds, so
     /// rows see the new multiple and odds only after being renumbered.
     /// </summary>
-    public override void SendRoomList(oneRoom curRoomList)
+    public override void init(oneRoom curRoomList)
     {
         this.curRoomList = curRoomList;
         // Shows the room multiple in the form "(x3)" for a multiple of 3.
         txtMultiple.text = "(x" + curRoomList.multiple.ToString() + ")";
         SetUpdateList();
-        // These limits are what OnClickSure checks each row's amount against.
+        // These limits are what Submit4D checks each row's amount against.
         minCoin = curRoomList.minBet;
         maxCoin = curRoomList.maxBet;
         for (int i=0;i< objItem.Length;i++)
@@ -242,7 +242,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     /// <summary>
     /// 检查押注金额是否在范围内，检查押注类型是否发生错误
     /// </summary>
-    public override void OnClickSure()
+    public override void Submit4D()
     {
         // The list is reused between presses; clearing it first keeps bets from an earlier,
         // aborted check out of this one.
@@ -426,7 +426,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     }
     /// <summary>
     /// Serializes whatever is in the bets list at the moment OK is pressed; it relies on
-    /// OnClickSure having filled the list just before.
+    /// Submit4D having filled the list just before.
     /// </summary>
     private void onClickDataSend()
     {

@@ -422,7 +422,7 @@ public partial class Game10Item : MonoBehaviour
 		StopCoroutine("LoopFlash");
 		payBet.transform.Find("TextS").gameObject.SetActive(false);
 		UIGame40Root.GetInstance().ClearItemsState();
-		UIGame40Root.GetInstance().SetCurItem(curItemId);
+		UIGame40Root.GetInstance().RecoverCoin(curItemId);
 		if (tr != null && tr.name == "ButtonBet")
 		{
 			UIGame40Root.GetInstance().ShowKeyboard();

@@ -345,8 +345,8 @@ public class Game11Dasar : GameIDManager
             ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
             return;
         }
-        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = mp.bds(allsContime);
-        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = mp.bds(alldisprice);
+        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = mp.bds(alldisprice);
+        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = mp.bds(allsContime);
     }
 
     private void Update()

@@ -257,7 +257,7 @@ public class Game11Item : MonoBehaviour
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
         UIGame40Root.GetInstance().hjx();
-        UIGame40Root.GetInstance().SetCurItem(curItemId);
+        UIGame40Root.GetInstance().RecoverCoin(curItemId);
         if (tran != null && tran.name == "ButtonBet")
         {
             UIGame40Root.GetInstance().hjo();

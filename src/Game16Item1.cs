@@ -46,13 +46,14 @@ public class Game16Item1 : MonoBehaviour, IPlayGame
             }
             else
             {
+                // the root's calls first: choosing the row closes the page's last row, this one too
+                UIGame40Root.GetInstance().SubmitBet();
+                UIGame40Root.GetInstance().RecoverCoin(curItemId);
+                UIGame40Root.GetInstance().UpdateNowPay();
                 typeLast = id;
                 toogleType[id].transform.Find("Image").gameObject.SetActive(true);
                 betType = itemId * 4 + 801 + id;
                 odds = float.Parse(oddsT[id].text);
-                UIGame40Root.GetInstance().SubmitBet();
-                UIGame40Root.GetInstance().RecoverCoin(curItemId);
-                UIGame40Root.GetInstance().UpdateNowPay();
             }
         }
     }

@@ -1226,7 +1226,7 @@ public class Game3Combinations : GameIDManager
     /// Digit entry: -1 deletes the last digit, and at most 7 digits are kept. Repeated digits are
     /// allowed and are collapsed during generation.
     /// </summary>
-    public virtual void OnBtnNum(int num) {
+    public override void showAllBetNum(int num) {
         if (num == -1) {
             if (curFiveNums != string.Empty) {
                 curFiveNums = curFiveNums.Substring(0, curFiveNums.Length - 1);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using LotteryProto;
 /// <summary>
-/// One row of the 4D combination list (Game4DDCOMBINATIONS): its index, number, bet kind, stake
+/// One row of the 2D combination list (Game4DDCOMBINATIONS): its index, number, bet kind, stake
 /// and discounted subtotal; the delete button reports the row's index through clearD.
 /// </summary>
 public class Game4Item : MonoBehaviour
@@ -35,6 +35,6 @@ public class Game4Item : MonoBehaviour
         textNum.text = number;
         long bet = string.IsNullOrEmpty(curBet) ? 0 : long.Parse(curBet) * room.multiple;
         textBet.text = mp.bds(bet);
-        textSub.text = mp.bds((long)(bet * (1 - room.disc.disc_4d / 10000f)));
+        textSub.text = mp.bds((long)(bet * (1 - room.disc.disc_2d / 10000f)));
     }
 }

@@ -273,6 +273,7 @@ public partial class RootForPointGame
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, this.HandleSitDownEvent);
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, this.HandleStandUpEvent);
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, this.HandleUpdateRoomDataEvent);
+		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, this.HandleNewTableTips);
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, this.HandleNotifyBuyJackpot);
 	}
 
@@ -283,7 +284,19 @@ public partial class RootForPointGame
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, this.HandleSitDownEvent);
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, this.HandleStandUpEvent);
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, this.HandleUpdateRoomDataEvent);
+		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_MESSAGE, this.HandleNewTableTips);
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, this.HandleNotifyBuyJackpot);
+	}
+
+	/// <summary>A message of this table's room (it was left to one player) asks in the top tips page whether to change table.</summary>
+	private void HandleNewTableTips(int miaHint, object oData)
+	{
+		MNetMsg msg = oData as MNetMsg;
+		ClientProto.SC_CMD_ROOM_INFO_UPDATE update = msg == null ? null : msg.Parse<ClientProto.SC_CMD_ROOM_INFO_UPDATE>();
+		if (update != null && update.body != null && update.body.gameid == this.mGameID && !string.IsNullOrEmpty(update.body.msg))
+		{
+			PointGame.UGUIHelper.OpenPage(RenteZo<PointGame.UGUIHelper>.GetInstance().TopTipPagePrefab).GetComponent<PointGame.UIPointTopTipsPage>().Show(update.body.msg);
+		}
 	}
 
 	/// <summary>

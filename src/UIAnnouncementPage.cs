@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Announcement box shown after login (LoginManager.ShowAnnouncement): shows the text it is given.
+/// Announcement box shown after login (LoginManager.ShowAnnouncement) in place of going straight to
+/// the lobby: shows the text it is given; closing it goes on to the lobby.
 /// </summary>
 public class UIAnnouncementPage : MonoBehaviour
 {
@@ -20,5 +21,6 @@ public class UIAnnouncementPage : MonoBehaviour
     private void OnCloseClick()
     {
         mn.bas(mn.sq);
+        RenteZo<LoginManager>.GetInstance().bxy();
     }
 }

@@ -1086,7 +1086,7 @@ namespace PointGame
             // Stopping the coroutine keeps the card where the player is handling it, instead of it
             // flying back after the wait.
             if (this._cardFourthCor != null) StopCoroutine(this._cardFourthCor);
-            this._3Dctr.ShowCardRules();
+            this._3Dctr.MySelf_ShowCards();
         }
         /// <summary>
         /// 倒计时完毕发送卡牌

@@ -1026,11 +1026,5 @@ namespace PointGame
         {
             SetPlayerBetAction(_isFold ? PointPokerType.FOLD : PointPokerType.NONE, _chair, 0);
         }
-
-        /// <summary>Opens the card rules page (a tap on the squeezed fourth card).</summary>
-        internal void ShowCardRules()
-        {
-            UGUIHelper.OpenPage(RenteZo<UGUIHelper>.GetInstance().RulesPagePrefab);
-        }
     }
 }

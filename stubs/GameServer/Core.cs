@@ -36,8 +36,8 @@ namespace GameServer
             new[] { "4", "Texas" }, new[] { "5", "Domino" }, new[] { "6", "SevenPoker" }, new[] { "7", "Roulette" },
             new[] { "8", "BandarDaDu" }, new[] { "9", "BandarQ" }, new[] { "10", "BandarADuQ" }, new[] { "11", "BandarSaKong" },
             new[] { "12", "Oglok" }, new[] { "13", "Sicbo" }, new[] { "14", "Big2" }, new[] { "17", "FiveDragon" }, new[] { "1017", "FiveDragonNew" },
-            new[] { "18", "TelriVex" }, new[] { "19", "SuperDragon" }, new[] { "20", "BirdParty" }, new[] { "21", "NostrumGems" },
-            new[] { "25", "Slot25" }, new[] { "30", "FiveJoker" }, new[] { "40", "Lottery" },
+            new[] { "18", "TelriVex" }, new[] { "19", "SuperDragon" }, new[] { "20", "SuperDragonDeluxe" }, new[] { "21", "BirdsParty" },
+            new[] { "25", "NostrumGems" }, new[] { "30", "FiveJoker" }, new[] { "40", "Lottery" },
         };
         /// <summary>The refusal a known account gets for another password (shown by the client's message box).</summary>
         public const string WrongPassword = "Wrong account or password";
@@ -47,6 +47,8 @@ namespace GameServer
         readonly List<(string gameId, int type, string name, long win, int roomId, DateTime date)> jackpotWins = new List<(string, int, string, long, int, DateTime)>();
         /// <summary>The shared jackpot pool; games add to it and pay from it.</summary>
         public long Jackpot;
+        /// <summary>The login's chips flag: false gives cash accounts, whose buy-in offers the bank.</summary>
+        public bool ChipsAccounts = true;
         long nextMailId;
 
         void RegisterCore()
@@ -176,7 +178,7 @@ namespace GameServer
             reply.body.result = true;
             reply.body.data = BaseInfo(account);
             reply.body.isShowCashier = true;
-            reply.body.isChips = true;
+            reply.body.isChips = ChipsAccounts;
             reply.body.gameId = Games.Select(g => int.Parse(g[0])).ToArray();
             reply.body.newIconGameId = new int[0];
             reply.body.centerGameId = reply.body.gameId[0];
@@ -275,7 +277,8 @@ namespace GameServer
             if (s.Account == null || b == null) { fail.body.errmsg = "Please log in"; s.Send(fail); return; }
             RoomsOf(b.gameid);
             if (!rooms.TryGetValue((b.gameid, b.roomid), out var room)) { fail.body.errmsg = "No such room"; s.Send(fail); return; }
-            if (s.Account.Coins < room.MinGold) { fail.body.errmsg = "Not enough coins, " + room.MinGold + " needed"; s.Send(fail); return; }
+            // the room the account is in lets it stay; for another, the chips on the table it leaves count, as leaving gives them back
+            if (RoomOf(s.Account) != room && s.Account.Coins + (MemberOf(s.Account)?.jetton ?? 0) < room.MinGold) { fail.body.errmsg = "Not enough coins, " + room.MinGold + " needed"; s.Send(fail); return; }
             if (RoomOf(s.Account) != room)
             {
                 LeaveRoom(s.Account);

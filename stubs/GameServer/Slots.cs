@@ -615,8 +615,12 @@ namespace GameServer
         static int Bet17(Session s) => s.Account.Data.TryGetValue("17.bet", out var v) ? (int)v : Bets17[0];
         static int FreeSpins17(Session s) => s.Account.Data.TryGetValue("17.free", out var v) ? (int)v : 0;
 
+        /// <summary>A room of the 1017 room list: its player's name (empty when free), its minor and mini jackpots.</summary>
+        [Serializable] sealed class DragonNewRoomRow { public string bzg; public long bzh, bzi; }
+
         void RegisterFiveDragonNew()
         {
+            RoomPrivates["17"] = r => UnityEngine.JsonUtility.ToJson(new DragonNewRoomRow { bzg = r.Members.Count > 0 ? r.Members[0].name : string.Empty, bzh = DragonNewMinor, bzi = DragonNewMini });
             OnGame("17", 1, (s, req) => DragonNewSpin(s, false));
             OnGame("17", 2, (s, req) => DragonNewSpin(s, true));
             OnGame("17", 11, (s, req) =>

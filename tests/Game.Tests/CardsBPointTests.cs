@@ -12,37 +12,45 @@ public class CardsBPointTests
 
     const string Table = "DyUIRoot/PointGame/";
 
+    /// <summary>From the lobby to the point table, sat on a 3D chair, until the three tiles and the own turn.</summary>
+    static RootForPointGame SitAndDeal(GameServer.Server server)
+    {
+        Harness.StartProgram(server);
+        Assert.True(Harness.LoginToLobby("point", "secret"));
+        LoginManager.IsSkin11 = true;
+        RenteZo<LobbyManager>.GetInstance().EnterRoom("5", "1");
+        Assert.True(Harness.RunUntilState("CStateGame"));
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGame") != null, 5f));
+        var root = RootForPointGame.GetInstance();
+        var lobby = RenteZo<LobbyManager>.GetInstance();
+        // an empty chair of the 3D table (its head, wired in the editor) offers the seat; the
+        // buy-in page sits the player down on the 2D seat and the 3D chair
+        Component chair = Harness.Find(Table + "m_3DController/m_PlayerInfoItems/0").GetComponents<Component>().First(c => c.GetType().Name == "Point3DPlayerInfo");
+        chair.GetType().GetMethod("OnInfoClick").Invoke(chair, null);
+        UITakeCoinPage buyIn = null;
+        Assert.True(Harness.RunUntil(() => (buyIn = Object.FindObjectOfType<UITakeCoinPage>()) != null, 5f));
+        Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(buyIn, "mBuyBtn").gameObject));
+        Assert.True(Harness.RunUntil(() => lobby.GetSelfChair() >= 0, 5f));
+        var seat = Field<System.Collections.Generic.List<PointGame.UIPointPlayer>>(root, "mGamePlayerList")[lobby.GetSelfChair()];
+        Assert.Equal(server.Accounts["point"].Name, seat.ohu());
+        // the deal: three tiles, then the own turn opens the turn bar
+        var turnBar = Harness.Find(Table + "mTurnBar").GetComponent<PointGame.UIPointConfirmPage>();
+        Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_NOTICE_BET>(turnBar, "mNoticeBet") != null, 5f));
+        Assert.Equal(3, Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length);
+        return root;
+    }
+
     [Fact]
     public void PointGameSeatsPlaysARoundBuysTheJackpotAndGoesBackToTheLobby()
     {
         var server = Harness.StartServer();
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("point", "secret"));
-            LoginManager.IsSkin11 = true;
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("5", "1");
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGame") != null, 5f));
-            var root = RootForPointGame.GetInstance();
-            var lobby = RenteZo<LobbyManager>.GetInstance();
-            // an empty chair of the 3D table (its head, wired in the editor) offers the seat; the
-            // buy-in page sits the player down on the 2D seat and the 3D chair
-            Component chair = Harness.Find(Table + "m_3DController/m_PlayerInfoItems/0").GetComponents<Component>().First(c => c.GetType().Name == "Point3DPlayerInfo");
-            chair.GetType().GetMethod("OnInfoClick").Invoke(chair, null);
-            UITakeCoinPage buyIn = null;
-            Assert.True(Harness.RunUntil(() => (buyIn = Object.FindObjectOfType<UITakeCoinPage>()) != null, 5f));
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(buyIn, "mBuyBtn").gameObject));
-            Assert.True(Harness.RunUntil(() => lobby.GetSelfChair() >= 0, 5f));
-            var seat = Field<System.Collections.Generic.List<PointGame.UIPointPlayer>>(root, "mGamePlayerList")[lobby.GetSelfChair()];
-            Assert.Equal(server.Accounts["point"].Name, seat.ohu());
-            // the deal: three tiles, then the own turn opens the turn bar
-            var turnBar = Harness.Find(Table + "mTurnBar").GetComponent<PointGame.UIPointConfirmPage>();
-            Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_NOTICE_BET>(turnBar, "mNoticeBet") != null, 5f));
-            Assert.Equal(3, Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length);
+            var root = SitAndDeal(server);
             // a check pre-selected on the user bar answers the next turn by itself; the bar's check
             // answers this one: the fourth tile, then the result
-            root.SetuserBarIndex(3);
+            Assert.True(Harness.Tap(Table + "mUserBar/mUserBarItemArray/CheckButton"));
+            Assert.Equal(3, root.cUserBarIndex);
             Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
             Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4, 5f));
             Assert.True(Harness.RunUntil(() => !server.Accounts["point"].Data.ContainsKey("round5"), 5f));
@@ -59,6 +67,64 @@ public class CardsBPointTests
             Assert.Null(server.RoomOf(server.Accounts["point"]));
             // the lobby opens the point game's room list again
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGameRoomPage/mRoomItemParent/1/mRoomPageItemButton") != null, 5f));
+        }
+        finally { LoginManager.IsSkin11 = false; server.Stop(); }
+    }
+
+    [Fact]
+    public void PointGameSqueezedLastTileIsShownToTheTable()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = SitAndDeal(server);
+            Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
+            // the fourth tile flies up to the own chair's squeeze card; a double tap on it asks the
+            // server to show it, and the reveal throws it on the table
+            Component card = Harness.Find(Table + "m_3DController/m_CardItems/0").GetComponents<Component>().First(c => c.GetType().Name == "Point3DCard");
+            var squeeze = Field<UIPointDragCard>(card, "m_CardDragScp");
+            Assert.True(Harness.RunUntil(() => squeeze.gameObject.activeInHierarchy, 5f));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(squeeze.gameObject));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(squeeze.gameObject));
+            var thrown = Field<ParticleSystem>(card, "m_CardFlyTableEffect");
+            Assert.True(Harness.RunUntil(() => thrown.isPlaying, 5f));
+        }
+        finally { LoginManager.IsSkin11 = false; server.Stop(); }
+    }
+
+    [Fact]
+    public void PointTableLeftToOnePlayerChangesTable()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAndDeal(server);
+            string room = server.RoomOf(server.Accounts["point"]).RoomId;
+            // a second player sits at the table and leaves it: the top tips page offers a new table
+            using (var ws = new System.Net.WebSockets.ClientWebSocket())
+            {
+                ws.ConnectAsync(new System.Uri("ws://127.0.0.1:" + server.Port), default).Wait();
+                foreach (string json in new[] {
+                    "{\"cmd\":" + (int)enMSGID.CMD_LOGIN + ",\"body\":{\"account\":\"other\",\"password\":\"secret\"}}",
+                    "{\"cmd\":" + (int)enMSGID.CMD_ROOM_ENTER + ",\"body\":{\"gameid\":\"5\",\"roomid\":\"" + room + "\"}}",
+                    "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"" + room + "\",\"takeInJetton\":5000}}",
+                    "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"5\",\"roomid\":\"" + room + "\"}}" })
+                    ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
+                Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null && a.Data.ContainsKey("round5"), 5f));
+            }
+            PointGame.UIPointTopTipsPage tips = null;
+            Assert.True(Harness.RunUntil(() => (tips = Object.FindObjectsOfType<PointGame.UIPointTopTipsPage>().FirstOrDefault(t => t.gameObject.activeInHierarchy)) != null, 5f));
+            Assert.Contains("new table", Field<UnityEngine.UI.Text>(tips, "mContentText").text);
+            // "new table" leaves the chair and asks the server for a table of the same room type
+            var lobby = RenteZo<LobbyManager>.GetInstance();
+            var entered = lobby.bjy();
+            int roomType = server.RoomOf(server.Accounts["point"]).RoomType;
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(tips, "mNewTableButton").gameObject));
+            Assert.True(Harness.RunUntil(() => tips == null, 5f));
+            Assert.Equal(-1, lobby.GetSelfChair());
+            // the server's answer enters the player at a table of that type
+            Assert.True(Harness.RunUntil(() => lobby.bjy() != entered, 5f));
+            Assert.Equal(roomType, server.RoomOf(server.Accounts["point"]).RoomType);
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
     }

@@ -166,6 +166,163 @@ public class LotteryTests
     }
 
     [Fact]
+    public void AQuickBetRowsTypeAndKeyedStakeShowTheSubtotalAndAreCharged()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "quickpay");
+            long coins = server.Accounts["quickpay"].Coins;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            Choose(root, 1);
+            var page = Choose(root, 0);
+            // the 50-50 section's first row, its first type; then 5, 0, 0 on the keypad
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.transform.Find("objItem/0/toogleType/0").gameObject));
+            var keys = Field<GameObject>(root, "keysObj").transform;
+            foreach (string key in new[] { "numItems/5", "numItems/0", "numItems/0" })
+                UnityEngine.EventSystems.EventSystem.Tap(keys.Find(key).gameObject);
+            // the pay bar shows the stake less the room's 10% discount; confirm sends it
+            string bar = (PlayerPrefs.GetInt("Screen") == 1 ? "RootH/Game" : "RootV/GamePage") + "/KeyS/GameObjectPay/";
+            Assert.Equal(mp.bds(450), root.transform.Find(bar + "TextPay").GetComponent<Text>().text);
+            lastEvent = null;
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(keys.Find("confirm").gameObject));
+            Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
+            var reply = ((LotteryEventData)lastEvent).sendBet;
+            Assert.True(reply.isOk);
+            Assert.Equal((10, 801, 500L), (reply.betLists.Single().roomType, reply.betLists.Single().betType, reply.betLists.Single().betJetton));
+            Assert.Equal(coins - 450, server.Accounts["quickpay"].Coins);
+            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 450), 5f));
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheTengahTepiAndDasarPagesTakeARowsTypeAndStakeAndSendTheConfirmedBet()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "rows");
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            var keys = Field<GameObject>(root, "keysObj").transform;
+            System.Action<string[]> key = names => { foreach (string k in names) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject); };
+            foreach (int roomType in new[] { 8, 9 })
+            {
+                long coins = server.Accounts["rows"].Coins;
+                var page = Choose(root, Field<System.Collections.Generic.List<int>>(root, "record").IndexOf(roomType));
+                // the second row: its first type, then its stake on the keypad
+                Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.transform.Find("objItem/1/toogleType/0").gameObject));
+                Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.transform.Find("objItem/1/ButtonBet").gameObject));
+                Harness.RunUntil(() => false, 0.1f);
+                if (roomType == 8)
+                {
+                    // 50 is under the room's 100: refused as the page words it, nothing is sent
+                    key(new[] { "numItems/5", "numItems/0", "confirm" });
+                    Assert.True(Harness.RunUntil(() => Harness.Shows("The bet Number must be >= 100 and <= 100000in row2"), 2f));
+                    key(new[] { "delete", "delete" });
+                }
+                // 500, less the room's 10% discount; confirmed, the server takes the subtotal
+                key(new[] { "numItems/5", "numItems/0", "numItems/0" });
+                Assert.Equal(mp.bds(450), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
+                lastEvent = null;
+                key(new[] { "confirm" });
+                Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+                Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
+                var bet = ((LotteryEventData)lastEvent).sendBet.betLists.Single();
+                Assert.Equal((roomType, 500L), (bet.roomType, bet.betJetton));
+                Assert.Equal(coins - 450, server.Accounts["rows"].Coins);
+                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 450), 5f));
+            }
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheCombinationPageGeneratesTheBetsOfTheKeyedDigitsAndSendsThemConfirmed()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "combos");
+            long coins = server.Accounts["combos"].Coins;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            var keys = Field<GameObject>(root, "keysObj").transform;
+            System.Action<string[]> key = names => { foreach (string k in names) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject); };
+            // "4D/3D/2D KOMBINASI": the front 2D kind, the digits 1 and 2, a stake of 500
+            var page = Choose(root, 2).transform;
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("toggleComb/2").gameObject));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("numCombination").gameObject));
+            key(new[] { "numItems/1", "numItems/2" });
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("ButtonBet").gameObject));
+            key(new[] { "numItems/5", "numItems/0", "numItems/0" });
+            // generate lists 12 and 21 with the stake, the 2D discount and the subtotal
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("generate").gameObject));
+            var money = page.GetComponentsInChildren<Transform>(true).First(t => t.name == "allMoney");
+            Assert.True(Harness.RunUntil(() => money.gameObject.activeInHierarchy && page.Find("betList/mContent/objItem/1").gameObject.activeSelf, 2f));
+            Assert.Equal(new[] { mp.bds(1000), mp.bds(100), mp.bds(900) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
+            // the root's confirm, then the box's OK: both bets are sent and paid
+            lastEvent = null;
+            Assert.True(Harness.Tap("DyUIRoot/Game40/" + (PlayerPrefs.GetInt("Screen") == 1 ? "ButtonConbet" : "ButtonConbetS")));
+            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+            Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
+            var bets = ((LotteryEventData)lastEvent).sendBet.betLists;
+            Assert.Equal(new[] { "12", "21" }, bets.Select(b => b.betNumber));
+            Assert.All(bets, b => Assert.Equal((3, 500L), (b.betType, b.betJetton)));
+            Assert.Equal(coins - 900, server.Accounts["combos"].Coins);
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void The2DCombinationPageBetsEachNumberOfThePickedKindsConfirmed()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "twod");
+            long coins = server.Accounts["twod"].Coins;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            var keys = Field<GameObject>(root, "keysObj").transform;
+            // "2D KOMBINASI": front, odd, small, a stake of 100
+            var page = Choose(root, 3).transform;
+            foreach (string button in new[] { "toogleType/0", "oddEvent/0", "bigSmall/0", "ButtonBet" })
+                Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find(button).gameObject));
+            foreach (string k in new[] { "numItems/1", "numItems/0", "numItems/0" })
+                UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject);
+            // generate lists the 25 odd numbers under 50 with the stake, the 2D discount and the subtotal
+            var money = page.GetComponentsInChildren<Transform>(true).First(t => t.name == "allMoney");
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("Generate").gameObject));
+            Assert.True(Harness.RunUntil(() => money.gameObject.activeInHierarchy && page.Find("itemPage/mContent/objItem/1").gameObject.activeSelf, 2f));
+            Assert.Equal(new[] { mp.bds(2500), mp.bds(250), mp.bds(2250) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
+            lastEvent = null;
+            Assert.True(Harness.Tap("DyUIRoot/Game40/" + (PlayerPrefs.GetInt("Screen") == 1 ? "ButtonConbet" : "ButtonConbetS")));
+            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+            Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
+            var bets = ((LotteryEventData)lastEvent).sendBet.betLists;
+            Assert.Equal(Enumerable.Range(0, 25).Select(i => (2 * i + 1).ToString("00")), bets.Select(b => b.betNumber));
+            Assert.All(bets, b => Assert.Equal((3, 100L), (b.betType, b.betJetton)));
+            Assert.Equal(coins - 2250, server.Accounts["twod"].Coins);
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
+    }
+
+    [Fact]
     public void TheRefreshKeyShowsTheAccountsBalance()
     {
         var server = Harness.StartServer();

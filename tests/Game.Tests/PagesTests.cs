@@ -269,6 +269,31 @@ public class PagesTests
     }
 
     [Fact]
+    public void BuyInBeyondTheBalanceOfACashAccountOffersTheBankInstead()
+    {
+        var server = Harness.StartServer();
+        server.ChipsAccounts = false;
+        try
+        {
+            // a cash account's login shows the announcement first; closing it goes on to the lobby
+            Harness.StartProgram(server);
+            Assert.True(Harness.Login("cal", "secret"));
+            Click(Page<UIAnnouncementPage>(), "mCloseButton");
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            UITakeCoinPage page = mn.bax(mn.bac(), false).GetComponent<UITakeCoinPage>();
+            Harness.RunUntil(() => false, 0.1f);
+            // 500 in hand is under the table's minimum of 1000: the buy button only offers the bank
+            page.OpenTakeCoinPage(500, 1000, 50000, "4", "1", 1, 2, true, 0);
+            Click(page, "mBuyBtn");
+            Assert.NotNull(Page<UIBankPageForVertical>());
+            // and nothing was sent: no seat, no coins taken
+            Assert.Null(server.RoomOf(server.Accounts["cal"]));
+            Assert.Equal(100000, server.Accounts["cal"].Coins);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void StoreListsTheProductsButTheBillingStandInLeavesThemUnpaid()
     {
         var server = Harness.StartServer();

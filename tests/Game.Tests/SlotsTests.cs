@@ -196,13 +196,31 @@ public class SlotsTests
     static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, Members).Invoke(o, args);
     static object Field(object o, string name) => o.GetType().GetField(name, Members).GetValue(o);
 
-    /// <summary>Five Dragon New's root as its page group opens it (the view Game17Root), after the login.</summary>
+    /// <summary>Five Dragon New's root as a player who has done the five-dragon guide reaches it: the
+    /// hub's five-dragon tile opens the 1017 room list, and the first room's Play enters it.</summary>
     static Component StartFiveDragonNew(GameServer.Server server, string account)
     {
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
-        var root = mn.bax("Game17Root").GetComponent(typeof(UIGame25Root).Assembly.GetType("Game17New.UIGame17NewRoot"));
-        Call(root, "SetupGame");
+        PlayerPrefs.SetInt(LobbySlotScrollView.FiveDragonGuideKey, 1);
+        try
+        {
+            Assert.True(UILobbyForVerticalReal.GetInstance().OnClickSlotRoomPageItem(0));
+            var hub = Object.FindObjectsOfType<MonoBehaviour>().First(m => m.GetType().Name == "UIRoomSlotMachine").transform;
+            Transform tile = null;
+            Assert.True(Harness.RunUntil(() => (tile = hub.Find("m_DragonScroll/Content/m_SlotMachineItemArray/17")) != null && tile.Find("m_HaveGameAndShowRoot").gameObject.activeSelf));
+            var type = typeof(UIGame25Root).Assembly.GetType("Game17New.UIRoomDragonNewPage");
+            Component Page() => Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType() == type && m.gameObject.activeInHierarchy);
+            UnityEngine.EventSystems.EventSystem.Tap(tile.gameObject);
+            if (Page() == null) UnityEngine.EventSystems.EventSystem.Tap(tile.gameObject);
+            var row = ((Component[])Field(Page(), "m_RoomItems"))[0];
+            Assert.True(Harness.RunUntil(() => row.name == "0"));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Component)Field(row, "m_PlayButton")).gameObject));
+            Assert.True(Harness.RunUntilState("CStateGame"));
+        }
+        finally { PlayerPrefs.DeleteKey(LobbySlotScrollView.FiveDragonGuideKey); }
+        var root = (Component)typeof(UIGame25Root).Assembly.GetType("Game17New.UIGame17NewRoot").GetProperty("Instance", Members | BindingFlags.Static).GetValue(null);
+        Assert.Equal("Game17Root", root.name);
         EngineLoop.Tick();
         return root;
     }

@@ -46,10 +46,12 @@ namespace UnityEngine
         internal static void Delay(float seconds, Action a) => delayed.Add((Time.time + seconds, a));
         internal static void AtEndOfFrame(Action a) => endOfFrame.Add(a);
 
-        /// <summary>Drops every object of the scene (not those kept with DontDestroyOnLoad unless all is set).</summary>
+        /// <summary>Drops every object of the scene (not those kept with DontDestroyOnLoad unless all is set),
+        /// and those an OnDisable or OnDestroy makes meanwhile (a singleton asked for again), as the engine cleans them up.</summary>
         public static void ClearScene(bool all)
         {
-            foreach (var r in Roots().ToList()) if (all || !r.keep) DestroyNow(r);
+            for (int pass = 0; pass < 10 && Roots().Any(r => all || !r.keep); pass++)
+                foreach (var r in Roots().ToList()) if (all || !r.keep) DestroyNow(r);
             if (all) { roots.Clear(); behaviours.Clear(); delayed.Clear(); }
         }
 
@@ -108,7 +110,9 @@ namespace UnityEngine
             if (o is GameObject go)
             {
                 foreach (var ch in go.transform.children.ToArray()) DestroyNow(ch.gameObject);
-                if (go.activeInHierarchy) ActiveChanged(go, false);
+                if (go.activeInHierarchy)
+                    foreach (var c in go.components.ToArray())
+                        if (c is MonoBehaviour mb && mb.enabledCalled) { mb.enabledCalled = false; Call(mb, "OnDisable"); }
                 foreach (var c in go.components.ToArray()) DestroyComponent(c);
                 go.destroyed = true;
                 if (go.transform.parentField != null) go.transform.parentField.children.Remove(go.transform);
