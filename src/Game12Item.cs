@@ -108,7 +108,7 @@ public class Game12Item : MonoBehaviour
 		StopCoroutine("LoopFlash");
 		payBet.transform.Find("TextS").gameObject.SetActive(false);
 		UIGame40Root.GetInstance().closeBottomBtn();
-		UIGame40Root.GetInstance().setUpdateItemId(curItemId);
+		UIGame40Root.GetInstance().RecoverCoin(curItemId);
 		if (obj != null && obj.name == "ButtonBet")
 		{
 			//当选择号码时，判断其它下注状态
@@ -369,7 +369,7 @@ public class Game12Item : MonoBehaviour
 		StopCoroutine("LoopFlash");
 		payBet.transform.Find("TextS").gameObject.SetActive(false);
 		UIGame40Root.GetInstance().closeBottomBtn();
-		UIGame40Root.GetInstance().setUpdateItemId(curItemId);
+		UIGame40Root.GetInstance().RecoverCoin(curItemId);
 		if (obj != null && obj.name == "ButtonBet")
 		{
 			UIGame40Root.GetInstance().closePayBtn();

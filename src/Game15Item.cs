@@ -430,7 +430,7 @@ public class Game15Item : MonoBehaviour
     {
         UIGame40Root.GetInstance().CloseAllMask();
         UIGame40Root.GetInstance().CloseAllMask();
-        UIGame40Root.GetInstance().SetCurItem(curItemId);
+        UIGame40Root.GetInstance().RecoverCoin(curItemId);
 
         _tran.Find("ImageBg").gameObject.SetActive(true);
         _tran.Find("Texth").gameObject.SetActive(false);
@@ -571,7 +571,7 @@ public class Game15Item : MonoBehaviour
             int j = i;
             typeObj[i].onValueChanged.AddListener(delegate (int value)
             {
-                UIGame40Root.GetInstance().SetCurItem(curItemId);
+                UIGame40Root.GetInstance().RecoverCoin(curItemId);
                 UIGame40Root.GetInstance().CloseAllMask();
                 CheckBoxOnValueChange(value, j);
             });
@@ -727,7 +727,7 @@ public class Game15Item : MonoBehaviour
             int j = i;
             typeObj[i].onValueChanged.AddListener(delegate (int value)
             {
-                UIGame40Root.GetInstance().SetCurItem(curItemId);
+                UIGame40Root.GetInstance().RecoverCoin(curItemId);
                 UIGame40Root.GetInstance().CloseAllMask();
                 CheckBoxOnValueChange(value, j);
             });
@@ -939,7 +939,7 @@ public class Game15Item : MonoBehaviour
     {
         UIGame40Root.GetInstance().CloseAllMask();
         UIGame40Root.GetInstance().CloseAllMask();
-        UIGame40Root.GetInstance().SetCurItem(curItemId);
+        UIGame40Root.GetInstance().RecoverCoin(curItemId);
 
         _tran.Find("ImageBg").gameObject.SetActive(true);
         _tran.Find("Texth").gameObject.SetActive(false);

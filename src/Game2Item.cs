@@ -617,7 +617,7 @@ public class Game2Item : MonoBehaviour
         StopCoroutine("LoopFlash");
         UIGame40Root.GetInstance().StopClick();
         UIGame40Root.GetInstance().ShowPad();
-        UIGame40Root.GetInstance().SetGameBetLine(curItemId);
+        UIGame40Root.GetInstance().RecoverCoin(curItemId);
         point.Find("ImageBg").gameObject.SetActive(true);
         point.Find("Texth").gameObject.SetActive(false);
         // Re-clicking the same button keeps its state and only re-highlights it.
@@ -1394,7 +1394,7 @@ public class Game2Item : MonoBehaviour
         StopCoroutine("LoopFlash");
         UIGame40Root.GetInstance().StopClick();
         UIGame40Root.GetInstance().ShowPad();
-        UIGame40Root.GetInstance().SetGameBetLine(curItemId);
+        UIGame40Root.GetInstance().RecoverCoin(curItemId);
         point.Find("ImageBg").gameObject.SetActive(true);
         point.Find("Texth").gameObject.SetActive(false);
         if (curBtn != point.gameObject)

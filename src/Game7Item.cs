@@ -976,7 +976,7 @@ public class Game7Item : MonoBehaviour
         // across the screen flashes at a time.
         UIGame40Root.GetInstance().CloseAllMask();
         UIGame40Root.GetInstance().ShowKeyboard();
-        UIGame40Root.GetInstance().SetCurItem(curItemId);
+        UIGame40Root.GetInstance().RecoverCoin(curItemId);
         _trm.Find("ImageBg").gameObject.SetActive(true);
         _trm.Find("Texth").gameObject.SetActive(false);
         // The previous button in the same row only has its highlight removed when a different

@@ -448,7 +448,7 @@ public class Game9Item : MonoBehaviour
                 
                 UIGame40Root.GetInstance().hjp();
                 Debug.Log("当前预制体为：" + curItemId + " 当前类型为:"  + numType);
-                UIGame40Root.GetInstance().hjr(curItemId);
+                UIGame40Root.GetInstance().RecoverCoin(curItemId);
                 if(writeOdds != null)
                 {
                     writeOdds();
@@ -516,7 +516,7 @@ public class Game9Item : MonoBehaviour
         UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;//按钮数据类型标志
         UIGame40Root.GetInstance().hjo();
         UIGame40Root.GetInstance().hjx();
-        UIGame40Root.GetInstance().hjr(curItemId);
+        UIGame40Root.GetInstance().RecoverCoin(curItemId);
 
         payBet.transform.Find("ImageBg").gameObject.SetActive(true);
         payBet.transform.Find("Texth").gameObject.SetActive(false);

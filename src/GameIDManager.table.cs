@@ -9,7 +9,6 @@ public partial class GameIDManager
 {
     public virtual void RefreshRoom(int value) { }
     public virtual void SetRedioButtonOneAllInit(int value) { }
-    public virtual void RefreshItemMoney(int value) { }
     public virtual void SetRedioButtonList(int betType) { }
     public virtual void SetBetType(int betType) { }
     public virtual void Refresh10Special(int value) { }
@@ -19,10 +18,8 @@ public partial class GameIDManager
     public virtual void setModelMode(int num) { }
     public virtual void ShowBetMorethan(bool flag) { }
     public virtual void ShowBetLimit(bool flag) { }
-    public virtual void SendRoomList(oneRoom room) { }
     public virtual void SetRoomInfo(oneRoom room) { }
     public virtual void cleanAllDataAndRefsh() { }
-    public virtual void OnClickSure() { }
     public virtual void OnBtnCancelClick() { }
     public virtual void OnClinkCancel() { }
     public virtual void ShowItems() { }

@@ -112,22 +112,6 @@ public partial class UIGame40Root
         btnData = BtnMode.num;
     }
 
-    public void SetGameBetLine(int line) {
-        curBetLine = line;
-    }
-
-    public void SetCurItem(int line) {
-        curBetLine = line;
-    }
-
-    public void setUpdateItemId(int line) {
-        curBetLine = line;
-    }
-
-    public void hjr(int line) {
-        curBetLine = line;
-    }
-
     // The keypad's lucky key follows the input mode and the sub-game.
     public void StopClick() {
         keysObj.GetComponent<UIGame40Keys>().goc();
