@@ -471,6 +471,14 @@ public class LotteryTests
             Assert.True(Harness.Tap(page + "/mSettingDropdown/mListViewGo/" + pick));
             Assert.Equal(langs[pick].mLanguage, PlayerPrefs.GetString(Kvo.Language));
             Assert.Equal(langs[pick].mLanguageDes, Harness.Find(page + "/mSettingDropdown/mCurText").GetComponent<Text>().text);
+            // the orientation toggles share their group: the one tapped on picks the layout
+            var settings = Object.FindObjectOfType<UISettingGame40Page>();
+            foreach (var (toggle, heng) in PlayerPrefs.GetInt("Screen") == 1 ? new[] { ("Vertical", false), ("Horizontal", true) } : new[] { ("Horizontal", true), ("Vertical", false) })
+            {
+                Assert.True(Harness.Tap(page + "/toggleG/" + toggle));
+                Assert.Equal(heng, Field<bool>(settings, "isHeng"));
+                Assert.False(Harness.Find(page + "/toggleG/" + (heng ? "Vertical" : "Horizontal")).GetComponent<Toggle>().isOn);
+            }
             // log out, confirmed: back to the login
             Assert.True(Harness.Tap(page + "/mLogoutButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));

@@ -339,6 +339,27 @@ public class TableTests
         finally { server.Stop(); }
     }
 
+    [Fact]
+    public void SevenPokerCashierOfACashAccountOpensTheBank()
+    {
+        var server = Harness.StartServer(6);
+        server.ChipsAccounts = false;
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.Login("poker7cash", "secret"));
+            UIAnnouncementPage notice = null;
+            Assert.True(Harness.RunUntil(() => (notice = UnityEngine.Object.FindObjectOfType<UIAnnouncementPage>()) != null));
+            ((UnityEngine.UI.Button)Get(notice, "mCloseButton")).onClick.Invoke();
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            RenteZo<LobbyManager>.GetInstance().EnterRoom("6", "1");
+            Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mCashierButton"));
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIBankPageForVertical>() != null));
+        }
+        finally { server.Stop(); }
+    }
+
     /// <summary>The active row of the Seven Poker room list for a room.</summary>
     static UIRoomSevenPageItem SevenRow(int roomId)
     {
