@@ -12,6 +12,17 @@ namespace ClientProto
 
 	// A room's news to its members (CMD_ROOM_INFO_UPDATE): the room as it stands now and a message for
 	// them (the table was left to one player: the "new table?" banner asks it).
-	[Serializable] public partial class SC_CMD_ROOM_INFO_UPDATE { public int cmd; public SC_CMD_ROOM_INFO_UPDATE_body body; }
+	[Serializable] public partial class SC_CMD_ROOM_INFO_UPDATE
+	{
+		public int cmd; public SC_CMD_ROOM_INFO_UPDATE_body body;
+
+		/// <summary>The message for the members of a game's room that the room event (6) carries, or null.</summary>
+		public static string MessageFor(object eventData, string gameId)
+		{
+			MNetMsg msg = eventData as MNetMsg;
+			SC_CMD_ROOM_INFO_UPDATE update = msg == null ? null : msg.Parse<SC_CMD_ROOM_INFO_UPDATE>();
+			return update != null && update.body != null && update.body.gameid == gameId && !string.IsNullOrEmpty(update.body.msg) ? update.body.msg : null;
+		}
+	}
 	[Serializable] public partial class SC_CMD_ROOM_INFO_UPDATE_body { public string gameid; public FixRoomInfo roomInfo; public string msg; }
 }

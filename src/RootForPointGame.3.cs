@@ -291,11 +291,10 @@ public partial class RootForPointGame
 	/// <summary>A message of this table's room (it was left to one player) asks in the top tips page whether to change table.</summary>
 	private void HandleNewTableTips(int miaHint, object oData)
 	{
-		MNetMsg msg = oData as MNetMsg;
-		ClientProto.SC_CMD_ROOM_INFO_UPDATE update = msg == null ? null : msg.Parse<ClientProto.SC_CMD_ROOM_INFO_UPDATE>();
-		if (update != null && update.body != null && update.body.gameid == this.mGameID && !string.IsNullOrEmpty(update.body.msg))
+		string message = ClientProto.SC_CMD_ROOM_INFO_UPDATE.MessageFor(oData, this.mGameID);
+		if (message != null)
 		{
-			PointGame.UGUIHelper.OpenPage(RenteZo<PointGame.UGUIHelper>.GetInstance().TopTipPagePrefab).GetComponent<PointGame.UIPointTopTipsPage>().Show(update.body.msg);
+			PointGame.UGUIHelper.OpenPage(RenteZo<PointGame.UGUIHelper>.GetInstance().TopTipPagePrefab).GetComponent<PointGame.UIPointTopTipsPage>().Show(message);
 		}
 	}
 

@@ -375,11 +375,10 @@ public partial class UIGame5Root
 	private void HandleMessage(int type, object arg)
 	{
 		this.UpdateSelfInfo();
-		MNetMsg msg = arg as MNetMsg;
-		ClientProto.SC_CMD_ROOM_INFO_UPDATE update = msg == null ? null : msg.Parse<ClientProto.SC_CMD_ROOM_INFO_UPDATE>();
-		if (update != null && update.body != null && update.body.gameid == this.mGameID && !string.IsNullOrEmpty(update.body.msg))
+		string message = ClientProto.SC_CMD_ROOM_INFO_UPDATE.MessageFor(arg, this.mGameID);
+		if (message != null)
 		{
-			mn.bax(mn.th).GetComponent<Game5.UIGame5TopTipsPage>().Show(update.body.msg);
+			mn.bax(mn.th).GetComponent<Game5.UIGame5TopTipsPage>().Show(message);
 		}
 	}
 

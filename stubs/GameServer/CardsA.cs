@@ -20,7 +20,6 @@ namespace GameServer
             public int Chair, House, Street, LogicSeq;
             public long MyJetton, HouseJetton, MyBet, HouseBet, Pot, Blind;
             public List<int> Deck = new List<int>(), MyCards = new List<int>(), HouseCards = new List<int>(), Board = new List<int>();
-            public int Jackpot;
         }
 
         void RegisterCardsA()
@@ -29,8 +28,11 @@ namespace GameServer
             OnGame("4", TexaspokerProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "4", Private(req).GetProperty("jackpotVal").GetInt32()));
             OnGame("5", DominoProto.SubCmd.SEND_BET, (s, req) => DominoBet(s, Read<DominoProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
             OnGame("5", DominoProto.SubCmd.SHOW_LAST_CARD, (s, req) => DominoShowLast(s));
+            OnGame("5", DominoProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "5", Private(req).GetProperty("jackpotVal").GetInt32()));
             // the rooms' three buy-jackpot stakes grow with the room type
             RoomPrivates["4"] = r => UnityEngine.JsonUtility.ToJson(new TexaspokerProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, buyJackpotList = new[] { 500 * r.RoomType, 1000 * r.RoomType, 2000 * r.RoomType } });
+            // the Domino rooms' jackpot rates by hand beside their stakes
+            RoomPrivates["5"] = r => UnityEngine.JsonUtility.ToJson(new DominoProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, smallBlind = 100, royalFlushTimes = 100, straightFlushTimes = 50, fourKindTimes = 20, fullHouseTimes = 10 });
             // a Texas or Domino table left with one player seated: the room tells its members so (the "new table?" banner)
             RoomLeft += (s, room) =>
             {
@@ -48,10 +50,6 @@ namespace GameServer
         /// </summary>
         void RegisterRoundsCardsA()
         {
-            // game 5's buy jackpot and room info after the cardsB part's own: the stake charged as at the
-            // Texas table, the room's jackpot rates by hand beside its stakes
-            OnGame("5", DominoProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "5", Private(req).GetProperty("jackpotVal").GetInt32()));
-            RoomPrivates["5"] = r => UnityEngine.JsonUtility.ToJson(new DominoProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, smallBlind = 100, royalFlushTimes = 100, straightFlushTimes = 50, fourKindTimes = 20, fullHouseTimes = 10 });
             var sitDown = handlers[(int)enMSGID.CMD_ROOM_SITDOWN];
             On((int)enMSGID.CMD_ROOM_SITDOWN, (s, req) =>
             {

@@ -195,10 +195,10 @@ namespace GameServer
         {
             var st = State<LotteryState>(s.Account, "lottery");
             var reply = new LotteryProto.SC_SUBS_SEND_BET { playerid = s.Account.Id.ToString(), betLists = bet.betLists ?? new LotteryProto.oneBet[0] };
+            foreach (var b in reply.betLists) b.betActualJetton = LotteryPaid(b);
             string error = LotteryBetError(reply.betLists, s.Account.Coins);
             if (error == null)
             {
-                foreach (var b in reply.betLists) b.betActualJetton = LotteryPaid(b);
                 s.Account.Coins -= reply.betLists.Sum(b => b.betActualJetton);
                 string periode = Draws(reply.betLists[0].countryType == 0 ? 1 : reply.betLists[0].countryType).Last().periode;
                 foreach (var b in reply.betLists) { b.periode = periode; b.bet_time = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm"); }
@@ -225,7 +225,7 @@ namespace GameServer
                 var room = LotteryRooms.FirstOrDefault(r => r.roomType == b.roomType) ?? LotteryRooms[0];
                 if (b.betJetton < room.minBet || b.betJetton > room.maxBet) return "The bet Number must be >= " + room.minBet + " and <= " + room.maxBet;
             }
-            return bets.Sum(LotteryPaid) > coins ? "Not enough coins" : null;
+            return bets.Sum(b => b.betActualJetton) > coins ? "Not enough coins" : null;
         }
 
         /// <summary>
