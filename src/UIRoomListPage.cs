@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using ClientProto;
 using UnityEngine;
@@ -14,36 +15,45 @@ public abstract class UIRoomListPage : MonoBehaviour
     [SerializeField]
     protected GameObject mRoomItem;
 
+    /// <summary>The game of the rows being made (of the list that came last).</summary>
     protected string mGameID = string.Empty;
-    readonly List<GameObject> mRoomItems = new List<GameObject>();
+    string[] mGameIDs = new string[0];
+    readonly List<KeyValuePair<string, GameObject>> mRoomItems = new List<KeyValuePair<string, GameObject>>();
 
-    protected void QueryRoomList(string gameId)
+    /// <summary>Asks for the rooms of one game, or of several shown on one page, each list after the other's rows.</summary>
+    protected void QueryRoomList(params string[] gameIds)
     {
-        mGameID = gameId;
+        mGameIDs = gameIds;
+        mGameID = gameIds[0];
         mRoomItem.SetActive(false);
         RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
-        RenteZo<LobbyManager>.GetInstance().GetRoomInfo(gameId, 0);
+        foreach (string gameId in gameIds)
+        {
+            RenteZo<LobbyManager>.GetInstance().GetRoomInfo(gameId, 0);
+        }
     }
 
     void OnRoomList(int eventId, object data)
     {
         SC_CMD_QUERY_ROOMLIST list = ((MNetMsg)data).Parse<SC_CMD_QUERY_ROOMLIST>();
-        if (list.body == null || list.body.gameid != mGameID || list.body.roomList == null)
+        if (list.body == null || Array.IndexOf(mGameIDs, list.body.gameid) < 0 || list.body.roomList == null)
         {
             return;
         }
-        foreach (GameObject item in mRoomItems)
+        // a game's list replaces its own rows; the rows of a page's later games are named "<gameid>_<roomid>"
+        mGameID = list.body.gameid;
+        foreach (KeyValuePair<string, GameObject> row in mRoomItems.FindAll(x => x.Key == mGameID))
         {
-            Destroy(item);
+            mRoomItems.Remove(row);
+            Destroy(row.Value);
         }
-        mRoomItems.Clear();
         for (int i = 0; i < list.body.roomList.Length; i++)
         {
             GameObject item = Instantiate(mRoomItem, mRoomItemParent);
-            item.name = list.body.roomList[i].roomId;
+            item.name = (mGameID == mGameIDs[0] ? string.Empty : mGameID + "_") + list.body.roomList[i].roomId;
             item.SetActive(true);
-            mRoomItems.Add(item);
+            mRoomItems.Add(new KeyValuePair<string, GameObject>(mGameID, item));
             SetRoomItem(item, list.body.roomList[i], i);
         }
     }

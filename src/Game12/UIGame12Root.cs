@@ -17,7 +17,7 @@ namespace Game12
     /// <summary>
     /// The table of game 12: owns its chips table and keypad, keeps the chip values and the picked
     /// chip, sends a bet for a tapped area (0-37) and shows the tip and the floating limit box.
-    /// Null while no game-12 table is loaded.
+    /// Null while no game-12 table is loaded. The table speaks roulette's messages (Game7.NetWorkData).
     /// </summary>
     public class UIGame12Root : MonoBehaviour
     {
@@ -34,6 +34,7 @@ namespace Game12
         private long mMinBet;
         private long mMaxBet;
         private float mOdds = -1;
+        private readonly long[] mAreaBets = new long[38];
 
         public static UIGame12Root GetInstance() { return _instance; }
 
@@ -46,10 +47,52 @@ namespace Game12
 
         void OnDestroy()
         {
+            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            {
+                RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessage);
+            }
             if (_instance == this)
             {
                 _instance = null;
             }
+        }
+
+        /// <summary>Started by CStateGame: the room's chips, limits and sequence from the room entered.</summary>
+        internal void MyStart()
+        {
+            RouletteProto.PveRoomRouletteInfo room = JsonUtility.FromJson<RouletteProto.PveRoomRouletteInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
+            SetRoom(room.blindShow, room.blindMin, room.blindMax, room.odds != null && room.odds.Length > 0 ? room.odds[0] : -1, room.gameStatus.logicSeq);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessage);
+        }
+
+        /// <summary>A bet the server took shows on its area; a refused one shows its reason.</summary>
+        void HandleGameMessage(int eventId, object data)
+        {
+            NetWorkData message = data as NetWorkData;
+            if (message == null)
+            {
+                return;
+            }
+            if (message.Command == 1 && message.SC_SUBS_SEND_BET.bet != null)
+            {
+                mLogicSeq = message.SC_SUBS_SEND_BET.logicSeq;
+                int area = message.SC_SUBS_SEND_BET.bet.betStart;
+                long old = mAreaBets[area];
+                mAreaBets[area] += message.SC_SUBS_SEND_BET.bet.betCount;
+                mTableChips.UpdatePlayerBetValue(area, old, mAreaBets[area], mMaxBet);
+            }
+            else if (message.Command == 16)
+            {
+                mLogicSeq = message.SC_SUBS_BET_ERROR.logicSeq;
+                exq(message.SC_SUBS_BET_ERROR.errorMsg, 2f);
+            }
+        }
+
+        /// <summary>The table's keypad button (wired in the view): opens the keypad, whose amount becomes the chip.</summary>
+        public void OpenInputChips()
+        {
+            mInputChips.ResetInput();
+            mInputChips.gameObject.SetActive(true);
         }
 
         /// <summary>Sets up the table for a room: chip values (ascending), limits, odds, sequence.</summary>

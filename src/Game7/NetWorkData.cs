@@ -53,7 +53,8 @@ namespace Game7
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void RegisterGame7Reader()
         {
-            LobbyManager.GameMessageReaders["7"] = (sub, json) => Read(sub, json);
+            // the table of game 12 speaks roulette's messages
+            LobbyManager.GameMessageReaders["7"] = LobbyManager.GameMessageReaders["12"] = (sub, json) => Read(sub, json);
         }
     }
 }

@@ -72,6 +72,9 @@ namespace GameServer
             // roulette's third table: room 4 is the 50 table (room types 2, 3 and 4: 24, 36 and 50 balls)
             rooms[("7", "4")] = new Room { GameId = "7", RoomId = "4", RoomType = 4, MinGold = 16000, MaxGold = 4000000 };
             RoomPrivates["13"] = SicboPrivate;
+            // the table of game 12 takes bets on its 38 areas as roulette's table does
+            RoomPrivates["12"] = RoulettePrivate;
+            OnGame("12", TableSubBet, (s, req) => TableBet(s, "12", Read<RouletteProto.oneBet>(Private(req))));
             RoomPrivates["6"] = Poker7Private;
             foreach (var game in new[] { "7", "13" })
             {
@@ -142,7 +145,7 @@ namespace GameServer
         string RoulettePrivate(Room r)
         {
             var a = TablePlayer(r);
-            var t = a == null ? new TableState() : TableOf(a, "7");
+            var t = a == null ? new TableState() : TableOf(a, r.GameId);
             return UnityEngine.JsonUtility.ToJson(new RouletteProto.PveRoomRouletteInfo
             {
                 blindMin = TableBlindMin, blindMax = TableBlindMax, blindShow = RouletteChips,
@@ -151,7 +154,7 @@ namespace GameServer
                 {
                     gameStatus = Game7.GameState.enGameState_bet, gameUniqueId = t.Round.ToString(), logicSeq = t.LogicSeq,
                     nowPlayer = new RouletteProto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, jetton = a == null ? 0 : a.Coins, notSureBetList = t.Unconfirmed.ToArray(), confirmBetLists = t.Confirmed.ToArray() },
-                    allConfirmBetLists = t.Confirmed.ToArray(), bigBallList = BallLists(t, "7", r),
+                    allConfirmBetLists = t.Confirmed.ToArray(), bigBallList = BallLists(t, r.GameId, r),
                 },
             });
         }
@@ -209,8 +212,8 @@ namespace GameServer
 
         void TableError(Session s, string gameId, TableState t, string message)
         {
-            // roulette's bet error is sub 16, sicbo's 17
-            s.SendGame(gameId, gameId == "7" ? 16 : 17, new RouletteProto.SC_SUBS_BET_ERROR { errorMsg = message, logicSeq = ++t.LogicSeq });
+            // roulette's (and game 12's) bet error is sub 16, sicbo's 17
+            s.SendGame(gameId, gameId == "13" ? 17 : 16, new RouletteProto.SC_SUBS_BET_ERROR { errorMsg = message, logicSeq = ++t.LogicSeq });
         }
 
         void TableRebet(Session s, string gameId, int sub, List<RouletteProto.oneBet> bets)

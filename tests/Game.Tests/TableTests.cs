@@ -424,6 +424,51 @@ public class TableTests
     }
 
     [Fact]
+    public void Game12TableFromTheNumberGamePageBetsTheTappedAreaWithTheChipOrTheKeyedAmount()
+    {
+        var server = Harness.StartServer(12);
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("oglok", "secret"));
+            Assert.True(UnityEngine.Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickRoulettePageItem(0));
+            // the number-game page lists roulette's tables, then sicbo's and game 12's
+            Func<string, GameObject> row = name => UnityEngine.Object.FindObjectsOfType<UIRoomCasinoRoulettePageItem>().Select(i => i.gameObject).FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            Assert.True(Harness.RunUntil(() => row("1") != null && row("13_1") != null && row("12_1") != null));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(row("12_1")));
+            Assert.True(Harness.RunUntil(() => Game12.UIGame12Root.GetInstance() != null && server.RoomOf(server.Accounts["oglok"])?.GameId == "12"));
+            var table = server.TableOf(server.Accounts["oglok"], "12");
+            const string Area = "DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableButtonH/5";
+            Func<string> shown = () => Harness.Find("DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableTextRootH/5/score").GetComponent<Text>().text;
+            // the room's smallest chip
+            Assert.True(Harness.Tap(Area));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1 && shown() == mp.bds(100)));
+            Assert.Equal(5, table.Unconfirmed[0].betStart);
+            Assert.Equal(100, table.Unconfirmed[0].betCount);
+            // a keyed amount becomes the chip
+            Assert.True(Harness.Tap("DyUIRoot/Game12/mInputButton"));
+            foreach (string key in new[] { "2", "0", "0" }) Assert.True(Harness.Tap("DyUIRoot/Game12/mInputChips/mNumberButton/" + key));
+            Assert.True(Harness.Tap("DyUIRoot/Game12/mInputChips/mOkBtn"));
+            Assert.Null(Harness.Find("DyUIRoot/Game12/mInputChips"));
+            Assert.True(Harness.Tap(Area));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2 && shown() == mp.bds(300)));
+            Assert.Equal(200, table.Unconfirmed[1].betCount);
+            // a chip over the coins is refused with the server's reason as the tip
+            server.Accounts["oglok"].Coins = 350;
+            Assert.True(Harness.Tap(Area));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Not enough coins")));
+            Assert.Equal(2, table.Unconfirmed.Count);
+            // pressing an area shows the room's limits until released
+            var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = Vector2.zero };
+            UnityEngine.EventSystems.ExecuteEvents.Execute(Harness.Find(Area), press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
+            Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), Harness.Find("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue").GetComponent<Text>().text);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(Harness.Find(Area), press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+            Assert.Null(Harness.Find("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue"));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void Game12ChipSpriteFollowsTheBetBandAndTheCurrentChip()
     {
         var go = new GameObject("UIGame12Root");
