@@ -57,12 +57,23 @@ namespace Game12
             }
         }
 
-        /// <summary>Started by CStateGame: the room's chips, limits and sequence from the room entered.</summary>
+        /// <summary>Started by CStateGame: the room's chips, limits, sequence and the player's bets from the room entered.</summary>
         internal void MyStart()
         {
             RouletteProto.PveRoomRouletteInfo room = JsonUtility.FromJson<RouletteProto.PveRoomRouletteInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
             SetRoom(room.blindShow, room.blindMin, room.blindMax, room.odds != null && room.odds.Length > 0 ? room.odds[0] : -1, room.gameStatus.logicSeq);
+            foreach (RouletteProto.oneBet bet in room.gameStatus.nowPlayer.notSureBetList ?? new RouletteProto.oneBet[0])
+            {
+                ShowAreaBet(bet);
+            }
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessage);
+        }
+
+        void ShowAreaBet(RouletteProto.oneBet bet)
+        {
+            long old = mAreaBets[bet.betStart];
+            mAreaBets[bet.betStart] += bet.betCount;
+            mTableChips.UpdatePlayerBetValue(bet.betStart, old, mAreaBets[bet.betStart], mMaxBet);
         }
 
         /// <summary>A bet the server took shows on its area; a refused one shows its reason.</summary>
@@ -76,10 +87,7 @@ namespace Game12
             if (message.Command == 1 && message.SC_SUBS_SEND_BET.bet != null)
             {
                 mLogicSeq = message.SC_SUBS_SEND_BET.logicSeq;
-                int area = message.SC_SUBS_SEND_BET.bet.betStart;
-                long old = mAreaBets[area];
-                mAreaBets[area] += message.SC_SUBS_SEND_BET.bet.betCount;
-                mTableChips.UpdatePlayerBetValue(area, old, mAreaBets[area], mMaxBet);
+                ShowAreaBet(message.SC_SUBS_SEND_BET.bet);
             }
             else if (message.Command == 16)
             {

@@ -458,6 +458,10 @@ public class TableTests
             Assert.True(Harness.Tap(Area));
             Assert.True(Harness.RunUntil(() => Harness.Shows("Not enough coins")));
             Assert.Equal(2, table.Unconfirmed.Count);
+            // the table entered again shows the bets the room holds
+            StateMachineManager.ChangeState("CStateHome");
+            RenteZo<LobbyManager>.GetInstance().EnterRoom("12", "1");
+            Assert.True(Harness.RunUntil(() => Harness.Find(Area) != null && shown() == mp.bds(300)));
             // pressing an area shows the room's limits until released
             var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = Vector2.zero };
             UnityEngine.EventSystems.ExecuteEvents.Execute(Harness.Find(Area), press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
