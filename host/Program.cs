@@ -1,11 +1,14 @@
 // The host example: does the engine's part and no more. It creates the first scene's objects
 // ("DyUIRoot", "Camera" and the start object Boot), runs frames, and passes typed input from
 // standard input, one command a line:
-//   tap PATH          taps the object at PATH (e.g. DyUIRoot/LoginPage/mLoginButton)
+//   tap PATH          taps the object at PATH (e.g. DyUIRoot/LoginPage/mLoginButton; the rest of
+//                     the line, spaces included; NAME[K] is the K-th, from 0, of the children so named)
+//   hold PATH SECONDS presses the object, keeps the finger there that long, then lifts it
+//   drag PATH DX DY   presses the object, moves the finger by DX, DY over a few frames, lifts it
 //   type PATH TEXT    sets an InputField's text and ends its editing
 //   key NAME          presses a key for one frame (e.g. key Escape)
 //   wait SECONDS      runs frames for that long
-//   show              lists the active objects and their texts
+//   show              lists the active objects and their texts (NAME[K] where siblings share a name)
 //   quit              stops (so does the end of the input, and the program's Application.Quit)
 // The game server's port comes from the first argument or GAME_SERVER_PORT and replaces the
 // port of the settings file; the address stays the settings' 127.0.0.1.
@@ -76,8 +79,31 @@ public static class Host
                 break;
             case "tap":
             {
-                GameObject go = Find(parts[1]);
-                Console.WriteLine(go == null ? "no object " + parts[1] : "tap " + parts[1] + ": " + EventSystem.Tap(go));
+                string path = command.Substring(4).Trim();
+                GameObject go = Find(path);
+                Console.WriteLine(go == null ? "no object " + path : "tap " + path + ": " + EventSystem.Tap(go));
+                EngineLoop.Tick();
+                break;
+            }
+            case "hold":
+            case "drag":
+            {
+                // the path is the line less its command and its last one (hold) or two (drag) numbers
+                string[] words = command.Substring(5).Trim().Split(' ');
+                int numbers = parts[0] == "hold" ? 1 : 2;
+                string path = string.Join(" ", words.Take(words.Length - numbers));
+                float[] values = words.Skip(words.Length - numbers).Select(w => float.Parse(w, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                PointerEventData finger = EventSystem.Press(Find(path));
+                if (finger == null) { Console.WriteLine("no object " + path); break; }
+                EngineLoop.Tick();
+                if (numbers == 1) EngineLoop.Run(values[0]);
+                else
+                    for (int step = 0; step < 5; step++)
+                    {
+                        EventSystem.Move(finger, new Vector2(values[0], values[1]) / 5f);
+                        EngineLoop.Tick();
+                    }
+                Console.WriteLine(parts[0] + " " + path + ": " + EventSystem.Release(finger));
                 EngineLoop.Tick();
                 break;
             }
@@ -102,18 +128,34 @@ public static class Host
         return true;
     }
 
-    /// <summary>The active object at a path from a scene root ("DyUIRoot/LoginPage/mLoginButton").</summary>
+    /// <summary>The active object at a path from a scene root ("DyUIRoot/LoginPage/mLoginButton");
+    /// a segment NAME[K] is the K-th (from 0) of the children of that name.</summary>
     public static GameObject Find(string path)
     {
-        GameObject found = GameObject.Find(path);
-        if (found != null) return found;
         string[] names = path.Split('/');
         foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<GameObject>())
         {
             if (root.transform.parent != null || root.name != names[0]) continue;
-            Transform child = names.Length == 1 ? root.transform : root.transform.Find(string.Join("/", names.Skip(1)));
-            if (child != null && child.gameObject.activeInHierarchy) return child.gameObject;
+            Transform t = root.transform;
+            foreach (string segment in names.Skip(1))
+            {
+                t = Child(t, segment);
+                if (t == null) break;
+            }
+            if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
         }
+        return null;
+    }
+
+    static Transform Child(Transform parent, string segment)
+    {
+        Transform named = parent.Find(segment);
+        if (named != null) return named;
+        int open = segment.LastIndexOf('[');
+        if (open < 0 || !segment.EndsWith("]") || !int.TryParse(segment.Substring(open + 1, segment.Length - open - 2), out int index)) return null;
+        string name = segment.Substring(0, open);
+        for (int i = 0; i < parent.childCount; i++)
+            if (parent.GetChild(i).name == name && index-- == 0) return parent.GetChild(i);
         return null;
     }
 
@@ -136,6 +178,12 @@ public static class Host
         else if (text != null && !string.IsNullOrEmpty(text.text)) sb.Append(" \"").Append(text.text).Append('"');
         sb.AppendLine();
         for (int i = 0; i < t.childCount; i++)
-            Show(t.GetChild(i), path + "/" + t.GetChild(i).name, sb);
+        {
+            string name = t.GetChild(i).name;
+            int same = 0, before = 0;
+            for (int j = 0; j < t.childCount; j++)
+                if (t.GetChild(j).name == name) { same++; if (j < i) before++; }
+            Show(t.GetChild(i), path + "/" + (same > 1 ? name + "[" + before + "]" : name), sb);
+        }
     }
 }

@@ -83,7 +83,8 @@ public class Boot : RenteZo<Boot>
 	void OnConnected(bool bSuccess)
 	{
 		Debug.Log("connected: " + bSuccess);
-		mn.bas(mn.sm);
+		if (bSuccess || !LMNetManager.IsReconnecting)
+			mn.bas(mn.sm);
 	}
 
 	void OnClosed(string msg)

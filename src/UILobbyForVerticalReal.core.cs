@@ -97,4 +97,13 @@ public partial class UILobbyForVerticalReal
     {
         EscapeFromRoomPage();
     }
+
+    /// <summary>Leaving the lobby for a game: the room pages close, the lottery shell (the lottery's game) stays.</summary>
+    public void CloseRoomPagesForGame()
+    {
+        GameObject lottery = mLottery;
+        mLottery = null;
+        EscapeFromRoomPage();
+        mLottery = lottery;
+    }
 }

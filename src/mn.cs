@@ -200,7 +200,7 @@ public partial class mn
         {
             if(openPages[i]!=null)
             {
-                if(openPages[i].name.Equals(pageName) || pageName.EndsWith(openPages[i].name))
+                if(openPages[i].name.Equals(pageName) || pageName.EndsWith("/" + openPages[i].name))
                 {
                     removeIndex = i;
                     break;
@@ -263,9 +263,8 @@ public partial class mn
             if (openPages[i] != null)
             {
                 // The suffix test lets a caller pass a full resource path. For example,
-                // "Prefabs/UI/TipsPage" closes the page named "TipsPage". Any page whose name is a
-                // tail of the argument also matches.
-                if (openPages[i].name.Equals(pageName) || pageName.EndsWith(openPages[i].name))
+                // "Prefabs/UI/TipsPage" closes the page named "TipsPage".
+                if (openPages[i].name.Equals(pageName) || pageName.EndsWith("/" + openPages[i].name))
                 {
                     removeIndex = i;
                     break;

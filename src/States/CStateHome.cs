@@ -18,6 +18,12 @@ public class CStateHome : ml
 
 	public override void OnStateExit()
 	{
+		// the pages the lobby opened close with it (the lottery shell holds the lottery's game and stays)
+		if (UILobbyForVerticalReal.SafeGetInstance() != null)
+			UILobbyForVerticalReal.SafeGetInstance().CloseRoomPagesForGame();
+		if (UILobby.SafeGetInstance() != null)
+			UILobby.SafeGetInstance().CloseAllShownPages();
+		mn.bas(mn.sx);
 		mn.bas(mOpenPage);
 	}
 }

@@ -75,6 +75,8 @@ namespace GameServer
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8800;
             var s = Start(port);
+            // "--cash": the logins are cash accounts (mail, jackpot, records, cashier), not chips accounts
+            s.ChipsAccounts = !args.Contains("--cash");
             Console.WriteLine("game server stand-in on ws://127.0.0.1:" + s.Port);
             Thread.Sleep(Timeout.Infinite);
         }

@@ -109,14 +109,21 @@ namespace UnityEngine
             if (o.destroyed) return;
             if (o is GameObject go)
             {
-                foreach (var ch in go.transform.children.ToArray()) DestroyNow(ch.gameObject);
-                if (go.activeInHierarchy)
-                    foreach (var c in go.components.ToArray())
-                        if (c is MonoBehaviour mb && mb.enabledCalled) { mb.enabledCalled = false; Call(mb, "OnDisable"); }
-                foreach (var c in go.components.ToArray()) DestroyComponent(c);
-                go.destroyed = true;
+                // as the engine does: the whole hierarchy is disabled first, then destroyed, parent first
+                var all = go.transform.SelfAndDescendants(true).Select(t => t.gameObject).Where(g => !g.destroyed).ToList();
+                foreach (var g in all)
+                    if (g.activeInHierarchy)
+                        foreach (var c in g.components.ToArray())
+                            if (c is MonoBehaviour mb && mb.enabledCalled && !mb.destroyed) { mb.enabledCalled = false; Call(mb, "OnDisable"); }
+                foreach (var g in all)
+                    foreach (var c in g.components.ToArray()) if (!c.destroyed) DestroyComponent(c);
+                foreach (var g in all)
+                {
+                    foreach (var ch in g.transform.children.ToArray()) if (!all.Contains(ch.gameObject)) DestroyNow(ch.gameObject);
+                    g.destroyed = true;
+                    roots.Remove(g);
+                }
                 if (go.transform.parentField != null) go.transform.parentField.children.Remove(go.transform);
-                roots.Remove(go);
             }
             else if (o is Transform t) DestroyNow(t.gameObject);
             else if (o is Component c)

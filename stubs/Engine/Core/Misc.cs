@@ -77,7 +77,8 @@ namespace UnityEngine
         public static bool isFocused => true;
         public static string version => "1.0.0";
         public static string unityVersion => "2019.4.0f1";
-        public static string identifier => "com.game.client";
+        /// <summary>The application's identifier: $GAME_APP_ID when set (the build's own setting), else com.game.client.</summary>
+        public static string identifier => string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_APP_ID")) ? "com.game.client" : Environment.GetEnvironmentVariable("GAME_APP_ID");
         public static string bundleIdentifier => identifier;
         public static string productName => "GameClient";
         public static string companyName => "GameClient";

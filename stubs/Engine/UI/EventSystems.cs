@@ -251,9 +251,12 @@ namespace UnityEngine.EventSystems
         /// click handler when it is the one pressed (a Button then fires onClick, a Toggle flips).
         /// Returns true when a click handler got the click. An inactive object can't be tapped.
         /// </summary>
-        public static bool Tap(GameObject go)
+        public static bool Tap(GameObject go) => Release(Press(go));
+
+        /// <summary>Host and test helper: a finger put down on the object and kept there (null when it is inactive).</summary>
+        public static PointerEventData Press(GameObject go)
         {
-            if (go == null || !go.activeInHierarchy) return false;
+            if (go == null || !go.activeInHierarchy) return null;
             var system = current;
             var rt = go.transform as RectTransform;
             var pos = rt != null ? (Vector2)rt.position : Vector2.zero;
@@ -270,15 +273,50 @@ namespace UnityEngine.EventSystems
             var selectable = ExecuteEvents.GetEventHandler<ISelectHandler>(go);
             if (current != null && selectable != current.currentSelectedGameObject) current.SetSelectedGameObject(null, data);
             var pressed = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
-            var clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
-            if (pressed == null) pressed = clickHandler;
+            if (pressed == null) pressed = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
             data.pointerPress = pressed;
             data.rawPointerPress = go;
+            data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
+            if (data.pointerDrag != null) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.initializePotentialDrag);
+            return data;
+        }
 
+        /// <summary>Moves the pressed finger: the drag begins on the first move (the press then no longer clicks), and each move drags.</summary>
+        public static void Move(PointerEventData data, Vector2 delta)
+        {
+            if (data == null) return;
+            data.delta = delta;
+            data.position += delta;
+            if (data.pointerDrag == null) return;
+            if (!data.dragging)
+            {
+                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
+                data.dragging = true;
+                if (data.pointerPress != data.pointerDrag)
+                {
+                    ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+                    data.eligibleForClick = false;
+                    data.pointerPress = null;
+                    data.rawPointerPress = null;
+                }
+            }
+            ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
+        }
+
+        /// <summary>Lifts the finger: pointer up to the pressed object, the click when it is still the click handler, the drag's end; true when a click handler got the click.</summary>
+        public static bool Release(PointerEventData data)
+        {
+            if (data == null) return false;
+            var go = data.pointerEnter;
             ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
             bool clicked = false;
             if (data.pointerPress != null && data.pointerPress == ExecuteEvents.GetEventHandler<IPointerClickHandler>(go) && data.eligibleForClick)
                 clicked = ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerClickHandler);
+            else if (data.dragging)
+                ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.dropHandler);
+            if (data.pointerDrag != null && data.dragging) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
+            data.dragging = false;
+            data.pointerDrag = null;
             data.eligibleForClick = false;
             data.pointerPress = null;
             data.rawPointerPress = null;

@@ -1072,8 +1072,33 @@ namespace UnityEngine.UI
         public void ClearOptions() { options.Clear(); m_Value = 0; RefreshShownValue(); }
 
         protected override void Start() { base.Start(); RefreshShownValue(); }
-        public void Show() { if (IsActive() && IsInteractable()) m_Shown = true; }
-        public void Hide() { m_Shown = false; }
+        GameObject m_List;
+        /// <summary>Builds the list as the engine does from the template: "Dropdown List/Item N", each with its label, choosing its option.</summary>
+        public void Show()
+        {
+            if (!IsActive() || !IsInteractable() || m_Shown) return;
+            m_Shown = true;
+            m_List = new GameObject("Dropdown List");
+            m_List.transform.SetParent(transform, false);
+            for (int i = 0; i < options.Count; i++)
+            {
+                int index = i;
+                var item = new GameObject("Item " + i);
+                item.transform.SetParent(m_List.transform, false);
+                var label = new GameObject("Item Label").AddComponent<Text>();
+                label.transform.SetParent(item.transform, false);
+                label.text = options[i].text;
+                var toggle = item.AddComponent<Toggle>();
+                toggle.SetIsOnWithoutNotify(i == m_Value);
+                toggle.onValueChanged.AddListener(on => { value = index; Hide(); });
+            }
+        }
+        public void Hide()
+        {
+            m_Shown = false;
+            if (m_List != null) Destroy(m_List);
+            m_List = null;
+        }
         public virtual void OnPointerClick(PointerEventData eventData) => Show();
         public virtual void OnSubmit(BaseEventData eventData) => Show();
         public virtual void OnCancel(BaseEventData eventData) => Hide();
