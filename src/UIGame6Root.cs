@@ -1142,7 +1142,11 @@ public partial class UIGame6Root : MonoBehaviour
         IsStart = true;
         HandCards(6.5f, response.cardList);
         mUserBar.ShowFulButton(false);
-
+        // with the seventh card the player may save: the hand is shown and paid
+        if (response.cardList.Length == 7 && mCurGameState == GameMode.Player)
+        {
+            Save();
+        }
     }
 
     void HandleCallCoin(SC_SUBS_CALL_IN response)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Game7;
 
 namespace Game12
@@ -16,8 +17,10 @@ namespace Game12
 
     /// <summary>
     /// The table of game 12: owns its chips table and keypad, keeps the chip values and the picked
-    /// chip, sends a bet for a tapped area (0-37) and shows the tip and the floating limit box.
-    /// Null while no game-12 table is loaded. The table speaks roulette's messages (Game7.NetWorkData).
+    /// chip (a chip button or the keypad), sends a bet for a tapped area (0-37) and shows the tip and
+    /// the floating limit box; the leave button or Escape asks in the leave box, and OK leaves to the
+    /// number-game page. Null while no game-12 table is loaded. The table speaks roulette's messages
+    /// (Game7.NetWorkData).
     /// </summary>
     public class UIGame12Root : MonoBehaviour
     {
@@ -27,6 +30,9 @@ namespace Game12
         [SerializeField] private UIGame12TableInputChips mInputChips;
         [SerializeField] private UIGame7Prompt mTips;
         [SerializeField] private UIGame7FloatingBox m_FloatingBox;
+        [SerializeField] private Button[] mBetChipsButtons;
+        [SerializeField] private Button mLeaveButton;
+        [SerializeField] private UIGame7Box mBoxInfoScp;
 
         private long[] mBetChipValues;
         private long mCurChipValue;
@@ -67,6 +73,56 @@ namespace Game12
                 ShowAreaBet(bet);
             }
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessage);
+            mLeaveButton.onClick.AddListener(OpenLeaveBox);
+        }
+
+        void Update()
+        {
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                if (mBoxInfoScp.IsOpen)
+                {
+                    mBoxInfoScp.CloseBox();
+                }
+                else
+                {
+                    OpenLeaveBox();
+                }
+            }
+        }
+
+        void OpenLeaveBox()
+        {
+            mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE), SendLeave);
+        }
+
+        /// <summary>Asks to leave the room; the lobby then opens the number-game page, as roulette's leave does.</summary>
+        void SendLeave()
+        {
+            RenteZo<GameManager>.GetInstance().bfo(enNecessaryFunc.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().SetLastGameServerId("12");
+            mn.bax(mn.sn, false);
+            LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
+        }
+
+        /// <summary>The server's leave reply: the coins it gives back and the lobby, or its reason as a tip.</summary>
+        void ProcessLeave(RouletteProto.SC_SUBS_ROOM_BACKLOBBY reply)
+        {
+            if (reply.levelPlayerId != RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id)
+            {
+                return;
+            }
+            if (!reply.result)
+            {
+                exq(reply.reason, 2f);
+                return;
+            }
+            RenteZo<LoginManager>.GetInstance().bxk(reply.jetton);
+            if (StateMachineManager.GetStateName() == "CStateGame")
+            {
+                StateMachineManager.ChangeState("CStateHome", false);
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+            }
         }
 
         void ShowAreaBet(RouletteProto.oneBet bet)
@@ -94,6 +150,10 @@ namespace Game12
                 mLogicSeq = message.SC_SUBS_BET_ERROR.logicSeq;
                 exq(message.SC_SUBS_BET_ERROR.errorMsg, 2f);
             }
+            else if (message.Command == 12)
+            {
+                ProcessLeave(message.SC_SUBS_ROOM_BACKLOBBY);
+            }
         }
 
         /// <summary>The table's keypad button (wired in the view): opens the keypad, whose amount becomes the chip.</summary>
@@ -115,6 +175,19 @@ namespace Game12
             mTableChips.Init();
             mInputChips.Init();
             mInputChips.onInputOk = SetCurChipValue;
+            // a chip button for each of the room's chips, in order; the rest stay hidden
+            for (int i = 0; i < mBetChipsButtons.Length; i++)
+            {
+                long value = chipValues != null && i < chipValues.Length ? chipValues[i] : 0;
+                mBetChipsButtons[i].gameObject.SetActive(value > 0);
+                mBetChipsButtons[i].onClick.RemoveAllListeners();
+                mBetChipsButtons[i].onClick.AddListener(() => SetCurChipValue(value));
+                Text label = mBetChipsButtons[i].GetComponentInChildren<Text>(true);
+                if (label != null)
+                {
+                    label.text = value > 0 ? UIGame7Config.GetKg(value) : string.Empty;
+                }
+            }
         }
 
         public int GetLogicSeq() { return mLogicSeq; }

@@ -98,12 +98,28 @@ namespace Game13
         [SerializeField] private Button mSameButton;
         [SerializeField] private Button mBet2xButton;
         [SerializeField] private Button mLeaveButton;
+        [SerializeField] private Button mHistoryButton;
+        [SerializeField] private Button mRecordButton;
+        [SerializeField] private Button mRuleButton;
+        [SerializeField] private Button mPaymentButton;
         private int[] mBlindShow;
         private PanelType mPanel = PanelType.CloseAll;
 
-        public void Init(int[] blindShow) { mBlindShow = blindShow; }
+        /// <summary>The room's chips; the first is picked, as Game 7's buttons pick the room's first chip.</summary>
+        public void Init(int[] blindShow)
+        {
+            mBlindShow = blindShow;
+            if (blindShow != null && blindShow.Length > 0)
+            {
+                UIGame13Root.Instance.SetOneChip(blindShow[0]);
+            }
+        }
 
-        /// <summary>Wires the chip buttons (the room's chip values in order) and the bet row to the root, as Game 7's buttons are.</summary>
+        /// <summary>
+        /// Wires the chip buttons (the room's chip values in order), the bet row and the data pages
+        /// (dice history, records, payment; the rule page opens over them and closes on a second tap)
+        /// to the root, as Game 7's buttons are.
+        /// </summary>
         public void MyStart()
         {
             for (int i = 0; i < mBetChipsButtons.Length; i++)
@@ -117,6 +133,10 @@ namespace Game13
             mSameButton.onClick.AddListener(() => UIGame13Root.Instance.AlreadyRepeatBet());
             mBet2xButton.onClick.AddListener(() => UIGame13Root.Instance.Send2XBet());
             mLeaveButton.onClick.AddListener(() => UIGame13Root.Instance.OpenOperateDialog());
+            mHistoryButton.onClick.AddListener(() => UIGame13Root.Instance.QueryPanelData(PanelType.History));
+            mRecordButton.onClick.AddListener(() => UIGame13Root.Instance.QueryPanelData(PanelType.Record));
+            mPaymentButton.onClick.AddListener(() => UIGame13Root.Instance.QueryPanelData(PanelType.Payment));
+            mRuleButton.onClick.AddListener(() => { if (!UIGame13Root.Instance.ShowPanel(PanelType.Rule)) UIGame13Root.Instance.ShowPanel(PanelType.CloseAll); });
         }
         public void SelectPanel(PanelType type) { mPanel = type; }
         public void SetBetState(bool ani) { mBetRoot.SetActive(true); mStopRoot.SetActive(false); }
@@ -207,14 +227,20 @@ namespace Game13
         }
     }
 
-    /// <summary>The dice table's areas: own bets, buying frames and win highlights.</summary>
+    /// <summary>
+    /// The dice table's areas, as Game 7's table cells: the own bet on each (pending and confirmed),
+    /// the light over the table while bets are taken, and the frames of the winning areas.
+    /// </summary>
     public class UIGame13TableChipsItem : MonoBehaviour
     {
         [SerializeField] private RectTransform mTableChipsRect;
         [SerializeField] private RectTransform mTableChipsRect1;
         [SerializeField] private Text[] mMyBetTexts;
         [SerializeField] private Button[] mAreaButtons;
-        private Dictionary<int, long> mMyBets = new Dictionary<int, long>();
+        [SerializeField] private GameObject mTableLightGo;
+        [SerializeField] private GameObject[] mBuyingFrames;
+        // per area: all players' confirmed total, own pending, own confirmed
+        private Dictionary<int, long[]> mMyBets = new Dictionary<int, long[]>();
 
         public System.Action<int> onTableClickEvent;
 
@@ -232,19 +258,84 @@ namespace Game13
         public void TableChipsShow(bool horizontal) { mTableChipsRect.gameObject.SetActive(horizontal); mTableChipsRect1.gameObject.SetActive(!horizontal); }
         public RectTransform GetTableChipsRect() { return mTableChipsRect; }
         public RectTransform GetTableChipsRect1() { return mTableChipsRect1; }
-        public void ShowTableLightBuying() { }
-        public void HideTableLightBuying() { }
-        public void ShowBuyingFrame(int index, bool show) { }
-        public void ShowWinMyHighLight() { }
-        public void ShowOwnBet(bool show) { }
-        public void ShowChipsAnimSkeleton() { }
+        /// <summary>Bets are taken: the table is lit.</summary>
+        public void ShowTableLightBuying() { mTableLightGo.SetActive(true); }
 
-        public void SetMyBetNum(int index, long bet, long confirmed, long max, bool noBet = false)
+        /// <summary>Bets are closed or the round is reset: the light and every win frame go off.</summary>
+        public void HideTableLightBuying()
         {
-            mMyBets[index] = bet;
-            if (mMyBetTexts != null && index >= 0 && index < mMyBetTexts.Length)
+            mTableLightGo.SetActive(false);
+            for (int i = 0; i < mBuyingFrames.Length; i++)
             {
-                mMyBetTexts[index].text = bet > 0 ? mp.bds(bet) : string.Empty;
+                ShowBuyingFrame(i, false);
+            }
+        }
+
+        public void ShowBuyingFrame(int index, bool show)
+        {
+            if (index >= 0 && index < mBuyingFrames.Length)
+            {
+                mBuyingFrames[index].SetActive(show);
+            }
+        }
+
+        /// <summary>Keeps the win frames only on the areas that hold the player's own bets.</summary>
+        public void ShowWinMyHighLight()
+        {
+            for (int i = 0; i < mBuyingFrames.Length; i++)
+            {
+                if (OwnBet(i) <= 0)
+                {
+                    ShowBuyingFrame(i, false);
+                }
+            }
+        }
+
+        public void ShowOwnBet(bool show)
+        {
+            for (int i = 0; i < mMyBetTexts.Length; i++)
+            {
+                mMyBetTexts[i].gameObject.SetActive(show);
+            }
+        }
+
+        /// <summary>The chips layer starts shown and empty, as Game 7's cells are reset on Init.</summary>
+        public void ShowChipsAnimSkeleton()
+        {
+            mMyBets.Clear();
+            for (int i = 0; i < mMyBetTexts.Length; i++)
+            {
+                mMyBetTexts[i].text = string.Empty;
+            }
+            ShowOwnBet(true);
+        }
+
+        long OwnBet(int index)
+        {
+            return mMyBets.TryGetValue(index, out long[] bets) ? bets[1] + bets[2] : 0;
+        }
+
+        /// <summary>
+        /// As Game 7's SetOneBetCount: all players' confirmed total, own pending and own confirmed
+        /// stake of an area; -1 leaves a value as it is, 0 clears it. The area shows the own stake.
+        /// </summary>
+        public void SetMyBetNum(int index, long total, long pending, long confirmed, bool isError = false)
+        {
+            if (!mMyBets.TryGetValue(index, out long[] bets))
+            {
+                mMyBets[index] = bets = new long[3];
+            }
+            long[] values = { total, pending, confirmed };
+            for (int i = 0; i < 3; i++)
+            {
+                if (values[i] >= 0)
+                {
+                    bets[i] = values[i];
+                }
+            }
+            if (index >= 0 && index < mMyBetTexts.Length)
+            {
+                mMyBetTexts[index].text = OwnBet(index) > 0 ? mp.bds(OwnBet(index)) : string.Empty;
             }
         }
     }

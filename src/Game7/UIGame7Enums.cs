@@ -14,10 +14,13 @@ namespace Game7
         enOdds_smallEvenOdd,
     }
 
-    /// <summary>The outside areas of the roulette table, between Begin and End.</summary>
+    /// <summary>
+    /// The outside areas of the roulette table, between Begin and End: Red is 60 ... ThirdTwelve
+    /// 80, the root's cell keys after the numbers' 0-50.
+    /// </summary>
     public enum enExternalType
     {
-        Begin = 0,
+        Begin = 59,
         Red,
         Black,
         Small,

@@ -338,8 +338,8 @@ namespace Game7
                 // so no tween keeps writing to a destroyed Image.
                 if (!c)
                 {
-                    // The tween fields hold only one pair, so turning off any cell stops the pulse
-                    // that was started last.
+                    // The tween fields hold the pair started last; each cell's own pair is killed
+                    // by its ShanShuo object below.
                     if (ShanShuoTweener1 != null)
                         ShanShuoTweener1.Kill(false);
                     ShanShuoTweener1 = null;
@@ -354,6 +354,8 @@ namespace Game7
                     }
                     if (imgShanShuo != null)
                     {
+                        // both layouts pulse the cell; its own tweens go with it
+                        DOTween.Kill(imgShanShuo);
                         Destroy(imgShanShuo.gameObject);
                     }
                 }
@@ -406,7 +408,7 @@ namespace Game7
                         ShanShuoTweener1 = imgShanShuo.transform.DOScale(new Vector3(1f, 1.02f, 1f), UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint);
                         // The color getter and setter close over imgShanShuo, so the tween must be
                         // killed before that object is destroyed.
-                        ShanShuoTweener2 = DOTween.ToAlpha(() => imgShanShuo.GetComponent<Image>().color, color => imgShanShuo.GetComponent<Image>().color = color, 1, UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint);
+                        ShanShuoTweener2 = DOTween.ToAlpha(() => imgShanShuo.GetComponent<Image>().color, color => imgShanShuo.GetComponent<Image>().color = color, 1, UIGame7Config.TweenShanShuoTime).SetLoops(-1).SetEase(Ease.OutQuint).SetId(imgShanShuo);
                     }
                 }
             }

@@ -2,13 +2,15 @@
 // chips. At a roulette or sicbo table the player keys bets (kept unconfirmed), may undo, clear,
 // double them or repeat the last round's, and confirms: confirming takes the chips and plays the
 // round at once with the server's Random (stop bets, dealing, the ball 0..max or three dice, the
-// result), then the next round starts. A confirmed bet that wins pays its chips times the room's
+// result), then the next round starts after a pause that leaves the result in view. A bet's reply
+// carries the coins before the unconfirmed bets, and the result the coins before its payout (the
+// table adds the wins itself). A confirmed bet that wins pays its chips times the room's
 // odds for its type, plus the chips back. A bet whose chips are outside the room's limits for its
 // type, or above the coins not yet bet, is refused with a bet error. Seven Poker's call-in and
 // call-out move chips between the coins and the table, and the full-house rank the player picks is
 // kept; with chips on the table a hand starts: each
-// bet puts a blind in and deals (4, 5, 6, then 7 cards), a fold ends it, and the seventh card shows
-// the best five, paid as the room's table says; refresh answers the table's chips; each ended hand
+// bet puts a blind in and deals (4, 5, 6, then 7 cards), a fold ends it, and after the seventh card
+// save shows the best five, paid as the room's table says; refresh answers the table's chips; each ended hand
 // is kept for its room's history page; stop-win after a hand starts the next one. Leaving any of
 // these rooms answers with the game's own leave message.
 using System;
@@ -69,7 +71,8 @@ namespace GameServer
         void RegisterTable()
         {
             RoomPrivates["7"] = RoulettePrivate;
-            // roulette's third table: room 4 is the 50 table (room types 2, 3 and 4: 24, 36 and 50 balls)
+            // roulette's tables are room types 2, 3 and 4 (24, 36 and 50 balls): room 1 is a 24 table, room 4 the 50 table
+            rooms[("7", "1")] = new Room { GameId = "7", RoomId = "1", RoomType = 2, MinGold = 1000, MaxGold = 1000000 };
             rooms[("7", "4")] = new Room { GameId = "7", RoomId = "4", RoomType = 4, MinGold = 16000, MaxGold = 4000000 };
             RoomPrivates["13"] = SicboPrivate;
             // the table of game 12 takes bets on its 38 areas as roulette's table does
@@ -102,8 +105,10 @@ namespace GameServer
             // leaving a table room answers with the game's own leave message, which takes the client back to the lobby
             RoomLeft += (s, r) =>
             {
+                // a Seven Poker hand left before its save is shown and paid, as its countdown's end would
+                if (r.GameId == "6" && Poker7Of(s.Account).Status == Game6.GameStatus.enGameState_waitCompareCard) Poker7Compare(s, Poker7Of(s.Account), true, r);
                 if (r.GameId == "6") s.SendGame("6", 13, new Poker7Proto.SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
-                if (r.GameId == "7" || r.GameId == "13") s.SendGame(r.GameId, TableSubBackLobby, new RouletteProto.SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
+                if (r.GameId == "7" || r.GameId == "13" || r.GameId == "12") s.SendGame(r.GameId, TableSubBackLobby, new RouletteProto.SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
             };
             // the full-house rank (1 A .. 13 K) the player picks for the FUL row; it stays with the account
             OnGame("6", 3, (s, req) =>
@@ -113,6 +118,15 @@ namespace GameServer
                 s.SendGame("6", 3, new Poker7Proto.SC_SUBS_SET_FULL { card = Poker7Full(s.Account), logicSeq = ++TableOf(s.Account, "6").LogicSeq });
             });
             OnGame("6", 4, (s, req) => Poker7Bet(s, Read<Poker7Proto.CS_SUBS_SEND_BET>(Private(req)).betType));
+            // save, offered once the seventh card is out, shows the hand and pays it
+            OnGame("6", 8, (s, req) => { var p = Poker7Of(s.Account); if (p.Status == Game6.GameStatus.enGameState_waitCompareCard) Poker7Compare(s, p, true); });
+            // the Seven Poker room list's notice: the game's latest jackpot win, as the lobby word of game 6
+            On((int)enMSGID.CMD_LOBBY_WORD_7POKER, (s, req) =>
+            {
+                var last = jackpotWins.LastOrDefault(w => w.gameId == "6");
+                string word = last.name == null ? string.Empty : last.name + " won the jackpot: " + last.win;
+                s.Send(new ClientProto.SC_CMD_LOBBY_WORD_GAME { cmd = (int)enMSGID.CMD_LOBBY_WORD_GAME, body = new ClientProto.SC_CMD_LOBBY_WORD_GAME_body { gameId = "6", word = word } });
+            });
             // stop-win ends the count of a shown hand's win: the next hand starts while the table has a blind
             OnGame("6", 14, (s, req) =>
             {
@@ -207,7 +221,7 @@ namespace GameServer
                 return;
             }
             t.Unconfirmed.Add(bet);
-            s.SendGame(gameId, TableSubBet, new RouletteProto.SC_SUBS_SEND_BET { playerid = s.Account.Id.ToString(), bet = bet, totalJetton = Free(s.Account, t), logicSeq = ++t.LogicSeq });
+            s.SendGame(gameId, TableSubBet, new RouletteProto.SC_SUBS_SEND_BET { playerid = s.Account.Id.ToString(), bet = bet, totalJetton = s.Account.Coins, logicSeq = ++t.LogicSeq });
         }
 
         void TableError(Session s, string gameId, TableState t, string message)
@@ -250,7 +264,7 @@ namespace GameServer
                 s.SendGame(gameId, TableSubResult, new RouletteProto.SC_SUBS_GAME_RESULET
                 {
                     ball = t.Ball, bigBallList = BallLists(t, gameId, room),
-                    nowPlayer = new RouletteProto.ResultPlayer { playerid = me, nickName = s.Account.Name, bet = bet, confirmBet = bet, totalJetton = s.Account.Coins, winLose = win - bet },
+                    nowPlayer = new RouletteProto.ResultPlayer { playerid = me, nickName = s.Account.Name, bet = bet, confirmBet = bet, totalJetton = s.Account.Coins - win, winLose = win - bet },
                     winBet = wins.Select(b => new RouletteProto.WinBet { betType = (Game7.BetType)b.betType, winJetton = b.betCount + (long)(b.betCount * RouletteOdds[b.betType]) }).ToArray(),
                     logicSeq = ++t.LogicSeq,
                 });
@@ -265,7 +279,7 @@ namespace GameServer
                 s.SendGame(gameId, TableSubResult, new SICBOProto.SC_SUBS_GAME_RESULET
                 {
                     ball = t.Dice,
-                    nowPlayer = new RouletteProto.ResultPlayer { playerid = me, nickName = s.Account.Name, bet = bet, confirmBet = bet, totalJetton = s.Account.Coins, winLose = win - bet },
+                    nowPlayer = new RouletteProto.ResultPlayer { playerid = me, nickName = s.Account.Name, bet = bet, confirmBet = bet, totalJetton = s.Account.Coins - win, winLose = win - bet },
                     winBet = wins.Select(w => new SICBOProto.WinBet { betType = (Game13.OddsType)w.b.betType, winJetton = w.pay }).ToArray(),
                     logicSeq = ++t.LogicSeq,
                 });
@@ -274,8 +288,17 @@ namespace GameServer
             t.Last = t.Confirmed;
             t.Confirmed = new List<RouletteProto.oneBet>();
             t.Round++;
-            s.SendGame(gameId, TableSubStart, new RouletteProto.SC_SUBS_GAME_START { gameUniqueId = t.Round.ToString(), waitTime = 30, logicSeq = ++t.LogicSeq });
+            // the next round starts after a pause, while the player is still at this table
+            System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(TablePause)).ContinueWith(_ =>
+            {
+                lock (Gate)
+                    if (s.Account.Session == s && RoomOf(s.Account)?.GameId == gameId)
+                        s.SendGame(gameId, TableSubStart, new RouletteProto.SC_SUBS_GAME_START { gameUniqueId = t.Round.ToString(), waitTime = 30, logicSeq = ++t.LogicSeq });
+            });
         }
+
+        /// <summary>Seconds between a table's result and its next round.</summary>
+        public const double TablePause = 3;
 
         /// <summary>
         /// Whether a roulette bet wins on the ball: a number; red (start 1) or black/blue (2); small
@@ -393,7 +416,7 @@ namespace GameServer
 
         /// <summary>
         /// A bet (type 5) puts one blind in and deals: 4, 5 and 6 cards after the first three bets, all 7
-        /// after the fourth, which shows the hand. A fold (type 1) ends the hand, the bets lost.
+        /// after the fourth, whose save shows the hand. A fold (type 1) ends the hand, the bets lost.
         /// </summary>
         void Poker7Bet(Session s, int betType)
         {
@@ -416,19 +439,19 @@ namespace GameServer
             int count = step < 4 ? 3 + step : 7;
             while (p.Hand.Count < count) { p.Hand.Add(p.Deck[0]); p.Deck.RemoveAt(0); }
             s.SendGame("6", 6, new Poker7Proto.SC_SUBS_SEND_HAND_CARD { cardList = p.Hand.ToArray(), logicSeq = ++t.LogicSeq });
-            if (step < 4) p.Status = (Game6.GameStatus)((int)p.Status + 1);
-            else Poker7Compare(s, p, true);
+            // after the seventh card the hand waits for save
+            p.Status = step < 4 ? (Game6.GameStatus)((int)p.Status + 1) : Game6.GameStatus.enGameState_waitCompareCard;
         }
 
-        /// <summary>Pays the bets times the room's table (mWinGet) for the best five of the seven cards.</summary>
-        void Poker7Compare(Session s, Poker7State p, bool shown)
+        /// <summary>Pays the bets times the room's table (mWinGet) for the best five of the seven cards, kept in the room's (by default the player's) history.</summary>
+        void Poker7Compare(Session s, Poker7State p, bool shown, Room room = null)
         {
             int[] best = new int[0];
             int type = shown ? Poker7Best(p.Hand, out best) : 0;
             long win = type > 0 ? p.Bets.Sum() * (long)Poker7Pays[type] : 0;
             s.Account.Data["poker7Chips"] = Poker7Chips(s.Account) + win;
             p.Status = Game6.GameStatus.enGameState_waitRestart_0;
-            var room = RoomOf(s.Account);
+            room = room ?? RoomOf(s.Account);
             string roomId = room == null ? "0" : room.RoomId;
             lock (Gate)
             {

@@ -17,7 +17,11 @@ public class TableTests
 
     static object Get(object o, string field) => o.GetType().GetField(field, All).GetValue(o);
 
-    /// <summary>Logs in, enters room 1 of the game and collects what event 9 posts.</summary>
+    /// <summary>
+    /// Logs in, enters the game's room from the lobby as a user does (the number-game tile's rows:
+    /// roulette's by room, then "13_1", "12_1"; Seven Poker's tile and a row's join) and collects
+    /// what event 9 posts.
+    /// </summary>
     static List<object> EnterTable(GameServer.Server server, string account, string gameId, long coins = 0, string roomId = "1")
     {
         Harness.StartProgram(server);
@@ -25,46 +29,79 @@ public class TableTests
         if (coins > 0) server.Accounts[account].Coins = coins;
         var posted = new List<object>();
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, (id, data) => posted.Add(data));
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, roomId);
-        Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts[account]) != null));
+        OpenRoom(gameId, roomId);
+        Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts[account])?.GameId == gameId));
         return posted;
     }
+
+    /// <summary>From the lobby: the game's tile, tapped to centre it once the carousel is still and again to open its page, then the room's row.</summary>
+    static void OpenRoom(string gameId, string roomId)
+    {
+        string tile = Harness.LobbyPage + "/GameList/" + (gameId == "6" ? "6" : "7"), page = gameId == "6" ? "DyUIRoot/SevenPokerRootVertical" : "DyUIRoot/NumberGameRoomPage";
+        bool open = false;
+        for (int tap = 0; tap < 3 && !open; tap++)
+        {
+            EngineLoop.Run(0.6f);
+            Harness.Tap(tile);
+            open = Harness.RunUntil(() => Harness.Find(page) != null, 1.5f);
+        }
+        Assert.True(open);
+        if (gameId == "6")
+        {
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Button)Get(SevenRow(int.Parse(roomId)), "mJoinButton")).gameObject));
+            return;
+        }
+        string row = "DyUIRoot/NumberGameRoomPage/mRoomItemParent/" + (gameId == "7" ? roomId : gameId + "_" + roomId);
+        Assert.True(Harness.RunUntil(() => Harness.Find(row) != null));
+        Assert.True(Harness.Tap(row));
+    }
+
+    static string TextAt(string path) => Harness.Find(path)?.GetComponent<Text>().text;
 
     static object Await(List<object> posted, string type, string subField, int sub) =>
         Harness.RunUntil(() => posted.Any(p => p.GetType().FullName == type && (int)Get(p, subField) == sub))
             ? posted.Last(p => p.GetType().FullName == type && (int)Get(p, subField) == sub) : null;
 
     [Fact]
-    public void RouletteTableBetsTheTappedNumberAndConfirmPaysTheRound()
+    public void RouletteRoomOneBetsRedAndTheTopNumberAndPaysTheRoundAsTheServerCounts()
     {
         var server = Harness.StartServer(7);
         try
         {
-            // room 2 is the 24 table
-            var posted = EnterTable(server, "roulette", "7", 0, "2");
+            // room 1 is a 24 table
+            var posted = EnterTable(server, "roulette", "7");
             Type rootType = GameType("Game7.UIGame7Root");
             PropertyInfo instance = rootType.GetProperty("Instance", All);
             Assert.True(Harness.RunUntil(() => instance.GetValue(null) != null && (string)rootType.GetProperty("CurGameId", All).GetValue(instance.GetValue(null)) == "7"));
-            var table = server.TableOf(server.Accounts["roulette"], "7");
-            long before = server.Accounts["roulette"].Coins;
-            // the fifth number button is number 5; the chip is the room's smallest, 100
-            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnHorizontal/4"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
-            Assert.Equal(5, table.Unconfirmed[0].betStart);
-            Assert.Equal(100, table.Unconfirmed[0].betCount);
+            var account = server.Accounts["roulette"];
+            var table = server.TableOf(account, "7");
+            long before = account.Coins;
+            // the first outside area is red, the 24th number button the top number; the chip is the room's smallest, 100
+            const string Cells = "DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/", Coins = "DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText";
+            Assert.True(Harness.Tap(Cells + "mTableExternalBtnHorizontal/0"));
+            Assert.True(Harness.Tap(Cells + "mTableNumberChipsBtnHorizontal/23"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2));
+            Assert.Equal(new[] { (1, 1, 100L), (0, 24, 100L) }, table.Unconfirmed.Select(b => ((int)b.betType, b.betStart, b.betCount)));
+            // both areas show the bet, and the coins shown are the server's (the bets are taken on confirm)
+            Assert.True(Harness.RunUntil(() => TextAt(Cells + "mTableExternalBtnHorizontal/0/Text1") == "100" && TextAt(Cells + "mTableNumberChipsBtnHorizontal/23/Text1") == "100"));
+            Assert.Equal(mp.bds(account.Coins), TextAt(Coins));
             const string Confirm = "DyUIRoot/Game7/mTableButtonsScp/mConfirmButtonV";
             Assert.True(Harness.RunUntil(() => Harness.Find(Confirm).GetComponent<Button>().enabled));
             Assert.True(Harness.Tap(Confirm));
             object result = Get(Await(posted, "Game7.NetWorkData", "Command", 7), "SC_SUBS_GAME_RESULET");
             int ball = (int)Get(result, "ball");
-            long expected = before - 100 + (ball == 5 ? 3600 : 0);
-            Assert.Equal(expected, server.Accounts["roulette"].Coins);
-            Assert.Equal(expected, (long)Get(Get(result, "nowPlayer"), "totalJetton"));
+            bool red = ball > 0 && Game7.UIGame7Config.GetNumberColor(Game7.enTableType.T24, ball) == Color.red;
+            long expected = before - 200 + (red ? 200 : 0) + (ball == 24 ? 3600 : 0);
+            Assert.Equal(expected, account.Coins);
+            // the result carries the coins before the payout, which the table adds; the panel shows the ball
+            Assert.Equal(before - 200, (long)Get(Get(result, "nowPlayer"), "totalJetton"));
+            Assert.True(Harness.RunUntil(() => TextAt(Coins) == mp.bds(expected)));
+            Assert.Equal(ball.ToString(), TextAt("DyUIRoot/Game7/mResultScp/mBallText"));
             // the history page lists the bet of the round and the balance after its payout
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mHistoryButton"));
             Transform rows = null;
             Assert.True(Harness.RunUntil(() => (rows = Harness.Find("DyUIRoot/Game7/mDataBaseScp/History/ScrollH/Viewport/mContentH")?.transform) != null && rows.childCount > 0));
-            Assert.Equal(mp.bds(100), rows.GetChild(0).Find("text_amount").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(200), rows.GetChild(0).Find("text_amount").GetComponent<Text>().text);
             Assert.Equal(mp.bds(expected), rows.GetChild(0).Find("text_balance").GetComponent<Text>().text);
             // the statistics page lists the drawn balls
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mStatisticButton"));
@@ -97,6 +134,8 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1 && table.Unconfirmed[0].betCount == 200));
             Assert.True(tap("mClearButtonV"));
             Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 0));
+            // the coins shown stay the server's
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText") == mp.bds(server.Accounts["rouletteedit"].Coins)));
             // after a played round, same keys that round's bets again
             Assert.True(Harness.Tap(Numbers + "6"));
             Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
@@ -116,7 +155,9 @@ public class TableTests
         {
             EnterTable(server, "rouletteleave", "7", 0, "2");
             Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
-            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mLeaveButton"));
+            // the first Escape asks in the leave box
+            Assert.Null(Harness.Find("DyUIRoot/Game7/mBoxInfoScp"));
+            UnityEngine.Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game7/mBoxInfoScp/mButtonOk") != null));
             Assert.True(Harness.Tap("DyUIRoot/Game7/mBoxInfoScp/mButtonOk"));
             Assert.True(Harness.RunUntilState("CStateHome"));
@@ -186,6 +227,7 @@ public class TableTests
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableNumberChipsBtnHorizontal/40"));
             Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
             Assert.Equal(40, table.Unconfirmed[0].betStart);
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableNumberChipsBtnHorizontal/40/Text1") == "100"));
         }
         finally { server.Stop(); }
     }
@@ -198,23 +240,22 @@ public class TableTests
         {
             EnterTable(server, "roulettepress", "7", 0, "2");
             Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
-            // the 14th outside area is the first head of ten: its limits and odds (x 9) from the room
-            GameObject head = Harness.Find("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableExternalBtnHorizontal/13");
-            var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = Vector2.zero };
-            UnityEngine.EventSystems.ExecuteEvents.Execute(head, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
+            // the 14th outside area is the first head of ten, held: its limits and odds (x 9) from the room
+            var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableExternalBtnHorizontal/13"));
+            EngineLoop.Run(0.5f);
             const string Box = "DyUIRoot/Game7/m_FloatingBox/";
             Assert.NotNull(Harness.Find(Box + "m_ODDSValue"));
             Assert.Equal("x 9", Harness.Find(Box + "m_ODDSValue").GetComponent<Text>().text);
             Assert.Equal(mp.bds(GameServer.Server.TableBlindMin), Harness.Find(Box + "m_MinbetValue").GetComponent<Text>().text);
             Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), Harness.Find(Box + "m_MaxbetValue").GetComponent<Text>().text);
-            UnityEngine.EventSystems.ExecuteEvents.Execute(head, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+            UnityEngine.EventSystems.EventSystem.Release(finger);
             Assert.Null(Harness.Find(Box + "m_ODDSValue"));
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void SicboTableRefusesAChipAboveTheCoinsAndConfirmPlaysTheRound()
+    public void SicboTableShowsItsOwnBetRefusesAChipAboveTheCoinsAndOpensItsDataPages()
     {
         var server = Harness.StartServer(13);
         try
@@ -233,17 +274,34 @@ public class TableTests
             Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/2"));
             Assert.True(Harness.Tap(Big));
             Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
-            // area 1 is big: its start is 17, the highest big total
+            // area 1 is big: its start is 17, the highest big total; the area shows the own bet
             Assert.Equal(17, table.Unconfirmed[0].betStart);
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mMyBetTexts/1") == mp.bds(1000)));
             Assert.True(Harness.Tap(Buttons + "mConfirmButton"));
             object result = Get(Await(posted, "Game13.SicboGameMessage", "subCmd", 7), "gameResult");
             int[] dice = (int[])Get(result, "ball");
             bool triple = dice.Distinct().Count() == 1;
-            Assert.Equal(500 + (!triple && dice.Sum() >= 11 ? 2000 : 0), server.Accounts["sicbo"].Coins);
-            // the dice history (a page of the horizontal layout) lists the round's period and dice as drawn
+            long coins = 500 + (!triple && dice.Sum() >= 11 ? 2000 : 0);
+            Assert.Equal(coins, server.Accounts["sicbo"].Coins);
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/mTextInfoScp/mPlayerCoinText") == mp.bds(coins)));
+            // the data pages: dice history (the round's period and dice as drawn), records (the total), payment (the round's row), and the rule page over them until tapped again
             int[] drawn = table.Draws.Last();
-            Text history = UnityEngine.Object.FindObjectsOfType<Text>(true).Single(t => t.name == "mDiceText" && t.transform.parent.name == "m_DataHishtoryScp");
-            Assert.True(Harness.RunUntil(() => history.text == "1: " + string.Join(" ", drawn)));
+            Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRecordScp"));
+            Assert.True(Harness.Tap(Buttons + "mHistoryButton"));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataHishtoryScp/mDiceText") == "1: " + string.Join(" ", drawn)));
+            Assert.True(Harness.Tap(Buttons + "mRecordButton"));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataRecordScp/mRecordText") == drawn.Sum().ToString()));
+            Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataHishtoryScp"));
+            Assert.True(Harness.Tap(Buttons + "mPaymentButton"));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataHishtorysScp/mRowsText")?.StartsWith("1 bet " + mp.bds(1000)) == true));
+            Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
+            Assert.True(Harness.Tap(Buttons + "mRuleButton"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
+            Assert.True(Harness.Tap(Buttons + "mRuleButton"));
+            Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
+            // the first Escape asks in the leave box
+            UnityEngine.Input.PressKey(KeyCode.Escape);
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game13/mBoxInfoScp/mButtonOk") != null));
         }
         finally { server.Stop(); }
     }
@@ -277,6 +335,11 @@ public class TableTests
                 Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
                 Assert.True(Harness.RunUntil(() => hand.Hand.Count == cards));
             }
+            // with the seventh card the bet button saves: the hand is shown and paid
+            string save = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUTTON_SAVE);
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mUserBar/mBetButton/Text") == save));
+            Assert.Equal(Game6.GameStatus.enGameState_waitCompareCard, hand.Status);
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
             object result = Get(Await(posted, "NotifyCallBackParam", "wRoomEvent", 8), "endWinData");
             Assert.Equal(7, ((int[])Get(result, "cardList")).Length);
             long chips = (long)account.Data["poker7Chips"];
@@ -352,7 +415,7 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => (notice = UnityEngine.Object.FindObjectOfType<UIAnnouncementPage>()) != null));
             ((UnityEngine.UI.Button)Get(notice, "mCloseButton")).onClick.Invoke();
             Assert.True(Harness.RunUntilState("CStateHome"));
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("6", "1");
+            OpenRoom("6", "1");
             Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
             Assert.True(Harness.Tap("DyUIRoot/Game6/mCashierButton"));
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIBankPageForVertical>() != null));
@@ -377,8 +440,7 @@ public class TableTests
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("poker7h", "secret"));
             // the lobby's Seven Poker tile opens the room list; a row's join enters its room
-            UILobbyForVerticalReal.GetInstance().UpdateSelBoardCastState("6");
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Button)Get(SevenRow(1), "mJoinButton")).gameObject));
+            OpenRoom("6", "1");
             Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
             EngineLoop.Tick();
             var account = server.Accounts["poker7h"];
@@ -401,6 +463,8 @@ public class TableTests
             Assert.True(Harness.Tap("DyUIRoot/UIGame6TishiPage/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateHome"));
             Assert.Null(server.RoomOf(account));
+            // the table's layout switcher left with the table
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game6.UIGame6PositionChange>() == null));
             // the row's history opens the room's hands: the folded one, its bet and its loss
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Text)Get(SevenRow(1), "mHistoryText")).transform.parent.gameObject));
             const string Page = "DyUIRoot/UIGame6HistoryPage/";
@@ -424,49 +488,55 @@ public class TableTests
     }
 
     [Fact]
-    public void Game12TableFromTheNumberGamePageBetsTheTappedAreaWithTheChipOrTheKeyedAmount()
+    public void Game12TableFromTheNumberGamePageBetsTheTappedAreaWithThePickedOrKeyedChipAndLeavesToThePage()
     {
         var server = Harness.StartServer(12);
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("oglok", "secret"));
-            Assert.True(UnityEngine.Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickRoulettePageItem(0));
             // the number-game page lists roulette's tables, then sicbo's and game 12's
-            Func<string, GameObject> row = name => UnityEngine.Object.FindObjectsOfType<UIRoomCasinoRoulettePageItem>().Select(i => i.gameObject).FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-            Assert.True(Harness.RunUntil(() => row("1") != null && row("13_1") != null && row("12_1") != null));
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(row("12_1")));
-            Assert.True(Harness.RunUntil(() => Game12.UIGame12Root.GetInstance() != null && server.RoomOf(server.Accounts["oglok"])?.GameId == "12"));
+            EnterTable(server, "oglok", "12");
+            Assert.True(Harness.RunUntil(() => Game12.UIGame12Root.GetInstance() != null));
             var table = server.TableOf(server.Accounts["oglok"], "12");
             const string Area = "DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableButtonH/5";
-            Func<string> shown = () => Harness.Find("DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableTextRootH/5/score").GetComponent<Text>().text;
-            // the room's smallest chip
+            Func<string> shown = () => TextAt("DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableTextRootH/5/score");
+            // the second chip button is the room's second chip, 500
+            Assert.Equal("500", TextAt("DyUIRoot/Game12/mBetChipsButtons/1/Text"));
+            Assert.True(Harness.Tap("DyUIRoot/Game12/mBetChipsButtons/1"));
             Assert.True(Harness.Tap(Area));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1 && shown() == mp.bds(100)));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1 && shown() == mp.bds(500)));
             Assert.Equal(5, table.Unconfirmed[0].betStart);
-            Assert.Equal(100, table.Unconfirmed[0].betCount);
+            Assert.Equal(500, table.Unconfirmed[0].betCount);
             // a keyed amount becomes the chip
             Assert.True(Harness.Tap("DyUIRoot/Game12/mInputButton"));
             foreach (string key in new[] { "2", "0", "0" }) Assert.True(Harness.Tap("DyUIRoot/Game12/mInputChips/mNumberButton/" + key));
             Assert.True(Harness.Tap("DyUIRoot/Game12/mInputChips/mOkBtn"));
             Assert.Null(Harness.Find("DyUIRoot/Game12/mInputChips"));
             Assert.True(Harness.Tap(Area));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2 && shown() == mp.bds(300)));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2 && shown() == mp.bds(700)));
             Assert.Equal(200, table.Unconfirmed[1].betCount);
             // a chip over the coins is refused with the server's reason as the tip
+            long coins = server.Accounts["oglok"].Coins;
             server.Accounts["oglok"].Coins = 350;
             Assert.True(Harness.Tap(Area));
             Assert.True(Harness.RunUntil(() => Harness.Shows("Not enough coins")));
             Assert.Equal(2, table.Unconfirmed.Count);
-            // the table entered again shows the bets the room holds
-            StateMachineManager.ChangeState("CStateHome");
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("12", "1");
-            Assert.True(Harness.RunUntil(() => Harness.Find(Area) != null && shown() == mp.bds(300)));
-            // pressing an area shows the room's limits until released
-            var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = Vector2.zero };
-            UnityEngine.EventSystems.ExecuteEvents.Execute(Harness.Find(Area), press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
-            Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), Harness.Find("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue").GetComponent<Text>().text);
-            UnityEngine.EventSystems.ExecuteEvents.Execute(Harness.Find(Area), press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+            server.Accounts["oglok"].Coins = coins;
+            // the leave button asks in the leave box; OK leaves to the number-game page
+            Assert.Null(Harness.Find("DyUIRoot/Game12/mBoxInfoScp"));
+            Assert.True(Harness.Tap("DyUIRoot/Game12/mLeaveButton"));
+            Assert.True(Harness.Tap("DyUIRoot/Game12/mBoxInfoScp/mButtonOk"));
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Assert.Null(server.RoomOf(server.Accounts["oglok"]));
+            // the table entered again from the page shows the bets the room holds
+            const string Row = "DyUIRoot/NumberGameRoomPage/mRoomItemParent/12_1";
+            Assert.True(Harness.RunUntil(() => Harness.Find(Row) != null));
+            Assert.True(Harness.Tap(Row));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Area) != null && shown() == mp.bds(700)));
+            // holding an area shows the room's limits until released
+            var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(Area));
+            EngineLoop.Run(0.5f);
+            Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), TextAt("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue"));
+            UnityEngine.EventSystems.EventSystem.Release(finger);
             Assert.Null(Harness.Find("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue"));
         }
         finally { server.Stop(); }
