@@ -68,6 +68,12 @@ public class CenterViewPanel : MonoBehaviour
                 UILobby.GetInstance().OnNumberGameClick(-10);
             }
         }
+
+        // the vertical lobby opens the centred game's page as its own board selection does
+        if (UILobbyForVerticalReal.GetInstance() != null)
+        {
+            UILobbyForVerticalReal.GetInstance().UpdateSelBoardCastState(_centerView.getPagePointer().name);
+        }
     }
 
     private void OnClickLeft()

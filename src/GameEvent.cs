@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A Texas Hold'em (game 4) message as the table and its pages read it from event 9: the
-/// sub-command and its payload JSON.
+/// A Texas Hold'em (game 4) or Big Two (game 14) message as the table and its pages read it from
+/// event 9: the sub-command and its payload JSON.
 /// </summary>
 public class GameEvent
 {
@@ -21,5 +21,6 @@ public class GameEvent
 	internal static void RegisterGame4Reader()
 	{
 		LobbyManager.GameMessageReaders[UIGame4Root.GAME_ID] = (sub, json) => new GameEvent { gameid = UIGame4Root.GAME_ID, subcmd = sub, json = json };
+		LobbyManager.GameMessageReaders["14"] = (sub, json) => new GameEvent { gameid = "14", subcmd = sub, json = json };
 	}
 }

@@ -19,5 +19,7 @@ public partial class GameIDManager
     public virtual void showallBet(int value) { }
     public virtual void EnterSmallPage() { }
     public virtual void Submit4D() { }
+    // the keypad's add-slip: a page without a slip takes it as confirm
+    public virtual void AddSlip() { Submit4D(); }
     public virtual void ClearBet() { }
 }

@@ -59,7 +59,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		{ "UIBonusPage", () => mn.sp },
 		{ "UIInputNamePage", () => mn.sl },
 		{ "UIHistoryPage", () => mn.sr },
-		{ "UIBankPage", () => mn.ta },
+		{ "UIBankPage", mn.baf },
 		{ "UIBankGartaroPage", mn.bae },
 		{ "UIBankRecordPage", mn.bag },
 		{ "UIRoomPage", mn.bam },
@@ -363,6 +363,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if (reply.body != null && !string.IsNullOrEmpty(reply.body.word))
 		{
 			this.mBroadcastQueue.Enqueue(reply.body.word);
+			// the word also drops the top notice banner
+			GameObject banner = mn.bax(mn.sz, false);
+			if (banner != null)
+				banner.GetComponent<NotificationTopTipsPage>().OnShowContext(reply.body.word);
 		}
 		this.Post(GlobalEventNotify.GAME_EVENT_KEY.LOBBY_WORD_GAME, reply.body);
 	}

@@ -1,17 +1,58 @@
 using UnityEngine;
+using UnityEngine.UI;
 
-/// <summary>The Big Two chat page: an emoji or quick message tapped is sent to the table, then the page closes.</summary>
+/// <summary>
+/// The Big Two chat page: it lists the emoji and quick phrases (tables ChatEmoj and ChatCommon);
+/// one tapped is sent to the table, then the page closes.
+/// </summary>
 public class UIGame14ChatPage : MonoBehaviour
 {
+    [SerializeField]
+    private GameObject mEmotionRootObj;
+    [SerializeField]
+    private UIGame14ChatEmotionItem mEmotionPrefabObj;
+    [SerializeField]
+    private GameObject mShorMsgRootObj;
+    [SerializeField]
+    private UIGame14ChatShortMsgItem mShorMsgPrefabObj;
+    [SerializeField]
+    private Button mCloseButton;
+    [SerializeField]
+    private Sprite[] mEmojItemSprite;
+
+    private void Start()
+    {
+        foreach (FenbeNex.ChatEmojItem emoji in RenteZo<LobbyManager>.GetInstance().GetEmotionData("14"))
+        {
+            UIGame14ChatEmotionItem item = Instantiate(mEmotionPrefabObj.gameObject, mEmotionRootObj.transform).GetComponent<UIGame14ChatEmotionItem>();
+            item.gameObject.SetActive(true);
+            item.mFather = this;
+            item.Init(emoji, mEmojItemSprite);
+        }
+        foreach (FenbeNex.ChatCommonItem phrase in RenteZo<LobbyManager>.GetInstance().GetCommonChatData("14"))
+        {
+            UIGame14ChatShortMsgItem item = Instantiate(mShorMsgPrefabObj.gameObject, mShorMsgRootObj.transform).GetComponent<UIGame14ChatShortMsgItem>();
+            item.gameObject.SetActive(true);
+            item.mFather = this;
+            item.update(phrase);
+        }
+        mCloseButton.onClick.AddListener(Close);
+    }
+
+    private void Close()
+    {
+        mn.bas(mn.uv);
+    }
+
     public void OnChatEmotionItemBtnClicked(GameObject item, string emojName)
     {
         RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(true, emojName);
-        gameObject.SetActive(false);
+        Close();
     }
 
     public void sendChatMsg(GameObject item, string text)
     {
         RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(false, text);
-        gameObject.SetActive(false);
+        Close();
     }
 }

@@ -1,8 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// The Big Two table (gameid "14"): holds the hand's card manager, the card and head sprites, and
-/// the table's logic sequence that the heartbeat reports.
+/// The Big Two table (gameid "14"): holds the hand's card manager (the dealt hand), the card and
+/// head sprites, the table's logic sequence that the heartbeat reports, and its buttons: chat,
+/// hand history and quick seat search.
 /// </summary>
 public class UIGame14Root : MonoBehaviour
 {
@@ -20,6 +23,15 @@ public class UIGame14Root : MonoBehaviour
 
 	[SerializeField]
 	private Sprite[] mEmotionSprites;
+
+	[SerializeField]
+	private Button mChatButton;
+
+	[SerializeField]
+	private Button mHistoryButton;
+
+	[SerializeField]
+	private Button mSeatButton;
 
 	private int mLogicSeq;
 
@@ -43,6 +55,25 @@ public class UIGame14Root : MonoBehaviour
 		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, OnChat);
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSeatChanged);
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, OnSeatChanged);
+		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
+		if (mChatButton != null) mChatButton.onClick.AddListener(() => mn.bax(mn.uv));
+		if (mHistoryButton != null) mHistoryButton.onClick.AddListener(() => mn.bax(mn.uw).GetComponent<UIGame14HistoryPage>().openHistoryPage());
+		if (mSeatButton != null) mSeatButton.onClick.AddListener(() => mn.bax(mn.ur).GetComponent<UIGame14SeatPage>().OpenQuickSeatPage("14"));
+	}
+
+	/// <summary>The own hand dealt: the hand shows, and the card manager takes the cards into it, sorted.</summary>
+	private void OnGameMessage(int id, object data)
+	{
+		GameEvent evt = data as GameEvent;
+		if (evt == null || evt.gameid != "14" || evt.subcmd != Big2Proto.SubCmd.SEND_HAND_CARD || cardManager == null)
+		{
+			return;
+		}
+		Big2Proto.SC_SUBS_SEND_HAND_CARD hand = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_HAND_CARD>(evt.json);
+		mLogicSeq = hand.logicSeq;
+		cardManager.gameObject.SetActive(true);
+		cardManager.SetHandCards(new List<int>(hand.cardList));
+		cardManager.SortHand();
 	}
 
 	/// <summary>A sit-down or stand-up reply (posted on 12 and 13) joins the room's member list.</summary>
@@ -82,6 +113,7 @@ public class UIGame14Root : MonoBehaviour
 		LMNetManager.RemoveEventListener(enMSGID.CMD_CHAT, OnChat);
 		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(12, OnSeatChanged);
 		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, OnSeatChanged);
+		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnGameMessage);
 		if (instance == this)
 		{
 			instance = null;

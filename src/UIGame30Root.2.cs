@@ -23,8 +23,8 @@ public partial class UIGame30Root : MonoBehaviour
 			return endTime;
 		}
 
-		// The tween always counts from newNum upward (callback sets newNum + v*100), so only the
-		// size of the change matters, not its direction.
+		// The tween counts from the shown value toward newNum (100 a second of the chunked time) and
+		// ends on newNum.
 		long addNum = startNum - newNum > 0 ? startNum - newNum : newNum - startNum;
 		long preNum = 0; //上次记录值
 		List<float> cutList = new List<float>();
@@ -79,8 +79,8 @@ public partial class UIGame30Root : MonoBehaviour
 		Tween countTween = DOTween.To((v) =>
 			{
 				// The tween runs v from 0 to endTime over endTime seconds, so with preNum at 0 the
-				// shown value climbs from newNum by 100 per second.
-				countNum = newNum + preNum + (long)(v * 100);
+				// shown value moves from startNum toward newNum by 100 per second.
+				countNum = newNum > startNum ? Math.Min(newNum, startNum + preNum + (long)(v * 100)) : Math.Max(newNum, startNum - preNum - (long)(v * 100));
 				string display;
 				if (otherDispose)
 				{
@@ -114,7 +114,7 @@ public partial class UIGame30Root : MonoBehaviour
 					curText.text = display;
 				}
 			}, 0, endTime, endTime).SetDelay(delay).SetEase(Ease.Linear)
-			.OnComplete(() => { });
+			.OnComplete(() => { PlayCompleted(newNum, curText, isMoney, otherDispose, sArray); });
 
 		// Tweens are kept so a new round, a save or a gamble end can kill any count still running.
 		mCountJumpTweenLst.Add(countTween);
@@ -304,7 +304,7 @@ public partial class UIGame30Root : MonoBehaviour
 			prefabe.GetComponent<Button>().onClick.AddListener(delegate ()
 			{
 				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
-				myOdds = betArry[n];
+				SetBetIndex(n);
 				changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				openOdd = true;
@@ -313,7 +313,7 @@ public partial class UIGame30Root : MonoBehaviour
 			prefabe1.GetComponent<Button>().onClick.AddListener(delegate ()
 			{
 				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
-				myOdds = betArry[n];
+				SetBetIndex(n);
 				changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				openOdd = true;

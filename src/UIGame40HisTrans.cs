@@ -146,6 +146,7 @@ public class UIGame40HisTrans : MonoBehaviour
     private void OnHistoryReceived(int eventId, object data)
     {
         his = (fj)data;
+        mn.bas(mn.sm);
         // Divides as float so the partial last page rounds up: 11 entries gives 3 pages.
         allTab = System.Math.Ceiling(his.nb.Count / 5f);
         txtTab.text = curTab + "/" + allTab;

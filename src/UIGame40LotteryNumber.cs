@@ -211,6 +211,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
     void RefreshRedPoint(int a, object b)
     {
         his = (ClientProto.SC_WIN_NUMBER_LOTTERY)b;
+        mn.bas(mn.sm);
         // An empty reply returns early, leaving the items hidden and the label at "1/1" set by the
         // request.
         if (his.lists.Length == 0)

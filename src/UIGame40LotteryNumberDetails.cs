@@ -81,6 +81,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     private void CountryWinner(int eventId, object data)
     {
         ClientProto.SC_WIN_WINNER_LOTTERY response = (ClientProto.SC_WIN_WINNER_LOTTERY)data;
+        mn.bas(mn.sm);
         string text = string.Empty;
         // Unlisted country types leave the title prefix empty, e.g. "-period Winner".
         switch (response.countryType)

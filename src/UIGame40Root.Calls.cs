@@ -11,8 +11,8 @@ public partial class UIGame40Root
     [HideInInspector]
     public int curBetLine;
 
-    // The last stake keyed, for the repeat-last-amount key.
-    private int lastAmount = -1;
+    // The stake of the last line added to the slip, as keyed, for the repeat-last-amount key.
+    private long lastAmount;
 
     /// <summary>
     /// The lucky animation stopped on its number: the number goes into the current page as if keyed.
@@ -22,26 +22,34 @@ public partial class UIGame40Root
         OnLuckyAniEnd();
     }
 
+    // The dial stopped by itself: the masks lift as when tapped, and the page keys the dial's number.
     public void OnLuckyAniEnd() {
-        imageMask.SetActive(false);
-        imageMaskS.SetActive(false);
+        CloseAllMask();
     }
 
-    // Keypad "add slip": the keyed number and stake go to the page's list, as the confirm key does.
+    // Keypad "add slip": the chosen row's bet goes to the page's slip.
     public void AddSlip() {
-        SubmitBet();
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        allGame[currentItem].GetComponent<GameIDManager>().AddSlip();
     }
 
+    public void SetLastAmount(long amount) {
+        lastAmount = amount;
+    }
+
+    // The last slip line's stake is keyed again, digit by digit, into the chosen stake.
     public void RepeatLastAmount() {
-        if (lastAmount >= 0) {
+        if (lastAmount > 0) {
             btnData = BtnMode.bet;
-            ShowAllBet(lastAmount);
+            foreach (char digit in lastAmount.ToString()) {
+                ShowAllBet(digit - '0');
+            }
         }
     }
 
-    // A slip row was cleared: the page's bet list is rebuilt without it.
+    // A slip row's clear key; the page takes the row off its slip (GameSlipItem.DClear).
     public void reqClearOneSlip() {
-        ClearBet();
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
     }
 
     public void TurnIndex() {
@@ -89,8 +97,9 @@ public partial class UIGame40Root
         DownKeys();
     }
 
+    // The keyed digits make a number of a kind (or none yet): the add-slip key follows.
     public void SetCanClickNumber(bool number) {
-        btnData = number ? BtnMode.num : BtnMode.bet;
+        SetKeysYP(number);
     }
 
     public void hjo() {
@@ -106,6 +115,7 @@ public partial class UIGame40Root
     public void OnTypeBet(int line) {
         curBetLine = line;
         btnData = BtnMode.bet;
+        allGame[currentItem].GetComponent<GameIDManager>().SelectWhichItem(line);
     }
 
     public void OnTypeFlash() {

@@ -263,6 +263,10 @@ public partial class UIGame40Root : MonoBehaviour {
         btnReturnScend.gameObject.SetActive(false);
         btnReturnScendS.gameObject.SetActive(false);
 
+        // 侧边直播
+        m_LiveStream.MyStart();
+        m_LiveStreamS.MyStart();
+
         InitData();
 
     }
@@ -784,7 +788,6 @@ public partial class UIGame40Root : MonoBehaviour {
         if(btnData == BtnMode.num) {
             allGame[currentItem].GetComponent<GameIDManager>().showAllBetNum(value);
         } else {
-            lastAmount = value;
             allGame[currentItem].GetComponent<GameIDManager>().ShowAllBet(value);
         }
     }

@@ -100,6 +100,11 @@ public class UIGame5DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         }
         this.moveOffset = Vector2.zero;
         this.mIsDragNow = true;
+        // the drag on the face-down card opens the squeeze page of the hidden pair
+        Game5.UIGame5PlayerPoker poker = this.GetComponentInParent<Game5.UIGame5PlayerPoker>();
+        if (poker != null) {
+            poker.OpenCheckCardPage();
+        }
         // Records the pointer in the parent's local space as the drag origin; every offset in
         // OnDrag is measured from it.
         RectTransformUtility.ScreenPointToLocalPointInRectangle(this.transform.parent.gameObject.GetComponent<RectTransform>(), eventData.position, eventData.enterEventCamera, out this.mMoucePtn);

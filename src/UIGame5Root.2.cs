@@ -64,6 +64,10 @@ public partial class UIGame5Root
 	[SerializeField]
 	private Button mHistoryButton;
 	[SerializeField]
+	private Button mChatButton;
+	[SerializeField]
+	private PointGame.UIGamePointBuyJackpot mBuyJackpot;
+	[SerializeField]
 	private Sprite[] mEmotionSprites;
 	[SerializeField]
 	private GameObject mTablePKGo;
@@ -135,6 +139,10 @@ public partial class UIGame5Root
 		{
 			this.mHistoryButton.onClick.AddListener(this.OpenHistoryPage);
 		}
+		if (this.mChatButton != null)
+		{
+			this.mChatButton.onClick.AddListener(this.OpenChatPage);
+		}
 		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, this.OnChat);
 	}
 
@@ -164,6 +172,13 @@ public partial class UIGame5Root
 		{
 			page.GetComponent<UIGame5HistoryPage>().open();
 		}
+	}
+
+	/// <summary>The table's chat button: the chat page (emoji and quick phrases) sends to the table.</summary>
+	private void OpenChatPage()
+	{
+		this.PlayActionSound();
+		mn.bax(mn.bai());
 	}
 
 	private void OnDestroy()
@@ -353,8 +368,24 @@ public partial class UIGame5Root
 				this.mGamePlayerList.Add(this.mGame4PlayerArray[i]);
 			}
 		}
+		if (fix != null && fix.buyJackpotList != null && fix.buyJackpotList.Length == 3 && this.mBuyJackpot != null)
+		{
+			this.mBuyJackpot.SetJackpotValues(fix.buyJackpotList[0], fix.buyJackpotList[1], fix.buyJackpotList[2]);
+		}
+		// the seats stand where the room's size puts them (once, when the table is entered)
+		if (this.mIsRoomPositionChange)
+		{
+			this.mIsRoomPositionChange = false;
+			for (int i = 0; i < this.mGamePlayerList.Count; i++)
+			{
+				this.mGamePlayerList[i].ResetPlayerPosition(-1, this.GetRoomCount());
+			}
+		}
 		this.mSitdownBusy.Clear();
 		string selfId = RenteZo<LoginManager>.GetInstance().bxj().id;
+		RenteZo<LobbyManager>.GetInstance().SetSelfChair(-1);
+		// a seated player sees the table in game mode (empty seats invite), a spectator in watch mode (empty seats offer a sit-down)
+		PlayerMode mode = Array.Exists(roomInfo.memberlist ?? new ClientProto.RoomMember[0], m => m.id == selfId && m.chair >= 0) ? PlayerMode.enPlayerMode_Game : PlayerMode.enPlayerMode_Watch;
 		for (int i = 0; roomInfo.memberlist != null && i < roomInfo.memberlist.Length; i++)
 		{
 			ClientProto.RoomMember member = roomInfo.memberlist[i];
@@ -367,7 +398,17 @@ public partial class UIGame5Root
 			{
 				RenteZo<LobbyManager>.GetInstance().SetSelfChair(member.chair);
 			}
+			this.mGamePlayerList[member.chair].ResetPlayerMode(mode, true);
 			this.mGamePlayerList[member.chair].ResetPlayer(member, member.chair, this.mRoomID);
+		}
+		// an empty seat keeps its chair and room for the sit-down it offers
+		for (int chair = 0; chair < this.mGamePlayerList.Count; chair++)
+		{
+			if (!this.mSitdownBusy.Contains(chair))
+			{
+				this.mGamePlayerList[chair].ResetPlayerMode(mode, true);
+				this.mGamePlayerList[chair].ResetPlayer(null, chair, this.mRoomID);
+			}
 		}
 	}
 
@@ -415,6 +456,7 @@ public partial class UIGame5Root
 			this.ShowNotice(reply.body == null ? string.Empty : reply.body.errmsg);
 			return;
 		}
+		this.ShowSitDownMask(false);
 		RenteZo<LobbyManager>.GetInstance().UpdateRoomMember(reply.body.member);
 		this.UpdateSelfInfo();
 	}
@@ -452,10 +494,22 @@ public partial class UIGame5Root
 			return;
 		}
 		this.TurnOnTexasCunter();
+		// the confirm page opens as a page of its own for this turn (it closes itself when the turn ends)
+		mn.bas(mn.te);
+		GameObject page = mn.bax(mn.te);
+		this.mUserBar = page == null ? null : page.GetComponent<UIGame5ConfirmPage>();
 		if (this.mUserBar != null)
 		{
-			this.mUserBar.gameObject.SetActive(true);
 			this.mUserBar.ShowPage(notice.callValue > 0 ? "RaiseButton" : "BetButton", notice);
+		}
+	}
+
+	/// <summary>The fourth card shown (the own reveal answered with the card): it turns face up on its seat.</summary>
+	private void ShowLastCard(SC_SUBS_SHOW_LAST_CARD show)
+	{
+		if (show.iCharId >= 0 && show.iCharId < this.mGamePlayerList.Count)
+		{
+			this.mGamePlayerList[show.iCharId].ShowFourthCard(show.card);
 		}
 	}
 

@@ -857,6 +857,7 @@ public partial class UIGame5Root : MonoBehaviour
 			this.ProcessSendCards(msg.sendHandCard);
 			break;
 		case 9:
+			this.ShowLastCard(JsonUtility.FromJson<DominoProto.SC_SUBS_SHOW_LAST_CARD>(msg.json));
 			break;
 		case 10:
 			break;

@@ -223,6 +223,7 @@ public class UIJackpotPage : MonoBehaviour
         Debug.Log("关闭 Jackpot");
         SoundManager.GetInstance().PlayEffect(Effect_EID.EID_BUTTON_CLOSE);
         StateMachineManager.ChangeState("CStateHome");
+        mn.bas(mn.ss);
     }
 
     private void OnRoyalFlushClick()

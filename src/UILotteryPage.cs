@@ -97,8 +97,15 @@ public class UILotteryPage : MonoBehaviour
         second.text = coin;
     }
 
+    public void OnClickBetList() { SetPageData((int)LiveLottery.BetList); }
+    public void OnClickTransaction() { SetPageData((int)LiveLottery.Transaction); }
+    public void OnClickNumber() { SetPageData((int)LiveLottery.Number); }
+    public void OnClickSetting() { SetPageData((int)LiveLottery.Setting); }
+
+    // Exit leaves the lottery room (the game's leave reply takes the player back to the lobby) and closes the shell.
     public void OnClickExit()
     {
+        RenteZo<LobbyManager>.GetInstance().SendBackLobby();
         mn.bas(mn.vz);
     }
 }

@@ -34,6 +34,8 @@ public class UIRoomDuominoPage : UIRoomListPage
         info.maxPerson = room.maxmember;
         info.minCoin = room.minGold;
         info.maxBet = room.maxGold;
+        // the blind stands in the room's Domino table info
+        info.blind = ReadRoom<DominoProto.FixRoomTexasInfo>(room).smallBlind;
         item.GetComponent<UIRoomDuominoPageItem>().SetItemInfo(mGameID, info);
     }
 }

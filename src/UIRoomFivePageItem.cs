@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One row of the Joker Poker room list (UIRoomFivePage): room number, last player, the room's
-/// jackpot and its last hands; Join enters the room.
+/// jackpot and its last hands; Join enters the room, History opens the room's history of hands.
 /// </summary>
 public class UIRoomFivePageItem : MonoBehaviour
 {
@@ -19,6 +19,8 @@ public class UIRoomFivePageItem : MonoBehaviour
 	private Image mBkg;
 	[SerializeField]
 	private Button mJoinButton;
+	[SerializeField]
+	private Button mHistoryButton;
 
 	private int mGameId;
 	private int mRoomId;
@@ -27,6 +29,7 @@ public class UIRoomFivePageItem : MonoBehaviour
 	void Awake()
 	{
 		mJoinButton.onClick.AddListener(OnJoin);
+		mHistoryButton.onClick.AddListener(OnHistory);
 	}
 
 	public void Init(int gameId, UIRoomFivePage.RoomItemStrct data)
@@ -58,6 +61,15 @@ public class UIRoomFivePageItem : MonoBehaviour
 	public void CellColor(bool even)
 	{
 		mBkg.enabled = even;
+	}
+
+	private void OnHistory()
+	{
+		GameObject page = mn.bax(mn.vw, false);
+		if (page != null)
+		{
+			page.GetComponent<UIGame30HistoryPage>().InitHistoryInfo(mRoomId);
+		}
 	}
 
 	private void OnJoin()

@@ -36,6 +36,10 @@ public class UIRoomPage : UIRoomListPage
         info.maxNumbers = room.maxmember;
         info.minCoin = room.minGold;
         info.maxCoin = room.maxGold;
+        // the blinds stand in the room's Texas table info
+        TexaspokerProto.FixRoomTexasInfo fix = ReadRoom<TexaspokerProto.FixRoomTexasInfo>(room);
+        info.baseBetValue = fix.smallBlind;
+        info.raiseBetValue = fix.bigBlind;
         item.GetComponent<UIRoomPageItem>().SetRoomItemInfo(mGameID, info);
     }
 }

@@ -333,6 +333,7 @@ public class UISettingPage : MonoBehaviour
             RenteZo<LobbyManager>.GetInstance().ReqLogout();
 
             StateMachineManager.ChangeState("CStateLogin", false);
+            mn.bas(mn.zy());
         }
 
         mn.bas(mn.zt());

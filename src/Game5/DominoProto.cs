@@ -23,6 +23,8 @@ namespace DominoProto
 		public int straightFlushTimes;
 		public int fourKindTimes;
 		public int fullHouseTimes;
+		/// <summary>The three stakes of the table's buy-jackpot panel.</summary>
+		public int[] buyJackpotList;
 		public SC_SUBS_GAME_STATUS gameStatus;
 	}
 

@@ -1790,5 +1790,14 @@ namespace Game5
         {
             return mName;
         }
+
+        /// <summary>The own fourth card shown by the table turns face up on the seat.</summary>
+        public void ShowFourthCard(int card)
+        {
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.ShowFourthCard(card);
+            }
+        }
     }
 }

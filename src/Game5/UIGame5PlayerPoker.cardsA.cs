@@ -8,6 +8,33 @@ namespace Game5
     /// </summary>
     public partial class UIGame5PlayerPoker
     {
+        /// <summary>The squeeze page of the hidden pair (the third and the fourth card).</summary>
+        public const string CheckCardPagePath = "Prefabs/Game5/Game5CheckCardPage";
+
+        /// <summary>
+        /// A drag on the face-down fourth card opens the squeeze page on the hand's last two cards,
+        /// for the time the squeeze lasts.
+        /// </summary>
+        public void OpenCheckCardPage()
+        {
+            if (mHandCardFromServer == null || mHandCardFromServer.Count < 4 || mn.bat("Game5CheckCardPage"))
+            {
+                return;
+            }
+            GameObject page = mn.bax(CheckCardPagePath);
+            if (page != null)
+            {
+                page.GetComponent<UIGame5CheckCardPage>().Fill(new[] { mHandCardFromServer[2], mHandCardFromServer[3] }, mWaitCuopaiTime * 1000);
+            }
+        }
+
+        /// <summary>The fourth card shown by the table: the squeeze ends and the card turns face up.</summary>
+        public void ShowFourthCard(int card)
+        {
+            mn.bas(CheckCardPagePath);
+            SetPaizhuozi(true, card);
+        }
+
         /// <summary>Empties the seat's cards, results and timer.</summary>
         public void ClearPanel()
         {

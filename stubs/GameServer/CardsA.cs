@@ -1,7 +1,7 @@
 // Game server stand-in, part cardsA: one round of Texas Hold'em (game 4) and of Domino QiuQiu
 // (game 5) between the player and one house seat, dealt with the server's Random. A round opens
 // when the player sits down at the table (the sit-down reply goes out first); each bet (sub 4)
-// moves it on: the house calls, the next street or card follows, and after the last bet the
+// moves it on: the house calls (or, at Domino, bets after a check), the next street or card follows, and after the last bet the
 // hands are compared and the pot paid. Buy jackpot (sub 6) takes the stake from the account (the
 // same stake again gives it back) and a Domino special hand pays it times the room's rate; stand up
 // takes the player off the chair.
@@ -30,9 +30,9 @@ namespace GameServer
             OnGame("5", DominoProto.SubCmd.SHOW_LAST_CARD, (s, req) => DominoShowLast(s));
             OnGame("5", DominoProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "5", Private(req).GetProperty("jackpotVal").GetInt32()));
             // the rooms' three buy-jackpot stakes grow with the room type
-            RoomPrivates["4"] = r => UnityEngine.JsonUtility.ToJson(new TexaspokerProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, buyJackpotList = new[] { 500 * r.RoomType, 1000 * r.RoomType, 2000 * r.RoomType } });
-            // the Domino rooms' jackpot rates by hand beside their stakes
-            RoomPrivates["5"] = r => UnityEngine.JsonUtility.ToJson(new DominoProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, smallBlind = 100, royalFlushTimes = 100, straightFlushTimes = 50, fourKindTimes = 20, fullHouseTimes = 10 });
+            RoomPrivates["4"] = r => UnityEngine.JsonUtility.ToJson(new TexaspokerProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, smallBlind = 50 * r.RoomType, bigBlind = 100 * r.RoomType, buyJackpotList = new[] { 500 * r.RoomType, 1000 * r.RoomType, 2000 * r.RoomType } });
+            // the Domino rooms' blind and jackpot rates by hand beside their stakes; the blinds of both games grow with the room type
+            RoomPrivates["5"] = r => UnityEngine.JsonUtility.ToJson(new DominoProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, smallBlind = 100 * r.RoomType, buyJackpotList = new[] { 500 * r.RoomType, 1000 * r.RoomType, 2000 * r.RoomType }, royalFlushTimes = 100, straightFlushTimes = 50, fourKindTimes = 20, fullHouseTimes = 10 });
             // a Texas or Domino table left with one player seated: the room tells its members so (the "new table?" banner)
             RoomLeft += (s, room) =>
             {
@@ -60,6 +60,13 @@ namespace GameServer
                 if (room.GameId == "4") TexasStart(s, me.chair);
                 else if (room.GameId == "5") DominoStart(s, me.chair);
             });
+            // a Big Two table seats whoever enters (from its room list or the quick seat search) and deals the
+            // hand, once the client has had the moment it takes to put the table up
+            foreach (var cmd in new[] { (int)enMSGID.CMD_ROOM_ENTER, (int)enMSGID.CMD_QUICK_START })
+            {
+                var enter = handlers[cmd];
+                On(cmd, (s, req) => { enter(s, req); System.Threading.Tasks.Task.Delay(500).ContinueWith(_ => { lock (Gate) BigTwoDeal(s); }); });
+            }
             if (!handlers.ContainsKey((int)enMSGID.CMD_ROOM_STANDUP))
                 On((int)enMSGID.CMD_ROOM_STANDUP, (s, req) =>
                 {
@@ -72,6 +79,18 @@ namespace GameServer
                     SendToRoom(room, new ClientProto.SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_STANDUP, body = new ClientProto.SC_CMD_ROOM_SITDOWN_body { result = true, gameid = room.GameId, roomid = room.RoomId, member = me } });
                     SendAsset(s);
                 });
+        }
+
+        /// <summary>After the room-enter reply: the player entered at a Big Two table takes the first free chair and is dealt 13 cards.</summary>
+        void BigTwoDeal(Session s)
+        {
+            var me = s.Account == null ? null : MemberOf(s.Account);
+            var room = s.Account == null ? null : RoomOf(s.Account);
+            if (me == null || room == null || room.GameId != "14" || me.chair >= 0) return;
+            me.chair = Enumerable.Range(0, room.MaxMember).FirstOrDefault(c => room.Members.All(m => m.chair != c), -1);
+            if (me.chair < 0) return;
+            SendToRoom(room, new ClientProto.SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_SITDOWN, body = new ClientProto.SC_CMD_ROOM_SITDOWN_body { result = true, gameid = room.GameId, roomid = room.RoomId, member = me } });
+            s.SendGame("14", Big2Proto.SubCmd.SEND_HAND_CARD, new Big2Proto.SC_SUBS_SEND_HAND_CARD { cardList = PokerDeck().OrderBy(_ => Random.Next()).Take(13).ToArray(), logicSeq = 1 });
         }
 
         CardRound RoundOf(Session s, string gid) => s.Account.Data.TryGetValue("round" + gid, out var o) ? (CardRound)o : null;
@@ -123,7 +142,7 @@ namespace GameServer
 
         void TexasStart(Session s, int chair)
         {
-            var r = NewRound(s, "4", chair, PokerDeck(), 50);
+            var r = NewRound(s, "4", chair, PokerDeck(), Read<TexaspokerProto.FixRoomTexasInfo>(RoomPrivates["4"](RoomOf(s.Account))).smallBlind);
             s.SendGame("4", 1, new TexaspokerProto.SC_SUBS_GAME_START { button = r.House, smallBlindChair = r.Chair, bigBlindChair = r.House, smallBlind = r.Blind, bigBlind = r.Blind * 2, playerChairs = new[] { r.Chair, r.House }, logicSeq = ++r.LogicSeq });
             TexasPut(s, r, true, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
             TexasPut(s, r, false, (int)TPBetState.enTPBetState_BIGBLIND, r.Blind * 2);
@@ -180,10 +199,16 @@ namespace GameServer
             long win = iWin ? r.Pot : 0;
             r.MyJetton += win;
             KeepJetton(s, r);
-            var me = new TexaspokerProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), winJetton = win, totalJetton = r.MyJetton, holeCards = r.MyCards.ToArray(), cardList = r.MyCards.Concat(r.Board).ToArray(), cardType = TexasValue(r.MyCards.Concat(r.Board)) >> 20 };
-            var house = new TexaspokerProto.CmpPlayer { CharId = r.House, playerid = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, holeCards = r.HouseCards.ToArray(), cardList = r.HouseCards.Concat(r.Board).ToArray(), cardType = TexasValue(r.HouseCards.Concat(r.Board)) >> 20 };
+            // a fold before the flop leaves no five cards to rank
+            int Kind(List<int> hole) => r.Board.Count < 3 ? 0 : TexasValue(hole.Concat(r.Board)) >> 20;
+            var me = new TexaspokerProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), winJetton = win, totalJetton = r.MyJetton, holeCards = r.MyCards.ToArray(), cardList = r.MyCards.Concat(r.Board).ToArray(), cardType = Kind(r.MyCards) };
+            var house = new TexaspokerProto.CmpPlayer { CharId = r.House, playerid = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, holeCards = r.HouseCards.ToArray(), cardList = r.HouseCards.Concat(r.Board).ToArray(), cardType = Kind(r.HouseCards) };
             var pot = new TexaspokerProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, potJetton = r.Pot, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House } };
             s.SendGame("4", 7, new TexaspokerProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, logicSeq = ++r.LogicSeq });
+            // the hand joins the account's game-4 history (one seat a chair, a fold is betState 1), as Domino's does
+            var room = RoomOf(s.Account);
+            History(s.Account, "4").Add(UnityEngine.JsonUtility.ToJson(new TexaspokerProto.GameHistory { selfChair = r.Chair, Button = r.House, time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), mxPlayer = room?.MaxMember ?? 9, uniqueId = NextId(), roomType = room?.RoomType ?? 0, roomId = int.TryParse(room?.RoomId, out var id) ? id : 0, smallBlindCount = r.Blind, bigBlindCount = r.Blind * 2, JackPot = JackpotOf(s, "4"), publicCardList = r.Board.ToArray(),
+                memList = Enumerable.Range(0, Math.Max(r.Chair, r.House) + 1).Select(c => new TexaspokerProto.hisMemberInfo { iChairId = c, name = c == r.Chair ? s.Account.Name : "house", icon = c == r.Chair ? s.Account.Head.ToString() : "0", handCards = c == r.Chair ? r.MyCards.ToArray() : c == r.House ? r.HouseCards.ToArray() : new int[0], winJetton = c == r.Chair ? win : r.Pot - win, bIsSet = c == r.Chair || c == r.House, bIsPlay = true, betState = c == r.Chair && directOver ? 1 : 0 }).ToArray() }));
             s.Account.Data.Remove("round4");
         }
 
@@ -225,7 +250,7 @@ namespace GameServer
 
         void DominoStart(Session s, int chair)
         {
-            var r = NewRound(s, "5", chair, DominoDeck(), 100);
+            var r = NewRound(s, "5", chair, DominoDeck(), Read<DominoProto.FixRoomTexasInfo>(RoomPrivates["5"](RoomOf(s.Account))).smallBlind);
             s.SendGame("5", 2, new DominoProto.SC_SUBS_GAME_START { button = r.House, playerChairs = new[] { r.Chair, r.House }, smallBlind = r.Blind, logicSeq = ++r.LogicSeq });
             DominoPut(s, r, true, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
             DominoPut(s, r, false, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
@@ -261,6 +286,13 @@ namespace GameServer
             long call = Math.Max(0, r.HouseBet - r.MyBet);
             long put = bet.betType == (int)TPBetState.enTPBetState_CHECK ? 0 : bet.betType == (int)TPBetState.enTPBetState_ALLIN ? r.MyJetton : Math.Max(call, bet.betCount);
             DominoPut(s, r, true, bet.betType, put);
+            // a check is met by a bet of the house every other time or so: the player then calls, raises or folds
+            if (put == 0 && r.HouseJetton >= r.Blind * 2 && Random.Next(2) == 0)
+            {
+                DominoPut(s, r, false, (int)TPBetState.enTPBetState_BET, r.Blind * 2);
+                DominoNotice(s, r);
+                return;
+            }
             if (r.HouseBet < r.MyBet) DominoPut(s, r, false, (int)TPBetState.enTPBetState_CALL, r.MyBet - r.HouseBet);
             r.MyBet = r.HouseBet = 0;
             r.Street++;
@@ -297,14 +329,16 @@ namespace GameServer
             var house = new DominoProto.CmpPlayer { CharId = r.House, playerid = "house", nickName = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, cardList = DominoBestOrder(r.HouseCards), holeCards = r.HouseCards.ToArray(), cardType = directOver ? 1 : DominoType(r.HouseCards), directOver = directOver };
             var pot = new DominoProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House }, ShowKeyCard = new int[0] };
             s.SendGame("5", 5, new DominoProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, JackpotResult = jackpot > 0 ? new[] { new DominoProto.JackpotRes { CharId = r.Chair, winJetton = jackpot } } : new DominoProto.JackpotRes[0], logicSeq = ++r.LogicSeq });
+            // the win joins the game's jackpot winners (tab 1 six god, 2 twin, 3 big, 4 small series), told after the result
+            if (jackpot > 0) RecordJackpotWin("5", myType == 5 ? 1 : myType == 4 ? 2 : myType == 2 ? 3 : 4, s.Account, jackpot, int.TryParse(room.RoomId, out var jr) ? jr : 0);
             History(s.Account, "5").Add(UnityEngine.JsonUtility.ToJson(new DominoProto.GameHistory
             {
                 selfChair = r.Chair, Button = r.House, time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), mxPlayer = room?.MaxMember > 5 ? 7 : 5, uniqueId = NextId(),
                 roomType = room?.RoomType ?? 0, roomId = int.TryParse(room?.RoomId, out var id) ? id : 0, smallBlindCount = r.Blind,
-                // one entry a chair, the chair's index (empty chairs not set)
-                memList = Enumerable.Range(0, Math.Max(r.Chair, r.House) + 1).Select(c =>
-                    c == r.Chair ? new DominoProto.hisMemberInfo { iChairId = c, name = s.Account.Name, icon = s.Account.Head.ToString(), handCards = r.MyCards.ToArray(), winJetton = win, bIsSet = true, bIsPlay = true, betState = directOver ? 1 : 0 }
-                    : c == r.House ? new DominoProto.hisMemberInfo { iChairId = c, name = "house", icon = "0", handCards = r.HouseCards.ToArray(), winJetton = r.Pot - win, bIsSet = true, bIsPlay = true }
+                // one entry a chair of the table, the chair's index (empty chairs not set)
+                memList = Enumerable.Range(0, Math.Max(room?.MaxMember > 5 ? 7 : 5, Math.Max(r.Chair, r.House) + 1)).Select(c =>
+                    c == r.Chair ? new DominoProto.hisMemberInfo { iChairId = c, name = s.Account.Name, icon = s.Account.Head.ToString(), handCards = DominoBestOrder(r.MyCards), winJetton = win, bIsSet = true, bIsPlay = true, betState = directOver ? 1 : 0 }
+                    : c == r.House ? new DominoProto.hisMemberInfo { iChairId = c, name = "house", icon = "0", handCards = DominoBestOrder(r.HouseCards), winJetton = r.Pot - win, bIsSet = true, bIsPlay = true }
                     : new DominoProto.hisMemberInfo { iChairId = c, handCards = new int[0] }).ToArray(),
             }));
             s.Account.Data.Remove("round5");
@@ -312,9 +346,10 @@ namespace GameServer
 
         static int Pips(int card) => card / 10 + card % 10;
 
-        /// <summary>The four tiles ordered as the best two pairs: higher pair value (pips mod 10) first.</summary>
+        /// <summary>The four tiles ordered as the best two pairs: higher pair value (pips mod 10) first (a folded hand of three as dealt).</summary>
         static int[] DominoBestOrder(List<int> cards)
         {
+            if (cards.Count < 4) return cards.ToArray();
             int[][] splits = { new[] { 0, 1, 2, 3 }, new[] { 0, 2, 1, 3 }, new[] { 0, 3, 1, 2 } };
             int[] best = null; int bestValue = -1;
             foreach (var sp in splits)

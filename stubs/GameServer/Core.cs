@@ -135,7 +135,7 @@ namespace GameServer
                 if (ok) MailsOf(s.Account).Add(NewMail(b.title, b.content, false));
                 s.Send(new SC_CMD_SEND_MAIL { cmd = (int)enMSGID.CMD_SEND_MAIL, body = new SC_CMD_SEND_MAIL_body { result = ok, errmsg = ok ? string.Empty : "Title and content are needed" } });
             });
-            // bank: type 1 the withdraw balance, 2 the records, 3 the support check
+            // bank: type 1 the withdraw balance (the coins), 2 the records, 3 the support check
             On((int)enMSGID.CMD_QUERY_BANK, CoreQueryBank);
             On((int)enMSGID.CMD_BANK_INSERT, (s, req) =>
             {
@@ -145,7 +145,6 @@ namespace GameServer
                 {
                     s.Account.Coins -= amount;
                     BankOf(s.Account).Add(new BankTrans { time = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), ket = "Deposit", nominal = amount.ToString(), status = "OK" });
-                    s.Account.Data["bankBalance"] = BankBalance(s.Account) + amount;
                 }
                 s.Send(new SC_CMD_QUERY_BANK { cmd = (int)enMSGID.CMD_BANK_INSERT, type = 0, body = new SC_CMD_QUERY_BANK_body { result = ok, errmsg = ok ? string.Empty : "Not enough coins" } });
                 if (ok) SendAsset(s);
@@ -190,9 +189,11 @@ namespace GameServer
             s.Send(new SC_CMD_GAMELIST { cmd = (int)enMSGID.CMD_GAMELIST, body = new SC_CMD_GAMELIST_body { gamelist = Games.Select(g => new GameListItem { gameid = g[0], name = g[1] }).ToArray() } });
         }
 
-        Account NewAccount(string name, string password)
+        /// <summary>A new account: one made by its first login takes the login as its name; a registered
+        /// one is nameless (the register request carries no name) until the first-login page names it.</summary>
+        Account NewAccount(string name, string password, bool named = true)
         {
-            var a = new Account { Id = NextId(), Name = name, Password = password };
+            var a = new Account { Id = NextId(), Name = named ? name : string.Empty, Password = password };
             MailsOf(a).Add(NewMail("Welcome", "Welcome, " + name + ".", true));
             return a;
         }
@@ -200,7 +201,7 @@ namespace GameServer
         void CoreRegister(Session s, JsonElement req)
         {
             var b = Read<CS_CMD_REGISTER>(req).body;
-            bool ok = b != null && !string.IsNullOrEmpty(b.account) && !string.IsNullOrEmpty(b.password) && Accounts.TryAdd(b.account, NewAccount(b.account, b.password));
+            bool ok = b != null && !string.IsNullOrEmpty(b.account) && !string.IsNullOrEmpty(b.password) && Accounts.TryAdd(b.account, NewAccount(b.account, b.password, false));
             s.Send(new SC_CMD_REGISTER { cmd = (int)enMSGID.CMD_REGISTER, body = new SC_CMD_REGISTER_body { result = ok, errmsg = ok ? string.Empty : b == null || string.IsNullOrEmpty(b.account) || string.IsNullOrEmpty(b.password) ? WrongPassword : AccountExists } });
         }
 
@@ -223,7 +224,8 @@ namespace GameServer
         public static AccountBaseInfo BaseInfo(Account a) => new AccountBaseInfo { id = a.Id.ToString(), token = a.Token, name = a.Name, icon = a.Head.ToString(), coin = a.Coins };
 
         /// <summary>Tells the client its coins changed.</summary>
-        public void SendAsset(Session s) => s.Send(new SC_CMD_ASSET_CHG { cmd = (int)enMSGID.CMD_ASSET_CHG, body = new SC_CMD_ASSET_CHG_body { coin = s.Account.Coins } });
+        /// <summary>The account's coin as the client reads it: the coins with the chips it has on a table (the profile shows coin less the seat's chips).</summary>
+        public void SendAsset(Session s) => s.Send(new SC_CMD_ASSET_CHG { cmd = (int)enMSGID.CMD_ASSET_CHG, body = new SC_CMD_ASSET_CHG_body { coin = s.Account.Coins + (MemberOf(s.Account)?.jetton ?? 0) } });
 
         // ---------------- rooms ----------------
 
@@ -377,6 +379,7 @@ namespace GameServer
         {
             Jackpot = Math.Max(0, Jackpot - win);
             jackpotWins.Add((gameId, type, a.Name, win, roomId, DateTime.Now));
+            BroadcastLobbyWord(gameId);
         }
 
         void CoreJackpotWinList(Session s, JsonElement req)
@@ -402,8 +405,6 @@ namespace GameServer
             return (List<BankTrans>)o;
         }
 
-        static long BankBalance(Account a) => a.Data.TryGetValue("bankBalance", out var o) ? (long)o : 0;
-
         void CoreQueryBank(Session s, JsonElement req)
         {
             if (s.Account == null) return;
@@ -411,7 +412,7 @@ namespace GameServer
             switch (b.type)
             {
                 case 1:
-                    s.Send(new SC_CMD_QUERY_BANK_WITHDRAW { cmd = (int)enMSGID.CMD_QUERY_BANK_WITHDRAW, type = b.type, body = new SC_CMD_QUERY_BANK_WITHDRAW_body { balance = BankBalance(s.Account) } });
+                    s.Send(new SC_CMD_QUERY_BANK_WITHDRAW { cmd = (int)enMSGID.CMD_QUERY_BANK_WITHDRAW, type = b.type, body = new SC_CMD_QUERY_BANK_WITHDRAW_body { balance = s.Account.Coins } });
                     break;
                 case 2:
                     s.Send(new SC_CMD_QUERY_BANK_STATUS { cmd = (int)enMSGID.CMD_QUERY_BANK_STATUS, type = b.type, body = new SC_CMD_QUERY_BANK_STATUS_body { trans = BankOf(s.Account).AsEnumerable().Reverse().ToArray() } });

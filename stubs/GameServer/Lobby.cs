@@ -2,7 +2,7 @@
 // carries it), logout (the account leaves its room and the link), quick seat (the room kinds a
 // game offers, and a quick start that enters the first room of the asked kind with a free chair),
 // the table chat (passed to everyone in the sender's room), and a game's notice (its latest
-// jackpot win).
+// jackpot win, also sent to everyone online when a jackpot is won).
 using System.Linq;
 using System.Text.Json;
 using ClientProto;
@@ -41,14 +41,22 @@ namespace GameServer
             });
             On((int)enMSGID.CMD_QUICK_START, LobbyQuickStart);
             On((int)enMSGID.CMD_CHAT, LobbyChat);
-            // the game's notice: its latest jackpot win, empty while it has none
-            On((int)enMSGID.CMD_LOBBY_WORD_GAME, (s, req) =>
-            {
-                string gameId = Read<CS_CMD_LOBBY_WORD_GAME>(req).body?.gameId;
-                var last = jackpotWins.LastOrDefault(w => w.gameId == gameId);
-                string word = last.name == null ? string.Empty : last.name + " won the jackpot: " + last.win;
-                s.Send(new SC_CMD_LOBBY_WORD_GAME { cmd = (int)enMSGID.CMD_LOBBY_WORD_GAME, body = new SC_CMD_LOBBY_WORD_GAME_body { gameId = gameId, word = word } });
-            });
+            On((int)enMSGID.CMD_LOBBY_WORD_GAME, (s, req) => s.Send(LobbyWord(Read<CS_CMD_LOBBY_WORD_GAME>(req).body?.gameId)));
+        }
+
+        /// <summary>The game's notice: its latest jackpot win, empty while it has none.</summary>
+        SC_CMD_LOBBY_WORD_GAME LobbyWord(string gameId)
+        {
+            var last = jackpotWins.LastOrDefault(w => w.gameId == gameId);
+            string word = last.name == null ? string.Empty : last.name + " won the jackpot: " + last.win;
+            return new SC_CMD_LOBBY_WORD_GAME { cmd = (int)enMSGID.CMD_LOBBY_WORD_GAME, body = new SC_CMD_LOBBY_WORD_GAME_body { gameId = gameId, word = word } };
+        }
+
+        /// <summary>A new jackpot win goes to everyone online as the game's notice (the lobby word broadcast).</summary>
+        void BroadcastLobbyWord(string gameId)
+        {
+            foreach (var a in Accounts.Values.Where(a => a.Session != null))
+                a.Session.Send(LobbyWord(gameId));
         }
 
         /// <summary>A chat line or emoji goes to everyone in the sender's room (to the sender alone outside one).</summary>

@@ -3,13 +3,14 @@
 // limits, coins enough for the stake sent less the room's discount), paid from the account and kept; the
 // balance (sub 14), the bet history and transactions (106), winning numbers drawn with the
 // server's Random (107) and a draw's winners (108) are read from that state.
-// Joker Poker: the deal (sub 1) takes the stake (a tenth of it feeds the jackpot pools, sub 19 reads
+// Joker Poker: the test panel (sub 16) picks the next deal's cards; the deal (sub 1) takes the stake (a tenth of it feeds the jackpot pools, sub 19 reads
 // them) and deals five cards of a 53-card deck (joker 66);
 // the draw (sub 2) replaces the cards not held, scores the hand (types 1-12, as the client's
 // paytable) and pays stake * odds; the gamble (12) stakes that win, each guess (13) doubles or
 // loses it on an even chance and collect (14) pays it back; save (18) answers the balance; the
 // room history (302, sub-message 15) lists the last big hands (a full house or better). Each
-// room's TableInfo (fixRoomPrivate) gives the bets, the paytable and the room's logic sequence.
+// room's TableInfo (fixRoomPrivate) gives the bets (highest first, as the client lists them reversed), the
+// stake to start with (the lowest), the paytable and the room's logic sequence.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,12 +21,16 @@ namespace GameServer
 {
     public sealed partial class Server
     {
-        /// <summary>The lottery's rooms: stake limits, discount (ten-thousandths) and odds (ten-thousandths).</summary>
+        /// <summary>The lottery's rooms: stake limits, discount (ten-thousandths) and odds (ten-thousandths) of each bet type
+        /// the room's page sends: 1-5 (21-25 in play mode B) for 4D/3D/2D, (room type - 2) * 100 + n from room type 3 on (SHIO's
+        /// twelve signs), 2000 + n for KOMBINASI. A stake is keyed in thousands (multiple 1000), as the pages' rows, slip and
+        /// payout show it.</summary>
         public static readonly LotteryProto.oneRoom[] LotteryRooms = Enumerable.Range(1, 13).Select(t => new LotteryProto.oneRoom
         {
-            roomType = t, multiple = 1, minBet = 100, maxBet = 100000,
+            roomType = t, multiple = 1000, minBet = 100, maxBet = 100000,
             disc = new LotteryProto.roomDisc { disc_normal = 1000, disc_4d = 3000, disc_3d = 2000, disc_2d = 1000 },
-            odds = new[] { new LotteryProto.roomOdds { betType = 1, odds = 30000000 }, new LotteryProto.roomOdds { betType = 2, odds = 4000000 }, new LotteryProto.roomOdds { betType = 3, odds = 700000 } },
+            odds = t < 3 ? new[] { 1, 2, 3, 4, 5, 21, 22, 23, 24, 25 }.Select(b => new LotteryProto.roomOdds { betType = b, odds = new[] { 30000000, 4000000, 700000, 700000, 700000 }[b % 20 - 1] }).ToArray()
+                : Enumerable.Range(1, t == 7 ? 12 : 16).Select(k => new LotteryProto.roomOdds { betType = (t == 13 ? 2000 : (t - 2) * 100) + k, odds = 19500 }).ToArray(),
             specailOdds = new LotteryProto.specalNumRoomOdds[0],
         }).ToArray();
 
@@ -44,8 +49,8 @@ namespace GameServer
         /// <summary>Called when an account joins a room (Core's room enter) and when it has left one (Core's back to lobby).</summary>
         public event Action<Session, Room> RoomJoined, RoomLeft;
 
-        /// <summary>Joker Poker plays with the coins on the table: all of the account's, taken in when it joins the room.</summary>
-        ref long JokerCoins(Session s)
+        /// <summary>Joker Poker and the lottery play with the coins on the table: all of the account's, taken in when it joins the room.</summary>
+        ref long TableCoins(Session s)
         {
             var me = MemberOf(s.Account);
             if (me != null) return ref me.jetton;
@@ -69,7 +74,7 @@ namespace GameServer
         }
 
         sealed class LotteryState { public List<oneMoveListHistory_Lottery> Moves = new List<oneMoveListHistory_Lottery>(); }
-        sealed class JokerState { public List<int> Deck = new List<int>(); public int[] Cards; public int Bet; public long LastWin, Gamble; public List<JokerPokerProto.HistoryDetail> History = new List<JokerPokerProto.HistoryDetail>(); }
+        sealed class JokerState { public List<int> Deck = new List<int>(); public int[] Cards, Wanted; public int Bet; public long LastWin, Gamble; public List<JokerPokerProto.HistoryDetail> History = new List<JokerPokerProto.HistoryDetail>(); }
         readonly Dictionary<int, winNumber_Lottery[]> lotteryDraws = new Dictionary<int, winNumber_Lottery[]>();
 
         static T State<T>(Account a, string key) where T : new()
@@ -88,7 +93,7 @@ namespace GameServer
         {
             RoomJoined += (s, r) =>
             {
-                if (r.GameId != "30") return;
+                if (r.GameId != "30" && r.GameId != "40") return;
                 MemberOf(s.Account).jetton += s.Account.Coins;
                 s.Account.Coins = 0;
             };
@@ -98,12 +103,17 @@ namespace GameServer
                 if (r.GameId == "30") s.SendGame("30", 8, new JokerPokerProto.SC_SUBS_LEAVE { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
                 if (r.GameId == "40") s.SendGame("40", 12, new LotteryProto.SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
             };
+            // a Joker Poker player who quits without leaving gives the seat up (and its coins back), unless logged in again
+            SessionClosed += s =>
+            {
+                lock (Gate) if (s.Account != null && s.Account.Session == null && RoomOf(s.Account)?.GameId == "30") LeaveRoom(s.Account);
+            };
             RoomPrivates["40"] = r => UnityEngine.JsonUtility.ToJson(LotteryStatus(RoomSeq(r)));
             RoomPrivates["30"] = r =>
             {
                 return UnityEngine.JsonUtility.ToJson(new JokerPokerProto.TableInfo
                 {
-                    logicSeq = RoomSeq(r), roomType = r.RoomType, betArry = new[] { 10, 20, 50, 100, 200 }.Select(b => b * r.RoomType).ToArray(), gameOddsList = JokerOdds,
+                    logicSeq = RoomSeq(r), roomType = r.RoomType, betArry = new[] { 200, 100, 50, 20, 10 }.Select(b => b * r.RoomType).ToArray(), betCnt = 10 * r.RoomType, gameOddsList = JokerOdds,
                     gameStatus = JokerPokerProto.GameState.GameEnd, gameUniqueId = (int)NextId(), localJackpotScore = jokerLocalJackpot, onlineJackpotScore = jokerOnlineJackpot, sceneInfo = "",
                 });
             };
@@ -118,7 +128,7 @@ namespace GameServer
             OnGame("40", 1, (s, req) => LotteryBet(s, Read<LotteryProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
             OnGame("40", 14, (s, req) =>
             {
-                s.SendGame("40", 14, new LotteryProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = NextRoomSeq(s, "40") });
+                s.SendGame("40", 14, new LotteryProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = TableCoins(s), logicSeq = NextRoomSeq(s, "40") });
             });
             On((int)enMSGID.CMD_QUERY_LOTTERY_HISTORY, (s, req) =>
             {
@@ -137,7 +147,7 @@ namespace GameServer
                 var draw = Draws(q.countryType).FirstOrDefault(d => d.periode == q.periode);
                 var winners = draw == null ? new winnerDetail_Lottery[0] : Accounts.Values
                     .SelectMany(a => State<LotteryState>(a, "lottery").Moves.Where(m => m.periode == q.periode && m.countryType == q.countryType)
-                    .SelectMany(m => m.betDetail.Where(b => b.win > 0).Select(b => new winnerDetail_Lottery { gameShow = "2D_REAR", winner = a.Name })))
+                    .SelectMany(m => m.betDetail.Where(b => b.win > 0).Select(b => new winnerDetail_Lottery { gameShow = LotteryShows[b.betType % 20], winner = a.Name })))
                     .Take(5).ToArray();
                 s.Send(new SC_WIN_WINNER_LOTTERY { cmd = q.cmd, countryType = q.countryType, periode = q.periode, detail = winners });
             });
@@ -148,12 +158,20 @@ namespace GameServer
             OnGame("30", 14, (s, req) =>
             {
                 var st = State<JokerState>(s.Account, "joker");
-                JokerCoins(s) += st.Gamble;
+                TableCoins(s) += st.Gamble;
                 st.LastWin = st.Gamble;
                 st.Gamble = 0;
                 s.SendGame("30", 14, new JokerPokerProto.Gamble_Scene { GambleAmount = st.LastWin });
             });
-            OnGame("30", 18, (s, req) => s.SendGame("30", 18, new JokerPokerProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = JokerCoins(s), logicSeq = NextRoomSeq(s, "30") }));
+            // the test panel (GM, sub 16) asks the five cards the next deal gives
+            OnGame("30", 16, (s, req) =>
+            {
+                var want = Read<JokerPokerProto.CS_SUBS_GM_MESSAGE>(Private(req).GetRawText()).wantCardList ?? new int[0];
+                if (want.Length != 5) return;
+                State<JokerState>(s.Account, "joker").Wanted = want;
+                s.SendGame("30", 16, new JokerPokerProto.SC_SUBS_GM_MESSAGE { keyCardList = want, cardType = JokerHandType(want) });
+            });
+            OnGame("30", 18, (s, req) => s.SendGame("30", 18, new JokerPokerProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = TableCoins(s), logicSeq = NextRoomSeq(s, "30") }));
             OnGame("30", 19, (s, req) => s.SendGame("30", 19, new JokerPokerProto.SC_SUBS_QUERY_JACKPOT { localJackpotScore = jokerLocalJackpot, onlineJackpotScore = jokerOnlineJackpot }));
             // 302 carries a game's own message (body.gameId, subMsgId, subMsg): one handler passes it
             // to the game's entry in GlobalGameMessages (other parts add theirs).
@@ -195,26 +213,47 @@ namespace GameServer
         {
             var st = State<LotteryState>(s.Account, "lottery");
             var reply = new LotteryProto.SC_SUBS_SEND_BET { playerid = s.Account.Id.ToString(), betLists = bet.betLists ?? new LotteryProto.oneBet[0] };
-            foreach (var b in reply.betLists) b.betActualJetton = LotteryPaid(b);
-            string error = LotteryBetError(reply.betLists, s.Account.Coins);
+            // each line's cost, its discount as an amount (the details page totals it) and, when the page sent none, the room's odds
+            foreach (var b in reply.betLists) { b.betActualJetton = LotteryPaid(b); b.disc = (int)(b.betJetton - b.betActualJetton); if (b.odds == 0) b.odds = LotteryOdds(b); }
+            string error = LotteryBetError(reply.betLists, TableCoins(s));
             if (error == null)
             {
-                s.Account.Coins -= reply.betLists.Sum(b => b.betActualJetton);
-                string periode = Draws(reply.betLists[0].countryType == 0 ? 1 : reply.betLists[0].countryType).Last().periode;
+                TableCoins(s) -= reply.betLists.Sum(b => b.betActualJetton);
+                var draw = Draws(reply.betLists[0].countryType == 0 ? 1 : reply.betLists[0].countryType).Last();
+                string periode = draw.periode;
                 foreach (var b in reply.betLists) { b.periode = periode; b.bet_time = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm"); }
                 reply.strRef = "REF" + NextId();
                 st.Moves.Add(new oneMoveListHistory_Lottery
                 {
-                    date = reply.betLists[0].bet_time, strRef = reply.strRef, countryType = reply.betLists[0].countryType, roomType = reply.betLists[0].roomType, periode = periode, balance = s.Account.Coins,
-                    betDetail = reply.betLists.Select(b => new oneBetHistory_Lottery { betType = b.betType, betNumber = b.betNumber, betJetton = b.betJetton, actualBetJetton = b.betActualJetton, disc = b.disc, odds = b.odds }).ToArray(),
+                    date = reply.betLists[0].bet_time, strRef = reply.strRef, countryType = reply.betLists[0].countryType, roomType = reply.betLists[0].roomType, periode = periode, balance = TableCoins(s),
+                    betDetail = reply.betLists.Select(b => new oneBetHistory_Lottery { betType = b.betType, betNumber = b.betNumber, betJetton = b.betJetton, actualBetJetton = b.betActualJetton, disc = b.disc, odds = b.odds, win = LotteryWin(b, draw.number1st) }).ToArray(),
                 });
             }
             reply.isOk = error == null;
             reply.error = error;
-            reply.totalJetton = s.Account.Coins;
+            reply.totalJetton = TableCoins(s);
             reply.logicSeq = NextRoomSeq(s, "40");
             s.SendGame("40", 1, reply);
         }
+
+        static readonly string[] LotteryShows = { "", "4D", "3D", "2D_FRONT", "2D_MIDDLE", "2D_REAR", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
+
+        /// <summary>
+        /// What a 4D/3D/2D line wins at the draw (kept in the history, where the winners are read from) on its first prize: stake * the room's odds when its digits are the
+        /// prize's (4D all four, 3D the last three, 2D front, middle or rear the first, middle or
+        /// last two), else 0. The other rooms' lines are not settled here.
+        /// </summary>
+        public static long LotteryWin(LotteryProto.oneBet b, string prize)
+        {
+            int type = b.roomType <= 2 ? b.betType % 20 : 0;
+            if (type < 1 || type > 5 || string.IsNullOrEmpty(b.betNumber) || prize.Length != 4) return 0;
+            string digits = type == 1 ? prize : type == 2 ? prize.Substring(1) : prize.Substring(type == 3 ? 0 : type == 4 ? 1 : 2, 2);
+            return b.betNumber == digits ? b.betJetton * LotteryOdds(b) / 10000 : 0;
+        }
+
+        /// <summary>The room's odds of the line's bet type (0 when the room has none).</summary>
+        static int LotteryOdds(LotteryProto.oneBet b) =>
+            (LotteryRooms.FirstOrDefault(r => r.roomType == b.roomType) ?? LotteryRooms[0]).odds.FirstOrDefault(o => o.betType == b.betType)?.odds ?? 0;
 
         public static string LotteryBetError(LotteryProto.oneBet[] bets, long coins)
         {
@@ -271,14 +310,15 @@ namespace GameServer
         void JokerDeal(Session s, JokerPokerProto.CS_SUBS_GAME_START start)
         {
             var st = State<JokerState>(s.Account, "joker");
-            if (start.iBet <= 0 || start.iBet > JokerCoins(s)) return;
-            JokerCoins(s) -= start.iBet;
+            if (start.iBet <= 0 || start.iBet > TableCoins(s)) return;
+            TableCoins(s) -= start.iBet;
             lock (Gate) { jokerLocalJackpot += start.iBet / 10; jokerOnlineJackpot += start.iBet / 10; }
             st.Deck = Enumerable.Range(0, 4).SelectMany(suit => Enumerable.Range(1, 13).Select(r => suit * 16 + r)).Append(66).OrderBy(_ => Random.Next()).ToList();
+            if (st.Wanted != null) { st.Deck.RemoveAll(c => st.Wanted.Contains(c)); st.Deck.InsertRange(0, st.Wanted); st.Wanted = null; }
             st.Cards = st.Deck.Take(5).ToArray();
             st.Deck.RemoveRange(0, 5);
             st.Bet = start.iBet;
-            s.SendGame("30", 1, new JokerPokerProto.SC_SUBS_GAME_START { iBet = start.iBet, allPacketJetton = JokerCoins(s), cardList = st.Cards, periode = (int)NextId(), localJackpotScore = jokerLocalJackpot, onlineJackpotScore = jokerOnlineJackpot, logicSeq = NextRoomSeq(s, "30") });
+            s.SendGame("30", 1, new JokerPokerProto.SC_SUBS_GAME_START { iBet = start.iBet, allPacketJetton = TableCoins(s), cardList = st.Cards, periode = (int)NextId(), localJackpotScore = jokerLocalJackpot, onlineJackpotScore = jokerOnlineJackpot, logicSeq = NextRoomSeq(s, "30") });
         }
 
         void JokerDraw(Session s, JokerPokerProto.CS_SUBS_HOLD_CARD hold)
@@ -290,10 +330,10 @@ namespace GameServer
                 if (!held.Contains(i)) { st.Cards[i] = st.Deck[0]; st.Deck.RemoveAt(0); }
             int type = JokerHandType(st.Cards);
             long win = type > 0 ? (long)st.Bet * JokerOdds[type - 1] : 0;
-            JokerCoins(s) += win;
+            TableCoins(s) += win;
             st.LastWin = win;
             if (type >= 6) st.History.Add(new JokerPokerProto.HistoryDetail { roomId = int.TryParse(RoomOf(s.Account)?.RoomId, out int rid) ? rid : 0, nickName = s.Account.Name, cardType = type, Bet = st.Bet, score = win, cardList = st.Cards.ToArray(), WinCardList = type > 0 ? st.Cards.ToArray() : new int[0], timeStamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
-            s.SendGame("30", 2, new JokerPokerProto.SC_SUBS_HOLD_CARD { allPacketJetton = JokerCoins(s), cardList = st.Cards, clientHoldSeq = held.OrderBy(i => i).ToArray(), iBet = st.Bet, iWinScore = win, winCardType = type, keyCardList = st.Cards, logicSeq = NextRoomSeq(s, "30") });
+            s.SendGame("30", 2, new JokerPokerProto.SC_SUBS_HOLD_CARD { allPacketJetton = TableCoins(s), cardList = st.Cards, clientHoldSeq = held.OrderBy(i => i).ToArray(), iBet = st.Bet, iWinScore = win, winCardType = type, keyCardList = st.Cards, logicSeq = NextRoomSeq(s, "30") });
             st.Cards = null;
         }
 
@@ -305,9 +345,9 @@ namespace GameServer
         void JokerGambleStart(Session s, JokerPokerProto.CS_SUBS_GAME_START start)
         {
             var st = State<JokerState>(s.Account, "joker");
-            long amount = Math.Min(Math.Min(start.iBet, st.LastWin), JokerCoins(s));
+            long amount = Math.Min(Math.Min(start.iBet, st.LastWin), TableCoins(s));
             if (amount <= 0) return;
-            JokerCoins(s) -= amount;
+            TableCoins(s) -= amount;
             st.Gamble = amount;
             st.LastWin = 0;
             s.SendGame("30", 12, new JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START { GambleAmount = amount, logicSeq = NextRoomSeq(s, "30") });

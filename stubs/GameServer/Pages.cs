@@ -1,5 +1,6 @@
 // Stand-in server replies for the lobby pages' own requests: the password change (the old password
-// is checked), and the bank day records (the days that have bank records, or one day's records).
+// is checked), the bank day records (the days that have bank records, or one day's records), and the
+// buy-in page's opening notice.
 using System;
 using System.Linq;
 using System.Text.Json;
@@ -14,6 +15,8 @@ namespace GameServer
             On((int)enMSGID.CMD_CHANGE_PASSWORD, PagesChangePassword);
             On((int)enMSGID.CMD_BANK_DAY_RECORD, PagesDayRecords);
             On((int)enMSGID.CMD_BANK_DAY_RECORD_NUMBERGAME, PagesDayRecords);
+            // the buy-in page opened at a chair: the client reads no reply to it
+            On((int)enMSGID.CMD_OPEN_INPUT_MONEY, (s, req) => { });
         }
 
         void PagesChangePassword(Session s, JsonElement req)
@@ -28,6 +31,8 @@ namespace GameServer
             {
                 s.Account.Password = b.newPassword;
                 reply.body.result = true;
+                // the client shows the reply's message as its tip either way
+                reply.body.errmsg = "Password changed";
             }
             s.Send(reply);
         }

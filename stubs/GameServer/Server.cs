@@ -70,11 +70,15 @@ namespace GameServer
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
         /// <summary>The cmd number of the game-message wrapper (CS_CMD_GAME_MESSAGE); set by the core part.</summary>
         public int GameMessageCmd = -1;
+        /// <summary>Called when a client's link has closed.</summary>
+        public event Action<Session> SessionClosed;
 
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8800;
-            var s = Start(port);
+            // "--seed N": the deals follow the seed N (the same script plays the same cards)
+            int at = Array.IndexOf(args, "--seed");
+            var s = Start(port, at >= 0 && at + 1 < args.Length ? int.Parse(args[at + 1]) : 0);
             // "--cash": the logins are cash accounts (mail, jackpot, records, cashier), not chips accounts
             s.ChipsAccounts = !args.Contains("--cash");
             Console.WriteLine("game server stand-in on ws://127.0.0.1:" + s.Port);
@@ -150,6 +154,7 @@ namespace GameServer
             }
             catch (Exception) { }
             if (session.Account != null && session.Account.Session == session) session.Account.Session = null;
+            SessionClosed?.Invoke(session);
             client.Close();
         }
 

@@ -5,20 +5,41 @@ using Xunit;
 // lobby through the server stand-in's round.
 public class CardsATests
 {
-    const string ConfirmPage = "DyUIRoot/Game5/mUserBar";
+    const string ConfirmPage = "DyUIRoot/Game5ConfirmPage";
+    const string TakeCoinPage = "DyUIRoot/TakeCoinPageForVertical";
 
     static T Field<T>(object o, string name) =>
         (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-    /// <summary>Logs in, enters room 1 of the game and sits down with a buy-in.</summary>
-    static void SitAtTable(GameServer.Server server, string account, string gameId)
+    /// <summary>Logs in, opens the game's room list from its lobby tile and enters room 1 by its row.</summary>
+    static void EnterRoom(GameServer.Server server, string account, string gameId)
     {
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, "1");
-        Assert.True(Harness.RunUntilState("CStateGame"));
-        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 5f));
-        RenteZo<LobbyManager>.GetInstance().SendRoomEnter(gameId, "1", 5000);
+        string row = gameId == "4" ? "DyUIRoot/RoomPageVertical/mRoomItemParent/1/mRoomPageItemButton"
+            : gameId == "5" ? "DyUIRoot/DuominoRoomPageVertical/mRoomItemParent/1/mRoomPageItemButton" : "DyUIRoot/Big2RoomPage/mRoomItemParent/1";
+        // a tile off the centre of the carousel comes to it (once it is still); the centred tile opens the list
+        for (int tap = 0; tap < 4 && Harness.Find(row) == null; tap++)
+        {
+            UnityEngine.EngineLoop.Run(0.6f);
+            Harness.Tap(Harness.LobbyPage + "/GameList/" + gameId);
+            Harness.RunUntil(() => Harness.Find(row) != null, 1.5f);
+        }
+        Assert.NotNull(Harness.Find(row));
+        Assert.True(Harness.Tap(row));
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 10f));
+    }
+
+    /// <summary>Enters room 1 of the game and sits down on the seat tapped, taking all the coins to the table.</summary>
+    static void SitAtTable(GameServer.Server server, string account, string gameId, int seat = 2)
+    {
+        EnterRoom(server, account, gameId);
+        string sit = gameId == "4" ? "DyUIRoot/Game4/mPlayers/" + seat : "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (" + seat + ")";
+        Assert.True(Harness.RunUntil(() => Harness.Find(sit + "/mSitdownRootObj/mSitdownButton") != null, 5f));
+        Assert.True(Harness.Tap(sit + "/mSitdownRootObj/mSitdownButton"));
+        Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mBuyBtn") != null, 5f));
+        Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
+        Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() == seat, 10f));
     }
 
     [Fact]
@@ -45,6 +66,11 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
             Assert.Equal(5, root.GetPublicCards().Count);
             Assert.Equal(0, root.GetPot());
+            // only the pot's winner is labelled, and the house's hole cards are shown face up
+            bool iWon = server.MemberOf(server.Accounts["tex"]).jetton > 100000;
+            Assert.Equal(iWon, Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
+            Assert.Equal(!iWon, Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
             // the coins off the table follow the server's after each own bet
             Assert.Equal(server.Accounts["tex"].Coins, RenteZo<LoginManager>.GetInstance().bxj().coin);
         }
@@ -60,12 +86,34 @@ public class CardsATests
             SitAtTable(server, "pre", "4");
             var root = UIGame4Root.GetInstance();
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() >= 0, 10f));
-            // fold chosen in advance: the next own turn is answered with a fold and the round ends
-            root.SetSelcetChoice(1);
-            root.SendBet(TPBetState.enTPBetState_CALL, 0);
+            // fold chosen in advance on the bar, then a call: the next own turn (the flop) is
+            // answered with a fold and the round ends
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mUserBar/mUserBarItemArray/FoldButton"));
+            Assert.Equal(1, root.GetSelcetChoice());
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mCallButton"));
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
             Assert.Equal(0, root.GetSelcetChoice());
-            Assert.True(root.GetPublicCards().Count < 5);
+            Assert.Equal(3, root.GetPublicCards().Count);
+            Assert.False(server.Accounts["pre"].Data.ContainsKey("round4"));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TexasFoldBeforeTheFlopEndsTheRound()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "tfold", "4");
+            var root = UIGame4Root.GetInstance();
+            Assert.True(Harness.RunUntil(() => root.GetTurnChair() >= 0, 10f));
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mFoldButton"));
+            // the house takes the blinds without a showdown: its cards stay hidden
+            Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
+            Assert.False(server.Accounts["tfold"].Data.ContainsKey("round4"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
+            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
         }
         finally { server.Stop(); }
     }
@@ -114,12 +162,14 @@ public class CardsATests
             SitAtTable(server, "prof", "4");
             var root = UIGame4Root.GetInstance();
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
-            var seat = root.GetPlayerByChair(RenteZo<LobbyManager>.GetInstance().GetSelfChair());
-            var head = Field<UnityEngine.UI.Button>(Field<UIGame4PlayerPoker>(seat, "mUIGame4PlayerPokerGame"), "mHeadButton");
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(head.gameObject));
+            Assert.True(Harness.RunUntil(() => root.GetTurnChair() >= 0, 10f));
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mHeadButton"));
             UIGame4ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ProfilePage>()) != null, 5f));
             Assert.Equal(server.Accounts["prof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
+            // the chips are the seat's (after the small blind), the money the account's coins off the table
+            Assert.Equal(mp.bds(server.MemberOf(server.Accounts["prof"]).jetton), Field<UnityEngine.UI.Text>(page, "mChips").text);
+            Assert.EndsWith(mp.bds(server.Accounts["prof"].Coins), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
         }
         finally { server.Stop(); }
     }
@@ -133,11 +183,14 @@ public class CardsATests
             SitAtTable(server, "chat", "4");
             var root = UIGame4Root.GetInstance();
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
-            // a quick chat line picked on the chat page goes to the table and back to the seat
-            var page = mn.bax(mn.zv()).GetComponent<UIGame4ChatPage>();
-            page.OnClickShortMsgItem(null, "nice hand");
+            // a quick phrase picked on the chat page goes to the table and back to the seat's bubble
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mChatButton"));
+            string row = "DyUIRoot/Game4ChatPageForVertical/Game4ChatPageV/mChatTransFather/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
+            Assert.True(Harness.RunUntil(() => Harness.Find(row) != null, 5f));
+            string phrase = Harness.Find(row + "/mItemText").GetComponent<UnityEngine.UI.Text>().text;
+            Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<UIGame4Talk>(root.GetPlayerByChair(RenteZo<LobbyManager>.GetInstance().GetSelfChair()), "mTalk");
-            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == "nice hand", 5f));
+            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
         }
         finally { server.Stop(); }
     }
@@ -169,21 +222,50 @@ public class CardsATests
             var root = UIGame5Root.GetInstance();
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0
                 && Field<int>(root, "mTurnChair") == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
-            // the confirm page opens on the own turn; its call brings the fourth card, a second
-            // call the result
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 5f));
-            Assert.True(Harness.Tap(ConfirmPage + "/mCallButton") || Harness.Tap(ConfirmPage + "/mCheckButton"));
-            Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard") != null
-                && Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4, 10f));
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 5f));
-            Assert.True(Harness.Tap(ConfirmPage + "/mCallButton") || Harness.Tap(ConfirmPage + "/mCheckButton"));
-            Assert.True(Harness.RunUntil(() => server.Accounts["dom"].Data.ContainsKey("round5") == false, 10f));
+            // the confirm page opens on the own turn (a call when the house bet, else a check) until
+            // the fourth card and the result come; it closes after each action
+            PlayDominoRound(server, "dom");
+            Assert.Equal(4, JsonUtility<DominoProto.GameHistory>(GameServer.Server.History(server.Accounts["dom"], "5")[0]).memList[2].handCards.Length);
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
             // the table's history button opens the history page, which asks for and lists the hand
             Assert.True(Harness.Tap("DyUIRoot/Game5/mHistoryButton"));
             Game5.UIGame5HistoryPage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5HistoryPage>()) != null
                 && Field<UnityEngine.GameObject>(page, "mLeftRoot").activeSelf, 10f));
             Assert.Single(Field<System.Collections.Generic.List<string>>(page, "mHistoryList"));
+            // its close button closes it
+            Assert.True(Harness.Tap("DyUIRoot/Game5HistoryPage/mCloseButton"));
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5HistoryPage>() == null, 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    static T JsonUtility<T>(string json) => UnityEngine.JsonUtility.FromJson<T>(json);
+
+    /// <summary>Answers each own turn of the Domino round on the confirm page (call, else check) until the round ends.</summary>
+    static void PlayDominoRound(GameServer.Server server, string account)
+    {
+        Assert.True(Harness.RunUntil(() =>
+        {
+            if (Harness.Find(ConfirmPage + "/mCallButton") != null) Harness.Tap(ConfirmPage + "/mCallButton");
+            else if (Harness.Find(ConfirmPage + "/mCheckButton") != null) Harness.Tap(ConfirmPage + "/mCheckButton");
+            return !server.Accounts[account].Data.ContainsKey("round5");
+        }, 20f));
+    }
+
+    [Fact]
+    public void DominoFoldOnTheFirstTurnEndsTheRound()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dfold", "5");
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mFoldButton") != null, 10f));
+            Assert.True(Harness.Tap(ConfirmPage + "/mFoldButton"));
+            // the three tiles dealt are the hand of the result and of its history row
+            Assert.True(Harness.RunUntil(() => !server.Accounts["dfold"].Data.ContainsKey("round5"), 10f));
+            Assert.Equal(3, JsonUtility<DominoProto.GameHistory>(GameServer.Server.History(server.Accounts["dfold"], "5")[0]).memList[2].handCards.Length);
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
         }
         finally { server.Stop(); }
     }
@@ -202,9 +284,8 @@ public class CardsATests
         try
         {
             SitAtTable(server, "dprof", "5");
-            var seat = DominoSeat(UIGame5Root.GetInstance());
-            var head = Field<UnityEngine.UI.Button>(Field<Game5.UIGame5PlayerPoker>(seat, "mUIGame4PlayerPokerGame"), "mHeadButton");
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(head.gameObject));
+            DominoSeat(UIGame5Root.GetInstance());
+            Assert.True(Harness.Tap("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mHeadButton"));
             Game5.UIGame5ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5ProfilePage>()) != null, 5f));
             Assert.Equal(server.Accounts["dprof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
@@ -220,9 +301,14 @@ public class CardsATests
         {
             SitAtTable(server, "dchat", "5");
             var seat = DominoSeat(UIGame5Root.GetInstance());
-            mn.bax(mn.bai()).GetComponent<Game5.UIGame5ChatPage>().SetShowChatText(null, "good luck");
+            // the table's chat button opens the page of quick phrases; one tapped goes to the seat's bubble
+            Assert.True(Harness.Tap("DyUIRoot/Game5/mChatButton"));
+            string row = "DyUIRoot/Game5ChatPageForVertical/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
+            Assert.True(Harness.RunUntil(() => Harness.Find(row) != null, 5f));
+            string phrase = Harness.Find(row + "/mItemText").GetComponent<UnityEngine.UI.Text>().text;
+            Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<Game5.UIGame5Talk>(seat, "mTalk");
-            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == "good luck", 5f));
+            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
         }
         finally { server.Stop(); }
     }
@@ -233,15 +319,14 @@ public class CardsATests
         var server = Harness.StartServer();
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("b2seat", "secret"));
-            var page = mn.bax(mn.ur).GetComponent<UIGame14SeatPage>();
-            page.OpenQuickSeatPage("14");
-            Assert.True(Harness.RunUntil(() => LobbyManager.GetInstance().GetCacheOpenThingsInfo() != null, 5f));
+            EnterRoom(server, "b2seat", "14");
+            Assert.True(Harness.Tap("DyUIRoot/Game14/mSeatButton"));
+            UIGame14SeatPage page = null;
+            Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>()) != null && LobbyManager.GetInstance().GetCacheOpenThingsInfo() != null, 5f));
             // the search asks for a table of the chosen stake and joins one
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(page, "mSearchBtn").gameObject));
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2seat"])?.GameId == "14", 5f));
-            Assert.Equal(UIQuickSeatPage.sTableLimitIndex + 2, server.RoomOf(server.Accounts["b2seat"]).RoomType);
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2seat"])?.RoomType == UIQuickSeatPage.sTableLimitIndex + 2, 5f));
+            Assert.Equal("14", server.RoomOf(server.Accounts["b2seat"]).GameId);
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null, 5f));
         }
@@ -254,13 +339,18 @@ public class CardsATests
         var server = Harness.StartServer();
         try
         {
-            SitAtTable(server, "b2chat", "14");
+            EnterRoom(server, "b2chat", "14");
             string id = server.Accounts["b2chat"].Id.ToString();
             ClientProto.RoomMember me = null;
             Assert.True(Harness.RunUntil(() => (me = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().Find(m => m.id == id && m.chair >= 0)) != null, 10f));
-            mn.bax(mn.uv).GetComponent<UIGame14ChatPage>().sendChatMsg(null, "your turn");
+            // the table's chat button opens the page of quick phrases; one tapped goes to the seat's bubble
+            Assert.True(Harness.Tap("DyUIRoot/Game14/mChatButton"));
+            string row = "DyUIRoot/Game14ChatPage/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
+            Assert.True(Harness.RunUntil(() => Harness.Find(row) != null, 5f));
+            string phrase = Harness.Find(row + "/mItemText").GetComponent<UnityEngine.UI.Text>().text;
+            Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<UIGame14Talk[]>(UIGame14Root.GetInstance(), "mTalks")[me.chair];
-            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == "your turn", 5f));
+            Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
         }
         finally { server.Stop(); }
     }
@@ -271,8 +361,7 @@ public class CardsATests
         var server = Harness.StartServer();
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("b2his", "secret"));
+            EnterRoom(server, "b2his", "14");
             // two hands played earlier, kept by the server oldest first
             foreach (int room in new[] { 1, 2 })
                 GameServer.Server.History(server.Accounts["b2his"], "14").Add(UnityEngine.JsonUtility.ToJson(new Big2Proto.GameHistory
@@ -280,8 +369,10 @@ public class CardsATests
                     roomId = room, uniqueId = 700 + room, blind = 100, chair = 1, handLeftCard = new[] { 103, 211 },
                     memList = new[] { new Big2Proto.hisMemberInfo { iChairId = 1, name = "b2his", winJetton = -300 }, new Big2Proto.hisMemberInfo { iChairId = 2, name = "other", cardCount = 0, winJetton = 300 } },
                 }));
-            var page = mn.bax(mn.uw).GetComponent<UIGame14HistoryPage>();
-            page.openHistoryPage();
+            // the table's history button opens the page, which asks for the hands
+            Assert.True(Harness.Tap("DyUIRoot/Game14/mHistoryButton"));
+            UIGame14HistoryPage page = null;
+            Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame14HistoryPage>()) != null, 5f));
             // the newest hand is shown first, with the own cards left
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.GameObject>(page, "mLeftRoot").activeSelf, 5f));
             Assert.Equal("2", Field<UnityEngine.UI.Text>(page, "roomNum").text);
@@ -300,11 +391,10 @@ public class CardsATests
         var server = Harness.StartServer();
         try
         {
-            SitAtTable(server, "tjp", "4");
-            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            EnterRoom(server, "tjp", "4");
             var panel = Field<UIGame4BuyJackpot>(UIGame4Root.GetInstance(), "mBuyJackpot");
             // the room (type 1) offers 500, 1000 and 2000; the middle stake is bought from the coins
-            Assert.Equal(1000, Field<int>(panel, "mBuyJackpotMoney2"));
+            Assert.True(Harness.RunUntil(() => Field<int>(panel, "mBuyJackpotMoney2") == 1000, 5f));
             long before = server.Accounts["tjp"].Coins;
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(panel, "m1000Button").gameObject));
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Image>(panel, "m1000CheckImg").gameObject.activeSelf, 5f));
@@ -373,24 +463,26 @@ public class CardsATests
         var server = Harness.StartServer();
         try
         {
-            SitAtTable(server, "djp", "5");
+            // the table's buy panel: the room's first stake (500) is bought before sitting down
+            EnterRoom(server, "djp", "5");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mBuyJackpot/m500Text").GetComponent<UnityEngine.UI.Text>().text == "500", 5f));
+            Assert.True(Harness.Tap("DyUIRoot/Game5/mBuyJackpot/m500Button"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mBuyJackpot/m500CheckImg") != null, 5f));
+            Assert.Equal(100000 - 500, server.Accounts["djp"].Coins);
+            Assert.True(Harness.Tap("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/mSitdownRootObj/mSitdownButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mBuyBtn") != null, 5f));
+            Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
             var root = UIGame5Root.GetInstance();
             DominoSeat(root);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
-            // a jackpot stake of 500 is bought, as the buy panel sends it
-            long before = server.Accounts["djp"].Coins;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "5", 6, UnityEngine.JsonUtility.ToJson(new DominoProto.CS_SUBS_BUY_JACKPOT { jackpotVal = 500 }));
-            Assert.True(Harness.RunUntil(() => server.Accounts["djp"].Coins == before - 500, 5f));
+            long before = server.Accounts["djp"].Coins + 500;
             // the deal comes out as six god (a six on every tile): the room pays 100 times the stake
             object round = server.Accounts["djp"].Data["round5"];
             var mine = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
             mine.Clear();
             mine.AddRange(new[] { 66, 16, 26 });
             ((System.Collections.Generic.List<int>)round.GetType().GetField("Deck").GetValue(round)).Insert(0, 36);
-            Assert.True(Harness.Tap(ConfirmPage + "/mCallButton") || Harness.Tap(ConfirmPage + "/mCheckButton"));
-            Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4, 10f));
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 5f));
-            Assert.True(Harness.Tap(ConfirmPage + "/mCallButton") || Harness.Tap(ConfirmPage + "/mCheckButton"));
+            PlayDominoRound(server, "djp");
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame5WinJackpotPage>() != null, 10f));
             Assert.Equal(before - 500 + 50000, server.Accounts["djp"].Coins);
         }
@@ -405,44 +497,63 @@ public class CardsATests
         {
             SitAtTable(server, "dpeek", "5");
             var poker = Field<Game5.UIGame5PlayerPoker>(DominoSeat(UIGame5Root.GetInstance()), "mUIGame4PlayerPokerGame");
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
-            Assert.True(Harness.Tap(ConfirmPage + "/mCallButton") || Harness.Tap(ConfirmPage + "/mCheckButton"));
-            // the fourth card stays face down under the big card, to be squeezed
-            Assert.True(Harness.RunUntil(() => Field<bool>(poker, "mIsShowFourthCard"), 10f));
-            var bigCard = Field<UnityEngine.GameObject>(poker, "mBigCardGo");
-            Assert.True(bigCard.activeSelf);
-            Assert.False(Field<UnityEngine.UI.Image[]>(poker, "mUnOpenPokerArray")[3].gameObject.activeSelf);
-            // two taps within two seconds turn it over (and ask the table to show it)
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(bigCard));
+            // the own turns are answered until the fourth card comes, face down under the big card
+            var root = UIGame5Root.GetInstance();
+            Assert.True(Harness.RunUntil(() =>
+            {
+                if (Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard")?.cardList.Length == 4) return true;
+                if (Harness.Find(ConfirmPage + "/mCallButton") != null) Harness.Tap(ConfirmPage + "/mCallButton");
+                else if (Harness.Find(ConfirmPage + "/mCheckButton") != null) Harness.Tap(ConfirmPage + "/mCheckButton");
+                return false;
+            }, 10f));
+            Assert.True(Harness.RunUntil(() => Field<bool>(poker, "mIsShowFourthCard"), 5f));
+            string bigCard = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mBigCardGo";
+            Assert.NotNull(Harness.Find(bigCard));
+            Assert.False(Field<UnityEngine.UI.Image[]>(poker, "mOpenPokerArray")[3].gameObject.activeInHierarchy);
+            // a drag on it opens the squeeze page of the hidden pair, whose drag up turns the cards
+            var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(bigCard));
+            UnityEngine.EventSystems.EventSystem.Move(finger, new UnityEngine.Vector2(0, 40));
+            UnityEngine.EventSystems.EventSystem.Release(finger);
+            Game5.UIGame5CheckCardPage squeeze = null;
+            Assert.True(Harness.RunUntil(() => (squeeze = UnityEngine.Object.FindObjectOfType<Game5.UIGame5CheckCardPage>()) != null, 5f));
             UnityEngine.EngineLoop.Tick();
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(bigCard));
-            Assert.True(Field<bool>(bigCard.GetComponent<UIGame5DragCard>(), "mIsCardBack"));
+            finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game5CheckCardPage/mRoot"));
+            UnityEngine.EventSystems.EventSystem.Move(finger, new UnityEngine.Vector2(0, 150));
+            Assert.True(Field<float>(squeeze, "mMoveNormalizedTime") > 0f);
+            UnityEngine.EventSystems.EventSystem.Release(finger);
+            // two taps within two seconds ask the table to show the card: it turns face up and the squeeze ends
+            Assert.True(Harness.Tap(bigCard));
+            UnityEngine.EngineLoop.Tick();
+            Assert.True(Harness.Tap(bigCard));
+            Assert.True(Harness.RunUntil(() => Harness.Find(bigCard) == null && Field<UnityEngine.UI.Image[]>(poker, "mUnOpenPokerArray")[3].gameObject.activeInHierarchy, 10f));
+            Assert.Null(UnityEngine.Object.FindObjectOfType<Game5.UIGame5CheckCardPage>());
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void BigTwoCardPressRaisesItAndASecondPressDropsIt()
+    public void BigTwoDealtCardPressRaisesItAndASecondPressDropsIt()
     {
-        UnityEngine.EngineLoop.ClearScene(true);
-        var table = new UnityEngine.GameObject("Game14");
-        table.AddComponent<UIGame14Root>();
-        var hand = new UnityEngine.GameObject("Hand");
-        hand.transform.SetParent(table.transform, false);
-        var manager = hand.AddComponent<CardDataManager>();
-        table.GetComponent<UIGame14Root>().cardManager = manager;
-        var card = new UnityEngine.GameObject("2", typeof(UnityEngine.RectTransform));
-        card.transform.SetParent(hand.transform, false);
-        new UnityEngine.GameObject("back", typeof(UnityEngine.RectTransform)).transform.SetParent(card.transform, false);
-        card.AddComponent<CardMove>();
-        UnityEngine.EngineLoop.Tick();
-        // the hand's second card (name "2", index 1) goes up with its back shown
-        UnityEngine.EventSystems.EventSystem.Tap(card);
-        Assert.Equal(new[] { 1 }, manager.cardIndex);
-        Assert.Equal(34f, card.transform.localPosition.y);
-        // pressed again it goes back down
-        UnityEngine.EventSystems.EventSystem.Tap(card);
-        Assert.Empty(manager.cardIndex);
-        Assert.Equal(0f, card.transform.localPosition.y);
+        var server = Harness.StartServer();
+        try
+        {
+            // entering a Big Two table seats the player and deals 13 cards into the hand
+            EnterRoom(server, "b2deal", "14");
+            CardDataManager manager = null;
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game14/cardManager") != null, 5f));
+            manager = UIGame14Root.GetInstance().cardManager;
+            Assert.Equal(13, manager.HandCardCount);
+            // the hand's second card (name "2", index 1) goes up with its back shown
+            string card = "DyUIRoot/Game14/cardManager/cardNormal/2";
+            Harness.Tap(card);
+            Assert.Equal(new[] { 1 }, manager.cardIndex);
+            Assert.Equal(34f, Harness.Find(card).transform.localPosition.y);
+            Assert.NotNull(Harness.Find(card + "/back"));
+            // pressed again it goes back down
+            Harness.Tap(card);
+            Assert.Empty(manager.cardIndex);
+            Assert.Equal(0f, Harness.Find(card).transform.localPosition.y);
+        }
+        finally { server.Stop(); }
     }
 }

@@ -68,16 +68,95 @@ public class CoreTests
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("dave", "secret"));
             // the game tile opens the game's room page, which lists the server's rooms
-            UILobbyForVerticalReal.GetInstance().UpdateSelBoardCastState("4");
             string row = "DyUIRoot/RoomPageVertical/mRoomItemParent/1/mRoomPageItemButton";
-            Assert.True(Harness.RunUntil(() => Harness.Find(row) != null, 5f));
+            Assert.True(OpenTile("4", row));
             Assert.True(Harness.Tap(row));
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4") != null, 5f));
+            // the room page closed with the lobby
+            Assert.Null(Harness.Find("DyUIRoot/RoomPageVertical"));
             Assert.Equal("4", server.RoomOf(server.Accounts["dave"]).GameId);
             Assert.Equal("4", RenteZo<LobbyManager>.GetInstance().bjy().gameid);
         }
         finally { server.Stop(); }
+    }
+
+    /// <summary>Taps a lobby tile as a user does: a tap centres it once the carousel is still, a tap on the centred tile opens its page.</summary>
+    static bool OpenTile(string tile, string shown)
+    {
+        for (int tap = 0; tap < 3; tap++)
+        {
+            UnityEngine.EngineLoop.Run(0.6f);
+            Harness.Tap(Harness.LobbyPage + "/GameList/" + tile);
+            if (Harness.RunUntil(() => Harness.Find(shown) != null, 1.5f)) return true;
+        }
+        return false;
+    }
+
+    [Fact]
+    public void EachLobbyTileOpensItsGamesPage()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("tiles", "secret"));
+            // a tap centres a tile, a tap on the centred tile opens its game's page
+            foreach (var (tile, page) in new[] { ("5", "DuominoRoomPageVertical"), ("6", "SevenPokerRootVertical"), ("7", "NumberGameRoomPage"),
+                ("8", "BandarDaDuRoomPage"), ("9", "BandarQRoomPage"), ("10", "BandarADuQRoomPage"), ("11", "BandarSaKongRoomPage"),
+                ("14", "Big2RoomPage"), ("17", "UIRoomSlotMachineInLobby"), ("30", "FiveJokerRoomPage"), ("40", "LotteryPage") })
+            {
+                Assert.True(OpenTile(tile, "DyUIRoot/" + page), tile);
+            }
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void LeavingABandarTableGoesBackToTheLobbyWithNoException()
+    {
+        var server = Harness.StartServer();
+        var errors = new System.Collections.Generic.List<string>();
+        UnityEngine.Application.LogCallback log = (message, stack, type) => { if (message.Contains("Exception")) errors.Add(message); };
+        UnityEngine.Application.logMessageReceived += log;
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("leaver", "secret"));
+            string row = "DyUIRoot/BandarDaDuRoomPage/mRoomItemParent/081/mPlayItemButton";
+            Assert.True(OpenTile("8", row));
+            Assert.True(Harness.Tap(row));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game8") != null, 10f));
+            Assert.Null(Harness.Find("DyUIRoot/BandarDaDuRoomPage"));
+            // not seated: one Escape leaves the table
+            errors.Clear();
+            UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null && Harness.Find("DyUIRoot/Game8") == null, 5f));
+            Assert.True(errors.Count == 0, string.Join("\n", errors));
+        }
+        finally { UnityEngine.Application.logMessageReceived -= log; server.Stop(); }
+    }
+
+    [Fact]
+    public void AFailedReconnectTryKeepsTheReconnectPageUpUntilTheSwitchToLogin()
+    {
+        var server = Harness.StartServer();
+        int failures = 0;
+        LMNetManager.doSocketHandler count = ok => { if (!ok) failures++; };
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("lost", "secret"));
+            LMNetManager.OnConnected += count;
+            server.Stop();
+            server.Accounts["lost"].Session.Close();
+            Assert.True(Harness.RunUntil(() => failures >= 1, 20f));
+            Assert.NotNull(Harness.Find("DyUIRoot/NetTipsPage"));
+            Assert.True(Harness.RunUntilState("CStateLogin", 20f));
+            Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
+        }
+        finally { LMNetManager.OnConnected -= count; server.Stop(); }
     }
 
     [Fact]
@@ -96,7 +175,7 @@ public class CoreTests
             Assert.True(Harness.Tap(page + "/mRegisterButton"));
             Assert.True(Harness.RunUntilState("CStateHome"));
             Assert.Equal("pw1234", server.Accounts["erin"].Password);
-            Assert.Equal("erin", RenteZo<LoginManager>.GetInstance().bxj().name);
+            Assert.Equal(server.Accounts["erin"].Id.ToString(), RenteZo<LoginManager>.GetInstance().bxj().id);
         }
         finally { server.Stop(); }
     }

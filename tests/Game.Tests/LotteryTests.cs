@@ -36,6 +36,21 @@ public class LotteryTests
         Assert.Equal(180, root.GetBetData(Room(), "5678", "100", 1).betActualJetton);
     }
 
+    /// <summary>An account's coins, with those on the table of the room it is in.</summary>
+    static long Coins(GameServer.Server server, string name) => server.Accounts[name].Coins + (server.MemberOf(server.Accounts[name])?.jetton ?? 0);
+
+    /// <summary>Taps a game's lobby tile (the first tap centres it, the next opens the game) until its page opens.</summary>
+    static void TapTile(string game, string page)
+    {
+        var tile = Harness.Find(Harness.LobbyPage + "/GameList/" + game);
+        for (int i = 0; i < 6 && Harness.Find(page) == null; i++)
+        {
+            UnityEngine.EventSystems.EventSystem.Tap(tile);
+            Harness.RunUntil(() => Harness.Find(page) != null, 1.5f);
+        }
+        Assert.NotNull(Harness.Find(page));
+    }
+
     static object lastEvent;
     static void Keep(int id, object data) => lastEvent = data;
 
@@ -47,7 +62,7 @@ public class LotteryTests
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("lotto", "secret"));
-            long coins = server.Accounts["lotto"].Coins;
+            long coins = Coins(server, "lotto");
             RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 5f));
@@ -57,14 +72,14 @@ public class LotteryTests
             root.curGameId = 1;
             root.speace4D = 1;
             root.curCountryId = 1;
-            var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "1234", "1000", 1) } };
+            var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "1234", "1", 1) } };
             lastEvent = null;
             mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
             Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData));
             var reply = ((LotteryEventData)lastEvent).sendBet;
             Assert.True(reply.isOk);
             Assert.Equal(coins - 700, reply.totalJetton);
-            Assert.Equal(coins - 700, server.Accounts["lotto"].Coins);
+            Assert.Equal(coins - 700, Coins(server, "lotto"));
             // the room shows the new balance, then the slip's details
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/LotterySendBet") != null, 6f));
             Assert.Equal(mp.bds(coins - 700), Field<Text>(root, "myCoin").text);
@@ -92,7 +107,7 @@ public class LotteryTests
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("lotto2", "secret"));
-            long coins = server.Accounts["lotto2"].Coins;
+            long coins = Coins(server, "lotto2");
             RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 5f));
@@ -100,31 +115,172 @@ public class LotteryTests
             UIGame40Root.GetInstance().SubmitBet();
             Assert.True(Harness.RunUntil(() => Object.FindObjectsOfType<Text>().Any(t => t.gameObject.activeInHierarchy && t.text.StartsWith("The bet Number must be >=")), 5f));
             Harness.RunUntil(() => false, 0.5f);
-            Assert.Equal(coins, server.Accounts["lotto2"].Coins);
+            Assert.Equal(coins, Coins(server, "lotto2"));
         }
         finally { server.Stop(); }
     }
 
-    /// <summary>Logs in and enters lottery room 1; the room's root once it is built.</summary>
+    /// <summary>Logs in and opens the lottery from its lobby tile; the room's root once it is built.</summary>
     static UIGame40Root EnterLottery(GameServer.Server server, string account)
     {
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
-        RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
-        Assert.True(Harness.RunUntilState("CStateGame"));
-        Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null && Field<System.Collections.Generic.List<int>>(UIGame40Root.GetInstance(), "record").Count > 0, 5f));
+        TapTile("40", "DyUIRoot/LotteryPage");
+        Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null && Field<System.Collections.Generic.List<int>>(UIGame40Root.GetInstance(), "record").Count > 0, 10f));
         return UIGame40Root.GetInstance();
     }
 
-    /// <summary>Picks the dropdown entry of a sub-game, as the player does; its bet page once shown.</summary>
+    /// <summary>A part of the lottery root of the orientation shown (its landscape name, or the portrait one ending in S).</summary>
+    static string Part(string name) => "DyUIRoot/Game40/" + name + (PlayerPrefs.GetInt("Screen") == 1 ? "" : "S");
+
+    /// <summary>Picks the drop-down entry of a sub-game, as the player does; its bet page once shown.</summary>
     static GameObject Choose(UIGame40Root root, int entry)
     {
-        Field<Dropdown>(root, "dropDown").value = entry;
-        Field<Dropdown>(root, "dropDownS").value = entry;
+        Assert.True(Harness.Tap(Part("dropDown")));
+        Assert.True(Harness.Tap(Part("dropDown") + "/Dropdown List/Item " + entry));
         var pages = Field<System.Collections.Generic.List<GameObject>>(root, "allGame");
         Assert.True(Harness.RunUntil(() => pages[entry].activeInHierarchy, 5f));
         Harness.RunUntil(() => false, 0.2f); // its rows start
         return pages[entry];
+    }
+
+    /// <summary>Taps a page's object; keys (digits, delete, lucky, add-slip, confirm) on the keypad shown.</summary>
+    static void TapOn(GameObject page, params string[] paths)
+    {
+        foreach (string path in paths)
+        {
+            UnityEngine.EventSystems.EventSystem.Tap(path.StartsWith("key:") ? Harness.Find(Part("keysObj") + "/" + path.Substring(4)) : page.transform.Find(path).gameObject);
+            Harness.RunUntil(() => false, 0.05f);
+        }
+    }
+
+    /// <summary>Confirms the page's bets in the box; the server's reply, once the details page shows it.</summary>
+    static LotteryProto.SC_SUBS_SEND_BET ConfirmAndSend(GameObject page)
+    {
+        lastEvent = null;
+        TapOn(page, "key:confirm");
+        Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+        Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/LotterySendBet/close") != null, 6f));
+        return ((LotteryEventData)lastEvent).sendBet;
+    }
+
+    static string[] Totals(GameObject page) => new[] { "TextNum", "TextDis", "TextSubtotal" }.Select(t => page.transform.Find("objAllMoney/" + t).GetComponent<Text>().text).ToArray();
+
+    [Fact]
+    public void The4D3D2DPageKeysNumbersLuckyDigitsAndStakesIntoItsSlipAndSendsIt()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "fourd");
+            long coins = Coins(server, "fourd");
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            var page = Choose(root, 1);
+            // 1234 makes a 4D number, with its odds; 5 (thousand) less the 4D discount of 30%
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/1", "key:numItems/2", "key:numItems/3", "key:numItems/4", "key:numItems/5");
+            Assert.Equal(new[] { "4D", "3000x", "1,500", "3,500" }, new[] { "txtType", "txtOdds", "txtDiscount", "txtSubtotal" }.Select(t => page.transform.Find("rowItem/0/" + t).GetComponent<Text>().text));
+            TapOn(page, "key:AddSlip");
+            var slip = page.transform.Find("slipItem/0");
+            Assert.True(slip.gameObject.activeSelf);
+            Assert.Equal(new[] { "4D", "5", "1,500", "3,500" }, new[] { "typeText", "betText", "disCountText", "subText" }.Select(t => slip.Find(t).GetComponent<Text>().text));
+            // the row is free again: 7 in its third place, the lucky dial (stopped by the mask) in the fourth, a 2D rear number
+            TapOn(page, "rowItem/0/numsBtn/2", "key:numItems/7", "key:luckly");
+            Assert.True(Harness.Tap(Part("imageMask")));
+            string number = page.transform.Find("rowItem/0/numsBtn/2/TextNum").GetComponent<Text>().text + page.transform.Find("rowItem/0/numsBtn/3/TextNum").GetComponent<Text>().text;
+            Assert.Matches("^7[0-9]$", number);
+            // its stake 2, 0 and a delete: 2 (thousand) less the 2D discount of 10%; the box sums the slip and the row
+            TapOn(page, "key:numItems/2", "key:numItems/0", "key:delete");
+            Assert.Equal(new[] { mp.bds(7000), mp.bds(1700), mp.bds(5300) }, Totals(page));
+            TapOn(page, "key:AddSlip", "slipItem/0/clear");
+            Assert.False(page.transform.Find("slipItem/1").gameObject.activeSelf);
+            Assert.Equal(new[] { mp.bds(2000), mp.bds(200), mp.bds(1800) }, Totals(page));
+            // sent: the 2D line, paid and listed in the details
+            var bet = ConfirmAndSend(page).betLists.Single();
+            Assert.Equal((1, 5, number, 2000L, 1800L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton, bet.betActualJetton));
+            Assert.Equal(coins - 1800, Coins(server, "fourd"));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Total Bet: 1,800"), 3f));
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheColokShioAndKombinasiPagesSendTheBetOfARowsPickAndStake()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterLottery(server, "coloks");
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            // drop-down entry, the taps of a row, its bet (room, type, second type, number, stake) and its subtotal
+            var cases = new (int entry, string[] taps, (int, int, int, string, long) bet, long pay)[]
+            {
+                (5, new[] { "rowItem/7/ButtonBet", "key:numItems/3" }, (4, 201, 0, "7", 3000L), 2700),
+                (6, new[] { "rowItem/0/numsBtn/0", "key:numItems/4", "key:numItems/7", "key:numItems/2" }, (5, 301, 0, "47", 2000L), 1800),
+                (8, new[] { "rowItem/0/type", "rowItem/0/type/Dropdown List/Item 3", "rowItem/0/ButtonBet", "key:numItems/4" }, (7, 503, 0, "0", 4000L), 3600),
+                (14, new[] { "rowItem/1/typeObj/0", "rowItem/1/typeObj/0/Dropdown List/Item 1", "rowItem/1/typeObj/2", "rowItem/1/typeObj/2/Dropdown List/Item 3", "rowItem/1/ButtonBet", "key:numItems/6" }, (13, 2002, 2012, "0", 6000L), 5400),
+            };
+            foreach (var c in cases)
+            {
+                long coins = Coins(server, "coloks");
+                var page = Choose(root, c.entry);
+                TapOn(page, c.taps);
+                Assert.Equal(mp.bds(c.pay), Totals(page)[2]);
+                var bet = ConfirmAndSend(page).betLists.Single();
+                Assert.Equal(c.bet, (bet.roomType, bet.betType, bet.betType_2, bet.betNumber, bet.betJetton));
+                Assert.Equal(coins - c.pay, Coins(server, "coloks"));
+                Assert.True(Harness.Tap("DyUIRoot/LotterySendBet/close"));
+            }
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheLotteryKeepsTheOrientationPickedAndItsPortraitKeysRepeatTheLastSlipStake()
+    {
+        var server = Harness.StartServer();
+        int screen = PlayerPrefs.GetInt("Screen");
+        try
+        {
+            PlayerPrefs.SetInt("Screen", 0);
+            var root = EnterLottery(server, "turner");
+            // first opened in landscape; the settings' portrait toggle turns it, and it stays so on the next visit
+            Assert.Equal(1, PlayerPrefs.GetInt("Screen"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game40/RootH"));
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Setting"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/SettingGame40Page/toggleG/Vertical") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/SettingGame40Page/toggleG/Vertical"));
+            Assert.Null(Harness.Find("DyUIRoot/Game40/RootH"));
+            Assert.True(Harness.Tap("DyUIRoot/SettingGame40Page/mBackButton"));
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Exit"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
+            TapTile("40", "DyUIRoot/LotteryPage");
+            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null && UIGame40Root.GetInstance() != root, 10f));
+            root = UIGame40Root.GetInstance();
+            Assert.Equal(2, PlayerPrefs.GetInt("Screen"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game40/RootV"));
+            Assert.Null(Harness.Find("DyUIRoot/Game40/RootH"));
+            // a 2D rear line of 9 (thousand) to the slip; the next row's stake repeats it
+            var page = Choose(root, 1);
+            TapOn(page, "rowItem/0/numsBtn/2", "key:numItems/4", "key:numItems/2", "key:numItems/9", "key:AddSlip");
+            Assert.True(page.transform.Find("slipItem/0").gameObject.activeSelf);
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/1", "key:numItems/1", "rowItem/0/ButtonBet", "key:LastAmount");
+            Assert.Equal("9", page.transform.Find("rowItem/0/ButtonBet/TextNum").GetComponent<Text>().text);
+            Assert.Equal(new[] { mp.bds(18000), mp.bds(1800), mp.bds(16200) }, Totals(page));
+        }
+        finally
+        {
+            PlayerPrefs.SetInt("Screen", screen);
+            server.Stop();
+        }
     }
 
     [Fact]
@@ -172,26 +328,26 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "quickpay");
-            long coins = server.Accounts["quickpay"].Coins;
+            long coins = Coins(server, "quickpay");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             Choose(root, 1);
             var page = Choose(root, 0);
-            // the 50-50 section's first row, its first type; then 5, 0, 0 on the keypad
+            // the 50-50 section's first row, its first type; then 5 (thousand) on the keypad
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.transform.Find("objItem/0/toogleType/0").gameObject));
             var keys = Field<GameObject>(root, "keysObj").transform;
-            foreach (string key in new[] { "numItems/5", "numItems/0", "numItems/0" })
-                UnityEngine.EventSystems.EventSystem.Tap(keys.Find(key).gameObject);
+            UnityEngine.EventSystems.EventSystem.Tap(keys.Find("numItems/5").gameObject);
             // the pay bar shows the stake less the room's 10% discount; confirm sends it
             string bar = (PlayerPrefs.GetInt("Screen") == 1 ? "RootH/Game" : "RootV/GamePage") + "/KeyS/GameObjectPay/";
-            Assert.Equal(mp.bds(450), root.transform.Find(bar + "TextPay").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(4500), root.transform.Find(bar + "TextPay").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(9750 + 4500), root.transform.Find(bar + "TextPayOut").GetComponent<Text>().text);
             lastEvent = null;
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(keys.Find("confirm").gameObject));
             Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
             var reply = ((LotteryEventData)lastEvent).sendBet;
             Assert.True(reply.isOk);
-            Assert.Equal((10, 801, 500L), (reply.betLists.Single().roomType, reply.betLists.Single().betType, reply.betLists.Single().betJetton));
-            Assert.Equal(coins - 450, server.Accounts["quickpay"].Coins);
-            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 450), 5f));
+            Assert.Equal((10, 801, 5000L), (reply.betLists.Single().roomType, reply.betLists.Single().betType, reply.betLists.Single().betJetton));
+            Assert.Equal(coins - 4500, Coins(server, "quickpay"));
+            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 4500), 5f));
         }
         finally
         {
@@ -212,7 +368,7 @@ public class LotteryTests
             System.Action<string[]> key = names => { foreach (string k in names) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject); };
             foreach (int roomType in new[] { 8, 9 })
             {
-                long coins = server.Accounts["rows"].Coins;
+                long coins = Coins(server, "rows");
                 var page = Choose(root, Field<System.Collections.Generic.List<int>>(root, "record").IndexOf(roomType));
                 // the second row: its first type, then its stake on the keypad
                 Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.transform.Find("objItem/1/toogleType/0").gameObject));
@@ -220,22 +376,22 @@ public class LotteryTests
                 Harness.RunUntil(() => false, 0.1f);
                 if (roomType == 8)
                 {
-                    // 50 is under the room's 100: refused as the page words it, nothing is sent
-                    key(new[] { "numItems/5", "numItems/0", "confirm" });
+                    // 101 (thousand) is over the room's 100000: refused as the page words it, nothing is sent
+                    key(new[] { "numItems/1", "numItems/0", "numItems/1", "confirm" });
                     Assert.True(Harness.RunUntil(() => Harness.Shows("The bet Number must be >= 100 and <= 100000in row2"), 2f));
-                    key(new[] { "delete", "delete" });
+                    key(new[] { "delete", "delete", "delete" });
                 }
-                // 500, less the room's 10% discount; confirmed, the server takes the subtotal
-                key(new[] { "numItems/5", "numItems/0", "numItems/0" });
-                Assert.Equal(mp.bds(450), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
+                // 5 (thousand), less the room's 10% discount; confirmed, the server takes the subtotal
+                key(new[] { "numItems/5" });
+                Assert.Equal(mp.bds(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
                 lastEvent = null;
                 key(new[] { "confirm" });
                 Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
                 Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
                 var bet = ((LotteryEventData)lastEvent).sendBet.betLists.Single();
-                Assert.Equal((roomType, 500L), (bet.roomType, bet.betJetton));
-                Assert.Equal(coins - 450, server.Accounts["rows"].Coins);
-                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 450), 5f));
+                Assert.Equal((roomType, 5000L), (bet.roomType, bet.betJetton));
+                Assert.Equal(coins - 4500, Coins(server, "rows"));
+                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 4500), 5f));
             }
         }
         finally
@@ -252,22 +408,22 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "combos");
-            long coins = server.Accounts["combos"].Coins;
+            long coins = Coins(server, "combos");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var keys = Field<GameObject>(root, "keysObj").transform;
             System.Action<string[]> key = names => { foreach (string k in names) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject); };
-            // "4D/3D/2D KOMBINASI": the front 2D kind, the digits 1 and 2, a stake of 500
+            // "4D/3D/2D KOMBINASI": the front 2D kind, the digits 1 and 2, a stake of 5 (thousand)
             var page = Choose(root, 2).transform;
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("toggleComb/2").gameObject));
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("numCombination").gameObject));
             key(new[] { "numItems/1", "numItems/2" });
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("ButtonBet").gameObject));
-            key(new[] { "numItems/5", "numItems/0", "numItems/0" });
+            key(new[] { "numItems/5" });
             // generate lists 12 and 21 with the stake, the 2D discount and the subtotal
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("generate").gameObject));
             var money = page.GetComponentsInChildren<Transform>(true).First(t => t.name == "allMoney");
             Assert.True(Harness.RunUntil(() => money.gameObject.activeInHierarchy && page.Find("betList/mContent/objItem/1").gameObject.activeSelf, 2f));
-            Assert.Equal(new[] { mp.bds(1000), mp.bds(100), mp.bds(900) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
+            Assert.Equal(new[] { mp.bds(10000), mp.bds(1000), mp.bds(9000) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
             // the root's confirm, then the box's OK: both bets are sent and paid
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game40/" + (PlayerPrefs.GetInt("Screen") == 1 ? "ButtonConbet" : "ButtonConbetS")));
@@ -275,8 +431,8 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
             var bets = ((LotteryEventData)lastEvent).sendBet.betLists;
             Assert.Equal(new[] { "12", "21" }, bets.Select(b => b.betNumber));
-            Assert.All(bets, b => Assert.Equal((3, 500L), (b.betType, b.betJetton)));
-            Assert.Equal(coins - 900, server.Accounts["combos"].Coins);
+            Assert.All(bets, b => Assert.Equal((3, 5000L), (b.betType, b.betJetton)));
+            Assert.Equal(coins - 9000, Coins(server, "combos"));
         }
         finally
         {
@@ -292,28 +448,27 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "twod");
-            long coins = server.Accounts["twod"].Coins;
+            long coins = Coins(server, "twod");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var keys = Field<GameObject>(root, "keysObj").transform;
-            // "2D KOMBINASI": front, odd, small, a stake of 100
+            // "2D KOMBINASI": front, odd, small, a stake of 1 (thousand)
             var page = Choose(root, 3).transform;
             foreach (string button in new[] { "toogleType/0", "oddEvent/0", "bigSmall/0", "ButtonBet" })
                 Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find(button).gameObject));
-            foreach (string k in new[] { "numItems/1", "numItems/0", "numItems/0" })
-                UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject);
+            UnityEngine.EventSystems.EventSystem.Tap(keys.Find("numItems/1").gameObject);
             // generate lists the 25 odd numbers under 50 with the stake, the 2D discount and the subtotal
             var money = page.GetComponentsInChildren<Transform>(true).First(t => t.name == "allMoney");
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("Generate").gameObject));
             Assert.True(Harness.RunUntil(() => money.gameObject.activeInHierarchy && page.Find("itemPage/mContent/objItem/1").gameObject.activeSelf, 2f));
-            Assert.Equal(new[] { mp.bds(2500), mp.bds(250), mp.bds(2250) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
+            Assert.Equal(new[] { mp.bds(25000), mp.bds(2500), mp.bds(22500) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game40/" + (PlayerPrefs.GetInt("Screen") == 1 ? "ButtonConbet" : "ButtonConbetS")));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
             var bets = ((LotteryEventData)lastEvent).sendBet.betLists;
             Assert.Equal(Enumerable.Range(0, 25).Select(i => (2 * i + 1).ToString("00")), bets.Select(b => b.betNumber));
-            Assert.All(bets, b => Assert.Equal((3, 100L), (b.betType, b.betJetton)));
-            Assert.Equal(coins - 2250, server.Accounts["twod"].Coins);
+            Assert.All(bets, b => Assert.Equal((3, 1000L), (b.betType, b.betJetton)));
+            Assert.Equal(coins - 22500, Coins(server, "twod"));
         }
         finally
         {
@@ -329,7 +484,9 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "refresher");
-            server.Accounts["refresher"].Coins = 12345;
+            // the room opens with the account's coins; the refresh key shows the table's again
+            Assert.Equal(mp.bds(100000), Field<Text>(root, "myCoin").text);
+            server.MemberOf(server.Accounts["refresher"]).jetton = 12345;
             Assert.True(Harness.Tap("DyUIRoot/Game40/refershCoin"));
             Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(12345), 5f));
             Assert.Equal(mp.bds(12345), Field<Text>(root, "myCoinS").text);
@@ -344,18 +501,18 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "poor");
-            server.Accounts["poor"].Coins = 500;
+            server.MemberOf(server.Accounts["poor"]).jetton = 500;
             root.curGameId = 1;
             root.speace4D = 1;
             root.curCountryId = 1;
-            // 1000 on a 4D number costs 700 after the discount: more than the 500 held
+            // 1 (thousand) on a 4D number costs 700 after the discount: more than the 500 held
             foreach (var (number, reason) in new[] { ("1234", "Not enough coins"), ("", "Empty number") })
             {
-                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], number, "1000", 1) } };
+                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], number, "1", 1) } };
                 mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
                 Assert.True(Harness.RunUntil(() => Harness.Shows(reason), 5f));
             }
-            Assert.Equal(500, server.Accounts["poor"].Coins);
+            Assert.Equal(500, Coins(server, "poor"));
         }
         finally { server.Stop(); }
     }
@@ -369,30 +526,32 @@ public class LotteryTests
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("shell", "secret"));
             // the lobby's lottery item opens the shell, which enters the room
-            Assert.True(Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickSGameLotteryItem(0));
+            TapTile("40", "DyUIRoot/LotteryPage");
             Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 10f));
             var root = UIGame40Root.GetInstance();
-            var shell = Object.FindObjectOfType<UILotteryPage>();
             root.curGameId = 1;
             root.speace4D = 1;
-            long coins = server.Accounts["shell"].Coins;
+            long coins = Coins(server, "shell");
             foreach (int country in new[] { 1, 2, 3 })
             {
                 root.curCountryId = country;
-                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "4321", "1000", 1) } };
+                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "4321", "1", 1) } };
                 mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
                 coins -= 700;
                 Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins), 5f));
             }
             // transactions of every country: one row a slip
-            var trans = shell.SetPageData((int)UILotteryPage.LiveLottery.Transaction).GetComponent<UIGame40HisTrans>();
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Transaction"));
+            var trans = Object.FindObjectOfType<UIGame40HisTrans>();
             var rows = Field<GameObject[]>(trans, "obj");
             Assert.True(Harness.RunUntil(() => !rows[3].activeSelf, 5f));
             Assert.True(rows[2].activeSelf);
             Assert.Equal(mp.bds(700), rows[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtBet").text);
+            Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
             mn.bas(mn.wg);
             // bet history: the first country's slip (its title, its line, its totals), then the country picked
-            var bets = shell.SetPageData((int)UILotteryPage.LiveLottery.BetList).GetComponent<UIGame40HisBetList>();
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/BetList"));
+            var bets = Object.FindObjectOfType<UIGame40HisBetList>();
             var lines = Field<System.Collections.Generic.List<HistoryOneBetItem>>(bets, "itemBetList");
             Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[0].hisBetInfo.pa == 1, 5f));
             Field<Dropdown>(bets, PlayerPrefs.GetInt("Screen") == 1 ? "dpCountry" : "dpCountryS").value = 1;
@@ -400,7 +559,8 @@ public class LotteryTests
             Assert.Equal(700, lines[0].hisBetInfo.btq);
             mn.bas(mn.wa);
             // winning numbers: the draws of the first country, newest first
-            var numbers = shell.SetPageData((int)UILotteryPage.LiveLottery.Number).GetComponent<UIGame40LotteryNumber>();
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Number"));
+            var numbers = Object.FindObjectOfType<UIGame40LotteryNumber>();
             var draws = Field<GameObject[]>(numbers, "obj");
             Assert.True(Harness.RunUntil(() => draws[0].GetComponent<NumberItem>().data != null && !draws[3].activeSelf, 5f));
             Assert.Equal("3", draws[0].GetComponent<NumberItem>().data.periode);
@@ -412,6 +572,12 @@ public class LotteryTests
             mn.bas(mn.we);
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnWinners").gameObject));
             Assert.True(Harness.RunUntil(() => Harness.Shows("INDOLOTERE 11.30-3 Winner"), 5f));
+            Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
+            // exit leaves the room, with the coins left, for the lobby
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Exit"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
+            Assert.Null(server.RoomOf(server.Accounts["shell"]));
+            Assert.Equal(coins, server.Accounts["shell"].Coins);
         }
         finally { server.Stop(); }
     }
@@ -436,10 +602,10 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => big.activeSelf, 3f));
             UnityEngine.EventSystems.ExecuteEvents.Execute(five, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
             Assert.False(big.activeSelf);
-            // 5, 0, 0, 0, delete: the stake is 500, less the room's 10% discount
-            foreach (string key in new[] { "numItems/0", "numItems/0", "numItems/0", "delete" })
+            // 5, 0, delete: the stake is 5 (thousand), less the room's 10% discount
+            foreach (string key in new[] { "numItems/0", "delete" })
                 UnityEngine.EventSystems.EventSystem.Tap(keys.Find(key).gameObject);
-            Assert.Equal(mp.bds(450), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
         }
         finally { server.Stop(); }
     }
@@ -454,9 +620,9 @@ public class LotteryTests
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("setter", "secret"));
-            Assert.True(Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickSGameLotteryItem(0));
+            TapTile("40", "DyUIRoot/LotteryPage");
             Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 10f));
-            Object.FindObjectOfType<UILotteryPage>().SetPageData((int)UILotteryPage.LiveLottery.Setting);
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Setting"));
             const string page = "DyUIRoot/SettingGame40Page";
             Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mSoundButton") != null, 5f));
             Assert.True(Harness.Tap(page + "/mSoundButton"));
@@ -547,7 +713,7 @@ public class LotteryTests
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("roomer", "secret"));
-            Assert.True(Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickFiveJokerItem(0));
+            TapTile("30", "DyUIRoot/FiveJokerRoomPage");
             // the page asks the rooms of type 1001 (multiplier 1, group 1): room 1 is listed
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerRoomPage/mItemCatch")?.GetComponentsInChildren<UIRoomFivePageItem>()
                 .Select(r => r.GetNowGridPoker().roomId).SequenceEqual(new[] { 1 }) == true, 5f));
@@ -568,7 +734,7 @@ public class LotteryTests
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("tabber", "secret"));
-            Assert.True(Object.FindObjectOfType<UILobbyForVerticalReal>().OnClickFiveJokerItem(0));
+            TapTile("30", "DyUIRoot/FiveJokerRoomPage");
             const string page = "DyUIRoot/FiveJokerRoomPage";
             System.Func<int[]> listed = () => Harness.Find(page + "/mItemCatch")?.GetComponentsInChildren<UIRoomFivePageItem>().Select(r => r.GetNowGridPoker().roomId).ToArray();
             Assert.True(Harness.RunUntil(() => listed()?.SequenceEqual(new[] { 1 }) == true, 5f));
@@ -736,5 +902,73 @@ public class LotteryTests
             Assert.Equal(table, RenteZo<LoginManager>.GetInstance().bxj().coin);
         }
         finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheJokerStakeFollowsMaxBetAndTheBetListWithItsPaytableAndTheDealShowsTheServersMoney()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterJokerRoom(server, "stakes");
+            System.Func<int, string> row = i => Harness.Find("DyUIRoot/Game30/cardTypeOdds/" + i + "/num").GetComponent<Text>().text;
+            Assert.True(Harness.RunUntil(() => row(2) == "30", 5f));
+            // max bet takes the highest stake; the paytable's rows follow it
+            Assert.True(Harness.Tap("DyUIRoot/Game30/maxOddsS"));
+            Assert.Equal(200, Field<int>(root, "myOdds"));
+            Assert.True(Harness.RunUntil(() => row(0) == "200" && row(2) == "600", 10f));
+            // the list's 50
+            Assert.True(Harness.Tap("DyUIRoot/Game30/oddsPanel/changeOdds"));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/oddsContainer/50"));
+            Assert.Equal(50, Field<int>(root, "myOdds"));
+            Assert.True(Harness.RunUntil(() => row(0) == "50" && row(2) == "150", 10f));
+            // a deal of 50: the money shows what the table holds after it
+            Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(100000 - 50), 10f));
+            Assert.Equal(100000 - 50, server.MemberOf(server.Accounts["stakes"]).jetton);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void AJokerRoomsHistoryListsTheBigHandsPlayedThereAndAQuitGivesTheSeatUp()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterJokerRoom(server, "historian");
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            // the test panel asks A A A 2 2 for the next deal; dealt and all held, the draw is a full house
+            Assert.True(Harness.Tap("DyUIRoot/Game30/openBtn"));
+            foreach (int card in new[] { 0, 13, 26, 1, 14 }) Assert.True(Harness.Tap("DyUIRoot/Game30/cardArry/" + card));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/send"));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh && ((fh)lastEvent).nc == 16, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/closeBtn"));
+            lastEvent = null;
+            Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "mCardR"), 5f));
+            for (int i = 0; i < 5; i++) Assert.True(Harness.Tap("DyUIRoot/Game30/fiveHold/" + i));
+            lastEvent = null;
+            Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
+            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
+            Assert.Equal(7, ((fh)lastEvent).oq.winCardType);
+            // quitting without leaving gives the seat and the table's coins up
+            long table = server.MemberOf(server.Accounts["historian"]).jetton;
+            LMNetManager.CloseWebSocket();
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["historian"]) == null, 5f));
+            Assert.Equal(table, server.Accounts["historian"].Coins);
+            // the room page's row opens the room's history: the full house
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("historian", "secret"));
+            TapTile("30", "DyUIRoot/FiveJokerRoomPage");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerRoomPage/mItemCatch/1/mHistoryButton") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/FiveJokerRoomPage/mItemCatch/1/mHistoryButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Room1 History") && Harness.Find("DyUIRoot/FivejokerRoomHistroyPage/mLeftButtonArray/0")?.GetComponentInChildren<Text>().text == "FUL", 5f));
+        }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
     }
 }

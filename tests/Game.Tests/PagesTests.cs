@@ -4,9 +4,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Part pages: the lobby pages opened the way the lobby (or the table) opens them, through the server stand-in.
+// Part pages: the lobby pages reached from the lobby's (or the table's) buttons, through the server stand-in.
 public class PagesTests
 {
+    const string Lobby = "DyUIRoot/LobbyPageVertical";
+
     static T Field<T>(object o, string name)
     {
         for (System.Type t = o.GetType(); t != null; t = t.BaseType)
@@ -17,87 +19,124 @@ public class PagesTests
         throw new System.MissingFieldException(o.GetType().Name, name);
     }
 
-    static void Click(object o, string button) => Field<Button>(o, button).onClick.Invoke();
+    /// <summary>The active object at the path, where NAME[K] is the K-th of the same-named children (as the host reads it).</summary>
+    static GameObject Find(string path)
+    {
+        var m = System.Text.RegularExpressions.Regex.Match(path, @"^(.*?)/([^/]+)\[(\d+)\](/.*)?$");
+        if (!m.Success) return Harness.Find(path);
+        GameObject parent = Harness.Find(m.Groups[1].Value);
+        if (parent == null) return null;
+        Transform[] same = Enumerable.Range(0, parent.transform.childCount).Select(parent.transform.GetChild).Where(t => t.name == m.Groups[2].Value).ToArray();
+        int k = int.Parse(m.Groups[3].Value);
+        if (k >= same.Length) return null;
+        Transform at = m.Groups[4].Success ? same[k].Find(m.Groups[4].Value.Substring(1)) : same[k];
+        return at != null && at.gameObject.activeInHierarchy ? at.gameObject : null;
+    }
 
-    /// <summary>Starts the server and the program and logs in; the lobby is the vertical one.</summary>
-    static UILobbyForVerticalReal Lobby(GameServer.Server server, string account)
+    /// <summary>Runs frames until the object at the path is there, then taps it.</summary>
+    static void Tap(string path, float seconds = 5f)
+    {
+        Assert.True(Harness.RunUntil(() => Find(path) != null, seconds), "no " + path);
+        Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Find(path)), "nothing took the tap on " + path);
+    }
+
+    /// <summary>Taps the game's tile once the carousel has centred the first game, then its room 1.</summary>
+    static void EnterTexasRoom1()
+    {
+        Assert.True(Harness.RunUntil(() => Harness.Find(Lobby + "/GameList/4")?.transform.localPosition.x == 0f && Harness.Find(Lobby + "/GameList/5").transform.localPosition.x > 0f));
+        Tap(Lobby + "/GameList/4");
+        Tap("DyUIRoot/RoomPageVertical/mRoomItemParent/1/mRoomPageItemButton");
+        Assert.True(Harness.RunUntilState("CStateGame"));
+    }
+
+    static void Wait(float seconds) => Harness.RunUntil(() => false, seconds);
+
+    /// <summary>Starts the program and logs in; a cash account first closes the announcement and the unread-mail box.</summary>
+    static void LogIn(GameServer.Server server, string account)
     {
         Harness.StartProgram(server);
-        Assert.True(Harness.LoginToLobby(account, "secret"));
-        return Object.FindObjectOfType<UILobbyForVerticalReal>();
+        Assert.True(Harness.Login(account, "secret"));
+        if (!server.ChipsAccounts)
+        {
+            Tap("DyUIRoot/AnnouncementPage/mCloseButton");
+            Tap("DyUIRoot/MessageBoxPageVertical/mCancelButton");
+        }
+        Assert.True(Harness.RunUntilState("CStateHome") && Harness.RunUntil(() => Harness.Find(Lobby) != null, 5f));
     }
 
-    static T Page<T>() where T : Component
+    static GameServer.Server CashServer(int seed = 1)
     {
-        T page = null;
-        Harness.RunUntil(() => (page = Object.FindObjectOfType<T>()) != null, 2f);
-        return page;
+        var server = Harness.StartServer(seed);
+        server.ChipsAccounts = false;
+        return server;
     }
+
+    static string ChipsShown() => Harness.Find(Lobby + "/PlayerInfo/mChipsText").GetComponent<Text>().text;
 
     [Fact]
-    public void MailPageReadsAndDeletesAnInboxMailAndSendsOneToTheOutbox()
+    public void MailReadsDeletesAndSendsWithTheMailboxStillOpen()
     {
-        var server = Harness.StartServer();
+        var server = CashServer();
         try
         {
-            UILobbyForVerticalReal lobby = Lobby(server, "mia");
-            Click(lobby, "mMailButtonV");
-            UIMailPageForVertical page = Page<UIMailPageForVertical>();
-            GameObject root = Field<GameObject>(page, "mRootObject");
-            // the server stand-in greets each new account with one inbox mail
-            Assert.True(Harness.RunUntil(() => root.transform.childCount == 1));
-            UIMailPageItemForVertical row = root.transform.GetChild(0).GetComponent<UIMailPageItemForVertical>();
-            Assert.True(Field<Image>(row, "mRedImage").gameObject.activeSelf);
-            Click(row, "mButton");
-            Assert.Equal("Welcome", Field<Text>(page, "mReadPageTitle").text);
-            // reading the unread mail marks it read: its red dot goes
-            Assert.True(Harness.RunUntil(() => !Field<Image>(row, "mRedImage").gameObject.activeSelf));
-            Click(page, "mReadPageDeleteBtn");
-            Assert.True(Harness.RunUntil(() => root.transform.childCount == 0));
+            LogIn(server, "mia");
+            const string page = "DyUIRoot/MailPageVertical";
+            Tap(Lobby + "/mMailButtonV");
+            // the read panel starts hidden; the server greets a new account with one unread mail
+            Tap(page + "/mRootObject/mMailItemPrefab(Clone)/mButton");
+            Assert.True(Harness.Shows("Welcome"));
+            Assert.NotNull(Harness.Find(page + "/mReadPage/mReadPageTitle"));
+            Assert.True(Harness.RunUntil(() => server.Accounts["mia"].Data["mail"] is System.Collections.Generic.List<GameServer.Mail> m && m[0].Read));
+            Tap(page + "/mReadPage/mReadPageCloseBtn");
+            Assert.Null(Harness.Find(page + "/mReadPage/mReadPageTitle"));
+            Tap(page + "/mRootObject/mMailItemPrefab(Clone)/mButton");
+            Tap(page + "/mReadPage/mReadPageDeleteBtn");
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mRootObject/mMailItemPrefab(Clone)") == null));
 
-            Click(page, "mSendButton");
-            UISendMailPage send = Page<UISendMailPage>();
-            Click(send, "mSendButton");
-            Harness.RunUntil(() => false, 0.5f);
-            Assert.NotNull(Object.FindObjectOfType<UISendMailPage>());
-            // a mail with a title and a body goes out and stands in the outbox
-            Field<InputField>(send, "mTitleInputField").text = "Hello";
-            Field<InputField>(send, "mContentField").text = "A question";
-            Click(send, "mSendButton");
-            Assert.True(Harness.RunUntil(() => Harness.Shows(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_SEND_MAIL_OK))));
-            Click(lobby, "mMailButtonV");
-            page = Object.FindObjectsOfType<UIMailPageForVertical>().Last();
-            Click(page, "mOutboxButton");
-            root = Field<GameObject>(page, "mRootObject");
-            Assert.True(Harness.RunUntil(() => root.transform.childCount == 1));
+            // an empty title is refused; a title and a body go out and the compose page alone closes
+            Tap(page + "/mSendButton");
+            Tap("DyUIRoot/SendMailPageVertical/mSendButton");
+            Wait(0.5f);
+            Assert.NotNull(Harness.Find("DyUIRoot/SendMailPageVertical"));
+            Harness.Type("DyUIRoot/SendMailPageVertical/mTitleInputField", "Hello");
+            Harness.Type("DyUIRoot/SendMailPageVertical/mContentField", "A question");
+            Tap("DyUIRoot/SendMailPageVertical/mSendButton");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/SendMailPageVertical") == null && Harness.Find("DyUIRoot/waitTipsPage") == null));
+            Tap(page + "/mOutboxButton");
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Hello")));
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void SettingsKeepTheSwitchesChangeTheLanguageAndLogOut()
+    public void SettingsShowTheirLabelsKeepTheSwitchesChangeTheLanguageAndLogOutToTheLoginPageAlone()
     {
         string language = PlayerPrefs.GetString(PlayerPrefsSaveLisit.LocalizationLanguage);
         int music = PlayerPrefs.GetInt(Global.GAME_MUSIC, 0), sound = PlayerPrefs.GetInt(Global.GAME_SOUND, 0);
         var server = Harness.StartServer();
         try
         {
-            Click(Lobby(server, "sam"), "mSettingButtonV");
-            UISettingPage page = Page<UISettingPage>();
-            Click(page, "mMusicButton");
-            Click(page, "mSoundButton");
+            LogIn(server, "sam");
+            const string page = "DyUIRoot/SettingPageVertical";
+            Tap(Lobby + "/mSettingButtonV");
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mTitleText").GetComponent<Text>().text == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_SETTING_TITLE)));
+            Assert.NotEqual(string.Empty, Harness.Find(page + "/mLogOutText").GetComponent<Text>().text);
+            Tap(page + "/mMusicButton");
+            Tap(page + "/mSoundButton");
             Assert.Equal(music > 0 ? 0 : 1, PlayerPrefs.GetInt(Global.GAME_MUSIC, 0));
             Assert.Equal(sound > 0 ? 0 : 1, PlayerPrefs.GetInt(Global.GAME_SOUND, 0));
 
-            // choosing the second language of the drop-down keeps it and refreshes the page's texts
-            var languages = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
-            Field<UIDropDown>(page, "mSettingDropdown").onItemEvent(1);
-            Assert.Equal(languages[1].mLanguage, PlayerPrefs.GetString(PlayerPrefsSaveLisit.LocalizationLanguage));
-            Assert.Equal(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_SETTING_TITLE), Field<Text>(page, "mTitleText").text);
+            // the second language of the drop-down is kept
+            Tap(page + "/mSettingDropdown/mDropDownBtn");
+            Tap(page + "/mSettingDropdown/mListViewGo/1");
+            Assert.Equal(RenteZo<LocManager>.GetInstance().GetLocalizationItems()[1].mLanguage, PlayerPrefs.GetString(PlayerPrefsSaveLisit.LocalizationLanguage));
 
-            Click(page, "mLogoutButton");
-            Click(Page<UIMessageBoxPage>(), "mOkButton");
+            Tap(page + "/mLogoutButton");
+            Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
             Assert.True(Harness.RunUntilState("CStateLogin"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage) != null));
+            Wait(0.2f);
+            Assert.Null(Harness.Find(page));
         }
         finally
         {
@@ -114,122 +153,165 @@ public class PagesTests
         var server = Harness.StartServer();
         try
         {
-            // the lobby's player bar: its head opens the profile
-            Click(Lobby(server, "pia").GetComponentInChildren<UIPlayerInfo>(), "mHeadButton");
-            UIProfilePage page = Page<UIProfilePage>();
+            LogIn(server, "pia");
+            const string page = "DyUIRoot/ProfilePageVertical";
+            Tap(Lobby + "/PlayerInfo/mHeadButton");
             var account = server.Accounts["pia"];
-            GameObject heads = Field<GameObject>(page, "mRootObject");
-            Assert.Equal(mn.bba().Length, heads.transform.childCount);
-            Click(heads.transform.GetChild(2).GetComponent<UIProfilePageItem>(), "mHeadItemButton");
+            Tap(page + "/mRootObject/mHeadItemPrefab(Clone)[2]/mHeadItemButton");
             Assert.True(Harness.RunUntil(() => account.Head == 2));
-
-            InputField name = Field<InputField>(page, "mNameInputField");
-            name.text = "Pia P";
-            name.onEndEdit.Invoke(name.text);
+            Harness.Type(page + "/mNameInputField", "Pia P");
             Assert.True(Harness.RunUntil(() => account.Name == "Pia P"));
 
-            Field<InputField>(page, "mOldPasswordInputField").text = "wrong";
-            Field<InputField>(page, "mNewPasswordInputField").text = "next";
-            Field<InputField>(page, "mConfirmPasswordInputField").text = "next";
-            Click(page, "mSubmitButton");
-            Harness.RunUntil(() => false, 0.5f);
+            Harness.Type(page + "/mOldPasswordInputField", "wrong");
+            Harness.Type(page + "/mNewPasswordInputField", "next");
+            Harness.Type(page + "/mConfirmPasswordInputField", "next");
+            Tap(page + "/mSubmitButton");
+            Wait(0.5f);
             Assert.Equal("secret", account.Password);
-            Field<InputField>(page, "mOldPasswordInputField").text = "secret";
-            Click(page, "mSubmitButton");
-            Assert.True(Harness.RunUntil(() => account.Password == "next"));
+            Tap("DyUIRoot/MessageBoxPageVertical/mSingleOkButton");
+            Harness.Type(page + "/mOldPasswordInputField", "secret");
+            Tap(page + "/mSubmitButton");
+            // the success tip carries the server's message
+            Assert.True(Harness.RunUntil(() => account.Password == "next" && Harness.Shows("Password changed")));
+        }
+        finally { server.Stop(); }
+    }
+
+    /// <summary>
+    /// Seed 651 deals the first Domino hand six god (a six on every tile): with a bought jackpot stake
+    /// the table pays it, everyone online gets the win as the top banner, and the jackpot page lists it.
+    /// </summary>
+    [Fact]
+    public void DominoJackpotWinIsBroadcastAsTheTopBannerAndListedOnTheJackpotPage()
+    {
+        var server = CashServer(651);
+        try
+        {
+            LogIn(server, "dan");
+            // the jackpot page's back button closes it
+            Tap(Lobby + "/mJackpotButtonV");
+            Tap("DyUIRoot/JackpotPage/mBackButton");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/JackpotPage") == null));
+
+            Tap(Lobby + "/GameList/5");
+            Wait(0.3f);
+            Tap(Lobby + "/GameList/5");
+            Tap("DyUIRoot/DuominoRoomPageVertical/mRoomItemParent/1/mRoomPageItemButton");
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            Tap("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownRootObj/mSitdownButton");
+            Tap("DyUIRoot/TakeCoinPageForVertical/mShowInputBtn");
+            foreach (char d in "5000") Tap("DyUIRoot/TakeCoinPageForVertical/mInputNumPage/mNumberButton/" + d);
+            Tap("DyUIRoot/TakeCoinPageForVertical/mInputNumPage/mOkBtn");
+            Tap("DyUIRoot/TakeCoinPageForVertical/mBuyBtn");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5ConfirmPage") != null, 10f));
+            Tap("DyUIRoot/Game5/mBuyJackpot/m500Button");
+            Assert.True(Harness.RunUntil(() => server.Accounts["dan"].Data.TryGetValue("jackpot5", out var j) && (int)j == 500));
+            Tap("DyUIRoot/Game5ConfirmPage/mAllInButton");
+            Tap("DyUIRoot/Game5ConfirmPage/mConfirmButton");
+            Assert.True(Harness.RunUntil(() => Harness.Shows("dan won the jackpot: 50000"), 10f));
+            // the banner hides itself after five seconds
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NotificationTopTipsPage") == null, 7f));
+
+            // another player's lobby lists the win under the Domino button
+            LogIn(server, "eve");
+            Tap(Lobby + "/mJackpotButtonV");
+            Tap("DyUIRoot/JackpotPage/mDuominoButton");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/JackpotPage/mContent/0/name")?.GetComponent<Text>().text == "dan"));
+            Assert.Equal("50000", Harness.Find("DyUIRoot/JackpotPage/mContent/0/win").GetComponent<Text>().text);
+            Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/1"));
+            // the other hand types (tabs) have no winner; Texas has none either
+            Tap("DyUIRoot/JackpotPage/mTapBar/1");
+            Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/0"));
+            Tap("DyUIRoot/JackpotPage/mTexasItemButton");
+            Wait(0.5f);
+            Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/0"));
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void JackpotPageShowsTheWinnersOfEachHandTypeAndGame()
+    public void HistoryListsTheTwoTexasHandsPlayedAndReplaysTheChosenOne()
     {
         var server = Harness.StartServer();
         try
         {
-            UILobbyForVerticalReal lobby = Lobby(server, "jon");
-            server.RecordJackpotWin("4", 1, server.Accounts["jon"], 5000, 3);
-            Click(lobby, "mJackpotButtonV");
-            UIJackpotPage page = Page<UIJackpotPage>();
-            Transform[] rows = Field<Transform[]>(page, "mContent");
-            Assert.True(Harness.RunUntil(() => rows[0].gameObject.activeSelf));
-            Assert.Equal("jon", rows[0].Find("name").GetComponent<Text>().text);
-            Assert.Equal("5000", rows[0].Find("win").GetComponent<Text>().text);
-            Assert.False(rows[1].gameObject.activeSelf);
-            // the straight-flush tab has no winner
-            Field<Transform[]>(page, "mTapBar")[1].GetComponent<Button>().onClick.Invoke();
-            Assert.False(rows[0].gameObject.activeSelf);
-            // the domino button asks for game 5, which has none either
-            Click(page, "mTexasItemButton");
-            Harness.RunUntil(() => rows[0].gameObject.activeSelf, 2f);
-            Click(page, "mDuominoButton");
-            Assert.True(Harness.RunUntil(() => !Field<GameObject>(page, "mWaitCircle").activeSelf && !rows[0].gameObject.activeSelf));
+            LogIn(server, "hal");
+            EnterTexasRoom1();
+            // an all-in hand, then (standing up and sitting again) a fold before the flop
+            foreach (string action in new[] { "mAllInButton", "mFoldButton" })
+            {
+                Tap("DyUIRoot/Game4/mPlayers/0/mSitdownRootObj/mSitdownButton");
+                Tap("DyUIRoot/TakeCoinPageForVertical/mSubBtn");
+                Tap("DyUIRoot/TakeCoinPageForVertical/mBuyBtn");
+                Assert.True(Harness.RunUntil(() => server.Accounts["hal"].Data.ContainsKey("round4"), 10f));
+                Wait(0.5f);
+                Tap("DyUIRoot/Game4/" + action);
+                Assert.True(Harness.RunUntil(() => !server.Accounts["hal"].Data.ContainsKey("round4"), 10f));
+                Wait(0.5f);
+                Tap("DyUIRoot/Game4/mStandUpButton");
+                Wait(0.5f);
+            }
+            Tap("DyUIRoot/Game4/mBackButton");
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Tap(Lobby + "/mHistoryButtonV");
+            // the newest (the fold) first: no public cards
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/HistoryPage/mHistoryPageItemArray/1") != null && Harness.Find("DyUIRoot/HistoryPage/mHistoryPageItemArray/2") == null));
+            Assert.Null(Harness.Find("DyUIRoot/HistoryPage/mPublicPokerArray/0"));
+            // the all-in hand replays its five public cards and both hands
+            Tap("DyUIRoot/HistoryPage/mHistoryPageItemArray/1");
+            for (int i = 0; i < 5; i++) Assert.NotNull(Harness.Find("DyUIRoot/HistoryPage/mPublicPokerArray/" + i));
+            foreach (int seat in new[] { 0, 1 })
+                Assert.NotNull(Harness.Find("DyUIRoot/HistoryPage/mGame4PlayerAray/" + seat + "/mUIGame4PlayerPokerGame/mUnOpenPokerArray/1"));
+            Assert.True(Harness.Shows("hal") && Harness.Shows("house"));
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void HistoryPageListsTheHandsAndReplaysTheNewest()
+    public void BankWithdrawLowersTheCoinsListsItRefusesTooMuchThrottlesAndListsTheDays()
     {
-        var server = Harness.StartServer();
+        var server = CashServer();
         try
         {
-            UILobbyForVerticalReal lobby = Lobby(server, "hal");
-            var hand = new TexaspokerProto.GameHistory { uniqueId = 777, roomId = 3, roomType = 2, mxPlayer = 9, selfChair = 0, publicCardList = new[] { 1, 2, 3, 4, 5 },
-                memList = new[] { new TexaspokerProto.hisMemberInfo { iChairId = 0, name = "hal", icon = "0", handCards = new[] { 6, 7 }, bIsPlay = true } } };
-            GameServer.Server.History(server.Accounts["hal"], "4").Add(JsonUtility.ToJson(hand));
-            Click(lobby, "mHistoryButtonV");
-            UIHistoryPage page = Page<UIHistoryPage>();
-            Assert.True(Harness.RunUntil(() => Field<GameObject>(page, "mLeftRoot").activeSelf));
-            UIHistoryPageItem[] items = Field<UIHistoryPageItem[]>(page, "mHistoryPageItemArray");
-            Assert.True(items[0].gameObject.activeSelf);
-            Assert.False(items[1].gameObject.activeSelf);
-            Assert.EndsWith("777", Field<Text>(page, "mGameUniqueId").text);
-        }
-        finally { server.Stop(); }
-    }
+            LogIn(server, "ben");
+            const string page = "DyUIRoot/BankPageVertical";
+            Tap(Lobby + "/mCashierButtonV");
+            Tap(page + "/mBankTapArray/0");
+            // the balance is the account's coins
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mWithdrawBalance")?.GetComponent<Text>().text == mp.bds(100000)));
 
-    [Fact]
-    public void BankShowsTheRecordsAndBalanceRefusesTooMuchThrottlesAndListsTheDays()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            UILobbyForVerticalReal lobby = Lobby(server, "ben");
-            // one record the server keeps for the account
-            server.Accounts["ben"].Data["bank"] = new System.Collections.Generic.List<ClientProto.BankTrans> {
-                new ClientProto.BankTrans { time = "2026-01-02 10:00", ket = "Deposit", nominal = "300", status = "OK" } };
+            // more than the balance is refused before anything is sent
+            Tap(page + "/WithdrawAmount");
+            foreach (char d in "200000") Tap(page + "/mInputNumPage/mNumberButton/" + d);
+            Tap(page + "/mInputNumPage/mOkBtn");
+            Tap(page + "/mWithdrawSubmit");
+            Wait(0.5f);
+            Assert.Equal(100000, server.Accounts["ben"].Coins);
+
+            // (the refused press used up the minute: a new start of the minute, as a minute later)
             PlayerPrefs.DeleteKey("TIME_CLICL_WITHDRAW_GARTARO");
-            Click(lobby, "mCashierButtonV");
-            UIBankPageForVertical page = Page<UIBankPageForVertical>();
-            // the page opens on the records tab (request 2); the withdraw tab asks for the balance
-            Assert.True(Harness.RunUntil(() => Field<GameObject>(page, "mHistoryPage").activeSelf && !Field<GameObject>(page, "mWithdrawPage").activeSelf));
-            Assert.Equal("300", Field<GameObject>(page, "mHistoryItemContentV").transform.GetChild(0).Find("amount").GetComponent<Text>().text);
-            Button[] tabs = Field<Button[]>(page, "mBankTapArray");
-            UnityEngine.EventSystems.EventSystem.Tap(tabs[0].gameObject);
-            Assert.True(Harness.RunUntil(() => Field<GameObject>(page, "mWithdrawPage").activeSelf && !Field<GameObject>(page, "mHistoryPage").activeSelf));
-            Assert.Equal(mp.bds(0), Field<Text>(page, "mWithdrawBalance").text);
-
-            // 500 through the keypad is more than the balance: refused before anything is sent
-            Field<Text>(page, "mWithdrawAmount").transform.parent.GetComponent<Button>().onClick.Invoke();
-            UITakeCoinInputNumPage keypad = Field<UITakeCoinInputNumPage>(page, "mInputNumPage");
-            Button[] digits = Field<Button[]>(keypad, "mNumberButton");
-            foreach (int d in new[] { 5, 0, 0 }) UnityEngine.EventSystems.EventSystem.Tap(digits[d].gameObject);
-            Click(keypad, "mOkBtn");
-            Assert.Equal(mp.bds(500), Field<Text>(page, "mWithdrawAmount").text);
-            Click(page, "mWithdrawSubmit");
-            Assert.True(Harness.RunUntil(() => Object.FindObjectOfType<UITipsPage>() != null));
+            Tap(page + "/WithdrawAmount");
+            foreach (char d in "5000") Tap(page + "/mInputNumPage/mNumberButton/" + d);
+            Tap(page + "/mInputNumPage/mOkBtn");
+            Tap(page + "/mWithdrawSubmit");
+            Assert.True(Harness.RunUntil(() => server.Accounts["ben"].Coins == 95000));
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mHistoryItemContent/mHistoryItemTemplate(Clone)/amount")?.GetComponent<Text>().text == "5000"));
+            Tap("DyUIRoot/MessageBoxPageVertical/mSingleOkButton");
             // a second press within the minute only asks to wait
-            Click(page, "mWithdrawSubmit");
+            Tap(page + "/mBankTapArray/0");
+            Tap(page + "/mWithdrawSubmit");
             Assert.True(Harness.RunUntil(() => Harness.Shows("The interval between two clicks of the button is one minute.")));
+            Assert.Equal(95000, server.Accounts["ben"].Coins);
 
-            // the lobby's records page lists the days; a day lists its records
-            Click(lobby, "mTransactionButtonV");
-            UIBankRecordPage records = Page<UIBankRecordPage>();
-            Transform rows = Field<GameObject>(records, "mItemContent").transform;
-            Assert.True(Harness.RunUntil(() => rows.childCount == 1 && rows.GetChild(0).Find("time").GetComponent<Text>().text == "2026-01-02"));
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(rows.GetChild(0).Find("click").gameObject));
-            Assert.True(Harness.RunUntil(() => rows.childCount == 1 && rows.GetChild(0).Find("time").GetComponent<Text>().text == "2026-01-02 10:00"));
+            // the lobby's records page lists the day; the day lists its record
+            Tap(page + "/mBackButton");
+            Assert.True(Harness.RunUntil(() => ChipsShown() == mp.bds(95000)));
+            Tap(Lobby + "/mTransactionButtonV");
+            string row = "DyUIRoot/BankRecordPageVertical/mItemContent/mItemTemplate(Clone)";
+            string day = System.DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(Harness.RunUntil(() => Harness.Find(row + "/time")?.GetComponent<Text>().text == day));
+            Tap(row + "/click");
+            Assert.True(Harness.RunUntil(() => Harness.Find(row + "/time")?.GetComponent<Text>().text.StartsWith(day + " ") == true));
         }
         finally { server.Stop(); }
     }
@@ -240,30 +322,23 @@ public class PagesTests
         var server = Harness.StartServer();
         try
         {
-            Lobby(server, "bea");
-            // a table's seat opens it this way
-            UITakeCoinPage page = mn.bax(mn.bac(), false).GetComponent<UITakeCoinPage>();
-            Harness.RunUntil(() => false, 0.1f);
-            page.OpenTakeCoinPage(100000, 1000, 50000, "4", "1", 1, 2, true, 0);
-            Text amount = Field<Text>(page, "mTakeMoneyText");
-            Assert.Equal(mp.bds(50000), amount.text);
-            Click(page, "mAddBtn");
-            Assert.Equal(mp.bds(50000), amount.text);
-            Click(page, "mSubBtn");
-            Assert.Equal(mp.bds(50000 - 250), amount.text);
-            Harness.RunUntil(() => false, 0.1f);
-            Field<Scrollbar>(page, "mTakeScrollBar").value = 0f;
-            Assert.Equal(mp.bds(1000), amount.text);
-
-            Click(page, "mShowInputBtn");
-            UITakeCoinInputNumPage keypad = Field<UITakeCoinInputNumPage>(page, "mInputNumPage");
-            Button[] digits = Field<Button[]>(keypad, "mNumberButton");
-            foreach (int d in new[] { 9, 9 }) UnityEngine.EventSystems.EventSystem.Tap(digits[d].gameObject);
-            Click(keypad, "mOkBtn");
-            Assert.Equal(mp.bds(1000), amount.text);
-
-            Click(page, "mBuyBtn");
-            Assert.True(Harness.RunUntil(() => Object.FindObjectOfType<UITakeCoinPage>() == null));
+            LogIn(server, "bea");
+            const string page = "DyUIRoot/TakeCoinPageForVertical";
+            EnterTexasRoom1();
+            Tap("DyUIRoot/Game4/mPlayers/0/mSitdownRootObj/mSitdownButton");
+            // all the coins by default, within room 1's 1,000 .. 1,000,000
+            Assert.True(Harness.RunUntil(() => Harness.Shows(mp.bds(100000)) && Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text == mp.bds(100000)));
+            // a step is a 200th of the maximum
+            Tap(page + "/mSubBtn");
+            Assert.Equal(mp.bds(100000 - 5000), Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text);
+            // 99 on the keypad is under the minimum: the minimum is taken
+            Tap(page + "/mShowInputBtn");
+            foreach (char d in "99") Tap(page + "/mInputNumPage/mNumberButton/" + d);
+            Tap(page + "/mInputNumPage/mOkBtn");
+            Assert.Equal(mp.bds(1000), Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text);
+            Tap(page + "/mBuyBtn");
+            Assert.True(Harness.RunUntil(() => server.MemberOf(server.Accounts["bea"])?.chair == 0 && Harness.Find(page) == null));
+            Assert.Equal(99000, server.Accounts["bea"].Coins);
         }
         finally { server.Stop(); }
     }
@@ -271,23 +346,21 @@ public class PagesTests
     [Fact]
     public void BuyInBeyondTheBalanceOfACashAccountOffersTheBankInstead()
     {
-        var server = Harness.StartServer();
-        server.ChipsAccounts = false;
+        var server = CashServer();
         try
         {
-            // a cash account's login shows the announcement first; closing it goes on to the lobby
-            Harness.StartProgram(server);
-            Assert.True(Harness.Login("cal", "secret"));
-            Click(Page<UIAnnouncementPage>(), "mCloseButton");
-            Assert.True(Harness.RunUntilState("CStateHome"));
-            UITakeCoinPage page = mn.bax(mn.bac(), false).GetComponent<UITakeCoinPage>();
-            Harness.RunUntil(() => false, 0.1f);
-            // 500 in hand is under the table's minimum of 1000: the buy button only offers the bank
-            page.OpenTakeCoinPage(500, 1000, 50000, "4", "1", 1, 2, true, 0);
-            Click(page, "mBuyBtn");
-            Assert.NotNull(Page<UIBankPageForVertical>());
+            LogIn(server, "cal");
+            const string page = "DyUIRoot/TakeCoinPageForVertical";
+            EnterTexasRoom1();
+            Tap("DyUIRoot/Game4/mPlayers/0/mSitdownRootObj/mSitdownButton");
+            // 500,000 is more than the 100,000 in hand: the buy button only offers the bank
+            Tap(page + "/mShowInputBtn");
+            foreach (char d in "500000") Tap(page + "/mInputNumPage/mNumberButton/" + d);
+            Tap(page + "/mInputNumPage/mOkBtn");
+            Tap(page + "/mBuyBtn");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BankPageVertical") != null));
             // and nothing was sent: no seat, no coins taken
-            Assert.Null(server.RoomOf(server.Accounts["cal"]));
+            Assert.Equal(-1, server.MemberOf(server.Accounts["cal"]).chair);
             Assert.Equal(100000, server.Accounts["cal"].Coins);
         }
         finally { server.Stop(); }
@@ -299,18 +372,17 @@ public class PagesTests
         var server = Harness.StartServer();
         try
         {
-            Lobby(server, "sue");
-            long coins = server.Accounts["sue"].Coins;
-            // with the chips flag of the login the store path is the store page
-            UIStorePage page = mn.bax(mn.baf(), false).GetComponent<UIStorePage>();
-            GameObject content = Field<GameObject>(page, "m_ProductContent");
-            Assert.True(Harness.RunUntil(() => content.transform.childCount == 6));
-            Click(content.transform.GetChild(0).GetComponent<UIStorePageItem>(), "m_BuyButton");
-            UIMessageBoxPage confirm = Page<UIMessageBoxPage>();
-            Click(confirm, "mOkButton");
-            Harness.RunUntil(() => false, 1f);
+            LogIn(server, "sue");
+            // a chips account's cashier button opens the store
+            Tap(Lobby + "/mCashierButtonV");
+            string item = "DyUIRoot/StorePage/m_ProductContent/m_ProductItemPrefab(Clone)";
+            Assert.True(Harness.RunUntil(() => Find(item + "[5]") != null));
+            Tap(item + "[0]/m_BuyButton");
+            Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
+            Wait(1f);
             Assert.Null(UIStorePage.m_ProductWaitServer);
-            Assert.Equal(coins, server.Accounts["sue"].Coins);
+            Assert.Equal(100000, server.Accounts["sue"].Coins);
+            Assert.Equal(mp.bds(100000), ChipsShown());
         }
         finally { server.Stop(); }
     }
@@ -321,50 +393,32 @@ public class PagesTests
         var server = Harness.StartServer();
         try
         {
-            Click(Lobby(server, "bob"), "mShareInviteCodeButtonV");
-            UIBonusPage page = Page<UIBonusPage>();
-            Assert.NotNull(page);
-            Click(page, "mBackButton");
+            LogIn(server, "bob");
+            Tap(Lobby + "/mShareInviteCodeButtonV");
+            Assert.True(Harness.RunUntil(() => Object.FindObjectOfType<UIBonusPage>() != null));
+            Tap("DyUIRoot/BonusPage/mBackButton");
             Assert.True(Harness.RunUntil(() => Object.FindObjectOfType<UIBonusPage>() == null));
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void TopBannerShowsTheNoticeAndHidesAfterFiveSeconds()
+    public void LobbySnapViewMovesPageByPageWithItsArrowsAndATapOpensTheCentredGame()
     {
         var server = Harness.StartServer();
         try
         {
-            Lobby(server, "ned");
-            mn.bax(mn.sz, false).GetComponent<NotificationTopTipsPage>().OnShowContext("Server restarts soon");
-            Assert.True(Harness.Shows("Server restarts soon"));
-            Harness.RunUntil(() => false, 4f);
-            Assert.NotNull(Object.FindObjectOfType<NotificationTopTipsPage>());
-            Assert.True(Harness.RunUntil(() => Object.FindObjectOfType<NotificationTopTipsPage>() == null, 3f));
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
-    public void LobbySnapViewMovesPageByPageWithItsArrows()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            CenterViewPanel panel = Field<CenterViewPanel>(Lobby(server, "wes"), "mCVPV");
-            CenterView view = panel.GetComponentInChildren<CenterView>();
-            // the view's pages, named after their games
-            foreach (string id in new[] { "4", "5", "6" })
-                new GameObject(id).transform.SetParent(Field<RectTransform>(view, "mContent"), false);
-            Assert.Equal("4", view.getPagePointer().name);
-            Click(panel, "mRightButton");
-            Click(panel, "mRightButton");
-            Assert.Equal("6", view.getPagePointer().name);
-            Click(panel, "mRightButton");
-            Assert.Equal("6", view.getPagePointer().name);
-            Click(panel, "mLeftButton");
+            LogIn(server, "wes");
+            CenterView view = Harness.Find(Lobby + "/mCVP/View").GetComponent<CenterView>();
+            // with every game listed the view starts at its last page, the number game (7)
+            Assert.True(Harness.RunUntil(() => view.getPagePointer().name == "7"));
+            Tap(Lobby + "/mCVP/mRightButton");
+            Assert.Equal("7", view.getPagePointer().name);
+            Tap(Lobby + "/mCVP/mLeftButton");
+            Tap(Lobby + "/mCVP/mLeftButton");
             Assert.Equal("5", view.getPagePointer().name);
+            Tap(Lobby + "/mCVP/View/mContent/5");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/DuominoRoomPageVertical/mRoomItemParent/3") != null));
         }
         finally { server.Stop(); }
     }
@@ -375,14 +429,15 @@ public class PagesTests
         var server = Harness.StartServer();
         try
         {
-            UILobbyForVerticalReal lobby = Lobby(server, "quin");
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(lobby.transform.Find("QuickSeatButton").gameObject));
-            UIQuickSeatPage page = Page<UIQuickSeatPage>();
+            LogIn(server, "quin");
+            Tap(Lobby + "/QuickSeatButton");
+            UIQuickSeatPage page = null;
+            Assert.True(Harness.RunUntil(() => (page = Object.FindObjectOfType<UIQuickSeatPage>()) != null));
             // the server's Texas tables seat nine: once the open kinds are in, only that size tab shows
             Button[] sizes = Field<Button[]>(page, "mPlayerLimitTapBar");
             Assert.True(Harness.RunUntil(() => sizes[7].gameObject.activeSelf && !sizes[0].gameObject.activeSelf));
             UnityEngine.EventSystems.EventSystem.Tap(Field<Button[]>(page, "mTableLimitTapBar")[1].gameObject);
-            Click(page, "mSearchBtn");
+            UnityEngine.EventSystems.EventSystem.Tap(Field<Button>(page, "mSearchBtn").gameObject);
             Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["quin"])?.GameId == "4"));
             Assert.Equal(3, server.RoomOf(server.Accounts["quin"]).RoomType);
             Assert.True(Harness.RunUntilState("CStateGame"));
@@ -396,41 +451,47 @@ public class PagesTests
         var server = Harness.StartServer();
         try
         {
-            Transform list = Lobby(server, "cora").transform.Find("GameList");
-            Transform domino = list.Find("5"), texas = list.Find("4");
+            LogIn(server, "cora");
+            Transform domino = Harness.Find(Lobby + "/GameList/5").transform, texas = Harness.Find(Lobby + "/GameList/4").transform;
             // laid out along the curves: the first game in the middle, the other beside it
             Assert.True(Harness.RunUntil(() => domino.localPosition.x > 0f && texas.localPosition.x == 0f));
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(domino.gameObject));
+            Tap(Lobby + "/GameList/5");
             Assert.True(Harness.RunUntil(() => domino.localPosition.x == 0f && texas.localPosition.x < 0f));
             Assert.Null(Object.FindObjectOfType<UIRoomDuominoPage>());
-            Harness.RunUntil(() => false, 0.1f);
-            UnityEngine.EventSystems.EventSystem.Tap(domino.gameObject);
-            UIRoomDuominoPage rooms = Page<UIRoomDuominoPage>();
-            Assert.True(Harness.RunUntil(() => Field<Transform>(rooms, "mRoomItemParent").childCount == 3));
+            Wait(0.1f);
+            Tap(Lobby + "/GameList/5");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/DuominoRoomPageVertical/mRoomItemParent/3") != null));
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void FirstLoginAsksForANameOfThreeToTwelveLettersAndAnAvatar()
+    public void RegisteredAccountIsNamelessAndItsFirstLoginAsksForANameOfThreeToTwelveLettersAndAnAvatar()
     {
         var server = Harness.StartServer();
         try
         {
-            var account = server.Accounts["kim"] = new GameServer.Account { Id = server.NextId(), Name = string.Empty, Password = "secret" };
-            Lobby(server, "kim");
-            UIInputNamePage page = Page<UIInputNamePage>();
-            GameObject heads = Field<GameObject>(page, "mRootObject");
-            Click(heads.transform.GetChild(3).GetComponent<UIProfilePageItem>(), "mHeadItemButton");
-            Assert.True(Harness.RunUntil(() => account.Head == 3));
-            InputField name = Field<InputField>(page, "mNameInputField");
-            name.text = "ki";
-            Click(page, "mSubmitButton");
-            Harness.RunUntil(() => false, 0.5f);
+            Harness.StartProgram(server);
+            const string register = Harness.LoginPage + "/mRegisterPage", page = "DyUIRoot/InputNamePage";
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mRegisterButton") != null && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected));
+            Tap(Harness.LoginPage + "/mRegisterButton");
+            Harness.Type(register + "/mAccountInput", "kim");
+            Harness.Type(register + "/mPasswordInput", "secret");
+            Harness.Type(register + "/mConfirmInput", "secret");
+            Tap(register + "/mRegisterButton");
+            // registering logs in; the nameless account gets the first-login page over the lobby
+            Tap(page + "/mRootObject/mHeadItemPrefab(Clone)[3]/mHeadItemButton", 10f);
+            var account = server.Accounts["kim"];
             Assert.Equal(string.Empty, account.Name);
-            name.text = "kimberly";
-            Click(page, "mSubmitButton");
-            Assert.True(Harness.RunUntil(() => account.Name == "kimberly" && Object.FindObjectOfType<UIInputNamePage>() == null));
+            Assert.True(Harness.RunUntil(() => account.Head == 3));
+            Harness.Type(page + "/mNameInputField", "ki");
+            Tap(page + "/mSubmitButton");
+            Wait(0.5f);
+            Assert.Equal(string.Empty, account.Name);
+            Harness.Type(page + "/mNameInputField", "kimberly");
+            Tap(page + "/mSubmitButton");
+            Assert.True(Harness.RunUntil(() => account.Name == "kimberly" && Harness.Find(page) == null));
+            Assert.True(Harness.Shows("kimberly"));
         }
         finally { server.Stop(); }
     }
