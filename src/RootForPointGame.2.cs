@@ -229,18 +229,10 @@ public partial class RootForPointGame : MonoBehaviour
 		this.ShowTip(text);
 	}
 
-	/// <summary>Opens the chat page, or closes it.</summary>
+	/// <summary>The chat page shows its chat (true) or the moves (false): the next opening starts there.</summary>
 	public void HandleChatModule(bool open)
 	{
-		GameObject chatPage = RenteZo<PointGame.UGUIHelper>.GetInstance().ChatPagePrefab;
-		if (open)
-		{
-			PointGame.UGUIHelper.OpenPage(chatPage);
-		}
-		else if (chatPage != null)
-		{
-			PointGame.UGUIHelper.ClosePage(chatPage);
-		}
+		this.ClickChatPageIsChat(open);
 	}
 
 	/// <summary>A face-up domino tile by its pips (index 0 the back).</summary>

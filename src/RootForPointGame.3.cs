@@ -132,6 +132,12 @@ public partial class RootForPointGame
 		this.mFixRoomTexasInfoCache = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
 		this.mMaxGold = this.mFixRoomTexasInfoCache.maxGold;
 		this.mMaxPlayer = room.roomInfo.maxmember > 5 ? 7 : 5;
+		// the room's three jackpot stakes on the buy panel's buttons
+		int[] jackpots = this.mFixRoomTexasInfoCache.buyJackpotList;
+		if (jackpots != null && jackpots.Length == 3)
+		{
+			this.mGame4BuyJackpot.SetJackpotValues(jackpots[0], jackpots[1], jackpots[2]);
+		}
 	}
 
 	/// <summary>
@@ -153,6 +159,48 @@ public partial class RootForPointGame
 		}
 		this.m_3DController.Init(this.mMaxPlayer);
 		this.SeatMembers();
+		this.mChatButton.onClick.AddListener(this.OpenChatPage);
+		this.mAddChipsButton.onClick.AddListener(this.OpenAddChipsPage);
+		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, this.OnChat);
+	}
+
+	/// <summary>The chat page: short messages and emotions to send, and the round's moves.</summary>
+	private void OpenChatPage()
+	{
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+		GameObject page = PointGame.UGUIHelper.OpenPage(RenteZo<PointGame.UGUIHelper>.GetInstance().ChatPagePrefab);
+		if (page != null)
+		{
+			page.SetActive(true);
+			page.GetComponent<UIPointChatPage>().InitPageInfo(this.mGameMoveList, this.mChatPageIsChat);
+		}
+	}
+
+	/// <summary>Add chips: the take-coin page adds to the own chips on the table, up to the room's maximum.</summary>
+	private void OpenAddChipsPage()
+	{
+		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		if (selfChair < 0 || room == null || this.mFixRoomTexasInfoCache == null)
+		{
+			return;
+		}
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+		GameObject page = mn.bax(mn.bac(), false);
+		if (page != null)
+		{
+			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(RenteZo<LoginManager>.GetInstance().bxj().coin, this.mFixRoomTexasInfoCache.minGold, this.mFixRoomTexasInfoCache.maxGold, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, this.mGamePlayerList[selfChair].ohe());
+		}
+	}
+
+	/// <summary>A chat line or emotion of this table shows at its sender's seat.</summary>
+	private void OnChat(MNetMsg msg)
+	{
+		ClientProto.SC_CMD_CHAT chat = msg.Parse<ClientProto.SC_CMD_CHAT>();
+		if (chat.body != null && chat.body.content != null && chat.body.gameid == this.mGameID)
+		{
+			this.UpdatePlayerSendChat(chat);
+		}
 	}
 
 	private void Update()
@@ -279,6 +327,7 @@ public partial class RootForPointGame
 
 	private void OnDisable()
 	{
+		LMNetManager.RemoveEventListener(enMSGID.CMD_CHAT, this.OnChat);
 		GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, this.OnGameMessage);
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, this.HandleSitDownEvent);
@@ -312,12 +361,15 @@ public partial class RootForPointGame
 		switch (arg.msgType)
 		{
 			case DominoProto.SubCmd.GAME_START:
+				this.mLogicSeq = arg.gameStart.logicSeq;
 				this.ProcessGameStart(arg.gameStart);
 				break;
 			case DominoProto.SubCmd.ASK_FOR_CHIP:
+				this.mLogicSeq = arg.askForChip.logicSeq;
 				this.ProcessNoticeBet(arg.askForChip);
 				break;
 			case DominoProto.SubCmd.SEND_BET:
+				this.mLogicSeq = arg.sendBet.logicSeq;
 				this.ProcessSubsPlayerBet(arg.sendBet);
 				break;
 			case DominoProto.SubCmd.SEND_HAND_CARD:
@@ -325,7 +377,9 @@ public partial class RootForPointGame
 				this.ProcessSendHandCard(arg.sendHandCard);
 				break;
 			case DominoProto.SubCmd.COMP_CARDS:
+				this.mLogicSeq = arg.compCards.logicSeq;
 				this.ShowTableResult(arg.compCards);
+				this.ShowRoundResult(arg.compCards);
 				// the round is over: a seated player may buy into the next round's jackpot
 				this.RefreshBuyJackpotState();
 				break;
@@ -344,12 +398,45 @@ public partial class RootForPointGame
 		}
 	}
 
-	/// <summary>Each pot's compare result on the seats of its players.</summary>
+	/// <summary>
+	/// The round's end: each pot's compare result (the winners' hand on their seats, a line in the
+	/// moves), and every player's chips as the server paid them, on the 2D seat and the 3D chair.
+	/// </summary>
+	private void ShowRoundResult(DominoProto.SC_SUBS_COMP_CARDS_RES res)
+	{
+		int self = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		foreach (DominoProto.PotCmpRes pot in res.GameResult ?? new DominoProto.PotCmpRes[0])
+		{
+			if (pot.CmpPlayerList == null || pot.CmpPlayerList.Length == 0)
+			{
+				continue;
+			}
+			int[] winners = pot.WinnerList ?? new int[0];
+			this.ProcessPotCompareResult(pot, System.Array.IndexOf(winners, self) < 0);
+			foreach (int chair in winners)
+			{
+				if (chair >= 0 && chair < this.mGamePlayerList.Count)
+				{
+					this.mGamePlayerList[chair].ohn(pot);
+				}
+			}
+		}
+		foreach (DominoProto.CmpPlayer player in res.AllPlayerCmpRes ?? new DominoProto.CmpPlayer[0])
+		{
+			if (player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
+			{
+				this.mGamePlayerList[player.CharId].bnwu(player.totalJetton, true);
+				this.m_3DController.SetPlayerChips(player.CharId, player.totalJetton);
+			}
+		}
+	}
+
+	/// <summary>Each pot's compare result on the seats of its players (a pot won as the others folded shows no hands).</summary>
 	private void ShowPotCmpResult(DominoProto.PotCmpRes potCmpRes, float showTime, bool isLose)
 	{
 		foreach (DominoProto.CmpPlayer player in potCmpRes.CmpPlayerList)
 		{
-			if (player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
+			if (!player.directOver && player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
 			{
 				this.mGamePlayerList[player.CharId].ohp(player, player.cardList);
 			}

@@ -694,7 +694,7 @@ public class UIGame10Root : MonoBehaviour
                 // amount passed is the wallet outside the table, allPacketJetton - totalJetton.
                 if (body.chairBetSure[j].totalJetton - body.chairBetSure[j].bet < minCoin)
                 {
-                    GameObject obj = mn.baw(mn.ue, mr.xg);
+                    GameObject obj = mn.baw(mn.ui, mr.xg);
                     if (obj != null)
                     {
                         UIBandarTip adtip = obj.GetComponent<UIBandarTip>();

@@ -7,6 +7,21 @@ using UnityEngine;
 /// </summary>
 public class UIRoomBanderADQPage : UIRoomListPage
 {
+    /// <summary>The seat search: picks a table limit and size, then quick-seats (its page closes with the room page).</summary>
+    [SerializeField]
+    private UnityEngine.UI.Button mQuickSeatButton;
+
+    private void Start()
+    {
+        mQuickSeatButton.onClick.AddListener(() => mn.bax(mn.ud).GetComponent<UIBdADQSeatPage>().OpenQuickSeatPage("10"));
+    }
+
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        mn.bas(mn.ud);
+    }
+
     [Serializable]
     public class RoomInfo
     {

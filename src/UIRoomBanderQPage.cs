@@ -7,6 +7,21 @@ using UnityEngine;
 /// </summary>
 public class UIRoomBanderQPage : UIRoomListPage
 {
+    /// <summary>The seat search: picks a table limit and size, then quick-seats (its page closes with the room page).</summary>
+    [SerializeField]
+    private UnityEngine.UI.Button mQuickSeatButton;
+
+    private void Start()
+    {
+        mQuickSeatButton.onClick.AddListener(() => mn.bax(mn.tw).GetComponent<UIBdQSeatPage>().OpenQuickSeatPage("9"));
+    }
+
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        mn.bas(mn.tw);
+    }
+
     [Serializable]
     public class RoomInfo
     {

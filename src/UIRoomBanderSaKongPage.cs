@@ -7,6 +7,21 @@ using UnityEngine;
 /// </summary>
 public class UIRoomBanderSaKongPage : UIRoomListPage
 {
+    /// <summary>The seat search: picks a table limit and size, then quick-seats (its page closes with the room page).</summary>
+    [SerializeField]
+    private UnityEngine.UI.Button mQuickSeatButton;
+
+    private void Start()
+    {
+        mQuickSeatButton.onClick.AddListener(() => mn.bax(mn.uk).GetComponent<UIBdSKSeatPage>().OpenQuickSeatPage("11"));
+    }
+
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        mn.bas(mn.uk);
+    }
+
     [Serializable]
     public class RoomInfo
     {

@@ -36,16 +36,43 @@ public class CardsBBandarTests
         finally { server.Stop(); }
     }
 
-    /// <summary>Logs in and enters the game's first Bandar room, until the table has started.</summary>
+    static readonly System.Collections.Generic.Dictionary<string, string> RoomPages = new System.Collections.Generic.Dictionary<string, string>
+    {
+        ["8"] = "BandarDaDuRoomPage", ["9"] = "BandarQRoomPage", ["10"] = "BandarADuQRoomPage", ["11"] = "BandarSaKongRoomPage",
+    };
+
+    /// <summary>Logs in, opens the game's lobby tile (tap to centre, tap again) and its first room's row, until the table has started.</summary>
     static void EnterTable(GameServer.Server server, string account, string gameId)
     {
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, gameId.PadLeft(2, '0') + "1");
+        string row = "DyUIRoot/" + RoomPages[gameId] + "/mRoomItemParent/" + gameId.PadLeft(2, '0') + "1/mPlayItemButton";
+        OpenRoomList(gameId, row);
+        Assert.True(Harness.Tap(row));
         Assert.True(Harness.RunUntilState("CStateGame"));
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 5f));
         // the table started from the room snapshot and took its logic sequence
         Assert.Equal(0, LogicSeq(gameId));
+    }
+
+    /// <summary>The lobby's game tile: a tile off the centre of the carousel comes to it (once still); the centred tile opens the room list.</summary>
+    internal static void OpenRoomList(string gameId, string shown)
+    {
+        for (int tap = 0; tap < 4 && Harness.Find(shown) == null; tap++)
+        {
+            UnityEngine.EngineLoop.Run(0.6f);
+            Harness.Tap(Harness.LobbyPage + "/GameList/" + gameId);
+            Harness.RunUntil(() => Harness.Find(shown) != null, 1.5f);
+        }
+        Assert.NotNull(Harness.Find(shown));
+    }
+
+    /// <summary>A finger put on the object and moved by (dx, dy) over five steps, then lifted.</summary>
+    static void Drag(string path, float dx, float dy)
+    {
+        var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(path));
+        for (int i = 0; i < 5; i++) UnityEngine.EventSystems.EventSystem.Move(finger, new UnityEngine.Vector2(dx / 5, dy / 5));
+        UnityEngine.EventSystems.EventSystem.Release(finger);
     }
 
     [Theory]
@@ -58,31 +85,87 @@ public class CardsBBandarTests
         var server = Harness.StartServer();
         try
         {
-            string account = "seat" + gameId, table = "DyUIRoot/Game" + gameId + "/";
+            string account = "seat" + gameId, table = "DyUIRoot/Game" + gameId + "/", mine = table + seats + "/2/";
             EnterTable(server, account, gameId);
             var me = server.Accounts[account];
-            // the seat's sit button opens the buy-in page, whose buy button sits the player down
-            Assert.True(Harness.Tap(table + seats + "/2/imgSit"));
+            // the house is the bandar on chair 0
+            Assert.True(Harness.Shows("Bandar"));
+            // the seat's sit button opens the buy-in page, whose buy button sits the player down and closes it
+            Assert.True(Harness.Tap(mine + "imgSit"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + buyPage + "/mBuyBtn") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/" + buyPage + "/mBuyBtn"));
             Assert.True(Harness.RunUntil(() => server.MemberOf(me)?.chair == 2, 5f));
-            // seated at a table waiting for bets: the bet page opens; its bet runs the round to the result
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + buyPage) == null, 5f));
+            // seated at a table waiting for bets: the bet page opens; its bet deals the own hand
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + stakesPage + "/mBetBtn") != null, 5f));
-            int seq = LogicSeq(gameId);
             Assert.True(Harness.Tap("DyUIRoot/" + stakesPage + "/mBetBtn"));
-            Assert.True(Harness.RunUntil(() => LogicSeq(gameId) == seq + 6, 10f));
-            // rebet: the same stake again, a second round
+            if (gameId == "8")
+            {
+                // the dice stop after the dealing time and show their points on the own seat
+                Assert.True(Harness.RunUntil(() => Harness.Find(mine + "sieveNum") != null, 8f));
+            }
+            else if (gameId == "11")
+            {
+                // the third card is squeezed face up
+                string squeeze = table + "CuoPai/Canvas/CuoPaiShowPuKe";
+                Assert.True(Harness.RunUntil(() => Harness.Find(squeeze + "/mCardBack") != null, 5f));
+                Drag(squeeze, 0, 300);
+                Assert.Null(Harness.Find(squeeze + "/mCardBack"));
+            }
+            else
+            {
+                // the second tile is peeked by a drag; a double tap throws the tiles on the table (the hit)
+                string card = table + "HandCard/BigCardBkg";
+                Assert.True(Harness.RunUntil(() => Harness.Find(card + "/rotateCard") != null, 5f));
+                Drag(card, -500, 0);
+                Assert.Null(Harness.Find(card + "/rotateCard"));
+                for (int tap = 0; tap < 3 && Harness.Find(card) != null; tap++)
+                {
+                    Harness.Tap(card);
+                    UnityEngine.EngineLoop.Run(0.3f);
+                }
+                Assert.True(Harness.RunUntil(() => Harness.Find(table + "HandCard") == null, 3f));
+            }
+            // rebet: the next round bets the same stake by itself
             Assert.True(Harness.Tap(table + "sameGame"));
-            Assert.True(Harness.RunUntil(() => LogicSeq(gameId) == seq + 13, 10f));
-            // stand: the seat empties and the chips go back to the coins
+            // the result: the winner's seat (the player's or the house's) shows its win
+            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "winOrLoss/Text") != null || Harness.Find(table + seats + "/0/winOrLoss/Text") != null, 12f));
+            long afterFirst = server.MemberOf(me).jetton;
+            Assert.True(Harness.RunUntil(() => server.MemberOf(me).jetton == afterFirst - 1000, 8f));
+            // stand, asked in a round dealt, stands the player up at its end: the chips go back to the coins
             Assert.True(Harness.Tap(table + "standUp"));
-            Assert.True(Harness.RunUntil(() => LogicSeq(gameId) == seq + 15, 10f));
-            Assert.Equal(-1, server.MemberOf(me).chair);
+            Assert.True(Harness.RunUntil(() => server.MemberOf(me).chair == -1, 20f));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NetTipsPage") == null, 3f));
             // back to lobby: the table's lobby button takes the player out of the room and back to the lobby
             Assert.True(Harness.Tap(table + "renRoom"));
             Assert.True(Harness.RunUntil(() => server.RoomOf(me) == null, 5f));
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null && Harness.Find("DyUIRoot/Game" + gameId) == null, 5f));
+            Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Theory]
+    [InlineData("8", "BandarSeat")]
+    [InlineData("11", "SaKongSeat")]
+    public void BandarSeatSearchSeatsAtATableOfTheLimit(string gameId, string seatPage)
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("search" + gameId, "secret"));
+            OpenRoomList(gameId, "DyUIRoot/" + RoomPages[gameId] + "/mQuickSeatButton");
+            // the room page's seat search: the second table limit (room type 3), then search
+            Assert.True(Harness.Tap("DyUIRoot/" + RoomPages[gameId] + "/mQuickSeatButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + seatPage + "/mSearchBtn") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/" + seatPage + "/mTableLimitTapBar/1"));
+            Assert.True(Harness.Tap("DyUIRoot/" + seatPage + "/mSearchBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 5f));
+            Assert.Equal(3, server.RoomOf(server.Accounts["search" + gameId]).RoomType);
+            // the search page closed with the room pages
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + seatPage) == null, 3f));
         }
         finally { server.Stop(); }
     }

@@ -11,26 +11,32 @@ public class CardsBPointTests
         (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
     const string Table = "DyUIRoot/PointGame/";
+    const string BuyIn = "DyUIRoot/TakeCoinPageForVertical/";
+    const string MyChips = Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/mChipsText";
 
     /// <summary>From the lobby to the point table, sat on a 3D chair, until the three tiles and the own turn.</summary>
-    static RootForPointGame SitAndDeal(GameServer.Server server)
+    static RootForPointGame SitAndDeal(GameServer.Server server, long buyIn = 100000)
     {
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby("point", "secret"));
         LoginManager.IsSkin11 = true;
-        RenteZo<LobbyManager>.GetInstance().EnterRoom("5", "1");
+        // the lobby's point tile (tap to centre, tap again) opens the room list; a row enters its table
+        string row = "DyUIRoot/PointGameRoomPage/mRoomItemParent/1/mRoomPageItemButton";
+        CardsBBandarTests.OpenRoomList("5", row);
+        Assert.True(Harness.Tap(row));
         Assert.True(Harness.RunUntilState("CStateGame"));
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGame") != null, 5f));
         var root = RootForPointGame.GetInstance();
         var lobby = RenteZo<LobbyManager>.GetInstance();
-        // an empty chair of the 3D table (its head, wired in the editor) offers the seat; the
-        // buy-in page sits the player down on the 2D seat and the 3D chair
-        Component chair = Harness.Find(Table + "m_3DController/m_PlayerInfoItems/0").GetComponents<Component>().First(c => c.GetType().Name == "Point3DPlayerInfo");
-        chair.GetType().GetMethod("OnInfoClick").Invoke(chair, null);
-        UITakeCoinPage buyIn = null;
-        Assert.True(Harness.RunUntil(() => (buyIn = Object.FindObjectOfType<UITakeCoinPage>()) != null, 5f));
-        Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(buyIn, "mBuyBtn").gameObject));
-        Assert.True(Harness.RunUntil(() => lobby.GetSelfChair() >= 0, 5f));
+        // an empty 2D seat (named as the seat code parses it) offers the seat; the buy-in page
+        // sits the player down with the amount typed on its keypad
+        Assert.True(Harness.Tap(Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownButton"));
+        Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
+        Assert.True(Harness.Tap(BuyIn + "mShowInputBtn"));
+        foreach (char digit in buyIn.ToString()) Assert.True(Harness.Tap(BuyIn + "mInputNumPage/mNumberButton/" + digit));
+        Assert.True(Harness.Tap(BuyIn + "mInputNumPage/mOkBtn"));
+        Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
+        Assert.True(Harness.RunUntil(() => lobby.GetSelfChair() == 0, 5f));
         var seat = Field<System.Collections.Generic.List<PointGame.UIPointPlayer>>(root, "mGamePlayerList")[lobby.GetSelfChair()];
         Assert.Equal(server.Accounts["point"].Name, seat.ohu());
         // the deal: three tiles, then the own turn opens the turn bar
@@ -46,7 +52,7 @@ public class CardsBPointTests
         var server = Harness.StartServer();
         try
         {
-            var root = SitAndDeal(server);
+            var root = SitAndDeal(server, 50000);
             // a check pre-selected on the user bar answers the next turn by itself; the bar's check
             // answers this one: the fourth tile, then the result
             Assert.True(Harness.Tap(Table + "mUserBar/mUserBarItemArray/CheckButton"));
@@ -55,10 +61,13 @@ public class CardsBPointTests
             Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4, 5f));
             Assert.True(Harness.RunUntil(() => !server.Accounts["point"].Data.ContainsKey("round5"), 5f));
             Assert.Equal(0, root.cUserBarIndex);
-            // between rounds the jackpot panel is back; the server's reply (read from body.privatedata) shows its tip
+            // the result shows the chips the server paid, and the table keeps the round's logic sequence
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(server.Accounts["point"]).jetton), 5f));
+            Assert.True(root.GetLogicSeq() > 0);
+            // between rounds the jackpot panel is back with the room's tiers; its first (500 at a room of type 1) is bought
             Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mGame4BuyJackpot/m500Button") != null, 5f));
             Assert.True(Harness.Tap(Table + "mGame4BuyJackpot/m500Button"));
-            Assert.True(Harness.RunUntil(() => Harness.Shows(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_4)), 5f));
+            Assert.True(Harness.RunUntil(() => server.Accounts["point"].Data.TryGetValue("jackpot5", out var j) && (int)j == 500, 5f));
             // Escape asks to leave the table; OK goes back to the lobby
             Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
@@ -67,6 +76,37 @@ public class CardsBPointTests
             Assert.Null(server.RoomOf(server.Accounts["point"]));
             // the lobby opens the point game's room list again
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGameRoomPage/mRoomItemParent/1/mRoomPageItemButton") != null, 5f));
+        }
+        finally { LoginManager.IsSkin11 = false; server.Stop(); }
+    }
+
+    [Fact]
+    public void PointGameFoldEndsTheRoundThenChatsAndAddsChips()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAndDeal(server, 50000);
+            var account = server.Accounts["point"];
+            // a fold ends the round at once: the house takes the blinds
+            Assert.True(Harness.Tap(Table + "mTurnBar/mFoldButton"));
+            Assert.True(Harness.RunUntil(() => !account.Data.ContainsKey("round5"), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(account).jetton), 5f));
+            // the chat page's quick message goes to the table (the server hands it back)
+            int chats = 0;
+            LMNetManager.AddEventListener(enMSGID.CMD_CHAT, m => chats++);
+            Assert.True(Harness.Tap(Table + "mChatButton"));
+            string item = "DyUIRoot/m_PointGameChatPagePrefab/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
+            Assert.True(Harness.RunUntil(() => Harness.Find(item + "/mItemButton") != null, 5f));
+            Assert.True(Harness.Tap(item + "/mItemButton"));
+            Assert.True(Harness.RunUntil(() => chats == 1, 5f));
+            // add chips: the take-coin page adds the coins off the table to the chips on it
+            long chips = server.MemberOf(account).jetton;
+            Assert.True(Harness.Tap(Table + "mAddChipsButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
+            Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => server.MemberOf(account).jetton == chips + 50000, 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(chips + 50000), 5f));
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
     }

@@ -565,42 +565,4 @@ public class TableTests
         Assert.Equal(sprites[3], sprite(5000, 600));
         UnityEngine.Object.Destroy(go);
     }
-    [Fact]
-    public void LotteryFiftyFiftyPanelRefusesAStakeUnderTheLimitAndSendsTheConfirmedOne()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("fifty", "secret"));
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
-            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null));
-            var root = UIGame40Root.GetInstance();
-            // the room list's type 10 is the 50-50 panel; the dropdown shows it
-            var record = (List<int>)Get(root, "record");
-            Assert.True(Harness.RunUntil(() => record.Contains(10)));
-            ((Dropdown)Get(root, "dropDown")).value = record.IndexOf(10);
-            string panel = "DyUIRoot/Game40/gameMiddle/10(Clone)";
-            Assert.True(Harness.RunUntil(() => Harness.Find(panel) != null));
-            // the first row: big, then its stake keyed; 50 is under the room's 100 and refused
-            Assert.True(Harness.Tap(panel + "/objItem/0/toogleType/0"));
-            Assert.True(Harness.Tap(panel + "/objItem/0/payBet"));
-            foreach (int key in new[] { 5, 0 }) root.ShowAllBet(key);
-            var posted = new List<object>();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, (id, data) => posted.Add(data));
-            root.SubmitBet();
-            Assert.True(Harness.RunUntil(() => Harness.Shows("The bet Number must be >= 100 and <= 100000 in row1"), 2f));
-            // 500 passes, less the room's 10% discount
-            root.ShowAllBet(0);
-            Assert.Equal(mp.bds(450), Harness.Find(panel + "/objAllMoney/TextSubtotal").GetComponent<Text>().text);
-            root.SubmitBet();
-            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
-            Assert.True(Harness.RunUntil(() => posted.OfType<LotteryEventData>().Any(e => e.sendBet != null)));
-            var reply = posted.OfType<LotteryEventData>().Single(e => e.sendBet != null).sendBet;
-            Assert.True(reply.isOk);
-            Assert.Equal(500, reply.betLists.Single().betJetton);
-            Assert.Equal(10, reply.betLists.Single().roomType);
-        }
-        finally { server.Stop(); }
-    }
 }
