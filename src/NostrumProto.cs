@@ -6,6 +6,8 @@ namespace NostrumProto
 	/// <summary>A paytable row: the gem type (1-based, the index into the root's icons) and its odds.</summary>
 	[Serializable] public class GameOddsUnit { public int type; public int odds; }
 	[Serializable] public class RoomUnit { public int roomId; public string playerName; public bool bIsCanPlay; }
+	/// <summary>A table of the game as the room entered holds it: the bet of a spin and the paytable.</summary>
+	[Serializable] public class TableInfo { public int betCnt; public GameOddsUnit[] gameOddsList; }
 	[Serializable] public class SC_SUBS_QUERY_ROOMLIST { public int roomType; public int[] roomTypeList; public RoomUnit[] roomList; public long showJetton; public string willShowMessage; }
 }
 

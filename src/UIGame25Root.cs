@@ -39,6 +39,25 @@ public class UIGame25Root : MonoBehaviour
 	[SerializeField]
 	private Button m_SpinButton;
 
+	/// <summary>The coins, the bet of a spin and the last spin's win, shown when its reels land.</summary>
+	[SerializeField]
+	private Text m_CoinText;
+
+	[SerializeField]
+	private Text m_BetText;
+
+	[SerializeField]
+	private Text m_WinText;
+
+	/// <summary>The paytable (UIGame25Rule) and the way back to the lobby.</summary>
+	[SerializeField]
+	private Button m_RuleButton;
+
+	[SerializeField]
+	private Button m_BackButton;
+
+	private GameOddsUnit[] _odds = new GameOddsUnit[0];
+
 	/// <summary>idle while nothing spins; noClick once a spin is under way or stopped by the player.</summary>
 	public StopState stop = StopState.idle;
 
@@ -64,6 +83,58 @@ public class UIGame25Root : MonoBehaviour
 	private void Awake()
 	{
 		s_instance = this;
+	}
+
+	/// <summary>The table entered: its bet and paytable, and the player's coins on it.</summary>
+	private void Start()
+	{
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		if (room != null && room.roomInfo != null && !string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate))
+		{
+			TableInfo table = JsonUtility.FromJson<TableInfo>(room.roomInfo.fixRoomPrivate);
+			_bet = table.betCnt > 0 ? table.betCnt : _bet;
+			_odds = table.gameOddsList ?? _odds;
+			ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == RenteZo<LoginManager>.GetInstance().bxj().id);
+			_coins = me == null ? 0 : me.jetton;
+		}
+		m_RuleButton.onClick.AddListener(OpenRule);
+		m_BackButton.onClick.AddListener(ShowExitBox);
+		ShowTexts();
+	}
+
+	private void ShowTexts()
+	{
+		m_CoinText.text = mp.bds(_coins);
+		m_BetText.text = mp.bds(_bet);
+		m_WinText.text = mp.bds(_lastWin);
+	}
+
+	/// <summary>The paytable: each gem's odds.</summary>
+	private void OpenRule()
+	{
+		GameObject page = mn.bax("UIGame25Rule");
+		if (page != null)
+		{
+			page.GetComponent<UIGame25Rule>().JieShouArr(_odds);
+		}
+	}
+
+	/// <summary>The back button asks first; OK leaves the table for the lobby.</summary>
+	private void ShowExitBox()
+	{
+		mn.bax(mn.zt(), false).GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL,
+			RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
+			RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
+	}
+
+	private void OnExitBoxResult(MessageBoxResult result)
+	{
+		mn.bas(mn.zt());
+		if (result == MessageBoxResult.OK)
+		{
+			_auto = false;
+			RenteZo<LobbyManager>.GetInstance().SendBackLobby();
+		}
 	}
 
 	private void OnEnable()
@@ -153,6 +224,7 @@ public class UIGame25Root : MonoBehaviour
 	private void EndSpin()
 	{
 		_spinning = false;
+		ShowTexts();
 		stop = StopState.idle;
 		ButtonSetActive();
 		if (_auto)
@@ -199,6 +271,7 @@ public class UIGame25Root : MonoBehaviour
 			_coins = msg.fail.curJetton;
 			_auto = false;
 			_spinning = false;
+			ShowTexts();
 			ButtonSetActive();
 		}
 	}

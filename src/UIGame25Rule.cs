@@ -64,7 +64,7 @@ public class UIGame25Rule : MonoBehaviour
     }
     void returnClick()
     {
-        mn.bax(mn.vr);
+        mn.bas(name);
     }
 
     

@@ -368,7 +368,7 @@ namespace Game17New
 
                 if (this._BetMenuButtonsH[z] != null)
                 {
-                    this._BetMenuButtonsH[z].GetComponentInChildren<Text>().text = _text;
+                    this._BetMenuButtonsH[z].GetComponentInChildren<Text>(true).text = _text;
                 }
                 else
                 {

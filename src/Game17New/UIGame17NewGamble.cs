@@ -5,8 +5,8 @@ namespace Game17New
 {
 	/// <summary>
 	/// Five Dragon New's gamble panel: the amount at stake, what a right colour (x2) and a right
-	/// suit (x4) would pay, the deal buttons' amounts (once, twice, four times), the card turned and
-	/// the history of the cards dealt.
+	/// suit (x4) would pay (the root's other half names them the deals once, twice and four times),
+	/// the card turned and the history of the cards dealt.
 	/// </summary>
 	internal class UIGame17NewGamble : MonoBehaviour
 	{
@@ -18,15 +18,6 @@ namespace Game17New
 
 		[SerializeField]
 		private Text m_SuitWinText;
-
-		[SerializeField]
-		private Text m_DealOnceText;
-
-		[SerializeField]
-		private Text m_DealTwiceText;
-
-		[SerializeField]
-		private Text m_DealFourTimesText;
 
 		[SerializeField]
 		private Image m_CardImage;
@@ -46,6 +37,10 @@ namespace Game17New
 		[SerializeField]
 		private Button[] m_GuessButtons;
 
+		/// <summary>Takes the amount at stake and leaves the gamble (the gamble's message 14 again).</summary>
+		[SerializeField]
+		private Button m_TakeButton;
+
 		/// <summary>Each guess button asks the root to gamble on its guess (its index as enCardSuit).</summary>
 		private void Start()
 		{
@@ -54,6 +49,7 @@ namespace Game17New
 				enCardSuit guess = (enCardSuit)i;
 				m_GuessButtons[i].onClick.AddListener(() => UIGame17NewRoot.Instance.OnClickGambleSelect(guess));
 			}
+			m_TakeButton.onClick.AddListener(UIGame17NewRoot.Instance.OnClickGambleStartBtn);
 		}
 
 		private static void SetText(Text text, long value)
@@ -123,17 +119,17 @@ namespace Game17New
 
 		internal void UpdateDealOnceCoinNum(long amount)
 		{
-			SetText(m_DealOnceText, amount);
+			SetText(m_GambleAmountText, amount);
 		}
 
 		internal void UpdateDealTwiceCoinNum(long amount)
 		{
-			SetText(m_DealTwiceText, amount);
+			SetText(m_ColorWinText, amount);
 		}
 
 		internal void UpdateDealFourTimesCoinNum(long amount)
 		{
-			SetText(m_DealFourTimesText, amount);
+			SetText(m_SuitWinText, amount);
 		}
 
 		/// <summary>The same amounts, counted up on the text.</summary>

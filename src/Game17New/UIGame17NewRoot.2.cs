@@ -575,7 +575,8 @@ namespace Game17New
             }
             else
             {
-                StateMachineManager.ChangeState("CStateHome", false);
+                mn.bas(mn.zt());
+                RenteZo<LobbyManager>.GetInstance().SendBackLobby();
                 _gTuichuBox = null;
             }
         }

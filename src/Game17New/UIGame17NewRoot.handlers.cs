@@ -158,6 +158,7 @@ namespace Game17New
 			if (mine != null)
 			{
 				m_PlayerInfoScp.SetServerChips(mine.jetton);
+				m_PlayerInfoScp.SetupPlayerInfo(mine.icon, mine.jetton, mine.name);
 			}
 			TableInfo table = string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate) ? null : JsonUtility.FromJson<TableInfo>(room.roomInfo.fixRoomPrivate);
 			if (table == null)

@@ -163,6 +163,8 @@ namespace Game17New
 			{
 				m_GameTextScp.UpdateLnCurWin(totalWin);
 			}
+			// the round is shown: the coins are the server's
+			m_PlayerInfoScp.ApplyServerChips(true);
 		}
 
 		/// <summary>A red envelope flies into the lotus counter, which shows.</summary>
@@ -200,10 +202,10 @@ namespace Game17New
 			return (long)_roomType;
 		}
 
-		/// <summary>The total bet of a spin (bet x lines).</summary>
+		/// <summary>The other half's name for the coin ratio: gamble amounts are divided by it to be shown.</summary>
 		internal long GetCurBetCount()
 		{
-			return (long)CurTotalBet;
+			return GetCoinRatio();
 		}
 
 			/// <summary>The player chose the dragon of the free games (sub-command 3).</summary>
@@ -296,6 +298,7 @@ namespace Game17New
 			yield return new WaitForSeconds(m_ShowDelayTime);
 			SetActive(m_GambleRoot, false);
 			SetGameStatus(enGameState.enGameState_In_CommonGame);
+			m_PlayerInfoScp.ApplyServerChips(true);
 			_gambleLeaveCor = null;
 		}
 			/// <summary>The reels' result as rows x reels: each row list names its row.</summary>

@@ -266,11 +266,13 @@ namespace Game17New
 
         /// <summary>
         /// Plays the click sound, then asks the lobby to enter this row's room; -1 is passed as the
-        /// third argument unchanged.
+        /// third argument unchanged. A room entered ends the five-dragon guide: the table and the hub
+        /// are the new five-dragon's from then on.
         /// </summary>
         private void OnPlayButtonClick()
         {
             print("enter room : " + base.name);
+            PlayerPrefs.SetInt(LobbySlotScrollView.FiveDragonGuideKey, 1);
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
             RenteZo<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
         }

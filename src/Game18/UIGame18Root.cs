@@ -23,6 +23,27 @@ namespace Game18
 		[SerializeField]
 		private UIGame18SpinButton m_SpinButton;
 
+		/// <summary>The coins, the bet of a spin and the last round's win.</summary>
+		[SerializeField]
+		private UnityEngine.UI.Text m_CoinText;
+
+		[SerializeField]
+		private UnityEngine.UI.Text m_BetText;
+
+		[SerializeField]
+		private UnityEngine.UI.Text m_WinText;
+
+		/// <summary>The last round's record (UIGame18RecordPage) and the way back to the lobby.</summary>
+		[SerializeField]
+		private UnityEngine.UI.Button m_RecordButton;
+
+		[SerializeField]
+		private UnityEngine.UI.Button m_BackButton;
+
+		private string _roomId = string.Empty;
+		private long _periode;
+		private GameObject _exitBox;
+
 		private int _logicSeq;
 		private int _bet = 25;
 		private bool _waitResult;
@@ -47,6 +68,54 @@ namespace Game18
 			if (m_SpinButton != null)
 			{
 				m_SpinButton.Init(this);
+			}
+			// the table entered: its room and the player's coins on it
+			ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+			if (room != null && room.roomInfo != null)
+			{
+				_roomId = room.roomInfo.roomId;
+				ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == RenteZo<LoginManager>.GetInstance().bxj().id);
+				_coins = me == null ? 0 : me.jetton;
+			}
+			m_RecordButton.onClick.AddListener(OpenRecordPage);
+			m_BackButton.onClick.AddListener(ShowExitBox);
+			ShowTexts();
+		}
+
+		private void ShowTexts()
+		{
+			m_CoinText.text = mp.bds(_coins);
+			m_BetText.text = mp.bds(_bet);
+			m_WinText.text = mp.bds(_lastWin);
+		}
+
+		/// <summary>The record button: the detail of the last round played at this table.</summary>
+		private void OpenRecordPage()
+		{
+			GameObject page = mn.bax(mn.vh);
+			if (page != null)
+			{
+				page.GetComponent<UIGame18RecordPage>().CreateBeforeInitializeH(_roomId, _periode.ToString());
+			}
+		}
+
+		/// <summary>The back button asks first; OK leaves the table for the lobby.</summary>
+		private void ShowExitBox()
+		{
+			_exitBox = mn.bax(mn.zt(), false);
+			_exitBox.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL,
+				RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
+				RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
+		}
+
+		private void OnExitBoxResult(MessageBoxResult result)
+		{
+			mn.bas(mn.zt());
+			_exitBox = null;
+			if (result == MessageBoxResult.OK)
+			{
+				_auto = false;
+				RenteZo<LobbyManager>.GetInstance().SendBackLobby();
 			}
 		}
 
@@ -114,6 +183,8 @@ namespace Game18
 				_lastWin = msg.start.iTotalWinScore;
 				_lastReels = msg.start.lb;
 				_lastRefused = 0;
+				_periode = msg.start.periode;
+				ShowTexts();
 				if (_auto)
 				{
 					jxt();
@@ -124,6 +195,7 @@ namespace Game18
 				_lastRefused = msg.fail.result;
 				_coins = msg.fail.curJetton;
 				_auto = false;
+				ShowTexts();
 				if (m_SpinButton != null)
 				{
 					m_SpinButton.SetClickStatus(UIGame18SpinButton.EnClickStatus.SortStatus);
@@ -150,6 +222,10 @@ namespace Game18
 					detail.nc = sub;
 					detail.pl = JsonUtility.FromJson<SocketProtoParser_pl>(json);
 					return detail;
+				}
+				if (sub == (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST)
+				{
+					return Game20.UIRoomSDDeluxePage.ReadRoomList(json);
 				}
 				Game18Message message = new Game18Message();
 				message.subCmd = sub;

@@ -24,6 +24,10 @@ namespace Game19
 
 		internal static object Read(int subCmd, string json)
 		{
+			if (subCmd == (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST)
+			{
+				return Game20.UIRoomSDDeluxePage.ReadRoomList(json);
+			}
 			GameMessageCache msg = new GameMessageCache();
 			msg.subType = subCmd;
 			switch ((en_SuperDragon_protocol_Command)subCmd)

@@ -734,7 +734,7 @@ namespace Game19
         {
             // The function is closed and the waiting page shown before the back-to-lobby request
             // is sent.
-            RenteZo<GameManager>.GetInstance().bfo(EnFunctionType.enFunc_SuperDragon);
+            RenteZo<GameManager>.GetInstance().bfo(Game20.UIGame20Root.GetInstance() != null ? EnFunctionType.enFunc_SDDeluxe : EnFunctionType.enFunc_SuperDragon);
             mn.bax(mn.sn, false);
             string tempS = JsonUtility.ToJson(
                     new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -959,14 +959,11 @@ namespace Game19
         private void LocalAction_OnMsgBoxBtnClick(MessageBoxResult result)
         {
             //确认退出
+            mn.bas(mn.zt());
+            _gTuichuBox = null;
             if (MessageBoxResult.OK == result)
             {
                 Data_RequestClickReturnToLobby();
-            }
-            else
-            {
-                mn.bas(mn.zt());
-                _gTuichuBox = null;
             }
         }
         #endregion
@@ -1020,10 +1017,10 @@ namespace Game19
 
         internal void LocalAction_ShowOrExitRuleView()
         {
-            // An already open rule page is reactivated rather than opened a second time.
+            // An already open rule page is closed: the rule button shows or exits it.
             if (null != m_RuleRoot)
             {
-                m_RuleRoot.SetActive(true);
+                LocalAction_CloseRuleView();
                 return;
             }
             m_RuleRoot = mn.bax(mn.vj);

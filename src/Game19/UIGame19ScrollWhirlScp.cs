@@ -750,6 +750,11 @@ namespace Game19
                 _enCurWhirlStatus[i] = enWhirlStatus.Scrolling;
             }
             _curStopScrollCount = 0;
+            if (_autoStopCor != null)
+            {
+                StopCoroutine(_autoStopCor);
+            }
+            _autoStopCor = StartCoroutine(AutoStopScroll());
             if (onScrollStatusChangeEvent != null)
                 onScrollStatusChangeEvent.Invoke(CurrentStatus);
         }

@@ -75,9 +75,10 @@ namespace Game19
 			}
 		}
 
+		/// <summary>The button as a round starts: no press under way; a hold's auto stays on until
+		/// the next hold switches it off.</summary>
 		internal void ResetStatus()
 		{
-			_pressStatus = EnPressStatus.SortStatus;
 			_pressStartTime = -1f;
 			_longDone = false;
 			SetSpinState(EnSpinState.Defalut);

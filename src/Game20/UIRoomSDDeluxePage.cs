@@ -39,6 +39,11 @@ namespace Game20
 		[SerializeField]
 		protected Button m_RefreshBtn;
 
+		/// <summary>The game of the rooms listed: Deluxe's, or Super Dragon's and TelriVex's, whose
+		/// room pages are this one.</summary>
+		[SerializeField]
+		protected string m_GameId = GameId;
+
 		protected int _iRoomTypeIndex;
 
 		protected List<RoomInfo> _roomInfoShowLst;
@@ -93,9 +98,7 @@ namespace Game20
 			{
 				if (sub == (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST)
 				{
-					EventParam1 param = new EventParam1();
-					param.msg = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST>(json);
-					return param;
+					return ReadRoomList(json);
 				}
 				MNetMsg msg = new MNetMsg();
 				msg.msgId = enMSGID.CMD_GAME_MESSAGE;
@@ -104,14 +107,22 @@ namespace Game20
 			};
 		}
 
+		/// <summary>A room list answer (sub-command SUBS_QUERY_ROOMLIST) as the page reads it.</summary>
+		internal static EventParam1 ReadRoomList(string json)
+		{
+			EventParam1 param = new EventParam1();
+			param.msg = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST>(json);
+			return param;
+		}
+
 		protected virtual void doBack()
 		{
-			mn.bas(mn.vl);
+			mn.bas(name);
 		}
 
 		protected virtual void OnClickUIItem(int iRoomIndex)
 		{
-			RenteZo<LobbyManager>.GetInstance().EnterRoom(GameId, iRoomIndex.ToString(), -1L);
+			RenteZo<LobbyManager>.GetInstance().EnterRoom(m_GameId, iRoomIndex.ToString(), -1L);
 		}
 
 		protected virtual void doClickRoomItem(int iRoomIndex)
@@ -125,7 +136,7 @@ namespace Game20
 
 		protected virtual void doRefreshAction()
 		{
-			RenteZo<LobbyManager>.GetInstance().RequestRoomList(GameId, _iRoomTypeIndex);
+			RenteZo<LobbyManager>.GetInstance().RequestRoomList(m_GameId, _iRoomTypeIndex);
 		}
 
 		protected virtual void doShowSubInfo()

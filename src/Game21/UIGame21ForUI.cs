@@ -531,14 +531,29 @@ namespace Game21
             m_LevelInfoTextV.text = info;
         }
 
+        string _roomId = string.Empty;
+        long _periodeId;
+
+        /// <summary>The periode's button: the record page of that round of the room.</summary>
+        internal void OpenRecordPage()
+        {
+            GameObject page = mn.bax(mn.vq);
+            if (page != null)
+            {
+                page.GetComponent<UIGame21RecordPage>().SetInfo(_roomId, _periodeId.ToString());
+            }
+        }
+
         internal void SetRoomId(string roomId)
         {
+            _roomId = roomId;
             m_RoomIdText.text = "Room: " + roomId;
             m_RoomIdTextV.text = m_RoomIdText.text;
         }
 
         internal void SetPeriodeId(long periodeId)
         {
+            _periodeId = periodeId;
             m_PeriodeIdText.text = "Periode: " + periodeId.ToString();
             m_PeriodeIdTextV.text = m_PeriodeIdText.text;
         }

@@ -1049,14 +1049,11 @@ namespace Game21
 
 		private void ProcessBoxRtn( enMessageBoxResult result )
 		{
+			mn.bas( mn.zt() );
+			_gTuichuBox = null;
 			if( result == enMessageBoxResult.enMessageBoxResult_OK )
 			{
 				ReturnLobby();
-			}
-			else
-			{
-				mn.bas( mn.zt() );
-				_gTuichuBox = null;
 			}
 		}
 
@@ -1220,7 +1217,7 @@ namespace Game21
 			m_UIScp.SetFreeMultiText( data.freeGameOverride );
 
 			m_PlayerInfoScp.ChangeCurGoldCount( data.curJetton );
-			m_PlayerInfoScp.OnStartWinGoldCadd( _curBetCount * NoteLevel );
+			m_PlayerInfoScp.OnStartWinGoldCadd( data.iTotalWinScore * NoteLevel );
 
 			m_MidSpriteScp.SetShowData( BowEnd_GeneratorMyMidSchemeByNewInfo( data.allSymbol ) );
 			ProcessProcessDel( data.delInfo );

@@ -44,6 +44,7 @@ namespace GameServer
         /// <summary>Nostrum Gems odds by gem type (1-based) and the multiplier reel.</summary>
         public static readonly int[] NostrumOdds = { 2, 3, 5, 10, 20 };
         public static readonly int[] NostrumMultipliers = { 1, 1, 1, 2, 2, 3, 5 };
+        public const int NostrumBet = 10;
 
         public const int SlotSubStart = 1, SlotSubRefused = 20;
 
@@ -58,6 +59,25 @@ namespace GameServer
             RegisterBirdsParty();
             RegisterFiveDragonNew();
             GlobalGameMessages["18"] = TelriVexHistoryDetail;
+            RoomPrivates["18"] = r => { SlotTable(r); return "{}"; };
+            RoomPrivates["25"] = r =>
+            {
+                SlotTable(r);
+                return UnityEngine.JsonUtility.ToJson(new NostrumProto.TableInfo
+                {
+                    betCnt = NostrumBet, gameOddsList = Enumerable.Range(0, NostrumOdds.Length).Select(i => new NostrumProto.GameOddsUnit { type = i + 1, odds = NostrumOdds[i] }).ToArray(),
+                });
+            };
+            // a slot table's chips only show the player's coins (SlotTable): leaving it gives none back
+            foreach (int cmd in new[] { (int)enMSGID.CMD_ROOM_BACKLOBBY, (int)enMSGID.CMD_ROOM_ENTER, (int)enMSGID.CMD_LOGOUT })
+            {
+                var next = handlers[cmd];
+                On(cmd, (s, req) =>
+                {
+                    if (s.Account != null && SlotGameIds.Contains(RoomOf(s.Account)?.GameId) && MemberOf(s.Account) is ClientProto.RoomMember me) me.jetton = 0;
+                    next(s, req);
+                });
+            }
         }
 
         public const int ClientLobbySlotGameListCmd = ClientProto.CS_CMD_SLOT_GAME_LIST.CMD;
@@ -167,13 +187,14 @@ namespace GameServer
             };
             TelriVexRecords[result.periode] = new TelriVexProto.GameRecord
             {
-                gi = result.periode.ToString(), pe = s.Account.Name, we = s.Account.Coins, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), ft = new string[0], go = new string[0], jn = string.Empty,
-                be = UnityEngine.JsonUtility.ToJson(new TelriVexProto.BaseGameRecord { bet = bet, FreeGame = scatters >= 3, lb = result.lb, wo = result.wo, te = win }),
+                gi = result.periode.ToString(), pe = s.Account.Name, we = win, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), ft = new string[0], go = new string[0], jn = string.Empty,
+                be = UnityEngine.JsonUtility.ToJson(new TelriVexProto.BaseGameRecord { bet = bet * 10, FreeGame = scatters >= 3, lb = result.lb, wo = result.wo, te = win }),
             };
             s.SendGame("18", SlotSubStart, result);
         }
 
-        /// <summary>The TelriVex rounds played, by periode, for the history's round detail.</summary>
+        /// <summary>The TelriVex rounds played, by periode, for the history's round detail: the round's
+        /// win, and its bet in tenths as the record page reads it.</summary>
         public readonly Dictionary<long, TelriVexProto.GameRecord> TelriVexRecords = new Dictionary<long, TelriVexProto.GameRecord>();
 
         /// <summary>The round detail the record page asks through message 302 (sub-message 19):
@@ -213,7 +234,7 @@ namespace GameServer
         void SelectDragon(Session s, Dragons5Proto.CS_SUBS_SELECT_DRAGON req)
         {
             s.Account.Data["17.dragon"] = req.dragon;
-            s.SendGame("17", 7, new Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON { logicSeq = Seq17(s), SelectWildName = req.dragon, curFreeTimes = 0, curTotalFreeTimes = FreeSpins17(s), iBet = Bet17(s), PayLineNum = Lines17 });
+            s.SendGame("17", 7, new Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON { logicSeq = CurSeq17(s), SelectWildName = req.dragon, curFreeTimes = 0, curTotalFreeTimes = FreeSpins17(s), iBet = Bet17(s), PayLineNum = Lines17 });
             int free = FreeSpins17(s);
             if (free <= 0) return;
             var scene = new Dragons5Proto.FreeGame_Scene { TotalFreeTimes = FiveDragonFreeSpins, curFreeTimes = FiveDragonFreeSpins - free, selectDragonName = req.dragon };
@@ -265,7 +286,7 @@ namespace GameServer
         // ---- Super Dragon (19): 3 reels of 3 rows, symbols 0 empty, 1 blue, 2 black, 3 red dragon.
         // The middle row pays: three of one colour pay that colour's odds (win type = the colour),
         // three dragons of mixed colours pay the ANY odds (win type 4). A spin costs iBet / 10 x the
-        // room type and wins cost x odds. A held reel keeps its column for the next spin.
+        // room type and wins cost x odds (sent in hundredths, as the client reads the win). A held reel keeps its column for the next spin.
 
         /// <summary>Super Dragon's odds by win type (1 blue, 2 black, 3 red, 4 any), in that order.</summary>
         public static readonly int[] SuperDragonOdds = { 10, 20, 50, 3 };
@@ -293,7 +314,8 @@ namespace GameServer
             });
             // Deluxe (20) plays as Super Dragon: its table is the same and its root sends as 19.
             RoomPrivates["20"] = RoomPrivates["19"];
-            OnGame("20", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST, (s, req) => SlotRoomList(s, Read<BirdsPartyProto.CS_SUBS_QUERY_ROOMLIST>(Private(req)), "20"));
+            foreach (var game in new[] { "18", "19", "20" })
+                OnGame(game, (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST, (s, req) => SlotRoomList(s, Read<BirdsPartyProto.CS_SUBS_QUERY_ROOMLIST>(Private(req)), game));
             OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_GAME_START, (s, req) => SuperDragonSpin(s, Read<SuperDragonProto.CS_SUBS_GAME_START>(Private(req))));
             OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_HOLD_REEL, (s, req) => SuperDragonHold(s, Read<SuperDragonProto.CS_SUBS_HOLD_REEL>(Private(req))));
             OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET, (s, req) =>
@@ -340,8 +362,8 @@ namespace GameServer
 
         void SuperDragonSpin(Session s, SuperDragonProto.CS_SUBS_GAME_START req)
         {
-            s.Account.Data["slot"] = "19";
             var room = RoomOf(s.Account);
+            s.Account.Data["slot"] = room?.GameId ?? "19";
             int roomType = room == null ? 1 : Math.Max(1, room.RoomType);
             long cost = Math.Max(1, req.iBet) * roomType / 10;
             if (cost <= 0 || cost > s.Account.Coins)
@@ -365,7 +387,7 @@ namespace GameServer
             s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_GAME_START, new SuperDragonProto.SC_SUBS_GAME_START
             {
                 logicSeq = NextSeq(s, "19"), iBet = req.iBet, iLineBolck = reels.Select(c => new SuperDragonProto.SymbolList { Symbol = c }).ToArray(),
-                winPayLineInfo = middle, winType = winType, iTotalWinScore = win, curJetton = s.Account.Coins,
+                winPayLineInfo = middle, winType = winType, iTotalWinScore = win * 100, curJetton = s.Account.Coins,
                 timestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), autoTimes = auto, periode = NextId(),
             });
         }
@@ -374,14 +396,17 @@ namespace GameServer
         // Every group of 4 or more equal birds touching side by side is cleared and pays
         // bet x its size x the bird's value; the birds of the stage's own kind count toward the
         // stage, and a full count moves to the next stage (after the last, back to the first, with
-        // 10 free games won: boards at the new stage that cost nothing and pay x2).
+        // 10 free games won: boards at the new stage that cost nothing and pay x2). A round's wins are
+        // sent in bets (the client shows coins as bets x the room type) with the coins before the win,
+        // which the client adds when the board has dropped.
 
         public static readonly int[] BirdsPartyBets = { 10, 20, 50, 100 };
         public static readonly int[] BirdsPartyValues = { 0, 1, 2, 3, 4, 5 };
         public const int BirdsPartyKinds = 5, BirdsPartyMinGroup = 4, BirdsPartyStageTotal = 30, BirdsPartyMaxStage = 4;
         public const int BirdsPartyFreeGames = 10, BirdsPartyFreeMultiple = 2, BirdsPartyFreeSign = 9;
 
-        /// <summary>The Birds Party rounds played, by periode, for the history's round detail.</summary>
+        /// <summary>The Birds Party rounds played, by periode, for the history's round detail: its win and
+        /// cost in hundredths, and the board it started with (detail, a column a list).</summary>
         public readonly Dictionary<long, BirdsPartyProto.GameRecord> BirdsPartyRecords = new Dictionary<long, BirdsPartyProto.GameRecord>();
 
         /// <summary>The round detail the record page asks through message 302 (sub-message 17):
@@ -531,7 +556,7 @@ namespace GameServer
                 long score = cost * g.Length * BirdsPartyValues[symbol];
                 win += score;
                 if (symbol == stage.curStageSymbol) stage.curStageSymbolCnt += g.Length;
-                del.Add(new BirdsPartyProto.DelSymbolList { winScore = score, allPoint = g });
+                del.Add(new BirdsPartyProto.DelSymbolList { winScore = score / roomType, allPoint = g });
             }
             bool free = false;
             if (stage.curStageSymbolCnt >= stage.curStageSymbolTotal)
@@ -549,17 +574,17 @@ namespace GameServer
             long periode = NextId();
             BirdsPartyRecords[periode] = new BirdsPartyProto.GameRecord
             {
-                gi = periode.ToString(), pe = s.Account.Name, we = s.Account.Coins, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), bet = bet, ft = new string[0],
+                gi = periode.ToString(), pe = s.Account.Name, we = win * 100, tp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), bet = cost * 100, ft = new string[0],
                 be = UnityEngine.JsonUtility.ToJson(new BirdsPartyProto.GameGraphEx
                 {
                     isWin = win > 0, totalScore = win,
                     winInfo = del.Select(d => new BirdsPartyProto.WinInfo { da = new[] { (int)d.winScore, d.allPoint[0].symbol, d.allPoint.Length } }).ToArray(),
-                }),
+                }).TrimEnd('}') + ",\"detail\":[" + string.Join(",", columns.Select(c => "[" + string.Join(",", c.Take(n)) + "]")) + "]}",
             };
             s.SendGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_START, new BirdsPartyProto.SC_SUBS_GAME_START
             {
                 logicSeq = NextSeq(s, "21"), lastStage = lastStage, curStage = stage.curStage, curStageSymbol = stage.curStageSymbol,
-                curStageSymbolCnt = stage.curStageSymbolCnt, curStageSymbolTotal = stage.curStageSymbolTotal, iTotalWinScore = win, curJetton = s.Account.Coins,
+                curStageSymbolCnt = stage.curStageSymbolCnt, curStageSymbolTotal = stage.curStageSymbolTotal, iTotalWinScore = win / roomType, curJetton = s.Account.Coins - win,
                 bHaveSmallGame = free, freeGameOverride = free ? BirdsPartyFreeMultiple : 0, iBet = req.iBet, periode = periode,
                 allSymbol = BirdsPartySymbols(columns), delInfo = del.ToArray(),
             });
@@ -612,15 +637,28 @@ namespace GameServer
             return seq;
         }
 
+        /// <summary>The table's sequence as it stands: the bet change and dragon choice replies carry it
+        /// without moving it on, as the client counts only the round's messages.</summary>
+        static int CurSeq17(Session s) => s.Account.Data.TryGetValue("17.seq", out var v) ? (int)v : 0;
+
         static int Bet17(Session s) => s.Account.Data.TryGetValue("17.bet", out var v) ? (int)v : Bets17[0];
         static int FreeSpins17(Session s) => s.Account.Data.TryGetValue("17.free", out var v) ? (int)v : 0;
 
-        /// <summary>A room of the 1017 room list: its player's name (empty when free), its minor and mini jackpots.</summary>
-        [Serializable] sealed class DragonNewRoomRow { public string bzg; public long bzh, bzi; }
+        /// <summary>A room of the 1017 room list: its player's name (empty when free), its minor and mini
+        /// jackpots; and the table's sequence, which the table entered reads.</summary>
+        [Serializable] sealed class DragonNewRoomRow { public string bzg; public long bzh, bzi; public int logicSeq; }
 
         void RegisterFiveDragonNew()
         {
-            RoomPrivates["17"] = r => UnityEngine.JsonUtility.ToJson(new DragonNewRoomRow { bzg = r.Members.Count > 0 ? r.Members[0].name : string.Empty, bzh = DragonNewMinor, bzi = DragonNewMini });
+            RoomPrivates["17"] = r =>
+            {
+                var player = Accounts.Values.FirstOrDefault(a => SlotTable(r).Members.Any(m => m.id == a.Id.ToString()));
+                return UnityEngine.JsonUtility.ToJson(new DragonNewRoomRow
+                {
+                    bzg = r.Members.Count > 0 ? r.Members[0].name : string.Empty, bzh = DragonNewMinor, bzi = DragonNewMini,
+                    logicSeq = player != null && player.Data.TryGetValue("17.seq", out var q) ? (int)q : 0,
+                });
+            };
             OnGame("17", 1, (s, req) => DragonNewSpin(s, false));
             OnGame("17", 2, (s, req) => DragonNewSpin(s, true));
             OnGame("17", 11, (s, req) =>
@@ -628,7 +666,7 @@ namespace GameServer
                 int bet = Read<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(Private(req)).bet;
                 if (Array.IndexOf(Bets17, bet) < 0) return;
                 s.Account.Data["17.bet"] = bet;
-                s.SendGame("17", 11, new Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET { logicSeq = Seq17(s), bet = bet });
+                s.SendGame("17", 11, new Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET { logicSeq = CurSeq17(s), bet = bet });
             });
             OnGame("17", 12, (s, req) =>
             {

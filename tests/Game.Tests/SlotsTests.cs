@@ -6,6 +6,52 @@ using Xunit;
 // Part slots: the slot roots against the server stand-in.
 public class SlotsTests
 {
+    const string Hub = "DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Content/m_SlotMachineItemArray/";
+
+    /// <summary>Logs in, opens the slot hub from the lobby's slot tile and taps a game's tile (to the
+    /// front, then open) until its room page shows.</summary>
+    static void OpenRoomPage(GameServer.Server server, string account, string tile, string page, System.Action<GameServer.Account> before = null)
+    {
+        Harness.StartProgram(server);
+        Assert.True(Harness.LoginToLobby(account, "secret"));
+        before?.Invoke(server.Accounts[account]);
+        Harness.RunUntil(() => false, 2f);
+        Harness.Tap(Harness.LobbyPage + "/GameList/17");
+        if (!Harness.RunUntil(() => Harness.Find(Hub + tile) != null, 1.5f)) Harness.Tap(Harness.LobbyPage + "/GameList/17");
+        Assert.True(Harness.RunUntil(() => Harness.Find(Hub + tile + "/m_HaveGameAndShowRoot") != null));
+        Harness.Tap(Hub + tile);
+        if (!Harness.RunUntil(() => Harness.Find("DyUIRoot/" + page) != null, 1.5f)) Harness.Tap(Hub + tile);
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + page) != null, 5f));
+    }
+
+    /// <summary>The room page's row entered: the table's root once the game state is on.</summary>
+    static Component EnterFromHub(GameServer.Server server, string account, string tile, string page, string row, string root, System.Action<GameServer.Account> before = null)
+    {
+        OpenRoomPage(server, account, tile, page, before);
+        // the row shows a room of the server's list
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + page + "/" + row)?.transform.parent.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text != "") == true));
+        Harness.Tap("DyUIRoot/" + page + "/" + row);
+        Assert.True(Harness.RunUntilState("CStateGame"));
+        Component found = null;
+        Assert.True(Harness.RunUntil(() => (found = Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == root && m.gameObject.activeInHierarchy)) != null));
+        EngineLoop.Tick();
+        return found;
+    }
+
+    /// <summary>Taps the table's back button and OK on its box: the lobby shows the server's coins and no box is left.</summary>
+    static void LeaveToLobby(GameServer.Server server, string account, string back)
+    {
+        long coins = server.Accounts[account].Coins;
+        Assert.True(Harness.Tap(back));
+        Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+        Assert.True(Harness.RunUntilState("CStateHome"));
+        Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText") is GameObject chips && chips.GetComponent<UnityEngine.UI.Text>().text == mp.bds(coins)));
+        Assert.Equal(coins, server.Accounts[account].Coins);
+        Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
+    }
+
+    static string TextAt(Component root, string path) => root.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+
     static T StartRoot<T>(GameServer.Server server, string account) where T : Component
     {
         Harness.StartProgram(server);
@@ -21,9 +67,8 @@ public class SlotsTests
         var server = Harness.StartServer(3);
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("gemroom", "secret"));
-            var page = mn.bax("Game25Page").GetComponent<UIRoom25Page>();
+            OpenRoomPage(server, "gemroom", "25", "Game25Page");
+            var page = Harness.Find("DyUIRoot/Game25Page").GetComponent<UIRoom25Page>();
             var tabs = (System.Collections.Generic.List<UnityEngine.UI.Button>)Field(page, "mRoomTypeButton");
             var rows = (UIRoom25PageItem[])Field(page, "mItemCatch");
             string[] Shown() => rows.Where(r => r.gameObject.activeSelf).Select(r => r.name).ToArray();
@@ -47,18 +92,33 @@ public class SlotsTests
         finally { server.Stop(); }
     }
 
+    static UIGame25Root EnterNostrumGems(GameServer.Server server, string account) =>
+        (UIGame25Root)EnterFromHub(server, account, "25", "Game25Page", "mItemCatch/1/mJoinButton", "UIGame25Root");
+
     [Fact]
-    public void NostrumGemsSpinPaysWhatTheGemsAndMultiplierWin()
+    public void NostrumGemsSpinShowsTheCoinsBetAndWinThePaytableAndLeaves()
     {
         var server = Harness.StartServer(3);
         try
         {
-            var root = StartRoot<UIGame25Root>(server, "gem");
+            var root = EnterNostrumGems(server, "gem");
             long before = server.Accounts["gem"].Coins;
-            root.AutoSpin();
-            Assert.True(Harness.RunUntil(() => root.GetCoins() != 0));
+            Assert.Equal(mp.bds(before), TextAt(root, "m_CoinText"));
+            Assert.Equal("10", TextAt(root, "m_BetText"));
+            Harness.Tap("DyUIRoot/Game25/ButtonSpin");
+            Assert.True(Harness.RunUntil(() => root.GetCoins() != before && !root.IsSpinning()));
             Assert.Equal(server.Accounts["gem"].Coins, root.GetCoins());
             Assert.Equal(before - 10 + root.GetLastWin(), root.GetCoins());
+            // When the reels have landed the table shows the server's coins and the win.
+            Assert.Equal(mp.bds(root.GetCoins()), TextAt(root, "m_CoinText"));
+            Assert.Equal(mp.bds(root.GetLastWin()), TextAt(root, "m_WinText"));
+            // The paytable shows each gem's odds; its return closes it.
+            Assert.True(Harness.Tap("DyUIRoot/Game25/m_RuleButton"));
+            Assert.Equal(GameServer.Server.NostrumOdds.Select(o => o.ToString()), Enumerable.Range(0, 5).Select(i => Harness.Find("DyUIRoot/UIGame25Rule/imgAll/" + i + "/TextCoin").GetComponent<UnityEngine.UI.Text>().text));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame25Rule/returnBtn"));
+            EngineLoop.Tick();
+            Assert.Null(Harness.Find("DyUIRoot/UIGame25Rule"));
+            LeaveToLobby(server, "gem", "DyUIRoot/Game25/m_BackButton");
         }
         finally { server.Stop(); }
     }
@@ -69,12 +129,7 @@ public class SlotsTests
         var server = Harness.StartServer(3);
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("gemauto", "secret"));
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("25", "1");
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            UIGame25Root root = null;
-            Assert.True(Harness.RunUntil(() => (root = UIGame25Root.Instance) != null));
+            var root = EnterNostrumGems(server, "gemauto");
             var button = root.transform.Find("ButtonSpin").gameObject;
             var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
             UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
@@ -95,9 +150,9 @@ public class SlotsTests
         var server = Harness.StartServer();
         try
         {
-            var root = StartRoot<UIGame25Root>(server, "poor");
+            var root = EnterNostrumGems(server, "poor");
             server.Accounts["poor"].Coins = 5;
-            root.AutoSpin();
+            Harness.Tap("DyUIRoot/Game25/ButtonSpin");
             Assert.True(Harness.RunUntil(() => root.GetLastRefused() == 1));
             Assert.Equal(5, server.Accounts["poor"].Coins);
             Assert.False(root.IsSpinning());
@@ -106,36 +161,30 @@ public class SlotsTests
     }
 
     [Fact]
-    public void TelriVexTapSpinsAndTheResultShowsItsReels()
+    public void TelriVexFromItsRoomPageSpinsShowsTheCoinsAndTheWinAndLeaves()
     {
         var server = Harness.StartServer(5);
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("telri", "secret"));
-            var type = typeof(UIGame25Root).Assembly.GetType("Game18.UIGame18Root");
-            var root = new GameObject("UIGame18Root").AddComponent(type);
-            EngineLoop.Tick();
-            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            var root = StartTelriVex(server, "telri");
             long before = server.Accounts["telri"].Coins;
-            type.GetMethod("jxt", flags).Invoke(root, null);
-            Assert.True(Harness.RunUntil(() => type.GetMethod("GetLastReels", flags).Invoke(root, null) != null));
-            var reels = (string[])type.GetMethod("GetLastReels", flags).Invoke(root, null);
-            Assert.Equal(3, reels.Length);
-            long win = (long)type.GetMethod("GetLastWin", flags).Invoke(root, null);
+            Assert.Equal(mp.bds(before), TextAt(root, "m_CoinText"));
+            Harness.Tap("DyUIRoot/Game18/m_SpinButton");
+            Assert.True(Harness.RunUntil(() => Call(root, "GetLastReels") != null));
+            Assert.Equal(3, ((string[])Call(root, "GetLastReels")).Length);
+            long win = (long)Call(root, "GetLastWin");
             Assert.Equal(before - 25 + win, server.Accounts["telri"].Coins);
+            // The table shows the bet, the round's win and the server's coins.
+            Assert.Equal(mp.bds(server.Accounts["telri"].Coins), TextAt(root, "m_CoinText"));
+            Assert.Equal(mp.bds(win), TextAt(root, "m_WinText"));
+            Assert.Equal("25", TextAt(root, "m_BetText"));
+            LeaveToLobby(server, "telri", "DyUIRoot/Game18/m_BackButton");
         }
         finally { server.Stop(); }
     }
 
-    static Component StartTelriVex(GameServer.Server server, string account)
-    {
-        Harness.StartProgram(server);
-        Assert.True(Harness.LoginToLobby(account, "secret"));
-        var root = Object.Instantiate(Resources.Load<GameObject>("Prefabs/GameRoot/Game18")).GetComponents<MonoBehaviour>().First(m => m.GetType().Name == "UIGame18Root");
-        EngineLoop.Tick();
-        return root;
-    }
+    static Component StartTelriVex(GameServer.Server server, string account) =>
+        EnterFromHub(server, account, "18", "UIRoomTelriVexForVertical", "m_DataItems/0/m_EnterBtn", "UIGame18Root");
 
     [Fact]
     public void TelriVexHoldOnSpinTurnsAutoOnAndItSpinsOnItsOwn()
@@ -157,20 +206,21 @@ public class SlotsTests
     }
 
     [Fact]
-    public void TelriVexRecordPageShowsTheDetailOfARoundPlayed()
+    public void TelriVexRecordButtonShowsTheLastRoundAndCloses()
     {
         var server = Harness.StartServer(5);
         try
         {
             var root = StartTelriVex(server, "telrec");
-            Call(root, "jxt");
-            Assert.True(Harness.RunUntil(() => server.TelriVexRecords.Count == 1));
+            Harness.Tap("DyUIRoot/Game18/m_SpinButton");
+            Assert.True(Harness.RunUntil(() => server.TelriVexRecords.Count == 1 && Call(root, "GetLastReels") != null));
             long periode = server.TelriVexRecords.Keys.First();
-            var page = mn.bax("UIGame18RecordPage").GetComponents<MonoBehaviour>()[0];
-            Call(page, "CreateBeforeInitializeH", "1", periode.ToString());
-            var name = (UnityEngine.UI.Text)Field(page, "m_PlayerNameText");
-            Assert.True(Harness.RunUntil(() => name.text == "telrec"));
-            Assert.Equal(periode.ToString(), ((UnityEngine.UI.Text)Field(page, "m_UniqueIdText")).text);
+            Assert.True(Harness.Tap("DyUIRoot/Game18/m_RecordButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame18RecordPage/m_PlayerNameText")?.GetComponent<UnityEngine.UI.Text>().text == "telrec"));
+            Assert.Equal(periode.ToString(), Harness.Find("DyUIRoot/UIGame18RecordPage/m_UniqueIdText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap("DyUIRoot/UIGame18RecordPage/m_CloseButton"));
+            EngineLoop.Tick();
+            Assert.Null(Harness.Find("DyUIRoot/UIGame18RecordPage"));
         }
         finally { server.Stop(); }
     }
@@ -196,32 +246,21 @@ public class SlotsTests
     static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, Members).Invoke(o, args);
     static object Field(object o, string name) => o.GetType().GetField(name, Members).GetValue(o);
 
-    /// <summary>Five Dragon New's root as a player who has done the five-dragon guide reaches it: the
-    /// hub's five-dragon tile opens the 1017 room list, and the first room's Play enters it.</summary>
+    /// <summary>Five Dragon New's root as a new player reaches it: the hub's five-dragon tile opens the
+    /// guide's room list, and the first room's Play ends the guide and enters the new game's table.</summary>
     static Component StartFiveDragonNew(GameServer.Server server, string account)
     {
-        Harness.StartProgram(server);
-        Assert.True(Harness.LoginToLobby(account, "secret"));
-        PlayerPrefs.SetInt(LobbySlotScrollView.FiveDragonGuideKey, 1);
+        PlayerPrefs.DeleteKey(LobbySlotScrollView.FiveDragonGuideKey);
         try
         {
-            Assert.True(UILobbyForVerticalReal.GetInstance().OnClickSlotRoomPageItem(0));
-            var hub = Object.FindObjectsOfType<MonoBehaviour>().First(m => m.GetType().Name == "UIRoomSlotMachine").transform;
-            Transform tile = null;
-            Assert.True(Harness.RunUntil(() => (tile = hub.Find("m_DragonScroll/Content/m_SlotMachineItemArray/17")) != null && tile.Find("m_HaveGameAndShowRoot").gameObject.activeSelf));
-            var type = typeof(UIGame25Root).Assembly.GetType("Game17New.UIRoomDragonNewPage");
-            Component Page() => Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType() == type && m.gameObject.activeInHierarchy);
-            UnityEngine.EventSystems.EventSystem.Tap(tile.gameObject);
-            if (Page() == null) UnityEngine.EventSystems.EventSystem.Tap(tile.gameObject);
-            var row = ((Component[])Field(Page(), "m_RoomItems"))[0];
-            Assert.True(Harness.RunUntil(() => row.name == "0"));
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Component)Field(row, "m_PlayButton")).gameObject));
-            Assert.True(Harness.RunUntilState("CStateGame"));
+            EnterFromHub(server, account, "17", "UIRoomFiveDragonForVertical", "m_RoomItems/0/m_PlayButton", "UIGame17NewRoot");
+            Assert.True(LobbySlotScrollView.FiveDragonGuideHasComplete);
         }
         finally { PlayerPrefs.DeleteKey(LobbySlotScrollView.FiveDragonGuideKey); }
         var root = (Component)typeof(UIGame25Root).Assembly.GetType("Game17New.UIGame17NewRoot").GetProperty("Instance", Members | BindingFlags.Static).GetValue(null);
         Assert.Equal("Game17Root", root.name);
-        EngineLoop.Tick();
+        // the player's coins show on the table
+        Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts[account].Coins)));
         return root;
     }
 
@@ -234,18 +273,35 @@ public class SlotsTests
     }, 60f);
 
     [Fact]
-    public void FiveDragonNewSpinTakesTheLineBetAndPaysItsWinLines()
+    public void FiveDragonNewChangesTheBetThriceAndPicksADragonKeepingTheLinkThenLeaves()
     {
         var server = Harness.StartServer(11);
         try
         {
             var root = StartFiveDragonNew(server, "fivenew");
+            const string table = "DyUIRoot/Game17Root/";
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.True(Harness.Tap(table + "m_GameButtonScp/m_BetAddButtonH"));
+                Harness.RunUntil(() => false, 0.5f);
+            }
+            Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.bet", out var bet) && (int)bet == 50));
+            Assert.True(Harness.Tap(table + "m_SelectDragonButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame17NewChoiceDragonPage/m_ChoiceDragonButton/2") != null));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame17NewChoiceDragonPage/m_ChoiceDragonButton/2"));
+            Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.dragon", out var d) && (string)d == "Black"));
             long before = server.Accounts["fivenew"].Coins;
-            Call(root, "Spin");
-            Assert.True(Harness.RunUntil(() => (int)Call(root, "GetLogicSeq") >= 1));
-            // The first bet, 10 tenths a line on 30 lines, costs 30 coins; the round's win is paid.
+            int seq = (int)Call(root, "GetLogicSeq");
+            Harness.RunUntil(() => false, 1f);
+            Assert.True(Harness.Tap(table + "m_GameButtonScp/m_SpinButtonH"));
+            // The round is taken in its order: the link stays, and the bet of 5 a line on 30 lines costs 150.
+            Assert.True(Harness.RunUntil(() => (int)Call(root, "GetLogicSeq") >= seq + 2));
+            Assert.Equal(lm_NetStatusDef.enConnectStatus_Connected, LMNetManager.GetSocketStatus());
             long win = (long)Field(root, "_lCurTotalWin");
-            Assert.Equal(before - 30 + win, server.Accounts["fivenew"].Coins);
+            Assert.Equal(before - 150 + win, server.Accounts["fivenew"].Coins);
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts["fivenew"].Coins), 30f));
+            LeaveToLobby(server, "fivenew", table + "m_GameButtonScp/m_LeaveButtonH");
+            Assert.Empty(server.RoomsOf("17")[0].Members);
         }
         finally { server.Stop(); }
     }
@@ -329,6 +385,7 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => Field(root, "m_GambleScp") != null && (long)Field(root, "_lGambleAmount") == stake));
             var page = ((Component)Field(root, "m_GambleScp")).transform;
             EngineLoop.Tick();
+            Assert.Equal(mp.bds(stake), page.Find("m_GambleAmountText").GetComponent<UnityEngine.UI.Text>().text);
             var cards = (System.Collections.Generic.List<int>)data["17.cards"];
             // Red (guess 4) pays twice the stake on a heart or diamond; then a spade (guess 0) four times.
             foreach (var (guess, dealt) in new[] { (4, 1), (0, 2) })
@@ -338,20 +395,23 @@ public class SlotsTests
                 Assert.True(Harness.RunUntil(() => cards.Count == dealt));
                 stake = GameServer.Server.DragonNewGamblePay(guess, cards[dealt - 1], stake);
                 Assert.True(Harness.RunUntil(() => (long)Field(root, "_lGambleAmount") == stake));
+                // the page shows the stake and what a colour and a suit would pay
+                Assert.Equal(new[] { stake, stake * 2, stake * 4 }.Select(v => mp.bds(v)), new[] { "m_GambleAmountText", "m_ColorWinText", "m_SuitWinText" }.Select(t => page.Find(t).GetComponent<UnityEngine.UI.Text>().text));
             }
+            // A stake left is taken: the coins shown are the server's.
+            if (stake > 0) Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("m_TakeButton").gameObject));
+            Assert.True(Harness.RunUntil(() => !data.ContainsKey("17.gamble") && TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts["gamblenew"].Coins)));
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void SlotHubListsTheGamesOnItsTilesAndATapOpensTheGamesRoomPage()
+    public void SlotHubListsTheGamesOnItsTilesAndEachTileOpensItsRoomPage()
     {
         var server = Harness.StartServer(3);
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("hub", "secret"));
-            Assert.True(UILobbyForVerticalReal.GetInstance().OnClickSlotRoomPageItem(0));
+            OpenRoomPage(server, "hub", "19", "UIRoomSuperDragonForVertical");
             var hub = Object.FindObjectsOfType<MonoBehaviour>().First(m => m.GetType().Name == "UIRoomSlotMachine").transform;
             Transform Tile(string id) => hub.Find("m_DragonScroll/Content/m_SlotMachineItemArray/" + id);
             // The tiles, named by their game ids, show the server's list: players (the one online
@@ -366,40 +426,49 @@ public class SlotsTests
             Assert.False(Object.FindObjectsOfType<MonoBehaviour>().Any(m => m.GetType().Name == "UIRoomBirdsPartyPage"));
             UnityEngine.EventSystems.EventSystem.Tap(Tile("21").gameObject);
             Assert.True(Object.FindObjectsOfType<MonoBehaviour>().Any(m => m.GetType().Name == "UIRoomBirdsPartyPage" && m.gameObject.activeInHierarchy));
+            // Five Dragon's (the guide's) and TelriVex's tiles open their room pages too.
+            foreach (var (tile, page) in new[] { ("17", "UIRoomFiveDragonForVertical"), ("18", "UIRoomTelriVexForVertical") })
+            {
+                Harness.Tap(Hub + tile);
+                if (!Harness.RunUntil(() => Harness.Find("DyUIRoot/" + page) != null, 1.5f)) Harness.Tap(Hub + tile);
+                Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + page) != null, 1.5f));
+            }
         }
         finally { server.Stop(); }
     }
 
-    /// <summary>Super Dragon's root, entered from the lobby into room 1 of the game.</summary>
-    static Component EnterSuperDragon(GameServer.Server server, string account, string gameId = "19")
-    {
-        Harness.StartProgram(server);
-        Assert.True(Harness.LoginToLobby(account, "secret"));
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, "1");
-        Assert.True(Harness.RunUntilState("CStateGame"));
-        var type = typeof(UIGame25Root).Assembly.GetType("Game19.UIGame19Root");
-        object root = null;
-        Assert.True(Harness.RunUntil(() => (root = type.GetProperty("Instance", Members | BindingFlags.Static).GetValue(null)) != null));
-        return (Component)root;
-    }
+    /// <summary>Super Dragon's root (or Deluxe's, which plays as it): the hub's tile, then room 1 of its room page.</summary>
+    static Component EnterSuperDragon(GameServer.Server server, string account, string gameId = "19") =>
+        EnterFromHub(server, account, gameId, gameId == "19" ? "UIRoomSuperDragonForVertical" : "UIRoomSuperDragonDeluxeForVertical", "m_DataItems/0/m_EnterBtn", "UIGame19Root");
 
     static bool TapAt(Component root, string path) => UnityEngine.EventSystems.EventSystem.Tap(root.transform.Find(path).gameObject);
 
     [Fact]
-    public void SuperDragonSpinFromItsRoomTakesTheBetAndPaysTheMiddleRow()
+    public void SuperDragonSpinStopsByItselfAndShowsTheMiddleRowsWinInCoins()
     {
         var server = Harness.StartServer(7);
         try
         {
             var root = EnterSuperDragon(server, "sdragon");
-            long before = server.Accounts["sdragon"].Coins;
-            Assert.True((bool)Call(root, "Data_RequestStartCommond"));
-            Assert.True(Harness.RunUntil(() => server.Accounts["sdragon"].Data.ContainsKey("19.last") && (int)root.GetType().GetProperty("LogicSeq", Members).GetValue(root) >= 1));
-            // The room-1 bet of 10 tenths costs 1 coin; the middle row pays by its win type.
-            var reels = (int[][])server.Accounts["sdragon"].Data["19.last"];
-            int winType = GameServer.Server.SuperDragonWinType(new[] { reels[0][1], reels[1][1], reels[2][1] });
-            long win = winType == 0 ? 0 : GameServer.Server.SuperDragonOdds[winType - 1];
-            Assert.Equal(before - 1 + win, server.Accounts["sdragon"].Coins);
+            var account = server.Accounts["sdragon"];
+            bool Spinning() => (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root);
+            long win = 0;
+            // Spins until one wins; no reel is tapped: each stops by itself.
+            for (int i = 0; i < 6 && win == 0; i++)
+            {
+                long before = account.Coins;
+                Harness.Tap("DyUIRoot/Game19/m_SpinButton");
+                Assert.True(Harness.RunUntil(Spinning));
+                Assert.True(Harness.RunUntil(() => !Spinning(), 30f));
+                // The room-1 bet of 10 tenths costs 1 coin; the middle row pays by its win type.
+                var reels = (int[][])account.Data["19.last"];
+                int winType = GameServer.Server.SuperDragonWinType(new[] { reels[0][1], reels[1][1], reels[2][1] });
+                win = winType == 0 ? 0 : GameServer.Server.SuperDragonOdds[winType - 1];
+                Assert.Equal(before - 1 + win, account.Coins);
+            }
+            Assert.True(win > 0);
+            Assert.Equal(mp.bds(win), TextAt(root, "m_GameTextScp/m_WinText"));
+            Assert.Equal(mp.bds(account.Coins), TextAt(root, "m_PlayerInfoScp/m_JettonText"));
         }
         finally { server.Stop(); }
     }
@@ -451,16 +520,35 @@ public class SlotsTests
         try
         {
             var root = EnterSuperDragon(server, "sdauto");
-            long before = server.Accounts["sdauto"].Coins;
             Assert.True(TapAt(root, "m_GameButtonScp/m_AutoBtns/4"));
             Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_AutoTimesText").GetComponent<UnityEngine.UI.Text>().text == "50"));
-            Assert.True(Harness.RunUntil(() => server.Accounts["sdauto"].Data.ContainsKey("19.last")));
+            // Round after round, the reels stop and the next spin starts by themselves.
+            Assert.True(Harness.RunUntil(() => server.Accounts["sdauto"].Data.TryGetValue("19.auto", out var left) && (int)left <= 47, 60f));
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void SuperDragonRulesShowTheOddsAndTheExitBoxLeavesForTheLobby()
+    public void SuperDragonSpinButtonHeldSpinsRoundAfterRound()
+    {
+        var server = Harness.StartServer(7);
+        try
+        {
+            var root = EnterSuperDragon(server, "sdheld");
+            var button = root.transform.Find("m_SpinButton").gameObject;
+            var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
+            Harness.RunUntil(() => false, 1.5f);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+            // The rounds go on by themselves: a second one is played with no tap.
+            var rounds = new System.Collections.Generic.HashSet<object>();
+            Assert.True(Harness.RunUntil(() => { if (server.Accounts["sdheld"].Data.TryGetValue("19.last", out var r)) rounds.Add(r); return rounds.Count >= 2; }, 40f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void SuperDragonRulesOpenAndCloseAndTheExitBoxLeavesWithTheTablesCoins()
     {
         var server = Harness.StartServer(7);
         try
@@ -470,67 +558,58 @@ public class SlotsTests
             var rule = (GameObject)Field(root, "m_RuleRoot");
             Assert.True(rule.activeInHierarchy);
             Assert.Contains("x" + GameServer.Server.SuperDragonOdds[2], rule.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
-            Assert.True(TapAt(root, "m_GameButtonScp/m_ExitBtn"));
-            var box = (GameObject)Field(root, "_gTuichuBox");
-            Assert.NotNull(box);
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Component)Field(box.GetComponent<UIMessageBoxPage>(), "mOkButton")).gameObject));
-            Assert.True(Harness.RunUntilState("CStateHome"));
+            // The rule button shows or exits the rules.
+            Assert.True(TapAt(root, "m_GameButtonScp/m_RuleBtn"));
+            EngineLoop.Tick();
+            Assert.Null(Harness.Find("DyUIRoot/UIGame19RulePage"));
+            LeaveToLobby(server, "sdexit", "DyUIRoot/Game19/m_GameButtonScp/m_ExitBtn");
         }
         finally { server.Stop(); }
     }
 
     [Fact]
-    public void SuperDragonDeluxeRoomPageEntersATableThatSpins()
+    public void SuperDragonDeluxeTableSpinsAndLeavesBackToItsRoomPageInTheHub()
     {
         var server = Harness.StartServer(3);
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("deluxe", "secret"));
-            var page = mn.bax("UIRoomSuperDragonDeluxeForVertical");
-            var comp = page.GetComponents<MonoBehaviour>()[0];
-            var first = ((System.Array)Field(comp, "m_DataItems")).GetValue(0);
-            Assert.True(Harness.RunUntil(() => (int)first.GetType().GetProperty("RoomId", Members).GetValue(first) == 1));
-            ((UnityEngine.UI.Button)Field(first, "m_EnterBtn")).onClick.Invoke();
-            Assert.True(Harness.RunUntilState("CStateGame"));
+            var root = EnterSuperDragon(server, "deluxe", "20");
             Assert.Equal("20", RenteZo<LobbyManager>.GetInstance().bjy().gameid);
-            var type = typeof(UIGame25Root).Assembly.GetType("Game19.UIGame19Root");
-            Component root = null;
-            Assert.True(Harness.RunUntil(() => (root = (Component)type.GetProperty("Instance", Members | BindingFlags.Static).GetValue(null)) != null));
             // A tap on the spin button (pressed and let go) plays a round at the table.
             TapAt(root, "m_SpinButton");
             Assert.True(Harness.RunUntil(() => server.Accounts["deluxe"].Data.ContainsKey("19.last") && (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root)));
+            Assert.True(Harness.RunUntil(() => !(bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root), 30f));
+            LeaveToLobby(server, "deluxe", "DyUIRoot/Game20/m_GameButtonScp/m_ExitBtn");
+            // The hub opens Deluxe's room page again, and its tile counts the player.
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIRoomSuperDragonDeluxeForVertical") != null));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Hub + "20/m_TotalPlayerText")?.GetComponent<UnityEngine.UI.Text>().text == "1", 10f));
         }
         finally { server.Stop(); }
     }
 
     /// <summary>Birds Party's root, entered from the lobby into room 1 of the game.</summary>
-    static Component EnterBirdsParty(GameServer.Server server, string account, System.Action<GameServer.Account> before = null)
-    {
-        Harness.StartProgram(server);
-        Assert.True(Harness.LoginToLobby(account, "secret"));
-        before?.Invoke(server.Accounts[account]);
-        RenteZo<LobbyManager>.GetInstance().EnterRoom("21", "1");
-        Assert.True(Harness.RunUntilState("CStateGame"));
-        var type = typeof(UIGame25Root).Assembly.GetType("Game21.UIGame21Root");
-        object root = null;
-        Assert.True(Harness.RunUntil(() => (root = type.GetProperty("root", Members | BindingFlags.Static).GetValue(null)) != null));
-        return (Component)root;
-    }
+    static Component EnterBirdsParty(GameServer.Server server, string account, System.Action<GameServer.Account> before = null) =>
+        EnterFromHub(server, account, "21", "UIRoomBirdsPartyForVertical", "m_DataItems/0/m_EnterBtn", "UIGame21Root", before);
 
     [Fact]
-    public void BirdsPartySpinFromItsRoomDropsTheBoardAndTakesTheBet()
+    public void BirdsPartySpinDropsTheBoardAndItsGoldEndsAtTheServersCoins()
     {
         var server = Harness.StartServer(5);
         try
         {
             var root = EnterBirdsParty(server, "birds");
-            long before = server.Accounts["birds"].Coins;
-            Call(root, "OnStartRolling");
-            // The spin costs the table's bet; the board then drops the server's symbols.
-            Assert.True(Harness.RunUntil(() => server.Accounts["birds"].Coins != before));
+            var account = server.Accounts["birds"];
             var mid = Field(root, "m_MidSpriteScp");
-            Assert.True(Harness.RunUntil(() => mid.GetType().GetProperty("CurSpriteStatus", Members).GetValue(mid).ToString() != "Default"));
+            string Drop() => mid.GetType().GetProperty("CurSpriteStatus", Members).GetValue(mid).ToString();
+            // Two rounds: after each board has dropped, the gold shown is the server's coins.
+            for (int round = 0; round < 2; round++)
+            {
+                long before = account.Coins;
+                Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
+                Assert.True(Harness.RunUntil(() => account.Coins != before && Drop() != "Default"));
+                Assert.True(Harness.RunUntil(() => Drop() == "Default" && TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(account.Coins), 30f));
+            }
+            LeaveToLobby(server, "birds", "DyUIRoot/Game21/m_UIScp/m_BackBtn");
         }
         finally { server.Stop(); }
     }
@@ -593,46 +672,23 @@ public class SlotsTests
     }
 
     [Fact]
-    public void BirdsPartyRoomPageListsTheRoomsOfItsTierAndEntersOne()
+    public void BirdsPartyPeriodeOpensTheRecordOfTheRoundAndCloses()
     {
         var server = Harness.StartServer(3);
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("roomer", "secret"));
-            var page = mn.bax("UIRoomBirdsPartyForVertical");
-            Assert.NotNull(page);
-            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            var comp = page.GetComponents<MonoBehaviour>()[0];
-            var items = (System.Array)comp.GetType().BaseType.GetField("m_DataItems", flags).GetValue(comp);
-            var first = items.GetValue(0);
-            Assert.True(Harness.RunUntil(() => (int)first.GetType().GetProperty("RoomId", flags).GetValue(first) == 1));
-            ((UnityEngine.UI.Button)first.GetType().GetField("m_EnterBtn", flags).GetValue(first)).onClick.Invoke();
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.Equal("21", RenteZo<LobbyManager>.GetInstance().bjy().gameid);
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
-    public void BirdsPartyRecordPageShowsTheRoundItAsksFor()
-    {
-        var server = Harness.StartServer(3);
-        try
-        {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("hist", "secret"));
-            server.BirdsPartyRecords[77] = new BirdsPartyProto.GameRecord
-            {
-                gi = "77", pe = "hist", we = 500, tp = 0, bet = 10, ft = new string[0],
-                be = JsonUtility.ToJson(new BirdsPartyProto.GameGraphEx { isWin = true, totalScore = 40, winInfo = new[] { new BirdsPartyProto.WinInfo { da = new[] { 40, 2, 4 } } } }),
-            };
-            var page = mn.bax("UIGame21RecordPage");
-            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            var comp = page.GetComponents<MonoBehaviour>()[0];
-            comp.GetType().GetMethod("SetInfo", flags).Invoke(comp, new object[] { "1", "77" });
-            var name = (UnityEngine.UI.Text)comp.GetType().GetField("m_PlayerNameText", flags).GetValue(comp);
-            Assert.True(Harness.RunUntil(() => name.text == "hist"));
+            var root = EnterBirdsParty(server, "hist");
+            Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
+            Assert.True(Harness.RunUntil(() => server.BirdsPartyRecords.Count == 1 && TextAt(root, "m_UIScp/m_PeriodeIdText") == "Periode: " + server.BirdsPartyRecords.Keys.First()));
+            var record = server.BirdsPartyRecords.Values.First();
+            Assert.True(Harness.Tap("DyUIRoot/Game21/m_UIScp/m_PeriodeIdText"));
+            const string page = "DyUIRoot/UIGame21RecordPage/";
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "m_PlayerNameText")?.GetComponent<UnityEngine.UI.Text>().text == "hist"));
+            Assert.Equal(mp.bds(record.we / 100) + " coin", Harness.Find(page + "m_WinScoreText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("10 coin", Harness.Find(page + "m_TotalBetText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap(page + "m_CloseButton"));
+            EngineLoop.Tick();
+            Assert.Null(Harness.Find("DyUIRoot/UIGame21RecordPage"));
         }
         finally { server.Stop(); }
     }
