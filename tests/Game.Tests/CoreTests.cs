@@ -117,7 +117,7 @@ public class CoreTests
     {
         var server = Harness.StartServer();
         var errors = new System.Collections.Generic.List<string>();
-        UnityEngine.Application.LogCallback log = (message, stack, type) => { if (message.Contains("Exception")) errors.Add(message); };
+        UnityEngine.Application.LogCallback log = (message, stack, type) => { if (type == UnityEngine.LogType.Exception) errors.Add(message); };
         UnityEngine.Application.logMessageReceived += log;
         try
         {

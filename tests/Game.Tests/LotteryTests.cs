@@ -961,8 +961,11 @@ public class LotteryTests
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("historian", "secret"));
             TapTile("30", "DyUIRoot/FiveJokerRoomPage");
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerRoomPage/mItemCatch/1/mHistoryButton") != null, 5f));
-            Assert.True(Harness.Tap("DyUIRoot/FiveJokerRoomPage/mItemCatch/1/mHistoryButton"));
+            // the rows of the layout shown (landscape mItemCatch, portrait mItemCatchS) hold the rooms
+            string row = null;
+            Assert.True(Harness.RunUntil(() => (row = new[] { "mItemCatch", "mItemCatchS" }.Select(rows => "DyUIRoot/FiveJokerRoomPage/" + rows + "/1")
+                .FirstOrDefault(r => Harness.Find(r + "/mNoText")?.GetComponent<Text>().text == "1")) != null, 5f));
+            Assert.True(Harness.Tap(row + "/mHistoryButton"));
             Assert.True(Harness.RunUntil(() => Harness.Shows("Room1 History") && Harness.Find("DyUIRoot/FivejokerRoomHistroyPage/mLeftButtonArray/0")?.GetComponentInChildren<Text>().text == "FUL", 5f));
         }
         finally

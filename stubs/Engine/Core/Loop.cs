@@ -52,7 +52,7 @@ namespace UnityEngine
         {
             for (int pass = 0; pass < 10 && Roots().Any(r => all || !r.keep); pass++)
                 foreach (var r in Roots().ToList()) if (all || !r.keep) DestroyNow(r);
-            if (all) { roots.Clear(); behaviours.Clear(); delayed.Clear(); }
+            if (all) { roots.Clear(); behaviours.Clear(); delayed.Clear(); DG.Tweening.DOTween.Clear(); }
         }
 
         // ---- lifecycle -------------------------------------------------------------

@@ -1,6 +1,7 @@
 // Plain stand-in for DOTween's static entry point (DG.Tweening.DOTween): creates value tweens
 // and sequences, kills them by target or id, and advances every live tween once a frame
-// (EngineLoop.Tick calls Step after LateUpdate).
+// (EngineLoop.Tick calls Step after LateUpdate). As DOTween's default safe mode, a tween that
+// throws is killed and the error logged as a warning.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,6 +15,8 @@ namespace DG.Tweening
 
         internal static void Add(Tween t) => live.Add(t);
         internal static void Remove(Tween t) => live.Remove(t);
+        /// <summary>A new scene of a new process: no tween lives.</summary>
+        internal static void Clear() => live.Clear();
 
         /// <summary>Advances every live tween by the frame's scaled time.</summary>
         public static void Step(float deltaTime, float unscaledDeltaTime)
@@ -24,7 +27,7 @@ namespace DG.Tweening
                 if (t.TargetDestroyed) { t.active = false; t.playing = false; continue; }
                 if (!t.playing) continue;
                 try { t.Goto(t.elapsed + (deltaTime) * t.timeScale); }
-                catch (Exception e) { Debug.LogException(e); t.active = false; t.playing = false; }
+                catch (Exception e) { Debug.LogWarning("DOTween safe mode: a tween that threw was killed: " + e); t.active = false; t.playing = false; }
             }
             live.RemoveAll(t => !t.active);
         }

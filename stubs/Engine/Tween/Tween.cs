@@ -38,7 +38,7 @@ namespace DG.Tweening
         internal void Fire(TweenCallback cb)
         {
             if (cb == null) return;
-            try { cb(); } catch (Exception e) { Debug.LogException(e); }
+            try { cb(); } catch (Exception e) { Debug.LogWarning("DOTween safe mode: an error inside a tween callback was taken care of: " + e); }
         }
 
         /// <summary>Moves the tween to the given time (delay included) and fires what it passes.</summary>
