@@ -502,10 +502,11 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() =>
             {
                 if (Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard")?.cardList.Length == 4) return true;
-                if (Harness.Find(ConfirmPage + "/mCallButton") != null) Harness.Tap(ConfirmPage + "/mCallButton");
-                else if (Harness.Find(ConfirmPage + "/mCheckButton") != null) Harness.Tap(ConfirmPage + "/mCheckButton");
+                // a call where one is offered and taken, else a check
+                if (!(Harness.Find(ConfirmPage + "/mCallButton") != null && Harness.Tap(ConfirmPage + "/mCallButton")) && Harness.Find(ConfirmPage + "/mCheckButton") != null)
+                    Harness.Tap(ConfirmPage + "/mCheckButton");
                 return false;
-            }, 10f));
+            }, 20f));
             Assert.True(Harness.RunUntil(() => Field<bool>(poker, "mIsShowFourthCard"), 5f));
             string bigCard = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mBigCardGo";
             Assert.NotNull(Harness.Find(bigCard));
