@@ -5,6 +5,7 @@
 //                     the line, spaces included; NAME[K] is the K-th, from 0, of the children so named)
 //   hold PATH SECONDS presses the object, keeps the finger there that long, then lifts it
 //   drag PATH DX DY   presses the object, moves the finger by DX, DY over a few frames, lifts it
+//                     (either ending in "show": lists what is shown before the finger lifts)
 //   type PATH TEXT    sets an InputField's text and ends its editing
 //   key NAME          presses a key for one frame (e.g. key Escape)
 //   wait SECONDS      runs frames for that long
@@ -88,8 +89,11 @@ public static class Host
             case "hold":
             case "drag":
             {
-                // the path is the line less its command and its last one (hold) or two (drag) numbers
+                // the path is the line less its command and its last one (hold) or two (drag) numbers;
+                // a last word "show" lists what is shown while the finger is still down
                 string[] words = command.Substring(5).Trim().Split(' ');
+                bool showHeld = words.Length > 1 && words[words.Length - 1] == "show";
+                if (showHeld) words = words.Take(words.Length - 1).ToArray();
                 int numbers = parts[0] == "hold" ? 1 : 2;
                 string path = string.Join(" ", words.Take(words.Length - numbers));
                 float[] values = words.Skip(words.Length - numbers).Select(w => float.Parse(w, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
@@ -103,6 +107,7 @@ public static class Host
                         EventSystem.Move(finger, new Vector2(values[0], values[1]) / 5f);
                         EngineLoop.Tick();
                     }
+                if (showHeld) Console.Write(Show());
                 Console.WriteLine(parts[0] + " " + path + ": " + EventSystem.Release(finger));
                 EngineLoop.Tick();
                 break;
