@@ -224,8 +224,7 @@ namespace GameServer
         public static AccountBaseInfo BaseInfo(Account a) => new AccountBaseInfo { id = a.Id.ToString(), token = a.Token, name = a.Name, icon = a.Head.ToString(), coin = a.Coins };
 
         /// <summary>Tells the client its coins changed.</summary>
-        /// <summary>The account's coin as the client reads it: the coins with the chips it has on a table (the profile shows coin less the seat's chips).</summary>
-        public void SendAsset(Session s) => s.Send(new SC_CMD_ASSET_CHG { cmd = (int)enMSGID.CMD_ASSET_CHG, body = new SC_CMD_ASSET_CHG_body { coin = s.Account.Coins + (MemberOf(s.Account)?.jetton ?? 0) } });
+        public void SendAsset(Session s) => s.Send(new SC_CMD_ASSET_CHG { cmd = (int)enMSGID.CMD_ASSET_CHG, body = new SC_CMD_ASSET_CHG_body { coin = s.Account.Coins } });
 
         // ---------------- rooms ----------------
 
