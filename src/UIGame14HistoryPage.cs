@@ -193,6 +193,7 @@ public class UIGame14HistoryPage : MonoBehaviour
     void onGetQueryGameHistory(int eventId, object argv)
     {
         print("history page get from server time : " + Time.realtimeSinceStartup);
+        mn.bas(mn.sn);
         List<string> list = ((ClientProto.SC_CMD_QUERY_GAMEHISTORY)argv).lst;
         mHistoryList.Clear();
 

@@ -439,7 +439,7 @@ public partial class UIGame30Root : MonoBehaviour
   {
     Debug.Log("收到返回房间的消息");
     // The box is closed before the result check, so it closes even when the leave fails.
-    mn.bax(mn.sn, false);
+    mn.bas(mn.sn);
     if (!msg.result)
     {
       return;

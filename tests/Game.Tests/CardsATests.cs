@@ -375,6 +375,7 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame14HistoryPage>()) != null, 5f));
             // the newest hand is shown first, with the own cards left
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.GameObject>(page, "mLeftRoot").activeSelf, 5f));
+            Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
             Assert.Equal("2", Field<UnityEngine.UI.Text>(page, "roomNum").text);
             Assert.Equal(new[] { 103, 211 }, Field<Game14.HistoryMy>(page, "cardManager").GetHandLeftCard());
             // the older row replays its hand

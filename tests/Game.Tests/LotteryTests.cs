@@ -900,6 +900,8 @@ public class LotteryTests
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
             Assert.Equal(table, server.Accounts["leaver"].Coins);
             Assert.Equal(table, RenteZo<LoginManager>.GetInstance().bxj().coin);
+            // the leave's reply closes the wait page the leave opened
+            Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
         }
         finally { server.Stop(); }
     }
