@@ -193,13 +193,22 @@ public partial class RootForPointGame
 		}
 	}
 
-	/// <summary>A chat line or emotion of this table shows at its sender's seat.</summary>
+	/// <summary>A chat line or emotion of this table shows at its sender's seat: the seats are found by chair, the reply names the sender's player id.</summary>
 	private void OnChat(MNetMsg msg)
 	{
 		ClientProto.SC_CMD_CHAT chat = msg.Parse<ClientProto.SC_CMD_CHAT>();
-		if (chat.body != null && chat.body.content != null && chat.body.gameid == this.mGameID)
+		if (chat.body == null || chat.body.content == null || chat.body.gameid != this.mGameID)
 		{
-			this.UpdatePlayerSendChat(chat);
+			return;
+		}
+		foreach (ClientProto.RoomMember member in RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList())
+		{
+			if (member.id == chat.body.playerId.ToString())
+			{
+				chat.body.playerId = member.chair;
+				this.UpdatePlayerSendChat(chat);
+				return;
+			}
 		}
 	}
 

@@ -92,14 +92,12 @@ public class CardsBPointTests
             Assert.True(Harness.Tap(Table + "mTurnBar/mFoldButton"));
             Assert.True(Harness.RunUntil(() => !account.Data.ContainsKey("round5"), 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(account).jetton), 5f));
-            // the chat page's quick message goes to the table (the server hands it back)
-            int chats = 0;
-            LMNetManager.AddEventListener(enMSGID.CMD_CHAT, m => chats++);
+            // the chat page's quick message goes to the table and back to the sender's talk bubble
             Assert.True(Harness.Tap(Table + "mChatButton"));
             string item = "DyUIRoot/m_PointGameChatPagePrefab/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
             Assert.True(Harness.RunUntil(() => Harness.Find(item + "/mItemButton") != null, 5f));
             Assert.True(Harness.Tap(item + "/mItemButton"));
-            Assert.True(Harness.RunUntil(() => chats == 1, 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Table.TrimEnd('/')).GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.name == "mContentWord" && t.text == "KEY_CHAT_COMMON_1"), 5f));
             // add chips: the take-coin page adds the coins off the table to the chips on it
             long chips = server.MemberOf(account).jetton;
             Assert.True(Harness.Tap(Table + "mAddChipsButton"));
