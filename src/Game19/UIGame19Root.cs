@@ -820,7 +820,7 @@ namespace Game19
                 }
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.StopAll();
+                    m_ScrollWhirlScp.SkipWin();
                 }
             }
         }
@@ -1735,7 +1735,7 @@ namespace Game19
                 }
                 if (m_ScrollWhirlScp != null)
                 {
-                    m_ScrollWhirlScp.StopAll();
+                    m_ScrollWhirlScp.SkipWin();
                 }
             }
         }

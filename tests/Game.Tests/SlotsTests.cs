@@ -452,6 +452,8 @@ public class SlotsTests
             var root = EnterSuperDragon(server, "sdragon");
             var account = server.Accounts["sdragon"];
             bool Spinning() => (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root);
+            object whirl = root.GetType().GetField("m_ScrollWhirlScp", Members).GetValue(root);
+            bool ShowingWin() => whirl.GetType().GetProperty("CurrentStatus", Members).GetValue(whirl).ToString() == "Settlement";
             long win = 0;
             // Spins until one wins; no reel is tapped: each stops by itself.
             for (int i = 0; i < 6 && win == 0; i++)
@@ -459,13 +461,17 @@ public class SlotsTests
                 long before = account.Coins;
                 Harness.Tap("DyUIRoot/Game19/m_SpinButton");
                 Assert.True(Harness.RunUntil(Spinning));
-                Assert.True(Harness.RunUntil(() => !Spinning(), 30f));
+                Assert.True(Harness.RunUntil(() => ShowingWin() || !Spinning(), 30f));
                 // The room-1 bet of 10 tenths costs 1 coin; the middle row pays by its win type.
                 var reels = (int[][])account.Data["19.last"];
                 int winType = GameServer.Server.SuperDragonWinType(new[] { reels[0][1], reels[1][1], reels[2][1] });
                 win = winType == 0 ? 0 : GameServer.Server.SuperDragonOdds[winType - 1];
                 Assert.Equal(before - 1 + win, account.Coins);
             }
+            // a tap while the win is shown ends the showing: the button can spin again
+            Assert.True(ShowingWin());
+            Harness.Tap("DyUIRoot/Game19/m_SpinButton");
+            Assert.True(Harness.RunUntil(() => !Spinning(), 2f));
             Assert.True(win > 0);
             Assert.Equal(mp.bds(win), TextAt(root, "m_GameTextScp/m_WinText"));
             Assert.Equal(mp.bds(account.Coins), TextAt(root, "m_PlayerInfoScp/m_JettonText"));
