@@ -26,7 +26,7 @@ public class UIGame40HisTransItem : MonoBehaviour
         for (int i = 0; move.betDetail != null && i < move.betDetail.Length; i++)
         {
             bet += move.betDetail[i].actualBetJetton;
-            win += move.betDetail[i].win;
+            win += move.betDetail[i].win / 10000;
         }
         txtDate.text = move.date;
         txtRef.text = move.strRef;

@@ -144,7 +144,7 @@ namespace GameServer
                 if (ok)
                 {
                     s.Account.Coins -= amount;
-                    BankOf(s.Account).Add(new BankTrans { time = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), ket = "Deposit", nominal = amount.ToString(), status = "OK" });
+                    BankOf(s.Account).Add(new BankTrans { time = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), ket = "Withdraw", nominal = amount.ToString(), status = "OK" });
                 }
                 s.Send(new SC_CMD_QUERY_BANK { cmd = (int)enMSGID.CMD_BANK_INSERT, type = 0, body = new SC_CMD_QUERY_BANK_body { result = ok, errmsg = ok ? string.Empty : "Not enough coins" } });
                 if (ok) SendAsset(s);

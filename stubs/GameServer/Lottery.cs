@@ -239,7 +239,7 @@ namespace GameServer
         static readonly string[] LotteryShows = { "", "4D", "3D", "2D_FRONT", "2D_MIDDLE", "2D_REAR", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 
         /// <summary>
-        /// What a 4D/3D/2D line wins at the draw (kept in the history, where the winners are read from) on its first prize: stake * the room's odds when its digits are the
+        /// What a 4D/3D/2D line wins at the draw (kept in the history, where the winners are read from; in ten-thousandths of a coin, as the bet history reads it) on its first prize: stake * the room's odds when its digits are the
         /// prize's (4D all four, 3D the last three, 2D front, middle or rear the first, middle or
         /// last two), else 0. The other rooms' lines are not settled here.
         /// </summary>
@@ -248,7 +248,7 @@ namespace GameServer
             int type = b.roomType <= 2 ? b.betType % 20 : 0;
             if (type < 1 || type > 5 || string.IsNullOrEmpty(b.betNumber) || prize.Length != 4) return 0;
             string digits = type == 1 ? prize : type == 2 ? prize.Substring(1) : prize.Substring(type == 3 ? 0 : type == 4 ? 1 : 2, 2);
-            return b.betNumber == digits ? b.betJetton * LotteryOdds(b) / 10000 : 0;
+            return b.betNumber == digits ? b.betJetton * LotteryOdds(b) : 0;
         }
 
         /// <summary>The room's odds of the line's bet type (0 when the room has none).</summary>
