@@ -17,6 +17,7 @@ public partial class LobbyManager
 	{
 		if (body != null && body.result && StateMachineManager.GetStateName() == "CStateGame")
 		{
+			mn.bas(mn.sn);
 			RenteZo<LoginManager>.GetInstance().bxk(body.coin);
 			StateMachineManager.ChangeState("CStateHome", false);
 			this.SetBackReason(string.Empty);

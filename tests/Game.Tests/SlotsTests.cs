@@ -48,6 +48,7 @@ public class SlotsTests
         Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText") is GameObject chips && chips.GetComponent<UnityEngine.UI.Text>().text == mp.bds(coins)));
         Assert.Equal(coins, server.Accounts[account].Coins);
         Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
+        Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
     }
 
     static string TextAt(Component root, string path) => root.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
