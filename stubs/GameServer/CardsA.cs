@@ -65,7 +65,7 @@ namespace GameServer
             foreach (var cmd in new[] { (int)enMSGID.CMD_ROOM_ENTER, (int)enMSGID.CMD_QUICK_START })
             {
                 var enter = handlers[cmd];
-                On(cmd, (s, req) => { enter(s, req); System.Threading.Tasks.Task.Delay(500).ContinueWith(_ => { lock (Gate) BigTwoDeal(s); }); });
+                On(cmd, (s, req) => { enter(s, req); if (s.Account != null && RoomOf(s.Account)?.GameId == "14") System.Threading.Tasks.Task.Delay(500).ContinueWith(_ => { lock (Gate) BigTwoDeal(s); }); });
             }
             if (!handlers.ContainsKey((int)enMSGID.CMD_ROOM_STANDUP))
                 On((int)enMSGID.CMD_ROOM_STANDUP, (s, req) =>

@@ -232,8 +232,8 @@ namespace GameServer
         }
 
         /// <summary>Opens a round: the house is bandar, the seated player in it; bets are open. A player
-        /// who asked for the same game again bets the last stake at once.</summary>
-        void BandarStart(Session s, string gid, BandarSeat seat)
+        /// who asked for the same game again bets the last stake at once (unless the round is opened by a bet).</summary>
+        void BandarStart(Session s, string gid, BandarSeat seat, bool rebet = true)
         {
             seat.Round++;
             seat.Phase = 1;
@@ -247,7 +247,7 @@ namespace GameServer
                 BandarSetField(m, "playerIdList", chairs);
                 BandarSetField(m, "shortHistory", seat.History.ToArray());
             });
-            if (seat.SameGame && seat.LastBet > 0) BandarBet(s, gid, seat.LastBet);
+            if (rebet && seat.SameGame && seat.LastBet > 0) BandarBet(s, gid, seat.LastBet);
         }
 
         /// <summary>
@@ -260,13 +260,7 @@ namespace GameServer
             var seat = BandarSeatOf(s, gid);
             var account = s.Account;
             if (betCount <= 0 || betCount > seat.Jetton || seat.Phase >= 2 || MemberOf(account)?.chair != seat.Chair) return;
-            if (seat.Phase == 0)
-            {
-                bool same = seat.SameGame;
-                seat.SameGame = false;
-                BandarStart(s, gid, seat);
-                seat.SameGame = same;
-            }
+            if (seat.Phase == 0) BandarStart(s, gid, seat, false);
             seat.Phase = 2;
             seat.LastBet = seat.Bet = betCount;
             // the chips on the table are the member's (the buy-in of the sit); the coins off the table stay

@@ -121,12 +121,7 @@ namespace GameServer
             // save, offered once the seventh card is out, shows the hand and pays it
             OnGame("6", 8, (s, req) => { var p = Poker7Of(s.Account); if (p.Status == Game6.GameStatus.enGameState_waitCompareCard) Poker7Compare(s, p, true); });
             // the Seven Poker room list's notice: the game's latest jackpot win, as the lobby word of game 6
-            On((int)enMSGID.CMD_LOBBY_WORD_7POKER, (s, req) =>
-            {
-                var last = jackpotWins.LastOrDefault(w => w.gameId == "6");
-                string word = last.name == null ? string.Empty : last.name + " won the jackpot: " + last.win;
-                s.Send(new ClientProto.SC_CMD_LOBBY_WORD_GAME { cmd = (int)enMSGID.CMD_LOBBY_WORD_GAME, body = new ClientProto.SC_CMD_LOBBY_WORD_GAME_body { gameId = "6", word = word } });
-            });
+            On((int)enMSGID.CMD_LOBBY_WORD_7POKER, (s, req) => s.Send(LobbyWord("6")));
             // stop-win ends the count of a shown hand's win: the next hand starts while the table has a blind
             OnGame("6", 14, (s, req) =>
             {
