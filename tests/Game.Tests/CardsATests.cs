@@ -500,10 +500,14 @@ public class CardsATests
             var poker = Field<Game5.UIGame5PlayerPoker>(DominoSeat(UIGame5Root.GetInstance()), "mUIGame4PlayerPokerGame");
             // the own turns are answered until the fourth card comes, face down under the big card
             var root = UIGame5Root.GetInstance();
+            UnityEngine.GameObject answered = null;
             Assert.True(Harness.RunUntil(() =>
             {
                 if (Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard")?.cardList.Length == 4) return true;
-                // a call where one is offered and taken, else a check
+                // each turn's page once (a second answer would be taken as the next street's): a call where one is offered and taken, else a check
+                var page = Harness.Find(ConfirmPage);
+                if (page == null || page == answered) return false;
+                answered = page;
                 if (!(Harness.Find(ConfirmPage + "/mCallButton") != null && Harness.Tap(ConfirmPage + "/mCallButton")) && Harness.Find(ConfirmPage + "/mCheckButton") != null)
                     Harness.Tap(ConfirmPage + "/mCheckButton");
                 return false;
