@@ -125,11 +125,11 @@ namespace Game12
             }
         }
 
+        /// <summary>The area's stake grows by the bet: its total shows as the score, the count text stays empty.</summary>
         void ShowAreaBet(RouletteProto.oneBet bet)
         {
-            long old = mAreaBets[bet.betStart];
             mAreaBets[bet.betStart] += bet.betCount;
-            mTableChips.UpdatePlayerBetValue(bet.betStart, old, mAreaBets[bet.betStart], mMaxBet);
+            mTableChips.UpdatePlayerBetValue(bet.betStart, 0, mAreaBets[bet.betStart], mMaxBet);
         }
 
         /// <summary>A bet the server took shows on its area; a refused one shows its reason.</summary>

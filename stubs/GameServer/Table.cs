@@ -1,7 +1,7 @@
 // Game server stand-in, part table: the Roulette (7) and Sicbo (13) tables and Seven Poker's (6)
 // chips. At a roulette or sicbo table the player keys bets (kept unconfirmed), may undo, clear,
 // double them or repeat the last round's, and confirms: confirming takes the chips and plays the
-// round at once with the server's Random (stop bets, dealing, the ball 0..max or three dice, the
+// round at once with the server's Random (stop bets, dealing, the ball 1..max or three dice, the
 // result), then the next round starts after a pause that leaves the result in view. A bet's reply
 // carries the coins before the unconfirmed bets, and the result the coins before its payout (the
 // table adds the wins itself). A confirmed bet that wins pays its chips times the room's
@@ -66,7 +66,7 @@ namespace GameServer
         }
 
         /// <summary>The highest ball of a roulette room: types 2, 3 and 4 are the 24, 36 and 50 tables.</summary>
-        public static int RouletteMax(int roomType) => roomType == 4 ? 49 : roomType == 3 ? 36 : 24;
+        public static int RouletteMax(int roomType) => roomType == 4 ? 50 : roomType == 3 ? 36 : 24;
 
         void RegisterTable()
         {
@@ -251,7 +251,7 @@ namespace GameServer
             if (gameId == "7")
             {
                 int max = RouletteMax(room == null ? 2 : room.RoomType);
-                t.Ball = Random.Next(0, max + 1);
+                t.Ball = Random.Next(1, max + 1);
                 t.Draws.Add(new[] { t.Ball });
                 var wins = t.Confirmed.Where(b => RouletteWins(b, t.Ball, max)).ToList();
                 win = wins.Sum(b => b.betCount + (long)(b.betCount * RouletteOdds[b.betType]));
@@ -297,16 +297,18 @@ namespace GameServer
 
         /// <summary>
         /// Whether a roulette bet wins on the ball: a number; red (start 1) or black/blue (2); small
-        /// (start 1) or big; even (2) or odd (1); a dozen (start 1, 13, 31) or a head of ten from its first number; a
-        /// column (2 to 1, start 1-3); big or small and even or odd together. 0 loses every outside bet.
+        /// (start 1) or big; even (2) or odd (1); a dozen (start 1, 13, 31) or a head (start 1, 11 .. 41: the
+        /// tens 0-9, 10-19 ..); a column (2 to 1, start 1-3); big or small and even or odd together. 0 loses
+        /// every outside bet. The 50 table reads its 50 as its cell 0: small, even, head 0.
         /// </summary>
         public static bool RouletteWins(RouletteProto.oneBet b, int ball, int max)
         {
             int half = max / 2;
-            int[] red = max == 49 ? Red50 : max == 36 ? Red36 : Red24;
+            int[] red = max == 50 ? Red50 : max == 36 ? Red36 : Red24;
             if ((Game7.BetType)b.betType == Game7.BetType.enOdds_straightSingle) return b.betStart == ball;
             if (ball == 0) return false;
-            bool big = ball > half, even = ball % 2 == 0;
+            int cell = max == 50 ? ball % 50 : ball;
+            bool big = cell > half, even = ball % 2 == 0;
             switch ((Game7.BetType)b.betType)
             {
                 case Game7.BetType.enOdds_redBlack: return red.Contains(ball) == (b.betStart == 1);
@@ -317,7 +319,7 @@ namespace GameServer
                     int first = b.betStart == 1 ? 1 : b.betStart == 13 ? 13 : 25;
                     return ball >= first && ball < first + 12;
                 case Game7.BetType.enOdds_2to1: return ball % 3 == b.betStart % 3;
-                case Game7.BetType.enOdds_head: return ball >= b.betStart && ball < b.betStart + 10;
+                case Game7.BetType.enOdds_head: return cell / 10 == b.betStart / 10;
                 case Game7.BetType.enOdds_bigEvenOdd: return big && even == (b.betStart % 2 == 0);
                 case Game7.BetType.enOdds_smallEvenOdd: return !big && even == (b.betStart % 2 == 0);
             }

@@ -80,6 +80,8 @@ public class TableTests
             const string Cells = "DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/", Coins = "DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText";
             Assert.True(Harness.Tap(Cells + "mTableExternalBtnHorizontal/0"));
             Assert.True(Harness.Tap(Cells + "mTableNumberChipsBtnHorizontal/23"));
+            // the 24 table's outside areas end with the small-odd one (the 13th): no head of ten, no dozen
+            Assert.Null(Harness.Find(Cells + "mTableExternalBtnHorizontal/13"));
             Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2));
             Assert.Equal(new[] { (1, 1, 100L), (0, 24, 100L) }, table.Unconfirmed.Select(b => ((int)b.betType, b.betStart, b.betCount)));
             // both areas show the bet, and the coins shown are the server's (the bets are taken on confirm)
@@ -215,19 +217,31 @@ public class TableTests
     }
 
     [Fact]
-    public void RouletteFiftyTableBetsANumberAboveTheOtherTables()
+    public void RouletteFiftyTableBetsANumberAboveTheOtherTablesAndDrawsFiftyOnItsCellZero()
     {
-        var server = Harness.StartServer(7);
+        // the seed's first ball on the 50 table is 50
+        var server = Harness.StartServer(4);
         try
         {
             // room 4 is the 50 table
-            EnterTable(server, "roulette50", "7", 0, "4");
+            var posted = EnterTable(server, "roulette50", "7", 0, "4");
             Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T50));
             var table = server.TableOf(server.Accounts["roulette50"], "7");
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableNumberChipsBtnHorizontal/40"));
             Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
             Assert.Equal(40, table.Unconfirmed[0].betStart);
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableNumberChipsBtnHorizontal/40/Text1") == "100"));
+            // the 50 table has no red/blue or column areas; the 14th is the head of 0-9, where 50 counts
+            const string Outside = "DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableExternalBtnHorizontal/";
+            Assert.Null(Harness.Find(Outside + "1"));
+            Assert.Null(Harness.Find(Outside + "6"));
+            Assert.True(Harness.Tap(Outside + "13"));
+            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2 && TextAt(Outside + "13/Text1") == "100"));
+            long before = server.Accounts["roulette50"].Coins;
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mConfirmButtonV"));
+            Assert.Equal(50, (int)Get(Get(Await(posted, "Game7.NetWorkData", "Command", 7), "SC_SUBS_GAME_RESULET"), "ball"));
+            Assert.Equal(before - 200 + 1000, server.Accounts["roulette50"].Coins);
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mResultScp/mBallText") == "50"));
         }
         finally { server.Stop(); }
     }
@@ -240,12 +254,12 @@ public class TableTests
         {
             EnterTable(server, "roulettepress", "7", 0, "2");
             Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
-            // the 14th outside area is the first head of ten, held: its limits and odds (x 9) from the room
-            var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableExternalBtnHorizontal/13"));
+            // the 10th outside area is big and even, held: its limits and odds (x 3) from the room
+            var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableExternalBtnHorizontal/9"));
             EngineLoop.Run(0.5f);
             const string Box = "DyUIRoot/Game7/m_FloatingBox/";
             Assert.NotNull(Harness.Find(Box + "m_ODDSValue"));
-            Assert.Equal("x 9", Harness.Find(Box + "m_ODDSValue").GetComponent<Text>().text);
+            Assert.Equal("x 3", Harness.Find(Box + "m_ODDSValue").GetComponent<Text>().text);
             Assert.Equal(mp.bds(GameServer.Server.TableBlindMin), Harness.Find(Box + "m_MinbetValue").GetComponent<Text>().text);
             Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), Harness.Find(Box + "m_MaxbetValue").GetComponent<Text>().text);
             UnityEngine.EventSystems.EventSystem.Release(finger);
@@ -266,6 +280,10 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => instance.GetValue(null) != null && (string)rootType.GetProperty("GameId", All).GetValue(instance.GetValue(null)) == "13"));
             const string Buttons = "DyUIRoot/Game13/mTableButtonsScp/", Big = "DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mAreaButtons/1";
             var table = server.TableOf(server.Accounts["sicbo"], "13");
+            // nothing on the table: no confirm or undo to send, and the pay-detail panel closed
+            Assert.Null(Harness.Find(Buttons + "mConfirmButtons/mConfirmButton"));
+            Assert.Null(Harness.Find(Buttons + "mUndoButtons/mUndoButton"));
+            Assert.Null(Harness.Find("DyUIRoot/Game13/mHistoryDetail"));
             // the chips are the room's 100, 500, 1000, 5000, 10000: 5000 is above the 1500 coins
             Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/3"));
             Assert.True(Harness.Tap(Big));
@@ -277,7 +295,7 @@ public class TableTests
             // area 1 is big: its start is 17, the highest big total; the area shows the own bet
             Assert.Equal(17, table.Unconfirmed[0].betStart);
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mMyBetTexts/1") == mp.bds(1000)));
-            Assert.True(Harness.Tap(Buttons + "mConfirmButton"));
+            Assert.True(Harness.Tap(Buttons + "mConfirmButtons/mConfirmButton"));
             object result = Get(Await(posted, "Game13.SicboGameMessage", "subCmd", 7), "gameResult");
             int[] dice = (int[])Get(result, "ball");
             bool triple = dice.Distinct().Count() == 1;
@@ -299,6 +317,12 @@ public class TableTests
             Assert.NotNull(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
             Assert.True(Harness.Tap(Buttons + "mRuleButton"));
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
+            // holding an area shows its limits and odds until released
+            var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(Big));
+            EngineLoop.Run(0.3f);
+            Assert.Equal("x 1", TextAt("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
+            UnityEngine.EventSystems.EventSystem.Release(finger);
+            Assert.Null(Harness.Find("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
             // the first Escape asks in the leave box
             UnityEngine.Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game13/mBoxInfoScp/mButtonOk") != null));
@@ -514,6 +538,8 @@ public class TableTests
             Assert.True(Harness.Tap(Area));
             Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2 && shown() == mp.bds(700)));
             Assert.Equal(200, table.Unconfirmed[1].betCount);
+            // one total: no earlier stake beside it
+            Assert.Equal(string.Empty, TextAt("DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableTextRootH/5/count"));
             // a chip over the coins is refused with the server's reason as the tip
             long coins = server.Accounts["oglok"].Coins;
             server.Accounts["oglok"].Coins = 350;
