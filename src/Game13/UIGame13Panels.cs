@@ -211,19 +211,27 @@ namespace Game13
     {
     }
 
-    /// <summary>Payment page: the player's rows of bets and results.</summary>
+    /// <summary>Payment page: the player's rows of bets and results, one a round; a tap on a row opens its pay detail.</summary>
     public class UIGame13Payment : UIGame13DataPanel
     {
-        [SerializeField] private Text mRowsText;
+        [SerializeField] private Button mRowPrefab;
+        [SerializeField] private Transform mRowContent;
 
         public void SetData(RouletteProto.RowHistory[] his)
         {
-            List<string> rows = new List<string>();
+            for (int i = 0; i < mRowContent.childCount; i++)
+            {
+                Destroy(mRowContent.GetChild(i).gameObject);
+            }
             for (int i = 0; his != null && i < his.Length; i++)
             {
-                rows.Add(his[i].periode + " " + his[i].type + " " + mp.bds(his[i].amount) + " " + mp.bds(his[i].finalJetton));
+                RouletteProto.RowHistory one = his[i];
+                Button row = Instantiate(mRowPrefab, mRowContent);
+                row.name = one.periode.ToString();
+                row.GetComponentInChildren<Text>(true).text = one.periode + " " + one.type + " " + mp.bds(one.amount) + " " + mp.bds(one.finalJetton);
+                row.onClick.AddListener(() => UIGame13Root.Instance.QueryHistoryDetail(one.periode, one.gameId, one.historyUniqueId));
+                row.gameObject.SetActive(true);
             }
-            mRowsText.text = string.Join("\n", rows);
         }
     }
 

@@ -6,7 +6,8 @@
 // carries the coins before the unconfirmed bets, and the result the coins before its payout (the
 // table adds the wins itself). A confirmed bet that wins pays its chips times the room's
 // odds for its type, plus the chips back. A bet whose chips are outside the room's limits for its
-// type, or above the coins not yet bet, is refused with a bet error. Seven Poker's call-in and
+// type, or above the coins not yet bet, is refused with a bet error; each sicbo round's bets and
+// what they won are kept for its payment row's detail. Seven Poker's call-in and
 // call-out move chips between the coins and the table, and the full-house rank the player picks is
 // kept; with chips on the table a hand starts: each
 // bet puts a blind in and deals (4, 5, 6, then 7 cards), a fold ends it, and after the seventh card
@@ -57,6 +58,8 @@ namespace GameServer
             public int[] Dice;
             public List<int[]> Draws = new List<int[]>();
             public List<RouletteProto.RowHistory> Rows = new List<RouletteProto.RowHistory>();
+            /// <summary>Sicbo's pay detail of each round, by its history id: the bets, what each won (its loss as less than 0) and the dice.</summary>
+            public Dictionary<int, RouletteProto.SC_SUBS_QUERY_HISTORY_Detail> Details = new Dictionary<int, RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>();
         }
 
         public TableState TableOf(Account a, string gameId)
@@ -91,6 +94,7 @@ namespace GameServer
                 OnGame(id, 14, (s, req) => s.SendGame(id, 14, new RouletteProto.SC_SUBS_QUERY_ROW_HISTORY { his = TableOf(s.Account, id).Rows.ToArray() }));
                 OnGame(id, TableSubDouble, (s, req) => TableRebet(s, id, TableSubDouble, TableOf(s.Account, id).Unconfirmed.Select(b => Copy(b, 2)).ToList()));
             }
+            OnGame("13", 15, (s, req) => { if (TableOf(s.Account, "13").Details.TryGetValue(Read<OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail>(Private(req)).historyUniqueId, out var d)) s.SendGame("13", 15, d); });
             OnGame("13", 16, (s, req) => { var t = TableOf(s.Account, "13"); s.SendGame("13", 16, new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY { his = t.Draws.Select((d, i) => new SICBOProto.BallHistory { ball = d, periode = i + 1 }).ToArray() }); });
             OnGame("6", 1, (s, req) => Poker7Call(s, Read<Poker7Proto.CS_SUBS_CALL_IN>(Private(req)), 1));
             OnGame("6", 2, (s, req) => Poker7Call(s, Read<Poker7Proto.CS_SUBS_CALL_IN>(Private(req)), -1));
@@ -270,6 +274,12 @@ namespace GameServer
                 t.Draws.Add(t.Dice);
                 var wins = t.Confirmed.Select(b => (b, pay: SicboPays(b, t.Dice))).Where(w => w.pay > 0).ToList();
                 win = wins.Sum(w => w.pay);
+                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                t.Details[t.Round] = new RouletteProto.SC_SUBS_QUERY_HISTORY_Detail
+                {
+                    gameId = gameId, ball = t.Dice,
+                    betLists = t.Confirmed.Select(b => new RouletteProto.HistoryBet { bet = b, odds = SicboOdds[b.betType], win = SicboPays(b, t.Dice) > 0 ? SicboPays(b, t.Dice) : -b.betCount, time = now, winTime = now }).ToArray(),
+                };
                 s.Account.Coins += win;
                 s.SendGame(gameId, TableSubResult, new SICBOProto.SC_SUBS_GAME_RESULET
                 {

@@ -311,7 +311,13 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataRecordScp/mRecordText") == drawn.Sum().ToString()));
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataHishtoryScp"));
             Assert.True(Harness.Tap(Buttons + "mPaymentButton"));
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataHishtorysScp/mRowsText")?.StartsWith("1 bet " + mp.bds(1000)) == true));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataHishtorysScp/mRowContent/1/Text")?.StartsWith("1 bet " + mp.bds(1000)) == true));
+            // the row opens the round's pay detail, which lists the bet when it won; its close button closes it
+            const string Detail = "DyUIRoot/Game13/mHistoryDetail/";
+            Assert.True(Harness.Tap("DyUIRoot/Game13/m_DataHishtorysScp/mRowContent/1"));
+            Assert.True(Harness.RunUntil(() => coins > 500 ? TextAt(Detail + "mValueContent/mOneTiaoPrefab(Clone)/text_bet") == "Big" : Harness.Find(Detail + "mCloseButton") != null));
+            Assert.True(Harness.Tap(Detail + "mCloseButton"));
+            Assert.Null(Harness.Find(Detail + "mCloseButton"));
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
             Assert.True(Harness.Tap(Buttons + "mRuleButton"));
             Assert.NotNull(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
