@@ -49,6 +49,22 @@ public partial class LobbyManager
 		room.memberlist = members.ToArray();
 	}
 
+	/// <summary>
+	/// True when a table's chair now shows another member or mode than it did (kept in shown); the
+	/// table then draws that seat again, and the others keep their hands.
+	/// </summary>
+	public static bool SeatChanged(Dictionary<int, string> shown, int chair, PlayerMode mode, RoomMember member)
+	{
+		string now = mode + "/" + (member == null ? string.Empty : member.id);
+		string was;
+		if (shown.TryGetValue(chair, out was) && was == now)
+		{
+			return false;
+		}
+		shown[chair] = now;
+		return true;
+	}
+
 	public void SendStandUp()
 	{
 		SC_CMD_ROOM_ENTER_body room = this.bjy();
@@ -69,6 +85,24 @@ public partial class LobbyManager
 		request.body.gameid = room == null ? string.Empty : room.gameid;
 		request.body.roomid = room == null || room.roomInfo == null ? string.Empty : room.roomInfo.roomId;
 		Send(request);
+	}
+
+	/// <summary>
+	/// The leave box of a table (Escape or its back button), as the point game asks: OK sends the
+	/// back-to-lobby request, both answers close the box. Returns the box.
+	/// </summary>
+	public GameObject AskBackLobby()
+	{
+		GameObject box = mn.bax(mn.zt());
+		box.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL, string.Empty, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ESCAPE_TABLE), delegate(MessageBoxResult result)
+		{
+			mn.bas(mn.zt());
+			if (result == MessageBoxResult.OK)
+			{
+				this.SendBackLobby();
+			}
+		});
+		return box;
 	}
 
 	/// <summary>The own Domino action of this turn (bet type as TPBetState, amount).</summary>

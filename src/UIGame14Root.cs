@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The Big Two table (gameid "14"): holds the hand's card manager (the dealt hand), the card and
 /// head sprites, the table's logic sequence that the heartbeat reports, and its buttons: chat,
-/// hand history and quick seat search.
+/// hand history, quick seat search and back to the lobby (as Escape).
 /// </summary>
 public class UIGame14Root : MonoBehaviour
 {
@@ -33,7 +33,12 @@ public class UIGame14Root : MonoBehaviour
 	[SerializeField]
 	private Button mSeatButton;
 
+	[SerializeField]
+	private Button mBackButton;
+
 	private int mLogicSeq;
+
+	private GameObject mEscapeMessageBox;
 
 	public static UIGame14Root GetInstance()
 	{
@@ -59,6 +64,16 @@ public class UIGame14Root : MonoBehaviour
 		if (mChatButton != null) mChatButton.onClick.AddListener(() => mn.bax(mn.uv));
 		if (mHistoryButton != null) mHistoryButton.onClick.AddListener(() => mn.bax(mn.uw).GetComponent<UIGame14HistoryPage>().openHistoryPage());
 		if (mSeatButton != null) mSeatButton.onClick.AddListener(() => mn.bax(mn.ur).GetComponent<UIGame14SeatPage>().OpenQuickSeatPage("14"));
+		if (mBackButton != null) mBackButton.onClick.AddListener(() => mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby());
+	}
+
+	/// <summary>Escape asks whether to leave the table, as the back button does, while no leave box is open.</summary>
+	private void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape) && mEscapeMessageBox == null)
+		{
+			mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby();
+		}
 	}
 
 	/// <summary>The own hand dealt: the hand shows, and the card manager takes the cards into it, sorted.</summary>

@@ -66,6 +66,8 @@ public partial class UIGame5Root
 	[SerializeField]
 	private Button mChatButton;
 	[SerializeField]
+	private Button mBackButton;
+	[SerializeField]
 	private PointGame.UIGamePointBuyJackpot mBuyJackpot;
 	[SerializeField]
 	private Sprite[] mEmotionSprites;
@@ -121,6 +123,9 @@ public partial class UIGame5Root
 	private string mGrilStandAniName = "stand";
 	private string mGrilTableAniName = "table";
 	private string mGrilSendCardAniName = "fapai";
+	private GameObject mEscapeMessageBox;
+	/// <summary>What each seat shows (the mode and the member's id): a seat is drawn again only when that changes.</summary>
+	private readonly Dictionary<int, string> mSeatShown = new Dictionary<int, string>();
 
 	public static UIGame5Root GetInstance()
 	{
@@ -143,7 +148,20 @@ public partial class UIGame5Root
 		{
 			this.mChatButton.onClick.AddListener(this.OpenChatPage);
 		}
+		if (this.mBackButton != null)
+		{
+			this.mBackButton.onClick.AddListener(() => this.mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby());
+		}
 		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, this.OnChat);
+	}
+
+	/// <summary>Escape asks whether to leave the table, as the back button does, while no leave box is open.</summary>
+	private void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape) && this.mEscapeMessageBox == null)
+		{
+			this.mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby();
+		}
 	}
 
 	/// <summary>A table chat line or emoji (type 3) shows in its sender's (player id) talk bubble.</summary>
@@ -193,6 +211,8 @@ public partial class UIGame5Root
 		notify.RemoveEventListener(4, this.OnGameEnd);
 		notify.RemoveEventListener(16, this.OnGameEnd);
 		LMNetManager.RemoveEventListener(enMSGID.CMD_CHAT, this.OnChat);
+		// the confirm page of a turn still open goes with the table it was opened for
+		mn.bas(mn.te);
 		if (sInstance == this)
 		{
 			sInstance = null;
@@ -398,13 +418,16 @@ public partial class UIGame5Root
 			{
 				RenteZo<LobbyManager>.GetInstance().SetSelfChair(member.chair);
 			}
-			this.mGamePlayerList[member.chair].ResetPlayerMode(mode, true);
-			this.mGamePlayerList[member.chair].ResetPlayer(member, member.chair, this.mRoomID);
+			if (LobbyManager.SeatChanged(this.mSeatShown, member.chair, mode, member))
+			{
+				this.mGamePlayerList[member.chair].ResetPlayerMode(mode, true);
+				this.mGamePlayerList[member.chair].ResetPlayer(member, member.chair, this.mRoomID);
+			}
 		}
 		// an empty seat keeps its chair and room for the sit-down it offers
 		for (int chair = 0; chair < this.mGamePlayerList.Count; chair++)
 		{
-			if (!this.mSitdownBusy.Contains(chair))
+			if (!this.mSitdownBusy.Contains(chair) && LobbyManager.SeatChanged(this.mSeatShown, chair, mode, null))
 			{
 				this.mGamePlayerList[chair].ResetPlayerMode(mode, true);
 				this.mGamePlayerList[chair].ResetPlayer(null, chair, this.mRoomID);
@@ -637,6 +660,8 @@ public partial class UIGame5Root
 		UIGame5Player seat = this.GetPlayerByUserId(player.playerid);
 		if (seat != null)
 		{
+			// the hand turns face up on its seat (the house's too), its best tiles marked
+			seat.GameBestResult(player.cardList, false, 0f, false, -1);
 			seat.GameCompareResult(player, keyCards);
 		}
 		int[] cards = player.cardList;

@@ -36,7 +36,7 @@ namespace GameServer
             // a Texas or Domino table left with one player seated: the room tells its members so (the "new table?" banner)
             RoomLeft += (s, room) =>
             {
-                var seated = room.Members.Where(m => m.chair >= 0).ToList();
+                var seated = room.Members.Where(m => m.chair >= 0 && m.id != HouseId).ToList();
                 if ((room.GameId == "4" || room.GameId == "5") && seated.Count == 1)
                     SendToRoom(room, new ClientProto.SC_CMD_ROOM_INFO_UPDATE { cmd = (int)enMSGID.CMD_ROOM_INFO_UPDATE, body = new ClientProto.SC_CMD_ROOM_INFO_UPDATE_body { gameid = room.GameId, roomInfo = RoomInfo(room), msg = seated[0].name + ", the other players have left this table. Move to a new table?" } });
             };
@@ -78,6 +78,7 @@ namespace GameServer
                     me.chair = -1;
                     SendToRoom(room, new ClientProto.SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_STANDUP, body = new ClientProto.SC_CMD_ROOM_SITDOWN_body { result = true, gameid = room.GameId, roomid = room.RoomId, member = me } });
                     SendAsset(s);
+                    HouseLeavesEmptyTable(room);
                 });
         }
 
@@ -97,11 +98,37 @@ namespace GameServer
 
         CardRound NewRound(Session s, string gid, int chair, List<int> deck, long blind)
         {
-            var r = new CardRound { Chair = chair, House = chair == 0 ? 1 : 0, Blind = blind, Deck = deck.OrderBy(_ => Random.Next()).ToList() };
+            var r = new CardRound { Chair = chair, House = SeatHouse(s, chair, blind * 100), Blind = blind, Deck = deck.OrderBy(_ => Random.Next()).ToList() };
             r.MyJetton = MemberOf(s.Account)?.jetton ?? 0;
             r.HouseJetton = blind * 100;
             s.Account.Data["round" + gid] = r;
             return r;
+        }
+
+        /// <summary>The house's member id: it sits at a Texas or Domino table as a member of the room while its rounds run there.</summary>
+        const string HouseId = "house";
+
+        /// <summary>The house's chair at the player's table: the house takes the first free chair (once, the table's rounds share it) and the room sees it sit down.</summary>
+        int SeatHouse(Session s, int chair, long jetton)
+        {
+            var room = RoomOf(s.Account);
+            var house = room.Members.FirstOrDefault(m => m.id == HouseId);
+            if (house == null)
+            {
+                house = new ClientProto.RoomMember { id = HouseId, name = "house", icon = "0", jetton = jetton, chair = Enumerable.Range(0, room.MaxMember).FirstOrDefault(c => room.Members.All(m => m.chair != c), chair == 0 ? 1 : 0) };
+                room.Members.Add(house);
+                SendToRoom(room, new ClientProto.SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_SITDOWN, body = new ClientProto.SC_CMD_ROOM_SITDOWN_body { result = true, gameid = room.GameId, roomid = room.RoomId, member = house } });
+            }
+            return house.chair;
+        }
+
+        /// <summary>The house stands up from a table where no player sits any more, and leaves the room.</summary>
+        void HouseLeavesEmptyTable(Room room)
+        {
+            var house = room.Members.FirstOrDefault(m => m.id == HouseId);
+            if (house == null || room.Members.Any(m => m != house && m.chair >= 0)) return;
+            room.Members.Remove(house);
+            SendStandUp(room, house);
         }
 
         /// <summary>The player's chips on the table follow the round.</summary>

@@ -294,7 +294,7 @@ namespace GameServer
         void SendRoomEnter(Session s, Room room, bool reconnect) =>
             s.Send(new SC_CMD_ROOM_ENTER { cmd = (int)enMSGID.CMD_ROOM_ENTER, body = new SC_CMD_ROOM_ENTER_body { result = true, gameid = room.GameId, roomInfo = RoomInfo(room), memberlist = room.Members.Where(m => m.chair >= 0 || !SeatedMemberLists.Contains(room.GameId)).ToArray(), isReconnect = reconnect } });
 
-        /// <summary>Leaves the room, taking the chips on the table back to the account's coins.</summary>
+        /// <summary>Leaves the room, taking the chips on the table back to the account's coins; the others see a seated leaver stand up.</summary>
         public void LeaveRoom(Account a)
         {
             var room = RoomOf(a);
@@ -302,6 +302,17 @@ namespace GameServer
             var me = MemberOf(a);
             if (me != null) { a.Coins += me.jetton; room.Members.Remove(me); }
             a.Data.Remove("room");
+            if (me != null && me.chair >= 0) SendStandUp(room, me);
+            HouseLeavesEmptyTable(room);
+        }
+
+        /// <summary>Tells the room that the member stood up from its chair (the chips go back off the table), as the stand-up reply: the member on no chair, the chair it left, a new logicSeq.</summary>
+        public void SendStandUp(Room room, RoomMember me)
+        {
+            int chair = me.chair;
+            me.jetton = 0;
+            me.chair = -1;
+            SendToRoom(room, new SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_STANDUP, body = new SC_CMD_ROOM_SITDOWN_body { result = true, gameid = room.GameId, roomid = room.RoomId, member = me, chair = chair, reason = string.Empty, logicSeq = SeatedMemberLists.Contains(room.GameId) ? BandarNextSeq(room.GameId) : (int)NextId() } });
         }
 
         void CoreSitDown(Session s, JsonElement req)
