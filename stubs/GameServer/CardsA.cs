@@ -4,7 +4,8 @@
 // moves it on: the house calls (or, at Domino, bets after a check), the next street or card follows, and after the last bet the
 // hands are compared and the pot paid. Buy jackpot (sub 6) takes the stake from the account (the
 // same stake again gives it back) and a Domino special hand pays it times the room's rate; stand up
-// takes the player off the chair.
+// takes the player off the chair. The house sits in the room as a member, on the first free chair,
+// from the first round until no player is seated there.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -55,6 +55,9 @@ public class CardsATests
                 && root.GetTurnChair() == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
             Assert.True(root.GetBigBlind() > 0);
             Assert.True(root.GetPot() >= root.GetBigBlind());
+            // the house plays from its chair as a member of the room: its name, no invite
+            Assert.Equal("house", Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mNickName").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mInviteRootObj"));
             // calling through every street brings the five public cards and the showdown
             for (int street = 0; street < 4 && root.GetTurnChair() >= 0; street++)
             {
@@ -153,6 +156,44 @@ public class CardsATests
         finally { server.Stop(); }
     }
 
+    /// <summary>The leave box is open: OK leaves the table for the lobby, out of the server's room.</summary>
+    static void OkLeavesForTheLobby(GameServer.Server server, string account)
+    {
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
+        Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+        Assert.True(Harness.RunUntilState("CStateHome"));
+        Assert.Null(server.RoomOf(server.Accounts[account]));
+    }
+
+    [Fact]
+    public void DominoEscapeAsksAndLeavesTheTableForTheLobby()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dback", "5");
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
+            UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
+            OkLeavesForTheLobby(server, "dback");
+            // the turn's confirm page goes with the table
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void BigTwoBackButtonAsksAndLeavesTheTableForTheLobby()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterRoom(server, "b2back", "14");
+            Assert.True(Harness.Tap("DyUIRoot/Game14/mBackButton"));
+            OkLeavesForTheLobby(server, "b2back");
+        }
+        finally { server.Stop(); }
+    }
+
     [Fact]
     public void TexasHeadOpensTheProfileCardOfTheSeatedPlayer()
     {
@@ -225,6 +266,8 @@ public class CardsATests
             // the confirm page opens on the own turn (a call when the house bet, else a check) until
             // the fourth card and the result come; it closes after each action
             PlayDominoRound(server, "dom");
+            // the house, a member of the room on its chair, shows its tiles at the result
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
             Assert.Equal(4, JsonUtility<DominoProto.GameHistory>(GameServer.Server.History(server.Accounts["dom"], "5")[0]).memList[2].handCards.Length);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
             // the table's history button opens the history page, which asks for and lists the hand
@@ -432,10 +475,15 @@ public class CardsATests
             UIGame4TopTipsPage banner = null;
             Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null, 5f));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
+            // the other's sit-down left the own hand; its leave stood it up on this table too
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
+            Assert.DoesNotContain(RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList(), m => m.id == server.Accounts["other"].Id.ToString() && m.chair >= 0);
             // "new table" asks the server for a table of the same room type and closes the banner
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mNewTableButton").gameObject));
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>() == null, 5f));
             Assert.Equal(1, server.RoomOf(server.Accounts["tnew"]).RoomType);
+            // the quick start stood the player up before taking it to the table
+            Assert.True(Harness.RunUntil(() => server.MemberOf(server.Accounts["tnew"])?.chair == -1, 5f));
         }
         finally { server.Stop(); }
     }
@@ -448,9 +496,12 @@ public class CardsATests
         {
             SitAtTable(server, "dnew", "5");
             DominoSeat(UIGame5Root.GetInstance());
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
             AnotherPlayerSitsAndLeaves(server, "5");
             Game5.UIGame5TopTipsPage banner = null;
             Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>()) != null, 5f));
+            // the other's sit-down and leave left the own tiles
+            Assert.NotNull(Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mUnOpenPokerArray/0"));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mCloseButton").gameObject));
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>() == null, 5f));
