@@ -101,7 +101,18 @@ public class CardsBBandarTests
             Assert.True(Harness.Tap("DyUIRoot/" + stakesPage + "/mBetBtn"));
             if (gameId == "8")
             {
-                // the dice stop after the dealing time and show their points on the own seat
+                // a swipe turns the big dice and a press stops them (sub 13): the hand is shown at once, not after the dealing time
+                string dice = table + "tableSieveAni/Anima";
+                Assert.True(Harness.RunUntil(() => Harness.Find(dice) != null, 5f));
+                var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(dice));
+                UnityEngine.EngineLoop.Tick();
+                UnityEngine.EventSystems.EventSystem.Move(finger, new UnityEngine.Vector2(0, -300));
+                UnityEngine.EngineLoop.Tick();
+                UnityEngine.EventSystems.EventSystem.Release(finger);
+                Harness.Tap(dice);
+                object round = me.Data["bandar8"];
+                Assert.True(Harness.RunUntil(() => (int)round.GetType().GetField("Phase").GetValue(round) == 3, 1f));
+                // the dice show their points on the own seat
                 Assert.True(Harness.RunUntil(() => Harness.Find(mine + "sieveNum") != null, 8f));
             }
             else if (gameId == "11")

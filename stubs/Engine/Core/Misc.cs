@@ -129,11 +129,19 @@ namespace UnityEngine
         public int fingerId; public Vector2 position; public Vector2 deltaPosition; public TouchPhase phase; public int tapCount;
     }
 
-    /// <summary>Input: the host and tests press keys through PressKey; the game reads them for one frame.</summary>
+    /// <summary>Input: the host and tests press keys through PressKey; the game reads them for one frame.
+    /// The finger that EventSystem.Press puts down is mouse button 0 and touch 0, as on a device, until Release.</summary>
     public static partial class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static int pressFrame = -1;
+        static bool fingerDown;
+        static int fingerDownFrame = -1, fingerMoveFrame = -1, fingerUpFrame = -1;
+        static Vector2 fingerDelta;
+        // the next frame run is the one that sees the finger go down, move or lift
+        internal static void FingerDown(Vector2 position) { fingerDown = true; fingerDownFrame = Time.frameCount + 1; mousePosition = position; }
+        internal static void FingerMove(Vector2 delta) { fingerDelta = delta; fingerMoveFrame = Time.frameCount + 1; mousePosition += (Vector3)delta; }
+        internal static void FingerUp() { if (fingerDown) { fingerDown = false; fingerUpFrame = Time.frameCount + 1; } }
         public static void PressKey(KeyCode key) { down.Add(key); held.Add(key); up.Add(key); pressFrame = Time.frameCount; }
         static void Expire() { if (Time.frameCount > pressFrame + 1) { down.Clear(); held.Clear(); up.Clear(); } }
         public static bool GetKeyDown(KeyCode k) { Expire(); return down.Contains(k); }
@@ -142,17 +150,23 @@ namespace UnityEngine
         public static bool GetKeyDown(string k) => Enum.TryParse<KeyCode>(k, true, out var c) && GetKeyDown(c);
         public static bool GetKey(string k) => Enum.TryParse<KeyCode>(k, true, out var c) && GetKey(c);
         public static bool GetButtonDown(string b) => false;
-        public static bool GetMouseButtonDown(int b) => false;
-        public static bool GetMouseButtonUp(int b) => false;
-        public static bool GetMouseButton(int b) => false;
+        public static bool GetMouseButtonDown(int b) => b == 0 && Time.frameCount <= fingerDownFrame;
+        public static bool GetMouseButtonUp(int b) => b == 0 && Time.frameCount <= fingerUpFrame;
+        public static bool GetMouseButton(int b) => b == 0 && fingerDown;
         public static float GetAxis(string a) => 0f;
         public static bool anyKeyDown { get { Expire(); return down.Count > 0; } }
         public static bool anyKey { get { Expire(); return held.Count > 0; } }
         public static Vector3 mousePosition { get; set; }
         public static Vector3 acceleration => Vector3.zero;
-        public static int touchCount => 0;
-        public static Touch GetTouch(int i) => default;
-        public static Touch[] touches => new Touch[0];
+        public static int touchCount => fingerDown || Time.frameCount <= fingerUpFrame ? 1 : 0;
+        public static Touch GetTouch(int i) => i != 0 || touchCount == 0 ? default : new Touch
+        {
+            position = mousePosition, tapCount = 1,
+            deltaPosition = Time.frameCount <= fingerMoveFrame ? fingerDelta : Vector2.zero,
+            phase = Time.frameCount <= fingerDownFrame ? TouchPhase.Began : !fingerDown ? TouchPhase.Ended
+                : Time.frameCount <= fingerMoveFrame ? TouchPhase.Moved : TouchPhase.Stationary,
+        };
+        public static Touch[] touches => touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) };
         public static bool multiTouchEnabled { get; set; }
         public static bool touchSupported => false;
     }

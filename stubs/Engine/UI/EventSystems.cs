@@ -1,7 +1,8 @@
 // Stand-in for Unity's UGUI event system (UnityEngine.EventSystems): the event data, the handler
 // interfaces, ExecuteEvents that sends an event to the handlers on an object, EventTrigger, and an
 // EventSystem that keeps the selected object. There is no pointer device: the host and the tests
-// press a UI object with EventSystem.Tap, which sends pointer down, up and click as a tap would.
+// press a UI object with EventSystem.Tap, which sends pointer down, up and click as a tap would;
+// a finger pressed is Input's mouse button 0 and touch until it is lifted.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -272,6 +273,7 @@ namespace UnityEngine.EventSystems
 
             var selectable = ExecuteEvents.GetEventHandler<ISelectHandler>(go);
             if (current != null && selectable != current.currentSelectedGameObject) current.SetSelectedGameObject(null, data);
+            Input.FingerDown(pos);
             var pressed = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
             if (pressed == null) pressed = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
             data.pointerPress = pressed;
@@ -287,6 +289,7 @@ namespace UnityEngine.EventSystems
             if (data == null) return;
             data.delta = delta;
             data.position += delta;
+            Input.FingerMove(delta);
             if (data.pointerDrag == null) return;
             if (!data.dragging)
             {
@@ -307,6 +310,7 @@ namespace UnityEngine.EventSystems
         public static bool Release(PointerEventData data)
         {
             if (data == null) return false;
+            Input.FingerUp();
             var go = data.pointerEnter;
             ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
             bool clicked = false;
