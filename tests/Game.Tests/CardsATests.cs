@@ -525,7 +525,8 @@ public class CardsATests
             UnityEngine.EngineLoop.Tick();
             finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game5CheckCardPage/mRoot"));
             UnityEngine.EventSystems.EventSystem.Move(finger, new UnityEngine.Vector2(0, 150));
-            Assert.True(Field<float>(squeeze, "mMoveNormalizedTime") > 0f);
+            // by what the finger moved in the canvas's units: half of the 300 that turn them fully
+            Assert.Equal(0.5f, Field<float>(squeeze, "mMoveNormalizedTime"), 3);
             UnityEngine.EventSystems.EventSystem.Release(finger);
             // two taps within two seconds ask the table to show the card: it turns face up and the squeeze ends
             Assert.True(Harness.Tap(bigCard));

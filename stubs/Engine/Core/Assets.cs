@@ -366,15 +366,22 @@ namespace UnityEngine
     }
     public static partial class RectTransformUtility
     {
+        // A screen-space canvas stands here in screen pixels at scale 1 (the engine scales it to the
+        // camera's view), so on it a screen point is the world point: a finger's move is the same move
+        // in the canvas's units. The camera maps a point only for a world-space canvas.
+        static Vector3 ScreenToWorld(RectTransform rect, Vector2 screenPoint, Camera cam)
+        {
+            var canvas = rect.GetComponentInParent<Canvas>();
+            return cam != null && canvas != null && canvas.rootCanvas.renderMode == RenderMode.WorldSpace ? cam.ScreenToWorldPoint(screenPoint) : (Vector3)screenPoint;
+        }
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
-            var world = cam != null ? cam.ScreenToWorldPoint(screenPoint) : (Vector3)screenPoint;
-            localPoint = rect.InverseTransformPoint(world);
+            localPoint = rect.InverseTransformPoint(ScreenToWorld(rect, screenPoint, cam));
             return true;
         }
         public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
         {
-            worldPoint = cam != null ? cam.ScreenToWorldPoint(screenPoint) : (Vector3)screenPoint;
+            worldPoint = ScreenToWorld(rect, screenPoint, cam);
             return true;
         }
         public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) => cam != null ? (Vector2)cam.WorldToScreenPoint(worldPoint) : (Vector2)worldPoint;
