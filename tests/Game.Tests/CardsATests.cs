@@ -42,6 +42,16 @@ public class CardsATests
         Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() == seat, 10f));
     }
 
+    /// <summary>The chat page opened again: its first emoji goes to the table and shows in the talk bubble, on the view's frame of it.</summary>
+    static void EmojiShowsInTheBubble(string chatButton, string emojiRows, object talk)
+    {
+        Assert.True(Harness.Tap(chatButton));
+        Assert.True(Harness.RunUntil(() => Harness.Find(emojiRows + "/mEmotionPrefabObj(Clone)/mItemButton") != null, 5f));
+        Assert.True(Harness.Tap(emojiRows + "/mEmotionPrefabObj(Clone)/mItemButton"));
+        var face = Field<UnityEngine.UI.Image>(talk, "mContentEmotion");
+        Assert.True(Harness.RunUntil(() => face.gameObject.activeInHierarchy && face.sprite != null && face.sprite.name == "ChatEmoj_1_01", 5f));
+    }
+
     [Fact]
     public void TexasRoundRunsFromSittingDownToShowdown()
     {
@@ -191,6 +201,7 @@ public class CardsATests
             Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<UIGame4Talk>(root.GetPlayerByChair(RenteZo<LobbyManager>.GetInstance().GetSelfChair()), "mTalk");
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
+            EmojiShowsInTheBubble("DyUIRoot/Game4/mChatButton", "DyUIRoot/Game4ChatPageForVertical/Game4ChatPageV/mChatTransFather/mEmotionRootObj", talk);
         }
         finally { server.Stop(); }
     }
@@ -309,6 +320,7 @@ public class CardsATests
             Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<Game5.UIGame5Talk>(seat, "mTalk");
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
+            EmojiShowsInTheBubble("DyUIRoot/Game5/mChatButton", "DyUIRoot/Game5ChatPageForVertical/mEmotionRootObj", talk);
         }
         finally { server.Stop(); }
     }
@@ -351,6 +363,7 @@ public class CardsATests
             Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<UIGame14Talk[]>(UIGame14Root.GetInstance(), "mTalks")[me.chair];
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
+            EmojiShowsInTheBubble("DyUIRoot/Game14/mChatButton", "DyUIRoot/Game14ChatPage/mEmotionRootObj", talk);
         }
         finally { server.Stop(); }
     }
