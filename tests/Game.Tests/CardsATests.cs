@@ -42,6 +42,16 @@ public class CardsATests
         Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() == seat, 10f));
     }
 
+    /// <summary>The chat page opened again: its first emoji goes to the table and shows in the talk bubble, on the view's frame of it.</summary>
+    static void EmojiShowsInTheBubble(string chatButton, string emojiRows, object talk)
+    {
+        Assert.True(Harness.Tap(chatButton));
+        Assert.True(Harness.RunUntil(() => Harness.Find(emojiRows + "/mEmotionPrefabObj(Clone)/mItemButton") != null, 5f));
+        Assert.True(Harness.Tap(emojiRows + "/mEmotionPrefabObj(Clone)/mItemButton"));
+        var face = Field<UnityEngine.UI.Image>(talk, "mContentEmotion");
+        Assert.True(Harness.RunUntil(() => face.gameObject.activeInHierarchy && face.sprite != null && face.sprite.name == "ChatEmoj_1_01", 5f));
+    }
+
     [Fact]
     public void TexasRoundRunsFromSittingDownToShowdown()
     {
@@ -232,6 +242,7 @@ public class CardsATests
             Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<UIGame4Talk>(root.GetPlayerByChair(RenteZo<LobbyManager>.GetInstance().GetSelfChair()), "mTalk");
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
+            EmojiShowsInTheBubble("DyUIRoot/Game4/mChatButton", "DyUIRoot/Game4ChatPageForVertical/Game4ChatPageV/mChatTransFather/mEmotionRootObj", talk);
         }
         finally { server.Stop(); }
     }
@@ -352,6 +363,7 @@ public class CardsATests
             Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<Game5.UIGame5Talk>(seat, "mTalk");
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
+            EmojiShowsInTheBubble("DyUIRoot/Game5/mChatButton", "DyUIRoot/Game5ChatPageForVertical/mEmotionRootObj", talk);
         }
         finally { server.Stop(); }
     }
@@ -394,6 +406,7 @@ public class CardsATests
             Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<UIGame14Talk[]>(UIGame14Root.GetInstance(), "mTalks")[me.chair];
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
+            EmojiShowsInTheBubble("DyUIRoot/Game14/mChatButton", "DyUIRoot/Game14ChatPage/mEmotionRootObj", talk);
         }
         finally { server.Stop(); }
     }
@@ -576,7 +589,8 @@ public class CardsATests
             UnityEngine.EngineLoop.Tick();
             finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game5CheckCardPage/mRoot"));
             UnityEngine.EventSystems.EventSystem.Move(finger, new UnityEngine.Vector2(0, 150));
-            Assert.True(Field<float>(squeeze, "mMoveNormalizedTime") > 0f);
+            // by what the finger moved in the canvas's units: half of the 300 that turn them fully
+            Assert.Equal(0.5f, Field<float>(squeeze, "mMoveNormalizedTime"), 3);
             UnityEngine.EventSystems.EventSystem.Release(finger);
             // two taps within two seconds ask the table to show the card: it turns face up and the squeeze ends
             Assert.True(Harness.Tap(bigCard));
