@@ -4,7 +4,7 @@
 //   tap PATH          taps the object at PATH (e.g. DyUIRoot/LoginPage/mLoginButton; the rest of
 //                     the line, spaces included; NAME[K] is the K-th, from 0, of the children so named)
 //   hold PATH SECONDS presses the object, keeps the finger there that long, then lifts it
-//   drag PATH DX DY   presses the object, moves the finger by DX, DY over a few frames, lifts it
+//   drag PATH DX DY   presses the object, moves the finger by DX, DY in five steps over 0.75 s (a finger's pace), lifts it
 //                     (either ending in "show": lists what is shown before the finger lifts)
 //   type PATH TEXT    sets an InputField's text and ends its editing
 //   key NAME          presses a key for one frame (e.g. key Escape)
@@ -105,7 +105,7 @@ public static class Host
                     for (int step = 0; step < 5; step++)
                     {
                         EventSystem.Move(finger, new Vector2(values[0], values[1]) / 5f);
-                        EngineLoop.Tick();
+                        EngineLoop.Run(0.15f);
                     }
                 if (showHeld) Console.Write(Show());
                 Console.WriteLine(parts[0] + " " + path + ": " + EventSystem.Release(finger));
