@@ -800,8 +800,8 @@ public partial class UIGame30Root : MonoBehaviour
     {
         for (int i = 0; i < Ratio.Length ; i++)
         {
-            ChangeNumDisplay(Ratio[i] * myOdds, cardTypeOdds[i].transform.Find("num").GetComponent<Text>());
-            ChangeNumDisplay(Ratio[i] * myOdds, cardTypeOddsS[i].transform.Find("num").GetComponent<Text>());
+            cardTypeOdds[i].transform.Find("num").GetComponent<Text>().text = Ratio[i] * myOdds + "";
+            cardTypeOddsS[i].transform.Find("num").GetComponent<Text>().text = Ratio[i] * myOdds + "";
         }
     }
     /// <summary>

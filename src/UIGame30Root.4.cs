@@ -435,6 +435,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         Debug.Log("接收Gamble关闭+++++++++++++");
         mn.bas(mn.vv);
+        OpenSchemeBtnEffec();
     }
 
     private void HandleWhenSCSUBSHOLDCARD(JokerPokerProto.SC_SUBS_HOLD_CARD rcvData)
@@ -913,6 +914,7 @@ public partial class UIGame30Root : MonoBehaviour
 
             textMoneyS.text = mp.bds(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+            OpenSchemeBtnEffec();
         }
         // The animation mask follows isAnimScend, shown while the count-up runs, but only in Play
         // state.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -279,6 +280,7 @@ public partial class UIGame30Root : MonoBehaviour
         winCardType.SetActive(isWin);
         ShowWinEffect(isWin);
         textMoney.text = mp.bds(myMoney);
+        OpenSchemeBtnEffec();
     }
 
     private IEnumerator JiSuTunkenGame(bool isWin)
@@ -411,9 +413,13 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
+    /// <summary>A hand has ended (lost, saved or gambled): a count still running ends on its figure, the bet
+    /// buttons open again and the paytable shows the stake's rows.</summary>
     private void OpenSchemeBtnEffec()
     {
+        mCountJumpTweenLst?.ForEach(t => t.Kill(true));
         HideSchemeEffec(false);
+        SetCardTypeOdds();
     }
 
     /// <summary>The bet buttons are locked while a hand is played.</summary>

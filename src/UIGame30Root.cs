@@ -279,6 +279,7 @@ public partial class UIGame30Root : MonoBehaviour
     saveBtnS.gameObject.SetActive(false);
     animMask.SetActive(false);
     animMaskS.SetActive(false);
+    OpenSchemeBtnEffec();
   }
   private void OnDestroy()
   {

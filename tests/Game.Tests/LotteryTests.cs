@@ -798,6 +798,11 @@ public class LotteryTests
             Assert.Equal(draw.allPacketJetton, table);
             Assert.Equal(table, Field<long>(root, "myMoney"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(table), 10f));
+            // the hand has ended: the winning row shows its odds again and max bet takes the highest stake
+            string row = "DyUIRoot/Game30/cardTypeOdds/" + (draw.winCardType - 1) + "/num";
+            Assert.True(Harness.RunUntil(() => Harness.Find(row).GetComponent<Text>().text == GameServer.Server.JokerOdds[draw.winCardType - 1] * draw.iBet + "", 5f));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/maxOddsS"));
+            Assert.Equal(200, Field<int>(root, "myOdds"));
         }
         finally
         {
@@ -831,6 +836,11 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble") == null, 5f));
             Assert.Equal(table - draw.iWinScore + amount, server.MemberOf(server.Accounts["gambler"]).jetton);
             Assert.Equal(server.MemberOf(server.Accounts["gambler"]).jetton, Field<long>(root, "myMoney"));
+            // the hand has ended: the bet list takes a stake again, and the winning row shows its odds
+            Assert.True(Harness.Tap("DyUIRoot/Game30/oddsPanel/changeOdds"));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/oddsContainer/50"));
+            Assert.Equal(50, Field<int>(root, "myOdds"));
+            Assert.Equal(GameServer.Server.JokerOdds[draw.winCardType - 1] * 50 + "", Harness.Find("DyUIRoot/Game30/cardTypeOdds/" + (draw.winCardType - 1) + "/num").GetComponent<Text>().text);
         }
         finally
         {
@@ -915,15 +925,15 @@ public class LotteryTests
             var root = EnterJokerRoom(server, "stakes");
             System.Func<int, string> row = i => Harness.Find("DyUIRoot/Game30/cardTypeOdds/" + i + "/num").GetComponent<Text>().text;
             Assert.True(Harness.RunUntil(() => row(2) == "30", 5f));
-            // max bet takes the highest stake; the paytable's rows follow it
+            // max bet takes the highest stake; the paytable's rows follow it at once
             Assert.True(Harness.Tap("DyUIRoot/Game30/maxOddsS"));
             Assert.Equal(200, Field<int>(root, "myOdds"));
-            Assert.True(Harness.RunUntil(() => row(0) == "200" && row(2) == "600", 10f));
+            Assert.Equal(("200", "600", "100000"), (row(0), row(2), row(11)));
             // the list's 50
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsPanel/changeOdds"));
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsContainer/50"));
             Assert.Equal(50, Field<int>(root, "myOdds"));
-            Assert.True(Harness.RunUntil(() => row(0) == "50" && row(2) == "150", 10f));
+            Assert.Equal(("50", "150"), (row(0), row(2)));
             // a deal of 50: the money shows what the table holds after it
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(100000 - 50), 10f));
