@@ -180,7 +180,7 @@ public static class Host
         Text text = t.GetComponent<Text>();
         sb.Append(path);
         if (field != null) sb.Append(" [").Append(field.text).Append(']');
-        else if (text != null && !string.IsNullOrEmpty(text.text)) sb.Append(" \"").Append(text.text).Append('"');
+        else if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) sb.Append(" \"").Append(text.text).Append('"');
         sb.AppendLine();
         for (int i = 0; i < t.childCount; i++)
         {

@@ -31,6 +31,8 @@ public class Game15Kombinasi : LotteryRowsPage
             {
                 item.SetSelectOdds(curRoomList.odds[0].odds);
             }
+            // a place picked after the stake counts the row in the total box
+            Changed();
         };
     }
 

@@ -280,6 +280,11 @@ public class Game16QuickBet : GameIDManager
         // Every call appends to the list, and the list is never cleared in this class. A repeated
         // room type therefore stays shadowed by its first entry in the lookup.
         allRoomList.Add(data);
+        // until an option is picked, the page's room (its limits) is the first quick room of the draw
+        if (curRoomOne.roomType == 0)
+        {
+            curRoomOne = data;
+        }
         Debug.Log("走了热几次 " + data.roomType);
         switch (data.roomType)
         {

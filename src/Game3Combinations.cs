@@ -391,13 +391,20 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.localPosition = new Vector2(571.5f, -allTNums1.Count * 163 - 80);
         // Total is stake × multiple × rows. For example, 10 × 2 × 12 = 240.
         allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        // disc_2d is read in ten-thousandths, so 1500 means 15%. The discount per bet is truncated
-        // before it is multiplied by the rows. For example, (long)(20 × 0.15) = 3, and 3 × 12 =
-        // 36.
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
-        // Net is truncated once over the whole product. For example, (long)(20 × 0.85 × 12) = 204.
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+        // Each line takes the discount of its kind (4D, 3D or 2D), in ten-thousandths, as the server
+        // charges it; the net is the total less the discounts.
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(LinesDiscount());
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
     }
+    /// <summary>The discounts of the listed lines at the stake: each line's, of its kind.</summary>
+    long LinesDiscount() {
+        long dis = 0;
+        foreach (string number in allTNums1) {
+            dis += long.Parse(curBetNum) * multiple * Game3Item.Disc(number, curRoomList) / 10000;
+        }
+        return dis;
+    }
+
     //发送下注特定的 停在桌面上
     private void SetConbetType(bool status) {
         if (btnConbet != null) {
@@ -1078,8 +1085,8 @@ public class Game3Combinations : GameIDManager
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529, -allTNums1.Count * 80 - 60);
         allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(LinesDiscount());
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
     }
     private void UpdataListB() {
         float top = mContent.transform.localPosition.y;
@@ -1107,8 +1114,8 @@ public class Game3Combinations : GameIDManager
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(571.5f, -allTNums1.Count * 163 - 80);
         allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(LinesDiscount());
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
     }
 
     //组合中 数字
@@ -1424,8 +1431,8 @@ public class Game3Combinations : GameIDManager
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529, -allTNums1.Count * 80 - 60);
         allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(LinesDiscount());
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
     }
 
     public virtual void OnClickGameItem(int id) {

@@ -27,7 +27,13 @@ public class Game3Item : MonoBehaviour
         btnDelete.onClick.AddListener(() => { if (clearD != null) clearD(curItemId); });
     }
 
-    /// <summary>Shows row dataId: its number, the stake, and the stake less the room's 3D discount.</summary>
+    /// <summary>The room's discount of a listed number's kind: 4D (four digits), 2D (two digits and F, M or R) or 3D.</summary>
+    public static int Disc(string number, oneRoom room)
+    {
+        return number.Length == 4 ? room.disc.disc_4d : number.IndexOfAny(new[] { 'F', 'M', 'R' }) > 0 ? room.disc.disc_2d : room.disc.disc_3d;
+    }
+
+    /// <summary>Shows row dataId: its number, the stake, and the stake less its kind's discount.</summary>
     public void InitD(int dataId, string curBet, string number, oneRoom room)
     {
         curItemId = dataId;
@@ -36,6 +42,6 @@ public class Game3Item : MonoBehaviour
         textNum.text = number;
         long bet = string.IsNullOrEmpty(curBet) ? 0 : long.Parse(curBet) * room.multiple;
         textBet.text = mp.bds(bet);
-        textSub.text = mp.bds((long)(bet * (1 - room.disc.disc_3d / 10000f)));
+        textSub.text = mp.bds(bet - bet * Disc(number, room) / 10000);
     }
 }

@@ -214,7 +214,7 @@ public abstract class LotteryRowsPage : GameIDManager
     }
 
     /// <summary>Add-slip lights once the row is finished; the total box sums the slip and the finished rows.</summary>
-    void Changed()
+    protected void Changed()
     {
         UIGame40Root.GetInstance().SetKeysYP(TypeChosen(Row) && Stake(Row) > 0);
         List<oneBet> all = new List<oneBet>(slip);

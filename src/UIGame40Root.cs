@@ -1087,6 +1087,11 @@ public partial class UIGame40Root : MonoBehaviour {
                     allGame[0].GetComponent<Game16QuickBet>().InitAllUIWithRoomType(quickBet[j]);
                 }
             }
+            // the first build shows the page of the drop-down's entry (QUICK BET), as its caption says
+            if (curGameId == -1) {
+                curGameId = record[currentItem];
+                allGame[currentItem].SetActive(true);
+            }
 
             // 游戏种类（简单显示游戏种类：下注总数，赔率）
             for (int j = 0; j < gameStatus.roomLists.Length; j++) {

@@ -1,8 +1,9 @@
 // Game server stand-in, part lottery: the lottery (game 40) and Joker Poker (game 30).
 // Lottery: a bet slip (sub 1) is checked (a number on every line, stakes within the room's
-// limits, coins enough for the stake sent less the room's discount), paid from the account and kept; the
-// balance (sub 14), the bet history and transactions (106), winning numbers drawn with the
-// server's Random (107) and a draw's winners (108) are read from that state.
+// limits, coins enough for the stake sent less the room's discount), paid from the account and kept
+// for the next period; that period is drawn with the server's Random LotteryDrawSeconds after its first
+// bet, which settles its bets and pays their wins into the balance; the balance (sub 14), the bet
+// history and transactions (106), winning numbers (107) and a draw's winners (108) are read from that state.
 // Joker Poker: the test panel (sub 16) picks the next deal's cards; the deal (sub 1) takes the stake (a tenth of it feeds the jackpot pools, sub 19 reads
 // them) and deals five cards of a 53-card deck (joker 66);
 // the draw (sub 2) replaces the cards not held, scores the hand (types 1-12, as the client's
@@ -24,8 +25,8 @@ namespace GameServer
         /// <summary>The lottery's rooms: stake limits, discount (ten-thousandths) and odds (ten-thousandths) of each bet type
         /// the room's page sends: 1-5 (21-25 in play mode B) for 4D/3D/2D, (room type - 2) * 100 + n from room type 3 on (SHIO's
         /// twelve signs), 2000 + n for KOMBINASI. A stake is keyed in thousands (multiple 1000), as the pages' rows, slip and
-        /// payout show it.</summary>
-        public static readonly LotteryProto.oneRoom[] LotteryRooms = Enumerable.Range(1, 13).Select(t => new LotteryProto.oneRoom
+        /// payout show it. COLOK JITU (3) and COLOK NAGA (6) are not played: the client has no page for them.</summary>
+        public static readonly LotteryProto.oneRoom[] LotteryRooms = Enumerable.Range(1, 13).Where(t => t != 3 && t != 6).Select(t => new LotteryProto.oneRoom
         {
             roomType = t, multiple = 1000, minBet = 100, maxBet = 100000,
             disc = new LotteryProto.roomDisc { disc_normal = 1000, disc_4d = 3000, disc_3d = 2000, disc_2d = 1000 },
@@ -76,6 +77,10 @@ namespace GameServer
         sealed class LotteryState { public List<oneMoveListHistory_Lottery> Moves = new List<oneMoveListHistory_Lottery>(); }
         sealed class JokerState { public List<int> Deck = new List<int>(); public int[] Cards, Wanted; public int Bet; public long LastWin, Gamble; public List<JokerPokerProto.HistoryDetail> History = new List<JokerPokerProto.HistoryDetail>(); }
         readonly Dictionary<int, winNumber_Lottery[]> lotteryDraws = new Dictionary<int, winNumber_Lottery[]>();
+        /// <summary>The countries whose next period has bets and a draw to come.</summary>
+        readonly HashSet<int> lotteryDrawsDue = new HashSet<int>();
+        /// <summary>Seconds from the first bet on a period to its draw.</summary>
+        public const double LotteryDrawSeconds = 30;
 
         static T State<T>(Account a, string key) where T : new()
         {
@@ -103,10 +108,10 @@ namespace GameServer
                 if (r.GameId == "30") s.SendGame("30", 8, new JokerPokerProto.SC_SUBS_LEAVE { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
                 if (r.GameId == "40") s.SendGame("40", 12, new LotteryProto.SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = s.Account.Id.ToString(), jetton = s.Account.Coins, reason = "" });
             };
-            // a Joker Poker player who quits without leaving gives the seat up (and its coins back), unless logged in again
+            // a Joker Poker or lottery player who quits without leaving gives the seat up (and its coins back), unless logged in again
             SessionClosed += s =>
             {
-                lock (Gate) if (s.Account != null && s.Account.Session == null && RoomOf(s.Account)?.GameId == "30") LeaveRoom(s.Account);
+                lock (Gate) if (s.Account != null && s.Account.Session == null && RoomOf(s.Account)?.GameId is "30" or "40") LeaveRoom(s.Account);
             };
             RoomPrivates["40"] = r => UnityEngine.JsonUtility.ToJson(LotteryStatus(RoomSeq(r)));
             RoomPrivates["30"] = r =>
@@ -219,14 +224,16 @@ namespace GameServer
             if (error == null)
             {
                 TableCoins(s) -= reply.betLists.Sum(b => b.betActualJetton);
-                var draw = Draws(reply.betLists[0].countryType == 0 ? 1 : reply.betLists[0].countryType).Last();
-                string periode = draw.periode;
+                int country = reply.betLists[0].countryType == 0 ? 1 : reply.betLists[0].countryType;
+                string periode = (int.Parse(Draws(country).Last().periode) + 1).ToString();
+                if (lotteryDrawsDue.Add(country))
+                    System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(LotteryDrawSeconds)).ContinueWith(_ => { lock (Gate) LotteryDraw(country, Random.Next(10000).ToString("D4")); });
                 foreach (var b in reply.betLists) { b.periode = periode; b.bet_time = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm"); }
                 reply.strRef = "REF" + NextId();
                 st.Moves.Add(new oneMoveListHistory_Lottery
                 {
                     date = reply.betLists[0].bet_time, strRef = reply.strRef, countryType = reply.betLists[0].countryType, roomType = reply.betLists[0].roomType, periode = periode, balance = TableCoins(s),
-                    betDetail = reply.betLists.Select(b => new oneBetHistory_Lottery { betType = b.betType, betNumber = b.betNumber, betJetton = b.betJetton, actualBetJetton = b.betActualJetton, disc = b.disc, odds = b.odds, win = LotteryWin(b, draw.number1st) }).ToArray(),
+                    betDetail = reply.betLists.Select(b => new oneBetHistory_Lottery { betType = b.betType, betNumber = b.betNumber, betJetton = b.betJetton, actualBetJetton = b.betActualJetton, disc = b.disc, odds = b.odds, }).ToArray(),
                 });
             }
             reply.isOk = error == null;
@@ -236,19 +243,48 @@ namespace GameServer
             s.SendGame("40", 1, reply);
         }
 
+        /// <summary>
+        /// Draws a country's next period on the first prize given: its bets are settled (each line's win and
+        /// the slip's result kept in the history) and the wins paid into their accounts' balance (the coins
+        /// on the table of the room the account is in, else its coins).
+        /// </summary>
+        public void LotteryDraw(int country, string prize)
+        {
+            lock (Gate)
+            {
+                var draws = Draws(country);
+                var draw = new winNumber_Lottery
+                {
+                    countryType = country, periode = (int.Parse(draws.Last().periode) + 1).ToString(), date = DateTime.UtcNow.ToString("yyyy-MM-dd"),
+                    number1st = prize, d4d3d2 = true, jitu = true, bebas = true, shio = true, shioWinBetType = 1 + Random.Next(12),
+                };
+                lotteryDraws[country] = draws.Append(draw).ToArray();
+                lotteryDrawsDue.Remove(country);
+                foreach (var a in Accounts.Values)
+                    foreach (var m in State<LotteryState>(a, "lottery").Moves.Where(m => m.countryType == country && m.periode == draw.periode))
+                    {
+                        m.resultNumber_1 = prize;
+                        foreach (var b in m.betDetail) b.win = LotteryWin(m.roomType, b, prize);
+                        long pay = m.betDetail.Sum(b => b.win) / 10000;
+                        var me = MemberOf(a);
+                        if (me != null) me.jetton += pay; else a.Coins += pay;
+                    }
+            }
+        }
+
         static readonly string[] LotteryShows = { "", "4D", "3D", "2D_FRONT", "2D_MIDDLE", "2D_REAR", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 
         /// <summary>
-        /// What a 4D/3D/2D line wins at the draw (kept in the history, where the winners are read from; in ten-thousandths of a coin, as the bet history reads it) on its first prize: stake * the room's odds when its digits are the
+        /// What a 4D/3D/2D line wins at the draw (kept in the history, where the winners are read from; in ten-thousandths of a coin, as the bet history reads it) on its first prize: stake * the line's odds when its digits are the
         /// prize's (4D all four, 3D the last three, 2D front, middle or rear the first, middle or
         /// last two), else 0. The other rooms' lines are not settled here.
         /// </summary>
-        public static long LotteryWin(LotteryProto.oneBet b, string prize)
+        public static long LotteryWin(int roomType, oneBetHistory_Lottery b, string prize)
         {
-            int type = b.roomType <= 2 ? b.betType % 20 : 0;
+            int type = roomType <= 2 ? b.betType % 20 : 0;
             if (type < 1 || type > 5 || string.IsNullOrEmpty(b.betNumber) || prize.Length != 4) return 0;
             string digits = type == 1 ? prize : type == 2 ? prize.Substring(1) : prize.Substring(type == 3 ? 0 : type == 4 ? 1 : 2, 2);
-            return b.betNumber == digits ? b.betJetton * LotteryOdds(b) : 0;
+            return b.betNumber == digits ? b.betJetton * b.odds : 0;
         }
 
         /// <summary>The room's odds of the line's bet type (0 when the room has none).</summary>

@@ -55,7 +55,7 @@ public class LotteryTests
     static void Keep(int id, object data) => lastEvent = data;
 
     [Fact]
-    public void ASubmittedSlipIsPaidAndListedInTheBetHistory()
+    public void ASubmittedSlipIsPaidListedInTheBetHistoryAndItsWinPaidAtTheNextDraw()
     {
         var server = Harness.StartServer();
         try
@@ -90,6 +90,15 @@ public class LotteryTests
             var move = ((ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)lastEvent).nb.Single();
             Assert.Equal(reply.strRef, move.strRef);
             Assert.Equal("1234", move.betDetail.Single().betNumber);
+            // the slip is for the next period, past the draws the results list; that draw pays it: 1000 at 3000x
+            Assert.Equal("4", move.periode);
+            Assert.Equal(0, move.betDetail.Single().win);
+            server.LotteryDraw(1, "1234");
+            Assert.Equal(coins - 700 + 3000000, Coins(server, "lotto"));
+            lastEvent = null;
+            LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY { cmd = 106, isBetList = true }), false);
+            Assert.True(Harness.RunUntil(() => lastEvent is ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY));
+            Assert.Equal(3000000L * 10000, ((ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)lastEvent).nb.Single().betDetail.Single().win);
         }
         finally
         {
@@ -111,9 +120,9 @@ public class LotteryTests
             RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 5f));
-            // the quick bet page checks the stake against the room's limits and sends nothing
+            // the quick bet page, shown first, checks the stake against its room's limits (no option picked yet) and sends nothing
             UIGame40Root.GetInstance().SubmitBet();
-            Assert.True(Harness.RunUntil(() => Object.FindObjectsOfType<Text>().Any(t => t.gameObject.activeInHierarchy && t.text.StartsWith("The bet Number must be >=")), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("The bet Number must be >= 100 and <= 100000"), 5f));
             Harness.RunUntil(() => false, 0.5f);
             Assert.Equal(coins, Coins(server, "lotto2"));
         }
@@ -179,7 +188,7 @@ public class LotteryTests
             var page = Choose(root, 1);
             // 1234 makes a 4D number, with its odds; 5 (thousand) less the 4D discount of 30%
             TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/1", "key:numItems/2", "key:numItems/3", "key:numItems/4", "key:numItems/5");
-            Assert.Equal(new[] { "4D", "3000x", "1,500", "3,500" }, new[] { "txtType", "txtOdds", "txtDiscount", "txtSubtotal" }.Select(t => page.transform.Find("rowItem/0/" + t).GetComponent<Text>().text));
+            Assert.Equal(new[] { "4D", "3000x", "1,500", "3,500" }, new[] { "txtType", "txtOdds", "TextDis", "TextSubtotal" }.Select(t => page.transform.Find("rowItem/0/" + t).GetComponent<Text>().text));
             TapOn(page, "key:AddSlip");
             var slip = page.transform.Find("slipItem/0");
             Assert.True(slip.gameObject.activeSelf);
@@ -216,13 +225,13 @@ public class LotteryTests
         {
             var root = EnterLottery(server, "coloks");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
-            // drop-down entry, the taps of a row, its bet (room, type, second type, number, stake) and its subtotal
+            // drop-down entry, the taps of a row (KOMBINASI's second place picked after the stake), its bet (room, type, second type, number, stake) and its subtotal
             var cases = new (int entry, string[] taps, (int, int, int, string, long) bet, long pay)[]
             {
-                (5, new[] { "rowItem/7/ButtonBet", "key:numItems/3" }, (4, 201, 0, "7", 3000L), 2700),
-                (6, new[] { "rowItem/0/numsBtn/0", "key:numItems/4", "key:numItems/7", "key:numItems/2" }, (5, 301, 0, "47", 2000L), 1800),
-                (8, new[] { "rowItem/0/type", "rowItem/0/type/Dropdown List/Item 3", "rowItem/0/ButtonBet", "key:numItems/4" }, (7, 503, 0, "0", 4000L), 3600),
-                (14, new[] { "rowItem/1/typeObj/0", "rowItem/1/typeObj/0/Dropdown List/Item 1", "rowItem/1/typeObj/2", "rowItem/1/typeObj/2/Dropdown List/Item 3", "rowItem/1/ButtonBet", "key:numItems/6" }, (13, 2002, 2012, "0", 6000L), 5400),
+                (4, new[] { "rowItem/7/ButtonBet", "key:numItems/3" }, (4, 201, 0, "7", 3000L), 2700),
+                (5, new[] { "rowItem/0/numsBtn/0", "key:numItems/4", "key:numItems/7", "key:numItems/2" }, (5, 301, 0, "47", 2000L), 1800),
+                (6, new[] { "rowItem/0/type", "rowItem/0/type/Dropdown List/Item 3", "rowItem/0/ButtonBet", "key:numItems/4" }, (7, 503, 0, "0", 4000L), 3600),
+                (12, new[] { "rowItem/1/typeObj/0", "rowItem/1/typeObj/0/Dropdown List/Item 1", "rowItem/1/ButtonBet", "key:numItems/6", "rowItem/1/typeObj/2", "rowItem/1/typeObj/2/Dropdown List/Item 3" }, (13, 2002, 2012, "0", 6000L), 5400),
             };
             foreach (var c in cases)
             {
@@ -284,19 +293,22 @@ public class LotteryTests
     }
 
     [Fact]
-    public void TheIndexOfSubGamesOpensTheOneTapped()
+    public void TheIndexOfSubGamesOpensTheOneTappedAndTheClosedVideoHidesItsStream()
     {
         var server = Harness.StartServer();
         try
         {
             var root = EnterLottery(server, "chooser");
-            // back to the index: one button a room of the draw; the tenth is 50-50
+            // back to the index: one button a room of the draw; the eighth is 50-50
             Assert.True(Harness.Tap("DyUIRoot/Game40/btnBack"));
             var index = Field<UILotteryGamePage>(root, PlayerPrefs.GetInt("Screen") == 1 ? "smallGamePage" : "smallGamePageS");
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(index.transform.Find("games/9").gameObject));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(index.transform.Find("games/7").gameObject));
             var record = Field<System.Collections.Generic.List<int>>(root, "record");
             Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<GameObject>>(root, "allGame")[record.IndexOf(10)].activeInHierarchy, 5f));
             Assert.Equal(10, root.curGameId);
+            // the live video closed takes its stream view with it
+            Assert.True(Harness.Tap("DyUIRoot/Game40/closeVideo"));
+            Assert.False(Field<UILotteryLiveStream>(root, "m_LiveStream").gameObject.activeInHierarchy);
         }
         finally { server.Stop(); }
     }
@@ -308,9 +320,10 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "quick");
-            // quick bet is the first entry; another is chosen, then quick bet again
-            Choose(root, 1);
+            // quick bet is the first entry, chosen first; the kinds with no page are not offered
             var page = Choose(root, 0);
+            Assert.DoesNotContain("COLOK JITU", Field<System.Collections.Generic.List<string>>(root, "options"));
+            Assert.DoesNotContain("COLOK NAGA", Field<System.Collections.Generic.List<string>>(root, "options"));
             // the draw plays rooms 8 to 12: each has its section, and the list is sized to hold them
             foreach (string section in new[] { "obj50", "objDasar", "objTT", "objSH", "objKK" })
                 Assert.True(page.transform.Find(section).gameObject.activeSelf);
@@ -370,6 +383,8 @@ public class LotteryTests
             {
                 long coins = Coins(server, "rows");
                 var page = Choose(root, Field<System.Collections.Generic.List<int>>(root, "record").IndexOf(roomType));
+                // each row offers its two types
+                Assert.Equal(2, page.transform.Find("objItem/1/toogleType").childCount);
                 // the second row: its first type, then its stake on the keypad
                 Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.transform.Find("objItem/1/toogleType/0").gameObject));
                 Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.transform.Find("objItem/1/ButtonBet").gameObject));
@@ -412,27 +427,29 @@ public class LotteryTests
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var keys = Field<GameObject>(root, "keysObj").transform;
             System.Action<string[]> key = names => { foreach (string k in names) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject); };
-            // "4D/3D/2D KOMBINASI": the front 2D kind, the digits 1 and 2, a stake of 5 (thousand)
+            // "4D/3D/2D KOMBINASI": the 3D and front 2D kinds, the digits 1, 2 and 5, a stake of 5 (thousand)
             var page = Choose(root, 2).transform;
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("toggleComb/1").gameObject));
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("toggleComb/2").gameObject));
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("numCombination").gameObject));
-            key(new[] { "numItems/1", "numItems/2" });
+            key(new[] { "numItems/1", "numItems/2", "numItems/5" });
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("ButtonBet").gameObject));
             key(new[] { "numItems/5" });
-            // generate lists 12 and 21 with the stake, the 2D discount and the subtotal
+            // generate lists the six 3D and six 2D numbers with the stake; each line takes its kind's discount (3D 20%, 2D 10%)
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("generate").gameObject));
             var money = page.GetComponentsInChildren<Transform>(true).First(t => t.name == "allMoney");
             Assert.True(Harness.RunUntil(() => money.gameObject.activeInHierarchy && page.Find("betList/mContent/objItem/1").gameObject.activeSelf, 2f));
-            Assert.Equal(new[] { mp.bds(10000), mp.bds(1000), mp.bds(9000) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
-            // the root's confirm, then the box's OK: both bets are sent and paid
+            Assert.Equal(new[] { mp.bds(60000), mp.bds(9000), mp.bds(51000) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
+            Assert.Equal(mp.bds(4000), page.Find("betList/mContent/objItem/0/textSub").GetComponent<Text>().text);
+            // the root's confirm, then the box's OK: all the bets are sent, and charged the page's figure
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game40/" + (PlayerPrefs.GetInt("Screen") == 1 ? "ButtonConbet" : "ButtonConbetS")));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
             var bets = ((LotteryEventData)lastEvent).sendBet.betLists;
-            Assert.Equal(new[] { "12", "21" }, bets.Select(b => b.betNumber));
-            Assert.All(bets, b => Assert.Equal((3, 5000L), (b.betType, b.betJetton)));
-            Assert.Equal(coins - 9000, Coins(server, "combos"));
+            Assert.Equal(new[] { "125", "152", "215", "251", "512", "521", "12", "15", "21", "25", "51", "52" }, bets.Select(b => b.betNumber));
+            Assert.All(bets, b => Assert.Equal((b.betNumber.Length == 3 ? 2 : 3, 5000L), (b.betType, b.betJetton)));
+            Assert.Equal(coins - 51000, Coins(server, "combos"));
         }
         finally
         {
@@ -478,7 +495,7 @@ public class LotteryTests
     }
 
     [Fact]
-    public void TheRefreshKeyShowsTheAccountsBalance()
+    public void TheRefreshKeyShowsTheAccountsBalanceAndAQuitGivesTheSeatUp()
     {
         var server = Harness.StartServer();
         try
@@ -490,6 +507,10 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/Game40/refershCoin"));
             Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(12345), 5f));
             Assert.Equal(mp.bds(12345), Field<Text>(root, "myCoinS").text);
+            // quitting without leaving gives the seat and the table's coins up
+            LMNetManager.CloseWebSocket();
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["refresher"]) == null, 5f));
+            Assert.Equal(12345, server.Accounts["refresher"].Coins);
         }
         finally { server.Stop(); }
     }
@@ -602,10 +623,15 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => big.activeSelf, 3f));
             UnityEngine.EventSystems.ExecuteEvents.Execute(five, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
             Assert.False(big.activeSelf);
-            // 5, 0, delete: the stake is 5 (thousand), less the room's 10% discount
+            // 5, 0, delete: the stake is 5 (thousand), less the room's 10% discount, shown on the row
             foreach (string key in new[] { "numItems/0", "delete" })
                 UnityEngine.EventSystems.EventSystem.Tap(keys.Find(key).gameObject);
             Assert.Equal(mp.bds(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
+            var subtotal = page.transform.Find("objItem/0/TextSubtotal").GetComponent<Text>();
+            Assert.Equal((true, mp.bds(4500)), (subtotal.enabled, subtotal.text));
+            // the stake deleted, the row shows no figures
+            UnityEngine.EventSystems.EventSystem.Tap(keys.Find("delete").gameObject);
+            Assert.False(subtotal.enabled);
         }
         finally { server.Stop(); }
     }
