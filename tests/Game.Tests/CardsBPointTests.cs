@@ -92,6 +92,8 @@ public class CardsBPointTests
             Assert.True(Harness.Tap(Table + "mTurnBar/mFoldButton"));
             Assert.True(Harness.RunUntil(() => !account.Data.ContainsKey("round5"), 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(account).jetton), 5f));
+            // the move history's result line: the pot the folder lost
+            Assert.Contains(Field<System.Collections.Generic.List<string>>(RootForPointGame.GetInstance(), "mGameMoveList"), line => line.StartsWith("KEY_GAME5_MOVEHISTORY_LOSE house "));
             // the chat page's quick message goes to the table and back to the sender's talk bubble
             Assert.True(Harness.Tap(Table + "mChatButton"));
             string item = "DyUIRoot/m_PointGameChatPagePrefab/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";

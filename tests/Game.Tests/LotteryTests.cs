@@ -229,6 +229,7 @@ public class LotteryTests
                 long coins = Coins(server, "coloks");
                 var page = Choose(root, c.entry);
                 TapOn(page, c.taps);
+                if (c.entry == 14) Assert.Equal("KEY_GAMETYPE_Small", page.transform.Find("rowItem/1/typeObj/0").GetComponent<Dropdown>().options[1].text);
                 Assert.Equal(mp.bds(c.pay), Totals(page)[2]);
                 var bet = ConfirmAndSend(page).betLists.Single();
                 Assert.Equal(c.bet, (bet.roomType, bet.betType, bet.betType_2, bet.betNumber, bet.betJetton));

@@ -48,6 +48,9 @@ public class TableTests
         Assert.True(open);
         if (gameId == "6")
         {
+            // the six sort buttons show the keys of their columns
+            Assert.Equal(new[] { "KEY_GAME6_SORT_ON", "KEY_GAME6_SORT_NAME", "KEY_GAME6_SORT_ROYAL", "KEY_GAME6_SORT_5K", "KEY_GAME6_SORT_STR", "KEY_GAME6_SORT_4K" },
+                Enumerable.Range(0, 6).Select(i => TextAt(page + "/SevenPokerRoomPage_V/mSortButton/" + i + "/Text")));
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Button)Get(SevenRow(int.Parse(roomId)), "mJoinButton")).gameObject));
             return;
         }
