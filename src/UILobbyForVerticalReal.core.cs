@@ -21,9 +21,10 @@ public partial class UILobbyForVerticalReal
     }
 
     /// <summary>
-    /// 从房间页面返回大厅: closes the room page that is open and shows the lobby's broadcast again
+    /// 从房间页面返回大厅: closes the room page that is open and shows the lobby's broadcast again;
+    /// now: at once, as when another game's page opens, so that it takes no room list of the next
     /// </summary>
-    private void EscapeFromRoomPage()
+    private void EscapeFromRoomPage(bool now = false)
     {
         GameObject[] pages = { mRoomPage, mDuononoRoomPage, mSevenRoomPage, mNumberGamePage, mBandarDaDuPage, mBandarQPage, mBandarADuQPage, mBandarSKPage, mBig2Page, mSlotRoomPage, mFiveJoker, mLottery };
         foreach (GameObject page in pages)
@@ -31,7 +32,10 @@ public partial class UILobbyForVerticalReal
             if (page != null)
             {
                 mn.bas(page.name);
-                Destroy(page);
+                if (now)
+                    DestroyImmediate(page);
+                else
+                    Destroy(page);
             }
         }
         mRoomPage = mDuononoRoomPage = mSevenRoomPage = mNumberGamePage = null;

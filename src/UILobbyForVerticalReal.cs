@@ -1570,6 +1570,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
     public void UpdateSelBoardCastState(string gameId)
     {
         bool isClose = false;
+        EscapeFromRoomPage(true);
         if (gameId == "4")
         {
             isClose = OnClickRoomPageItem(-10);

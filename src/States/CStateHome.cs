@@ -24,6 +24,8 @@ public class CStateHome : ml
 		if (UILobby.SafeGetInstance() != null)
 			UILobby.SafeGetInstance().CloseAllShownPages();
 		mn.bas(mn.sx);
+		LobbyManager.destroyPage(LobbyManager.UISettingPageKey);
+		LobbyManager.destroyPage(LobbyManager.UIInputNameKey);
 		mn.bas(mOpenPage);
 	}
 }

@@ -146,6 +146,33 @@ public class CardsBBandarTests
         finally { server.Stop(); }
     }
 
+    [Fact]
+    public void BandarLowChipsTipClosesWithTheTable()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            const string table = "DyUIRoot/Game8/", buy = "DyUIRoot/BandarBuy/";
+            EnterTable(server, "tip8", "8");
+            // a buy-in of the table's minimum (1,000) typed on the keypad, then a bet: the chips left are below the minimum
+            Assert.True(Harness.Tap(table + "tab8/2/imgSit"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(buy + "mShowInputBtn") != null, 5f));
+            Assert.True(Harness.Tap(buy + "mShowInputBtn"));
+            foreach (char digit in "1000") Assert.True(Harness.Tap(buy + "mInputNumPage/mNumberButton/" + digit));
+            Assert.True(Harness.Tap(buy + "mInputNumPage/mOkBtn"));
+            Assert.True(Harness.Tap(buy + "mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarStakes/mBetBtn") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/BandarStakes/mBetBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarTip") != null, 5f));
+            // the table's lobby button leaves at the round's end: the tip closes with the table
+            Assert.True(Harness.Tap(table + "renRoom"));
+            Assert.True(Harness.RunUntilState("CStateHome", 20f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
+            Assert.Null(Harness.Find("DyUIRoot/BandarTip"));
+        }
+        finally { server.Stop(); }
+    }
+
     [Theory]
     [InlineData("8", "BandarSeat")]
     [InlineData("11", "SaKongSeat")]

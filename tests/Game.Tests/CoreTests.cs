@@ -97,19 +97,27 @@ public class CoreTests
     public void EachLobbyTileOpensItsGamesPage()
     {
         var server = Harness.StartServer();
+        var errors = new System.Collections.Generic.List<string>();
+        UnityEngine.Application.LogCallback log = (message, stack, type) => { if (type == UnityEngine.LogType.Exception) errors.Add(message); };
+        UnityEngine.Application.logMessageReceived += log;
         try
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("tiles", "secret"));
-            // a tap centres a tile, a tap on the centred tile opens its game's page
+            // a tap centres a tile, a tap on the centred tile opens its game's page and closes the one before
+            string before = null;
             foreach (var (tile, page) in new[] { ("5", "DuominoRoomPageVertical"), ("6", "SevenPokerRootVertical"), ("7", "NumberGameRoomPage"),
-                ("8", "BandarDaDuRoomPage"), ("9", "BandarQRoomPage"), ("10", "BandarADuQRoomPage"), ("11", "BandarSaKongRoomPage"),
-                ("14", "Big2RoomPage"), ("17", "UIRoomSlotMachineInLobby"), ("30", "FiveJokerRoomPage"), ("40", "LotteryPage") })
+                ("8", "BandarDaDuRoomPage"), ("30", "FiveJokerRoomPage"), ("9", "BandarQRoomPage"), ("10", "BandarADuQRoomPage"), ("11", "BandarSaKongRoomPage"),
+                ("14", "Big2RoomPage"), ("17", "UIRoomSlotMachineInLobby"), ("40", "LotteryPage") })
             {
-                Assert.True(OpenTile(tile, "DyUIRoot/" + page), tile);
+                Assert.True(OpenTile(tile, tile == "9" ? "DyUIRoot/BandarQRoomPage/mRoomItemParent/091" : "DyUIRoot/" + page), tile);
+                Assert.True(before == null || Harness.Find("DyUIRoot/" + before) == null, before);
+                before = page;
             }
+            // no page took another game's room list: Bandar Q's, opened after Five Joker's, shows its rows
+            Assert.True(errors.Count == 0, string.Join("\n", errors));
         }
-        finally { server.Stop(); }
+        finally { UnityEngine.Application.logMessageReceived -= log; server.Stop(); }
     }
 
     [Fact]

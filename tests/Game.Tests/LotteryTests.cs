@@ -977,4 +977,22 @@ public class LotteryTests
             server.Stop();
         }
     }
+
+    [Fact]
+    public void LogoutFromTheLotterysSettingsClosesTheLotteryPages()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterLottery(server, "lotout");
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Setting"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/SettingGame40Page/mLogoutButton") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/SettingGame40Page/mLogoutButton"));
+            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+            // the login page, with neither the lottery's shell nor its settings page over it
+            Assert.True(Harness.RunUntilState("CStateLogin"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage) != null && Harness.Find("DyUIRoot/LotteryPage") == null && Harness.Find("DyUIRoot/SettingGame40Page") == null, 5f));
+        }
+        finally { server.Stop(); }
+    }
 }

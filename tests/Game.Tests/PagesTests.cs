@@ -495,4 +495,31 @@ public class PagesTests
         }
         finally { server.Stop(); }
     }
+
+    [Fact]
+    public void TheFirstLoginAndSettingsPagesCloseWithTheLobby()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            const string register = Harness.LoginPage + "/mRegisterPage", first = "DyUIRoot/InputNamePage", settings = "DyUIRoot/SettingPageVertical";
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mRegisterButton") != null && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected));
+            Tap(Harness.LoginPage + "/mRegisterButton");
+            Harness.Type(register + "/mAccountInput", "lee");
+            Harness.Type(register + "/mPasswordInput", "secret");
+            Harness.Type(register + "/mConfirmInput", "secret");
+            Tap(register + "/mRegisterButton");
+            // the nameless account's first-login page is over the lobby, the settings page over both
+            Assert.True(Harness.RunUntil(() => Find(first) != null, 10f));
+            Tap(Lobby + "/mSettingButton");
+            Assert.True(Harness.RunUntil(() => Find(settings) != null, 5f));
+            // Escape leaves the lobby for the login page: both pages close with the lobby
+            Input.PressKey(KeyCode.Escape);
+            Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
+            Assert.True(Harness.RunUntilState("CStateLogin"));
+            Assert.True(Harness.RunUntil(() => Find(Harness.LoginPage) != null && Find(first) == null && Find(settings) == null, 5f));
+        }
+        finally { server.Stop(); }
+    }
 }
