@@ -64,6 +64,18 @@ public class PagesTests
         Assert.True(Harness.RunUntilState("CStateHome") && Harness.RunUntil(() => Harness.Find(Lobby) != null, 5f));
     }
 
+    /// <summary>Registers the account (password "secret") on the login page's register page, which logs it in.</summary>
+    static void Register(string account)
+    {
+        const string register = Harness.LoginPage + "/mRegisterPage";
+        Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mRegisterButton") != null && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected));
+        Tap(Harness.LoginPage + "/mRegisterButton");
+        Harness.Type(register + "/mAccountInput", account);
+        Harness.Type(register + "/mPasswordInput", "secret");
+        Harness.Type(register + "/mConfirmInput", "secret");
+        Tap(register + "/mRegisterButton");
+    }
+
     static GameServer.Server CashServer(int seed = 1)
     {
         var server = Harness.StartServer(seed);
@@ -472,13 +484,8 @@ public class PagesTests
         try
         {
             Harness.StartProgram(server);
-            const string register = Harness.LoginPage + "/mRegisterPage", page = "DyUIRoot/InputNamePage";
-            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mRegisterButton") != null && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected));
-            Tap(Harness.LoginPage + "/mRegisterButton");
-            Harness.Type(register + "/mAccountInput", "kim");
-            Harness.Type(register + "/mPasswordInput", "secret");
-            Harness.Type(register + "/mConfirmInput", "secret");
-            Tap(register + "/mRegisterButton");
+            const string page = "DyUIRoot/InputNamePage";
+            Register("kim");
             // registering logs in; the nameless account gets the first-login page over the lobby
             Tap(page + "/mRootObject/mHeadItemPrefab(Clone)[3]/mHeadItemButton", 10f);
             var account = server.Accounts["kim"];
@@ -503,13 +510,8 @@ public class PagesTests
         try
         {
             Harness.StartProgram(server);
-            const string register = Harness.LoginPage + "/mRegisterPage", first = "DyUIRoot/InputNamePage", settings = "DyUIRoot/SettingPageVertical";
-            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mRegisterButton") != null && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected));
-            Tap(Harness.LoginPage + "/mRegisterButton");
-            Harness.Type(register + "/mAccountInput", "lee");
-            Harness.Type(register + "/mPasswordInput", "secret");
-            Harness.Type(register + "/mConfirmInput", "secret");
-            Tap(register + "/mRegisterButton");
+            const string first = "DyUIRoot/InputNamePage", settings = "DyUIRoot/SettingPageVertical";
+            Register("lee");
             // the nameless account's first-login page is over the lobby, the settings page over both
             Assert.True(Harness.RunUntil(() => Find(first) != null, 10f));
             Tap(Lobby + "/mSettingButton");
