@@ -231,6 +231,11 @@ public class LotteryTests
                 TapOn(page, c.taps);
                 if (c.entry == 14) Assert.Equal("KEY_GAMETYPE_Small", page.transform.Find("rowItem/1/typeObj/0").GetComponent<Dropdown>().options[1].text);
                 Assert.Equal(mp.bds(c.pay), Totals(page)[2]);
+                if (c.entry == 8) // the Shio row's slip names its animal
+                {
+                    TapOn(page, "key:AddSlip");
+                    Assert.Equal("KEY_SHIO_3", page.transform.Find("slipItem/0/itemNum/0/TextName").GetComponent<Text>().text);
+                }
                 var bet = ConfirmAndSend(page).betLists.Single();
                 Assert.Equal(c.bet, (bet.roomType, bet.betType, bet.betType_2, bet.betNumber, bet.betJetton));
                 Assert.Equal(coins - c.pay, Coins(server, "coloks"));
