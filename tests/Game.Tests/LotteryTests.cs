@@ -238,7 +238,13 @@ public class LotteryTests
                 long coins = Coins(server, "coloks");
                 var page = Choose(root, c.entry);
                 TapOn(page, c.taps);
+                if (c.entry == 14) Assert.Equal("KEY_GAMETYPE_Small", page.transform.Find("rowItem/1/typeObj/0").GetComponent<Dropdown>().options[1].text);
                 Assert.Equal(mp.bds(c.pay), Totals(page)[2]);
+                if (c.entry == 8) // the Shio row's slip names its animal
+                {
+                    TapOn(page, "key:AddSlip");
+                    Assert.Equal("KEY_SHIO_3", page.transform.Find("slipItem/0/itemNum/0/TextName").GetComponent<Text>().text);
+                }
                 var bet = ConfirmAndSend(page).betLists.Single();
                 Assert.Equal(c.bet, (bet.roomType, bet.betType, bet.betType_2, bet.betNumber, bet.betJetton));
                 Assert.Equal(coins - c.pay, Coins(server, "coloks"));
@@ -1011,5 +1017,23 @@ public class LotteryTests
             RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
+    }
+
+    [Fact]
+    public void LogoutFromTheLotterysSettingsClosesTheLotteryPages()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterLottery(server, "lotout");
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Setting"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/SettingGame40Page/mLogoutButton") != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/SettingGame40Page/mLogoutButton"));
+            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+            // the login page, with neither the lottery's shell nor its settings page over it
+            Assert.True(Harness.RunUntilState("CStateLogin"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage) != null && Harness.Find("DyUIRoot/LotteryPage") == null && Harness.Find("DyUIRoot/SettingGame40Page") == null, 5f));
+        }
+        finally { server.Stop(); }
     }
 }

@@ -64,6 +64,18 @@ public class PagesTests
         Assert.True(Harness.RunUntilState("CStateHome") && Harness.RunUntil(() => Harness.Find(Lobby) != null, 5f));
     }
 
+    /// <summary>Registers the account (password "secret") on the login page's register page, which logs it in.</summary>
+    static void Register(string account)
+    {
+        const string register = Harness.LoginPage + "/mRegisterPage";
+        Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mRegisterButton") != null && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected));
+        Tap(Harness.LoginPage + "/mRegisterButton");
+        Harness.Type(register + "/mAccountInput", account);
+        Harness.Type(register + "/mPasswordInput", "secret");
+        Harness.Type(register + "/mConfirmInput", "secret");
+        Tap(register + "/mRegisterButton");
+    }
+
     static GameServer.Server CashServer(int seed = 1)
     {
         var server = Harness.StartServer(seed);
@@ -472,13 +484,8 @@ public class PagesTests
         try
         {
             Harness.StartProgram(server);
-            const string register = Harness.LoginPage + "/mRegisterPage", page = "DyUIRoot/InputNamePage";
-            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage + "/mRegisterButton") != null && LMNetManager.GetSocketStatus() == lm_NetStatusDef.enConnectStatus_Connected));
-            Tap(Harness.LoginPage + "/mRegisterButton");
-            Harness.Type(register + "/mAccountInput", "kim");
-            Harness.Type(register + "/mPasswordInput", "secret");
-            Harness.Type(register + "/mConfirmInput", "secret");
-            Tap(register + "/mRegisterButton");
+            const string page = "DyUIRoot/InputNamePage";
+            Register("kim");
             // registering logs in; the nameless account gets the first-login page over the lobby
             Tap(page + "/mRootObject/mHeadItemPrefab(Clone)[3]/mHeadItemButton", 10f);
             var account = server.Accounts["kim"];
@@ -492,6 +499,28 @@ public class PagesTests
             Tap(page + "/mSubmitButton");
             Assert.True(Harness.RunUntil(() => account.Name == "kimberly" && Harness.Find(page) == null));
             Assert.True(Harness.Shows("kimberly"));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheFirstLoginAndSettingsPagesCloseWithTheLobby()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            const string first = "DyUIRoot/InputNamePage", settings = "DyUIRoot/SettingPageVertical";
+            Register("lee");
+            // the nameless account's first-login page is over the lobby, the settings page over both
+            Assert.True(Harness.RunUntil(() => Find(first) != null, 10f));
+            Tap(Lobby + "/mSettingButton");
+            Assert.True(Harness.RunUntil(() => Find(settings) != null, 5f));
+            // Escape leaves the lobby for the login page: both pages close with the lobby
+            Input.PressKey(KeyCode.Escape);
+            Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
+            Assert.True(Harness.RunUntilState("CStateLogin"));
+            Assert.True(Harness.RunUntil(() => Find(Harness.LoginPage) != null && Find(first) == null && Find(settings) == null, 5f));
         }
         finally { server.Stop(); }
     }
