@@ -44,12 +44,12 @@ public class UIGame4ProfilePage : MonoBehaviour
 			num = int.Parse(member.icon);
 		}
 		this.mHeadIconImage.sprite = mn.baz(num);
-		// Only the local player's panel shows the coins off the table: the account's coin (the
-		// chips taken to the table are already off it).
+		// Only the local player's panel shows total coins minus the chips on the table, e.g. 5000
+		// coins with 1200 in jetton shows 3800.
 		if (member.id == RenteZo<LoginManager>.GetInstance().bxj().id)
 		{
 			this.mChipsAll.gameObject.SetActive(true);
-			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin);
+			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
 		}
 		else
 		{

@@ -58,12 +58,12 @@ namespace Game5
 				iconBuyIndex = int.Parse(mMyselfRoomMember.icon);
 			}
 			mHeadIconImage.sprite = mn.baz(iconBuyIndex);
-			// Only the local player sees chips held off the table: the account's coin (the chips
-			// taken to the table are already off it).
+			// Only the local player sees chips held off the table: account coin minus chips at the
+			// table, e.g. 5000 coin with 1200 at the table shows 3800.
 			if (mMyselfRoomMember.id == RenteZo<LoginManager>.GetInstance().bxj().id)
 			{
 				mChipsAll.transform.parent.gameObject.SetActive(true);
-				mChipsAll.text = mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin);
+				mChipsAll.text = mp.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - mMyselfRoomMember.jetton);
 				FitTextWidth(mChipsAll);
 			}
 			else

@@ -156,7 +156,7 @@ namespace GameServer
             count = Math.Min(count, mine ? r.MyJetton : r.HouseJetton);
             if (mine) { r.MyJetton -= count; r.MyBet += count; KeepJetton(s, r); } else { r.HouseJetton -= count; r.HouseBet += count; }
             r.Pot += count;
-            s.SendGame("4", 4, new TexaspokerProto.SC_SUBS_SEND_BET { iCharId = mine ? r.Chair : r.House, betType = betType, betCount = count, totalJetton = mine ? r.MyJetton : r.HouseJetton, allPacketJetton = s.Account.Coins, pot = r.Pot, logicSeq = ++r.LogicSeq });
+            s.SendGame("4", 4, new TexaspokerProto.SC_SUBS_SEND_BET { iCharId = mine ? r.Chair : r.House, betType = betType, betCount = count, totalJetton = mine ? r.MyJetton : r.HouseJetton, allPacketJetton = Purse(s.Account), pot = r.Pot, logicSeq = ++r.LogicSeq });
         }
 
         void TexasNotice(Session s, CardRound r)
@@ -171,7 +171,7 @@ namespace GameServer
             if (r == null) return;
             if (bet.betType == (int)TPBetState.enTPBetState_FOLD)
             {
-                s.SendGame("4", 4, new TexaspokerProto.SC_SUBS_SEND_BET { iCharId = r.Chair, betType = bet.betType, totalJetton = r.MyJetton, allPacketJetton = s.Account.Coins, pot = r.Pot, logicSeq = ++r.LogicSeq });
+                s.SendGame("4", 4, new TexaspokerProto.SC_SUBS_SEND_BET { iCharId = r.Chair, betType = bet.betType, totalJetton = r.MyJetton, allPacketJetton = Purse(s.Account), pot = r.Pot, logicSeq = ++r.LogicSeq });
                 TexasFinish(s, r, false, true);
                 return;
             }
@@ -264,7 +264,7 @@ namespace GameServer
             count = Math.Min(count, mine ? r.MyJetton : r.HouseJetton);
             if (mine) { r.MyJetton -= count; r.MyBet += count; KeepJetton(s, r); } else { r.HouseJetton -= count; r.HouseBet += count; }
             r.Pot += count;
-            s.SendGame("5", 4, new DominoProto.SC_SUBS_SEND_BET { iCharId = mine ? r.Chair : r.House, betType = betType, betCount = count, totalJetton = mine ? r.MyJetton : r.HouseJetton, allPacketJetton = s.Account.Coins, logicSeq = ++r.LogicSeq });
+            s.SendGame("5", 4, new DominoProto.SC_SUBS_SEND_BET { iCharId = mine ? r.Chair : r.House, betType = betType, betCount = count, totalJetton = mine ? r.MyJetton : r.HouseJetton, allPacketJetton = Purse(s.Account), logicSeq = ++r.LogicSeq });
         }
 
         void DominoNotice(Session s, CardRound r)
@@ -325,7 +325,7 @@ namespace GameServer
             var rates = room == null ? null : Read<DominoProto.FixRoomTexasInfo>(RoomPrivates["5"](room));
             long jackpot = rates == null ? 0 : JackpotOf(s, "5") * (long)(myType == 5 ? rates.royalFlushTimes : myType == 4 ? rates.straightFlushTimes : myType == 2 ? rates.fourKindTimes : myType == 3 ? rates.fullHouseTimes : 0);
             if (jackpot > 0) { s.Account.Coins += jackpot; SendAsset(s); }
-            var me = new DominoProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), nickName = s.Account.Name, winJetton = win, totalJetton = r.MyJetton, allPacketJetton = s.Account.Coins, cardList = DominoBestOrder(r.MyCards), holeCards = r.MyCards.ToArray(), cardType = myType };
+            var me = new DominoProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), nickName = s.Account.Name, winJetton = win, totalJetton = r.MyJetton, allPacketJetton = Purse(s.Account), cardList = DominoBestOrder(r.MyCards), holeCards = r.MyCards.ToArray(), cardType = myType };
             var house = new DominoProto.CmpPlayer { CharId = r.House, playerid = "house", nickName = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, cardList = DominoBestOrder(r.HouseCards), holeCards = r.HouseCards.ToArray(), cardType = directOver ? 1 : DominoType(r.HouseCards), directOver = directOver };
             var pot = new DominoProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House }, ShowKeyCard = new int[0] };
             s.SendGame("5", 5, new DominoProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, JackpotResult = jackpot > 0 ? new[] { new DominoProto.JackpotRes { CharId = r.Chair, winJetton = jackpot } } : new DominoProto.JackpotRes[0], logicSeq = ++r.LogicSeq });

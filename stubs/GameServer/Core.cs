@@ -221,10 +221,14 @@ namespace GameServer
             s.Send(reply);
         }
 
-        public static AccountBaseInfo BaseInfo(Account a) => new AccountBaseInfo { id = a.Id.ToString(), token = a.Token, name = a.Name, icon = a.Head.ToString(), coin = a.Coins };
+        public AccountBaseInfo BaseInfo(Account a) => new AccountBaseInfo { id = a.Id.ToString(), token = a.Token, name = a.Name, icon = a.Head.ToString(), coin = Purse(a) };
+
+        /// <summary>The account's coin as the client reads it (login, asset, allPacketJetton): the coins with
+        /// the chips it has on a table (a slot table's chips only show the coins).</summary>
+        public long Purse(Account a) => a.Coins + (SlotGameIds.Contains(RoomOf(a)?.GameId) ? 0 : MemberOf(a)?.jetton ?? 0);
 
         /// <summary>Tells the client its coins changed.</summary>
-        public void SendAsset(Session s) => s.Send(new SC_CMD_ASSET_CHG { cmd = (int)enMSGID.CMD_ASSET_CHG, body = new SC_CMD_ASSET_CHG_body { coin = s.Account.Coins } });
+        public void SendAsset(Session s) => s.Send(new SC_CMD_ASSET_CHG { cmd = (int)enMSGID.CMD_ASSET_CHG, body = new SC_CMD_ASSET_CHG_body { coin = Purse(s.Account) } });
 
         // ---------------- rooms ----------------
 

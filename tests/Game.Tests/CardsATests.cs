@@ -71,8 +71,8 @@ public class CardsATests
             Assert.Equal(iWon, Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
             Assert.Equal(!iWon, Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
-            // the coins off the table follow the server's after each own bet
-            Assert.Equal(server.Accounts["tex"].Coins, RenteZo<LoginManager>.GetInstance().bxj().coin);
+            // the coins, the chips on the table with them, follow the server's after each own bet
+            Assert.Equal(server.Accounts["tex"].Coins + server.MemberOf(server.Accounts["tex"]).jetton, RenteZo<LoginManager>.GetInstance().bxj().coin);
         }
         finally { server.Stop(); }
     }
