@@ -43,8 +43,11 @@ public class UIBandarTip : MonoBehaviour
 		GameObject page = mn.bax(mn.bac());
 		if (page != null)
 		{
+			// the page takes the new total on the table, up to all the coins (the seat's chips with the
+			// coins off the table), from the chips already there
 			ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
-			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(this.mCoin, this.mMinCoin, this.mCoin, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false);
+			long coins = RenteZo<LoginManager>.GetInstance().bxj().coin;
+			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(coins, this.mMinCoin, coins, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, coins - this.mCoin);
 		}
 	}
 }

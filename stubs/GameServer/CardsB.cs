@@ -1,11 +1,13 @@
 // Game server stand-in, part cardsB: the rounds of each Bandar table (8 DaDu, 9 BandarQ, 10 ADuQ,
 // 11 SaKong) against the house bandar, who sits on chair 0, dealt with the server's Random. A bet
-// (sub 2) opens the first round: start, the bet, stop-bet and dealing; the hand is shown to the
+// (sub 2) or a sit-down opens the first round: start, the bet, stop-bet and dealing; the hand is shown to the
 // player (dice when stopped, sub 13, or after the dealing time), and the result follows a hit (sub
 // 13) or the peek time; a few seconds later the next round starts (betting again the last stake once
-// sub 3 asked so). Each message carries the next logicSeq. Sub 4 (back to lobby) and 5 (stand up)
+// sub 3 asked so). A round with no bet when its betting time is up stops and the next one follows, by
+// the server's clock. Each message carries the next logicSeq. Sub 4 (back to lobby) and 5 (stand up)
 // answer with their will-flags and are done at once, or when the round dealt is over. The chips at
-// the table are the sit's buy-in (the member's jetton).
+// the table are the sit's buy-in (the member's jetton) with chips added (sub 11) and the stake in
+// them until the result; the house pays no more than it holds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,9 +50,11 @@ namespace GameServer
         /// <summary>Per game: fills its part of a granted sit reply (the table's logicSeq, whether the player joins the round).</summary>
         public readonly Dictionary<string, Action<Session, Room, ClientProto.SC_CMD_ROOM_SITDOWN_body>> SitReplies = new Dictionary<string, Action<Session, Room, ClientProto.SC_CMD_ROOM_SITDOWN_body>>();
 
+        static readonly string[] BandarGames = { "8", "9", "10", "11" };
+
         void RegisterCardsB()
         {
-            foreach (var gid in new[] { "8", "9", "10", "11" })
+            foreach (var gid in BandarGames)
             {
                 string game = gid;
                 OnGame(game, 2, (s, req) => BandarBet(s, game, Private(req).GetProperty("betCount").GetInt32()));
@@ -79,6 +83,8 @@ namespace GameServer
                     seat.Round++;
                     body.logicSeq = BandarNextSeq(game);
                     body.isPlaying = true;
+                    // the sit-down opens a round, once its reply is out
+                    BandarLater(s, game, 500, (to, st) => { if (st.Phase == 0 && MemberOf(to.Account)?.chair == st.Chair) BandarStart(to, game, st); });
                 };
             }
             // the house takes its chair when a Bandar room is first joined
@@ -238,14 +244,25 @@ namespace GameServer
             seat.Round++;
             seat.Phase = 1;
             var room = RoomOf(s.Account);
-            long house = room?.Members.FirstOrDefault(m => m.id == BandarHouseId)?.jetton ?? 0;
-            var chairs = new[] { BandarChairOf(gid, BandarChair, BandarHouseId, house, house), BandarChairOf(gid, seat.Chair, s.Account.Id.ToString(), seat.Jetton, s.Account.Coins + seat.Jetton) };
+            var bandar = room?.Members.FirstOrDefault(m => m.id == BandarHouseId);
+            // a house left with less than the table's minimum is bought in again (the room's bandarBuyIn)
+            if (bandar != null && bandar.jetton < room.MinGold) bandar.jetton = room.MinGold * 10;
+            long house = bandar?.jetton ?? 0;
+            var chairs = new[] { BandarChairOf(gid, BandarChair, BandarHouseId, house, house), BandarChairOf(gid, seat.Chair, s.Account.Id.ToString(), seat.Jetton, Purse(s.Account)) };
             BandarSend(s, gid, 7, "SC_SUBS_GAME_START", seat, m =>
             {
                 m.button = BandarChair; m.waitTime = 10000;
                 if (gid == "10") m.gameUniqueId = seat.Round; else m.gameUniqueId = seat.Round.ToString();
                 BandarSetField(m, "playerIdList", chairs);
                 BandarSetField(m, "shortHistory", seat.History.ToArray());
+            });
+            // no bet when the betting time is up: the bets stop and the next round follows
+            BandarLater(s, gid, 10000, (to, st) =>
+            {
+                if (st.Phase != 1) return;
+                st.Phase = 0;
+                BandarSend(to, gid, 9, "SC_SUBS_GAME_STOP_BET", st, m => { BandarSetField(m, "chairBetSure", new object[0]); m.gameStatus = gs.enGameState_noStart; });
+                BandarLater(to, gid, 3000, (to2, st2) => { if (st2.Phase == 0 && MemberOf(to2.Account)?.chair == st2.Chair) BandarStart(to2, gid, st2); });
             });
             if (rebet && seat.SameGame && seat.LastBet > 0) BandarBet(s, gid, seat.LastBet);
         }
@@ -261,18 +278,17 @@ namespace GameServer
             var account = s.Account;
             if (betCount <= 0 || betCount > seat.Jetton || seat.Phase >= 2 || MemberOf(account)?.chair != seat.Chair) return;
             if (seat.Phase == 0) BandarStart(s, gid, seat, false);
+            // the house pays no more than it holds: the stake is bounded by its purse
+            betCount = (int)Math.Min(betCount, RoomOf(account)?.Members.FirstOrDefault(m => m.id == BandarHouseId)?.jetton ?? betCount);
             seat.Phase = 2;
             seat.LastBet = seat.Bet = betCount;
-            // the chips on the table are the member's (the buy-in of the sit); the coins off the table stay
-            var member = MemberOf(account);
-            seat.Jetton -= betCount;
-            if (member != null) member.jetton = seat.Jetton;
+            // the chips on the table (the member's) keep the stake until the result: totalJetton is them with the bet still in
             BandarSend(s, gid, 2, "SC_SUBS_SEND_BET", seat, m =>
             {
-                m.iCharId = seat.Chair; m.betCount = betCount; m.totalJetton = seat.Jetton; m.allPacketJetton = account.Coins + seat.Jetton;
+                m.iCharId = seat.Chair; m.betCount = betCount; m.totalJetton = seat.Jetton; m.allPacketJetton = Purse(account);
             });
             dynamic sure = BandarObject(gid, "betSure");
-            sure.charId = seat.Chair; sure.bet = betCount; sure.totalJetton = (int)seat.Jetton; sure.allPacketJetton = (int)Math.Min(account.Coins + seat.Jetton, int.MaxValue);
+            sure.charId = seat.Chair; sure.bet = betCount; sure.totalJetton = (int)seat.Jetton; sure.allPacketJetton = (int)Math.Min(Purse(account), int.MaxValue);
             var sures = Array.CreateInstance(sure.GetType(), 1); sures.SetValue(sure, 0);
             BandarSend(s, gid, 9, "SC_SUBS_GAME_STOP_BET", seat, m => { BandarSetField(m, "chairBetSure", sures); m.gameStatus = gs.enGameState_dealing; });
             // the dealing time is the time to stop the dice (8), or to peek and hit (9, 10) or squeeze (11)
@@ -321,24 +337,36 @@ namespace GameServer
             int[] mine = seat.Mine, bandar = seat.Bandar;
             bool win = BandarScore(gid, mine) > BandarScore(gid, bandar);
             long fee = win ? betCount / 20 : 0;
-            long won = win ? betCount * 2 - fee : 0;
+            long won = win ? betCount - fee : -betCount;
             seat.Jetton += won;
             var member = MemberOf(account);
             if (member != null) member.jetton = seat.Jetton;
             var house = RoomOf(account)?.Members.FirstOrDefault(m => m.id == BandarHouseId);
-            if (house != null) house.jetton += betCount - won;
+            if (house != null) house.jetton -= won;
             seat.History.Add(win ? (int)gt.enWinShort_PlayerWin : (int)gt.enWinShort_bandarWin);
             dynamic me = BandarObject(gid, "CmpPlayer");
             me.CharId = seat.Chair; me.playerid = account.Id.ToString(); me.bet = betCount; me.holeCards = mine;
-            me.winJetton = win ? betCount - fee : -betCount; me.feeJetton = fee; me.totalJetton = seat.Jetton; me.allPacketJetton = account.Coins + seat.Jetton;
+            me.winJetton = won; me.feeJetton = fee; me.totalJetton = seat.Jetton; me.allPacketJetton = Purse(account);
             dynamic bank = BandarObject(gid, "CmpPlayer");
             bank.CharId = BandarChair; bank.playerid = BandarHouseId; bank.holeCards = bandar;
-            bank.winJetton = win ? -(betCount - fee) : betCount; bank.totalJetton = house?.jetton ?? 0; bank.allPacketJetton = house?.jetton ?? 0;
+            bank.winJetton = -won; bank.totalJetton = house?.jetton ?? 0; bank.allPacketJetton = house?.jetton ?? 0;
             var players = Array.CreateInstance(me.GetType(), 2); players.SetValue(me, 0); players.SetValue(bank, 1);
             BandarSend(s, gid, 6, "SC_SUBS_COMP_CARDS_RES", seat, m => { BandarSetField(m, "AllPlayerCmpRes", players); });
             if (seat.WillLobby) { seat.WillLobby = false; BandarLeave(s, gid); }
             else if (seat.WillStandUp) { seat.WillStandUp = false; BandarStandUp(s, gid); }
             else BandarLater(s, gid, 4000, (to, st) => { if (st.Phase == 0 && MemberOf(to.Account)?.chair == st.Chair) BandarStart(to, gid, st); });
+        }
+
+        /// <summary>Chips added at the table (cmd 31, taken off the coins): they join the seat's chips,
+        /// and the table hears of it in the game's own add-chips message (sub 11), in its sequence.</summary>
+        void BandarAddChips(Session s, string gid, long chips)
+        {
+            var seat = BandarSeatOf(s, gid);
+            seat.Jetton += chips;
+            BandarSend(s, gid, 11, "SC_SUBS_ADD_CHIPS", seat, m =>
+            {
+                m.iCharId = seat.Chair; m.addToJetton = (int)seat.Jetton; m.allPacketJetton = (int)Math.Min(Purse(s.Account), int.MaxValue); m.bet = seat.Phase >= 2 ? seat.Bet : 0;
+            });
         }
 
         /// <summary>Sets a field whose element type differs per game (arrays, the int or enum history).</summary>

@@ -336,10 +336,14 @@ namespace GameServer
         {
             var b = Read<CS_CMD_ROOM_ADD_CHIPS>(req);
             var me = s.Account == null ? null : MemberOf(s.Account);
-            if (me == null || b.chips <= 0 || b.chips > s.Account.Coins) return;
-            s.Account.Coins -= b.chips;
-            me.jetton += b.chips;
-            SendToRoom(RoomOf(s.Account), new SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_SITDOWN, body = new SC_CMD_ROOM_SITDOWN_body { result = true, gameid = b.gameid, roomid = RoomOf(s.Account).RoomId, member = me } });
+            // chips is the new total on the table (the take-coin page's floor is the chips already there)
+            long add = me == null ? 0 : b.chips - me.jetton;
+            if (add <= 0 || add > s.Account.Coins) return;
+            s.Account.Coins -= add;
+            me.jetton += add;
+            // a Bandar table hears of it in the game's own add-chips message
+            if (BandarGames.Contains(RoomOf(s.Account).GameId)) BandarAddChips(s, RoomOf(s.Account).GameId, add);
+            else SendToRoom(RoomOf(s.Account), new SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_SITDOWN, body = new SC_CMD_ROOM_SITDOWN_body { result = true, gameid = b.gameid, roomid = RoomOf(s.Account).RoomId, member = me } });
             SendAsset(s);
         }
 

@@ -96,8 +96,10 @@ public class CardsBBandarTests
             Assert.True(Harness.Tap("DyUIRoot/" + buyPage + "/mBuyBtn"));
             Assert.True(Harness.RunUntil(() => server.MemberOf(me)?.chair == 2, 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + buyPage) == null, 5f));
-            // seated at a table waiting for bets: the bet page opens; its bet deals the own hand
+            // seated at a table waiting for bets: the bet page opens; its bet deals the own hand, its stake
+            // (the slider at its end, all the chips) bounded by what the house holds
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + stakesPage + "/mBetBtn") != null, 5f));
+            Drag("DyUIRoot/" + stakesPage + "/mSlider", 3000, 0);
             Assert.True(Harness.Tap("DyUIRoot/" + stakesPage + "/mBetBtn"));
             if (gameId == "8")
             {
@@ -131,10 +133,15 @@ public class CardsBBandarTests
             // the result: the winner's seat (the player's or the house's) shows its win
             Assert.True(Harness.RunUntil(() => Harness.Find(mine + "winOrLoss/Text") != null || Harness.Find(table + seats + "/0/winOrLoss/Text") != null, 12f));
             long afterFirst = server.MemberOf(me).jetton;
-            Assert.True(Harness.RunUntil(() => server.MemberOf(me).jetton == afterFirst - 1000, 8f));
-            // stand, asked in a round dealt, stands the player up at its end: the chips go back to the coins
+            Assert.Contains(afterFirst - 100000, new long[] { -10000, 9500 });
+            Assert.True(server.RoomOf(me).Members.Find(m => m.chair == 0).jetton >= 0);
+            // the next round (its number shown) opens with the rebet in it
+            string round = Text(table + "pGameNum");
+            Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round, 8f));
+            // stand, asked in a round dealt, stands the player up at its end: the chips, the rebet's stake won or lost, go back to the coins
             Assert.True(Harness.Tap(table + "standUp"));
             Assert.True(Harness.RunUntil(() => server.MemberOf(me).chair == -1, 20f));
+            Assert.Contains(me.Coins - afterFirst, new long[] { -10000, 9500 });
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NetTipsPage") == null, 3f));
             // back to lobby: the table's lobby button takes the player out of the room and back to the lobby
             Assert.True(Harness.Tap(table + "renRoom"));
@@ -142,6 +149,54 @@ public class CardsBBandarTests
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null && Harness.Find("DyUIRoot/Game" + gameId) == null, 5f));
             Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
+        }
+        finally { server.Stop(); }
+    }
+
+    static string Text(string path) => Harness.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+
+    [Fact]
+    public void BandarTableDealsWithNoBetTipsUnderTheMinimumAndTakesChipsAdded()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            string table = "DyUIRoot/Game8/", mine = table + "tab8/2/", stakes = "DyUIRoot/BandarStakes/mBetBtn";
+            EnterTable(server, "bandarclock", "8");
+            var me = server.Accounts["bandarclock"];
+            // sits with 2,500 (the buy-in bar at the table's minimum, three steps up)
+            Assert.True(Harness.Tap(mine + "imgSit"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarBuy/mBuyBtn") != null, 5f));
+            Drag("DyUIRoot/BandarBuy/mTakeScrollBar", -3000, 0);
+            for (int i = 0; i < 3; i++) Harness.Tap("DyUIRoot/BandarBuy/mAddBtn");
+            Assert.True(Harness.Tap("DyUIRoot/BandarBuy/mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => server.MemberOf(me)?.jetton == 2500, 5f));
+            // the sit-down opens a round; left without a bet, the next one opens by the table's clock
+            Assert.True(Harness.RunUntil(() => Harness.Find(stakes) != null, 5f));
+            string round = Text(table + "pGameNum");
+            Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round && Harness.Find(stakes) != null, 16f));
+            // a stake that leaves the minimum on the table opens no low-chips tip
+            Assert.True(Harness.Tap(stakes));
+            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "sieveNum") != null, 8f));
+            Assert.Null(Harness.Find("DyUIRoot/BandarTip"));
+            // the next round's stake, all the chips, leaves less than the minimum: the tip opens, its add page
+            // shows the coins off the table, and the chips added reach the seat in the table's sequence
+            round = Text(table + "pGameNum");
+            Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round && Harness.Find(stakes) != null, 12f));
+            Drag("DyUIRoot/BandarStakes/mSlider", 3000, 0);
+            Assert.True(Harness.Tap(stakes));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarTip/mAddBtn") != null, 3f));
+            Assert.True(Harness.Tap("DyUIRoot/BandarTip/mAddBtn"));
+            Assert.Equal(mp.bds(me.Coins), Text("DyUIRoot/TakeCoinPageForVertical/mAllMoneyText"));
+            long chips = server.MemberOf(me).jetton, off = me.Coins;
+            // (once the seat's chips have settled and the page is up)
+            UnityEngine.EngineLoop.Run(0.6f);
+            Assert.True(Harness.Tap("DyUIRoot/TakeCoinPageForVertical/mBuyBtn"));
+            // the seat shows its chips less the stake in play; the round's result is paid from all of them
+            Assert.True(Harness.RunUntil(() => me.Coins == 0 && Text(mine + "playerJetton") == mp.bds(off), 3f));
+            Assert.True(Harness.RunUntil(() => server.MemberOf(me).jetton != chips + off, 10f));
+            Assert.Contains(server.MemberOf(me).jetton - off, new[] { 0, chips * 2 - chips / 20 });
+            Assert.NotEqual(-1, UIGame8Root.GetInstance().GetLogicSeq());
         }
         finally { server.Stop(); }
     }

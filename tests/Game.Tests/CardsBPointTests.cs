@@ -102,6 +102,7 @@ public class CardsBPointTests
             long chips = server.MemberOf(account).jetton;
             Assert.True(Harness.Tap(Table + "mAddChipsButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
+            Assert.Equal(mp.bds(account.Coins), Harness.Find(BuyIn + "mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
             Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
             Assert.True(Harness.RunUntil(() => server.MemberOf(account).jetton == chips + 50000, 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(chips + 50000), 5f));
