@@ -103,8 +103,8 @@ public class UIRoomBanderADQPageItem : MonoBehaviour {
 
         //庄家金额
 		mBounderText.text =  mp.bds(roomInfo.banker);
-        mMinText.text = mp.bds(roomInfo.banker);
-        mMaxText.text = mp.bds(roomInfo.banker);
+        mMinText.text = mp.bds(roomInfo.betMinLimit);
+        mMaxText.text = mp.bds(roomInfo.betMaxLimit);
 
     
         // The larger bound is tested first: a banker of 20,000,000 gets size 14, while a banker or

@@ -2,7 +2,7 @@ namespace PointGame
 {
 	/// <summary>
 	/// The bet a point-game seat shows beside its chips. The values are the betType ints of the
-	/// game messages (the tables cast betType to it): 1 fold, 2 check, 4 call, 5 raise, 6 big blind,
+	/// game messages (the tables cast betType to it): 1 fold, 2 check, 3 bet, 4 call, 5 raise, 6 big blind,
 	/// 7 small blind, 8 all-in; the seat's chip icons are indexed by it.
 	/// </summary>
 	public enum PointPokerType
@@ -10,6 +10,7 @@ namespace PointGame
 		NONE = 0,
 		FOLD = 1,
 		CHECK = 2,
+		BET = 3,
 		CALL = 4,
 		RIASE = 5,
 		BIG_BLIND = 6,

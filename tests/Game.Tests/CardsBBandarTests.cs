@@ -48,11 +48,14 @@ public class CardsBBandarTests
         Assert.True(Harness.LoginToLobby(account, "secret"));
         string row = "DyUIRoot/" + RoomPages[gameId] + "/mRoomItemParent/" + gameId.PadLeft(2, '0') + "1/mPlayItemButton";
         OpenRoomList(gameId, row);
+        // the row shows the room's bet limits (room type 1: 1,000 to 1,000,000)
+        Assert.Equal(new[] { "1,000", "1,000,000" }, new[] { Text(row.Replace("mPlayItemButton", "mMinText")), Text(row.Replace("mPlayItemButton", "mMaxText")) });
         Assert.True(Harness.Tap(row));
         Assert.True(Harness.RunUntilState("CStateGame"));
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 5f));
-        // the table started from the room snapshot and took its logic sequence
+        // the table started from the room snapshot and took its logic sequence; it names the room's class
         Assert.Equal(0, LogicSeq(gameId));
+        Assert.True(Harness.Shows("<color=#FFDE00>KEY_ROOMLIST_TAP_SAMLLEST</color>    " + gameId.PadLeft(2, '0') + "1"));
     }
 
     /// <summary>The lobby's game tile: a tile off the centre of the carousel comes to it (once still); the centred tile opens the room list.</summary>

@@ -111,6 +111,21 @@ public class CardsBPointTests
     }
 
     [Fact]
+    public void PointGameMoveHistoryNamesTheHousesBet()
+    {
+        // (the deal of seed 3 has the house bet after the player's check)
+        var server = Harness.StartServer(3);
+        try
+        {
+            var root = SitAndDeal(server);
+            Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
+            // the move history's line of the house's bet names its move
+            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<string>>(root, "mGameMoveList").Any(l => l.EndsWith(" BET 200")), 3f));
+        }
+        finally { LoginManager.IsSkin11 = false; server.Stop(); }
+    }
+
+    [Fact]
     public void PointGameSqueezedLastTileIsShownToTheTable()
     {
         var server = Harness.StartServer();
