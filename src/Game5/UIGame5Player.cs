@@ -1473,14 +1473,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.UpdateUserChips(num, true);
+                    mUIGame4PlayerPokerGame.SetChipNum(num, false, true);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.UpdateUserChips(num, true);
+                    mUIGame4PlayerPokerWatch.SetChipNum(num, false, true);
                 }
             }
 

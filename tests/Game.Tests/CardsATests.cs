@@ -289,6 +289,9 @@ public class CardsATests
             Game5.UIGame5ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5ProfilePage>()) != null, 5f));
             Assert.Equal(server.Accounts["dprof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
+            // the chips are the seat's (after the blind), the money the account's coins off the table
+            Assert.Equal(mp.bds(server.MemberOf(server.Accounts["dprof"]).jetton), Field<UnityEngine.UI.Text>(page, "mChips").text);
+            Assert.Equal(mp.bds(server.Accounts["dprof"].Coins), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
         }
         finally { server.Stop(); }
     }
