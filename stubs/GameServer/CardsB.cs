@@ -244,10 +244,7 @@ namespace GameServer
             seat.Round++;
             seat.Phase = 1;
             var room = RoomOf(s.Account);
-            var bandar = room?.Members.FirstOrDefault(m => m.id == BandarHouseId);
-            // a house left with less than the table's minimum is bought in again (the room's bandarBuyIn)
-            if (bandar != null && bandar.jetton < room.MinGold) bandar.jetton = room.MinGold * 10;
-            long house = bandar?.jetton ?? 0;
+            long house = room?.Members.FirstOrDefault(m => m.id == BandarHouseId)?.jetton ?? 0;
             var chairs = new[] { BandarChairOf(gid, BandarChair, BandarHouseId, house, house), BandarChairOf(gid, seat.Chair, s.Account.Id.ToString(), seat.Jetton, Purse(s.Account)) };
             BandarSend(s, gid, 7, "SC_SUBS_GAME_START", seat, m =>
             {
@@ -343,6 +340,8 @@ namespace GameServer
             if (member != null) member.jetton = seat.Jetton;
             var house = RoomOf(account)?.Members.FirstOrDefault(m => m.id == BandarHouseId);
             if (house != null) house.jetton -= won;
+            // a house left with less than the table's minimum is bought in again (the room's bandarBuyIn), as its seat shows
+            if (house != null && house.jetton < RoomOf(account).MinGold) house.jetton = RoomOf(account).MinGold * 10;
             seat.History.Add(win ? (int)gt.enWinShort_PlayerWin : (int)gt.enWinShort_bandarWin);
             dynamic me = BandarObject(gid, "CmpPlayer");
             me.CharId = seat.Chair; me.playerid = account.Id.ToString(); me.bet = betCount; me.holeCards = mine;
