@@ -194,7 +194,7 @@ namespace GameServer
         Account NewAccount(string name, string password, bool named = true)
         {
             var a = new Account { Id = NextId(), Name = named ? name : string.Empty, Password = password };
-            MailsOf(a).Add(NewMail("Welcome", "Welcome, " + name + ".", true));
+            if (!ChipsAccounts) MailsOf(a).Add(NewMail("Welcome", "Welcome, " + name + ".", true));
             return a;
         }
 
@@ -385,7 +385,7 @@ namespace GameServer
         {
             var gameId = Read<CS_CMD_QUERY_JACKPOT_WINLIST>(req).gameid;
             var groups = jackpotWins.Where(w => w.gameId == gameId).GroupBy(w => w.type).OrderBy(g => g.Key)
-                .Select(g => new JackPotGroup { jackPotType = g.Key, nextSaveIndex = g.Count(), itemList = g.Reverse().Select(w => new JackPotItem { date = w.date.ToString("yyyy-MM-dd HH:mm"), name = w.name, win = w.win, roomId = w.roomId }).ToArray() }).ToArray();
+                .Select(g => new JackPotGroup { jackPotType = g.Key, nextSaveIndex = g.Count(), itemList = g.Select(w => new JackPotItem { date = w.date.ToString("yyyy-MM-dd HH:mm"), name = w.name, win = w.win, roomId = w.roomId }).ToArray() }).ToArray();
             s.Send(new SC_CMD_QUERY_JACKPOT_WINLIST { cmd = (int)enMSGID.CMD_QUERY_JACKPOT_WINLIST, body = new SC_CMD_QUERY_JACKPOT_WINLIST_body { gameid = gameId, jackpotGroupList = groups } });
         }
 

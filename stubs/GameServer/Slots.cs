@@ -308,7 +308,7 @@ namespace GameServer
         {
             RoomPrivates["19"] = r => UnityEngine.JsonUtility.ToJson(new SuperDragonProto.TableInfo
             {
-                roomType = SlotTable(r).RoomType, betCnt = SuperDragonBets[0], betArry = SuperDragonBets, curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                logicSeq = TableSeq(r, "19"), roomType = SlotTable(r).RoomType, betCnt = SuperDragonBets[0], betArry = SuperDragonBets, curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
                 gameUniqueId = NextId(), haveHoldReelList = new int[0], playerState = (int)enPlayerState.enPlayerState_Sit,
                 gameOddsList = Enumerable.Range(0, SuperDragonOdds.Length).Select(i => new SuperDragonProto.GameOddsUnit { type = i + 1, odds = SuperDragonOdds[i] }).ToArray(),
             });
@@ -334,6 +334,11 @@ namespace GameServer
             OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE, (s, req) =>
                 s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE, new SuperDragonProto.SC_SUBS_REFRESH_BALANCE { logicSeq = NextSeq(s, "19"), allPacketJetton = s.Account.Coins }));
         }
+
+        /// <summary>The logic sequence of the room's player at the game's table as it stands (0 before the
+        /// first reply), which the table entered reads.</summary>
+        int TableSeq(Room r, string gameId) =>
+            Accounts.Values.FirstOrDefault(a => r.Members.Any(m => m.id == a.Id.ToString()))?.Data.TryGetValue(gameId + ".seq", out var q) == true ? (int)q : 0;
 
         /// <summary>The next logic sequence of the account's table of the game (starts at 1).</summary>
         int NextSeq(Session s, string gameId)
@@ -424,7 +429,7 @@ namespace GameServer
             GlobalGameMessages["21"] = BirdsPartyHistoryDetail;
             RoomPrivates["21"] = r => UnityEngine.JsonUtility.ToJson(new BirdsPartyProto.TableInfo
             {
-                roomType = SlotTable(r).RoomType, betCnt = BirdsPartyBets[0], betArry = BirdsPartyBets, gameStatus = enGameState.enGameState_In_CommonGame,
+                logicSeq = TableSeq(r, "21"), roomType = SlotTable(r).RoomType, betCnt = BirdsPartyBets[0], betArry = BirdsPartyBets, gameStatus = enGameState.enGameState_In_CommonGame,
                 stageInfo = BirdsPartyStageOf(r), gameUniqueId = NextId(), playerState = (int)enPlayerState.enPlayerState_Sit,
             });
             OnGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_START, (s, req) => BirdsPartySpin(s, Read<BirdsPartyProto.CS_SUBS_GAME_START>(Private(req))));

@@ -212,13 +212,15 @@ public class PagesTests
             // the banner hides itself after five seconds
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NotificationTopTipsPage") == null, 7f));
 
-            // another player's lobby lists the win under the Domino button
+            // another player's lobby lists the wins under the Domino button, the newer on top
+            server.RecordJackpotWin("5", 1, server.Accounts["dan"], 40000, 1);
             LogIn(server, "eve");
             Tap(Lobby + "/mJackpotButtonV");
             Tap("DyUIRoot/JackpotPage/mDuominoButton");
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/JackpotPage/mContent/0/name")?.GetComponent<Text>().text == "dan"));
-            Assert.Equal("50000", Harness.Find("DyUIRoot/JackpotPage/mContent/0/win").GetComponent<Text>().text);
-            Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/1"));
+            Assert.Equal("40000", Harness.Find("DyUIRoot/JackpotPage/mContent/0/win").GetComponent<Text>().text);
+            Assert.Equal("50000", Harness.Find("DyUIRoot/JackpotPage/mContent/1/win").GetComponent<Text>().text);
+            Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/2"));
             // the other hand types (tabs) have no winner; Texas has none either
             Tap("DyUIRoot/JackpotPage/mTapBar/1");
             Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/0"));
@@ -492,6 +494,9 @@ public class PagesTests
             Tap(page + "/mSubmitButton");
             Assert.True(Harness.RunUntil(() => account.Name == "kimberly" && Harness.Find(page) == null));
             Assert.True(Harness.Shows("kimberly"));
+            // the page asks for unread mail: a chips account has none, so no mail box opens
+            Wait(0.5f);
+            Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
         }
         finally { server.Stop(); }
     }

@@ -28,6 +28,12 @@ public class SlotsTests
     static Component EnterFromHub(GameServer.Server server, string account, string tile, string page, string row, string root, System.Action<GameServer.Account> before = null)
     {
         OpenRoomPage(server, account, tile, page, before);
+        return EnterRow(page, row, root);
+    }
+
+    /// <summary>The room page's row tapped once it shows a room: the table's root once the game state is on.</summary>
+    static Component EnterRow(string page, string row, string root)
+    {
         // the row shows a room of the server's list
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + page + "/" + row)?.transform.parent.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text != "") == true));
         Harness.Tap("DyUIRoot/" + page + "/" + row);
@@ -617,6 +623,14 @@ public class SlotsTests
                 Assert.True(Harness.RunUntil(() => Drop() == "Default" && TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(account.Coins), 30f));
             }
             LeaveToLobby(server, "birds", "DyUIRoot/Game21/m_UIScp/m_BackBtn");
+            // entered again (after more rounds), the table starts at the server's sequence: its spin is played, not reconnected
+            account.Data["21.seq"] = 10;
+            root = EnterRow("UIRoomBirdsPartyForVertical", "m_DataItems/0/m_EnterBtn", "UIGame21Root");
+            long coins = account.Coins;
+            Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
+            Assert.True(Harness.RunUntil(() => account.Coins != coins));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(account.Coins), 10f));
+            Assert.Equal((int)account.Data["21.seq"], (int)root.GetType().GetProperty("Iseq", Members).GetValue(root));
         }
         finally { server.Stop(); }
     }
