@@ -33,7 +33,7 @@ namespace Game17New
             if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
                 RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, GameMessageNotify);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, DeviceTypeChange);
+                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, OnRoomEnter);
 
             }
             _gTuichuBox = null;

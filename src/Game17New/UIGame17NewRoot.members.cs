@@ -322,6 +322,14 @@ namespace Game17New
 			return block;
 		}
 
+		/// <summary>The table goes (the game state left): what the start registered is undone
+		/// (onDestroy), and a dragon page left open, a page of its own, closes with it.</summary>
+		private void OnDestroy()
+		{
+			CloseSelectDragonPage();
+			onDestroy();
+		}
+
 		/// <summary>A request was sent: its answer is awaited until the resend time.</summary>
 		private void StartWaitResponse()
 		{

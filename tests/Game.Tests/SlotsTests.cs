@@ -307,8 +307,12 @@ public class SlotsTests
             long win = (long)Field(root, "_lCurTotalWin");
             Assert.Equal(before - 150 + win, server.Accounts["fivenew"].Coins);
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts["fivenew"].Coins), 30f));
+            // a dragon page left open closes with the table, and the lobby's heartbeat carries no table's sequence
+            Assert.True(Harness.Tap(table + "m_SelectDragonButton"));
             LeaveToLobby(server, "fivenew", table + "m_GameButtonScp/m_LeaveButtonH");
             Assert.Empty(server.RoomsOf("17")[0].Members);
+            Assert.Null(Harness.Find("DyUIRoot/UIGame17NewChoiceDragonPage"));
+            Assert.Equal(-1, (int)typeof(LMNetManager).GetMethod("GetCurrentLogicSeq", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null));
         }
         finally { server.Stop(); }
     }
