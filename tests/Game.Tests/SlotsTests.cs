@@ -376,6 +376,12 @@ public class SlotsTests
             // The card shows the dragon the server's board holds there.
             var cards = (string[])server.Accounts["boardnew"].Data["17.board"];
             Assert.Equal(System.Array.IndexOf(Game17.Game17Def.vFiveDragonTypes, cards[3]) + 1, opened[3]);
+            // a pair of the last dragon (Yellow, id 5) turned glows in its colour
+            foreach (int i in Enumerable.Range(0, cards.Length).Where(i => cards[i] == "Yellow" && i != 3).Take(cards[3] == "Yellow" ? 1 : 2))
+            {
+                Assert.True(Harness.RunUntil(() => UnityEngine.EventSystems.EventSystem.Tap(board.transform.Find("m_ItemRootH/" + i).gameObject) && opened[i] == 5, 5f));
+            }
+            Assert.True(Harness.RunUntil(() => ((ParticleSystem[])Field(board, "m_SelectPSH")).Count(p => p.gameObject.activeSelf) == 2, 5f));
         }
         finally { server.Stop(); }
     }
