@@ -161,7 +161,7 @@ namespace Game17New
 			_lCurTotalWin = totalWin;
 			if (m_GameTextScp != null)
 			{
-				m_GameTextScp.UpdateLnCurWin(totalWin);
+				m_GameTextScp.UpdateLnCurWin(Const17New.GetAlignNum(totalWin / GetCoinRatio()));
 			}
 			// the round is shown: the coins are the server's
 			m_PlayerInfoScp.ApplyServerChips(true);

@@ -676,6 +676,7 @@ namespace GameServer
             OnGame("17", 12, (s, req) =>
             {
                 int times = Math.Max(0, Read<Dragons5Proto.CS_SUBS_SET_AUTO_TIMES>(Private(req)).autoTimes);
+                s.Account.Data["17.auto"] = times;
                 s.SendGame("17", 12, new Dragons5Proto.SC_SUBS_SET_AUTO_TIMES { logicSeq = Seq17(s), autoTimes = times });
             });
             OnGame("17", 14, (s, req) => DragonNewGambleStartOrLeave(s));
@@ -711,13 +712,15 @@ namespace GameServer
         {
             int bet = Bet17(s);
             long lineBet = Math.Max(1, bet / 10);
-            long cost = bet * Lines17 / 10;
+            // coins are charged and paid at the room's rate, which the table divides them by to show them
+            long rate = Math.Max(1, RoomOf(s.Account)?.RoomType ?? 1);
+            long cost = bet * Lines17 / 10 * rate;
             int freeLeft = FreeSpins17(s);
             if (free ? freeLeft <= 0 || !s.Account.Data.ContainsKey("17.dragon") : s.Account.Coins < cost) return;
             if (!free) s.Account.Coins -= cost;
             var rows = Enumerable.Range(0, 3).Select(_ => Enumerable.Range(0, 5).Select(_ => DragonNewSymbols[Random.Next(DragonNewSymbols.Length)]).ToArray()).ToArray();
             var wins = DragonNewWins(rows, lineBet);
-            long win = wins.Sum(w => w.winScore);
+            long win = wins.Sum(w => w.winScore) * rate;
             bool trigger = rows.Sum(r => r.Count(x => x == "Scatter")) >= 3;
             bool jackpot = !free && rows.Sum(r => r.Count(x => x == "Wild")) >= DragonNewJackpotWilds;
             s.Account.Coins += win;
@@ -736,6 +739,12 @@ namespace GameServer
                 {
                     s.Account.Data.Remove("17.board"); s.Account.Data.Remove("17.turned");
                     s.SendGame("17", 5, new Dragons5Proto.SC_SUBS_GAME_START_JACKPOT { logicSeq = Seq17(s), showDragonSeq = Dragons });
+                }
+                // an auto spin: the table learns what is left of its count
+                if (s.Account.Data.TryGetValue("17.auto", out var auto) && (int)auto > 0)
+                {
+                    s.Account.Data["17.auto"] = (int)auto - 1;
+                    s.SendGame("17", 12, new Dragons5Proto.SC_SUBS_SET_AUTO_TIMES { logicSeq = Seq17(s), autoTimes = (int)auto - 1 });
                 }
             }
             else

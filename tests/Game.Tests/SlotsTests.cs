@@ -255,19 +255,19 @@ public class SlotsTests
 
     /// <summary>Five Dragon New's root as a new player reaches it: the hub's five-dragon tile opens the
     /// guide's room list, and the first room's Play ends the guide and enters the new game's table.</summary>
-    static Component StartFiveDragonNew(GameServer.Server server, string account)
+    static Component StartFiveDragonNew(GameServer.Server server, string account, int room = 1)
     {
         PlayerPrefs.DeleteKey(LobbySlotScrollView.FiveDragonGuideKey);
         try
         {
-            EnterFromHub(server, account, "17", "UIRoomFiveDragonForVertical", "m_RoomItems/0/m_PlayButton", "UIGame17NewRoot");
+            EnterFromHub(server, account, "17", "UIRoomFiveDragonForVertical", "m_RoomItems/" + (room - 1) + "/m_PlayButton", "UIGame17NewRoot");
             Assert.True(LobbySlotScrollView.FiveDragonGuideHasComplete);
         }
         finally { PlayerPrefs.DeleteKey(LobbySlotScrollView.FiveDragonGuideKey); }
         var root = (Component)typeof(UIGame25Root).Assembly.GetType("Game17New.UIGame17NewRoot").GetProperty("Instance", Members | BindingFlags.Static).GetValue(null);
         Assert.Equal("Game17Root", root.name);
-        // the player's coins show on the table
-        Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts[account].Coins)));
+        // the player's coins show on the table, at the room's rate
+        Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts[account].Coins / room)));
         return root;
     }
 
@@ -318,6 +318,25 @@ public class SlotsTests
     }
 
     [Fact]
+    public void FiveDragonNewRoomThreeChargesAndPaysTheTextsAtItsRate()
+    {
+        var server = Harness.StartServer(5);
+        try
+        {
+            var root = StartFiveDragonNew(server, "rate3", 3);
+            var account = server.Accounts["rate3"];
+            long before = account.Coins;
+            Assert.True(Harness.RunUntil(() => (bool)Call(root, "CanScrollGame")));
+            Assert.True(Harness.Tap("DyUIRoot/Game17Root/m_GameButtonScp/m_SpinButtonH"));
+            Assert.True(Harness.RunUntil(() => account.Coins != before && TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(account.Coins / 3), 30f));
+            // the coins change by the texts' win (20) less their total bet, times the room's rate
+            long win = long.Parse(TextAt(root, "m_GameTextScp/m_WinText"));
+            Assert.Equal(before + 3 * (win - long.Parse(TextAt(root, "m_GameTextScp/m_TotalBetText"))), account.Coins);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void FiveDragonNewAutoPickerStartsTheChosenCountOfSpins()
     {
         var server = Harness.StartServer(5);
@@ -335,6 +354,8 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => buttons.Find("m_AutoTimesTxtH").GetComponent<UnityEngine.UI.Text>().text == "999"));
             // The server's count is set (one message) and a spin is played (its result and round over) with no tap.
             Assert.True(Harness.RunUntil(() => (int)Call(root, "GetLogicSeq") >= seq + 3));
+            // the count shown goes down with the spins
+            Assert.True(Harness.RunUntil(() => buttons.Find("m_AutoTimesTxtH").GetComponent<UnityEngine.UI.Text>().text == "997", 20f));
         }
         finally { server.Stop(); }
     }
