@@ -738,6 +738,9 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => Harness.Find(page + "m_PlayerNameText")?.GetComponent<UnityEngine.UI.Text>().text == "hist"));
             Assert.Equal(mp.bds(record.we / 100) + " coin", Harness.Find(page + "m_WinScoreText").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal("10 coin", Harness.Find(page + "m_TotalBetText").GetComponent<UnityEngine.UI.Text>().text);
+            // the round's row: its line and the board's symbols
+            Assert.NotNull(Harness.Find(page + "m_DataItemPrefabGo(Clone)/m_DescTexts/0"));
+            Assert.NotNull(Harness.Find(page + "m_DataItemPrefabGo(Clone)/m_SymbolImgs/0"));
             Assert.True(Harness.Tap(page + "m_CloseButton"));
             EngineLoop.Tick();
             Assert.Null(Harness.Find("DyUIRoot/UIGame21RecordPage"));
