@@ -234,10 +234,16 @@ public class PagesTests
     [Fact]
     public void HistoryListsTheTwoTexasHandsPlayedAndReplaysTheChosenOne()
     {
-        var server = Harness.StartServer();
+        var server = Harness.StartServer(2);
         try
         {
             LogIn(server, "hal");
+            // no hand yet: the page shows no row and no hand
+            Tap(Lobby + "/mHistoryButtonV");
+            Wait(1f);
+            Assert.Null(Harness.Find("DyUIRoot/HistoryPage/mLeftRoot"));
+            Assert.Null(Harness.Find("DyUIRoot/HistoryPage/mRightRoot"));
+            Tap("DyUIRoot/HistoryPage/mBackButton");
             EnterTexasRoom1();
             // an all-in hand, then (standing up and sitting again) a fold before the flop
             foreach (string action in new[] { "mAllInButton", "mFoldButton" })
@@ -257,14 +263,20 @@ public class PagesTests
             Assert.True(Harness.RunUntilState("CStateHome"));
             Tap(Lobby + "/mHistoryButtonV");
             // the newest (the fold) first: no public cards
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/HistoryPage/mHistoryPageItemArray/1") != null && Harness.Find("DyUIRoot/HistoryPage/mHistoryPageItemArray/2") == null));
-            Assert.Null(Harness.Find("DyUIRoot/HistoryPage/mPublicPokerArray/0"));
-            // the all-in hand replays its five public cards and both hands
-            Tap("DyUIRoot/HistoryPage/mHistoryPageItemArray/1");
-            for (int i = 0; i < 5; i++) Assert.NotNull(Harness.Find("DyUIRoot/HistoryPage/mPublicPokerArray/" + i));
+            const string rows = "DyUIRoot/HistoryPage/mLeftRoot/mHistoryPageItemArray/", hand = "DyUIRoot/HistoryPage/mRightRoot/";
+            Assert.True(Harness.RunUntil(() => Harness.Find(rows + "1") != null && Harness.Find(rows + "2") == null));
+            Assert.Null(Harness.Find(hand + "mPublicPokerArray/0"));
+            // the chosen row is marked, and the one winner labelled
+            int Marked() => Enumerable.Range(0, 10).Count(i => Harness.Find(rows + i + "/mSelectImage") != null);
+            int Winners() => Object.FindObjectsOfType<Text>().Count(t => t.gameObject.activeInHierarchy && t.text.EndsWith("Winner"));
+            Assert.True(Marked() == 1 && Harness.Find(rows + "0/mSelectImage") != null && Winners() == 1);
+            // the all-in hand (won by hal) replays its five public cards and both hands
+            Tap(rows + "1");
+            for (int i = 0; i < 5; i++) Assert.NotNull(Harness.Find(hand + "mPublicPokerArray/" + i));
             foreach (int seat in new[] { 0, 1 })
-                Assert.NotNull(Harness.Find("DyUIRoot/HistoryPage/mGame4PlayerAray/" + seat + "/mUIGame4PlayerPokerGame/mUnOpenPokerArray/1"));
+                Assert.NotNull(Harness.Find(hand + "mGame4PlayerAray/" + seat + "/mUIGame4PlayerPokerGame/mUnOpenPokerArray/1"));
             Assert.True(Harness.Shows("hal") && Harness.Shows("house"));
+            Assert.True(Marked() == 1 && Harness.Find(rows + "1/mSelectImage") != null && Winners() == 1);
         }
         finally { server.Stop(); }
     }
