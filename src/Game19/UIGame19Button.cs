@@ -53,6 +53,10 @@ namespace Game19
 		[SerializeField]
 		private GameObject m_AutoStateGo;
 
+		/// <summary>Stands in the auto state while a counted auto runs: a tap ends it.</summary>
+		[SerializeField]
+		private Button m_AutoStopBtn;
+
 		[SerializeField]
 		private Text m_AutoTimesText;
 
@@ -70,6 +74,7 @@ namespace Game19
 			AddClick(m_RefreshBtn, () => UIGame19Root.Instance.Data_RequestRefreshBalance());
 			AddClick(m_RuleBtn, () => UIGame19Root.Instance.LocalAction_ShowOrExitRuleView());
 			AddClick(m_ExitBtn, () => UIGame19Root.Instance.LocalAction_ShowExitBox());
+			AddClick(m_AutoStopBtn, () => UIGame19Root.Instance.LocalFunction_ResetAuto());
 			for (int i = 0; m_AutoBtns != null && i < m_AutoBtns.Length && i < m_AutoTimes.Length; i++)
 			{
 				int times = m_AutoTimes[i];

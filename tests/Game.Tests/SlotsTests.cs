@@ -568,6 +568,10 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_AutoTimesText").GetComponent<UnityEngine.UI.Text>().text == "50"));
             // Round after round, the reels stop and the next spin starts by themselves.
             Assert.True(Harness.RunUntil(() => server.Accounts["sdauto"].Data.TryGetValue("19.auto", out var left) && (int)left <= 47, 60f));
+            // the stop shown with the count ends the auto spins
+            Assert.True(TapAt(root, "m_GameButtonScp/m_AutoStateGo/m_AutoStopBtn"));
+            Assert.True(Harness.RunUntil(() => (int)server.Accounts["sdauto"].Data["19.auto"] == 0));
+            Assert.False((bool)Field(root, "_bIsAuto"));
         }
         finally { server.Stop(); }
     }
