@@ -207,6 +207,16 @@ namespace Game17New
 		/// <summary>After a round: the free spins go on, the jackpot board or the gamble open, or auto spins again.</summary>
 		void DoNextStep()
 		{
+			// won free games are announced: the free game's panel (its dragon button) shows; more won in them, after the show
+			if (_bIsFreeGameWill && _curGameStatus == enGameState.enGameState_In_CommonGame)
+			{
+				Event_FreeGameTrigger();
+				return;
+			}
+			if (_curGameStatus == enGameState.enGameState_In_SmallGame && _bIsFreeGameAdd)
+			{
+				StartFreeGameTrigger(true);
+			}
 			if (_curGameStatus == enGameState.enGameState_In_SmallGame && _iFreeTimes > 0)
 			{
 				ControlAutoNextTime(true);

@@ -650,8 +650,9 @@ namespace GameServer
         static int FreeSpins17(Session s) => s.Account.Data.TryGetValue("17.free", out var v) ? (int)v : 0;
 
         /// <summary>A room of the 1017 room list: its player's name (empty when free), its minor and mini
-        /// jackpots; and the table's sequence, which the table entered reads.</summary>
-        [Serializable] sealed class DragonNewRoomRow { public string bzg; public long bzh, bzi; public int logicSeq; }
+        /// jackpots; and the table's sequence and its player's state (3 in the main game, with its scene),
+        /// which the table entered reads.</summary>
+        [Serializable] sealed class DragonNewRoomRow { public string bzg; public long bzh, bzi; public int logicSeq, playerState; public string sceneInfo; }
 
         void RegisterFiveDragonNew()
         {
@@ -662,6 +663,7 @@ namespace GameServer
                 {
                     bzg = r.Members.Count > 0 ? r.Members[0].name : string.Empty, bzh = DragonNewMinor, bzi = DragonNewMini,
                     logicSeq = player != null && player.Data.TryGetValue("17.seq", out var q) ? (int)q : 0,
+                    playerState = player != null ? (int)enPlayerState.enPlayerState_Playing_CommonGame_Show : 0, sceneInfo = "{}",
                 });
             };
             OnGame("17", 1, (s, req) => DragonNewSpin(s, false));

@@ -280,9 +280,9 @@ public class SlotsTests
     }, 60f);
 
     [Fact]
-    public void FiveDragonNewChangesTheBetThriceAndPicksADragonKeepingTheLinkThenLeaves()
+    public void FiveDragonNewChangesTheBetThriceKeepingTheLinkThenLeaves()
     {
-        var server = Harness.StartServer(11);
+        var server = Harness.StartServer(12);
         try
         {
             var root = StartFiveDragonNew(server, "fivenew");
@@ -293,10 +293,6 @@ public class SlotsTests
                 Harness.RunUntil(() => false, 0.5f);
             }
             Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.bet", out var bet) && (int)bet == 50));
-            Assert.True(Harness.Tap(table + "m_SelectDragonButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame17NewChoiceDragonPage/m_ChoiceDragonButton/2") != null));
-            Assert.True(Harness.Tap("DyUIRoot/UIGame17NewChoiceDragonPage/m_ChoiceDragonButton/2"));
-            Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.dragon", out var d) && (string)d == "Black"));
             long before = server.Accounts["fivenew"].Coins;
             int seq = (int)Call(root, "GetLogicSeq");
             Harness.RunUntil(() => false, 1f);
@@ -307,11 +303,9 @@ public class SlotsTests
             long win = (long)Field(root, "_lCurTotalWin");
             Assert.Equal(before - 150 + win, server.Accounts["fivenew"].Coins);
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts["fivenew"].Coins), 30f));
-            // a dragon page left open closes with the table, and the lobby's heartbeat carries no table's sequence
-            Assert.True(Harness.Tap(table + "m_SelectDragonButton"));
             LeaveToLobby(server, "fivenew", table + "m_GameButtonScp/m_LeaveButtonH");
             Assert.Empty(server.RoomsOf("17")[0].Members);
-            Assert.Null(Harness.Find("DyUIRoot/UIGame17NewChoiceDragonPage"));
+            // the lobby's heartbeat carries no table's sequence
             Assert.Equal(-1, (int)typeof(LMNetManager).GetMethod("GetCurrentLogicSeq", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null));
         }
         finally { server.Stop(); }
@@ -368,9 +362,13 @@ public class SlotsTests
         {
             var root = StartFiveDragonNew(server, "freenew");
             var data = server.Accounts["freenew"].Data;
+            // the dragon choice shows only when free games are won, and is announced with them
+            Assert.False(root.transform.Find("m_PlayerHaveFreeGameRoot").gameObject.activeSelf);
             Assert.True(SpinUntil(root, () => (bool)Field(root, "_bIsFreeGameWill")));
             Assert.Equal(GameServer.Server.FiveDragonFreeSpins, (int)data["17.free"]);
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(root.transform.Find("m_SelectDragonButton").gameObject));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game17Root/m_PlayerHaveFreeGameRoot/m_SelectDragonButton") != null, 10f));
+            Assert.Equal("enGameState_In_SmallGame", Field(root, "_curGameStatus").ToString());
+            Assert.True(Harness.Tap("DyUIRoot/Game17Root/m_PlayerHaveFreeGameRoot/m_SelectDragonButton"));
             var page = ((Component)Field(root, "m_SelectDragonPage")).transform;
             EngineLoop.Tick();
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("m_ChoiceDragonButton/2").gameObject));
