@@ -145,6 +145,14 @@ namespace Game17New
 		{
 			SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
 			m_GameButtonScp.SetBetList(BetList);
+			m_GameButtonScp.CloseBetMenu();
+			// a table taken starts at the lowest bet, as the server's does: its texts show it
+			if (_iBetCount == 0f)
+			{
+				_iBetCount = BetList[0] / 10f;
+			}
+			m_GameTextScp.SetBetInfo(_iBetCount, _iLineCount);
+			m_GameTextScp.SetTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
 			if (room == null || room.roomInfo == null)
 			{
 				SetMyPlayNow(true);

@@ -666,6 +666,8 @@ namespace GameServer
                     playerState = player != null ? (int)enPlayerState.enPlayerState_Playing_CommonGame_Show : 0, sceneInfo = "{}",
                 });
             };
+            // a table taken starts at the lowest bet
+            RoomJoined += (s, r) => { if (r.GameId == "17") s.Account.Data.Remove("17.bet"); };
             OnGame("17", 1, (s, req) => DragonNewSpin(s, false));
             OnGame("17", 2, (s, req) => DragonNewSpin(s, true));
             OnGame("17", 11, (s, req) =>

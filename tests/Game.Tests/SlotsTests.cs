@@ -287,21 +287,25 @@ public class SlotsTests
         {
             var root = StartFiveDragonNew(server, "fivenew");
             const string table = "DyUIRoot/Game17Root/";
+            // the table shows its first bet, its bet menu closed
+            Assert.Equal("1", TextAt(root, "m_GameTextScp/m_BetText"));
+            Assert.Null(Harness.Find(table + "m_GameButtonScp/m_BetMenuRootH"));
             for (int i = 0; i < 3; i++)
             {
                 Assert.True(Harness.Tap(table + "m_GameButtonScp/m_BetAddButtonH"));
                 Harness.RunUntil(() => false, 0.5f);
             }
-            Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.bet", out var bet) && (int)bet == 50));
+            Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.bet", out var bet) && (int)bet == 100));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_GameTextScp/m_BetText") == "10"));
             long before = server.Accounts["fivenew"].Coins;
             int seq = (int)Call(root, "GetLogicSeq");
             Harness.RunUntil(() => false, 1f);
             Assert.True(Harness.Tap(table + "m_GameButtonScp/m_SpinButtonH"));
-            // The round is taken in its order: the link stays, and the bet of 5 a line on 30 lines costs 150.
+            // The round is taken in its order: the link stays, and the bet of 10 a line on 30 lines costs 300.
             Assert.True(Harness.RunUntil(() => (int)Call(root, "GetLogicSeq") >= seq + 2));
             Assert.Equal(lm_NetStatusDef.enConnectStatus_Connected, LMNetManager.GetSocketStatus());
             long win = (long)Field(root, "_lCurTotalWin");
-            Assert.Equal(before - 150 + win, server.Accounts["fivenew"].Coins);
+            Assert.Equal(before - 300 + win, server.Accounts["fivenew"].Coins);
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts["fivenew"].Coins), 30f));
             LeaveToLobby(server, "fivenew", table + "m_GameButtonScp/m_LeaveButtonH");
             Assert.Empty(server.RoomsOf("17")[0].Members);
