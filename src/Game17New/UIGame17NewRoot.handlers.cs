@@ -145,6 +145,14 @@ namespace Game17New
 		{
 			SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
 			m_GameButtonScp.SetBetList(BetList);
+			m_GameButtonScp.CloseBetMenu();
+			// a table taken starts at the lowest bet, as the server's does: its texts show it
+			if (_iBetCount == 0f)
+			{
+				_iBetCount = BetList[0] / 10f;
+			}
+			m_GameTextScp.SetBetInfo(_iBetCount, _iLineCount);
+			m_GameTextScp.SetTotalBetText(Convert.ToInt64(_iBetCount * _iLineCount));
 			if (room == null || room.roomInfo == null)
 			{
 				SetMyPlayNow(true);
@@ -207,6 +215,16 @@ namespace Game17New
 		/// <summary>After a round: the free spins go on, the jackpot board or the gamble open, or auto spins again.</summary>
 		void DoNextStep()
 		{
+			// won free games are announced: the free game's panel (its dragon button) shows; more won in them, after the show
+			if (_bIsFreeGameWill && _curGameStatus == enGameState.enGameState_In_CommonGame)
+			{
+				Event_FreeGameTrigger();
+				return;
+			}
+			if (_curGameStatus == enGameState.enGameState_In_SmallGame && _bIsFreeGameAdd)
+			{
+				StartFreeGameTrigger(true);
+			}
 			if (_curGameStatus == enGameState.enGameState_In_SmallGame && _iFreeTimes > 0)
 			{
 				ControlAutoNextTime(true);

@@ -161,7 +161,7 @@ namespace Game17New
 			_lCurTotalWin = totalWin;
 			if (m_GameTextScp != null)
 			{
-				m_GameTextScp.UpdateLnCurWin(totalWin);
+				m_GameTextScp.UpdateLnCurWin(Const17New.GetAlignNum(totalWin / GetCoinRatio()));
 			}
 			// the round is shown: the coins are the server's
 			m_PlayerInfoScp.ApplyServerChips(true);
@@ -320,6 +320,14 @@ namespace Game17New
 				}
 			}
 			return block;
+		}
+
+		/// <summary>The table goes (the game state left): what the start registered is undone
+		/// (onDestroy), and a dragon page left open, a page of its own, closes with it.</summary>
+		private void OnDestroy()
+		{
+			CloseSelectDragonPage();
+			onDestroy();
 		}
 
 		/// <summary>A request was sent: its answer is awaited until the resend time.</summary>

@@ -308,7 +308,7 @@ namespace GameServer
         {
             RoomPrivates["19"] = r => UnityEngine.JsonUtility.ToJson(new SuperDragonProto.TableInfo
             {
-                roomType = SlotTable(r).RoomType, betCnt = SuperDragonBets[0], betArry = SuperDragonBets, curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                logicSeq = TableSeq(r, "19"), roomType = SlotTable(r).RoomType, betCnt = SuperDragonBets[0], betArry = SuperDragonBets, curTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
                 gameUniqueId = NextId(), haveHoldReelList = new int[0], playerState = (int)enPlayerState.enPlayerState_Sit,
                 gameOddsList = Enumerable.Range(0, SuperDragonOdds.Length).Select(i => new SuperDragonProto.GameOddsUnit { type = i + 1, odds = SuperDragonOdds[i] }).ToArray(),
             });
@@ -334,6 +334,11 @@ namespace GameServer
             OnGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE, (s, req) =>
                 s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE, new SuperDragonProto.SC_SUBS_REFRESH_BALANCE { logicSeq = NextSeq(s, "19"), allPacketJetton = s.Account.Coins }));
         }
+
+        /// <summary>The logic sequence of the room's player at the game's table as it stands (0 before the
+        /// first reply), which the table entered reads.</summary>
+        int TableSeq(Room r, string gameId) =>
+            Accounts.Values.FirstOrDefault(a => r.Members.Any(m => m.id == a.Id.ToString()))?.Data.TryGetValue(gameId + ".seq", out var q) == true ? (int)q : 0;
 
         /// <summary>The next logic sequence of the account's table of the game (starts at 1).</summary>
         int NextSeq(Session s, string gameId)
@@ -424,7 +429,7 @@ namespace GameServer
             GlobalGameMessages["21"] = BirdsPartyHistoryDetail;
             RoomPrivates["21"] = r => UnityEngine.JsonUtility.ToJson(new BirdsPartyProto.TableInfo
             {
-                roomType = SlotTable(r).RoomType, betCnt = BirdsPartyBets[0], betArry = BirdsPartyBets, gameStatus = enGameState.enGameState_In_CommonGame,
+                logicSeq = TableSeq(r, "21"), roomType = SlotTable(r).RoomType, betCnt = BirdsPartyBets[0], betArry = BirdsPartyBets, gameStatus = enGameState.enGameState_In_CommonGame,
                 stageInfo = BirdsPartyStageOf(r), gameUniqueId = NextId(), playerState = (int)enPlayerState.enPlayerState_Sit,
             });
             OnGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_GAME_START, (s, req) => BirdsPartySpin(s, Read<BirdsPartyProto.CS_SUBS_GAME_START>(Private(req))));
@@ -645,8 +650,9 @@ namespace GameServer
         static int FreeSpins17(Session s) => s.Account.Data.TryGetValue("17.free", out var v) ? (int)v : 0;
 
         /// <summary>A room of the 1017 room list: its player's name (empty when free), its minor and mini
-        /// jackpots; and the table's sequence, which the table entered reads.</summary>
-        [Serializable] sealed class DragonNewRoomRow { public string bzg; public long bzh, bzi; public int logicSeq; }
+        /// jackpots; and the table's sequence and its player's state (3 in the main game, with its scene),
+        /// which the table entered reads.</summary>
+        [Serializable] sealed class DragonNewRoomRow { public string bzg; public long bzh, bzi; public int logicSeq, playerState; public string sceneInfo; }
 
         void RegisterFiveDragonNew()
         {
@@ -657,8 +663,11 @@ namespace GameServer
                 {
                     bzg = r.Members.Count > 0 ? r.Members[0].name : string.Empty, bzh = DragonNewMinor, bzi = DragonNewMini,
                     logicSeq = player != null && player.Data.TryGetValue("17.seq", out var q) ? (int)q : 0,
+                    playerState = player != null ? (int)enPlayerState.enPlayerState_Playing_CommonGame_Show : 0, sceneInfo = "{}",
                 });
             };
+            // a table taken starts at the lowest bet
+            RoomJoined += (s, r) => { if (r.GameId == "17") s.Account.Data.Remove("17.bet"); };
             OnGame("17", 1, (s, req) => DragonNewSpin(s, false));
             OnGame("17", 2, (s, req) => DragonNewSpin(s, true));
             OnGame("17", 11, (s, req) =>
@@ -671,6 +680,7 @@ namespace GameServer
             OnGame("17", 12, (s, req) =>
             {
                 int times = Math.Max(0, Read<Dragons5Proto.CS_SUBS_SET_AUTO_TIMES>(Private(req)).autoTimes);
+                s.Account.Data["17.auto"] = times;
                 s.SendGame("17", 12, new Dragons5Proto.SC_SUBS_SET_AUTO_TIMES { logicSeq = Seq17(s), autoTimes = times });
             });
             OnGame("17", 14, (s, req) => DragonNewGambleStartOrLeave(s));
@@ -706,13 +716,15 @@ namespace GameServer
         {
             int bet = Bet17(s);
             long lineBet = Math.Max(1, bet / 10);
-            long cost = bet * Lines17 / 10;
+            // coins are charged and paid at the room's rate, which the table divides them by to show them
+            long rate = Math.Max(1, RoomOf(s.Account)?.RoomType ?? 1);
+            long cost = bet * Lines17 / 10 * rate;
             int freeLeft = FreeSpins17(s);
             if (free ? freeLeft <= 0 || !s.Account.Data.ContainsKey("17.dragon") : s.Account.Coins < cost) return;
             if (!free) s.Account.Coins -= cost;
             var rows = Enumerable.Range(0, 3).Select(_ => Enumerable.Range(0, 5).Select(_ => DragonNewSymbols[Random.Next(DragonNewSymbols.Length)]).ToArray()).ToArray();
             var wins = DragonNewWins(rows, lineBet);
-            long win = wins.Sum(w => w.winScore);
+            long win = wins.Sum(w => w.winScore) * rate;
             bool trigger = rows.Sum(r => r.Count(x => x == "Scatter")) >= 3;
             bool jackpot = !free && rows.Sum(r => r.Count(x => x == "Wild")) >= DragonNewJackpotWilds;
             s.Account.Coins += win;
@@ -731,6 +743,12 @@ namespace GameServer
                 {
                     s.Account.Data.Remove("17.board"); s.Account.Data.Remove("17.turned");
                     s.SendGame("17", 5, new Dragons5Proto.SC_SUBS_GAME_START_JACKPOT { logicSeq = Seq17(s), showDragonSeq = Dragons });
+                }
+                // an auto spin: the table learns what is left of its count
+                if (s.Account.Data.TryGetValue("17.auto", out var auto) && (int)auto > 0)
+                {
+                    s.Account.Data["17.auto"] = (int)auto - 1;
+                    s.SendGame("17", 12, new Dragons5Proto.SC_SUBS_SET_AUTO_TIMES { logicSeq = Seq17(s), autoTimes = (int)auto - 1 });
                 }
             }
             else

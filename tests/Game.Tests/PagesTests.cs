@@ -224,13 +224,15 @@ public class PagesTests
             // the banner hides itself after five seconds
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NotificationTopTipsPage") == null, 7f));
 
-            // another player's lobby lists the win under the Domino button
+            // another player's lobby lists the wins under the Domino button, the newer on top
+            server.RecordJackpotWin("5", 1, server.Accounts["dan"], 40000, 1);
             LogIn(server, "eve");
             Tap(Lobby + "/mJackpotButtonV");
             Tap("DyUIRoot/JackpotPage/mDuominoButton");
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/JackpotPage/mContent/0/name")?.GetComponent<Text>().text == "dan"));
-            Assert.Equal("50000", Harness.Find("DyUIRoot/JackpotPage/mContent/0/win").GetComponent<Text>().text);
-            Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/1"));
+            Assert.Equal("40000", Harness.Find("DyUIRoot/JackpotPage/mContent/0/win").GetComponent<Text>().text);
+            Assert.Equal("50000", Harness.Find("DyUIRoot/JackpotPage/mContent/1/win").GetComponent<Text>().text);
+            Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/2"));
             // the other hand types (tabs) have no winner; Texas has none either
             Tap("DyUIRoot/JackpotPage/mTapBar/1");
             Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/0"));
@@ -244,10 +246,16 @@ public class PagesTests
     [Fact]
     public void HistoryListsTheTwoTexasHandsPlayedAndReplaysTheChosenOne()
     {
-        var server = Harness.StartServer();
+        var server = Harness.StartServer(2);
         try
         {
             LogIn(server, "hal");
+            // no hand yet: the page shows no row and no hand
+            Tap(Lobby + "/mHistoryButtonV");
+            Wait(1f);
+            Assert.Null(Harness.Find("DyUIRoot/HistoryPage/mLeftRoot"));
+            Assert.Null(Harness.Find("DyUIRoot/HistoryPage/mRightRoot"));
+            Tap("DyUIRoot/HistoryPage/mBackButton");
             EnterTexasRoom1();
             // an all-in hand, then (standing up and sitting again) a fold before the flop
             foreach (string action in new[] { "mAllInButton", "mFoldButton" })
@@ -267,14 +275,20 @@ public class PagesTests
             Assert.True(Harness.RunUntilState("CStateHome"));
             Tap(Lobby + "/mHistoryButtonV");
             // the newest (the fold) first: no public cards
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/HistoryPage/mHistoryPageItemArray/1") != null && Harness.Find("DyUIRoot/HistoryPage/mHistoryPageItemArray/2") == null));
-            Assert.Null(Harness.Find("DyUIRoot/HistoryPage/mPublicPokerArray/0"));
-            // the all-in hand replays its five public cards and both hands
-            Tap("DyUIRoot/HistoryPage/mHistoryPageItemArray/1");
-            for (int i = 0; i < 5; i++) Assert.NotNull(Harness.Find("DyUIRoot/HistoryPage/mPublicPokerArray/" + i));
+            const string rows = "DyUIRoot/HistoryPage/mLeftRoot/mHistoryPageItemArray/", hand = "DyUIRoot/HistoryPage/mRightRoot/";
+            Assert.True(Harness.RunUntil(() => Harness.Find(rows + "1") != null && Harness.Find(rows + "2") == null));
+            Assert.Null(Harness.Find(hand + "mPublicPokerArray/0"));
+            // the chosen row is marked, and the one winner labelled
+            int Marked() => Enumerable.Range(0, 10).Count(i => Harness.Find(rows + i + "/mSelectImage") != null);
+            int Winners() => Object.FindObjectsOfType<Text>().Count(t => t.gameObject.activeInHierarchy && t.text.EndsWith("Winner"));
+            Assert.True(Marked() == 1 && Harness.Find(rows + "0/mSelectImage") != null && Winners() == 1);
+            // the all-in hand (won by hal) replays its five public cards and both hands
+            Tap(rows + "1");
+            for (int i = 0; i < 5; i++) Assert.NotNull(Harness.Find(hand + "mPublicPokerArray/" + i));
             foreach (int seat in new[] { 0, 1 })
-                Assert.NotNull(Harness.Find("DyUIRoot/HistoryPage/mGame4PlayerAray/" + seat + "/mUIGame4PlayerPokerGame/mUnOpenPokerArray/1"));
+                Assert.NotNull(Harness.Find(hand + "mGame4PlayerAray/" + seat + "/mUIGame4PlayerPokerGame/mUnOpenPokerArray/1"));
             Assert.True(Harness.Shows("hal") && Harness.Shows("house"));
+            Assert.True(Marked() == 1 && Harness.Find(rows + "1/mSelectImage") != null && Winners() == 1);
         }
         finally { server.Stop(); }
     }
@@ -499,6 +513,9 @@ public class PagesTests
             Tap(page + "/mSubmitButton");
             Assert.True(Harness.RunUntil(() => account.Name == "kimberly" && Harness.Find(page) == null));
             Assert.True(Harness.Shows("kimberly"));
+            // the page asks for unread mail: a chips account has none, so no mail box opens
+            Wait(0.5f);
+            Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
         }
         finally { server.Stop(); }
     }

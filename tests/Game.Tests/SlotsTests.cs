@@ -28,6 +28,12 @@ public class SlotsTests
     static Component EnterFromHub(GameServer.Server server, string account, string tile, string page, string row, string root, System.Action<GameServer.Account> before = null)
     {
         OpenRoomPage(server, account, tile, page, before);
+        return EnterRow(page, row, root);
+    }
+
+    /// <summary>The room page's row tapped once it shows a room: the table's root once the game state is on.</summary>
+    static Component EnterRow(string page, string row, string root)
+    {
         // the row shows a room of the server's list
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + page + "/" + row)?.transform.parent.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text != "") == true));
         Harness.Tap("DyUIRoot/" + page + "/" + row);
@@ -249,19 +255,19 @@ public class SlotsTests
 
     /// <summary>Five Dragon New's root as a new player reaches it: the hub's five-dragon tile opens the
     /// guide's room list, and the first room's Play ends the guide and enters the new game's table.</summary>
-    static Component StartFiveDragonNew(GameServer.Server server, string account)
+    static Component StartFiveDragonNew(GameServer.Server server, string account, int room = 1)
     {
         PlayerPrefs.DeleteKey(LobbySlotScrollView.FiveDragonGuideKey);
         try
         {
-            EnterFromHub(server, account, "17", "UIRoomFiveDragonForVertical", "m_RoomItems/0/m_PlayButton", "UIGame17NewRoot");
+            EnterFromHub(server, account, "17", "UIRoomFiveDragonForVertical", "m_RoomItems/" + (room - 1) + "/m_PlayButton", "UIGame17NewRoot");
             Assert.True(LobbySlotScrollView.FiveDragonGuideHasComplete);
         }
         finally { PlayerPrefs.DeleteKey(LobbySlotScrollView.FiveDragonGuideKey); }
         var root = (Component)typeof(UIGame25Root).Assembly.GetType("Game17New.UIGame17NewRoot").GetProperty("Instance", Members | BindingFlags.Static).GetValue(null);
         Assert.Equal("Game17Root", root.name);
-        // the player's coins show on the table
-        Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts[account].Coins)));
+        // the player's coins show on the table, at the room's rate
+        Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts[account].Coins / room)));
         return root;
     }
 
@@ -274,35 +280,56 @@ public class SlotsTests
     }, 60f);
 
     [Fact]
-    public void FiveDragonNewChangesTheBetThriceAndPicksADragonKeepingTheLinkThenLeaves()
+    public void FiveDragonNewChangesTheBetThriceKeepingTheLinkThenLeaves()
     {
-        var server = Harness.StartServer(11);
+        var server = Harness.StartServer(12);
         try
         {
             var root = StartFiveDragonNew(server, "fivenew");
             const string table = "DyUIRoot/Game17Root/";
+            // the table shows its first bet, its bet menu closed
+            Assert.Equal("1", TextAt(root, "m_GameTextScp/m_BetText"));
+            Assert.Null(Harness.Find(table + "m_GameButtonScp/m_BetMenuRootH"));
             for (int i = 0; i < 3; i++)
             {
                 Assert.True(Harness.Tap(table + "m_GameButtonScp/m_BetAddButtonH"));
                 Harness.RunUntil(() => false, 0.5f);
             }
-            Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.bet", out var bet) && (int)bet == 50));
-            Assert.True(Harness.Tap(table + "m_SelectDragonButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame17NewChoiceDragonPage/m_ChoiceDragonButton/2") != null));
-            Assert.True(Harness.Tap("DyUIRoot/UIGame17NewChoiceDragonPage/m_ChoiceDragonButton/2"));
-            Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.dragon", out var d) && (string)d == "Black"));
+            Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.bet", out var bet) && (int)bet == 100));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_GameTextScp/m_BetText") == "10"));
             long before = server.Accounts["fivenew"].Coins;
             int seq = (int)Call(root, "GetLogicSeq");
             Harness.RunUntil(() => false, 1f);
             Assert.True(Harness.Tap(table + "m_GameButtonScp/m_SpinButtonH"));
-            // The round is taken in its order: the link stays, and the bet of 5 a line on 30 lines costs 150.
+            // The round is taken in its order: the link stays, and the bet of 10 a line on 30 lines costs 300.
             Assert.True(Harness.RunUntil(() => (int)Call(root, "GetLogicSeq") >= seq + 2));
             Assert.Equal(lm_NetStatusDef.enConnectStatus_Connected, LMNetManager.GetSocketStatus());
             long win = (long)Field(root, "_lCurTotalWin");
-            Assert.Equal(before - 150 + win, server.Accounts["fivenew"].Coins);
+            Assert.Equal(before - 300 + win, server.Accounts["fivenew"].Coins);
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts["fivenew"].Coins), 30f));
             LeaveToLobby(server, "fivenew", table + "m_GameButtonScp/m_LeaveButtonH");
             Assert.Empty(server.RoomsOf("17")[0].Members);
+            // the lobby's heartbeat carries no table's sequence
+            Assert.Equal(-1, (int)typeof(LMNetManager).GetMethod("GetCurrentLogicSeq", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void FiveDragonNewRoomThreeChargesAndPaysTheTextsAtItsRate()
+    {
+        var server = Harness.StartServer(5);
+        try
+        {
+            var root = StartFiveDragonNew(server, "rate3", 3);
+            var account = server.Accounts["rate3"];
+            long before = account.Coins;
+            Assert.True(Harness.RunUntil(() => (bool)Call(root, "CanScrollGame")));
+            Assert.True(Harness.Tap("DyUIRoot/Game17Root/m_GameButtonScp/m_SpinButtonH"));
+            Assert.True(Harness.RunUntil(() => account.Coins != before && TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(account.Coins / 3), 30f));
+            // the coins change by the texts' win (20) less their total bet, times the room's rate
+            long win = long.Parse(TextAt(root, "m_GameTextScp/m_WinText"));
+            Assert.Equal(before + 3 * (win - long.Parse(TextAt(root, "m_GameTextScp/m_TotalBetText"))), account.Coins);
         }
         finally { server.Stop(); }
     }
@@ -325,6 +352,8 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => buttons.Find("m_AutoTimesTxtH").GetComponent<UnityEngine.UI.Text>().text == "999"));
             // The server's count is set (one message) and a spin is played (its result and round over) with no tap.
             Assert.True(Harness.RunUntil(() => (int)Call(root, "GetLogicSeq") >= seq + 3));
+            // the count shown goes down with the spins
+            Assert.True(Harness.RunUntil(() => buttons.Find("m_AutoTimesTxtH").GetComponent<UnityEngine.UI.Text>().text == "997", 20f));
         }
         finally { server.Stop(); }
     }
@@ -337,9 +366,13 @@ public class SlotsTests
         {
             var root = StartFiveDragonNew(server, "freenew");
             var data = server.Accounts["freenew"].Data;
+            // the dragon choice shows only when free games are won, and is announced with them
+            Assert.False(root.transform.Find("m_PlayerHaveFreeGameRoot").gameObject.activeSelf);
             Assert.True(SpinUntil(root, () => (bool)Field(root, "_bIsFreeGameWill")));
             Assert.Equal(GameServer.Server.FiveDragonFreeSpins, (int)data["17.free"]);
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(root.transform.Find("m_SelectDragonButton").gameObject));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game17Root/m_PlayerHaveFreeGameRoot/m_SelectDragonButton") != null, 10f));
+            Assert.Equal("enGameState_In_SmallGame", Field(root, "_curGameStatus").ToString());
+            Assert.True(Harness.Tap("DyUIRoot/Game17Root/m_PlayerHaveFreeGameRoot/m_SelectDragonButton"));
             var page = ((Component)Field(root, "m_SelectDragonPage")).transform;
             EngineLoop.Tick();
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("m_ChoiceDragonButton/2").gameObject));
@@ -366,6 +399,12 @@ public class SlotsTests
             // The card shows the dragon the server's board holds there.
             var cards = (string[])server.Accounts["boardnew"].Data["17.board"];
             Assert.Equal(System.Array.IndexOf(Game17.Game17Def.vFiveDragonTypes, cards[3]) + 1, opened[3]);
+            // a pair of the last dragon (Yellow, id 5) turned glows in its colour
+            foreach (int i in Enumerable.Range(0, cards.Length).Where(i => cards[i] == "Yellow" && i != 3).Take(cards[3] == "Yellow" ? 1 : 2))
+            {
+                Assert.True(Harness.RunUntil(() => UnityEngine.EventSystems.EventSystem.Tap(board.transform.Find("m_ItemRootH/" + i).gameObject) && opened[i] == 5, 5f));
+            }
+            Assert.True(Harness.RunUntil(() => ((ParticleSystem[])Field(board, "m_SelectPSH")).Count(p => p.gameObject.activeSelf) == 2, 5f));
         }
         finally { server.Stop(); }
     }
@@ -531,6 +570,10 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_AutoTimesText").GetComponent<UnityEngine.UI.Text>().text == "50"));
             // Round after round, the reels stop and the next spin starts by themselves.
             Assert.True(Harness.RunUntil(() => server.Accounts["sdauto"].Data.TryGetValue("19.auto", out var left) && (int)left <= 47, 60f));
+            // the stop shown with the count ends the auto spins
+            Assert.True(TapAt(root, "m_GameButtonScp/m_AutoStateGo/m_AutoStopBtn"));
+            Assert.True(Harness.RunUntil(() => (int)server.Accounts["sdauto"].Data["19.auto"] == 0));
+            Assert.False((bool)Field(root, "_bIsAuto"));
         }
         finally { server.Stop(); }
     }
@@ -617,6 +660,14 @@ public class SlotsTests
                 Assert.True(Harness.RunUntil(() => Drop() == "Default" && TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(account.Coins), 30f));
             }
             LeaveToLobby(server, "birds", "DyUIRoot/Game21/m_UIScp/m_BackBtn");
+            // entered again (after more rounds), the table starts at the server's sequence: its spin is played, not reconnected
+            account.Data["21.seq"] = 10;
+            root = EnterRow("UIRoomBirdsPartyForVertical", "m_DataItems/0/m_EnterBtn", "UIGame21Root");
+            long coins = account.Coins;
+            Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
+            Assert.True(Harness.RunUntil(() => account.Coins != coins));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(account.Coins), 10f));
+            Assert.Equal((int)account.Data["21.seq"], (int)root.GetType().GetProperty("Iseq", Members).GetValue(root));
         }
         finally { server.Stop(); }
     }
@@ -693,6 +744,9 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => Harness.Find(page + "m_PlayerNameText")?.GetComponent<UnityEngine.UI.Text>().text == "hist"));
             Assert.Equal(mp.bds(record.we / 100) + " coin", Harness.Find(page + "m_WinScoreText").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal("10 coin", Harness.Find(page + "m_TotalBetText").GetComponent<UnityEngine.UI.Text>().text);
+            // the round's row: its line and the board's symbols
+            Assert.NotNull(Harness.Find(page + "m_DataItemPrefabGo(Clone)/m_DescTexts/0"));
+            Assert.NotNull(Harness.Find(page + "m_DataItemPrefabGo(Clone)/m_SymbolImgs/0"));
             Assert.True(Harness.Tap(page + "m_CloseButton"));
             EngineLoop.Tick();
             Assert.Null(Harness.Find("DyUIRoot/UIGame21RecordPage"));
