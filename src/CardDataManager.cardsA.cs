@@ -1,6 +1,7 @@
 using UnityEngine;
+using UnityEngine.UI;
 
-/// <summary>Picking and dropping cards of the Big Two hand, called by each card's CardMove.</summary>
+/// <summary>Picking and dropping cards of the Big Two hand, called by each card's CardMove, and the taps on its saved groups.</summary>
 public partial class CardDataManager
 {
 	/// <summary>True while a press raises cards, false while it lowers them; drags repeat it.</summary>
@@ -42,6 +43,24 @@ public partial class CardDataManager
 		else
 		{
 			cardIndex.Add(index);
+		}
+		setCard(new System.Collections.Generic.List<int>(cardIndex));
+	}
+
+	/// <summary>The saved groups' slots (both layouts): a tap raises or drops the group and chooses it for play.</summary>
+	public void JoinGroupSlots()
+	{
+		foreach (Transform holder in new[] { groupCard, groupCardS })
+		{
+			foreach (Transform slot in holder)
+			{
+				GameObject group = slot.gameObject;
+				Button button = group.GetComponent<Button>();
+				if (button != null)
+				{
+					button.onClick.AddListener(() => { OnGroupCardClick(group); AddGroup(int.Parse(group.name)); });
+				}
+			}
 		}
 	}
 }

@@ -5,7 +5,9 @@ using UnityEngine.UI;
 /// <summary>
 /// The Big Two table (gameid "14"): holds the hand's card manager (the dealt hand), the card and
 /// head sprites, the table's logic sequence that the heartbeat reports, and its buttons: chat,
-/// hand history and quick seat search.
+/// hand history and quick seat search. On the own turn its play bar plays the raised cards (or the
+/// chosen group) when the card manager finds they beat the last play, or passes; each play, pass
+/// and the result go to the hand's move list.
 /// </summary>
 public class UIGame14Root : MonoBehaviour
 {
@@ -33,7 +35,38 @@ public class UIGame14Root : MonoBehaviour
 	[SerializeField]
 	private Button mSeatButton;
 
+	/// <summary>The play bar (play, pass), up on the own turn.</summary>
+	[SerializeField]
+	private GameObject mPlayBar;
+
+	[SerializeField]
+	private Button mPlayButton;
+
+	[SerializeField]
+	private Button mPassButton;
+
+	/// <summary>The hand's move list: a row a play or pass, from the row template.</summary>
+	[SerializeField]
+	private Transform mMoveRoot;
+
+	[SerializeField]
+	private UIBig2GameMoveItem mMoveItem;
+
 	private int mLogicSeq;
+
+	private ni mLastType;
+
+	private List<int> mLastCards = new List<int>();
+
+	private int mMustCard;
+
+	private int mMoveCount;
+
+	/// <summary>The suit blocks of the server's card codes by the local suit digit (1 diamond, 2 club, 3 heart, 4 spade).</summary>
+	private static readonly int[] SuitBlock = { 0, 32, 16, 48 };
+
+	/// <summary>The suits by the server's suit block (code / 16): diamond, heart, club, spade.</summary>
+	private static readonly string[] SuitName = { "\u2666", "\u2665", "\u2663", "\u2660" };
 
 	public static UIGame14Root GetInstance()
 	{
@@ -59,21 +92,122 @@ public class UIGame14Root : MonoBehaviour
 		if (mChatButton != null) mChatButton.onClick.AddListener(() => mn.bax(mn.uv));
 		if (mHistoryButton != null) mHistoryButton.onClick.AddListener(() => mn.bax(mn.uw).GetComponent<UIGame14HistoryPage>().openHistoryPage());
 		if (mSeatButton != null) mSeatButton.onClick.AddListener(() => mn.bax(mn.ur).GetComponent<UIGame14SeatPage>().OpenQuickSeatPage("14"));
+		mPlayButton.onClick.AddListener(OnPlay);
+		mPassButton.onClick.AddListener(() => SendCards(new int[0], ni.zero));
+		if (cardManager != null) cardManager.JoinGroupSlots();
 	}
 
-	/// <summary>The own hand dealt: the hand shows, and the card manager takes the cards into it, sorted.</summary>
+	/// <summary>
+	/// The own hand dealt: the hand shows, and the card manager takes the cards into it, sorted. A
+	/// turn puts the play bar up on the own turn (pass only when there is a play to beat), the first
+	/// lead's card raised; a play takes its cards out of the own hand; each play or pass and the
+	/// result join the move list.
+	/// </summary>
 	private void OnGameMessage(int id, object data)
 	{
 		GameEvent evt = data as GameEvent;
-		if (evt == null || evt.gameid != "14" || evt.subcmd != Big2Proto.SubCmd.SEND_HAND_CARD || cardManager == null)
+		if (evt == null || evt.gameid != "14" || cardManager == null)
 		{
 			return;
 		}
-		Big2Proto.SC_SUBS_SEND_HAND_CARD hand = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_HAND_CARD>(evt.json);
-		mLogicSeq = hand.logicSeq;
-		cardManager.gameObject.SetActive(true);
-		cardManager.SetHandCards(new List<int>(hand.cardList));
-		cardManager.SortHand();
+		if (evt.subcmd == Big2Proto.SubCmd.SEND_HAND_CARD)
+		{
+			Big2Proto.SC_SUBS_SEND_HAND_CARD hand = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_HAND_CARD>(evt.json);
+			mLogicSeq = hand.logicSeq;
+			cardManager.gameObject.SetActive(true);
+			cardManager.SetHandCards(new List<int>(hand.cardList));
+			cardManager.SortHand();
+			mn.bas(mn.ur);
+		}
+		else if (evt.subcmd == Big2Proto.SubCmd.NOTICE_TURN)
+		{
+			Big2Proto.SC_SUBS_NOTICE_TURN turn = JsonUtility.FromJson<Big2Proto.SC_SUBS_NOTICE_TURN>(evt.json);
+			mLogicSeq = turn.logicSeq;
+			mLastType = (ni)turn.lastType;
+			mLastCards = new List<int>(turn.lastCards ?? new int[0]);
+			mMustCard = turn.mustCard > 0 ? cardManager.Server2LocalValue(turn.mustCard) : 0;
+			bool mine = GetMember(turn.iCharId) != null && GetMember(turn.iCharId).id == RenteZo<LoginManager>.GetInstance().bxj().id;
+			mPlayBar.SetActive(mine);
+			mPassButton.gameObject.SetActive(mLastCards.Count > 0);
+			if (mine && mMustCard > 0)
+			{
+				cardManager.MarkMustHaveCard(mMustCard);
+				cardManager.setCard(new List<int>(cardManager.cardIndex));
+			}
+		}
+		else if (evt.subcmd == Big2Proto.SubCmd.SEND_CARD)
+		{
+			Big2Proto.SC_SUBS_SEND_CARD play = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_CARD>(evt.json);
+			mLogicSeq = play.logicSeq;
+			ClientProto.RoomMember member = GetMember(play.iCharId);
+			bool mine = member != null && member.id == RenteZo<LoginManager>.GetInstance().bxj().id;
+			if (mine)
+			{
+				mPlayBar.SetActive(false);
+			}
+			if (mine && play.cardList.Length > 0)
+			{
+				cardManager.ResetCard(play.cardList);
+				cardManager.setCard(new List<int>());
+			}
+			string cards = string.Empty;
+			foreach (int card in play.cardList)
+			{
+				cards += nx.GetCardLabelTextByIdx(card) + SuitName[card / 16] + " ";
+			}
+			AddMove((member == null ? "0" : member.icon) + "/" + (member == null ? "house" : member.name) + ": " + (play.cardList.Length > 0 ? cards + "(" + play.leftCount + ")" : "pass"));
+		}
+		else if (evt.subcmd == Big2Proto.SubCmd.GAME_RESULT)
+		{
+			Big2Proto.SC_SUBS_GAME_RESULT result = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_RESULT>(evt.json);
+			mLogicSeq = result.logicSeq;
+			mPlayBar.SetActive(false);
+			foreach (Big2Proto.hisMemberInfo seat in result.memList)
+			{
+				AddMove("*/" + seat.name + " " + (seat.winJetton > 0 ? "+" : string.Empty) + mp.bds(seat.winJetton) + "  " + mp.bds(seat.totalJetton));
+			}
+		}
+	}
+
+	/// <summary>The play button: the raised cards (or the chosen group) go when they beat the last play (and hold the first lead's card).</summary>
+	private void OnPlay()
+	{
+		List<int> cards = cardManager.getCardIndex();
+		if (cards == null)
+		{
+			return;
+		}
+		cardManager.CheckCanPlay(mLastType, mLastCards, mMustCard);
+		if (!cardManager.isOutOfLastCard)
+		{
+			return;
+		}
+		int[] codes = new int[cards.Count];
+		for (int i = 0; i < cards.Count; i++)
+		{
+			int rank = cards[i] % 100 > 13 ? cards[i] % 100 - 13 : cards[i] % 100;
+			codes[i] = rank + SuitBlock[cards[i] / 100 - 1];
+		}
+		SendCards(codes, cardManager.handCType);
+	}
+
+	private void SendCards(int[] cards, ni type)
+	{
+		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "14", Big2Proto.SubCmd.SEND_CARD, JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_CARD { cardList = cards, cardType = (int)type }));
+	}
+
+	/// <summary>The room member on the chair (null: the house, or nobody).</summary>
+	private ClientProto.RoomMember GetMember(int chair)
+	{
+		return RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().Find((ClientProto.RoomMember m) => m.chair == chair);
+	}
+
+	/// <summary>A row of the move list: "head/text" for a seat's move, "*/text" for a notice.</summary>
+	private void AddMove(string info)
+	{
+		UIBig2GameMoveItem row = Instantiate(mMoveItem, mMoveRoot);
+		row.gameObject.SetActive(true);
+		row.SetMoveInfo(info, ++mMoveCount);
 	}
 
 	/// <summary>A sit-down or stand-up reply (posted on 12 and 13) joins the room's member list.</summary>

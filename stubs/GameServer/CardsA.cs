@@ -4,7 +4,9 @@
 // moves it on: the house calls (or, at Domino, bets after a check), the next street or card follows, and after the last bet the
 // hands are compared and the pot paid. Buy jackpot (sub 6) takes the stake from the account (the
 // same stake again gives it back) and a Domino special hand pays it times the room's rate; stand up
-// takes the player off the chair.
+// takes the player off the chair. A Big Two table (game 14) deals the player and the house 13 cards
+// each; the lowest card leads, the house answers each play with its smallest play that beats it, or
+// passes, and the side first out of cards wins the blind for each card the other holds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +31,7 @@ namespace GameServer
             OnGame("5", DominoProto.SubCmd.SEND_BET, (s, req) => DominoBet(s, Read<DominoProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
             OnGame("5", DominoProto.SubCmd.SHOW_LAST_CARD, (s, req) => DominoShowLast(s));
             OnGame("5", DominoProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "5", Private(req).GetProperty("jackpotVal").GetInt32()));
+            OnGame("14", Big2Proto.SubCmd.SEND_CARD, (s, req) => BigTwoPlay(s, Read<Big2Proto.CS_SUBS_SEND_CARD>(Private(req).GetRawText())));
             // the rooms' three buy-jackpot stakes grow with the room type
             RoomPrivates["4"] = r => UnityEngine.JsonUtility.ToJson(new TexaspokerProto.FixRoomTexasInfo { minGold = r.MinGold, maxGold = r.MaxGold, smallBlind = 50 * r.RoomType, bigBlind = 100 * r.RoomType, buyJackpotList = new[] { 500 * r.RoomType, 1000 * r.RoomType, 2000 * r.RoomType } });
             // the Domino rooms' blind and jackpot rates by hand beside their stakes; the blinds of both games grow with the room type
@@ -90,7 +93,123 @@ namespace GameServer
             me.chair = Enumerable.Range(0, room.MaxMember).FirstOrDefault(c => room.Members.All(m => m.chair != c), -1);
             if (me.chair < 0) return;
             SendToRoom(room, new ClientProto.SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_SITDOWN, body = new ClientProto.SC_CMD_ROOM_SITDOWN_body { result = true, gameid = room.GameId, roomid = room.RoomId, member = me } });
-            s.SendGame("14", Big2Proto.SubCmd.SEND_HAND_CARD, new Big2Proto.SC_SUBS_SEND_HAND_CARD { cardList = PokerDeck().OrderBy(_ => Random.Next()).Take(13).ToArray(), logicSeq = 1 });
+            var deck = PokerDeck().OrderBy(_ => Random.Next()).ToList();
+            var r = new BigTwoRound { Chair = me.chair, House = me.chair == 0 ? 1 : 0, MyCards = deck.Take(13).ToList(), HouseCards = deck.Skip(13).Take(13).ToList(), Blind = room.MinGold / 10 };
+            r.HouseJetton = r.Blind * 100;
+            s.Account.Data["round14"] = r;
+            Console.WriteLine("big two: " + s.Account.Name + " holds " + BigTwoNames(r.MyCards) + ", the house " + BigTwoNames(r.HouseCards));
+            s.SendGame("14", Big2Proto.SubCmd.SEND_HAND_CARD, new Big2Proto.SC_SUBS_SEND_HAND_CARD { cardList = r.MyCards.ToArray(), logicSeq = ++r.LogicSeq });
+            // the lowest card dealt leads, and the first lead holds it
+            r.MustCard = r.MyCards.Concat(r.HouseCards).OrderBy(BigTwoValue).First();
+            if (r.MyCards.Contains(r.MustCard) || !BigTwoMove(s, r, r.House, BigTwoHousePlay(r)))
+                BigTwoTurn(s, r);
+        }
+
+        // ---------------- Big Two ----------------
+
+        /// <summary>A Big Two hand: the player's and the house's cards, the play to beat (none: a free lead) and the card the first lead holds.</summary>
+        sealed class BigTwoRound
+        {
+            public int Chair, House, LogicSeq, MustCard;
+            public long Blind, HouseJetton;
+            public List<int> MyCards, HouseCards, Last = new List<int>();
+        }
+
+        /// <summary>A card's Big Two order: rank (3 low .. ace, two high), then suit (diamond, club, heart, spade).</summary>
+        static int BigTwoValue(int card) => (card % 16 <= 2 ? card % 16 + 13 : card % 16) * 4 + new[] { 0, 2, 1, 3 }[card / 16];
+
+        /// <summary>The card as the client keeps it: suit digit (1 diamond, 2 club, 3 heart, 4 spade) * 100 + rank.</summary>
+        static int BigTwoLocal(int card) => card % 16 + 100 * new[] { 1, 3, 2, 4 }[card / 16];
+
+        static string BigTwoNames(IEnumerable<int> cards) => string.Join(" ", cards.OrderBy(BigTwoValue).Select(c => "A23456789TJQK"[c % 16 - 1] + "dhcs".Substring(c / 16, 1)));
+
+        /// <summary>
+        /// The hand type of the cards as the client names it (ni: 1 single, 2 pair, 3 triple, 4
+        /// straight, 5 flush, 6 full house, 7 four of a kind, 8 straight flush; 0 none) and the value
+        /// that ranks it within its type: the top card, or the rank of the three or four.
+        /// </summary>
+        static (int type, int key) BigTwoKind(List<int> cards)
+        {
+            var v = cards.Select(BigTwoValue).OrderBy(x => x).ToList();
+            var ranks = v.Select(x => x / 4).ToList();
+            if (cards.Count < 4) return ranks.Distinct().Count() == 1 && cards.Count > 0 ? (cards.Count, v.Last()) : (0, 0);
+            if (cards.Count != 5) return (0, 0);
+            var groups = ranks.GroupBy(x => x).Select(g => g.Count()).OrderByDescending(x => x).ToList();
+            bool flush = cards.Select(c => c / 16).Distinct().Count() == 1;
+            // a run of 3 .. ace (the two not inside it), or A-2-3-4-5 and 2-3-4-5-6, ranked by their 5 and 6
+            int top = groups.Count < 5 ? -1 : ranks[4] - ranks[0] == 4 && ranks[4] <= 14 ? v[4] : ranks.SequenceEqual(new[] { 3, 4, 5, 14, 15 }) ? v[2] : ranks.SequenceEqual(new[] { 3, 4, 5, 6, 15 }) ? v[3] : -1;
+            if (top >= 0 && flush) return (8, top);
+            if (groups[0] == 4) return (7, ranks[2]);
+            if (groups[0] == 3 && groups[1] == 2) return (6, ranks[2]);
+            if (flush) return (5, v[4]);
+            return top >= 0 ? (4, top) : (0, 0);
+        }
+
+        /// <summary>A play beats the last when it is a hand of the same size and of a higher type (five cards), or of its type and higher.</summary>
+        static bool BigTwoBeats(List<int> play, List<int> last)
+        {
+            var k = BigTwoKind(play);
+            var l = BigTwoKind(last);
+            return k.type > 0 && (last.Count == 0 || play.Count == last.Count && (k.type > l.type || k.type == l.type && k.key > l.key));
+        }
+
+        static IEnumerable<List<int>> Subsets(List<int> cards, int k) =>
+            k == 0 ? new[] { new List<int>() } : cards.SelectMany((c, i) => Subsets(cards.Skip(i + 1).ToList(), k - 1).Select(rest => rest.Prepend(c).ToList()));
+
+        /// <summary>The house's play: on a lead its lowest card (the first lead's card), else the smallest play that beats the last; none: a pass.</summary>
+        static List<int> BigTwoHousePlay(BigTwoRound r) =>
+            r.Last.Count == 0 ? new List<int> { r.HouseCards.OrderBy(BigTwoValue).First() }
+            : Subsets(r.HouseCards, r.Last.Count).Where(p => BigTwoBeats(p, r.Last)).OrderBy(p => BigTwoKind(p).type).ThenBy(p => BigTwoKind(p).key).FirstOrDefault() ?? new List<int>();
+
+        /// <summary>Tells the player it is its turn, with the play to beat.</summary>
+        void BigTwoTurn(Session s, BigTwoRound r) =>
+            s.SendGame("14", Big2Proto.SubCmd.NOTICE_TURN, new Big2Proto.SC_SUBS_NOTICE_TURN { iCharId = r.Chair, lastType = BigTwoKind(r.Last).type, lastCards = r.Last.ToArray(), mustCard = r.MustCard, logicSeq = ++r.LogicSeq });
+
+        /// <summary>
+        /// The player's play or pass (no cards): a pass when there is a play to beat, a play of its own
+        /// cards that holds the first lead's card and beats the last; the house answers. Anything else
+        /// gives the turn back.
+        /// </summary>
+        void BigTwoPlay(Session s, Big2Proto.CS_SUBS_SEND_CARD req)
+        {
+            var r = s.Account.Data.TryGetValue("round14", out var o) ? (BigTwoRound)o : null;
+            if (r == null) return;
+            var cards = (req.cardList ?? new int[0]).Distinct().ToList();
+            bool ok = cards.Count == 0 ? r.Last.Count > 0 : cards.All(r.MyCards.Contains) && (r.MustCard == 0 || cards.Contains(r.MustCard)) && BigTwoBeats(cards, r.Last);
+            if (ok && (BigTwoMove(s, r, r.Chair, cards) || BigTwoMove(s, r, r.House, BigTwoHousePlay(r)))) return;
+            BigTwoTurn(s, r);
+        }
+
+        /// <summary>A side's play (or pass: no cards) goes to the table; a pass (two sides) gives the other a free lead. True when it ends the hand.</summary>
+        bool BigTwoMove(Session s, BigTwoRound r, int chair, List<int> cards)
+        {
+            var hand = chair == r.Chair ? r.MyCards : r.HouseCards;
+            hand.RemoveAll(cards.Contains);
+            s.SendGame("14", Big2Proto.SubCmd.SEND_CARD, new Big2Proto.SC_SUBS_SEND_CARD { iCharId = chair, cardList = cards.ToArray(), cardType = BigTwoKind(cards).type, leftCount = hand.Count, logicSeq = ++r.LogicSeq });
+            r.Last = cards;
+            if (cards.Count > 0) r.MustCard = 0;
+            if (hand.Count > 0) return false;
+            BigTwoFinish(s, r, chair == r.Chair);
+            return true;
+        }
+
+        /// <summary>The side out of cards wins the blind for each card the other holds: the result, the coins, the hand's history row.</summary>
+        void BigTwoFinish(Session s, BigTwoRound r, bool iWin)
+        {
+            long mine = iWin ? r.Blind * r.HouseCards.Count : -r.Blind * r.MyCards.Count;
+            s.Account.Coins += mine;
+            r.HouseJetton -= mine;
+            var room = RoomOf(s.Account);
+            var seats = new[]
+            {
+                new Big2Proto.hisMemberInfo { iChairId = r.Chair, winJetton = mine, totalJetton = s.Account.Coins, name = s.Account.Name, icon = s.Account.Head.ToString(), cardCount = r.MyCards.Count },
+                new Big2Proto.hisMemberInfo { iChairId = r.House, winJetton = -mine, totalJetton = r.HouseJetton, name = "house", icon = "0", cardCount = r.HouseCards.Count },
+            };
+            s.SendGame("14", Big2Proto.SubCmd.GAME_RESULT, new Big2Proto.SC_SUBS_GAME_RESULT { memList = seats, logicSeq = ++r.LogicSeq });
+            SendAsset(s);
+            History(s.Account, "14").Add(UnityEngine.JsonUtility.ToJson(new Big2Proto.GameHistory { time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), roomId = int.TryParse(room?.RoomId, out var id) ? id : 0, uniqueId = NextId(), blind = r.Blind, chair = r.Chair, memList = seats, handLeftCard = r.MyCards.Select(BigTwoLocal).ToArray() }));
+            Console.WriteLine("big two: hand over, " + s.Account.Name + (mine >= 0 ? " wins " : " loses ") + Math.Abs(mine) + ", coins " + s.Account.Coins);
+            s.Account.Data.Remove("round14");
         }
 
         CardRound RoundOf(Session s, string gid) => s.Account.Data.TryGetValue("round" + gid, out var o) ? (CardRound)o : null;

@@ -550,15 +550,45 @@ public class CardsATests
             manager = UIGame14Root.GetInstance().cardManager;
             Assert.Equal(13, manager.HandCardCount);
             // the hand's second card (name "2", index 1) goes up with its back shown
-            string card = "DyUIRoot/Game14/cardManager/cardNormal/2";
+            string card = "DyUIRoot/Game14/cardManager/CardNormal/2";
             Harness.Tap(card);
-            Assert.Equal(new[] { 1 }, manager.cardIndex);
+            Assert.Contains(1, manager.cardIndex);
             Assert.Equal(34f, Harness.Find(card).transform.localPosition.y);
             Assert.NotNull(Harness.Find(card + "/back"));
             // pressed again it goes back down
             Harness.Tap(card);
-            Assert.Empty(manager.cardIndex);
+            Assert.DoesNotContain(1, manager.cardIndex);
             Assert.Equal(0f, Harness.Find(card).transform.localPosition.y);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void BigTwoHandIsPlayedToItsResultAndPaysTheWinner()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterRoom(server, "b2play", "14");
+            var account = server.Accounts["b2play"];
+            long coins = account.Coins;
+            var moves = Harness.Find("DyUIRoot/Game14/mMoveRoot").transform;
+            string bar = "DyUIRoot/Game14/mPlayBar";
+            // each own turn: a pass where there is a play to beat, else a lead of the lowest card (raised already on the first lead)
+            for (int turn = 0; turn < 30 && account.Coins == coins; turn++)
+            {
+                Assert.True(Harness.RunUntil(() => Harness.Find(bar) != null || account.Coins != coins, 5f));
+                if (account.Coins != coins) break;
+                int rows = moves.childCount;
+                if (Harness.Find(bar + "/mPassButton") == null && UIGame14Root.GetInstance().cardManager.cardIndex.Count == 0)
+                    Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/1");
+                Assert.True(Harness.Tap(bar + (Harness.Find(bar + "/mPassButton") != null ? "/mPassButton" : "/mPlayButton")));
+                Assert.True(Harness.RunUntil(() => moves.childCount > rows + 1, 5f));
+            }
+            // the house beats each lead and is out of cards first: it wins the blind for each card left, as the result rows say
+            Assert.True(Harness.RunUntil(() => account.Coins < coins && Harness.Find("DyUIRoot/Game14/mMoveRoot/" + moves.childCount + "/gameStart") != null, 5f));
+            string mine = Harness.Find("DyUIRoot/Game14/mMoveRoot/" + (moves.childCount - 1) + "/gameStart").GetComponent<UnityEngine.UI.Text>().text;
+            Assert.Equal("b2play -" + mp.bds(coins - account.Coins) + "  " + mp.bds(account.Coins), mine);
         }
         finally { server.Stop(); }
     }
