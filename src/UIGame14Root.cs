@@ -98,7 +98,8 @@ public class UIGame14Root : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The own hand dealt: the hand shows, and the card manager takes the cards into it, sorted. A
+	/// The own hand dealt (the seat search page closes, the move list starts over): the hand shows,
+	/// and the card manager takes the cards into it, sorted. A
 	/// turn puts the play bar up on the own turn (pass only when there is a play to beat), the first
 	/// lead's card raised; a play takes its cards out of the own hand; each play or pass and the
 	/// result join the move list.
@@ -118,6 +119,11 @@ public class UIGame14Root : MonoBehaviour
 			cardManager.SetHandCards(new List<int>(hand.cardList));
 			cardManager.SortHand();
 			mn.bas(mn.ur);
+			for (int i = mMoveRoot.childCount - 1; i >= 0; i--)
+			{
+				Destroy(mMoveRoot.GetChild(i).gameObject);
+			}
+			mMoveCount = 0;
 		}
 		else if (evt.subcmd == Big2Proto.SubCmd.NOTICE_TURN)
 		{

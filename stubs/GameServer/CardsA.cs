@@ -97,7 +97,7 @@ namespace GameServer
             var r = new BigTwoRound { Chair = me.chair, House = me.chair == 0 ? 1 : 0, MyCards = deck.Take(13).ToList(), HouseCards = deck.Skip(13).Take(13).ToList(), Blind = room.MinGold / 10 };
             r.HouseJetton = r.Blind * 100;
             s.Account.Data["round14"] = r;
-            Console.WriteLine("big two: " + s.Account.Name + " holds " + BigTwoNames(r.MyCards) + ", the house " + BigTwoNames(r.HouseCards));
+            Console.WriteLine("big two: room " + room.RoomId + ", " + s.Account.Name + " holds " + BigTwoNames(r.MyCards) + ", the house " + BigTwoNames(r.HouseCards));
             s.SendGame("14", Big2Proto.SubCmd.SEND_HAND_CARD, new Big2Proto.SC_SUBS_SEND_HAND_CARD { cardList = r.MyCards.ToArray(), logicSeq = ++r.LogicSeq });
             // the lowest card dealt leads, and the first lead holds it
             r.MustCard = r.MyCards.Concat(r.HouseCards).OrderBy(BigTwoValue).First();

@@ -229,14 +229,15 @@ namespace GameServer
         // ---------------- rooms ----------------
 
         /// <summary>The rooms of a game: three room types, made on first ask. The Bandar games' rows
-        /// read the room number after a two-character table prefix ("081").</summary>
+        /// read the room number after a two-character table prefix ("081"); Big Two's seat search
+        /// counts its room types from 2.</summary>
         public List<Room> RoomsOf(string gameId)
         {
             for (int t = 1; t <= 3; t++)
             {
                 string id = (gameId == "8" || gameId == "9" || gameId == "10" || gameId == "11" ? gameId.PadLeft(2, '0') : string.Empty) + t;
                 if (!rooms.ContainsKey((gameId, id)))
-                    rooms[(gameId, id)] = new Room { GameId = gameId, RoomId = id, RoomType = t, MinGold = 1000L * t * t, MaxGold = 1000000L * t };
+                    rooms[(gameId, id)] = new Room { GameId = gameId, RoomId = id, RoomType = gameId == "14" ? t + 1 : t, MinGold = 1000L * t * t, MaxGold = 1000000L * t };
             }
             return rooms.Values.Where(r => r.GameId == gameId).OrderBy(r => int.Parse(r.RoomId)).ToList();
         }

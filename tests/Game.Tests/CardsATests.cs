@@ -323,12 +323,13 @@ public class CardsATests
             Assert.True(Harness.Tap("DyUIRoot/Game14/mSeatButton"));
             UIGame14SeatPage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>()) != null && LobbyManager.GetInstance().GetCacheOpenThingsInfo() != null, 5f));
-            // the search asks for a table of the chosen stake and joins one
+            // the search asks for a table of the chosen stake (the third tab: room 3) and joins one; the page closes
+            Assert.True(Harness.Tap("DyUIRoot/Big2Seat/mTableLimitTapBar/2"));
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(page, "mSearchBtn").gameObject));
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2seat"])?.RoomType == UIQuickSeatPage.sTableLimitIndex + 2, 5f));
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2seat"])?.RoomId == "3", 5f));
             Assert.Equal("14", server.RoomOf(server.Accounts["b2seat"]).GameId);
             Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null, 5f));
+            Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null && UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>() == null, 5f));
         }
         finally { server.Stop(); }
     }
