@@ -59,13 +59,15 @@ public class CardsATests
             for (int street = 0; street < 4 && root.GetTurnChair() >= 0; street++)
             {
                 int before = root.GetPublicCards().Count;
-                // the table's own buttons: call when there is something to call, else check
-                Assert.True(Harness.Tap("DyUIRoot/Game4/mCallButton") || Harness.Tap("DyUIRoot/Game4/mCheckButton"));
+                // the table's own buttons: call when there is something to call, else check; the least raise on the river
+                Assert.True(street == 3 ? Harness.Tap("DyUIRoot/Game4/mRaiseButton") : Harness.Tap("DyUIRoot/Game4/mCallButton") || Harness.Tap("DyUIRoot/Game4/mCheckButton"));
                 Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0 || root.GetPublicCards().Count > before, 10f));
             }
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
             Assert.Equal(5, root.GetPublicCards().Count);
             Assert.Equal(0, root.GetPot());
+            // the river's bet shows its own amount, the earlier streets' bets having gone to the pot
+            Assert.Equal(mp.bds(root.GetBigBlind()), Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mPlayerChip/mValueText").GetComponent<UnityEngine.UI.Text>().text);
             // only the pot's winner is labelled, and the house's hole cards are shown face up
             bool iWon = server.MemberOf(server.Accounts["tex"]).jetton > 100000;
             Assert.Equal(iWon, Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
