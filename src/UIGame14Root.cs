@@ -5,9 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The Big Two table (gameid "14"): holds the hand's card manager (the dealt hand), the card and
 /// head sprites, the table's logic sequence that the heartbeat reports, and its buttons: chat,
-/// hand history and quick seat search. On the own turn its play bar plays the raised cards (or the
-/// chosen group) when the card manager finds they beat the last play, or passes; each play, pass
-/// and the result go to the hand's move list.
+/// hand history and quick seat search.
 /// </summary>
 public class UIGame14Root : MonoBehaviour
 {
@@ -26,16 +24,7 @@ public class UIGame14Root : MonoBehaviour
 	[SerializeField]
 	private Sprite[] mEmotionSprites;
 
-	[SerializeField]
-	private Button mChatButton;
-
-	[SerializeField]
-	private Button mHistoryButton;
-
-	[SerializeField]
-	private Button mSeatButton;
-
-	/// <summary>The play bar (play, pass), up on the own turn.</summary>
+	/// <summary>On the own turn the play bar plays the raised cards (or the chosen group) when the card manager finds they beat the last play, or passes.</summary>
 	[SerializeField]
 	private GameObject mPlayBar;
 
@@ -52,8 +41,6 @@ public class UIGame14Root : MonoBehaviour
 	[SerializeField]
 	private UIBig2GameMoveItem mMoveItem;
 
-	private int mLogicSeq;
-
 	private ni mLastType;
 
 	private List<int> mLastCards = new List<int>();
@@ -67,6 +54,17 @@ public class UIGame14Root : MonoBehaviour
 
 	/// <summary>The suits by the server's suit block (code / 16): diamond, heart, club, spade.</summary>
 	private static readonly string[] SuitName = { "\u2666", "\u2665", "\u2663", "\u2660" };
+
+	[SerializeField]
+	private Button mChatButton;
+
+	[SerializeField]
+	private Button mHistoryButton;
+
+	[SerializeField]
+	private Button mSeatButton;
+
+	private int mLogicSeq;
 
 	public static UIGame14Root GetInstance()
 	{
@@ -85,6 +83,9 @@ public class UIGame14Root : MonoBehaviour
 		{
 			cardManager = GetComponentInChildren<CardDataManager>();
 		}
+		mPlayButton.onClick.AddListener(OnPlay);
+		mPassButton.onClick.AddListener(() => SendCards(new int[0], ni.zero));
+		if (cardManager != null) cardManager.JoinGroupSlots();
 		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, OnChat);
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSeatChanged);
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, OnSeatChanged);
@@ -92,18 +93,14 @@ public class UIGame14Root : MonoBehaviour
 		if (mChatButton != null) mChatButton.onClick.AddListener(() => mn.bax(mn.uv));
 		if (mHistoryButton != null) mHistoryButton.onClick.AddListener(() => mn.bax(mn.uw).GetComponent<UIGame14HistoryPage>().openHistoryPage());
 		if (mSeatButton != null) mSeatButton.onClick.AddListener(() => mn.bax(mn.ur).GetComponent<UIGame14SeatPage>().OpenQuickSeatPage("14"));
-		mPlayButton.onClick.AddListener(OnPlay);
-		mPassButton.onClick.AddListener(() => SendCards(new int[0], ni.zero));
-		if (cardManager != null) cardManager.JoinGroupSlots();
 	}
 
-	/// <summary>
-	/// The own hand dealt (the seat search page closes, the move list starts over): the hand shows,
-	/// and the card manager takes the cards into it, sorted. A
-	/// turn puts the play bar up on the own turn (pass only when there is a play to beat), the first
-	/// lead's card raised; a play takes its cards out of the own hand; each play or pass and the
-	/// result join the move list.
-	/// </summary>
+	/// <summary>The own hand dealt: the hand shows, and the card manager takes the cards into it, sorted.</summary>
+	/// <remarks>
+	/// The deal also closes the seat search page and starts the move list over. A turn puts the play
+	/// bar up on the own turn (pass only when there is a play to beat), the first lead's card raised;
+	/// a play takes its cards out of the own hand; each play or pass and the result join the move list.
+	/// </remarks>
 	private void OnGameMessage(int id, object data)
 	{
 		GameEvent evt = data as GameEvent;
