@@ -208,6 +208,12 @@ public class CardsATests
             Assert.True(Harness.Tap("DyUIRoot/Game4/mChatButton"));
             UIGame4ChatPage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ChatPage>()) != null, 5f));
+            // the page opens on the chat tab; the move tab tapped shows the moves in its place
+            string tabs = "DyUIRoot/Game4ChatPageForVertical/Game4ChatPageV/";
+            Assert.Null(Harness.Find(tabs + "mGameMoveTransFather"));
+            Assert.True(Harness.Tap(tabs + "mTapBar/mTapBarGameMove"));
+            Assert.NotNull(Harness.Find(tabs + "mGameMoveTransFather/mGameMoveScroll/mGameMoveText"));
+            Assert.Null(Harness.Find(tabs + "mChatTransFather"));
             // the move tab lists the round so far: the player's small blind first
             Assert.StartsWith(server.Accounts["tlog"].Name + " SMALLBLIND 50\n", Field<UnityEngine.UI.Text>(page, "mGameMoveText").text);
         }
