@@ -364,6 +364,8 @@ public partial class UIGame5Root : MonoBehaviour
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ALL_IN));
 		}
 		this.mGamePlayerList[iCharId].SetPlayerNum(totalJetton);
+		// the seat's room member (which the profile reads) holds the chips left
+		RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().FindAll((ClientProto.RoomMember m) => m.chair == iCharId).ForEach((ClientProto.RoomMember m) => m.jetton = totalJetton);
 		this.mGamePlayerList[iCharId].AddTurnChip((TPBetState)betType, betCount, false);
 		// The local countdown restarts only when it is the local player's turn, the incoming bet
 		// is not type 7, and the player's last action was not 1.

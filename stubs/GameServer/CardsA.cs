@@ -298,12 +298,19 @@ namespace GameServer
             long put = bet.betType == (int)TPBetState.enTPBetState_CHECK ? 0 : bet.betType == (int)TPBetState.enTPBetState_ALLIN ? r.MyJetton : Math.Max(call, bet.betCount);
             TexasPut(s, r, true, bet.betType, put);
             if (r.HouseBet < r.MyBet) TexasPut(s, r, false, (int)TPBetState.enTPBetState_CALL, r.MyBet - r.HouseBet);
+            // what the house can't match goes back to the player
+            if (r.HouseBet < r.MyBet) { r.MyJetton += r.MyBet - r.HouseBet; r.Pot -= r.MyBet - r.HouseBet; KeepJetton(s, r); }
             r.MyBet = r.HouseBet = 0;
             r.Street++;
-            if (r.Street > 3 || r.MyJetton == 0)
+            if (r.Street > 3 || r.MyJetton == 0 || r.HouseJetton == 0)
             {
-                while (r.Board.Count < 5) r.Board.Add(Draw(r));
-                TexasFinish(s, r, TexasValue(r.MyCards.Concat(r.Board)) >= TexasValue(r.HouseCards.Concat(r.Board)), false);
+                // after an all-in the rest of the board is dealt and shown; equal hands split the pot
+                var rest = new List<int>();
+                while (r.Board.Count + rest.Count < 5) rest.Add(Draw(r));
+                r.Board.AddRange(rest);
+                if (rest.Count > 0) s.SendGame("4", 5, new TexaspokerProto.SC_SUBS_PUBLIC_CARD { cardList = rest.ToArray(), logicSeq = ++r.LogicSeq });
+                int mine = TexasValue(r.MyCards.Concat(r.Board)), house = TexasValue(r.HouseCards.Concat(r.Board));
+                TexasFinish(s, r, mine > house, false, mine == house);
                 return;
             }
             var cards = new List<int>();
@@ -313,16 +320,16 @@ namespace GameServer
             TexasNotice(s, r);
         }
 
-        void TexasFinish(Session s, CardRound r, bool iWin, bool directOver)
+        void TexasFinish(Session s, CardRound r, bool iWin, bool directOver, bool tie = false)
         {
-            long win = iWin ? r.Pot : 0;
+            long win = tie ? r.Pot / 2 : iWin ? r.Pot : 0;
             r.MyJetton += win;
             KeepJetton(s, r);
             // a fold before the flop leaves no five cards to rank
             int Kind(List<int> hole) => r.Board.Count < 3 ? 0 : TexasValue(hole.Concat(r.Board)) >> 20;
             var me = new TexaspokerProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), winJetton = win, totalJetton = r.MyJetton, holeCards = r.MyCards.ToArray(), cardList = r.MyCards.Concat(r.Board).ToArray(), cardType = Kind(r.MyCards) };
             var house = new TexaspokerProto.CmpPlayer { CharId = r.House, playerid = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, holeCards = r.HouseCards.ToArray(), cardList = r.HouseCards.Concat(r.Board).ToArray(), cardType = Kind(r.HouseCards) };
-            var pot = new TexaspokerProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, potJetton = r.Pot, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House } };
+            var pot = new TexaspokerProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, potJetton = r.Pot, winNoticeType = directOver ? 0 : 1, WinnerList = tie ? new[] { r.Chair, r.House } : new[] { iWin ? r.Chair : r.House } };
             s.SendGame("4", 7, new TexaspokerProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, logicSeq = ++r.LogicSeq });
             // the hand joins the account's game-4 history (one seat a chair, a fold is betState 1), as Domino's does
             var room = RoomOf(s.Account);
@@ -402,9 +409,10 @@ namespace GameServer
                 DominoFinish(s, r, false, true);
                 return;
             }
+            // the confirm page sends a raise over a bet as type 8 with its amount: the amount goes in, up to the chips (all of them: all-in)
             long call = Math.Max(0, r.HouseBet - r.MyBet);
-            long put = bet.betType == (int)TPBetState.enTPBetState_CHECK ? 0 : bet.betType == (int)TPBetState.enTPBetState_ALLIN ? r.MyJetton : Math.Max(call, bet.betCount);
-            DominoPut(s, r, true, bet.betType, put);
+            long put = bet.betType == (int)TPBetState.enTPBetState_CHECK ? 0 : Math.Min(r.MyJetton, Math.Max(call, bet.betCount));
+            DominoPut(s, r, true, put > 0 && put == r.MyJetton ? (int)TPBetState.enTPBetState_ALLIN : bet.betType == (int)TPBetState.enTPBetState_ALLIN ? (int)TPBetState.enTPBetState_RAISE : bet.betType, put);
             // a check is met by a bet of the house every other time or so: the player then calls, raises or folds
             if (put == 0 && r.HouseJetton >= r.Blind * 2 && Random.Next(2) == 0)
             {
@@ -415,14 +423,20 @@ namespace GameServer
             if (r.HouseBet < r.MyBet) DominoPut(s, r, false, (int)TPBetState.enTPBetState_CALL, r.MyBet - r.HouseBet);
             r.MyBet = r.HouseBet = 0;
             r.Street++;
-            if (r.Street == 1 && r.MyJetton > 0)
+            if (r.Street == 1 && r.MyJetton > 0 && r.HouseJetton > 0)
             {
+                // the four tiles go as their best two pairs, which the client counts as [0,1] and [2,3]
                 r.MyCards.Add(Draw(r)); r.HouseCards.Add(Draw(r));
-                s.SendGame("5", 8, new DominoProto.SC_SUBS_SEND_HAND_CARD { isFirstTurn = false, cardList = r.MyCards.ToArray() });
+                s.SendGame("5", 8, new DominoProto.SC_SUBS_SEND_HAND_CARD { isFirstTurn = false, cardList = DominoBestOrder(r.MyCards) });
                 DominoNotice(s, r);
                 return;
             }
-            while (r.MyCards.Count < 4) { r.MyCards.Add(Draw(r)); r.HouseCards.Add(Draw(r)); }
+            // an all-in before the fourth tile: it is dealt and sent before the result
+            if (r.MyCards.Count < 4)
+            {
+                r.MyCards.Add(Draw(r)); r.HouseCards.Add(Draw(r));
+                s.SendGame("5", 8, new DominoProto.SC_SUBS_SEND_HAND_CARD { isFirstTurn = false, cardList = DominoBestOrder(r.MyCards) });
+            }
             DominoFinish(s, r, DominoValue(r.MyCards) >= DominoValue(r.HouseCards), false);
         }
 
@@ -491,11 +505,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The kind of four tiles as the client names them (cardType): 5 six god (a six on every
-        /// tile), 4 twin series (all doubles), 3 small series (9 pips or fewer), 2 big series (39 pips
+        /// The kind of four tiles as the client names them (cardType, CardTypeJudgeLogic): 5 six god
+        /// (each tile's pips add up to 6), 4 twin series (all doubles), 3 small series (9 pips or fewer), 2 big series (39 pips
         /// or more), else 1 (pairs).
         /// </summary>
         static int DominoType(List<int> cards) =>
-            cards.All(c => c / 10 == 6 || c % 10 == 6) ? 5 : cards.All(c => c / 10 == c % 10) ? 4 : cards.Sum(Pips) <= 9 ? 3 : cards.Sum(Pips) >= 39 ? 2 : 1;
+            cards.All(c => Pips(c) == 6) ? 5 : cards.All(c => c / 10 == c % 10) ? 4 : cards.Sum(Pips) <= 9 ? 3 : cards.Sum(Pips) >= 39 ? 2 : 1;
     }
 }

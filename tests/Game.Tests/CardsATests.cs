@@ -293,10 +293,13 @@ public class CardsATests
         {
             SitAtTable(server, "dprof", "5");
             DominoSeat(UIGame5Root.GetInstance());
+            // once the blind is in, the profile's chips are the seat's
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
             Assert.True(Harness.Tap("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mHeadButton"));
             Game5.UIGame5ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5ProfilePage>()) != null, 5f));
             Assert.Equal(server.Accounts["dprof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
+            Assert.Equal(mp.bds(server.MemberOf(server.Accounts["dprof"]).jetton), Field<UnityEngine.UI.Text>(page, "mChips").text);
         }
         finally { server.Stop(); }
     }
@@ -486,12 +489,12 @@ public class CardsATests
             DominoSeat(root);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
             long before = server.Accounts["djp"].Coins + 500;
-            // the deal comes out as six god (a six on every tile): the room pays 100 times the stake
+            // the deal comes out as six god (each tile's pips add up to 6): the room pays 100 times the stake
             object round = server.Accounts["djp"].Data["round5"];
             var mine = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
             mine.Clear();
-            mine.AddRange(new[] { 66, 16, 26 });
-            ((System.Collections.Generic.List<int>)round.GetType().GetField("Deck").GetValue(round)).Insert(0, 36);
+            mine.AddRange(new[] { 24, 33, 6 });
+            ((System.Collections.Generic.List<int>)round.GetType().GetField("Deck").GetValue(round)).Insert(0, 15);
             PlayDominoRound(server, "djp");
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame5WinJackpotPage>() != null, 10f));
             Assert.Equal(before - 500 + 50000, server.Accounts["djp"].Coins);
@@ -598,6 +601,90 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => account.Coins < coins && Harness.Find("DyUIRoot/Game14/mMoveRoot/" + moves.childCount + "/gameStart") != null, 5f));
             string mine = Harness.Find("DyUIRoot/Game14/mMoveRoot/" + (moves.childCount - 1) + "/gameStart").GetComponent<UnityEngine.UI.Text>().text;
             Assert.Equal("b2play -" + mp.bds(coins - account.Coins) + "  " + mp.bds(account.Coins), mine);
+        }
+        finally { server.Stop(); }
+    }
+
+    /// <summary>Sets a list of the server's round (its cards or deck) to the cards given.</summary>
+    static void SetRound(object round, string field, params int[] cards)
+    {
+        var list = (System.Collections.Generic.List<int>)round.GetType().GetField(field).GetValue(round);
+        list.Clear();
+        list.AddRange(cards);
+    }
+
+    [Fact]
+    public void TexasAllInShowsTheWholeBoardAndEqualHandsSplitThePot()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "ttie", "4");
+            var root = UIGame4Root.GetInstance();
+            Assert.True(Harness.RunUntil(() => root.GetTurnChair() == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
+            // both hands play the board (A K Q J 9 over a two and a three each): equal hands
+            object round = server.Accounts["ttie"].Data["round4"];
+            SetRound(round, "MyCards", 2, 3);
+            SetRound(round, "HouseCards", 18, 19);
+            SetRound(round, "Deck", 49, 61, 28, 43, 9);
+            long jetton = server.MemberOf(server.Accounts["ttie"]).jetton;
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mAllInButton"));
+            // the rest of the board is dealt and shown; what the house cannot match comes back and the pot is split: the player has its small blind and all-in back
+            Assert.True(Harness.RunUntil(() => !server.Accounts["ttie"].Data.ContainsKey("round4") && root.GetPublicCards().Count == 5, 10f));
+            Assert.Equal(jetton + root.GetBigBlind() / 2, server.MemberOf(server.Accounts["ttie"]).jetton);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void DominoRaiseOverAHouseBetPutsItsAmountAndTheFourthTileShowsTheBestPoints()
+    {
+        // the deal where the house bets over the first check
+        var server = Harness.StartServer(3);
+        try
+        {
+            SitAtTable(server, "draise", "5");
+            var seat = DominoSeat(UIGame5Root.GetInstance());
+            // a check (each turn's page once) is met by the house's bet; the confirm page's least raise over it goes in, no more
+            UnityEngine.GameObject answered = null;
+            Assert.True(Harness.RunUntil(() =>
+            {
+                var page = Harness.Find(ConfirmPage);
+                if (page == null || page == answered) return false;
+                if (Harness.Find(ConfirmPage + "/mCallButton") != null) return true;
+                answered = page;
+                Harness.Tap(ConfirmPage + "/mCheckButton");
+                return false;
+            }, 10f));
+            long jetton = server.MemberOf(server.Accounts["draise"]).jetton;
+            Assert.True(Harness.RunUntil(() => Harness.Tap(ConfirmPage + "/mConfirmButton"), 5f));
+            Assert.True(Harness.RunUntil(() => server.MemberOf(server.Accounts["draise"]).jetton != jetton, 5f));
+            Assert.Equal(jetton - 400, server.MemberOf(server.Accounts["draise"]).jetton);
+            // the fourth tile: the seat's points are the hand's best two pairs
+            object round = server.Accounts["draise"].Data["round5"];
+            var tiles = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
+            var poker = Field<Game5.UIGame5PlayerPoker>(seat, "mUIGame4PlayerPokerGame");
+            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<int>>(poker, "mHandCardFromServer").Count == 4, 5f));
+            int[] points = Field<int[]>(poker, "mNewPoint");
+            Assert.Equal(GameServer.Server.DominoValue(tiles) % 100, points[0] * 10 + points[1]);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void DominoAllInOnTheFirstTurnDealsTheFourthTileBeforeTheResult()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dallin", "5");
+            int tiles = 0;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => tiles = (arg as Game5MessageArg)?.sendHandCard?.cardList.Length ?? tiles);
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mAllInButton") != null, 10f));
+            Assert.True(Harness.Tap(ConfirmPage + "/mAllInButton"));
+            Assert.True(Harness.Tap(ConfirmPage + "/mConfirmButton"));
+            // the house can't match more than its chips: the fourth tile comes and the round ends
+            Assert.True(Harness.RunUntil(() => tiles == 4 && !server.Accounts["dallin"].Data.ContainsKey("round5"), 10f));
         }
         finally { server.Stop(); }
     }
