@@ -42,6 +42,16 @@ public class CardsATests
         Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() == seat, 10f));
     }
 
+    /// <summary>The chat page opened again: its first emoji goes to the table and shows in the talk bubble, on the view's frame of it.</summary>
+    static void EmojiShowsInTheBubble(string chatButton, string emojiRows, object talk)
+    {
+        Assert.True(Harness.Tap(chatButton));
+        Assert.True(Harness.RunUntil(() => Harness.Find(emojiRows + "/mEmotionPrefabObj(Clone)/mItemButton") != null, 5f));
+        Assert.True(Harness.Tap(emojiRows + "/mEmotionPrefabObj(Clone)/mItemButton"));
+        var face = Field<UnityEngine.UI.Image>(talk, "mContentEmotion");
+        Assert.True(Harness.RunUntil(() => face.gameObject.activeInHierarchy && face.sprite != null && face.sprite.name == "ChatEmoj_1_01", 5f));
+    }
+
     [Fact]
     public void TexasRoundRunsFromSittingDownToShowdown()
     {
@@ -55,6 +65,9 @@ public class CardsATests
                 && root.GetTurnChair() == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
             Assert.True(root.GetBigBlind() > 0);
             Assert.True(root.GetPot() >= root.GetBigBlind());
+            // the house plays from its chair as a member of the room: its name, no invite
+            Assert.Equal("house", Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mNickName").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mInviteRootObj"));
             // calling through every street brings the five public cards and the showdown
             for (int street = 0; street < 4 && root.GetTurnChair() >= 0; street++)
             {
@@ -155,6 +168,44 @@ public class CardsATests
         finally { server.Stop(); }
     }
 
+    /// <summary>The leave box is open: OK leaves the table for the lobby, out of the server's room.</summary>
+    static void OkLeavesForTheLobby(GameServer.Server server, string account)
+    {
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
+        Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+        Assert.True(Harness.RunUntilState("CStateHome"));
+        Assert.Null(server.RoomOf(server.Accounts[account]));
+    }
+
+    [Fact]
+    public void DominoEscapeAsksAndLeavesTheTableForTheLobby()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dback", "5");
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
+            UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
+            OkLeavesForTheLobby(server, "dback");
+            // the turn's confirm page goes with the table
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void BigTwoBackButtonAsksAndLeavesTheTableForTheLobby()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterRoom(server, "b2back", "14");
+            Assert.True(Harness.Tap("DyUIRoot/Game14/mBackButton"));
+            OkLeavesForTheLobby(server, "b2back");
+        }
+        finally { server.Stop(); }
+    }
+
     [Fact]
     public void TexasHeadOpensTheProfileCardOfTheSeatedPlayer()
     {
@@ -193,6 +244,7 @@ public class CardsATests
             Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<UIGame4Talk>(root.GetPlayerByChair(RenteZo<LobbyManager>.GetInstance().GetSelfChair()), "mTalk");
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
+            EmojiShowsInTheBubble("DyUIRoot/Game4/mChatButton", "DyUIRoot/Game4ChatPageForVertical/Game4ChatPageV/mChatTransFather/mEmotionRootObj", talk);
         }
         finally { server.Stop(); }
     }
@@ -233,6 +285,8 @@ public class CardsATests
             // the confirm page opens on the own turn (a call when the house bet, else a check) until
             // the fourth card and the result come; it closes after each action
             PlayDominoRound(server, "dom");
+            // the house, a member of the room on its chair, shows its tiles at the result
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
             Assert.Equal(4, JsonUtility<DominoProto.GameHistory>(GameServer.Server.History(server.Accounts["dom"], "5")[0]).memList[2].handCards.Length);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
             // the table's history button opens the history page, which asks for and lists the hand
@@ -320,6 +374,7 @@ public class CardsATests
             Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<Game5.UIGame5Talk>(seat, "mTalk");
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
+            EmojiShowsInTheBubble("DyUIRoot/Game5/mChatButton", "DyUIRoot/Game5ChatPageForVertical/mEmotionRootObj", talk);
         }
         finally { server.Stop(); }
     }
@@ -363,6 +418,7 @@ public class CardsATests
             Assert.True(Harness.Tap(row + "/mItemButton"));
             var talk = Field<UIGame14Talk[]>(UIGame14Root.GetInstance(), "mTalks")[me.chair];
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
+            EmojiShowsInTheBubble("DyUIRoot/Game14/mChatButton", "DyUIRoot/Game14ChatPage/mEmotionRootObj", talk);
         }
         finally { server.Stop(); }
     }
@@ -444,10 +500,15 @@ public class CardsATests
             UIGame4TopTipsPage banner = null;
             Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null, 5f));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
+            // the other's sit-down left the own hand; its leave stood it up on this table too
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
+            Assert.DoesNotContain(RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList(), m => m.id == server.Accounts["other"].Id.ToString() && m.chair >= 0);
             // "new table" asks the server for a table of the same room type and closes the banner
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mNewTableButton").gameObject));
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>() == null, 5f));
             Assert.Equal(1, server.RoomOf(server.Accounts["tnew"]).RoomType);
+            // the quick start stood the player up before taking it to the table
+            Assert.True(Harness.RunUntil(() => server.MemberOf(server.Accounts["tnew"])?.chair == -1, 5f));
         }
         finally { server.Stop(); }
     }
@@ -460,9 +521,12 @@ public class CardsATests
         {
             SitAtTable(server, "dnew", "5");
             DominoSeat(UIGame5Root.GetInstance());
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
             AnotherPlayerSitsAndLeaves(server, "5");
             Game5.UIGame5TopTipsPage banner = null;
             Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>()) != null, 5f));
+            // the other's sit-down and leave left the own tiles
+            Assert.NotNull(Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mUnOpenPokerArray/0"));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mCloseButton").gameObject));
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>() == null, 5f));
@@ -537,7 +601,8 @@ public class CardsATests
             UnityEngine.EngineLoop.Tick();
             finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game5CheckCardPage/mRoot"));
             UnityEngine.EventSystems.EventSystem.Move(finger, new UnityEngine.Vector2(0, 150));
-            Assert.True(Field<float>(squeeze, "mMoveNormalizedTime") > 0f);
+            // by what the finger moved in the canvas's units: half of the 300 that turn them fully
+            Assert.Equal(0.5f, Field<float>(squeeze, "mMoveNormalizedTime"), 3);
             UnityEngine.EventSystems.EventSystem.Release(finger);
             // two taps within two seconds ask the table to show the card: it turns face up and the squeeze ends
             Assert.True(Harness.Tap(bigCard));
