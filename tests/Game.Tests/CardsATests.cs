@@ -66,7 +66,7 @@ public class CardsATests
             Assert.True(root.GetBigBlind() > 0);
             Assert.True(root.GetPot() >= root.GetBigBlind());
             // the house plays from its chair as a member of the room: its name, no invite
-            Assert.Equal("house", Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mNickName").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("house", Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mNickName").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mInviteRootObj"));
             // calling through every street brings the five public cards and the showdown
             for (int street = 0; street < 4 && root.GetTurnChair() >= 0; street++)
@@ -80,12 +80,12 @@ public class CardsATests
             Assert.Equal(5, root.GetPublicCards().Count);
             Assert.Equal(0, root.GetPot());
             // the river's bet shows its own amount, the earlier streets' bets having gone to the pot
-            Assert.Equal(mp.bds(root.GetBigBlind()), Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mPlayerChip/mValueText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(mp.bds(root.GetBigBlind()), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerChip/mValueText").GetComponent<UnityEngine.UI.Text>().text);
             // only the pot's winner is labelled, and the house's hole cards are shown face up
             bool iWon = server.MemberOf(server.Accounts["tex"]).jetton > 100000;
-            Assert.Equal(iWon, Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
-            Assert.Equal(!iWon, Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
-            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
+            Assert.Equal(iWon, Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
+            Assert.Equal(!iWon, Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
             // the coins off the table follow the server's after each own bet
             Assert.Equal(server.Accounts["tex"].Coins, RenteZo<LoginManager>.GetInstance().bxj().coin);
         }
@@ -127,8 +127,8 @@ public class CardsATests
             // the house takes the blinds without a showdown: its cards stay hidden
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
             Assert.False(server.Accounts["tfold"].Data.ContainsKey("round4"));
-            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
-            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
+            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
         }
         finally { server.Stop(); }
     }
@@ -148,6 +148,9 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() < 0, 10f));
             Assert.False(root.IsSitdownBusy(chair));
             Assert.Equal(-1, server.MemberOf(server.Accounts["stand"]).chair);
+            // the empty seat shows no name, chips or head to tap, only its sit-down
+            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mPokerRootObj"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mSitdownRootObj/mSitdownButton"));
         }
         finally { server.Stop(); }
     }
@@ -216,7 +219,7 @@ public class CardsATests
             var root = UIGame4Root.GetInstance();
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() >= 0, 10f));
-            Assert.True(Harness.Tap("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mHeadButton"));
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mHeadButton"));
             UIGame4ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ProfilePage>()) != null, 5f));
             Assert.Equal(server.Accounts["prof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
@@ -501,7 +504,7 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null, 5f));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
             // the other's sit-down left the own hand; its leave stood it up on this table too
-            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
             Assert.DoesNotContain(RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList(), m => m.id == server.Accounts["other"].Id.ToString() && m.chair >= 0);
             // "new table" asks the server for a table of the same room type and closes the banner
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mNewTableButton").gameObject));

@@ -178,13 +178,13 @@ public class PagesTests
     }
 
     /// <summary>
-    /// Seed 651 deals the first Domino hand six god (a six on every tile): with a bought jackpot stake
+    /// The first Domino hand is made six god (each tile's pips add up to 6): with a bought jackpot stake
     /// the table pays it, everyone online gets the win as the top banner, and the jackpot page lists it.
     /// </summary>
     [Fact]
     public void DominoJackpotWinIsBroadcastAsTheTopBannerAndListedOnTheJackpotPage()
     {
-        var server = CashServer(651);
+        var server = CashServer();
         try
         {
             LogIn(server, "dan");
@@ -206,6 +206,11 @@ public class PagesTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5ConfirmPage") != null, 10f));
             Tap("DyUIRoot/Game5/mBuyJackpot/m500Button");
             Assert.True(Harness.RunUntil(() => server.Accounts["dan"].Data.TryGetValue("jackpot5", out var j) && (int)j == 500));
+            object round = server.Accounts["dan"].Data["round5"];
+            var tiles = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
+            tiles.Clear();
+            tiles.AddRange(new[] { 24, 33, 6 });
+            ((System.Collections.Generic.List<int>)round.GetType().GetField("Deck").GetValue(round)).Insert(0, 15);
             Tap("DyUIRoot/Game5ConfirmPage/mAllInButton");
             Tap("DyUIRoot/Game5ConfirmPage/mConfirmButton");
             Assert.True(Harness.RunUntil(() => Harness.Shows("dan won the jackpot: 50000"), 10f));
