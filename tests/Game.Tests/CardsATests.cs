@@ -400,7 +400,12 @@ public class CardsATests
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null && UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>() == null, 5f));
         }
-        finally { server.Stop(); }
+        finally
+        {
+            // the stake chosen outlives the page (the quick seat pages share it): the next test starts from the first
+            UIQuickSeatPage.sTableLimitIndex = 0;
+            server.Stop();
+        }
     }
 
     [Fact]
@@ -639,6 +644,21 @@ public class CardsATests
             Harness.Tap(card);
             Assert.DoesNotContain(1, manager.cardIndex);
             Assert.Equal(0f, Harness.Find(card).transform.localPosition.y);
+            // two cards of a rank raised alone (the first lead's card dropped) are a shape: GROUP puts them in a group, which a tap chooses and UNGROUP gives back
+            foreach (int raised in manager.cardIndex.ToArray()) Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/" + (raised + 1));
+            var hand = Field<System.Collections.Generic.List<int>>(manager, "originalCard");
+            int first = hand.FindIndex(c => hand.FindAll(d => d % 100 == c % 100).Count >= 2);
+            int second = hand.FindIndex(first + 1, c => c % 100 == hand[first] % 100);
+            Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/" + (first + 1));
+            Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/" + (second + 1));
+            Assert.Equal("GROUP", Harness.Find("DyUIRoot/Game14/cardManager/groupBtn/Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap("DyUIRoot/Game14/cardManager/groupBtn"));
+            Assert.Equal(11, manager.HandCardCount);
+            Assert.True(Harness.Tap("DyUIRoot/Game14/cardManager/groupCard/1"));
+            Assert.Equal("UNGROUP", Harness.Find("DyUIRoot/Game14/cardManager/groupBtn/Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap("DyUIRoot/Game14/cardManager/groupBtn"));
+            Assert.Equal(13, manager.HandCardCount);
+            Assert.Null(Harness.Find("DyUIRoot/Game14/cardManager/groupCard/1"));
         }
         finally { server.Stop(); }
     }
