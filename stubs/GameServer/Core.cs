@@ -221,10 +221,14 @@ namespace GameServer
             s.Send(reply);
         }
 
-        public static AccountBaseInfo BaseInfo(Account a) => new AccountBaseInfo { id = a.Id.ToString(), token = a.Token, name = a.Name, icon = a.Head.ToString(), coin = a.Coins };
+        public AccountBaseInfo BaseInfo(Account a) => new AccountBaseInfo { id = a.Id.ToString(), token = a.Token, name = a.Name, icon = a.Head.ToString(), coin = Purse(a) };
+
+        /// <summary>The account's coin as the client reads it (login, asset, allPacketJetton): the coins with
+        /// the chips it has on a table (a slot table's chips only show the coins).</summary>
+        public long Purse(Account a) => a.Coins + (SlotGameIds.Contains(RoomOf(a)?.GameId) ? 0 : MemberOf(a)?.jetton ?? 0);
 
         /// <summary>Tells the client its coins changed.</summary>
-        public void SendAsset(Session s) => s.Send(new SC_CMD_ASSET_CHG { cmd = (int)enMSGID.CMD_ASSET_CHG, body = new SC_CMD_ASSET_CHG_body { coin = s.Account.Coins } });
+        public void SendAsset(Session s) => s.Send(new SC_CMD_ASSET_CHG { cmd = (int)enMSGID.CMD_ASSET_CHG, body = new SC_CMD_ASSET_CHG_body { coin = Purse(s.Account) } });
 
         // ---------------- rooms ----------------
 
@@ -344,10 +348,14 @@ namespace GameServer
         {
             var b = Read<CS_CMD_ROOM_ADD_CHIPS>(req);
             var me = s.Account == null ? null : MemberOf(s.Account);
-            if (me == null || b.chips <= 0 || b.chips > s.Account.Coins) return;
-            s.Account.Coins -= b.chips;
-            me.jetton += b.chips;
-            SendToRoom(RoomOf(s.Account), new SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_SITDOWN, body = new SC_CMD_ROOM_SITDOWN_body { result = true, gameid = b.gameid, roomid = RoomOf(s.Account).RoomId, member = me } });
+            // chips is the new total on the table (the take-coin page's floor is the chips already there)
+            long add = me == null ? 0 : b.chips - me.jetton;
+            if (add <= 0 || add > s.Account.Coins) return;
+            s.Account.Coins -= add;
+            me.jetton += add;
+            // a Bandar table hears of it in the game's own add-chips message
+            if (BandarGames.Contains(RoomOf(s.Account).GameId)) BandarAddChips(s, RoomOf(s.Account).GameId, add);
+            else SendToRoom(RoomOf(s.Account), new SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_SITDOWN, body = new SC_CMD_ROOM_SITDOWN_body { result = true, gameid = b.gameid, roomid = RoomOf(s.Account).RoomId, member = me } });
             SendAsset(s);
         }
 

@@ -86,8 +86,8 @@ public class CardsATests
             Assert.Equal(iWon, Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
             Assert.Equal(!iWon, Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
-            // the coins off the table follow the server's after each own bet
-            Assert.Equal(server.Accounts["tex"].Coins, RenteZo<LoginManager>.GetInstance().bxj().coin);
+            // the coins, the chips on the table with them, follow the server's after each own bet
+            Assert.Equal(server.Accounts["tex"].Coins + server.MemberOf(server.Accounts["tex"]).jetton, RenteZo<LoginManager>.GetInstance().bxj().coin);
         }
         finally { server.Stop(); }
     }
@@ -356,7 +356,9 @@ public class CardsATests
             Game5.UIGame5ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5ProfilePage>()) != null, 5f));
             Assert.Equal(server.Accounts["dprof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
+            // the chips are the seat's (after the blind), the money the account's coins off the table
             Assert.Equal(mp.bds(server.MemberOf(server.Accounts["dprof"]).jetton), Field<UnityEngine.UI.Text>(page, "mChips").text);
+            Assert.Equal(mp.bds(server.Accounts["dprof"].Coins), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
         }
         finally { server.Stop(); }
     }

@@ -92,6 +92,8 @@ public class CardsBPointTests
             Assert.True(Harness.Tap(Table + "mTurnBar/mFoldButton"));
             Assert.True(Harness.RunUntil(() => !account.Data.ContainsKey("round5"), 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(account).jetton), 5f));
+            // the move history's result line: the pot the folder lost
+            Assert.Contains(Field<System.Collections.Generic.List<string>>(RootForPointGame.GetInstance(), "mGameMoveList"), line => line.StartsWith("KEY_GAME5_MOVEHISTORY_LOSE house "));
             // the chat page's quick message goes to the table and back to the sender's talk bubble
             Assert.True(Harness.Tap(Table + "mChatButton"));
             string item = "DyUIRoot/m_PointGameChatPagePrefab/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
@@ -102,9 +104,25 @@ public class CardsBPointTests
             long chips = server.MemberOf(account).jetton;
             Assert.True(Harness.Tap(Table + "mAddChipsButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
+            Assert.Equal(mp.bds(account.Coins), Harness.Find(BuyIn + "mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
             Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
             Assert.True(Harness.RunUntil(() => server.MemberOf(account).jetton == chips + 50000, 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(chips + 50000), 5f));
+        }
+        finally { LoginManager.IsSkin11 = false; server.Stop(); }
+    }
+
+    [Fact]
+    public void PointGameMoveHistoryNamesTheHousesBet()
+    {
+        // (the deal of seed 3 has the house bet after the player's check)
+        var server = Harness.StartServer(3);
+        try
+        {
+            var root = SitAndDeal(server);
+            Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
+            // the move history's line of the house's bet names its move
+            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<string>>(root, "mGameMoveList").Any(l => l.EndsWith(" BET 200")), 3f));
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
     }
