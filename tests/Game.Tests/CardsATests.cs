@@ -66,24 +66,26 @@ public class CardsATests
             Assert.True(root.GetBigBlind() > 0);
             Assert.True(root.GetPot() >= root.GetBigBlind());
             // the house plays from its chair as a member of the room: its name, no invite
-            Assert.Equal("house", Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mNickName").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("house", Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mNickName").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mInviteRootObj"));
             // calling through every street brings the five public cards and the showdown
             for (int street = 0; street < 4 && root.GetTurnChair() >= 0; street++)
             {
                 int before = root.GetPublicCards().Count;
-                // the table's own buttons: call when there is something to call, else check
-                Assert.True(Harness.Tap("DyUIRoot/Game4/mCallButton") || Harness.Tap("DyUIRoot/Game4/mCheckButton"));
+                // the table's own buttons: call when there is something to call, else check; the least raise on the river
+                Assert.True(street == 3 ? Harness.Tap("DyUIRoot/Game4/mRaiseButton") : Harness.Tap("DyUIRoot/Game4/mCallButton") || Harness.Tap("DyUIRoot/Game4/mCheckButton"));
                 Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0 || root.GetPublicCards().Count > before, 10f));
             }
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
             Assert.Equal(5, root.GetPublicCards().Count);
             Assert.Equal(0, root.GetPot());
+            // the river's bet shows its own amount, the earlier streets' bets having gone to the pot
+            Assert.Equal(mp.bds(root.GetBigBlind()), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerChip/mValueText").GetComponent<UnityEngine.UI.Text>().text);
             // only the pot's winner is labelled, and the house's hole cards are shown face up
             bool iWon = server.MemberOf(server.Accounts["tex"]).jetton > 100000;
-            Assert.Equal(iWon, Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
-            Assert.Equal(!iWon, Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
-            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
+            Assert.Equal(iWon, Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
+            Assert.Equal(!iWon, Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
             // the coins, the chips on the table with them, follow the server's after each own bet
             Assert.Equal(server.Accounts["tex"].Coins + server.MemberOf(server.Accounts["tex"]).jetton, RenteZo<LoginManager>.GetInstance().bxj().coin);
         }
@@ -125,8 +127,8 @@ public class CardsATests
             // the house takes the blinds without a showdown: its cards stay hidden
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
             Assert.False(server.Accounts["tfold"].Data.ContainsKey("round4"));
-            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
-            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
+            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
         }
         finally { server.Stop(); }
     }
@@ -146,6 +148,9 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() < 0, 10f));
             Assert.False(root.IsSitdownBusy(chair));
             Assert.Equal(-1, server.MemberOf(server.Accounts["stand"]).chair);
+            // the empty seat shows no name, chips or head to tap, only its sit-down
+            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mPokerRootObj"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mSitdownRootObj/mSitdownButton"));
         }
         finally { server.Stop(); }
     }
@@ -214,7 +219,7 @@ public class CardsATests
             var root = UIGame4Root.GetInstance();
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() >= 0, 10f));
-            Assert.True(Harness.Tap("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mHeadButton"));
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mHeadButton"));
             UIGame4ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ProfilePage>()) != null, 5f));
             Assert.Equal(server.Accounts["prof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
@@ -258,6 +263,12 @@ public class CardsATests
             Assert.True(Harness.Tap("DyUIRoot/Game4/mChatButton"));
             UIGame4ChatPage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ChatPage>()) != null, 5f));
+            // the page opens on the chat tab; the move tab tapped shows the moves in its place
+            string tabs = "DyUIRoot/Game4ChatPageForVertical/Game4ChatPageV/";
+            Assert.Null(Harness.Find(tabs + "mGameMoveTransFather"));
+            Assert.True(Harness.Tap(tabs + "mTapBar/mTapBarGameMove"));
+            Assert.NotNull(Harness.Find(tabs + "mGameMoveTransFather/mGameMoveScroll/mGameMoveText"));
+            Assert.Null(Harness.Find(tabs + "mChatTransFather"));
             // the move tab lists the round so far: the player's small blind first
             Assert.StartsWith(server.Accounts["tlog"].Name + " SMALLBLIND 50\n", Field<UnityEngine.UI.Text>(page, "mGameMoveText").text);
         }
@@ -339,6 +350,8 @@ public class CardsATests
         {
             SitAtTable(server, "dprof", "5");
             DominoSeat(UIGame5Root.GetInstance());
+            // once the blind is in, the profile's chips are the seat's
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
             Assert.True(Harness.Tap("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mHeadButton"));
             Game5.UIGame5ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5ProfilePage>()) != null, 5f));
@@ -381,14 +394,20 @@ public class CardsATests
             Assert.True(Harness.Tap("DyUIRoot/Game14/mSeatButton"));
             UIGame14SeatPage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>()) != null && LobbyManager.GetInstance().GetCacheOpenThingsInfo() != null, 5f));
-            // the search asks for a table of the chosen stake and joins one
+            // the search asks for a table of the chosen stake (the third tab: room 3) and joins one; the page closes
+            Assert.True(Harness.Tap("DyUIRoot/Big2Seat/mTableLimitTapBar/2"));
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(page, "mSearchBtn").gameObject));
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2seat"])?.RoomType == UIQuickSeatPage.sTableLimitIndex + 2, 5f));
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2seat"])?.RoomId == "3", 5f));
             Assert.Equal("14", server.RoomOf(server.Accounts["b2seat"]).GameId);
             Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null, 5f));
+            Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null && UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>() == null, 5f));
         }
-        finally { server.Stop(); }
+        finally
+        {
+            // the stake chosen outlives the page (the quick seat pages share it): the next test starts from the first
+            UIQuickSeatPage.sTableLimitIndex = 0;
+            server.Stop();
+        }
     }
 
     [Fact]
@@ -492,7 +511,7 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null, 5f));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
             // the other's sit-down left the own hand; its leave stood it up on this table too
-            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/2/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
             Assert.DoesNotContain(RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList(), m => m.id == server.Accounts["other"].Id.ToString() && m.chair >= 0);
             // "new table" asks the server for a table of the same room type and closes the banner
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mNewTableButton").gameObject));
@@ -544,12 +563,12 @@ public class CardsATests
             DominoSeat(root);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
             long before = server.Accounts["djp"].Coins + 500;
-            // the deal comes out as six god (a six on every tile): the room pays 100 times the stake
+            // the deal comes out as six god (each tile's pips add up to 6): the room pays 100 times the stake
             object round = server.Accounts["djp"].Data["round5"];
             var mine = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
             mine.Clear();
-            mine.AddRange(new[] { 66, 16, 26 });
-            ((System.Collections.Generic.List<int>)round.GetType().GetField("Deck").GetValue(round)).Insert(0, 36);
+            mine.AddRange(new[] { 24, 33, 6 });
+            ((System.Collections.Generic.List<int>)round.GetType().GetField("Deck").GetValue(round)).Insert(0, 15);
             PlayDominoRound(server, "djp");
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame5WinJackpotPage>() != null, 10f));
             Assert.Equal(before - 500 + 50000, server.Accounts["djp"].Coins);
@@ -618,15 +637,144 @@ public class CardsATests
             manager = UIGame14Root.GetInstance().cardManager;
             Assert.Equal(13, manager.HandCardCount);
             // the hand's second card (name "2", index 1) goes up with its back shown
-            string card = "DyUIRoot/Game14/cardManager/cardNormal/2";
+            string card = "DyUIRoot/Game14/cardManager/CardNormal/2";
             Harness.Tap(card);
-            Assert.Equal(new[] { 1 }, manager.cardIndex);
+            Assert.Contains(1, manager.cardIndex);
             Assert.Equal(34f, Harness.Find(card).transform.localPosition.y);
             Assert.NotNull(Harness.Find(card + "/back"));
             // pressed again it goes back down
             Harness.Tap(card);
-            Assert.Empty(manager.cardIndex);
+            Assert.DoesNotContain(1, manager.cardIndex);
             Assert.Equal(0f, Harness.Find(card).transform.localPosition.y);
+            // two cards of a rank raised alone (the first lead's card dropped) are a shape: GROUP puts them in a group, which a tap chooses and UNGROUP gives back
+            foreach (int raised in manager.cardIndex.ToArray()) Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/" + (raised + 1));
+            var hand = Field<System.Collections.Generic.List<int>>(manager, "originalCard");
+            int first = hand.FindIndex(c => hand.FindAll(d => d % 100 == c % 100).Count >= 2);
+            int second = hand.FindIndex(first + 1, c => c % 100 == hand[first] % 100);
+            Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/" + (first + 1));
+            Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/" + (second + 1));
+            Assert.Equal("GROUP", Harness.Find("DyUIRoot/Game14/cardManager/groupBtn/Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap("DyUIRoot/Game14/cardManager/groupBtn"));
+            Assert.Equal(11, manager.HandCardCount);
+            Assert.True(Harness.Tap("DyUIRoot/Game14/cardManager/groupCard/1"));
+            Assert.Equal("UNGROUP", Harness.Find("DyUIRoot/Game14/cardManager/groupBtn/Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap("DyUIRoot/Game14/cardManager/groupBtn"));
+            Assert.Equal(13, manager.HandCardCount);
+            Assert.Null(Harness.Find("DyUIRoot/Game14/cardManager/groupCard/1"));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void BigTwoHandIsPlayedToItsResultAndPaysTheWinner()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterRoom(server, "b2play", "14");
+            var account = server.Accounts["b2play"];
+            long coins = account.Coins;
+            var moves = Harness.Find("DyUIRoot/Game14/mMoveRoot").transform;
+            string bar = "DyUIRoot/Game14/mPlayBar";
+            // each own turn: a pass where there is a play to beat, else a lead of the lowest card (raised already on the first lead)
+            for (int turn = 0; turn < 30 && account.Coins == coins; turn++)
+            {
+                Assert.True(Harness.RunUntil(() => Harness.Find(bar) != null || account.Coins != coins, 5f));
+                if (account.Coins != coins) break;
+                int rows = moves.childCount;
+                if (Harness.Find(bar + "/mPassButton") == null && UIGame14Root.GetInstance().cardManager.cardIndex.Count == 0)
+                    Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/1");
+                Assert.True(Harness.Tap(bar + (Harness.Find(bar + "/mPassButton") != null ? "/mPassButton" : "/mPlayButton")));
+                Assert.True(Harness.RunUntil(() => moves.childCount > rows + 1, 5f));
+            }
+            // the house beats each lead and is out of cards first: it wins the blind for each card left, as the result rows say
+            Assert.True(Harness.RunUntil(() => account.Coins < coins && Harness.Find("DyUIRoot/Game14/mMoveRoot/" + moves.childCount + "/gameStart") != null, 5f));
+            string mine = Harness.Find("DyUIRoot/Game14/mMoveRoot/" + (moves.childCount - 1) + "/gameStart").GetComponent<UnityEngine.UI.Text>().text;
+            Assert.Equal("b2play -" + mp.bds(coins - account.Coins) + "  " + mp.bds(account.Coins), mine);
+        }
+        finally { server.Stop(); }
+    }
+
+    /// <summary>Sets a list of the server's round (its cards or deck) to the cards given.</summary>
+    static void SetRound(object round, string field, params int[] cards)
+    {
+        var list = (System.Collections.Generic.List<int>)round.GetType().GetField(field).GetValue(round);
+        list.Clear();
+        list.AddRange(cards);
+    }
+
+    [Fact]
+    public void TexasAllInShowsTheWholeBoardAndEqualHandsSplitThePot()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "ttie", "4");
+            var root = UIGame4Root.GetInstance();
+            Assert.True(Harness.RunUntil(() => root.GetTurnChair() == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
+            // both hands play the board (A K Q J 9 over a two and a three each): equal hands
+            object round = server.Accounts["ttie"].Data["round4"];
+            SetRound(round, "MyCards", 2, 3);
+            SetRound(round, "HouseCards", 18, 19);
+            SetRound(round, "Deck", 49, 61, 28, 43, 9);
+            long jetton = server.MemberOf(server.Accounts["ttie"]).jetton;
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mAllInButton"));
+            // the rest of the board is dealt and shown; what the house cannot match comes back and the pot is split: the player has its small blind and all-in back
+            Assert.True(Harness.RunUntil(() => !server.Accounts["ttie"].Data.ContainsKey("round4") && root.GetPublicCards().Count == 5, 10f));
+            Assert.Equal(jetton + root.GetBigBlind() / 2, server.MemberOf(server.Accounts["ttie"]).jetton);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void DominoRaiseOverAHouseBetPutsItsAmountAndTheFourthTileShowsTheBestPoints()
+    {
+        // the deal where the house bets over the first check
+        var server = Harness.StartServer(3);
+        try
+        {
+            SitAtTable(server, "draise", "5");
+            var seat = DominoSeat(UIGame5Root.GetInstance());
+            // a check (each turn's page once) is met by the house's bet; the confirm page's least raise over it goes in, no more
+            UnityEngine.GameObject answered = null;
+            Assert.True(Harness.RunUntil(() =>
+            {
+                var page = Harness.Find(ConfirmPage);
+                if (page == null || page == answered) return false;
+                if (Harness.Find(ConfirmPage + "/mCallButton") != null) return true;
+                answered = page;
+                Harness.Tap(ConfirmPage + "/mCheckButton");
+                return false;
+            }, 10f));
+            long jetton = server.MemberOf(server.Accounts["draise"]).jetton;
+            Assert.True(Harness.RunUntil(() => Harness.Tap(ConfirmPage + "/mConfirmButton"), 5f));
+            Assert.True(Harness.RunUntil(() => server.MemberOf(server.Accounts["draise"]).jetton != jetton, 5f));
+            Assert.Equal(jetton - 400, server.MemberOf(server.Accounts["draise"]).jetton);
+            // the fourth tile: the seat's points are the hand's best two pairs
+            object round = server.Accounts["draise"].Data["round5"];
+            var tiles = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
+            var poker = Field<Game5.UIGame5PlayerPoker>(seat, "mUIGame4PlayerPokerGame");
+            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<int>>(poker, "mHandCardFromServer").Count == 4, 5f));
+            int[] points = Field<int[]>(poker, "mNewPoint");
+            Assert.Equal(GameServer.Server.DominoValue(tiles) % 100, points[0] * 10 + points[1]);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void DominoAllInOnTheFirstTurnDealsTheFourthTileBeforeTheResult()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dallin", "5");
+            int tiles = 0;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => tiles = (arg as Game5MessageArg)?.sendHandCard?.cardList.Length ?? tiles);
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mAllInButton") != null, 10f));
+            Assert.True(Harness.Tap(ConfirmPage + "/mAllInButton"));
+            Assert.True(Harness.Tap(ConfirmPage + "/mConfirmButton"));
+            // the house can't match more than its chips: the fourth tile comes and the round ends
+            Assert.True(Harness.RunUntil(() => tiles == 4 && !server.Accounts["dallin"].Data.ContainsKey("round5"), 10f));
         }
         finally { server.Stop(); }
     }
