@@ -79,9 +79,7 @@ namespace GameServer
                     var room = s.Account == null ? null : RoomOf(s.Account);
                     if (me == null || room == null) return;
                     s.Account.Coins += me.jetton;
-                    me.jetton = 0;
-                    me.chair = -1;
-                    SendToRoom(room, new ClientProto.SC_CMD_ROOM_SITDOWN { cmd = (int)enMSGID.CMD_ROOM_STANDUP, body = new ClientProto.SC_CMD_ROOM_SITDOWN_body { result = true, gameid = room.GameId, roomid = room.RoomId, member = me } });
+                    SendStandUp(room, me);
                     SendAsset(s);
                     HouseLeavesEmptyTable(room);
                 });

@@ -144,8 +144,15 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             int chair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
             Assert.True(root.IsSitdownBusy(chair));
-            RenteZo<LobbyManager>.GetInstance().SendStandUp();
+            // the stand-up (as the client reads it) names the chair the player left
+            int left = -1;
+            string selfId = server.Accounts["stand"].Id.ToString();
+            GlobalEventHandler standUp = (id, arg) => left = (arg as StandUpNotify)?.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>().body?.member?.id == selfId ? ((StandUpNotify)arg).chairId : left;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, standUp);
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mStandUpButton"));
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() < 0, 10f));
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, standUp);
+            Assert.Equal(chair, left);
             Assert.False(root.IsSitdownBusy(chair));
             Assert.Equal(-1, server.MemberOf(server.Accounts["stand"]).chair);
             // the empty seat shows no name, chips or head to tap, only its sit-down
