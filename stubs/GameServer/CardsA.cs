@@ -41,6 +41,8 @@ namespace GameServer
             // a Texas or Domino table left with one player seated: the room tells its members so (the "new table?" banner)
             RoomLeft += (s, room) =>
             {
+                // the leaver's hand ends with its leave: a later sit-down opens a new round
+                if (room.GameId == "4" || room.GameId == "5") s.Account.Data.Remove("round" + room.GameId);
                 var seated = room.Members.Where(m => m.chair >= 0 && m.id != HouseId).ToList();
                 if ((room.GameId == "4" || room.GameId == "5") && seated.Count == 1)
                     SendToRoom(room, new ClientProto.SC_CMD_ROOM_INFO_UPDATE { cmd = (int)enMSGID.CMD_ROOM_INFO_UPDATE, body = new ClientProto.SC_CMD_ROOM_INFO_UPDATE_body { gameid = room.GameId, roomInfo = RoomInfo(room), msg = seated[0].name + ", the other players have left this table. Move to a new table?" } });

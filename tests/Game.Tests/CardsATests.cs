@@ -197,6 +197,8 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
             UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
             OkLeavesForTheLobby(server, "dback");
+            // the hand running at the leave ends with it
+            Assert.False(server.Accounts["dback"].Data.ContainsKey("round5"));
             // the turn's confirm page goes with the table
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
         }
@@ -502,7 +504,8 @@ public class CardsATests
             "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"1\",\"takeInJetton\":5000}}",
             "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"" + gameId + "\",\"roomid\":\"1\"}}" })
             ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
-        Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && a.Data.ContainsKey("round" + gameId) && server.RoomOf(a) == null, 5f));
+        // its round took the blind, and ended with its leave
+        Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && a.Coins < 100000 && !a.Data.ContainsKey("round" + gameId) && server.RoomOf(a) == null, 5f));
     }
 
     [Fact]

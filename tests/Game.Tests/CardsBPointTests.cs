@@ -166,7 +166,7 @@ public class CardsBPointTests
                     "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"" + room + "\",\"takeInJetton\":5000}}",
                     "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"5\",\"roomid\":\"" + room + "\"}}" })
                     ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
-                Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null && a.Data.ContainsKey("round5"), 5f));
+                Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null && a.Coins < 100000 && !a.Data.ContainsKey("round5"), 5f));
             }
             PointGame.UIPointTopTipsPage tips = null;
             Assert.True(Harness.RunUntil(() => (tips = Object.FindObjectsOfType<PointGame.UIPointTopTipsPage>().FirstOrDefault(t => t.gameObject.activeInHierarchy)) != null, 5f));
