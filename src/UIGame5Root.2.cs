@@ -152,6 +152,7 @@ public partial class UIGame5Root
 		{
 			this.mBackButton.onClick.AddListener(() => this.mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby());
 		}
+		this.mAddChipsButton.onClick.AddListener(this.OnBtnTop);
 		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, this.OnChat);
 	}
 
@@ -482,6 +483,11 @@ public partial class UIGame5Root
 		this.ShowSitDownMask(false);
 		RenteZo<LobbyManager>.GetInstance().UpdateRoomMember(reply.body.member);
 		this.UpdateSelfInfo();
+		// the member's chips as the reply gives them (an add-chips reply changes no more than that, so its seat is not drawn again)
+		if (reply.body.member != null && reply.body.member.chair >= 0 && reply.body.member.chair < this.mGamePlayerList.Count)
+		{
+			this.mGamePlayerList[reply.body.member.chair].SetPlayerNum(reply.body.member.jetton);
+		}
 	}
 
 	private void HandleJackpotMessage(int type, object arg)

@@ -30,14 +30,15 @@ public class CardsATests
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 10f));
     }
 
-    /// <summary>Enters room 1 of the game and sits down on the seat tapped, taking all the coins to the table.</summary>
-    static void SitAtTable(GameServer.Server server, string account, string gameId, int seat = 2)
+    /// <summary>Enters room 1 of the game and sits down on the seat tapped, taking all the coins to the table (less the steps taken down).</summary>
+    static void SitAtTable(GameServer.Server server, string account, string gameId, int seat = 2, int stepsDown = 0)
     {
         EnterRoom(server, account, gameId);
         string sit = gameId == "4" ? "DyUIRoot/Game4/mPlayers/" + seat : "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (" + seat + ")";
         Assert.True(Harness.RunUntil(() => Harness.Find(sit + "/mSitdownRootObj/mSitdownButton") != null, 5f));
         Assert.True(Harness.Tap(sit + "/mSitdownRootObj/mSitdownButton"));
         Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mBuyBtn") != null, 5f));
+        for (int step = 0; step < stepsDown; step++) Assert.True(Harness.Tap(TakeCoinPage + "/mSubBtn"));
         Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
         Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() == seat, 10f));
     }
@@ -333,13 +334,25 @@ public class CardsATests
         var server = Harness.StartServer();
         try
         {
-            SitAtTable(server, "dfold", "5");
+            SitAtTable(server, "dfold", "5", stepsDown: 10);
+            bool result = false;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => result |= (arg as Game5MessageArg)?.msgType == DominoProto.SubCmd.COMP_CARDS);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mFoldButton") != null, 10f));
             Assert.True(Harness.Tap(ConfirmPage + "/mFoldButton"));
             // the three tiles dealt are the hand of the result and of its history row
             Assert.True(Harness.RunUntil(() => !server.Accounts["dfold"].Data.ContainsKey("round5"), 10f));
             Assert.Equal(3, JsonUtility<DominoProto.GameHistory>(GameServer.Server.History(server.Accounts["dfold"], "5")[0]).memList[2].handCards.Length);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
+            // once the result is shown, the add-chips button the fold shows opens the take-coin page on the
+            // coins off the table; what it takes becomes the seat's chips
+            Assert.True(Harness.RunUntil(() => result && !Field<bool>(UIGame5Root.GetInstance(), "mIsStartPlayResult"), 10f));
+            Assert.True(Harness.Tap("DyUIRoot/Game5/mAddChipsButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mAllMoneyText") != null, 5f));
+            Assert.Equal(mp.bds(server.Accounts["dfold"].Coins), Harness.Find(TakeCoinPage + "/mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => server.Accounts["dfold"].Coins == 0, 5f));
+            string chips = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mChipsText";
+            Assert.True(Harness.RunUntil(() => Harness.Find(chips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(server.Accounts["dfold"]).jetton), 5f));
         }
         finally { server.Stop(); }
     }
