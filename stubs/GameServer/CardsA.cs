@@ -81,6 +81,8 @@ namespace GameServer
                     var room = s.Account == null ? null : RoomOf(s.Account);
                     if (me == null || room == null) return;
                     s.Account.Coins += me.jetton;
+                    // the hand of a player standing up ends with it, as with a leave: a later sit-down opens a new round
+                    if (room.GameId == "4" || room.GameId == "5") s.Account.Data.Remove("round" + room.GameId);
                     SendStandUp(room, me);
                     SendAsset(s);
                     HouseLeavesEmptyTable(room);

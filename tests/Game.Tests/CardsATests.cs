@@ -156,6 +156,8 @@ public class CardsATests
             Assert.Equal(chair, left);
             Assert.False(root.IsSitdownBusy(chair));
             Assert.Equal(-1, server.MemberOf(server.Accounts["stand"]).chair);
+            // the hand running ends with the stand-up, so that a later sit-down deals a new one
+            Assert.False(server.Accounts["stand"].Data.ContainsKey("round4"));
             // the empty seat shows no name, chips or head to tap, only its sit-down
             Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mPokerRootObj"));
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mSitdownRootObj/mSitdownButton"));
