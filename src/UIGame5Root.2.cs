@@ -597,6 +597,24 @@ public partial class UIGame5Root
 		{
 			this.mGrilAni.AnimationState.SetAnimation(0, this.mGrilSendCardAniName, false);
 		}
+		// each seat in the hand gets its tiles face down: the first ones with the first deal, the fourth with the fourth
+		for (int i = 0; cardList != null && i < this.mGamePlayerList.Count; i++)
+		{
+			UIGame5SendCardAnimation sendCards = this.mGamePlayerList[i].IsPlaying() ? this.mGamePlayerList[i].GetSendCards() : null;
+			for (int k = isFirstTurn ? 0 : cardList.Length - 1; sendCards != null && k < cardList.Length; k++)
+			{
+				sendCards.PlayCard(k, k);
+			}
+		}
+	}
+
+	/// <summary>A hand starts: the chairs that play it are the seats in the hand.</summary>
+	private void ProcessGameStart(SC_SUBS_GAME_START gameStart)
+	{
+		for (int i = 0; i < this.mGamePlayerList.Count; i++)
+		{
+			this.mGamePlayerList[i].SetPlayerPlaying(Array.IndexOf(gameStart.playerChairs, i) >= 0);
+		}
 	}
 
 	private void PlayChipPipeAni(Vector3 from, int chipType, long count)

@@ -840,6 +840,7 @@ public partial class UIGame5Root : MonoBehaviour
 			this.OnGameEnableChip(msg.enableChip);
 			break;
 		case 2:
+			this.ProcessGameStart(msg.gameStart);
 			break;
 		case 3:
 			this.OnGameAskForChip(msg.askForChip);

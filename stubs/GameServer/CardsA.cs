@@ -408,11 +408,12 @@ namespace GameServer
         void DominoStart(Session s, int chair)
         {
             var r = NewRound(s, "5", chair, DominoDeck(), Read<DominoProto.FixRoomTexasInfo>(RoomPrivates["5"](RoomOf(s.Account))).smallBlind);
-            s.SendGame("5", 2, new DominoProto.SC_SUBS_GAME_START { button = r.House, playerChairs = new[] { r.Chair, r.House }, smallBlind = r.Blind, logicSeq = ++r.LogicSeq });
-            DominoPut(s, r, true, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
-            DominoPut(s, r, false, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
+            // the hand is played by every chair seated at the table (the others play theirs with the house); it opens with the deal, as the table resets its seats there, then the blinds
+            s.SendGame("5", 2, new DominoProto.SC_SUBS_GAME_START { button = r.House, playerChairs = RoomOf(s.Account).Members.Where(m => m.chair >= 0).Select(m => m.chair).ToArray(), smallBlind = r.Blind, logicSeq = ++r.LogicSeq });
             for (int i = 0; i < 3; i++) { r.MyCards.Add(Draw(r)); r.HouseCards.Add(Draw(r)); }
             s.SendGame("5", 8, new DominoProto.SC_SUBS_SEND_HAND_CARD { isFirstTurn = true, cardList = r.MyCards.ToArray() });
+            DominoPut(s, r, true, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
+            DominoPut(s, r, false, (int)TPBetState.enTPBetState_SMALLBLIND, r.Blind);
             DominoNotice(s, r);
         }
 

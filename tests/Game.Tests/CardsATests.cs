@@ -650,6 +650,32 @@ public class CardsATests
     }
 
     [Fact]
+    public void DominoDealSendsTheHouseSeatItsTilesFaceDownTheFourthWithTheFourth()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            // the own seat is the first chair (as the table draws it), so the house takes the next
+            SitAtTable(server, "ddeal", "5", seat: 0);
+            var root = UIGame5Root.GetInstance();
+            Game5.UIGame5Player house = null;
+            Assert.True(Harness.RunUntil(() => (house = Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList").Find(p => p.GetPlayerId() == "house")) != null, 5f));
+            var tiles = Field<UnityEngine.UI.Image[]>(house.GetSendCards(), "mPokerImage");
+            // the first deal: three tiles face down on the house's seat, the fourth not yet
+            Assert.True(Harness.RunUntil(() => tiles[2].gameObject.activeInHierarchy, 5f));
+            Assert.True(tiles[0].gameObject.activeInHierarchy && tiles[1].gameObject.activeInHierarchy);
+            Assert.False(tiles[3].gameObject.activeInHierarchy);
+            // a check (and a call where the house bets over it) brings the fourth deal, and the house its fourth tile
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCheckButton") != null, 10f));
+            Assert.True(Harness.Tap(ConfirmPage + "/mCheckButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCallButton") != null || tiles[3].gameObject.activeInHierarchy, 10f));
+            if (Harness.Find(ConfirmPage + "/mCallButton") != null) Assert.True(Harness.Tap(ConfirmPage + "/mCallButton"));
+            Assert.True(Harness.RunUntil(() => tiles[3].gameObject.activeInHierarchy, 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void BigTwoDealtCardPressRaisesItAndASecondPressDropsIt()
     {
         var server = Harness.StartServer();
