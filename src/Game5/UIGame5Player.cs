@@ -688,14 +688,14 @@ namespace Game5
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.UpdateUserChips(minBet, true);
+                    mUIGame4PlayerPokerGame.SetChipNum(minBet, false, true);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.UpdateUserChips(minBet, true);
+                    mUIGame4PlayerPokerWatch.SetChipNum(minBet, false, true);
                 }
             }
         }
