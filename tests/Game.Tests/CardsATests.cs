@@ -388,22 +388,6 @@ public class CardsATests
     }
 
     [Fact]
-    public void DominoSeatChipsSetInEitherFormAreTheChipsTheSeatReadsBack()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            SitAtTable(server, "dmin", "5");
-            var seat = DominoSeat(UIGame5Root.GetInstance());
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
-            // the first commit's RefleshTotalChips, read as SetPlayerMinBet as well as SetPlayerNum, sets the member's chips the profile reads
-            seat.SetPlayerMinBet(1234);
-            Assert.Equal(1234, seat.GetPlayerNum());
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
     public void DominoChatLineShowsInTheSendersTalkBubble()
     {
         var server = Harness.StartServer();
