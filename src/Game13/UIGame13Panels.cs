@@ -261,6 +261,9 @@ namespace Game13
                 int index = i;
                 mAreaButtons[i].onClick.RemoveAllListeners();
                 mAreaButtons[i].onClick.AddListener(() => { if (onTableClickEvent != null) onTableClickEvent(index); });
+                // the press's area is not a saved field: it is set here, as game 12's item sets its presses
+                UIGame13TableChipsPress press = mAreaButtons[i].GetComponent<UIGame13TableChipsPress>();
+                if (press != null) press.ChipsValue = index;
             }
         }
         public void TableChipsShow(bool horizontal) { mTableChipsRect.gameObject.SetActive(horizontal); mTableChipsRect1.gameObject.SetActive(!horizontal); }

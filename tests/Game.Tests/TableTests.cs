@@ -326,12 +326,16 @@ public class TableTests
             Assert.NotNull(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
             Assert.True(Harness.Tap(Buttons + "mRuleButton"));
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
-            // holding an area shows its limits and odds until released
-            var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(Big));
-            EngineLoop.Run(0.3f);
-            Assert.Equal("x 1", TextAt("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
-            UnityEngine.EventSystems.EventSystem.Release(finger);
-            Assert.Null(Harness.Find("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
+            // holding an area shows its own limits and odds until released: big (1), a triple (10, of ones), any triple (16), the sum 4 (17)
+            foreach (var (area, odds) in new[] { (1, "x 1"), (10, "x 180"), (16, "x 30"), (17, "x 50") })
+            {
+                var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mAreaButtons/" + area));
+                EngineLoop.Run(0.3f);
+                Assert.Equal(odds, TextAt("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
+                Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), TextAt("DyUIRoot/Game13/m_FloatingBox/m_MaxbetValue"));
+                UnityEngine.EventSystems.EventSystem.Release(finger);
+                Assert.Null(Harness.Find("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
+            }
             // the first Escape asks in the leave box
             UnityEngine.Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game13/mBoxInfoScp/mButtonOk") != null));
