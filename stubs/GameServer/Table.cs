@@ -294,13 +294,12 @@ namespace GameServer
             t.Confirmed = new List<RouletteProto.oneBet>();
             t.Round++;
             // the next round starts after a pause, while the player is still at this table
-            System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(TablePause)).ContinueWith(_ =>
-            {
-                lock (Gate)
-                    if (s.Account.Session == s && RoomOf(s.Account)?.GameId == gameId)
-                        s.SendGame(gameId, TableSubStart, new RouletteProto.SC_SUBS_GAME_START { gameUniqueId = t.Round.ToString(), waitTime = 30, logicSeq = ++t.LogicSeq });
-            });
+            AfterTablePause(s, gameId, () => s.SendGame(gameId, TableSubStart, new RouletteProto.SC_SUBS_GAME_START { gameUniqueId = t.Round.ToString(), waitTime = 30, logicSeq = ++t.LogicSeq }));
         }
+
+        /// <summary>Runs a table's next start after the pause, while the player is still at that table.</summary>
+        void AfterTablePause(Session s, string gameId, Action start) =>
+            System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(TablePause)).ContinueWith(_ => { lock (Gate) if (s.Account.Session == s && RoomOf(s.Account)?.GameId == gameId) start(); });
 
         /// <summary>Seconds between a table's result and its next round.</summary>
         public const double TablePause = 3;
@@ -423,7 +422,7 @@ namespace GameServer
 
         /// <summary>
         /// A bet (type 5) puts one blind in and deals: 4, 5 and 6 cards after the first three bets, all 7
-        /// after the fourth, whose save shows the hand. A fold (type 1) ends the hand, the bets lost.
+        /// after the fourth, whose save shows the hand. A fold (type 1) ends the hand, the bets lost, and the next follows.
         /// </summary>
         void Poker7Bet(Session s, int betType)
         {
@@ -437,6 +436,8 @@ namespace GameServer
             {
                 s.SendGame("6", 5, new Poker7Proto.SC_SUBS_SEND_BET { betType = betType, betLists = p.Bets.ToArray(), mGameState = (int)Game6.GameStatus.enGameState_CompareCard, murniWinGet = new int[0], allPacketJetton = s.Account.Coins, totalJetton = Poker7Chips(s.Account), logicSeq = ++t.LogicSeq });
                 Poker7Compare(s, p, false);
+                // a fold has no win to count: the next hand starts after the pause, while the table has a blind
+                AfterTablePause(s, "6", () => { if (p.Status == Game6.GameStatus.enGameState_waitRestart_0 && Poker7Chips(s.Account) >= blind) Poker7Start(s, p); });
                 return;
             }
             s.Account.Data["poker7Chips"] = Poker7Chips(s.Account) - blind;

@@ -494,6 +494,11 @@ public class TableTests
             Harness.RunUntil(() => false, 1.2f);
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mFoldButton"));
             Assert.True(Harness.RunUntil(() => hand.Status == Game6.GameStatus.enGameState_waitRestart_0));
+            // the next hand deals after the pause and takes a bet
+            Assert.True(Harness.RunUntil(() => hand.Round == 2 && hand.Status == Game6.GameStatus.enGameState_waitBet_1, 5));
+            Harness.RunUntil(() => false, 1.2f);
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
+            Assert.True(Harness.RunUntil(() => hand.Hand.Count == 4));
             // Escape asks in the leave box; OK leaves to the lobby, which opens the room list again
             UnityEngine.Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6TishiPage/mOkButton") != null));
