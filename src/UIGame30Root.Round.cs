@@ -362,12 +362,13 @@ public partial class UIGame30Root : MonoBehaviour
         saveBtnS.enabled = enable;
     }
 
-    /// <summary>The balance after a save (or a refresh): a won hand's win is counted into the money.</summary>
+    /// <summary>The balance after a save (or a refresh): a won hand's win is counted into the money; a second
+    /// save while it counts ends the count.</summary>
     private void ChangeJokerFogotPost(long jetton)
     {
         mn.bas(mn.sn);
         myMoney = jetton;
-        if (myWinCoin > 0 && cardWinType > 0)
+        if ((myWinCoin > 0 || isAnimScend) && cardWinType > 0)
         {
             HandleSaveCoin();
             myWinCoin = 0;

@@ -820,6 +820,9 @@ public class LotteryTests
         {
             var root = EnterJokerRoom(server, "saver");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            // a stake of 100, whose win counts for a second or more
+            Assert.True(Harness.Tap("DyUIRoot/Game30/oddsPanel/changeOdds"));
+            Assert.True(Harness.Tap("DyUIRoot/Game30/oddsContainer/100"));
             var draw = PlayUntilAWin(root);
             // the win is shown on its paytable row until saved; save counts it into the money
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/saveBtn") != null, 5f));
@@ -829,10 +832,12 @@ public class LotteryTests
             long table = server.MemberOf(server.Accounts["saver"]).jetton;
             Assert.Equal(draw.allPacketJetton, table);
             Assert.Equal(table, Field<long>(root, "myMoney"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(table), 10f));
-            // the hand has ended: the winning row shows its odds again and max bet takes the highest stake
-            string row = "DyUIRoot/Game30/cardTypeOdds/" + (draw.winCardType - 1) + "/num";
-            Assert.True(Harness.RunUntil(() => Harness.Find(row).GetComponent<Text>().text == GameServer.Server.JokerOdds[draw.winCardType - 1] * draw.iBet + "", 5f));
+            // a second save while it counts ends the count: the final balance, and the hand has ended, so the
+            // winning row shows its odds again (and max bet takes the highest stake)
+            Assert.True(Harness.Tap("DyUIRoot/Game30/saveBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/saveBtn") == null, 0.5f));
+            Assert.Equal(mp.bds(table), Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text);
+            Assert.Equal(GameServer.Server.JokerOdds[draw.winCardType - 1] * draw.iBet + "", Harness.Find("DyUIRoot/Game30/cardTypeOdds/" + (draw.winCardType - 1) + "/num").GetComponent<Text>().text);
             Assert.True(Harness.Tap("DyUIRoot/Game30/maxOddsS"));
             Assert.Equal(200, Field<int>(root, "myOdds"));
         }
