@@ -73,6 +73,8 @@ public class CStateGame : ml
 		mn.bas(mn.ub);
 		mn.bas(mn.ui);
 		mn.bas(mn.up);
+		// the store or bank a table's bank button opened, as the lobby closes them over its room pages
+		RenteZo<LobbyManager>.GetInstance().switchFullPage();
 		// the lottery's shell holds the lottery's game, and goes with it, its settings page too
 		mn.bas(mn.vz);
 		mn.bas(mn.wh);

@@ -307,7 +307,11 @@ public class SlotsTests
             long win = (long)Field(root, "_lCurTotalWin");
             Assert.Equal(before - 300 + win, server.Accounts["fivenew"].Coins);
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts["fivenew"].Coins), 30f));
+            // the bank button of a chips account opens the store over the table, which goes with the table
+            Assert.True(Harness.Tap(table + "m_GameButtonScp/m_BankButtonH"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/StorePage") != null));
             LeaveToLobby(server, "fivenew", table + "m_GameButtonScp/m_LeaveButtonH");
+            Assert.Null(Harness.Find("DyUIRoot/StorePage"));
             Assert.Empty(server.RoomsOf("17")[0].Members);
             // the lobby's heartbeat carries no table's sequence
             Assert.Equal(-1, (int)typeof(LMNetManager).GetMethod("GetCurrentLogicSeq", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null));
