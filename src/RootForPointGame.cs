@@ -396,20 +396,20 @@ public partial class RootForPointGame : MonoBehaviour
 		long addOnJetton = 0L;
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
-			if (mGamePlayerList[i].ogz() && i != userSeat && mGamePlayerList[i].ohe() > addOnJetton)
+			if (mGamePlayerList[i].ogz() && i != userSeat && mGamePlayerList[i].bnws() > addOnJetton)
 			{
-				addOnJetton = mGamePlayerList[i].ohe();
+				addOnJetton = mGamePlayerList[i].bnws();
 			}
 		}
-		if (mGamePlayerList[userSeat].bnws() > 0L)
+		if (mGamePlayerList[userSeat].ohe() > 0L)
 		{
 			if (mUserBar != null)
 			{
-				if (mGamePlayerList[userSeat].bnws() + mGamePlayerList[userSeat].ohe() <= addOnJetton)
+				if (mGamePlayerList[userSeat].ohe() + mGamePlayerList[userSeat].bnws() <= addOnJetton)
 				{
 					mUserBar.Open(2);
 				}
-				else if (mGamePlayerList[userSeat].ohe() < addOnJetton)
+				else if (mGamePlayerList[userSeat].bnws() < addOnJetton)
 				{
 					mUserBar.Open(1);
 				}
@@ -828,7 +828,7 @@ public partial class RootForPointGame : MonoBehaviour
 		}
 		int ichair = cancelStandResponse.chairId;
 		ClientAutoStandUp(mGamePlayerList[ichair].ohu());
-		long mAddOnGold = mGamePlayerList[ichair].ohe();
+		long mAddOnGold = mGamePlayerList[ichair].bnws();
 		if (mGamePlayerList[ichair].ohw())
 		{
 			mGamePlayerList[ichair].ogj(PlayerMode.enPlayerMode_Watch, true);

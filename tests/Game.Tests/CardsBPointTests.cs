@@ -119,10 +119,14 @@ public class CardsBPointTests
         var server = Harness.StartServer(3);
         try
         {
-            var root = SitAndDeal(server);
+            // (sat with fewer chips than the house's)
+            var root = SitAndDeal(server, 8000);
+            // call any, pre-selected on the user bar, answers the house's bet by itself
+            Assert.True(Harness.Tap(Table + "mUserBar/mUserBarItemArray/CallAnyButton"));
             Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
             // the move history's line of the house's bet names its move
             Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<string>>(root, "mGameMoveList").Any(l => l.EndsWith(" BET 200")), 3f));
+            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<string>>(root, "mGameMoveList").Contains(server.Accounts["point"].Name + " CALL 200"), 3f));
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
     }
