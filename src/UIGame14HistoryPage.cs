@@ -239,7 +239,7 @@ public class UIGame14HistoryPage : MonoBehaviour
             mLeftRootS.SetActive(true);
             mRightRootS.SetActive(true);
 
-            mn.bax(mn.uw);
+            gameObject.SetActive(true);
         }
         print("history page open over time : " + Time.realtimeSinceStartup);
     }

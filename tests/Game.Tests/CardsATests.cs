@@ -484,6 +484,9 @@ public class CardsATests
             var rows = Field<UIGame14HistoryPageItem[]>(page, "mHistoryPageItemArray");
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(rows[1].gameObject));
             Assert.Equal("1", Field<UnityEngine.UI.Text>(page, "roomNum").text);
+            // one page was opened, and its close leaves none
+            Assert.True(Harness.Tap("DyUIRoot/Game14HistoryPage/btnClose"));
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame14HistoryPage>() == null, 3f));
         }
         finally { server.Stop(); }
     }
