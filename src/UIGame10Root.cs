@@ -1626,6 +1626,7 @@ public class UIGame10Root : MonoBehaviour
             UnityEngine.Debug.Log("当前桌子上的钱为" + tableMoney);
             myStakes.text = mp.bds(mysInfo.coin);
             BtnActive(false);
+            mn.bas(mn.uh);
             isSite = false;
         }
         else

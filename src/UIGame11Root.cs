@@ -2004,6 +2004,7 @@ public class UIGame11Root : MonoBehaviour
             myStakes.text = mp.bds(mainPlayer.coin);
 
             SetSameGameBtnOnOff(false);
+            mn.bas(mn.uo);
             isSite = false;
         }
         else

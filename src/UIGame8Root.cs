@@ -593,6 +593,7 @@ public partial class UIGame8Root : MonoBehaviour {
             myStakes.text = mp.bds(account.coin);
 
             SetSeatButtonsEnabled(false);
+            mn.bas(mn.ts);
 
             isSite = false;
 

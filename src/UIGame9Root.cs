@@ -565,6 +565,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             myStakes.text = mp.bds(userinfo.coin);
             myStakes_v.text = mp.bds(userinfo.coin);
             transformSameGameBtn(false);
+            mn.bas(mn.ua);
             isSite = false;
         }
         else

@@ -68,11 +68,15 @@ public class CStateGame : ml
 			Object.Destroy(mGameRoot);
 			mGameRoot = null;
 		}
-		// the pages a table opened over itself close with it: the Bandar tables' low-chips tips
+		// the pages a table opened over itself close with it: the Bandar tables' low-chips tips and bet pages
 		mn.bas(mn.tt);
 		mn.bas(mn.ub);
 		mn.bas(mn.ui);
 		mn.bas(mn.up);
+		mn.bas(mn.ts);
+		mn.bas(mn.ua);
+		mn.bas(mn.uh);
+		mn.bas(mn.uo);
 		// the lottery's shell holds the lottery's game, and goes with it, its settings page too
 		mn.bas(mn.vz);
 		mn.bas(mn.wh);

@@ -167,6 +167,38 @@ public class CardsBBandarTests
         finally { server.Stop(); }
     }
 
+    [Theory]
+    [InlineData("8", "tab8", "BandarBuy", "BandarStakes")]
+    [InlineData("9", "tab9", "BandarQBuy", "BandarQStakes")]
+    [InlineData("10", "tab9", "BandarADuQBuy", "BandarADuQStakes")]
+    [InlineData("11", "tab9", "SaKongBuy", "SaKongStakes")]
+    public void BandarStakesPageClosesWithAStandUpAndWithTheTable(string gameId, string seats, string buyPage, string stakesPage)
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            string table = "DyUIRoot/Game" + gameId + "/", stakes = "DyUIRoot/" + stakesPage;
+            EnterTable(server, "stakes" + gameId, gameId);
+            var me = server.Accounts["stakes" + gameId];
+            // a sit-down opens a round, and its bet page with the countdown
+            void SitUntilTheBetPage()
+            {
+                Assert.True(Harness.Tap(table + seats + "/2/imgSit"));
+                Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + buyPage + "/mBuyBtn") != null, 5f));
+                Assert.True(Harness.Tap("DyUIRoot/" + buyPage + "/mBuyBtn"));
+                Assert.True(Harness.RunUntil(() => Harness.Find(stakes + "/mBetBtn") != null, 5f));
+            }
+            // a stand-up before the bet closes the page, long before its count ends; so does the lobby button
+            SitUntilTheBetPage();
+            Assert.True(Harness.Tap(table + "standUp"));
+            Assert.True(Harness.RunUntil(() => server.MemberOf(me).chair == -1 && Harness.Find(stakes) == null, 3f));
+            SitUntilTheBetPage();
+            Assert.True(Harness.Tap(table + "renRoom"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null && Harness.Find(stakes) == null, 3f));
+        }
+        finally { server.Stop(); }
+    }
+
     [Fact]
     public void BandarLowChipsTipClosesWithTheTable()
     {
