@@ -365,7 +365,7 @@ namespace GameServer
             // the hand joins the account's game-4 history (one seat a chair, a fold is betState 1), as Domino's does
             var room = RoomOf(s.Account);
             History(s.Account, "4").Add(UnityEngine.JsonUtility.ToJson(new TexaspokerProto.GameHistory { selfChair = r.Chair, Button = r.House, time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), mxPlayer = room?.MaxMember ?? 9, uniqueId = NextId(), roomType = room?.RoomType ?? 0, roomId = int.TryParse(room?.RoomId, out var id) ? id : 0, smallBlindCount = r.Blind, bigBlindCount = r.Blind * 2, JackPot = JackpotOf(s, "4"), publicCardList = r.Board.ToArray(),
-                memList = Enumerable.Range(0, Math.Max(r.Chair, r.House) + 1).Select(c => new TexaspokerProto.hisMemberInfo { iChairId = c, name = c == r.Chair ? s.Account.Name : "house", icon = c == r.Chair ? s.Account.Head.ToString() : "0", handCards = c == r.Chair ? r.MyCards.ToArray() : c == r.House ? r.HouseCards.ToArray() : new int[0], winJetton = c == r.Chair ? win : r.Pot - win, bIsSet = c == r.Chair || c == r.House, bIsPlay = true, betState = c == r.Chair && directOver ? 1 : 0 }).ToArray() }));
+                memList = Enumerable.Range(0, Math.Max(room?.MaxMember ?? 9, Math.Max(r.Chair, r.House) + 1)).Select(c => new TexaspokerProto.hisMemberInfo { iChairId = c, name = c == r.Chair ? s.Account.Name : "house", icon = c == r.Chair ? s.Account.Head.ToString() : "0", handCards = c == r.Chair ? r.MyCards.ToArray() : c == r.House ? r.HouseCards.ToArray() : new int[0], winJetton = c == r.Chair ? win : r.Pot - win, bIsSet = c == r.Chair || c == r.House, bIsPlay = true, betState = c == r.Chair && directOver ? 1 : 0 }).ToArray() }));
             s.Account.Data.Remove("round4");
         }
 

@@ -291,7 +291,9 @@ public class PagesTests
             Tap(rows + "1");
             for (int i = 0; i < 5; i++) Assert.NotNull(Harness.Find(hand + "mPublicPokerArray/" + i));
             foreach (int seat in new[] { 0, 1 })
-                Assert.NotNull(Harness.Find(hand + "mGame4PlayerAray/" + seat + "/mUIGame4PlayerPokerGame/mUnOpenPokerArray/1"));
+                Assert.NotNull(Harness.Find(hand + "mGame4PlayerAray/" + seat + "/mPokerRootObj/mUIGame4PlayerPokerGame/mUnOpenPokerArray/1"));
+            // the chairs nobody sat in draw no seat view
+            Assert.Equal(2, Object.FindObjectsOfType<UIGame4PlayerPoker>().Count(p => p.gameObject.activeInHierarchy));
             Assert.True(Harness.Shows("hal") && Harness.Shows("house"));
             Assert.True(Marked() == 1 && Harness.Find(rows + "1/mSelectImage") != null && Winners() == 1);
         }
