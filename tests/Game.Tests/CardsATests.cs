@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -749,33 +750,25 @@ public class CardsATests
         finally { server.Stop(); }
     }
 
-    /// <summary>Sets a list of the server's round (its cards or deck) to the cards given.</summary>
-    static void SetRound(object round, string field, params int[] cards)
-    {
-        var list = (System.Collections.Generic.List<int>)round.GetType().GetField(field).GetValue(round);
-        list.Clear();
-        list.AddRange(cards);
-    }
-
     [Fact]
     public void TexasAllInShowsTheWholeBoardAndEqualHandsSplitThePot()
     {
-        var server = Harness.StartServer();
+        // the deal where both hands play the board (Q 4 A 4 10 over a two and a nine, a seven and a five): equal hands
+        var server = Harness.StartServer(8);
         try
         {
             SitAtTable(server, "ttie", "4");
             var root = UIGame4Root.GetInstance();
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
-            // both hands play the board (A K Q J 9 over a two and a three each): equal hands
-            object round = server.Accounts["ttie"].Data["round4"];
-            SetRound(round, "MyCards", 2, 3);
-            SetRound(round, "HouseCards", 18, 19);
-            SetRound(round, "Deck", 49, 61, 28, 43, 9);
-            long jetton = server.MemberOf(server.Accounts["ttie"]).jetton;
             Assert.True(Harness.Tap("DyUIRoot/Game4/mAllInButton"));
-            // the rest of the board is dealt and shown; what the house cannot match comes back and the pot is split: the player has its small blind and all-in back
-            Assert.True(Harness.RunUntil(() => !server.Accounts["ttie"].Data.ContainsKey("round4") && root.GetPublicCards().Count == 5, 10f));
-            Assert.Equal(jetton + root.GetBigBlind() / 2, server.MemberOf(server.Accounts["ttie"]).jetton);
+            // the rest of the board is dealt and shown; what the house cannot match comes back and the pot is split: both seats win, the
+            // player's chips are its small blind and all-in back (100,000), the house's half the pot (5,000)
+            string win = "DyUIRoot/Game4/mPlayers/{0}/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject";
+            Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0 && Harness.Find(string.Format(win, 2)) != null, 10f));
+            Assert.Equal(new[] { 12, 36, 1, 52, 10 }, root.GetPublicCards().ToArray());
+            Assert.NotNull(Harness.Find(string.Format(win, 0)));
+            var members = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList();
+            Assert.Equal(new long[] { 5000, 100000 }, new[] { 0, 2 }.Select(chair => members.Find(m => m.chair == chair).jetton));
         }
         finally { server.Stop(); }
     }
