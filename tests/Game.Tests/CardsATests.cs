@@ -776,7 +776,7 @@ public class CardsATests
     [Fact]
     public void DominoRaiseOverAHouseBetPutsItsAmountAndTheFourthTileShowsTheBestPoints()
     {
-        // the deal where the house bets over the first check
+        // the deal where the house bets over the first check, and the player's four tiles (1|6 2|2 0|4 3|4) count 8 and 4
         var server = Harness.StartServer(3);
         try
         {
@@ -793,17 +793,16 @@ public class CardsATests
                 Harness.Tap(ConfirmPage + "/mCheckButton");
                 return false;
             }, 10f));
-            long jetton = server.MemberOf(server.Accounts["draise"]).jetton;
+            // (the seat's room member holds its chips, as the profile reads them)
+            var me = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().Find(m => m.chair == 2);
+            Assert.Equal(100000 - 100, me.jetton);
             Assert.True(Harness.RunUntil(() => Harness.Tap(ConfirmPage + "/mConfirmButton"), 5f));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(server.Accounts["draise"]).jetton != jetton, 5f));
-            Assert.Equal(jetton - 400, server.MemberOf(server.Accounts["draise"]).jetton);
-            // the fourth tile: the seat's points are the hand's best two pairs
-            object round = server.Accounts["draise"].Data["round5"];
-            var tiles = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
+            Assert.True(Harness.RunUntil(() => me.jetton != 100000 - 100, 5f));
+            Assert.Equal(100000 - 100 - 400, me.jetton);
             var poker = Field<Game5.UIGame5PlayerPoker>(seat, "mUIGame4PlayerPokerGame");
             Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<int>>(poker, "mHandCardFromServer").Count == 4, 5f));
-            int[] points = Field<int[]>(poker, "mNewPoint");
-            Assert.Equal(GameServer.Server.DominoValue(tiles) % 100, points[0] * 10 + points[1]);
+            // the fourth tile: the seat's points are the hand's best two pairs
+            Assert.Equal(new[] { 8, 4 }, Field<int[]>(poker, "mNewPoint"));
         }
         finally { server.Stop(); }
     }
