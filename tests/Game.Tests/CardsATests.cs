@@ -574,38 +574,6 @@ public class CardsATests
     }
 
     [Fact]
-    public void DominoSpecialHandWithABoughtJackpotShowsTheJackpotWin()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            // the table's buy panel: the room's first stake (500) is bought before sitting down
-            EnterRoom(server, "djp", "5");
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mBuyJackpot/m500Text").GetComponent<UnityEngine.UI.Text>().text == "500", 5f));
-            Assert.True(Harness.Tap("DyUIRoot/Game5/mBuyJackpot/m500Button"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mBuyJackpot/m500CheckImg") != null, 5f));
-            Assert.Equal(100000 - 500, server.Accounts["djp"].Coins);
-            Assert.True(Harness.Tap("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/mSitdownRootObj/mSitdownButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mBuyBtn") != null, 5f));
-            Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
-            var root = UIGame5Root.GetInstance();
-            DominoSeat(root);
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
-            long before = server.Accounts["djp"].Coins + 500;
-            // the deal comes out as six god (each tile's pips add up to 6): the room pays 100 times the stake
-            object round = server.Accounts["djp"].Data["round5"];
-            var mine = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
-            mine.Clear();
-            mine.AddRange(new[] { 24, 33, 6 });
-            ((System.Collections.Generic.List<int>)round.GetType().GetField("Deck").GetValue(round)).Insert(0, 15);
-            PlayDominoRound(server, "djp");
-            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame5WinJackpotPage>() != null, 10f));
-            Assert.Equal(before - 500 + 50000, server.Accounts["djp"].Coins);
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
     public void DominoFourthCardComesToBeSqueezedAndADoubleTapTurnsIt()
     {
         var server = Harness.StartServer();

@@ -190,52 +190,62 @@ public class PagesTests
     }
 
     /// <summary>
-    /// The first Domino hand is made six god (each tile's pips add up to 6): with a bought jackpot stake
-    /// the table pays it, everyone online gets the win as the top banner, and the jackpot page lists it.
+    /// The seed's first two Domino hands are six god (each tile's pips add up to 6): with a jackpot stake bought at the table, the table
+    /// pays it (the room's 100 times the stake) and shows the win, everyone online gets it as the top banner, and the jackpot page lists it.
     /// </summary>
     [Fact]
-    public void DominoJackpotWinIsBroadcastAsTheTopBannerAndListedOnTheJackpotPage()
+    public void DominoSpecialHandWithABoughtJackpotShowsTheJackpotWinIsBroadcastAsTheTopBannerAndListedOnTheJackpotPage()
     {
-        var server = CashServer();
+        var server = CashServer(137992410);
         try
         {
             LogIn(server, "dan");
-            // the jackpot page's back button closes it
-            Tap(Lobby + "/mJackpotButtonV");
-            Tap("DyUIRoot/JackpotPage/mBackButton");
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/JackpotPage") == null));
-
-            Tap(Lobby + "/GameList/5");
-            Wait(0.3f);
-            Tap(Lobby + "/GameList/5");
-            Tap("DyUIRoot/DuominoRoomPageVertical/mRoomItemParent/1/mRoomPageItemButton");
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            Tap("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownRootObj/mSitdownButton");
-            Tap("DyUIRoot/TakeCoinPageForVertical/mShowInputBtn");
-            foreach (char d in "5000") Tap("DyUIRoot/TakeCoinPageForVertical/mInputNumPage/mNumberButton/" + d);
-            Tap("DyUIRoot/TakeCoinPageForVertical/mInputNumPage/mOkBtn");
-            Tap("DyUIRoot/TakeCoinPageForVertical/mBuyBtn");
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5ConfirmPage") != null, 10f));
-            Tap("DyUIRoot/Game5/mBuyJackpot/m500Button");
-            Assert.True(Harness.RunUntil(() => server.Accounts["dan"].Data.TryGetValue("jackpot5", out var j) && (int)j == 500));
-            object round = server.Accounts["dan"].Data["round5"];
-            var tiles = (System.Collections.Generic.List<int>)round.GetType().GetField("MyCards").GetValue(round);
-            tiles.Clear();
-            tiles.AddRange(new[] { 24, 33, 6 });
-            ((System.Collections.Generic.List<int>)round.GetType().GetField("Deck").GetValue(round)).Insert(0, 15);
-            Tap("DyUIRoot/Game5ConfirmPage/mAllInButton");
-            Tap("DyUIRoot/Game5ConfirmPage/mConfirmButton");
+            // at room 1: the stake (shown so) bought on the table's buy panel before sitting down with 5,000, and all in on the first turn
+            void AllInWithAJackpotStake(int stake, string shown)
+            {
+                Tap(Lobby + "/GameList/5");
+                Wait(0.3f);
+                Tap(Lobby + "/GameList/5");
+                Tap("DyUIRoot/DuominoRoomPageVertical/mRoomItemParent/1/mRoomPageItemButton");
+                Assert.True(Harness.RunUntilState("CStateGame"));
+                Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mBuyJackpot/m" + stake + "Text")?.GetComponent<Text>().text == shown, 5f));
+                Tap("DyUIRoot/Game5/mBuyJackpot/m" + stake + "Button");
+                Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mBuyJackpot/m" + stake + "CheckImg") != null, 5f));
+                Tap("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownRootObj/mSitdownButton");
+                Tap("DyUIRoot/TakeCoinPageForVertical/mShowInputBtn");
+                foreach (char d in "5000") Tap("DyUIRoot/TakeCoinPageForVertical/mInputNumPage/mNumberButton/" + d);
+                Tap("DyUIRoot/TakeCoinPageForVertical/mInputNumPage/mOkBtn");
+                Tap("DyUIRoot/TakeCoinPageForVertical/mBuyBtn");
+                Tap("DyUIRoot/Game5ConfirmPage/mAllInButton", 10f);
+                Tap("DyUIRoot/Game5ConfirmPage/mConfirmButton");
+            }
+            AllInWithAJackpotStake(500, "500");
+            // the table shows the win; the banner tells it to everyone online
+            UIGame5WinJackpotPage won = null;
+            Assert.True(Harness.RunUntil(() => (won = Object.FindObjectOfType<UIGame5WinJackpotPage>()) != null, 10f));
             Assert.True(Harness.RunUntil(() => Harness.Shows("dan won the jackpot: 50000"), 10f));
+            Assert.Equal(mp.bds(50000), Field<Text>(won, "mContentText").text);
+            // the coins (the chips on the table with them): less the stake, with the pot (10,000 for the 5,000 taken) and the win
+            Assert.Equal(100000 - 500 + 5000 + 50000, RenteZo<LoginManager>.GetInstance().bxj().coin);
             // the banner hides itself after five seconds
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NotificationTopTipsPage") == null, 7f));
 
-            // another player's lobby lists the wins under the Domino button, the newer on top
-            server.RecordJackpotWin("5", 1, server.Accounts["dan"], 40000, 1);
+            // (the unread-mail box the room list's mail query opened stands over the table: closed first, and again in the lobby)
+            Tap("DyUIRoot/MessageBoxPageVertical/mCancelButton");
+            // back in the lobby, the next hand with the middle stake wins 100 times 1,000
+            Input.PressKey(KeyCode.Escape);
+            Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Tap("DyUIRoot/MessageBoxPageVertical/mCancelButton");
+            AllInWithAJackpotStake(1000, "1K");
+            Assert.True(Harness.RunUntil(() => Harness.Shows("dan won the jackpot: 100000"), 10f));
+
+            // another player's lobby lists the wins under the Domino button, on the six god tab, the newer on top
             LogIn(server, "eve");
             Tap(Lobby + "/mJackpotButtonV");
             Tap("DyUIRoot/JackpotPage/mDuominoButton");
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/JackpotPage/mContent/0/name")?.GetComponent<Text>().text == "dan"));
-            Assert.Equal("40000", Harness.Find("DyUIRoot/JackpotPage/mContent/0/win").GetComponent<Text>().text);
+            Assert.Equal("100000", Harness.Find("DyUIRoot/JackpotPage/mContent/0/win").GetComponent<Text>().text);
             Assert.Equal("50000", Harness.Find("DyUIRoot/JackpotPage/mContent/1/win").GetComponent<Text>().text);
             Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/2"));
             // the other hand types (tabs) have no winner; Texas has none either
@@ -244,6 +254,9 @@ public class PagesTests
             Tap("DyUIRoot/JackpotPage/mTexasItemButton");
             Wait(0.5f);
             Assert.Null(Harness.Find("DyUIRoot/JackpotPage/mContent/0"));
+            // the page's back button closes it
+            Tap("DyUIRoot/JackpotPage/mBackButton");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/JackpotPage") == null));
         }
         finally { server.Stop(); }
     }
