@@ -410,32 +410,6 @@ public class CardsATests
     }
 
     [Fact]
-    public void BigTwoQuickSeatSearchSeatsThePlayerAtABigTwoTable()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            EnterRoom(server, "b2seat", "14");
-            Assert.True(Harness.Tap("DyUIRoot/Game14/mSeatButton"));
-            UIGame14SeatPage page = null;
-            Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>()) != null && LobbyManager.GetInstance().GetCacheOpenThingsInfo() != null, 5f));
-            // the search asks for a table of the chosen stake (the third tab: room 3) and joins one; the page closes
-            Assert.True(Harness.Tap("DyUIRoot/Big2Seat/mTableLimitTapBar/2"));
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(page, "mSearchBtn").gameObject));
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2seat"])?.RoomId == "3", 5f));
-            Assert.Equal("14", server.RoomOf(server.Accounts["b2seat"]).GameId);
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null && UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>() == null, 5f));
-        }
-        finally
-        {
-            // the stake chosen outlives the page (the quick seat pages share it): the next test starts from the first
-            UIQuickSeatPage.sTableLimitIndex = 0;
-            server.Stop();
-        }
-    }
-
-    [Fact]
     public void BigTwoChatLineShowsInTheSendersTalkBubble()
     {
         var server = Harness.StartServer();
@@ -454,40 +428,6 @@ public class CardsATests
             var talk = Field<UIGame14Talk[]>(UIGame14Root.GetInstance(), "mTalks")[me.chair];
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
             EmojiShowsInTheBubble("DyUIRoot/Game14/mChatButton", "DyUIRoot/Game14ChatPage/mEmotionRootObj", talk);
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
-    public void BigTwoHistoryPageListsTheHandsAndReplaysTheChosenOne()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            EnterRoom(server, "b2his", "14");
-            // two hands played earlier, kept by the server oldest first
-            foreach (int room in new[] { 1, 2 })
-                GameServer.Server.History(server.Accounts["b2his"], "14").Add(UnityEngine.JsonUtility.ToJson(new Big2Proto.GameHistory
-                {
-                    roomId = room, uniqueId = 700 + room, blind = 100, chair = 1, handLeftCard = new[] { 103, 211 },
-                    memList = new[] { new Big2Proto.hisMemberInfo { iChairId = 1, name = "b2his", winJetton = -300 }, new Big2Proto.hisMemberInfo { iChairId = 2, name = "other", cardCount = 0, winJetton = 300 } },
-                }));
-            // the table's history button opens the page, which asks for the hands
-            Assert.True(Harness.Tap("DyUIRoot/Game14/mHistoryButton"));
-            UIGame14HistoryPage page = null;
-            Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame14HistoryPage>()) != null, 5f));
-            // the newest hand is shown first, with the own cards left
-            Assert.True(Harness.RunUntil(() => Field<UnityEngine.GameObject>(page, "mLeftRoot").activeSelf, 5f));
-            Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
-            Assert.Equal("2", Field<UnityEngine.UI.Text>(page, "roomNum").text);
-            Assert.Equal(new[] { 103, 211 }, Field<Game14.HistoryMy>(page, "cardManager").GetHandLeftCard());
-            // the older row replays its hand
-            var rows = Field<UIGame14HistoryPageItem[]>(page, "mHistoryPageItemArray");
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(rows[1].gameObject));
-            Assert.Equal("1", Field<UnityEngine.UI.Text>(page, "roomNum").text);
-            // one page was opened, and its close leaves none
-            Assert.True(Harness.Tap("DyUIRoot/Game14HistoryPage/btnClose"));
-            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame14HistoryPage>() == null, 3f));
         }
         finally { server.Stop(); }
     }
@@ -688,34 +628,72 @@ public class CardsATests
         finally { server.Stop(); }
     }
 
+    /// <summary>Plays the Big Two hand dealt to its result (each own turn: a pass where there is a play to beat, else a lead of the lowest card, raised already on the first lead); the own result row.</summary>
+    static string PlayBigTwoHand()
+    {
+        var moves = Harness.Find("DyUIRoot/Game14/mMoveRoot").transform;
+        string bar = "DyUIRoot/Game14/mPlayBar";
+        // the result closes the move list with a row for each seat, the own first
+        string Row(int back) => Harness.Find("DyUIRoot/Game14/mMoveRoot/" + (moves.childCount - back) + "/gameStart")?.GetComponent<UnityEngine.UI.Text>().text;
+        bool Over() => Row(0) != null && Row(1) != null;
+        for (int turn = 0; turn < 30 && !Over(); turn++)
+        {
+            Assert.True(Harness.RunUntil(() => Harness.Find(bar) != null || Over(), 5f));
+            if (Over()) break;
+            int rows = moves.childCount;
+            if (Harness.Find(bar + "/mPassButton") == null && UIGame14Root.GetInstance().cardManager.cardIndex.Count == 0)
+                Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/1");
+            Assert.True(Harness.Tap(bar + (Harness.Find(bar + "/mPassButton") != null ? "/mPassButton" : "/mPlayButton")));
+            Assert.True(Harness.RunUntil(() => moves.childCount > rows + 1, 5f));
+        }
+        Assert.True(Harness.RunUntil(Over, 5f));
+        return Row(1);
+    }
+
     [Fact]
-    public void BigTwoHandIsPlayedToItsResultAndPaysTheWinner()
+    public void BigTwoHandIsPlayedToItsResultAndPaysTheWinnerTheSeatSearchSeatsThePlayerAtATableOfTheChosenStakeAndTheHistoryPageReplaysTheChosenHand()
     {
         var server = Harness.StartServer();
         try
         {
+            // entering room 1 seats the player and deals the seed's hand: the house beats each lead and is out of cards first, and wins the blind for each card left, as the result rows say
             EnterRoom(server, "b2play", "14");
-            var account = server.Accounts["b2play"];
-            long coins = account.Coins;
-            var moves = Harness.Find("DyUIRoot/Game14/mMoveRoot").transform;
-            string bar = "DyUIRoot/Game14/mPlayBar";
-            // each own turn: a pass where there is a play to beat, else a lead of the lowest card (raised already on the first lead)
-            for (int turn = 0; turn < 30 && account.Coins == coins; turn++)
-            {
-                Assert.True(Harness.RunUntil(() => Harness.Find(bar) != null || account.Coins != coins, 5f));
-                if (account.Coins != coins) break;
-                int rows = moves.childCount;
-                if (Harness.Find(bar + "/mPassButton") == null && UIGame14Root.GetInstance().cardManager.cardIndex.Count == 0)
-                    Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/1");
-                Assert.True(Harness.Tap(bar + (Harness.Find(bar + "/mPassButton") != null ? "/mPassButton" : "/mPlayButton")));
-                Assert.True(Harness.RunUntil(() => moves.childCount > rows + 1, 5f));
-            }
-            // the house beats each lead and is out of cards first: it wins the blind for each card left, as the result rows say
-            Assert.True(Harness.RunUntil(() => account.Coins < coins && Harness.Find("DyUIRoot/Game14/mMoveRoot/" + moves.childCount + "/gameStart") != null, 5f));
-            string mine = Harness.Find("DyUIRoot/Game14/mMoveRoot/" + (moves.childCount - 1) + "/gameStart").GetComponent<UnityEngine.UI.Text>().text;
-            Assert.Equal("b2play -" + mp.bds(coins - account.Coins) + "  " + mp.bds(account.Coins), mine);
+            Assert.Equal("b2play -" + mp.bds(1200) + "  " + mp.bds(98800), PlayBigTwoHand());
+            // the seat search asks for a table of the chosen stake (the third tab: room 3) and joins one, which deals the next hand; the page closes
+            Assert.True(Harness.Tap("DyUIRoot/Game14/mSeatButton"));
+            UIGame14SeatPage seats = null;
+            Assert.True(Harness.RunUntil(() => (seats = UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>()) != null && LobbyManager.GetInstance().GetCacheOpenThingsInfo() != null, 5f));
+            Assert.True(Harness.Tap("DyUIRoot/Big2Seat/mTableLimitTapBar/2"));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(seats, "mSearchBtn").gameObject));
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2play"])?.RoomId == "3", 5f));
+            Assert.Equal("14", server.RoomOf(server.Accounts["b2play"]).GameId);
+            Assert.True(Harness.RunUntilState("CStateGame"));
+            Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null && UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>() == null, 5f));
+            // the next hand goes the same way, at room 3's blind of 900
+            Assert.Equal("b2play -" + mp.bds(10800) + "  " + mp.bds(88000), PlayBigTwoHand());
+            // the table's history button opens the page, which asks for the hands: the newest (room 3) is shown first, with the own cards left
+            Assert.True(Harness.Tap("DyUIRoot/Game14/mHistoryButton"));
+            UIGame14HistoryPage page = null;
+            Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame14HistoryPage>()) != null, 5f));
+            Assert.True(Harness.RunUntil(() => Field<UnityEngine.GameObject>(page, "mLeftRoot").activeSelf, 5f));
+            Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
+            Assert.Equal("3", Field<UnityEngine.UI.Text>(page, "roomNum").text);
+            Assert.Equal(new[] { 209, 402, 109, 204, 105, 112, 401, 307, 110, 408, 201, 409 }, Field<Game14.HistoryMy>(page, "cardManager").GetHandLeftCard());
+            // the older row replays its hand
+            var rows = Field<UIGame14HistoryPageItem[]>(page, "mHistoryPageItemArray");
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(rows[1].gameObject));
+            Assert.Equal("1", Field<UnityEngine.UI.Text>(page, "roomNum").text);
+            Assert.Equal(new[] { 207, 110, 211, 308, 108, 101, 309, 412, 312, 409, 111, 401 }, Field<Game14.HistoryMy>(page, "cardManager").GetHandLeftCard());
+            // one page was opened, and its close leaves none
+            Assert.True(Harness.Tap("DyUIRoot/Game14HistoryPage/btnClose"));
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame14HistoryPage>() == null, 3f));
         }
-        finally { server.Stop(); }
+        finally
+        {
+            // the stake chosen outlives the page (the quick seat pages share it): the next test starts from the first
+            UIQuickSeatPage.sTableLimitIndex = 0;
+            server.Stop();
+        }
     }
 
     [Fact]
