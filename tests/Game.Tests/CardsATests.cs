@@ -12,11 +12,14 @@ public class CardsATests
     static T Field<T>(object o, string name) =>
         (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-    /// <summary>Logs in, opens the game's room list from its lobby tile and enters room 1 by its row.</summary>
-    static void EnterRoom(GameServer.Server server, string account, string gameId)
+    /// <summary>Logs in (unless back in the lobby already), opens the game's room list from its lobby tile and enters room 1 by its row.</summary>
+    static void EnterRoom(GameServer.Server server, string account, string gameId, bool login = true)
     {
-        Harness.StartProgram(server);
-        Assert.True(Harness.LoginToLobby(account, "secret"));
+        if (login)
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby(account, "secret"));
+        }
         string row = gameId == "4" ? "DyUIRoot/RoomPageVertical/mRoomItemParent/1/mRoomPageItemButton"
             : gameId == "5" ? "DyUIRoot/DuominoRoomPageVertical/mRoomItemParent/1/mRoomPageItemButton" : "DyUIRoot/Big2RoomPage/mRoomItemParent/1";
         // a tile off the centre of the carousel comes to it (once it is still); the centred tile opens the list
@@ -32,9 +35,9 @@ public class CardsATests
     }
 
     /// <summary>Enters room 1 of the game and sits down on the seat tapped, taking all the coins to the table (less the steps taken down).</summary>
-    static void SitAtTable(GameServer.Server server, string account, string gameId, int seat = 2, int stepsDown = 0)
+    static void SitAtTable(GameServer.Server server, string account, string gameId, int seat = 2, int stepsDown = 0, bool login = true)
     {
-        EnterRoom(server, account, gameId);
+        EnterRoom(server, account, gameId, login);
         string sit = gameId == "4" ? "DyUIRoot/Game4/mPlayers/" + seat : "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (" + seat + ")";
         Assert.True(Harness.RunUntil(() => Harness.Find(sit + "/mSitdownRootObj/mSitdownButton") != null, 5f));
         Assert.True(Harness.Tap(sit + "/mSitdownRootObj/mSitdownButton"));
@@ -83,13 +86,13 @@ public class CardsATests
             Assert.Equal(0, root.GetPot());
             // the river's bet shows its own amount, the earlier streets' bets having gone to the pot
             Assert.Equal(mp.bds(root.GetBigBlind()), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerChip/mValueText").GetComponent<UnityEngine.UI.Text>().text);
-            // only the pot's winner is labelled, and the house's hole cards are shown face up
-            bool iWon = server.MemberOf(server.Accounts["tex"]).jetton > 100000;
-            Assert.Equal(iWon, Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
-            Assert.Equal(!iWon, Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject") != null);
+            // only the pot's winner is labelled (the seed's house: two pairs, queens and eights, over the player's queens), and the house's hole cards are shown face up
+            Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
-            // the coins, the chips on the table with them, follow the server's after each own bet
-            Assert.Equal(server.Accounts["tex"].Coins + server.MemberOf(server.Accounts["tex"]).jetton, RenteZo<LoginManager>.GetInstance().bxj().coin);
+            // the coins, the chips on the table with them, follow the server's after each own bet: the blind, the call and the river's raise lost
+            Assert.Equal(mp.bds(100000 - 200), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mChipsText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(100000 - 200, RenteZo<LoginManager>.GetInstance().bxj().coin);
         }
         finally { server.Stop(); }
     }
@@ -111,7 +114,7 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
             Assert.Equal(0, root.GetSelcetChoice());
             Assert.Equal(3, root.GetPublicCards().Count);
-            Assert.False(server.Accounts["pre"].Data.ContainsKey("round4"));
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
         }
         finally { server.Stop(); }
     }
@@ -128,7 +131,6 @@ public class CardsATests
             Assert.True(Harness.Tap("DyUIRoot/Game4/mFoldButton"));
             // the house takes the blinds without a showdown: its cards stay hidden
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
-            Assert.False(server.Accounts["tfold"].Data.ContainsKey("round4"));
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
             Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
         }
@@ -157,11 +159,14 @@ public class CardsATests
             Assert.Equal(chair, left);
             Assert.False(root.IsSitdownBusy(chair));
             Assert.Equal(-1, server.MemberOf(server.Accounts["stand"]).chair);
-            // the hand running ends with the stand-up, so that a later sit-down deals a new one
-            Assert.False(server.Accounts["stand"].Data.ContainsKey("round4"));
             // the empty seat shows no name, chips or head to tap, only its sit-down
             Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mPokerRootObj"));
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mSitdownRootObj/mSitdownButton"));
+            // the hand running ended with the stand-up: sitting down again (with the 99,950 the stand-up gave back) deals a new one, whose small blind leaves 99,900
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mPlayers/" + chair + "/mSitdownRootObj/mSitdownButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mBuyBtn") != null, 5f));
+            Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mPokerRootObj/mUIGame4PlayerPokerGame/mChipsText")?.GetComponent<UnityEngine.UI.Text>().text == mp.bds(99900), 10f));
         }
         finally { server.Stop(); }
     }
@@ -201,10 +206,11 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
             UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
             OkLeavesForTheLobby(server, "dback");
-            // the hand running at the leave ends with it
-            Assert.False(server.Accounts["dback"].Data.ContainsKey("round5"));
             // the turn's confirm page goes with the table
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
+            // the hand running at the leave ended with it: back at the table, a sit-down deals a new one, whose turn opens the confirm page
+            SitAtTable(server, "dback", "5", login: false);
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
         }
         finally { server.Stop(); }
     }
@@ -237,8 +243,8 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ProfilePage>()) != null, 5f));
             Assert.Equal(server.Accounts["prof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
             // the chips are the seat's (after the small blind), the money the account's coins off the table
-            Assert.Equal(mp.bds(server.MemberOf(server.Accounts["prof"]).jetton), Field<UnityEngine.UI.Text>(page, "mChips").text);
-            Assert.EndsWith(mp.bds(server.Accounts["prof"].Coins), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
+            Assert.Equal(mp.bds(100000 - 50), Field<UnityEngine.UI.Text>(page, "mChips").text);
+            Assert.Equal(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
         }
         finally { server.Stop(); }
     }
@@ -300,10 +306,9 @@ public class CardsATests
                 && Field<int>(root, "mTurnChair") == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
             // the confirm page opens on the own turn (a call when the house bet, else a check) until
             // the fourth card and the result come; it closes after each action
-            PlayDominoRound(server, "dom");
+            PlayDominoRound();
             // the house, a member of the room on its chair, shows its tiles at the result
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
-            Assert.Equal(4, JsonUtility<DominoProto.GameHistory>(GameServer.Server.History(server.Accounts["dom"], "5")[0]).memList[2].handCards.Length);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
             // the table's history button opens the history page, which asks for and lists the hand
             Assert.True(Harness.Tap("DyUIRoot/Game5/mHistoryButton"));
@@ -311,6 +316,11 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5HistoryPage>()) != null
                 && Field<UnityEngine.GameObject>(page, "mLeftRoot").activeSelf, 10f));
             Assert.Single(Field<System.Collections.Generic.List<string>>(page, "mHistoryList"));
+            // the hand's row replays the player's four tiles (on the page's first seat, the own chair turned to it), counted 9 and 1
+            string mine = "DyUIRoot/Game5HistoryPage/mGame5PlayerArray/0/mUIGame4PlayerPokerGame/";
+            Assert.Equal("dom", Harness.Find(mine + "mNickName").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.NotNull(Harness.Find(mine + "mUnOpenPokerArray/3"));
+            Assert.Equal(new[] { "9", "1" }, new[] { 0, 1 }.Select(i => Harness.Find(mine + "mCardPointText/" + i).GetComponent<UnityEngine.UI.Text>().text));
             // its close button closes it
             Assert.True(Harness.Tap("DyUIRoot/Game5HistoryPage/mCloseButton"));
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5HistoryPage>() == null, 5f));
@@ -318,17 +328,19 @@ public class CardsATests
         finally { server.Stop(); }
     }
 
-    static T JsonUtility<T>(string json) => UnityEngine.JsonUtility.FromJson<T>(json);
-
-    /// <summary>Answers each own turn of the Domino round on the confirm page (call, else check) until the round ends.</summary>
-    static void PlayDominoRound(GameServer.Server server, string account)
+    /// <summary>Answers each own turn of the Domino round on the confirm page (call, else check) until the result comes.</summary>
+    static void PlayDominoRound()
     {
+        bool result = false;
+        GlobalEventHandler compared = (id, arg) => result |= (arg as Game5MessageArg)?.msgType == DominoProto.SubCmd.COMP_CARDS;
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, compared);
         Assert.True(Harness.RunUntil(() =>
         {
             if (Harness.Find(ConfirmPage + "/mCallButton") != null) Harness.Tap(ConfirmPage + "/mCallButton");
             else if (Harness.Find(ConfirmPage + "/mCheckButton") != null) Harness.Tap(ConfirmPage + "/mCheckButton");
-            return !server.Accounts[account].Data.ContainsKey("round5");
+            return result;
         }, 20f));
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, compared);
     }
 
     [Fact]
@@ -338,24 +350,24 @@ public class CardsATests
         try
         {
             SitAtTable(server, "dfold", "5", stepsDown: 10);
-            bool result = false;
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => result |= (arg as Game5MessageArg)?.msgType == DominoProto.SubCmd.COMP_CARDS);
+            DominoProto.SC_SUBS_COMP_CARDS_RES result = null;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => result = (arg as Game5MessageArg)?.compCards ?? result);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mFoldButton") != null, 10f));
             Assert.True(Harness.Tap(ConfirmPage + "/mFoldButton"));
-            // the three tiles dealt are the hand of the result and of its history row
-            Assert.True(Harness.RunUntil(() => !server.Accounts["dfold"].Data.ContainsKey("round5"), 10f));
-            Assert.Equal(3, JsonUtility<DominoProto.GameHistory>(GameServer.Server.History(server.Accounts["dfold"], "5")[0]).memList[2].handCards.Length);
+            // the three tiles dealt are the player's hand of the result
+            Assert.True(Harness.RunUntil(() => result != null, 10f));
+            Assert.Equal(3, System.Array.Find(result.AllPlayerCmpRes, p => p.CharId == 2).cardList.Length);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
             // once the result is shown, the add-chips button the fold shows opens the take-coin page on the
             // coins off the table; what it takes becomes the seat's chips
-            Assert.True(Harness.RunUntil(() => result && !Field<bool>(UIGame5Root.GetInstance(), "mIsStartPlayResult"), 10f));
+            Assert.True(Harness.RunUntil(() => !Field<bool>(UIGame5Root.GetInstance(), "mIsStartPlayResult"), 10f));
             Assert.True(Harness.Tap("DyUIRoot/Game5/mAddChipsButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mAllMoneyText") != null, 5f));
-            Assert.Equal(mp.bds(server.Accounts["dfold"].Coins), Harness.Find(TakeCoinPage + "/mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
+            // the sit-down took 50,000 (ten steps of 5,000 down), the blind 100 of it
+            Assert.Equal(mp.bds(50000), Harness.Find(TakeCoinPage + "/mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
             Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => server.Accounts["dfold"].Coins == 0, 5f));
             string chips = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mChipsText";
-            Assert.True(Harness.RunUntil(() => Harness.Find(chips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(server.Accounts["dfold"]).jetton), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(chips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(49900 + 50000), 5f));
         }
         finally { server.Stop(); }
     }
@@ -382,8 +394,8 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5ProfilePage>()) != null, 5f));
             Assert.Equal(server.Accounts["dprof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
             // the chips are the seat's (after the blind), the money the account's coins off the table
-            Assert.Equal(mp.bds(server.MemberOf(server.Accounts["dprof"]).jetton), Field<UnityEngine.UI.Text>(page, "mChips").text);
-            Assert.Equal(mp.bds(server.Accounts["dprof"].Coins), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
+            Assert.Equal(mp.bds(100000 - 100), Field<UnityEngine.UI.Text>(page, "mChips").text);
+            Assert.Equal(mp.bds(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
         }
         finally { server.Stop(); }
     }
@@ -442,12 +454,10 @@ public class CardsATests
             var panel = Field<UIGame4BuyJackpot>(UIGame4Root.GetInstance(), "mBuyJackpot");
             // the room (type 1) offers 500, 1000 and 2000; the middle stake is bought from the coins
             Assert.True(Harness.RunUntil(() => Field<int>(panel, "mBuyJackpotMoney2") == 1000, 5f));
-            long before = server.Accounts["tjp"].Coins;
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(panel, "m1000Button").gameObject));
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Image>(panel, "m1000CheckImg").gameObject.activeSelf, 5f));
-            Assert.Equal(before - 1000, server.Accounts["tjp"].Coins);
             // the asset change the server sends brings the client's coins along
-            Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().bxj().coin == before - 1000, 5f));
+            Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().bxj().coin == 100000 - 1000, 5f));
         }
         finally { server.Stop(); }
     }
@@ -463,8 +473,8 @@ public class CardsATests
             "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"1\",\"takeInJetton\":5000}}",
             "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"" + gameId + "\",\"roomid\":\"1\"}}" })
             ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
-        // its round took the blind, and ended with its leave
-        Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && a.Coins < 100000 && !a.Data.ContainsKey("round" + gameId) && server.RoomOf(a) == null, 5f));
+        // its leave reached the server
+        Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null, 5f));
     }
 
     [Fact]
@@ -761,12 +771,13 @@ public class CardsATests
         {
             SitAtTable(server, "dallin", "5");
             int tiles = 0;
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => tiles = (arg as Game5MessageArg)?.sendHandCard?.cardList.Length ?? tiles);
+            bool result = false;
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => { tiles = (arg as Game5MessageArg)?.sendHandCard?.cardList.Length ?? tiles; result |= tiles == 4 && (arg as Game5MessageArg)?.compCards != null; });
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mAllInButton") != null, 10f));
             Assert.True(Harness.Tap(ConfirmPage + "/mAllInButton"));
             Assert.True(Harness.Tap(ConfirmPage + "/mConfirmButton"));
             // the house can't match more than its chips: the fourth tile comes and the round ends
-            Assert.True(Harness.RunUntil(() => tiles == 4 && !server.Accounts["dallin"].Data.ContainsKey("round5"), 10f));
+            Assert.True(Harness.RunUntil(() => result, 10f));
         }
         finally { server.Stop(); }
     }

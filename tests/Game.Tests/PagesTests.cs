@@ -281,10 +281,10 @@ public class PagesTests
                 Tap("DyUIRoot/Game4/mPlayers/0/mSitdownRootObj/mSitdownButton");
                 Tap("DyUIRoot/TakeCoinPageForVertical/mSubBtn");
                 Tap("DyUIRoot/TakeCoinPageForVertical/mBuyBtn");
-                Assert.True(Harness.RunUntil(() => server.Accounts["hal"].Data.ContainsKey("round4"), 10f));
+                Assert.True(Harness.RunUntil(() => UIGame4Root.GetInstance().GetTurnChair() == 0, 10f));
                 Wait(0.5f);
                 Tap("DyUIRoot/Game4/" + action);
-                Assert.True(Harness.RunUntil(() => !server.Accounts["hal"].Data.ContainsKey("round4"), 10f));
+                Assert.True(Harness.RunUntil(() => UIGame4Root.GetInstance().GetTurnChair() < 0, 10f));
                 Wait(0.5f);
                 Tap("DyUIRoot/Game4/mStandUpButton");
                 Wait(0.5f);
