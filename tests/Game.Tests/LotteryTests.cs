@@ -55,55 +55,44 @@ public class LotteryTests
     static void Keep(int id, object data) => lastEvent = data;
 
     [Fact]
-    public void ASubmittedSlipIsPaidListedInTheBetHistoryAndItsWinPaidAtTheNextDraw()
+    public void ASubmittedSlipIsPaidListedInTheBetHistoryAndItsWinPaidAtTheNextDrawShownByTheRefreshKeyAndAQuitGivesTheSeatUp()
     {
+        // (seed 1: the stand-in draws 9438 for the next period)
         var server = Harness.StartServer();
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("lotto", "secret"));
-            long coins = Coins(server, "lotto");
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 5f));
-            var root = UIGame40Root.GetInstance();
+            var root = EnterLottery(server, "lotto");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, Keep);
-            root.curGameId = 1;
-            root.speace4D = 1;
-            root.curCountryId = 1;
-            var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "1234", "1", 1) } };
-            lastEvent = null;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
-            Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData));
-            var reply = ((LotteryEventData)lastEvent).sendBet;
-            Assert.True(reply.isOk);
-            Assert.Equal(coins - 700, reply.totalJetton);
-            Assert.Equal(coins - 700, Coins(server, "lotto"));
-            // the room shows the new balance, then the slip's details
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/LotterySendBet") != null, 6f));
-            Assert.Equal(mp.bds(coins - 700), Field<Text>(root, "myCoin").text);
-
-            lastEvent = null;
-            LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY { cmd = 106, isBetList = true }), false);
-            Assert.True(Harness.RunUntil(() => lastEvent is ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY));
-            var move = ((ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)lastEvent).nb.Single();
-            Assert.Equal(reply.strRef, move.strRef);
-            Assert.Equal("1234", move.betDetail.Single().betNumber);
-            // the slip is for the next period, past the draws the results list; that draw pays it: 1000 at 3000x
-            Assert.Equal("4", move.periode);
-            Assert.Equal(0, move.betDetail.Single().win);
-            server.LotteryDraw(1, "1234");
-            Assert.Equal(coins - 700 + 3000000, Coins(server, "lotto"));
-            lastEvent = null;
-            LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY { cmd = 106, isBetList = true }), false);
-            Assert.True(Harness.RunUntil(() => lastEvent is ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY));
-            Assert.Equal(3000000L * 10000, ((ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)lastEvent).nb.Single().betDetail.Single().win);
+            Assert.Equal("100,000", Field<Text>(root, "myCoin").text);
+            // the 4D page: 9438 at a stake of 1 (thousand), 700 paid after the 4D discount
+            var page = Choose(root, 1);
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/9", "key:numItems/4", "key:numItems/3", "key:numItems/8", "key:numItems/1");
+            Assert.True(ConfirmAndSend(page).isOk);
+            Assert.Equal("99,300", Field<Text>(root, "myCoin").text);
+            Assert.True(Harness.Tap("DyUIRoot/LotterySendBet/close"));
+            // the draw, 30 s after the bet, pays 1,000 at 3000x; the refresh key shows the balance with the win
+            Assert.True(Harness.RunUntil(() => { Harness.Tap("DyUIRoot/Game40/refershCoin"); Harness.RunUntil(() => false, 1f); return Field<Text>(root, "myCoin").text == "3,099,300"; }, 40f));
+            Assert.Equal("3,099,300", Field<Text>(root, "myCoinS").text);
+            // the bet history: the slip for the period after the three drawn, its line with its win
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/BetList"));
+            var lines = Field<System.Collections.Generic.List<HistoryOneBetItem>>(Object.FindObjectOfType<UIGame40HisBetList>(), "itemBetList");
+            Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[1].itemObj != null, 5f));
+            Assert.EndsWith("-4 " + lines[0].hisBetInfo.date, lines[0].itemObj.transform.Find("TextTitle").GetComponent<Text>().text);
+            Assert.Equal(new[] { "9438", "700", "3,000,000" }, new[] { "txtNumber", "txtPay", "txtStatus" }.Select(t => lines[1].itemObj.transform.Find(t).GetComponent<Text>().text));
+            Assert.True(Harness.Tap("DyUIRoot/LotteryBetList/close"));
+            // the transactions: the slip's row, paid 700 and won 3,000,000
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Transaction"));
+            var row = Field<GameObject[]>(Object.FindObjectOfType<UIGame40HisTrans>(), "obj")[0].GetComponentsInChildren<Text>(true);
+            Assert.True(Harness.RunUntil(() => row.First(t => t.name == "txtBet").text != "", 5f));
+            Assert.Equal(new[] { "700", "3,000,000" }, new[] { "txtBet", "txtWin" }.Select(t => row.First(x => x.name == t).text));
+            // quitting without leaving gives the seat and the table's coins up
+            LMNetManager.CloseWebSocket();
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["lotto"]) == null, 5f));
+            Assert.Equal(3099300, server.Accounts["lotto"].Coins);
         }
         finally
         {
             RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, Keep);
             server.Stop();
         }
     }
@@ -498,27 +487,6 @@ public class LotteryTests
             RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
-    }
-
-    [Fact]
-    public void TheRefreshKeyShowsTheAccountsBalanceAndAQuitGivesTheSeatUp()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            var root = EnterLottery(server, "refresher");
-            // the room opens with the account's coins; the refresh key shows the table's again
-            Assert.Equal(mp.bds(100000), Field<Text>(root, "myCoin").text);
-            server.MemberOf(server.Accounts["refresher"]).jetton = 12345;
-            Assert.True(Harness.Tap("DyUIRoot/Game40/refershCoin"));
-            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(12345), 5f));
-            Assert.Equal(mp.bds(12345), Field<Text>(root, "myCoinS").text);
-            // quitting without leaving gives the seat and the table's coins up
-            LMNetManager.CloseWebSocket();
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["refresher"]) == null, 5f));
-            Assert.Equal(12345, server.Accounts["refresher"].Coins);
-        }
-        finally { server.Stop(); }
     }
 
     [Fact]
