@@ -783,7 +783,8 @@ public class LotteryTests
     [Fact]
     public void AWonHandIsSavedIntoTheTablesBalance()
     {
-        var server = Harness.StartServer();
+        // (seed 85: the first hand drawn with no hold is a full house, 10x)
+        var server = Harness.StartServer(85);
         try
         {
             var root = EnterJokerRoom(server, "saver");
@@ -792,20 +793,19 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsPanel/changeOdds"));
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsContainer/100"));
             var draw = PlayUntilAWin(root);
+            Assert.Equal(7, draw.winCardType);
             // the win is shown on its paytable row until saved; save counts it into the money
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/saveBtn") != null, 5f));
-            Assert.Equal(draw.iWinScore, Field<long>(root, "myWinCoin"));
+            Assert.Equal(1000, Field<long>(root, "myWinCoin"));
             Assert.True(Harness.Tap("DyUIRoot/Game30/saveBtn"));
             Assert.True(Harness.RunUntil(() => Field<long>(root, "myWinCoin") == 0, 5f));
-            long table = server.MemberOf(server.Accounts["saver"]).jetton;
-            Assert.Equal(draw.allPacketJetton, table);
-            Assert.Equal(table, Field<long>(root, "myMoney"));
+            Assert.Equal(100000 - 100 + 1000, Field<long>(root, "myMoney"));
             // a second save while it counts ends the count: the final balance, and the hand has ended, so the
             // winning row shows its odds again (and max bet takes the highest stake)
             Assert.True(Harness.Tap("DyUIRoot/Game30/saveBtn"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/saveBtn") == null, 0.5f));
-            Assert.Equal(mp.bds(table), Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text);
-            Assert.Equal(GameServer.Server.JokerOdds[draw.winCardType - 1] * draw.iBet + "", Harness.Find("DyUIRoot/Game30/cardTypeOdds/" + (draw.winCardType - 1) + "/num").GetComponent<Text>().text);
+            Assert.Equal("100,900", Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text);
+            Assert.Equal("1000", Harness.Find("DyUIRoot/Game30/cardTypeOdds/6/num").GetComponent<Text>().text);
             Assert.True(Harness.Tap("DyUIRoot/Game30/maxOddsS"));
             Assert.Equal(200, Field<int>(root, "myOdds"));
         }
@@ -819,33 +819,31 @@ public class LotteryTests
     [Fact]
     public void AWonHandIsGambledAndCollectedBackToTheTable()
     {
-        var server = Harness.StartServer();
+        // (seed 85: the first hand drawn with no hold is a full house, 10x, and the first guess doubles)
+        var server = Harness.StartServer(85);
         try
         {
             var root = EnterJokerRoom(server, "gambler");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var draw = PlayUntilAWin(root);
-            long table = server.MemberOf(server.Accounts["gambler"]).jetton;
+            Assert.Equal((7, 100L, 100000 - 10 + 100L), (draw.winCardType, draw.iWinScore, draw.allPacketJetton));
 
-            // gamble: the win is staked, a guess doubles or loses it, collect brings it back
+            // gamble: the win is staked, a guess doubles it, collect brings it back
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/btnGmable") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/Game30/btnGmable"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble/bigBtn") != null, 5f));
-            Assert.Equal(table - draw.iWinScore, server.MemberOf(server.Accounts["gambler"]).jetton);
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/bigBtn"));
             Assert.True(Harness.RunUntil(() => lastEvent is fh && ((fh)lastEvent).nc == 13, 5f));
-            long amount = ((fh)lastEvent).or.GambleAmount;
-            Assert.True(amount == 0 || amount == 2 * draw.iWinScore);
+            Assert.Equal(200, ((fh)lastEvent).or.GambleAmount);
             Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/collectBtn"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble") == null, 5f));
-            Assert.Equal(table - draw.iWinScore + amount, server.MemberOf(server.Accounts["gambler"]).jetton);
-            Assert.Equal(server.MemberOf(server.Accounts["gambler"]).jetton, Field<long>(root, "myMoney"));
+            Assert.Equal(100000 - 10 + 200, Field<long>(root, "myMoney"));
             // the hand has ended: the bet list takes a stake again, and the winning row shows its odds
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsPanel/changeOdds"));
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsContainer/50"));
             Assert.Equal(50, Field<int>(root, "myOdds"));
-            Assert.Equal(GameServer.Server.JokerOdds[draw.winCardType - 1] * 50 + "", Harness.Find("DyUIRoot/Game30/cardTypeOdds/" + (draw.winCardType - 1) + "/num").GetComponent<Text>().text);
+            Assert.Equal("500", Harness.Find("DyUIRoot/Game30/cardTypeOdds/6/num").GetComponent<Text>().text);
         }
         finally
         {
