@@ -199,56 +199,48 @@ public class CardsBBandarTests
         finally { server.Stop(); }
     }
 
+    static string Text(string path) => Harness.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+
     [Fact]
-    public void BandarLowChipsTipClosesWithTheTable()
+    public void BandarTableDealsWithNoBetTipsUnderTheMinimumTakesChipsAddedAndTheTipClosesWithTheTable()
     {
         var server = Harness.StartServer();
         try
         {
-            const string table = "DyUIRoot/Game8/", buy = "DyUIRoot/BandarBuy/";
-            EnterTable(server, "tip8", "8");
+            string table = "DyUIRoot/Game8/", mine = table + "tab8/2/", buy = "DyUIRoot/BandarBuy/", stakes = "DyUIRoot/BandarStakes/mBetBtn";
+            EnterTable(server, "bandarclock", "8");
             // a buy-in of the table's minimum (1,000) typed on the keypad, then a bet: the chips left are below the minimum
-            Assert.True(Harness.Tap(table + "tab8/2/imgSit"));
+            Assert.True(Harness.Tap(mine + "imgSit"));
             Assert.True(Harness.RunUntil(() => Harness.Find(buy + "mShowInputBtn") != null, 5f));
             Assert.True(Harness.Tap(buy + "mShowInputBtn"));
             foreach (char digit in "1000") Assert.True(Harness.Tap(buy + "mInputNumPage/mNumberButton/" + digit));
             Assert.True(Harness.Tap(buy + "mInputNumPage/mOkBtn"));
             Assert.True(Harness.Tap(buy + "mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarStakes/mBetBtn") != null, 5f));
-            Assert.True(Harness.Tap("DyUIRoot/BandarStakes/mBetBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(stakes) != null, 5f));
+            Assert.True(Harness.Tap(stakes));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarTip") != null, 5f));
             // the table's lobby button leaves at the round's end: the tip closes with the table
             Assert.True(Harness.Tap(table + "renRoom"));
             Assert.True(Harness.RunUntilState("CStateHome", 20f));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
             Assert.Null(Harness.Find("DyUIRoot/BandarTip"));
-        }
-        finally { server.Stop(); }
-    }
-
-    static string Text(string path) => Harness.Find(path).GetComponent<UnityEngine.UI.Text>().text;
-
-    [Fact]
-    public void BandarTableDealsWithNoBetTipsUnderTheMinimumAndTakesChipsAdded()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            string table = "DyUIRoot/Game8/", mine = table + "tab8/2/", stakes = "DyUIRoot/BandarStakes/mBetBtn";
-            EnterTable(server, "bandarclock", "8");
-            var me = server.Accounts["bandarclock"];
-            // sits with 2,500 (the buy-in bar at the table's minimum, three steps up)
+            // back at the table (seed 1: that round lost the 1,000), it sits with 2,485 (the buy-in bar at the table's minimum,
+            // three steps of a 200th of the 99,000 coins up)
+            string row = "DyUIRoot/BandarDaDuRoomPage/mRoomItemParent/081/mPlayItemButton";
+            OpenRoomList("8", row);
+            Assert.True(Harness.Tap(row));
+            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "imgSit") != null, 5f));
             Assert.True(Harness.Tap(mine + "imgSit"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarBuy/mBuyBtn") != null, 5f));
-            Drag("DyUIRoot/BandarBuy/mTakeScrollBar", -3000, 0);
-            for (int i = 0; i < 3; i++) Harness.Tap("DyUIRoot/BandarBuy/mAddBtn");
-            Assert.True(Harness.Tap("DyUIRoot/BandarBuy/mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(me)?.jetton == 2500, 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(buy + "mBuyBtn") != null, 5f));
+            Drag(buy + "mTakeScrollBar", -3000, 0);
+            for (int i = 0; i < 3; i++) Harness.Tap(buy + "mAddBtn");
+            Assert.True(Harness.Tap(buy + "mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "playerJetton")?.GetComponent<UnityEngine.UI.Text>().text == "2,485", 5f));
             // the sit-down opens a round; left without a bet, the next one opens by the table's clock
             Assert.True(Harness.RunUntil(() => Harness.Find(stakes) != null, 5f));
             string round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round && Harness.Find(stakes) != null, 16f));
-            // a stake that leaves the minimum on the table opens no low-chips tip
+            // a stake of the minimum leaves the minimum on the table and opens no low-chips tip (the round lost: 1,485 left)
             Assert.True(Harness.Tap(stakes));
             Assert.True(Harness.RunUntil(() => Harness.Find(mine + "sieveNum") != null, 8f));
             Assert.Null(Harness.Find("DyUIRoot/BandarTip"));
@@ -256,19 +248,19 @@ public class CardsBBandarTests
             // shows the coins off the table, and the chips added reach the seat in the table's sequence
             round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round && Harness.Find(stakes) != null, 12f));
+            Assert.Equal("1,485", Text(mine + "playerJetton"));
             Drag("DyUIRoot/BandarStakes/mSlider", 3000, 0);
             Assert.True(Harness.Tap(stakes));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarTip/mAddBtn") != null, 3f));
             Assert.True(Harness.Tap("DyUIRoot/BandarTip/mAddBtn"));
-            Assert.Equal(mp.bds(me.Coins), Text("DyUIRoot/TakeCoinPageForVertical/mAllMoneyText"));
-            long chips = server.MemberOf(me).jetton, off = me.Coins;
+            Assert.Equal("96,515", Text("DyUIRoot/TakeCoinPageForVertical/mAllMoneyText"));
             // (once the seat's chips have settled and the page is up)
             UnityEngine.EngineLoop.Run(0.6f);
             Assert.True(Harness.Tap("DyUIRoot/TakeCoinPageForVertical/mBuyBtn"));
-            // the seat shows its chips less the stake in play; the round's result is paid from all of them
-            Assert.True(Harness.RunUntil(() => me.Coins == 0 && Text(mine + "playerJetton") == mp.bds(off), 3f));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(me).jetton != chips + off, 10f));
-            Assert.Contains(server.MemberOf(me).jetton - off, new[] { 0, chips * 2 - chips / 20 });
+            // the seat shows its chips less the stake in play; the round's result is paid from all of them:
+            // the stake of 1,485 won, less the 5% fee (74)
+            Assert.True(Harness.RunUntil(() => Text(mine + "playerJetton") == "96,515", 3f));
+            Assert.True(Harness.RunUntil(() => Text(mine + "playerJetton") == "99,411", 10f));
             Assert.NotEqual(-1, UIGame8Root.GetInstance().GetLogicSeq());
         }
         finally { server.Stop(); }
