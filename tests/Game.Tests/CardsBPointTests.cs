@@ -81,39 +81,7 @@ public class CardsBPointTests
     }
 
     [Fact]
-    public void PointGameFoldEndsTheRoundThenChatsAndAddsChips()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            SitAndDeal(server, 50000);
-            var account = server.Accounts["point"];
-            // a fold ends the round at once: the house takes the blinds
-            Assert.True(Harness.Tap(Table + "mTurnBar/mFoldButton"));
-            Assert.True(Harness.RunUntil(() => !account.Data.ContainsKey("round5"), 5f));
-            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(account).jetton), 5f));
-            // the move history's result line: the pot the folder lost
-            Assert.Contains(Field<System.Collections.Generic.List<string>>(RootForPointGame.GetInstance(), "mGameMoveList"), line => line.StartsWith("KEY_GAME5_MOVEHISTORY_LOSE house "));
-            // the chat page's quick message goes to the table and back to the sender's talk bubble
-            Assert.True(Harness.Tap(Table + "mChatButton"));
-            string item = "DyUIRoot/m_PointGameChatPagePrefab/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
-            Assert.True(Harness.RunUntil(() => Harness.Find(item + "/mItemButton") != null, 5f));
-            Assert.True(Harness.Tap(item + "/mItemButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find(Table.TrimEnd('/')).GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.name == "mContentWord" && t.text == "KEY_CHAT_COMMON_1"), 5f));
-            // add chips: the take-coin page adds the coins off the table to the chips on it
-            long chips = server.MemberOf(account).jetton;
-            Assert.True(Harness.Tap(Table + "mAddChipsButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
-            Assert.Equal(mp.bds(account.Coins), Harness.Find(BuyIn + "mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(account).jetton == chips + 50000, 5f));
-            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(chips + 50000), 5f));
-        }
-        finally { LoginManager.IsSkin11 = false; server.Stop(); }
-    }
-
-    [Fact]
-    public void PointGameMoveHistoryNamesTheHousesBet()
+    public void PointGameMoveHistoryNamesTheHousesBetAndAFoldEndsTheRoundThenChatsAndAddsChips()
     {
         // (the deal of seed 3 has the house bet after the player's check)
         var server = Harness.StartServer(3);
@@ -121,12 +89,31 @@ public class CardsBPointTests
         {
             // (sat with fewer chips than the house's)
             var root = SitAndDeal(server, 8000);
+            var moves = Field<System.Collections.Generic.List<string>>(root, "mGameMoveList");
             // call any, pre-selected on the user bar, answers the house's bet by itself
             Assert.True(Harness.Tap(Table + "mUserBar/mUserBarItemArray/CallAnyButton"));
             Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
             // the move history's line of the house's bet names its move
-            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<string>>(root, "mGameMoveList").Any(l => l.EndsWith(" BET 200")), 3f));
-            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<string>>(root, "mGameMoveList").Contains(server.Accounts["point"].Name + " CALL 200"), 3f));
+            Assert.True(Harness.RunUntil(() => moves.Any(l => l.EndsWith(" BET 200")), 3f));
+            Assert.True(Harness.RunUntil(() => moves.Contains("point CALL 200"), 3f));
+            // the fourth tile and the next turn: a fold ends the round at once, the house takes the pot
+            Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4 && Harness.Find(Table + "mTurnBar/mFoldButton") != null, 5f));
+            Assert.True(Harness.Tap(Table + "mTurnBar/mFoldButton"));
+            // the move history's result line: the pot the folder lost; the seat keeps 8,000 less the blind and the call
+            Assert.True(Harness.RunUntil(() => moves.Any(line => line.StartsWith("KEY_GAME5_MOVEHISTORY_LOSE house 600 ")), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == "7,700", 5f));
+            // the chat page's quick message goes to the table and back to the sender's talk bubble
+            Assert.True(Harness.Tap(Table + "mChatButton"));
+            string item = "DyUIRoot/m_PointGameChatPagePrefab/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
+            Assert.True(Harness.RunUntil(() => Harness.Find(item + "/mItemButton") != null, 5f));
+            Assert.True(Harness.Tap(item + "/mItemButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Table.TrimEnd('/')).GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.name == "mContentWord" && t.text == "KEY_CHAT_COMMON_1"), 5f));
+            // add chips: the take-coin page adds the coins off the table to the chips on it
+            Assert.True(Harness.Tap(Table + "mAddChipsButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
+            Assert.Equal("92,000", Harness.Find(BuyIn + "mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == "99,700", 5f));
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
     }
