@@ -496,18 +496,19 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "poor");
-            server.MemberOf(server.Accounts["poor"]).jetton = 500;
-            root.curGameId = 1;
-            root.speace4D = 1;
-            root.curCountryId = 1;
-            // 1 (thousand) on a 4D number costs 700 after the discount: more than the 500 held
-            foreach (var (number, reason) in new[] { ("1234", "Not enough coins"), ("", "Empty number") })
-            {
-                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], number, "1", 1) } };
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
-                Assert.True(Harness.RunUntil(() => Harness.Shows(reason), 5f));
-            }
-            Assert.Equal(500, Coins(server, "poor"));
+            var page = Choose(root, 1);
+            // a stake keyed on the second row with no number: the page names the line and sends nothing
+            TapOn(page, "rowItem/1/ButtonBet", "key:numItems/1", "key:confirm");
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Line 2 has the wrong type"), 3f));
+            TapOn(page, "key:delete");
+            // two 4D lines of 100 (thousand) cost 140,000 after the discount: more than the 100,000 held
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/1", "key:numItems/2", "key:numItems/3", "key:numItems/4", "key:numItems/1", "key:numItems/0", "key:numItems/0", "key:AddSlip");
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/5", "key:numItems/6", "key:numItems/7", "key:numItems/8", "key:numItems/1", "key:numItems/0", "key:numItems/0", "key:confirm");
+            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Not enough coins"), 5f));
+            Assert.True(Harness.Tap("DyUIRoot/Game40/refershCoin"));
+            Harness.RunUntil(() => false, 0.5f);
+            Assert.Equal("100,000", Field<Text>(root, "myCoin").text);
         }
         finally { server.Stop(); }
     }
