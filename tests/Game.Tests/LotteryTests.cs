@@ -521,50 +521,46 @@ public class LotteryTests
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("shell", "secret"));
-            // the lobby's lottery item opens the shell, which enters the room
+            // the lobby's lottery item opens the shell, which enters the room; a 4D slip of 4321 at 1 (thousand) is sent
             TapTile("40", "DyUIRoot/LotteryPage");
-            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 10f));
+            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null && Field<System.Collections.Generic.List<int>>(UIGame40Root.GetInstance(), "record").Count > 0, 10f));
             var root = UIGame40Root.GetInstance();
-            root.curGameId = 1;
-            root.speace4D = 1;
-            long coins = Coins(server, "shell");
-            foreach (int country in new[] { 1, 2, 3 })
-            {
-                root.curCountryId = country;
-                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "4321", "1", 1) } };
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
-                coins -= 700;
-                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins), 5f));
-            }
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            var page = Choose(root, 1);
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/4", "key:numItems/3", "key:numItems/2", "key:numItems/1", "key:numItems/1");
+            Assert.True(ConfirmAndSend(page).isOk);
+            Assert.True(Harness.Tap("DyUIRoot/LotterySendBet/close"));
             // transactions of every country: one row a slip
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Transaction"));
             var trans = Object.FindObjectOfType<UIGame40HisTrans>();
             var rows = Field<GameObject[]>(trans, "obj");
-            Assert.True(Harness.RunUntil(() => !rows[3].activeSelf, 5f));
-            Assert.True(rows[2].activeSelf);
-            Assert.Equal(mp.bds(700), rows[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtBet").text);
+            Assert.True(Harness.RunUntil(() => !rows[1].activeSelf, 5f));
+            Assert.True(rows[0].activeSelf);
+            Assert.Equal("700", rows[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtBet").text);
             Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
             mn.bas(mn.wg);
-            // bet history: the first country's slip (its title, its line, its totals), then the country picked
+            // bet history: the first country's slip (its title, its line, its totals); the second country picked has none
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/BetList"));
             var bets = Object.FindObjectOfType<UIGame40HisBetList>();
             var lines = Field<System.Collections.Generic.List<HistoryOneBetItem>>(bets, "itemBetList");
             Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[0].hisBetInfo.pa == 1, 5f));
-            Field<Dropdown>(bets, PlayerPrefs.GetInt("Screen") == 1 ? "dpCountry" : "dpCountryS").value = 1;
-            Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[0].hisBetInfo.pa == 2, 5f));
             Assert.Equal(700, lines[0].hisBetInfo.btq);
+            Field<Dropdown>(bets, PlayerPrefs.GetInt("Screen") == 1 ? "dpCountry" : "dpCountryS").value = 1;
+            Assert.True(Harness.RunUntil(() => lines.Count == 0, 5f));
+            Harness.RunUntil(() => false, 0.5f);
+            Assert.Empty(lines);
             mn.bas(mn.wa);
             // winning numbers: the draws of the first country, newest first
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Number"));
             var numbers = Object.FindObjectOfType<UIGame40LotteryNumber>();
             var draws = Field<GameObject[]>(numbers, "obj");
             Assert.True(Harness.RunUntil(() => draws[0].GetComponent<NumberItem>().data != null && !draws[3].activeSelf, 5f));
+            // (seed 1: the third draw is 4327)
             Assert.Equal("3", draws[0].GetComponent<NumberItem>().data.periode);
-            var newest = draws[0].GetComponent<NumberItem>().data;
-            Assert.Equal(newest.number1st, draws[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtNumber").text);
+            Assert.Equal("4327", draws[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtNumber").text);
             // the row opens the draw's categories, and its winners as the server counts them
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnData").gameObject));
-            Assert.True(Harness.RunUntil(() => Harness.Shows("Number:" + newest.number1st), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Number:4327"), 5f));
             mn.bas(mn.we);
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnWinners").gameObject));
             Assert.True(Harness.RunUntil(() => Harness.Shows("INDOLOTERE 11.30-3 Winner"), 5f));
@@ -573,9 +569,13 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Exit"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
             Assert.Null(server.RoomOf(server.Accounts["shell"]));
-            Assert.Equal(coins, server.Accounts["shell"].Coins);
+            Assert.Equal(99300, server.Accounts["shell"].Coins);
         }
-        finally { server.Stop(); }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
     }
 
     [Fact]
