@@ -79,12 +79,13 @@ public class CardsBBandarTests
     }
 
     [Theory]
-    [InlineData("8", "tab8", "BandarBuy", "BandarStakes")]
-    [InlineData("9", "tab9", "BandarQBuy", "BandarQStakes")]
-    [InlineData("10", "tab9", "BandarADuQBuy", "BandarADuQStakes")]
-    [InlineData("11", "tab9", "SaKongBuy", "SaKongStakes")]
-    public void BandarTableSitsBetsRebetsAndStands(string gameId, string seats, string buyPage, string stakesPage)
+    [InlineData("8", "tab8", "BandarBuy", "BandarStakes", "10,000", 80000)]
+    [InlineData("9", "tab9", "BandarQBuy", "BandarQStakes", "10,000", 99500)]
+    [InlineData("10", "tab9", "BandarADuQBuy", "BandarADuQStakes", "10,000", 99500)]
+    [InlineData("11", "tab9", "SaKongBuy", "SaKongStakes", "-9,500", 119000)]
+    public void BandarTableSitsBetsRebetsAndStands(string gameId, string seats, string buyPage, string stakesPage, string houseWin, long coinsAfter)
     {
+        // (seed 1 deals the hands: the first round's house win, the coins after the rebet's round)
         var server = Harness.StartServer();
         try
         {
@@ -115,10 +116,8 @@ public class CardsBBandarTests
                 UnityEngine.EngineLoop.Tick();
                 UnityEngine.EventSystems.EventSystem.Release(finger);
                 Harness.Tap(dice);
-                object hand = me.Data["bandar8"];
-                Assert.True(Harness.RunUntil(() => (int)hand.GetType().GetField("Phase").GetValue(hand) == 3, 1f));
-                // the dice show their points on the own seat
-                Assert.True(Harness.RunUntil(() => Harness.Find(mine + "sieveNum") != null, 8f));
+                // the dice show their points on the own seat, their turn (2 s) after the press, not after the dealing time (3 s) too
+                Assert.True(Harness.RunUntil(() => Harness.Find(mine + "sieveNum") != null, 4f));
             }
             else if (gameId == "11")
             {
@@ -144,18 +143,15 @@ public class CardsBBandarTests
             }
             // rebet: the next round bets the same stake by itself
             Assert.True(Harness.Tap(table + "sameGame"));
-            // the result: the winner's seat (the player's or the house's) shows its win
-            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "winOrLoss/Text") != null || Harness.Find(table + seats + "/0/winOrLoss/Text") != null, 12f));
-            long afterFirst = server.MemberOf(me).jetton;
-            Assert.Contains(afterFirst - 100000, new long[] { -10000, 9500 });
-            Assert.True(server.RoomOf(me).Members.Find(m => m.chair == 0).jetton >= 0);
+            // the result: the house's seat shows what it won (the stake of 10,000) or paid (the stake less the 5% fee)
+            Assert.True(Harness.RunUntil(() => Harness.Find(table + seats + "/0/winOrLoss/Text")?.GetComponent<UnityEngine.UI.Text>().text == houseWin, 12f));
             // the next round (its number shown) opens with the rebet in it
             string round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round, 8f));
             // stand, asked in a round dealt, stands the player up at its end: the chips, the rebet's stake won or lost, go back to the coins
             Assert.True(Harness.Tap(table + "standUp"));
             Assert.True(Harness.RunUntil(() => server.MemberOf(me).chair == -1, 20f));
-            Assert.Contains(me.Coins - afterFirst, new long[] { -10000, 9500 });
+            Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().bxj().coin == coinsAfter, 3f));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NetTipsPage") == null, 3f));
             // back to lobby: the table's lobby button takes the player out of the room and back to the lobby
             Assert.True(Harness.Tap(table + "renRoom"));
