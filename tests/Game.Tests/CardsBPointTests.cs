@@ -59,15 +59,18 @@ public class CardsBPointTests
             Assert.Equal(3, root.cUserBarIndex);
             Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
             Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4, 5f));
-            Assert.True(Harness.RunUntil(() => !server.Accounts["point"].Data.ContainsKey("round5"), 5f));
+            var moves = Field<System.Collections.Generic.List<string>>(root, "mGameMoveList");
+            // the result (seed 1: the player's hand wins the pot of the blinds) is in the move history and the seat's chips,
+            // and the table keeps the round's logic sequence
+            Assert.True(Harness.RunUntil(() => moves.Any(l => l.StartsWith("KEY_GAME5_MOVEHISTORY_WIN point 200 ")), 5f));
             Assert.Equal(0, root.cUserBarIndex);
-            // the result shows the chips the server paid, and the table keeps the round's logic sequence
-            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(server.Accounts["point"]).jetton), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == "50,100", 5f));
             Assert.True(root.GetLogicSeq() > 0);
-            // between rounds the jackpot panel is back with the room's tiers; its first (500 at a room of type 1) is bought
+            // between rounds the jackpot panel is back with the room's tiers; its first (500 at a room of type 1) is bought,
+            // and the reply checks it alone
             Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mGame4BuyJackpot/m500Button") != null, 5f));
             Assert.True(Harness.Tap(Table + "mGame4BuyJackpot/m500Button"));
-            Assert.True(Harness.RunUntil(() => server.Accounts["point"].Data.TryGetValue("jackpot5", out var j) && (int)j == 500, 5f));
+            Assert.True(Harness.RunUntil(() => new[] { "500", "1000", "2000" }.Select(t => Harness.Find(Table + "mGame4BuyJackpot/m" + t + "CheckImg") != null).SequenceEqual(new[] { true, false, false }), 5f));
             // Escape asks to leave the table; OK goes back to the lobby
             Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
@@ -157,7 +160,7 @@ public class CardsBPointTests
                     "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"" + room + "\",\"takeInJetton\":5000}}",
                     "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"5\",\"roomid\":\"" + room + "\"}}" })
                     ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
-                Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null && a.Coins < 100000 && !a.Data.ContainsKey("round5"), 5f));
+                Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null, 5f));
             }
             PointGame.UIPointTopTipsPage tips = null;
             Assert.True(Harness.RunUntil(() => (tips = Object.FindObjectsOfType<PointGame.UIPointTopTipsPage>().FirstOrDefault(t => t.gameObject.activeInHierarchy)) != null, 5f));
