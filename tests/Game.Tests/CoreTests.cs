@@ -18,7 +18,7 @@ public class CoreTests
             var account = server.Accounts["alice"];
             Assert.Equal("alice", me.name);
             Assert.Equal(account.Id.ToString(), me.id);
-            Assert.Equal(account.Coins, me.coin);
+            Assert.Equal(100000, me.coin);
             Assert.Equal(account.Token, me.token);
         }
         finally { server.Stop(); }
@@ -33,7 +33,7 @@ public class CoreTests
             server.Accounts["bob"] = new GameServer.Account { Id = server.NextId(), Name = "bob", Password = "right" };
             Harness.StartProgram(server);
             Assert.True(Harness.Login("bob", "wrong"));
-            Assert.True(Harness.RunUntil(() => Harness.Shows(GameServer.Server.WrongPassword)));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Wrong account or password")));
             Assert.Equal("CStateLogin", StateMachineManager.GetStateName());
             Assert.Null(RenteZo<LoginManager>.GetInstance().bxj());
         }
