@@ -79,12 +79,13 @@ public class CardsBBandarTests
     }
 
     [Theory]
-    [InlineData("8", "tab8", "BandarBuy", "BandarStakes")]
-    [InlineData("9", "tab9", "BandarQBuy", "BandarQStakes")]
-    [InlineData("10", "tab9", "BandarADuQBuy", "BandarADuQStakes")]
-    [InlineData("11", "tab9", "SaKongBuy", "SaKongStakes")]
-    public void BandarTableSitsBetsRebetsAndStands(string gameId, string seats, string buyPage, string stakesPage)
+    [InlineData("8", "tab8", "BandarBuy", "BandarStakes", "10,000", 80000)]
+    [InlineData("9", "tab9", "BandarQBuy", "BandarQStakes", "10,000", 99500)]
+    [InlineData("10", "tab9", "BandarADuQBuy", "BandarADuQStakes", "10,000", 99500)]
+    [InlineData("11", "tab9", "SaKongBuy", "SaKongStakes", "-9,500", 119000)]
+    public void BandarTableSitsBetsRebetsAndStands(string gameId, string seats, string buyPage, string stakesPage, string houseWin, long coinsAfter)
     {
+        // (seed 1 deals the hands: the first round's house win, the coins after the rebet's round)
         var server = Harness.StartServer();
         try
         {
@@ -115,10 +116,8 @@ public class CardsBBandarTests
                 UnityEngine.EngineLoop.Tick();
                 UnityEngine.EventSystems.EventSystem.Release(finger);
                 Harness.Tap(dice);
-                object hand = me.Data["bandar8"];
-                Assert.True(Harness.RunUntil(() => (int)hand.GetType().GetField("Phase").GetValue(hand) == 3, 1f));
-                // the dice show their points on the own seat
-                Assert.True(Harness.RunUntil(() => Harness.Find(mine + "sieveNum") != null, 8f));
+                // the dice show their points on the own seat, their turn (2 s) after the press, not after the dealing time (3 s) too
+                Assert.True(Harness.RunUntil(() => Harness.Find(mine + "sieveNum") != null, 4f));
             }
             else if (gameId == "11")
             {
@@ -144,18 +143,15 @@ public class CardsBBandarTests
             }
             // rebet: the next round bets the same stake by itself
             Assert.True(Harness.Tap(table + "sameGame"));
-            // the result: the winner's seat (the player's or the house's) shows its win
-            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "winOrLoss/Text") != null || Harness.Find(table + seats + "/0/winOrLoss/Text") != null, 12f));
-            long afterFirst = server.MemberOf(me).jetton;
-            Assert.Contains(afterFirst - 100000, new long[] { -10000, 9500 });
-            Assert.True(server.RoomOf(me).Members.Find(m => m.chair == 0).jetton >= 0);
+            // the result: the house's seat shows what it won (the stake of 10,000) or paid (the stake less the 5% fee)
+            Assert.True(Harness.RunUntil(() => Harness.Find(table + seats + "/0/winOrLoss/Text")?.GetComponent<UnityEngine.UI.Text>().text == houseWin, 12f));
             // the next round (its number shown) opens with the rebet in it
             string round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round, 8f));
             // stand, asked in a round dealt, stands the player up at its end: the chips, the rebet's stake won or lost, go back to the coins
             Assert.True(Harness.Tap(table + "standUp"));
             Assert.True(Harness.RunUntil(() => server.MemberOf(me).chair == -1, 20f));
-            Assert.Contains(me.Coins - afterFirst, new long[] { -10000, 9500 });
+            Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().bxj().coin == coinsAfter, 3f));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NetTipsPage") == null, 3f));
             // back to lobby: the table's lobby button takes the player out of the room and back to the lobby
             Assert.True(Harness.Tap(table + "renRoom"));
@@ -199,56 +195,48 @@ public class CardsBBandarTests
         finally { server.Stop(); }
     }
 
+    static string Text(string path) => Harness.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+
     [Fact]
-    public void BandarLowChipsTipClosesWithTheTable()
+    public void BandarTableDealsWithNoBetTipsUnderTheMinimumTakesChipsAddedAndTheTipClosesWithTheTable()
     {
         var server = Harness.StartServer();
         try
         {
-            const string table = "DyUIRoot/Game8/", buy = "DyUIRoot/BandarBuy/";
-            EnterTable(server, "tip8", "8");
+            string table = "DyUIRoot/Game8/", mine = table + "tab8/2/", buy = "DyUIRoot/BandarBuy/", stakes = "DyUIRoot/BandarStakes/mBetBtn";
+            EnterTable(server, "bandarclock", "8");
             // a buy-in of the table's minimum (1,000) typed on the keypad, then a bet: the chips left are below the minimum
-            Assert.True(Harness.Tap(table + "tab8/2/imgSit"));
+            Assert.True(Harness.Tap(mine + "imgSit"));
             Assert.True(Harness.RunUntil(() => Harness.Find(buy + "mShowInputBtn") != null, 5f));
             Assert.True(Harness.Tap(buy + "mShowInputBtn"));
             foreach (char digit in "1000") Assert.True(Harness.Tap(buy + "mInputNumPage/mNumberButton/" + digit));
             Assert.True(Harness.Tap(buy + "mInputNumPage/mOkBtn"));
             Assert.True(Harness.Tap(buy + "mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarStakes/mBetBtn") != null, 5f));
-            Assert.True(Harness.Tap("DyUIRoot/BandarStakes/mBetBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(stakes) != null, 5f));
+            Assert.True(Harness.Tap(stakes));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarTip") != null, 5f));
             // the table's lobby button leaves at the round's end: the tip closes with the table
             Assert.True(Harness.Tap(table + "renRoom"));
             Assert.True(Harness.RunUntilState("CStateHome", 20f));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
             Assert.Null(Harness.Find("DyUIRoot/BandarTip"));
-        }
-        finally { server.Stop(); }
-    }
-
-    static string Text(string path) => Harness.Find(path).GetComponent<UnityEngine.UI.Text>().text;
-
-    [Fact]
-    public void BandarTableDealsWithNoBetTipsUnderTheMinimumAndTakesChipsAdded()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            string table = "DyUIRoot/Game8/", mine = table + "tab8/2/", stakes = "DyUIRoot/BandarStakes/mBetBtn";
-            EnterTable(server, "bandarclock", "8");
-            var me = server.Accounts["bandarclock"];
-            // sits with 2,500 (the buy-in bar at the table's minimum, three steps up)
+            // back at the table (seed 1: that round lost the 1,000), it sits with 2,485 (the buy-in bar at the table's minimum,
+            // three steps of a 200th of the 99,000 coins up)
+            string row = "DyUIRoot/BandarDaDuRoomPage/mRoomItemParent/081/mPlayItemButton";
+            OpenRoomList("8", row);
+            Assert.True(Harness.Tap(row));
+            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "imgSit") != null, 5f));
             Assert.True(Harness.Tap(mine + "imgSit"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarBuy/mBuyBtn") != null, 5f));
-            Drag("DyUIRoot/BandarBuy/mTakeScrollBar", -3000, 0);
-            for (int i = 0; i < 3; i++) Harness.Tap("DyUIRoot/BandarBuy/mAddBtn");
-            Assert.True(Harness.Tap("DyUIRoot/BandarBuy/mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(me)?.jetton == 2500, 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(buy + "mBuyBtn") != null, 5f));
+            Drag(buy + "mTakeScrollBar", -3000, 0);
+            for (int i = 0; i < 3; i++) Harness.Tap(buy + "mAddBtn");
+            Assert.True(Harness.Tap(buy + "mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "playerJetton")?.GetComponent<UnityEngine.UI.Text>().text == "2,485", 5f));
             // the sit-down opens a round; left without a bet, the next one opens by the table's clock
             Assert.True(Harness.RunUntil(() => Harness.Find(stakes) != null, 5f));
             string round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round && Harness.Find(stakes) != null, 16f));
-            // a stake that leaves the minimum on the table opens no low-chips tip
+            // a stake of the minimum leaves the minimum on the table and opens no low-chips tip (the round lost: 1,485 left)
             Assert.True(Harness.Tap(stakes));
             Assert.True(Harness.RunUntil(() => Harness.Find(mine + "sieveNum") != null, 8f));
             Assert.Null(Harness.Find("DyUIRoot/BandarTip"));
@@ -256,19 +244,19 @@ public class CardsBBandarTests
             // shows the coins off the table, and the chips added reach the seat in the table's sequence
             round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round && Harness.Find(stakes) != null, 12f));
+            Assert.Equal("1,485", Text(mine + "playerJetton"));
             Drag("DyUIRoot/BandarStakes/mSlider", 3000, 0);
             Assert.True(Harness.Tap(stakes));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BandarTip/mAddBtn") != null, 3f));
             Assert.True(Harness.Tap("DyUIRoot/BandarTip/mAddBtn"));
-            Assert.Equal(mp.bds(me.Coins), Text("DyUIRoot/TakeCoinPageForVertical/mAllMoneyText"));
-            long chips = server.MemberOf(me).jetton, off = me.Coins;
+            Assert.Equal("96,515", Text("DyUIRoot/TakeCoinPageForVertical/mAllMoneyText"));
             // (once the seat's chips have settled and the page is up)
             UnityEngine.EngineLoop.Run(0.6f);
             Assert.True(Harness.Tap("DyUIRoot/TakeCoinPageForVertical/mBuyBtn"));
-            // the seat shows its chips less the stake in play; the round's result is paid from all of them
-            Assert.True(Harness.RunUntil(() => me.Coins == 0 && Text(mine + "playerJetton") == mp.bds(off), 3f));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(me).jetton != chips + off, 10f));
-            Assert.Contains(server.MemberOf(me).jetton - off, new[] { 0, chips * 2 - chips / 20 });
+            // the seat shows its chips less the stake in play; the round's result is paid from all of them:
+            // the stake of 1,485 won, less the 5% fee (74)
+            Assert.True(Harness.RunUntil(() => Text(mine + "playerJetton") == "96,515", 3f));
+            Assert.True(Harness.RunUntil(() => Text(mine + "playerJetton") == "99,411", 10f));
             Assert.NotEqual(-1, UIGame8Root.GetInstance().GetLogicSeq());
         }
         finally { server.Stop(); }

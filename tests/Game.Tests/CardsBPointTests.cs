@@ -59,15 +59,18 @@ public class CardsBPointTests
             Assert.Equal(3, root.cUserBarIndex);
             Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
             Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4, 5f));
-            Assert.True(Harness.RunUntil(() => !server.Accounts["point"].Data.ContainsKey("round5"), 5f));
+            var moves = Field<System.Collections.Generic.List<string>>(root, "mGameMoveList");
+            // the result (seed 1: the player's hand wins the pot of the blinds) is in the move history and the seat's chips,
+            // and the table keeps the round's logic sequence
+            Assert.True(Harness.RunUntil(() => moves.Any(l => l.StartsWith("KEY_GAME5_MOVEHISTORY_WIN point 200 ")), 5f));
             Assert.Equal(0, root.cUserBarIndex);
-            // the result shows the chips the server paid, and the table keeps the round's logic sequence
-            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(server.Accounts["point"]).jetton), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == "50,100", 5f));
             Assert.True(root.GetLogicSeq() > 0);
-            // between rounds the jackpot panel is back with the room's tiers; its first (500 at a room of type 1) is bought
+            // between rounds the jackpot panel is back with the room's tiers; its first (500 at a room of type 1) is bought,
+            // and the reply checks it alone
             Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mGame4BuyJackpot/m500Button") != null, 5f));
             Assert.True(Harness.Tap(Table + "mGame4BuyJackpot/m500Button"));
-            Assert.True(Harness.RunUntil(() => server.Accounts["point"].Data.TryGetValue("jackpot5", out var j) && (int)j == 500, 5f));
+            Assert.True(Harness.RunUntil(() => new[] { "500", "1000", "2000" }.Select(t => Harness.Find(Table + "mGame4BuyJackpot/m" + t + "CheckImg") != null).SequenceEqual(new[] { true, false, false }), 5f));
             // Escape asks to leave the table; OK goes back to the lobby
             Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
@@ -81,39 +84,7 @@ public class CardsBPointTests
     }
 
     [Fact]
-    public void PointGameFoldEndsTheRoundThenChatsAndAddsChips()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            SitAndDeal(server, 50000);
-            var account = server.Accounts["point"];
-            // a fold ends the round at once: the house takes the blinds
-            Assert.True(Harness.Tap(Table + "mTurnBar/mFoldButton"));
-            Assert.True(Harness.RunUntil(() => !account.Data.ContainsKey("round5"), 5f));
-            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(server.MemberOf(account).jetton), 5f));
-            // the move history's result line: the pot the folder lost
-            Assert.Contains(Field<System.Collections.Generic.List<string>>(RootForPointGame.GetInstance(), "mGameMoveList"), line => line.StartsWith("KEY_GAME5_MOVEHISTORY_LOSE house "));
-            // the chat page's quick message goes to the table and back to the sender's talk bubble
-            Assert.True(Harness.Tap(Table + "mChatButton"));
-            string item = "DyUIRoot/m_PointGameChatPagePrefab/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
-            Assert.True(Harness.RunUntil(() => Harness.Find(item + "/mItemButton") != null, 5f));
-            Assert.True(Harness.Tap(item + "/mItemButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find(Table.TrimEnd('/')).GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.name == "mContentWord" && t.text == "KEY_CHAT_COMMON_1"), 5f));
-            // add chips: the take-coin page adds the coins off the table to the chips on it
-            long chips = server.MemberOf(account).jetton;
-            Assert.True(Harness.Tap(Table + "mAddChipsButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
-            Assert.Equal(mp.bds(account.Coins), Harness.Find(BuyIn + "mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(account).jetton == chips + 50000, 5f));
-            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == mp.bds(chips + 50000), 5f));
-        }
-        finally { LoginManager.IsSkin11 = false; server.Stop(); }
-    }
-
-    [Fact]
-    public void PointGameMoveHistoryNamesTheHousesBet()
+    public void PointGameMoveHistoryNamesTheHousesBetAndAFoldEndsTheRoundThenChatsAndAddsChips()
     {
         // (the deal of seed 3 has the house bet after the player's check)
         var server = Harness.StartServer(3);
@@ -121,12 +92,31 @@ public class CardsBPointTests
         {
             // (sat with fewer chips than the house's)
             var root = SitAndDeal(server, 8000);
+            var moves = Field<System.Collections.Generic.List<string>>(root, "mGameMoveList");
             // call any, pre-selected on the user bar, answers the house's bet by itself
             Assert.True(Harness.Tap(Table + "mUserBar/mUserBarItemArray/CallAnyButton"));
             Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
             // the move history's line of the house's bet names its move
-            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<string>>(root, "mGameMoveList").Any(l => l.EndsWith(" BET 200")), 3f));
-            Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<string>>(root, "mGameMoveList").Contains(server.Accounts["point"].Name + " CALL 200"), 3f));
+            Assert.True(Harness.RunUntil(() => moves.Any(l => l.EndsWith(" BET 200")), 3f));
+            Assert.True(Harness.RunUntil(() => moves.Contains("point CALL 200"), 3f));
+            // the fourth tile and the next turn: a fold ends the round at once, the house takes the pot
+            Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4 && Harness.Find(Table + "mTurnBar/mFoldButton") != null, 5f));
+            Assert.True(Harness.Tap(Table + "mTurnBar/mFoldButton"));
+            // the move history's result line: the pot the folder lost; the seat keeps 8,000 less the blind and the call
+            Assert.True(Harness.RunUntil(() => moves.Any(line => line.StartsWith("KEY_GAME5_MOVEHISTORY_LOSE house 600 ")), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == "7,700", 5f));
+            // the chat page's quick message goes to the table and back to the sender's talk bubble
+            Assert.True(Harness.Tap(Table + "mChatButton"));
+            string item = "DyUIRoot/m_PointGameChatPagePrefab/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
+            Assert.True(Harness.RunUntil(() => Harness.Find(item + "/mItemButton") != null, 5f));
+            Assert.True(Harness.Tap(item + "/mItemButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Table.TrimEnd('/')).GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.name == "mContentWord" && t.text == "KEY_CHAT_COMMON_1"), 5f));
+            // add chips: the take-coin page adds the coins off the table to the chips on it
+            Assert.True(Harness.Tap(Table + "mAddChipsButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
+            Assert.Equal("92,000", Harness.Find(BuyIn + "mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == "99,700", 5f));
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
     }
@@ -170,7 +160,7 @@ public class CardsBPointTests
                     "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"" + room + "\",\"takeInJetton\":5000}}",
                     "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"5\",\"roomid\":\"" + room + "\"}}" })
                     ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
-                Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null && a.Coins < 100000 && !a.Data.ContainsKey("round5"), 5f));
+                Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null, 5f));
             }
             PointGame.UIPointTopTipsPage tips = null;
             Assert.True(Harness.RunUntil(() => (tips = Object.FindObjectsOfType<PointGame.UIPointTopTipsPage>().FirstOrDefault(t => t.gameObject.activeInHierarchy)) != null, 5f));

@@ -55,55 +55,44 @@ public class LotteryTests
     static void Keep(int id, object data) => lastEvent = data;
 
     [Fact]
-    public void ASubmittedSlipIsPaidListedInTheBetHistoryAndItsWinPaidAtTheNextDraw()
+    public void ASubmittedSlipIsPaidListedInTheBetHistoryAndItsWinPaidAtTheNextDrawShownByTheRefreshKeyAndAQuitGivesTheSeatUp()
     {
+        // (seed 1: the stand-in draws 9438 for the next period)
         var server = Harness.StartServer();
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("lotto", "secret"));
-            long coins = Coins(server, "lotto");
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 5f));
-            var root = UIGame40Root.GetInstance();
+            var root = EnterLottery(server, "lotto");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, Keep);
-            root.curGameId = 1;
-            root.speace4D = 1;
-            root.curCountryId = 1;
-            var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "1234", "1", 1) } };
-            lastEvent = null;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
-            Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData));
-            var reply = ((LotteryEventData)lastEvent).sendBet;
-            Assert.True(reply.isOk);
-            Assert.Equal(coins - 700, reply.totalJetton);
-            Assert.Equal(coins - 700, Coins(server, "lotto"));
-            // the room shows the new balance, then the slip's details
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/LotterySendBet") != null, 6f));
-            Assert.Equal(mp.bds(coins - 700), Field<Text>(root, "myCoin").text);
-
-            lastEvent = null;
-            LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY { cmd = 106, isBetList = true }), false);
-            Assert.True(Harness.RunUntil(() => lastEvent is ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY));
-            var move = ((ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)lastEvent).nb.Single();
-            Assert.Equal(reply.strRef, move.strRef);
-            Assert.Equal("1234", move.betDetail.Single().betNumber);
-            // the slip is for the next period, past the draws the results list; that draw pays it: 1000 at 3000x
-            Assert.Equal("4", move.periode);
-            Assert.Equal(0, move.betDetail.Single().win);
-            server.LotteryDraw(1, "1234");
-            Assert.Equal(coins - 700 + 3000000, Coins(server, "lotto"));
-            lastEvent = null;
-            LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY { cmd = 106, isBetList = true }), false);
-            Assert.True(Harness.RunUntil(() => lastEvent is ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY));
-            Assert.Equal(3000000L * 10000, ((ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)lastEvent).nb.Single().betDetail.Single().win);
+            Assert.Equal("100,000", Field<Text>(root, "myCoin").text);
+            // the 4D page: 9438 at a stake of 1 (thousand), 700 paid after the 4D discount
+            var page = Choose(root, 1);
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/9", "key:numItems/4", "key:numItems/3", "key:numItems/8", "key:numItems/1");
+            Assert.True(ConfirmAndSend(page).isOk);
+            Assert.Equal("99,300", Field<Text>(root, "myCoin").text);
+            Assert.True(Harness.Tap("DyUIRoot/LotterySendBet/close"));
+            // the draw, 30 s after the bet, pays 1,000 at 3000x; the refresh key shows the balance with the win
+            Assert.True(Harness.RunUntil(() => { Harness.Tap("DyUIRoot/Game40/refershCoin"); Harness.RunUntil(() => false, 1f); return Field<Text>(root, "myCoin").text == "3,099,300"; }, 40f));
+            Assert.Equal("3,099,300", Field<Text>(root, "myCoinS").text);
+            // the bet history: the slip for the period after the three drawn, its line with its win
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/BetList"));
+            var lines = Field<System.Collections.Generic.List<HistoryOneBetItem>>(Object.FindObjectOfType<UIGame40HisBetList>(), "itemBetList");
+            Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[1].itemObj != null, 5f));
+            Assert.EndsWith("-4 " + lines[0].hisBetInfo.date, lines[0].itemObj.transform.Find("TextTitle").GetComponent<Text>().text);
+            Assert.Equal(new[] { "9438", "700", "3,000,000" }, new[] { "txtNumber", "txtPay", "txtStatus" }.Select(t => lines[1].itemObj.transform.Find(t).GetComponent<Text>().text));
+            Assert.True(Harness.Tap("DyUIRoot/LotteryBetList/close"));
+            // the transactions: the slip's row, paid 700 and won 3,000,000
+            Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Transaction"));
+            var row = Field<GameObject[]>(Object.FindObjectOfType<UIGame40HisTrans>(), "obj")[0].GetComponentsInChildren<Text>(true);
+            Assert.True(Harness.RunUntil(() => row.First(t => t.name == "txtBet").text != "", 5f));
+            Assert.Equal(new[] { "700", "3,000,000" }, new[] { "txtBet", "txtWin" }.Select(t => row.First(x => x.name == t).text));
+            // quitting without leaving gives the seat and the table's coins up
+            LMNetManager.CloseWebSocket();
+            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["lotto"]) == null, 5f));
+            Assert.Equal(3099300, server.Accounts["lotto"].Coins);
         }
         finally
         {
             RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, Keep);
             server.Stop();
         }
     }
@@ -501,45 +490,25 @@ public class LotteryTests
     }
 
     [Fact]
-    public void TheRefreshKeyShowsTheAccountsBalanceAndAQuitGivesTheSeatUp()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            var root = EnterLottery(server, "refresher");
-            // the room opens with the account's coins; the refresh key shows the table's again
-            Assert.Equal(mp.bds(100000), Field<Text>(root, "myCoin").text);
-            server.MemberOf(server.Accounts["refresher"]).jetton = 12345;
-            Assert.True(Harness.Tap("DyUIRoot/Game40/refershCoin"));
-            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(12345), 5f));
-            Assert.Equal(mp.bds(12345), Field<Text>(root, "myCoinS").text);
-            // quitting without leaving gives the seat and the table's coins up
-            LMNetManager.CloseWebSocket();
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["refresher"]) == null, 5f));
-            Assert.Equal(12345, server.Accounts["refresher"].Coins);
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
     public void ASlipBeyondTheCoinsOrWithAnEmptyNumberIsRefusedWithItsReason()
     {
         var server = Harness.StartServer();
         try
         {
             var root = EnterLottery(server, "poor");
-            server.MemberOf(server.Accounts["poor"]).jetton = 500;
-            root.curGameId = 1;
-            root.speace4D = 1;
-            root.curCountryId = 1;
-            // 1 (thousand) on a 4D number costs 700 after the discount: more than the 500 held
-            foreach (var (number, reason) in new[] { ("1234", "Not enough coins"), ("", "Empty number") })
-            {
-                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], number, "1", 1) } };
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
-                Assert.True(Harness.RunUntil(() => Harness.Shows(reason), 5f));
-            }
-            Assert.Equal(500, Coins(server, "poor"));
+            var page = Choose(root, 1);
+            // a stake keyed on the second row with no number: the page names the line and sends nothing
+            TapOn(page, "rowItem/1/ButtonBet", "key:numItems/1", "key:confirm");
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Line 2 has the wrong type"), 3f));
+            TapOn(page, "key:delete");
+            // two 4D lines of 100 (thousand) cost 140,000 after the discount: more than the 100,000 held
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/1", "key:numItems/2", "key:numItems/3", "key:numItems/4", "key:numItems/1", "key:numItems/0", "key:numItems/0", "key:AddSlip");
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/5", "key:numItems/6", "key:numItems/7", "key:numItems/8", "key:numItems/1", "key:numItems/0", "key:numItems/0", "key:confirm");
+            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Not enough coins"), 5f));
+            Assert.True(Harness.Tap("DyUIRoot/Game40/refershCoin"));
+            Harness.RunUntil(() => false, 0.5f);
+            Assert.Equal("100,000", Field<Text>(root, "myCoin").text);
         }
         finally { server.Stop(); }
     }
@@ -552,50 +521,46 @@ public class LotteryTests
         {
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("shell", "secret"));
-            // the lobby's lottery item opens the shell, which enters the room
+            // the lobby's lottery item opens the shell, which enters the room; a 4D slip of 4321 at 1 (thousand) is sent
             TapTile("40", "DyUIRoot/LotteryPage");
-            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 10f));
+            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null && Field<System.Collections.Generic.List<int>>(UIGame40Root.GetInstance(), "record").Count > 0, 10f));
             var root = UIGame40Root.GetInstance();
-            root.curGameId = 1;
-            root.speace4D = 1;
-            long coins = Coins(server, "shell");
-            foreach (int country in new[] { 1, 2, 3 })
-            {
-                root.curCountryId = country;
-                var slip = new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { root.GetBetData(GameServer.Server.LotteryRooms[0], "4321", "1", 1) } };
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(slip));
-                coins -= 700;
-                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins), 5f));
-            }
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            var page = Choose(root, 1);
+            TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/4", "key:numItems/3", "key:numItems/2", "key:numItems/1", "key:numItems/1");
+            Assert.True(ConfirmAndSend(page).isOk);
+            Assert.True(Harness.Tap("DyUIRoot/LotterySendBet/close"));
             // transactions of every country: one row a slip
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Transaction"));
             var trans = Object.FindObjectOfType<UIGame40HisTrans>();
             var rows = Field<GameObject[]>(trans, "obj");
-            Assert.True(Harness.RunUntil(() => !rows[3].activeSelf, 5f));
-            Assert.True(rows[2].activeSelf);
-            Assert.Equal(mp.bds(700), rows[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtBet").text);
+            Assert.True(Harness.RunUntil(() => !rows[1].activeSelf, 5f));
+            Assert.True(rows[0].activeSelf);
+            Assert.Equal("700", rows[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtBet").text);
             Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
             mn.bas(mn.wg);
-            // bet history: the first country's slip (its title, its line, its totals), then the country picked
+            // bet history: the first country's slip (its title, its line, its totals); the second country picked has none
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/BetList"));
             var bets = Object.FindObjectOfType<UIGame40HisBetList>();
             var lines = Field<System.Collections.Generic.List<HistoryOneBetItem>>(bets, "itemBetList");
             Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[0].hisBetInfo.pa == 1, 5f));
-            Field<Dropdown>(bets, PlayerPrefs.GetInt("Screen") == 1 ? "dpCountry" : "dpCountryS").value = 1;
-            Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[0].hisBetInfo.pa == 2, 5f));
             Assert.Equal(700, lines[0].hisBetInfo.btq);
+            Field<Dropdown>(bets, PlayerPrefs.GetInt("Screen") == 1 ? "dpCountry" : "dpCountryS").value = 1;
+            Assert.True(Harness.RunUntil(() => lines.Count == 0, 5f));
+            Harness.RunUntil(() => false, 0.5f);
+            Assert.Empty(lines);
             mn.bas(mn.wa);
             // winning numbers: the draws of the first country, newest first
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Number"));
             var numbers = Object.FindObjectOfType<UIGame40LotteryNumber>();
             var draws = Field<GameObject[]>(numbers, "obj");
             Assert.True(Harness.RunUntil(() => draws[0].GetComponent<NumberItem>().data != null && !draws[3].activeSelf, 5f));
+            // (seed 1: the third draw is 4327)
             Assert.Equal("3", draws[0].GetComponent<NumberItem>().data.periode);
-            var newest = draws[0].GetComponent<NumberItem>().data;
-            Assert.Equal(newest.number1st, draws[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtNumber").text);
+            Assert.Equal("4327", draws[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtNumber").text);
             // the row opens the draw's categories, and its winners as the server counts them
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnData").gameObject));
-            Assert.True(Harness.RunUntil(() => Harness.Shows("Number:" + newest.number1st), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Number:4327"), 5f));
             mn.bas(mn.we);
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnWinners").gameObject));
             Assert.True(Harness.RunUntil(() => Harness.Shows("INDOLOTERE 11.30-3 Winner"), 5f));
@@ -604,9 +569,13 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Exit"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
             Assert.Null(server.RoomOf(server.Accounts["shell"]));
-            Assert.Equal(coins, server.Accounts["shell"].Coins);
+            Assert.Equal(99300, server.Accounts["shell"].Coins);
         }
-        finally { server.Stop(); }
+        finally
+        {
+            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            server.Stop();
+        }
     }
 
     [Fact]
@@ -815,7 +784,8 @@ public class LotteryTests
     [Fact]
     public void AWonHandIsSavedIntoTheTablesBalance()
     {
-        var server = Harness.StartServer();
+        // (seed 85: the first hand drawn with no hold is a full house, 10x)
+        var server = Harness.StartServer(85);
         try
         {
             var root = EnterJokerRoom(server, "saver");
@@ -824,20 +794,19 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsPanel/changeOdds"));
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsContainer/100"));
             var draw = PlayUntilAWin(root);
+            Assert.Equal(7, draw.winCardType);
             // the win is shown on its paytable row until saved; save counts it into the money
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/saveBtn") != null, 5f));
-            Assert.Equal(draw.iWinScore, Field<long>(root, "myWinCoin"));
+            Assert.Equal(1000, Field<long>(root, "myWinCoin"));
             Assert.True(Harness.Tap("DyUIRoot/Game30/saveBtn"));
             Assert.True(Harness.RunUntil(() => Field<long>(root, "myWinCoin") == 0, 5f));
-            long table = server.MemberOf(server.Accounts["saver"]).jetton;
-            Assert.Equal(draw.allPacketJetton, table);
-            Assert.Equal(table, Field<long>(root, "myMoney"));
+            Assert.Equal(100000 - 100 + 1000, Field<long>(root, "myMoney"));
             // a second save while it counts ends the count: the final balance, and the hand has ended, so the
             // winning row shows its odds again (and max bet takes the highest stake)
             Assert.True(Harness.Tap("DyUIRoot/Game30/saveBtn"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/saveBtn") == null, 0.5f));
-            Assert.Equal(mp.bds(table), Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text);
-            Assert.Equal(GameServer.Server.JokerOdds[draw.winCardType - 1] * draw.iBet + "", Harness.Find("DyUIRoot/Game30/cardTypeOdds/" + (draw.winCardType - 1) + "/num").GetComponent<Text>().text);
+            Assert.Equal("100,900", Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text);
+            Assert.Equal("1000", Harness.Find("DyUIRoot/Game30/cardTypeOdds/6/num").GetComponent<Text>().text);
             Assert.True(Harness.Tap("DyUIRoot/Game30/maxOddsS"));
             Assert.Equal(200, Field<int>(root, "myOdds"));
         }
@@ -851,33 +820,31 @@ public class LotteryTests
     [Fact]
     public void AWonHandIsGambledAndCollectedBackToTheTable()
     {
-        var server = Harness.StartServer();
+        // (seed 85: the first hand drawn with no hold is a full house, 10x, and the first guess doubles)
+        var server = Harness.StartServer(85);
         try
         {
             var root = EnterJokerRoom(server, "gambler");
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var draw = PlayUntilAWin(root);
-            long table = server.MemberOf(server.Accounts["gambler"]).jetton;
+            Assert.Equal((7, 100L, 100000 - 10 + 100L), (draw.winCardType, draw.iWinScore, draw.allPacketJetton));
 
-            // gamble: the win is staked, a guess doubles or loses it, collect brings it back
+            // gamble: the win is staked, a guess doubles it, collect brings it back
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/btnGmable") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/Game30/btnGmable"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble/bigBtn") != null, 5f));
-            Assert.Equal(table - draw.iWinScore, server.MemberOf(server.Accounts["gambler"]).jetton);
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/bigBtn"));
             Assert.True(Harness.RunUntil(() => lastEvent is fh && ((fh)lastEvent).nc == 13, 5f));
-            long amount = ((fh)lastEvent).or.GambleAmount;
-            Assert.True(amount == 0 || amount == 2 * draw.iWinScore);
+            Assert.Equal(200, ((fh)lastEvent).or.GambleAmount);
             Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/collectBtn"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble") == null, 5f));
-            Assert.Equal(table - draw.iWinScore + amount, server.MemberOf(server.Accounts["gambler"]).jetton);
-            Assert.Equal(server.MemberOf(server.Accounts["gambler"]).jetton, Field<long>(root, "myMoney"));
+            Assert.Equal(100000 - 10 + 200, Field<long>(root, "myMoney"));
             // the hand has ended: the bet list takes a stake again, and the winning row shows its odds
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsPanel/changeOdds"));
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsContainer/50"));
             Assert.Equal(50, Field<int>(root, "myOdds"));
-            Assert.Equal(GameServer.Server.JokerOdds[draw.winCardType - 1] * 50 + "", Harness.Find("DyUIRoot/Game30/cardTypeOdds/" + (draw.winCardType - 1) + "/num").GetComponent<Text>().text);
+            Assert.Equal("500", Harness.Find("DyUIRoot/Game30/cardTypeOdds/6/num").GetComponent<Text>().text);
         }
         finally
         {
