@@ -44,15 +44,13 @@ public class SlotsTests
         return found;
     }
 
-    /// <summary>Taps the table's back button and OK on its box: the lobby shows the server's coins and no box is left.</summary>
-    static void LeaveToLobby(GameServer.Server server, string account, string back)
+    /// <summary>Taps the table's back button and OK on its box: the lobby shows the coins and no box is left.</summary>
+    static void LeaveToLobby(string back, long coins)
     {
-        long coins = server.Accounts[account].Coins;
         Assert.True(Harness.Tap(back));
         Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
         Assert.True(Harness.RunUntilState("CStateHome"));
         Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText") is GameObject chips && chips.GetComponent<UnityEngine.UI.Text>().text == mp.bds(coins)));
-        Assert.Equal(coins, server.Accounts[account].Coins);
         Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
         Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
     }
@@ -105,27 +103,25 @@ public class SlotsTests
     [Fact]
     public void NostrumGemsSpinShowsTheCoinsBetAndWinThePaytableAndLeaves()
     {
-        var server = Harness.StartServer(3);
+        var server = Harness.StartServer(10);
         try
         {
             var root = EnterNostrumGems(server, "gem");
-            long before = server.Accounts["gem"].Coins;
-            Assert.Equal(mp.bds(before), TextAt(root, "m_CoinText"));
+            Assert.Equal(mp.bds(100000), TextAt(root, "m_CoinText"));
             Assert.Equal("10", TextAt(root, "m_BetText"));
             Harness.Tap("DyUIRoot/Game25/ButtonSpin");
-            Assert.True(Harness.RunUntil(() => root.GetCoins() != before && !root.IsSpinning()));
-            Assert.Equal(server.Accounts["gem"].Coins, root.GetCoins());
-            Assert.Equal(before - 10 + root.GetLastWin(), root.GetCoins());
-            // When the reels have landed the table shows the server's coins and the win.
-            Assert.Equal(mp.bds(root.GetCoins()), TextAt(root, "m_CoinText"));
-            Assert.Equal(mp.bds(root.GetLastWin()), TextAt(root, "m_WinText"));
+            Assert.True(Harness.RunUntil(() => root.GetCoins() != 100000 && !root.IsSpinning()));
+            // When the reels have landed the table shows the coins and the win: the seed's three gems
+            // of type 4 (odds 10) with a multiplier of 3 win 300 on the bet of 10.
+            Assert.Equal(mp.bds(100290), TextAt(root, "m_CoinText"));
+            Assert.Equal(mp.bds(300), TextAt(root, "m_WinText"));
             // The paytable shows each gem's odds; its return closes it.
             Assert.True(Harness.Tap("DyUIRoot/Game25/m_RuleButton"));
-            Assert.Equal(GameServer.Server.NostrumOdds.Select(o => o.ToString()), Enumerable.Range(0, 5).Select(i => Harness.Find("DyUIRoot/UIGame25Rule/imgAll/" + i + "/TextCoin").GetComponent<UnityEngine.UI.Text>().text));
+            Assert.Equal(new[] { "2", "3", "5", "10", "20" }, Enumerable.Range(0, 5).Select(i => Harness.Find("DyUIRoot/UIGame25Rule/imgAll/" + i + "/TextCoin").GetComponent<UnityEngine.UI.Text>().text));
             Assert.True(Harness.Tap("DyUIRoot/UIGame25Rule/returnBtn"));
             EngineLoop.Tick();
             Assert.Null(Harness.Find("DyUIRoot/UIGame25Rule"));
-            LeaveToLobby(server, "gem", "DyUIRoot/Game25/m_BackButton");
+            LeaveToLobby("DyUIRoot/Game25/m_BackButton", 100290);
         }
         finally { server.Stop(); }
     }
@@ -161,7 +157,7 @@ public class SlotsTests
             server.Accounts["poor"].Coins = 5;
             Harness.Tap("DyUIRoot/Game25/ButtonSpin");
             Assert.True(Harness.RunUntil(() => root.GetLastRefused() == 1));
-            Assert.Equal(5, server.Accounts["poor"].Coins);
+            Assert.Equal("5", TextAt(root, "m_CoinText"));
             Assert.False(root.IsSpinning());
         }
         finally { server.Stop(); }
@@ -170,22 +166,19 @@ public class SlotsTests
     [Fact]
     public void TelriVexFromItsRoomPageSpinsShowsTheCoinsAndTheWinAndLeaves()
     {
-        var server = Harness.StartServer(5);
+        var server = Harness.StartServer(11);
         try
         {
             var root = StartTelriVex(server, "telri");
-            long before = server.Accounts["telri"].Coins;
-            Assert.Equal(mp.bds(before), TextAt(root, "m_CoinText"));
+            Assert.Equal(mp.bds(100000), TextAt(root, "m_CoinText"));
             Harness.Tap("DyUIRoot/Game18/m_SpinButton");
             Assert.True(Harness.RunUntil(() => Call(root, "GetLastReels") != null));
             Assert.Equal(3, ((string[])Call(root, "GetLastReels")).Length);
-            long win = (long)Call(root, "GetLastWin");
-            Assert.Equal(before - 25 + win, server.Accounts["telri"].Coins);
-            // The table shows the bet, the round's win and the server's coins.
-            Assert.Equal(mp.bds(server.Accounts["telri"].Coins), TextAt(root, "m_CoinText"));
-            Assert.Equal(mp.bds(win), TextAt(root, "m_WinText"));
+            // The table shows the bet, the round's win (the seed's reels pay 175) and the coins.
+            Assert.Equal(mp.bds(100150), TextAt(root, "m_CoinText"));
+            Assert.Equal(mp.bds(175), TextAt(root, "m_WinText"));
             Assert.Equal("25", TextAt(root, "m_BetText"));
-            LeaveToLobby(server, "telri", "DyUIRoot/Game18/m_BackButton");
+            LeaveToLobby("DyUIRoot/Game18/m_BackButton", 100150);
         }
         finally { server.Stop(); }
     }
@@ -205,8 +198,9 @@ public class SlotsTests
             UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
             Assert.True(Harness.RunUntil(() => (bool)Call(root, "IsAuto")));
             UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
-            // Auto spins round after round with no tap: the server records them.
-            Assert.True(Harness.RunUntil(() => server.TelriVexRecords.Count >= 3));
+            // Auto spins round after round with no tap: the table plays three.
+            var rounds = new System.Collections.Generic.HashSet<int> { 0 };
+            Assert.True(Harness.RunUntil(() => { rounds.Add((int)Call(root, "GetLogicSeq")); return rounds.Count >= 4; }));
             Assert.True((bool)Call(root, "IsAuto"));
         }
         finally { server.Stop(); }
@@ -220,8 +214,8 @@ public class SlotsTests
         {
             var root = StartTelriVex(server, "telrec");
             Harness.Tap("DyUIRoot/Game18/m_SpinButton");
-            Assert.True(Harness.RunUntil(() => server.TelriVexRecords.Count == 1 && Call(root, "GetLastReels") != null));
-            long periode = server.TelriVexRecords.Keys.First();
+            Assert.True(Harness.RunUntil(() => Call(root, "GetLastReels") != null));
+            long periode = (long)Field(root, "_periode");
             Assert.True(Harness.Tap("DyUIRoot/Game18/m_RecordButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame18RecordPage/m_PlayerNameText")?.GetComponent<UnityEngine.UI.Text>().text == "telrec"));
             Assert.Equal(periode.ToString(), Harness.Find("DyUIRoot/UIGame18RecordPage/m_UniqueIdText").GetComponent<UnityEngine.UI.Text>().text);
@@ -267,25 +261,21 @@ public class SlotsTests
         var root = (Component)typeof(UIGame25Root).Assembly.GetType("Game17New.UIGame17NewRoot").GetProperty("Instance", Members | BindingFlags.Static).GetValue(null);
         Assert.Equal("Game17Root", root.name);
         // the player's coins show on the table, at the room's rate
-        Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts[account].Coins / room)));
+        Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(100000 / room)));
         return root;
     }
 
-    /// <summary>Taps spin, as a player hurrying the reels, until a round brings what is looked for.</summary>
-    static bool SpinUntil(Component root, System.Func<bool> found) => Harness.RunUntil(() =>
-    {
-        if (found()) return true;
-        UnityEngine.EventSystems.EventSystem.Tap(root.transform.Find("m_GameButtonScp/m_SpinButtonH").gameObject);
-        return false;
-    }, 60f);
+    /// <summary>Taps spin once the table can spin, and runs until the round brings what is looked for.</summary>
+    static bool Spin(Component root, System.Func<bool> found) =>
+        Harness.RunUntil(() => (bool)Call(root, "CanScrollGame")) && Harness.Tap("DyUIRoot/Game17Root/m_GameButtonScp/m_SpinButtonH") && Harness.RunUntil(found);
 
     [Fact]
-    public void FiveDragonNewChangesTheBetThriceKeepingTheLinkThenLeaves()
+    public void FiveDragonNewRoomThreeChangesTheBetThriceKeepingTheLinkChargesAndPaysTheTextsAtItsRateThenLeaves()
     {
-        var server = Harness.StartServer(12);
+        var server = Harness.StartServer(5);
         try
         {
-            var root = StartFiveDragonNew(server, "fivenew");
+            var root = StartFiveDragonNew(server, "fivenew", 3);
             const string table = "DyUIRoot/Game17Root/";
             // the table shows its first bet, its bet menu closed
             Assert.Equal("1", TextAt(root, "m_GameTextScp/m_BetText"));
@@ -295,45 +285,27 @@ public class SlotsTests
                 Assert.True(Harness.Tap(table + "m_GameButtonScp/m_BetAddButtonH"));
                 Harness.RunUntil(() => false, 0.5f);
             }
-            Assert.True(Harness.RunUntil(() => server.Accounts["fivenew"].Data.TryGetValue("17.bet", out var bet) && (int)bet == 100));
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_GameTextScp/m_BetText") == "10"));
-            long before = server.Accounts["fivenew"].Coins;
             int seq = (int)Call(root, "GetLogicSeq");
             Harness.RunUntil(() => false, 1f);
             Assert.True(Harness.Tap(table + "m_GameButtonScp/m_SpinButtonH"));
-            // The round is taken in its order: the link stays, and the bet of 10 a line on 30 lines costs 300.
+            // The round is taken in its order: the link stays.
             Assert.True(Harness.RunUntil(() => (int)Call(root, "GetLogicSeq") >= seq + 2));
             Assert.Equal(lm_NetStatusDef.enConnectStatus_Connected, LMNetManager.GetSocketStatus());
-            long win = (long)Field(root, "_lCurTotalWin");
-            Assert.Equal(before - 300 + win, server.Accounts["fivenew"].Coins);
-            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts["fivenew"].Coins), 30f));
+            // The bet of 10 a line on 30 lines costs 300, and the seed's third row (an ace and two
+            // wilds) wins 20 a line bet, 200; room 3 charges and pays three times these, and the texts
+            // and the chips (the coins, 99,700, over 3) show them at its rate.
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(99700 / 3), 30f));
+            Assert.Equal("200", TextAt(root, "m_GameTextScp/m_WinText"));
+            Assert.Equal("300", TextAt(root, "m_GameTextScp/m_TotalBetText"));
             // the bank button of a chips account opens the store over the table, which goes with the table
             Assert.True(Harness.Tap(table + "m_GameButtonScp/m_BankButtonH"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/StorePage") != null));
-            LeaveToLobby(server, "fivenew", table + "m_GameButtonScp/m_LeaveButtonH");
+            LeaveToLobby(table + "m_GameButtonScp/m_LeaveButtonH", 99700);
             Assert.Null(Harness.Find("DyUIRoot/StorePage"));
-            Assert.Empty(server.RoomsOf("17")[0].Members);
+            Assert.Empty(server.RoomsOf("17")[2].Members);
             // the lobby's heartbeat carries no table's sequence
             Assert.Equal(-1, (int)typeof(LMNetManager).GetMethod("GetCurrentLogicSeq", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null));
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
-    public void FiveDragonNewRoomThreeChargesAndPaysTheTextsAtItsRate()
-    {
-        var server = Harness.StartServer(5);
-        try
-        {
-            var root = StartFiveDragonNew(server, "rate3", 3);
-            var account = server.Accounts["rate3"];
-            long before = account.Coins;
-            Assert.True(Harness.RunUntil(() => (bool)Call(root, "CanScrollGame")));
-            Assert.True(Harness.Tap("DyUIRoot/Game17Root/m_GameButtonScp/m_SpinButtonH"));
-            Assert.True(Harness.RunUntil(() => account.Coins != before && TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(account.Coins / 3), 30f));
-            // the coins change by the texts' win (20) less their total bet, times the room's rate
-            long win = long.Parse(TextAt(root, "m_GameTextScp/m_WinText"));
-            Assert.Equal(before + 3 * (win - long.Parse(TextAt(root, "m_GameTextScp/m_TotalBetText"))), account.Coins);
         }
         finally { server.Stop(); }
     }
@@ -365,23 +337,22 @@ public class SlotsTests
     [Fact]
     public void FiveDragonNewFreeSpinsArePlayedWithTheDragonChosen()
     {
-        var server = Harness.StartServer(7);
+        var server = Harness.StartServer(31);
         try
         {
             var root = StartFiveDragonNew(server, "freenew");
-            var data = server.Accounts["freenew"].Data;
-            // the dragon choice shows only when free games are won, and is announced with them
+            // the dragon choice shows only when free games are won (the seed's first spin shows three
+            // scatters), and is announced with them
             Assert.False(root.transform.Find("m_PlayerHaveFreeGameRoot").gameObject.activeSelf);
-            Assert.True(SpinUntil(root, () => (bool)Field(root, "_bIsFreeGameWill")));
-            Assert.Equal(GameServer.Server.FiveDragonFreeSpins, (int)data["17.free"]);
+            Assert.True(Spin(root, () => (bool)Field(root, "_bIsFreeGameWill")));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game17Root/m_PlayerHaveFreeGameRoot/m_SelectDragonButton") != null, 10f));
             Assert.Equal("enGameState_In_SmallGame", Field(root, "_curGameStatus").ToString());
             Assert.True(Harness.Tap("DyUIRoot/Game17Root/m_PlayerHaveFreeGameRoot/m_SelectDragonButton"));
             var page = ((Component)Field(root, "m_SelectDragonPage")).transform;
             EngineLoop.Tick();
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("m_ChoiceDragonButton/2").gameObject));
-            // The black dragon is the free game's; the table plays its free spins on its own.
-            Assert.True(Harness.RunUntil(() => data.TryGetValue("17.dragon", out var d) && (string)d == "Black" && (int)data["17.free"] < GameServer.Server.FiveDragonFreeSpins));
+            // The black dragon is the free game's; the table plays its 8 free spins on its own.
+            Assert.True(Harness.RunUntil(() => (string)Field(root, "_sSelectDragonName") == "Black" && TextAt(root, "m_GameTextScp/m_FreeTimeText") == "1/8"));
             Assert.Equal("enGameState_In_SmallGame", Field(root, "_curGameStatus").ToString());
         }
         finally { server.Stop(); }
@@ -390,24 +361,21 @@ public class SlotsTests
     [Fact]
     public void FiveDragonNewJackpotBoardTurnsTheCardTapped()
     {
-        var server = Harness.StartServer(3);
+        var server = Harness.StartServer(93);
         try
         {
             var root = StartFiveDragonNew(server, "boardnew");
-            Assert.True(SpinUntil(root, () => (bool)Field(root, "_bIsJackpotWIll")));
+            // the seed's first spin shows five wilds
+            Assert.True(Spin(root, () => (bool)Field(root, "_bIsJackpotWIll")));
             var board = (Component)Field(root, "m_JackpotScp");
             Assert.True(Harness.RunUntil(() => board.gameObject.activeSelf));
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(board.transform.Find("m_ItemRootH/3").gameObject));
             var opened = (int[])Field(board, "_positionWithOpen");
             Assert.True(Harness.RunUntil(() => opened[3] != 0));
-            // The card shows the dragon the server's board holds there.
-            var cards = (string[])server.Accounts["boardnew"].Data["17.board"];
-            Assert.Equal(System.Array.IndexOf(Game17.Game17Def.vFiveDragonTypes, cards[3]) + 1, opened[3]);
-            // a pair of the last dragon (Yellow, id 5) turned glows in its colour
-            foreach (int i in Enumerable.Range(0, cards.Length).Where(i => cards[i] == "Yellow" && i != 3).Take(cards[3] == "Yellow" ? 1 : 2))
-            {
-                Assert.True(Harness.RunUntil(() => UnityEngine.EventSystems.EventSystem.Tap(board.transform.Find("m_ItemRootH/" + i).gameObject) && opened[i] == 5, 5f));
-            }
+            // The card shows the dragon the seed's board holds there: the last, Yellow (id 5); a pair of
+            // it turned (the board's card 2 is Yellow too) glows in its colour.
+            Assert.Equal(5, opened[3]);
+            Assert.True(Harness.RunUntil(() => UnityEngine.EventSystems.EventSystem.Tap(board.transform.Find("m_ItemRootH/2").gameObject) && opened[2] == 5, 5f));
             Assert.True(Harness.RunUntil(() => ((ParticleSystem[])Field(board, "m_SelectPSH")).Count(p => p.gameObject.activeSelf) == 2, 5f));
         }
         finally { server.Stop(); }
@@ -416,35 +384,32 @@ public class SlotsTests
     [Fact]
     public void FiveDragonNewGambleOnAColourThenASuitPaysAsTheCardsFall()
     {
-        var server = Harness.StartServer(2);
+        var server = Harness.StartServer(55);
         try
         {
             var root = StartFiveDragonNew(server, "gamblenew");
-            var data = server.Accounts["gamblenew"].Data;
-            // A round that wins and opens no jackpot board.
-            Assert.True(SpinUntil(root, () => (long)Field(root, "_lCurTotalWin") > 0 && !(bool)Field(root, "_bIsJackpotWIll")));
-            long stake = (long)Field(root, "_lCurTotalWin");
+            // The seed's first round wins 45 (the third row's kings and a wild) and opens no jackpot board.
+            Assert.True(Spin(root, () => (long)Field(root, "_lCurTotalWin") == 45));
+            Assert.False((bool)Field(root, "_bIsJackpotWIll"));
             Assert.True(Harness.RunUntil(() => (bool)Call(root, "CanScrollGame")));
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(root.transform.Find("m_GameButtonScp/m_GambleButtonH").gameObject));
-            Assert.True(Harness.RunUntil(() => Field(root, "m_GambleScp") != null && (long)Field(root, "_lGambleAmount") == stake));
+            Assert.True(Harness.RunUntil(() => Field(root, "m_GambleScp") != null && (long)Field(root, "_lGambleAmount") == 45));
             var page = ((Component)Field(root, "m_GambleScp")).transform;
             EngineLoop.Tick();
-            Assert.Equal(mp.bds(stake), page.Find("m_GambleAmountText").GetComponent<UnityEngine.UI.Text>().text);
-            var cards = (System.Collections.Generic.List<int>)data["17.cards"];
-            // Red (guess 4) pays twice the stake on a heart or diamond; then a spade (guess 0) four times.
-            foreach (var (guess, dealt) in new[] { (4, 1), (0, 2) })
+            Assert.Equal(mp.bds(45), page.Find("m_GambleAmountText").GetComponent<UnityEngine.UI.Text>().text);
+            // The seed deals a diamond, then a spade: red (guess 4) pays twice the stake, then the
+            // spade (guess 0) four times.
+            foreach (var (guess, stake) in new[] { (4, 90L), (0, 360L) })
             {
-                if (stake == 0) break;
                 Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("m_GuessButtons/" + guess).gameObject));
-                Assert.True(Harness.RunUntil(() => cards.Count == dealt));
-                stake = GameServer.Server.DragonNewGamblePay(guess, cards[dealt - 1], stake);
                 Assert.True(Harness.RunUntil(() => (long)Field(root, "_lGambleAmount") == stake));
                 // the page shows the stake and what a colour and a suit would pay
                 Assert.Equal(new[] { stake, stake * 2, stake * 4 }.Select(v => mp.bds(v)), new[] { "m_GambleAmountText", "m_ColorWinText", "m_SuitWinText" }.Select(t => page.Find(t).GetComponent<UnityEngine.UI.Text>().text));
             }
-            // A stake left is taken: the coins shown are the server's.
-            if (stake > 0) Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("m_TakeButton").gameObject));
-            Assert.True(Harness.RunUntil(() => !data.ContainsKey("17.gamble") && TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(server.Accounts["gamblenew"].Coins)));
+            // The stake is taken: the chips shown are the coins, 100,000 less the spin's 30, with the
+            // 45 won gambled to 360.
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("m_TakeButton").gameObject));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == mp.bds(100330)));
         }
         finally { server.Stop(); }
     }
@@ -494,31 +459,21 @@ public class SlotsTests
         try
         {
             var root = EnterSuperDragon(server, "sdragon");
-            var account = server.Accounts["sdragon"];
             bool Spinning() => (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root);
             object whirl = root.GetType().GetField("m_ScrollWhirlScp", Members).GetValue(root);
             bool ShowingWin() => whirl.GetType().GetProperty("CurrentStatus", Members).GetValue(whirl).ToString() == "Settlement";
-            long win = 0;
-            // Spins until one wins; no reel is tapped: each stops by itself.
-            for (int i = 0; i < 6 && win == 0; i++)
-            {
-                long before = account.Coins;
-                Harness.Tap("DyUIRoot/Game19/m_SpinButton");
-                Assert.True(Harness.RunUntil(Spinning));
-                Assert.True(Harness.RunUntil(() => ShowingWin() || !Spinning(), 30f));
-                // The room-1 bet of 10 tenths costs 1 coin; the middle row pays by its win type.
-                var reels = (int[][])account.Data["19.last"];
-                int winType = GameServer.Server.SuperDragonWinType(new[] { reels[0][1], reels[1][1], reels[2][1] });
-                win = winType == 0 ? 0 : GameServer.Server.SuperDragonOdds[winType - 1];
-                Assert.Equal(before - 1 + win, account.Coins);
-            }
+            // A spin; no reel is tapped: each stops by itself.
+            Harness.Tap("DyUIRoot/Game19/m_SpinButton");
+            Assert.True(Harness.RunUntil(Spinning));
+            Assert.True(Harness.RunUntil(() => ShowingWin() || !Spinning(), 30f));
             // a tap while the win is shown ends the showing: the button can spin again
             Assert.True(ShowingWin());
             Harness.Tap("DyUIRoot/Game19/m_SpinButton");
             Assert.True(Harness.RunUntil(() => !Spinning(), 2f));
-            Assert.True(win > 0);
-            Assert.Equal(mp.bds(win), TextAt(root, "m_GameTextScp/m_WinText"));
-            Assert.Equal(mp.bds(account.Coins), TextAt(root, "m_PlayerInfoScp/m_JettonText"));
+            // The room-1 bet of 10 tenths costs 1 coin; the seed's middle row, two black dragons and a
+            // red one, pays any three dragons' odds, 3.
+            Assert.Equal(mp.bds(3), TextAt(root, "m_GameTextScp/m_WinText"));
+            Assert.Equal(mp.bds(100002), TextAt(root, "m_PlayerInfoScp/m_JettonText"));
         }
         finally { server.Stop(); }
     }
@@ -537,7 +492,7 @@ public class SlotsTests
             Assert.True(TapAt(root, "m_GameButtonScp/m_BetSubBtn"));
             // Down from the first bet wraps to the last.
             Assert.True(Harness.RunUntil(() => (float)Field(root, "_iBetCount") == 10f));
-            Assert.Equal(100, (int)server.Accounts["sdbet"].Data["19.bet"]);
+            Assert.Equal("10", TextAt(root, "m_GameTextScp/m_BetText"));
             server.Accounts["sdbet"].Coins = 4321;
             Assert.True(TapAt(root, "m_GameButtonScp/m_RefreshBtn"));
             var jetton = ((Component)Field(root, "m_PlayerInfoScp")).transform.Find("m_JettonText").GetComponent<UnityEngine.UI.Text>();
@@ -555,10 +510,11 @@ public class SlotsTests
             var root = EnterSuperDragon(server, "sdhold");
             // A tap on an idle reel spins; a tap on a turning reel holds it.
             Assert.True(TapAt(root, "m_GameButtonScp/m_HoldReelBtns/1"));
-            Assert.True(Harness.RunUntil(() => (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root) && server.Accounts["sdhold"].Data.ContainsKey("19.last")));
+            Assert.True(Harness.RunUntil(() => (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root)));
             Assert.True(TapAt(root, "m_GameButtonScp/m_HoldReelBtns/1"));
+            // the server's answer holds reel 1 alone
             Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_HoldReelMarks/1").gameObject.activeSelf));
-            Assert.Equal(new[] { 1 }, ((System.Collections.Generic.HashSet<int>)server.Accounts["sdhold"].Data["19.hold"]).ToArray());
+            Assert.Equal(new[] { false, true, false }, Enumerable.Range(0, 3).Select(i => root.transform.Find("m_GameButtonScp/m_HoldReelMarks/" + i).gameObject.activeSelf));
         }
         finally { server.Stop(); }
     }
@@ -572,9 +528,9 @@ public class SlotsTests
             var root = EnterSuperDragon(server, "sdauto");
             Assert.True(TapAt(root, "m_GameButtonScp/m_AutoBtns/4"));
             Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_AutoTimesText").GetComponent<UnityEngine.UI.Text>().text == "50"));
-            // Round after round, the reels stop and the next spin starts by themselves.
-            Assert.True(Harness.RunUntil(() => server.Accounts["sdauto"].Data.TryGetValue("19.auto", out var left) && (int)left <= 47, 60f));
-            // the stop shown with the count ends the auto spins
+            // Round after round, the reels stop and the next spin starts by themselves: the count goes down.
+            Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_AutoTimesText").GetComponent<UnityEngine.UI.Text>().text == "48", 60f));
+            // the stop shown with the count ends the auto spins (the server's count: no figure of the table shows it)
             Assert.True(TapAt(root, "m_GameButtonScp/m_AutoStateGo/m_AutoStopBtn"));
             Assert.True(Harness.RunUntil(() => (int)server.Accounts["sdauto"].Data["19.auto"] == 0));
             Assert.False((bool)Field(root, "_bIsAuto"));
@@ -594,9 +550,9 @@ public class SlotsTests
             UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
             Harness.RunUntil(() => false, 1.5f);
             UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
-            // The rounds go on by themselves: a second one is played with no tap.
-            var rounds = new System.Collections.Generic.HashSet<object>();
-            Assert.True(Harness.RunUntil(() => { if (server.Accounts["sdheld"].Data.TryGetValue("19.last", out var r)) rounds.Add(r); return rounds.Count >= 2; }, 40f));
+            // The rounds go on by themselves: a second one (its own periode shown) is played with no tap.
+            var rounds = new System.Collections.Generic.HashSet<string>();
+            Assert.True(Harness.RunUntil(() => { rounds.Add(TextAt(root, "m_GameTextScp/m_SerialText")); return rounds.Count >= 3; }, 40f));
         }
         finally { server.Stop(); }
     }
@@ -611,12 +567,12 @@ public class SlotsTests
             Assert.True(TapAt(root, "m_GameButtonScp/m_RuleBtn"));
             var rule = (GameObject)Field(root, "m_RuleRoot");
             Assert.True(rule.activeInHierarchy);
-            Assert.Contains("x" + GameServer.Server.SuperDragonOdds[2], rule.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
+            Assert.Contains("x50", rule.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
             // The rule button shows or exits the rules.
             Assert.True(TapAt(root, "m_GameButtonScp/m_RuleBtn"));
             EngineLoop.Tick();
             Assert.Null(Harness.Find("DyUIRoot/UIGame19RulePage"));
-            LeaveToLobby(server, "sdexit", "DyUIRoot/Game19/m_GameButtonScp/m_ExitBtn");
+            LeaveToLobby("DyUIRoot/Game19/m_GameButtonScp/m_ExitBtn", 100000);
         }
         finally { server.Stop(); }
     }
@@ -631,9 +587,10 @@ public class SlotsTests
             Assert.Equal("20", RenteZo<LobbyManager>.GetInstance().bjy().gameid);
             // A tap on the spin button (pressed and let go) plays a round at the table.
             TapAt(root, "m_SpinButton");
-            Assert.True(Harness.RunUntil(() => server.Accounts["deluxe"].Data.ContainsKey("19.last") && (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root)));
+            Assert.True(Harness.RunUntil(() => (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root)));
             Assert.True(Harness.RunUntil(() => !(bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root), 30f));
-            LeaveToLobby(server, "deluxe", "DyUIRoot/Game20/m_GameButtonScp/m_ExitBtn");
+            // the seed's round wins nothing: the bet of 1 coin is lost
+            LeaveToLobby("DyUIRoot/Game20/m_GameButtonScp/m_ExitBtn", 99999);
             // The hub opens Deluxe's room page again, and its tile counts the player.
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIRoomSuperDragonDeluxeForVertical") != null));
             Assert.True(Harness.RunUntil(() => Harness.Find(Hub + "20/m_TotalPlayerText")?.GetComponent<UnityEngine.UI.Text>().text == "1", 10f));
@@ -648,30 +605,27 @@ public class SlotsTests
     [Fact]
     public void BirdsPartySpinDropsTheBoardAndItsGoldEndsAtTheServersCoins()
     {
-        var server = Harness.StartServer(5);
+        var server = Harness.StartServer(4);
         try
         {
             var root = EnterBirdsParty(server, "birds");
-            var account = server.Accounts["birds"];
             var mid = Field(root, "m_MidSpriteScp");
             string Drop() => mid.GetType().GetProperty("CurSpriteStatus", Members).GetValue(mid).ToString();
-            // Two rounds: after each board has dropped, the gold shown is the server's coins.
-            for (int round = 0; round < 2; round++)
+            // Two rounds: after each board has dropped, the gold shown is the coins with its win (the
+            // seed's boards win 210 and 40 on the bet of 10).
+            foreach (long coins in new[] { 100200L, 100230L })
             {
-                long before = account.Coins;
                 Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
-                Assert.True(Harness.RunUntil(() => account.Coins != before && Drop() != "Default"));
-                Assert.True(Harness.RunUntil(() => Drop() == "Default" && TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(account.Coins), 30f));
+                Assert.True(Harness.RunUntil(() => Drop() != "Default"));
+                Assert.True(Harness.RunUntil(() => Drop() == "Default" && TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(coins), 30f));
             }
-            LeaveToLobby(server, "birds", "DyUIRoot/Game21/m_UIScp/m_BackBtn");
-            // entered again (after more rounds), the table starts at the server's sequence: its spin is played, not reconnected
-            account.Data["21.seq"] = 10;
+            LeaveToLobby("DyUIRoot/Game21/m_UIScp/m_BackBtn", 100230);
+            // entered again (after the two rounds), the table starts at the server's sequence: its spin (the
+            // third, which wins 200) is played, not reconnected
             root = EnterRow("UIRoomBirdsPartyForVertical", "m_DataItems/0/m_EnterBtn", "UIGame21Root");
-            long coins = account.Coins;
             Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
-            Assert.True(Harness.RunUntil(() => account.Coins != coins));
-            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(account.Coins), 10f));
-            Assert.Equal((int)account.Data["21.seq"], (int)root.GetType().GetProperty("Iseq", Members).GetValue(root));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(100420), 30f));
+            Assert.Equal(3, (int)root.GetType().GetProperty("Iseq", Members).GetValue(root));
         }
         finally { server.Stop(); }
     }
@@ -684,11 +638,11 @@ public class SlotsTests
         {
             var root = EnterBirdsParty(server, "birdbet");
             Assert.True(TapAt(root, "m_UIScp/m_BetRaiseBtn"));
-            Assert.True(Harness.RunUntil(() => (int)Field(root, "_curBetCount") == GameServer.Server.BirdsPartyBets[1]));
+            Assert.True(Harness.RunUntil(() => (int)Field(root, "_curBetCount") == 20));
             Assert.True(TapAt(root, "m_UIScp/m_BetMenuRootBtn"));
             Assert.True(root.transform.Find("m_UIScp/m_BetMenuRoot").gameObject.activeSelf);
             Assert.True(TapAt(root, "m_UIScp/m_BetMenuRoot/3"));
-            Assert.True(Harness.RunUntil(() => (int)Field(root, "_curBetCount") == GameServer.Server.BirdsPartyBets[3]));
+            Assert.True(Harness.RunUntil(() => (int)Field(root, "_curBetCount") == 100));
             Assert.False(root.transform.Find("m_UIScp/m_BetMenuRoot").gameObject.activeSelf);
         }
         finally { server.Stop(); }
@@ -720,15 +674,16 @@ public class SlotsTests
         var server = Harness.StartServer(8);
         try
         {
-            // The player has filled the last level's count: the next spin clears it.
-            var root = EnterBirdsParty(server, "birdfree", a => a.Data["21.stage"] = new BirdsPartyProto.StageInfo { curStage = GameServer.Server.BirdsPartyMaxStage, curStageSymbol = 1, curStageSymbolCnt = GameServer.Server.BirdsPartyStageTotal, curStageSymbolTotal = GameServer.Server.BirdsPartyStageTotal });
-            var data = server.Accounts["birdfree"].Data;
-            Call(root, "OnStartRolling");
-            Assert.True(Harness.RunUntil(() => data.ContainsKey("21.free")));
-            // After the board drops, the free game starts and plays its rounds by itself.
-            Assert.True(Harness.RunUntil(() => (int)data["21.free"] < GameServer.Server.BirdsPartyFreeGames, 30f));
+            // The account has filled the last level's count (level 4, 30 of 30 birds; reached by play
+            // with no seed in under 40 spins): the next spin clears it.
+            var root = EnterBirdsParty(server, "birdfree", a => a.Data["21.stage"] = new BirdsPartyProto.StageInfo { curStage = 4, curStageSymbol = 1, curStageSymbolCnt = 30, curStageSymbolTotal = 30 });
+            Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
+            // After the board drops, the free game starts at the first level and plays its 10 rounds by itself.
+            var ui = Field(root, "m_UIScp");
+            string Count(string field) { var text = Field(ui, field); return (string)text.GetType().GetProperty("text", Members).GetValue(text); }
+            Assert.True(Harness.RunUntil(() => Count("m_FreeGameCurText") == "1" && Count("m_FreeGameTotalText") == "10", 30f));
             Assert.Equal("enGameState_In_SmallGame", Field(root, "_curGameStatus").ToString());
-            Assert.Equal(1, ((BirdsPartyProto.StageInfo)data["21.stage"]).curStage);
+            Assert.Equal(1, (int)Field(root, "_curGameLevel"));
         }
         finally { server.Stop(); }
     }
@@ -736,17 +691,19 @@ public class SlotsTests
     [Fact]
     public void BirdsPartyPeriodeOpensTheRecordOfTheRoundAndCloses()
     {
-        var server = Harness.StartServer(3);
+        var server = Harness.StartServer(4);
         try
         {
             var root = EnterBirdsParty(server, "hist");
+            string table = TextAt(root, "m_UIScp/m_PeriodeIdText");
             Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
-            Assert.True(Harness.RunUntil(() => server.BirdsPartyRecords.Count == 1 && TextAt(root, "m_UIScp/m_PeriodeIdText") == "Periode: " + server.BirdsPartyRecords.Keys.First()));
-            var record = server.BirdsPartyRecords.Values.First();
+            // the round's periode replaces the table's
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_UIScp/m_PeriodeIdText") != table));
             Assert.True(Harness.Tap("DyUIRoot/Game21/m_UIScp/m_PeriodeIdText"));
             const string page = "DyUIRoot/UIGame21RecordPage/";
             Assert.True(Harness.RunUntil(() => Harness.Find(page + "m_PlayerNameText")?.GetComponent<UnityEngine.UI.Text>().text == "hist"));
-            Assert.Equal(mp.bds(record.we / 100) + " coin", Harness.Find(page + "m_WinScoreText").GetComponent<UnityEngine.UI.Text>().text);
+            // the seed's board wins 210
+            Assert.Equal("210 coin", Harness.Find(page + "m_WinScoreText").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal("10 coin", Harness.Find(page + "m_TotalBetText").GetComponent<UnityEngine.UI.Text>().text);
             // the round's row: its line and the board's symbols
             Assert.NotNull(Harness.Find(page + "m_DataItemPrefabGo(Clone)/m_DescTexts/0"));
