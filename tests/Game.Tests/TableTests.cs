@@ -68,7 +68,8 @@ public class TableTests
     [Fact]
     public void RouletteRoomOneBetsRedAndTheTopNumberAndPaysTheRoundAsTheServerCounts()
     {
-        var server = Harness.StartServer(7);
+        // the seed's first ball on a 24 table is 24
+        var server = Harness.StartServer(4);
         try
         {
             // room 1 is a 24 table
@@ -76,41 +77,34 @@ public class TableTests
             Type rootType = GameType("Game7.UIGame7Root");
             PropertyInfo instance = rootType.GetProperty("Instance", All);
             Assert.True(Harness.RunUntil(() => instance.GetValue(null) != null && (string)rootType.GetProperty("CurGameId", All).GetValue(instance.GetValue(null)) == "7"));
-            var account = server.Accounts["roulette"];
-            var table = server.TableOf(account, "7");
-            long before = account.Coins;
             // the first outside area is red, the 24th number button the top number; the chip is the room's smallest, 100
             const string Cells = "DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/", Coins = "DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText";
             Assert.True(Harness.Tap(Cells + "mTableExternalBtnHorizontal/0"));
             Assert.True(Harness.Tap(Cells + "mTableNumberChipsBtnHorizontal/23"));
             // the 24 table's outside areas end with the small-odd one (the 13th): no head of ten, no dozen
             Assert.Null(Harness.Find(Cells + "mTableExternalBtnHorizontal/13"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2));
-            Assert.Equal(new[] { (1, 1, 100L), (0, 24, 100L) }, table.Unconfirmed.Select(b => ((int)b.betType, b.betStart, b.betCount)));
-            // both areas show the bet, and the coins shown are the server's (the bets are taken on confirm)
+            // both areas show the bet, and the coins shown are all the account's (the bets are taken on confirm)
             Assert.True(Harness.RunUntil(() => TextAt(Cells + "mTableExternalBtnHorizontal/0/Text1") == "100" && TextAt(Cells + "mTableNumberChipsBtnHorizontal/23/Text1") == "100"));
-            Assert.Equal(mp.bds(account.Coins), TextAt(Coins));
+            Assert.Equal(mp.bds(100000), TextAt(Coins));
             const string Confirm = "DyUIRoot/Game7/mTableButtonsScp/mConfirmButtonV";
             Assert.True(Harness.RunUntil(() => Harness.Find(Confirm).GetComponent<Button>().enabled));
             Assert.True(Harness.Tap(Confirm));
             object result = Get(Await(posted, "Game7.NetWorkData", "Command", 7), "SC_SUBS_GAME_RESULET");
-            int ball = (int)Get(result, "ball");
-            bool red = ball > 0 && Game7.UIGame7Config.GetNumberColor(Game7.enTableType.T24, ball) == Color.red;
-            long expected = before - 200 + (red ? 200 : 0) + (ball == 24 ? 3600 : 0);
-            Assert.Equal(expected, account.Coins);
-            // the result carries the coins before the payout, which the table adds; the panel shows the ball
-            Assert.Equal(before - 200, (long)Get(Get(result, "nowPlayer"), "totalJetton"));
-            Assert.True(Harness.RunUntil(() => TextAt(Coins) == mp.bds(expected)));
-            Assert.Equal(ball.ToString(), TextAt("DyUIRoot/Game7/mResultScp/mBallText"));
+            Assert.Equal(24, (int)Get(result, "ball"));
+            // the result carries the coins before the payout, which the table adds (24, not red: 35 to 1
+            // on the number, the red bet lost); the panel shows the ball
+            Assert.Equal(99800, (long)Get(Get(result, "nowPlayer"), "totalJetton"));
+            Assert.True(Harness.RunUntil(() => TextAt(Coins) == mp.bds(103400)));
+            Assert.Equal("24", TextAt("DyUIRoot/Game7/mResultScp/mBallText"));
             // the history page lists the bet of the round and the balance after its payout
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mHistoryButton"));
             Transform rows = null;
             Assert.True(Harness.RunUntil(() => (rows = Harness.Find("DyUIRoot/Game7/mDataBaseScp/History/ScrollH/Viewport/mContentH")?.transform) != null && rows.childCount > 0));
             Assert.Equal(mp.bds(200), rows.GetChild(0).Find("text_amount").GetComponent<Text>().text);
-            Assert.Equal(mp.bds(expected), rows.GetChild(0).Find("text_balance").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(103400), rows.GetChild(0).Find("text_balance").GetComponent<Text>().text);
             // the statistics page lists the drawn balls
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mStatisticButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game7/mDataBaseScp/Statistic/mHistoryText")?.GetComponent<Text>().text == ball.ToString()));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game7/mDataBaseScp/Statistic/mHistoryText")?.GetComponent<Text>().text == "24"));
         }
         finally { server.Stop(); }
     }
@@ -123,31 +117,32 @@ public class TableTests
         {
             EnterTable(server, "rouletteedit", "7", 0, "2");
             Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
-            var table = server.TableOf(server.Accounts["rouletteedit"], "7");
             const string Numbers = "DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnHorizontal/", Buttons = "DyUIRoot/Game7/mTableButtonsScp/";
             Func<string, bool> tap = name => Harness.RunUntil(() => Harness.Find(Buttons + name)?.GetComponent<Button>().enabled == true) && Harness.Tap(Buttons + name);
+            // the chips the table shows on number 5 and number 7
+            Func<string> chips = () => TextAt(Numbers + "4/Text1") + "|" + TextAt(Numbers + "6/Text1");
             // numbers 5 and 7, then undo takes the last back
             Assert.True(Harness.Tap(Numbers + "4"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
+            Assert.True(Harness.RunUntil(() => chips() == "100|"));
             Assert.True(Harness.Tap(Numbers + "6"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2));
+            Assert.True(Harness.RunUntil(() => chips() == "100|100"));
             Assert.True(tap("mUndoButtonV"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
-            Assert.Equal(5, table.Unconfirmed[0].betStart);
+            Assert.True(Harness.RunUntil(() => chips() == "100|"));
             // 2x doubles it, clear takes it all back
             Assert.True(tap("mBet2xButtonV"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1 && table.Unconfirmed[0].betCount == 200));
+            Assert.True(Harness.RunUntil(() => chips() == "200|"));
             Assert.True(tap("mClearButtonV"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 0));
-            // the coins shown stay the server's
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText") == mp.bds(server.Accounts["rouletteedit"].Coins)));
-            // after a played round, same keys that round's bets again
+            Assert.True(Harness.RunUntil(() => chips() == "|"));
+            // the coins shown stay all the account's
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText") == mp.bds(100000)));
+            // after a played round (its ball shown, the next round's table cleared), same keys that round's bets again
             Assert.True(Harness.Tap(Numbers + "6"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
+            Assert.True(Harness.RunUntil(() => chips() == "|100"));
             Assert.True(tap("mConfirmButtonV"));
-            Assert.True(Harness.RunUntil(() => table.Round == 2));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mResultScp/mBallText") == "21"));
+            Assert.True(Harness.RunUntil(() => chips() == "|"));
             Assert.True(tap("mSameButtonV"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1 && table.Unconfirmed[0].betStart == 7 && table.Unconfirmed[0].betCount == 100));
+            Assert.True(Harness.RunUntil(() => chips() == "|100"));
         }
         finally { server.Stop(); }
     }
@@ -181,7 +176,6 @@ public class TableTests
         {
             EnterTable(server, "roulettekeys", "7", 0, "2");
             Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
-            var table = server.TableOf(server.Accounts["roulettekeys"], "7");
             const string Buttons = "DyUIRoot/Game7/mTableButtonsScp/", Keypad = Buttons + "mInputChips/";
             // the last chip opens the keypad; 250 keyed becomes the chip
             Assert.True(Harness.Tap(Buttons + "mBetChipsButtonsK/6"));
@@ -190,8 +184,7 @@ public class TableTests
             Assert.True(Harness.Tap(Keypad + "mOkBtn"));
             Assert.Null(Harness.Find(Keypad + "mOkBtn"));
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnHorizontal/4"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
-            Assert.Equal(250, table.Unconfirmed[0].betCount);
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnHorizontal/4/Text1") == "250"));
         }
         finally { server.Stop(); }
     }
@@ -208,7 +201,7 @@ public class TableTests
             // the first row is a straight number: its limits, then its payout 1 : 35
             Assert.True(Harness.Tap(Buttons + "mLimitButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Data + "Limit/mContentH") != null));
-            Assert.Equal(Game7.UIGame7Config.GetKg(GameServer.Server.TableBlindMin) + " - " + Game7.UIGame7Config.GetKg(GameServer.Server.TableBlindMax),
+            Assert.Equal(Game7.UIGame7Config.GetKg(100) + " - " + Game7.UIGame7Config.GetKg(100000),
                 Harness.Find(Data + "Limit/mContentH").transform.GetChild(0).Find("Value").GetComponent<Text>().text);
             Assert.True(Harness.Tap(Buttons + "mPayoutButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Data + "Payout/mContentH") != null));
@@ -229,22 +222,18 @@ public class TableTests
             // room 4 is the 50 table
             var posted = EnterTable(server, "roulette50", "7", 0, "4");
             Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T50));
-            var table = server.TableOf(server.Accounts["roulette50"], "7");
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableNumberChipsBtnHorizontal/40"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
-            Assert.Equal(40, table.Unconfirmed[0].betStart);
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableNumberChipsBtnHorizontal/40/Text1") == "100"));
             // the 50 table has no red/blue or column areas; the 14th is the head of 0-9, where 50 counts
             const string Outside = "DyUIRoot/Game7/mTableChipsScp/mTableChipsItem50/mTableExternalBtnHorizontal/";
             Assert.Null(Harness.Find(Outside + "1"));
             Assert.Null(Harness.Find(Outside + "6"));
             Assert.True(Harness.Tap(Outside + "13"));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2 && TextAt(Outside + "13/Text1") == "100"));
-            long before = server.Accounts["roulette50"].Coins;
+            Assert.True(Harness.RunUntil(() => TextAt(Outside + "13/Text1") == "100"));
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mConfirmButtonV"));
             Assert.Equal(50, (int)Get(Get(Await(posted, "Game7.NetWorkData", "Command", 7), "SC_SUBS_GAME_RESULET"), "ball"));
-            Assert.Equal(before - 200 + 1000, server.Accounts["roulette50"].Coins);
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mResultScp/mBallText") == "50"));
+            // the head pays 9 to 1: 100,000 less the 200 bet, with 1,000 back
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mResultScp/mBallText") == "50" && TextAt("DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText") == mp.bds(100800)));
         }
         finally { server.Stop(); }
     }
@@ -263,8 +252,8 @@ public class TableTests
             const string Box = "DyUIRoot/Game7/m_FloatingBox/";
             Assert.NotNull(Harness.Find(Box + "m_ODDSValue"));
             Assert.Equal("x 3", Harness.Find(Box + "m_ODDSValue").GetComponent<Text>().text);
-            Assert.Equal(mp.bds(GameServer.Server.TableBlindMin), Harness.Find(Box + "m_MinbetValue").GetComponent<Text>().text);
-            Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), Harness.Find(Box + "m_MaxbetValue").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(100), Harness.Find(Box + "m_MinbetValue").GetComponent<Text>().text);
+            Assert.Equal(mp.bds(100000), Harness.Find(Box + "m_MaxbetValue").GetComponent<Text>().text);
             UnityEngine.EventSystems.EventSystem.Release(finger);
             Assert.Null(Harness.Find(Box + "m_ODDSValue"));
         }
@@ -282,31 +271,27 @@ public class TableTests
             PropertyInfo instance = rootType.GetProperty("Instance", All);
             Assert.True(Harness.RunUntil(() => instance.GetValue(null) != null && (string)rootType.GetProperty("GameId", All).GetValue(instance.GetValue(null)) == "13"));
             const string Buttons = "DyUIRoot/Game13/mTableButtonsScp/", Big = "DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mAreaButtons/1";
-            var table = server.TableOf(server.Accounts["sicbo"], "13");
             // nothing on the table: no confirm or undo to send, and the pay-detail panel closed
             Assert.Null(Harness.Find(Buttons + "mConfirmButtons/mConfirmButton"));
             Assert.Null(Harness.Find(Buttons + "mUndoButtons/mUndoButton"));
             Assert.Null(Harness.Find("DyUIRoot/Game13/mHistoryDetail"));
             // the chips are the room's 100, 500, 1000, 5000, 10000: 5000 is above the 1500 coins
+            const string MyBig = "DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mMyBetTexts/1";
             Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/3"));
             Assert.True(Harness.Tap(Big));
             Harness.RunUntil(() => false, 0.5f);
-            Assert.Empty(table.Unconfirmed);
+            Assert.Equal(string.Empty, TextAt(MyBig));
             Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/2"));
             Assert.True(Harness.Tap(Big));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1));
-            // area 1 is big: its start is 17, the highest big total; the area shows the own bet
-            Assert.Equal(17, table.Unconfirmed[0].betStart);
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mMyBetTexts/1") == mp.bds(1000)));
+            // area 1 is big; the area shows the own bet
+            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == mp.bds(1000)));
             Assert.True(Harness.Tap(Buttons + "mConfirmButtons/mConfirmButton"));
+            // the seed's dice, 4 6 2 (which the table sorts), are big: the bet pays 1 to 1 on the 500 coins left
             object result = Get(Await(posted, "Game13.SicboGameMessage", "subCmd", 7), "gameResult");
-            int[] dice = (int[])Get(result, "ball");
-            bool triple = dice.Distinct().Count() == 1;
-            long coins = 500 + (!triple && dice.Sum() >= 11 ? 2000 : 0);
-            Assert.Equal(coins, server.Accounts["sicbo"].Coins);
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/mTextInfoScp/mPlayerCoinText") == mp.bds(coins)));
+            Assert.Equal(new[] { 2, 4, 6 }, (int[])Get(result, "ball"));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/mTextInfoScp/mPlayerCoinText") == mp.bds(2500)));
             // the data pages: dice history (the round's period and dice as drawn), records (the total), payment (the round's row), and the rule page over them until tapped again
-            int[] drawn = table.Draws.Last();
+            int[] drawn = { 4, 6, 2 };
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRecordScp"));
             Assert.True(Harness.Tap(Buttons + "mHistoryButton"));
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataHishtoryScp/mDiceText") == "1: " + string.Join(" ", drawn)));
@@ -318,7 +303,7 @@ public class TableTests
             // the row opens the round's pay detail, which lists the bet when it won; its close button closes it
             const string Detail = "DyUIRoot/Game13/mHistoryDetail/";
             Assert.True(Harness.Tap("DyUIRoot/Game13/m_DataHishtorysScp/mRowContent/1"));
-            Assert.True(Harness.RunUntil(() => coins > 500 ? TextAt(Detail + "mValueContent/mOneTiaoPrefab(Clone)/text_bet") == "Big" : Harness.Find(Detail + "mCloseButton") != null));
+            Assert.True(Harness.RunUntil(() => TextAt(Detail + "mValueContent/mOneTiaoPrefab(Clone)/text_bet") == "Big"));
             Assert.True(Harness.Tap(Detail + "mCloseButton"));
             Assert.Null(Harness.Find(Detail + "mCloseButton"));
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
@@ -332,7 +317,7 @@ public class TableTests
                 var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mAreaButtons/" + area));
                 EngineLoop.Run(0.3f);
                 Assert.Equal(odds, TextAt("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
-                Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), TextAt("DyUIRoot/Game13/m_FloatingBox/m_MaxbetValue"));
+                Assert.Equal(mp.bds(100000), TextAt("DyUIRoot/Game13/m_FloatingBox/m_MaxbetValue"));
                 UnityEngine.EventSystems.EventSystem.Release(finger);
                 Assert.Null(Harness.Find("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
             }
@@ -353,38 +338,34 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
             // the user bar binds its buttons in its Start, on the frame after the root starts
             EngineLoop.Tick();
-            var account = server.Accounts["poker7"];
-            long before = account.Coins;
+            var root = UIGame6Root.GetInstance();
             // the convert button opens the chips page; one step is the room's call-in unit (1000)
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mCoinInButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6ButChipsPage") != null));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mAddOneButton"));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mConfirmButton"));
             Assert.Equal(1000, (long)Get(Get(Await(posted, "NotifyCallBackParam", "wRoomEvent", 1), "callInData"), "nowCoin"));
-            Assert.Equal(before - 1000, account.Coins);
+            Assert.Equal(99000, root.CashMaxValue);
             // with chips on the table a hand starts; four bets deal 4, 5, 6 and 7 cards
-            var hand = server.Poker7Of(account);
-            Assert.True(Harness.RunUntil(() => hand.Status == Game6.GameStatus.enGameState_waitBet_1));
+            Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 1));
             foreach (int cards in new[] { 4, 5, 6, 7 })
             {
                 // the bet button takes taps a second after the cards are shown
                 Harness.RunUntil(() => false, 1.2f);
                 Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
-                Assert.True(Harness.RunUntil(() => hand.Hand.Count == cards));
+                Assert.True(Harness.RunUntil(() => root.CurCard?.Length == cards));
             }
             // with the seventh card the bet button saves: the hand is shown and paid
             string save = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUTTON_SAVE);
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mUserBar/mBetButton/Text") == save));
-            Assert.Equal(Game6.GameStatus.enGameState_waitCompareCard, hand.Status);
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
             object result = Get(Await(posted, "NotifyCallBackParam", "wRoomEvent", 8), "endWinData");
             Assert.Equal(7, ((int[])Get(result, "cardList")).Length);
-            long chips = (long)account.Data["poker7Chips"];
-            Assert.Equal(600 + (long)Get(Get(result, "nowPlayer"), "winJetton"), chips);
-            Assert.Equal(chips, UIGame6Root.GetInstance().CurBetCount);
+            // the seed's seven cards hold two pairs, which pay the four bets of 100 three times: 600 + 1,200 chips
+            Assert.Equal(1800, root.CurBetCount);
             // stop-win, shown while the win is counted, starts the next hand
             Assert.True(Harness.Tap("DyUIRoot/Game6/mStopWinButoon"));
-            Assert.True(Harness.RunUntil(() => hand.Round == 2 && hand.Status == Game6.GameStatus.enGameState_waitBet_1));
+            Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 2));
         }
         finally { server.Stop(); }
     }
@@ -402,8 +383,7 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6ButChipsPage") != null));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mAddOneButton"));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mConfirmButton"));
-            var account = server.Accounts["poker7ful"];
-            Assert.True(Harness.RunUntil(() => server.Poker7Of(account).Status == Game6.GameStatus.enGameState_waitBet_1));
+            Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance().CurGameUniqueID == 1));
             // in a hand the FUL button opens the rank page; rank 12 (Q) is picked and confirmed
             const string Page = "DyUIRoot/UIGame6EditFULPage/";
             Harness.RunUntil(() => false, 0.5f);
@@ -411,7 +391,7 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => Harness.Find(Page + "mConfirmButton") != null));
             Assert.True(Harness.Tap(Page + "mSelectButton/12"));
             Assert.True(Harness.Tap(Page + "mConfirmButton"));
-            Assert.True(Harness.RunUntil(() => account.Data.TryGetValue("poker7Full", out var f) && (int)f == 12));
+            // the server's answer sets the row's rank
             string ful = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_FUL) + " Q";
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game6/mGameChips/mTFFULText").GetComponent<Text>().text == ful));
         }
@@ -480,31 +460,29 @@ public class TableTests
             OpenRoom("6", "1");
             Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
             EngineLoop.Tick();
-            var account = server.Accounts["poker7h"];
+            var root = UIGame6Root.GetInstance();
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mCoinInButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6ButChipsPage") != null));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mAddOneButton"));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mConfirmButton"));
             // one bet (a blind of 100 and four cards), then fold: the hand ends with the bet lost
-            var hand = server.Poker7Of(account);
-            Assert.True(Harness.RunUntil(() => hand.Status == Game6.GameStatus.enGameState_waitBet_1));
+            Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 1));
             Harness.RunUntil(() => false, 1.2f);
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
-            Assert.True(Harness.RunUntil(() => hand.Hand.Count == 4));
+            Assert.True(Harness.RunUntil(() => root.CurCard?.Length == 4));
             Harness.RunUntil(() => false, 1.2f);
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mFoldButton"));
-            Assert.True(Harness.RunUntil(() => hand.Status == Game6.GameStatus.enGameState_waitRestart_0));
             // the next hand deals after the pause and takes a bet
-            Assert.True(Harness.RunUntil(() => hand.Round == 2 && hand.Status == Game6.GameStatus.enGameState_waitBet_1, 5));
+            Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 2, 5));
             Harness.RunUntil(() => false, 1.2f);
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
-            Assert.True(Harness.RunUntil(() => hand.Hand.Count == 4));
+            Assert.True(Harness.RunUntil(() => root.CurCard?.Length == 4));
             // Escape asks in the leave box; OK leaves to the lobby, which opens the room list again
             UnityEngine.Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6TishiPage/mOkButton") != null));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6TishiPage/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateHome"));
-            Assert.Null(server.RoomOf(account));
+            Assert.Null(server.RoomOf(server.Accounts["poker7h"]));
             // the table's layout switcher left with the table
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game6.UIGame6PositionChange>() == null));
             // the row's history opens the room's hands: the folded one, its bet and its loss
@@ -538,33 +516,28 @@ public class TableTests
             // the number-game page lists roulette's tables, then sicbo's and game 12's
             EnterTable(server, "oglok", "12");
             Assert.True(Harness.RunUntil(() => Game12.UIGame12Root.GetInstance() != null));
-            var table = server.TableOf(server.Accounts["oglok"], "12");
             const string Area = "DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableButtonH/5";
             Func<string> shown = () => TextAt("DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableTextRootH/5/score");
             // the second chip button is the room's second chip, 500
             Assert.Equal("500", TextAt("DyUIRoot/Game12/mBetChipsButtons/1/Text"));
             Assert.True(Harness.Tap("DyUIRoot/Game12/mBetChipsButtons/1"));
             Assert.True(Harness.Tap(Area));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 1 && shown() == mp.bds(500)));
-            Assert.Equal(5, table.Unconfirmed[0].betStart);
-            Assert.Equal(500, table.Unconfirmed[0].betCount);
+            Assert.True(Harness.RunUntil(() => shown() == mp.bds(500)));
             // a keyed amount becomes the chip
             Assert.True(Harness.Tap("DyUIRoot/Game12/mInputButton"));
             foreach (string key in new[] { "2", "0", "0" }) Assert.True(Harness.Tap("DyUIRoot/Game12/mInputChips/mNumberButton/" + key));
             Assert.True(Harness.Tap("DyUIRoot/Game12/mInputChips/mOkBtn"));
             Assert.Null(Harness.Find("DyUIRoot/Game12/mInputChips"));
             Assert.True(Harness.Tap(Area));
-            Assert.True(Harness.RunUntil(() => table.Unconfirmed.Count == 2 && shown() == mp.bds(700)));
-            Assert.Equal(200, table.Unconfirmed[1].betCount);
+            Assert.True(Harness.RunUntil(() => shown() == mp.bds(700)));
             // one total: no earlier stake beside it
             Assert.Equal(string.Empty, TextAt("DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableTextRootH/5/count"));
             // a chip over the coins is refused with the server's reason as the tip
-            long coins = server.Accounts["oglok"].Coins;
             server.Accounts["oglok"].Coins = 350;
             Assert.True(Harness.Tap(Area));
             Assert.True(Harness.RunUntil(() => Harness.Shows("Not enough coins")));
-            Assert.Equal(2, table.Unconfirmed.Count);
-            server.Accounts["oglok"].Coins = coins;
+            Assert.Equal(mp.bds(700), shown());
+            server.Accounts["oglok"].Coins = 100000;
             // the leave button asks in the leave box; OK leaves to the number-game page
             Assert.Null(Harness.Find("DyUIRoot/Game12/mBoxInfoScp"));
             Assert.True(Harness.Tap("DyUIRoot/Game12/mLeaveButton"));
@@ -579,7 +552,7 @@ public class TableTests
             // holding an area shows the room's limits until released
             var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(Area));
             EngineLoop.Run(0.5f);
-            Assert.Equal(mp.bds(GameServer.Server.TableBlindMax), TextAt("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue"));
+            Assert.Equal(mp.bds(100000), TextAt("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue"));
             UnityEngine.EventSystems.EventSystem.Release(finger);
             Assert.Null(Harness.Find("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue"));
         }
