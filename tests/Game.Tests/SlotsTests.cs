@@ -619,13 +619,16 @@ public class SlotsTests
                 Assert.True(Harness.RunUntil(() => Drop() != "Default"));
                 Assert.True(Harness.RunUntil(() => Drop() == "Default" && TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(coins), 30f));
             }
+            // the bet raised too, the table's sequence is at 3 (one a message of the table)
+            Assert.True(TapAt(root, "m_UIScp/m_BetRaiseBtn"));
+            Assert.True(Harness.RunUntil(() => (int)Field(root, "_curBetCount") == 20));
             LeaveToLobby("DyUIRoot/Game21/m_UIScp/m_BackBtn", 100230);
-            // entered again (after the two rounds), the table starts at the server's sequence: its spin (the
-            // third, which wins 200) is played, not reconnected
+            // entered again, the table starts at the server's sequence (past the two a table takes on
+            // trust): its spin (at the table's first bet; the seed's third board wins 200) is played, not reconnected
             root = EnterRow("UIRoomBirdsPartyForVertical", "m_DataItems/0/m_EnterBtn", "UIGame21Root");
             Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(100420), 30f));
-            Assert.Equal(3, (int)root.GetType().GetProperty("Iseq", Members).GetValue(root));
+            Assert.Equal(4, (int)root.GetType().GetProperty("Iseq", Members).GetValue(root));
         }
         finally { server.Stop(); }
     }
