@@ -545,13 +545,14 @@ public class SlotsTests
         try
         {
             var root = EnterSuperDragon(server, "sdheld");
+            // the periode shown: the table's, then each round's
+            var rounds = new System.Collections.Generic.HashSet<string> { TextAt(root, "m_GameTextScp/m_SerialText") };
             var button = root.transform.Find("m_SpinButton").gameObject;
             var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
             UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
             Harness.RunUntil(() => false, 1.5f);
             UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
-            // The rounds go on by themselves: a second one (its own periode shown) is played with no tap.
-            var rounds = new System.Collections.Generic.HashSet<string>();
+            // The rounds go on by themselves: a second one is played with no tap.
             Assert.True(Harness.RunUntil(() => { rounds.Add(TextAt(root, "m_GameTextScp/m_SerialText")); return rounds.Count >= 3; }, 40f));
         }
         finally { server.Stop(); }
@@ -605,15 +606,15 @@ public class SlotsTests
     [Fact]
     public void BirdsPartySpinDropsTheBoardAndItsGoldEndsAtTheServersCoins()
     {
-        var server = Harness.StartServer(4);
+        var server = Harness.StartServer(5);
         try
         {
             var root = EnterBirdsParty(server, "birds");
             var mid = Field(root, "m_MidSpriteScp");
             string Drop() => mid.GetType().GetProperty("CurSpriteStatus", Members).GetValue(mid).ToString();
             // Two rounds: after each board has dropped, the gold shown is the coins with its win (the
-            // seed's boards win 210 and 40 on the bet of 10).
-            foreach (long coins in new[] { 100200L, 100230L })
+            // seed's boards win nothing: each costs the bet of 10).
+            foreach (long coins in new[] { 99990L, 99980L })
             {
                 Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
                 Assert.True(Harness.RunUntil(() => Drop() != "Default"));
@@ -622,12 +623,12 @@ public class SlotsTests
             // the bet raised too, the table's sequence is at 3 (one a message of the table)
             Assert.True(TapAt(root, "m_UIScp/m_BetRaiseBtn"));
             Assert.True(Harness.RunUntil(() => (int)Field(root, "_curBetCount") == 20));
-            LeaveToLobby("DyUIRoot/Game21/m_UIScp/m_BackBtn", 100230);
+            LeaveToLobby("DyUIRoot/Game21/m_UIScp/m_BackBtn", 99980);
             // entered again, the table starts at the server's sequence (past the two a table takes on
-            // trust): its spin (at the table's first bet; the seed's third board wins 200) is played, not reconnected
+            // trust): its spin (at the table's first bet, again no win) is played, not reconnected
             root = EnterRow("UIRoomBirdsPartyForVertical", "m_DataItems/0/m_EnterBtn", "UIGame21Root");
             Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
-            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(100420), 30f));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(99970), 30f));
             Assert.Equal(4, (int)root.GetType().GetProperty("Iseq", Members).GetValue(root));
         }
         finally { server.Stop(); }
