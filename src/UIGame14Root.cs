@@ -144,7 +144,7 @@ public class UIGame14Root : MonoBehaviour
 			mLastType = (ni)turn.lastType;
 			mLastCards = new List<int>(turn.lastCards ?? new int[0]);
 			mMustCard = turn.mustCard > 0 ? cardManager.Server2LocalValue(turn.mustCard) : 0;
-			bool mine = GetMember(turn.iCharId) != null && GetMember(turn.iCharId).id == RenteZo<LoginManager>.GetInstance().bxj().id;
+			bool mine = IsSelf(GetMember(turn.iCharId));
 			mPlayBar.SetActive(mine);
 			mPassButton.gameObject.SetActive(mLastCards.Count > 0);
 			if (mine && mMustCard > 0)
@@ -158,7 +158,7 @@ public class UIGame14Root : MonoBehaviour
 			Big2Proto.SC_SUBS_SEND_CARD play = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_CARD>(evt.json);
 			mLogicSeq = play.logicSeq;
 			ClientProto.RoomMember member = GetMember(play.iCharId);
-			bool mine = member != null && member.id == RenteZo<LoginManager>.GetInstance().bxj().id;
+			bool mine = IsSelf(member);
 			if (mine)
 			{
 				mPlayBar.SetActive(false);
@@ -218,6 +218,12 @@ public class UIGame14Root : MonoBehaviour
 	private ClientProto.RoomMember GetMember(int chair)
 	{
 		return RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().Find((ClientProto.RoomMember m) => m.chair == chair);
+	}
+
+	/// <summary>True when the member is the player's own.</summary>
+	private bool IsSelf(ClientProto.RoomMember member)
+	{
+		return member != null && member.id == RenteZo<LoginManager>.GetInstance().bxj().id;
 	}
 
 	/// <summary>A row of the move list: "head/text" for a seat's move, "*/text" for a notice.</summary>
