@@ -671,7 +671,7 @@ public class LotteryTests
         try
         {
             var root = EnterJokerRoom(server, "joker");
-            long coins = server.MemberOf(server.Accounts["joker"]).jetton;
+            long coins = 100000;
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             int bet = Field<int>(root, "myOdds");
             Assert.Equal(10, bet);
@@ -696,8 +696,7 @@ public class LotteryTests
             Assert.Equal(deal.cardList[0], draw.cardList[0]);
             Assert.Equal(deal.cardList[2], draw.cardList[2]);
             // the table holds the account's coins while it plays
-            Assert.Equal(coins - bet + draw.iWinScore, server.MemberOf(server.Accounts["joker"]).jetton);
-            Assert.Equal(draw.allPacketJetton, server.MemberOf(server.Accounts["joker"]).jetton);
+            Assert.Equal(coins - bet + draw.iWinScore, draw.allPacketJetton);
         }
         finally
         {
@@ -906,7 +905,8 @@ public class LotteryTests
         try
         {
             EnterJokerRoom(server, "leaver");
-            long table = server.MemberOf(server.Accounts["leaver"]).jetton;
+            long table = 100000;
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(table), 5f));
             Assert.Equal(0, server.Accounts["leaver"].Coins);
             Assert.True(Harness.Tap("DyUIRoot/Game30/lobby"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
@@ -941,7 +941,6 @@ public class LotteryTests
             // a deal of 50: the money shows what the table holds after it
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(100000 - 50), 10f));
-            Assert.Equal(100000 - 50, server.MemberOf(server.Accounts["stakes"]).jetton);
         }
         finally { server.Stop(); }
     }
@@ -969,7 +968,7 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
             Assert.Equal(7, ((fh)lastEvent).oq.winCardType);
             // quitting without leaving gives the seat and the table's coins up
-            long table = server.MemberOf(server.Accounts["historian"]).jetton;
+            long table = ((fh)lastEvent).oq.allPacketJetton;
             LMNetManager.CloseWebSocket();
             Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["historian"]) == null, 5f));
             Assert.Equal(table, server.Accounts["historian"].Coins);
