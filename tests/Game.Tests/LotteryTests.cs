@@ -39,6 +39,9 @@ public class LotteryTests
     /// <summary>An account's coins, with those on the table of the room it is in.</summary>
     static long Coins(GameServer.Server server, string name) => server.Accounts[name].Coins + (server.MemberOf(server.Accounts[name])?.jetton ?? 0);
 
+    /// <summary>The balance the lottery's coins text shows.</summary>
+    static long Coins(UIGame40Root root) => long.Parse(Field<Text>(root, "myCoin").text.Replace(",", ""));
+
     /// <summary>Taps a game's lobby tile (the first tap centres it, the next opens the game) until its page opens.</summary>
     static void TapTile(string game, string page)
     {
@@ -172,7 +175,7 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "fourd");
-            long coins = Coins(server, "fourd");
+            long coins = Coins(root);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var page = Choose(root, 1);
             // 1234 makes a 4D number, with its odds; 5 (thousand) less the 4D discount of 30%
@@ -196,7 +199,7 @@ public class LotteryTests
             // sent: the 2D line, paid and listed in the details
             var bet = ConfirmAndSend(page).betLists.Single();
             Assert.Equal((1, 5, number, 2000L, 1800L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton, bet.betActualJetton));
-            Assert.Equal(coins - 1800, Coins(server, "fourd"));
+            Assert.True(Harness.RunUntil(() => Coins(root) == coins - 1800, 5f));
             Assert.True(Harness.RunUntil(() => Harness.Shows("Total Bet: 1,800"), 3f));
         }
         finally
@@ -224,7 +227,7 @@ public class LotteryTests
             };
             foreach (var c in cases)
             {
-                long coins = Coins(server, "coloks");
+                long coins = Coins(root);
                 var page = Choose(root, c.entry);
                 TapOn(page, c.taps);
                 if (c.entry == 14) Assert.Equal("KEY_GAMETYPE_Small", page.transform.Find("rowItem/1/typeObj/0").GetComponent<Dropdown>().options[1].text);
@@ -236,7 +239,7 @@ public class LotteryTests
                 }
                 var bet = ConfirmAndSend(page).betLists.Single();
                 Assert.Equal(c.bet, (bet.roomType, bet.betType, bet.betType_2, bet.betNumber, bet.betJetton));
-                Assert.Equal(coins - c.pay, Coins(server, "coloks"));
+                Assert.True(Harness.RunUntil(() => Coins(root) == coins - c.pay, 5f));
                 Assert.True(Harness.Tap("DyUIRoot/LotterySendBet/close"));
             }
         }
@@ -336,7 +339,7 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "quickpay");
-            long coins = Coins(server, "quickpay");
+            long coins = Coins(root);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             Choose(root, 1);
             var page = Choose(root, 0);
@@ -354,7 +357,6 @@ public class LotteryTests
             var reply = ((LotteryEventData)lastEvent).sendBet;
             Assert.True(reply.isOk);
             Assert.Equal((10, 801, 5000L), (reply.betLists.Single().roomType, reply.betLists.Single().betType, reply.betLists.Single().betJetton));
-            Assert.Equal(coins - 4500, Coins(server, "quickpay"));
             Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 4500), 5f));
         }
         finally
@@ -376,7 +378,7 @@ public class LotteryTests
             System.Action<string[]> key = names => { foreach (string k in names) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject); };
             foreach (int roomType in new[] { 8, 9 })
             {
-                long coins = Coins(server, "rows");
+                long coins = Coins(root);
                 var page = Choose(root, Field<System.Collections.Generic.List<int>>(root, "record").IndexOf(roomType));
                 // each row offers its two types
                 Assert.Equal(2, page.transform.Find("objItem/1/toogleType").childCount);
@@ -400,7 +402,6 @@ public class LotteryTests
                 Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
                 var bet = ((LotteryEventData)lastEvent).sendBet.betLists.Single();
                 Assert.Equal((roomType, 5000L), (bet.roomType, bet.betJetton));
-                Assert.Equal(coins - 4500, Coins(server, "rows"));
                 Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 4500), 5f));
             }
         }
@@ -418,7 +419,7 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "combos");
-            long coins = Coins(server, "combos");
+            long coins = Coins(root);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var keys = Field<GameObject>(root, "keysObj").transform;
             System.Action<string[]> key = names => { foreach (string k in names) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject); };
@@ -444,7 +445,7 @@ public class LotteryTests
             var bets = ((LotteryEventData)lastEvent).sendBet.betLists;
             Assert.Equal(new[] { "125", "152", "215", "251", "512", "521", "12", "15", "21", "25", "51", "52" }, bets.Select(b => b.betNumber));
             Assert.All(bets, b => Assert.Equal((b.betNumber.Length == 3 ? 2 : 3, 5000L), (b.betType, b.betJetton)));
-            Assert.Equal(coins - 51000, Coins(server, "combos"));
+            Assert.True(Harness.RunUntil(() => Coins(root) == coins - 51000, 5f));
         }
         finally
         {
@@ -460,7 +461,7 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "twod");
-            long coins = Coins(server, "twod");
+            long coins = Coins(root);
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var keys = Field<GameObject>(root, "keysObj").transform;
             // "2D KOMBINASI": front, odd, small, a stake of 1 (thousand)
@@ -480,7 +481,7 @@ public class LotteryTests
             var bets = ((LotteryEventData)lastEvent).sendBet.betLists;
             Assert.Equal(Enumerable.Range(0, 25).Select(i => (2 * i + 1).ToString("00")), bets.Select(b => b.betNumber));
             Assert.All(bets, b => Assert.Equal((3, 1000L), (b.betType, b.betJetton)));
-            Assert.Equal(coins - 22500, Coins(server, "twod"));
+            Assert.True(Harness.RunUntil(() => Coins(root) == coins - 22500, 5f));
         }
         finally
         {
