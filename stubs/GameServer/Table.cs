@@ -127,11 +127,7 @@ namespace GameServer
             // the Seven Poker room list's notice: the game's latest jackpot win, as the lobby word of game 6
             On((int)enMSGID.CMD_LOBBY_WORD_7POKER, (s, req) => s.Send(LobbyWord("6")));
             // stop-win ends the count of a shown hand's win: the next hand starts while the table has a blind
-            OnGame("6", 14, (s, req) =>
-            {
-                var p = Poker7Of(s.Account);
-                if (p.Status == Game6.GameStatus.enGameState_waitRestart_0 && Poker7Chips(s.Account) >= Poker7Blind(RoomOf(s.Account))) Poker7Start(s, p);
-            });
+            OnGame("6", 14, (s, req) => Poker7Next(s, Poker7Of(s.Account)));
             OnGame("6", 15, (s, req) => s.SendGame("6", 15, new Poker7Proto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++TableOf(s.Account, "6").LogicSeq }));
         }
 
@@ -409,6 +405,12 @@ namespace GameServer
             playerid = a.Id.ToString(), playerNickName = a.Name, holeCards = p.Hand.ToArray(), fullSet = Poker7Full(a), totalJetton = Poker7Chips(a), allPacketJetton = a.Coins, betLists = p.Bets.ToArray(),
         };
 
+        /// <summary>After a shown or folded hand, the next starts while the table has a blind.</summary>
+        void Poker7Next(Session s, Poker7State p)
+        {
+            if (p.Status == Game6.GameStatus.enGameState_waitRestart_0 && Poker7Chips(s.Account) >= Poker7Blind(RoomOf(s.Account))) Poker7Start(s, p);
+        }
+
         /// <summary>A new hand: a shuffled deck (suits in blocks of 16: 1-13, 17-29, 33-45, 49-61) and the first bet awaited.</summary>
         void Poker7Start(Session s, Poker7State p)
         {
@@ -437,7 +439,7 @@ namespace GameServer
                 s.SendGame("6", 5, new Poker7Proto.SC_SUBS_SEND_BET { betType = betType, betLists = p.Bets.ToArray(), mGameState = (int)Game6.GameStatus.enGameState_CompareCard, murniWinGet = new int[0], allPacketJetton = s.Account.Coins, totalJetton = Poker7Chips(s.Account), logicSeq = ++t.LogicSeq });
                 Poker7Compare(s, p, false);
                 // a fold has no win to count: the next hand starts after the pause, while the table has a blind
-                AfterTablePause(s, "6", () => { if (p.Status == Game6.GameStatus.enGameState_waitRestart_0 && Poker7Chips(s.Account) >= blind) Poker7Start(s, p); });
+                AfterTablePause(s, "6", () => Poker7Next(s, p));
                 return;
             }
             s.Account.Data["poker7Chips"] = Poker7Chips(s.Account) - blind;
