@@ -128,6 +128,17 @@ namespace GameServer
             On((int)enMSGID.CMD_LOBBY_WORD_7POKER, (s, req) => s.Send(LobbyWord("6")));
             // stop-win ends the count of a shown hand's win: the next hand starts while the table has a blind
             OnGame("6", 14, (s, req) => Poker7Next(s, Poker7Of(s.Account)));
+            // a table entered with chips on it starts its hand after the pause, as after a fold; the room data shows
+            // no hand, so one left before its first bet starts again
+            var enter = handlers[(int)enMSGID.CMD_ROOM_ENTER];
+            On((int)enMSGID.CMD_ROOM_ENTER, (s, req) =>
+            {
+                enter(s, req);
+                if (s.Account == null || RoomOf(s.Account)?.GameId != "6") return;
+                var p = Poker7Of(s.Account);
+                if (p.Status == Game6.GameStatus.enGameState_waitBet_1) p.Status = Game6.GameStatus.enGameState_waitRestart_0;
+                AfterTablePause(s, "6", () => Poker7Next(s, p));
+            });
             OnGame("6", 15, (s, req) => s.SendGame("6", 15, new Poker7Proto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++TableOf(s.Account, "6").LogicSeq }));
         }
 
@@ -177,7 +188,7 @@ namespace GameServer
                 blind = (int)r.MinGold / 10, callInCoin = (int)r.MinGold, coinToCash = 1,
                 gameStatus = new Poker7Proto.SC_SUBS_GAME_STATUS
                 {
-                    gameStatus = Game6.GameStatus.enGameState_waitRestart_0, gameUniqueId = 1, fullSet = a == null ? 1 : Poker7Full(a), mWinGet = new[] { 0, 2, 3, 5, 10, 25, 50, 100, 250, 500, 1000 },
+                    gameStatus = Game6.GameStatus.enGameState_waitRestart_0, gameUniqueId = 1, logicSeq = a == null ? 0 : TableOf(a, "6").LogicSeq, fullSet = a == null ? 1 : Poker7Full(a), mWinGet = new[] { 0, 2, 3, 5, 10, 25, 50, 100, 250, 500, 1000 },
                     nowPlayer = new Poker7Proto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, fullSet = a == null ? 1 : Poker7Full(a), totalJetton = onTable, allPacketJetton = a == null ? 0 : a.Coins, holeCards = new int[0], betLists = new int[0] },
                 },
             });

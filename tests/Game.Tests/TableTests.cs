@@ -329,7 +329,7 @@ public class TableTests
     }
 
     [Fact]
-    public void SevenPokerBuysChipsPlaysAHandToTheResultAndStopWinStartsTheNext()
+    public void SevenPokerBuysChipsPlaysAHandToTheResultStopWinStartsTheNextAndTheTableEnteredAgainDeals()
     {
         var server = Harness.StartServer(6);
         try
@@ -366,6 +366,16 @@ public class TableTests
             // stop-win, shown while the win is counted, starts the next hand
             Assert.True(Harness.Tap("DyUIRoot/Game6/mStopWinButoon"));
             Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 2));
+            // left with the 1,800 chips on it and entered again, the table deals after the pause and takes a bet of 100
+            UnityEngine.Input.PressKey(KeyCode.Escape);
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6TishiPage/mOkButton") != null));
+            Assert.True(Harness.Tap("DyUIRoot/UIGame6TishiPage/mOkButton"));
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Button)Get(SevenRow(1), "mJoinButton")).gameObject));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mUniqueIdText") == "00000003", 6));
+            Harness.RunUntil(() => false, 1.2f);
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mGameChips/mTFCrditText/Value") == "1,700"));
         }
         finally { server.Stop(); }
     }
