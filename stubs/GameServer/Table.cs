@@ -129,14 +129,14 @@ namespace GameServer
             // stop-win ends the count of a shown hand's win: the next hand starts while the table has a blind
             OnGame("6", 14, (s, req) => Poker7Next(s, Poker7Of(s.Account)));
             // a table entered with chips on it starts its hand after the pause, as after a fold; the room data shows
-            // no hand, so one left before its first bet starts again
+            // no hand, so one left while betting starts again, its bets lost as a fold's
             var enter = handlers[(int)enMSGID.CMD_ROOM_ENTER];
             On((int)enMSGID.CMD_ROOM_ENTER, (s, req) =>
             {
                 enter(s, req);
                 if (s.Account == null || RoomOf(s.Account)?.GameId != "6") return;
                 var p = Poker7Of(s.Account);
-                if (p.Status == Game6.GameStatus.enGameState_waitBet_1) p.Status = Game6.GameStatus.enGameState_waitRestart_0;
+                if (p.Status >= Game6.GameStatus.enGameState_waitBet_1 && p.Status <= Game6.GameStatus.enGameState_waitBet_4) p.Status = Game6.GameStatus.enGameState_waitRestart_0;
                 AfterTablePause(s, "6", () => Poker7Next(s, p));
             });
             OnGame("6", 15, (s, req) => s.SendGame("6", 15, new Poker7Proto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++TableOf(s.Account, "6").LogicSeq }));
