@@ -87,6 +87,8 @@ namespace GameServer
                     BandarLater(s, game, 500, (to, st) => { if (st.Phase == 0 && MemberOf(to.Account)?.chair == st.Chair) BandarStart(to, game, st); });
                 };
             }
+            // a SaKong table holds six places (the table deals and shows six hands)
+            foreach (var r in RoomsOf("11")) r.MaxMember = 6;
             // the house takes its chair when a Bandar room is first joined
             RoomJoined += (s, r) =>
             {

@@ -50,6 +50,8 @@ public class CardsBBandarTests
         OpenRoomList(gameId, row);
         // the row shows the room's bet limits (room type 1: 1,000 to 1,000,000)
         Assert.Equal(new[] { "1,000", "1,000,000" }, new[] { Text(row.Replace("mPlayItemButton", "mMinText")), Text(row.Replace("mPlayItemButton", "mMaxText")) });
+        // a SaKong room holds six places
+        if (gameId == "11") Assert.Equal("0/6", Text(row.Replace("mPlayItemButton", "mTableMemberCountText")));
         Assert.True(Harness.Tap(row));
         Assert.True(Harness.RunUntilState("CStateGame"));
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 5f));
@@ -89,16 +91,19 @@ public class CardsBBandarTests
         var server = Harness.StartServer();
         try
         {
-            string account = "seat" + gameId, table = "DyUIRoot/Game" + gameId + "/", mine = table + seats + "/2/";
+            // (SaKong's player takes the last of its six places)
+            string account = "seat" + gameId, table = "DyUIRoot/Game" + gameId + "/", place = gameId == "11" ? "5" : "2", mine = table + seats + "/" + place + "/";
             EnterTable(server, account, gameId);
             var me = server.Accounts[account];
             // the house is the bandar on chair 0
             Assert.True(Harness.Shows("Bandar"));
+            // SaKong's six places: the house's and five sit buttons
+            if (gameId == "11") Assert.Equal(new[] { "1", "2", "3", "4", "5" }, System.Array.FindAll(new[] { "1", "2", "3", "4", "5", "6", "7", "8" }, i => Harness.Find(table + seats + "/" + i + "/imgSit") != null));
             // the seat's sit button opens the buy-in page, whose buy button sits the player down and closes it
             Assert.True(Harness.Tap(mine + "imgSit"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + buyPage + "/mBuyBtn") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/" + buyPage + "/mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(me)?.chair == 2, 5f));
+            Assert.True(Harness.RunUntil(() => server.MemberOf(me)?.chair.ToString() == place, 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + buyPage) == null, 5f));
             // seated at a table waiting for bets: the bet page opens; its bet deals the own hand, its stake
             // (the slider at its end, all the chips) bounded by what the house holds
