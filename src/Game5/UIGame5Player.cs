@@ -1741,6 +1741,12 @@ namespace Game5
             }
         }
 
+        /// <summary>The seat is the player's own chair (the lobby's self chair), in game mode.</summary>
+        public bool isMe()
+        {
+            return mMode == PlayerMode.enPlayerMode_Game && mChairID == RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+        }
+
         /// <summary>
         /// 显示结果文字
         /// </summary>

@@ -248,7 +248,7 @@ namespace Game5
 
         private void HidePlayer4()
         {
-            if (transform.parent.parent.GetComponent<UIGame5Player>().IsSelf)
+            if (transform.parent.parent.GetComponent<UIGame5Player>().isMe())
             {
                 mPokerImage[3].gameObject.SetActive(false);
             }

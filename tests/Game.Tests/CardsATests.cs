@@ -577,8 +577,8 @@ public class CardsATests
         var server = Harness.StartServer();
         try
         {
-            // the own seat is the first chair (as the table draws it), so the house takes the next
-            SitAtTable(server, "ddeal", "5", seat: 0);
+            // the own seat is the third chair, so the house takes the first (the seat object "PlayerInfo_0 (0)")
+            SitAtTable(server, "ddeal", "5");
             var root = UIGame5Root.GetInstance();
             Game5.UIGame5Player house = null;
             Assert.True(Harness.RunUntil(() => (house = Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList").Find(p => p.GetPlayerId() == "house")) != null, 5f));
@@ -593,6 +593,11 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCallButton") != null || tiles[3].gameObject.activeInHierarchy, 10f));
             if (Harness.Find(ConfirmPage + "/mCallButton") != null) Assert.True(Harness.Tap(ConfirmPage + "/mCallButton"));
             Assert.True(Harness.RunUntil(() => tiles[3].gameObject.activeInHierarchy, 5f));
+            // landed, the house's fourth stays on its seat; the own fourth is hidden there (its big card is the one squeezed)
+            var own = Field<UnityEngine.UI.Image[]>(DominoSeat(root).GetSendCards(), "mPokerImage");
+            UnityEngine.EngineLoop.Run(1f);
+            Assert.True(tiles[3].gameObject.activeInHierarchy);
+            Assert.False(own[3].gameObject.activeInHierarchy);
         }
         finally { server.Stop(); }
     }
