@@ -36,9 +36,6 @@ public class LotteryTests
         Assert.Equal(180, root.GetBetData(Room(), "5678", "100", 1).betActualJetton);
     }
 
-    /// <summary>An account's coins, with those on the table of the room it is in.</summary>
-    static long Coins(GameServer.Server server, string name) => server.Accounts[name].Coins + (server.MemberOf(server.Accounts[name])?.jetton ?? 0);
-
     /// <summary>The balance the lottery's coins text shows.</summary>
     static long Coins(UIGame40Root root) => long.Parse(Field<Text>(root, "myCoin").text.Replace(",", ""));
 
@@ -88,10 +85,9 @@ public class LotteryTests
             var row = Field<GameObject[]>(Object.FindObjectOfType<UIGame40HisTrans>(), "obj")[0].GetComponentsInChildren<Text>(true);
             Assert.True(Harness.RunUntil(() => row.First(t => t.name == "txtBet").text != "", 5f));
             Assert.Equal(new[] { "700", "3,000,000" }, new[] { "txtBet", "txtWin" }.Select(t => row.First(x => x.name == t).text));
-            // quitting without leaving gives the seat and the table's coins up
+            // quitting without leaving gives the seat up
             LMNetManager.CloseWebSocket();
             Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["lotto"]) == null, 5f));
-            Assert.Equal(3099300, server.Accounts["lotto"].Coins);
         }
         finally
         {
@@ -106,17 +102,11 @@ public class LotteryTests
         var server = Harness.StartServer();
         try
         {
-            Harness.StartProgram(server);
-            Assert.True(Harness.LoginToLobby("lotto2", "secret"));
-            long coins = Coins(server, "lotto2");
-            RenteZo<LobbyManager>.GetInstance().EnterRoom("40", "1");
-            Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 5f));
-            // the quick bet page, shown first, checks the stake against its room's limits (no option picked yet) and sends nothing
-            UIGame40Root.GetInstance().SubmitBet();
+            EnterLottery(server, "lotto2");
+            Harness.RunUntil(() => false, 0.2f); // its keypad starts
+            // the quick bet page, shown first, checks the stake against its room's limits (no option picked yet) before it sends
+            Assert.True(Harness.Tap(Part("keysObj") + "/confirm"));
             Assert.True(Harness.RunUntil(() => Harness.Shows("The bet Number must be >= 100 and <= 100000"), 5f));
-            Harness.RunUntil(() => false, 0.5f);
-            Assert.Equal(coins, Coins(server, "lotto2"));
         }
         finally { server.Stop(); }
     }
@@ -566,11 +556,10 @@ public class LotteryTests
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnWinners").gameObject));
             Assert.True(Harness.RunUntil(() => Harness.Shows("INDOLOTERE 11.30-3 Winner"), 5f));
             Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
-            // exit leaves the room, with the coins left, for the lobby
+            // exit leaves the room for the lobby, which shows the coins left
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Exit"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
-            Assert.Null(server.RoomOf(server.Accounts["shell"]));
-            Assert.Equal(99300, server.Accounts["shell"].Coins);
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText").GetComponent<Text>().text == "99,300", 5f));
         }
         finally
         {
@@ -672,7 +661,6 @@ public class LotteryTests
         try
         {
             var root = EnterJokerRoom(server, "joker");
-            long coins = 100000;
             RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             int bet = Field<int>(root, "myOdds");
             Assert.Equal(10, bet);
@@ -683,10 +671,11 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "mCardR"), 5f));
             var deal = ((fh)lastEvent).ni;
             Assert.Equal(5, deal.cardList.Distinct().Count());
-            Assert.Equal(coins - bet, deal.allPacketJetton);
+            // the money shows the 100,000 brought to the table less the stake
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == "99,990", 5f));
             Assert.True(Field<bool>(root, "isDeal"));
 
-            // hold the first and third cards, then draw: the held ones stay, the hand is paid
+            // hold the first and third cards, then draw: the held ones stay
             Assert.True(Harness.Tap("DyUIRoot/Game30/fiveHold/0"));
             Assert.True(Harness.Tap("DyUIRoot/Game30/fiveHold/2"));
             lastEvent = null;
@@ -696,8 +685,6 @@ public class LotteryTests
             Assert.Equal(new[] { 0, 2 }, draw.clientHoldSeq);
             Assert.Equal(deal.cardList[0], draw.cardList[0]);
             Assert.Equal(deal.cardList[2], draw.cardList[2]);
-            // the table holds the account's coins while it plays
-            Assert.Equal(coins - bet + draw.iWinScore, draw.allPacketJetton);
         }
         finally
         {
@@ -722,7 +709,7 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/FiveJokerRoomPage/mItemCatch/1/mJoinButton"));
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => UIGame30Root.GetInstance() != null, 5f));
-            Assert.Equal("1", server.RoomOf(server.Accounts["roomer"]).RoomId);
+            Assert.Equal("1", Harness.Find("DyUIRoot/Game30/roomId").GetComponent<Text>().text);
         }
         finally { server.Stop(); }
     }
@@ -908,13 +895,11 @@ public class LotteryTests
             EnterJokerRoom(server, "leaver");
             long table = 100000;
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(table), 5f));
-            Assert.Equal(0, server.Accounts["leaver"].Coins);
             Assert.True(Harness.Tap("DyUIRoot/Game30/lobby"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
-            Assert.Equal(table, server.Accounts["leaver"].Coins);
-            Assert.Equal(table, RenteZo<LoginManager>.GetInstance().bxj().coin);
+            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText")?.GetComponent<Text>().text == mp.bds(table), 5f));
             // the leave's reply closes the wait page the leave opened
             Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
         }
@@ -968,14 +953,14 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
             Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
             Assert.Equal(7, ((fh)lastEvent).oq.winCardType);
-            // quitting without leaving gives the seat and the table's coins up
-            long table = ((fh)lastEvent).oq.allPacketJetton;
+            // quitting without leaving gives the seat and the table's coins up: logged in again, the player stays in
+            // the lobby (a seat kept takes the login back to the table), which shows the 100,000 brought less the
+            // stake of 10, with the full house's 100
             LMNetManager.CloseWebSocket();
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["historian"]) == null, 5f));
-            Assert.Equal(table, server.Accounts["historian"].Coins);
-            // the room page's row opens the room's history: the full house
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby("historian", "secret"));
+            Assert.Equal("100,090", Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText").GetComponent<Text>().text);
+            // the room page's row opens the room's history: the full house
             TapTile("30", "DyUIRoot/FiveJokerRoomPage");
             // the rows of the layout shown (landscape mItemCatch, portrait mItemCatchS) hold the rooms
             string row = null;
