@@ -526,14 +526,17 @@ public class SlotsTests
         try
         {
             var root = EnterSuperDragon(server, "sdauto");
+            string Count() => TextAt(root, "m_GameButtonScp/m_AutoTimesText");
             Assert.True(TapAt(root, "m_GameButtonScp/m_AutoBtns/4"));
-            Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_AutoTimesText").GetComponent<UnityEngine.UI.Text>().text == "50"));
+            Assert.True(Harness.RunUntil(() => Count() == "50"));
             // Round after round, the reels stop and the next spin starts by themselves: the count goes down.
-            Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_AutoTimesText").GetComponent<UnityEngine.UI.Text>().text == "48", 60f));
-            // the stop shown with the count ends the auto spins (the server's count: no figure of the table shows it)
+            Assert.True(Harness.RunUntil(() => Count() == "48", 60f));
+            // The stop shown with the count ends the auto spins: the count goes, and no next round comes
+            // (a round's reels and the next one's start take 14 s): the periode shown stays.
             Assert.True(TapAt(root, "m_GameButtonScp/m_AutoStateGo/m_AutoStopBtn"));
-            Assert.True(Harness.RunUntil(() => (int)server.Accounts["sdauto"].Data["19.auto"] == 0));
-            Assert.False((bool)Field(root, "_bIsAuto"));
+            Assert.True(Harness.RunUntil(() => Count() == ""));
+            string periode = TextAt(root, "m_GameTextScp/m_SerialText");
+            Assert.False(Harness.RunUntil(() => Count() != "" || TextAt(root, "m_GameTextScp/m_SerialText") != periode, 16f));
         }
         finally { server.Stop(); }
     }
