@@ -15,6 +15,12 @@ public class SlotsTests
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
         before?.Invoke(server.Accounts[account]);
+        OpenHubPage(tile, page);
+    }
+
+    /// <summary>From the lobby (its game list laid out), the slot hub's tile of a game tapped until its room page shows.</summary>
+    static void OpenHubPage(string tile, string page)
+    {
         Harness.RunUntil(() => false, 2f);
         Harness.Tap(Harness.LobbyPage + "/GameList/17");
         if (!Harness.RunUntil(() => Harness.Find(Hub + tile) != null, 1.5f)) Harness.Tap(Harness.LobbyPage + "/GameList/17");
@@ -303,7 +309,11 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/StorePage") != null));
             LeaveToLobby(table + "m_GameButtonScp/m_LeaveButtonH", 99700);
             Assert.Null(Harness.Find("DyUIRoot/StorePage"));
-            Assert.Empty(server.RoomsOf("17")[2].Members);
+            // the room left: the room list shows its row with no player, to be played
+            OpenHubPage("17", "UIRoomFiveDragonForVertical");
+            string Row(string text) => Harness.Find("DyUIRoot/UIRoomFiveDragonForVertical/m_RoomItems/2/" + text)?.GetComponent<UnityEngine.UI.Text>().text;
+            Assert.True(Harness.RunUntil(() => Row("m_NumText") == "3"));
+            Assert.Equal(new[] { "", "PLAY" }, new[] { Row("m_NickNameText"), Row("m_PlayBtnText") });
             // the lobby's heartbeat carries no table's sequence
             Assert.Equal(-1, (int)typeof(LMNetManager).GetMethod("GetCurrentLogicSeq", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null));
         }
