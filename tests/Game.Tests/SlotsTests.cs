@@ -15,6 +15,12 @@ public class SlotsTests
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
         before?.Invoke(server.Accounts[account]);
+        OpenHubPage(tile, page);
+    }
+
+    /// <summary>From the lobby (its game list laid out), the slot hub's tile of a game tapped until its room page shows.</summary>
+    static void OpenHubPage(string tile, string page)
+    {
         Harness.RunUntil(() => false, 2f);
         Harness.Tap(Harness.LobbyPage + "/GameList/17");
         if (!Harness.RunUntil(() => Harness.Find(Hub + tile) != null, 1.5f)) Harness.Tap(Harness.LobbyPage + "/GameList/17");
@@ -303,7 +309,11 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/StorePage") != null));
             LeaveToLobby(table + "m_GameButtonScp/m_LeaveButtonH", 99700);
             Assert.Null(Harness.Find("DyUIRoot/StorePage"));
-            Assert.Empty(server.RoomsOf("17")[2].Members);
+            // the room left: the room list shows its row with no player, to be played
+            OpenHubPage("17", "UIRoomFiveDragonForVertical");
+            string Row(string text) => Harness.Find("DyUIRoot/UIRoomFiveDragonForVertical/m_RoomItems/2/" + text)?.GetComponent<UnityEngine.UI.Text>().text;
+            Assert.True(Harness.RunUntil(() => Row("m_NumText") == "3"));
+            Assert.Equal(new[] { "", "PLAY" }, new[] { Row("m_NickNameText"), Row("m_PlayBtnText") });
             // the lobby's heartbeat carries no table's sequence
             Assert.Equal(-1, (int)typeof(LMNetManager).GetMethod("GetCurrentLogicSeq", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null));
         }
@@ -526,14 +536,17 @@ public class SlotsTests
         try
         {
             var root = EnterSuperDragon(server, "sdauto");
+            string Count() => TextAt(root, "m_GameButtonScp/m_AutoTimesText");
             Assert.True(TapAt(root, "m_GameButtonScp/m_AutoBtns/4"));
-            Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_AutoTimesText").GetComponent<UnityEngine.UI.Text>().text == "50"));
+            Assert.True(Harness.RunUntil(() => Count() == "50"));
             // Round after round, the reels stop and the next spin starts by themselves: the count goes down.
-            Assert.True(Harness.RunUntil(() => root.transform.Find("m_GameButtonScp/m_AutoTimesText").GetComponent<UnityEngine.UI.Text>().text == "48", 60f));
-            // the stop shown with the count ends the auto spins (the server's count: no figure of the table shows it)
+            Assert.True(Harness.RunUntil(() => Count() == "48", 60f));
+            // The stop shown with the count ends the auto spins: the count goes, and no next round comes
+            // (a round's reels and the next one's start take 14 s): the periode shown stays.
             Assert.True(TapAt(root, "m_GameButtonScp/m_AutoStateGo/m_AutoStopBtn"));
-            Assert.True(Harness.RunUntil(() => (int)server.Accounts["sdauto"].Data["19.auto"] == 0));
-            Assert.False((bool)Field(root, "_bIsAuto"));
+            Assert.True(Harness.RunUntil(() => Count() == ""));
+            string periode = TextAt(root, "m_GameTextScp/m_SerialText");
+            Assert.False(Harness.RunUntil(() => Count() != "" || TextAt(root, "m_GameTextScp/m_SerialText") != periode, 16f));
         }
         finally { server.Stop(); }
     }
