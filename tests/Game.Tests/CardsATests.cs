@@ -350,13 +350,14 @@ public class CardsATests
         try
         {
             SitAtTable(server, "dfold", "5", stepsDown: 10);
-            DominoProto.SC_SUBS_COMP_CARDS_RES result = null;
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => result = (arg as Game5MessageArg)?.compCards ?? result);
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mFoldButton") != null, 10f));
+            string own = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/", house = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/";
+            // the first turn: the seat shows the three tiles dealt, no fourth
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mFoldButton") != null && Harness.Find(own + "mUnOpenPokerArray/2") != null, 10f));
+            Assert.Null(Harness.Find(own + "mUnOpenPokerArray/3"));
             Assert.True(Harness.Tap(ConfirmPage + "/mFoldButton"));
-            // the three tiles dealt are the player's hand of the result
-            Assert.True(Harness.RunUntil(() => result != null, 10f));
-            Assert.Equal(3, System.Array.Find(result.AllPlayerCmpRes, p => p.CharId == 2).cardList.Length);
+            // the fold ends the round on them: the result shows on the house's seat, the own tiles gone with the fold
+            Assert.True(Harness.RunUntil(() => Harness.Find(house + "mPlayerResult/mWinTextGameObject") != null, 10f));
+            Assert.Null(Harness.Find(own + "mUnOpenPokerArray/0"));
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
             // once the result is shown, the add-chips button the fold shows opens the take-coin page on the
             // coins off the table; what it takes becomes the seat's chips
