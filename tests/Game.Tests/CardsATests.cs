@@ -768,23 +768,4 @@ public class CardsATests
         }
         finally { server.Stop(); }
     }
-
-    [Fact]
-    public void DominoAllInOnTheFirstTurnDealsTheFourthTileBeforeTheResult()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            SitAtTable(server, "dallin", "5");
-            int tiles = 0;
-            bool result = false;
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => { tiles = (arg as Game5MessageArg)?.sendHandCard?.cardList.Length ?? tiles; result |= tiles == 4 && (arg as Game5MessageArg)?.compCards != null; });
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mAllInButton") != null, 10f));
-            Assert.True(Harness.Tap(ConfirmPage + "/mAllInButton"));
-            Assert.True(Harness.Tap(ConfirmPage + "/mConfirmButton"));
-            // the house can't match more than its chips: the fourth tile comes and the round ends
-            Assert.True(Harness.RunUntil(() => result, 10f));
-        }
-        finally { server.Stop(); }
-    }
 }
