@@ -295,17 +295,36 @@ public class CardsATests
     }
 
     [Fact]
-    public void DominoRoundRunsFromSittingDownToTheResult()
+    public void DominoRoundRunsFromSittingDownToTheResultAndTheDealSendsTheHouseSeatItsTilesFaceDownTheFourthWithTheFourth()
     {
         var server = Harness.StartServer();
         try
         {
+            // the own seat is the third chair, so the house takes the first (the seat object "PlayerInfo_0 (0)")
             SitAtTable(server, "dom", "5");
             var root = UIGame5Root.GetInstance();
+            Game5.UIGame5Player house = null;
+            Assert.True(Harness.RunUntil(() => (house = Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList").Find(p => p.GetPlayerId() == "house")) != null, 5f));
+            var tiles = Field<UnityEngine.UI.Image[]>(house.GetSendCards(), "mPokerImage");
+            // the first deal: three tiles face down on the house's seat, the fourth not yet
+            Assert.True(Harness.RunUntil(() => tiles[2].gameObject.activeInHierarchy, 5f));
+            Assert.True(tiles[0].gameObject.activeInHierarchy && tiles[1].gameObject.activeInHierarchy);
+            Assert.False(tiles[3].gameObject.activeInHierarchy);
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0
                 && Field<int>(root, "mTurnChair") == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
+            // a check (and a call where the house bets over it) brings the fourth deal, and the house its fourth tile
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCheckButton") != null, 10f));
+            Assert.True(Harness.Tap(ConfirmPage + "/mCheckButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCallButton") != null || tiles[3].gameObject.activeInHierarchy, 10f));
+            if (Harness.Find(ConfirmPage + "/mCallButton") != null) Assert.True(Harness.Tap(ConfirmPage + "/mCallButton"));
+            Assert.True(Harness.RunUntil(() => tiles[3].gameObject.activeInHierarchy, 5f));
+            // landed, the house's fourth stays on its seat; the own fourth is hidden there (its big card is the one squeezed)
+            var own = Field<UnityEngine.UI.Image[]>(DominoSeat(root).GetSendCards(), "mPokerImage");
+            UnityEngine.EngineLoop.Run(1f);
+            Assert.True(tiles[3].gameObject.activeInHierarchy);
+            Assert.False(own[3].gameObject.activeInHierarchy);
             // the confirm page opens on the own turn (a call when the house bet, else a check) until
-            // the fourth card and the result come; it closes after each action
+            // the result comes; it closes after each action
             PlayDominoRound();
             // the house, a member of the room on its chair, shows its tiles at the result
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
@@ -568,37 +587,6 @@ public class CardsATests
             Assert.True(Harness.Tap(bigCard));
             Assert.True(Harness.RunUntil(() => Harness.Find(bigCard) == null && Field<UnityEngine.UI.Image[]>(poker, "mUnOpenPokerArray")[3].gameObject.activeInHierarchy, 10f));
             Assert.Null(UnityEngine.Object.FindObjectOfType<Game5.UIGame5CheckCardPage>());
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
-    public void DominoDealSendsTheHouseSeatItsTilesFaceDownTheFourthWithTheFourth()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            // the own seat is the third chair, so the house takes the first (the seat object "PlayerInfo_0 (0)")
-            SitAtTable(server, "ddeal", "5");
-            var root = UIGame5Root.GetInstance();
-            Game5.UIGame5Player house = null;
-            Assert.True(Harness.RunUntil(() => (house = Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList").Find(p => p.GetPlayerId() == "house")) != null, 5f));
-            var tiles = Field<UnityEngine.UI.Image[]>(house.GetSendCards(), "mPokerImage");
-            // the first deal: three tiles face down on the house's seat, the fourth not yet
-            Assert.True(Harness.RunUntil(() => tiles[2].gameObject.activeInHierarchy, 5f));
-            Assert.True(tiles[0].gameObject.activeInHierarchy && tiles[1].gameObject.activeInHierarchy);
-            Assert.False(tiles[3].gameObject.activeInHierarchy);
-            // a check (and a call where the house bets over it) brings the fourth deal, and the house its fourth tile
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCheckButton") != null, 10f));
-            Assert.True(Harness.Tap(ConfirmPage + "/mCheckButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCallButton") != null || tiles[3].gameObject.activeInHierarchy, 10f));
-            if (Harness.Find(ConfirmPage + "/mCallButton") != null) Assert.True(Harness.Tap(ConfirmPage + "/mCallButton"));
-            Assert.True(Harness.RunUntil(() => tiles[3].gameObject.activeInHierarchy, 5f));
-            // landed, the house's fourth stays on its seat; the own fourth is hidden there (its big card is the one squeezed)
-            var own = Field<UnityEngine.UI.Image[]>(DominoSeat(root).GetSendCards(), "mPokerImage");
-            UnityEngine.EngineLoop.Run(1f);
-            Assert.True(tiles[3].gameObject.activeInHierarchy);
-            Assert.False(own[3].gameObject.activeInHierarchy);
         }
         finally { server.Stop(); }
     }
