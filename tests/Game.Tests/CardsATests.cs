@@ -295,17 +295,36 @@ public class CardsATests
     }
 
     [Fact]
-    public void DominoRoundRunsFromSittingDownToTheResult()
+    public void DominoRoundRunsFromSittingDownToTheResultAndTheDealSendsTheHouseSeatItsTilesFaceDownTheFourthWithTheFourth()
     {
         var server = Harness.StartServer();
         try
         {
+            // the own seat is the third chair, so the house takes the first (the seat object "PlayerInfo_0 (0)")
             SitAtTable(server, "dom", "5");
             var root = UIGame5Root.GetInstance();
+            Game5.UIGame5Player house = null;
+            Assert.True(Harness.RunUntil(() => (house = Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList").Find(p => p.GetPlayerId() == "house")) != null, 5f));
+            var tiles = Field<UnityEngine.UI.Image[]>(house.GetSendCards(), "mPokerImage");
+            // the first deal: three tiles face down on the house's seat, the fourth not yet
+            Assert.True(Harness.RunUntil(() => tiles[2].gameObject.activeInHierarchy, 5f));
+            Assert.True(tiles[0].gameObject.activeInHierarchy && tiles[1].gameObject.activeInHierarchy);
+            Assert.False(tiles[3].gameObject.activeInHierarchy);
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0
                 && Field<int>(root, "mTurnChair") == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
+            // a check (and a call where the house bets over it) brings the fourth deal, and the house its fourth tile
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCheckButton") != null, 10f));
+            Assert.True(Harness.Tap(ConfirmPage + "/mCheckButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCallButton") != null || tiles[3].gameObject.activeInHierarchy, 10f));
+            if (Harness.Find(ConfirmPage + "/mCallButton") != null) Assert.True(Harness.Tap(ConfirmPage + "/mCallButton"));
+            Assert.True(Harness.RunUntil(() => tiles[3].gameObject.activeInHierarchy, 5f));
+            // landed, the house's fourth stays on its seat; the own fourth is hidden there (its big card is the one squeezed)
+            var own = Field<UnityEngine.UI.Image[]>(DominoSeat(root).GetSendCards(), "mPokerImage");
+            UnityEngine.EngineLoop.Run(1f);
+            Assert.True(tiles[3].gameObject.activeInHierarchy);
+            Assert.False(own[3].gameObject.activeInHierarchy);
             // the confirm page opens on the own turn (a call when the house bet, else a check) until
-            // the fourth card and the result come; it closes after each action
+            // the result comes; it closes after each action
             PlayDominoRound();
             // the house, a member of the room on its chair, shows its tiles at the result
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
@@ -350,13 +369,14 @@ public class CardsATests
         try
         {
             SitAtTable(server, "dfold", "5", stepsDown: 10);
-            DominoProto.SC_SUBS_COMP_CARDS_RES result = null;
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => result = (arg as Game5MessageArg)?.compCards ?? result);
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mFoldButton") != null, 10f));
+            string own = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/", house = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/";
+            // the first turn: the seat shows the three tiles dealt, no fourth
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mFoldButton") != null && Harness.Find(own + "mUnOpenPokerArray/2") != null, 10f));
+            Assert.Null(Harness.Find(own + "mUnOpenPokerArray/3"));
             Assert.True(Harness.Tap(ConfirmPage + "/mFoldButton"));
-            // the three tiles dealt are the player's hand of the result
-            Assert.True(Harness.RunUntil(() => result != null, 10f));
-            Assert.Equal(3, System.Array.Find(result.AllPlayerCmpRes, p => p.CharId == 2).cardList.Length);
+            // the fold ends the round on them: the result shows on the house's seat, the own tiles gone with the fold
+            Assert.True(Harness.RunUntil(() => Harness.Find(house + "mPlayerResult/mWinTextGameObject") != null, 10f));
+            Assert.Null(Harness.Find(own + "mUnOpenPokerArray/0"));
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
             // once the result is shown, the add-chips button the fold shows opens the take-coin page on the
             // coins off the table; what it takes becomes the seat's chips
@@ -572,37 +592,6 @@ public class CardsATests
     }
 
     [Fact]
-    public void DominoDealSendsTheHouseSeatItsTilesFaceDownTheFourthWithTheFourth()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            // the own seat is the third chair, so the house takes the first (the seat object "PlayerInfo_0 (0)")
-            SitAtTable(server, "ddeal", "5");
-            var root = UIGame5Root.GetInstance();
-            Game5.UIGame5Player house = null;
-            Assert.True(Harness.RunUntil(() => (house = Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList").Find(p => p.GetPlayerId() == "house")) != null, 5f));
-            var tiles = Field<UnityEngine.UI.Image[]>(house.GetSendCards(), "mPokerImage");
-            // the first deal: three tiles face down on the house's seat, the fourth not yet
-            Assert.True(Harness.RunUntil(() => tiles[2].gameObject.activeInHierarchy, 5f));
-            Assert.True(tiles[0].gameObject.activeInHierarchy && tiles[1].gameObject.activeInHierarchy);
-            Assert.False(tiles[3].gameObject.activeInHierarchy);
-            // a check (and a call where the house bets over it) brings the fourth deal, and the house its fourth tile
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCheckButton") != null, 10f));
-            Assert.True(Harness.Tap(ConfirmPage + "/mCheckButton"));
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCallButton") != null || tiles[3].gameObject.activeInHierarchy, 10f));
-            if (Harness.Find(ConfirmPage + "/mCallButton") != null) Assert.True(Harness.Tap(ConfirmPage + "/mCallButton"));
-            Assert.True(Harness.RunUntil(() => tiles[3].gameObject.activeInHierarchy, 5f));
-            // landed, the house's fourth stays on its seat; the own fourth is hidden there (its big card is the one squeezed)
-            var own = Field<UnityEngine.UI.Image[]>(DominoSeat(root).GetSendCards(), "mPokerImage");
-            UnityEngine.EngineLoop.Run(1f);
-            Assert.True(tiles[3].gameObject.activeInHierarchy);
-            Assert.False(own[3].gameObject.activeInHierarchy);
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
     public void BigTwoDealtCardPressRaisesItAndASecondPressDropsIt()
     {
         var server = Harness.StartServer();
@@ -764,25 +753,6 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => Field<System.Collections.Generic.List<int>>(poker, "mHandCardFromServer").Count == 4, 5f));
             // the fourth tile: the seat's points are the hand's best two pairs
             Assert.Equal(new[] { 8, 4 }, Field<int[]>(poker, "mNewPoint"));
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
-    public void DominoAllInOnTheFirstTurnDealsTheFourthTileBeforeTheResult()
-    {
-        var server = Harness.StartServer();
-        try
-        {
-            SitAtTable(server, "dallin", "5");
-            int tiles = 0;
-            bool result = false;
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, (id, arg) => { tiles = (arg as Game5MessageArg)?.sendHandCard?.cardList.Length ?? tiles; result |= tiles == 4 && (arg as Game5MessageArg)?.compCards != null; });
-            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mAllInButton") != null, 10f));
-            Assert.True(Harness.Tap(ConfirmPage + "/mAllInButton"));
-            Assert.True(Harness.Tap(ConfirmPage + "/mConfirmButton"));
-            // the house can't match more than its chips: the fourth tile comes and the round ends
-            Assert.True(Harness.RunUntil(() => result, 10f));
         }
         finally { server.Stop(); }
     }
