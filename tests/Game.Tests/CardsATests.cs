@@ -20,6 +20,14 @@ public class CardsATests
             Harness.StartProgram(server);
             Assert.True(Harness.LoginToLobby(account, "secret"));
         }
+        string row = OpenRoomList(gameId);
+        Assert.True(Harness.Tap(row));
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 10f));
+    }
+
+    /// <summary>From the lobby, the game's tile tapped until its room list shows; room 1's row.</summary>
+    static string OpenRoomList(string gameId)
+    {
         string row = gameId == "4" ? "DyUIRoot/RoomPageVertical/mRoomItemParent/1/mRoomPageItemButton"
             : gameId == "5" ? "DyUIRoot/DuominoRoomPageVertical/mRoomItemParent/1/mRoomPageItemButton" : "DyUIRoot/Big2RoomPage/mRoomItemParent/1";
         // a tile off the centre of the carousel comes to it (once it is still); the centred tile opens the list
@@ -30,8 +38,7 @@ public class CardsATests
             Harness.RunUntil(() => Harness.Find(row) != null, 1.5f);
         }
         Assert.NotNull(Harness.Find(row));
-        Assert.True(Harness.Tap(row));
-        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 10f));
+        return row;
     }
 
     /// <summary>Enters room 1 of the game and sits down on the seat tapped, taking all the coins to the table (less the steps taken down).</summary>
@@ -158,7 +165,6 @@ public class CardsATests
             RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, standUp);
             Assert.Equal(chair, left);
             Assert.False(root.IsSitdownBusy(chair));
-            Assert.Equal(-1, server.MemberOf(server.Accounts["stand"]).chair);
             // the empty seat shows no name, chips or head to tap, only its sit-down
             Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mPokerRootObj"));
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mSitdownRootObj/mSitdownButton"));
@@ -181,19 +187,23 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             Assert.True(Harness.Tap("DyUIRoot/Game4/mBackButton"));
             Assert.True(Harness.RunUntilState("CStateHome"));
-            Assert.Null(server.RoomOf(server.Accounts["tback"]));
+            Assert.True(LobbyShowsChips("99,950"));
             Assert.Null(UIGame4Root.GetInstance());
         }
         finally { server.Stop(); }
     }
 
-    /// <summary>The leave box is open: OK leaves the table for the lobby, out of the server's room.</summary>
-    static void OkLeavesForTheLobby(GameServer.Server server, string account)
+    /// <summary>The lobby's chips text shows the coins (those a table left gave back).</summary>
+    static bool LobbyShowsChips(string chips) =>
+        Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText")?.GetComponent<UnityEngine.UI.Text>().text == chips, 5f);
+
+    /// <summary>The leave box is open: OK leaves the table for the lobby, which shows the coins the table gave back.</summary>
+    static void OkLeavesForTheLobby(string chips)
     {
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
         Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
         Assert.True(Harness.RunUntilState("CStateHome"));
-        Assert.Null(server.RoomOf(server.Accounts[account]));
+        Assert.True(LobbyShowsChips(chips));
     }
 
     [Fact]
@@ -205,7 +215,7 @@ public class CardsATests
             SitAtTable(server, "dback", "5");
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
             UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
-            OkLeavesForTheLobby(server, "dback");
+            OkLeavesForTheLobby("99,900");
             // the turn's confirm page goes with the table
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
             // the hand running at the leave ended with it: back at the table, a sit-down deals a new one, whose turn opens the confirm page
@@ -223,7 +233,9 @@ public class CardsATests
         {
             EnterRoom(server, "b2back", "14");
             Assert.True(Harness.Tap("DyUIRoot/Game14/mBackButton"));
-            OkLeavesForTheLobby(server, "b2back");
+            OkLeavesForTheLobby("100,000");
+            // the room left: its row on the room list shows no player
+            Assert.Equal("1  0/9  1,000/1,000,000", Harness.Find(OpenRoomList("14") + "/Text").GetComponent<UnityEngine.UI.Text>().text);
         }
         finally { server.Stop(); }
     }
@@ -241,7 +253,7 @@ public class CardsATests
             Assert.True(Harness.Tap("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mHeadButton"));
             UIGame4ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ProfilePage>()) != null, 5f));
-            Assert.Equal(server.Accounts["prof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
+            Assert.Equal("prof", Field<UnityEngine.UI.Text>(page, "mNameText").text);
             // the chips are the seat's (after the small blind), the money the account's coins off the table
             Assert.Equal(mp.bds(100000 - 50), Field<UnityEngine.UI.Text>(page, "mChips").text);
             Assert.Equal(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
@@ -289,7 +301,7 @@ public class CardsATests
             Assert.NotNull(Harness.Find(tabs + "mGameMoveTransFather/mGameMoveScroll/mGameMoveText"));
             Assert.Null(Harness.Find(tabs + "mChatTransFather"));
             // the move tab lists the round so far: the player's small blind first
-            Assert.StartsWith(server.Accounts["tlog"].Name + " SMALLBLIND 50\n", Field<UnityEngine.UI.Text>(page, "mGameMoveText").text);
+            Assert.StartsWith("tlog SMALLBLIND 50\n", Field<UnityEngine.UI.Text>(page, "mGameMoveText").text);
         }
         finally { server.Stop(); }
     }
@@ -412,7 +424,7 @@ public class CardsATests
             Assert.True(Harness.Tap("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mHeadButton"));
             Game5.UIGame5ProfilePage page = null;
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5ProfilePage>()) != null, 5f));
-            Assert.Equal(server.Accounts["dprof"].Name, Field<UnityEngine.UI.Text>(page, "mNameText").text);
+            Assert.Equal("dprof", Field<UnityEngine.UI.Text>(page, "mNameText").text);
             // the chips are the seat's (after the blind), the money the account's coins off the table
             Assert.Equal(mp.bds(100000 - 100), Field<UnityEngine.UI.Text>(page, "mChips").text);
             Assert.Equal(mp.bds(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
@@ -482,8 +494,8 @@ public class CardsATests
         finally { server.Stop(); }
     }
 
-    /// <summary>A second player on its own connection sits at room 1 of the game, then leaves for the lobby.</summary>
-    static void AnotherPlayerSitsAndLeaves(GameServer.Server server, string gameId)
+    /// <summary>A second player on its own connection sits at room 1 of the game, then leaves for the lobby, until the table shows it.</summary>
+    static void AnotherPlayerSitsAndLeaves(GameServer.Server server, string gameId, System.Func<bool> shown)
     {
         using var ws = new System.Net.WebSockets.ClientWebSocket();
         ws.ConnectAsync(new System.Uri("ws://127.0.0.1:" + server.Port), default).Wait();
@@ -493,8 +505,8 @@ public class CardsATests
             "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"1\",\"takeInJetton\":5000}}",
             "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"" + gameId + "\",\"roomid\":\"1\"}}" })
             ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
-        // its leave reached the server
-        Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null, 5f));
+        // its leave reached the table (its connection open until then)
+        Assert.True(Harness.RunUntil(shown, 5f));
     }
 
     [Fact]
@@ -505,9 +517,8 @@ public class CardsATests
         {
             SitAtTable(server, "tnew", "4");
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
-            AnotherPlayerSitsAndLeaves(server, "4");
             UIGame4TopTipsPage banner = null;
-            Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null, 5f));
+            AnotherPlayerSitsAndLeaves(server, "4", () => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null);
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
             // the other's sit-down left the own hand; its leave stood it up on this table too
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
@@ -515,9 +526,10 @@ public class CardsATests
             // "new table" asks the server for a table of the same room type and closes the banner
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mNewTableButton").gameObject));
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>() == null, 5f));
-            Assert.Equal(1, server.RoomOf(server.Accounts["tnew"]).RoomType);
-            // the quick start stood the player up before taking it to the table
-            Assert.True(Harness.RunUntil(() => server.MemberOf(server.Accounts["tnew"])?.chair == -1, 5f));
+            // the quick start stood the player up before taking it to the table: its chair offers a sit-down
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4/mPlayers/2/mSitdownRootObj/mSitdownButton") != null, 5f));
+            // a table of the same room type (1): its jackpot stakes are 500, 1,000 and 2,000
+            Assert.Equal(new[] { "500", "1,000", "2,000" }, new[] { "m500Text", "m1000Text", "m2000Text" }.Select(t => Harness.Find("DyUIRoot/Game4/mBuyJackpot/" + t).GetComponent<UnityEngine.UI.Text>().text));
         }
         finally { server.Stop(); }
     }
@@ -531,9 +543,8 @@ public class CardsATests
             SitAtTable(server, "dnew", "5");
             DominoSeat(UIGame5Root.GetInstance());
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
-            AnotherPlayerSitsAndLeaves(server, "5");
             Game5.UIGame5TopTipsPage banner = null;
-            Assert.True(Harness.RunUntil(() => (banner = UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>()) != null, 5f));
+            AnotherPlayerSitsAndLeaves(server, "5", () => (banner = UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>()) != null);
             // the other's sit-down and leave left the own tiles
             Assert.NotNull(Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mUnOpenPokerArray/0"));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
@@ -669,8 +680,6 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => (seats = UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>()) != null && LobbyManager.GetInstance().GetCacheOpenThingsInfo() != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/Big2Seat/mTableLimitTapBar/2"));
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(seats, "mSearchBtn").gameObject));
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["b2play"])?.RoomId == "3", 5f));
-            Assert.Equal("14", server.RoomOf(server.Accounts["b2play"]).GameId);
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null && UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>() == null, 5f));
             // the next hand goes the same way, at room 3's blind of 900
