@@ -38,7 +38,7 @@ public class CardsBPointTests
         Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
         Assert.True(Harness.RunUntil(() => lobby.GetSelfChair() == 0, 5f));
         var seat = Field<System.Collections.Generic.List<PointGame.UIPointPlayer>>(root, "mGamePlayerList")[lobby.GetSelfChair()];
-        Assert.Equal(server.Accounts["point"].Name, seat.ohu());
+        Assert.Equal("point", seat.ohu());
         // the deal: three tiles, then the own turn opens the turn bar
         var turnBar = Harness.Find(Table + "mTurnBar").GetComponent<PointGame.UIPointConfirmPage>();
         Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_NOTICE_BET>(turnBar, "mNoticeBet") != null, 5f));
@@ -76,9 +76,9 @@ public class CardsBPointTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
-            Assert.Null(server.RoomOf(server.Accounts["point"]));
-            // the lobby opens the point game's room list again
+            // the lobby opens the point game's room list again, the room left showing no player in it
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGameRoomPage/mRoomItemParent/1/mRoomPageItemButton") != null, 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGameRoomPage/mRoomItemParent/1/mTableMemberCountText").GetComponent<UnityEngine.UI.Text>().text == "0/9", 5f));
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
     }
@@ -151,6 +151,7 @@ public class CardsBPointTests
             SitAndDeal(server);
             string room = server.RoomOf(server.Accounts["point"]).RoomId;
             // a second player sits at the table and leaves it: the top tips page offers a new table
+            PointGame.UIPointTopTipsPage tips = null;
             using (var ws = new System.Net.WebSockets.ClientWebSocket())
             {
                 ws.ConnectAsync(new System.Uri("ws://127.0.0.1:" + server.Port), default).Wait();
@@ -160,21 +161,18 @@ public class CardsBPointTests
                     "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"" + room + "\",\"takeInJetton\":5000}}",
                     "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"5\",\"roomid\":\"" + room + "\"}}" })
                     ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
-                Assert.True(Harness.RunUntil(() => server.Accounts.TryGetValue("other", out var a) && server.RoomOf(a) == null, 5f));
+                Assert.True(Harness.RunUntil(() => (tips = Object.FindObjectsOfType<PointGame.UIPointTopTipsPage>().FirstOrDefault(t => t.gameObject.activeInHierarchy)) != null, 5f));
             }
-            PointGame.UIPointTopTipsPage tips = null;
-            Assert.True(Harness.RunUntil(() => (tips = Object.FindObjectsOfType<PointGame.UIPointTopTipsPage>().FirstOrDefault(t => t.gameObject.activeInHierarchy)) != null, 5f));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(tips, "mContentText").text);
             // "new table" leaves the chair and asks the server for a table of the same room type
             var lobby = RenteZo<LobbyManager>.GetInstance();
             var entered = lobby.bjy();
-            int roomType = server.RoomOf(server.Accounts["point"]).RoomType;
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(tips, "mNewTableButton").gameObject));
             Assert.True(Harness.RunUntil(() => tips == null, 5f));
             Assert.Equal(-1, lobby.GetSelfChair());
-            // the server's answer enters the player at a table of that type
+            // the server's answer enters the player at a table of that type: the jackpot panel shows the tiers of a room of type 1
             Assert.True(Harness.RunUntil(() => lobby.bjy() != entered, 5f));
-            Assert.Equal(roomType, server.RoomOf(server.Accounts["point"]).RoomType);
+            Assert.Equal(new[] { "500", "1K", "2K" }, new[] { "500", "1000", "2000" }.Select(t => Harness.Find(Table + "mGame4BuyJackpot/m" + t + "Text").GetComponent<UnityEngine.UI.Text>().text));
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
     }
