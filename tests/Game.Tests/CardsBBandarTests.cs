@@ -94,16 +94,15 @@ public class CardsBBandarTests
             // (SaKong's player takes the last of its six places)
             string account = "seat" + gameId, table = "DyUIRoot/Game" + gameId + "/", place = gameId == "11" ? "5" : "2", mine = table + seats + "/" + place + "/";
             EnterTable(server, account, gameId);
-            var me = server.Accounts[account];
             // the house is the bandar on chair 0
             Assert.True(Harness.Shows("Bandar"));
             // SaKong's six places: the house's and five sit buttons
             if (gameId == "11") Assert.Equal(new[] { "1", "2", "3", "4", "5" }, System.Array.FindAll(new[] { "1", "2", "3", "4", "5", "6", "7", "8" }, i => Harness.Find(table + seats + "/" + i + "/imgSit") != null));
-            // the seat's sit button opens the buy-in page, whose buy button sits the player down and closes it
+            // the seat's sit button opens the buy-in page, whose buy button sits the player down (the place shows its name) and closes it
             Assert.True(Harness.Tap(mine + "imgSit"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + buyPage + "/mBuyBtn") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/" + buyPage + "/mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(me)?.chair.ToString() == place, 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "playerName")?.GetComponent<UnityEngine.UI.Text>().text == account, 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + buyPage) == null, 5f));
             // seated at a table waiting for bets: the bet page opens; its bet deals the own hand, its stake
             // (the slider at its end, all the chips) bounded by what the house holds
@@ -153,16 +152,19 @@ public class CardsBBandarTests
             // the next round (its number shown) opens with the rebet in it
             string round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round, 8f));
-            // stand, asked in a round dealt, stands the player up at its end: the chips, the rebet's stake won or lost, go back to the coins
+            // stand, asked in a round dealt, stands the player up at its end (the place shows its sit button again, no name):
+            // the chips, the rebet's stake won or lost, go back to the coins
             Assert.True(Harness.Tap(table + "standUp"));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(me).chair == -1, 20f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(mine + "imgSit") != null && Text(mine + "playerName") == "", 20f));
             Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().bxj().coin == coinsAfter, 3f));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NetTipsPage") == null, 3f));
-            // back to lobby: the table's lobby button takes the player out of the room and back to the lobby
+            // back to lobby: the table's lobby button takes the player out of the room and back to the lobby, whose room
+            // list shows the room with the house alone in it
             Assert.True(Harness.Tap(table + "renRoom"));
-            Assert.True(Harness.RunUntil(() => server.RoomOf(me) == null, 5f));
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null && Harness.Find("DyUIRoot/Game" + gameId) == null, 5f));
+            string count = "DyUIRoot/" + RoomPages[gameId] + "/mRoomItemParent/" + gameId.PadLeft(2, '0') + "1/mTableMemberCountText";
+            Assert.True(Harness.RunUntil(() => Harness.Find(count)?.GetComponent<UnityEngine.UI.Text>().text == (gameId == "11" ? "1/6" : "1/9"), 5f));
             Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
         }
         finally { server.Stop(); }
@@ -180,7 +182,6 @@ public class CardsBBandarTests
         {
             string table = "DyUIRoot/Game" + gameId + "/", stakes = "DyUIRoot/" + stakesPage;
             EnterTable(server, "stakes" + gameId, gameId);
-            var me = server.Accounts["stakes" + gameId];
             // a sit-down opens a round, and its bet page with the countdown
             void SitUntilTheBetPage()
             {
@@ -192,7 +193,7 @@ public class CardsBBandarTests
             // a stand-up before the bet closes the page, long before its count ends; so does the lobby button
             SitUntilTheBetPage();
             Assert.True(Harness.Tap(table + "standUp"));
-            Assert.True(Harness.RunUntil(() => server.MemberOf(me).chair == -1 && Harness.Find(stakes) == null, 3f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(table + seats + "/2/imgSit") != null && Harness.Find(stakes) == null, 3f));
             SitUntilTheBetPage();
             Assert.True(Harness.Tap(table + "renRoom"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null && Harness.Find(stakes) == null, 3f));
@@ -284,7 +285,8 @@ public class CardsBBandarTests
             Assert.True(Harness.Tap("DyUIRoot/" + seatPage + "/mTableLimitTapBar/1"));
             Assert.True(Harness.Tap("DyUIRoot/" + seatPage + "/mSearchBtn"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null, 5f));
-            Assert.Equal(3, server.RoomOf(server.Accounts["search" + gameId]).RoomType);
+            // the table names the room's class: medium, room 3 of the game
+            Assert.True(Harness.RunUntil(() => Harness.Shows("<color=#FFDE00>KEY_ROOMLIST_TAP_MEDIUM</color>    " + gameId.PadLeft(2, '0') + "3"), 3f));
             // the search page closed with the room pages
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + seatPage) == null, 3f));
         }
