@@ -30,7 +30,8 @@ public class TableTests
         var posted = new List<object>();
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, (id, data) => posted.Add(data));
         OpenRoom(gameId, roomId);
-        Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts[account])?.GameId == gameId));
+        // the game's table shows
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null));
         return posted;
     }
 
@@ -161,9 +162,9 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game7/mBoxInfoScp/mButtonOk") != null));
             Assert.True(Harness.Tap("DyUIRoot/Game7/mBoxInfoScp/mButtonOk"));
             Assert.True(Harness.RunUntilState("CStateHome"));
-            Assert.Null(server.RoomOf(server.Accounts["rouletteleave"]));
-            // the lobby opens the page the table was entered from
+            // the lobby opens the page the table was entered from, whose row of the room shows no player
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIRoomCasinoRoulettePage>() != null));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/NumberGameRoomPage/mRoomItemParent/2/mPlayerNumText") == "0"));
         }
         finally { server.Stop(); }
     }
@@ -492,7 +493,9 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6TishiPage/mOkButton") != null));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6TishiPage/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateHome"));
-            Assert.Null(server.RoomOf(server.Accounts["poker7h"]));
+            // the seat given up: the room's row shows no player, to be played
+            Assert.True(Harness.RunUntil(() => ((Text)Get(SevenRow(1), "mNameText")).text == string.Empty));
+            Assert.Equal("KEY_GAME6_PLAY", ((Button)Get(SevenRow(1), "mJoinButton")).GetComponentInChildren<Text>().text);
             // the table's layout switcher left with the table
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game6.UIGame6PositionChange>() == null));
             // the row's history opens the room's hands: the folded one, its bet and its loss
@@ -553,10 +556,9 @@ public class TableTests
             Assert.True(Harness.Tap("DyUIRoot/Game12/mLeaveButton"));
             Assert.True(Harness.Tap("DyUIRoot/Game12/mBoxInfoScp/mButtonOk"));
             Assert.True(Harness.RunUntilState("CStateHome"));
-            Assert.Null(server.RoomOf(server.Accounts["oglok"]));
-            // the table entered again from the page shows the bets the room holds
+            // the page's row of the room shows no player; the table entered again from it shows the bets the room holds
             const string Row = "DyUIRoot/NumberGameRoomPage/mRoomItemParent/12_1";
-            Assert.True(Harness.RunUntil(() => Harness.Find(Row) != null));
+            Assert.True(Harness.RunUntil(() => TextAt(Row + "/mPlayerNumText") == "0"));
             Assert.True(Harness.Tap(Row));
             Assert.True(Harness.RunUntil(() => Harness.Find(Area) != null && shown() == mp.bds(700)));
             // holding an area shows the room's limits until released
