@@ -85,9 +85,13 @@ public class LotteryTests
             var row = Field<GameObject[]>(Object.FindObjectOfType<UIGame40HisTrans>(), "obj")[0].GetComponentsInChildren<Text>(true);
             Assert.True(Harness.RunUntil(() => row.First(t => t.name == "txtBet").text != "", 5f));
             Assert.Equal(new[] { "700", "3,000,000" }, new[] { "txtBet", "txtWin" }.Select(t => row.First(x => x.name == t).text));
-            // quitting without leaving gives the seat up
+            // quitting without leaving gives the seat up: logged in again, the player stays in the lobby (a seat kept
+            // takes the login on to the lottery's table within a few frames)
             LMNetManager.CloseWebSocket();
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["lotto"]) == null, 5f));
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("lotto", "secret"));
+            Assert.False(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game40") != null, 1f));
+            Assert.NotNull(Harness.Find(Harness.LobbyPage));
         }
         finally
         {
