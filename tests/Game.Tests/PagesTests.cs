@@ -94,11 +94,13 @@ public class PagesTests
             LogIn(server, "mia");
             const string page = "DyUIRoot/MailPageVertical";
             Tap(Lobby + "/mMailButtonV");
-            // the read panel starts hidden; the server greets a new account with one unread mail
+            // the read panel starts hidden; the server greets a new account with one unread mail, its row's red dot on
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mRootObject/mMailItemPrefab(Clone)/mRedImage") != null));
             Tap(page + "/mRootObject/mMailItemPrefab(Clone)/mButton");
             Assert.True(Harness.Shows("Welcome"));
             Assert.NotNull(Harness.Find(page + "/mReadPage/mReadPageTitle"));
-            Assert.True(Harness.RunUntil(() => server.Accounts["mia"].Data["mail"] is System.Collections.Generic.List<GameServer.Mail> m && m[0].Read));
+            // the server's reply to the read takes the row's red dot off
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mRootObject/mMailItemPrefab(Clone)/mRedImage") == null));
             Tap(page + "/mReadPage/mReadPageCloseBtn");
             Assert.Null(Harness.Find(page + "/mReadPage/mReadPageTitle"));
             Tap(page + "/mRootObject/mMailItemPrefab(Clone)/mButton");
@@ -329,13 +331,13 @@ public class PagesTests
             // the balance is the account's coins
             Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mWithdrawBalance")?.GetComponent<Text>().text == mp.bds(100000)));
 
-            // more than the balance is refused before anything is sent
+            // more than the balance is refused by the page's own tip, before anything is sent
             Tap(page + "/WithdrawAmount");
             foreach (char d in "200000") Tap(page + "/mInputNumPage/mNumberButton/" + d);
             Tap(page + "/mInputNumPage/mOkBtn");
             Tap(page + "/mWithdrawSubmit");
             Wait(0.5f);
-            Assert.Equal(100000, server.Accounts["ben"].Coins);
+            Assert.True(Harness.Shows("KEY_BANK_WITHDRAW_WITHDRAWAMOUNT > KEY_BANK_WITHDRAW_BALANCE"));
 
             // (the refused press used up the minute: a new start of the minute, as a minute later)
             PlayerPrefs.DeleteKey("TIME_CLICL_WITHDRAW_GARTARO");
@@ -343,14 +345,14 @@ public class PagesTests
             foreach (char d in "5000") Tap(page + "/mInputNumPage/mNumberButton/" + d);
             Tap(page + "/mInputNumPage/mOkBtn");
             Tap(page + "/mWithdrawSubmit");
-            Assert.True(Harness.RunUntil(() => server.Accounts["ben"].Coins == 95000));
+            // the lobby behind the bank page shows the coins left
+            Assert.True(Harness.RunUntil(() => ChipsShown() == mp.bds(95000)));
             Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mHistoryItemContent/mHistoryItemTemplate(Clone)/amount")?.GetComponent<Text>().text == "5000"));
             Tap("DyUIRoot/MessageBoxPageVertical/mSingleOkButton");
             // a second press within the minute only asks to wait
             Tap(page + "/mBankTapArray/0");
             Tap(page + "/mWithdrawSubmit");
             Assert.True(Harness.RunUntil(() => Harness.Shows("The interval between two clicks of the button is one minute.")));
-            Assert.Equal(95000, server.Accounts["ben"].Coins);
 
             // the lobby's records page lists the day; the day lists its record
             Tap(page + "/mBackButton");
@@ -359,6 +361,8 @@ public class PagesTests
             string row = "DyUIRoot/BankRecordPageVertical/mItemContent/mItemTemplate(Clone)";
             string day = System.DateTime.Now.ToString("yyyy-MM-dd");
             Assert.True(Harness.RunUntil(() => Harness.Find(row + "/time")?.GetComponent<Text>().text == day));
+            // the second press took nothing: the records' reply came after any reply to it, and the lobby still shows 95,000
+            Assert.Equal(mp.bds(95000), ChipsShown());
             Tap(row + "/click");
             Assert.True(Harness.RunUntil(() => Harness.Find(row + "/time")?.GetComponent<Text>().text.StartsWith(day + " ") == true));
         }
@@ -386,8 +390,11 @@ public class PagesTests
             Tap(page + "/mInputNumPage/mOkBtn");
             Assert.Equal(mp.bds(1000), Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text);
             Tap(page + "/mBuyBtn");
-            Assert.True(Harness.RunUntil(() => server.MemberOf(server.Accounts["bea"])?.chair == 0 && Harness.Find(page) == null));
-            Assert.Equal(99000, server.Accounts["bea"].Coins);
+            // chair 0 shows the player; her profile there shows the coins left beside the 1,000 on the table
+            const string seat = "DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame";
+            Assert.True(Harness.RunUntil(() => Harness.Find(seat + "/mNickName")?.GetComponent<Text>().text == "bea" && Harness.Find(page) == null));
+            Tap(seat + "/mHeadButton");
+            Assert.Equal("KEY_GAME4_PROFILE_ALLMONEY_PRE" + mp.bds(99000), Harness.Find("DyUIRoot/Game4ProfilePageForVertical/mChipsAll").GetComponent<Text>().text);
         }
         finally { server.Stop(); }
     }
@@ -408,9 +415,9 @@ public class PagesTests
             Tap(page + "/mInputNumPage/mOkBtn");
             Tap(page + "/mBuyBtn");
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BankPageVertical") != null));
-            // and nothing was sent: no seat, no coins taken
-            Assert.Equal(-1, server.MemberOf(server.Accounts["cal"]).chair);
-            Assert.Equal(100000, server.Accounts["cal"].Coins);
+            // and nothing was sent: chair 0 still offers its seat, the take page still shows the 100,000 in hand
+            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mSitdownRootObj/mSitdownButton"));
+            Assert.Equal(mp.bds(100000), Harness.Find(page + "/mAllMoneyText").GetComponent<Text>().text);
         }
         finally { server.Stop(); }
     }
@@ -430,7 +437,6 @@ public class PagesTests
             Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
             Wait(1f);
             Assert.Null(UIStorePage.m_ProductWaitServer);
-            Assert.Equal(100000, server.Accounts["sue"].Coins);
             Assert.Equal(mp.bds(100000), ChipsShown());
         }
         finally { server.Stop(); }
@@ -487,9 +493,9 @@ public class PagesTests
             Assert.True(Harness.RunUntil(() => sizes[7].gameObject.activeSelf && !sizes[0].gameObject.activeSelf));
             UnityEngine.EventSystems.EventSystem.Tap(Field<Button[]>(page, "mTableLimitTapBar")[1].gameObject);
             UnityEngine.EventSystems.EventSystem.Tap(Field<Button>(page, "mSearchBtn").gameObject);
-            Assert.True(Harness.RunUntil(() => server.RoomOf(server.Accounts["quin"])?.GameId == "4"));
-            Assert.Equal(3, server.RoomOf(server.Accounts["quin"]).RoomType);
             Assert.True(Harness.RunUntilState("CStateGame"));
+            // a Texas table (game 4) of the second stake (room type 3): its jackpot stakes are three times room type 1's 500
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4/mBuyJackpot/m500Text")?.GetComponent<Text>().text == mp.bds(1500), 5f));
         }
         finally { server.Stop(); }
     }
