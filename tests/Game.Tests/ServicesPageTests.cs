@@ -39,7 +39,7 @@ public partial class ServicesTests
                 RenteZo<LobbyManager>.GetInstance().RequestRename("Erin the Bold");
                 Assert.True(Harness.RunUntil(() => received.Count == 1, 5f));
                 Assert.Equal("Erin the Bold", ((ClientProto.AccountBaseInfo)received[0]).name);
-                Assert.Equal("Erin the Bold", server.Accounts["erin"].Name);
+                Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mNameText")?.GetComponent<UnityEngine.UI.Text>().text == "Erin the Bold", 5f));
                 // an empty name is refused: no event, the name stays
                 RenteZo<LobbyManager>.GetInstance().RequestRename(" ");
                 Harness.RunUntil(() => received.Count > 1, 1f);
