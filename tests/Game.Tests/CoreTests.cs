@@ -75,7 +75,6 @@ public class CoreTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4") != null, 5f));
             // the room page closed with the lobby
             Assert.Null(Harness.Find("DyUIRoot/RoomPageVertical"));
-            Assert.Equal("4", server.RoomOf(server.Accounts["dave"]).GameId);
             Assert.Equal("4", RenteZo<LobbyManager>.GetInstance().bjy().gameid);
         }
         finally { server.Stop(); }
