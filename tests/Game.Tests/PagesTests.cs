@@ -170,23 +170,30 @@ public class PagesTests
             LogIn(server, "pia");
             const string page = "DyUIRoot/ProfilePageVertical";
             Tap(Lobby + "/PlayerInfo/mHeadButton");
-            var account = server.Accounts["pia"];
+            Image lobbyHead = Harness.Find(Lobby + "/PlayerInfo/mHeadImage").GetComponent<Image>(), head = Harness.Find(page + "/mHeadImage").GetComponent<Image>();
             Tap(page + "/mRootObject/mHeadItemPrefab(Clone)[2]/mHeadItemButton");
-            Assert.True(Harness.RunUntil(() => account.Head == 2));
+            // the accepted avatar shows as head 2 on the page and on the lobby
+            Assert.True(Harness.RunUntil(() => head.sprite?.name == "actor_head_2" && lobbyHead.sprite?.name == "actor_head_2"));
             Harness.Type(page + "/mNameInputField", "Pia P");
-            Assert.True(Harness.RunUntil(() => account.Name == "Pia P"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Lobby + "/PlayerInfo/mNameText").GetComponent<Text>().text == "Pia P"));
 
             Harness.Type(page + "/mOldPasswordInputField", "wrong");
             Harness.Type(page + "/mNewPasswordInputField", "next");
             Harness.Type(page + "/mConfirmPasswordInputField", "next");
             Tap(page + "/mSubmitButton");
-            Wait(0.5f);
-            Assert.Equal("secret", account.Password);
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mContentText")?.GetComponent<Text>().text == "Wrong password"));
             Tap("DyUIRoot/MessageBoxPageVertical/mSingleOkButton");
             Harness.Type(page + "/mOldPasswordInputField", "secret");
             Tap(page + "/mSubmitButton");
             // the success tip carries the server's message
-            Assert.True(Harness.RunUntil(() => account.Password == "next" && Harness.Shows("Password changed")));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/TipsPageVertical/mContentText")?.GetComponent<Text>().text == "Password changed"));
+            // the new password logs in
+            Tap(page + "/mBackButton");
+            Tap(Lobby + "/mSettingButtonV");
+            Tap("DyUIRoot/SettingPageVertical/mLogoutButton");
+            Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
+            Assert.True(Harness.RunUntilState("CStateLogin"));
+            Assert.True(Harness.LoginToLobby("pia", "next"));
         }
         finally { server.Stop(); }
     }
@@ -531,17 +538,19 @@ public class PagesTests
             Register("kim");
             // registering logs in; the nameless account gets the first-login page over the lobby
             Tap(page + "/mRootObject/mHeadItemPrefab(Clone)[3]/mHeadItemButton", 10f);
-            var account = server.Accounts["kim"];
-            Assert.Equal(string.Empty, account.Name);
-            Assert.True(Harness.RunUntil(() => account.Head == 3));
+            Text name = Harness.Find(Lobby + "/PlayerInfo/mNameText").GetComponent<Text>();
+            Image head = Harness.Find(page + "/mHeadImage").GetComponent<Image>(), lobbyHead = Harness.Find(Lobby + "/PlayerInfo/mHeadImage").GetComponent<Image>();
+            Assert.Equal(string.Empty, name.text);
+            // the accepted avatar shows as head 3 on the page and on the lobby
+            Assert.True(Harness.RunUntil(() => head.sprite?.name == "actor_head_3" && lobbyHead.sprite?.name == "actor_head_3"));
             Harness.Type(page + "/mNameInputField", "ki");
             Tap(page + "/mSubmitButton");
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/TipsPageVertical/mContentText")?.GetComponent<Text>().text == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN)));
             Wait(0.5f);
-            Assert.Equal(string.Empty, account.Name);
+            Assert.Equal(string.Empty, name.text);
             Harness.Type(page + "/mNameInputField", "kimberly");
             Tap(page + "/mSubmitButton");
-            Assert.True(Harness.RunUntil(() => account.Name == "kimberly" && Harness.Find(page) == null));
-            Assert.True(Harness.Shows("kimberly"));
+            Assert.True(Harness.RunUntil(() => name.text == "kimberly" && Harness.Find(page) == null));
             // the page asks for unread mail: a chips account has none, so no mail box opens
             Wait(0.5f);
             Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
