@@ -187,15 +187,11 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             Assert.True(Harness.Tap("DyUIRoot/Game4/mBackButton"));
             Assert.True(Harness.RunUntilState("CStateHome"));
-            Assert.True(LobbyShowsChips("99,950"));
+            Assert.True(Harness.LobbyShowsChips("99,950"));
             Assert.Null(UIGame4Root.GetInstance());
         }
         finally { server.Stop(); }
     }
-
-    /// <summary>The lobby's chips text shows the coins (those a table left gave back).</summary>
-    static bool LobbyShowsChips(string chips) =>
-        Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText")?.GetComponent<UnityEngine.UI.Text>().text == chips, 5f);
 
     /// <summary>The leave box is open: OK leaves the table for the lobby, which shows the coins the table gave back.</summary>
     static void OkLeavesForTheLobby(string chips)
@@ -203,7 +199,7 @@ public class CardsATests
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
         Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
         Assert.True(Harness.RunUntilState("CStateHome"));
-        Assert.True(LobbyShowsChips(chips));
+        Assert.True(Harness.LobbyShowsChips(chips));
     }
 
     [Fact]
@@ -494,21 +490,6 @@ public class CardsATests
         finally { server.Stop(); }
     }
 
-    /// <summary>A second player on its own connection sits at room 1 of the game, then leaves for the lobby, until the table shows it.</summary>
-    static void AnotherPlayerSitsAndLeaves(GameServer.Server server, string gameId, System.Func<bool> shown)
-    {
-        using var ws = new System.Net.WebSockets.ClientWebSocket();
-        ws.ConnectAsync(new System.Uri("ws://127.0.0.1:" + server.Port), default).Wait();
-        foreach (string json in new[] {
-            "{\"cmd\":" + (int)enMSGID.CMD_LOGIN + ",\"body\":{\"account\":\"other\",\"password\":\"secret\"}}",
-            "{\"cmd\":" + (int)enMSGID.CMD_ROOM_ENTER + ",\"body\":{\"gameid\":\"" + gameId + "\",\"roomid\":\"1\"}}",
-            "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"1\",\"takeInJetton\":5000}}",
-            "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"" + gameId + "\",\"roomid\":\"1\"}}" })
-            ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
-        // its leave reached the table (its connection open until then)
-        Assert.True(Harness.RunUntil(shown, 5f));
-    }
-
     [Fact]
     public void TexasTableLeftToOnePlayerOffersANewTable()
     {
@@ -518,7 +499,7 @@ public class CardsATests
             SitAtTable(server, "tnew", "4");
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             UIGame4TopTipsPage banner = null;
-            AnotherPlayerSitsAndLeaves(server, "4", () => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null);
+            Assert.True(Harness.AnotherPlayerSitsAndLeaves(server, "4", "1", () => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
             // the other's sit-down left the own hand; its leave stood it up on this table too
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
@@ -544,7 +525,7 @@ public class CardsATests
             DominoSeat(UIGame5Root.GetInstance());
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
             Game5.UIGame5TopTipsPage banner = null;
-            AnotherPlayerSitsAndLeaves(server, "5", () => (banner = UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>()) != null);
+            Assert.True(Harness.AnotherPlayerSitsAndLeaves(server, "5", "1", () => (banner = UnityEngine.Object.FindObjectOfType<Game5.UIGame5TopTipsPage>()) != null));
             // the other's sit-down and leave left the own tiles
             Assert.NotNull(Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mUnOpenPokerArray/0"));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);

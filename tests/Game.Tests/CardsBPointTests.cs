@@ -152,17 +152,7 @@ public class CardsBPointTests
             string room = server.RoomOf(server.Accounts["point"]).RoomId;
             // a second player sits at the table and leaves it: the top tips page offers a new table
             PointGame.UIPointTopTipsPage tips = null;
-            using (var ws = new System.Net.WebSockets.ClientWebSocket())
-            {
-                ws.ConnectAsync(new System.Uri("ws://127.0.0.1:" + server.Port), default).Wait();
-                foreach (string json in new[] {
-                    "{\"cmd\":" + (int)enMSGID.CMD_LOGIN + ",\"body\":{\"account\":\"other\",\"password\":\"secret\"}}",
-                    "{\"cmd\":" + (int)enMSGID.CMD_ROOM_ENTER + ",\"body\":{\"gameid\":\"5\",\"roomid\":\"" + room + "\"}}",
-                    "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"" + room + "\",\"takeInJetton\":5000}}",
-                    "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"5\",\"roomid\":\"" + room + "\"}}" })
-                    ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
-                Assert.True(Harness.RunUntil(() => (tips = Object.FindObjectsOfType<PointGame.UIPointTopTipsPage>().FirstOrDefault(t => t.gameObject.activeInHierarchy)) != null, 5f));
-            }
+            Assert.True(Harness.AnotherPlayerSitsAndLeaves(server, "5", room, () => (tips = Object.FindObjectsOfType<PointGame.UIPointTopTipsPage>().FirstOrDefault(t => t.gameObject.activeInHierarchy)) != null));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(tips, "mContentText").text);
             // "new table" leaves the chair and asks the server for a table of the same room type
             var lobby = RenteZo<LobbyManager>.GetInstance();

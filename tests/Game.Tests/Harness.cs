@@ -1,6 +1,6 @@
 // Test helper: starts the game server stand-in in this process on a free loopback port, starts the
 // program the way the host does (DyUIRoot, Camera, Boot, the settings' port replaced by the
-// server's), and runs frames until a condition holds.
+// server's), and runs frames until a condition holds; a second player plays on a raw connection of its own.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -83,6 +83,27 @@ public static class Harness
     /// <summary>Logs in through the login page; true when the lobby is reached.</summary>
     public static bool LoginToLobby(string account, string password) =>
         Login(account, password) && RunUntilState("CStateHome") && RunUntil(() => Find(LobbyPage) != null, 5f);
+
+    /// <summary>Runs frames until the lobby's chips text shows the coins (those a table left gave back).</summary>
+    public static bool LobbyShowsChips(string chips, float seconds = 5f) =>
+        RunUntil(() => Find(LobbyPage + "/PlayerInfo/mChipsText")?.GetComponent<Text>().text == chips, seconds);
+
+    /// <summary>
+    /// A second player on its own connection sits at a room of the game, then leaves for the lobby; runs frames until
+    /// the table shows it (its connection open until then).
+    /// </summary>
+    public static bool AnotherPlayerSitsAndLeaves(GameServer.Server server, string gameId, string roomId, Func<bool> shown)
+    {
+        using var ws = new System.Net.WebSockets.ClientWebSocket();
+        ws.ConnectAsync(new Uri("ws://127.0.0.1:" + server.Port), default).Wait();
+        foreach (string json in new[] {
+            "{\"cmd\":" + (int)enMSGID.CMD_LOGIN + ",\"body\":{\"account\":\"other\",\"password\":\"secret\"}}",
+            "{\"cmd\":" + (int)enMSGID.CMD_ROOM_ENTER + ",\"body\":{\"gameid\":\"" + gameId + "\",\"roomid\":\"" + roomId + "\"}}",
+            "{\"cmd\":" + (int)enMSGID.CMD_ROOM_SITDOWN + ",\"body\":{\"chair\":-1,\"roomid\":\"" + roomId + "\",\"takeInJetton\":5000}}",
+            "{\"cmd\":" + (int)enMSGID.CMD_ROOM_BACKLOBBY + ",\"body\":{\"gameid\":\"" + gameId + "\",\"roomid\":\"" + roomId + "\"}}" })
+            ws.SendAsync(System.Text.Encoding.UTF8.GetBytes(json), System.Net.WebSockets.WebSocketMessageType.Text, true, default).Wait();
+        return RunUntil(shown, 5f);
+    }
 
     public const string LoginPage = "DyUIRoot/LoginPage";
     public const string LobbyPage = "DyUIRoot/LobbyPageVertical";

@@ -563,7 +563,7 @@ public class LotteryTests
             // exit leaves the room for the lobby, which shows the coins left
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Exit"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
-            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText").GetComponent<Text>().text == "99,300", 5f));
+            Assert.True(Harness.LobbyShowsChips("99,300"));
         }
         finally
         {
@@ -903,7 +903,7 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
-            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText")?.GetComponent<Text>().text == mp.bds(table), 5f));
+            Assert.True(Harness.LobbyShowsChips(mp.bds(table)));
             // the leave's reply closes the wait page the leave opened
             Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
         }

@@ -56,7 +56,7 @@ public class SlotsTests
         Assert.True(Harness.Tap(back));
         Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
         Assert.True(Harness.RunUntilState("CStateHome"));
-        Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mChipsText") is GameObject chips && chips.GetComponent<UnityEngine.UI.Text>().text == mp.bds(coins)));
+        Assert.True(Harness.LobbyShowsChips(mp.bds(coins), 15f));
         Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
         Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
     }
