@@ -35,7 +35,7 @@ namespace Game6
         public const string S_GAME6_RULERPAGE = "Game6/UIGame6RulesPage";
         public const string S_GAME6_CHIPSPAGE = "Game6/UIGame6ButChipsPage";
         public const string S_GAME6_HISTORYPAGE = "Game6/UIGame6HistoryPage";
-        public const string S_GAME6_LOADING = "Game6/UIGame6Loading";
+        public const string S_GAME6_LOADING = "Prefabs/UI/waitTipsPage";
 
         public const float TWEEN_BUTTON_FLY_TIME = 0.3f;
         public const float TWEEN_FLASHING_TIME_IMG = 0.3f;

@@ -498,6 +498,8 @@ public class TableTests
             Assert.Equal("KEY_GAME6_PLAY", ((Button)Get(SevenRow(1), "mJoinButton")).GetComponentInChildren<Text>().text);
             // the table's layout switcher left with the table
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game6.UIGame6PositionChange>() == null));
+            // the leave's wait page goes only by its own 8-s close
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/waitTipsPage") == null, 9));
             // the row's history opens the room's hands: the folded one, its bet and its loss
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Text)Get(SevenRow(1), "mHistoryText")).transform.parent.gameObject));
             const string Page = "DyUIRoot/UIGame6HistoryPage/";
@@ -505,6 +507,8 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => Harness.Find(Page + "mBetText")?.GetComponent<Text>().text == loc.GetText(LanguageId.KEY_GAME6_HISTORYPAGE_BET) + mp.bds(100)));
             Assert.Equal(loc.GetText(LanguageId.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bds(-100), Harness.Find(Page + "mScoreText").GetComponent<Text>().text);
             Assert.Equal(4, Enumerable.Range(0, 7).Count(i => Harness.Find(Page + "mCardImage/" + i) != null));
+            // the reply closes the wait page the history button opened, long before its own 8-s close
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/waitTipsPage") == null, 1));
         }
         finally { server.Stop(); }
     }
