@@ -684,8 +684,8 @@ public partial class UIGame5Root
 		UIGame5Player seat = this.GetPlayerByUserId(player.playerid);
 		if (seat != null)
 		{
-			// the hand turns face up on its seat (the house's too), its best tiles marked
-			seat.GameBestResult(player.cardList, false, 0f, false, -1);
+			// the hand turns face up on its seat (the house's too), all four at once, its best tiles marked
+			seat.SetCardShowState(player.cardList, true);
 			seat.GameCompareResult(player, keyCards);
 		}
 		int[] cards = player.cardList;

@@ -636,6 +636,25 @@ namespace Game5
             GameCompareResult(player, myCmpCards);
         }
 
+        /// <summary>The result: the seat's cards turn face up at once, with their points.</summary>
+        public void SetCardShowState(int[] cards, bool isCompareCard)
+        {
+            if (mMode == PlayerMode.enPlayerMode_Game)
+            {
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    mUIGame4PlayerPokerGame.SetCardShowState(cards, isCompareCard);
+                }
+            }
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
+            {
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    mUIGame4PlayerPokerWatch.SetCardShowState(cards, isCompareCard);
+                }
+            }
+        }
+
         public void checkSetValue(int fen,int bi)
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
