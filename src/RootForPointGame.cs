@@ -829,7 +829,7 @@ public partial class RootForPointGame : MonoBehaviour
 		int ichair = cancelStandResponse.chairId;
 		ClientAutoStandUp(mGamePlayerList[ichair].ohu());
 		long mAddOnGold = mGamePlayerList[ichair].bnws();
-		if (mGamePlayerList[ichair].ohw())
+		if (mGamePlayerList[ichair].oht() == RenteZo<LoginManager>.GetInstance().bxj().id)
 		{
 			mGamePlayerList[ichair].ogj(PlayerMode.enPlayerMode_Watch, true);
 			m_3DController.SetPlayerInfoMode(PlayerMode.enPlayerMode_Watch);

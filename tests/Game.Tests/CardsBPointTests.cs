@@ -150,10 +150,18 @@ public class CardsBPointTests
         {
             SitAndDeal(server);
             string room = server.RoomOf(server.Accounts["point"]).RoomId;
-            // a second player sits at the table and leaves it: the top tips page offers a new table
+            // a second player sits at the table (chair 2, beside the house's) and leaves it: the top tips page offers a new table
             PointGame.UIPointTopTipsPage tips = null;
             Assert.True(Harness.AnotherPlayerSitsAndLeaves(server, "5", room, () => (tips = Object.FindObjectsOfType<PointGame.UIPointTopTipsPage>().FirstOrDefault(t => t.gameObject.activeInHierarchy)) != null));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(tips, "mContentText").text);
+            // the leaver's chair alone is emptied: no name or chips on it (2D and the 3D chip number), it invites;
+            // the own seat keeps its chips and add chips, and no 3D chair offers a seat
+            Assert.Null(Harness.Find(Table + "mGame4PlayerArray/PlayerInfo_2 (2)/mUIGame4PlayerPokerGame"));
+            Assert.NotNull(Harness.Find(Table + "mGame4PlayerArray/PlayerInfo_2 (2)/mInviteRootObj"));
+            Assert.Empty(Harness.Find(Table + "m_3DController/m_PlayerChipsItems/2").GetComponentsInChildren<UnityEngine.UI.Text>());
+            Assert.NotNull(Harness.Find(MyChips));
+            Assert.True(Harness.Find(Table + "mAddChipsButton").GetComponent<UnityEngine.UI.Button>().interactable);
+            Assert.DoesNotContain(Harness.Find(Table + "m_3DController").GetComponentsInChildren<Transform>(), t => t.name == "m_SitdownGo");
             // "new table" leaves the chair and asks the server for a table of the same room type
             var lobby = RenteZo<LobbyManager>.GetInstance();
             var entered = lobby.bjy();
