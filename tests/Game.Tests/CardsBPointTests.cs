@@ -168,8 +168,17 @@ public class CardsBPointTests
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(tips, "mNewTableButton").gameObject));
             Assert.True(Harness.RunUntil(() => tips == null, 5f));
             Assert.Equal(-1, lobby.GetSelfChair());
-            // the server's answer enters the player at a table of that type: the jackpot panel shows the tiers of a room of type 1
+            // the server's answer enters the player at a table of that type, the stand-up before it emptying
+            // the own seat: no chips there, its sit arrow, add chips off
             Assert.True(Harness.RunUntil(() => lobby.bjy() != entered, 5f));
+            Assert.Null(Harness.Find(MyChips));
+            Assert.NotNull(Harness.Find(Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownRootObj"));
+            Assert.False(Harness.Find(Table + "mAddChipsButton").GetComponent<UnityEngine.UI.Button>().interactable);
+            // sat down there again, the jackpot panel shows the tiers of a room of type 1
+            Assert.True(Harness.Tap(Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
+            Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mGame4BuyJackpot/m500Text") != null, 5f));
             Assert.Equal(new[] { "500", "1K", "2K" }, new[] { "500", "1000", "2000" }.Select(t => Harness.Find(Table + "mGame4BuyJackpot/m" + t + "Text").GetComponent<UnityEngine.UI.Text>().text));
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
