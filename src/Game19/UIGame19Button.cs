@@ -111,21 +111,28 @@ namespace Game19
 			}
 		}
 
-		/// <summary>Shows the auto count while auto spins run (the flag says whether they do).</summary>
+		/// <summary>Shows the auto count and its stop while auto spins run (the flag says whether they do).</summary>
 		internal void SetAutoInfo(bool isAuto, int times, bool isSpinning)
 		{
 			if (m_AutoTimesText != null)
 			{
 				m_AutoTimesText.text = isAuto ? times.ToString() : string.Empty;
 			}
-			SetAutoState(isAuto);
-		}
-
-		internal void SetAutoState(bool isAuto)
-		{
 			if (m_AutoStateGo != null)
 			{
 				m_AutoStateGo.SetActive(isAuto);
+			}
+		}
+
+		/// <summary>Opens (true) or collapses (false) the auto bar: its buttons, one a count.</summary>
+		internal void SetAutoState(bool isOpen)
+		{
+			for (int i = 0; m_AutoBtns != null && i < m_AutoBtns.Length; i++)
+			{
+				if (m_AutoBtns[i] != null)
+				{
+					m_AutoBtns[i].gameObject.SetActive(isOpen);
+				}
 			}
 		}
 

@@ -537,16 +537,26 @@ public class SlotsTests
         {
             var root = EnterSuperDragon(server, "sdauto");
             string Count() => TextAt(root, "m_GameButtonScp/m_AutoTimesText");
+            string Spin() => TextAt(root, "m_SpinButton/m_TopDesText");
+            // the stops shown: the landscape bar's and the portrait bar's
+            int Stops() => root.GetComponentsInChildren<UnityEngine.UI.Button>().Count(b => b.name == "m_AutoStopBtn");
+            Assert.Equal(0, Stops());
             Assert.True(TapAt(root, "m_GameButtonScp/m_AutoBtns/4"));
-            Assert.True(Harness.RunUntil(() => Count() == "50"));
-            // Round after round, the reels stop and the next spin starts by themselves: the count goes down.
-            Assert.True(Harness.RunUntil(() => Count() == "48", 60f));
-            // The stop shown with the count ends the auto spins: the count goes, and no next round comes
-            // (a round's reels and the next one's start take 14 s): the periode shown stays.
+            Assert.True(Harness.RunUntil(() => Count() == "49" && Spin() == "STOP"));
+            Assert.Equal(2, Stops());
+            // Round after round (the spin button holds the reels), the next spin starts by itself: the count goes down.
+            Harness.Tap("DyUIRoot/Game19/m_SpinButton");
+            Assert.True(Harness.RunUntil(() => Count() == "48", 30f));
+            // Stopped just after the reels stop, before the next round: the count and both stops go.
+            Harness.Tap("DyUIRoot/Game19/m_SpinButton");
+            Assert.True(Harness.RunUntil(() => Spin() == "SPIN", 30f));
             Assert.True(TapAt(root, "m_GameButtonScp/m_AutoStateGo/m_AutoStopBtn"));
             Assert.True(Harness.RunUntil(() => Count() == ""));
-            string periode = TextAt(root, "m_GameTextScp/m_SerialText");
-            Assert.False(Harness.RunUntil(() => Count() != "" || TextAt(root, "m_GameTextScp/m_SerialText") != periode, 16f));
+            Assert.Equal(0, Stops());
+            // Auto starts again: a round spins with the count and the stops.
+            Assert.True(TapAt(root, "m_GameButtonScp/m_AutoBtns/4"));
+            Assert.True(Harness.RunUntil(() => Count() == "49" && Spin() == "STOP"));
+            Assert.Equal(2, Stops());
         }
         finally { server.Stop(); }
     }
