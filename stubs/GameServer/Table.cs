@@ -12,8 +12,8 @@
 // kept; with chips on the table a hand starts: each
 // bet puts a blind in and deals (4, 5, 6, then 7 cards), a fold ends it, and after the seventh card
 // save shows the best five, paid as the room's table says; refresh answers the table's chips; each ended hand
-// is kept for its room's history page; stop-win after a hand starts the next one. Leaving any of
-// these rooms answers with the game's own leave message.
+// is kept for its room's history page; stop-win after a hand starts the next one; a hand left while
+// betting goes on when the table is entered again. Leaving any of these rooms answers with the game's own leave message.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -128,16 +128,15 @@ namespace GameServer
             On((int)enMSGID.CMD_LOBBY_WORD_7POKER, (s, req) => s.Send(LobbyWord("6")));
             // stop-win ends the count of a shown hand's win: the next hand starts while the table has a blind
             OnGame("6", 14, (s, req) => Poker7Next(s, Poker7Of(s.Account)));
-            // a table entered with chips on it starts its hand after the pause, as after a fold; the room data shows
-            // no hand, so one left while betting starts again, its bets lost as a fold's
+            // a table entered with chips on it and no hand in progress starts its hand after the pause, as after a fold;
+            // a hand left while betting goes on from the room data, which shows it
             var enter = handlers[(int)enMSGID.CMD_ROOM_ENTER];
             On((int)enMSGID.CMD_ROOM_ENTER, (s, req) =>
             {
                 enter(s, req);
                 if (s.Account == null || RoomOf(s.Account)?.GameId != "6") return;
                 var p = Poker7Of(s.Account);
-                if (p.Status >= Game6.GameStatus.enGameState_waitBet_1 && p.Status <= Game6.GameStatus.enGameState_waitBet_4) p.Status = Game6.GameStatus.enGameState_waitRestart_0;
-                AfterTablePause(s, "6", () => Poker7Next(s, p));
+                if (p.Status == Game6.GameStatus.enGameState_waitRestart_0) AfterTablePause(s, "6", () => Poker7Next(s, p));
             });
             OnGame("6", 15, (s, req) => s.SendGame("6", 15, new Poker7Proto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = s.Account.Coins, logicSeq = ++TableOf(s.Account, "6").LogicSeq }));
         }
@@ -182,14 +181,17 @@ namespace GameServer
         string Poker7Private(Room r)
         {
             var a = TablePlayer(r);
-            long onTable = a != null && a.Data.TryGetValue("poker7Chips", out var c) ? (long)c : 0;
+            // the player's hand: the one in progress (its state, number, cards and bets) or the last one's number,
+            // with no cards or bets while the table waits for the next
+            var p = a == null ? new Poker7State() : Poker7Of(a);
+            var shown = p.Status == Game6.GameStatus.enGameState_waitRestart_0 ? new Poker7State() : p;
             return UnityEngine.JsonUtility.ToJson(new Poker7Proto.PveRoomPoker7Info
             {
                 blind = (int)r.MinGold / 10, callInCoin = (int)r.MinGold, coinToCash = 1,
                 gameStatus = new Poker7Proto.SC_SUBS_GAME_STATUS
                 {
-                    gameStatus = Game6.GameStatus.enGameState_waitRestart_0, gameUniqueId = 1, logicSeq = a == null ? 0 : TableOf(a, "6").LogicSeq, fullSet = a == null ? 1 : Poker7Full(a), mWinGet = new[] { 0, 2, 3, 5, 10, 25, 50, 100, 250, 500, 1000 },
-                    nowPlayer = new Poker7Proto.ChairStatus { playerid = a?.Id.ToString(), playerNickName = a?.Name, fullSet = a == null ? 1 : Poker7Full(a), totalJetton = onTable, allPacketJetton = a == null ? 0 : a.Coins, holeCards = new int[0], betLists = new int[0] },
+                    gameStatus = p.Status, gameUniqueId = p.Round, logicSeq = a == null ? 0 : TableOf(a, "6").LogicSeq, fullSet = a == null ? 1 : Poker7Full(a), mWinGet = new[] { 0, 2, 3, 5, 10, 25, 50, 100, 250, 500, 1000 },
+                    nowPlayer = a == null ? new Poker7Proto.ChairStatus { fullSet = 1, holeCards = new int[0], betLists = new int[0] } : Poker7Player(a, shown),
                 },
             });
         }

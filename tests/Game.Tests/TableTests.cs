@@ -330,7 +330,7 @@ public class TableTests
     }
 
     [Fact]
-    public void SevenPokerBuysChipsPlaysAHandToTheResultStopWinStartsTheNextAndTheTableEnteredAgainDeals()
+    public void SevenPokerBuysChipsPlaysAHandToTheResultStopWinStartsTheNextAHandLeftAfterBetsGoesOnWhenEnteredAgainAndTheTableEnteredAgainDeals()
     {
         var server = Harness.StartServer(6);
         try
@@ -367,16 +367,41 @@ public class TableTests
             // stop-win, shown while the win is counted, starts the next hand
             Assert.True(Harness.Tap("DyUIRoot/Game6/mStopWinButoon"));
             Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 2));
-            // left with the 1,800 chips on it and entered again, the table deals after the pause and takes a bet of 100
-            UnityEngine.Input.PressKey(KeyCode.Escape);
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6TishiPage/mOkButton") != null));
-            Assert.True(Harness.Tap("DyUIRoot/UIGame6TishiPage/mOkButton"));
-            Assert.True(Harness.RunUntilState("CStateHome"));
-            Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Button)Get(SevenRow(1), "mJoinButton")).gameObject));
+            // two bets of 100 deal the hand's fifth card; left so and entered again, the table shows that hand at once:
+            // its number, its two bets and its cards (the first, third and fifth face up)
+            foreach (int cards in new[] { 4, 5 })
+            {
+                Harness.RunUntil(() => false, 1.2f);
+                Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
+                Assert.True(Harness.RunUntil(() => root.CurCard?.Length == cards));
+            }
+            Harness.RunUntil(() => false, 1.2f);
+            // the face-up cards shown: the first, third and fifth card images among those active
+            Func<string[]> faces = () => new[] { "0", "2", "4" }.Select(n => Harness.Find("DyUIRoot/Game6/mCardPoker/mPokerHandImg")?.GetComponentsInChildren<Image>().FirstOrDefault(i => i.name == n)?.sprite?.name).ToArray();
+            string[] dealt = faces();
+            Assert.All(dealt, Assert.NotNull);
+            LeaveAndEnterAgain();
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mUniqueIdText") == "00000002", 2));
+            Assert.Equal(new[] { "100", "100", "" }, Enumerable.Range(0, 3).Select(i => TextAt("DyUIRoot/Game6/mGameChips/mChipsValueTexts/" + i)));
+            Assert.Equal(dealt, faces());
+            Assert.Equal(new[] { 1, 3 }, Enumerable.Range(0, 5).Where(i => Harness.Find("DyUIRoot/Game6/mCardPoker/mPokerMaskImg/" + i) != null));
+            // it plays on: two more bets deal the seventh card, whose save shows the result (four bets, the win counted)
+            foreach (int cards in new[] { 6, 7 })
+            {
+                Harness.RunUntil(() => false, 1.2f);
+                Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
+                Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance().CurCard?.Length == cards));
+            }
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mUserBar/mBetButton/Text") == save));
+            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game6/mStopWinButoon") != null));
+            Assert.Equal(new[] { "100", "100", "100", "100" }, Enumerable.Range(0, 4).Select(i => TextAt("DyUIRoot/Game6/mGameChips/mChipsValueTexts/" + i)));
+            // left with the 1,400 chips on it and no hand, and entered again, the table deals after the pause and takes a bet of 100
+            LeaveAndEnterAgain();
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mUniqueIdText") == "00000003", 6));
             Harness.RunUntil(() => false, 1.2f);
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mGameChips/mTFCrditText/Value") == "1,700"));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mGameChips/mTFCrditText/Value") == "1,300"));
         }
         finally { server.Stop(); }
     }
@@ -449,6 +474,16 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIBankPageForVertical>() != null));
         }
         finally { server.Stop(); }
+    }
+
+    /// <summary>Leaves the Seven Poker table by Escape and the box's OK, and enters room 1 again from the room list.</summary>
+    static void LeaveAndEnterAgain()
+    {
+        UnityEngine.Input.PressKey(KeyCode.Escape);
+        Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6TishiPage/mOkButton") != null));
+        Assert.True(Harness.Tap("DyUIRoot/UIGame6TishiPage/mOkButton"));
+        Assert.True(Harness.RunUntilState("CStateHome"));
+        Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Button)Get(SevenRow(1), "mJoinButton")).gameObject));
     }
 
     /// <summary>The active row of the Seven Poker room list for a room.</summary>
