@@ -47,8 +47,6 @@ namespace Game6
         public const float TWEEN_SELECT_WITE_TIME = 0.5f;
         public const float TWEEN_SHOWCARD_TIME = 0.3f;
 
-        private static readonly string[] Suits = { "D", "H", "C", "S" };
-
         /// <summary>Periode shown with leading zeros, 8 digits.</summary>
         public static string GetPeriodeStr(int uniqueId)
         {
@@ -56,34 +54,28 @@ namespace Game6
         }
 
         /// <summary>
-        /// Card 1-52: rank = card % 13 (0 is K), suit = (card - 1) / 13 in D, H, C, S order;
-        /// loads Resources "Poker/{rank}{suit}". Null for any other value.
+        /// The card's art, as UIGame6Root.GetPoker reads the card: a block of 16 a suit (D, H, C, S), rank 1-13 in each.
         /// </summary>
         public static Sprite GetPokerSprite(int card)
         {
-            if (card < 1 || card > 52)
-            {
-                return null;
-            }
-            int rank = card % 13 == 0 ? 13 : card % 13;
-            return Resources.Load("Poker/" + rank + Suits[(card - 1) / 13], typeof(Sprite)) as Sprite;
+            return UIGame6Root.GetPoker(card);
         }
 
         /// <summary>
-        /// Sport view: the card's rank picks the number art (0-12) and its suit the figure art
+        /// Sport view: the card's rank (card % 16) picks the number art (0-12) and its suit (card / 16) the figure art
         /// (0-3); hearts and diamonds are red.
         /// </summary>
         public static void GetSportModeImage(int card, out int num, out int type, out Color color)
         {
-            if (card < 1 || card > 52)
+            if (card < 1 || card > 61 || card % 16 == 0 || card % 16 > 13)
             {
                 num = -1;
                 type = -1;
                 color = Color.white;
                 return;
             }
-            num = (card % 13 == 0 ? 13 : card % 13) - 1;
-            type = (card - 1) / 13;
+            num = card % 16 - 1;
+            type = card / 16;
             color = type < 2 ? Color.red : Color.black;
         }
     }

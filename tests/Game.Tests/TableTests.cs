@@ -364,6 +364,9 @@ public class TableTests
             Assert.Equal(7, ((int[])Get(result, "cardList")).Length);
             // the seed's seven cards hold two pairs, which pay the four bets of 100 three times: 600 + 1,200 chips
             Assert.Equal(1800, root.CurBetCount);
+            // the seven cards shown hold those pairs: each card's art its rank and suit
+            Image[] hand = Harness.Find("DyUIRoot/Game6/mCardPoker/mPokerHandImg").GetComponentsInChildren<Image>().Where(i => i.name.Length == 1).ToArray();
+            Assert.Equal(new[] { "10C", "9H", "10S", "9C", "5C", "5S", "6S" }, hand.Select(i => i.sprite?.name));
             // stop-win, shown while the win is counted, starts the next hand
             Assert.True(Harness.Tap("DyUIRoot/Game6/mStopWinButoon"));
             Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 2));
