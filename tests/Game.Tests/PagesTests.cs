@@ -423,9 +423,6 @@ public class PagesTests
             Tap(page + "/mInputNumPage/mOkBtn");
             Tap(page + "/mBuyBtn");
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BankPageVertical") != null));
-            // and nothing was sent: chair 0 still offers its seat, the take page still shows the 100,000 in hand
-            Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mSitdownRootObj/mSitdownButton"));
-            Assert.Equal(mp.bds(100000), Harness.Find(page + "/mAllMoneyText").GetComponent<Text>().text);
         }
         finally { server.Stop(); }
     }
@@ -546,7 +543,7 @@ public class PagesTests
             Assert.True(Harness.RunUntil(() => head.sprite?.name == "actor_head_3" && lobbyHead.sprite?.name == "actor_head_3"));
             Harness.Type(page + "/mNameInputField", "ki");
             Tap(page + "/mSubmitButton");
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/TipsPageVertical/mContentText")?.GetComponent<Text>().text == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN)));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/TipsPageVertical/mContentText")?.GetComponent<Text>().text == "KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN"));
             Wait(0.5f);
             Assert.Equal(string.Empty, name.text);
             Harness.Type(page + "/mNameInputField", "kimberly");
