@@ -349,13 +349,7 @@ public class TableTests
             Assert.Equal(99000, root.CashMaxValue);
             // with chips on the table a hand starts; four bets deal 4, 5, 6 and 7 cards
             Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 1));
-            foreach (int cards in new[] { 4, 5, 6, 7 })
-            {
-                // the bet button takes taps a second after the cards are shown
-                Harness.RunUntil(() => false, 1.2f);
-                Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
-                Assert.True(Harness.RunUntil(() => root.CurCard?.Length == cards));
-            }
+            foreach (int cards in new[] { 4, 5, 6, 7 }) SevenPokerBet(cards);
             // with the seventh card the bet button saves: the hand is shown and paid
             string save = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUTTON_SAVE);
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mUserBar/mBetButton/Text") == save));
@@ -365,22 +359,16 @@ public class TableTests
             // the seed's seven cards hold two pairs, which pay the four bets of 100 three times: 600 + 1,200 chips
             Assert.Equal(1800, root.CurBetCount);
             // the seven cards shown hold those pairs: each card's art its rank and suit
-            Image[] hand = Harness.Find("DyUIRoot/Game6/mCardPoker/mPokerHandImg").GetComponentsInChildren<Image>().Where(i => i.name.Length == 1).ToArray();
-            Assert.Equal(new[] { "10C", "9H", "10S", "9C", "5C", "5S", "6S" }, hand.Select(i => i.sprite?.name));
+            Assert.Equal(new[] { "10C", "9H", "10S", "9C", "5C", "5S", "6S" }, Enumerable.Range(0, 7).Select(CardArt));
             // stop-win, shown while the win is counted, starts the next hand
             Assert.True(Harness.Tap("DyUIRoot/Game6/mStopWinButoon"));
             Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 2));
             // two bets of 100 deal the hand's fifth card; left so and entered again, the table shows that hand at once:
             // its number, its two bets and its cards (the first, third and fifth face up)
-            foreach (int cards in new[] { 4, 5 })
-            {
-                Harness.RunUntil(() => false, 1.2f);
-                Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
-                Assert.True(Harness.RunUntil(() => root.CurCard?.Length == cards));
-            }
+            foreach (int cards in new[] { 4, 5 }) SevenPokerBet(cards);
             Harness.RunUntil(() => false, 1.2f);
             // the face-up cards shown: the first, third and fifth card images among those active
-            Func<string[]> faces = () => new[] { "0", "2", "4" }.Select(n => Harness.Find("DyUIRoot/Game6/mCardPoker/mPokerHandImg")?.GetComponentsInChildren<Image>().FirstOrDefault(i => i.name == n)?.sprite?.name).ToArray();
+            Func<string[]> faces = () => new[] { 0, 2, 4 }.Select(CardArt).ToArray();
             string[] dealt = faces();
             Assert.All(dealt, Assert.NotNull);
             LeaveAndEnterAgain();
@@ -389,12 +377,7 @@ public class TableTests
             Assert.Equal(dealt, faces());
             Assert.Equal(new[] { 1, 3 }, Enumerable.Range(0, 5).Where(i => Harness.Find("DyUIRoot/Game6/mCardPoker/mPokerMaskImg/" + i) != null));
             // it plays on: two more bets deal the seventh card, whose save shows the result (four bets, the win counted)
-            foreach (int cards in new[] { 6, 7 })
-            {
-                Harness.RunUntil(() => false, 1.2f);
-                Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
-                Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance().CurCard?.Length == cards));
-            }
+            foreach (int cards in new[] { 6, 7 }) SevenPokerBet(cards);
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mUserBar/mBetButton/Text") == save));
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game6/mStopWinButoon") != null));
@@ -479,13 +462,31 @@ public class TableTests
         finally { server.Stop(); }
     }
 
-    /// <summary>Leaves the Seven Poker table by Escape and the box's OK, and enters room 1 again from the room list.</summary>
-    static void LeaveAndEnterAgain()
+    /// <summary>Bets on the Seven Poker table once its bet button takes taps (a second after the cards are shown), and waits for the hand's cards to count so many.</summary>
+    static void SevenPokerBet(int cards)
+    {
+        Harness.RunUntil(() => false, 1.2f);
+        Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
+        Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance().CurCard?.Length == cards));
+    }
+
+    /// <summary>The art shown on the Seven Poker table's hand card of a slot (0-6), among the active card images.</summary>
+    static string CardArt(int slot) =>
+        Harness.Find("DyUIRoot/Game6/mCardPoker/mPokerHandImg")?.GetComponentsInChildren<Image>().FirstOrDefault(i => i.name == slot.ToString())?.sprite?.name;
+
+    /// <summary>Leaves the Seven Poker table by Escape and the leave box's OK, for the lobby.</summary>
+    static void LeaveSevenPoker()
     {
         UnityEngine.Input.PressKey(KeyCode.Escape);
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6TishiPage/mOkButton") != null));
         Assert.True(Harness.Tap("DyUIRoot/UIGame6TishiPage/mOkButton"));
         Assert.True(Harness.RunUntilState("CStateHome"));
+    }
+
+    /// <summary>Leaves the Seven Poker table and enters room 1 again from the room list.</summary>
+    static void LeaveAndEnterAgain()
+    {
+        LeaveSevenPoker();
         Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Button)Get(SevenRow(1), "mJoinButton")).gameObject));
     }
 
@@ -516,21 +517,14 @@ public class TableTests
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mConfirmButton"));
             // one bet (a blind of 100 and four cards), then fold: the hand ends with the bet lost
             Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 1));
-            Harness.RunUntil(() => false, 1.2f);
-            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
-            Assert.True(Harness.RunUntil(() => root.CurCard?.Length == 4));
+            SevenPokerBet(4);
             Harness.RunUntil(() => false, 1.2f);
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mFoldButton"));
             // the next hand deals after the pause and takes a bet
             Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 2, 5));
-            Harness.RunUntil(() => false, 1.2f);
-            Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
-            Assert.True(Harness.RunUntil(() => root.CurCard?.Length == 4));
+            SevenPokerBet(4);
             // Escape asks in the leave box; OK leaves to the lobby, which opens the room list again
-            UnityEngine.Input.PressKey(KeyCode.Escape);
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6TishiPage/mOkButton") != null));
-            Assert.True(Harness.Tap("DyUIRoot/UIGame6TishiPage/mOkButton"));
-            Assert.True(Harness.RunUntilState("CStateHome"));
+            LeaveSevenPoker();
             // the seat given up: the room's row shows no player, to be played
             Assert.True(Harness.RunUntil(() => ((Text)Get(SevenRow(1), "mNameText")).text == string.Empty));
             Assert.Equal("KEY_GAME6_PLAY", ((Button)Get(SevenRow(1), "mJoinButton")).GetComponentInChildren<Text>().text);
