@@ -183,11 +183,7 @@ public class CoreTests
             Assert.True(Harness.RunUntilState("CStateHome"));
             Assert.Equal(server.Accounts["erin"].Id.ToString(), RenteZo<LoginManager>.GetInstance().bxj().id);
             // the registered password logs in again
-            Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/mSettingButtonV") != null, 5f));
-            Assert.True(Harness.Tap(Harness.LobbyPage + "/mSettingButtonV"));
-            Assert.True(Harness.Tap("DyUIRoot/SettingPageVertical/mLogoutButton"));
-            Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
-            Assert.True(Harness.RunUntilState("CStateLogin"));
+            Assert.True(Harness.LogOutFromTheLobby());
             Assert.True(Harness.LoginToLobby("erin", "pw1234"));
         }
         finally { server.Stop(); }

@@ -84,6 +84,11 @@ public static class Harness
     public static bool LoginToLobby(string account, string password) =>
         Login(account, password) && RunUntilState("CStateHome") && RunUntil(() => Find(LobbyPage) != null, 5f);
 
+    /// <summary>From the lobby, its settings' logout confirmed in the box (each tapped once shown); runs frames until the login state.</summary>
+    public static bool LogOutFromTheLobby() =>
+        new[] { LobbyPage + "/mSettingButtonV", "DyUIRoot/SettingPageVertical/mLogoutButton", "DyUIRoot/MessageBoxPageVertical/mOkButton" }
+            .All(path => RunUntil(() => Find(path) != null, 5f) && Tap(path)) && RunUntilState("CStateLogin");
+
     /// <summary>Runs frames until the lobby's chips text shows the coins (those a table left gave back).</summary>
     public static bool LobbyShowsChips(string chips, float seconds = 5f) =>
         RunUntil(() => Find(LobbyPage + "/PlayerInfo/mChipsText")?.GetComponent<Text>().text == chips, seconds);

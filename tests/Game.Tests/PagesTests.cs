@@ -189,10 +189,7 @@ public class PagesTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/TipsPageVertical/mContentText")?.GetComponent<Text>().text == "Password changed"));
             // the new password logs in
             Tap(page + "/mBackButton");
-            Tap(Lobby + "/mSettingButtonV");
-            Tap("DyUIRoot/SettingPageVertical/mLogoutButton");
-            Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
-            Assert.True(Harness.RunUntilState("CStateLogin"));
+            Assert.True(Harness.LogOutFromTheLobby());
             Assert.True(Harness.LoginToLobby("pia", "next"));
         }
         finally { server.Stop(); }
