@@ -1510,7 +1510,7 @@ namespace Game5
             int showCount = _cardCount;
             // With four cards, a self seat that will squeeze keeps the fourth card hidden here;
             // CheckCard and the reveal animations show it later.
-            if (showCount == 4 && transform.GetComponentInParent<UIGame5Player>().IsSelf && _checkCard)
+            if (showCount == 4 && transform.GetComponentInParent<UIGame5Player>().isMe() && _checkCard)
             {
                 showCount--;
                 needClosing = false;

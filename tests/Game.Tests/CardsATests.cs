@@ -318,6 +318,11 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => tiles[2].gameObject.activeInHierarchy, 5f));
             Assert.True(tiles[0].gameObject.activeInHierarchy && tiles[1].gameObject.activeInHierarchy);
             Assert.False(tiles[3].gameObject.activeInHierarchy);
+            // the own first three tiles show their faces from the deal on (seed 1 deals 11, 13 and 36; the sprites of the tile, its upper and its lower half)
+            string ownPoker = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/";
+            string[] faces = { "1 2 2", "1 2 4", "1 4 7" };
+            string Face(int i) => string.Join(" ", new[] { "", "/PokerUp", "/PokerDown" }.Select(p => Harness.Find(ownPoker + "mUnOpenPokerArray/" + i + p)?.GetComponent<UnityEngine.UI.Image>().sprite?.name));
+            Assert.True(Harness.RunUntil(() => new[] { 0, 1, 2 }.Select(Face).OrderBy(f => f).SequenceEqual(faces), 5f));
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0
                 && Field<int>(root, "mTurnChair") == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
             // a check (and a call where the house bets over it) brings the fourth deal, and the house its fourth tile
@@ -331,6 +336,10 @@ public class CardsATests
             UnityEngine.EngineLoop.Run(1f);
             Assert.True(tiles[3].gameObject.activeInHierarchy);
             Assert.False(own[3].gameObject.activeInHierarchy);
+            // while the squeeze is up the own fourth tile stays hidden, the first three face up
+            Assert.NotNull(Harness.Find(ownPoker + "mBigCardGo"));
+            Assert.Null(Harness.Find(ownPoker + "mUnOpenPokerArray/3"));
+            Assert.Equal(faces, new[] { 0, 1, 2 }.Select(Face).OrderBy(f => f));
             // the confirm page opens on the own turn (a call when the house bet, else a check) until
             // the result comes; it closes after each action
             PlayDominoRound();
@@ -339,7 +348,7 @@ public class CardsATests
             foreach (string seat in new[] { "(0)", "(2)" })
             {
                 string poker = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 " + seat + "/PokerGame/";
-                Assert.All(new[] { 0, 1, 2, 3 }, i => Assert.Same(root.GetPokerImage(1), Harness.Find(poker + "mUnOpenPokerArray/" + i)?.GetComponent<UnityEngine.UI.Image>().sprite));
+                Assert.All(new[] { 0, 1, 2, 3 }, i => Assert.Equal("1", Harness.Find(poker + "mUnOpenPokerArray/" + i)?.GetComponent<UnityEngine.UI.Image>().sprite.name));
                 Assert.Null(Harness.Find(poker + "mBigCardGo"));
             }
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
