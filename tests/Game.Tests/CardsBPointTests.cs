@@ -174,10 +174,15 @@ public class CardsBPointTests
             Assert.Null(Harness.Find(MyChips));
             Assert.NotNull(Harness.Find(Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownRootObj"));
             Assert.False(Harness.Find(Table + "mAddChipsButton").GetComponent<UnityEngine.UI.Button>().interactable);
-            // sat down there again, the jackpot panel shows the tiers of a room of type 1
+            // the house, left alone at the hand's table, leaves it too: its chair is empty
+            Assert.Null(Harness.Find(Table + "mGame4PlayerArray/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame"));
+            // sat down there again, a new hand takes its blind from the new buy-in (all the coins, the old hand's chips back);
+            // folded, between rounds the jackpot panel shows the tiers of a room of type 1
             Assert.True(Harness.Tap(Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
             Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips)?.GetComponent<UnityEngine.UI.Text>().text == "99,800", 5f));
+            Assert.True(Harness.Tap(Table + "mTurnBar/mFoldButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mGame4BuyJackpot/m500Text") != null, 5f));
             Assert.Equal(new[] { "500", "1K", "2K" }, new[] { "500", "1000", "2000" }.Select(t => Harness.Find(Table + "mGame4BuyJackpot/m" + t + "Text").GetComponent<UnityEngine.UI.Text>().text));
         }
