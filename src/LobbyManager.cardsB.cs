@@ -12,12 +12,12 @@ public partial class LobbyManager
 		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_BACKLOBBY, (MNetMsg msg) => RenteZo<LobbyManager>.GetInstance().OnBackLobby(msg.Parse<SC_CMD_ROOM_BACKLOBBY>().body));
 	}
 
-	/// <summary>A granted leave takes the coins back and the table gives way to the lobby, as the games' own leave replies do.</summary>
+	/// <summary>The reply closes the leave's wait page, whatever the state (a game's own leave reply may have left it already); a granted leave still in the game takes the coins back and the table gives way to the lobby, as the games' own leave replies do.</summary>
 	private void OnBackLobby(SC_CMD_ROOM_BACKLOBBY_body body)
 	{
+		mn.bas(mn.sn);
 		if (body != null && body.result && StateMachineManager.GetStateName() == "CStateGame")
 		{
-			mn.bas(mn.sn);
 			RenteZo<LoginManager>.GetInstance().bxk(body.coin);
 			StateMachineManager.ChangeState("CStateHome", false);
 			this.SetBackReason(string.Empty);

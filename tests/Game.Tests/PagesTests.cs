@@ -133,7 +133,7 @@ public class PagesTests
             LogIn(server, "sam");
             const string page = "DyUIRoot/SettingPageVertical";
             Tap(Lobby + "/mSettingButtonV");
-            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mTitleText").GetComponent<Text>().text == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_SETTING_TITLE)));
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mTitleText").GetComponent<Text>().text == "KEY_SETTING_TITLE"));
             Assert.NotEqual(string.Empty, Harness.Find(page + "/mLogOutText").GetComponent<Text>().text);
             Tap(page + "/mMusicButton");
             Tap(page + "/mSoundButton");

@@ -351,7 +351,7 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 1));
             foreach (int cards in new[] { 4, 5, 6, 7 }) SevenPokerBet(cards);
             // with the seventh card the bet button saves: the hand is shown and paid
-            string save = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUTTON_SAVE);
+            const string save = "KEY_GAME6_BUTTON_SAVE";
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game6/mUserBar/mBetButton/Text") == save));
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mBetButton"));
             object result = Get(Await(posted, "NotifyCallBackParam", "wRoomEvent", 8), "endWinData");
@@ -524,20 +524,21 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => root.CurGameUniqueID == 2, 5));
             SevenPokerBet(4);
             // Escape asks in the leave box; OK leaves to the lobby, which opens the room list again
+            // (the back-to-lobby reply coming after the game's own leave reply has switched to the lobby)
+            server.RoomLeft += (s, r) => System.Threading.Thread.Sleep(300);
             LeaveSevenPoker();
+            // that reply closes the leave's wait page, long before its own 8-s close
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/waitTipsPage") == null, 1));
             // the seat given up: the room's row shows no player, to be played
             Assert.True(Harness.RunUntil(() => ((Text)Get(SevenRow(1), "mNameText")).text == string.Empty));
             Assert.Equal("KEY_GAME6_PLAY", ((Button)Get(SevenRow(1), "mJoinButton")).GetComponentInChildren<Text>().text);
             // the table's layout switcher left with the table
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game6.UIGame6PositionChange>() == null));
-            // the leave's wait page goes only by its own 8-s close
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/waitTipsPage") == null, 9));
             // the row's history opens the room's hands: the folded one, its bet and its loss
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(((Text)Get(SevenRow(1), "mHistoryText")).transform.parent.gameObject));
             const string Page = "DyUIRoot/UIGame6HistoryPage/";
-            var loc = RenteZo<LocManager>.GetInstance();
-            Assert.True(Harness.RunUntil(() => Harness.Find(Page + "mBetText")?.GetComponent<Text>().text == loc.GetText(LanguageId.KEY_GAME6_HISTORYPAGE_BET) + mp.bds(100)));
-            Assert.Equal(loc.GetText(LanguageId.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bds(-100), Harness.Find(Page + "mScoreText").GetComponent<Text>().text);
+            Assert.True(Harness.RunUntil(() => Harness.Find(Page + "mBetText")?.GetComponent<Text>().text == "KEY_GAME6_HISTORYPAGE_BET100"));
+            Assert.Equal("KEY_GAME6_HISTORYPAGE_SCORE-100", Harness.Find(Page + "mScoreText").GetComponent<Text>().text);
             Assert.Equal(4, Enumerable.Range(0, 7).Count(i => Harness.Find(Page + "mCardImage/" + i) != null));
             // the reply closes the wait page the history button opened, long before its own 8-s close
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/waitTipsPage") == null, 1));
