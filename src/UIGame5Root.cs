@@ -214,6 +214,7 @@ public partial class UIGame5Root : MonoBehaviour
 			Debug.LogError("1.后台数据错误！！！");
 		}
 		mn.bas(mn.bau());
+		mn.bas(UIGame5PlayerPoker.CheckCardPagePath);
 		this.mIsGameStart = false;
 		this.ReleaseSendCard();
 		this.ReleaseFinalTagMark();

@@ -590,6 +590,30 @@ public class CardsATests
     }
 
     [Fact]
+    public void DominoSqueezePageOpenAtTheResultClosesWithIt()
+    {
+        // the seed's house bets over the check after the fourth tile: the turn's page opens again over the squeeze page
+        var server = Harness.StartServer(6);
+        try
+        {
+            SitAtTable(server, "dsqz", "5");
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCheckButton") != null, 10f));
+            Assert.True(Harness.Tap(ConfirmPage + "/mCheckButton"));
+            // a drag on the fourth tile's big card opens the squeeze page
+            string bigCard = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mBigCardGo";
+            Assert.True(Harness.RunUntil(() => Harness.Find(bigCard) != null, 10f));
+            var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(bigCard));
+            UnityEngine.EventSystems.EventSystem.Move(finger, new UnityEngine.Vector2(0, 40));
+            UnityEngine.EventSystems.EventSystem.Release(finger);
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5CheckCardPage>() != null, 5f));
+            // the result hides the big card and closes the squeeze page with it
+            PlayDominoRound();
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5CheckCardPage>() == null && Harness.Find(bigCard) == null, 1f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void BigTwoDealtCardPressRaisesItAndASecondPressDropsIt()
     {
         var server = Harness.StartServer();
