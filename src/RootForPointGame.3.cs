@@ -235,9 +235,26 @@ public partial class RootForPointGame
 			ClientProto.RoomMember member = members.Find((ClientProto.RoomMember m) => m.chair == i);
 			this.mGamePlayerList[i].ogj(mode, true);
 			this.mGamePlayerList[i].ogm(member, i, room.roomInfo.roomId);
+		}
+		this.Seat3DMembers(RenteZo<LobbyManager>.GetInstance().GetSelfChair());
+		this.RefreshBuyJackpotState();
+	}
+
+	/// <summary>
+	/// The 3D table turned by the own chair (GetDistanceByiChar): seated, the own chair is place 0,
+	/// where the own cards are dealt face up; unseated, each chair is its own place. Each place is
+	/// cleared for its chair (number, chips, cards to the middle), then shows the chair's member.
+	/// </summary>
+	private void Seat3DMembers(int selfChair)
+	{
+		List<ClientProto.RoomMember> members = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList();
+		this.m_3DController.SetTableChairMap(this.GetDistanceByiChar(Mathf.Max(selfChair, 0)));
+		for (int i = 0; i < this.mGamePlayerList.Count; i++)
+		{
+			ClientProto.RoomMember member = members.Find((ClientProto.RoomMember m) => m.chair == i);
+			this.m_3DController.BlackCar_ChairChange(i);
 			this.m_3DController.SetPlayerMember(member);
 		}
-		this.RefreshBuyJackpotState();
 	}
 
 	/// <summary>

@@ -833,6 +833,7 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			mGamePlayerList[ichair].ogj(PlayerMode.enPlayerMode_Watch, true);
 			m_3DController.SetPlayerInfoMode(PlayerMode.enPlayerMode_Watch);
+			Seat3DMembers(-1);
 			ClientUpdateEnergySkill();
 			SetAddChipsButtonState(mAddChipsButton, false);
 		}

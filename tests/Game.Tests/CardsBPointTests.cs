@@ -14,8 +14,14 @@ public class CardsBPointTests
     const string BuyIn = "DyUIRoot/TakeCoinPageForVertical/";
     const string MyChips = Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/mChipsText";
 
+    /// <summary>The name plate of 3D place k.</summary>
+    static string Plate(int k) => Harness.Find(Table + "m_3DController/m_PlayerInfoItems/" + k + "/m_NameText").GetComponent<TextMesh>().text;
+    /// <summary>The tiles of 3D place k: each one's mesh (named after the tile), '^' face up or 'v' face down.</summary>
+    static string Tiles(int k) => string.Join(" ", Enumerable.Range(0, 4).Select(i => Harness.Find(Table + "m_3DController/m_CardItems/" + k + "/m_Cards/" + i)).Where(t => t != null)
+        .Select(t => t.GetComponent<MeshFilter>().mesh?.name + (t.transform.localEulerAngles.y == 0 ? "^" : "v")));
+
     /// <summary>From the lobby to the point table, sat on a 3D chair, until the three tiles and the own turn.</summary>
-    static RootForPointGame SitAndDeal(GameServer.Server server, long buyIn = 100000)
+    static RootForPointGame SitAndDeal(GameServer.Server server, long buyIn = 100000, int chair = 0)
     {
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby("point", "secret"));
@@ -30,13 +36,13 @@ public class CardsBPointTests
         var lobby = RenteZo<LobbyManager>.GetInstance();
         // an empty 2D seat (named as the seat code parses it) offers the seat; the buy-in page
         // sits the player down with the amount typed on its keypad
-        Assert.True(Harness.Tap(Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownButton"));
+        Assert.True(Harness.Tap(Table + "mGame4PlayerArray/PlayerInfo_" + chair + " (" + chair + ")/mSitdownButton"));
         Assert.True(Harness.RunUntil(() => Harness.Find(BuyIn + "mBuyBtn") != null, 5f));
         Assert.True(Harness.Tap(BuyIn + "mShowInputBtn"));
         foreach (char digit in buyIn.ToString()) Assert.True(Harness.Tap(BuyIn + "mInputNumPage/mNumberButton/" + digit));
         Assert.True(Harness.Tap(BuyIn + "mInputNumPage/mOkBtn"));
         Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
-        Assert.True(Harness.RunUntil(() => lobby.GetSelfChair() == 0, 5f));
+        Assert.True(Harness.RunUntil(() => lobby.GetSelfChair() == chair, 5f));
         var seat = Field<System.Collections.Generic.List<PointGame.UIPointPlayer>>(root, "mGamePlayerList")[lobby.GetSelfChair()];
         Assert.Equal("point", seat.ohu());
         // the deal: three tiles, then the own turn opens the turn bar
@@ -52,7 +58,13 @@ public class CardsBPointTests
         var server = Harness.StartServer();
         try
         {
-            var root = SitAndDeal(server, 50000);
+            // (sat at chair 3, the house at chair 0): the 3D table turns the own chair to place 0, the own
+            // name and tiles face up there, and the house's chair to place 4, its tiles face down
+            var root = SitAndDeal(server, 50000, 3);
+            Assert.Equal("point", Plate(0));
+            Assert.Equal("house", Plate(4));
+            Assert.True(Harness.RunUntil(() => Tiles(0).Count(c => c == '^') == 3 && Tiles(4).Count(c => c == 'v') == 3, 3f));
+            string dealt = Tiles(0);
             // a check pre-selected on the user bar answers the next turn by itself; the bar's check
             // answers this one: the fourth tile, then the result
             Assert.True(Harness.Tap(Table + "mUserBar/mUserBarItemArray/CheckButton"));
@@ -63,8 +75,11 @@ public class CardsBPointTests
             // the result (seed 1: the player's hand wins the pot of the blinds) is in the move history and the seat's chips,
             // and the table keeps the round's logic sequence
             Assert.True(Harness.RunUntil(() => moves.Any(l => l.StartsWith("KEY_GAME5_MOVEHISTORY_WIN point 200 ")), 5f));
+            // the result turns the house's four tiles face up on its place; the own stay on place 0
+            Assert.True(Harness.RunUntil(() => Tiles(4).Count(c => c == '^') == 4, 5f));
+            Assert.Subset(Tiles(0).Split(' ').ToHashSet(), dealt.Split(' ').ToHashSet());
             Assert.Equal(0, root.cUserBarIndex);
-            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == "50,100", 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips.Replace("0 (0)", "3 (3)")).GetComponent<UnityEngine.UI.Text>().text == "50,100", 5f));
             Assert.True(root.GetLogicSeq() > 0);
             // between rounds the jackpot panel is back with the room's tiers; its first (500 at a room of type 1) is bought,
             // and the reply checks it alone
