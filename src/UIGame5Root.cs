@@ -560,7 +560,7 @@ public partial class UIGame5Root : MonoBehaviour
 		int[] showKeyCard = subPotInfo.ShowKeyCard;
 		for (int j = 0; j < this.mGamePlayerList.Count; j++)
 		{
-			this.mGamePlayerList[j].ShowPlayerCards();
+			this.mGamePlayerList[j].ShowResultCardType();
 		}
 		for (int j = 0; j < cmpPlayerList.Length; j++)
 		{

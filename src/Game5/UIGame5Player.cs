@@ -655,6 +655,25 @@ namespace Game5
             }
         }
 
+        /// <summary>The result: the card type of the hand opened (SetCardShowState) shows under the seat's head.</summary>
+        public void ShowResultCardType()
+        {
+            if (mMode == PlayerMode.enPlayerMode_Game)
+            {
+                if (mUIGame4PlayerPokerGame != null)
+                {
+                    mUIGame4PlayerPokerGame.ShowResultCardType();
+                }
+            }
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
+            {
+                if (mUIGame4PlayerPokerWatch != null)
+                {
+                    mUIGame4PlayerPokerWatch.ShowResultCardType();
+                }
+            }
+        }
+
         public void checkSetValue(int fen,int bi)
         {
             if (mMode == PlayerMode.enPlayerMode_Game)

@@ -116,6 +116,18 @@ namespace Game5
             HideDiDiCutdown();
         }
 
+        /// <summary>
+        /// The card type worked out when the hand opened at the result, under the head, where the
+        /// fourth card's type shows; a fee due later still replaces it.
+        /// </summary>
+        public void ShowResultCardType()
+        {
+            if (mCardTypeAndFee != null)
+            {
+                mCardTypeAndFee.text = mSpecialWinText;
+            }
+        }
+
         /// <summary>A card thrown away: it leaves the hand.</summary>
         public void PlayDiscard(bool isSelf, int cardIndex)
         {
@@ -129,9 +141,11 @@ namespace Game5
             }
         }
 
+        /// <summary>The result comes: the seat's cards are reset, the tiles dealt it face down too; the hands that open show in their place.</summary>
         public void SetDiscardPlayerReady()
         {
             ResetCard();
+            mSendCardAnimation.HideCards();
         }
 
         /// <summary>A fold: the seat turns grey and shows the fold state.</summary>

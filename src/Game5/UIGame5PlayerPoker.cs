@@ -606,6 +606,7 @@ namespace Game5
             mCardTypeAndFeeShowTime = -1.0f;
             if (mCardTypeAndFee != null)
                 mCardTypeAndFee.text = string.Empty;
+            mSpecialWinText = string.Empty;
 
             ShowPokerTypeAndPoint(false, 0);
             for (int i = 0; i < mUnOpenPokerArray.Length; ++i)

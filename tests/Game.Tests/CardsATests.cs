@@ -334,13 +334,14 @@ public class CardsATests
             // the confirm page opens on the own turn (a call when the house bet, else a check) until
             // the result comes; it closes after each action
             PlayDominoRound();
-            // the house, a member of the room on its chair, shows its tiles at the result: each seat its four face up at once, no big card on any
+            // the house, a member of the room on its chair, shows its tiles at the result: each seat its four face up at once, no big card on any, nor the tiles dealt it face down
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
             foreach (string seat in new[] { "(0)", "(2)" })
             {
                 string poker = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 " + seat + "/PokerGame/";
                 Assert.All(new[] { 0, 1, 2, 3 }, i => Assert.Same(root.GetPokerImage(1), Harness.Find(poker + "mUnOpenPokerArray/" + i)?.GetComponent<UnityEngine.UI.Image>().sprite));
                 Assert.Null(Harness.Find(poker + "mBigCardGo"));
+                Assert.All(new[] { 0, 1, 2, 3 }, i => Assert.Null(Harness.Find(poker + "mSendCardAnimation/mPokerImage/" + i)));
             }
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
             // the table's history button opens the history page, which asks for and lists the hand

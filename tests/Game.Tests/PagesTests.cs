@@ -226,10 +226,8 @@ public class PagesTests
                 Tap("DyUIRoot/Game5ConfirmPage/mConfirmButton");
             }
             AllInWithAJackpotStake(500, "500");
-            // the all-in on the first turn deals the fourth tile: at the result the house (the next chair) shows its four tiles, the own seat its four too, its squeeze ended: no big card on either
-            string seat = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 ";
-            Assert.True(Harness.RunUntil(() => Harness.Find(seat + "(1)/PokerGame/mUnOpenPokerArray/3") != null, 10f));
-            Assert.All(new[] { "(0)", "(1)" }, chair => Assert.True(Harness.Find(seat + chair + "/PokerGame/mUnOpenPokerArray/3") != null && Harness.Find(seat + chair + "/PokerGame/mBigCardGo") == null));
+            // the all-in on the first turn deals the fourth tile: at the result the own seat shows its hand's card type under its head
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mCardTypeAndFee")?.GetComponent<Text>().text == "KEY_GAME5_WIN_TYPE_SIX_GOD", 10f));
             // the table shows the win; the banner tells it to everyone online
             UIGame5WinJackpotPage won = null;
             Assert.True(Harness.RunUntil(() => (won = Object.FindObjectOfType<UIGame5WinJackpotPage>()) != null, 10f));
