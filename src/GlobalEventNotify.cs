@@ -72,7 +72,7 @@ public partial class GlobalEventNotify : RenteZo<GlobalEventNotify>
 
 	/// <summary>
 	/// Calls every listener of the id, in the order they were added, on a copy of the list so a
-	/// listener may remove itself.
+	/// listener may remove itself; a listener whose object is destroyed is passed over.
 	/// </summary>
 	public void PostEvent(int id, object data)
 	{
@@ -84,6 +84,10 @@ public partial class GlobalEventNotify : RenteZo<GlobalEventNotify>
 		GlobalEventHandler[] handlers = list.ToArray();
 		for (int i = 0; i < handlers.Length; i++)
 		{
+			if (handlers[i].Target is UnityEngine.Object target && target == null)
+			{
+				continue;
+			}
 			handlers[i](id, data);
 		}
 	}

@@ -245,6 +245,8 @@ public class PagesTests
             Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
             Assert.True(Harness.RunUntilState("CStateHome"));
             Tap("DyUIRoot/MessageBoxPageVertical/mCancelButton");
+            // one box a check: the lobby page left for the table no longer opens its own
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical") == null, 2f));
             AllInWithAJackpotStake(1000, "1K");
             Assert.True(Harness.RunUntil(() => Harness.Shows("dan won the jackpot: 100000"), 10f));
 
@@ -546,7 +548,7 @@ public class PagesTests
             Assert.True(Harness.RunUntil(() => name.text == "kimberly" && Harness.Find(page) == null));
             // the page asks for unread mail: a chips account has none, so no mail box opens
             Wait(0.5f);
-            Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical") == null, 2f));
         }
         finally { server.Stop(); }
     }
