@@ -47,6 +47,8 @@ public class CardsATests
         EnterRoom(server, account, gameId, login);
         string sit = gameId == "4" ? "DyUIRoot/Game4/mPlayers/" + seat : "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (" + seat + ")";
         Assert.True(Harness.RunUntil(() => Harness.Find(sit + "/mSitdownRootObj/mSitdownButton") != null, 5f));
+        // a Texas room just opened shows no board before any deal
+        Assert.True(gameId != "4" || Harness.Find("DyUIRoot/Game4/mPublicCards/0") == null);
         Assert.True(Harness.Tap(sit + "/mSitdownRootObj/mSitdownButton"));
         Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mBuyBtn") != null, 5f));
         for (int step = 0; step < stepsDown; step++) Assert.True(Harness.Tap(TakeCoinPage + "/mSubBtn"));
@@ -90,6 +92,8 @@ public class CardsATests
             }
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0, 10f));
             Assert.Equal(5, root.GetPublicCards().Count);
+            // the board shows the server's five cards, the seed's ♦8 ♦A ♥9 ♠Q ♥Q
+            Assert.Equal("8_square 1_square 9_red 12_black 12_red", string.Join(" ", Enumerable.Range(0, 5).Select(i => Harness.Find("DyUIRoot/Game4/mPublicCards/" + i)?.GetComponent<UnityEngine.UI.Image>().sprite?.name)));
             Assert.Equal(0, root.GetPot());
             // the river's bet shows its own amount, the earlier streets' bets having gone to the pot
             Assert.Equal(mp.bds(root.GetBigBlind()), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerChip/mValueText").GetComponent<UnityEngine.UI.Text>().text);
