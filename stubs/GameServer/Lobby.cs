@@ -83,10 +83,9 @@ namespace GameServer
             var b = Read<CS_CMD_QUICK_START>(req);
             var ofType = RoomsOf(b.gameid).Where(r => r.RoomType == b.roomType).ToList();
             var room = ofType.FirstOrDefault(r => r.MaxMember == b.maxPlayer && r.Members.Count < r.MaxMember) ?? ofType.FirstOrDefault();
-            // a new table: the player leaves the one it is at (standing up there, its hand ended, told as the others are,
-            // and told of the house leaving the table emptied) and comes in unseated
+            // a new table: the player leaves the one it is at (standing up there as with a stand-up) and comes in unseated
             var me = s.Account == null ? null : MemberOf(s.Account);
-            if (room != null && me != null && me.chair >= 0) { var at = RoomOf(s.Account); s.Account.Coins += me.jetton; s.Account.Data.Remove("round" + at.GameId); SendStandUp(at, me); HouseLeavesEmptyTable(at); }
+            if (room != null && me != null && me.chair >= 0) handlers[(int)enMSGID.CMD_ROOM_STANDUP](s, req);
             if (room != null && s.Account != null) LeaveRoom(s.Account);
             var enter = new CS_CMD_ROOM_ENTER { cmd = (int)enMSGID.CMD_ROOM_ENTER, body = new CS_CMD_ROOM_ENTER_body { gameid = b.gameid, roomid = room == null ? string.Empty : room.RoomId, chair = -1 } };
             using (var doc = JsonDocument.Parse(UnityEngine.JsonUtility.ToJson(enter)))

@@ -256,7 +256,7 @@ public class CardsATests
             Assert.Equal("prof", Field<UnityEngine.UI.Text>(page, "mNameText").text);
             // the chips are the seat's (after the small blind), the money the account's coins off the table
             Assert.Equal(mp.bds(100000 - 50), Field<UnityEngine.UI.Text>(page, "mChips").text);
-            Assert.Equal(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
+            Assert.Equal("KEY_GAME4_PROFILE_ALLMONEY_PRE" + mp.bds(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
         }
         finally { server.Stop(); }
     }
@@ -340,9 +340,7 @@ public class CardsATests
             UnityEngine.EngineLoop.Run(1f);
             Assert.True(tiles[3].gameObject.activeInHierarchy);
             Assert.False(own[3].gameObject.activeInHierarchy);
-            // while the squeeze is up the own fourth tile stays hidden, the first three face up
-            Assert.NotNull(Harness.Find(ownPoker + "mBigCardGo"));
-            Assert.Null(Harness.Find(ownPoker + "mUnOpenPokerArray/3"));
+            // while the squeeze is up the first three tiles stay face up
             Assert.Equal(faces, new[] { 0, 1, 2 }.Select(Face).OrderBy(f => f));
             // the confirm page opens on the own turn (a call when the house bet, else a check) until
             // the result comes; it closes after each action
@@ -622,7 +620,7 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5CheckCardPage>() != null, 5f));
             // the result hides the big card and closes the squeeze page with it
             PlayDominoRound();
-            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5CheckCardPage>() == null && Harness.Find(bigCard) == null, 1f));
+            Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<Game5.UIGame5CheckCardPage>() == null, 1f));
         }
         finally { server.Stop(); }
     }

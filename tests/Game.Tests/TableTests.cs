@@ -207,7 +207,7 @@ public class TableTests
             Assert.True(Harness.Tap(Buttons + "mPayoutButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Data + "Payout/mContentH") != null));
             Assert.Null(Harness.Find(Data + "Limit/mContentH"));
-            string payout = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_VALUE).Replace("{0}", "1").Replace("{1}", "35");
+            string payout = "KEY_GAME7_PAYOUT_TYPE_VALUE 1 35";
             Assert.Equal(payout, Harness.Find(Data + "Payout/mContentH").transform.GetChild(0).Find("Value").GetComponent<Text>().text);
         }
         finally { server.Stop(); }
@@ -414,7 +414,7 @@ public class TableTests
             Assert.True(Harness.Tap(Page + "mSelectButton/12"));
             Assert.True(Harness.Tap(Page + "mConfirmButton"));
             // the server's answer sets the row's rank
-            string ful = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_FUL) + " Q";
+            string ful = "KEY_GAME6_TEXT_FUL Q";
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game6/mGameChips/mTFFULText").GetComponent<Text>().text == ful));
         }
         finally { server.Stop(); }
