@@ -694,6 +694,11 @@ public class CardsATests
         {
             // entering room 1 seats the player and deals the seed's hand: the house beats each lead and is out of cards first, and wins the blind for each card left, as the result rows say
             EnterRoom(server, "b2play", "14");
+            // opened before any hand has ended, the page shows no row to tap
+            Assert.True(Harness.Tap("DyUIRoot/Game14/mHistoryButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game14HistoryPage") != null && Harness.Find("DyUIRoot/waitTipsPage") == null, 5f));
+            Assert.False(Harness.Tap("DyUIRoot/Game14HistoryPage/mHistoryPageItemArray/0"));
+            Assert.True(Harness.Tap("DyUIRoot/Game14HistoryPage/btnClose"));
             Assert.Equal("b2play -" + mp.bds(1200) + "  " + mp.bds(98800), PlayBigTwoHand());
             // the seat search asks for a table of the chosen stake (the third tab: room 3) and joins one, which deals the next hand; the page closes
             Assert.True(Harness.Tap("DyUIRoot/Game14/mSeatButton"));
@@ -712,7 +717,8 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.GameObject>(page, "mLeftRoot").activeSelf, 5f));
             Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
             Assert.Equal("3", Field<UnityEngine.UI.Text>(page, "roomNum").text);
-            Assert.Equal(new[] { 209, 402, 109, 204, 105, 112, 401, 307, 110, 408, 201, 409 }, Field<Game14.HistoryMy>(page, "cardManager").GetHandLeftCard());
+            foreach (string own in new[] { "cardManager", "cardManagerS" })
+                Assert.Equal("41 50 9 36 5 12 49 23 10 56 33 57", string.Join(" ", Enumerable.Range(1, 12).Select(k => Harness.Find("DyUIRoot/Game14HistoryPage/" + own + "/mCardRoot/" + k)?.GetComponent<UnityEngine.UI.Image>().sprite.name)));
             // the older row replays its hand
             var rows = Field<UIGame14HistoryPageItem[]>(page, "mHistoryPageItemArray");
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(rows[1].gameObject));
