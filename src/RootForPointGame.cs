@@ -270,6 +270,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// <summary>
 	/// On a reconnect whose stored logicSeq is non-zero and equals mLogicSeq, this is a repeat and
 	/// nothing is reset.
+	/// Else the entered room (a new table too) is taken again and its members seated, as MyStart does.
 	/// </summary>
 	private void HandleNotifyBuyJackpot(int miaHint, object oData)
 	{
@@ -303,6 +304,7 @@ public partial class RootForPointGame : MonoBehaviour
 			mGame5AllinChipsRoot[i].SetActive(false);
 		}
 		CacheRoomInfo();
+		SeatMembers();
 	}
 
 	private void Handle_LackOfJackpot(int miaHint, object oData)
@@ -834,6 +836,7 @@ public partial class RootForPointGame : MonoBehaviour
 			mGamePlayerList[ichair].ogj(PlayerMode.enPlayerMode_Watch, true);
 			m_3DController.SetPlayerInfoMode(PlayerMode.enPlayerMode_Watch);
 			Seat3DMembers(-1);
+			mTurnBar.Hide();
 			ClientUpdateEnergySkill();
 			SetAddChipsButtonState(mAddChipsButton, false);
 		}

@@ -184,10 +184,13 @@ public class CardsBPointTests
             Assert.True(Harness.RunUntil(() => tips == null, 5f));
             Assert.Equal(-1, lobby.GetSelfChair());
             // the server's answer enters the player at a table of that type, the stand-up before it emptying
-            // the own seat: no chips there, its sit arrow, add chips off
+            // the own seat: no chips there, add chips off; the old hand's turn bar drops (to Hide's 208), no 3D chair
+            // shows a bet, and each of the seven chairs shows its sit arrow
             Assert.True(Harness.RunUntil(() => lobby.bjy() != entered, 5f));
             Assert.Null(Harness.Find(MyChips));
-            Assert.NotNull(Harness.Find(Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mSitdownRootObj"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mTurnBar/mBarObj").GetComponent<RectTransform>().anchoredPosition.y == 208, 5f));
+            Assert.Empty(Harness.Find(Table + "m_3DController/m_SendChipsItems").GetComponentsInChildren<UnityEngine.UI.Text>());
+            Assert.All(Enumerable.Range(0, 7), k => Assert.NotNull(Harness.Find(Table + "mGame4PlayerArray/PlayerInfo_" + k + " (" + k + ")/mSitdownRootObj")));
             Assert.False(Harness.Find(Table + "mAddChipsButton").GetComponent<UnityEngine.UI.Button>().interactable);
             // the house, left alone at the hand's table, leaves it too: its chair is empty
             Assert.Null(Harness.Find(Table + "mGame4PlayerArray/PlayerInfo_1 (1)/mUIGame4PlayerPokerGame"));
