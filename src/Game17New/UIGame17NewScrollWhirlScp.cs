@@ -2,15 +2,16 @@ using System;
 using System.Collections;
 using Dragons5Proto;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Game17New
 {
 	/// <summary>
 	/// Five Dragon New's reels: a spin runs (Scrolling) for the spin time, or a shorter one in turbo,
-	/// then stops on the result (ScrollEnd); the settlement shows each win line in turn
-	/// (onPlayScrollAniEvent on its cells) and the win (onScrollWinEvent), then the reels are idle
-	/// again. A stop or skip moves straight to the next step. Each change of step is told through
-	/// onScrollStatusChangeEvent.
+	/// then stops on the result (ScrollEnd), each cell showing its symbol's art; the settlement shows
+	/// each win line in turn (onPlayScrollAniEvent on each cell of its winning run) and the win
+	/// (onScrollWinEvent), then the reels are idle again. A stop or skip moves straight to the next
+	/// step. Each change of step is told through onScrollStatusChangeEvent.
 	/// </summary>
 	internal class UIGame17NewScrollWhirlScp : MonoBehaviour
 	{
@@ -50,6 +51,14 @@ namespace Game17New
 
 		[SerializeField]
 		private float m_LineShowTime = 0.5f;
+
+		/// <summary>The reels' cells, reel x 3 + row (as the win frames of UIGame17NewFrameAnimation).</summary>
+		[SerializeField]
+		private Image[] m_ScrollIconImgs;
+
+		/// <summary>The symbols' art, each named after its symbol.</summary>
+		[SerializeField]
+		private Sprite[] m_SymbolSprites;
 
 		private enScrollStatsu _status = enScrollStatsu.Idle;
 
@@ -156,6 +165,13 @@ namespace Game17New
 
 		private void EndScroll()
 		{
+			for (int reel = 0; _result != null && reel < _result.GetLength(1); reel++)
+			{
+				for (int row = 0; row < _result.GetLength(0) && reel * 3 + row < m_ScrollIconImgs.Length; row++)
+				{
+					m_ScrollIconImgs[reel * 3 + row].sprite = Array.Find(m_SymbolSprites, s => s.name == _result[row, reel]);
+				}
+			}
 			SetStatus(enScrollStatsu.ScrollEnd);
 			if (_redEnvelope && onRedBagFlyEvent != null)
 			{
@@ -177,11 +193,20 @@ namespace Game17New
 
 		private IEnumerator ShowLines()
 		{
+			string wild = RenteZo<LocManager>.GetInstance().GetManager<oh>().GetSymbolInfo(Dragons5RuleKeys.KEY_Wild)[8];
 			for (int i = 0; i < _winLines.Length; i++)
 			{
-				if (onPlayScrollAniEvent != null)
+				// Line n passes row 2 - LineIndexAry[n][reel] of each reel; its cells holding the win's
+				// symbol or the wild, from the left, won.
+				int[] line = Game17NewSpinData.LineIndexAry[_winLines[i].iLineNum];
+				for (int reel = 0; reel < line.Length && onPlayScrollAniEvent != null; reel++)
 				{
-					onPlayScrollAniEvent(_winLines[i].iLineNum, UIGame17NewFrameAnimation.enReactType.WinFrame);
+					string symbol = _result[2 - line[reel], reel];
+					if (symbol != _winLines[i].WinSymbol && symbol != wild)
+					{
+						break;
+					}
+					onPlayScrollAniEvent(reel * 3 + 2 - line[reel], UIGame17NewFrameAnimation.enReactType.WinFrame);
 				}
 				yield return new WaitForSeconds(m_LineShowTime);
 			}

@@ -707,7 +707,9 @@ namespace GameServer
                 }
                 if (count < 3) continue;
                 long score = DragonNewOdds[Array.IndexOf(DragonNewSymbols, symbol)] * (count - 2) * lineBet;
-                wins.Add(new Dragons5Proto.PayLineData { iLineNum = r + 1, WinSymbol = symbol, winScore = score, WildCnt = wilds, SelectMultiplier = 1 });
+                // the client reads line n as Game17NewSpinData.LineIndexAry[n] passing row 2 - its value:
+                // rows 0, 1 and 2 are its lines 2, 0 and 1
+                wins.Add(new Dragons5Proto.PayLineData { iLineNum = (r + 2) % 3, WinSymbol = symbol, winScore = score, WildCnt = wilds, SelectMultiplier = 1 });
             }
             return wins;
         }

@@ -298,6 +298,17 @@ public class SlotsTests
             // The round is taken in its order: the link stays.
             Assert.True(Harness.RunUntil(() => (int)Call(root, "GetLogicSeq") >= seq + 2));
             Assert.Equal(lm_NetStatusDef.enConnectStatus_Connected, LMNetManager.GetSocketStatus());
+            // Each layout's reels stop on the seed's symbols (cell reel x 3 + row shows row, reel of the
+            // server's rows), and the won run of the third row, its ace and two wilds, flickers.
+            int[] Won(string whirl) => Enumerable.Range(0, 15).Where(k => root.transform.Find(whirl + "/m_ScrollIconImgs/" + k + "/m_WinFrame")?.gameObject.activeSelf == true).ToArray();
+            string[] Cells(string whirl) => Enumerable.Range(0, 15).Select(k => root.transform.Find(whirl + "/m_ScrollIconImgs/" + k)?.GetComponent<UnityEngine.UI.Image>().sprite?.name).ToArray();
+            Assert.True(Harness.RunUntil(() => Won("m_ScrollWhirlScp").Length > 0, 10f));
+            var rows = new[] { "Ace Ace Jack King Nine", "Scatter Nine Queen Wild Nine", "Ace Wild Wild King Scatter" }.Select(r => r.Split(' ')).ToArray();
+            foreach (var whirl in new[] { "m_ScrollWhirlScp", "m_ScrollWhirlScpV" })
+            {
+                Assert.Equal(new[] { 2, 5, 8 }, Won(whirl));
+                Assert.Equal(Enumerable.Range(0, 15).Select(k => rows[k % 3][k / 3]), Cells(whirl));
+            }
             // The bet of 10 a line on 30 lines costs 300, and the seed's third row (an ace and two
             // wilds) wins 20 a line bet, 200; room 3 charges and pays three times these, and the texts
             // and the chips (the coins, 99,700, over 3) show them at its rate.
