@@ -556,6 +556,7 @@ namespace Game13
         internal void QueryHistoryDetail(int v_Index, string v_Title, int v_HistoryId)
         {
             // The header is set before the request so the reply fills an already-labelled panel.
+            mHistoryDetail.gameObject.SetActive(true);
             mHistoryDetail.Show(v_Index, v_Title);
             OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail detailInfo = new OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail()
             {
