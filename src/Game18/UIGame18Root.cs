@@ -40,6 +40,14 @@ namespace Game18
 		[SerializeField]
 		private UnityEngine.UI.Button m_BackButton;
 
+		/// <summary>The reels' cells, 3 rows of 5 (row r of reel c is cell r * 5 + c, as the record page lays
+		/// them), and the symbols' art in the symbol table's order, as the record page holds it.</summary>
+		[SerializeField]
+		private UnityEngine.UI.Image[] m_ScrollIconImgs;
+
+		[SerializeField]
+		private Sprite[] m_ScorllIconSprites;
+
 		private string _roomId = string.Empty;
 		private long _periode;
 		private GameObject _exitBox;
@@ -87,6 +95,20 @@ namespace Game18
 			m_CoinText.text = mp.bds(_coins);
 			m_BetText.text = mp.bds(_bet);
 			m_WinText.text = mp.bds(_lastWin);
+		}
+
+		/// <summary>Each cell shows the art of the result's symbol, found by the symbol's letters as the record page finds it.</summary>
+		private void ShowReels()
+		{
+			string[] symbols = RenteZo<LocManager>.GetInstance().GetTelriVexShorthands();
+			for (int row = 0; row < _lastReels.Length; row++)
+			{
+				string[] names = _lastReels[row].Split('-');
+				for (int reel = 0; reel < names.Length; reel++)
+				{
+					m_ScrollIconImgs[row * 5 + reel].sprite = m_ScorllIconSprites[System.Array.IndexOf(symbols, names[reel])];
+				}
+			}
 		}
 
 		/// <summary>The record button: the detail of the last round played at this table.</summary>
@@ -182,6 +204,7 @@ namespace Game18
 				_coins = msg.start.curJetton;
 				_lastWin = msg.start.iTotalWinScore;
 				_lastReels = msg.start.lb;
+				ShowReels();
 				_lastRefused = 0;
 				_periode = msg.start.periode;
 				ShowTexts();
