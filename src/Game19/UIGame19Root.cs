@@ -1050,7 +1050,7 @@ namespace Game19
                 return null;
             }
 
-            // Reels arrive column by column but are stored row first: symbolLists[i].Symbol[j]
+            // Rows arrive one list a row but are stored reel first: symbolLists[i].Symbol[j]
             // lands at tempResult[j][i]. Three rows of three are assumed, and more than three
             // lists or symbols would index past the arrays.
             int[][] tempResult = new int[][]
@@ -1065,9 +1065,9 @@ namespace Game19
             {
                 for (int j = 0; j < symbolLists[i].Symbol.Length; j++)
                 {
-                    // A zero outside the middle reel is swapped for a random filler symbol from 1
+                    // A zero outside the middle row (the pay line) is swapped for a random filler symbol from 1
                     // to 3, since Random.Range with int bounds excludes the upper bound. Zeros on
-                    // the middle reel stay as they are.
+                    // the middle row stay as they are.
                     if (i != 1 && symbolLists[i].Symbol[j] == 0)
                     {
                         tempResult[j][i] = UnityEngine.Random.Range(1, 4);
