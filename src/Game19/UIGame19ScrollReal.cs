@@ -1,13 +1,15 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Game19
 {
 	/// <summary>
 	/// The motion of Super Dragon's three reels: kmo starts them all (accelerate, then full speed);
 	/// kmp(reel) slows one down and stops it m_SlowdownTime later. Each step is told through
-	/// onStatusChange(reel, state). kmn keeps the result's symbols; kmq gives each reel's cells.
+	/// onStatusChange(reel, state). kmn keeps the result's symbols (one array a reel, top to bottom),
+	/// which a reel's stop shows in its cells; kmq gives each layout's cells.
 	/// </summary>
 	internal class UIGame19ScrollReal : MonoBehaviour
 	{
@@ -20,9 +22,17 @@ namespace Game19
 			ScrollEnd,
 		}
 
-		/// <summary>The root of each reel's cells, left to right.</summary>
+		/// <summary>The landscape layout's nine cells: reel r's row j is cell 3r + j.</summary>
 		[SerializeField]
-		private GameObject[] m_ReelRoots;
+		private Image[] m_ScrollImg;
+
+		/// <summary>The portrait layout's nine cells, laid out as the landscape ones.</summary>
+		[SerializeField]
+		private Image[] m_ScrollImgV;
+
+		/// <summary>The symbols' art by symbol (1 blue, 2 black, 3 red dragon): the whirl's m_BothScrollIcon.
+		/// A blank (0) leaves its cell empty.</summary>
+		internal Sprite[] SymbolSprites;
 
 		[SerializeField]
 		private float m_SlowdownTime = 0.3f;
@@ -48,25 +58,15 @@ namespace Game19
 			}
 		}
 
-		/// <summary>The cells of each reel (null for a reel with no root).</summary>
+		/// <summary>The cells of each layout: the landscape ones, then the portrait ones.</summary>
 		internal GameObject[][] kmq()
 		{
-			int count = m_ReelRoots == null ? 0 : m_ReelRoots.Length;
-			GameObject[][] result = new GameObject[count][];
-			for (int i = 0; i < count; i++)
-			{
-				if (m_ReelRoots[i] == null)
-				{
-					continue;
-				}
-				Transform root = m_ReelRoots[i].transform;
-				result[i] = new GameObject[root.childCount];
-				for (int j = 0; j < root.childCount; j++)
-				{
-					result[i][j] = root.GetChild(j).gameObject;
-				}
-			}
-			return result;
+			return new GameObject[][] { Cells(m_ScrollImg), Cells(m_ScrollImgV) };
+		}
+
+		private static GameObject[] Cells(Image[] images)
+		{
+			return images == null ? null : Array.ConvertAll(images, image => image.gameObject);
 		}
 
 		internal void kmn(int[][] winSymbols)
@@ -99,7 +99,25 @@ namespace Game19
 		{
 			SetState(reel, enState.StartSlowdown);
 			yield return new WaitForSeconds(m_SlowdownTime);
+			ShowReel(reel, m_ScrollImg);
+			ShowReel(reel, m_ScrollImgV);
 			SetState(reel, enState.ScrollEnd);
+		}
+
+		/// <summary>Sets one layout's cells of the reel to the result's symbols.</summary>
+		private void ShowReel(int reel, Image[] cells)
+		{
+			if (_winSymbols == null || cells == null)
+			{
+				return;
+			}
+			for (int j = 0; j < _winSymbols[reel].Length && 3 * reel + j < cells.Length; j++)
+			{
+				int symbol = _winSymbols[reel][j];
+				Image cell = cells[3 * reel + j];
+				cell.sprite = SymbolSprites != null && symbol > 0 && symbol < SymbolSprites.Length ? SymbolSprites[symbol] : null;
+				cell.enabled = cell.sprite != null;
+			}
 		}
 
 		private void SetState(int reel, enState state)

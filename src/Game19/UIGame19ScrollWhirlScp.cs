@@ -348,6 +348,7 @@ namespace Game19
             if (m_NewAniForScroll2 != null)
             {
                 m_NewAniForScroll2.MyStart();
+                m_NewAniForScroll2.SymbolSprites = m_BothScrollIcon;
                 m_NewAniForScroll2.onStatusChange += OnScrollStatusChange;
             }
 

@@ -462,6 +462,18 @@ public class SlotsTests
 
     static bool TapAt(Component root, string path) => UnityEngine.EventSystems.EventSystem.Tap(root.transform.Find(path).gameObject);
 
+    /// <summary>Each layout's cells of the reels (reel r's row j is cell 3r + j) show the server's last result, its
+    /// symbols' art (a blank off the pay line is filled with a dragon): the cells of the landscape layout, then the portrait's.</summary>
+    static UnityEngine.UI.Image[] AssertReelsShowTheResult(Component root, GameServer.Server server, string account)
+    {
+        var reels = (int[][])server.Accounts[account].Data["19.last"];
+        var cells = new[] { "m_ScrollImg", "m_ScrollImgV" }.SelectMany(layout => Enumerable.Range(0, 9).Select(i =>
+            root.transform.Find("m_ScrollWhirlScp/m_NewAniForScroll2/" + layout + "/" + i).GetComponent<UnityEngine.UI.Image>())).ToArray();
+        for (int i = 0; i < cells.Length; i++)
+            if (reels[i % 9 / 3][i % 3] != 0) Assert.Equal(new[] { "blue", "black", "red" }[reels[i % 9 / 3][i % 3] - 1], cells[i].sprite?.name);
+        return cells;
+    }
+
     [Fact]
     public void SuperDragonSpinStopsByItselfAndShowsTheMiddleRowsWinInCoins()
     {
@@ -478,6 +490,9 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => ShowingWin() || !Spinning(), 30f));
             // a tap while the win is shown ends the showing: the button can spin again
             Assert.True(ShowingWin());
+            // the reels show the server's symbols, and the win flickers their cells in each layout
+            var cells = AssertReelsShowTheResult(root, server, "sdragon");
+            Assert.True(Harness.RunUntil(() => cells[4].color.a < 1 && cells[13].color.a < 1, 3f));
             Harness.Tap("DyUIRoot/Game19/m_SpinButton");
             Assert.True(Harness.RunUntil(() => !Spinning(), 2f));
             // The room-1 bet of 10 tenths costs 1 coin; the seed's middle row, two black dragons and a
@@ -613,6 +628,7 @@ public class SlotsTests
             TapAt(root, "m_SpinButton");
             Assert.True(Harness.RunUntil(() => (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root)));
             Assert.True(Harness.RunUntil(() => !(bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root), 30f));
+            AssertReelsShowTheResult(root, server, "deluxe");
             // the seed's round wins nothing: the bet of 1 coin is lost
             LeaveToLobby("DyUIRoot/Game20/m_GameButtonScp/m_ExitBtn", 99999);
             // The hub opens Deluxe's room page again, and its tile counts the player.
