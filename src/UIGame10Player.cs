@@ -201,6 +201,13 @@ public class UIGame10Player : MonoBehaviour
         sieveNum.gameObject.SetActive(true);
     }
 
+    // The result closes the seat's reveal as the reveal effect's end does: its cards go with their
+    // backs and the total shows.
+    public void CloseBack()
+    {
+        ShowSurpriseCard(false);
+    }
+
     // 游戏开始，主牌从屏幕中心飞入
     public void PlayStartGame()
     {
@@ -598,6 +605,7 @@ public class UIGame10Player : MonoBehaviour
         {
             UIGame10Root.GetInstance().SetImage(leftCardHand[j].GetComponent<Image>(), num[j]);
         }
+        ShowKaiCardCallback(num);
     }
 
     public void ShowBander(bool toshow)

@@ -801,6 +801,9 @@ public class UIGame10Root : MonoBehaviour
         {
             StopCoroutine(coroutine);
         }
+        // The dealing countdown ends with the round: left running, it flips the seats in the next one.
+        TipsTime.SetActive(false);
+        tipsCD = false;
         //玩家砸牌人数
         UnityEngine.Debug.Log("当前砸牌的人数为" + hitCardP.Count);
         UnityEngine.Debug.Log("当前的玩家数量为" + dt.AllPlayerCmpRes.Length);
@@ -855,7 +858,7 @@ public class UIGame10Root : MonoBehaviour
         // 重置桌面显示
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].playWinSequence();
+            curTableS[i].CloseBack();
             curTableS[i].ShowStakesCard(true, false, false);
         }
         StartCoroutine(ChapingResult(15));

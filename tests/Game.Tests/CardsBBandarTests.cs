@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Part cardsB: the Bandar tables (games 8-11) from the lobby through the server stand-in. Kept apart
@@ -149,12 +150,20 @@ public class CardsBBandarTests
             Assert.True(Harness.Tap(table + "sameGame"));
             // the result: the house's seat shows what it won (the stake of 10,000) or paid (the stake less the 5% fee)
             Assert.True(Harness.RunUntil(() => Harness.Find(table + seats + "/0/winOrLoss/Text")?.GetComponent<UnityEngine.UI.Text>().text == houseWin, 12f));
-            // the next round (its number shown) opens with the rebet in it
+            // ADuQ: the result shows the house's and the own totals, the points of their cards (the own hit, the house not)
+            System.Func<string[]> totals = () => new[] { "0", place }.Select(i => Harness.Find(table + seats + "/" + i + "/sieveNum")?.GetComponent<UnityEngine.UI.Image>().sprite?.name).ToArray();
+            if (gameId == "10") Assert.Equal(new[] { "9", "4" }, totals());
+            // and stops the dealing's countdown, which left running flips the seats in the next round's betting
+            if (gameId == "10") Assert.Null(Harness.Find(table + "TipsTime"));
+            // the next round (its number shown) opens with the rebet in it, no total shown
             string round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round, 8f));
+            if (gameId == "10") Assert.Equal(new string[2], totals());
             // stand, asked in a round dealt, stands the player up at its end (the place shows its sit button again, no name):
             // the chips, the rebet's stake won or lost, go back to the coins
             Assert.True(Harness.Tap(table + "standUp"));
+            // ADuQ: this round's result, with no hit, shows the totals too
+            if (gameId == "10") Assert.True(Harness.RunUntil(() => totals().SequenceEqual(new[] { "0", "1" }), 12f));
             Assert.True(Harness.RunUntil(() => Harness.Find(mine + "imgSit") != null && Text(mine + "playerName") == "", 20f));
             Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().bxj().coin == coinsAfter, 3f));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NetTipsPage") == null, 3f));
