@@ -55,7 +55,8 @@ public class CardsBPointTests
     [Fact]
     public void PointGameSeatsPlaysARoundBuysTheJackpotAndGoesBackToTheLobby()
     {
-        var server = Harness.StartServer();
+        // (the seed deals the player a six god: each tile's pips add up to 6)
+        var server = Harness.StartServer(137992410);
         try
         {
             // (sat at chair 3, the house at chair 0): the 3D table turns the own chair to place 0, the own
@@ -66,20 +67,25 @@ public class CardsBPointTests
             Assert.True(Harness.RunUntil(() => Tiles(0).Count(c => c == '^') == 3 && Tiles(4).Count(c => c == 'v') == 3, 3f));
             string dealt = Tiles(0);
             // a check pre-selected on the user bar answers the next turn by itself; the bar's check
-            // answers this one: the fourth tile, then the result
+            // answers this one: the fourth tile, then the house's bet, called
             Assert.True(Harness.Tap(Table + "mUserBar/mUserBarItemArray/CheckButton"));
             Assert.Equal(3, root.cUserBarIndex);
             Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
             Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_SEND_HAND_CARD>(root, "mSendHandCard").cardList.Length == 4, 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mTurnBar/mCallButton") != null, 5f));
+            Assert.True(Harness.Tap(Table + "mTurnBar/mCallButton"));
             var moves = Field<System.Collections.Generic.List<string>>(root, "mGameMoveList");
-            // the result (seed 1: the player's hand wins the pot of the blinds) is in the move history and the seat's chips,
+            // the result (the six god wins the pot of the blinds and the bets) is in the move history and the seat's chips,
             // and the table keeps the round's logic sequence
-            Assert.True(Harness.RunUntil(() => moves.Any(l => l.StartsWith("KEY_GAME5_MOVEHISTORY_WIN point 200 ")), 5f));
+            Assert.True(Harness.RunUntil(() => moves.Any(l => l.StartsWith("KEY_GAME5_MOVEHISTORY_WIN point 600 ")), 5f));
+            // the own seat's win shows the six god's image alone
+            string images = Table + "mGame4PlayerArray/PlayerInfo_3 (3)/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextImg/";
+            Assert.True(Harness.RunUntil(() => Harness.Find(images + "4") != null && Harness.Find(images + "0") == null, 5f));
             // the result turns the house's four tiles face up on its place; the own stay on place 0
             Assert.True(Harness.RunUntil(() => Tiles(4).Count(c => c == '^') == 4, 5f));
             Assert.Subset(Tiles(0).Split(' ').ToHashSet(), dealt.Split(' ').ToHashSet());
             Assert.Equal(0, root.cUserBarIndex);
-            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips.Replace("0 (0)", "3 (3)")).GetComponent<UnityEngine.UI.Text>().text == "50,100", 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips.Replace("0 (0)", "3 (3)")).GetComponent<UnityEngine.UI.Text>().text == "50,300", 5f));
             Assert.True(root.GetLogicSeq() > 0);
             // between rounds the jackpot panel is back with the room's tiers; its first (500 at a room of type 1) is bought,
             // and the reply checks it alone
@@ -164,6 +170,8 @@ public class CardsBPointTests
         try
         {
             SitAndDeal(server);
+            // the house's chair (1) has its own 3D place, 1
+            Assert.Equal("house", Plate(1));
             string room = server.RoomOf(server.Accounts["point"]).RoomId;
             // a second player sits at the table (chair 2, beside the house's) and leaves it: the top tips page offers a new table
             PointGame.UIPointTopTipsPage tips = null;
