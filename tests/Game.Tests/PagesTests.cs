@@ -548,7 +548,7 @@ public class PagesTests
             Assert.True(Harness.RunUntil(() => name.text == "kimberly" && Harness.Find(page) == null));
             // the page asks for unread mail: a chips account has none, so no mail box opens
             Wait(0.5f);
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical") == null, 2f));
+            Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
         }
         finally { server.Stop(); }
     }
