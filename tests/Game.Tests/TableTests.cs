@@ -305,9 +305,9 @@ public class TableTests
             const string Detail = "DyUIRoot/Game13/mHistoryDetail/";
             Assert.True(Harness.Tap("DyUIRoot/Game13/m_DataHishtorysScp/mRowContent/1"));
             Assert.True(Harness.RunUntil(() => TextAt(Detail + "mValueContent/mOneTiaoPrefab(Clone)/text_bet") == "Big"));
-            // its title shows the round's three dice as drawn, each by its face's art (face 1 the first)
+            // its title shows the round's three dice as drawn, each by its face's art (face 1 the first: 4 6 2 are art 3 5 1)
             Assert.Equal("KEY_GAME12_HISTORY_DETAIL_WINTITLE", TextAt(Detail + "mTitleText"));
-            Assert.Equal(drawn.Select(d => (d - 1).ToString()), Enumerable.Range(0, 3).Select(i => Harness.Find(Detail + "mTitleText/" + i)?.GetComponent<Image>().sprite?.name));
+            Assert.Equal(new[] { "3", "5", "1" }, Enumerable.Range(0, 3).Select(i => Harness.Find(Detail + "mTitleText/" + i)?.GetComponent<Image>().sprite?.name));
             Assert.True(Harness.Tap(Detail + "mCloseButton"));
             Assert.Null(Harness.Find(Detail + "mCloseButton"));
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRuleScp"));
