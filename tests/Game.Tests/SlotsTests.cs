@@ -180,9 +180,8 @@ public class SlotsTests
             Harness.Tap("DyUIRoot/Game18/m_SpinButton");
             Assert.True(Harness.RunUntil(() => Call(root, "GetLastReels") != null));
             Assert.Equal(3, ((string[])Call(root, "GetLastReels")).Length);
-            // Each reel shows the server's symbols (row r of reel c in cell r * 5 + c), its art named after the symbol.
-            var rows = JsonUtility.FromJson<TelriVexProto.BaseGameRecord>(server.TelriVexRecords[(long)Field(root, "_periode")].be).lb;
-            Assert.Equal(rows.SelectMany(row => row.Split('-')).Select(symbol => "icon_" + symbol), Enumerable.Range(0, 15).Select(i => root.transform.Find("m_ScrollIconImgs/" + i).GetComponent<UnityEngine.UI.Image>().sprite?.name));
+            // Each reel shows the seed's symbols (row r of reel c in cell r * 5 + c), its art named after the symbol.
+            Assert.Equal("icon_A icon_F icon_K icon_J icon_J icon_K icon_K icon_W icon_10 icon_10 icon_Q icon_Q icon_Q icon_A icon_K", string.Join(" ", Enumerable.Range(0, 15).Select(i => root.transform.Find("m_ScrollIconImgs/" + i).GetComponent<UnityEngine.UI.Image>().sprite?.name)));
             // The table shows the bet, the round's win (the seed's reels pay 175) and the coins.
             Assert.Equal(mp.bds(100150), TextAt(root, "m_CoinText"));
             Assert.Equal(mp.bds(175), TextAt(root, "m_WinText"));
