@@ -447,12 +447,13 @@ public class SlotsTests
             var hub = Object.FindObjectsOfType<MonoBehaviour>().First(m => m.GetType().Name == "UIRoomSlotMachine").transform;
             Transform Tile(string id) => hub.Find("m_DragonScroll/Content/m_SlotMachineItemArray/" + id);
             // The tiles, named by their game ids, show the server's list: players (the one online
-            // has not spun yet) and, on the five-dragon tile, the jackpot ticker, drawn in its digit images.
+            // has not spun yet) and, on the five-dragon tile, the jackpot ticker, drawn in its digit images
+            // (it counts up to the grand jackpot, TelriVex's pool, 50,000 before any spin).
             Assert.True(Harness.RunUntil(() => Tile("21").Find("m_HaveGameAndShowRoot").gameObject.activeSelf));
             Assert.Equal("0", Tile("21").Find("m_TotalPlayerText").GetComponent<UnityEngine.UI.Text>().text);
             var ticker = Tile("17").Find("m_TopImgText").GetComponents<MonoBehaviour>()[0];
             string Drawn() => string.Concat(ticker.transform.Find("m_TextImgChilds").GetComponentsInChildren<UnityEngine.UI.Image>().Select(i => i.sprite?.name));
-            Assert.True(Harness.RunUntil(() => ticker.GetType().GetProperty("text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ticker) is string t && t != "" && t != "0" && Drawn() == t));
+            Assert.True(Harness.RunUntil(() => Drawn() == "50000"));
             Assert.Null(Tile("1017"));
             // A first tap brings the Birds Party tile to the front of the carousel, a second opens its room page.
             UnityEngine.EventSystems.EventSystem.Tap(Tile("21").gameObject);
