@@ -77,6 +77,11 @@ public class CStateGame : ml
 		mn.bas(mn.ua);
 		mn.bas(mn.uh);
 		mn.bas(mn.uo);
+		// the chat pages of Texas, Domino, Big Two and the point game
+		mn.bas(mn.zv());
+		mn.bas(mn.bai());
+		mn.bas(mn.uv);
+		if (PointGame.UGUIHelper.GetInstanceWithoutCreate() != null) PointGame.UGUIHelper.ClosePage(PointGame.UGUIHelper.GetInstanceWithoutCreate().ChatPagePrefab);
 		// the store or bank a table's bank button opened, as the lobby closes them over its room pages
 		RenteZo<LobbyManager>.GetInstance().switchFullPage();
 		// the lottery's shell holds the lottery's game, and goes with it, its settings page too

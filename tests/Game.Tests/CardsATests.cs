@@ -189,9 +189,12 @@ public class CardsATests
         {
             SitAtTable(server, "tback", "4");
             Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            Assert.True(Harness.Tap("DyUIRoot/Game4/mChatButton"));
             Assert.True(Harness.Tap("DyUIRoot/Game4/mBackButton"));
             Assert.True(Harness.RunUntilState("CStateHome"));
             Assert.True(Harness.LobbyShowsChips("99,950"));
+            // the chat page open at the leave goes with the table
+            Assert.Null(Harness.Find("DyUIRoot/Game4ChatPageForVertical"));
             Assert.Null(UIGame4Root.GetInstance());
         }
         finally { server.Stop(); }
@@ -214,10 +217,12 @@ public class CardsATests
         {
             SitAtTable(server, "dback", "5");
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
+            Assert.True(Harness.Tap("DyUIRoot/Game5/mChatButton"));
             UnityEngine.Input.PressKey(UnityEngine.KeyCode.Escape);
             OkLeavesForTheLobby("99,900");
-            // the turn's confirm page goes with the table
+            // the turn's confirm page and the chat page go with the table
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) == null, 5f));
+            Assert.Null(Harness.Find("DyUIRoot/Game5ChatPageForVertical"));
             // the hand running at the leave ended with it: back at the table, a sit-down deals a new one, whose turn opens the confirm page
             SitAtTable(server, "dback", "5", login: false);
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage) != null, 10f));
@@ -232,8 +237,11 @@ public class CardsATests
         try
         {
             EnterRoom(server, "b2back", "14");
+            Assert.True(Harness.Tap("DyUIRoot/Game14/mChatButton"));
             Assert.True(Harness.Tap("DyUIRoot/Game14/mBackButton"));
             OkLeavesForTheLobby("100,000");
+            // the chat page open at the leave goes with the table
+            Assert.Null(Harness.Find("DyUIRoot/Game14ChatPage"));
             // the room left: its row on the room list shows no player
             Assert.Equal("1  0/9  1,000/1,000,000", Harness.Find(OpenRoomList("14") + "/Text").GetComponent<UnityEngine.UI.Text>().text);
         }

@@ -92,11 +92,13 @@ public class CardsBPointTests
             Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mGame4BuyJackpot/m500Button") != null, 5f));
             Assert.True(Harness.Tap(Table + "mGame4BuyJackpot/m500Button"));
             Assert.True(Harness.RunUntil(() => new[] { "500", "1000", "2000" }.Select(t => Harness.Find(Table + "mGame4BuyJackpot/m" + t + "CheckImg") != null).SequenceEqual(new[] { true, false, false }), 5f));
-            // Escape asks to leave the table; OK goes back to the lobby
+            // Escape asks to leave the table; OK goes back to the lobby, the chat page open at the leave with the table
+            Assert.True(Harness.Tap(Table + "mChatButton"));
             Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
+            Assert.Null(Harness.Find("DyUIRoot/m_PointGameChatPagePrefab"));
             // the lobby opens the point game's room list again, the room left showing no player in it
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGameRoomPage/mRoomItemParent/1/mRoomPageItemButton") != null, 5f));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGameRoomPage/mRoomItemParent/1/mTableMemberCountText").GetComponent<UnityEngine.UI.Text>().text == "0/9", 5f));
