@@ -58,7 +58,7 @@ namespace Game20
 
 		protected virtual void OnEnable()
 		{
-			GlobalEventNotify.GetInstance().AddEventListener(9, doRecvMessageRoomList);
+			GlobalEventNotify.GetInstance().AddEventListener(9, RecvRoomList);
 			if (m_BackBtn != null)
 			{
 				m_BackBtn.onClick.AddListener(doBack);
@@ -75,7 +75,7 @@ namespace Game20
 		{
 			if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
 			{
-				GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(9, doRecvMessageRoomList);
+				GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(9, RecvRoomList);
 			}
 			if (m_BackBtn != null)
 			{
@@ -147,8 +147,16 @@ namespace Game20
 		{
 		}
 
-		/// <summary>Called with every game message (event 9); only a room list (EventParam1) fills
-		/// the page.</summary>
+		/// <summary>Of the game messages (event 9), hands on a room list (EventParam1) only.</summary>
+		private void RecvRoomList(int event_id, object param1)
+		{
+			if (param1 is EventParam1)
+			{
+				doRecvMessageRoomList(event_id, param1);
+			}
+		}
+
+		/// <summary>Called with each room list (EventParam1) of the game messages (event 9).</summary>
 		protected virtual void doRecvMessageRoomList(int event_id, object param1)
 		{
 			EventParam1 param = param1 as EventParam1;

@@ -661,6 +661,9 @@ public class SlotsTests
     public void BirdsPartySpinDropsTheBoardAndItsGoldEndsAtTheServersCoins()
     {
         var server = Harness.StartServer(5);
+        var errors = new System.Collections.Generic.List<string>();
+        UnityEngine.Application.LogCallback log = (message, stack, type) => { if (type == UnityEngine.LogType.Exception) errors.Add(message); };
+        UnityEngine.Application.logMessageReceived += log;
         try
         {
             var root = EnterBirdsParty(server, "birds");
@@ -684,8 +687,22 @@ public class SlotsTests
             Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == mp.bds(99970), 30f));
             Assert.Equal(4, (int)root.GetType().GetProperty("Iseq", Members).GetValue(root));
+            // left again, the room page's back asks for its list and keeps the page; Nostrum Gems' tile
+            // opens its room page, whose list (a game message too) the Birds Party page passes over, and it plays
+            // (the seed's gems win 200 on the bet of 10)
+            LeaveToLobby("DyUIRoot/Game21/m_UIScp/m_BackBtn", 99970);
+            errors.Clear();
+            Assert.True(Harness.Tap("DyUIRoot/UIRoomBirdsPartyForVertical/m_BackBtn"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Hub + "25/m_HaveGameAndShowRoot") != null));
+            Harness.Tap(Hub + "25");
+            if (!Harness.RunUntil(() => Harness.Find("DyUIRoot/Game25Page") != null, 1.5f)) Harness.Tap(Hub + "25");
+            var gems = (UIGame25Root)EnterRow("Game25Page", "mItemCatch/1/mJoinButton", "UIGame25Root");
+            Harness.Tap("DyUIRoot/Game25/ButtonSpin");
+            Assert.True(Harness.RunUntil(() => gems.GetCoins() != 99970 && !gems.IsSpinning()));
+            Assert.Equal(mp.bds(100160), TextAt(gems, "m_CoinText"));
+            Assert.True(errors.Count == 0, string.Join("\n", errors));
         }
-        finally { server.Stop(); }
+        finally { UnityEngine.Application.logMessageReceived -= log; server.Stop(); }
     }
 
     [Fact]
