@@ -322,6 +322,10 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => tiles[2].gameObject.activeInHierarchy, 5f));
             Assert.True(tiles[0].gameObject.activeInHierarchy && tiles[1].gameObject.activeInHierarchy);
             Assert.False(tiles[3].gameObject.activeInHierarchy);
+            // no seat shows a special-hand image from the deal on, nor at this plain result (its win text)
+            string[] results = { "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mPlayerResult/", "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mPlayerResult/" };
+            int Images() => results.Sum(r => Enumerable.Range(0, 5).Count(i => Harness.Find(r + "mWinTextImg/" + i) != null));
+            Assert.Equal(0, Images());
             // the own first three tiles show their faces from the deal on (seed 1 deals 11, 13 and 36; the sprites of the tile, its upper and its lower half)
             string ownPoker = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/";
             string[] faces = { "1 2 2", "1 2 4", "1 4 7" };
@@ -345,6 +349,8 @@ public class CardsATests
             // the confirm page opens on the own turn (a call when the house bet, else a check) until
             // the result comes; it closes after each action
             PlayDominoRound();
+            Assert.True(Harness.RunUntil(() => Harness.Find(results[1] + "mWinTextGameObject") != null, 5f));
+            Assert.Equal(0, Images());
             // the house, a member of the room on its chair, shows its tiles at the result: each seat its four face up at once, no big card on any, nor the tiles dealt it face down
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
             foreach (string seat in new[] { "(0)", "(2)" })

@@ -20,6 +20,10 @@ public class CardsBPointTests
     static string Tiles(int k) => string.Join(" ", Enumerable.Range(0, 4).Select(i => Harness.Find(Table + "m_3DController/m_CardItems/" + k + "/m_Cards/" + i)).Where(t => t != null)
         .Select(t => t.GetComponent<MeshFilter>().mesh?.name + (t.transform.localEulerAngles.y == 0 ? "^" : "v")));
 
+    /// <summary>What the result at path (a 2D seat's mPlayerResult, a 3D place's m_SpecialForHisResult) shows.</summary>
+    static string Result(string path) => string.Join(" ", new[] { "mWinParticale", "mWinTextGameObject", "mSpecialWinTextGo", "mLightBgGo", "mWinTextImg/0", "mWinTextImg/1", "mWinTextImg/2", "mWinTextImg/3", "mWinTextImg/4" }
+        .Where(n => Harness.Find(path + "/" + n) != null));
+
     /// <summary>From the lobby to the point table, sat on a 3D chair, until the three tiles and the own turn.</summary>
     static RootForPointGame SitAndDeal(GameServer.Server server, long buyIn = 100000, int chair = 0)
     {
@@ -66,6 +70,10 @@ public class CardsBPointTests
             Assert.Equal("house", Plate(4));
             Assert.True(Harness.RunUntil(() => Tiles(0).Count(c => c == '^') == 3 && Tiles(4).Count(c => c == 'v') == 3, 3f));
             string dealt = Tiles(0);
+            // no seat or place (empty ones too) shows a result from the deal on
+            string own = Table + "mGame4PlayerArray/PlayerInfo_3 (3)/mUIGame4PlayerPokerGame/mPlayerResult", house = Table + "mGame4PlayerArray/PlayerInfo_0 (0)/mUIGame4PlayerPokerGame/mPlayerResult";
+            string[] places = Enumerable.Range(0, 7).Select(k => Table + "m_3DController/m_PlayerInfoItems/" + k + "/m_SpecialForHisResult").ToArray();
+            Assert.Equal("", Result(own) + Result(house) + string.Concat(places.Select(Result)));
             // a check pre-selected on the user bar answers the next turn by itself; the bar's check
             // answers this one: the fourth tile, then the house's bet, called
             Assert.True(Harness.Tap(Table + "mUserBar/mUserBarItemArray/CheckButton"));
@@ -78,9 +86,9 @@ public class CardsBPointTests
             // the result (the six god wins the pot of the blinds and the bets) is in the move history and the seat's chips,
             // and the table keeps the round's logic sequence
             Assert.True(Harness.RunUntil(() => moves.Any(l => l.StartsWith("KEY_GAME5_MOVEHISTORY_WIN point 600 ")), 5f));
-            // the own seat's win shows the six god's image alone
-            string images = Table + "mGame4PlayerArray/PlayerInfo_3 (3)/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextImg/";
-            Assert.True(Harness.RunUntil(() => Harness.Find(images + "4") != null && Harness.Find(images + "0") == null, 5f));
+            // the own seat's win shows the six god's image alone; the house's seat and the places show nothing
+            Assert.True(Harness.RunUntil(() => Result(own) == "mWinParticale mWinTextGameObject mSpecialWinTextGo mLightBgGo mWinTextImg/4", 5f));
+            Assert.Equal("", Result(house) + string.Concat(places.Select(Result)));
             // the result turns the house's four tiles face up on its place; the own stay on place 0
             Assert.True(Harness.RunUntil(() => Tiles(4).Count(c => c == '^') == 4, 5f));
             Assert.Subset(Tiles(0).Split(' ').ToHashSet(), dealt.Split(' ').ToHashSet());
