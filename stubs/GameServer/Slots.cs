@@ -287,7 +287,8 @@ namespace GameServer
         // The middle row pays: three of one colour pay that colour's odds (win type = the colour),
         // three dragons of mixed colours pay the ANY odds (win type 4). A spin costs iBet / 10 x the
         // room type and wins cost x odds (sent in hundredths, as the client reads the win). A held reel keeps its column for the next spin.
-        // The result is sent one list a row, top to bottom, as the client reads it.
+        // The result is sent one list a row, top to bottom, as the client reads it; the pay line's symbols
+        // only for a win (the client shows a win for any pay line sent).
 
         /// <summary>Super Dragon's odds by win type (1 blue, 2 black, 3 red, 4 any), in that order.</summary>
         public static readonly int[] SuperDragonOdds = { 10, 20, 50, 3 };
@@ -393,7 +394,7 @@ namespace GameServer
             s.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_GAME_START, new SuperDragonProto.SC_SUBS_GAME_START
             {
                 logicSeq = NextSeq(s, "19"), iBet = req.iBet, iLineBolck = Enumerable.Range(0, 3).Select(row => new SuperDragonProto.SymbolList { Symbol = reels.Select(c => c[row]).ToArray() }).ToArray(),
-                winPayLineInfo = middle, winType = winType, iTotalWinScore = win * 100, curJetton = s.Account.Coins,
+                winPayLineInfo = winType == 0 ? new int[0] : middle, winType = winType, iTotalWinScore = win * 100, curJetton = s.Account.Coins,
                 timestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), autoTimes = auto, periode = NextId(),
             });
         }

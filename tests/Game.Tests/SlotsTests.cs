@@ -642,9 +642,16 @@ public class SlotsTests
             // A tap on the spin button (pressed and let go) plays a round at the table.
             TapAt(root, "m_SpinButton");
             Assert.True(Harness.RunUntil(() => (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root)));
-            Assert.True(Harness.RunUntil(() => !(bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root), 30f));
+            // the seed's round wins nothing: no win display (its root, the fire) shows, and the bet of 1 coin is lost
+            var display = new[] { "m_ScrollWhirlScp/m_WinRoot", "m_FrameAniScp/m_FireAnis/0" }.Select(p => root.transform.Find(p).gameObject).ToArray();
+            bool shown = false;
+            Assert.True(Harness.RunUntil(() =>
+            {
+                shown |= display.Any(d => d.activeInHierarchy);
+                return !(bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root);
+            }, 30f));
+            Assert.False(shown);
             AssertReelsShowTheResult(root, server, "deluxe");
-            // the seed's round wins nothing: the bet of 1 coin is lost
             LeaveToLobby("DyUIRoot/Game20/m_GameButtonScp/m_ExitBtn", 99999);
             // The hub opens Deluxe's room page again, and its tile counts the player.
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIRoomSuperDragonDeluxeForVertical") != null));
