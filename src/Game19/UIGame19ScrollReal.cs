@@ -9,7 +9,7 @@ namespace Game19
 	/// The motion of Super Dragon's three reels: kmo starts them all (accelerate, then full speed);
 	/// kmp(reel) slows one down and stops it m_SlowdownTime later. Each step is told through
 	/// onStatusChange(reel, state). kmn keeps the result's symbols (one array a reel, top to bottom),
-	/// which a reel's stop shows in its cells; kmq gives each layout's cells.
+	/// which a reel's stop shows in its cells; kmq gives each layout's pay-line cells.
 	/// </summary>
 	internal class UIGame19ScrollReal : MonoBehaviour
 	{
@@ -58,15 +58,16 @@ namespace Game19
 			}
 		}
 
-		/// <summary>The cells of each layout: the landscape ones, then the portrait ones.</summary>
+		/// <summary>The pay line's cells (each reel's middle row: 1, 4, 7) of each layout, the landscape ones, then
+		/// the portrait ones, as UIGame19SpecialAniForScroll.GetCenterImageObjects gives them.</summary>
 		internal GameObject[][] kmq()
 		{
-			return new GameObject[][] { Cells(m_ScrollImg), Cells(m_ScrollImgV) };
+			return new GameObject[][] { PayLine(m_ScrollImg), PayLine(m_ScrollImgV) };
 		}
 
-		private static GameObject[] Cells(Image[] images)
+		private static GameObject[] PayLine(Image[] images)
 		{
-			return images == null ? null : Array.ConvertAll(images, image => image.gameObject);
+			return images == null ? null : new GameObject[] { images[1].gameObject, images[4].gameObject, images[7].gameObject };
 		}
 
 		internal void kmn(int[][] winSymbols)

@@ -477,6 +477,10 @@ public class SlotsTests
 
     static bool TapAt(Component root, string path) => UnityEngine.EventSystems.EventSystem.Tap(root.transform.Find(path).gameObject);
 
+    /// <summary>The digits an image counter at the path draws: the art of its digit images shown, left to right.</summary>
+    static string Digits(Component root, string counter) =>
+        string.Concat(root.transform.Find(counter + "/m_TextImgChilds")?.GetComponentsInChildren<UnityEngine.UI.Image>().Select(i => i.sprite?.name) ?? new string[0]);
+
     /// <summary>Each layout's cells of the reels (reel r's row j is cell 3r + j) show the server's last result, its
     /// symbols' art (a blank off the pay line is filled with a dragon): the cells of the landscape layout, then the portrait's.</summary>
     static UnityEngine.UI.Image[] AssertReelsShowTheResult(Component root, GameServer.Server server, string account)
@@ -505,9 +509,16 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => ShowingWin() || !Spinning(), 30f));
             // a tap while the win is shown ends the showing: the button can spin again
             Assert.True(ShowingWin());
-            // the reels show the server's symbols, and the win flickers their cells in each layout
+            // the reels show the server's symbols; the win flickers the pay line's cells (1, 4, 7) in each layout
+            // while its counters count up to the win (3)
             var cells = AssertReelsShowTheResult(root, server, "sdragon");
-            Assert.True(Harness.RunUntil(() => cells[4].color.a < 1 && cells[13].color.a < 1, 3f));
+            var flickered = new System.Collections.Generic.SortedSet<int>();
+            Assert.True(Harness.RunUntil(() =>
+            {
+                flickered.UnionWith(Enumerable.Range(0, cells.Length).Where(i => cells[i].color.a < 1));
+                return Digits(root, "m_ScrollWhirlScp/m_WinRoot/m_WinText") == "3" && Digits(root, "m_ScrollWhirlScp/m_WinRootV/m_WinTextV") == "3";
+            }, 4f));
+            Assert.Equal(new[] { 1, 4, 7, 10, 13, 16 }, flickered);
             Harness.Tap("DyUIRoot/Game19/m_SpinButton");
             Assert.True(Harness.RunUntil(() => !Spinning(), 2f));
             // The room-1 bet of 10 tenths costs 1 coin; the seed's middle row, two black dragons and a
@@ -764,6 +775,8 @@ public class SlotsTests
             Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
             // the round's periode replaces the table's
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_UIScp/m_PeriodeIdText") != table));
+            // the board wins 21 bets, a big win: its counters count up to the win
+            Assert.True(Harness.RunUntil(() => Digits(root, "m_MidSpriteScp/m_BigWinRootGo/m_BigWinText") == "210" && Digits(root, "m_MidSpriteScp/m_BigWinRootGoV/m_BigWinTextV") == "210", 20f));
             Assert.True(Harness.Tap("DyUIRoot/Game21/m_UIScp/m_PeriodeIdText"));
             const string page = "DyUIRoot/UIGame21RecordPage/";
             Assert.True(Harness.RunUntil(() => Harness.Find(page + "m_PlayerNameText")?.GetComponent<UnityEngine.UI.Text>().text == "hist"));
