@@ -481,15 +481,15 @@ public class SlotsTests
     static string Digits(Component root, string counter) =>
         string.Concat(root.transform.Find(counter + "/m_TextImgChilds")?.GetComponentsInChildren<UnityEngine.UI.Image>().Select(i => i.sprite?.name) ?? new string[0]);
 
-    /// <summary>Each layout's cells of the reels (reel r's row j is cell 3r + j) show the server's last result, its
-    /// symbols' art (a blank off the pay line is filled with a dragon): the cells of the landscape layout, then the portrait's.</summary>
-    static UnityEngine.UI.Image[] AssertReelsShowTheResult(Component root, GameServer.Server server, string account)
+    /// <summary>Each layout's cells of the reels (reel r's row j is cell 3r + j) show the art named in shown, one a cell
+    /// ("-": none, a blank on the pay line; "?": a blank off it, which the client fills with a dragon at random):
+    /// the cells of the landscape layout, then the portrait's.</summary>
+    static UnityEngine.UI.Image[] AssertReelsShow(Component root, string shown)
     {
-        var reels = (int[][])server.Accounts[account].Data["19.last"];
+        string[] expected = shown.Split(' ');
         var cells = new[] { "m_ScrollImg", "m_ScrollImgV" }.SelectMany(layout => Enumerable.Range(0, 9).Select(i =>
             root.transform.Find("m_ScrollWhirlScp/m_NewAniForScroll2/" + layout + "/" + i).GetComponent<UnityEngine.UI.Image>())).ToArray();
-        for (int i = 0; i < cells.Length; i++)
-            if (reels[i % 9 / 3][i % 3] != 0) Assert.Equal(new[] { "blue", "black", "red" }[reels[i % 9 / 3][i % 3] - 1], cells[i].sprite?.name);
+        Assert.Equal(expected.Concat(expected), cells.Select((cell, i) => expected[i % 9] == "?" ? "?" : cell.enabled ? cell.sprite?.name : "-"));
         return cells;
     }
 
@@ -509,9 +509,9 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => ShowingWin() || !Spinning(), 30f));
             // a tap while the win is shown ends the showing: the button can spin again
             Assert.True(ShowingWin());
-            // the reels show the server's symbols; the win flickers the pay line's cells (1, 4, 7) in each layout
-            // while its counters count up to the win (3)
-            var cells = AssertReelsShowTheResult(root, server, "sdragon");
+            // the reels show the seed's symbols (blanks below the first two reels' middle rows); the win flickers the pay
+            // line's cells (1, 4, 7) in each layout while its counters count up to the win (3)
+            var cells = AssertReelsShow(root, "red black ? blue black ? red red red");
             var flickered = new System.Collections.Generic.SortedSet<int>();
             Assert.True(Harness.RunUntil(() =>
             {
@@ -662,7 +662,8 @@ public class SlotsTests
                 return !(bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root);
             }, 30f));
             Assert.False(shown);
-            AssertReelsShowTheResult(root, server, "deluxe");
+            // the reels show the seed's symbols, the middle reel's blank on the pay line as no art
+            AssertReelsShow(root, "black red ? black - blue red blue blue");
             LeaveToLobby("DyUIRoot/Game20/m_GameButtonScp/m_ExitBtn", 99999);
             // The hub opens Deluxe's room page again, and its tile counts the player.
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIRoomSuperDragonDeluxeForVertical") != null));
