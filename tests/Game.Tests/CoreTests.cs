@@ -96,9 +96,7 @@ public class CoreTests
     public void EachLobbyTileOpensItsGamesPage()
     {
         var server = Harness.StartServer();
-        var errors = new System.Collections.Generic.List<string>();
-        UnityEngine.Application.LogCallback log = (message, stack, type) => { if (type == UnityEngine.LogType.Exception) errors.Add(message); };
-        UnityEngine.Application.logMessageReceived += log;
+        using var errors = new Harness.LoggedExceptions();
         try
         {
             Harness.StartProgram(server);
@@ -116,16 +114,14 @@ public class CoreTests
             // no page took another game's room list: Bandar Q's, opened after Five Joker's, shows its rows
             Assert.True(errors.Count == 0, string.Join("\n", errors));
         }
-        finally { UnityEngine.Application.logMessageReceived -= log; server.Stop(); }
+        finally { server.Stop(); }
     }
 
     [Fact]
     public void LeavingABandarTableGoesBackToTheLobbyWithNoException()
     {
         var server = Harness.StartServer();
-        var errors = new System.Collections.Generic.List<string>();
-        UnityEngine.Application.LogCallback log = (message, stack, type) => { if (type == UnityEngine.LogType.Exception) errors.Add(message); };
-        UnityEngine.Application.logMessageReceived += log;
+        using var errors = new Harness.LoggedExceptions();
         try
         {
             Harness.StartProgram(server);
@@ -142,7 +138,7 @@ public class CoreTests
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null && Harness.Find("DyUIRoot/Game8") == null, 5f));
             Assert.True(errors.Count == 0, string.Join("\n", errors));
         }
-        finally { UnityEngine.Application.logMessageReceived -= log; server.Stop(); }
+        finally { server.Stop(); }
     }
 
     [Fact]

@@ -37,6 +37,14 @@ public static class Harness
         return boot;
     }
 
+    /// <summary>The messages of the exceptions logged while it lives (a using declaration).</summary>
+    public sealed class LoggedExceptions : System.Collections.Generic.List<string>, IDisposable
+    {
+        public LoggedExceptions() => Application.logMessageReceived += Log;
+        void Log(string message, string stack, LogType type) { if (type == LogType.Exception) Add(message); }
+        public void Dispose() => Application.logMessageReceived -= Log;
+    }
+
     /// <summary>Runs frames until the condition holds; false when the time is up first.</summary>
     public static bool RunUntil(Func<bool> condition, float seconds = 15f) => EngineLoop.RunUntil(condition, seconds);
 

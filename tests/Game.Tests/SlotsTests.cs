@@ -451,9 +451,7 @@ public class SlotsTests
             // (it counts up to the grand jackpot, TelriVex's pool, 50,000 before any spin).
             Assert.True(Harness.RunUntil(() => Tile("21").Find("m_HaveGameAndShowRoot").gameObject.activeSelf));
             Assert.Equal("0", Tile("21").Find("m_TotalPlayerText").GetComponent<UnityEngine.UI.Text>().text);
-            var ticker = Tile("17").Find("m_TopImgText").GetComponents<MonoBehaviour>()[0];
-            string Drawn() => string.Concat(ticker.transform.Find("m_TextImgChilds").GetComponentsInChildren<UnityEngine.UI.Image>().Select(i => i.sprite?.name));
-            Assert.True(Harness.RunUntil(() => Drawn() == "50000"));
+            Assert.True(Harness.RunUntil(() => Digits(Tile("17"), "m_TopImgText") == "50000"));
             Assert.Null(Tile("1017"));
             // A first tap brings the Birds Party tile to the front of the carousel, a second opens its room page.
             UnityEngine.EventSystems.EventSystem.Tap(Tile("21").gameObject);
@@ -680,9 +678,7 @@ public class SlotsTests
     public void BirdsPartySpinDropsTheBoardAndItsGoldEndsAtTheServersCoins()
     {
         var server = Harness.StartServer(5);
-        var errors = new System.Collections.Generic.List<string>();
-        UnityEngine.Application.LogCallback log = (message, stack, type) => { if (type == UnityEngine.LogType.Exception) errors.Add(message); };
-        UnityEngine.Application.logMessageReceived += log;
+        using var errors = new Harness.LoggedExceptions();
         try
         {
             var root = EnterBirdsParty(server, "birds");
@@ -721,7 +717,7 @@ public class SlotsTests
             Assert.Equal(mp.bds(100160), TextAt(gems, "m_CoinText"));
             Assert.True(errors.Count == 0, string.Join("\n", errors));
         }
-        finally { UnityEngine.Application.logMessageReceived -= log; server.Stop(); }
+        finally { server.Stop(); }
     }
 
     [Fact]
