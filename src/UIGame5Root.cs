@@ -462,7 +462,10 @@ public partial class UIGame5Root : MonoBehaviour
 			uIGame5Player = this.GetPlayerByUserId(cmpPlayerList[j].playerid);
 			if (uIGame5Player != null)
 			{
-				uIGame5Player.SetPotCmpResult(subPotInfo);
+				if (System.Array.IndexOf(subPotInfo.WinnerList, cmpPlayerList[j].CharId) >= 0)
+				{
+					uIGame5Player.SetPotCmpResult(subPotInfo);
+				}
 				long winJetton = cmpPlayerList[j].winJetton;
 				long totalJetton = cmpPlayerList[j].totalJetton;
 				// The table total is floored at zero because the summed wins can exceed the

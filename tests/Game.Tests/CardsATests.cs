@@ -359,6 +359,8 @@ public class CardsATests
             PlayDominoRound();
             Assert.True(Harness.RunUntil(() => Harness.Find(results[1] + "mWinTextGameObject") != null, 5f));
             Assert.Equal(0, Images());
+            // the losing house's seat shows none of the winner's win text, light and particle
+            Assert.All(new[] { "mWinTextGameObject", "mLightBgGo", "mWinParticale" }, o => Assert.Null(Harness.Find(results[0] + o)));
             // the house, a member of the room on its chair, shows its tiles at the result: each seat its four face up at once, no big card on any, nor the tiles dealt it face down
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (0)/PokerGame/mUnOpenPokerArray/0") != null, 5f));
             foreach (string seat in new[] { "(0)", "(2)" })
