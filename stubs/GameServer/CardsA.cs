@@ -492,7 +492,8 @@ namespace GameServer
             if (jackpot > 0) { s.Account.Coins += jackpot; SendAsset(s); }
             var me = new DominoProto.CmpPlayer { CharId = r.Chair, playerid = s.Account.Id.ToString(), nickName = s.Account.Name, winJetton = win, totalJetton = r.MyJetton, allPacketJetton = Purse(s.Account), cardList = DominoBestOrder(r.MyCards), holeCards = r.MyCards.ToArray(), cardType = myType };
             var house = new DominoProto.CmpPlayer { CharId = r.House, playerid = "house", nickName = "house", winJetton = r.Pot - win, totalJetton = r.HouseJetton + r.Pot - win, cardList = DominoBestOrder(r.HouseCards), holeCards = r.HouseCards.ToArray(), cardType = directOver ? 1 : DominoType(r.HouseCards), directOver = directOver };
-            var pot = new DominoProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : new[] { me, house }, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House }, ShowKeyCard = new int[0] };
+            // the pot's winner first: the client reads CmpPlayerList[0] as the winner (its move line, its hand on the seats)
+            var pot = new DominoProto.PotCmpRes { CmpPlayerList = directOver ? new[] { house } : iWin ? new[] { me, house } : new[] { house, me }, winNoticeType = directOver ? 0 : 1, WinnerList = new[] { iWin ? r.Chair : r.House }, ShowKeyCard = new int[0] };
             s.SendGame("5", 5, new DominoProto.SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = new[] { me, house }, JackpotResult = jackpot > 0 ? new[] { new DominoProto.JackpotRes { CharId = r.Chair, winJetton = jackpot } } : new DominoProto.JackpotRes[0], logicSeq = ++r.LogicSeq });
             // the win joins the game's jackpot winners (tab 1 six god, 2 twin, 3 big, 4 small series), told after the result
             if (jackpot > 0) RecordJackpotWin("5", myType == 5 ? 1 : myType == 4 ? 2 : myType == 2 ? 3 : 4, s.Account, jackpot, int.TryParse(room.RoomId, out var jr) ? jr : 0);

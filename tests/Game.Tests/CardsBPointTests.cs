@@ -155,7 +155,8 @@ public class CardsBPointTests
     [Fact]
     public void PointGameSqueezedLastTileIsShownToTheTable()
     {
-        var server = Harness.StartServer();
+        // (the deal of seed 2 has the house's hand, 9/4, beat the player's, 9/1)
+        var server = Harness.StartServer(2);
         try
         {
             var root = SitAndDeal(server);
@@ -169,6 +170,10 @@ public class CardsBPointTests
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(squeeze.gameObject));
             var thrown = Field<ParticleSystem>(card, "m_CardFlyTableEffect");
             Assert.True(Harness.RunUntil(() => thrown.isPlaying, 5f));
+            // a check ends the round, which the house wins: the move history's result line names the house, its win and its hand
+            Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
+            var moves = Field<System.Collections.Generic.List<string>>(root, "mGameMoveList");
+            Assert.True(Harness.RunUntil(() => moves.Contains("KEY_GAME5_MOVEHISTORY_LOSE house 200 9/4  0"), 5f));
         }
         finally { LoginManager.IsSkin11 = false; server.Stop(); }
     }
