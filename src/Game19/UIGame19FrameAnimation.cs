@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Game19
 {
 	/// <summary>
-	/// Super Dragon's effects: the fire over a reel (one a reel), the big win and the flying coins.
+	/// Super Dragon's effects: the fire of a win type (one a win type, 0 none .. 4 any), the big win and the flying coins.
 	/// </summary>
 	internal class UIGame19FrameAnimation : MonoBehaviour
 	{
@@ -21,7 +21,7 @@ namespace Game19
 		[SerializeField]
 		private GameObject m_CoinFlyGo;
 
-		/// <summary>Plays the effect of the type over the reel; false when there is none.</summary>
+		/// <summary>Plays the effect of the type for the win type (index); false when there is none.</summary>
 		internal bool PlayAnimation(int index, enFeedType type)
 		{
 			if (type == enFeedType.Fire)

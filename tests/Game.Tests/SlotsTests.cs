@@ -508,15 +508,20 @@ public class SlotsTests
             // a tap while the win is shown ends the showing: the button can spin again
             Assert.True(ShowingWin());
             // the reels show the seed's symbols (blanks below the first two reels' middle rows); the win flickers the pay
-            // line's cells (1, 4, 7) in each layout while its counters count up to the win (3)
+            // line's cells (1, 4, 7) in each layout while its counters count up to the win (3), and each layout's fire
+            // of its win type (4, any dragons) lights
             var cells = AssertReelsShow(root, "red black ? blue black ? red red red");
             var flickered = new System.Collections.Generic.SortedSet<int>();
+            var fires = new[] { "m_FrameAniScp", "m_FrameAniScpV" }.Select(p => root.transform.Find(p + "/m_FireAnis/4")?.gameObject).ToArray();
+            bool fired = false;
             Assert.True(Harness.RunUntil(() =>
             {
                 flickered.UnionWith(Enumerable.Range(0, cells.Length).Where(i => cells[i].color.a < 1));
+                fired |= fires.All(f => f != null && f.activeInHierarchy);
                 return Digits(root, "m_ScrollWhirlScp/m_WinRoot/m_WinText") == "3" && Digits(root, "m_ScrollWhirlScp/m_WinRootV/m_WinTextV") == "3";
             }, 4f));
             Assert.Equal(new[] { 1, 4, 7, 10, 13, 16 }, flickered);
+            Assert.True(fired);
             Harness.Tap("DyUIRoot/Game19/m_SpinButton");
             Assert.True(Harness.RunUntil(() => !Spinning(), 2f));
             // The room-1 bet of 10 tenths costs 1 coin; the seed's middle row, two black dragons and a
