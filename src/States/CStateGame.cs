@@ -84,8 +84,15 @@ public class CStateGame : ml
 		if (PointGame.UGUIHelper.GetInstanceWithoutCreate() != null) PointGame.UGUIHelper.ClosePage(PointGame.UGUIHelper.GetInstanceWithoutCreate().ChatPagePrefab);
 		// the store or bank a table's bank button opened, as the lobby closes them over its room pages
 		RenteZo<LobbyManager>.GetInstance().switchFullPage();
-		// the lottery's shell holds the lottery's game, and goes with it, its settings page too
+		// the lottery's shell holds the lottery's game, and goes with it, its other pages too: settings, bet slip,
+		// bet history, transactions, winning numbers and a draw's categories and winners
 		mn.bas(mn.vz);
 		mn.bas(mn.wh);
+		mn.bas(mn.wb);
+		mn.bas(mn.wa);
+		mn.bas(mn.wg);
+		mn.bas(mn.wd);
+		mn.bas(mn.we);
+		mn.bas(mn.wf);
 	}
 }

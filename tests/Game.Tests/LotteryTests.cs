@@ -524,8 +524,7 @@ public class LotteryTests
             var page = Choose(root, 1);
             TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/4", "key:numItems/3", "key:numItems/2", "key:numItems/1", "key:numItems/1");
             Assert.True(ConfirmAndSend(page).isOk);
-            Assert.True(Harness.Tap("DyUIRoot/LotterySendBet/close"));
-            // transactions of every country: one row a slip
+            // the slip left open (as each page below), transactions of every country: one row a slip
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Transaction"));
             var trans = Object.FindObjectOfType<UIGame40HisTrans>();
             var rows = Field<GameObject[]>(trans, "obj");
@@ -533,7 +532,6 @@ public class LotteryTests
             Assert.True(rows[0].activeSelf);
             Assert.Equal("700", rows[0].GetComponentsInChildren<Text>(true).First(t => t.name == "txtBet").text);
             Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
-            mn.bas(mn.wg);
             // bet history: the first country's slip (its title, its line, its totals); the second country picked has none
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/BetList"));
             var bets = Object.FindObjectOfType<UIGame40HisBetList>();
@@ -544,7 +542,6 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => lines.Count == 0, 5f));
             Harness.RunUntil(() => false, 0.5f);
             Assert.Empty(lines);
-            mn.bas(mn.wa);
             // winning numbers: the draws of the first country, newest first
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Number"));
             var numbers = Object.FindObjectOfType<UIGame40LotteryNumber>();
@@ -556,14 +553,14 @@ public class LotteryTests
             // the row opens the draw's categories, and its winners as the server counts them
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnData").gameObject));
             Assert.True(Harness.RunUntil(() => Harness.Shows("Number:4327"), 5f));
-            mn.bas(mn.we);
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(draws[0].transform.Find("btnWinners").gameObject));
             Assert.True(Harness.RunUntil(() => Harness.Shows("INDOLOTERE 11.30-3 Winner"), 5f));
             Assert.Null(Harness.Find("DyUIRoot/NetTipsPage"));
-            // exit leaves the room for the lobby, which shows the coins left
+            // exit leaves the room for the lobby, which shows the coins left, with none of those pages over it
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/Exit"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage) != null, 5f));
             Assert.True(Harness.LobbyShowsChips("99,300"));
+            Assert.Empty(new[] { "LotterySendBet", "LotteryTransction", "LotteryBetList", "LotteryNumbar", "LotteryNumbarData", "LotteryNumbarDetails" }.Where(p => Harness.Find("DyUIRoot/" + p) != null));
         }
         finally
         {
