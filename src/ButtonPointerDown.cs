@@ -59,9 +59,9 @@ public class ButtonPointerDown : MonoBehaviour, IPointerDownHandler , IDragHandl
     }
     public void K_PointUp(PointerEventData data)
     {
-        if (onDrag != null)
+        if (onPointUp != null)
         {
-            onDrag(data);
+            onPointUp(data);
         }
     }
 
