@@ -494,6 +494,7 @@ public partial class CardDataManager : MonoBehaviour
 	{
 		if (fairType.ContainsKey(suit) && fairType[suit].Count >= 5)
 		{
+			copy.Clear();
 			Length = fairType[suit].Count;
 			if (fairType[suit].Count >= 6)
 			{
@@ -972,8 +973,8 @@ public partial class CardDataManager : MonoBehaviour
 	/// <summary>
 	/// Sets isOutOfLastCard when the selection (raised cards, or else the selected group) may be
 	/// played over lastCards. When mustCard is given, a selection that lacks it returns early with
-	/// the flag false. A selection that holds it already sets the flag to true before the
-	/// comparison below. handCType must already be set by ButtonChange.
+	/// the flag false. A selection that holds it still has to pass the comparison below.
+	/// handCType must already be set by ButtonChange.
 	/// </summary>
 	public void CheckCanPlay(ni lastType, List<int> lastCards, int mustCard = 0)
 	{
@@ -990,7 +991,7 @@ public partial class CardDataManager : MonoBehaviour
 		}
 		else if (groupIndex != 0)
 		{
-			list = cardGroup[groupIndex];
+			list = new List<int>(cardGroup[groupIndex]);
 		}
 		// Nothing selected: return with the flag false.
 		if (list.Count == 0)
@@ -1003,7 +1004,6 @@ public partial class CardDataManager : MonoBehaviour
 			{
 				if (mustCard == list[j])
 				{
-					isOutOfLastCard = true;
 					break;
 				}
 				if (j == list.Count - 1)
@@ -1024,11 +1024,11 @@ public partial class CardDataManager : MonoBehaviour
 			separate_Card(lastType, lastCards, ref num);
 			Debug.Log("当前上家出的牌最大2的数为" + num);
 		}
-		// When no shape was recognised, this returns without a comparison. If mustCard is set,
-		// handCType is forced to single first.
+		// When no shape was recognised, this returns without a comparison. If mustCard is set and
+		// the selection is one card, handCType is forced to single first.
 		if (handCType == ni.zero)
 		{
-			if (mustCard > 0)
+			if (mustCard > 0 && list.Count == 1)
 			{
 				handCType = ni.single;
 			}
@@ -1986,7 +1986,7 @@ public partial class CardDataManager : MonoBehaviour
 
 	/// <summary>
 	/// Sorts the given list in place by rank and rewrites it. 10-J-Q-K-A is detected by an ace
-	/// first and a king last. The ace is moved to the end as 14 so the gaps become 1. jiuzhen then
+	/// first, a ten next and a king last. The ace is moved to the end as 14 so the gaps become 1. jiuzhen then
 	/// lowers every rank above 13 by 13. Callers pass cardGroup lists directly, so their order
 	/// changes after this call.
 	/// </summary>
@@ -1998,7 +1998,7 @@ public partial class CardDataManager : MonoBehaviour
 		}
 		thecards.Sort(CompareRank);
 		Debug.Log("排序后的数组为 ：" + thecards[0] + thecards[1] + thecards[2] + thecards[3] + thecards[4]);
-		if (thecards[0] % 100 == 1 && thecards[4] % 100 == 13)
+		if (thecards[0] % 100 == 1 && thecards[1] % 100 == 10 && thecards[4] % 100 == 13)
 		{
 			int num = thecards[0] + 13;
 			for (int i = 0; i < 4; i++)
@@ -2280,7 +2280,7 @@ public partial class CardDataManager : MonoBehaviour
 		}
 		else if (groupIndex != 0)
 		{
-			list = cardGroup[groupIndex];
+			list = new List<int>(cardGroup[groupIndex]);
 		}
 		if (list.Count == 0)
 		{
@@ -2292,7 +2292,6 @@ public partial class CardDataManager : MonoBehaviour
 			{
 				if (mustCard == list[j])
 				{
-					isOutOfLastCard = true;
 					break;
 				}
 				if (j == list.Count - 1)
@@ -2315,7 +2314,7 @@ public partial class CardDataManager : MonoBehaviour
 		}
 		if (handCType == ni.zero)
 		{
-			if (mustCard > 0)
+			if (mustCard > 0 && list.Count == 1)
 			{
 				handCType = ni.single;
 			}
@@ -3070,7 +3069,7 @@ public partial class CardDataManager : MonoBehaviour
 
 	/// <summary>
 	/// Picks the first candidate whose top card beats the reference. Ranks are folded back to 1..13
-	/// and sorted as SFlush so A-2-3-4-5 tops at 5.
+	/// and sorted as straight so A-2-3-4-5 tops at 5.
 	/// </summary>
 	private void SelectStraight(int cardNum, bool isThan, ni lastType)
 	{
@@ -3085,7 +3084,7 @@ public partial class CardDataManager : MonoBehaviour
 				{
 					list.Add((originalCopy[fiveCardType[i][j]] % 100 > 13) ? (originalCopy[fiveCardType[i][j]] - 13) : originalCopy[fiveCardType[i][j]]);
 				}
-				num = SortCards(list, ni.SFlush)[4];
+				num = SortCards(list, ni.straight)[4];
 				if (num % 100 > cardNum % 100)
 				{
 					index = i;
