@@ -366,15 +366,15 @@ public partial class Game10Item : MonoBehaviour
 			if (numType == 601)
 			{
 				base.transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_MIDDLE);
-				// Odds are converted back to the server's 10000 scale for display, truncated to an
+				// Odds are converted back to the server's 10000 scale for display, rounded to an
 				// int.
-				odds = (int)(oddsN * 10000.0);
+				odds = (int)System.Math.Round(oddsN * 10000.0);
 				WriteAllCoinData.WriteCoinInfo3F(txtOdds[0], odds);
 			}
 			else
 			{
 				base.transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Edge);
-				odds = (int)(oddsO * 10000.0);
+				odds = (int)System.Math.Round(oddsO * 10000.0);
 				WriteAllCoinData.WriteCoinInfo3F(txtOdds[0], odds);
 			}
 		}
