@@ -354,6 +354,7 @@ public class Game11Item : MonoBehaviour
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         OnCountDown();
+        StopCoroutine("LoopFlash");
         curBtn = null;
         curBet = string.Empty;
         this.typeLast = -1;
