@@ -34,7 +34,7 @@ namespace Game12
         /// 投的筹码
         /// </summary>
         private long CurWillBetChipsCount;
-        private List<Tweener> ShanShuoTweener;
+        private List<Tweener> ShanShuoTweener = new List<Tweener>();
 
         public delegate void OnTableClick(int index);
 
