@@ -1107,6 +1107,7 @@ public class Game12Item : MonoBehaviour
 	/// </summary>
 	public void cleanAll()
 	{
+		StopCoroutine("LoopFlash");
 		for (int i = 0; i < toogleType.Length; i++)
 		{
 			toogleType[i].transform.Find("Image").gameObject.SetActive(false);
@@ -1200,6 +1201,7 @@ public class Game12Item : MonoBehaviour
 	//关闭下注
 	public void closeAllAction()
 	{
+		StopCoroutine("LoopFlash");
 		for (int i = 0; i < toogleType.Length; i++)
 		{
 			toogleType[i].transform.Find("Image").gameObject.SetActive(false);
