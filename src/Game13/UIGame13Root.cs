@@ -573,7 +573,7 @@ namespace Game13
         internal void SingleRepeatBet(int seatIdx)
         {
             //1.Check local Data valid.
-            if (PlayerJetton - UnConfirmBet - OneChip < 0)
+            if (CurPlayerInfo.jetton - UnConfirmBet - OneChip < 0)
             {
                 PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT), 2.0f);
                 return;
