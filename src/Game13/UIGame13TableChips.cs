@@ -108,10 +108,12 @@ namespace Game13
             Vector3 euler = a ? UIGame13Config.TableRotateEulerH : Vector2.zero;
             Vector3 localScale = a ? UIGame13Config.TableRotateScaleH : Vector3.one;
             Vector3 localScale2 = a ? UIGame13Config.TableRotateScaleV : Vector3.one;
+            mTableImgH.DOKill(false);
             SetRectTransform(mTableImgH, vector, euler, localScale, TableTweenersH, b);
             SetRectTransform(mTableTextH, vector, euler, localScale, TableTweenersH, b);
             SetRectTransform(CurTableChipsItem.GetTableChipsRect(), vector, euler, localScale, TableChipsTweenersH, b);
             // The V-side objects only move and scale. Their rotation is always reset to zero.
+            mTableImgV.DOKill(false);
             SetRectTransform(mTableImgV, vector2, Vector3.zero, localScale2, TableTweenersV, b);
             SetRectTransform(mTableTextV, vector2, Vector3.zero, localScale2, TableTweenersV, b);
             SetRectTransform(CurTableChipsItem.GetTableChipsRect1(), vector2, Vector3.zero, localScale2, TableChipsTweenersV, b);
