@@ -162,11 +162,9 @@ public class Game15Item : MonoBehaviour
                 {
                     if (typeBetOn[i] == _j)
                     {
-                        // A changed choice is moved to the end of typeNum while its dropdown keeps
-                        // its place in typeBetOn, so after such a change the two lists can pair
-                        // entries from different dropdowns.
-                        typeNum.RemoveAt(i);
-                        typeNum.Add(_i);
+                        // A changed choice replaces the entry at its dropdown's place in typeNum, so
+                        // the two lists stay paired.
+                        typeNum[i] = _i;
                         break;
                     }
                 }
@@ -812,8 +810,7 @@ public class Game15Item : MonoBehaviour
                 {
                     if (typeBetOn[i] == _j)
                     {
-                        typeNum.RemoveAt(i);
-                        typeNum.Add(_i);
+                        typeNum[i] = _i;
                         break;
                     }
                 }
