@@ -125,7 +125,7 @@ namespace Game17
             this._scrollContent.sizeDelta = new Vector2((float)this._totalCount * num, this.m_ContenHeight);
             // Normalized start of each page. With 5 items the step is 0.25 and the pages sit at 0,
             // 0.25, 0.5, 0.75 and 1.
-            this._normalizedForOneOffset = 1f / ((float)this._totalCount - 1f);
+            this._normalizedForOneOffset = 1f / Mathf.Max(1f, (float)this._totalCount - 1f);
             this._normalizedForPage = new float[this._items.Length];
             for (int index = 0; index < this._items.Length; ++index)
             {
@@ -200,7 +200,7 @@ namespace Game17
             // page because 0.1 > 0.0825.
             float f = this._scrollRect.horizontalNormalizedPosition - this._startX;
             if ((double)Mathf.Abs(f) > (double)this._normalizedForOneOffset)
-                this._curIndex += Mathf.FloorToInt(f / this._normalizedForOneOffset);
+                this._curIndex += (int)(f / this._normalizedForOneOffset);
             float num = f % this._normalizedForOneOffset;
             float f1 = this._normalizedForOneOffset * this._nextPageCount;
             if ((double)Mathf.Abs(num) > (double)f1)
