@@ -199,10 +199,10 @@ namespace Game17New
             _iFreeTimes = baseMsg.TotalFreeTimes - baseMsg.curFreeTimes;
             _iFreeGameAllowTimes = baseMsg.rmaindSelectDragonTimes;
             SetSelectDragonName(baseMsg.selectDragonName);
-            // The check passes whenever curFreeTimes is no larger than TotalFreeTimes, not only
-            // when the free games are used up. So any scene update in which the count has not
-            // passed the total switches back to the common game.
-            if (baseMsg.curFreeTimes - baseMsg.TotalFreeTimes <= 0)
+            // The check passes only when curFreeTimes has reached TotalFreeTimes, that is when
+            // the free games are used up. Only then does the scene update switch back to the
+            // common game.
+            if (baseMsg.curFreeTimes - baseMsg.TotalFreeTimes >= 0)
             {
                 SetGameStatus(enGameState.enGameState_In_CommonGame);
             }
