@@ -39,19 +39,15 @@ namespace Game17New
         private Color m_ButtonViewColor = Color.white;
 
         /// <summary>
-        /// Fills the row for position index; returns false without touching any field when the
-        /// row's GameObject name already equals index, so a rebind at the same index is skipped
-        /// even if the room data changed.
+        /// Fills the row for position index; returns false when the row's GameObject name already
+        /// equals index, but still refreshes the fields so changed room data is shown.
         /// </summary>
         internal bool SetItem(int index, UIRoomDragonNewPage.a room)
         {
             base.gameObject.SetActive(true);
             // The GameObject name doubles as the cache key for the bound index; renaming the
             // object in the scene or elsewhere defeats or fakes this check.
-            if (base.gameObject.name.CompareTo(index.ToString()) == 0)
-            {
-                return false;
-            }
+            bool sameIndex = base.gameObject.name.CompareTo(index.ToString()) == 0;
             base.name = index.ToString();
             // Background is shown on even rows only, giving alternating stripes (rows 0, 2, 4
             // striped; 1, 3 plain).
@@ -65,20 +61,17 @@ namespace Game17New
             this.SetPlayButtonState(string.IsNullOrEmpty(room.bzg));
             this._roomId = room.roomId;
             this._index = index;
-            return true;
+            return !sameIndex;
         }
 
         /// <summary>
-        /// Same body as SetItem, including the name-based skip; a change to one must be mirrored in
+        /// Same body as SetItem, including the name-based return value; a change to one must be mirrored in
         /// the other to keep both callers consistent.
         /// </summary>
         internal bool SetRoomData(int index, UIRoomDragonNewPage.a room)
         {
             base.gameObject.SetActive(true);
-            if (base.gameObject.name.CompareTo(index.ToString()) == 0)
-            {
-                return false;
-            }
+            bool sameIndex = base.gameObject.name.CompareTo(index.ToString()) == 0;
             base.name = index.ToString();
             this.m_BkgImage.enabled = (index % 2) == 0;
             this.m_NumText.text = room.roomId.ToString();
@@ -88,7 +81,7 @@ namespace Game17New
             this.SetPlayButtonState(string.IsNullOrEmpty(room.bzg));
             this._roomId = room.roomId;
             this._index = index;
-            return true;
+            return !sameIndex;
         }
 
         private void SetPlayState(bool canPlay)
