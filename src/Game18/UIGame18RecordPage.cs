@@ -192,7 +192,7 @@ namespace Game18
         {
             33, 34, 35, 36, 37, 38, 39, 40, 41, 42, 43, 44, 45,
             1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13,
-            17, 18, 19, 20, 21, 22, 24, 24, 25, 26, 27, 28, 29,
+            17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27, 28, 29,
             49, 50, 51, 52, 53, 54, 55, 56, 57, 58, 59, 60, 61
         };
 
@@ -379,9 +379,9 @@ namespace Game18
                 m_WinScoreTextV.text = str;
             }
 
-            // The timestamp is in seconds since 1970. The Unix epoch is moved into the device's
-            // local zone before the seconds are added, so the time is shown in local time.
-            str = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds((double)record.tp)
+            // The timestamp is in seconds since 1970. The seconds are added to the UTC epoch and
+            // the result is moved into the device's local zone, so the time is shown in local time.
+            str = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds((double)record.tp).ToLocalTime()
                 .ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
             {
