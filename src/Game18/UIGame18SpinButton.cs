@@ -106,7 +106,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 
 	public void OnPointerDown(PointerEventData eventData)
 	{
-		// A locked button never starts the hold timer, but OnPointerUp still runs and can fire
+		// A locked button never starts the hold timer, and OnPointerUp does not fire
 		// OnSpinClick for that press.
 		if (_enButtonStatus == EnButtonStatus.CanNotClick)
 		{
@@ -127,7 +127,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 		{
 			_clickDuringTime = -1f;
 		}
-		else
+		else if (_enButtonStatus != EnButtonStatus.CanNotClick)
 		{
 			OnSpinClick();
 		}
@@ -144,10 +144,18 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 		{
 			_enClickStatus = EnClickStatus.SortStatus;
 		}
+		RefreshButtonStatus();
 		if (_game17Root != null)
 		{
 			_game17Root.jxu(_enClickStatus);
 		}
+	}
+
+	private void RefreshButtonStatus()
+	{
+		EnButtonStatus status = _enButtonStatus;
+		_enButtonStatus = EnButtonStatus.None;
+		SetButtonStatus(status);
 	}
 
 	internal void SetClickStatus(EnClickStatus enstatus)
@@ -157,9 +165,8 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 			return;
 		}
 		_enClickStatus = enstatus;
-		// Re-applying the current status would return early in SetButtonStatus, so captions here
-		// are not refreshed by this call.
-		SetButtonStatus(_enButtonStatus);
+		// The current status is re-applied so the captions match the new click status.
+		RefreshButtonStatus();
 	}
 
 	internal void ResetCanNotClick()
