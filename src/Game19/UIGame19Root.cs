@@ -1370,9 +1370,10 @@ namespace Game19
                 System.Convert.ToInt64(_iBetCount * _iLineCount)
                 );
 
-            m_PlayerInfoScp.setMineCurTotalWinJetton(
+            m_PlayerInfoScp.setCurWinCoin(
                  System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType)
                 );
+            m_PlayerInfoScp.setMineCurTotalWinJetton(startMsg.iTotalWinScore);
 
             int[][] tempBetIconIndexArray = process_bouns_number(startMsg.iLineBolck);
 
