@@ -1071,7 +1071,8 @@ namespace Game19
         private void OnSkipClick()
         {
             StopAndReset();
-            FinishSettlement();
+            if (CurrentStatus != enWhirlStatus.None)
+                FinishSettlement();
         }
 
         internal void ClearWinDisplay()
