@@ -203,9 +203,9 @@ namespace Game20 {
             this.FillFakeData(scrollIndex, _scrollCurShowDragonTypeData[scrollIndex], _scrollWinDragonTypeData[scrollIndex]);
         }
         private UnityEngine.Sprite[][] GetDragonSpriteGroups(int scrollIndex, float position) {
-            // With the usual 6 entries, clipCount is 4. E.g. position 0.5 rounds to entry 2, and
+            // With the usual 6 entries, clipCount is 3. E.g. position 0.5 rounds to entry 2, and
             // the images then read entries 2, 3 and 4.
-            int clipCount = _scrollFakeDragonTypeData[scrollIndex].Length - 2;
+            int clipCount = _scrollFakeDragonTypeData[scrollIndex].Length - 3;
             int index = Mathf.RoundToInt(position * clipCount);
             int tempIndex = index;
 
