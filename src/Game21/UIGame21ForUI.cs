@@ -478,9 +478,8 @@ namespace Game21
                     _BetMenuButtons[i] = btn;
                     if (m_BetMenuButtonPrefabV != null)
                     {
-                        // The portrait menu is filled with copies of the same prefab as the
-                        // landscape menu. The portrait prefab field is only checked for null here.
-                        go = Instantiate<GameObject>(m_BetMenuButtonPrefab, m_BetMenuRootV.transform);
+                        // The portrait menu is filled with copies of the portrait prefab.
+                        go = Instantiate<GameObject>(m_BetMenuButtonPrefabV, m_BetMenuRootV.transform);
                         go.name = i.ToString();
                         go.SetActive(true);
                         go.transform.localScale = Vector3.one;
