@@ -1385,8 +1385,8 @@ namespace Game21
             }
 
             // With an unmatched type, the animator keeps its previous frames. A null frame list
-            // throws here.
-            if (m_SpriteFrameAniScp[index].SpriteFrames.Count > 0)
+            // is skipped.
+            if (m_SpriteFrameAniScp[index].SpriteFrames != null && m_SpriteFrameAniScp[index].SpriteFrames.Count > 0)
             {
                 m_SpriteFrameAniScp[index].gameObject.SetActive(true);
                 m_SpriteFrameAniScp[index].Play(false);
