@@ -515,11 +515,11 @@ public class Game3Combinations : GameIDManager
         // Sorting makes the two-digit types always come out in F, M, R order, whatever order the
         // toggles were clicked in.
         illegalItem.Sort();
-        // With two digits no 4-digit or 3-digit string can be built, so only choosing both of
+        // With two digits no 4-digit or 3-digit string can be built, so choosing either of
         // those kinds is rejected. With three digits a 4-digit bet is impossible, so choosing it
         // is rejected. Fewer than two digits is always rejected.
         if (chars.Length == 2) {
-            if (!illegalItem.Contains(0) || !illegalItem.Contains(1)) {
+            if (!illegalItem.Contains(0) && !illegalItem.Contains(1)) {
                 FiveNumGet(chars);
             }
             else {
