@@ -324,6 +324,7 @@ namespace Game5
 
             //每次刷新的时候保险都关闭动画
             SetTransformOnZero();
+            transform.localScale = new Vector3(1, 1, 1);
 
             // At settlement the state is set directly, with no flight or scale animation.
             if (alwaysShow)   //结算的时候直接设置属性
