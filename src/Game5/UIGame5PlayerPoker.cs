@@ -989,18 +989,16 @@ namespace Game5
         {
             // Points of the first two cards: each card number holds two pip digits, tens for the
             // upper half and ones for the lower, and a zero digit counts as 10. Example: card 36
-            // gives 3 + 6 = 9, card 40 gives 10 + 10 = 20.
+            // gives 3 + 6 = 9, card 40 gives 4 + 10 = 14.
             int ciirPoint = 0; ;
             int bigPoint = 0;
             for (int i = 0; i < 2; ++i)
             {
                 int point = _card[i] % 10;
                 int cirlce = (_card[i] / 10) % 10;
-                // The upper half is tested through _card[i] % 10 rather than its own digit, so for
-                // the first two cards a zero ones digit makes the upper half 10 whatever its
-                // value. Example: card 40 gives 10 here, and card 04 gives 0 because its tens
-                // digit is 0.
-                ciirPoint += _card[i] % 10 == 0 ? 10 : cirlce;
+                // The upper half is tested on its own digit, so a zero tens digit counts as 10.
+                // Example: card 40 gives 4 here, and card 04 gives 10 because its tens digit is 0.
+                ciirPoint += cirlce == 0 ? 10 : cirlce;
                 ciirPoint += (point == 0 ? 10 : point);
             }
 
@@ -1702,8 +1700,14 @@ namespace Game5
         public void SetPaizhuozi(bool _show, int _card)
         {
             this.mIsShowFourthCard = true;
+            mIsPaizhuozi = true;
             // Any running slam or fourth-card coroutine is stopped, so two reveals never write the
             // same fourth slot.
+            if (mCheckCardCor != null)
+            {
+                StopCoroutine(mCheckCardCor);
+                mCheckCardCor = null;
+            }
             if (mPaizhuoziCor != null)
             {
                 StopCoroutine(mPaizhuoziCor);
