@@ -38,6 +38,7 @@ namespace Game5
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             // Slides the banner up to y 368 and switches tables only after the move finishes.
+            mRootImage.rectTransform.DOKill();
             mRootImage.rectTransform.DOLocalMoveY(368, .4f).SetDelay(.1f).
                 SetEase(Ease.OutQuad).OnComplete(LoadNewTableUI);
         }
