@@ -124,10 +124,10 @@ namespace Game6
             {
                 if (enCurType == ENCurType.CoinIn)
                 {
-                    // Callers only pass 1 or 10, so m_chips is never zero here. Only the first
-                    // branch updates the count in steps of oneCashCoin; the fallback branch adds a
-                    // raw unit count.
-                    if (mAllChips % m_chips * mCurMultipe != 1)
+                    // Callers only pass 1 or 10, so m_chips is never zero here. Both branches
+                    // update the count in steps of oneCashCoin; the fallback takes as many whole
+                    // steps as the balance allows.
+                    if (mAllChips - m_chips * mCurMultipe > -1)
                     {
                         // For CoinIn the count moves by oneCashCoin per unit while the balance
                         // moves by that times the ratio. With oneCashCoin 100 and ratio 2, "+1"
@@ -137,18 +137,18 @@ namespace Game6
                     }
                     else
                     {
-                        int num = Mathf.FloorToInt(mAllChips / oneCashCoin);
+                        int num = Mathf.FloorToInt(mAllChips / (oneCashCoin * mCurMultipe));
                         if (num > 0)
                         {  
-                            var m = num * oneCashCoin;
-                            mCurChips += num;
+                            var m = num * oneCashCoin * mCurMultipe;
+                            mCurChips += num * oneCashCoin;
                             mAllChips -= m;
                         }
                     }
                 }
                 else
                 {
-                    if (mAllChips % m_chips * mCurMultipe != 1)
+                    if (mAllChips - m_chips * mCurMultipe > -1)
                     {
                         // For CoinOut both the count and the balance move by the scaled amount.
                         // With oneCashCoin 100 and ratio 2, "+1" gives a count of 200 and takes
@@ -158,11 +158,11 @@ namespace Game6
                     }
                     else
                     {
-                        int num = Mathf.FloorToInt(mAllChips / mCurMultipe);
+                        int num = Mathf.FloorToInt(mAllChips / (oneCashCoin * mCurMultipe));
                         if (num > 0)
                         {  
-                            var m = num * mCurMultipe;
-                            mCurChips += num;
+                            var m = num * oneCashCoin * mCurMultipe;
+                            mCurChips += m;
                             mAllChips -= m;
                         }
                     }
