@@ -987,7 +987,7 @@ namespace Game6
                         timeFloat -= tempList[0];
                         nowCurCount = (long)(tempList[0] * 100);
                         int j = 1;
-                        while (timeFloat > 0)
+                        while (timeFloat > 0 && j < tempList.Count)
                         {
                             float newTime = tempList[j] - timeFloat;
                             if (newTime > 0)
