@@ -54,6 +54,7 @@ namespace Game6
                 {
                     mCardList.Add(_item.Card[i]);
                 }
+                SetCard(mCardList);
                 SetInfo();
             }
         }
