@@ -171,7 +171,7 @@ namespace Game7
                 // Copy the loop variable so that each lambda keeps its own index rather than the
                 // final value of i.
                 int index = i;
-                mBetChipsButtonsK[index].onClick.AddListener(delegate { OnBetChipsButtonClick(true, mBetChipsButtonsK[index], OneChips[index], index); });
+                mBetChipsButtonsK[index].onClick.AddListener(delegate { OnBetChipsButtonClick(true, mBetChipsButtonsK[index], index < OneChips.Length ? OneChips[index] : -1, index); });
             }
             mConfirmButtonH.onClick.AddListener(HandleConfirmButtonClick);
             mConfirmButtonV.onClick.AddListener(HandleConfirmButtonClick);
@@ -301,6 +301,8 @@ namespace Game7
                     else
                     {
                         mBetChipsButtonsK[i].GetComponentInChildren<Text>().text = OneChips[i] + string.Empty;
+                        mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = Color.white;
+                        mBetChipsButtonsK[i].enabled = true;
                         UIGame7Config.AutoFixTextSize(mBetChipsButtonsK[i].GetComponentInChildren<Text>(), 18);
                     }
                     if (OneChips[i] < UIGame7Root.Instance.CurMinBlindForChips)
@@ -547,7 +549,7 @@ namespace Game7
                         mInputChips.gameObject.SetActive(true);
 
                     }
-                    else
+                    else if (curIndex < OneChips.Length)
                     {
                         UIGame7Root.Instance.SetOneChips(OneChips[curIndex]);
                     }
