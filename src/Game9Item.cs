@@ -294,14 +294,14 @@ public class Game9Item : MonoBehaviour
 
     /// <summary>
     /// Fills dropdown options 1..N from the dictionary values in key order; option 0 is left as the
-    /// empty choice. The dropdown must already hold at least N + 1 options. shioBt is only appended
-    /// to, so a second call adds entries after the earlier ones while the options are overwritten
-    /// from index 1.
+    /// empty choice. The dropdown must already hold at least N + 1 options. shioBt is rebuilt on
+    /// each call, so it matches the options written from index 1.
     /// </summary>
     public void SetLuckOptions(int rate, SortedDictionary<int, int> luckNums)
     {//刷新界面中的表现
         multiple = rate;
         int count = 0;
+        shioBt.Clear();
         foreach (var item in luckNums.Values)
         {
             // Values are offset by 501 to index shioName and, plus 43, the localisation key. For
@@ -416,9 +416,9 @@ public class Game9Item : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Index 0 is the "no sign chosen" entry, so nothing is recomputed until a sign is picked.
-        // Because of this early return, the value == 0 branch below is never reached.
-        if (type.value <= 0)
+        // Index 0 is the "no sign chosen" entry; switching back to it is handled by the
+        // value == 0 branch below.
+        if (type.value < 0)
         {
             return;
         }
@@ -491,12 +491,13 @@ public class Game9Item : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as SetLuckOptions, including the append-only shioBt.
+    /// Same as SetLuckOptions, including the rebuilt shioBt.
     /// </summary>
     public void RefreshLuckOptions(int rate, SortedDictionary<int, int> luckNums)
     {//刷新界面中的表现
         multiple = rate;
         int count = 0;
+        shioBt.Clear();
         foreach (var item in luckNums.Values)
         {
             int luckNum = (item) - 501;
