@@ -58,6 +58,7 @@ public class HistoryOneBetItem
         myId = myID;
         opId = opID;
         this.count = count;
+        itemType = itemtype;
         typeIndex = type;
         y = pos * -1f;
         length = 100f;
