@@ -203,14 +203,14 @@ sealed internal class InfiniteLoopViewForMultiline : InfiniteLoopView
             Vector2 rectTransformSize = GetComponent<RectTransform>().sizeDelta;
             if (m_enSliderFace == LocalizationKeys.Horizontal)
             {
-                // Both orientations divide the height by the count. With a height of 300 and 3
-                // rows, rows sit 50 apart.
+                // Each orientation divides its cross-axis size by the count. With a height of 300
+                // and 3 rows, rows sit 50 apart.
                 groupSpaceInRow = rectTransformSize.y / m_iConstraintCount / 2;
                 groudAxisValueOffset = m_fYFixedValue;
             }
             else
             {
-                groupSpaceInRow = rectTransformSize.y / m_iConstraintCount / 2;
+                groupSpaceInRow = rectTransformSize.x / m_iConstraintCount / 2;
                 groudAxisValueOffset = m_fXFixedValue;
             }
             int offsetIndex = 1;
