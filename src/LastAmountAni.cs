@@ -82,6 +82,7 @@ public class LastAmountAni : MonoBehaviour
         // cur and target divide by zero, giving Infinity, but the loop then does not run.
         delaying = 0.7f / Mathf.Abs(curNum - targetNum);
         showComp(true);
+        stopAni();
         corution = StartCoroutine(numberRoutine());
     }
 
