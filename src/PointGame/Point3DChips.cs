@@ -183,6 +183,11 @@ namespace PointGame
                     mfLst[i][j].name = i.ToString() + "-" + j.ToString();
                 }
             }
+
+            for (int i = source.Length; i < mfLst.Count; i++)
+            {//隐藏多余的堆
+                mfLst[i].ForEach(a => { if (null != a) a.gameObject.SetActive(false); });
+            }
         }
 
         private void _UpdateChip(long cacheValue)
@@ -359,9 +364,9 @@ namespace PointGame
             int meshCount = Mathf.Min(count, _chipsGoLst.Count);
             for (int i = 0; i < meshCount; i++)
             {
-                if (_chipsGoLst[i].Count > 0)
+                if (_chipsGoLst[i].Exists(a => null != a && a.gameObject.activeSelf))
                 {
-                    childCount = _chipsGoLst[i].Count - 1;
+                    childCount = _chipsGoLst[i].FindLastIndex(a => null != a && a.gameObject.activeSelf);
                     localSavePos = _chipsGoLst[i][childCount].transform.localPosition;
                     // Shifts the top chip by one offset step to read the world position just above
                     // it, then restores it, so the chip does not actually move.
