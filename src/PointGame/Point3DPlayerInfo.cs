@@ -176,12 +176,12 @@ namespace PointGame
 
         internal void Shutdown()
         {
-            // Despite the name, this activates the seat, the same as TurnInfoOn.
-            gameObject.SetActive(true);
+            // This hides the seat and its click object, the same as TurnInfoOff.
+            gameObject.SetActive(false);
 
             if (m_ClickInUIRootGo != null)
             {
-                m_ClickInUIRootGo.SetActive(true);
+                m_ClickInUIRootGo.SetActive(false);
             }
 
         }
