@@ -153,11 +153,11 @@ public class UIPointChatPage : MonoBehaviour
 		/// <param name="IsFirstBegin">功能是否初始显示内容为（聊天）</param>
 		public void InitPageInfo(List<string> originalGameMoveList, bool IsFirstBegin)
 		{
-			// Outside the hall only the chat view is kept and the game-move view is forced on,
+			// Outside the hall only the chat view is kept and the chat view is forced on,
 			// which hides both tabs.
 			if (!RenteZo<LoginManager>.GetInstance().isInHall)
             {
-				IsFirstBegin = false;
+				IsFirstBegin = true;
 				mTapBarChat.gameObject.SetActive(false);
 				mShugang.SetActive(false);
 				selectLine[0].SetActive(true);
