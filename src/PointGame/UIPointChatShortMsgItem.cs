@@ -19,6 +19,7 @@ namespace PointGame
 
         void OnDisable()
         {
+            mItemButton.onClick.RemoveListener(onClickRes);
         }
         public void SetItem(ChatCommonItem item)
         {
@@ -41,8 +42,8 @@ namespace PointGame
         }
         private void OnEnable()
         {
-            // The listener is added on every enable and never removed, so each re-enable adds
-            // another handler and a click sends the message once per enable.
+            // The listener is added on every enable and removed in OnDisable, so a click
+            // sends the message once.
             mItemButton.onClick.AddListener(onClickRes);
         }
 
