@@ -196,11 +196,12 @@ namespace PointGame
                 if (isWillClosePage)
                 {
                     // Closing plays forward from where the finger left off at one normalized unit
-                    // per real second, so a release at 0.6 reaches the end after 0.4 s.
+                    // per real second up to 1 / OPEN_A, so the scaled clip reaches its end; a
+                    // release at 0.6 reaches the end after about 0.73 s.
                     targetTime = elapsedTime + mMoveNormalizedTime;
-                    if (targetTime > 1)
+                    if (targetTime > 1 / OPEN_A)
                     {
-                        targetTime = 1;
+                        targetTime = 1 / OPEN_A;
                     }
                 }
                 else
