@@ -75,10 +75,7 @@ namespace PointGame
 		{
 			this.curCardCount = cardIndex;
 			this.initUI();
-			DOTween.Kill("seq" + this.mSeqId, false);
-			DOTween.Kill("seq" + (this.mSeqId + 1), false);
-			DOTween.Kill("seq" + (this.mSeqId + 2), false);
-			DOTween.Kill("seq" + (this.mSeqId + 3), false);
+			DOTween.Kill("seq" + (this.mSeqId + cardIndex), false);
 			if (this.moveTweener[cardIndex] != null && this.moveTweener[cardIndex].IsActive())
 			{
 				this.moveTweener[cardIndex].Kill(false);
