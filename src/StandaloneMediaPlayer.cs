@@ -239,6 +239,11 @@ public class StandaloneMediaPlayer : ow, ox, pn {
 
             if (value) {
 
+                if (_isMuted) {
+
+                    return;
+                }
+
                 // The flag is cleared first so that Volume reads and writes the wrapper, not the
                 // stored level; it is set again only after the output is zeroed.
                 _isMuted = false;
@@ -248,6 +253,11 @@ public class StandaloneMediaPlayer : ow, ox, pn {
                 _isMuted = true;
             }
             else {
+
+                if (!_isMuted) {
+
+                    return;
+                }
 
                 _isMuted = false;
 
