@@ -275,9 +275,9 @@ using ClientProto;
 			{
 				return;	
 			}
-			// Peek throws on an empty stack, so the first change needs at least one state already
-			// pushed.
-			if ((object)curState == (object)mStateStack.Peek())
+			// The current state is null on an empty stack, so the first change simply pushes the
+			// target.
+			if ((object)curState == (object)GetCurrentState())
 			{
 				return;
 			}
