@@ -352,6 +352,17 @@ namespace UI.Extension
 					{
 						MultiplyColor(ref text2, key.color);
 						MultiplyColor(ref text3, key.color);
+						if (this.gradientColor.colorKeys.Length == 1)
+						{
+							MultiplyColor(ref text4, key.color);
+							MultiplyColor(ref text5, key.color);
+							helper.AddVert(text2);
+							helper.AddVert(text3);
+							helper.AddVert(text5);
+							helper.AddVert(text5);
+							helper.AddVert(text4);
+							helper.AddVert(text2);
+						}
 					}
 					else
 					{
@@ -385,8 +396,8 @@ namespace UI.Extension
 				}
 				single2 += single;
 			}
-			// Vertices per glyph: (keys - 1) * 6, for example 12 for three keys.
-			int num5 = (this.gradientColor.colorKeys.Length - 1) * (2 * 3);
+			// Vertices per glyph: (keys - 1) * 6, for example 12 for three keys; a single key gives 6.
+			int num5 = Mathf.Max(1, this.gradientColor.colorKeys.Length - 1) * (2 * 3);
 			int num6 = 0;
 			while (num6 < helper.currentVertCount)
 			{
