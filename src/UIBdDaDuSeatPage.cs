@@ -54,6 +54,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     {
         // The default of 5 players matches player index 0.
         people = 5;
+        OnBarChangePlayerLimit();
     }
 
     /// <summary>
