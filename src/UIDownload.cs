@@ -149,8 +149,11 @@ sealed partial class UIDownload : MonoBehaviour
 
         // Maps this pass's 0..1 onto its slice of the whole bar: with GameCount 2 and CurGameIndex
         // 1, 0.5 becomes 0.5*0.5 + 0/2 = 0.25. When GameCount is 0, as the non-hot-install path in
-        // Start sets it, the division gives infinity or NaN.
-        progress = progress * (1f / GameCount) + (CurGameIndex - 1f) / GameCount;
+        // Start sets it, the progress is used as it is.
+        if (GameCount > 0)
+        {
+            progress = progress * (1f / GameCount) + (CurGameIndex - 1f) / GameCount;
+        }
 
         if (Time.frameCount % 30 == 0)
         {
