@@ -55,9 +55,11 @@ public class UIDownloadTest : MonoBehaviour {
         if (nums == null) { return 0; }
         if (nums.Length == 1) { return nums[0]; }
         int total = nums[0];
+        int count = 1;
         for (int i = 1; i < nums.Length; i++)
         {
-            total = Math.Max(total, nums[i]);
+            if (count == 0) { total = nums[i]; }
+            count += (nums[i] == total) ? 1 : -1;
         }
         return total;
     }
@@ -122,13 +124,14 @@ public class UIDownloadTest : MonoBehaviour {
         if (cost == null) { return 0; }
         if (cost.Length == 1) { return cost[0]; }
         int total = cost[0];
-        int tmp = cost[0];
-        for (int i = 1; i < cost.Length; i++)
+        int tmp = cost[1];
+        for (int i = 2; i < cost.Length; i++)
         {
-            tmp = Math.Max(cost[i] + tmp, cost[i]);
-            total = Math.Max(total, tmp);
+            int next = cost[i] + Math.Min(total, tmp);
+            total = tmp;
+            tmp = next;
         }
-        return total;
+        return Math.Min(total, tmp);
     }
 
     public int getSum(int a, int b)
@@ -501,7 +504,7 @@ public class UIDownloadTest : MonoBehaviour {
     {
         // Reads the already downloaded APK from local storage through WWW, so the progress here
         // tracks the local read, not a network transfer.
-        string tsname = Application.persistentDataPath + "/newVersion.apk";
+        string tsname = "file://" + Application.persistentDataPath + "/newVersion.apk";
         using (var www = new WWW(tsname))
         {
             float progress = 0;
