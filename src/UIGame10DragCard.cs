@@ -237,6 +237,12 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         // FixedUpdate has nothing left to travel.
         mIsDragCard = true;
 
+        mCard2.SetActive(false);
+
+        mCardGo.transform.localRotation = Quaternion.identity;
+
+        mCardGo.SetActive(true);
+
         mIsDragBack = true;
 
         mIsCardBack = false;
@@ -251,6 +257,12 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
     public void ResetCard()
     {
         mIsDragCard = true;
+
+        mCard2.SetActive(false);
+
+        mCardGo.transform.localRotation = Quaternion.identity;
+
+        mCardGo.SetActive(true);
 
         mIsDragBack = true;
 
