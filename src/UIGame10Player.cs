@@ -107,7 +107,7 @@ public class UIGame10Player : MonoBehaviour
     private Vector3 mInitPos = Vector3.zero;
     private Vector3 banderPos = Vector3.zero;
 
-    private Vector3 mCurTbCardL, mCurTbCardR, mCurTbCardL_v, mCurTbCardR_v;
+    private Vector3 mCurTbCardL, mCurTbCardR, mCurTbCardL_v, mCurTbCardR_v, mCurTbScaleL, mCurTbScaleR;
 
     private ne CurSceneStaus;
 
@@ -152,6 +152,8 @@ public class UIGame10Player : MonoBehaviour
         mCurTbCardR = mSurpriseCardImg1.transform.localPosition;
         mCurTbCardL_v = mSurpriseCardImg_v.transform.localPosition;
         mCurTbCardR_v = mSurpriseCardImg1_v.transform.localPosition;
+        mCurTbScaleL = mSurpriseCardImg.transform.localScale;
+        mCurTbScaleR = mSurpriseCardImg1.transform.localScale;
         banderPos = imgBander.transform.localPosition;
     }
 
@@ -230,6 +232,7 @@ public class UIGame10Player : MonoBehaviour
         if (mSurpriseCardImg != null)
         {
             mSurpriseCardImg.gameObject.SetActive(false);
+            mSurpriseCardImg.transform.localScale = mCurTbScaleL;
             // A positive z in the seat's local rotation picks the rotated (_v) layout. The same
             // test sets the card pose, the effect start point and the fly targets, so all of them
             // must switch together.
@@ -247,6 +250,7 @@ public class UIGame10Player : MonoBehaviour
                 mSurpriseCardImg.transform.localPosition = mCurTbCardL;
             }
             mSurpriseCardImg1.gameObject.SetActive(false);
+            mSurpriseCardImg1.transform.localScale = mCurTbScaleR;
             if (gameObject.transform.localRotation.z > 0)
             {
                 mSurpriseCardImg1.rectTransform.rotation = Quaternion.Euler(new Vector3(mRpEndTf2.rotation.x, mRpEndTf2.rotation.y, 90));
