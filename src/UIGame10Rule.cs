@@ -35,6 +35,12 @@ public class UIGame10Rule : MonoBehaviour {
 		this.close_v.onClick.AddListener(new UnityAction(this.OnCloseClicked));
 	}
 
+	private void OnDisable()
+	{
+		this.close.onClick.RemoveListener(new UnityAction(this.OnCloseClicked));
+		this.close_v.onClick.RemoveListener(new UnityAction(this.OnCloseClicked));
+	}
+
 	private void Update()
 	{
 	}
