@@ -293,9 +293,9 @@ public class UIGame11Root : MonoBehaviour
                         mask.SetActive(true);
                     }
 
-                    // The elapsed seconds are passed as the wait before the panel closes and the
+                    // The remaining peek seconds are passed as the wait before the panel closes and the
                     // reveal starts.
-                    StartCoroutine(ShowPlayerPKCardTime(cmpResult, (float)status.curOpAllSce - (float)status.curOpRemainSec));
+                    StartCoroutine(ShowPlayerPKCardTime(cmpResult, 8f - ((float)status.curOpAllSce - (float)status.curOpRemainSec)));
                 }
                 else
                 {
