@@ -23,7 +23,7 @@ public class UIGame14ChatShortMsgItem : MonoBehaviour {
 
 	private void OnDisable()
 	{
-
+		mItemButton.onClick.RemoveListener (onClickItemButton);
 	}
 
 	public void update(FenbeNex.ChatCommonItem item)
