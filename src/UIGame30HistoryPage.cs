@@ -170,9 +170,9 @@ public class UIGame30HistoryPage : MonoBehaviour
 
     // 设置历史记录的可视化
     private void setHistoryButton(int buttonCount){
-        // Only turns buttons on. Buttons beyond buttonCount keep the state they already had.
-        for(int loop0 = 0; loop0 < buttonCount; loop0++){
-            mLeftButtonArray[loop0].gameObject.SetActive(true);
+        // Turns the first buttonCount buttons on and hides the rest.
+        for(int loop0 = 0; loop0 < mLeftButtonArray.Length; loop0++){
+            mLeftButtonArray[loop0].gameObject.SetActive(loop0 < buttonCount);
         }
     }
 
