@@ -432,8 +432,8 @@ public class UIGame40HisBetList : MonoBehaviour
 			{
 				names.Add(name);
 			}
-			// Keys are added without clearing cnType first, so a second call adds the keys again
-			// after the first set.
+			// cnType is cleared first, so a second call replaces the keys from the first set.
+			this.cnType.Clear();
 			foreach (var key in olh.Keys)
 			{
 				this.cnType.Add(key);
@@ -455,6 +455,7 @@ public class UIGame40HisBetList : MonoBehaviour
 			{
 				names.Add(name);
 			}
+			this.cnType.Clear();
 			foreach (var key in a.Keys)
 			{
 				this.cnType.Add(key);
