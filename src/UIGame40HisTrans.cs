@@ -40,8 +40,7 @@ public class UIGame40HisTrans : MonoBehaviour
     }
     private fj his = new fj();
     /// <summary>
-    /// Pages are 1-based; curTab is not reset when new history arrives, so it keeps whatever page
-    /// was last shown.
+    /// Pages are 1-based; curTab is reset to the first page when new history arrives.
     /// </summary>
     private int curTab = 1;
     /// <summary>
@@ -146,6 +145,7 @@ public class UIGame40HisTrans : MonoBehaviour
     private void OnHistoryReceived(int eventId, object data)
     {
         his = (fj)data;
+        curTab = 1;
         mn.bas(mn.sm);
         // Divides as float so the partial last page rounds up: 11 entries gives 3 pages.
         allTab = System.Math.Ceiling(his.nb.Count / 5f);
