@@ -339,6 +339,15 @@ public class UIGame40RootV : MonoBehaviour
             myCoin.text = UtilityUIHelper.GetMoneyString(RenteZo<LoginManager>.GetInstance().ExportPlayerData().coin);
             myName.text = RenteZo<LoginManager>.GetInstance().ExportPlayerData().name;
 
+            for (int i = 0; i < allGame.Count; i++)
+            {
+                Destroy(allGame[i]);
+            }
+            allGame.Clear();
+            options.Clear();
+            record.Clear();
+            dropDown.ClearOptions();
+
             // QUICK BET (14) is always added first, and the server's room types follow in order.
             // Dropdown index therefore equals list position here.
             options_Add(14);
@@ -352,6 +361,12 @@ public class UIGame40RootV : MonoBehaviour
             // panel when Update reacts.
             CreateMoreGame();
             dropDown.AddOptions(options);
+            if (currentItem >= allGame.Count)
+            {
+                currentItem = 0;
+            }
+            dropDown.value = currentItem;
+            allGame[currentItem].SetActive(gamePage.activeSelf);
             for (int i = 0; i < allGame.Count; i++)
             {
                 allGame[i].GetComponent<GameIDManager>().SetTxtValue(gameStatus.countryType, gameStatus.gameUniqueId, gameStatus.dateStr);
@@ -637,11 +652,11 @@ public class UIGame40RootV : MonoBehaviour
         double realMoney = 0d;
         if (rate < 0)
         {
-            realMoney = money * rate + money - (money * rate + money) * discount;
+            realMoney = money * rate + money - discount;
         }
         else
         {
-            realMoney = money - money * discount;
+            realMoney = money - discount;
         }
         return realMoney;
     }
