@@ -164,6 +164,7 @@ public class UIGame4PlayerChip : MonoBehaviour
             // The icon sits at the left edge, 6 units in: a marker 100 wide puts it at x = -44.
             mTypeArray[(int)m].transform.transform.localPosition = new Vector3(-1 * (this.transform.GetComponent<RectTransform>().sizeDelta.x / 2 - 6), mTypeArray[(int)m].transform.transform.localPosition.y, mTypeArray[(int)m].transform.transform.localPosition.z);
             mPlayerChipRootImage.color = new Color(1, 1, 1, 1);
+            mPlayerChipRootImage.gameObject.SetActive(true);
             mValueText.gameObject.SetActive(true);
         }
 
