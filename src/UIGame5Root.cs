@@ -599,7 +599,7 @@ public partial class UIGame5Root : MonoBehaviour
 		this.grilAniDoTimes = 0;
 		Spine.AnimationState animationState = this.mGrilAni.AnimationState;
 		animationState.TimeScale = 2f;
-		animationState.SetAnimation(0, this.mGrilTableAniName, false);
+		animationState.SetAnimation(0, this.mGrilTableAniName, true);
 		this.mNowIsTableAni = true;
 	}
 
