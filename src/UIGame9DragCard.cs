@@ -309,12 +309,12 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
     public void ShowResualt(int[] cardNum)
     {
         // If the second card was never revealed, the top card is first put at the back position,
-        // which has the same values as mDragBackPtn. Then index 1 is shown.
+        // which has the same values as mDragBackPtn. Then the value mCard is not showing, as chosen by cardFont, is shown.
         if (mIsDragCard)
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126f, 5f, 0f);
-            RotateCard(cardNum, 1);
+            RotateCard(cardNum, cardFont ? 1 : 0);
         }
         else
         {
