@@ -194,9 +194,9 @@ public class UIGame9DragCards : UnityEngine.MonoBehaviour, IDragHandler, IEndDra
         {
             Debug.Log("没打开第二张牌");
             // If the player never dragged, the card is first placed at the back position (126, 5)
-            // and the right-hand number is shown.
+            // and the number mCard is not showing is shown.
             mCardGo.transform.localPosition = new Vector3(126, 5, 0);
-            OnDragCard2(ints, 1);
+            OnDragCard2(ints, cardFont ? 1 : 0);
         }
         else
         {
