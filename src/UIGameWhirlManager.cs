@@ -173,6 +173,7 @@ public partial class UIGameWhirlManager : MonoBehaviour
     /// </summary>
     public void SetWhirlImmediately(SmGameState curstate)
     {
+        Complete();
         CurSceneStaus = curstate;
         int index = CurSceneStaus == SmGameState.Horizontal ? 0 : 1;
         for (int i = 0; i < mTargetWhirl.Count; i++)
