@@ -74,6 +74,8 @@ public class UIJackpotPage : MonoBehaviour
     public void ShowTexasPage()
     {
         initUI();
+        OnMarkSelect(mTexasItemButton.gameObject);
+        mENCurGame = GameNow.TEXAS;
         LobbyManager.GetInstance().RequestQueryJackpotWinList("4");
     }
 
