@@ -793,8 +793,8 @@ public partial class UILobby : MonoBehaviour
     /// <summary>
     /// The first target that has a UIDoItemDownScp decides whether an update tip is shown. When the
     /// user confirms the tip, the remaining targets run BtnDoneDoLogic. At least one target must
-    /// have the component. As written, this method returns false on every path, so callers continue
-    /// to open the room.
+    /// have the component. It returns true when the update tip is shown, so callers do not open the
+    /// room.
     /// </summary>
     private bool CheckNeedDownload(string gameId, string gameName, params GameObject[] targets)
     {
@@ -818,7 +818,7 @@ public partial class UILobby : MonoBehaviour
                 }
             }))
             {
-                return false;
+                return true;
             }
         }
         return false;
