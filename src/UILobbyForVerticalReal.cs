@@ -1690,7 +1690,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
                 }
                 ))
                 {
-                    return false;
+                    return true;
                 }
             }
         }
