@@ -257,7 +257,7 @@ public class UILotteryLiveStream : MonoBehaviour
         if (pause)
         {
             // While paused, the player is stopped and the wait flag cleared. Focus returning
-            // starts playback again with the wait texture.
+            // starts playback again with the wait texture unless the user had stopped it.
             m_UMPPlayer.Stop();
             m_RawImage.texture = null;
             IsShowWaiteTexture = false;
@@ -266,7 +266,7 @@ public class UILotteryLiveStream : MonoBehaviour
 
     void OnApplicationFocus(bool focus)
     {
-        if (focus)
+        if (focus && m_RawImage.enabled)
         {
             m_UMPPlayer.Play();
             m_RawImage.texture = m_WaiteTexture;
