@@ -63,8 +63,8 @@ public class UINetPing : MonoBehaviour
     IEnumerator  GetPing()
     {
        
-        // Polls the same Ping object each interval; once it is done, every later tick re-applies
-        // the same result rather than measuring again.
+        // Polls the Ping object each interval; once it is done, its result is applied and a new
+        // measurement is started.
         while(mIsPing)
         {
             
@@ -72,21 +72,22 @@ public class UINetPing : MonoBehaviour
             if(mPing.isDone)
             {
                 // Ping.time is in milliseconds; an unreachable host can report a negative time,
-                // which falls into the highest level here.
+                // which falls into the lowest level here.
                 mCurPing = mPing.time;
                 ChangeSprite(mPing.time);
+                mPing = new Ping(mCurIp);
             }
         }
     }
 
     /// <summary>
-    /// Lower ping means more bars: up to 110 gives 4, up to 220 gives 3, up to 330 gives 2,
-    /// anything higher gives 1. mLevel4 is not consulted.
+    /// Lower ping means more bars: 0 to 110 gives 4, up to 220 gives 3, up to 330 gives 2,
+    /// anything higher or negative (no reply) gives 1. mLevel4 is not consulted.
     /// </summary>
     int CalcPingForImgLevel(int pingVal)
     {
         
-        if (pingVal <= mLevel1)
+        if (pingVal >= 0 && pingVal <= mLevel1)
         {
             return 4;
         }
