@@ -4,6 +4,7 @@ using UnityEngine;
 public class UINetworkPage : MonoBehaviour
 {
     float mStartTimer;
+    bool mTimeoutShown;
 
     void Awake()
     {
@@ -12,10 +13,10 @@ public class UINetworkPage : MonoBehaviour
 
     void Update()
     {
-        // Once three seconds have passed this fires on every frame, opening the timeout dialog
-        // repeatedly until the page is disabled or destroyed.
-        if (Time.time - this.mStartTimer > 3f)
+        // Once three seconds have passed this opens the timeout dialog a single time.
+        if (!this.mTimeoutShown && Time.time - this.mStartTimer > 3f)
         {
+            this.mTimeoutShown = true;
             Debug.LogError("abc");
             GameManager.bga(((int)LanguageId.KEY_LOGINPAGE_CONNECT_ERROR).ToString(), GameManager.BOXTIPTYPE.enType_Box);
         }
