@@ -138,8 +138,16 @@ public class UIProfilePage : MonoBehaviour
 		UnityEngine.Debug.Log("MyheadTexure:" + this.mHeadImage.sprite.texture);
 		UnityEngine.Debug.Log("MyheadTexure2:" + this.mHeadImage.sprite.texture.name);
 		Sprite[] heads = mn.bba();
-		// Each call instantiates a fresh item for every head sprite under mRootObject. Items are
-		// never cleared here, so repeated calls add more children.
+		// Each call instantiates a fresh item for every head sprite under mRootObject. Items from
+		// an earlier call are destroyed first, so repeated calls do not add more children.
+		for (int j = this.mRootObject.transform.childCount - 1; j >= 0; j--)
+		{
+			GameObject child = this.mRootObject.transform.GetChild(j).gameObject;
+			if (child != this.mHeadItemPrefab)
+			{
+				UnityEngine.Object.Destroy(child);
+			}
+		}
 		for (int i = 0; i < heads.Length; i++)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mHeadItemPrefab);
