@@ -137,6 +137,7 @@ public class UIRoom25Page : MonoBehaviour
     void OnDisable()
     {
         mHistory.onClick.RemoveListener(OnButtonHistory);
+        mHistoryS.onClick.RemoveListener(OnButtonHistory);
         mHomeButton.onClick.RemoveListener(OnHomeButtonClick);
         mHomeButtonS.onClick.RemoveListener(OnHomeButtonClick);
     }
@@ -150,6 +151,7 @@ public class UIRoom25Page : MonoBehaviour
         // global event handlers.
         OpenUIRoomPage(mGameId.ToString(), true);
         mHistory.onClick.AddListener(OnButtonHistory);
+        mHistoryS.onClick.AddListener(OnButtonHistory);
         mHomeButton.onClick.AddListener(OnHomeButtonClick);
         mHomeButtonS.onClick.AddListener(OnHomeButtonClick);
     }
@@ -1082,6 +1084,8 @@ public class UIRoom25Page : MonoBehaviour
     /// </summary>
     void RefreashSortIcon()
     {
+        if (mRoomCatchLst == null)
+            return;
         isSortRefreash = true;
         for (int i = 0; i < mSortButton.Length; i++)
         {
