@@ -350,6 +350,7 @@ public partial class UIRoomFivePage : MonoBehaviour
             GameObject tempit = UnityEngine.Object.Instantiate(multipPerfb, multipParent);
             tempit.SetActive(true);
             tempit.transform.Find("Text").GetComponent<Text>().text = roomArray.roomTypeList[i] + "X";
+            tempit.name = roomArray.roomTypeList[i] + "X";
             mRoomRatioButton[i] = tempit.GetComponent<Button>();
         }
 
@@ -375,7 +376,7 @@ public partial class UIRoomFivePage : MonoBehaviour
                     Debug.LogError("The " + roomArray.jackpotRoomType[i].roomType + " room is 0");
                     // A multiplier with no groups has its multiplier button removed. That button
                     // is found by its name, multiplier + "X".
-                    UnityEngine.Object.DestroyObject(multipParent.Find(roomArray.jackpotRoomType[i].roomType + "X").gameObject);
+                    UnityEngine.Object.DestroyObject(Array.Find(mRoomRatioButton, x => x.name == roomArray.jackpotRoomType[i].roomType + "X").gameObject);
                 }
                 else
                 {
@@ -454,6 +455,7 @@ public partial class UIRoomFivePage : MonoBehaviour
             GameObject tempit = UnityEngine.Object.Instantiate(multipPerfbS, multipParentS);
             tempit.SetActive(true);
             tempit.transform.Find("Text").GetComponent<Text>().text = roomArray.roomTypeList[i] + "X";
+            tempit.name = roomArray.roomTypeList[i] + "X";
             mRoomRatioButtonS[i] = tempit.GetComponent<Button>();
         }
 
@@ -475,7 +477,7 @@ public partial class UIRoomFivePage : MonoBehaviour
                 if (roomArray.jackpotRoomType[i].jackpotList.Length == 0)
                 {
                     Debug.LogError("The " + roomArray.jackpotRoomType[i].roomType + " room is 0");
-                    UnityEngine.Object.DestroyObject(multipParentS.Find(roomArray.jackpotRoomType[i].roomType + "X").gameObject);
+                    UnityEngine.Object.DestroyObject(Array.Find(mRoomRatioButtonS, x => x.name == roomArray.jackpotRoomType[i].roomType + "X").gameObject);
                 }
                 else
                 {
@@ -581,9 +583,16 @@ public partial class UIRoomFivePage : MonoBehaviour
         {
             // A multiplier position maps through jackpotRoomType, so that array's order must match
             // the multiplier buttons' order.
+            if (roomArray.jackpotRoomType[b - 1].jackpotList.Length == 0)
+                return;
             CurRoomNumIndex = roomArray.jackpotRoomType[b - 1].roomType;
             ChangeRoomRatio(b);
             ChangeRoomRatioH(b);
+
+            for (int i = 0; i < typeParent.childCount; i++)
+            {
+                Destroy(typeParent.GetChild(i).gameObject);
+            }
 
 
             for (int no = 0; no < roomArray.jackpotRoomType.Length; no++)
@@ -614,10 +623,6 @@ public partial class UIRoomFivePage : MonoBehaviour
                 }
             }
 
-            for (int i = 0; i < typeParent.childCount; i++)
-            {
-                Destroy(typeParent.GetChild(i).gameObject);
-            }
             b = CurRoomNumIndex * 1000 + CurRoomIDIndex;
 
             RenteZo<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
