@@ -191,7 +191,7 @@ public class UISpriteAnimationPro : MonoBehaviour
     public void PlayReverse()
     {
         IsPlaying = true;
-        Foward = true;
+        Foward = false;
     }
 
     public void SetFrameAudio(int frameN, string audio)
