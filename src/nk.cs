@@ -225,8 +225,7 @@ public class UIGame4SendCardAnimation : MonoBehaviour
 
         initUI();
 
-        DOTween.Kill("seq" + mSeqId);
-        DOTween.Kill("seq" + (mSeqId + 1));
+        DOTween.Kill("seq" + (mSeqId + idx));
 
         if (moveTweener[idx] != null && moveTweener[idx].IsActive())
         {
