@@ -343,6 +343,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
     void OnNewTable()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+        mRootImage.rectTransform.DOKill();
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad);
         tweener.OnComplete(OnNewTableHidden);
     }
