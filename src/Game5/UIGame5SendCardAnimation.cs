@@ -337,10 +337,7 @@ namespace Game5
         {
             curCardCount = type;
             initUI();
-            DOTween.Kill("seq" + mSeqId);
-            DOTween.Kill("seq" + (mSeqId + 1));
-            DOTween.Kill("seq" + (mSeqId + 2));
-            DOTween.Kill("seq" + (mSeqId + 3));
+            DOTween.Kill("seq" + (mSeqId + type));
             if (moveTweener[type] != null && moveTweener[type].IsActive())
             {
                 moveTweener[type].Kill();
