@@ -595,7 +595,7 @@ public partial class UIGame5Root
 		this.mNowIsFaPaiAni = true;
 		if (this.mGrilAni != null)
 		{
-			this.mGrilAni.AnimationState.SetAnimation(0, this.mGrilSendCardAniName, false);
+			this.mGrilAni.AnimationState.SetAnimation(0, this.mGrilSendCardAniName, true);
 		}
 		// each seat in the hand gets its tiles face down: the first ones with the first deal, the fourth with the fourth
 		for (int i = 0; cardList != null && i < this.mGamePlayerList.Count; i++)
