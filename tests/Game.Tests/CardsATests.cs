@@ -627,6 +627,10 @@ public class CardsATests
             SitAtTable(server, "dsqz", "5");
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCheckButton") != null, 10f));
             Assert.True(Harness.Tap(ConfirmPage + "/mCheckButton"));
+            // the fourth tile comes while the first deal's first tile still flies: that one lands full size all the same
+            var house = Field<System.Collections.Generic.List<Game5.UIGame5Player>>(UIGame5Root.GetInstance(), "mGamePlayerList").Find(p => p.GetPlayerId() == "house");
+            var first = Field<UnityEngine.UI.Image[]>(house.GetSendCards(), "mPokerImage")[0];
+            Assert.True(Harness.RunUntil(() => first.transform.localScale == UnityEngine.Vector3.one, 2f));
             // a drag on the fourth tile's big card opens the squeeze page
             string bigCard = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mBigCardGo";
             Assert.True(Harness.RunUntil(() => Harness.Find(bigCard) != null, 10f));
