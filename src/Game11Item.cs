@@ -210,11 +210,11 @@ public class Game11Item : MonoBehaviour
             // ShowHideTwo writes the odds for the picked side into the parent label.
             if(ReturnBetType() == 701 || ReturnBetType() == 703)
             {
-                WriteAllCoinData.WriteCoinInfo3F( txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsN * 10000));
+                WriteAllCoinData.WriteCoinInfo3F( txtOdds[0].transform.parent.GetComponent<Text>(), Mathf.RoundToInt(oddsN * 10000));
             }
             else
             {
-                WriteAllCoinData.WriteCoinInfo3F(txtOdds[0].transform.parent.GetComponent<Text>(), (int)(oddsO * 10000));
+                WriteAllCoinData.WriteCoinInfo3F(txtOdds[0].transform.parent.GetComponent<Text>(), Mathf.RoundToInt(oddsO * 10000));
             }
 
             // With no side picked, value becomes 0, so ReturnTypes gets -701, hits the default
