@@ -138,6 +138,9 @@ public class CardsBPointTests
             Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == "7,700", 5f));
             // the chat page's quick message goes to the table and back to the sender's talk bubble
             Assert.True(Harness.Tap(Table + "mChatButton"));
+            // (at the table the page holds the chat alone, no tabs: its chat view is the one shown)
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/m_PointGameChatPagePrefab/mOnlyChatText") != null, 5f));
+            Assert.NotNull(Harness.Find("DyUIRoot/m_PointGameChatPagePrefab/mChatTransFather"));
             string item = "DyUIRoot/m_PointGameChatPagePrefab/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
             Assert.True(Harness.RunUntil(() => Harness.Find(item + "/mItemButton") != null, 5f));
             Assert.True(Harness.Tap(item + "/mItemButton"));
