@@ -99,6 +99,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 		 // TableButton stops this page.
 		 RenRoom= GameObject.Find("TableButton");
 		people = 5;
+		RefreshPlayerLimitState ();
 	}
 	void SetTapPresses (Button button, bool presses) 
 	{
