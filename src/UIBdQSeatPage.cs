@@ -194,6 +194,7 @@ public class UIBdQSeatPage : MonoBehaviour
         // found the object.
         RenRoom = GameObject.Find("TableButton");
         people = 5;
+        RefreshPlayerLimitTapBar();
     }
 
     public void OpenQuickSeatPage(string gameId)
