@@ -350,6 +350,9 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
     public void RePosition()
     {
         mIsDragCard = true;
+        mCard2.SetActive(value: false);
+        mCardGo.transform.localRotation = Quaternion.identity;
+        mCardGo.SetActive(value: true);
         mIsDragBack = true;
         mIsCardBack = false;
         mIsBackStart = true;
