@@ -159,9 +159,9 @@ public class CardsBBandarTests
             string round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round, 8f));
             if (gameId == "10") Assert.Equal(new string[2], totals());
-            // ADuQ: the rebet's hand opens with its card to peek, the last round's peeked second card gone
-            if (gameId == "10") Assert.True(Harness.RunUntil(() => Harness.Find(table + "HandCard/BigCardBkg/rotateCard") != null, 5f));
-            if (gameId == "10") Assert.Null(Harness.Find(table + "HandCard/BigCardBkg/mCard2"));
+            // BandarQ, ADuQ: the rebet's hand opens with its card to peek, the last round's peeked second card gone
+            if (gameId == "9" || gameId == "10") Assert.True(Harness.RunUntil(() => Harness.Find(table + "HandCard/BigCardBkg/rotateCard") != null, 5f));
+            if (gameId == "9" || gameId == "10") Assert.Null(Harness.Find(table + "HandCard/BigCardBkg/mCard2"));
             // stand, asked in a round dealt, stands the player up at its end (the place shows its sit button again, no name):
             // the chips, the rebet's stake won or lost, go back to the coins
             Assert.True(Harness.Tap(table + "standUp"));
