@@ -158,6 +158,9 @@ public class UIGame9Player : MonoBehaviour
     private Vector3 mCurTbCardL_v; //当前取得的左边荷官 的牌 vertical
     private Vector3 mCurTbCardR_v;
 
+    private Vector3 mCurTbScaleL;
+    private Vector3 mCurTbScaleR;
+
     private int mChairID = -1;
 
     private Vector3 handCardL = new Vector3(-114f, 21f, 0);
@@ -266,6 +269,7 @@ public class UIGame9Player : MonoBehaviour
             if(mSurpriseCardImg != null)
             {
                 mSurpriseCardImg.gameObject.SetActive(false);
+                mSurpriseCardImg.transform.localScale = mCurTbScaleL;
                 // A positive z component of the seat's local rotation quaternion selects the
                 // vertical (_v) layout. The same test recurs at each orientation branch below.
                 if(gameObject.transform.localRotation.z > 0)
@@ -282,6 +286,7 @@ public class UIGame9Player : MonoBehaviour
                 }
 
                 mSurpriseCardImg1.gameObject.SetActive(false);
+                mSurpriseCardImg1.transform.localScale = mCurTbScaleR;
                 if(gameObject.transform.localRotation.z > 0)
                 {
                     mSurpriseCardImg1.rectTransform.rotation = Quaternion.Euler(new Vector3(mRpEndTf2.rotation.x,mRpEndTf2.rotation.y,90));
@@ -592,6 +597,8 @@ public class UIGame9Player : MonoBehaviour
 
         mCurTbCardL_v = mSurpriseCardImg.transform.localPosition;
         mCurTbCardR_v = mSurpriseCardImg1.transform.localPosition;
+        mCurTbScaleL = mSurpriseCardImg.transform.localScale;
+        mCurTbScaleR = mSurpriseCardImg1.transform.localScale;
 
         // The position that Update enforces on the banker marker every frame.
         banderPos = imgBander.transform.localPosition;
@@ -790,6 +797,7 @@ public class UIGame9Player : MonoBehaviour
             if(mSurpriseCardImg != null)
             {
                 mSurpriseCardImg.gameObject.SetActive(false);
+                mSurpriseCardImg.transform.localScale = mCurTbScaleL;
                 if(gameObject.transform.localRotation.z > 0)
                 {
                     mSurpriseCardImg.rectTransform.rotation = Quaternion.Euler(new Vector3(mRpEndTf1.rotation.x,mRpEndTf1.rotation.y,90));
@@ -802,6 +810,7 @@ public class UIGame9Player : MonoBehaviour
                 }
 
                 mSurpriseCardImg1.gameObject.SetActive(false);
+                mSurpriseCardImg1.transform.localScale = mCurTbScaleR;
                 if(gameObject.transform.localRotation.z > 0)
                 {
                     mSurpriseCardImg1.rectTransform.rotation = Quaternion.Euler(new Vector3(mRpEndTf2.rotation.x,mRpEndTf2.rotation.y,90));
