@@ -111,6 +111,9 @@ public class UIGame10DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, I
     public void OnStartDrag()
     {
         mIsDragCard = true;
+        mCard2.SetActive(false);
+        mCardGo.transform.localRotation = Quaternion.identity;
+        mCardGo.SetActive(true);
         mIsDragBack = true;
         mIsCardBack = false;
         mIsBackStart = true;
