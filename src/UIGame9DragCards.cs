@@ -416,6 +416,9 @@ public class UIGame9DragCards : UnityEngine.MonoBehaviour, IDragHandler, IEndDra
     public void DragCard()
     {
         mIsDragCard = true;
+        mCard2.SetActive(false);
+        mCardGo.transform.localRotation = Quaternion.identity;
+        mCardGo.SetActive(true);
         // With mIsBackStart true, FixedUpdate keeps pulling the card toward the start point until
         // a drag begins.
         mIsDragBack = true;
