@@ -1411,9 +1411,8 @@ public partial class UIGame40Root : MonoBehaviour {
     }
 
     /// <summary>
-    /// disc is applied as a plain fraction here, not divided by 10000 as in GetSpacialRatio and
-    /// GetBetData. With coin 100, type 0 and disc 0 the result is 100. With type -1 the base
-    /// becomes 0.
+    /// disc is an amount of money, not a rate, as returned by GetSpacialRatio. With coin 100,
+    /// type 0 and disc 0 the result is 100. With type -1 the base becomes 0.
     /// </summary>
     public double GetRealBet(int coin, int type, int disc) {
         if (coin <= 0) {
@@ -1421,9 +1420,9 @@ public partial class UIGame40Root : MonoBehaviour {
         }
         double real = 0;
         if (type < 0) {
-            real = coin * type + coin - (coin * type + coin) * disc;
+            real = coin * type + coin - disc;
         } else {
-            real = coin - coin * disc;
+            real = coin - disc;
         }
         return real;
     }
