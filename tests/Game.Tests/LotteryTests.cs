@@ -969,6 +969,8 @@ public class LotteryTests
                 .FirstOrDefault(r => Harness.Find(r + "/mNoText")?.GetComponent<Text>().text == "1")) != null, 5f));
             Assert.True(Harness.Tap(row + "/mHistoryButton"));
             Assert.True(Harness.RunUntil(() => Harness.Shows("Room1 History") && Harness.Find("DyUIRoot/FivejokerRoomHistroyPage/mLeftButtonArray/0")?.GetComponentInChildren<Text>().text == "FUL", 5f));
+            // one hand, one button: the nine others, with no hand behind them, are hidden
+            Assert.Null(Harness.Find("DyUIRoot/FivejokerRoomHistroyPage/mLeftButtonArray/1"));
         }
         finally
         {
