@@ -171,7 +171,7 @@ public class UISpriteAnimation : MonoBehaviour
     public void PlayReverse()
     {
         IsPlaying = true;
-        Foward = true;
+        Foward = false;
         startToEndToStart = false;
     }
 
