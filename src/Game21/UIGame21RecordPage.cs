@@ -226,9 +226,8 @@ namespace Game21
                 m_WinScoreText.text = str;
             if (m_WinScoreTextV != null)
                 m_WinScoreTextV.text = str;
-            // tp is taken as seconds since 1970. The local offset is applied to the 1970 base, so
-            // the offset in force then is used, not the one at tp.
-            str = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddSeconds(record.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            // tp is taken as seconds since 1970 (UTC). The local offset in force at tp is applied.
+            str = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(record.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
                 m_TimeText.text = str;
             if (m_TimeTextV != null)
@@ -426,7 +425,7 @@ namespace Game21
                 m_WinScoreText.text = str;
             if (m_WinScoreTextV != null)
                 m_WinScoreTextV.text = str;
-            str = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddSeconds(record.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            str = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(record.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
                 m_TimeText.text = str;
             if (m_TimeTextV != null)
