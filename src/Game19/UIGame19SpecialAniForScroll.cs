@@ -101,9 +101,9 @@ namespace Game19
         private Sprite[][] GetColumnSprites(int column, float position)
         {
             Sprite[][] spriteArray;
-            int length = this._scrollFakeDragonTypeData[column].Length - 2;
+            int length = this._scrollFakeDragonTypeData[column].Length - 3;
             // Maps the 0..1 scroll position onto a start slot in the fake strip; length is strip
-            // length minus 2, so a 6-slot strip gives starts 0..4, e.g. position 0.5 gives slot 2.
+            // length minus 3, so a 6-slot strip gives starts 0..3, e.g. position 0.5 gives slot 2.
             int startIndex = Mathf.RoundToInt(position * length);
             int index = startIndex;
             spriteArray = new Sprite[this.m_PerScrollImgCount][];
