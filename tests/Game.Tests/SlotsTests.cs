@@ -94,6 +94,9 @@ public class SlotsTests
             Assert.Empty(Shown());
             search.text = "2";
             Assert.True(Harness.RunUntil(() => Shown().SequenceEqual(new[] { "2" })));
+            // the portrait layout's history button opens the records, as the landscape one does
+            Assert.True(Harness.Tap("DyUIRoot/Game25Page/mHistoryS"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/BankRecordPageVertical") != null, 5f));
             var join = (UnityEngine.UI.Button)Field(rows.First(r => r.gameObject.activeSelf), "mJoinButton");
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(join.gameObject));
             Assert.True(Harness.RunUntilState("CStateGame"));
@@ -205,6 +208,8 @@ public class SlotsTests
             var press = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
             UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
             Assert.True(Harness.RunUntil(() => (bool)Call(root, "IsAuto")));
+            // the caption below the button now says that a hold cancels auto spin
+            Assert.Equal((string)Field(Field(root, "m_SpinButton"), "_spinBotLongDes"), button.transform.Find("m_BotDesText").GetComponent<UnityEngine.UI.Text>().text);
             UnityEngine.EventSystems.ExecuteEvents.Execute(button, press, UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
             // Auto spins round after round with no tap: the table plays three.
             var rounds = new System.Collections.Generic.HashSet<int> { 0 };
@@ -739,6 +744,9 @@ public class SlotsTests
             Assert.True(TapAt(root, "m_UIScp/m_BetMenuRoot/3"));
             Assert.True(Harness.RunUntil(() => (int)Field(root, "_curBetCount") == 100));
             Assert.False(root.transform.Find("m_UIScp/m_BetMenuRoot").gameObject.activeSelf);
+            // the portrait layout's menu holds its own buttons of the same bets
+            Assert.True(TapAt(root, "m_UIScp/m_BetMenuRootBtnV") && TapAt(root, "m_UIScp/m_BetMenuRootV/1"));
+            Assert.True(Harness.RunUntil(() => (int)Field(root, "_curBetCount") == 20));
         }
         finally { server.Stop(); }
     }
