@@ -470,6 +470,15 @@ public class SlotsTests
                 if (!Harness.RunUntil(() => Harness.Find("DyUIRoot/" + page) != null, 1.5f)) Harness.Tap(Hub + tile);
                 Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + page) != null, 1.5f));
             }
+            // A drag back by 1.2 tiles from the centred Birds Party tile centres the tile before it, Deluxe's: a tap opens its page.
+            UnityEngine.EventSystems.EventSystem.Tap(Tile("21").gameObject);
+            Harness.RunUntil(() => false, 1.5f);
+            var finger = UnityEngine.EventSystems.EventSystem.Press(hub.Find("m_DragonScroll").gameObject);
+            for (int i = 0; i < 5; i++) { UnityEngine.EventSystems.EventSystem.Move(finger, new Vector2(24, 0)); Harness.RunUntil(() => false, 0.15f); }
+            UnityEngine.EventSystems.EventSystem.Release(finger);
+            Harness.RunUntil(() => false, 1.5f);
+            UnityEngine.EventSystems.EventSystem.Tap(Tile("20").gameObject);
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIRoomSuperDragonDeluxeForVertical") != null, 1.5f));
         }
         finally { server.Stop(); }
     }
