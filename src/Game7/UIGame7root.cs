@@ -928,7 +928,7 @@ namespace Game7
         /// <param name="index"></param>
         public void SendExternClickBet(int index)
         {
-            if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
+            if (CurPlayerInfo.jetton - CurUnConfirmChips - CurOneChips < 0)
             {
                 ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
                 return;
@@ -967,7 +967,7 @@ namespace Game7
         public void SendNumberClickBet(int index)
         {
             Debug.LogError("CurOneChipsNow:" + CurOneChips);
-            if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
+            if (CurPlayerInfo.jetton - CurUnConfirmChips - CurOneChips < 0)
             {
                 ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
                 return;
