@@ -1490,7 +1490,7 @@ public class Game3Combinations : GameIDManager
         errorCode = KEY_ERROR_CODE.KEY_NONE;
         illegalItem.Sort();
         if (chars.Length == 2) {
-            if (!illegalItem.Contains(0) || !illegalItem.Contains(1)) {
+            if (!illegalItem.Contains(0) && !illegalItem.Contains(1)) {
                 FiveNumGet(chars);
             }
             else {
