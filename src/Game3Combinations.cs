@@ -970,6 +970,7 @@ public class Game3Combinations : GameIDManager
     /// illegalItem while the listeners are attached.
     /// </summary>
     public override void ClearBet() {
+        base.StopCoroutine("LoopFlash");
         curBet.transform.Find("TextNum").gameObject.SetActive(false);
         curBet.transform.Find("ImageBg").gameObject.SetActive(false);
         curBet.transform.Find("TextS").gameObject.SetActive(false);
