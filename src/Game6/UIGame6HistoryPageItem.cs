@@ -99,6 +99,7 @@ namespace Game6
 				{
 					mCardList.Add(_item.Card[i]);
 				}
+				ShowCards(mCardList);
 				SetInfo();
 			}
 		}
