@@ -291,6 +291,25 @@ public class TableTests
             object result = Get(Await(posted, "Game13.SicboGameMessage", "subCmd", 7), "gameResult");
             Assert.Equal(new[] { 2, 4, 6 }, (int[])Get(result, "ball"));
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/mTextInfoScp/mPlayerCoinText") == mp.bds(2500)));
+            // in the next round 1,000 on big is left unconfirmed; the table left and entered again with it, another 1,000
+            // of the 1,500 coins still free is taken
+            Assert.True(Harness.RunUntil(() => (string)rootType.GetProperty("GameUniqueId", All).GetValue(instance.GetValue(null)) == "2", 5));
+            Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/2"));
+            Assert.True(Harness.Tap(Big));
+            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == mp.bds(1000)));
+            UnityEngine.Input.PressKey(KeyCode.Escape);
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game13/mBoxInfoScp/mButtonOk") != null));
+            Assert.True(Harness.Tap("DyUIRoot/Game13/mBoxInfoScp/mButtonOk"));
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NumberGameRoomPage/mRoomItemParent/13_1") != null) && Harness.Tap("DyUIRoot/NumberGameRoomPage/mRoomItemParent/13_1"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Big) != null && TextAt(MyBig) == mp.bds(1000)));
+            Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/2"));
+            Assert.True(Harness.Tap(Big));
+            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == mp.bds(2000), 2));
+            // clearing them leaves the coins at the 2,500 the account holds
+            Assert.True(Harness.Tap(Buttons + "mUndoButtons/mClearButton"));
+            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == string.Empty));
+            Assert.Equal(mp.bds(2500), TextAt("DyUIRoot/Game13/mTextInfoScp/mPlayerCoinText"));
             // the data pages: dice history (the round's period and dice as drawn), records (the total), payment (the round's row), and the rule page over them until tapped again
             int[] drawn = { 4, 6, 2 };
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRecordScp"));
