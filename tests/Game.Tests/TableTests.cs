@@ -420,11 +420,15 @@ public class TableTests
         var server = Harness.StartServer(6);
         try
         {
-            EnterTable(server, "poker7ful", "6");
+            EnterTable(server, "poker7ful", "6", 5500);
             Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance() != null && UIGame6Root.GetInstance().CurServerCfgId == "1"));
             EngineLoop.Tick();
             Assert.True(Harness.Tap("DyUIRoot/Game6/mUserBar/mCoinInButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIGame6ButChipsPage") != null));
+            // ten steps of 1,000 are more than the 5,500 coins: the page takes the five they buy and keeps the 500 left
+            Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mAddTenButton"));
+            Assert.Equal("5000", TextAt("DyUIRoot/UIGame6ButChipsPage/mBuyCountText"));
+            Assert.Equal("KEY_GAME6_BUYCHIPS_COIN500", TextAt("DyUIRoot/UIGame6ButChipsPage/mCashText"));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mAddOneButton"));
             Assert.True(Harness.Tap("DyUIRoot/UIGame6ButChipsPage/mConfirmButton"));
             Assert.True(Harness.RunUntil(() => UIGame6Root.GetInstance().CurGameUniqueID == 1));
