@@ -95,12 +95,13 @@ namespace Game19
 			_curWinCoin = win;
 		}
 
+		/// <summary>Shows the round's total win; the server's score (iTotalWinScore) is in hundredths of a coin.</summary>
 		internal void setMineCurTotalWinJetton(long win)
 		{
 			_totalWin = win;
 			if (m_WinText != null)
 			{
-				m_WinText.text = mp.bds(win);
+				m_WinText.text = mp.bds(win / 100);
 			}
 		}
 
