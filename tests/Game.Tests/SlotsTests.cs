@@ -536,6 +536,8 @@ public class SlotsTests
             }, 4f));
             Assert.Equal(new[] { 1, 4, 7, 10, 13, 16 }, flickered);
             Assert.True(fired);
+            // the player panel shows the round's win in coins too
+            Assert.Equal("3", Harness.Find("DyUIRoot/Game19/m_PlayerInfoScp/m_WinText").GetComponent<UnityEngine.UI.Text>().text);
             Harness.Tap("DyUIRoot/Game19/m_SpinButton");
             Assert.True(Harness.RunUntil(() => !Spinning(), 2f));
             // The room-1 bet of 10 tenths costs 1 coin; the seed's middle row, two black dragons and a
