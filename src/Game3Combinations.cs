@@ -662,10 +662,10 @@ public class Game3Combinations : GameIDManager
     /// <summary>
     /// Dialog callback. The dialog is always closed, and the bets are sent only on YES.
     /// </summary>
-    private void QueDing(ng state) {
+    private void QueDing(MessageBoxResult state) {
 
         mn.bas(mn.zt());
-        if (state == ng.YES) {
+        if (state == MessageBoxResult.YES) {
             Debug.Log("向服务器发送 赌注信息");
             SendBetMsg();
         }
@@ -1203,9 +1203,9 @@ public class Game3Combinations : GameIDManager
         openUp = false;
         BackGenerate();
     }
-    private void QueDings(ng state) {
+    private void QueDings(MessageBoxResult state) {
         mn.bas(mn.zt());
-        if (state == ng.YES) {
+        if (state == MessageBoxResult.YES) {
             Debug.Log("向服务器发送 赌注信息");
             SendBetMsg();
         }

@@ -1090,7 +1090,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 			UIMessageBoxPage uiMessageBoxPage21 = msgObj.GetComponent<UIMessageBoxPage>();
 			if (uiMessageBoxPage21 != null)
 			{
-				uiMessageBoxPage21.Init(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, ClickBetCallBack);
+				uiMessageBoxPage21.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, ClickBetCallBack);
 			}
 		}
 	}
@@ -1103,7 +1103,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 			UIMessageBoxPage uiMessageBoxPage21 = msgObj.GetComponent<UIMessageBoxPage>();
 			if (uiMessageBoxPage21 != null)
 			{
-				uiMessageBoxPage21.Init(nf.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, ClickBetCallBack);
+				uiMessageBoxPage21.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, ClickBetCallBack);
 			}
 		}
 	}

@@ -537,19 +537,19 @@ public partial class GameManager : RenteZo<GameManager>
                 if (ay != null)
                 {
                     // Identical to PopupMessageBox apart from the early return.
-                    ay.Init(nf.BOX_OK, a, b, OnMessageBoxClosed);
+                    ay.Init(MessageBoxType.BOX_OK, a, b, OnMessageBoxClosed);
                     return;
                 }
             }
             return;
         }
 
-        private static void OnMessageBoxClosed(ng a)
+        private static void OnMessageBoxClosed(MessageBoxResult a)
         {
             mn.bas(mn.zt());
         }
 
-        private static void OnMessageBoxResult(ng jbc)
+        private static void OnMessageBoxResult(MessageBoxResult jbc)
         {
             mn.bas(mn.zt());
         }
@@ -569,7 +569,7 @@ public partial class GameManager : RenteZo<GameManager>
             if (uimessageBox != null)
             {
                 // The close callback passes the same page to mn.bas once the box is dismissed.
-                uimessageBox.Init(nf.BOX_OK, title, context, OnMessageBoxClosed);
+                uimessageBox.Init(MessageBoxType.BOX_OK, title, context, OnMessageBoxClosed);
             }
         }                  
         return;

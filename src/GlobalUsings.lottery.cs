@@ -2,16 +2,11 @@
 global using LotteryTextKey = LanguageId;
 global using LocKeys = LanguageId;
 global using LotteryAudio = LotterySoundId;
-global using bq = LotterySoundId;
 global using AudioKeys = FivePokerSoundId;
 global using FivePokerSound = FivePokerSoundId;
-global using bg = FivePokerSoundId;
-global using fj = ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY;
 global using oneMoveListHistory_Lottery = ClientProto.oneMoveListHistory_Lottery;
 global using winNumber_Lottery = ClientProto.winNumber_Lottery;
 global using SC_WIN_NUMBER_LOTTERY = ClientProto.SC_WIN_NUMBER_LOTTERY;
-global using ob = HistoryOneBetItem;
 global using ItemBetList = HistoryOneBetItem;
-global using oc = LotteryDetailsScrollerCellScript;
 global using eMessageBoxRet = MessageBoxResult;
 global using SevenPokerAudio = SevenPokerSoundId;

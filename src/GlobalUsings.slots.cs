@@ -1,11 +1,8 @@
 // The names the Bandar roots use for the screen state UIGameWhirlManager switches to.
-global using ne = SmGameState;
 global using ScreenRotateType = SmGameState;
 global using WhirlType = SmGameState;
 global using ScreenType = SmGameState;
 // The names the slot games use for the text, sound and symbol ids, each an alias of the one it means.
-global using m = FiveDragonTextId;
-global using n = FiveDragonTextId;
 global using KEY_GAME17 = FiveDragonTextId;
 global using Game17LocKey = FiveDragonTextId;
 global using EnGameTextKey = FiveDragonTextId;
@@ -27,17 +24,11 @@ global using Game017Sound = SoundType;
 global using Dragons5SoundName = SoundType;
 global using Game17NewSound = SoundType;
 global using EGame17_0_New_Sounds = SoundType;
-global using bf = SoundType;
-global using bo = TelriVexSoundId;
-global using bn = BirdsPartySoundId;
 global using SFX = BirdsPartySoundId;
 global using enAudioKey = BirdsPartySoundId;
 global using EnSoundType = SuperDragonSoundId;
 global using BundleSystemConstant = NostrumGemsSoundId;
-global using br = NostrumGemsSoundId;
-global using bc = DragonSymbol;
 global using Dragons5RuleKeys = DragonSymbol;
-global using oh = LMDataGameNew5Dragon;
 // The image-number texts of the slot games: 17's is the one 1017 has, 21's the one 18 has.
 global using UIGame17ImageNumberText = Game17New.UIGame17NewImageNumberText;
 global using UIGame18ImageNumberText = Game18.UIGame18ImageNumberText;

@@ -1,9 +1,4 @@
 // The names the table games' files use for shared types, each an alias of the one it means.
-global using ku = Game6.GameStatus;
-global using c = LanguageId;
-global using k = LanguageId;
-global using p = LanguageId;
-global using r = LanguageId;
 global using LocInfo = LanguageId;
 global using LocInfoGame12 = LanguageId;
 global using LocInfoGame13 = LanguageId;
@@ -18,9 +13,6 @@ global using KeyConst = LanguageId;
 global using KEY_ERROR_CODE = LanguageId;
 global using ServerErrorCode = LanguageId;
 global using BGSoundName = SoundType;
-global using bh = SoundType;
-global using bt = SoundType;
-global using bs = SoundType;
 global using SFXManager = SoundType;
 global using RouletteSoundKey = SoundType;
 global using SicboSoundKey = SoundType;

@@ -607,10 +607,10 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                         {
                             Debug.LogError("loginRes.body.updateUrl:" + msgRet.body.updateUrl);
                             this.updateUrl = msgRet.body.updateUrl;
-                            msgbox.Init(nf.enMessageBoxType_OK
+                            msgbox.Init(MessageBoxType.enMessageBoxType_OK
                                 , RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE)
                                 , RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_VERSION_IS_OLD)
-                                , new nh(this.OnUpdateConfirmed));
+                                , new MessageOnCallBack(this.OnUpdateConfirmed));
                         }
                         else
                         {
@@ -635,7 +635,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         return extraFlag;
     }
 
-    private void OnUpdateConfirmed(ng button)
+    private void OnUpdateConfirmed(MessageBoxResult button)
     {
         mn.bas(mn.zt());
         Application.OpenURL(updateUrl);

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class UGUIGame6LocText : MonoBehaviour {
 	public int locID;
-	public c locType; 
+	public LanguageId locType; 
 
 	/// <summary>
 	/// A positive locID takes priority over locType; "&lt;br&gt;" markers become line breaks, and a
@@ -12,7 +12,7 @@ public class UGUIGame6LocText : MonoBehaviour {
 	public void RefreshMultiLangText() {
 		string s = string.Empty;
 		if(locID > 0){
-			s = RenteZo<LocManager>.GetInstance().GetText((c)locID);
+			s = RenteZo<LocManager>.GetInstance().GetText((LanguageId)locID);
 		}else{
 			s = RenteZo<LocManager>.GetInstance().GetText(locType);
 		}
@@ -40,7 +40,7 @@ public class UGUIGame6LocText : MonoBehaviour {
 		RefreshMultiLangText();
 	}
 	
-	public void SetText(c type) {
+	public void SetText(LanguageId type) {
 		locID = (int)type;
 		RefreshMultiLangText();
 	}

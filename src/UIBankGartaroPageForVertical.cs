@@ -300,7 +300,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             if (gameObject)
             {
                 UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-                component.Init(nf.enMessageBoxType_OK, "Please wait", text, delegate (ng data)
+                component.Init(MessageBoxType.enMessageBoxType_OK, "Please wait", text, delegate (MessageBoxResult data)
                 {
                     mn.bas(mn.zt());
                 });
@@ -513,7 +513,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         private void OnBackClick()
         {
             Debug.Log("关闭银行");
-            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             mn.bas(mn.bae());
             RenteZo<LobbyManager>.GetInstance().switchFullPage();
         }

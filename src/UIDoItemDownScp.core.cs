@@ -11,9 +11,9 @@ internal sealed partial class UIDoItemDownScp
 	}
 
 	/// <summary>The download confirmation: OK runs the download and hands on to the stored callback.</summary>
-	private void mkj(ng result)
+	private void mkj(MessageBoxResult result)
 	{
-		if (result != ng.OK)
+		if (result != MessageBoxResult.OK)
 		{
 			return;
 		}

@@ -207,7 +207,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 		if (_enCurItemStatus == UIDoItemDownScp.ItemStatus.NeedDownload)
 		{
 			_tryDownloadCallback = callback;
-			mkj(ng.OK);
+			mkj(MessageBoxResult.OK);
 			return true;
 		}
 		if (_enCurItemStatus == UIDoItemDownScp.ItemStatus.StartDownload)
@@ -400,7 +400,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 		if (_enCurItemStatus == UIDoItemDownScp.ItemStatus.NeedDownload)
 		{
 			_tryDownloadCallback = callback;
-			mkj(ng.OK);
+			mkj(MessageBoxResult.OK);
 			return true;
 		}
 		if (_enCurItemStatus == UIDoItemDownScp.ItemStatus.StartDownload)

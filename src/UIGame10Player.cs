@@ -109,7 +109,7 @@ public class UIGame10Player : MonoBehaviour
 
     private Vector3 mCurTbCardL, mCurTbCardR, mCurTbCardL_v, mCurTbCardR_v, mCurTbScaleL, mCurTbScaleR;
 
-    private ne CurSceneStaus;
+    private SmGameState CurSceneStaus;
 
     private Vector3 handCardL = new Vector3(-114, 21, 0);
     private Vector3 handCardR = new Vector3(-74.3f, 21, 0);
@@ -541,7 +541,7 @@ public class UIGame10Player : MonoBehaviour
         {
             mSelf = mChairID;
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xs);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
 
             GameObject go = mn.baw(mn.ue, mr.xg);
             if (go != null)

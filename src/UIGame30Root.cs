@@ -209,7 +209,7 @@ public partial class UIGame30Root : MonoBehaviour
     appearGamble();
     if (state == State.mePlayer)
     {
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_CHIPS_FLY), true);
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY), true);
     }
     ChangeNumDisplay(myMoney, textMoney, true, false, 0f, -1f);
     // A periode of 0 hides the round number panel.
@@ -347,7 +347,7 @@ public partial class UIGame30Root : MonoBehaviour
   }
   private void SendCollectWin()
   {
-    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_CLICK));
+    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
     JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
     // The win is narrowed to int for the request, so wins above int.MaxValue would not fit.
     request.iBet = (int)myWinCoin;
@@ -383,8 +383,8 @@ public partial class UIGame30Root : MonoBehaviour
         (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143f, 0f), 0.2f, false);
         openOdd = false;
       }
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_GAME_START));
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_GAME_BET));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_START));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_BET));
       string startJson = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START
         {
           iBet = myOdds
@@ -393,7 +393,7 @@ public partial class UIGame30Root : MonoBehaviour
     }
     else
     {
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_CLICK));
+      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
       JokerPokerProto.CS_SUBS_HOLD_CARD holdRequest = new JokerPokerProto.CS_SUBS_HOLD_CARD();
       holdRequest.holdCardIndexList = myCard.ToArray();
       for (int index = 0; index < myCard.Count; index++)
@@ -544,8 +544,8 @@ public partial class UIGame30Root : MonoBehaviour
     UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
     if (page != null)
     {
-      page.Init(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
-        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new nh(HandleExitTip));
+      page.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
+        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new MessageOnCallBack(HandleExitTip));
     }
   }
   private void ShowLeaveConfirm()
@@ -554,13 +554,13 @@ public partial class UIGame30Root : MonoBehaviour
     UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
     if (page != null)
     {
-      page.Init(nf.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
-        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new nh(HandleExitTip));
+      page.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
+        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new MessageOnCallBack(HandleExitTip));
     }
   }
   private void SendGambleStart()
   {
-    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bg.FivePoker_CLICK));
+    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
     JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
     request.iBet = (int)myWinCoin;
     Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);

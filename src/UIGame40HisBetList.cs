@@ -80,7 +80,7 @@ public class UIGame40HisBetList : MonoBehaviour
 						}
 						// The second argument turns the index back into the room type for types 3
 						// and up (4 + 1 = 5). Types 1 and 2 both pass 1.
-						this.perableobj.GetComponent<oc>().setMove(this.itemBetList[i].historyLottery, (this.roomType == 1) ? this.roomType : (this.roomType + 1), true, false);
+						this.perableobj.GetComponent<LotteryDetailsScrollerCellScript>().setMove(this.itemBetList[i].historyLottery, (this.roomType == 1) ? this.roomType : (this.roomType + 1), true, false);
 					}
 					this.itemBetList[i].itemObj = this.perableobj;
 					// The x is fixed per layout: 298 here and 495 in the large layout. The y comes
@@ -190,7 +190,7 @@ public class UIGame40HisBetList : MonoBehaviour
 							this.itemPool.AddPool(this.perableobj, (LotteryItemPool.PoolType)this.roomType);
 							this.perableobj = this.itemPool.GetPoolObject((LotteryItemPool.PoolType)this.roomType);
 						}
-						this.perableobj.GetComponent<oc>().setMove(this.itemBetList[i].historyLottery, (this.roomType == 1) ? this.roomType : (this.roomType + 1), true, false);
+						this.perableobj.GetComponent<LotteryDetailsScrollerCellScript>().setMove(this.itemBetList[i].historyLottery, (this.roomType == 1) ? this.roomType : (this.roomType + 1), true, false);
 					}
 					this.itemBetList[i].itemObj = this.perableobj;
 					this.perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(495f, (float)this.itemY[i]);
@@ -321,7 +321,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	private void OnBetListReceived(int eventId, object data)
 	{
 		Debug.Log("显示当前的betlist");
-		this.his = (fj)data;
+		this.his = (ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)data;
 		mn.bas(mn.sn);
 		this.itemY.Clear();
 		// itemY has to follow the same draw order and row order as itemBetList below, because the
@@ -352,7 +352,7 @@ public class UIGame40HisBetList : MonoBehaviour
 		float cellY = 0f;
 		for (int l = this.his.nb.Count - 1; l >= 0; l--)
 		{
-			this.betListOneCell = new ob(cellY, this.CreateTitleData(this.his.nb[l]), LotteryItemPool.PoolType.Title);
+			this.betListOneCell = new HistoryOneBetItem(cellY, this.CreateTitleData(this.his.nb[l]), LotteryItemPool.PoolType.Title);
 			cellY -= 116f;
 			this.itemBetList.Add(this.betListOneCell);
 			long totalBet = 0L;
@@ -362,7 +362,7 @@ public class UIGame40HisBetList : MonoBehaviour
 			{
 				// Bet rows for roomType 1 and 2 share the Normal pool. Higher room types go into
 				// pool roomType - 1.
-				this.betListOneCell = new ob(cellY, this.his.nb[l].betDetail[m], this.his.nb[l].roomType, this.his.nb[l].roomType <= 2 ? LotteryItemPool.PoolType.D4_D3_D2 : ((LotteryItemPool.PoolType)(this.his.nb[l].roomType - 1)));
+				this.betListOneCell = new HistoryOneBetItem(cellY, this.his.nb[l].betDetail[m], this.his.nb[l].roomType, this.his.nb[l].roomType <= 2 ? LotteryItemPool.PoolType.D4_D3_D2 : ((LotteryItemPool.PoolType)(this.his.nb[l].roomType - 1)));
 				totalBet += this.his.nb[l].betDetail[m].betJetton;
 				totalActual += this.his.nb[l].betDetail[m].actualBetJetton;
 				this.itemBetList.Add(this.betListOneCell);
@@ -374,7 +374,7 @@ public class UIGame40HisBetList : MonoBehaviour
 			discount = Mathf.Abs(totalBet - totalActual);
 			// The -1 marks this cell as the totals row. The visibility pass tests for bld == -1 to
 			// pick the Money layout.
-			this.betListOneCell = new ob(cellY, totalBet, (long)discount, totalActual, -1, LotteryItemPool.PoolType.Money);
+			this.betListOneCell = new HistoryOneBetItem(cellY, totalBet, (long)discount, totalActual, -1, LotteryItemPool.PoolType.Money);
 			this.itemBetList.Add(this.betListOneCell);
 			cellY -= 100f;
 		}
@@ -560,7 +560,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	}
 	private void OnCloseClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bq.Lottery_CLICK));
+		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 		mn.bas(mn.wa);
 	}
 	[SerializeField]
@@ -586,9 +586,9 @@ public class UIGame40HisBetList : MonoBehaviour
 	private List<GameObject> gameObjList = new List<GameObject>();
 	private GameObject perableobj;
 	private int curCountr;
-	private ob betListOneCell;
-	private fj his = default(fj);
-	private List<ob> itemBetList = new List<ob>();
+	private HistoryOneBetItem betListOneCell;
+	private ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY his = default(ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY);
+	private List<HistoryOneBetItem> itemBetList = new List<HistoryOneBetItem>();
 	private float notShowTopLenght = 800f;
 	private float notShowBttomLenght = 1600f;
 	private float addTopLength = 600f;

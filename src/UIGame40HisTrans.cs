@@ -38,7 +38,7 @@ public class UIGame40HisTrans : MonoBehaviour
     {
 
     }
-    private fj his = new fj();
+    private ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY his = new ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY();
     /// <summary>
     /// Pages are 1-based; curTab is reset to the first page when new history arrives.
     /// </summary>
@@ -54,7 +54,7 @@ public class UIGame40HisTrans : MonoBehaviour
     /// </summary>
     private void OnNextPage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bq.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         // Next stops at the last page; the label and rows are still redrawn when already there.
         if (curTab < allTab)
         {
@@ -101,7 +101,7 @@ public class UIGame40HisTrans : MonoBehaviour
     /// </summary>
     private void OnLastPage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bq.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         if (curTab > 1)
         {
             curTab--;
@@ -144,7 +144,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     private void OnHistoryReceived(int eventId, object data)
     {
-        his = (fj)data;
+        his = (ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)data;
         curTab = 1;
         mn.bas(mn.sm);
         // Divides as float so the partial last page rounds up: 11 entries gives 3 pages.
@@ -177,7 +177,7 @@ public class UIGame40HisTrans : MonoBehaviour
     private void OnClose()
     {
         //播放音效
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bq.Lottery_CLICK));
+        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         mn.bas(mn.wg);
     }
 

@@ -8,15 +8,15 @@ using UnityEngine.UI;
 public class UIGame7LocText : MonoBehaviour
 {
 	public int locID;
-	public k locType;
+	public LanguageId locType;
 
-	public void ApplyLocType(k type)
+	public void ApplyLocType(LanguageId type)
 	{
 		locID = (int)type;
 		RefreshText();
 	}
 
-	public void SetLocType(k type)
+	public void SetLocType(LanguageId type)
 	{
 		locID = (int)type;
 		RefreshText();
@@ -38,7 +38,7 @@ public class UIGame7LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((k)locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((LanguageId)locID);
 		}
 		else
 		{
@@ -65,7 +65,7 @@ public class UIGame7LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((k)locID);
+			text = RenteZo<LocManager>.GetInstance().GetText((LanguageId)locID);
 		}
 		else
 		{

@@ -785,11 +785,11 @@ public partial class UIGame8Root : MonoBehaviour {
         CheckDicePause();
 
         if (Input.GetKeyDown(KeyCode.Q)) {
-            mWhirlMgScp.ccm(ne.VerticalScreen);
+            mWhirlMgScp.ccm(SmGameState.VerticalScreen);
         }
 
         if (Input.GetKeyDown(KeyCode.W)) {
-            mWhirlMgScp.ccm(ne.HorizontalScreen);
+            mWhirlMgScp.ccm(SmGameState.HorizontalScreen);
         }
 
         if (Input.GetKeyDown(KeyCode.Escape)) {
@@ -1051,7 +1051,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
 
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xs);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
         StopCoroutine("BackLobby");
         SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
         if (roomEnter != null) {
@@ -1063,7 +1063,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
         // Marks the client as leaving, after recording the room type for the game manager.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
 
         string json = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET() {
             betCount = 0
@@ -1845,10 +1845,10 @@ public partial class UIGame8Root : MonoBehaviour {
     private void OnScreenSwitchClick() {
         if (isShu) {
             isShu = false;
-            mWhirlMgScp.ccm(ne.HorizontalScreen);
+            mWhirlMgScp.ccm(SmGameState.HorizontalScreen);
         } else {
             isShu = true;
-            mWhirlMgScp.ccm(ne.VerticalScreen);
+            mWhirlMgScp.ccm(SmGameState.VerticalScreen);
         }
     }
 

@@ -670,7 +670,7 @@ public class UIGame9Player : MonoBehaviour
         // Remembers this one-based chair as the player's own seat.
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xs);
+        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
 
         var bdqBuyPageGo = mn.baw(mn.tx, mr.xg);
         if(bdqBuyPageGo != null)

@@ -86,13 +86,13 @@ public partial class UIRoomSevenPageItem : MonoBehaviour {
 		// otherwise it offers View in gray.
 		if (string.IsNullOrEmpty(item.lastpermitName))
 		{
-			mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_PLAY);
+			mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_PLAY);
 			mJoinButton.GetComponent<Image>().sprite = this.mBtnRedSprite;
 
 			mNameText.text = string.Empty;
 		}else
 		{
-			mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_VIEW);
+			mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_VIEW);
 			mJoinButton.GetComponent<Image>().sprite = this.mBtnGraySprite;
 
 			mNameText.text = item.lastpermitName;

@@ -110,14 +110,14 @@ namespace Game13
 					if (LS == null) return;
 					if (gameId.Equals("7") && LS.Length == 1)
 					{
-						mTitleText.text = string.Format(LocManager.GetInstance().GetText(k.KEY_GAME7_HISTORY_DETAIL_WINTITLE), LS[0]);
+						mTitleText.text = string.Format(LocManager.GetInstance().GetText(LanguageId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), LS[0]);
 						mTitleText.GetComponentsInChildren<Image>()[0].enabled = false;
 						mTitleText.GetComponentsInChildren<Image>()[1].enabled = false;
 						mTitleText.GetComponentsInChildren<Image>()[2].enabled = false;
 					}
 					else if (gameId.Equals("12") && LS.Length == 3)
 					{
-						mTitleText.text = LocManager.GetInstance().GetText(p.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+						mTitleText.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
 						mTitleText.GetComponentsInChildren<Image>()[0].sprite = CardSpt12(LS[0]);
 						mTitleText.GetComponentsInChildren<Image>()[1].sprite = CardSpt12(LS[1]);
 						mTitleText.GetComponentsInChildren<Image>()[2].sprite = CardSpt12(LS[2]);
@@ -127,7 +127,7 @@ namespace Game13
 					}
 					else if (gameId.Equals("13") && LS.Length == 3)
 					{
-						mTitleText.text = LocManager.GetInstance().GetText(p.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+						mTitleText.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
 						// Results for 13 are one-based faces shifted to the zero-based index that
 						// CardSpt13 expects.
 						mTitleText.GetComponentsInChildren<Image>()[0].sprite = CardSpt13(LS[0] - 1);
@@ -140,7 +140,7 @@ namespace Game13
 				}
 				else
 				{
-					mTitleText.text = LocManager.GetInstance().GetText(k.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
+					mTitleText.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
 					mTitleText.GetComponentsInChildren<Image>()[0].enabled = false;
 					mTitleText.GetComponentsInChildren<Image>()[1].enabled = false;
 					mTitleText.GetComponentsInChildren<Image>()[2].enabled = false;
@@ -174,11 +174,11 @@ namespace Game13
 			if (winVal < 0)
 			{
 				// Both texts drop the coloured count segment, so only the amount replaces {WIN}.
-				val = LocManager.GetInstance().GetText(k.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(winVal)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+				val = LocManager.GetInstance().GetText(LanguageId.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(winVal)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
 			else
 			{
-				val = LocManager.GetInstance().GetText(k.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(winVal)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+				val = LocManager.GetInstance().GetText(LanguageId.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(winVal)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
 			return val;
 		}

@@ -114,7 +114,7 @@ public class UIGame13TableInputChips : MonoBehaviour {
         }
         else
         {
-            UIGame13Root.Instance.PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(r.KEY_GAME13_PROMPT_INPUT_ERROR), 2f);
+            UIGame13Root.Instance.PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME13_PROMPT_INPUT_ERROR), 2f);
         }
     }
 

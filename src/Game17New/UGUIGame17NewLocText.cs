@@ -10,7 +10,7 @@ namespace Game17New
 	{
 		public int locID;
 
-		public n locType;
+		public FiveDragonTextId locType;
 
 		private void OnEnable()
 		{
@@ -117,13 +117,13 @@ namespace Game17New
 		/// <summary>
 		/// Stores the enum key's numeric value in locID, so it then follows the positive-id rule.
 		/// </summary>
-		public void SetLocKey(m par1)
+		public void SetLocKey(FiveDragonTextId par1)
 		{
 			this.locID = (int)par1;
 			this.UpdateText();
 		}
 
-		public void ApplyLocKey(m key)
+		public void ApplyLocKey(FiveDragonTextId key)
 		{
 			this.locID = (int)key;
 			this.UpdateText();

@@ -187,7 +187,7 @@ namespace Game17New
         private void OnPlayClick()
         {
             print("enter room : " + base.name);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
             RenteZo<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
         }
 
@@ -266,7 +266,7 @@ namespace Game17New
         {
             print("enter room : " + base.name);
             PlayerPrefs.SetInt(LobbySlotScrollView.FiveDragonGuideKey, 1);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
             RenteZo<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
         }
 

@@ -153,7 +153,7 @@ namespace Game6
             mJappyTween[3] = null;
             mJappyTween[4] = null;
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_JIPPY_LOOP));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_JIPPY_LOOP));
 
             bool isEnd = false;
             for (int i = 0; i <= UIGame6Config.TWEEN_JAPPY_COUNT; i++)
@@ -234,7 +234,7 @@ namespace Game6
 
                 LetNumberJump(jappyCount, tempBonusText, true, false, null);
 
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_JIPPY_WIN));
+                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_JIPPY_WIN));
                 if (soundAction != null)
                 {
                     soundAction();
@@ -326,7 +326,7 @@ namespace Game6
 
             long cur = long.Parse(mChipsCountTexts[index].text.Replace(",", string.Empty));
             cur = cur - a < 0 ? 0 : cur - a;
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_CRDIT);
             float showTime = OnlyWinTextJump(cur, mChipsCountTexts[index], true, false, null);
             return showTime;
         }
@@ -383,7 +383,7 @@ namespace Game6
                 a += long.Parse(mTFCrditText.GetComponentsInChildren<Text>()[1].text.Replace(",", string.Empty));
             }
             // The label is rewritten on every call so it follows the current language.
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_CRDIT);
             if (isHave)
             {
                 if (isLerp)
@@ -498,7 +498,7 @@ namespace Game6
         {
             long cur = long.Parse(mJappyValueTexts[b].text.Replace(",", string.Empty));
             cur = cur - a < 0 ? 0 : cur - a;
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[b].color = Color.red;
             float showTime = OnlyWinTextJump(cur, mJappyValueTexts[b], true, false, null);
             return showTime;
@@ -584,7 +584,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(a))
             {
-                mTFFULText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_FUL) + " " + a;
+                mTFFULText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_FUL) + " " + a;
             }
             else
             {
@@ -627,7 +627,7 @@ namespace Game6
 
         public void SetTFBetValue(string a)
         {
-            mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(c.KEY_GAME6_BUTTON_BET);
+            mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUTTON_BET);
             mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(a) ? "error" : a + "X";
         }
         #endregion
@@ -931,7 +931,7 @@ namespace Game6
         /// </summary>
         private float OnlyWinTextJump(long targetCount, Text targetText, bool isAddComma = false, bool isAddLeftZero = false, UIGame6Config.CountJumpDelegate onCountJumpEvent = null, float delayTime = 0, float allShowTime = -1)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CHIPS_MOVETO_TABLE));
+            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CHIPS_MOVETO_TABLE));
             float returnShowTime = 0;
             long curCount = -1;
             string[] strs = targetText.text.Split(':');
@@ -1040,7 +1040,7 @@ namespace Game6
         /// The bonus is ten times the total of all bets. lastBet is the final bet in the list and
         /// sets the payout multiplier.
         /// </summary>
-        public void SetChipsCount(ku gameState, bool isTween, int[] betLists)
+        public void SetChipsCount(Game6.GameStatus gameState, bool isTween, int[] betLists)
         {
             int bonusCount = 0;
             int lastBet = 0;
@@ -1055,18 +1055,18 @@ namespace Game6
             bonusCount *= 10;
             switch (gameState)
             {
-                case ku.enGameState_sendCard_1:
-                case ku.enGameState_waitBet_2:
+                case Game6.GameStatus.enGameState_sendCard_1:
+                case Game6.GameStatus.enGameState_waitBet_2:
                     SetChipsShow(betLists, mChipsValueTexts, true);
                     SetBonus(bonusCount, isTween, 0);
                     SetJappyValue(betLists.Length, enJoppyType.FourOfKind, isTween, lastBet);
                     break;
-                case ku.enGameState_sendCard_2:
-                case ku.enGameState_waitBet_3:
-                case ku.enGameState_sendCard_3:
-                case ku.enGameState_waitBet_4:
-                case ku.enGameState_sendCard_4:
-                case ku.enGameState_waitCompareCard:
+                case Game6.GameStatus.enGameState_sendCard_2:
+                case Game6.GameStatus.enGameState_waitBet_3:
+                case Game6.GameStatus.enGameState_sendCard_3:
+                case Game6.GameStatus.enGameState_waitBet_4:
+                case Game6.GameStatus.enGameState_sendCard_4:
+                case Game6.GameStatus.enGameState_waitCompareCard:
                     SetChipsShow(betLists, mChipsValueTexts, true);
                     SetBonus(bonusCount, isTween, 0);
                     SetJappyValue(betLists.Length, enJoppyType.FullHouse, isTween, lastBet);
@@ -1108,7 +1108,7 @@ namespace Game6
             mJappyPointText.color = new Color(mJappyPointText.color.r, mJappyPointText.color.g, mJappyPointText.color.b, 0);
             if (resetChipCount)
             {
-                SetChipsCount(ku.enGameState_noStart, false, null);
+                SetChipsCount(Game6.GameStatus.enGameState_noStart, false, null);
             }
             ResetColor();
         }

@@ -27,21 +27,21 @@ namespace Game6
             mCancelButton.onClick.RemoveListener(HandleCancelEvent);
         }
 
-        public void ShowMessageBox(nf type, string title, string desc, nh callback) {
+        public void ShowMessageBox(MessageBoxType type, string title, string desc, MessageOnCallBack callback) {
             mCallback = callback;
             mTitleText.text = title;
             mContentText.text = desc;
             // OK and OK_NO_CLOSE show the single centred OK button, and OK_CANCEL shows the pair.
             // Only OK_NO_CLOSE touches the close button, hiding it so the player must answer.
-            if (type == nf.enMessageBoxType_OK) {
+            if (type == MessageBoxType.enMessageBoxType_OK) {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
-            } else if (type == nf.enMessageBoxType_OK_CANCEL) {
+            } else if (type == MessageBoxType.enMessageBoxType_OK_CANCEL) {
                 mOkButton.gameObject.SetActive(true);
                 mCancelButton.gameObject.SetActive(true);
                 mSingleOkButton.gameObject.SetActive(false);
-            } else if (type == nf.enMessageBoxType_OK_NO_CLOSE) {
+            } else if (type == MessageBoxType.enMessageBoxType_OK_NO_CLOSE) {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
@@ -54,7 +54,7 @@ namespace Game6
         /// way.
         /// </summary>
         private void HandleCloseEvent() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
         }
 
@@ -62,20 +62,20 @@ namespace Game6
         /// Same behaviour as ShowMessageBox. Both store the callback, overwriting any earlier one,
         /// before the layout is set.
         /// </summary>
-        public void OpenMessageBox(nf type, string title, string desc, nh callback) {
+        public void OpenMessageBox(MessageBoxType type, string title, string desc, MessageOnCallBack callback) {
             mCallback = callback;
             mTitleText.text = title;
             mContentText.text = desc;
 
-            if (type == nf.enMessageBoxType_OK) {
+            if (type == MessageBoxType.enMessageBoxType_OK) {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
-            } else if (type == nf.enMessageBoxType_OK_CANCEL) {
+            } else if (type == MessageBoxType.enMessageBoxType_OK_CANCEL) {
                 mOkButton.gameObject.SetActive(true);
                 mCancelButton.gameObject.SetActive(true);
                 mSingleOkButton.gameObject.SetActive(false);
-            } else if (type == nf.enMessageBoxType_OK_NO_CLOSE) {
+            } else if (type == MessageBoxType.enMessageBoxType_OK_NO_CLOSE) {
                 mOkButton.gameObject.SetActive(false);
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
@@ -102,7 +102,7 @@ namespace Game6
         private Text mContentText;
 
 
-        public nh mCallback;
+        public MessageOnCallBack mCallback;
 
         private void OnDestroy() {
             base.OnDestroy();
@@ -120,16 +120,16 @@ namespace Game6
         /// do not close the box themselves.
         /// </summary>
         private void HandleSingleOkEvent() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             if (mCallback != null) {
-                mCallback.Invoke(ng.OK);
+                mCallback.Invoke(MessageBoxResult.OK);
             }
         }
 
         private void HandleOkEvent() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             if (mCallback != null) {
-                mCallback.Invoke(ng.OK);
+                mCallback.Invoke(MessageBoxResult.OK);
             }
         }
 
@@ -140,9 +140,9 @@ namespace Game6
         /// A null callback is allowed. The click sound still plays and nothing is reported.
         /// </summary>
         private void HandleCancelEvent() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(mt.xu);
+            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             if (mCallback != null) {
-                mCallback.Invoke(ng.CANCEL);
+                mCallback.Invoke(MessageBoxResult.CANCEL);
             }
         }
     }

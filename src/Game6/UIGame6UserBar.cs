@@ -147,7 +147,7 @@ namespace Game6
         {
 
             RenteZo<SoundManager>.GetInstance().PlayEffect(
-                RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CHIPS_REDEEM));
+                RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CHIPS_REDEEM));
             UIGame6Root.GetInstance().ShowCoinPanel(UIGame6Root.ConverType.WithdrawPanel);
         }
 
@@ -198,7 +198,7 @@ namespace Game6
         {
 
             RenteZo<SoundManager>.GetInstance().PlayEffect(
-                RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
+                RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
 
             UIGame6Root.GetInstance().ShowEditFul();
 
@@ -261,7 +261,7 @@ namespace Game6
         {
 
             RenteZo<SoundManager>.GetInstance().PlayEffect(
-                RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
+                RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
             UIGame6Root.GetInstance().ShowCoinPanel(UIGame6Root.ConverType.PurchasePanel);
         }
 
@@ -338,7 +338,7 @@ namespace Game6
         private void HandleSaveEvent()
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(
-                RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_CLICK));
+                RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
 
             UIGame6Root.GetInstance().SendSave();
         }
@@ -399,7 +399,7 @@ namespace Game6
             if (UIGame6Root.GetInstance().SendBet(5))
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(
-                    RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_GAME_BET));
+                    RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_BET));
             }
             else
             {
@@ -413,7 +413,7 @@ namespace Game6
             if (UIGame6Root.GetInstance().SendBetDirect(1))
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(
-                    RenteZo<LocManager>.GetInstance().GetSoundName(bh.SevenPoker_GAME_FOLD));
+                    RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_FOLD));
             }
             else
             {
