@@ -55,7 +55,7 @@ namespace Big2Proto
 		public int logicSeq;
 	}
 
-	/// <summary>The own play (cards as server codes and their hand type, ni); no cards: a pass.</summary>
+	/// <summary>The own play (cards as server codes and their hand type, Big2HandType); no cards: a pass.</summary>
 	[Serializable]
 	public class CS_SUBS_SEND_CARD
 	{

@@ -75,7 +75,7 @@ public partial class CardDataManager : MonoBehaviour
 
 	private CardType type;
 
-	private ni pType;
+	private Big2HandType pType;
 
 	private Dictionary<int, List<int>> lastCardType = new Dictionary<int, List<int>>();
 
@@ -86,7 +86,7 @@ public partial class CardDataManager : MonoBehaviour
 	private List<int> acceptCard = new List<int>();
 
 	[HideInInspector]
-	public ni handCType;
+	public Big2HandType handCType;
 
 	private static CardDataManager _instence;
 
@@ -582,7 +582,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// scanned from start. start is a cursor into cardGroup keys, and -1 means the groups are
 	/// exhausted.
 	/// </summary>
-	private void SelectFourKind(int cardNum, bool isThan, ni lastType)
+	private void SelectFourKind(int cardNum, bool isThan, Big2HandType lastType)
 	{
 		if (fiveCardType.Count > 0 && index != -1)
 		{
@@ -606,12 +606,12 @@ public partial class CardDataManager : MonoBehaviour
 			{
 				if (isThan && isFourKind(cardGroup[j]))
 				{
-					if (lastType > ni.fourKind)
+					if (lastType > Big2HandType.fourKind)
 					{
 						Debug.Log("我有四带一  上家的牌型大于四带一");
 						return;
 					}
-					if (lastType < ni.fourKind)
+					if (lastType < Big2HandType.fourKind)
 					{
 						MThanL = true;
 						Debug.Log("我有四带一  上家的牌型小于四带一");
@@ -746,7 +746,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// five-card plays use acceptCard[4]. Ranks 1 and 2 get +13 so they compare as 14 and 15.
 	/// Example: previous pair 102, 302 gives 302 + 13 = 315.
 	/// </summary>
-	private void separate_Card(ni getMyCardType, List<int> isThan, ref int maxValue)
+	private void separate_Card(Big2HandType getMyCardType, List<int> isThan, ref int maxValue)
 	{
 		// With no previous cards and maxValue still 0, the value stays 0, so every card beats it.
 		if (maxValue != 0 || isThan.Count != 0)
@@ -755,7 +755,7 @@ public partial class CardDataManager : MonoBehaviour
 			{
 				maxValue = acceptCard[acceptCard.Count - 1];
 			}
-			else if (getMyCardType == ni.fullHouse || getMyCardType == ni.fourKind)
+			else if (getMyCardType == Big2HandType.fullHouse || getMyCardType == Big2HandType.fourKind)
 			{
 				maxValue = acceptCard[acceptCard.Count - 3];
 			}
@@ -976,7 +976,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// the flag false. A selection that holds it still has to pass the comparison below.
 	/// handCType must already be set by ButtonChange.
 	/// </summary>
-	public void CheckCanPlay(ni lastType, List<int> lastCards, int mustCard = 0)
+	public void CheckCanPlay(Big2HandType lastType, List<int> lastCards, int mustCard = 0)
 	{
 		int num = 0;
 		acceptCard.Clear();
@@ -1026,11 +1026,11 @@ public partial class CardDataManager : MonoBehaviour
 		}
 		// When no shape was recognised, this returns without a comparison. If mustCard is set and
 		// the selection is one card, handCType is forced to single first.
-		if (handCType == ni.zero)
+		if (handCType == Big2HandType.zero)
 		{
 			if (mustCard > 0 && list.Count == 1)
 			{
-				handCType = ni.single;
+				handCType = Big2HandType.single;
 			}
 			return;
 		}
@@ -1044,8 +1044,8 @@ public partial class CardDataManager : MonoBehaviour
 			{
 				switch (lastType)
 				{
-				case ni.fullHouse:
-				case ni.fourKind:
+				case Big2HandType.fullHouse:
+				case Big2HandType.fourKind:
 				{
 					// After sorting, index 2 is always inside the three or four of a kind. 2 maps
 					// to 15 and ace to 14. Example: 7-7-7-3-3 against a previous 6 full house
@@ -1057,9 +1057,9 @@ public partial class CardDataManager : MonoBehaviour
 					}
 					break;
 				}
-				case ni.straight:
-				case ni.flush:
-				case ni.SFlush:
+				case Big2HandType.straight:
+				case Big2HandType.flush:
+				case Big2HandType.SFlush:
 					Debug.Log("当前我的最大值为：" + list[0]);
 					// Straights and flushes compare the top card by rank, then by suit digit on a
 					// tie.
@@ -1093,7 +1093,7 @@ public partial class CardDataManager : MonoBehaviour
 				isOutOfLastCard = true;
 			}
 		}
-		else if (lastType == ni.zero && handCType != ni.zero)
+		else if (lastType == Big2HandType.zero && handCType != Big2HandType.zero)
 		{
 			isOutOfLastCard = true;
 		}
@@ -1294,7 +1294,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// it only sets MThanL when a winning play exists, and does not touch the layout. thecard holds
 	/// server codes.
 	/// </summary>
-	public void SendCardType(ni cardType, List<int> thecard, ni lastType = ni.zero, bool getMt = false)
+	public void SendCardType(Big2HandType cardType, List<int> thecard, Big2HandType lastType = Big2HandType.zero, bool getMt = false)
 	{
 		int num = 0;
 		acceptCard.Clear();
@@ -1330,57 +1330,57 @@ public partial class CardDataManager : MonoBehaviour
 		lastNum = num;
 		Debug.Log("当前牌组类型为  " + cardType + "   当前getMt为" + getMt);
 		// A zero type means a free lead, so anything may be played.
-		if (cardType == ni.zero)
+		if (cardType == Big2HandType.zero)
 		{
 			MThanL = true;
 			return;
 		}
 		switch (cardType)
 		{
-		case ni.single:
+		case Big2HandType.single:
 			FindSingle(num);
 			Single(getMt);
 			break;
-		case ni.pair:
+		case Big2HandType.pair:
 			FindPairs(num);
 			SelectPair(num, getMt);
 			break;
-		case ni.triple:
+		case Big2HandType.triple:
 			FindTriples(num);
 			SelectTriple(num, getMt);
 			break;
-		case ni.fullHouse:
+		case Big2HandType.fullHouse:
 			// For five-card types, when the previous play was a lower category, any hand of this
 			// type wins, so the reference value drops to 0.
-			if (lastType < ni.fullHouse)
+			if (lastType < Big2HandType.fullHouse)
 			{
 				num = 0;
 			}
 			FindFullHouses(num);
 			FullHouse(num, getMt, lastType);
 			break;
-		case ni.fourKind:
-			if (lastType < ni.fourKind)
+		case Big2HandType.fourKind:
+			if (lastType < Big2HandType.fourKind)
 			{
 				num = 0;
 			}
 			FindFourKinds(num);
 			SelectFourKind(num, getMt, lastType);
 			break;
-		case ni.straight:
+		case Big2HandType.straight:
 			FindStraightCards(num);
 			SelectStraight(num, getMt, lastType);
 			break;
-		case ni.flush:
-			if (lastType < ni.flush)
+		case Big2HandType.flush:
+			if (lastType < Big2HandType.flush)
 			{
 				num = 0;
 			}
 			FindFlushCards(num);
 			SelectFlush(num, getMt, lastType);
 			break;
-		case ni.SFlush:
-			if (lastType < ni.SFlush)
+		case Big2HandType.SFlush:
+			if (lastType < Big2HandType.SFlush)
 			{
 				num = 0;
 			}
@@ -1765,7 +1765,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// <summary>
 	/// Same cursor scheme as SelectFourKind, for full houses.
 	/// </summary>
-	private void FullHouse(int cardNum, bool isThan, ni lastType)
+	private void FullHouse(int cardNum, bool isThan, Big2HandType lastType)
 	{
 		if (fiveCardType.Count > 0 && index != -1)
 		{
@@ -1789,12 +1789,12 @@ public partial class CardDataManager : MonoBehaviour
 			{
 				if (isThan && FullHouse(cardGroup[j]))
 				{
-					if (lastType > ni.fullHouse)
+					if (lastType > Big2HandType.fullHouse)
 					{
 						Debug.Log("上家的牌型 大于 三代二");
 						return;
 					}
-					if (lastType < ni.fullHouse)
+					if (lastType < Big2HandType.fullHouse)
 					{
 						MThanL = true;
 						Debug.Log("上家的牌型 小于 三代二");
@@ -2038,7 +2038,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// </summary>
 	public void softCard1()
 	{
-		originalCard = SortCards(originalCard, ni.zero);
+		originalCard = SortCards(originalCard, Big2HandType.zero);
 		softCard(1);
 		softCard(2);
 		ResourceCard(originalCard);
@@ -2046,7 +2046,7 @@ public partial class CardDataManager : MonoBehaviour
 
 	public void SortHand()
 	{
-		originalCard = SortCards(originalCard, ni.zero);
+		originalCard = SortCards(originalCard, Big2HandType.zero);
 		softCard(1);
 		softCard(2);
 		ResourceCard(originalCard);
@@ -2131,7 +2131,7 @@ public partial class CardDataManager : MonoBehaviour
 	{
 		if (myCardType.Count == 3 && myCardType[0] % 100 == myCardType[1] % 100 && myCardType[2] % 100 == myCardType[1] % 100)
 		{
-			handCType = ni.triple;
+			handCType = Big2HandType.triple;
 			Debug.Log("是三条");
 			return true;
 		}
@@ -2143,7 +2143,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// ties it in rank with a higher suit digit. Otherwise it falls back to saved groups of type
 	/// flush.
 	/// </summary>
-	private void SelectFlush(int cardNum, bool isThan, ni lastType)
+	private void SelectFlush(int cardNum, bool isThan, Big2HandType lastType)
 	{
 		Debug.Log("在同花顺中判断同花的 index为:" + index + " 当前的typelast" + lastType);
 		if (index == -1)
@@ -2185,12 +2185,12 @@ public partial class CardDataManager : MonoBehaviour
 			{
 				if (isThan && isFlush(cardGroup[k]))
 				{
-					if (lastType > ni.flush)
+					if (lastType > Big2HandType.flush)
 					{
 						Debug.Log("我有同花   上家的牌型大于同花");
 						return;
 					}
-					if (lastType < ni.flush)
+					if (lastType < Big2HandType.flush)
 					{
 						MThanL = true;
 						Debug.Log("我有同花   上家的牌型小于同花");
@@ -2265,7 +2265,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// <summary>
 	/// Same rule as CheckCanPlay, kept in step with it.
 	/// </summary>
-	public void CheckOutCard(ni lastType, List<int> lastCards, int mustCard = 0)
+	public void CheckOutCard(Big2HandType lastType, List<int> lastCards, int mustCard = 0)
 	{
 		int num = 0;
 		acceptCard.Clear();
@@ -2312,11 +2312,11 @@ public partial class CardDataManager : MonoBehaviour
 			separate_Card(lastType, lastCards, ref num);
 			Debug.Log("当前上家出的牌最大2的数为" + num);
 		}
-		if (handCType == ni.zero)
+		if (handCType == Big2HandType.zero)
 		{
 			if (mustCard > 0 && list.Count == 1)
 			{
-				handCType = ni.single;
+				handCType = Big2HandType.single;
 			}
 			return;
 		}
@@ -2328,8 +2328,8 @@ public partial class CardDataManager : MonoBehaviour
 			{
 				switch (lastType)
 				{
-				case ni.fullHouse:
-				case ni.fourKind:
+				case Big2HandType.fullHouse:
+				case Big2HandType.fourKind:
 				{
 					int num2 = (list[2] % 100 == 2) ? 15 : ((list[2] % 100 == 1) ? 14 : (list[2] % 100));
 					if (num % 100 < num2)
@@ -2338,9 +2338,9 @@ public partial class CardDataManager : MonoBehaviour
 					}
 					break;
 				}
-				case ni.straight:
-				case ni.flush:
-				case ni.SFlush:
+				case Big2HandType.straight:
+				case Big2HandType.flush:
+				case Big2HandType.SFlush:
 					Debug.Log("当前我的最大值为：" + list[0]);
 					if (num % 100 < list[0] % 100)
 					{
@@ -2370,7 +2370,7 @@ public partial class CardDataManager : MonoBehaviour
 				isOutOfLastCard = true;
 			}
 		}
-		else if (lastType == ni.zero && handCType != ni.zero)
+		else if (lastType == Big2HandType.zero && handCType != Big2HandType.zero)
 		{
 			isOutOfLastCard = true;
 		}
@@ -2504,7 +2504,7 @@ public partial class CardDataManager : MonoBehaviour
 		}
 		bool flag = false;
 		bool flag2 = false;
-		handCType = ni.zero;
+		handCType = Big2HandType.zero;
 		if (list.Count >= 2)
 		{
 			if (isPair(list))
@@ -2523,7 +2523,7 @@ public partial class CardDataManager : MonoBehaviour
 			// order changes with it.
 			if (Straight(list))
 			{
-				handCType = ni.straight;
+				handCType = Big2HandType.straight;
 				groupBtn.gameObject.SetActive(value: true);
 				groupBtnS.gameObject.SetActive(value: true);
 				flag2 = true;
@@ -2531,7 +2531,7 @@ public partial class CardDataManager : MonoBehaviour
 			}
 			if (isFlush(list))
 			{
-				handCType = ni.flush;
+				handCType = Big2HandType.flush;
 				groupBtn.gameObject.SetActive(value: true);
 				groupBtnS.gameObject.SetActive(value: true);
 				flag = true;
@@ -2539,21 +2539,21 @@ public partial class CardDataManager : MonoBehaviour
 			}
 			if (flag2 && flag)
 			{
-				handCType = ni.SFlush;
+				handCType = Big2HandType.SFlush;
 				groupBtn.gameObject.SetActive(value: true);
 				groupBtnS.gameObject.SetActive(value: true);
 				Debug.Log("是同花顺");
 			}
 			if (isFourKind(list))
 			{
-				handCType = ni.fourKind;
+				handCType = Big2HandType.fourKind;
 				groupBtn.gameObject.SetActive(value: true);
 				groupBtnS.gameObject.SetActive(value: true);
 				Debug.Log("是四带一");
 			}
 			if (FullHouse(list))
 			{
-				handCType = ni.fullHouse;
+				handCType = Big2HandType.fullHouse;
 				groupBtn.gameObject.SetActive(value: true);
 				groupBtnS.gameObject.SetActive(value: true);
 				Debug.Log("是三代二");
@@ -2561,12 +2561,12 @@ public partial class CardDataManager : MonoBehaviour
 		}
 		else if (list.Count == 1)
 		{
-			handCType = ni.single;
+			handCType = Big2HandType.single;
 		}
 		else
 		{
 			Debug.Log("什么牌型都不是");
-			handCType = ni.zero;
+			handCType = Big2HandType.zero;
 		}
 	}
 
@@ -2586,7 +2586,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// <summary>
 	/// Same flow as SendCardType. The two must change together.
 	/// </summary>
-	public void UpdateServerMessage(ni cardType, List<int> thecard, ni lastType = ni.zero, bool getMt = false)
+	public void UpdateServerMessage(Big2HandType cardType, List<int> thecard, Big2HandType lastType = Big2HandType.zero, bool getMt = false)
 	{
 		int num = 0;
 		acceptCard.Clear();
@@ -2617,55 +2617,55 @@ public partial class CardDataManager : MonoBehaviour
 		}
 		lastNum = num;
 		Debug.Log("当前牌组类型为  " + cardType + "   当前getMt为" + getMt);
-		if (cardType == ni.zero)
+		if (cardType == Big2HandType.zero)
 		{
 			MThanL = true;
 			return;
 		}
 		switch (cardType)
 		{
-		case ni.single:
+		case Big2HandType.single:
 			FindSingle(num);
 			Single(getMt);
 			break;
-		case ni.pair:
+		case Big2HandType.pair:
 			FindPairs(num);
 			SelectPair(num, getMt);
 			break;
-		case ni.triple:
+		case Big2HandType.triple:
 			FindTriples(num);
 			SelectTriple(num, getMt);
 			break;
-		case ni.fullHouse:
-			if (lastType < ni.fullHouse)
+		case Big2HandType.fullHouse:
+			if (lastType < Big2HandType.fullHouse)
 			{
 				num = 0;
 			}
 			FindFullHouses(num);
 			FullHouse(num, getMt, lastType);
 			break;
-		case ni.fourKind:
-			if (lastType < ni.fourKind)
+		case Big2HandType.fourKind:
+			if (lastType < Big2HandType.fourKind)
 			{
 				num = 0;
 			}
 			FindFourKinds(num);
 			SelectFourKind(num, getMt, lastType);
 			break;
-		case ni.straight:
+		case Big2HandType.straight:
 			FindStraightCards(num);
 			SelectStraight(num, getMt, lastType);
 			break;
-		case ni.flush:
-			if (lastType < ni.flush)
+		case Big2HandType.flush:
+			if (lastType < Big2HandType.flush)
 			{
 				num = 0;
 			}
 			FindFlushCards(num);
 			SelectFlush(num, getMt, lastType);
 			break;
-		case ni.SFlush:
-			if (lastType < ni.SFlush)
+		case Big2HandType.SFlush:
+			if (lastType < Big2HandType.SFlush)
 			{
 				num = 0;
 			}
@@ -2693,7 +2693,7 @@ public partial class CardDataManager : MonoBehaviour
 			groupBtn.gameObject.SetActive(value: false);
 			cardNormalS.GetChild(index).localPosition = new Vector3(cardNormalS.GetChild(index).localPosition.x, 34f, 0f);
 			groupBtnS.gameObject.SetActive(value: false);
-			handCType = ni.single;
+			handCType = Big2HandType.single;
 		}
 	}
 
@@ -2731,7 +2731,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// <summary>
 	/// Like SelectStraight, but over straight flushes in lastCardType.
 	/// </summary>
-	private void SFlush(int cardNum, bool isThan, ni lastType)
+	private void SFlush(int cardNum, bool isThan, Big2HandType lastType)
 	{
 		if (index == -1)
 		{
@@ -2743,7 +2743,7 @@ public partial class CardDataManager : MonoBehaviour
 				{
 					list.Add((originalCopy[lastCardType[i][j]] % 100 > 13) ? (originalCopy[lastCardType[i][j]] - 13) : originalCopy[lastCardType[i][j]]);
 				}
-				num = SortCards(list, ni.SFlush)[4];
+				num = SortCards(list, Big2HandType.SFlush)[4];
 				if (num % 100 > cardNum % 100)
 				{
 					index = i;
@@ -2778,12 +2778,12 @@ public partial class CardDataManager : MonoBehaviour
 			{
 				if (isThan && isFlush(cardGroup[l]) && Straight(cardGroup[l]))
 				{
-					if (lastType > ni.SFlush)
+					if (lastType > Big2HandType.SFlush)
 					{
 						Debug.Log("我有同花顺   上家的牌型也不能大于同花");
 						return;
 					}
-					if (lastType < ni.SFlush)
+					if (lastType < Big2HandType.SFlush)
 					{
 						MThanL = true;
 						Debug.Log("我有同花顺   上家的牌型小于同花顺");
@@ -2854,7 +2854,7 @@ public partial class CardDataManager : MonoBehaviour
 	{
 		if (thecards.Count == 2 && thecards[0] % 100 == thecards[1] % 100)
 		{
-			handCType = ni.pair;
+			handCType = Big2HandType.pair;
 			Debug.Log("是对子");
 			return true;
 		}
@@ -3071,7 +3071,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// Picks the first candidate whose top card beats the reference. Ranks are folded back to 1..13
 	/// and sorted as straight so A-2-3-4-5 tops at 5.
 	/// </summary>
-	private void SelectStraight(int cardNum, bool isThan, ni lastType)
+	private void SelectStraight(int cardNum, bool isThan, Big2HandType lastType)
 	{
 		Debug.Log("当前原始手牌是否有能大于上家的五连" + fiveCardType.Count);
 		if (index == -1)
@@ -3084,7 +3084,7 @@ public partial class CardDataManager : MonoBehaviour
 				{
 					list.Add((originalCopy[fiveCardType[i][j]] % 100 > 13) ? (originalCopy[fiveCardType[i][j]] - 13) : originalCopy[fiveCardType[i][j]]);
 				}
-				num = SortCards(list, ni.straight)[4];
+				num = SortCards(list, Big2HandType.straight)[4];
 				if (num % 100 > cardNum % 100)
 				{
 					index = i;
@@ -3126,12 +3126,12 @@ public partial class CardDataManager : MonoBehaviour
 				// returns, and an equal one falls through to the value checks.
 				if (isThan && Straight(cardGroup[l]))
 				{
-					if (lastType > ni.straight)
+					if (lastType > Big2HandType.straight)
 					{
 						Debug.Log("我有五连   上家的牌型大于五连");
 						return;
 					}
-					if (lastType < ni.straight)
+					if (lastType < Big2HandType.straight)
 					{
 						MThanL = true;
 						Debug.Log("我有五连   上家的牌型也不会小于五连");
@@ -3206,7 +3206,7 @@ public partial class CardDataManager : MonoBehaviour
 	/// rank only. The second pass orders equal ranks by suit digit, low to high. Example: 305, 105
 	/// becomes 105, 305.
 	/// </summary>
-	private List<int> SortCards(List<int> thecards, ni type)
+	private List<int> SortCards(List<int> thecards, Big2HandType type)
 	{
 		bool flag = false;
 		if (thecards.Count == 5)
@@ -3225,7 +3225,7 @@ public partial class CardDataManager : MonoBehaviour
 		}
 		// The && binds tighter than ||, so SFlush enters this branch whether or not a 3 is
 		// present.
-		if (flag && type == ni.straight || type == ni.SFlush)
+		if (flag && type == Big2HandType.straight || type == Big2HandType.SFlush)
 		{
 			for (int j = 0; j < 5; j++)
 			{

@@ -41,7 +41,7 @@ public class Game3Item : MonoBehaviour
         textTitle.text = (dataId + 1) + ".";
         textNum.text = number;
         long bet = string.IsNullOrEmpty(curBet) ? 0 : long.Parse(curBet) * room.multiple;
-        textBet.text = mp.bds(bet);
-        textSub.text = mp.bds(bet - bet * Disc(number, room) / 10000);
+        textBet.text = MoneyFormat.bds(bet);
+        textSub.text = MoneyFormat.bds(bet - bet * Disc(number, room) / 10000);
     }
 }

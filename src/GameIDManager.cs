@@ -19,12 +19,12 @@ public partial class GameIDManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// ante is formatted by mp before display, while the player id and device time
+    /// ante is formatted by MoneyFormat before display, while the player id and device time
     /// are shown as given.
     /// </summary>
     public virtual void InitIdData(int ante, string playerId,string deviceTime)
     {
-        ctry.text = mp.bds(ante);
+        ctry.text = MoneyFormat.bds(ante);
         pId.text = playerId;
         dTimee.text = deviceTime;
         // The time label is moved to a fixed offset each time, overriding any position set in the

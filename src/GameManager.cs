@@ -85,25 +85,25 @@ public partial class GameManager : RenteZo<GameManager>
     #endregion
 
     #region    GameCateg
-    mw gCateg;
+    LobbyFunction gCateg;
 
-    public mw bfn()
+    public LobbyFunction bfn()
     {
         return gCateg;
     }
 
 
-    public void bfo(mw a)
+    public void bfo(LobbyFunction a)
     {
         gCateg = a;
     }
     
-    public mw vgu()
+    public LobbyFunction vgu()
     {
         return gCateg;
     }
 
-    public void vgv(mw jam)
+    public void vgv(LobbyFunction jam)
     {
         gCateg = jam;
     }

@@ -36,9 +36,9 @@ global using UIGame18ImageNumberText = Game18.UIGame18ImageNumberText;
 global using EnGameState = enGameState;
 global using EnPlayerState = enPlayerState;
 // The names the slot games use for the lobby's current-function id.
-global using enFuncType = mw;
-global using EFunctionType = mw;
-global using EnFunctionType = mw;
+global using enFuncType = LobbyFunction;
+global using EFunctionType = LobbyFunction;
+global using EnFunctionType = LobbyFunction;
 // The name the slot hub uses for the event ids.
 global using EventTypeEnum = GlobalEventNotify.GAME_EVENT_KEY;
 // The names Five Dragon New uses for its text and sound tables (LocManagerBase of game 1017).

@@ -19,6 +19,6 @@ global using SicboSoundKey = SoundType;
 global using Loc_Audio = SoundType;
 global using LMSoundDefine = SoundType;
 global using enSoundType = SoundType;
-global using FuncPageType = mw;
+global using FuncPageType = LobbyFunction;
 global using FixLogicGameMin = LanguageId;
 global using GlobalEventType = GlobalEventNotify.GAME_EVENT_KEY;

@@ -351,7 +351,7 @@ class InfiniteLoopView : MonoBehaviour
         if (!string.IsNullOrEmpty(RenteZo<LobbyManager>.GetInstance().GetCurGameName()) && _str__game_name.CompareTo(RenteZo<LobbyManager>.GetInstance().GetCurGameName()) != 0)
         {
             string pop_content = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_STILL_AT_GAME);
-            pop_content = pop_content.Replace("{GAMENAME}", mr.GetQuabeVikGameName(RenteZo<LobbyManager>.GetInstance().GetCurGameName()));
+            pop_content = pop_content.Replace("{GAMENAME}", SharedKeys.GetQuabeVikGameName(RenteZo<LobbyManager>.GetInstance().GetCurGameName()));
             GameManager.bga(pop_content, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
             __ret__check = false;
         }

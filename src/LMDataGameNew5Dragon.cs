@@ -15,9 +15,9 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 
 	List<Dragon_ReelProbabilityNewItem> reelProbabilityNewItems = new List<Dragon_ReelProbabilityNewItem>();
 
-	internal override mr.a GetGameName()
+	internal override SharedKeys.GameName GetGameName()
 	{
-		return mr.a.FiveDragonNew;
+		return SharedKeys.GameName.FiveDragonNew;
 	}
 
 	/// <summary>
@@ -122,9 +122,9 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 		return string.Empty;
 	}
 
-	internal virtual mr.a GetGameType()
+	internal virtual SharedKeys.GameName GetGameType()
 	{
-		return mr.a.FiveDragonNew;
+		return SharedKeys.GameName.FiveDragonNew;
 	}
 
 	/// <summary>

@@ -1684,7 +1684,7 @@ public partial class LocManager : RenteZo<LocManager>
 	/// Dictionary enumeration order is not defined, so if two helpers report the same GameName,
 	/// which one answers is not fixed. Returns "xx" when none match or none are registered.
 	/// </summary>
-	internal string GetSoundName(mr.a game, int id)
+	internal string GetSoundName(SharedKeys.GameName game, int id)
 	{
 		foreach (KeyValuePair<string, LocManagerBase> keyValuePair in this.managers)
 		{
@@ -1699,7 +1699,7 @@ public partial class LocManager : RenteZo<LocManager>
 	/// <summary>
 	/// Same search as GetSoundName(GameName, int); the results are identical.
 	/// </summary>
-	internal string FindSoundName(mr.a game, int id)
+	internal string FindSoundName(SharedKeys.GameName game, int id)
 	{
 		foreach (KeyValuePair<string, LocManagerBase> keyValuePair in this.managers)
 		{

@@ -437,7 +437,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     public void vzq()
     {
         RenteZo<GameManager>.GetInstance().bfk(true);
-        RenteZo<GameManager>.GetInstance().bfo(global::mw.enFunc_Default);
+        RenteZo<GameManager>.GetInstance().bfo(global::LobbyFunction.enFunc_Default);
         StateMachineManager.ChangeState("CStateHome");
         RenteZo<LoginManager>.GetInstance().bxr("4");
     }
@@ -445,7 +445,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     public void bxy()
     {
         RenteZo<GameManager>.GetInstance().bfk(true);
-        RenteZo<GameManager>.GetInstance().bfo(global::mw.enFunc_Default);
+        RenteZo<GameManager>.GetInstance().bfo(global::LobbyFunction.enFunc_Default);
         StateMachineManager.ChangeState("CStateHome");
         RenteZo<LoginManager>.GetInstance().bxr("4");
     }
@@ -534,8 +534,8 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                 }
 
                 mn.bas(mn.si);
-                UnityEngine.PlayerPrefs.SetString(mr.wv, registerAccount);
-                UnityEngine.PlayerPrefs.SetString(mr.ww, registerPassword);
+                UnityEngine.PlayerPrefs.SetString(SharedKeys.wv, registerAccount);
+                UnityEngine.PlayerPrefs.SetString(SharedKeys.ww, registerPassword);
                 UILoginPage.Install().AutoLogin(registerAccount, registerPassword);
                 UILoginPage.Install().OnPageFush();
             }
@@ -591,8 +591,8 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                 this.SetNewIconGameIds(msgRet.body.newIconGameId);
                 this.SetCenterGameId(msgRet.body.centerGameId);
 
-                PlayerPrefs.SetString(mr.wy, msgRet.body.logoUrl);
-                PlayerPrefs.SetInt(mr.wz, bws() == true ? mr.xa : mr.xb);
+                PlayerPrefs.SetString(SharedKeys.wy, msgRet.body.logoUrl);
+                PlayerPrefs.SetInt(SharedKeys.wz, bws() == true ? SharedKeys.xa : SharedKeys.xb);
             }
             else
             {

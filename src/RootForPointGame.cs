@@ -65,7 +65,7 @@ public partial class RootForPointGame : MonoBehaviour
 		mn.bas(mn.zt());
 		if (cmd == MessageBoxResult.OK)
 		{
-			RenteZo<GameManager>.GetInstance().bfo(FuncType.enFunc_DominoPage);
+			RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_DominoPage);
 			RenteZo<LobbyManager>.GetInstance().SetGameID(mGameID);
 			mEscapeMessageBox = null;
 			// The back-to-lobby request is sent as JSON with command value 32.
@@ -180,7 +180,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		string format = RenteZo<LocManager>.GetInstance().GetText((LocKey)textKey);
 		format = format.Replace(MOVEHIS_KEY_NAME, name);
-		format = format.Replace(MOVEHIS_KEY_MONEY, mp.bds(winJetton));
+		format = format.Replace(MOVEHIS_KEY_MONEY, MoneyFormat.bds(winJetton));
 		// With a null cardList the card field is empty; a one-card list gives "0/0".
 		string cardPoints = string.Empty;
 		if (cardList != null)
@@ -218,7 +218,7 @@ public partial class RootForPointGame : MonoBehaviour
 		}
 		format = format.Replace(MOVEHIS_KEY_CARD, cardPoints);
 		format = format.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardTypeName(cardList));
-		format = format.Replace(MOVEHIS_KEY_FEE, mp.bds(fee));
+		format = format.Replace(MOVEHIS_KEY_FEE, MoneyFormat.bds(fee));
 		PrintMessageList(format);
 	}
 

@@ -19,7 +19,7 @@ public partial class SoundManager
 	}
 
 	/// <summary>
-	/// Back to the player's setting (PlayerPrefs mr.wu).
+	/// Back to the player's setting (PlayerPrefs SharedKeys.wu).
 	/// </summary>
 	public void UnMuteEffect()
 	{

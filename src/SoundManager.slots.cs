@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The music switch the slot games call: the same mute flag (PlayerPrefs mr.wu) as the lobby's.
+// The music switch the slot games call: the same mute flag (PlayerPrefs SharedKeys.wu) as the lobby's.
 public partial class SoundManager
 {
 	public bool IsMusicOn()
@@ -10,13 +10,13 @@ public partial class SoundManager
 
 	public void MuteMusic()
 	{
-		PlayerPrefs.SetInt(mr.wu, 1);
+		PlayerPrefs.SetInt(SharedKeys.wu, 1);
 		this.cas();
 	}
 
 	public void UnMuteMusic()
 	{
-		PlayerPrefs.SetInt(mr.wu, 0);
+		PlayerPrefs.SetInt(SharedKeys.wu, 0);
 		this.cas();
 	}
 
@@ -36,7 +36,7 @@ public partial class SoundManager
 // the table only ends the music of the page before it.
 public partial class SoundManager
 {
-	public void InitSoundTable(mr.a game, System.Type soundIds)
+	public void InitSoundTable(SharedKeys.GameName game, System.Type soundIds)
 	{
 		this.UIChangeStart();
 	}

@@ -20,11 +20,11 @@ using ClientProto;
 		/// <summary>
 		/// 状态数据维护字典
 		/// </summary>
-		private static Dictionary<string, ml> mStateDict = new Dictionary<string, ml>();
+		private static Dictionary<string, CStateBase> mStateDict = new Dictionary<string, CStateBase>();
 		/// <summary>
 		/// 状态数据堆栈
 		/// </summary>
-		private static Stack<ml> mStateStack = new Stack<ml>();
+		private static Stack<CStateBase> mStateStack = new Stack<CStateBase>();
 
 		/// <summary>
 		/// 各状态每帧进行的操作
@@ -58,7 +58,7 @@ using ClientProto;
 		/// </summary>
 		/// <param name="stateName">状态名称</param>
 		/// <param name="state">目标状态对象</param>
-		public static void RegistState(string stateName, ml state)
+		public static void RegistState(string stateName, CStateBase state)
 		{
 			// Null names or states are ignored; a name already registered is kept and the new
 			// object is dropped without OnStateCreate being called.
@@ -78,7 +78,7 @@ using ClientProto;
 		/// 出栈出栈
 		/// </summary>
 		/// <returns>被弹出堆栈的State 对象.</returns>
-		private static ml PopState()
+		private static CStateBase PopState()
 		{
 			// Popping an empty stack returns null instead of throwing, so callers need no count
 			// check.
@@ -125,7 +125,7 @@ using ClientProto;
 					{
 						mn.PopUpSettingPanel(mn.KEY_UPDATE_RESOURCE_HINT);
 						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
-						message = message.Replace("{GAMENAME}", mr.GetQuabeVikGameName(gameName));
+						message = message.Replace("{GAMENAME}", SharedKeys.GetQuabeVikGameName(gameName));
 						message = message.Replace("{HC}", "\n");
 
 						if(mCurrentStateName == "CStateLogin")
@@ -167,7 +167,7 @@ using ClientProto;
 		private static void PushStateByName(string state)
 		{
 			if (state == null) return;
-			ml strategy;
+			CStateBase strategy;
 			if (!mStateDict.TryGetValue(state, out strategy))
 			{
 				return;
@@ -178,7 +178,7 @@ using ClientProto;
 		/// 获取当前状态
 		/// </summary>
 		/// <returns></returns>
-		private static ml PeekCurrentState()
+		private static CStateBase PeekCurrentState()
 		{
 			if (mStateStack.Count <= 0) 
 			{
@@ -194,7 +194,7 @@ using ClientProto;
 		public static void EnterStateByName(string state)
 		{
 			if (state == null) return;
-			ml strategy;
+			CStateBase strategy;
 			if (!mStateDict.TryGetValue(state, out strategy))
 			{
 				return;
@@ -267,7 +267,7 @@ using ClientProto;
 		{
 			// The current name is updated even when no state is registered under it, so
 			// GetStateName can report a name that has no state object on the stack.
-			ml curState = null;
+			CStateBase curState = null;
 			mStateDict.TryGetValue(mNextStateName, out curState);
 			mCurrentStateName = mNextStateName;
 			mNextStateName = null;
@@ -293,7 +293,7 @@ using ClientProto;
 		/// </summary>
 		private static void ApplyPendingState()
 		{
-			ml curState = null;
+			CStateBase curState = null;
 			mStateDict.TryGetValue(mNextStateName, out curState);
 			mCurrentStateName = mNextStateName;
 			mNextStateName = null;
@@ -316,10 +316,10 @@ using ClientProto;
 		/// 注销状态 并 维护字典
 		/// </summary>
 		/// <param name="stateName">目标状态名称</param>
-		private static ml UnregisterState(string stateName)
+		private static CStateBase UnregisterState(string stateName)
 		{
 			if (stateName == null) return null;
-			ml strategy;
+			CStateBase strategy;
 			if (!mStateDict.TryGetValue(stateName, out strategy))
 			{
 				return null;
@@ -334,7 +334,7 @@ using ClientProto;
 		/// 出栈出栈
 		/// </summary>
 		/// <returns>被弹出堆栈的State 对象.</returns>
-		private static ml PopTopState()
+		private static CStateBase PopTopState()
 		{
 			if (mStateStack.Count == 0)
 			{
@@ -353,7 +353,7 @@ using ClientProto;
 		/// 当前状态压入堆栈
 		/// </summary>
 		/// <param name="state">被压入堆栈的State.</param>
-		private static void PushStateOnStack(ml state)
+		private static void PushStateOnStack(CStateBase state)
 		{
 			if (state == null) return;
 
@@ -374,7 +374,7 @@ using ClientProto;
 		/// </summary>
 		/// <param name="stateName">状态名称</param>
 		/// <param name="state">目标状态对象</param>
-		static void RegisterState(string stateName, ml state)
+		static void RegisterState(string stateName, CStateBase state)
 		{
 			if (stateName == null || state == null)
 			{
@@ -391,7 +391,7 @@ using ClientProto;
 		/// 获取当前状态
 		/// </summary>
 		/// <returns></returns>
-		private static ml GetCurrentState()
+		private static CStateBase GetCurrentState()
 		{
 			if (mStateStack.Count <= 0)
 			{
@@ -426,7 +426,7 @@ using ClientProto;
 						mn.PopUpSettingPanel(mn.KEY_UPDATE_RESOURCE_HINT);
 	
 						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
-						message = message.Replace("{GAMENAME}", mr.GetQuabeVikGameName(gameName));
+						message = message.Replace("{GAMENAME}", SharedKeys.GetQuabeVikGameName(gameName));
 						message = message.Replace("{HC}", "\n");
 						
 						if (mCurrentStateName == "CStateLogin")
@@ -450,7 +450,7 @@ using ClientProto;
 		/// 当前状态压入堆栈
 		/// </summary>
 		/// <param name="state">被压入堆栈的State.</param>
-		private static void PushState(ml state)
+		private static void PushState(CStateBase state)
 		{
 			if (state == null)
 			{
@@ -468,10 +468,10 @@ using ClientProto;
 		/// 注销状态 并 维护字典
 		/// </summary>
 		/// <param name="stateName">目标状态名称</param>
-		private static ml RemoveState(string stateName)
+		private static CStateBase RemoveState(string stateName)
 		{
 			if (stateName == null) return null;
-			ml state;
+			CStateBase state;
 			if (!mStateDict.TryGetValue(stateName, out state))
 			{
 				return null;

@@ -20,7 +20,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 	}
 
 	[SerializeField]
-	private mr.a m_EnGameName;
+	private SharedKeys.GameName m_EnGameName;
 
 	[SerializeField]
 	private GameObject m_DownloadUIRootGo;
@@ -118,24 +118,24 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 		// A Forever value means the item id is taken from the GameObject name. int.TryParse writes
 		// 0 into result when the name is not an integer, so the 1019 preset survives only a
 		// successful parse.
-		if (m_EnGameName == mr.a.Forever)
+		if (m_EnGameName == SharedKeys.GameName.Forever)
 		{
 			int result = 1019;
 			int.TryParse(base.gameObject.name, out result);
 			// Only ids above the current enum value and below 1019 are accepted; anything else,
 			// such as a name of "1019", becomes End.
-			if (m_EnGameName < (mr.a)result && result < 1019)
+			if (m_EnGameName < (SharedKeys.GameName)result && result < 1019)
 			{
-				m_EnGameName = (mr.a)result;
+				m_EnGameName = (SharedKeys.GameName)result;
 			}
 			else
 			{
-				m_EnGameName = mr.a.End;
+				m_EnGameName = SharedKeys.GameName.End;
 			}
 		}
 		// End is treated as a setup error: it is logged and the item is left showing the
 		// NeedDownload panels.
-		if (m_EnGameName == mr.a.End)
+		if (m_EnGameName == SharedKeys.GameName.End)
 		{
 			if (m_DownloadUIRootGo != null)
 			{
@@ -270,20 +270,20 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 	internal void Setup()
 	{
 		_enCurItemStatus = UIDoItemDownScp.ItemStatus.NeedDownload;
-		if (m_EnGameName == mr.a.Forever)
+		if (m_EnGameName == SharedKeys.GameName.Forever)
 		{
 			int result = 1019;
 			int.TryParse(base.gameObject.name, out result);
-			if (m_EnGameName < (mr.a)result && result < 1019)
+			if (m_EnGameName < (SharedKeys.GameName)result && result < 1019)
 			{
-				m_EnGameName = (mr.a)result;
+				m_EnGameName = (SharedKeys.GameName)result;
 			}
 			else
 			{
-				m_EnGameName = mr.a.End;
+				m_EnGameName = SharedKeys.GameName.End;
 			}
 		}
-		if (m_EnGameName == mr.a.End)
+		if (m_EnGameName == SharedKeys.GameName.End)
 		{
 			if (m_DownloadUIRootGo != null)
 			{

@@ -146,7 +146,7 @@ public class UIGame10Root : MonoBehaviour
     //ESC键切换站起与返回
     bool btnState;
     //桌面游戏状态
-    gs gameState;
+    BandarGameState gameState;
     //提示倒计时计时
     float timeCD;
     //是否开始刷新
@@ -289,7 +289,7 @@ public class UIGame10Root : MonoBehaviour
     void onBtnRules()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
-        mn.baw(mn.uf, mr.xg);
+        mn.baw(mn.uf, SharedKeys.xg);
     }
 
     // 历史记录
@@ -356,7 +356,7 @@ public class UIGame10Root : MonoBehaviour
     {
         AllStakes.text = " ";
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_BG), true);
-        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderADuQ);
+        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_BanderADuQ);
 
         // 全局事件监听
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnNetReconnection);
@@ -605,7 +605,7 @@ public class UIGame10Root : MonoBehaviour
         else
         {
             // 游戏可以下注
-            gameState = gs.enGameState_bet;
+            gameState = BandarGameState.enGameState_bet;
             UnityEngine.Debug.Log("游戏开始++++++++++++++玩家下注");
             UnityEngine.Debug.Log("当前Bander的座位号为" + body.button);
             UnityEngine.Debug.Log("当前的座位有" + body.playerIdList.Length);
@@ -694,7 +694,7 @@ public class UIGame10Root : MonoBehaviour
                 // amount passed is the wallet outside the table, allPacketJetton - totalJetton.
                 if (body.chairBetSure[j].totalJetton - body.chairBetSure[j].bet < minCoin)
                 {
-                    GameObject obj = mn.baw(mn.ui, mr.xg);
+                    GameObject obj = mn.baw(mn.ui, SharedKeys.xg);
                     if (obj != null)
                     {
                         UIBandarTip adtip = obj.GetComponent<UIBandarTip>();
@@ -709,7 +709,7 @@ public class UIGame10Root : MonoBehaviour
                 RenteZo<LoginManager>.GetInstance().bxk(body.chairBetSure[j].allPacketJetton);
             }
         }
-        AllStakes.text = mp.bds(museNum).ToString();
+        AllStakes.text = MoneyFormat.bds(museNum).ToString();
         // Cleared here so that bets from the next round are tracked from empty.
         betPeople.Clear();
     }
@@ -915,7 +915,7 @@ public class UIGame10Root : MonoBehaviour
                 }
             }
         }
-        AllStakes.text = mp.bds(playerNum * MaxBet).ToString();
+        AllStakes.text = MoneyFormat.bds(playerNum * MaxBet).ToString();
     }
     #endregion
 
@@ -1098,7 +1098,7 @@ public class UIGame10Root : MonoBehaviour
         UnityEngine.Debug.Log("当前座位上的人数为" + tablePeople.Count);
         Compart();
         //设置玩家所拥有的筹码
-        myStakes.text = mp.bds(mysInfo.coin);
+        myStakes.text = MoneyFormat.bds(mysInfo.coin);
         // 判断自己是否坐下
         if (BtnAutoDisable())
         {
@@ -1192,10 +1192,10 @@ public class UIGame10Root : MonoBehaviour
         }
         roomNum.text = "<color=#FFDE00>" + ConvertRoomType((RoomType)room.roomtype) + "</color>    " + room.roomId;
         roomNum_v.text = "<color=#FFDE00>" + ConvertRoomType((RoomType)room.roomtype) + "</color>    " + room.roomId;
-        minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
-        minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
+        minStakes.text = MoneyFormat.bds(fixRoomTexasInfo.minGold);
+        minStakes_v.text = MoneyFormat.bds(fixRoomTexasInfo.minGold);
         minCoin = fixRoomTexasInfo.minGold;
-        maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
+        maxStakes.text = MoneyFormat.bds(fixRoomTexasInfo.maxGold);
         maxCoin = fixRoomTexasInfo.maxGold;
         banderBuy = fixRoomTexasInfo.minGold;
         pGameNum.text = ":" + fixRoomTexasInfo.gameStatus.gameUniqueId;
@@ -1479,7 +1479,7 @@ public class UIGame10Root : MonoBehaviour
                     UnityEngine.Debug.Log("当前我钱包的钱为" + list[member.chair].allPacketJetton);
                     // The displayed wallet is the whole purse minus the chips brought to the
                     // table. With allPacketJetton 1000 and jetton 300, it shows 700.
-                    myStakes.text = mp.bds(list[member.chair].allPacketJetton - member.jetton);
+                    myStakes.text = MoneyFormat.bds(list[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     //更新玩家金额
                     RenteZo<LoginManager>.GetInstance().bxk(list[member.chair].allPacketJetton);
@@ -1566,7 +1566,7 @@ public class UIGame10Root : MonoBehaviour
             curTableS[myChair].OnlySetTableCoin(body.addToJetton - body.bet);
             UnityEngine.Debug.Log("当前我接收的筹码为" + body.addToJetton + "添加前我所有的筹码" + body.allPacketJetton + "当前我的押注为" + body.bet);
             int allNumber = body.allPacketJetton - body.addToJetton;
-            myStakes.text = mp.bds(allNumber);
+            myStakes.text = MoneyFormat.bds(allNumber);
             RenteZo<LoginManager>.GetInstance().bxk(allNumber);
         }
         // 临界值提示
@@ -1627,7 +1627,7 @@ public class UIGame10Root : MonoBehaviour
             myChair = -1;
             UnityEngine.Debug.Log("当前我的钱为" + mysInfo.coin);
             UnityEngine.Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = mp.bds(mysInfo.coin);
+            myStakes.text = MoneyFormat.bds(mysInfo.coin);
             BtnActive(false);
             mn.bas(mn.uh);
             isSite = false;
@@ -1704,7 +1704,7 @@ public class UIGame10Root : MonoBehaviour
 
             // The wallet shown excludes the chips just brought to the table. With coin 1000 and
             // jetton 300, it shows 700.
-            myStakes.text = mp.bds(mysInfo.coin - tableMoney);
+            myStakes.text = MoneyFormat.bds(mysInfo.coin - tableMoney);
             UnityEngine.Debug.Log("我坐下了++++++++++++++++++++");
             BtnActive(true);
             isSite = true;

@@ -74,7 +74,7 @@ public class UIGame11Root : MonoBehaviour
     private int curMaxTable;
     private bool tipsCD = false;
     private bool btnState = false;
-    private gs gameState;
+    private BandarGameState gameState;
     private List<int> twoCard = new List<int>();
     private static UIGame11Root _instance;
     private float timeCD;
@@ -232,7 +232,7 @@ public class UIGame11Root : MonoBehaviour
     /// </summary>
     private void SubscribeGameStatus(SAKONGProto.SC_SUBS_GAME_STATUS status, bool shengyushijian)
     {
-        gt[] allHistory = status.shortHistory;
+        BandarWinShort[] allHistory = status.shortHistory;
         SetHistory(allHistory);
         SAKONGProto.ChairStatus[] playerLocation = status.chairStatusList;
         SAKONGProto.CmpPlayer[] cmpResult = status.lastResult.AllPlayerCmpRes;
@@ -501,7 +501,7 @@ public class UIGame11Root : MonoBehaviour
     private void ClickRule()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
-        mn.baw(mn.um, mr.xg);
+        mn.baw(mn.um, SharedKeys.xg);
     }
 
 
@@ -627,11 +627,11 @@ public class UIGame11Root : MonoBehaviour
 
             roomNum.text = "<color=#FFDE00>" + ChangeToType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + ChangeToType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = mp.bds(fixRoomSakongInfo.minGold);
-            minStakes_v.text = mp.bds(fixRoomSakongInfo.minGold);
+            minStakes.text = MoneyFormat.bds(fixRoomSakongInfo.minGold);
+            minStakes_v.text = MoneyFormat.bds(fixRoomSakongInfo.minGold);
             minCoin = (int)fixRoomSakongInfo.minGold;
-            maxStakes.text = mp.bds(fixRoomSakongInfo.maxGold);
-            maxStakes_v.text = mp.bds(fixRoomSakongInfo.maxGold);
+            maxStakes.text = MoneyFormat.bds(fixRoomSakongInfo.maxGold);
+            maxStakes_v.text = MoneyFormat.bds(fixRoomSakongInfo.maxGold);
             maxCoin = (int)fixRoomSakongInfo.maxGold;
             banderBuy = fixRoomSakongInfo.bandarBuyIn;
             pGameNum.text = ":" + fixRoomSakongInfo.gameStatus.gameUniqueId;
@@ -693,7 +693,7 @@ public class UIGame11Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         ShowTableNumber();
-        myStakes.text = mp.bds(mainPlayer.coin);
+        myStakes.text = MoneyFormat.bds(mainPlayer.coin);
         // Watchers get disabled stand and repeat buttons and free-seat sit buttons. Seated players
         // get the opposite.
         if (CheckIsClickBtn())
@@ -738,7 +738,7 @@ public class UIGame11Root : MonoBehaviour
                     Debug.Log("当前我的筹码为" + roomMember.jetton);
                     Debug.Log("当前我钱包的钱为" + ChairInfo[roomMember.chair].allPacketJetton);
                     // The wallet text shows the total wallet minus the chips already on the table.
-                    myStakes.text = mp.bds(ChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
+                    myStakes.text = MoneyFormat.bds(ChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
                     tableMoney = roomMember.jetton;
                     RenteZo<LoginManager>.GetInstance().bxk(ChairInfo[roomMember.chair].allPacketJetton);
 
@@ -976,7 +976,7 @@ public class UIGame11Root : MonoBehaviour
         }
         else
         {
-            gameState = gs.enGameState_bet;
+            gameState = BandarGameState.enGameState_bet;
 
             Debug.Log("游戏开始++++++++++++++玩家下注");
             Debug.Log("当前Bander的座位号为" + gameStart.button);
@@ -1105,7 +1105,7 @@ public class UIGame11Root : MonoBehaviour
                 // top-up window opens. It is passed the wallet amount not yet on the table.
                 if (betsure[i].totalJetton - betsure[i].bet < minCoin)
                 {
-                    GameObject go = mn.baw(mn.up, mr.xg);
+                    GameObject go = mn.baw(mn.up, SharedKeys.xg);
                     if (go != null)
                     {
                         UIBandarTip bandSKTip = go.GetComponent<UIBandarTip>();
@@ -1235,7 +1235,7 @@ public class UIGame11Root : MonoBehaviour
             // The wallet shown is the total minus what is now on the table. For example, 5000 in
             // total with 1200 on the table shows 3800.
             long value = addChips.allPacketJetton - addChips.addToJetton;
-            myStakes.text = mp.bds(value);
+            myStakes.text = MoneyFormat.bds(value);
             RenteZo<LoginManager>.GetInstance().bxk(value);
         }
 
@@ -1297,7 +1297,7 @@ public class UIGame11Root : MonoBehaviour
     {
         
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_BG), true);
-        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderSK);
+        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_BanderSK);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, LoginEventHandle);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Subscribe);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, ResultOK);
@@ -1500,7 +1500,7 @@ public class UIGame11Root : MonoBehaviour
     /// 历史记录
     /// </summary>
     /// <param name="lg"></param>
-    private void SetHistory(gt[] lg)
+    private void SetHistory(BandarWinShort[] lg)
     {
         int number = 0;
         // At most nine history entries are drawn, and slots beyond the count keep whatever they
@@ -1519,19 +1519,19 @@ public class UIGame11Root : MonoBehaviour
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);
             switch (lg[i])
             {
-                case gt.enWinShort_bandarWin:
+                case BandarWinShort.enWinShort_bandarWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     break;
-                case gt.enWinShort_bandarPlayerWin:
+                case BandarWinShort.enWinShort_bandarPlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     break;
-                case gt.enWinShort_PlayerWin:
+                case BandarWinShort.enWinShort_PlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     break;
-                case gt.enWinShort_notPlay:
+                case BandarWinShort.enWinShort_notPlay:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     break;
@@ -1710,7 +1710,7 @@ public class UIGame11Root : MonoBehaviour
         yield return new WaitForSeconds(1f);
         // The buttons appear only if betting is still open after the delay, so a stop-bet arriving
         // first suppresses them.
-        if (gameState == gs.enGameState_bet)
+        if (gameState == BandarGameState.enGameState_bet)
         {
             curTableS[bid].CyclesStakesChip(minCoin, maxCoin, coin, index);
         }
@@ -1941,7 +1941,7 @@ public class UIGame11Root : MonoBehaviour
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[chairNum].SetGreyMask(!isPlay);
             curTableS[chairNum].ShowWaitGreyMask(!isPlay);
-            myStakes.text = mp.bds(mainPlayer.coin - tableMoney);
+            myStakes.text = MoneyFormat.bds(mainPlayer.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             SetSameGameBtnOnOff(true);
             isSite = true;
@@ -1950,7 +1950,7 @@ public class UIGame11Root : MonoBehaviour
             // after the usual delay.
             if (isPlay)
             {
-                gameState = gs.enGameState_bet;
+                gameState = BandarGameState.enGameState_bet;
                 StartCoroutine(YanChi(chairNum, member.jetton));
             }
         }
@@ -2001,7 +2001,7 @@ public class UIGame11Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + mainPlayer.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = mp.bds(mainPlayer.coin);
+            myStakes.text = MoneyFormat.bds(mainPlayer.coin);
 
             SetSameGameBtnOnOff(false);
             mn.bas(mn.uo);

@@ -41,7 +41,7 @@ public class UIGame14Root : MonoBehaviour
 	[SerializeField]
 	private UIBig2GameMoveItem mMoveItem;
 
-	private ni mLastType;
+	private Big2HandType mLastType;
 
 	private List<int> mLastCards = new List<int>();
 
@@ -89,7 +89,7 @@ public class UIGame14Root : MonoBehaviour
 			cardManager = GetComponentInChildren<CardDataManager>();
 		}
 		mPlayButton.onClick.AddListener(OnPlay);
-		mPassButton.onClick.AddListener(() => SendCards(new int[0], ni.zero));
+		mPassButton.onClick.AddListener(() => SendCards(new int[0], Big2HandType.zero));
 		if (cardManager != null) cardManager.JoinGroupSlots();
 		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, OnChat);
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSeatChanged);
@@ -141,7 +141,7 @@ public class UIGame14Root : MonoBehaviour
 		{
 			Big2Proto.SC_SUBS_NOTICE_TURN turn = JsonUtility.FromJson<Big2Proto.SC_SUBS_NOTICE_TURN>(evt.json);
 			mLogicSeq = turn.logicSeq;
-			mLastType = (ni)turn.lastType;
+			mLastType = (Big2HandType)turn.lastType;
 			mLastCards = new List<int>(turn.lastCards ?? new int[0]);
 			mMustCard = turn.mustCard > 0 ? cardManager.Server2LocalValue(turn.mustCard) : 0;
 			bool mine = IsSelf(GetMember(turn.iCharId));
@@ -171,7 +171,7 @@ public class UIGame14Root : MonoBehaviour
 			string cards = string.Empty;
 			foreach (int card in play.cardList)
 			{
-				cards += nx.GetCardLabelTextByIdx(card) + SuitName[card / 16] + " ";
+				cards += CardImage.GetCardLabelTextByIdx(card) + SuitName[card / 16] + " ";
 			}
 			AddMove((member == null ? "0" : member.icon) + "/" + (member == null ? "house" : member.name) + ": " + (play.cardList.Length > 0 ? cards + "(" + play.leftCount + ")" : "pass"));
 		}
@@ -182,7 +182,7 @@ public class UIGame14Root : MonoBehaviour
 			mPlayBar.SetActive(false);
 			foreach (Big2Proto.hisMemberInfo seat in result.memList)
 			{
-				AddMove("*/" + seat.name + " " + (seat.winJetton > 0 ? "+" : string.Empty) + mp.bds(seat.winJetton) + "  " + mp.bds(seat.totalJetton));
+				AddMove("*/" + seat.name + " " + (seat.winJetton > 0 ? "+" : string.Empty) + MoneyFormat.bds(seat.winJetton) + "  " + MoneyFormat.bds(seat.totalJetton));
 			}
 		}
 	}
@@ -209,7 +209,7 @@ public class UIGame14Root : MonoBehaviour
 		SendCards(codes, cardManager.handCType);
 	}
 
-	private void SendCards(int[] cards, ni type)
+	private void SendCards(int[] cards, Big2HandType type)
 	{
 		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "14", Big2Proto.SubCmd.SEND_CARD, JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_CARD { cardList = cards, cardType = (int)type }));
 	}

@@ -104,9 +104,9 @@ public class UIGame25Root : MonoBehaviour
 
 	private void ShowTexts()
 	{
-		m_CoinText.text = mp.bds(_coins);
-		m_BetText.text = mp.bds(_bet);
-		m_WinText.text = mp.bds(_lastWin);
+		m_CoinText.text = MoneyFormat.bds(_coins);
+		m_BetText.text = MoneyFormat.bds(_bet);
+		m_WinText.text = MoneyFormat.bds(_lastWin);
 	}
 
 	/// <summary>The paytable: each gem's odds.</summary>

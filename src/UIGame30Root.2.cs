@@ -90,7 +90,7 @@ public partial class UIGame30Root : MonoBehaviour
 				{
 					if (isMoney)
 					{
-						display = mp.bds(countNum);
+						display = MoneyFormat.bds(countNum);
 					}
 					else
 					{
@@ -396,7 +396,7 @@ public partial class UIGame30Root : MonoBehaviour
 		}
 		else if (isMoney)
 		{
-			display = mp.bds(num);
+			display = MoneyFormat.bds(num);
 		}
 		else
 		{
@@ -514,9 +514,9 @@ public partial class UIGame30Root : MonoBehaviour
 		    isAnimScend = false;
 		    saveBtn.gameObject.SetActive(false);
 		    saveBtnS.gameObject.SetActive(false) ;
-		    textMoney.text = mp.bds(myMoney);
+		    textMoney.text = MoneyFormat.bds(myMoney);
 		    cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-		    textMoneyS.text = mp.bds(myMoney);
+		    textMoneyS.text = MoneyFormat.bds(myMoney);
 		    cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
 		}
 
@@ -593,7 +593,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 	void OpenHelpPage()
 	{
-		mn.baw(mn.vy, mr.xk);
+		mn.baw(mn.vy, SharedKeys.xk);
 	}
 
 	public void SetGambleEndMoney(long money)
@@ -606,8 +606,8 @@ public partial class UIGame30Root : MonoBehaviour
 
 		myMoney = money;
 		Debug.Log("gamble结束 我的钱为" + money);
-		textMoney.text = mp.bds(myMoney);
-		textMoneyS.text = mp.bds(myMoney);
+		textMoney.text = MoneyFormat.bds(myMoney);
+		textMoneyS.text = MoneyFormat.bds(myMoney);
 	}
 
 	void showHoldButtonS(bool isShow)

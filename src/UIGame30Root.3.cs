@@ -555,7 +555,7 @@ public partial class UIGame30Root : MonoBehaviour
             headImg.sprite = mn.baz(int.Parse(myPlayer.icon));
         }
 
-        textMoney.text = mp.bds(myMoney);
+        textMoney.text = MoneyFormat.bds(myMoney);
         
         animMask.SetActive(false);
         animMaskS.SetActive(false);

@@ -49,8 +49,8 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void SetMoney()
     {
-        textMoney.text = mp.bds(myMoney);
-        textMoneyS.text = mp.bds(myMoney);
+        textMoney.text = MoneyFormat.bds(myMoney);
+        textMoneyS.text = MoneyFormat.bds(myMoney);
     }
 
     /// <summary>Binds the odds buttons of both layouts and shows the GM panel's card faces.</summary>
@@ -279,7 +279,7 @@ public partial class UIGame30Root : MonoBehaviour
         yield return new WaitForSeconds(0.6f);
         winCardType.SetActive(isWin);
         ShowWinEffect(isWin);
-        textMoney.text = mp.bds(myMoney);
+        textMoney.text = MoneyFormat.bds(myMoney);
         OpenSchemeBtnEffec();
     }
 
@@ -287,7 +287,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         yield return new WaitForSeconds(0.6f);
         winCardTypeS.SetActive(isWin);
-        textMoneyS.text = mp.bds(myMoney);
+        textMoneyS.text = MoneyFormat.bds(myMoney);
     }
 
     private IEnumerator ShowCardTypeTween(JokerPokerProto.SC_SUBS_HOLD_CARD message)

@@ -94,7 +94,7 @@ public partial class UIGame30Root : MonoBehaviour
   private void OnGambleSelectStart(JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START msg)
   {
     Debug.Log("接收Gamble开始+++++++++++++");
-    mGamble = mn.baw(mn.vv, mr.xk);
+    mGamble = mn.baw(mn.vv, SharedKeys.xk);
     if (mGamble != null)
     {
       UIGame30Gamble gamble = mGamble.GetComponent<UIGame30Gamble>();
@@ -103,11 +103,11 @@ public partial class UIGame30Root : MonoBehaviour
       btnGmableS.gameObject.SetActive(false);
       saveBtn.gameObject.SetActive(false);
       saveBtnS.gameObject.SetActive(false);
-      textMoney.text = mp.bds(myMoney);
+      textMoney.text = MoneyFormat.bds(myMoney);
       // OnGambleSelectStart reads cardWinType - 1, so it expects a winning hand to be set. A value
       // of 0 would index -1.
       cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = 0.ToString();
-      textMoneyS.text = mp.bds(myMoney);
+      textMoneyS.text = MoneyFormat.bds(myMoney);
       cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = 0.ToString();
       animMask.SetActive(false);
       animMaskS.SetActive(false);
@@ -433,8 +433,8 @@ public partial class UIGame30Root : MonoBehaviour
     }
       myMoney = money;
       Debug.Log("gamble结束 我的钱为" + money);
-      textMoney.text = mp.bds(myMoney);
-      textMoneyS.text = mp.bds(myMoney);
+      textMoney.text = MoneyFormat.bds(myMoney);
+      textMoneyS.text = MoneyFormat.bds(myMoney);
   }
   private void OnLeave(JokerPokerProto.SC_SUBS_LEAVE msg)
   {
@@ -627,7 +627,7 @@ public partial class UIGame30Root : MonoBehaviour
   }
   private void OnGameMessage(int eventId, object data)
   {
-    fh message = (fh)data;
+    JokerPokerGameMessage message = (JokerPokerGameMessage)data;
     bool outdated = false;
     // First pass only checks logicSeq for the messages that carry one. Codes 14 and 15 skip the
     // check, and any code not listed is never treated as outdated.

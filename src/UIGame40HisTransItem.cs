@@ -31,8 +31,8 @@ public class UIGame40HisTransItem : MonoBehaviour
         txtDate.text = move.date;
         txtRef.text = move.strRef;
         txtTitle.text = WriteAllCoinData.GetTurnNumPeriod(move.countryType) + " " + WriteAllCoinData.GetNamePeriod(move.roomType) + "-" + move.periode;
-        txtBet.text = mp.bds(bet);
-        txtWin.text = mp.bds(win);
-        txtBalance.text = mp.bds(move.balance);
+        txtBet.text = MoneyFormat.bds(bet);
+        txtWin.text = MoneyFormat.bds(win);
+        txtBalance.text = MoneyFormat.bds(move.balance);
     }
 }

@@ -145,7 +145,7 @@ public class UIGame4PlayerChip : MonoBehaviour
         {
             mValueText.gameObject.SetActive(true);
         }
-        mValueText.text = mp.bds(count);
+        mValueText.text = MoneyFormat.bds(count);
 
         gameObject.SetActive(true);
 

@@ -239,7 +239,7 @@ public partial class UIGame6Root : MonoBehaviour
     void ClickExitButton()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CLICK));
-        RenteZo<GameManager>.GetInstance().bfo(enFunc.enFunc_SevenPage);
+        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_SevenPage);
         RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
 
         string content = RenteZo<LocManager>.GetInstance().GetText(LocTextKey.KEY_ESCAPE_TABLE);
@@ -253,7 +253,7 @@ public partial class UIGame6Root : MonoBehaviour
         mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
         if (type == enMessageBoxResult.enMessageBoxResult_OK)
         {
-            RenteZo<GameManager>.GetInstance().bfo(enFunc.enFunc_SevenPage);
+            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_SevenPage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
 
             mn.bax(mn.sn, false);

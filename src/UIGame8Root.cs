@@ -151,7 +151,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
     private bool btnState;
     private bool isShu;
-    private gs gameState;
+    private BandarGameState gameState;
     private static UIGame8Root _instance;
 
     private void Awake() {
@@ -318,7 +318,7 @@ public partial class UIGame8Root : MonoBehaviour {
         m_LiveStream.MyStart();
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_BG), true);
 
-        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderDaDu);
+        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_BanderDaDu);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnBetMessage);//下注协议
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);  //接收游戏状态
 
@@ -393,7 +393,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
     }
 
-    private void ShowShortHistory(gt[] records) {
+    private void ShowShortHistory(BandarWinShort[] records) {
         int count = 0;
         if (records.Length >= 9) {
             count = 9;
@@ -404,19 +404,19 @@ public partial class UIGame8Root : MonoBehaviour {
             contentHis.transform.GetChild(i).gameObject.SetActive(true);
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);
             switch (records[i]) {
-                case gt.enWinShort_bandarWin:
+                case BandarWinShort.enWinShort_bandarWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     break;
-                case gt.enWinShort_bandarPlayerWin:
+                case BandarWinShort.enWinShort_bandarPlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     break;
-                case gt.enWinShort_PlayerWin:
+                case BandarWinShort.enWinShort_PlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     break;
-                case gt.enWinShort_notPlay:
+                case BandarWinShort.enWinShort_notPlay:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     break;
@@ -528,7 +528,7 @@ public partial class UIGame8Root : MonoBehaviour {
             betCount = 0
         });
 
-        mn.baw(mn.sm, mr.xg);
+        mn.baw(mn.sm, SharedKeys.xg);
 
         mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 3, json);
 
@@ -590,7 +590,7 @@ public partial class UIGame8Root : MonoBehaviour {
             myChair = -1;
             Debug.Log("当前我的钱为" + account.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = mp.bds(account.coin);
+            myStakes.text = MoneyFormat.bds(account.coin);
 
             SetSeatButtonsEnabled(false);
             mn.bas(mn.ts);
@@ -844,7 +844,7 @@ public partial class UIGame8Root : MonoBehaviour {
                 #region  弹出界面让用户拿出更多的钱
                 //如果当前最小下注的钱不够
                 if ((bets[i].totalJetton - bets[i].bet) < minCoin) {
-                    GameObject tipObj = mn.baw(mn.tt, mr.xg);
+                    GameObject tipObj = mn.baw(mn.tt, SharedKeys.xg);
 
                     if (tipObj != null) {
                         UIBandarTip bandarTip = tipObj.GetComponent<UIBandarTip>();
@@ -907,7 +907,7 @@ public partial class UIGame8Root : MonoBehaviour {
                 curTableS[i].SetBanderActive(false);
             }
         } else {
-            gameState = gs.enGameState_bet;
+            gameState = BandarGameState.enGameState_bet;
             Debug.Log("游戏开始++++++++++++++玩家下注");
             Debug.Log("当前Bander的座位号为" + start.button);
             PlayBandarAnimation(start.button);
@@ -947,7 +947,7 @@ public partial class UIGame8Root : MonoBehaviour {
     #region 消息池
     private void OnGameMessage(int eventId, object data) {
         Debug.Log(data.ToString());
-        fa message = (fa)data;
+        DaduGameMessage message = (DaduGameMessage)data;
         bool isStale = false;
         Debug.Log("显示当前的CMD" + message.nc);
         // The first switch only checks staleness, and the second dispatches, so a stale message is
@@ -1069,7 +1069,7 @@ public partial class UIGame8Root : MonoBehaviour {
             betCount = 0
         });
 
-        mn.baw(mn.sm, mr.xg);
+        mn.baw(mn.sm, SharedKeys.xg);
         // Sub-command 4 is the lobby request, 5 is stand-up, 3 is auto-rebet and 13 is dice pause;
         // each sends the bet message with a zero count as its body.
         mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 4, json);
@@ -1082,7 +1082,7 @@ public partial class UIGame8Root : MonoBehaviour {
             betCount = 0
         });
 
-        mn.baw(mn.sm, mr.xg);
+        mn.baw(mn.sm, SharedKeys.xg);
 
         mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 5, json);
     }
@@ -1145,7 +1145,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
     private void ShowGameStatus(DaduProto.SC_SUBS_GAME_STATUS status, bool countDownStarted) {
 
-        gt[] records = status.shortHistory;
+        BandarWinShort[] records = status.shortHistory;
         ShowShortHistory(records);
 
         DaduProto.ChairStatus[] chairs = status.chairStatusList;
@@ -1448,7 +1448,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
     private void OnRulesClick() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
-        mn.baw(mn.tq, mr.xg);
+        mn.baw(mn.tq, SharedKeys.xg);
     }
 
     /// <summary>
@@ -1513,7 +1513,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
             long pocket = chips.allPacketJetton - chips.addToJetton;
 
-            this.myStakes.text = mp.bds(pocket);
+            this.myStakes.text = MoneyFormat.bds(pocket);
             RenteZo<LoginManager>.GetInstance().bxk(pocket);
         }
         // The loading page is closed whether or not the message was for this client.
@@ -1574,11 +1574,11 @@ public partial class UIGame8Root : MonoBehaviour {
 
             tableNum.text = "<color=#FFDE00>" + GetRoomTypeName((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             tableNum_v.text = "<color=#FFDE00>" + GetRoomTypeName((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = mp.bds(texasInfo.minGold);
-            minStakes_v.text = mp.bds(texasInfo.minGold);
+            minStakes.text = MoneyFormat.bds(texasInfo.minGold);
+            minStakes_v.text = MoneyFormat.bds(texasInfo.minGold);
             minCoin = texasInfo.minGold;
-            maxStakes.text = mp.bds(texasInfo.maxGold);
-            maxStakes_v.text = mp.bds(texasInfo.maxGold);
+            maxStakes.text = MoneyFormat.bds(texasInfo.maxGold);
+            maxStakes_v.text = MoneyFormat.bds(texasInfo.maxGold);
             maxCoin = texasInfo.maxGold;
             banderBuy = texasInfo.bandarBuyIn;
             timePg.SetActive(false);//倒计时显示
@@ -1768,7 +1768,7 @@ public partial class UIGame8Root : MonoBehaviour {
             myChair = seat;
 
             // The pocket shown is total coin minus the chips taken to the table.
-            myStakes.text = mp.bds(account.coin - tableMoney);
+            myStakes.text = MoneyFormat.bds(account.coin - tableMoney);
 
             Debug.Log("我坐下了++++++++++++++++++++");
             isPlay = sitMsg.body.isPlaying;
@@ -1781,7 +1781,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
             if (isPlay) {
 
-                gameState = gs.enGameState_bet;
+                gameState = BandarGameState.enGameState_bet;
                 StartCoroutine(ShowBetPanelDelayed(sitMsg.chairId, member.jetton));
 
             }
@@ -1954,7 +1954,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
         UpdateWaitTips();
 
-        myStakes.text = mp.bds(account.coin);
+        myStakes.text = MoneyFormat.bds(account.coin);
 
         if (RefreshMySeatState()) {
             standUp.GetComponent<Image>().sprite = btnDelay[0];
@@ -2009,7 +2009,7 @@ public partial class UIGame8Root : MonoBehaviour {
                     Debug.Log("当前我钱包的钱为" + chairs[member.chair].allPacketJetton);
                     // Shown pocket is wallet minus chips on the table; for example, 5000 with 1200
                     // on the table shows 3800.
-                    myStakes.text = mp.bds(chairs[member.chair].allPacketJetton - member.jetton);
+                    myStakes.text = MoneyFormat.bds(chairs[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     RenteZo<LoginManager>.GetInstance().bxk(chairs[member.chair].allPacketJetton);
 
@@ -2086,7 +2086,7 @@ public partial class UIGame8Root : MonoBehaviour {
     /// </summary>
     private IEnumerator ShowBetPanelDelayed(int seat, long jetton) {
         yield return new WaitForSeconds(1f);
-        if (gameState == gs.enGameState_bet) {
+        if (gameState == BandarGameState.enGameState_bet) {
             // The current countdown value is passed, so the panel's timer starts from what remains
             // at the moment it opens.
             curTableS[seat].SetDeskBtnForStake(minCoin, maxCoin, jetton, this.index);

@@ -114,7 +114,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     private bool roomPlya; //是否正在打牌
     private bool tipsCD;//显示筹码倒计时
     private bool btnState;//当前按钮状态
-    private gs gameState; //当前游戏状态
+    private BandarGameState gameState; //当前游戏状态
     private static UIGame9Root _instance;
 
     private enum enHandleType//这次操作类型.
@@ -218,7 +218,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         //播放背景声音
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_BG), true);
-        RenteZo<GameManager>.GetInstance().bfo(mw.enFunc_BanderQ);
+        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_BanderQ);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, EventHandleEnterRoomEvent);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGM_EVTID_BROADCASTGAMEPLAYSTATUS);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, this.EventHandleUpdateSitdownEvent);
@@ -486,8 +486,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     Debug.Log("当前我钱包的钱为" + chairStatus[m.chair].allPacketJetton);
                     // Wallet shown = whole purse minus chips on the table. For example 1000 in
                     // total with 300 brought in shows 700.
-                    myStakes.text = mp.bds(chairStatus[m.chair].allPacketJetton - m.jetton);
-                    myStakes_v.text = mp.bds(chairStatus[m.chair].allPacketJetton - m.jetton);
+                    myStakes.text = MoneyFormat.bds(chairStatus[m.chair].allPacketJetton - m.jetton);
+                    myStakes_v.text = MoneyFormat.bds(chairStatus[m.chair].allPacketJetton - m.jetton);
                     tableMoney = m.jetton;
                     RenteZo<LoginManager>.GetInstance().bxk(chairStatus[m.chair].allPacketJetton);
                     sameGameBet = chairStatus[m.chair].willSameGame;//是否勾选相同下注
@@ -562,8 +562,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             myChair = -1; //站起来时出当前座位改为-1
             Debug.Log("当前我的钱为" + userinfo.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = mp.bds(userinfo.coin);
-            myStakes_v.text = mp.bds(userinfo.coin);
+            myStakes.text = MoneyFormat.bds(userinfo.coin);
+            myStakes_v.text = MoneyFormat.bds(userinfo.coin);
             transformSameGameBtn(false);
             mn.bas(mn.ua);
             isSite = false;
@@ -618,7 +618,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     IEnumerator OpenTimeOnClock(int c,long d)
     {
         yield return new WaitForSeconds(1f);
-        if (gameState == gs.enGameState_bet)
+        if (gameState == BandarGameState.enGameState_bet)
         {
             curTableS[c].duq(minCoin, maxCoin, d, index);
         }
@@ -702,8 +702,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[evt.chairId].duj(!isPlay);
             curTableS[evt.chairId].dus(!isPlay);
-            myStakes.text = mp.bds(userinfo.coin - tableMoney);
-            myStakes_v.text = mp.bds(userinfo.coin - tableMoney);
+            myStakes.text = MoneyFormat.bds(userinfo.coin - tableMoney);
+            myStakes_v.text = MoneyFormat.bds(userinfo.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             transformSameGameBtn(true);
             isSite = true;
@@ -712,7 +712,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             // check passes.
             if (isPlay)//中途坐下且已在游戏中时 弹出下注页面
             {
-                gameState = gs.enGameState_bet;
+                gameState = BandarGameState.enGameState_bet;
                 StartCoroutine(OpenTimeOnClock(evt.chairId, mem.jetton));
             }
         }
@@ -802,7 +802,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     private void onClickRules()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
-        mn.baw(mn.ty, mr.xg);
+        mn.baw(mn.ty, SharedKeys.xg);
     }
 
     /// <summary>
@@ -945,11 +945,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             }
             roomNum.text = "<color=#FFDE00>" + GetRoomLevelText((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + GetRoomLevelText((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
-            minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
+            minStakes.text = MoneyFormat.bds(fixRoomTexasInfo.minGold);
+            minStakes_v.text = MoneyFormat.bds(fixRoomTexasInfo.minGold);
             minCoin = fixRoomTexasInfo.minGold;
-            maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
-            maxStakes_v.text = mp.bds(fixRoomTexasInfo.maxGold);
+            maxStakes.text = MoneyFormat.bds(fixRoomTexasInfo.maxGold);
+            maxStakes_v.text = MoneyFormat.bds(fixRoomTexasInfo.maxGold);
             maxCoin = fixRoomTexasInfo.maxGold;
             banderBuy = fixRoomTexasInfo.bandarBuyIn;
             pGameNum.text = ":" + fixRoomTexasInfo.gameStatus.gameUniqueId;
@@ -1293,8 +1293,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         //当座位上的人数有改变时 刷新等待Bander的提示
         whenGameStarTips();
-        myStakes.text = mp.bds(userinfo.coin);
-        myStakes_v.text = mp.bds(userinfo.coin);
+        myStakes.text = MoneyFormat.bds(userinfo.coin);
+        myStakes_v.text = MoneyFormat.bds(userinfo.coin);
         // The sense is inverted: true means not seated, so stand and same-game are greyed and
         // disabled.
         if (validateIsSit())
@@ -1553,7 +1553,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         }
         else
         {
-            gameState = gs.enGameState_bet;//下注状态
+            gameState = BandarGameState.enGameState_bet;//下注状态
             Debug.Log("游戏开始++++++++++++++玩家下注");
             Debug.Log("当前Bander的座位号为" + eventData.button);
             IamBetStar(eventData.button);
@@ -1640,7 +1640,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     }
 
     //牌型选择插入行数
-    void ShortHistoryMsg(gt[] sc)
+    void ShortHistoryMsg(BandarWinShort[] sc)
     {
         int num = 0;
         if (sc.Length >= 9)
@@ -1657,19 +1657,19 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);
             switch (sc[i])
             {
-                case gt.enWinShort_bandarWin:
+                case BandarWinShort.enWinShort_bandarWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[2];
                     break;
-                case gt.enWinShort_bandarPlayerWin:
+                case BandarWinShort.enWinShort_bandarPlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[1];
                     break;
-                case gt.enWinShort_PlayerWin:
+                case BandarWinShort.enWinShort_PlayerWin:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[3];
                     break;
-                case gt.enWinShort_notPlay:
+                case BandarWinShort.enWinShort_notPlay:
                     contentHis.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     contentHis_v.transform.GetChild(i).GetComponent<Image>().sprite = hisRecord[0];
                     break;
@@ -1721,7 +1721,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     // opens.
                     if (msg[i].totalJetton - msg[i].bet < minCoin)//减去押注的筹码
                     {
-                        GameObject mGo = mn.baw(mn.ub, mr.xg);
+                        GameObject mGo = mn.baw(mn.ub, SharedKeys.xg);
                         if (mGo != null )
                         {
                             UIBandarTip tip = mGo.GetComponent<UIBandarTip>();
@@ -2038,8 +2038,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             // Wallet left = purse minus the chips added. For example 2000 with 500 added leaves
             // 1500.
             long a = msg.allPacketJetton - msg.addToJetton;
-            myStakes.text = mp.bds(a);
-            myStakes_v.text = mp.bds(a);
+            myStakes.text = MoneyFormat.bds(a);
+            myStakes_v.text = MoneyFormat.bds(a);
             RenteZo<LoginManager>.GetInstance().bxk(a);
         }
         mn.bas(mn.sm);

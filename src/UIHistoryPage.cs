@@ -283,7 +283,7 @@ public class UIHistoryPage : MonoBehaviour {
 		// mPublicPokerArray must have at least as many images as the hand has community cards.
 		for (int i = 0; i < publicPokerList.Length; i++) {
 			mPublicPokerArray[i].gameObject.SetActive(true);
-			mPublicPokerArray[i].sprite = nx.GetCardByIdx_Sprite(publicPokerList[i]);
+			mPublicPokerArray[i].sprite = CardImage.GetCardByIdx_Sprite(publicPokerList[i]);
 			
 		}
 		// 成员列表

@@ -180,7 +180,7 @@ public partial class UILobby : MonoBehaviour
         {
             coin = 999999999L;
         }
-        string coinText = mp.bds(coin);
+        string coinText = MoneyFormat.bds(coin);
         string winnerName = jackpotPush.body.name;
         if (mJackpotNameText != null)
         {
@@ -731,21 +731,21 @@ public partial class UILobby : MonoBehaviour
                 return;
             }
         }
-        if (GameManager.GetInstance().bfn() == enWindowFunc.enFunc_RoomPage)
+        if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_RoomPage)
         {
             // The saved room type is shifted down by 2 before it is passed on as the limit id; for
             // example, a stored 5 reopens with limit 2.
             OnTexasRoomClick(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enWindowFunc.enFunc_DominoPage)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_DominoPage)
         {
             OnDominoRoomClick(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enWindowFunc.enFunc_SevenPage)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SevenPage)
         {
             OnSevenRoomClick(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enWindowFunc.enFunc_NumbergamePage)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_NumbergamePage)
         {
             OnNumberGameClick(GameManager.GetInstance().bfp() - 2);
         }
@@ -1068,12 +1068,12 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
         string mold = LocManager.GetInstance().GetText(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
-        if (CheckNeedDownload(mr.xg, mold, mBandarDaDuSelectGo))
+        if (CheckNeedDownload(SharedKeys.xg, mold, mBandarDaDuSelectGo))
         {
             return false;
         }
 
-        mBandarDaDuPage = mn.baw(mn.tv, mr.xg);
+        mBandarDaDuPage = mn.baw(mn.tv, SharedKeys.xg);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().PushBanderQRoomPage("9");
@@ -1088,12 +1088,12 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
         string mold = LocManager.GetInstance().GetText(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
-        if (CheckNeedDownload(mr.xg, mold, mBandarDaDuSelectGo))
+        if (CheckNeedDownload(SharedKeys.xg, mold, mBandarDaDuSelectGo))
         {
             return false;
         }
 
-        mBandarDaDuPage = mn.baw(mn.tn, mr.xg);
+        mBandarDaDuPage = mn.baw(mn.tn, SharedKeys.xg);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().PushBanderQRoomPage("8");

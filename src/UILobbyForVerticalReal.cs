@@ -878,7 +878,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         if (lCoin > 999999999)
             lCoin = 999999999;
 
-        string lStr = mp.bds(lCoin);
+        string lStr = MoneyFormat.bds(lCoin);
 
         string lJackPotName = mSC_CMD_JACKPOT_PUSH.body.name;
         if (mJackpotNameText != null)
@@ -912,7 +912,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarDaDuPage = LobbyManager.createPage(LobbyManager.BanderDaDuGameScene, mr.xg);
+        mBandarDaDuPage = LobbyManager.createPage(LobbyManager.BanderDaDuGameScene, SharedKeys.xg);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().PushBanderQRoomPage("8");
@@ -1215,7 +1215,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mFiveJoker = LobbyManager.createPage(LobbyManager.FiveJokerGameScene, mr.xk);
+        mFiveJoker = LobbyManager.createPage(LobbyManager.FiveJokerGameScene, SharedKeys.xk);
         if (mFiveJoker != null)
         {
             mFiveJoker.GetComponent<UIRoomFivePage>().OnEnterGame("30");
@@ -1365,56 +1365,56 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             }
         }
 
-        if (GameManager.GetInstance().bfn() == enFunc.enFunc_RoomPage)
+        if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_RoomPage)
         {
             OnClickRoomPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_DominoPage)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_DominoPage)
         {
             OnClickDuononoPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_SevenPage)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SevenPage)
         {
             OnClickSevenPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_NumbergamePage)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_NumbergamePage)
         {
             OnClickRoulettePageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_BanderDaDu)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BanderDaDu)
         {
             OnClickBandarDaDuPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_BanderQ)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BanderQ)
         {
             OnClickBandarQPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_BanderADuQ)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BanderADuQ)
         {
             OnClickBandarADuQPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_BanderSK)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BanderSK)
         {
             OnClickBandarSkPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_Big2)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_Big2)
         {
             OnClickBig2PageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_SlotMachine || GameManager.GetInstance().bfn() == enFunc.enFunc_FiveDragon || GameManager.GetInstance().bfn() == enFunc.enFunc_TelriVex || GameManager.GetInstance().bfn() == enFunc.enFunc_SDDeluxe
-        || GameManager.GetInstance().bfn() == enFunc.enFunc_SuperDragon || GameManager.GetInstance().bfn() == enFunc.enFunc_BirdParty || GameManager.GetInstance().bfn() == enFunc.enFunc_NostrumGems)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SlotMachine || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_FiveDragon || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_TelriVex || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SDDeluxe
+        || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SuperDragon || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BirdParty || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_NostrumGems)
         {
             OnClickSlotRoomPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() > enFunc.enFunc_TelriVex && GameManager.GetInstance().bfn() < enFunc.enFunc_NostrumGems)
+        else if (GameManager.GetInstance().bfn() > LobbyFunction.enFunc_TelriVex && GameManager.GetInstance().bfn() < LobbyFunction.enFunc_NostrumGems)
         {
             OnClickSlotRoomPageItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_5Joker)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_5Joker)
         {
             OnClickFiveJokerItem(GameManager.GetInstance().bfp() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == enFunc.enFunc_Lottery)
+        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_Lottery)
         {
             OnClickSGameLotteryItem(GameManager.GetInstance().bfp() - 2);
         }
@@ -1731,7 +1731,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarQPage = LobbyManager.createPage(LobbyManager.BanderQGameScene, mr.xg);
+        mBandarQPage = LobbyManager.createPage(LobbyManager.BanderQGameScene, SharedKeys.xg);
         if (mBandarQPage != null)
         {
             mBandarQPage.GetComponent<UIRoomBanderQPage>().PushBanderQRoomPage("9");
@@ -1754,7 +1754,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarADuQPage = LobbyManager.createPage(LobbyManager.BanderADuQGameScene, mr.xg);
+        mBandarADuQPage = LobbyManager.createPage(LobbyManager.BanderADuQGameScene, SharedKeys.xg);
         if (mBandarADuQPage != null)
         {
             mBandarADuQPage.GetComponent<UIRoomBanderADQPage>().PushBanderQRoomPage("10");
@@ -1776,7 +1776,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarSKPage = LobbyManager.createPage(LobbyManager.BanderSKGameScene, mr.xg);
+        mBandarSKPage = LobbyManager.createPage(LobbyManager.BanderSKGameScene, SharedKeys.xg);
         if (mBandarSKPage != null)
         {
             mBandarSKPage.GetComponent<UIRoomBanderSaKongPage>().PushBanderQRoomPage("11");

@@ -102,9 +102,9 @@ public class UIRoomBanderADQPageItem : MonoBehaviour {
 
 
         //庄家金额
-		mBounderText.text =  mp.bds(roomInfo.banker);
-        mMinText.text = mp.bds(roomInfo.betMinLimit);
-        mMaxText.text = mp.bds(roomInfo.betMaxLimit);
+		mBounderText.text =  MoneyFormat.bds(roomInfo.banker);
+        mMinText.text = MoneyFormat.bds(roomInfo.betMinLimit);
+        mMaxText.text = MoneyFormat.bds(roomInfo.betMaxLimit);
 
     
         // The larger bound is tested first: a banker of 20,000,000 gets size 14, while a banker or

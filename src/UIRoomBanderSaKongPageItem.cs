@@ -77,9 +77,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
             {
                 transform.GetComponent<Image>().sprite = btnList[1];
             }
-		    mBounderText.text = mp.bds(pRoomInfo.bounder);
-			mMinText.text = mp.bds(pRoomInfo.minGold);
-			mMaxText.text =mp.bds(pRoomInfo.maxGold);
+		    mBounderText.text = MoneyFormat.bds(pRoomInfo.bounder);
+			mMinText.text = MoneyFormat.bds(pRoomInfo.minGold);
+			mMaxText.text =MoneyFormat.bds(pRoomInfo.maxGold);
 
 	
 
@@ -149,9 +149,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
             {
                 transform.GetComponent<Image>().sprite = btnList[1];
             }
-		    mBounderText.text = mp.bds(pRoomInfo.bounder);
-			mMinText.text = mp.bds(pRoomInfo.minGold);
-			mMaxText.text =mp.bds(pRoomInfo.maxGold);
+		    mBounderText.text = MoneyFormat.bds(pRoomInfo.bounder);
+			mMinText.text = MoneyFormat.bds(pRoomInfo.minGold);
+			mMaxText.text =MoneyFormat.bds(pRoomInfo.maxGold);
 
 	
 

@@ -41,33 +41,33 @@ public partial class UIRoomSevenPageItem : MonoBehaviour {
 	/// Maps a hand code to its short label; unmapped codes and the two non-joker 5K codes give an
 	/// empty label, which still adds a trailing space and one to the count.
 	/// </summary>
-	private string GetRoyalRoadCombStr (ks type) {
+	private string GetRoyalRoadCombStr (SevenPokerShortHand type) {
 		switch( type ) {
-		case ks.enShort_royal_fold: return "mROYAL";
-		case ks.enShort_royal_4bet: return "mROYALf";
-		case ks.enShort_royal_fold_joker: return "ROYAL";
-		case ks.enShort_royal_4bet_joker: return "ROYALf";
-		case ks.enShort_5K_fold: return "";
-		case ks.enShort_5K_4bet: return "";
-		case ks.enShort_5K_fold_joker: return "5K";
-		case ks.enShort_5K_4bet_joker: return "5Kf";
-		case ks.enShort_staight_flush_fold: return "mSTR";
-		case ks.enShort_staight_flush_4bet: return "mSTRf";
-		case ks.enShort_staight_flush_fold_joker: return "STR";
-		case ks.enShort_staight_flush_4bet_joker: return "STRf";
-		case ks.enShort_4K_fold: return "m4K";
-		case ks.enShort_4K_4bet: return "m4Kf";
-		case ks.enShort_4K_fold_joker: return "4K";
-		case ks.enShort_4K_4bet_joker: return "4Kf";
-		case ks.enShort_FULL_HOUSE: return "FUL";
-		case ks.enShort_JP_JP4K: return "JP4K";
-		case ks.enShort_JP_JP4Kf: return "JP4Kf";
-		case ks.enShort_JP_JPSTR: return "JPSTR";
-		case ks.enShort_JP_JPSTRF: return "JPSTRf";
-		case ks.enShort_JP_JP5K: return "JP5K";
-		case ks.enShort_JP_JP5KF: return "JP5Kf";
-		case ks.enShort_JP_JPROYAL: return "JPROYAL";
-		case ks.enShort_JP_JPROYALf: return "JPROYALf";
+		case SevenPokerShortHand.enShort_royal_fold: return "mROYAL";
+		case SevenPokerShortHand.enShort_royal_4bet: return "mROYALf";
+		case SevenPokerShortHand.enShort_royal_fold_joker: return "ROYAL";
+		case SevenPokerShortHand.enShort_royal_4bet_joker: return "ROYALf";
+		case SevenPokerShortHand.enShort_5K_fold: return "";
+		case SevenPokerShortHand.enShort_5K_4bet: return "";
+		case SevenPokerShortHand.enShort_5K_fold_joker: return "5K";
+		case SevenPokerShortHand.enShort_5K_4bet_joker: return "5Kf";
+		case SevenPokerShortHand.enShort_staight_flush_fold: return "mSTR";
+		case SevenPokerShortHand.enShort_staight_flush_4bet: return "mSTRf";
+		case SevenPokerShortHand.enShort_staight_flush_fold_joker: return "STR";
+		case SevenPokerShortHand.enShort_staight_flush_4bet_joker: return "STRf";
+		case SevenPokerShortHand.enShort_4K_fold: return "m4K";
+		case SevenPokerShortHand.enShort_4K_4bet: return "m4Kf";
+		case SevenPokerShortHand.enShort_4K_fold_joker: return "4K";
+		case SevenPokerShortHand.enShort_4K_4bet_joker: return "4Kf";
+		case SevenPokerShortHand.enShort_FULL_HOUSE: return "FUL";
+		case SevenPokerShortHand.enShort_JP_JP4K: return "JP4K";
+		case SevenPokerShortHand.enShort_JP_JP4Kf: return "JP4Kf";
+		case SevenPokerShortHand.enShort_JP_JPSTR: return "JPSTR";
+		case SevenPokerShortHand.enShort_JP_JPSTRF: return "JPSTRf";
+		case SevenPokerShortHand.enShort_JP_JP5K: return "JP5K";
+		case SevenPokerShortHand.enShort_JP_JP5KF: return "JP5Kf";
+		case SevenPokerShortHand.enShort_JP_JPROYAL: return "JPROYAL";
+		case SevenPokerShortHand.enShort_JP_JPROYALf: return "JPROYALf";
 		}	
 		return "";
 	}
@@ -98,10 +98,10 @@ public partial class UIRoomSevenPageItem : MonoBehaviour {
 			mNameText.text = item.lastpermitName;
 		}
 
-		mRoyalText.text = mp.bds ( item.maxRoyalStraightFlushPot );
-		mFiveKText.text = mp.bds ( item.max5OfAKindPot );
-		mSTRText.text = mp.bds ( item.maxStraightFlushPot);
-		mFourKText.text = mp.bds ( item.max4Kind );
+		mRoyalText.text = MoneyFormat.bds ( item.maxRoyalStraightFlushPot );
+		mFiveKText.text = MoneyFormat.bds ( item.max5OfAKindPot );
+		mSTRText.text = MoneyFormat.bds ( item.maxStraightFlushPot);
+		mFourKText.text = MoneyFormat.bds ( item.max4Kind );
 		string str = string.Empty ;
 		// The history text is the visible label count, not the markup length, so the color tags do
 		// not change the font size.
@@ -109,7 +109,7 @@ public partial class UIRoomSevenPageItem : MonoBehaviour {
 			highlight = new int[item.lastpermitRoyalStraightFlush.Length];
 			string s = string.Empty;
 			for (int i = 0; i < item.lastpermitRoyalStraightFlush.Length; i++) {
-				s = GetRoyalRoadCombStr ((ks)item.lastpermitRoyalStraightFlush [i]);
+				s = GetRoyalRoadCombStr ((SevenPokerShortHand)item.lastpermitRoyalStraightFlush [i]);
 				// Four-of-a-kind and full-house labels stay plain; every other label, including
 				// empty ones, is wrapped in red.
 				if (s.CompareTo ("m4K") != 0 && s.CompareTo ("m4Kf") != 0 && s.CompareTo ("4K") != 0 && s.CompareTo ("4Kf") != 0 && s.CompareTo ("FUL") != 0 && s.CompareTo("JP4K") != 0 && s.CompareTo("JP4Kf") != 0 ) {
@@ -137,7 +137,7 @@ public partial class UIRoomSevenPageItem : MonoBehaviour {
 			highlight = new int[item.lastApplyPermit.Length];
 			string s = string.Empty;
 			for (int i = 0; i < item.lastApplyPermit.Length; i++) {
-				s = GetRoyalRoadCombStr ((ks)item.lastApplyPermit [i]);
+				s = GetRoyalRoadCombStr ((SevenPokerShortHand)item.lastApplyPermit [i]);
 				if (s.CompareTo ("m4K") != 0 && s.CompareTo ("m4Kf") != 0 && s.CompareTo ("4K") != 0 && s.CompareTo ("4Kf") != 0 && s.CompareTo ("FUL") != 0 && s.CompareTo("JP4K") != 0 && s.CompareTo("JP4Kf") != 0) {
 					str += "<color=#FF0000FF>" + s + "</color> ";
                 } else {

@@ -169,7 +169,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	bool OpenTelrivexPage()
 	{
         bool bRet = true;
-        if (CheckPkDownload(mr.a.TelriVex.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game18LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(18.ToString())))
+        if (CheckPkDownload(SharedKeys.GameName.TelriVex.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game18LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(18.ToString())))
         {
 	        return false;
         }
@@ -183,7 +183,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_telrivexPageGo = mn.baw(LobbySlotScrollView.TelriVexPage, mr.a.TelriVex.ToString());
+			_telrivexPageGo = mn.baw(LobbySlotScrollView.TelriVexPage, SharedKeys.GameName.TelriVex.ToString());
 		}
 
 		// bRet is always true, so this reports whether the page object exists and is active in
@@ -265,28 +265,28 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 
 
 		//刷新面板
-		if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_FiveDragon)
+		if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_FiveDragon)
 		{
 			OpenFivedragonPage();
 
 		}
-		else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_TelriVex)
+		else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_TelriVex)
 		{
             OpenTelrivexPage();
 		}
-		else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_SDDeluxe)
+		else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_SDDeluxe)
 		{
 			OpenSuperDragonDeluxePage();
 		}
-		else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_SuperDragon)
+		else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_SuperDragon)
 		{
 			OpenSuperDragonPage();
 		}
-        else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_BirdParty)
+        else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_BirdParty)
         {
             OpenBirdsPartyPage();
         }
-        else if (RenteZo<GameManager>.GetInstance().bfn() == FuncType.enFunc_NostrumGems)
+        else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_NostrumGems)
         {
             OpenNostrumGemsPage();
         }
@@ -385,12 +385,12 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			if(!string.IsNullOrEmpty(_pageOpenByGameIDStr))
 			    mn.bas(_pageOpenByGameIDStr);
 
-            if (CheckPkDownload(((mr.a)gameId).ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
+            if (CheckPkDownload(((SharedKeys.GameName)gameId).ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
 	        {
 		        return false;
 	        }
 
-	        GameObject tmpPageGo = mn.baw(nextPageName, ((mr.a)gameId).ToString());
+	        GameObject tmpPageGo = mn.baw(nextPageName, ((SharedKeys.GameName)gameId).ToString());
 	        if (tmpPageGo != null && tmpPageGo.activeSelf == true)
 	        {
                 // The prefab name is remembered only when the page ends up active. ClearPageInfo
@@ -431,7 +431,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		// lobby.
 		ClearPageInfo();
 		InitDragonInfo();
-		RenteZo<GameManager>.GetInstance().bfo(FuncType.enFunc_SlotMachine);
+		RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_SlotMachine);
 		_enCurGameStatus = CurGameStatus.None;
 		RenteZo<LobbyManager>.GetInstance().RequestSlotGameList();
         _nextRequreTime = Time.time;
@@ -469,11 +469,11 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	{
 		 
 		 List<UIRoomSlotMachineItem> itemList = new List<UIRoomSlotMachineItem>(sourceItemArray);
-		 mr.a[] newInfo = new mr.a[2] { mr.a.SlotMachine, mr.a.FiveDragonNew };
+		 SharedKeys.GameName[] newInfo = new SharedKeys.GameName[2] { SharedKeys.GameName.SlotMachine, SharedKeys.GameName.FiveDragonNew };
 		 // The two flags are opposites, and each one lines up with the type at the same index in
 		 // newInfo. The guide-complete flag decides which of the two prefab variants survives.
 		 bool[] bneedHandleNew = new bool[2] { !LobbySlotScrollView.FiveDragonGuideHasComplete, LobbySlotScrollView.FiveDragonGuideHasComplete };
-		 mr.a[] newInfo2 = new mr.a[2] { mr.a.TelriVex, mr.a.TelriVexNew };
+		 SharedKeys.GameName[] newInfo2 = new SharedKeys.GameName[2] { SharedKeys.GameName.TelriVex, SharedKeys.GameName.TelriVexNew };
 		 bool[] bneedHandleNew2 = new bool[2] { !LobbySlotScrollView.TelriVexGuideHasComplete, LobbySlotScrollView.TelriVexGuideHasComplete };
 		 for (int i = 0; i < itemList.Count; i++)
 		 {
@@ -495,7 +495,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		 return itemList.ToArray();
     }
 
-	UIRoomSlotMachineItem HandleDying(UIRoomSlotMachineItem item, mr.a[] gameTypes, bool[] bneedHandle)
+	UIRoomSlotMachineItem HandleDying(UIRoomSlotMachineItem item, SharedKeys.GameName[] gameTypes, bool[] bneedHandle)
 	{
 		// Scans from the last type down to the first. A kept item is renamed to the first type's
 		// number, so the name lookups in InitDragonInfo use a single id for either variant. An
@@ -681,7 +681,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonDeluxePage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(mr.a.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game20LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(20.ToString())))
+        if (CheckPkDownload(SharedKeys.GameName.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game20LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(20.ToString())))
         {
             return false;
         }
@@ -693,7 +693,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_sdDeluxePageGo = mn.baw(LobbySlotScrollView.SuperDragonDeluxePage, mr.a.SuperDragonDeluxe.ToString());
+			_sdDeluxePageGo = mn.baw(LobbySlotScrollView.SuperDragonDeluxePage, SharedKeys.GameName.SuperDragonDeluxe.ToString());
 		}
 
 		if (_sdDeluxePageGo != null && _sdDeluxePageGo.activeSelf == bReturnVal)
@@ -707,7 +707,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonPage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(mr.a.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game19LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(19.ToString())))
+        if (CheckPkDownload(SharedKeys.GameName.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game19LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(19.ToString())))
         {
             return false;
         }
@@ -719,7 +719,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_superDragonPageGo = mn.baw(LobbySlotScrollView.SuperDragonPage, mr.a.SuperDragon.ToString());
+			_superDragonPageGo = mn.baw(LobbySlotScrollView.SuperDragonPage, SharedKeys.GameName.SuperDragon.ToString());
 		}
 
 		if (_superDragonPageGo != null && _superDragonPageGo.activeSelf == bReturnVal)
@@ -773,7 +773,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenBirdsPartyPage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(mr.a.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(21.ToString())))
+        if (CheckPkDownload(SharedKeys.GameName.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(21.ToString())))
         {
             return false;
         }
@@ -784,7 +784,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-			_birdpartyPageGo = mn.baw(LobbySlotScrollView.BirdsPartyPage, mr.a.BirdsParty.ToString());
+			_birdpartyPageGo = mn.baw(LobbySlotScrollView.BirdsPartyPage, SharedKeys.GameName.BirdsParty.ToString());
         }
 
         if (_birdpartyPageGo != null && _birdpartyPageGo.activeSelf == bReturnVal)
@@ -832,7 +832,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		}
 		else
 		{
-			_NostrumGemsPageGo = mn.baw(LobbySlotScrollView.NostrumGemsPage, mr.a.NostrumGems.ToString());
+			_NostrumGemsPageGo = mn.baw(LobbySlotScrollView.NostrumGemsPage, SharedKeys.GameName.NostrumGems.ToString());
 		}
 
 		if (_NostrumGemsPageGo != null && _NostrumGemsPageGo.activeSelf == bReturnVal)

@@ -9,12 +9,12 @@ public class WriteAllCoinData : MonoBehaviour
     public static void WriteBarrage(Text Tex, long coin)
     {
         // WriteBarrage and WriteCoinInfo format coins the same way.
-        Tex.text = mp.bds(coin);
+        Tex.text = MoneyFormat.bds(coin);
     }
 
     public static void WriteCoinInfo(Text Tex, long coin)
     {
-        Tex.text = mp.bds(coin);
+        Tex.text = MoneyFormat.bds(coin);
     }
 
     #endregion
@@ -42,9 +42,9 @@ public class WriteAllCoinData : MonoBehaviour
     /// <param name="mcoin"></param>
     public void WriteAllCoinInfo(Text notes, Text play, Text roll, long ocoin, long pcoin, long mcoin)
     {
-        notes.text = mp.bds(ocoin);
-        play.text = mp.bds(pcoin);
-        roll.text = mp.bds(mcoin);
+        notes.text = MoneyFormat.bds(ocoin);
+        play.text = MoneyFormat.bds(pcoin);
+        roll.text = MoneyFormat.bds(mcoin);
 
     }
 

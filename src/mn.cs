@@ -218,7 +218,7 @@ public partial class mn
     /// out of range) it returns null and loads nothing. Otherwise it hands the path and the enum
     /// name of the game to baw.
     /// </summary>
-    internal static GameObject uzk(mr.a game, a page, int offset = 0)
+    internal static GameObject uzk(SharedKeys.GameName game, a page, int offset = 0)
     {
         string path = bao((int)game, page, offset);
         if (string.IsNullOrEmpty(path)) return null;
@@ -228,7 +228,7 @@ public partial class mn
     /// Closes the page resolved by bao. An empty path closes nothing unless an open page has an
     /// empty name.
     /// </summary>
-    internal static void uzl(mr.a game, a page, int offset = 0)
+    internal static void uzl(SharedKeys.GameName game, a page, int offset = 0)
     {
         string path = bao((int)game, page, offset);
         bas(path);
@@ -236,7 +236,7 @@ public partial class mn
     /// <summary>
     /// Same as uzl: resolves the path and closes that page.
     /// </summary>
-    internal static void bar(mr.a game, a page, int offset = 0)
+    internal static void bar(SharedKeys.GameName game, a page, int offset = 0)
     {
         string path = bao((int)game, page, offset);
         bas(path);
@@ -245,7 +245,7 @@ public partial class mn
     /// Returns the resolved name without opening anything. The result is empty when nothing
     /// matches.
     /// </summary>
-    internal static string ban(mr.a game, a page, int offset = 0)
+    internal static string ban(SharedKeys.GameName game, a page, int offset = 0)
     {
         return bao((int)game, page, offset);
     }
@@ -399,22 +399,22 @@ public partial class mn
     }
 
     /// <summary>
-    /// Casts a raw game id to mr.a. Ids outside the enum still reach bao, which returns an empty
+    /// Casts a raw game id to SharedKeys.GameName. Ids outside the enum still reach bao, which returns an empty
     /// path for them, so no page opens.
     /// </summary>
     internal static GameObject uzj(int gameId, a page, int offset = 0)
     {
-        return baq((mr.a)gameId, page, offset);
+        return baq((SharedKeys.GameName)gameId, page, offset);
     }
    
     internal static GameObject bap(int gameId, a page, int offset = 0)
     {
-        return baq((mr.a)gameId, page, offset);
+        return baq((SharedKeys.GameName)gameId, page, offset);
     }
     /// <summary>
     /// Same as uzk. An empty path returns null before anything is loaded.
     /// </summary>
-    internal static GameObject baq(mr.a game, a page, int offset = 0)
+    internal static GameObject baq(SharedKeys.GameName game, a page, int offset = 0)
     {
         string path = bao((int)game, page, offset);
         if (string.IsNullOrEmpty(path)) return null;
@@ -741,7 +741,7 @@ public partial class mn
     /// <summary>
     /// Same as ban.
     /// </summary>
-    internal static string uzh(mr.a game, a page, int offset = 0)
+    internal static string uzh(SharedKeys.GameName game, a page, int offset = 0)
     {
         return bao((int)game, page, offset);
     }

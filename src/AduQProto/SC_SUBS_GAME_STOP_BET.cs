@@ -7,7 +7,7 @@ namespace AduQProto
 	{
 		public betSure[] chairBetSure;
 
-		public gs gameStatus;
+		public BandarGameState gameStatus;
 
 		/// <summary>
 		/// This is a string here, unlike the int in SC_SUBS_GAME_START, so convert before

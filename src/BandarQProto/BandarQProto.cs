@@ -40,7 +40,7 @@ namespace BandarQProto
 		public int curOpRemainSec;
 		public int gameStatus;
 		public SC_SUBS_COMP_CARDS_RES lastResult;
-		public gt[] shortHistory;
+		public BandarWinShort[] shortHistory;
 		public int logicSeq;
 		public string gameUniqueId;
 		public string vedioAddress;
@@ -66,7 +66,7 @@ namespace BandarQProto
 		public int button;
 		public string gameUniqueId;
 		public ChairStatus[] playerIdList;
-		public gt[] shortHistory;
+		public BandarWinShort[] shortHistory;
 		public int waitTime;
 		public int logicSeq;
 	}
@@ -75,7 +75,7 @@ namespace BandarQProto
 	public class SC_SUBS_GAME_STOP_BET
 	{
 		public betSure[] chairBetSure;
-		public gs gameStatus;
+		public BandarGameState gameStatus;
 		public int logicSeq;
 	}
 

@@ -48,7 +48,7 @@ namespace DaduProto
 		public int curOpRemainSec;
 		public int gameStatus;
 		public SC_SUBS_COMP_CARDS_RES lastResult;
-		public gt[] shortHistory;
+		public BandarWinShort[] shortHistory;
 		public int logicSeq;
 		public string gameUniqueId;
 		public string vedioAddress;
@@ -78,7 +78,7 @@ namespace DaduProto
 		public int button;
 		public string gameUniqueId;
 		public ChairStatus[] playerIdList;
-		public gt[] shortHistory;
+		public BandarWinShort[] shortHistory;
 		public int waitTime;
 		public int logicSeq;
 	}
@@ -87,7 +87,7 @@ namespace DaduProto
 	public class SC_SUBS_GAME_STOP_BET
 	{
 		public betSure[] chairBetSure;
-		public gs gameStatus;
+		public BandarGameState gameStatus;
 		public int logicSeq;
 	}
 

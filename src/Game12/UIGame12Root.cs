@@ -99,7 +99,7 @@ namespace Game12
         /// <summary>Asks to leave the room; the lobby then opens the number-game page, as roulette's leave does.</summary>
         void SendLeave()
         {
-            RenteZo<GameManager>.GetInstance().bfo(enNecessaryFunc.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId("12");
             mn.bax(mn.sn, false);
             LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
@@ -203,7 +203,7 @@ namespace Game12
         {
             if (mCurChipValue <= 0 || mCurChipValue < mMinBet || (mMaxBet > 0 && mCurChipValue > mMaxBet))
             {
-                exq(mp.bds(mMinBet) + " - " + mp.bds(mMaxBet), 2f);
+                exq(MoneyFormat.bds(mMinBet) + " - " + MoneyFormat.bds(mMaxBet), 2f);
                 return;
             }
             RouletteProto.CS_SUBS_SEND_BET bet = new RouletteProto.CS_SUBS_SEND_BET { betType = 0, betStart = areaIndex, betCount = mCurChipValue };

@@ -460,7 +460,7 @@ namespace Game13
         // 返回大厅
         private void LeaveCurrentScene()
         {
-            RenteZo<GameManager>.GetInstance().bfo(FuncPageType.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId(GameId);
             // A pending game resync is dropped before the lobby request.
             LMNetManager.SendRevertAction(-1);

@@ -56,7 +56,7 @@ namespace Game17New
 		{
 			if (text != null)
 			{
-				text.text = mp.bds(value);
+				text.text = MoneyFormat.bds(value);
 			}
 		}
 

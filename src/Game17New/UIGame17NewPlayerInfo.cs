@@ -63,7 +63,7 @@ namespace Game17New
         }
         internal void IncreaseChips(long amount)
         {
-            Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             // Zero and negative amounts change nothing and play no sound; only the log lines run.
             if (amount > 0L)
             {
@@ -71,7 +71,7 @@ namespace Game17New
                 this._curChipsCount += amount;
                 this.PlayChipsJump();
             }
-            Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         /// <summary>
         /// This adds to the count and plays the win sound but leaves the label as it is. A later
@@ -79,13 +79,13 @@ namespace Game17New
         /// </summary>
         internal void IncreaseChipsWithoutRefresh(long amount)
         {
-            Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
             }
-            Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void HidePlayerRoot()
         {
@@ -157,7 +157,7 @@ namespace Game17New
         }
         internal void DecreaseChips(long amount)
         {
-            Debug.Log(mr.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
@@ -170,7 +170,7 @@ namespace Game17New
                 }
                 this.PlayChipsJump();
             }
-            Debug.Log(mr.bed(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void SetHeadIcon(
        string icon)
@@ -213,11 +213,11 @@ namespace Game17New
             }
             if (this.m_PlayerChipsText != null)
             {
-                this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
+                this.m_PlayerChipsText.text = MoneyFormat.bds(this._chipsCountForShow);
             }
             if (this.m_PlayerChipsTextV != null)
             {
-                this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
+                this.m_PlayerChipsTextV.text = MoneyFormat.bds(this._chipsCountForShow);
             }
             this.FitTextBackground();
         }
@@ -287,25 +287,25 @@ namespace Game17New
             // whatever the tween's last step showed. No refit runs here, so the background keeps
             // the last width Update gave it.
             this._textJumpTweener = null;
-            this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
+            this.m_PlayerChipsText.text = MoneyFormat.bds(this._chipsCountForShow);
         }
 
         internal void AddChips(long
        amount)
         {
-            Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
                 this.PlayChipsJump();
             }
-            Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
 
         internal void ReduceChips(long amount)
         {
-            Debug.Log(mr.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
@@ -316,7 +316,7 @@ namespace Game17New
                 }
                 this.PlayChipsJump();
             }
-            Debug.Log(mr.bed(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
 
         /// <summary>
@@ -354,13 +354,13 @@ namespace Game17New
         }
         internal void AddChipsWithoutRefresh(long amount)
         {
-            Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
             }
-            Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void ShowPlayer()
         {
@@ -399,7 +399,7 @@ namespace Game17New
         private void OnChipsJumpCompleteV()
         {
             this._textJumpTweenerV = null;
-            this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
+            this.m_PlayerChipsTextV.text = MoneyFormat.bds(this._chipsCountForShow);
         }
         /// <summary>
         /// Only one of the chips text and the name text is expected to be active, as

@@ -138,9 +138,9 @@ namespace Game17New
             
             RenteZo<LocManager>.GetInstance().Init<Dragons5LocText>();
             LMNetManager.AddLogicSeqGetter(GetLogicSeq);
-            RenteZo<GameManager>.GetInstance().bfo(EFunctionType.enFunc_FiveDragonNew);
+            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().InitSoundTable(mr.a.FiveDragonNew,typeof(Dragons5SoundName));
+            RenteZo<SoundManager>.GetInstance().InitSoundTable(SharedKeys.GameName.FiveDragonNew,typeof(Dragons5SoundName));
             RenteZo<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_BG_DRAGON, true); //播放背景声音
 
             // Clear any leftover kick flag from an earlier session before input and scroll events
@@ -786,7 +786,7 @@ namespace Game17New
         {
             if (m_SelectDragonRoot != null)
             {
-                mn.uzl(mr.a.FiveDragonNew, mn.a.ExtraPage, 0);
+                mn.uzl(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }

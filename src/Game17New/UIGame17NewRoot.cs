@@ -256,7 +256,7 @@ namespace Game17New
             }
             else
             {
-                m_SelectDragonRoot = mn.uzk(mr.a.FiveDragonNew, mn.a.ExtraPage, 0);
+                m_SelectDragonRoot = mn.uzk(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 0);
                 if (m_SelectDragonRoot != null)
                 {
                     m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17NewChoiceDragonPage>();
@@ -364,7 +364,7 @@ namespace Game17New
         {
             if (m_GambleRoot != null)
             {
-                mn.uzl(mr.a.FiveDragonNew, mn.a.ExtraPage, 1);
+                mn.uzl(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 1);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -378,7 +378,7 @@ namespace Game17New
             }
             else
             {
-                m_GambleRoot = mn.uzk(mr.a.FiveDragonNew, mn.a.ExtraPage, 1);
+                m_GambleRoot = mn.uzk(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 1);
                 if (m_GambleRoot != null)
                 {
                     m_GambleScp = m_GambleRoot.GetComponent<UIGame17NewGamble>();
@@ -425,7 +425,7 @@ namespace Game17New
             }
             else
             {
-                m_RuleRoot = mn.uzk(mr.a.FiveDragonNew, mn.a.RulePage, 0);
+                m_RuleRoot = mn.uzk(SharedKeys.GameName.FiveDragonNew, mn.a.RulePage, 0);
             }
         }
 
@@ -453,7 +453,7 @@ namespace Game17New
         {
             if (m_SelectDragonRoot != null)
             {
-                mn.uzl(mr.a.FiveDragonNew, mn.a.ExtraPage, 0);
+                mn.uzl(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }
@@ -581,9 +581,9 @@ namespace Game17New
             RenteZo<LocManager>.GetInstance().Init<Game17NewLocTable>();
             LMNetManager.AddLogicSeqGetter(GetLogicSeq);
 
-            RenteZo<GameManager>.GetInstance().bfo(enFuncType.enFunc_FiveDragonNew);
+            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().InitSoundTable(mr.a.FiveDragonNew, typeof(Game17NewSound));
+            RenteZo<SoundManager>.GetInstance().InitSoundTable(SharedKeys.GameName.FiveDragonNew, typeof(Game17NewSound));
             RenteZo<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_BG_DRAGON, true);
 
             _bKnickFromServerForGetoutAfterScroll = false;

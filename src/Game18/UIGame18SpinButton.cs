@@ -110,7 +110,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 		// OnSpinClick for that press.
 		if (_enButtonStatus == EnButtonStatus.CanNotClick)
 		{
-			Debug.Log(mr.bed(4, "on point down  but can't do"));
+			Debug.Log(SharedKeys.bed(4, "on point down  but can't do"));
 		}
 		else
 		{

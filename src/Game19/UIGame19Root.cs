@@ -522,7 +522,7 @@ namespace Game19
             {
                 _bIsAuto = true;
                 _iAutoTimes = autoTimes;
-                Debug.Log(mr.bed(4, "change auto bool to true" + _iAutoTimes.ToString()));
+                Debug.Log(SharedKeys.bed(4, "change auto bool to true" + _iAutoTimes.ToString()));
             }
         }
 
@@ -734,7 +734,7 @@ namespace Game19
         {
             // The function is closed and the waiting page shown before the back-to-lobby request
             // is sent.
-            RenteZo<GameManager>.GetInstance().bfo(Game20.UIGame20Root.GetInstance() != null ? EnFunctionType.enFunc_SDDeluxe : EnFunctionType.enFunc_SuperDragon);
+            RenteZo<GameManager>.GetInstance().bfo(Game20.UIGame20Root.GetInstance() != null ? LobbyFunction.enFunc_SDDeluxe : LobbyFunction.enFunc_SuperDragon);
             mn.bax(mn.sn, false);
             string tempS = JsonUtility.ToJson(
                     new ClientProto.CS_CMD_ROOM_BACKLOBBY

@@ -496,13 +496,13 @@ namespace Game19
             if(m_WinText != null){
                 long mMaxScore = OriginalExtend.DoubleToLong(_lCurTotalWin / UIGame19Root.Instance.RoomType);
 
-                _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinText, 0, mMaxScore, ok.bwr));
+                _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinText, 0, mMaxScore, Game19Const.bwr));
 
                 if(m_WinTextV != null){
-                    _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinTextV, 0, mMaxScore, ok.bwr));
+                    _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinTextV, 0, mMaxScore, Game19Const.bwr));
                 }
 
-                t_time += ok.bwr;
+                t_time += Game19Const.bwr;
             }
 
             var tmp_instances = m_NewAniForScroll2.kmq ();
@@ -533,7 +533,7 @@ namespace Game19
 
             FinishSettlement ();
 
-            yield return new WaitForSeconds (ok.bwr);
+            yield return new WaitForSeconds (Game19Const.bwr);
             
             if(m_WinText != null) m_WinText.text = "0";
             if(m_WinTextV != null) m_WinTextV.text = "0";
@@ -955,7 +955,7 @@ namespace Game19
             }
             catch (Exception ex)
             {
-                Debug.Log(mr.bed(4, ex.Message + " " + i + " " + b.name));
+                Debug.Log(SharedKeys.bed(4, ex.Message + " " + i + " " + b.name));
             }
         }
 

@@ -654,10 +654,10 @@ namespace Game21
                 onDropStatusChange(_curSpriteStatus);
             }
 
-            Debug.Log(mr.bed(11, " --------------- Odds is " + _curRoundWinOdds.ToString()));
+            Debug.Log(SharedKeys.bed(11, " --------------- Odds is " + _curRoundWinOdds.ToString()));
             // The big-win sequence only runs when the highest per-group odds reaches the
             // threshold. Otherwise the drop finishes right away.
-            if (_curRoundWinOdds >= oi.cai)
+            if (_curRoundWinOdds >= Game21BigWinRule.cai)
             {
                 _bigwinCor = StartCoroutine(BigWinCoroutine());
             }
@@ -1012,7 +1012,7 @@ namespace Game21
             m_RightWinSpriteImgV.sprite = m_RightWinSpriteImg.sprite;
             m_RightWinCountText.text = "x" + count.ToString();
             m_RightWinCountTextV.text = m_RightWinCountText.text;
-            m_RightWinScoreText.text = mp.bds(score);
+            m_RightWinScoreText.text = MoneyFormat.bds(score);
             m_RightWinScoreTextV.text = m_RightWinScoreText.text;
             m_RightWinRoot.SetActive(true);
             m_RightWinRootV.SetActive(true);

@@ -1011,7 +1011,7 @@ namespace Game21
 
 		internal void ReturnLobby()
 		{
-			RenteZo<GameManager>.GetInstance().bfo( enFuncType.enFunc_BirdParty );
+			RenteZo<GameManager>.GetInstance().bfo( LobbyFunction.enFunc_BirdParty );
 			mn.bax( mn.sn, false );
 			string s = JsonUtility.ToJson( new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 } );
 			LMNetManager.SendRequest( s, false );

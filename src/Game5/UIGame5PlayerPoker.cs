@@ -1246,7 +1246,7 @@ namespace Game5
         {
             if (!show)
             {
-                string tmp = mp.bds(cur);
+                string tmp = MoneyFormat.bds(cur);
                 mChipsText.text = tmp;
                 UpdateChipsTextBorder();
             }

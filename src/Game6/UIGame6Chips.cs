@@ -693,16 +693,16 @@ namespace Game6
         /// </summary>
         private void SetJappyText(int[] a)
         {
-            mJappyValueTexts[0].text = mp.bds(a[10]);
-            mJappyValueTexts[1].text = mp.bds(a[9]);
-            mJappyValueTexts[2].text = mp.bds(a[8]);
-            mJappyValueTexts[3].text = mp.bds(a[7]);
-            mJappyValueTexts[4].text = mp.bds(a[6]);
-            mJappyValueTexts[5].text = mp.bds(a[5]);
-            mJappyValueTexts[6].text = mp.bds(a[4]);
-            mJappyValueTexts[7].text = mp.bds(a[3]);
-            mJappyValueTexts[8].text = mp.bds(a[2]);
-            mJappyValueTexts[9].text = mp.bds(a[1]);
+            mJappyValueTexts[0].text = MoneyFormat.bds(a[10]);
+            mJappyValueTexts[1].text = MoneyFormat.bds(a[9]);
+            mJappyValueTexts[2].text = MoneyFormat.bds(a[8]);
+            mJappyValueTexts[3].text = MoneyFormat.bds(a[7]);
+            mJappyValueTexts[4].text = MoneyFormat.bds(a[6]);
+            mJappyValueTexts[5].text = MoneyFormat.bds(a[5]);
+            mJappyValueTexts[6].text = MoneyFormat.bds(a[4]);
+            mJappyValueTexts[7].text = MoneyFormat.bds(a[3]);
+            mJappyValueTexts[8].text = MoneyFormat.bds(a[2]);
+            mJappyValueTexts[9].text = MoneyFormat.bds(a[1]);
             for (int i = 0; i < mJappyValueTexts.Length; i++)
             {
                 if (i % 2 == 0)
@@ -773,7 +773,7 @@ namespace Game6
             }
             else
             {
-                mCashText.text = "CASH: " + mp.bds(a);
+                mCashText.text = "CASH: " + MoneyFormat.bds(a);
             }
         }
 
@@ -832,7 +832,7 @@ namespace Game6
             }
             else if (isNeedComma)
             {
-                a = mp.bds(number);
+                a = MoneyFormat.bds(number);
             }
             else
             {

@@ -129,7 +129,7 @@ namespace Game7
 			}
 			else
 			{
-				mNumText.text = mp.bds(mNowNum);
+				mNumText.text = MoneyFormat.bds(mNowNum);
 			}
 		}
 	}

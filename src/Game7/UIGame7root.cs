@@ -1099,7 +1099,7 @@ namespace Game7
         /// </summary>
         private void HandleLeaveRequest()
         {
-            RenteZo<GameManager>.GetInstance().bfo(enNecessaryFunc.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
             mn.bax(mn.sn, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();

@@ -197,7 +197,7 @@ namespace PointGame
             }
             if (m_ChipText != null)
             {
-                m_ChipText.text = chairStatus.bIsSet ? mp.bds(chairStatus.totalJetton) : "-";
+                m_ChipText.text = chairStatus.bIsSet ? MoneyFormat.bds(chairStatus.totalJetton) : "-";
             }
             if (chairStatus.bIsSet)
             {
@@ -306,7 +306,7 @@ namespace PointGame
             {
                 StringBuilder text = new StringBuilder();
 
-                text.Append(mp.bds(hisMemberInfo.winJetton));
+                text.Append(MoneyFormat.bds(hisMemberInfo.winJetton));
 
                 // A second line for the fee is added only when the fee is positive. The fee uses
                 // its raw number, while the win amount goes through GetMoneyString.
@@ -350,7 +350,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = mp.bds(chips);
+                m_ChipText.text = MoneyFormat.bds(chips);
             }
         }
         internal void Init(int chairId)
@@ -397,12 +397,12 @@ namespace PointGame
             {
                 StringBuilder text = new StringBuilder();
 
-                text.Append(mp.bds(a));
+                text.Append(MoneyFormat.bds(a));
                 text.Append("\n");
                 text.Append("+");
-                text.Append(mp.bds(b));
+                text.Append(MoneyFormat.bds(b));
                 text.Append("\n");
-                string fee = mp.bds(c);
+                string fee = MoneyFormat.bds(c);
                 text.Append(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee));
                 m_ChipText.text = text.ToString();
             }
@@ -526,7 +526,7 @@ namespace PointGame
             {
                 StringBuilder text = new StringBuilder();
 
-                text.Append(mp.bds(hisMemberInfo.winJetton));
+                text.Append(MoneyFormat.bds(hisMemberInfo.winJetton));
 
                 if (hisMemberInfo.feeJetton > 0)
                 {
@@ -648,7 +648,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = mp.bds(a);
+                m_ChipText.text = MoneyFormat.bds(a);
             }
         }
 

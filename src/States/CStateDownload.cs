@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 资源检查状态: 打开 UIDownload 页, 它检查完资源后切到登录
 /// </summary>
-public class CStateDownload : ml
+public class CStateDownload : CStateBase
 {
 	public const string DownloadPage = "Prefabs/UI/DownloadPage";
 

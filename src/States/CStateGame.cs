@@ -5,7 +5,7 @@ using UnityEngine;
 /// 游戏状态: 按进入的房间 (LobbyManager.bjy().gameid) 创建该游戏的根 (Prefabs/GameRoot/Game&lt;gameid&gt;)
 /// 并调用根的启动方法. 五龙引导完成后, 大厅给的是新五龙 (1017), 其游戏17房间的根是 1017 页组的 RootPage (Game17Root)
 /// </summary>
-public class CStateGame : ml
+public class CStateGame : CStateBase
 {
 	public const string GameRootPath = "Prefabs/GameRoot/Game";
 
@@ -29,7 +29,7 @@ public class CStateGame : ml
 			StateMachineManager.ChangeState("CStateHome");
 			return;
 		}
-		GameObject prefab = Resources.Load<GameObject>(LoginManager.IsSkin11 && enter.gameid == "5" ? PointGameRootPath : enter.gameid == UIRoomSlotMachine.GameDragonId && LobbySlotScrollView.FiveDragonGuideHasComplete ? mn.bao((int)mr.a.FiveDragonNew, mn.a.RootPage) : GameRootPath + enter.gameid);
+		GameObject prefab = Resources.Load<GameObject>(LoginManager.IsSkin11 && enter.gameid == "5" ? PointGameRootPath : enter.gameid == UIRoomSlotMachine.GameDragonId && LobbySlotScrollView.FiveDragonGuideHasComplete ? mn.bao((int)SharedKeys.GameName.FiveDragonNew, mn.a.RootPage) : GameRootPath + enter.gameid);
 		if (prefab == null)
 		{
 			Debug.LogError("no game root for game " + enter.gameid);

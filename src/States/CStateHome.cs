@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 大厅状态: 打开大厅 (直式 UILobbyForVerticalReal, 横式 UILobby)
 /// </summary>
-public class CStateHome : ml
+public class CStateHome : CStateBase
 {
 	public const string LobbyPage = "Prefabs/UI/LobbyPage";
 	public const string LobbyPageVertical = "Prefabs/Special/LobbyPageVertical";

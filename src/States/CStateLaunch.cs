@@ -1,7 +1,7 @@
 /// <summary>
 /// 启动状态: 直接进入 Logo
 /// </summary>
-public class CStateLaunch : ml
+public class CStateLaunch : CStateBase
 {
 	public override void OnStateEnter()
 	{

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 登录状态: 打开登录页并连接配置里的服务器
 /// </summary>
-public class CStateLogin : ml
+public class CStateLogin : CStateBase
 {
 	public const string LoginPage = "Prefabs/UI/LoginPage";
 

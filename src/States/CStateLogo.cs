@@ -1,7 +1,7 @@
 /// <summary>
 /// Logo 状态: 进入资源检查
 /// </summary>
-public class CStateLogo : ml
+public class CStateLogo : CStateBase
 {
 	public override void OnStateEnter()
 	{

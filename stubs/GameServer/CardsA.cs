@@ -129,7 +129,7 @@ namespace GameServer
         static string BigTwoNames(IEnumerable<int> cards) => string.Join(" ", cards.OrderBy(BigTwoValue).Select(c => "A23456789TJQK"[c % 16 - 1] + "dhcs".Substring(c / 16, 1)));
 
         /// <summary>
-        /// The hand type of the cards as the client names it (ni: 1 single, 2 pair, 3 triple, 4
+        /// The hand type of the cards as the client names it (Big2HandType: 1 single, 2 pair, 3 triple, 4
         /// straight, 5 flush, 6 full house, 7 four of a kind, 8 straight flush; 0 none) and the value
         /// that ranks it within its type: the top card, or the rank of the three or four.
         /// </summary>

@@ -127,7 +127,7 @@ namespace GameServer
             dynamic info = BandarObject(gid, "FixRoomTexasInfo");
             info.minGold = (int)r.MinGold; info.maxGold = (int)r.MaxGold; info.bandarBuyIn = (int)r.MinGold * 10;
             dynamic status = BandarObject(gid, "SC_SUBS_GAME_STATUS");
-            status.button = BandarChair; status.gameStatus = (int)gs.enGameState_bet; status.curOpRemainSec = 10000; status.gameUniqueId = "0";
+            status.button = BandarChair; status.gameStatus = (int)BandarGameState.enGameState_bet; status.curOpRemainSec = 10000; status.gameUniqueId = "0";
             bandarLogicSeq.TryGetValue(gid, out var seq);
             status.logicSeq = seq;
             var chairs = new object[r.MaxMember];
@@ -260,7 +260,7 @@ namespace GameServer
             {
                 if (st.Phase != 1) return;
                 st.Phase = 0;
-                BandarSend(to, gid, 9, "SC_SUBS_GAME_STOP_BET", st, m => { BandarSetField(m, "chairBetSure", new object[0]); m.gameStatus = gs.enGameState_noStart; });
+                BandarSend(to, gid, 9, "SC_SUBS_GAME_STOP_BET", st, m => { BandarSetField(m, "chairBetSure", new object[0]); m.gameStatus = BandarGameState.enGameState_noStart; });
                 BandarLater(to, gid, 3000, (to2, st2) => { if (st2.Phase == 0 && MemberOf(to2.Account)?.chair == st2.Chair) BandarStart(to2, gid, st2); });
             });
             if (rebet && seat.SameGame && seat.LastBet > 0) BandarBet(s, gid, seat.LastBet);
@@ -289,7 +289,7 @@ namespace GameServer
             dynamic sure = BandarObject(gid, "betSure");
             sure.charId = seat.Chair; sure.bet = betCount; sure.totalJetton = (int)seat.Jetton; sure.allPacketJetton = (int)Math.Min(Purse(account), int.MaxValue);
             var sures = Array.CreateInstance(sure.GetType(), 1); sures.SetValue(sure, 0);
-            BandarSend(s, gid, 9, "SC_SUBS_GAME_STOP_BET", seat, m => { BandarSetField(m, "chairBetSure", sures); m.gameStatus = gs.enGameState_dealing; });
+            BandarSend(s, gid, 9, "SC_SUBS_GAME_STOP_BET", seat, m => { BandarSetField(m, "chairBetSure", sures); m.gameStatus = BandarGameState.enGameState_dealing; });
             // the dealing time is the time to stop the dice (8), or to peek and hit (9, 10) or squeeze (11)
             BandarSend(s, gid, 10, "SC_SUBS_GAME_DEALING", seat, m => { m.waitTime = gid == "8" ? 3000 : 8000; });
             seat.Mine = BandarDeal(gid);
@@ -344,7 +344,7 @@ namespace GameServer
             if (house != null) house.jetton -= won;
             // a house left with less than the table's minimum is bought in again (the room's bandarBuyIn), as its seat shows
             if (house != null && house.jetton < RoomOf(account).MinGold) house.jetton = RoomOf(account).MinGold * 10;
-            seat.History.Add(win ? (int)gt.enWinShort_PlayerWin : (int)gt.enWinShort_bandarWin);
+            seat.History.Add(win ? (int)BandarWinShort.enWinShort_PlayerWin : (int)BandarWinShort.enWinShort_bandarWin);
             dynamic me = BandarObject(gid, "CmpPlayer");
             me.CharId = seat.Chair; me.playerid = account.Id.ToString(); me.bet = betCount; me.holeCards = mine;
             me.winJetton = won; me.feeJetton = fee; me.totalJetton = seat.Jetton; me.allPacketJetton = Purse(account);

@@ -26,10 +26,10 @@ public class CardsBBandarTests
             var root = UIGame8Root.GetInstance();
             var bus = RenteZo<GlobalEventNotify>.GetInstance();
             // the next sequence is in step and taken
-            bus.PostEvent(9, fa.Read(3, "{\"iCharId\":-5,\"willSameGame\":true,\"logicSeq\":1}"));
+            bus.PostEvent(9, DaduGameMessage.Read(3, "{\"iCharId\":-5,\"willSameGame\":true,\"logicSeq\":1}"));
             Assert.Equal(1, root.GetLogicSeq());
             // three ahead is out of step: the table drops it and waits for the resync
-            bus.PostEvent(9, fa.Read(3, "{\"iCharId\":-5,\"willSameGame\":true,\"logicSeq\":4}"));
+            bus.PostEvent(9, DaduGameMessage.Read(3, "{\"iCharId\":-5,\"willSameGame\":true,\"logicSeq\":4}"));
             Assert.Equal(-1, root.GetLogicSeq());
             // the resync reconnects and the room's snapshot gives the table the server's sequence back
             Assert.True(Harness.RunUntil(() => UIGame8Root.GetInstance() != null && UIGame8Root.GetInstance().GetLogicSeq() == 0, 15f));

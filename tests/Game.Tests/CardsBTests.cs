@@ -68,7 +68,7 @@ public class CardsBTests
         // the aces and kings raised: a full house, which the group button takes into a group
         for (int i = 0; i < hand.Count; i++)
             if (hand[i] % 100 == 1 || hand[i] % 100 == 13) Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/" + (i + 1));
-        Assert.Equal(ni.fullHouse, manager.handCType);
+        Assert.Equal(Big2HandType.fullHouse, manager.handCType);
         Assert.True(Harness.Tap("DyUIRoot/Game14/cardManager/groupBtn"));
         Assert.Equal(8, manager.HandCardCount);
     }

@@ -25,10 +25,10 @@ public class FoundationTests
     [Fact]
     public void CardLabelFollowsRankInEverySuit()
     {
-        Assert.Equal("A", nx.GetCardLabelTextByIdx(1));
-        Assert.Equal("10", nx.GetCardLabelTextByIdx(16 + 10));
-        Assert.Equal("Q", nx.GetCardLabelTextByIdx(32 + 12));
-        Assert.Equal("K", nx.GetCardLabelTextByIdx(48 + 13));
-        Assert.Equal("", nx.GetCardLabelTextByIdx(14));
+        Assert.Equal("A", CardImage.GetCardLabelTextByIdx(1));
+        Assert.Equal("10", CardImage.GetCardLabelTextByIdx(16 + 10));
+        Assert.Equal("Q", CardImage.GetCardLabelTextByIdx(32 + 12));
+        Assert.Equal("K", CardImage.GetCardLabelTextByIdx(48 + 13));
+        Assert.Equal("", CardImage.GetCardLabelTextByIdx(14));
     }
 }

@@ -186,10 +186,10 @@ public class LotteryTests
             Assert.Matches("^7[0-9]$", number);
             // its stake 2, 0 and a delete: 2 (thousand) less the 2D discount of 10%; the box sums the slip and the row
             TapOn(page, "key:numItems/2", "key:numItems/0", "key:delete");
-            Assert.Equal(new[] { mp.bds(7000), mp.bds(1700), mp.bds(5300) }, Totals(page));
+            Assert.Equal(new[] { MoneyFormat.bds(7000), MoneyFormat.bds(1700), MoneyFormat.bds(5300) }, Totals(page));
             TapOn(page, "key:AddSlip", "slipItem/0/clear");
             Assert.False(page.transform.Find("slipItem/1").gameObject.activeSelf);
-            Assert.Equal(new[] { mp.bds(2000), mp.bds(200), mp.bds(1800) }, Totals(page));
+            Assert.Equal(new[] { MoneyFormat.bds(2000), MoneyFormat.bds(200), MoneyFormat.bds(1800) }, Totals(page));
             // sent: the 2D line, paid and listed in the details
             var bet = ConfirmAndSend(page).betLists.Single();
             Assert.Equal((1, 5, number, 2000L, 1800L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton, bet.betActualJetton));
@@ -225,7 +225,7 @@ public class LotteryTests
                 var page = Choose(root, c.entry);
                 TapOn(page, c.taps);
                 if (c.entry == 14) Assert.Equal("KEY_GAMETYPE_Small", page.transform.Find("rowItem/1/typeObj/0").GetComponent<Dropdown>().options[1].text);
-                Assert.Equal(mp.bds(c.pay), Totals(page)[2]);
+                Assert.Equal(MoneyFormat.bds(c.pay), Totals(page)[2]);
                 if (c.entry == 8) // the Shio row's slip names its animal
                 {
                     TapOn(page, "key:AddSlip");
@@ -275,7 +275,7 @@ public class LotteryTests
             Assert.True(page.transform.Find("slipItem/0").gameObject.activeSelf);
             TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/1", "key:numItems/1", "rowItem/0/ButtonBet", "key:LastAmount");
             Assert.Equal("9", page.transform.Find("rowItem/0/ButtonBet/TextNum").GetComponent<Text>().text);
-            Assert.Equal(new[] { mp.bds(18000), mp.bds(1800), mp.bds(16200) }, Totals(page));
+            Assert.Equal(new[] { MoneyFormat.bds(18000), MoneyFormat.bds(1800), MoneyFormat.bds(16200) }, Totals(page));
         }
         finally
         {
@@ -343,15 +343,15 @@ public class LotteryTests
             UnityEngine.EventSystems.EventSystem.Tap(keys.Find("numItems/5").gameObject);
             // the pay bar shows the stake less the room's 10% discount; confirm sends it
             string bar = (PlayerPrefs.GetInt("Screen") == 1 ? "RootH/Game" : "RootV/GamePage") + "/KeyS/GameObjectPay/";
-            Assert.Equal(mp.bds(4500), root.transform.Find(bar + "TextPay").GetComponent<Text>().text);
-            Assert.Equal(mp.bds(9750 + 4500), root.transform.Find(bar + "TextPayOut").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.bds(4500), root.transform.Find(bar + "TextPay").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.bds(9750 + 4500), root.transform.Find(bar + "TextPayOut").GetComponent<Text>().text);
             lastEvent = null;
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(keys.Find("confirm").gameObject));
             Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
             var reply = ((LotteryEventData)lastEvent).sendBet;
             Assert.True(reply.isOk);
             Assert.Equal((10, 801, 5000L), (reply.betLists.Single().roomType, reply.betLists.Single().betType, reply.betLists.Single().betJetton));
-            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 4500), 5f));
+            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == MoneyFormat.bds(coins - 4500), 5f));
         }
         finally
         {
@@ -389,14 +389,14 @@ public class LotteryTests
                 }
                 // 5 (thousand), less the room's 10% discount; confirmed, the server takes the subtotal
                 key(new[] { "numItems/5" });
-                Assert.Equal(mp.bds(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
+                Assert.Equal(MoneyFormat.bds(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
                 lastEvent = null;
                 key(new[] { "confirm" });
                 Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
                 Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
                 var bet = ((LotteryEventData)lastEvent).sendBet.betLists.Single();
                 Assert.Equal((roomType, 5000L), (bet.roomType, bet.betJetton));
-                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == mp.bds(coins - 4500), 5f));
+                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == MoneyFormat.bds(coins - 4500), 5f));
             }
         }
         finally
@@ -429,8 +429,8 @@ public class LotteryTests
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("generate").gameObject));
             var money = page.GetComponentsInChildren<Transform>(true).First(t => t.name == "allMoney");
             Assert.True(Harness.RunUntil(() => money.gameObject.activeInHierarchy && page.Find("betList/mContent/objItem/1").gameObject.activeSelf, 2f));
-            Assert.Equal(new[] { mp.bds(60000), mp.bds(9000), mp.bds(51000) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
-            Assert.Equal(mp.bds(4000), page.Find("betList/mContent/objItem/0/textSub").GetComponent<Text>().text);
+            Assert.Equal(new[] { MoneyFormat.bds(60000), MoneyFormat.bds(9000), MoneyFormat.bds(51000) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
+            Assert.Equal(MoneyFormat.bds(4000), page.Find("betList/mContent/objItem/0/textSub").GetComponent<Text>().text);
             // the root's confirm, then the box's OK: all the bets are sent, and charged the page's figure
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game40/" + (PlayerPrefs.GetInt("Screen") == 1 ? "ButtonConbet" : "ButtonConbetS")));
@@ -467,7 +467,7 @@ public class LotteryTests
             var money = page.GetComponentsInChildren<Transform>(true).First(t => t.name == "allMoney");
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("Generate").gameObject));
             Assert.True(Harness.RunUntil(() => money.gameObject.activeInHierarchy && page.Find("itemPage/mContent/objItem/1").gameObject.activeSelf, 2f));
-            Assert.Equal(new[] { mp.bds(25000), mp.bds(2500), mp.bds(22500) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
+            Assert.Equal(new[] { MoneyFormat.bds(25000), MoneyFormat.bds(2500), MoneyFormat.bds(22500) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game40/" + (PlayerPrefs.GetInt("Screen") == 1 ? "ButtonConbet" : "ButtonConbetS")));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
@@ -592,9 +592,9 @@ public class LotteryTests
             // 5, 0, delete: the stake is 5 (thousand), less the room's 10% discount, shown on the row
             foreach (string key in new[] { "numItems/0", "delete" })
                 UnityEngine.EventSystems.EventSystem.Tap(keys.Find(key).gameObject);
-            Assert.Equal(mp.bds(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.bds(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
             var subtotal = page.transform.Find("objItem/0/TextSubtotal").GetComponent<Text>();
-            Assert.Equal((true, mp.bds(4500)), (subtotal.enabled, subtotal.text));
+            Assert.Equal((true, MoneyFormat.bds(4500)), (subtotal.enabled, subtotal.text));
             // the stake deleted, the row shows no figures
             UnityEngine.EventSystems.EventSystem.Tap(keys.Find("delete").gameObject);
             Assert.False(subtotal.enabled);
@@ -669,8 +669,8 @@ public class LotteryTests
             // deal: the table's button sends the bet; five cards come back and may be held
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "mCardR"), 5f));
-            var deal = ((fh)lastEvent).ni;
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "mCardR"), 5f));
+            var deal = ((JokerPokerGameMessage)lastEvent).ni;
             Assert.Equal(5, deal.cardList.Distinct().Count());
             // the money shows the 100,000 brought to the table less the stake
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == "99,990", 5f));
@@ -681,8 +681,8 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/Game30/fiveHold/2"));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
-            var draw = ((fh)lastEvent).oq;
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "isDeal"), 5f));
+            var draw = ((JokerPokerGameMessage)lastEvent).oq;
             Assert.Equal(new[] { 0, 2 }, draw.clientHoldSeq);
             Assert.Equal(deal.cardList[0], draw.cardList[0]);
             Assert.Equal(deal.cardList[2], draw.cardList[2]);
@@ -759,11 +759,11 @@ public class LotteryTests
         {
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "mCardR"), 5f));
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "mCardR"), 5f));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
-            draw = ((fh)lastEvent).oq;
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "isDeal"), 5f));
+            draw = ((JokerPokerGameMessage)lastEvent).oq;
         }
         Assert.True(draw.iWinScore > 0);
         return draw;
@@ -823,8 +823,8 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble/bigBtn") != null, 5f));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/bigBtn"));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh && ((fh)lastEvent).nc == 13, 5f));
-            Assert.Equal(200, ((fh)lastEvent).or.GambleAmount);
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && ((JokerPokerGameMessage)lastEvent).nc == 13, 5f));
+            Assert.Equal(200, ((JokerPokerGameMessage)lastEvent).or.GambleAmount);
             Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/collectBtn"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble") == null, 5f));
             Assert.Equal(100000 - 10 + 200, Field<long>(root, "myMoney"));
@@ -895,12 +895,12 @@ public class LotteryTests
         {
             EnterJokerRoom(server, "leaver");
             long table = 100000;
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(table), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == MoneyFormat.bds(table), 5f));
             Assert.True(Harness.Tap("DyUIRoot/Game30/lobby"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
-            Assert.True(Harness.LobbyShowsChips(mp.bds(table)));
+            Assert.True(Harness.LobbyShowsChips(MoneyFormat.bds(table)));
             // the leave's reply closes the wait page the leave opened
             Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
         }
@@ -927,7 +927,7 @@ public class LotteryTests
             Assert.Equal(("50", "150"), (row(0), row(2)));
             // a deal of 50: the money shows what the table holds after it
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == mp.bds(100000 - 50), 10f));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == MoneyFormat.bds(100000 - 50), 10f));
         }
         finally { server.Stop(); }
     }
@@ -944,16 +944,16 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/Game30/openBtn"));
             foreach (int card in new[] { 0, 13, 26, 1, 14 }) Assert.True(Harness.Tap("DyUIRoot/Game30/cardArry/" + card));
             Assert.True(Harness.Tap("DyUIRoot/Game30/send"));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh && ((fh)lastEvent).nc == 16, 5f));
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && ((JokerPokerGameMessage)lastEvent).nc == 16, 5f));
             Assert.True(Harness.Tap("DyUIRoot/Game30/closeBtn"));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "mCardR"), 5f));
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "mCardR"), 5f));
             for (int i = 0; i < 5; i++) Assert.True(Harness.Tap("DyUIRoot/Game30/fiveHold/" + i));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-            Assert.True(Harness.RunUntil(() => lastEvent is fh && !Field<bool>(root, "isDeal"), 5f));
-            Assert.Equal(7, ((fh)lastEvent).oq.winCardType);
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "isDeal"), 5f));
+            Assert.Equal(7, ((JokerPokerGameMessage)lastEvent).oq.winCardType);
             // quitting without leaving gives the seat and the table's coins up: logged in again, the player stays in
             // the lobby (a seat kept takes the login back to the table), which shows the 100,000 brought less the
             // stake of 10, with the full house's 100

@@ -1,7 +1,7 @@
 /// <summary>
 /// One cell of a Bandar table's short history: who won that round.
 /// </summary>
-public enum gt
+public enum BandarWinShort
 {
 	enWinShort_notPlay = 0,
 	enWinShort_bandarWin = 1,

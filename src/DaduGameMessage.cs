@@ -4,7 +4,7 @@ using UnityEngine;
 /// Bandar DaDu (game 8) message as its root reads it from event 9: the sub-command and the payload
 /// of that sub-command (the other fields stay null).
 /// </summary>
-public class fa
+public class DaduGameMessage
 {
 	public int nc;
 	public DaduProto.SC_SUBS_ADD_CHIPS nn;
@@ -18,9 +18,9 @@ public class fa
 	public DaduProto.SC_SUBS_SEND_BET ng;
 	public DaduProto.SC_SUBS_GAME_STOP_BET oa;
 
-	public static fa Read(int sub, string json)
+	public static DaduGameMessage Read(int sub, string json)
 	{
-		fa message = new fa();
+		DaduGameMessage message = new DaduGameMessage();
 		message.nc = sub;
 		switch (sub)
 		{

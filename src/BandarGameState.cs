@@ -2,7 +2,7 @@
 /// Bandar table state (games 8-11), as the server numbers it: 0 waiting, 1 betting, 2 dealing,
 /// 3 reveal, 4 settlement.
 /// </summary>
-public enum gs
+public enum BandarGameState
 {
 	enGameState_noStart = 0,
 	enGameState_bet = 1,

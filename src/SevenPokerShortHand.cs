@@ -2,7 +2,7 @@
 /// The short names of the seven-poker hands a room row lists (the ints the room list carries), in
 /// the order UIRoomSevenPageItem names them.
 /// </summary>
-public enum ks
+public enum SevenPokerShortHand
 {
 	enShort_royal_fold,
 	enShort_royal_4bet,

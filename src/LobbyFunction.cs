@@ -3,7 +3,7 @@
 /// &gt;, so the order is part of the meaning: the slot windows stand together from SlotMachine to
 /// NostrumGems.
 /// </summary>
-public enum mw
+public enum LobbyFunction
 {
 	enFunc_Default,
 	enFunc_RoomPage,

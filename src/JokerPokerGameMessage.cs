@@ -6,7 +6,7 @@ using UnityEngine;
 /// (nc) and the reply of that sub-command: 1 deal, 2 draw, 8 leave, 12 gamble start, 13 gamble
 /// result, 16 GM cards, 18 save (the balance after it), 19 jackpot; 14, 15 and 17 carry no body.
 /// </summary>
-public class fh
+public class JokerPokerGameMessage
 {
 	public int nc;
 	public JokerPokerProto.SC_SUBS_GAME_START ni;
@@ -23,7 +23,7 @@ public class fh
 	{
 		LobbyManager.GameMessageReaders["30"] = (int sub, string json) =>
 		{
-			fh message = new fh();
+			JokerPokerGameMessage message = new JokerPokerGameMessage();
 			message.nc = sub;
 			switch (sub)
 			{

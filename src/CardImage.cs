@@ -3,7 +3,7 @@ using FenbeNex;
 /// <summary>
 /// 取图片
 /// </summary>
-public class nx
+public class CardImage
 {
     //通过序号获取纹理 序号一般游戏服务器给予
     public static Texture GetCardByIdx(int idx)

@@ -4,7 +4,7 @@ using System.Globalization;
 /// <summary>
 /// Money text: thousands separated by commas (1234567 gives "1,234,567").
 /// </summary>
-public static class mp
+public static class MoneyFormat
 {
 	public static string bds(long money)
 	{

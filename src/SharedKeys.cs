@@ -1,7 +1,7 @@
 /// <summary>
 /// PlayerPrefs keys, bundle names and game ids shared by the lobby and the games.
 /// </summary>
-public static class mr
+public static class SharedKeys
 {
 	/// <summary>Sound mute flag (1 = muted), read by SoundManager.cas.</summary>
 	public static readonly string wu = "SoundMute";
@@ -28,7 +28,7 @@ public static class mr
 	/// <summary>
 	/// Game ids. Forever means "take the id from elsewhere", End closes the range (ids below 1019).
 	/// </summary>
-	public enum a
+	public enum GameName
 	{
 		Forever = 0,
 		Texas = 4,
@@ -75,7 +75,7 @@ public static class mr
 		int id;
 		if (int.TryParse(gameId, out id))
 		{
-			return ((mr.a)id).ToString();
+			return ((SharedKeys.GameName)id).ToString();
 		}
 		return gameId;
 	}

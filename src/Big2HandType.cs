@@ -2,7 +2,7 @@
 /// Big Two hand types, weakest first: the five-card types compare by this order
 /// (straight &lt; flush &lt; full house &lt; four of a kind &lt; straight flush). zero: no hand yet.
 /// </summary>
-public enum ni
+public enum Big2HandType
 {
 	zero,
 	single,
