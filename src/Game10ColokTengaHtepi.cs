@@ -101,7 +101,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         }
         if (num > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyFormat.bds(num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyFormat.Format(num);
         }
         else
         {
@@ -110,8 +110,8 @@ public class Game10ColokTengaHtepi : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(dis);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormat.bds(sub);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(dis);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormat.Format(sub);
     }
     /// <summary>
     /// 计算全局下注金额 计算优惠
@@ -144,9 +144,9 @@ public class Game10ColokTengaHtepi : GameIDManager
             textSubtotal.text = "-";
             return;
         }
-        textNum.text = MoneyFormat.bds(num);
-        textDis.text = MoneyFormat.bds(dis);
-        textSubtotal.text = MoneyFormat.bds(sub);
+        textNum.text = MoneyFormat.Format(num);
+        textDis.text = MoneyFormat.Format(dis);
+        textSubtotal.text = MoneyFormat.Format(sub);
     }
     public override void SetRedioButtonList(int _betType)
     {

@@ -207,8 +207,8 @@ public partial class Game10Item : MonoBehaviour
 			discN = (float)num * discN;
 			subtoN = (float)num - discN;
 		}
-		txtSubtotal.text = MoneyFormat.bds((long)subtoN);
-		txtDiscount.text = MoneyFormat.bds((long)discN);
+		txtSubtotal.text = MoneyFormat.Format((long)subtoN);
+		txtDiscount.text = MoneyFormat.Format((long)discN);
 		// The totals stay hidden until a bet type is chosen and a nonzero stake is entered.
 		if (numType <= 0 || mon == 0)
 		{
@@ -360,8 +360,8 @@ public partial class Game10Item : MonoBehaviour
 			txtOdds[0].gameObject.SetActive(state);
 			base.transform.Find("TextType").gameObject.SetActive(state);
 			txtDiscount.text = value + "%";
-			txtSubtotal.text = "Subtotal: " + MoneyFormat.bds((int)subtoN);
-			txtDiscountS.text = "Discount: " + MoneyFormat.bds((int)discN);
+			txtSubtotal.text = "Subtotal: " + MoneyFormat.Format((int)subtoN);
+			txtDiscountS.text = "Discount: " + MoneyFormat.Format((int)discN);
 			int odds = 0;
 			if (numType == 601)
 			{

@@ -336,7 +336,7 @@ public class Game11Dasar : GameIDManager
         // are not shown as zero.
         if (allnum > 0)
         {
-            ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = MoneyFormat.bds(allnum);
+            ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = MoneyFormat.Format(allnum);
         }
         else
         {
@@ -345,8 +345,8 @@ public class Game11Dasar : GameIDManager
             ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
             return;
         }
-        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = MoneyFormat.bds(alldisprice);
-        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = MoneyFormat.bds(allsContime);
+        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = MoneyFormat.Format(alldisprice);
+        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = MoneyFormat.Format(allsContime);
     }
 
     private void Update()

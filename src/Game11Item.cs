@@ -314,8 +314,8 @@ public class Game11Item : MonoBehaviour
                 subtoN = d2 - discN;
             }
         }
-        txtSubtotal.text = MoneyFormat.bds((int)subtoN);
-        txtDiscount.text = MoneyFormat.bds((int)discN);
+        txtSubtotal.text = MoneyFormat.Format((int)subtoN);
+        txtDiscount.text = MoneyFormat.Format((int)discN);
         // Until a side is picked and the stake is non-zero, the real discount and subtotal texts
         // stay hidden and only their placeholder texts show.
         if (typeLast < 0 || curBet == 0)

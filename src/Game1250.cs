@@ -177,7 +177,7 @@ public class Game1250 : GameIDManager
 		// When no row counts, all three totals go back to "-" rather than showing 0.
 		if (num > 0)
 		{
-			this.objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyFormat.bds(num);
+			this.objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyFormat.Format(num);
 		}
 		else
 		{
@@ -186,8 +186,8 @@ public class Game1250 : GameIDManager
 			this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 			return;
 		}
-		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(num2);
-		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormat.bds(num3);
+		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(num2);
+		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormat.Format(num3);
 	}
 
 	public virtual void InitOnSetBalanceScore(int balanceScore)

@@ -595,8 +595,8 @@ public class Game12Item : MonoBehaviour
 			}
 		}
 		//显示
-		txtSubtotal.text = MoneyFormat.bds ((long)subtoN);
-		txtDiscount.text = MoneyFormat.bds ((long)discN);
+		txtSubtotal.text = MoneyFormat.Format ((long)subtoN);
+		txtDiscount.text = MoneyFormat.Format ((long)discN);
 
 		// With no type picked or a zero stake, the value texts are hidden and the placeholder
 		// "Texth" children are shown in their place.
@@ -984,8 +984,8 @@ public class Game12Item : MonoBehaviour
 			}
 		}
 		//显示
-		txtSubtotal.text = MoneyFormat.bds((long)subtoN);
-		txtDiscount.text = MoneyFormat.bds((long)discN);
+		txtSubtotal.text = MoneyFormat.Format((long)subtoN);
+		txtDiscount.text = MoneyFormat.Format((long)discN);
 
 		if (typeLast == -1 || b == 0)
 		{

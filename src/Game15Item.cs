@@ -373,8 +373,8 @@ public class Game15Item : MonoBehaviour
     /// </summary>
     private void SetMianEYouHui(float _value, int winMoney)
     {
-        txtSubtotal.text = MoneyFormat.bds((int)(winMoney * 1000 - winMoney * 1000 * (_value / 10000f)));
-        txtDiscount.text = MoneyFormat.bds((int)(winMoney * 1000 * (_value / 10000f)));
+        txtSubtotal.text = MoneyFormat.Format((int)(winMoney * 1000 - winMoney * 1000 * (_value / 10000f)));
+        txtDiscount.text = MoneyFormat.Format((int)(winMoney * 1000 * (_value / 10000f)));
         // A zero stake or a zero discount hides both amounts and shows their placeholder children
         // instead.
         if (winMoney == 0 || _value == 0)
@@ -860,8 +860,8 @@ public class Game15Item : MonoBehaviour
 
     private void SetDiscountText(float _value, int winMoney)
     {
-        txtSubtotal.text = MoneyFormat.bds((int)(winMoney * 1000 - winMoney * 1000 * (_value / 10000f)));
-        txtDiscount.text = MoneyFormat.bds((int)(winMoney * 1000 * (_value / 10000f)));
+        txtSubtotal.text = MoneyFormat.Format((int)(winMoney * 1000 - winMoney * 1000 * (_value / 10000f)));
+        txtDiscount.text = MoneyFormat.Format((int)(winMoney * 1000 * (_value / 10000f)));
         if (winMoney == 0 || _value == 0)
         {
             transform.Find("TextDis").GetComponent<Text>().enabled = false;

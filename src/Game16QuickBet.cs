@@ -84,12 +84,12 @@ public class Game16QuickBet : GameIDManager
             }
             //PAY = 下注金额 x 前面所选数量 x(1 - 佣金%数 / 10000)
             long adbet = (long)(int.Parse(curBet) * curMul * (1 - curRoomOne.disc.disc_normal / 10000f));
-            pay.text = MoneyFormat.bds(adbet);
+            pay.text = MoneyFormat.Format(adbet);
             //PAYOUT = 下注金额 x 前面所选数量 x 赔率倍率
             string pomul = (int.Parse(curBet) * curMul * odds).ToString();
             // The shown payout is the winnings plus the discounted cost. Example: stake 100,
             // multiple 2, odds 1.5 and disc_normal 1500 give 300 + 170 = 470.
-            payOut.text = MoneyFormat.bds(int.Parse(pomul) + adbet);
+            payOut.text = MoneyFormat.Format(int.Parse(pomul) + adbet);
         }
         else
         {
@@ -172,10 +172,10 @@ public class Game16QuickBet : GameIDManager
             }
             //PAY = 下注金额 x 前面所选数量 x(1 - 佣金%数 / 10000)
             long adbet = (long)(int.Parse(curBet) * curMul * (1 - curRoomOne.disc.disc_normal / 10000f));
-            pay.text = MoneyFormat.bds(adbet);
+            pay.text = MoneyFormat.Format(adbet);
             //PAYOUT = 下注金额 x 前面所选数量 x 赔率倍率
             string pomul = (int.Parse(curBet) * curMul * odds).ToString();
-            payOut.text = MoneyFormat.bds(int.Parse(pomul) + adbet);
+            payOut.text = MoneyFormat.Format(int.Parse(pomul) + adbet);
         }
         else
         {

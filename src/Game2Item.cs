@@ -805,8 +805,8 @@ public class Game2Item : MonoBehaviour
         // The discount is stored in hundredths of a percent, so it is divided by 10000. The stake
         // is shown scaled by 1000. For example, stake 10 with discount 500 (5%) gives a subtotal
         // of 10000 - 500 = 9500 and a discount of 500. The casts to long truncate any fraction.
-        txtSubtotal.text = MoneyFormat.bds((long)(s * 1000 - s * 1000 * (index / 10000)));
-        txtDiscount.text = MoneyFormat.bds((long)(s * 1000 * (index / 10000)));
+        txtSubtotal.text = MoneyFormat.Format((long)(s * 1000 - s * 1000 * (index / 10000)));
+        txtDiscount.text = MoneyFormat.Format((long)(s * 1000 * (index / 10000)));
         // A stake of zero or less shows placeholders instead of the amounts, but the amount texts
         // are still written first.
         if (s <= 0)
@@ -1274,8 +1274,8 @@ public class Game2Item : MonoBehaviour
         // Same formula as SetGetDisCountAndSubtota: the discount is in units of 1/10000 and the
         // stake is scaled by 1000. Stake 10 with discount 500 gives a subtotal of 9500 and a
         // discount of 500.
-        txtSubtotal.text = MoneyFormat.bds((long)(s * 1000 - s * 1000 * (index / 10000)));
-        txtDiscount.text = MoneyFormat.bds((long)(s * 1000 * (index / 10000)));
+        txtSubtotal.text = MoneyFormat.Format((long)(s * 1000 - s * 1000 * (index / 10000)));
+        txtDiscount.text = MoneyFormat.Format((long)(s * 1000 * (index / 10000)));
         if (s <= 0)
         {
             transform.Find("TextDis").GetComponent<Text>().enabled = false;

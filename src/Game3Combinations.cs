@@ -390,11 +390,11 @@ public class Game3Combinations : GameIDManager
         // The totals panel sits just below the last row.
         allMoney.transform.localPosition = new Vector2(571.5f, -allTNums1.Count * 163 - 80);
         // Total is stake × multiple × rows. For example, 10 × 2 × 12 = 240.
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * allTNums1.Count);
         // Each line takes the discount of its kind (4D, 3D or 2D), in ten-thousandths, as the server
         // charges it; the net is the total less the discounts.
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(LinesDiscount());
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(LinesDiscount());
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
     }
     /// <summary>The discounts of the listed lines at the stake: each line's, of its kind.</summary>
     long LinesDiscount() {
@@ -1085,9 +1085,9 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529, -allTNums1.Count * 80 - 60);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(LinesDiscount());
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(LinesDiscount());
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
     }
     private void UpdataListB() {
         float top = mContent.transform.localPosition.y;
@@ -1114,9 +1114,9 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(571.5f, -allTNums1.Count * 163 - 80);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(LinesDiscount());
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(LinesDiscount());
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
     }
 
     //组合中 数字
@@ -1431,9 +1431,9 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529, -allTNums1.Count * 80 - 60);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(LinesDiscount());
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(LinesDiscount());
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * allTNums1.Count - LinesDiscount());
     }
 
     public virtual void OnClickGameItem(int id) {

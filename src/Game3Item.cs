@@ -41,7 +41,7 @@ public class Game3Item : MonoBehaviour
         textTitle.text = (dataId + 1) + ".";
         textNum.text = number;
         long bet = string.IsNullOrEmpty(curBet) ? 0 : long.Parse(curBet) * room.multiple;
-        textBet.text = MoneyFormat.bds(bet);
-        textSub.text = MoneyFormat.bds(bet - bet * Disc(number, room) / 10000);
+        textBet.text = MoneyFormat.Format(bet);
+        textSub.text = MoneyFormat.Format(bet - bet * Disc(number, room) / 10000);
     }
 }

@@ -271,14 +271,14 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.localPosition = new Vector2(529f, -myNumsBet.Count * 80 - 60);
 		// The total is stake × multiple × count. It is computed in long so large lists don't
 		// overflow. Stake 10, multiple 2 and 25 numbers give 500.
-		allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+		allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * myNumsBet.Count);
 		// disc_2d is a rate in ten-thousandths. 500 means 5%. The discount is truncated per bet
 		// and then multiplied by the count: 20 × 0.05 = 1, times 25 gives 25.
-		allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+		allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
 		// The amount due is truncated once over the whole list: 20 × 0.95 × 25 = 475. Because of
 		// this, the discount and the amount due can fail to add up to the total by a rounding
 		// unit.
-		allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+		allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
 	public override void SetButtonSelect(bool gi)
@@ -791,9 +791,9 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.SetParent(mContent.transform);
 		allMoney.SetActive(true);
 		allMoney.transform.localPosition = new Vector2(571.5f, -myNumsBet.Count * 163 - 80);
-		allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
-		allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
-		allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+		allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+		allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+		allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
 	//投注界面显示隐藏
@@ -834,9 +834,9 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.SetParent(mContent.transform);
 		allMoney.SetActive(true);
 		allMoney.transform.localPosition = new Vector2(571.5f, -myNumsBet.Count * 163 - 80);
-		allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
-		allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
-		allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+		allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+		allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+		allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
 	//解绑按钮
@@ -1195,9 +1195,9 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		allMoney.transform.SetParent(mContent.transform);
 		allMoney.SetActive(true);
 		allMoney.transform.localPosition = new Vector2(529f, -myNumsBet.Count * 80 - 60);
-		allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
-		allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
-		allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+		allMoney.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+		allMoney.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+		allMoney.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format((long)(int.Parse(curBetNum) * multiple * (1f - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
 	}
 
 	private void LowerPart1(Game4Item betItem, int i, string bnB, int toR)

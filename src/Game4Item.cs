@@ -34,7 +34,7 @@ public class Game4Item : MonoBehaviour
         textTitle.text = (dataId + 1) + ".";
         textNum.text = number;
         long bet = string.IsNullOrEmpty(curBet) ? 0 : long.Parse(curBet) * room.multiple;
-        textBet.text = MoneyFormat.bds(bet);
-        textSub.text = MoneyFormat.bds((long)(bet * (1 - room.disc.disc_2d / 10000f)));
+        textBet.text = MoneyFormat.Format(bet);
+        textSub.text = MoneyFormat.Format((long)(bet * (1 - room.disc.disc_2d / 10000f)));
     }
 }

@@ -174,8 +174,8 @@ public class Game6Item : MonoBehaviour {
   /// </summary>
   private void UpdateSubtotal(float discount, int subtotal) {
     // The cast to int truncates, so fractional discounts round the subtotal down.
-    txtSubtotal.text = MoneyFormat.bds((int) (subtotal * multiple - subtotal * multiple * (discount / 10000f)));
-    txtDiscount.text = MoneyFormat.bds((int) (subtotal * multiple * (discount / 10000f)));
+    txtSubtotal.text = MoneyFormat.Format((int) (subtotal * multiple - subtotal * multiple * (discount / 10000f)));
+    txtDiscount.text = MoneyFormat.Format((int) (subtotal * multiple * (discount / 10000f)));
     if (subtotal == 0) {
       transform.Find("TextDis").GetComponent<Text>().enabled = false;
       transform.Find("TextSubtotal").GetComponent<Text>().enabled = false;

@@ -635,8 +635,8 @@ public class Game7Item : MonoBehaviour
     void SetSubtotalAndDisVal(float _dis, int _bet)
     {
         //还需要根据倍数计算
-        txtSubtotal.text = MoneyFormat.bds((int)(_bet * multiple - _bet * multiple * (_dis / 10000f)));
-        txtDiscount.text = MoneyFormat.bds((int)(_bet * multiple * (_dis / 10000f)));
+        txtSubtotal.text = MoneyFormat.Format((int)(_bet * multiple - _bet * multiple * (_dis / 10000f)));
+        txtDiscount.text = MoneyFormat.Format((int)(_bet * multiple * (_dis / 10000f)));
         // Until both digits are chosen (numType 0 or -1), the amounts stay hidden and the odds go
         // back to the "-" placeholder, whatever the stake is.
         if (numType <= 0)
@@ -1059,8 +1059,8 @@ public class Game7Item : MonoBehaviour
     void SetTxtSubAndDis(float _dis, int _bet)
     {
         //还需要根据倍数计算
-        txtSubtotal.text = MoneyFormat.bds((int)(_bet * multiple - _bet * multiple * (_dis / 10000f)));
-        txtDiscount.text = MoneyFormat.bds((int)(_bet * multiple * (_dis / 10000f)));
+        txtSubtotal.text = MoneyFormat.Format((int)(_bet * multiple - _bet * multiple * (_dis / 10000f)));
+        txtDiscount.text = MoneyFormat.Format((int)(_bet * multiple * (_dis / 10000f)));
         if (numType <= 0)
         {
             SetDisTxtEnabled(true);

@@ -464,8 +464,8 @@ public class Game9Item : MonoBehaviour
     /// </summary>
     private void RefreshSubtotal(float discount, int bet)
     {
-        txtSubtotal.text = MoneyFormat.bds((int)(bet * multiple - bet * multiple * (discount / 10000f)));
-        txtDiscount.text = MoneyFormat.bds((int)(bet * multiple * (discount / 10000f)));
+        txtSubtotal.text = MoneyFormat.Format((int)(bet * multiple - bet * multiple * (discount / 10000f)));
+        txtDiscount.text = MoneyFormat.Format((int)(bet * multiple * (discount / 10000f)));
         // Amounts are only shown once both a sign and a non-zero stake exist; otherwise the
         // placeholder texts are shown.
         if (numType == 0 || bet == 0)

@@ -23,6 +23,6 @@ internal static class GameConfig
 	/// <summary>A coin amount as the money text shows it; the fraction is dropped.</summary>
 	internal static string FormatCoin(double coins)
 	{
-		return MoneyFormat.bds((long)coins);
+		return MoneyFormat.Format((long)coins);
 	}
 }

@@ -145,7 +145,7 @@ internal class GameConstants {
 
         /// <summary>
         /// Below 1000 the value is returned as is; otherwise it is divided by 1000 with integer
-        /// division before MoneyFormat.bds formats it, so 1999 becomes the formatted value of 1 plus "k".
+        /// division before MoneyFormat.Format formats it, so 1999 becomes the formatted value of 1 plus "k".
         /// Negative values always take the first branch.
         /// </summary>
         internal static string ToShortAmount(long amount)
@@ -158,7 +158,7 @@ internal class GameConstants {
             else
             {
                 amount /= 1000;
-                result = MoneyFormat.bds(amount) + "k";
+                result = MoneyFormat.Format(amount) + "k";
             }
             return result;
         }
@@ -176,7 +176,7 @@ internal class GameConstants {
             else
             {
                 a /= 1000;
-                result = MoneyFormat.bds(a) + "k";
+                result = MoneyFormat.Format(a) + "k";
             }
             return result;
         }

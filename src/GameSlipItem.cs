@@ -38,7 +38,7 @@ public class GameSlipItem : MonoBehaviour
 		gameObject.SetActive(true);
 		// The stake label shows betJetton divided by 1000 using integer division, so 1500 shows as
 		// 1 before formatting.
-		betText.text = MoneyFormat.bds(old.betJetton / 1000);
+		betText.text = MoneyFormat.Format(old.betJetton / 1000);
 		// A smaller font is used from 1000000 upward so long stakes fit the label.
 		if (old.betJetton >= 1000000)
 		{
@@ -48,10 +48,10 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = MoneyFormat.bds(old.betActualJetton);
+		subText.text = MoneyFormat.Format(old.betActualJetton);
 		// The discount is the stake minus the amount actually paid, e.g. 10000 bet and 9000 paid
 		// shows 1000.
-		disCountText.text = MoneyFormat.bds(old.betJetton - old.betActualJetton);
+		disCountText.text = MoneyFormat.Format(old.betJetton - old.betActualJetton);
 		// Odds arrive scaled by 10000, so 25000 shows as "2D 2.5x".
 		oddsText[0].text = "2D " + (float)old.odds / 10000f + "x";
 		// The 3D and 4D odds come from the room table rather than from the bet itself.
@@ -84,7 +84,7 @@ public class GameSlipItem : MonoBehaviour
 		}
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = MoneyFormat.bds(old.betJetton / 1000);
+		betText.text = MoneyFormat.Format(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -93,8 +93,8 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = MoneyFormat.bds(old.betActualJetton);
-		disCountText.text = MoneyFormat.bds(old.betJetton - old.betActualJetton);
+		subText.text = MoneyFormat.Format(old.betActualJetton);
+		disCountText.text = MoneyFormat.Format(old.betJetton - old.betActualJetton);
 		WriteAllCoinData.WriteToMulTiple(oddsText[0], old.odds);
 		if (old.betType >= 20)
 		{
@@ -192,7 +192,7 @@ public class GameSlipItem : MonoBehaviour
 		}
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = MoneyFormat.bds(old.betJetton / 1000);
+		betText.text = MoneyFormat.Format(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -201,9 +201,9 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = MoneyFormat.bds(old.betActualJetton);
+		subText.text = MoneyFormat.Format(old.betActualJetton);
 		LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().getOdds(402, 6);
-		disCountText.text = MoneyFormat.bds(old.betJetton - old.betActualJetton);
+		disCountText.text = MoneyFormat.Format(old.betJetton - old.betActualJetton);
 		oddsText[0].text = "3D " + (float)old.odds / 10000f + "x";
 		oddsText[1].text = "4D " + (float)roomOdds.odds / 10000f + "x";
 		oddsText[1].gameObject.SetActive(true);
@@ -231,7 +231,7 @@ public class GameSlipItem : MonoBehaviour
 		}
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = MoneyFormat.bds(old.betJetton / 1000);
+		betText.text = MoneyFormat.Format(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -240,8 +240,8 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = MoneyFormat.bds(old.betActualJetton);
-		disCountText.text = MoneyFormat.bds(old.betJetton - old.betActualJetton);
+		subText.text = MoneyFormat.Format(old.betActualJetton);
+		disCountText.text = MoneyFormat.Format(old.betJetton - old.betActualJetton);
 		WriteAllCoinData.WriteToMulTiple(oddsText[0], old.odds);
 		typeText.gameObject.SetActive(true);
 		typeText.fontSize = 40;
@@ -274,7 +274,7 @@ public class GameSlipItem : MonoBehaviour
 	{
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = MoneyFormat.bds(old.betJetton / 1000);
+		betText.text = MoneyFormat.Format(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -283,8 +283,8 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = MoneyFormat.bds(old.betActualJetton);
-		disCountText.text = MoneyFormat.bds(old.betJetton - old.betActualJetton);
+		subText.text = MoneyFormat.Format(old.betActualJetton);
+		disCountText.text = MoneyFormat.Format(old.betJetton - old.betActualJetton);
 		WriteAllCoinData.WriteToMulTiple(oddsText[0], old.odds);
 		// Animal bets start at 501; the same offset selects the sprite and, after adding 43, the
 		// localized name key.
@@ -407,7 +407,7 @@ public class GameSlipItem : MonoBehaviour
 	{
 		typeText.gameObject.SetActive(false);
 		gameObject.SetActive(true);
-		betText.text = MoneyFormat.bds(old.betJetton / 1000);
+		betText.text = MoneyFormat.Format(old.betJetton / 1000);
 		if (old.betJetton >= 1000000)
 		{
 			betText.fontSize = 30;
@@ -416,8 +416,8 @@ public class GameSlipItem : MonoBehaviour
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = MoneyFormat.bds(old.betActualJetton);
-		disCountText.text = MoneyFormat.bds(old.betJetton - old.betActualJetton);
+		subText.text = MoneyFormat.Format(old.betActualJetton);
+		disCountText.text = MoneyFormat.Format(old.betJetton - old.betActualJetton);
 		WriteAllCoinData.WriteToMulTiple(oddsText[0], old.odds);
 		// Each Harmony pick encodes two parts as betType - 2001: divided by 4 gives the head group
 		// and the remainder gives the tail group, so 2007 gives 1 and 2.

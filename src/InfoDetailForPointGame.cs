@@ -110,14 +110,14 @@ public class InfoDetailForPointGame : MonoBehaviour
         if (data.id == LoginManager.GetInstance().bxj().id)
         {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.bds(LoginManager.GetInstance().bxj().coin - data.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.Format(LoginManager.GetInstance().bxj().coin - data.jetton);
         }
         else
         {
             mChipsAll.gameObject.SetActive(false);
         }
 
-        mChips.text = MoneyFormat.bds(data.jetton);
+        mChips.text = MoneyFormat.Format(data.jetton);
         mNameText.text = data.name;
         if (this.gameObject.name.ToLower().EndsWith("v"))
         {

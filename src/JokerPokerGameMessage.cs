@@ -8,15 +8,15 @@ using UnityEngine;
 /// </summary>
 public class JokerPokerGameMessage
 {
-	public int nc;
-	public JokerPokerProto.SC_SUBS_GAME_START ni;
-	public JokerPokerProto.SC_SUBS_HOLD_CARD oq;
-	public JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START os;
-	public JokerPokerProto.SC_SUBS_GAMBLE_SELECT or;
-	public JokerPokerProto.SC_SUBS_LEAVE ot;
-	public JokerPokerProto.SC_SUBS_GM_MESSAGE ou;
-	public JokerPokerProto.SC_SUBS_REFRESH_BALANCE ov;
-	public JokerPokerProto.SC_SUBS_QUERY_JACKPOT ow;
+	public int cmd;
+	public JokerPokerProto.SC_SUBS_GAME_START gameStart;
+	public JokerPokerProto.SC_SUBS_HOLD_CARD holdCard;
+	public JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START gambleSelectStart;
+	public JokerPokerProto.SC_SUBS_GAMBLE_SELECT gambleSelect;
+	public JokerPokerProto.SC_SUBS_LEAVE leave;
+	public JokerPokerProto.SC_SUBS_GM_MESSAGE gmMessage;
+	public JokerPokerProto.SC_SUBS_REFRESH_BALANCE refreshBalance;
+	public JokerPokerProto.SC_SUBS_QUERY_JACKPOT queryJackpot;
 
 	[ModuleInitializer]
 	internal static void RegisterGame30Reader()
@@ -24,17 +24,17 @@ public class JokerPokerGameMessage
 		LobbyManager.GameMessageReaders["30"] = (int sub, string json) =>
 		{
 			JokerPokerGameMessage message = new JokerPokerGameMessage();
-			message.nc = sub;
+			message.cmd = sub;
 			switch (sub)
 			{
-			case 1: message.ni = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAME_START>(json); break;
-			case 2: message.oq = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_HOLD_CARD>(json); break;
-			case 8: message.ot = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_LEAVE>(json); break;
-			case 12: message.os = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START>(json); break;
-			case 13: message.or = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT>(json); break;
-			case 16: message.ou = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GM_MESSAGE>(json); break;
-			case 18: message.ov = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>(json); break;
-			case 19: message.ow = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(json); break;
+			case 1: message.gameStart = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAME_START>(json); break;
+			case 2: message.holdCard = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_HOLD_CARD>(json); break;
+			case 8: message.leave = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_LEAVE>(json); break;
+			case 12: message.gambleSelectStart = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START>(json); break;
+			case 13: message.gambleSelect = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT>(json); break;
+			case 16: message.gmMessage = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GM_MESSAGE>(json); break;
+			case 18: message.refreshBalance = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>(json); break;
+			case 19: message.queryJackpot = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(json); break;
 			}
 			return message;
 		};

@@ -4,7 +4,7 @@
 /// </summary>
 public static class Kvo
 {
-	public static readonly string SoundOnOff = SharedKeys.wu;
+	public static readonly string SoundOnOff = SharedKeys.SoundMute;
 	public static readonly string MusicOnOff = "MusicMute";
 	public static readonly string Language = PlayerPrefsSaveLisit.LocalizationLanguage;
 }

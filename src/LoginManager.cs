@@ -534,8 +534,8 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                 }
 
                 mn.bas(mn.si);
-                UnityEngine.PlayerPrefs.SetString(SharedKeys.wv, registerAccount);
-                UnityEngine.PlayerPrefs.SetString(SharedKeys.ww, registerPassword);
+                UnityEngine.PlayerPrefs.SetString(SharedKeys.LoginAccount, registerAccount);
+                UnityEngine.PlayerPrefs.SetString(SharedKeys.LoginPassword, registerPassword);
                 UILoginPage.Install().AutoLogin(registerAccount, registerPassword);
                 UILoginPage.Install().OnPageFush();
             }
@@ -591,8 +591,8 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                 this.SetNewIconGameIds(msgRet.body.newIconGameId);
                 this.SetCenterGameId(msgRet.body.centerGameId);
 
-                PlayerPrefs.SetString(SharedKeys.wy, msgRet.body.logoUrl);
-                PlayerPrefs.SetInt(SharedKeys.wz, bws() == true ? SharedKeys.xa : SharedKeys.xb);
+                PlayerPrefs.SetString(SharedKeys.LogoUrl, msgRet.body.logoUrl);
+                PlayerPrefs.SetInt(SharedKeys.StoreMode, bws() == true ? SharedKeys.StoreModeOn : SharedKeys.StoreModeOff);
             }
             else
             {

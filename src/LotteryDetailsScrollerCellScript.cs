@@ -23,9 +23,9 @@ public class LotteryDetailsScrollerCellScript : MonoBehaviour
     public void setBet(LotteryProto.oneBet bet, string status)
     {
         txtNumber.text = bet.betNumber;
-        txtBet.text = MoneyFormat.bds(bet.betJetton);
-        txtDisc.text = MoneyFormat.bds(bet.betJetton - bet.betActualJetton);
-        txtPay.text = MoneyFormat.bds(bet.betActualJetton);
+        txtBet.text = MoneyFormat.Format(bet.betJetton);
+        txtDisc.text = MoneyFormat.Format(bet.betJetton - bet.betActualJetton);
+        txtPay.text = MoneyFormat.Format(bet.betActualJetton);
         WriteAllCoinData.WriteToMulTiple(txtOdds, bet.odds);
         txtStatus.text = status;
     }
@@ -37,10 +37,10 @@ public class LotteryDetailsScrollerCellScript : MonoBehaviour
     public void setMove(ClientProto.oneBetHistory_Lottery bet, int roomType, bool isTrend, bool isGame)
     {
         txtNumber.text = bet.betNumber;
-        txtBet.text = MoneyFormat.bds(bet.betJetton);
-        txtDisc.text = MoneyFormat.bds(bet.betJetton - bet.actualBetJetton);
-        txtPay.text = MoneyFormat.bds(bet.actualBetJetton);
+        txtBet.text = MoneyFormat.Format(bet.betJetton);
+        txtDisc.text = MoneyFormat.Format(bet.betJetton - bet.actualBetJetton);
+        txtPay.text = MoneyFormat.Format(bet.actualBetJetton);
         WriteAllCoinData.WriteToMulTiple(txtOdds, bet.odds);
-        txtStatus.text = bet.win > 0 ? MoneyFormat.bds(bet.win / 10000) : (isTrend ? "0" : "LOSE");
+        txtStatus.text = bet.win > 0 ? MoneyFormat.Format(bet.win / 10000) : (isTrend ? "0" : "LOSE");
     }
 }

@@ -6,7 +6,7 @@ using System.Globalization;
 /// </summary>
 public static class MoneyFormat
 {
-	public static string bds(long money)
+	public static string Format(long money)
 	{
 		return money.ToString("N0", CultureInfo.InvariantCulture);
 	}
@@ -15,7 +15,7 @@ public static class MoneyFormat
 	/// Short money text of the room labels: thousands as K, millions as M, billions as B, cut to
 	/// the given decimals (1500 with 1 gives "1.5K", 999 gives "999").
 	/// </summary>
-	public static string bds(long money, int decimals)
+	public static string Format(long money, int decimals)
 	{
 		string[] units = { "", "K", "M", "B" };
 		decimal value = money;

@@ -111,7 +111,7 @@ internal static class OriginalExtend
 	/// </summary>
 	internal static bool IsSoundOn()
 	{
-		int @int = PlayerPrefs.GetInt(SharedKeys.wu, 0);
+		int @int = PlayerPrefs.GetInt(SharedKeys.SoundMute, 0);
 		return @int <= 0;
 	}
 
@@ -122,7 +122,7 @@ internal static class OriginalExtend
 	internal static void SetSoundMuted(bool par)
 	{
 		int value = (!par) ? 0 : 1;
-		PlayerPrefs.SetInt(SharedKeys.wu, value);
+		PlayerPrefs.SetInt(SharedKeys.SoundMute, value);
 		RenteZo<SoundManager>.GetInstance().cas();
 	}
 
@@ -185,14 +185,14 @@ internal static class OriginalExtend
 
 	internal static bool IsAudioOn()
 	{
-		int @int = PlayerPrefs.GetInt(SharedKeys.wu, 0);
+		int @int = PlayerPrefs.GetInt(SharedKeys.SoundMute, 0);
 		return @int <= 0;
 	}
 
 	internal static void SetAudioMuted(bool a)
 	{
 		int value = (!a) ? 0 : 1;
-		PlayerPrefs.SetInt(SharedKeys.wu, value);
+		PlayerPrefs.SetInt(SharedKeys.SoundMute, value);
 		RenteZo<SoundManager>.GetInstance().cas();
 	}
 
@@ -213,20 +213,20 @@ internal static class OriginalExtend
 	}
 
 	/// <summary>
-	/// Counts a Text from startValue to endValue through MoneyFormat.bds; takes 3 seconds when longTween is
+	/// Counts a Text from startValue to endValue through MoneyFormat.Format; takes 3 seconds when longTween is
 	/// set, otherwise NumberTweenTime (0.25 s).
 	/// </summary>
 	internal static DG.Tweening.Tweener DONumber(this UnityEngine.UI.Text text, long startValue, long endValue, bool longTween = false)
 	{
 		float t_pTime = longTween ? 3f : NumberTweenTime;
-		DG.Tweening.Tweener tweener = DOTween.To(() => startValue, (long value) => text.text = MoneyFormat.bds(value), endValue, t_pTime);
+		DG.Tweening.Tweener tweener = DOTween.To(() => startValue, (long value) => text.text = MoneyFormat.Format(value), endValue, t_pTime);
 		return tweener;
 	}
 
 	internal static DG.Tweening.Tweener TweenNumberText(UnityEngine.UI.Text text, long startValue, long endValue, bool longTween = false)
 	{
 		float t_pTime = longTween ? 3f : NumberTweenTime;
-		DG.Tweening.Tweener tweener = DOTween.To(() => startValue, (long value) => text.text = MoneyFormat.bds(value), endValue, t_pTime);
+		DG.Tweening.Tweener tweener = DOTween.To(() => startValue, (long value) => text.text = MoneyFormat.Format(value), endValue, t_pTime);
 		return tweener;
 	}
 

@@ -3,7 +3,7 @@
 /// </summary>
 public static class Global
 {
-    public static readonly string GAME_SOUND = SharedKeys.wu;
+    public static readonly string GAME_SOUND = SharedKeys.SoundMute;
     public static readonly string GAME_MUSIC = "GameMusic";
 }
 

@@ -276,7 +276,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	public void setChipsText(long count, Text text)
 	{
-		text.text = MoneyFormat.bds(count);
+		text.text = MoneyFormat.Format(count);
 	}
 
 	public void countChipsTween(long count, Text text, bool padZero, bool format, Action onStep, float duration)
@@ -295,7 +295,7 @@ public partial class RootForPointGame : MonoBehaviour
 				return;
 			}
 			long step = (long)value;
-			text.text = format ? MoneyFormat.bds(step) : step.ToString();
+			text.text = format ? MoneyFormat.Format(step) : step.ToString();
 			if (onStep != null)
 			{
 				onStep();

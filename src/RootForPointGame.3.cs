@@ -102,7 +102,7 @@ public partial class RootForPointGame
 	/// <summary>One history line for a seat's action: its name, the action and the amount.</summary>
 	private void ShowActionName(string name, int betType, long betCount)
 	{
-		this.PrintMessageList(name + " " + ((PointPokerType)betType).ToString() + " " + MoneyFormat.bds(betCount));
+		this.PrintMessageList(name + " " + ((PointPokerType)betType).ToString() + " " + MoneyFormat.Format(betCount));
 	}
 
 	private void SetAddChipsButtonState(Button button, bool enable)

@@ -180,7 +180,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		string format = RenteZo<LocManager>.GetInstance().GetText((LocKey)textKey);
 		format = format.Replace(MOVEHIS_KEY_NAME, name);
-		format = format.Replace(MOVEHIS_KEY_MONEY, MoneyFormat.bds(winJetton));
+		format = format.Replace(MOVEHIS_KEY_MONEY, MoneyFormat.Format(winJetton));
 		// With a null cardList the card field is empty; a one-card list gives "0/0".
 		string cardPoints = string.Empty;
 		if (cardList != null)
@@ -218,7 +218,7 @@ public partial class RootForPointGame : MonoBehaviour
 		}
 		format = format.Replace(MOVEHIS_KEY_CARD, cardPoints);
 		format = format.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardTypeName(cardList));
-		format = format.Replace(MOVEHIS_KEY_FEE, MoneyFormat.bds(fee));
+		format = format.Replace(MOVEHIS_KEY_FEE, MoneyFormat.Format(fee));
 		PrintMessageList(format);
 	}
 

@@ -4,26 +4,26 @@
 public static class SharedKeys
 {
 	/// <summary>Sound mute flag (1 = muted), read by SoundManager.cas.</summary>
-	public static readonly string wu = "SoundMute";
+	public static readonly string SoundMute = "SoundMute";
 
 	/// <summary>A registered account and password are kept under the login page's own keys, so
 	/// the login page shows them next time.</summary>
-	public static readonly string wv = PlayerPrefsSaveLisit.AccoutLogin;
+	public static readonly string LoginAccount = PlayerPrefsSaveLisit.AccoutLogin;
 
-	public static readonly string ww = PlayerPrefsSaveLisit.PassWorldLogin;
+	public static readonly string LoginPassword = PlayerPrefsSaveLisit.PassWorldLogin;
 
-	public static readonly string wy = "LogoUrl";
+	public static readonly string LogoUrl = "LogoUrl";
 
-	public static readonly string wz = "StoreMode";
+	public static readonly string StoreMode = "StoreMode";
 
-	public static readonly int xa = 1;
+	public static readonly int StoreModeOn = 1;
 
-	public static readonly int xb = 0;
+	public static readonly int StoreModeOff = 0;
 
 	/// <summary>Bundle names handed to mn.baw.</summary>
-	public static readonly string xg = "Bandar";
+	public static readonly string BandarBundle = "Bandar";
 
-	public static readonly string xk = "FiveJoker";
+	public static readonly string FiveJokerBundle = "FiveJoker";
 
 	/// <summary>
 	/// Game ids. Forever means "take the id from elsewhere", End closes the range (ids below 1019).

@@ -113,7 +113,7 @@ public enum SoundType
 
 /// <summary>
 /// Plays effects and music by clip name: the names of the sound tables (LocManager's
-/// Get*SoundName) or a SoundType. Nothing plays while the mute flag (PlayerPrefs SharedKeys.wu) is 1.
+/// Get*SoundName) or a SoundType. Nothing plays while the mute flag (PlayerPrefs SharedKeys.SoundMute) is 1.
 /// </summary>
 public partial class SoundManager : RenteZo<SoundManager>
 {
@@ -136,7 +136,7 @@ public partial class SoundManager : RenteZo<SoundManager>
 	/// </summary>
 	public void cas()
 	{
-		this.mMute = PlayerPrefs.GetInt(SharedKeys.wu, 0) == 1;
+		this.mMute = PlayerPrefs.GetInt(SharedKeys.SoundMute, 0) == 1;
 		if (this.mMute)
 		{
 			foreach (AudioSource source in this.mLoopSources.Values)

@@ -19,7 +19,7 @@ public partial class SoundManager
 	}
 
 	/// <summary>
-	/// Back to the player's setting (PlayerPrefs SharedKeys.wu).
+	/// Back to the player's setting (PlayerPrefs SharedKeys.SoundMute).
 	/// </summary>
 	public void UnMuteEffect()
 	{

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The music switch the slot games call: the same mute flag (PlayerPrefs SharedKeys.wu) as the lobby's.
+// The music switch the slot games call: the same mute flag (PlayerPrefs SharedKeys.SoundMute) as the lobby's.
 public partial class SoundManager
 {
 	public bool IsMusicOn()
@@ -10,13 +10,13 @@ public partial class SoundManager
 
 	public void MuteMusic()
 	{
-		PlayerPrefs.SetInt(SharedKeys.wu, 1);
+		PlayerPrefs.SetInt(SharedKeys.SoundMute, 1);
 		this.cas();
 	}
 
 	public void UnMuteMusic()
 	{
-		PlayerPrefs.SetInt(SharedKeys.wu, 0);
+		PlayerPrefs.SetInt(SharedKeys.SoundMute, 0);
 		this.cas();
 	}
 

@@ -32,7 +32,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	{
 		this.mBetBtn.onClick.AddListener(this.OnBetClick);
 		this.mCloseBtn.onClick.AddListener(this.Close);
-		this.mSlider.onValueChanged.AddListener((float value) => this.mStakeText.text = MoneyFormat.bds(this.GetStake()));
+		this.mSlider.onValueChanged.AddListener((float value) => this.mStakeText.text = MoneyFormat.Format(this.GetStake()));
 	}
 
 	/// <summary>
@@ -44,7 +44,7 @@ public class UIBandarStakesPage : MonoBehaviour
 		this.mMin = min;
 		this.mMax = (int)System.Math.Min((long)max, gold);
 		this.mSlider.value = 0f;
-		this.mStakeText.text = MoneyFormat.bds(this.GetStake());
+		this.mStakeText.text = MoneyFormat.Format(this.GetStake());
 		this.mBetBtn.interactable = this.mMax >= this.mMin;
 		this.StopAllCoroutines();
 		this.StartCoroutine(this.CountDown(seconds));

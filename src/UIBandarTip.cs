@@ -34,7 +34,7 @@ public class UIBandarTip : MonoBehaviour
 	{
 		this.mCoin = coin;
 		this.mMinCoin = minCoin;
-		this.mContentText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH) + " " + MoneyFormat.bds(minCoin);
+		this.mContentText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH) + " " + MoneyFormat.Format(minCoin);
 	}
 
 	private void OnAddClick()

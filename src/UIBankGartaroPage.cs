@@ -239,7 +239,7 @@ public class UIBankGartaroPage : MonoBehaviour
     /// </summary>
     private void OnAmountChanged(long a) //金额改变
     {
-        mWithdrawAmount.text = MoneyFormat.bds(a);
+        mWithdrawAmount.text = MoneyFormat.Format(a);
     }
 
     protected virtual void OnDisable()
@@ -533,7 +533,7 @@ public class UIBankGartaroPage : MonoBehaviour
         refreshUI();
         mQueryWithdrawCache = cmd;
 
-        mWithdrawBalance.text = MoneyFormat.bds(cmd.body.balance);
+        mWithdrawBalance.text = MoneyFormat.Format(cmd.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
 
@@ -771,7 +771,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     private void OnWithdrawAmountChanged(long a)
     {
-        mWithdrawAmount.text = MoneyFormat.bds(a);
+        mWithdrawAmount.text = MoneyFormat.Format(a);
     }
 
     protected virtual void removeClickEvents()
@@ -815,7 +815,7 @@ public class UIBankGartaroPage : MonoBehaviour
         refreshUI();
         mQueryWithdrawCache = cmd;
 
-        mWithdrawBalance.text = MoneyFormat.bds(cmd.body.balance);
+        mWithdrawBalance.text = MoneyFormat.Format(cmd.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
 

@@ -479,8 +479,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         /// </summary>
         private void OnInputAmount(long value)
         {
-            this.mWithdrawAmount.text = MoneyFormat.bds(value);
-            this.mWithdrawAmountV.text = MoneyFormat.bds(value);
+            this.mWithdrawAmount.text = MoneyFormat.Format(value);
+            this.mWithdrawAmountV.text = MoneyFormat.Format(value);
         }
 
         private void OnHistoryRefreshClick()
@@ -605,8 +605,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             this.ClearWithdrawFields();
             this.mQueryWithdrawCache = ret;
-            this.mWithdrawBalance.text = MoneyFormat.bds(ret.body.balance);
-            this.mWithdrawBalanceV.text = MoneyFormat.bds(ret.body.balance);
+            this.mWithdrawBalance.text = MoneyFormat.Format(ret.body.balance);
+            this.mWithdrawBalanceV.text = MoneyFormat.Format(ret.body.balance);
             this.mWithdrawPassword.text = string.Empty;
             this.mWithdrawPasswordV.text = string.Empty;
             this.mWithdrawAmount.text = string.Empty;

@@ -14,7 +14,7 @@ public class UIBig2RoomPage : UIRoomListPage
 
     protected override void SetRoomItem(GameObject item, FixRoomInfo room, int index)
     {
-        item.GetComponentInChildren<Text>().text = room.roomId + "  " + room.curmember + "/" + room.maxmember + "  " + MoneyFormat.bds(room.minGold) + "/" + MoneyFormat.bds(room.maxGold);
+        item.GetComponentInChildren<Text>().text = room.roomId + "  " + room.curmember + "/" + room.maxmember + "  " + MoneyFormat.Format(room.minGold) + "/" + MoneyFormat.Format(room.maxGold);
         item.GetComponent<Button>().onClick.AddListener(() => RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, room.roomId, -1));
     }
 }

@@ -174,7 +174,7 @@ public class UIGame10Player : MonoBehaviour
         StopAllCoroutines();
         // The balance text snaps to the stored value, so a count-up tween interrupted by the reset
         // doesn't leave a partial number.
-        playerJetton.text = MoneyFormat.bds(curChairJeeton);
+        playerJetton.text = MoneyFormat.Format(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -469,7 +469,7 @@ public class UIGame10Player : MonoBehaviour
         // add-coin panel left from the previous occupant is hidden.
         ResetPanel();
         curChairJeeton = chInfo.jetton;
-        playerJetton.text = MoneyFormat.bds(chInfo.jetton);
+        playerJetton.text = MoneyFormat.Format(chInfo.jetton);
         if (isself)
         {
             // The coinBg indices are fixed: 1, 2 and 3 are for the local player, and 0, 4 and 5
@@ -543,7 +543,7 @@ public class UIGame10Player : MonoBehaviour
             Debug.Log("坐下:" + mChairID);
             RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
 
-            GameObject go = mn.baw(mn.ue, SharedKeys.xg);
+            GameObject go = mn.baw(mn.ue, SharedKeys.BandarBundle);
             if (go != null)
             {
                 UITakeCoinPage buy = go.GetComponent<UITakeCoinPage>();
@@ -661,7 +661,7 @@ public class UIGame10Player : MonoBehaviour
     // 打开下注页面
     public void ShowStakesPage(int seat, int kind, long amount, int index)
     {
-        GameObject go = mn.baw(mn.uh, SharedKeys.xg);
+        GameObject go = mn.baw(mn.uh, SharedKeys.BandarBundle);
         if (go != null)
         {
             UIBandarStakesPage page = go.GetComponent<UIBandarStakesPage>();
@@ -757,7 +757,7 @@ public class UIGame10Player : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         win.SetActive(false);
         winOrLoss.SetActive(isadd);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.bds(num);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.Format(num);
         var weitness = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         // The background width follows the text width plus 50 px. The arrow sits 5 px inside the
         // left edge. For example, 100 px of text gives a 150 px background with the arrow at -70.
@@ -799,8 +799,8 @@ public class UIGame10Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = MoneyFormat.bds(curSum);
-            addCoinNum.text = MoneyFormat.bds(CoinSum);
+            playerJetton.text = MoneyFormat.Format(curSum);
+            addCoinNum.text = MoneyFormat.Format(CoinSum);
         }
     }
 
@@ -841,7 +841,7 @@ public class UIGame10Player : MonoBehaviour
             }
             else if (comma)
             {
-                text = MoneyFormat.bds(summin);
+                text = MoneyFormat.Format(summin);
             }
             objText.text = text;
 
@@ -863,11 +863,11 @@ public class UIGame10Player : MonoBehaviour
                 // values are shown without it.
                 if (NeedPlus && toValue > 0)
                 {
-                    objText.text = "+" + MoneyFormat.bds(toValue);
+                    objText.text = "+" + MoneyFormat.Format(toValue);
                 }
                 else
                 {
-                    objText.text = MoneyFormat.bds(toValue);
+                    objText.text = MoneyFormat.Format(toValue);
                 }
             }
             else
@@ -881,7 +881,7 @@ public class UIGame10Player : MonoBehaviour
     public void OnlySetTableCoin(long curSum)
     {
         curChairJeeton = curSum;
-        playerJetton.text = MoneyFormat.bds(curSum);
+        playerJetton.text = MoneyFormat.Format(curSum);
     }
 
     private string myName;

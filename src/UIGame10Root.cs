@@ -289,7 +289,7 @@ public class UIGame10Root : MonoBehaviour
     void onBtnRules()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
-        mn.baw(mn.uf, SharedKeys.xg);
+        mn.baw(mn.uf, SharedKeys.BandarBundle);
     }
 
     // 历史记录
@@ -694,7 +694,7 @@ public class UIGame10Root : MonoBehaviour
                 // amount passed is the wallet outside the table, allPacketJetton - totalJetton.
                 if (body.chairBetSure[j].totalJetton - body.chairBetSure[j].bet < minCoin)
                 {
-                    GameObject obj = mn.baw(mn.ui, SharedKeys.xg);
+                    GameObject obj = mn.baw(mn.ui, SharedKeys.BandarBundle);
                     if (obj != null)
                     {
                         UIBandarTip adtip = obj.GetComponent<UIBandarTip>();
@@ -709,7 +709,7 @@ public class UIGame10Root : MonoBehaviour
                 RenteZo<LoginManager>.GetInstance().bxk(body.chairBetSure[j].allPacketJetton);
             }
         }
-        AllStakes.text = MoneyFormat.bds(museNum).ToString();
+        AllStakes.text = MoneyFormat.Format(museNum).ToString();
         // Cleared here so that bets from the next round are tracked from empty.
         betPeople.Clear();
     }
@@ -915,7 +915,7 @@ public class UIGame10Root : MonoBehaviour
                 }
             }
         }
-        AllStakes.text = MoneyFormat.bds(playerNum * MaxBet).ToString();
+        AllStakes.text = MoneyFormat.Format(playerNum * MaxBet).ToString();
     }
     #endregion
 
@@ -1098,7 +1098,7 @@ public class UIGame10Root : MonoBehaviour
         UnityEngine.Debug.Log("当前座位上的人数为" + tablePeople.Count);
         Compart();
         //设置玩家所拥有的筹码
-        myStakes.text = MoneyFormat.bds(mysInfo.coin);
+        myStakes.text = MoneyFormat.Format(mysInfo.coin);
         // 判断自己是否坐下
         if (BtnAutoDisable())
         {
@@ -1192,10 +1192,10 @@ public class UIGame10Root : MonoBehaviour
         }
         roomNum.text = "<color=#FFDE00>" + ConvertRoomType((RoomType)room.roomtype) + "</color>    " + room.roomId;
         roomNum_v.text = "<color=#FFDE00>" + ConvertRoomType((RoomType)room.roomtype) + "</color>    " + room.roomId;
-        minStakes.text = MoneyFormat.bds(fixRoomTexasInfo.minGold);
-        minStakes_v.text = MoneyFormat.bds(fixRoomTexasInfo.minGold);
+        minStakes.text = MoneyFormat.Format(fixRoomTexasInfo.minGold);
+        minStakes_v.text = MoneyFormat.Format(fixRoomTexasInfo.minGold);
         minCoin = fixRoomTexasInfo.minGold;
-        maxStakes.text = MoneyFormat.bds(fixRoomTexasInfo.maxGold);
+        maxStakes.text = MoneyFormat.Format(fixRoomTexasInfo.maxGold);
         maxCoin = fixRoomTexasInfo.maxGold;
         banderBuy = fixRoomTexasInfo.minGold;
         pGameNum.text = ":" + fixRoomTexasInfo.gameStatus.gameUniqueId;
@@ -1479,7 +1479,7 @@ public class UIGame10Root : MonoBehaviour
                     UnityEngine.Debug.Log("当前我钱包的钱为" + list[member.chair].allPacketJetton);
                     // The displayed wallet is the whole purse minus the chips brought to the
                     // table. With allPacketJetton 1000 and jetton 300, it shows 700.
-                    myStakes.text = MoneyFormat.bds(list[member.chair].allPacketJetton - member.jetton);
+                    myStakes.text = MoneyFormat.Format(list[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     //更新玩家金额
                     RenteZo<LoginManager>.GetInstance().bxk(list[member.chair].allPacketJetton);
@@ -1566,7 +1566,7 @@ public class UIGame10Root : MonoBehaviour
             curTableS[myChair].OnlySetTableCoin(body.addToJetton - body.bet);
             UnityEngine.Debug.Log("当前我接收的筹码为" + body.addToJetton + "添加前我所有的筹码" + body.allPacketJetton + "当前我的押注为" + body.bet);
             int allNumber = body.allPacketJetton - body.addToJetton;
-            myStakes.text = MoneyFormat.bds(allNumber);
+            myStakes.text = MoneyFormat.Format(allNumber);
             RenteZo<LoginManager>.GetInstance().bxk(allNumber);
         }
         // 临界值提示
@@ -1627,7 +1627,7 @@ public class UIGame10Root : MonoBehaviour
             myChair = -1;
             UnityEngine.Debug.Log("当前我的钱为" + mysInfo.coin);
             UnityEngine.Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = MoneyFormat.bds(mysInfo.coin);
+            myStakes.text = MoneyFormat.Format(mysInfo.coin);
             BtnActive(false);
             mn.bas(mn.uh);
             isSite = false;
@@ -1704,7 +1704,7 @@ public class UIGame10Root : MonoBehaviour
 
             // The wallet shown excludes the chips just brought to the table. With coin 1000 and
             // jetton 300, it shows 700.
-            myStakes.text = MoneyFormat.bds(mysInfo.coin - tableMoney);
+            myStakes.text = MoneyFormat.Format(mysInfo.coin - tableMoney);
             UnityEngine.Debug.Log("我坐下了++++++++++++++++++++");
             BtnActive(true);
             isSite = true;

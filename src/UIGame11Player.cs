@@ -77,7 +77,7 @@ public class UIGame11Player: MonoBehaviour
 	public void CyclesStakesChip(int min_Chip ,int max_Chip,long gold,int number)
 	{
 		// If the page or its component is missing, nothing opens and no error is raised.
-		GameObject obj = mn.baw(mn.uo, SharedKeys.xg);
+		GameObject obj = mn.baw(mn.uo, SharedKeys.BandarBundle);
 		if(obj != null)
 		{
 			UIBandarStakesPage bst = obj.GetComponent<UIBandarStakesPage>();
@@ -106,7 +106,7 @@ public class UIGame11Player: MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(isWin);
         winOrLoss1.SetActive(isWin);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.bds(yingOrShuJeton);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.Format(yingOrShuJeton);
         float sheewidth=winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         // The background is the text width plus 50. For example, a text width of 100 gives a
         // 150-wide background, and the arrow is placed at -(150)/2 + 5 = -70, just inside its left
@@ -161,7 +161,7 @@ public class UIGame11Player: MonoBehaviour
      Debug.Log("坐下:" + mChairID);
      RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
 
-    GameObject obj = mn.baw(mn.ul, SharedKeys.xg);
+    GameObject obj = mn.baw(mn.ul, SharedKeys.BandarBundle);
 
         if (obj != null)
         {
@@ -263,8 +263,8 @@ public class UIGame11Player: MonoBehaviour
         }
         else
         {
-       playerJetton.text = MoneyFormat.bds(nowjettonNum);
-       addCoinNum.text =MoneyFormat.bds(nowJeton);
+       playerJetton.text = MoneyFormat.Format(nowjettonNum);
+       addCoinNum.text =MoneyFormat.Format(nowJeton);
         }
        
     }
@@ -418,7 +418,7 @@ public class UIGame11Player: MonoBehaviour
                 }
             else if (isReset)
             {
-                s = MoneyFormat.bds(num);
+                s = MoneyFormat.Format(num);
             }
             bgJetton.text = s;
             if (onFinished != null)
@@ -437,11 +437,11 @@ public class UIGame11Player: MonoBehaviour
                 {
                     // The "+" appears only when changeColor is set and the value is above zero.
                     // Zero and negative values get no sign.
-                    bgJetton.text = "+" + MoneyFormat.bds(ncurGold);
+                    bgJetton.text = "+" + MoneyFormat.Format(ncurGold);
                 }
                 else
                 {
-                    bgJetton.text = MoneyFormat.bds(ncurGold);
+                    bgJetton.text = MoneyFormat.Format(ncurGold);
                 }
              
             }
@@ -595,7 +595,7 @@ public class UIGame11Player: MonoBehaviour
         // player's data is shown.
         LeftSit();
         curChairJeeton = member.jetton;
-        playerJetton.text =MoneyFormat.bds(member.jetton);
+        playerJetton.text =MoneyFormat.Format(member.jetton);
         if (isMyself)
         {
             grey.transform.Find("ImgMoney").GetComponent<Image>().sprite = coinBg[1];
@@ -648,7 +648,7 @@ public class UIGame11Player: MonoBehaviour
         myName = member.name;
         LeftSit();
         curChairJeeton = member.jetton;
-        playerJetton.text = MoneyFormat.bds(member.jetton);
+        playerJetton.text = MoneyFormat.Format(member.jetton);
         if (isMyself)
         {
             grey.transform.Find("ImgMoney").GetComponent<Image>().sprite = coinBg[1];
@@ -707,7 +707,7 @@ public class UIGame11Player: MonoBehaviour
         // results after the reset. DOTween tweens already running are not stopped by this.
         this.StopAllCoroutines();
         // Shows the stored balance at once, in place of any count still in progress.
-        playerJetton.text = MoneyFormat.bds(curChairJeeton);
+        playerJetton.text = MoneyFormat.Format(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -742,7 +742,7 @@ public class UIGame11Player: MonoBehaviour
                 }
             else if (isReset)
             {
-                s = MoneyFormat.bds(num);
+                s = MoneyFormat.Format(num);
             }
             bgJetton.text = s;
             if (onFinished != null)
@@ -759,11 +759,11 @@ public class UIGame11Player: MonoBehaviour
             {
                 if (changeColor&& ncurGold>0)
                 {
-                    bgJetton.text = "+" + MoneyFormat.bds(ncurGold);
+                    bgJetton.text = "+" + MoneyFormat.Format(ncurGold);
                 }
                 else
                 {
-                    bgJetton.text = MoneyFormat.bds(ncurGold);
+                    bgJetton.text = MoneyFormat.Format(ncurGold);
                 }
              
             }
@@ -800,7 +800,7 @@ public class UIGame11Player: MonoBehaviour
     public void SetPlayerCoinNum(long coinNum)
     {
         curChairJeeton=coinNum;
-        playerJetton.text = MoneyFormat.bds(coinNum);
+        playerJetton.text = MoneyFormat.Format(coinNum);
 	}
 
     /// <summary>
@@ -958,8 +958,8 @@ public class UIGame11Player: MonoBehaviour
         }
         else
         {
-       playerJetton.text = MoneyFormat.bds(nowjettonNum);
-       addCoinNum.text =MoneyFormat.bds(nowJeton);
+       playerJetton.text = MoneyFormat.Format(nowjettonNum);
+       addCoinNum.text =MoneyFormat.Format(nowJeton);
         }
        
     }
@@ -1040,7 +1040,7 @@ public class UIGame11Player: MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(isWin);
         winOrLoss1.SetActive(isWin);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.bds(yingOrShuJeton);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.Format(yingOrShuJeton);
         float sheewidth=winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         winOrLoss.transform.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(sheewidth+50, 26);
         winOrLoss.transform.Find("Image").localPosition = new Vector3(-(sheewidth + 50) / 2+5, 0, 0);
@@ -1059,7 +1059,7 @@ public class UIGame11Player: MonoBehaviour
     /// </summary>
     public void CyclesStakesChip11(int min_Chip, int max_Chip, long gold, int number)
     {
-        GameObject obj = mn.baw(mn.uo, SharedKeys.xg);
+        GameObject obj = mn.baw(mn.uo, SharedKeys.BandarBundle);
         if (obj != null)
         {
             UIBandarStakesPage bst = obj.GetComponent<UIBandarStakesPage>();
@@ -1119,7 +1119,7 @@ public class UIGame11Player: MonoBehaviour
     public void DeleteSelfUI11()
     {
         this.StopAllCoroutines();
-        playerJetton.text = MoneyFormat.bds(curChairJeeton);
+        playerJetton.text = MoneyFormat.Format(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -1144,7 +1144,7 @@ public class UIGame11Player: MonoBehaviour
     public void SetPlayerCoinNum11(long coinNum)
     {
         curChairJeeton = coinNum;
-        playerJetton.text = MoneyFormat.bds(coinNum);
+        playerJetton.text = MoneyFormat.Format(coinNum);
     }
 
     /// <summary>
@@ -1218,7 +1218,7 @@ public class UIGame11Player: MonoBehaviour
         Debug.Log("坐下:" + mChairID);
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
 
-        GameObject obj = mn.baw(mn.ul, SharedKeys.xg);
+        GameObject obj = mn.baw(mn.ul, SharedKeys.BandarBundle);
 
         if (obj != null)
         {

@@ -501,7 +501,7 @@ public class UIGame11Root : MonoBehaviour
     private void ClickRule()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
-        mn.baw(mn.um, SharedKeys.xg);
+        mn.baw(mn.um, SharedKeys.BandarBundle);
     }
 
 
@@ -627,11 +627,11 @@ public class UIGame11Root : MonoBehaviour
 
             roomNum.text = "<color=#FFDE00>" + ChangeToType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + ChangeToType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = MoneyFormat.bds(fixRoomSakongInfo.minGold);
-            minStakes_v.text = MoneyFormat.bds(fixRoomSakongInfo.minGold);
+            minStakes.text = MoneyFormat.Format(fixRoomSakongInfo.minGold);
+            minStakes_v.text = MoneyFormat.Format(fixRoomSakongInfo.minGold);
             minCoin = (int)fixRoomSakongInfo.minGold;
-            maxStakes.text = MoneyFormat.bds(fixRoomSakongInfo.maxGold);
-            maxStakes_v.text = MoneyFormat.bds(fixRoomSakongInfo.maxGold);
+            maxStakes.text = MoneyFormat.Format(fixRoomSakongInfo.maxGold);
+            maxStakes_v.text = MoneyFormat.Format(fixRoomSakongInfo.maxGold);
             maxCoin = (int)fixRoomSakongInfo.maxGold;
             banderBuy = fixRoomSakongInfo.bandarBuyIn;
             pGameNum.text = ":" + fixRoomSakongInfo.gameStatus.gameUniqueId;
@@ -693,7 +693,7 @@ public class UIGame11Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         ShowTableNumber();
-        myStakes.text = MoneyFormat.bds(mainPlayer.coin);
+        myStakes.text = MoneyFormat.Format(mainPlayer.coin);
         // Watchers get disabled stand and repeat buttons and free-seat sit buttons. Seated players
         // get the opposite.
         if (CheckIsClickBtn())
@@ -738,7 +738,7 @@ public class UIGame11Root : MonoBehaviour
                     Debug.Log("当前我的筹码为" + roomMember.jetton);
                     Debug.Log("当前我钱包的钱为" + ChairInfo[roomMember.chair].allPacketJetton);
                     // The wallet text shows the total wallet minus the chips already on the table.
-                    myStakes.text = MoneyFormat.bds(ChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
+                    myStakes.text = MoneyFormat.Format(ChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
                     tableMoney = roomMember.jetton;
                     RenteZo<LoginManager>.GetInstance().bxk(ChairInfo[roomMember.chair].allPacketJetton);
 
@@ -1105,7 +1105,7 @@ public class UIGame11Root : MonoBehaviour
                 // top-up window opens. It is passed the wallet amount not yet on the table.
                 if (betsure[i].totalJetton - betsure[i].bet < minCoin)
                 {
-                    GameObject go = mn.baw(mn.up, SharedKeys.xg);
+                    GameObject go = mn.baw(mn.up, SharedKeys.BandarBundle);
                     if (go != null)
                     {
                         UIBandarTip bandSKTip = go.GetComponent<UIBandarTip>();
@@ -1235,7 +1235,7 @@ public class UIGame11Root : MonoBehaviour
             // The wallet shown is the total minus what is now on the table. For example, 5000 in
             // total with 1200 on the table shows 3800.
             long value = addChips.allPacketJetton - addChips.addToJetton;
-            myStakes.text = MoneyFormat.bds(value);
+            myStakes.text = MoneyFormat.Format(value);
             RenteZo<LoginManager>.GetInstance().bxk(value);
         }
 
@@ -1941,7 +1941,7 @@ public class UIGame11Root : MonoBehaviour
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[chairNum].SetGreyMask(!isPlay);
             curTableS[chairNum].ShowWaitGreyMask(!isPlay);
-            myStakes.text = MoneyFormat.bds(mainPlayer.coin - tableMoney);
+            myStakes.text = MoneyFormat.Format(mainPlayer.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             SetSameGameBtnOnOff(true);
             isSite = true;
@@ -2001,7 +2001,7 @@ public class UIGame11Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + mainPlayer.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = MoneyFormat.bds(mainPlayer.coin);
+            myStakes.text = MoneyFormat.Format(mainPlayer.coin);
 
             SetSameGameBtnOnOff(false);
             mn.bas(mn.uo);

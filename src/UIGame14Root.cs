@@ -182,7 +182,7 @@ public class UIGame14Root : MonoBehaviour
 			mPlayBar.SetActive(false);
 			foreach (Big2Proto.hisMemberInfo seat in result.memList)
 			{
-				AddMove("*/" + seat.name + " " + (seat.winJetton > 0 ? "+" : string.Empty) + MoneyFormat.bds(seat.winJetton) + "  " + MoneyFormat.bds(seat.totalJetton));
+				AddMove("*/" + seat.name + " " + (seat.winJetton > 0 ? "+" : string.Empty) + MoneyFormat.Format(seat.winJetton) + "  " + MoneyFormat.Format(seat.totalJetton));
 			}
 		}
 	}

@@ -104,9 +104,9 @@ public class UIGame25Root : MonoBehaviour
 
 	private void ShowTexts()
 	{
-		m_CoinText.text = MoneyFormat.bds(_coins);
-		m_BetText.text = MoneyFormat.bds(_bet);
-		m_WinText.text = MoneyFormat.bds(_lastWin);
+		m_CoinText.text = MoneyFormat.Format(_coins);
+		m_BetText.text = MoneyFormat.Format(_bet);
+		m_WinText.text = MoneyFormat.Format(_lastWin);
 	}
 
 	/// <summary>The paytable: each gem's odds.</summary>

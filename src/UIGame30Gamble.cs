@@ -31,7 +31,7 @@ public class UIGame30Gamble : MonoBehaviour
 		mIsPlayer = state == UIGame30Root.State.mePlayer;
 		mAmount = start.GambleAmount;
 		mBalance = player.jetton - start.GambleAmount;
-		amountText.text = MoneyFormat.bds(mAmount);
+		amountText.text = MoneyFormat.Format(mAmount);
 		resultText.text = string.Empty;
 		ShowGuess(mIsPlayer);
 		collectBtn.gameObject.SetActive(false);
@@ -42,7 +42,7 @@ public class UIGame30Gamble : MonoBehaviour
 	{
 		bool won = result.GambleAmount > 0;
 		mAmount = result.GambleAmount;
-		amountText.text = MoneyFormat.bds(mAmount);
+		amountText.text = MoneyFormat.Format(mAmount);
 		resultText.text = won ? "WIN" : "LOSE";
 		ShowGuess(mIsPlayer && won);
 		collectBtn.gameObject.SetActive(mIsPlayer);

@@ -112,9 +112,9 @@ public class UIGame30HistoryPage : MonoBehaviour
 
         // cardType values start at 6, so 6 to 12 map to cardType[0] to cardType[6].
         mTypeText.text = ("Tipe: " + (cardType[his.cardType - 6]));
-        mBetText.text = ("Bet: " + MoneyFormat.bds(his.Bet));
+        mBetText.text = ("Bet: " + MoneyFormat.Format(his.Bet));
 
-        mScoreText.text = ("Score: " + MoneyFormat.bds(his.score));
+        mScoreText.text = ("Score: " + MoneyFormat.Format(his.score));
         mDateText.text = ("Date: " + his.startDate);
         mPeriodeText.text = ("P: " + his.periode);
         // A periode of 0 hides the period label.
@@ -499,9 +499,9 @@ public class UIGame30HistoryPage : MonoBehaviour
         mPlayerNameText.text = his.playerName;
 
         mTypeText.text = ("Tipe: " + (cardType[his.cardType - 6]));
-        mBetText.text = ("Bet: " + MoneyFormat.bds(his.Bet));
+        mBetText.text = ("Bet: " + MoneyFormat.Format(his.Bet));
 
-        mScoreText.text = ("Score: " + MoneyFormat.bds(his.score));
+        mScoreText.text = ("Score: " + MoneyFormat.Format(his.score));
         mDateText.text = ("Date: " + his.startDate);
         mPeriodeText.text = ("P: " + his.periode);
         mPeriodeText.gameObject.SetActive(his.periode == 0 ? false : true);

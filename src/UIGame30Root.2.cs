@@ -90,7 +90,7 @@ public partial class UIGame30Root : MonoBehaviour
 				{
 					if (isMoney)
 					{
-						display = MoneyFormat.bds(countNum);
+						display = MoneyFormat.Format(countNum);
 					}
 					else
 					{
@@ -396,7 +396,7 @@ public partial class UIGame30Root : MonoBehaviour
 		}
 		else if (isMoney)
 		{
-			display = MoneyFormat.bds(num);
+			display = MoneyFormat.Format(num);
 		}
 		else
 		{
@@ -514,9 +514,9 @@ public partial class UIGame30Root : MonoBehaviour
 		    isAnimScend = false;
 		    saveBtn.gameObject.SetActive(false);
 		    saveBtnS.gameObject.SetActive(false) ;
-		    textMoney.text = MoneyFormat.bds(myMoney);
+		    textMoney.text = MoneyFormat.Format(myMoney);
 		    cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-		    textMoneyS.text = MoneyFormat.bds(myMoney);
+		    textMoneyS.text = MoneyFormat.Format(myMoney);
 		    cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
 		}
 
@@ -593,7 +593,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 	void OpenHelpPage()
 	{
-		mn.baw(mn.vy, SharedKeys.xk);
+		mn.baw(mn.vy, SharedKeys.FiveJokerBundle);
 	}
 
 	public void SetGambleEndMoney(long money)
@@ -606,8 +606,8 @@ public partial class UIGame30Root : MonoBehaviour
 
 		myMoney = money;
 		Debug.Log("gamble结束 我的钱为" + money);
-		textMoney.text = MoneyFormat.bds(myMoney);
-		textMoneyS.text = MoneyFormat.bds(myMoney);
+		textMoney.text = MoneyFormat.Format(myMoney);
+		textMoneyS.text = MoneyFormat.Format(myMoney);
 	}
 
 	void showHoldButtonS(bool isShow)

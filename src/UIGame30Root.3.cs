@@ -555,7 +555,7 @@ public partial class UIGame30Root : MonoBehaviour
             headImg.sprite = mn.baz(int.Parse(myPlayer.icon));
         }
 
-        textMoney.text = MoneyFormat.bds(myMoney);
+        textMoney.text = MoneyFormat.Format(myMoney);
         
         animMask.SetActive(false);
         animMaskS.SetActive(false);

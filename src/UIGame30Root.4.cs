@@ -66,7 +66,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void HandleGambleStart(JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START rcvData)
     {
         Debug.Log("接收Gamble开始+++++++++++++");
-        mGamble = mn.baw(mn.vv, SharedKeys.xk);
+        mGamble = mn.baw(mn.vv, SharedKeys.FiveJokerBundle);
         if (mGamble != null)
         {
             UIGame30Gamble theGamble = mGamble.GetComponent<UIGame30Gamble>();
@@ -77,12 +77,12 @@ public partial class UIGame30Root : MonoBehaviour
             btnGmableS.gameObject.SetActive(false);
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
-            textMoney.text = MoneyFormat.bds(myMoney);
+            textMoney.text = MoneyFormat.Format(myMoney);
             // cardWinType is 1-based; the matching pay-table row is cleared once the win moves
             // into gamble.
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
 
-            textMoneyS.text = MoneyFormat.bds(myMoney);
+            textMoneyS.text = MoneyFormat.Format(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
 
             animMask.SetActive(false);
@@ -183,7 +183,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (protoco.memberlist.Length > 0)
         {
             textNameS.text = protoco.memberlist[0].name;
-            textMoneyS.text = MoneyFormat.bds((long)protoco.memberlist[0].jetton);
+            textMoneyS.text = MoneyFormat.Format((long)protoco.memberlist[0].jetton);
             // playerHeadIndex is parsed as int, so a value that is not numeric throws here.
             headImgS.sprite = mn.baz(int.Parse(myPlayer.icon));
         }
@@ -325,7 +325,7 @@ public partial class UIGame30Root : MonoBehaviour
     #region Rule规则
     private void OnOpenRule()
     {
-        mn.baw(mn.vy, SharedKeys.xk);
+        mn.baw(mn.vy, SharedKeys.FiveJokerBundle);
     }
     #endregion
 
@@ -529,7 +529,7 @@ public partial class UIGame30Root : MonoBehaviour
 
                 if (toUseSeparator)
                 {
-                    toChangeValue.text = MoneyFormat.bds((long)x);
+                    toChangeValue.text = MoneyFormat.Format((long)x);
                 }
                 else
                 {
@@ -551,7 +551,7 @@ public partial class UIGame30Root : MonoBehaviour
                 // not written; only the bottom bar gets the value.
                 if (toUseSeparator)
                 {
-                    textMoneyS.text = MoneyFormat.bds((long)x);
+                    textMoneyS.text = MoneyFormat.Format((long)x);
                 }
                 else
                 {
@@ -559,12 +559,12 @@ public partial class UIGame30Root : MonoBehaviour
                     {
                         toChangeValue.text = ((long)x).ToString().PadLeft(9, '0');
 
-                        textMoneyS.text = MoneyFormat.bds((long)x);
+                        textMoneyS.text = MoneyFormat.Format((long)x);
                     }
                     else
                     {
                         toChangeValue.text = ((long)x).ToString();
-                        textMoneyS.text = MoneyFormat.bds((long)x);
+                        textMoneyS.text = MoneyFormat.Format((long)x);
                     }
                 }
             }
@@ -741,7 +741,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else if (useSep)
         {
-            strMoney = MoneyFormat.bds(playerMony);
+            strMoney = MoneyFormat.Format(playerMony);
         }
         else
         {
@@ -909,10 +909,10 @@ public partial class UIGame30Root : MonoBehaviour
             saveBtnS.gameObject.SetActive(false);
 
 
-            textMoney.text = MoneyFormat.bds(myMoney);
+            textMoney.text = MoneyFormat.Format(myMoney);
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
 
-            textMoneyS.text = MoneyFormat.bds(myMoney);
+            textMoneyS.text = MoneyFormat.Format(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
             OpenSchemeBtnEffec();
         }

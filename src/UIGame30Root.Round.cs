@@ -49,8 +49,8 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void SetMoney()
     {
-        textMoney.text = MoneyFormat.bds(myMoney);
-        textMoneyS.text = MoneyFormat.bds(myMoney);
+        textMoney.text = MoneyFormat.Format(myMoney);
+        textMoneyS.text = MoneyFormat.Format(myMoney);
     }
 
     /// <summary>Binds the odds buttons of both layouts and shows the GM panel's card faces.</summary>
@@ -279,7 +279,7 @@ public partial class UIGame30Root : MonoBehaviour
         yield return new WaitForSeconds(0.6f);
         winCardType.SetActive(isWin);
         ShowWinEffect(isWin);
-        textMoney.text = MoneyFormat.bds(myMoney);
+        textMoney.text = MoneyFormat.Format(myMoney);
         OpenSchemeBtnEffec();
     }
 
@@ -287,7 +287,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         yield return new WaitForSeconds(0.6f);
         winCardTypeS.SetActive(isWin);
-        textMoneyS.text = MoneyFormat.bds(myMoney);
+        textMoneyS.text = MoneyFormat.Format(myMoney);
     }
 
     private IEnumerator ShowCardTypeTween(JokerPokerProto.SC_SUBS_HOLD_CARD message)

@@ -94,7 +94,7 @@ public partial class UIGame30Root : MonoBehaviour
   private void OnGambleSelectStart(JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START msg)
   {
     Debug.Log("接收Gamble开始+++++++++++++");
-    mGamble = mn.baw(mn.vv, SharedKeys.xk);
+    mGamble = mn.baw(mn.vv, SharedKeys.FiveJokerBundle);
     if (mGamble != null)
     {
       UIGame30Gamble gamble = mGamble.GetComponent<UIGame30Gamble>();
@@ -103,11 +103,11 @@ public partial class UIGame30Root : MonoBehaviour
       btnGmableS.gameObject.SetActive(false);
       saveBtn.gameObject.SetActive(false);
       saveBtnS.gameObject.SetActive(false);
-      textMoney.text = MoneyFormat.bds(myMoney);
+      textMoney.text = MoneyFormat.Format(myMoney);
       // OnGambleSelectStart reads cardWinType - 1, so it expects a winning hand to be set. A value
       // of 0 would index -1.
       cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = 0.ToString();
-      textMoneyS.text = MoneyFormat.bds(myMoney);
+      textMoneyS.text = MoneyFormat.Format(myMoney);
       cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = 0.ToString();
       animMask.SetActive(false);
       animMaskS.SetActive(false);
@@ -433,8 +433,8 @@ public partial class UIGame30Root : MonoBehaviour
     }
       myMoney = money;
       Debug.Log("gamble结束 我的钱为" + money);
-      textMoney.text = MoneyFormat.bds(myMoney);
-      textMoneyS.text = MoneyFormat.bds(myMoney);
+      textMoney.text = MoneyFormat.Format(myMoney);
+      textMoneyS.text = MoneyFormat.Format(myMoney);
   }
   private void OnLeave(JokerPokerProto.SC_SUBS_LEAVE msg)
   {
@@ -631,25 +631,25 @@ public partial class UIGame30Root : MonoBehaviour
     bool outdated = false;
     // First pass only checks logicSeq for the messages that carry one. Codes 14 and 15 skip the
     // check, and any code not listed is never treated as outdated.
-    switch (message.nc)
+    switch (message.cmd)
     {
     case 1:
-      outdated = ProcessNeedRevertGame(message.ni.logicSeq);
+      outdated = ProcessNeedRevertGame(message.gameStart.logicSeq);
       break;
     case 2:
-      outdated = ProcessNeedRevertGame(message.oq.logicSeq);
+      outdated = ProcessNeedRevertGame(message.holdCard.logicSeq);
       break;
     case 12:
-      outdated = ProcessNeedRevertGame(message.os.logicSeq);
+      outdated = ProcessNeedRevertGame(message.gambleSelectStart.logicSeq);
       break;
     case 13:
-      outdated = ProcessNeedRevertGame(message.or.logicSeq);
+      outdated = ProcessNeedRevertGame(message.gambleSelect.logicSeq);
       break;
     case 14:
     case 15:
       break;
     case 18:
-      outdated = ProcessNeedRevertGame(message.ov.logicSeq);
+      outdated = ProcessNeedRevertGame(message.refreshBalance.logicSeq);
       break;
     }
     // An outdated reply is dropped so it cannot undo the state of a newer round. mLogicSeq is
@@ -658,37 +658,37 @@ public partial class UIGame30Root : MonoBehaviour
     {
       return;
     }
-    switch (message.nc)
+    switch (message.cmd)
     {
     case 1:
-      OnGameStart(message.ni);
+      OnGameStart(message.gameStart);
       break;
     case 2:
-      ShowFlushHoldedCard(message.oq);
+      ShowFlushHoldedCard(message.holdCard);
       break;
     case 12:
-      OnGambleSelectStart(message.os);
+      OnGambleSelectStart(message.gambleSelectStart);
       break;
     case 13:
-      SelectGambleResult(message.or);
+      SelectGambleResult(message.gambleSelect);
       break;
     case 14:
       closeGambleCallback();
       break;
     case 8:
-      OnLeave(message.ot);
+      OnLeave(message.leave);
       break;
     case 16:
-      OnGmMessage(message.ou);
+      OnGmMessage(message.gmMessage);
       break;
     case 17:
       HandleSaveCoin();
       break;
     case 18:
-      RefreshBalanceCallback(message.ov);
+      RefreshBalanceCallback(message.refreshBalance);
       break;
     case 19:
-      OnQueryJackpot(message.ow);
+      OnQueryJackpot(message.queryJackpot);
       break;
     }
   }

@@ -43,9 +43,9 @@ public class UIGame40HisBetList : MonoBehaviour
 							this.itemPool.AddPool(this.perableobj, LotteryItemPool.PoolType.Money);
 							this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
 						}
-						this.perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(this.itemBetList[i].myId);
-						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(this.itemBetList[i].opId);
-						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(this.itemBetList[i].count);
+						this.perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].myId);
+						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].opId);
+						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].count);
 					}
 					else if (this.itemBetList[i].hisBetInfo.bld > 0)
 					{
@@ -158,9 +158,9 @@ public class UIGame40HisBetList : MonoBehaviour
 							this.itemPool.AddPool(this.perableobj, LotteryItemPool.PoolType.Money);
 							this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
 						}
-						this.perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(this.itemBetList[i].myId);
-						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(this.itemBetList[i].opId);
-						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(this.itemBetList[i].count);
+						this.perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].myId);
+						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].opId);
+						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].count);
 					}
 					else if (this.itemBetList[i].hisBetInfo.bld > 0)
 					{
@@ -408,7 +408,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	private void SetTitleTexts(GameObject item, UIGame40HisBetList.b data, int fontSize)
 	{
 		item.transform.Find("TextRef").GetComponent<Text>().text = "Ref: " + data.btv;
-		item.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.bds(data.btq);
+		item.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(data.btq);
 		item.transform.Find("TextTitle").GetComponent<Text>().text = string.Concat(new object[]
 		{
 			WriteAllCoinData.GetTurnNumPeriod(data.pa),

@@ -31,8 +31,8 @@ public class UIGame40HisTransItem : MonoBehaviour
         txtDate.text = move.date;
         txtRef.text = move.strRef;
         txtTitle.text = WriteAllCoinData.GetTurnNumPeriod(move.countryType) + " " + WriteAllCoinData.GetNamePeriod(move.roomType) + "-" + move.periode;
-        txtBet.text = MoneyFormat.bds(bet);
-        txtWin.text = MoneyFormat.bds(win);
-        txtBalance.text = MoneyFormat.bds(move.balance);
+        txtBet.text = MoneyFormat.Format(bet);
+        txtWin.text = MoneyFormat.Format(win);
+        txtBalance.text = MoneyFormat.Format(move.balance);
     }
 }

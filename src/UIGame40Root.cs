@@ -590,9 +590,9 @@ public partial class UIGame40Root : MonoBehaviour {
             }
         }
         go.SetActive(true);
-        go.transform.Find("TextNum").GetComponent<Text>().text = MoneyFormat.bds(allCoin);
-        go.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(allCoin - allDCoin);
-        go.transform.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormat.bds(allDCoin);
+        go.transform.Find("TextNum").GetComponent<Text>().text = MoneyFormat.Format(allCoin);
+        go.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(allCoin - allDCoin);
+        go.transform.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormat.Format(allDCoin);
         // All three labels are sized by the gross stake so they share one font size.
         FormatBigInt642(go.transform.Find("TextNum").GetComponent<Text>(), allCoin);
         FormatBigInt642(go.transform.Find("TextDis").GetComponent<Text>(), allCoin);
@@ -858,8 +858,8 @@ public partial class UIGame40Root : MonoBehaviour {
     void ReceiveRefreshCoinS(LotteryProto.SC_SUBS_REFRESH_BALANCE refreshBalance) {
         // 请求数据已刷新
         mn.bas(mn.sn);
-        myCoin.text = MoneyFormat.bds(refreshBalance.allPacketJetton);
-        myCoinS.text = MoneyFormat.bds(refreshBalance.allPacketJetton);
+        myCoin.text = MoneyFormat.Format(refreshBalance.allPacketJetton);
+        myCoinS.text = MoneyFormat.Format(refreshBalance.allPacketJetton);
     }
 
     /// <summary>
@@ -882,8 +882,8 @@ public partial class UIGame40Root : MonoBehaviour {
             imageMaskS.gameObject.SetActive(true);
             DownKeys();
             StartCoroutine(MaxMinBet(errorJson));
-            myCoin.text = MoneyFormat.bds(errorJson.totalJetton);
-            myCoinS.text = MoneyFormat.bds(errorJson.totalJetton);
+            myCoin.text = MoneyFormat.Format(errorJson.totalJetton);
+            myCoinS.text = MoneyFormat.Format(errorJson.totalJetton);
         } else {
             Debug.LogError("当前接收的错误信息为：" + errorJson.error);
             ReceiveErrorTips(errorJson.error);
@@ -937,8 +937,8 @@ public partial class UIGame40Root : MonoBehaviour {
     void ReceiveRefreshBall(LotteryProto.SC_SUBS_REFRESH_BALANCE refreshBalance) {
         // 请求数据已刷新
         mn.bas(mn.sn);
-        myCoin.text = MoneyFormat.bds(refreshBalance.allPacketJetton);
-        myCoinS.text = MoneyFormat.bds(refreshBalance.allPacketJetton);
+        myCoin.text = MoneyFormat.Format(refreshBalance.allPacketJetton);
+        myCoinS.text = MoneyFormat.Format(refreshBalance.allPacketJetton);
     }
 
     public void OnClickDrop() {
@@ -1014,8 +1014,8 @@ public partial class UIGame40Root : MonoBehaviour {
             // clears the -1 left by a revert.
             mLogicSeq = gameStatus.logicSeq;
             curCountryId = gameStatus.countryType;
-            myCoin.text = MoneyFormat.bds(enterB.memberlist[0].jetton);
-            myCoinS.text = MoneyFormat.bds(enterB.memberlist[0].jetton);
+            myCoin.text = MoneyFormat.Format(enterB.memberlist[0].jetton);
+            myCoinS.text = MoneyFormat.Format(enterB.memberlist[0].jetton);
             myName.text = RenteZo<LoginManager>.GetInstance().bxj().name;
             myNameS.text = RenteZo<LoginManager>.GetInstance().bxj().name;
             int index = 0;

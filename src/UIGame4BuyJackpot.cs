@@ -73,9 +73,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
         // Labels are set before the hide checks, so a hidden button still keeps the text of its
         // last stake.
-        m500Text.text = MoneyFormat.bds(slx);
-        m1000Text.text = MoneyFormat.bds(sly);
-        m2000Text.text = MoneyFormat.bds(slz);
+        m500Text.text = MoneyFormat.Format(slx);
+        m1000Text.text = MoneyFormat.Format(sly);
+        m2000Text.text = MoneyFormat.Format(slz);
 
         // A stake of zero or less hides its button for good: nothing in this class turns it back
         // on, so a later call with a positive amount still leaves it hidden.

@@ -46,7 +46,7 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
 			this.mInitPos = this.mRootImage.transform.position;
 		}
 		this.mRootImage.transform.position = this.mTargetTrans.position;
-		this.mChipsText.text = MoneyFormat.bds(chips);
+		this.mChipsText.text = MoneyFormat.Format(chips);
 		// Width becomes preferred width plus 1 so the new amount fits on one line.
 		this.ResizeChipsText();
 		this.mRootImage.gameObject.SetActive(true);

@@ -49,13 +49,13 @@ public class UIGame4ProfilePage : MonoBehaviour
 		if (member.id == RenteZo<LoginManager>.GetInstance().bxj().id)
 		{
 			this.mChipsAll.gameObject.SetActive(true);
-			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
+			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
 		}
 		else
 		{
 			this.mChipsAll.gameObject.SetActive(false);
 		}
-		this.mChips.text = MoneyFormat.bds(member.jetton);
+		this.mChips.text = MoneyFormat.Format(member.jetton);
 		this.mNameText.text = member.name;
 		if (base.gameObject.name.ToLower().EndsWith("h"))
 		{

@@ -145,7 +145,7 @@ public class UIGame4PlayerChip : MonoBehaviour
         {
             mValueText.gameObject.SetActive(true);
         }
-        mValueText.text = MoneyFormat.bds(count);
+        mValueText.text = MoneyFormat.Format(count);
 
         gameObject.SetActive(true);
 

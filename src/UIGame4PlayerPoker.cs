@@ -214,7 +214,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
 
     public void ResetPlayerGold(long chips)
     {
-        string value = MoneyFormat.bds(chips);
+        string value = MoneyFormat.Format(chips);
         mChipsText.text = value;
 
         SetSmallFontSize();
@@ -222,7 +222,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
 
     public void SetPlayerGold(long chips)
     {
-        string value = MoneyFormat.bds(chips);
+        string value = MoneyFormat.Format(chips);
         mChipsText.text = value;
 
         SetSmallFontSize();

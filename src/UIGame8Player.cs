@@ -77,7 +77,7 @@ public class UIGame8Player : MonoBehaviour
     public void Hide()
     {
         StopAllCoroutines();
-        playerJetton.text = MoneyFormat.bds(curChairJeeton);
+        playerJetton.text = MoneyFormat.Format(curChairJeeton);
         greyMask.SetActive(false);
         win.SetActive(false);
         mCoin.SetActive(false);
@@ -147,7 +147,7 @@ public class UIGame8Player : MonoBehaviour
 
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundKey.GAME2_SITIN);
 
-        GameObject obj = mn.baw(mn.tp, SharedKeys.xg);
+        GameObject obj = mn.baw(mn.tp, SharedKeys.BandarBundle);
         if (obj != null)
         {
             UITakeCoinPage uiPage = obj.GetComponent<UITakeCoinPage>();
@@ -207,7 +207,7 @@ public class UIGame8Player : MonoBehaviour
     public void Show()
     {
         StopAllCoroutines();
-        playerJetton.text = MoneyFormat.bds(curChairJeeton);
+        playerJetton.text = MoneyFormat.Format(curChairJeeton);
         greyMask.SetActive(false);
         win.SetActive(false);
         mCoin.SetActive(false);
@@ -237,13 +237,13 @@ public class UIGame8Player : MonoBehaviour
     public void SetCurChairJeeton(long a)
     {
         curChairJeeton = a;
-        playerJetton.text = MoneyFormat.bds(a);
+        playerJetton.text = MoneyFormat.Format(a);
     }
 
     public void SetChairJeeton(long a)
     {
         curChairJeeton = a;
-        playerJetton.text = MoneyFormat.bds(a);
+        playerJetton.text = MoneyFormat.Format(a);
     }
 
     /// <summary>
@@ -291,7 +291,7 @@ public class UIGame8Player : MonoBehaviour
             }
             else if (isDecimalDivide)
             {
-                str = MoneyFormat.bds(r2);
+                str = MoneyFormat.Format(r2);
             }
             dstText.text = str;
             // The callback runs on every frame, after the text changes, so it can measure the new
@@ -313,11 +313,11 @@ public class UIGame8Player : MonoBehaviour
                 // style; zero and losses show no sign.
                 if (isShowPlusPreFix && srcJetton > 0)
                 {
-                    dstText.text = "+" + MoneyFormat.bds(srcJetton);
+                    dstText.text = "+" + MoneyFormat.Format(srcJetton);
                 }
                 else
                 {
-                    dstText.text = MoneyFormat.bds(srcJetton);
+                    dstText.text = MoneyFormat.Format(srcJetton);
                 }
             }
             else
@@ -396,7 +396,7 @@ public class UIGame8Player : MonoBehaviour
     /// <param name="chairId"></param>
     public void SetDeskBtnForStake(int tMink, int tMax, long mstack, int chairId)
     {
-        GameObject obj = mn.baw(mn.ts, SharedKeys.xg);
+        GameObject obj = mn.baw(mn.ts, SharedKeys.BandarBundle);
         if (obj != null)
         {
             UIBandarStakesPage page = obj.GetComponent<UIBandarStakesPage>();
@@ -428,8 +428,8 @@ public class UIGame8Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = MoneyFormat.bds(curJetton);
-            addCoinNum.text = MoneyFormat.bds(addAmount);
+            playerJetton.text = MoneyFormat.Format(curJetton);
+            addCoinNum.text = MoneyFormat.Format(addAmount);
         }
     }
 
@@ -446,8 +446,8 @@ public class UIGame8Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = MoneyFormat.bds(curJetton);
-            addCoinNum.text = MoneyFormat.bds(addAmount);
+            playerJetton.text = MoneyFormat.Format(curJetton);
+            addCoinNum.text = MoneyFormat.Format(addAmount);
         }
     }
 
@@ -467,7 +467,7 @@ public class UIGame8Player : MonoBehaviour
 
     public void SetShowDeskBtnForDynamic(int tMink, int tMax, long mstack, int chairId)
     {
-        GameObject obj = mn.baw(mn.ts, SharedKeys.xg);
+        GameObject obj = mn.baw(mn.ts, SharedKeys.BandarBundle);
         if (obj != null)
         {
             UIBandarStakesPage page = obj.GetComponent<UIBandarStakesPage>();
@@ -600,7 +600,7 @@ public class UIGame8Player : MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(show);
         winOrLoss1.SetActive(show);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.bds(winCoin);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.Format(winCoin);
         float width = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         // The background is 50 wider than the text and the arrow sits 5 inside its left edge, e.g.
         // text width 100 gives a 150 background with the arrow at x = -70.
@@ -649,7 +649,7 @@ public class UIGame8Player : MonoBehaviour
         myName = memberData.name;
         LeftCommonPool();
         curChairJeeton = memberData.jetton;
-        playerJetton.text = MoneyFormat.bds(memberData.jetton);
+        playerJetton.text = MoneyFormat.Format(memberData.jetton);
         // coinBg needs at least six sprites: the local player's seat uses entries 1 to 3, other
         // seats use 0, 4 and 5.
         if (isSelfChair)

@@ -528,7 +528,7 @@ public partial class UIGame8Root : MonoBehaviour {
             betCount = 0
         });
 
-        mn.baw(mn.sm, SharedKeys.xg);
+        mn.baw(mn.sm, SharedKeys.BandarBundle);
 
         mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 3, json);
 
@@ -590,7 +590,7 @@ public partial class UIGame8Root : MonoBehaviour {
             myChair = -1;
             Debug.Log("当前我的钱为" + account.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = MoneyFormat.bds(account.coin);
+            myStakes.text = MoneyFormat.Format(account.coin);
 
             SetSeatButtonsEnabled(false);
             mn.bas(mn.ts);
@@ -844,7 +844,7 @@ public partial class UIGame8Root : MonoBehaviour {
                 #region  弹出界面让用户拿出更多的钱
                 //如果当前最小下注的钱不够
                 if ((bets[i].totalJetton - bets[i].bet) < minCoin) {
-                    GameObject tipObj = mn.baw(mn.tt, SharedKeys.xg);
+                    GameObject tipObj = mn.baw(mn.tt, SharedKeys.BandarBundle);
 
                     if (tipObj != null) {
                         UIBandarTip bandarTip = tipObj.GetComponent<UIBandarTip>();
@@ -949,43 +949,43 @@ public partial class UIGame8Root : MonoBehaviour {
         Debug.Log(data.ToString());
         DaduGameMessage message = (DaduGameMessage)data;
         bool isStale = false;
-        Debug.Log("显示当前的CMD" + message.nc);
+        Debug.Log("显示当前的CMD" + message.cmd);
         // The first switch only checks staleness, and the second dispatches, so a stale message is
         // dropped before any handler runs. Command 8 skips the check and does nothing in either
         // switch.
-        switch (message.nc) {
+        switch (message.cmd) {
             case 11:
-                isStale = IsStaleMessage(message.nn.logicSeq);
+                isStale = IsStaleMessage(message.addChips.logicSeq);
                 break;
             case 7:
-                isStale = IsStaleMessage(message.ni.logicSeq);
+                isStale = IsStaleMessage(message.gameStart.logicSeq);
                 break;
             case 1:
-                isStale = IsStaleMessage(message.nd.logicSeq);
+                isStale = IsStaleMessage(message.handCard.logicSeq);
                 break;
             case 8:
                 break;
             case 6:
-                isStale = IsStaleMessage(message.nh.logicSeq);
+                isStale = IsStaleMessage(message.compCards.logicSeq);
                 break;
             case 4:
-                isStale = IsStaleMessage(message.ns.logicSeq);
+                isStale = IsStaleMessage(message.willLobby.logicSeq);
                 break;
             case 3:
-                isStale = IsStaleMessage(message.ok.logicSeq);
+                isStale = IsStaleMessage(message.willSameGame.logicSeq);
                 break;
             case 5:
-                isStale = IsStaleMessage(message.ol.logicSeq);
+                isStale = IsStaleMessage(message.willStandUp.logicSeq);
                 break;
             case 2:
-                isStale = IsStaleMessage(message.ng.logicSeq);
+                isStale = IsStaleMessage(message.sendBet.logicSeq);
                 Debug.Log("发送赌注后接收赌注" + isStale);
                 break;
             case 9:
-                isStale = IsStaleMessage(message.oa.logicSeq);
+                isStale = IsStaleMessage(message.stopBet.logicSeq);
                 break;
             case 10:
-                isStale = IsStaleMessage(message.nz.logicSeq);
+                isStale = IsStaleMessage(message.gameDealing.logicSeq);
                 break;
         }
         if (isStale) {
@@ -993,38 +993,38 @@ public partial class UIGame8Root : MonoBehaviour {
         }
         // Both switches must list the same command numbers; a command added only here would run
         // without its sequence check.
-        switch (message.nc) {
+        switch (message.cmd) {
             case 11:
-                OnAddChips(message.nn);
+                OnAddChips(message.addChips);
                 break;
             case 7:
-                OnGameStart(message.ni);
+                OnGameStart(message.gameStart);
                 break;
             case 1:
-                OnSendHandCard(message.nd);
+                OnSendHandCard(message.handCard);
                 break;
             case 10:
-                OnDealing(message.nz);
+                OnDealing(message.gameDealing);
                 break;
             case 6:
-                OnCompareResult(message.nh);
+                OnCompareResult(message.compCards);
                 break;
             case 8:
                 break;
             case 4:
-                OnWillLobby(message.ns);
+                OnWillLobby(message.willLobby);
                 break;
             case 3:
-                OnWillSameGame(message.ok);
+                OnWillSameGame(message.willSameGame);
                 break;
             case 5:
-                OnWillStandUp(message.ol);
+                OnWillStandUp(message.willStandUp);
                 break;
             case 2:
-                OnSendBet(message.ng);
+                OnSendBet(message.sendBet);
                 break;
             case 9:
-                OnStopBet(message.oa);
+                OnStopBet(message.stopBet);
                 break;
 
 
@@ -1069,7 +1069,7 @@ public partial class UIGame8Root : MonoBehaviour {
             betCount = 0
         });
 
-        mn.baw(mn.sm, SharedKeys.xg);
+        mn.baw(mn.sm, SharedKeys.BandarBundle);
         // Sub-command 4 is the lobby request, 5 is stand-up, 3 is auto-rebet and 13 is dice pause;
         // each sends the bet message with a zero count as its body.
         mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 4, json);
@@ -1082,7 +1082,7 @@ public partial class UIGame8Root : MonoBehaviour {
             betCount = 0
         });
 
-        mn.baw(mn.sm, SharedKeys.xg);
+        mn.baw(mn.sm, SharedKeys.BandarBundle);
 
         mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 5, json);
     }
@@ -1448,7 +1448,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
     private void OnRulesClick() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
-        mn.baw(mn.tq, SharedKeys.xg);
+        mn.baw(mn.tq, SharedKeys.BandarBundle);
     }
 
     /// <summary>
@@ -1513,7 +1513,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
             long pocket = chips.allPacketJetton - chips.addToJetton;
 
-            this.myStakes.text = MoneyFormat.bds(pocket);
+            this.myStakes.text = MoneyFormat.Format(pocket);
             RenteZo<LoginManager>.GetInstance().bxk(pocket);
         }
         // The loading page is closed whether or not the message was for this client.
@@ -1574,11 +1574,11 @@ public partial class UIGame8Root : MonoBehaviour {
 
             tableNum.text = "<color=#FFDE00>" + GetRoomTypeName((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             tableNum_v.text = "<color=#FFDE00>" + GetRoomTypeName((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = MoneyFormat.bds(texasInfo.minGold);
-            minStakes_v.text = MoneyFormat.bds(texasInfo.minGold);
+            minStakes.text = MoneyFormat.Format(texasInfo.minGold);
+            minStakes_v.text = MoneyFormat.Format(texasInfo.minGold);
             minCoin = texasInfo.minGold;
-            maxStakes.text = MoneyFormat.bds(texasInfo.maxGold);
-            maxStakes_v.text = MoneyFormat.bds(texasInfo.maxGold);
+            maxStakes.text = MoneyFormat.Format(texasInfo.maxGold);
+            maxStakes_v.text = MoneyFormat.Format(texasInfo.maxGold);
             maxCoin = texasInfo.maxGold;
             banderBuy = texasInfo.bandarBuyIn;
             timePg.SetActive(false);//倒计时显示
@@ -1768,7 +1768,7 @@ public partial class UIGame8Root : MonoBehaviour {
             myChair = seat;
 
             // The pocket shown is total coin minus the chips taken to the table.
-            myStakes.text = MoneyFormat.bds(account.coin - tableMoney);
+            myStakes.text = MoneyFormat.Format(account.coin - tableMoney);
 
             Debug.Log("我坐下了++++++++++++++++++++");
             isPlay = sitMsg.body.isPlaying;
@@ -1954,7 +1954,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
         UpdateWaitTips();
 
-        myStakes.text = MoneyFormat.bds(account.coin);
+        myStakes.text = MoneyFormat.Format(account.coin);
 
         if (RefreshMySeatState()) {
             standUp.GetComponent<Image>().sprite = btnDelay[0];
@@ -2009,7 +2009,7 @@ public partial class UIGame8Root : MonoBehaviour {
                     Debug.Log("当前我钱包的钱为" + chairs[member.chair].allPacketJetton);
                     // Shown pocket is wallet minus chips on the table; for example, 5000 with 1200
                     // on the table shows 3800.
-                    myStakes.text = MoneyFormat.bds(chairs[member.chair].allPacketJetton - member.jetton);
+                    myStakes.text = MoneyFormat.Format(chairs[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     RenteZo<LoginManager>.GetInstance().bxk(chairs[member.chair].allPacketJetton);
 

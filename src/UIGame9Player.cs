@@ -212,7 +212,7 @@ public class UIGame9Player : MonoBehaviour
     public void dub(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = MoneyFormat.bds(jetton);
+        playerJetton.text = MoneyFormat.Format(jetton);
     }
 
     public void dty(string name)
@@ -472,7 +472,7 @@ public class UIGame9Player : MonoBehaviour
         ResetSeat();
         curChairJeeton = member.jetton;
 
-        playerJetton.text = MoneyFormat.bds(member.jetton);
+        playerJetton.text = MoneyFormat.Format(member.jetton);
 
         // coinBg must hold at least 6 sprites: 1–3 are used for the own seat, 0, 4 and 5 for other
         // seats.
@@ -543,7 +543,7 @@ public class UIGame9Player : MonoBehaviour
 
     public void duq(int first, int second, long amount, int type)
     {
-        var bdqbetPageGo = mn.baw(mn.ua, SharedKeys.xg);
+        var bdqbetPageGo = mn.baw(mn.ua, SharedKeys.BandarBundle);
         if(bdqbetPageGo != null)
         {
             var bdqbetPage = bdqbetPageGo.GetComponent<UIBandarStakesPage>();
@@ -672,7 +672,7 @@ public class UIGame9Player : MonoBehaviour
         Debug.Log("坐下:" + mChairID);
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
 
-        var bdqBuyPageGo = mn.baw(mn.tx, SharedKeys.xg);
+        var bdqBuyPageGo = mn.baw(mn.tx, SharedKeys.BandarBundle);
         if(bdqBuyPageGo != null)
         {
             var bdqBuyPage = bdqBuyPageGo.GetComponent<UITakeCoinPage>();
@@ -713,7 +713,7 @@ public class UIGame9Player : MonoBehaviour
     public void dut(long endValue, Text label, bool padZero, bool format, b onStep = null, long startValue = 0L, bool showPlus = false, float duration = 0.5f)
     {
         // Counts a label from startValue to endValue. Every step clamps the shown value to
-        // 9999999999, then either zero-pads it to 9 digits or formats it through MoneyFormat.bds. The one
+        // 9999999999, then either zero-pads it to 9 digits or formats it through MoneyFormat.Format. The one
         // tween field is shared, so a second call replaces the reference to the first tween
         // without stopping it.
         mTablePotChange = DOTween.To((float value) =>
@@ -732,7 +732,7 @@ public class UIGame9Player : MonoBehaviour
             }
             else if(format)
             {
-                text = MoneyFormat.bds(shown);
+                text = MoneyFormat.Format(shown);
             }
             label.text = text;
             if(onStep != null)
@@ -752,11 +752,11 @@ public class UIGame9Player : MonoBehaviour
             {
                 if(showPlus && endValue > 0L)
                 {
-                    label.text = "+" + MoneyFormat.bds(endValue);
+                    label.text = "+" + MoneyFormat.Format(endValue);
                 }
                 else
                 {
-                    label.text = MoneyFormat.bds(endValue);
+                    label.text = MoneyFormat.Format(endValue);
                 }
             }
             else
@@ -990,8 +990,8 @@ public class UIGame9Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = MoneyFormat.bds(temppot);
-            addCoinNum.text = MoneyFormat.bds(betAmount);
+            playerJetton.text = MoneyFormat.Format(temppot);
+            addCoinNum.text = MoneyFormat.Format(betAmount);
         }
     }
 
@@ -1033,7 +1033,7 @@ public class UIGame9Player : MonoBehaviour
     public void yza(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = MoneyFormat.bds(jetton);
+        playerJetton.text = MoneyFormat.Format(jetton);
     }
 
     public void duk(int[] cards = null)
@@ -1068,7 +1068,7 @@ public class UIGame9Player : MonoBehaviour
 
     public void yzp(int first, int second, long amount, int type)
     {
-        var bdqbetPageGo = mn.baw(mn.ua, SharedKeys.xg);
+        var bdqbetPageGo = mn.baw(mn.ua, SharedKeys.BandarBundle);
         if(bdqbetPageGo != null)
         {
             var bdqbetPage = bdqbetPageGo.GetComponent<UIBandarStakesPage>();
@@ -1165,7 +1165,7 @@ public class UIGame9Player : MonoBehaviour
         myName = member.name;
         ResetSeat();
         curChairJeeton = member.jetton;
-        playerJetton.text = MoneyFormat.bds(member.jetton);
+        playerJetton.text = MoneyFormat.Format(member.jetton);
         // Own seat uses coinBg 1–3, others 0, 4 and 5; at least 6 entries are required.
         if(isSelf)
         {
@@ -1231,8 +1231,8 @@ public class UIGame9Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = MoneyFormat.bds(temppot);
-            addCoinNum.text = MoneyFormat.bds(betAmount);
+            playerJetton.text = MoneyFormat.Format(temppot);
+            addCoinNum.text = MoneyFormat.Format(betAmount);
         }
     }
 
@@ -1320,7 +1320,7 @@ public class UIGame9Player : MonoBehaviour
             }
             else if(format)
             {
-                text = MoneyFormat.bds(shown);
+                text = MoneyFormat.Format(shown);
             }
             label.text = text;
             if(onStep != null)
@@ -1338,11 +1338,11 @@ public class UIGame9Player : MonoBehaviour
             {
                 if(showPlus && endValue > 0L)
                 {
-                    label.text = "+" + MoneyFormat.bds(endValue);
+                    label.text = "+" + MoneyFormat.Format(endValue);
                 }
                 else
                 {
-                    label.text = MoneyFormat.bds(endValue);
+                    label.text = MoneyFormat.Format(endValue);
                 }
             }
             else
@@ -1374,7 +1374,7 @@ public class UIGame9Player : MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(isShow);
         winOrLoss1.SetActive(isShow);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.bds(amount);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyFormat.Format(amount);
 
         // Same sizing as RefreshBetBg: text width + 50 for the background, icon at -(width+50)/2 +
         // 5.
@@ -1497,7 +1497,7 @@ public class UIGame9Player : MonoBehaviour
         StopAllCoroutines(); //释放所有正在执行的协程.
         //重置函数入口.
 
-        playerJetton.text = MoneyFormat.bds(curChairJeeton);
+        playerJetton.text = MoneyFormat.Format(curChairJeeton);
 
         greyMask.gameObject.SetActive(false); //关闭按下时候的遮罩;
         mCoin.gameObject.SetActive(false); //筹码游动.
@@ -1536,7 +1536,7 @@ public class UIGame9Player : MonoBehaviour
         StopAllCoroutines(); //释放所有正在执行的协程.
         //重置函数入口.
 
-        playerJetton.text = MoneyFormat.bds(curChairJeeton);
+        playerJetton.text = MoneyFormat.Format(curChairJeeton);
 
         greyMask.SetActive(false); //关闭按下时候的遮罩;
         mCoin.SetActive(false); //筹码游动.

@@ -486,8 +486,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     Debug.Log("当前我钱包的钱为" + chairStatus[m.chair].allPacketJetton);
                     // Wallet shown = whole purse minus chips on the table. For example 1000 in
                     // total with 300 brought in shows 700.
-                    myStakes.text = MoneyFormat.bds(chairStatus[m.chair].allPacketJetton - m.jetton);
-                    myStakes_v.text = MoneyFormat.bds(chairStatus[m.chair].allPacketJetton - m.jetton);
+                    myStakes.text = MoneyFormat.Format(chairStatus[m.chair].allPacketJetton - m.jetton);
+                    myStakes_v.text = MoneyFormat.Format(chairStatus[m.chair].allPacketJetton - m.jetton);
                     tableMoney = m.jetton;
                     RenteZo<LoginManager>.GetInstance().bxk(chairStatus[m.chair].allPacketJetton);
                     sameGameBet = chairStatus[m.chair].willSameGame;//是否勾选相同下注
@@ -562,8 +562,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             myChair = -1; //站起来时出当前座位改为-1
             Debug.Log("当前我的钱为" + userinfo.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = MoneyFormat.bds(userinfo.coin);
-            myStakes_v.text = MoneyFormat.bds(userinfo.coin);
+            myStakes.text = MoneyFormat.Format(userinfo.coin);
+            myStakes_v.text = MoneyFormat.Format(userinfo.coin);
             transformSameGameBtn(false);
             mn.bas(mn.ua);
             isSite = false;
@@ -702,8 +702,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[evt.chairId].duj(!isPlay);
             curTableS[evt.chairId].dus(!isPlay);
-            myStakes.text = MoneyFormat.bds(userinfo.coin - tableMoney);
-            myStakes_v.text = MoneyFormat.bds(userinfo.coin - tableMoney);
+            myStakes.text = MoneyFormat.Format(userinfo.coin - tableMoney);
+            myStakes_v.text = MoneyFormat.Format(userinfo.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             transformSameGameBtn(true);
             isSite = true;
@@ -802,7 +802,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     private void onClickRules()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
-        mn.baw(mn.ty, SharedKeys.xg);
+        mn.baw(mn.ty, SharedKeys.BandarBundle);
     }
 
     /// <summary>
@@ -945,11 +945,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             }
             roomNum.text = "<color=#FFDE00>" + GetRoomLevelText((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + GetRoomLevelText((enRoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = MoneyFormat.bds(fixRoomTexasInfo.minGold);
-            minStakes_v.text = MoneyFormat.bds(fixRoomTexasInfo.minGold);
+            minStakes.text = MoneyFormat.Format(fixRoomTexasInfo.minGold);
+            minStakes_v.text = MoneyFormat.Format(fixRoomTexasInfo.minGold);
             minCoin = fixRoomTexasInfo.minGold;
-            maxStakes.text = MoneyFormat.bds(fixRoomTexasInfo.maxGold);
-            maxStakes_v.text = MoneyFormat.bds(fixRoomTexasInfo.maxGold);
+            maxStakes.text = MoneyFormat.Format(fixRoomTexasInfo.maxGold);
+            maxStakes_v.text = MoneyFormat.Format(fixRoomTexasInfo.maxGold);
             maxCoin = fixRoomTexasInfo.maxGold;
             banderBuy = fixRoomTexasInfo.bandarBuyIn;
             pGameNum.text = ":" + fixRoomTexasInfo.gameStatus.gameUniqueId;
@@ -1293,8 +1293,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         //当座位上的人数有改变时 刷新等待Bander的提示
         whenGameStarTips();
-        myStakes.text = MoneyFormat.bds(userinfo.coin);
-        myStakes_v.text = MoneyFormat.bds(userinfo.coin);
+        myStakes.text = MoneyFormat.Format(userinfo.coin);
+        myStakes_v.text = MoneyFormat.Format(userinfo.coin);
         // The sense is inverted: true means not seated, so stand and same-game are greyed and
         // disabled.
         if (validateIsSit())
@@ -1721,7 +1721,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     // opens.
                     if (msg[i].totalJetton - msg[i].bet < minCoin)//减去押注的筹码
                     {
-                        GameObject mGo = mn.baw(mn.ub, SharedKeys.xg);
+                        GameObject mGo = mn.baw(mn.ub, SharedKeys.BandarBundle);
                         if (mGo != null )
                         {
                             UIBandarTip tip = mGo.GetComponent<UIBandarTip>();
@@ -2038,8 +2038,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             // Wallet left = purse minus the chips added. For example 2000 with 500 added leaves
             // 1500.
             long a = msg.allPacketJetton - msg.addToJetton;
-            myStakes.text = MoneyFormat.bds(a);
-            myStakes_v.text = MoneyFormat.bds(a);
+            myStakes.text = MoneyFormat.Format(a);
+            myStakes_v.text = MoneyFormat.Format(a);
             RenteZo<LoginManager>.GetInstance().bxk(a);
         }
         mn.bas(mn.sm);

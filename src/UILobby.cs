@@ -180,7 +180,7 @@ public partial class UILobby : MonoBehaviour
         {
             coin = 999999999L;
         }
-        string coinText = MoneyFormat.bds(coin);
+        string coinText = MoneyFormat.Format(coin);
         string winnerName = jackpotPush.body.name;
         if (mJackpotNameText != null)
         {
@@ -1068,12 +1068,12 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
         string mold = LocManager.GetInstance().GetText(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
-        if (CheckNeedDownload(SharedKeys.xg, mold, mBandarDaDuSelectGo))
+        if (CheckNeedDownload(SharedKeys.BandarBundle, mold, mBandarDaDuSelectGo))
         {
             return false;
         }
 
-        mBandarDaDuPage = mn.baw(mn.tv, SharedKeys.xg);
+        mBandarDaDuPage = mn.baw(mn.tv, SharedKeys.BandarBundle);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().PushBanderQRoomPage("9");
@@ -1088,12 +1088,12 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
         string mold = LocManager.GetInstance().GetText(LanguageEx.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
-        if (CheckNeedDownload(SharedKeys.xg, mold, mBandarDaDuSelectGo))
+        if (CheckNeedDownload(SharedKeys.BandarBundle, mold, mBandarDaDuSelectGo))
         {
             return false;
         }
 
-        mBandarDaDuPage = mn.baw(mn.tn, SharedKeys.xg);
+        mBandarDaDuPage = mn.baw(mn.tn, SharedKeys.BandarBundle);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().PushBanderQRoomPage("8");

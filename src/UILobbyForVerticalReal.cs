@@ -878,7 +878,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         if (lCoin > 999999999)
             lCoin = 999999999;
 
-        string lStr = MoneyFormat.bds(lCoin);
+        string lStr = MoneyFormat.Format(lCoin);
 
         string lJackPotName = mSC_CMD_JACKPOT_PUSH.body.name;
         if (mJackpotNameText != null)
@@ -912,7 +912,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarDaDuPage = LobbyManager.createPage(LobbyManager.BanderDaDuGameScene, SharedKeys.xg);
+        mBandarDaDuPage = LobbyManager.createPage(LobbyManager.BanderDaDuGameScene, SharedKeys.BandarBundle);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().PushBanderQRoomPage("8");
@@ -1215,7 +1215,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mFiveJoker = LobbyManager.createPage(LobbyManager.FiveJokerGameScene, SharedKeys.xk);
+        mFiveJoker = LobbyManager.createPage(LobbyManager.FiveJokerGameScene, SharedKeys.FiveJokerBundle);
         if (mFiveJoker != null)
         {
             mFiveJoker.GetComponent<UIRoomFivePage>().OnEnterGame("30");
@@ -1731,7 +1731,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarQPage = LobbyManager.createPage(LobbyManager.BanderQGameScene, SharedKeys.xg);
+        mBandarQPage = LobbyManager.createPage(LobbyManager.BanderQGameScene, SharedKeys.BandarBundle);
         if (mBandarQPage != null)
         {
             mBandarQPage.GetComponent<UIRoomBanderQPage>().PushBanderQRoomPage("9");
@@ -1754,7 +1754,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarADuQPage = LobbyManager.createPage(LobbyManager.BanderADuQGameScene, SharedKeys.xg);
+        mBandarADuQPage = LobbyManager.createPage(LobbyManager.BanderADuQGameScene, SharedKeys.BandarBundle);
         if (mBandarADuQPage != null)
         {
             mBandarADuQPage.GetComponent<UIRoomBanderADQPage>().PushBanderQRoomPage("10");
@@ -1776,7 +1776,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         {
             return false;
         }
-        mBandarSKPage = LobbyManager.createPage(LobbyManager.BanderSKGameScene, SharedKeys.xg);
+        mBandarSKPage = LobbyManager.createPage(LobbyManager.BanderSKGameScene, SharedKeys.BandarBundle);
         if (mBandarSKPage != null)
         {
             mBandarSKPage.GetComponent<UIRoomBanderSaKongPage>().PushBanderQRoomPage("11");

@@ -7,7 +7,7 @@ public partial class UILoginPage
     /// <summary>Shows the logo of the address the login reply stored, when there is one.</summary>
     IEnumerator GetLogoConfiger()
     {
-        string logoUrl = PlayerPrefs.GetString(SharedKeys.wy, string.Empty);
+        string logoUrl = PlayerPrefs.GetString(SharedKeys.LogoUrl, string.Empty);
         m_URLLogo.SetActive(false);
         if (string.IsNullOrEmpty(logoUrl))
         {

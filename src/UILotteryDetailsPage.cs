@@ -503,9 +503,9 @@ public class UILotteryDetailsPage : MonoBehaviour
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(itemBetListV[i].myId);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(itemBetListV[i].opId);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(itemBetListV[i].count);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].myId);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].opId);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].count);
 
                         // The free-game total row is instantiated directly and never pooled or
                         // recycled. Clearing the flag first ensures it is made only once, and
@@ -516,7 +516,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform) as GameObject;
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
-                            gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(total);
+                            gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
 
                             // Green for a positive total. Zero and below show red.
                             if (total > 0)
@@ -682,9 +682,9 @@ public class UILotteryDetailsPage : MonoBehaviour
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(itemBetListV[i].myId);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(itemBetListV[i].opId);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(itemBetListV[i].count);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].myId);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].opId);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].count);
 
                         if (isGamef)
                         {
@@ -692,7 +692,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform) as GameObject;
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
-                            gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(total);
+                            gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
 
                             if (total > 0)
                             {
@@ -990,7 +990,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     /// </summary>
     private void setOneMove(GameObject obj, AwardItem oM, int withTxtSize)
     {
-        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.bds(myTotalBet);
+        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetTurnNumPeriod(oM.countryType) + " " + WriteAllCoinData.GetNamePeriod(oM.roomType) + "-" + oM.periode + " " + oM.STdate;
         obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = withTxtSize;
@@ -1001,7 +1001,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     /// </summary>
     private void setOneMove(GameObject obj, oneBet oM, int withTxtSize)
     {
-        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.bds(myTotalBet);
+        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetTurnNumPeriod(oM.countryType) + " " + WriteAllCoinData.GetNamePeriod(oM.roomType) + "-" + oM.periode + " " + oM.bet_time;
         obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = withTxtSize;
@@ -1009,7 +1009,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
     private void setOneMoveGl(GameObject obj, AwardItem oM, int withTxtSize)
     {
-        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.bds(myTotalBet);
+        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetTurnNumPeriod(oM.countryType) + " " + WriteAllCoinData.GetNamePeriod(oM.roomType) + "-" + oM.periode + " " + oM.STdate;
         obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = withTxtSize;
@@ -1017,7 +1017,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
     private void setOneMoveGl(GameObject obj, oneBet oM, int withTxtSize)
     {
-        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.bds(myTotalBet);
+        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetTurnNumPeriod(oM.countryType) + " " + WriteAllCoinData.GetNamePeriod(oM.roomType) + "-" + oM.periode + " " + oM.bet_time;
         obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = withTxtSize;
@@ -1105,9 +1105,9 @@ public class UILotteryDetailsPage : MonoBehaviour
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(itemBetList[i].myId);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(itemBetList[i].opId);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(itemBetList[i].count);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(itemBetList[i].myId);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(itemBetList[i].opId);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(itemBetList[i].count);
                         // All three totals fields are sized from the gross bet, so they keep the
                         // same font size as each other.
                         setStrForInterge(perableobj.transform.Find("TextBet").GetComponent<Text>(), itemBetList[i].myId);
@@ -1119,7 +1119,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             GameObject gameIteMa = Instantiate(totalText, setParent.transform) as GameObject;
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
-                            gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(total);
+                            gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
 
                             if (total > 0)
                             {
@@ -1307,9 +1307,9 @@ public class UILotteryDetailsPage : MonoBehaviour
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.bds(itemBetList[i].myId);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.bds(itemBetList[i].opId);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(itemBetList[i].count);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(itemBetList[i].myId);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(itemBetList[i].opId);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(itemBetList[i].count);
                         // All three fields are sized by allBet, so the totals row keeps one font
                         // size across the fields.
                         setStrForInterge(perableobj.transform.Find("TextBet").GetComponent<Text>(), itemBetList[i].myId);
@@ -1321,7 +1321,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             GameObject gameIteMa = Instantiate(totalText, setParent.transform) as GameObject;
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
-                            gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.bds(total);
+                            gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
 
                             if (total > 0)
                             {

@@ -38,7 +38,7 @@ public class UIPlayerInfo : MonoBehaviour
                 coin = coin / 100;//转换为美元
             }
 
-            mChipsText.text = MoneyFormat.bds(coin);
+            mChipsText.text = MoneyFormat.Format(coin);
            
             int headIndex = 0;
             var icon = accountBaseInfo.icon;
@@ -183,7 +183,7 @@ public class UIPlayerInfo : MonoBehaviour
                 CoinNum = CoinNum / 100;//转换为美元
             }
 
-            mChipsText.text = MoneyFormat.bds(CoinNum);
+            mChipsText.text = MoneyFormat.Format(CoinNum);
         }
     }
 
@@ -215,7 +215,7 @@ public class UIPlayerInfo : MonoBehaviour
 	            coin = coin/100; //转换为美元
 	        }
 
-	        mChipsText.text = MoneyFormat.bds(coin);
+	        mChipsText.text = MoneyFormat.Format(coin);
 
 	        int headIndex = 0;
 	        var icon = accountBaseInfo.icon;

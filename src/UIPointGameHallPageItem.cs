@@ -92,11 +92,11 @@ public class UIPointGameHallPageItem : MonoBehaviour
 			"/",
 			item.usersCapcity
 		});
-		this.mBlindText.text = MoneyFormat.bds(item.bigBlind, 1);
+		this.mBlindText.text = MoneyFormat.Format(item.bigBlind, 1);
 		long minCoin = item.minCoin;
 		long maxCoin = item.maxCoin;
 		// The coin range is shown as min/max, each with thousands separators.
-		this.mMinMaxText.text = MoneyFormat.bds(minCoin, 1) + "/" + MoneyFormat.bds(maxCoin, 1);
+		this.mMinMaxText.text = MoneyFormat.Format(minCoin, 1) + "/" + MoneyFormat.Format(maxCoin, 1);
 		// Always set either way, because a reused row may still show the mark from an earlier
 		// room.
 		if (item.isNewRoom)
@@ -150,10 +150,10 @@ public class UIPointGameHallPageItem : MonoBehaviour
 			"/",
 			item.usersCapcity
 		});
-		this.mBlindText.text = MoneyFormat.bds(item.bigBlind, 1);
+		this.mBlindText.text = MoneyFormat.Format(item.bigBlind, 1);
 		long minCoin = item.minCoin;
 		long maxCoin = item.maxCoin;
-		this.mMinMaxText.text = MoneyFormat.bds(minCoin, 1) + "/" + MoneyFormat.bds(maxCoin, 1);
+		this.mMinMaxText.text = MoneyFormat.Format(minCoin, 1) + "/" + MoneyFormat.Format(maxCoin, 1);
 		if (item.isNewRoom)
 		{
 			this.mFastImg.gameObject.SetActive(true);

@@ -102,9 +102,9 @@ public class UIRoomBanderADQPageItem : MonoBehaviour {
 
 
         //庄家金额
-		mBounderText.text =  MoneyFormat.bds(roomInfo.banker);
-        mMinText.text = MoneyFormat.bds(roomInfo.betMinLimit);
-        mMaxText.text = MoneyFormat.bds(roomInfo.betMaxLimit);
+		mBounderText.text =  MoneyFormat.Format(roomInfo.banker);
+        mMinText.text = MoneyFormat.Format(roomInfo.betMinLimit);
+        mMaxText.text = MoneyFormat.Format(roomInfo.betMaxLimit);
 
     
         // The larger bound is tested first: a banker of 20,000,000 gets size 14, while a banker or

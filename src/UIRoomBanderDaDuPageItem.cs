@@ -52,10 +52,10 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
         }
         mTableText.text = tableID;
         mTableMemberCountText.text = mFixRoomInfo.curPeople + "/" + mFixRoomInfo.totalPeople;
-        mBounderText.text = MoneyFormat.bds(mFixRoomInfo.reset2y);
+        mBounderText.text = MoneyFormat.Format(mFixRoomInfo.reset2y);
 
-        mMinText.text = MoneyFormat.bds(mFixRoomInfo.limitMin);
-        mMaxText.text = MoneyFormat.bds(mFixRoomInfo.limitMax);
+        mMinText.text = MoneyFormat.Format(mFixRoomInfo.limitMin);
+        mMaxText.text = MoneyFormat.Format(mFixRoomInfo.limitMax);
         // Any of the three amounts above 1,000,000 drops all three texts to the smaller size, so
         // the columns stay the same size.
         if (mFixRoomInfo.limitMin > 1000000 || mFixRoomInfo.limitMax > 1000000 || mFixRoomInfo.reset2y > 1000000)

@@ -110,9 +110,9 @@ public class UIRoomBanderQPageItem : MonoBehaviour
         {
             this.transform.GetComponent<Image>().sprite = btnList[1];
         }
-        mBounderText.text = MoneyFormat.bds(fixRoomInfo.topCoin);
-        mMinText.text = MoneyFormat.bds(fixRoomInfo.lowerLimit);
-        mMaxText.text = MoneyFormat.bds(fixRoomInfo.toppestLimit);
+        mBounderText.text = MoneyFormat.Format(fixRoomInfo.topCoin);
+        mMinText.text = MoneyFormat.Format(fixRoomInfo.lowerLimit);
+        mMaxText.text = MoneyFormat.Format(fixRoomInfo.toppestLimit);
         // The checks run from the largest threshold down, so a pot cap above 10000000 picks 14
         // even when limits are smaller; otherwise any of the three values above 1000000 picks 16.
         if (fixRoomInfo.topCoin > 10000000)

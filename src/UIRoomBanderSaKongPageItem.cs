@@ -77,9 +77,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
             {
                 transform.GetComponent<Image>().sprite = btnList[1];
             }
-		    mBounderText.text = MoneyFormat.bds(pRoomInfo.bounder);
-			mMinText.text = MoneyFormat.bds(pRoomInfo.minGold);
-			mMaxText.text =MoneyFormat.bds(pRoomInfo.maxGold);
+		    mBounderText.text = MoneyFormat.Format(pRoomInfo.bounder);
+			mMinText.text = MoneyFormat.Format(pRoomInfo.minGold);
+			mMaxText.text =MoneyFormat.Format(pRoomInfo.maxGold);
 
 	
 
@@ -149,9 +149,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
             {
                 transform.GetComponent<Image>().sprite = btnList[1];
             }
-		    mBounderText.text = MoneyFormat.bds(pRoomInfo.bounder);
-			mMinText.text = MoneyFormat.bds(pRoomInfo.minGold);
-			mMaxText.text =MoneyFormat.bds(pRoomInfo.maxGold);
+		    mBounderText.text = MoneyFormat.Format(pRoomInfo.bounder);
+			mMinText.text = MoneyFormat.Format(pRoomInfo.minGold);
+			mMaxText.text =MoneyFormat.Format(pRoomInfo.maxGold);
 
 	
 

@@ -16,7 +16,7 @@ public class UIRoomCasinoRoulettePage : UIRoomListPage
     protected override void SetRoomItem(GameObject item, FixRoomInfo room, int index)
     {
         UIRoomCasinoRoulettePageItem table = item.GetComponent<UIRoomCasinoRoulettePageItem>();
-        table.SetData(MoneyFormat.bds(room.minGold), room.curmember, null);
+        table.SetData(MoneyFormat.Format(room.minGold), room.curmember, null);
         string gameId = mGameID;
         table.onClick = type => RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, room.roomId, -1);
     }

@@ -60,12 +60,12 @@ public class UIRoomDuominoPageItem : MonoBehaviour
             text = num.ToString();
         mIndexText.text = text;
         mTableMemberCountText.text = fixInfo.curPerson + "/" + fixInfo.maxPerson;
-        mBlindText.text = "Blind:" + MoneyFormat.bds(fixInfo.blind, 1);
+        mBlindText.text = "Blind:" + MoneyFormat.Format(fixInfo.blind, 1);
         // The minimum shown is the room's minimum coin requirement, and the maximum is its bet
         // cap.
         long num2 = fixInfo.minCoin;
         long num3 = fixInfo.maxBet;
-        var text2 = "Min/Max:" + MoneyFormat.bds(num2, 1) + "/" + MoneyFormat.bds(num3, 1);
+        var text2 = "Min/Max:" + MoneyFormat.Format(num2, 1) + "/" + MoneyFormat.Format(num3, 1);
         mMinMaxText.text = text2;
         if (fixInfo.isFast)
             mFastImg.gameObject.SetActive(true);

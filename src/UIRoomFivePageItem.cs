@@ -39,13 +39,13 @@ public class UIRoomFivePageItem : MonoBehaviour
 		mData = data;
 		mNoText.text = data.roomId.ToString();
 		mNameText.text = data.playerName ?? string.Empty;
-		mJackpotText.text = MoneyFormat.bds(data.localJackPotScore);
+		mJackpotText.text = MoneyFormat.Format(data.localJackPotScore);
 		string history = string.Empty;
 		if (data.history != null)
 		{
 			for (int i = 0; i < data.history.Length; i++)
 			{
-				history += (i > 0 ? " " : string.Empty) + MoneyFormat.bds(data.history[i].winJetton);
+				history += (i > 0 ? " " : string.Empty) + MoneyFormat.Format(data.history[i].winJetton);
 			}
 		}
 		mHistoryText.text = history;

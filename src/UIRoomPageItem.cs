@@ -92,12 +92,12 @@ public class UIRoomPageItem : MonoBehaviour
 		mTableMemberCountText.text = roomInfo.curNumbers + "/" + roomInfo.maxNumbers;
 
 		// 设置房间大小盲注
-        mBlindText.text = "Blind:" + MoneyFormat.bds(roomInfo.baseBetValue, 1) + "/" + MoneyFormat.bds(roomInfo.raiseBetValue, 1);
+        mBlindText.text = "Blind:" + MoneyFormat.Format(roomInfo.baseBetValue, 1) + "/" + MoneyFormat.Format(roomInfo.raiseBetValue, 1);
 
 		// 设置房间最大最小值注码
         long minValue = roomInfo.minCoin;
         long maxValue = roomInfo.maxCoin;
-        mMinMaxText.text = "Min/Max:" + MoneyFormat.bds(minValue, 1) + "/" + MoneyFormat.bds(maxValue, 1);
+        mMinMaxText.text = "Min/Max:" + MoneyFormat.Format(minValue, 1) + "/" + MoneyFormat.Format(maxValue, 1);
 	
 		// Set both ways because items can be reused for other rooms, so a stale rapid marker must
 		// be hidden.

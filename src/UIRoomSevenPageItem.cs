@@ -98,10 +98,10 @@ public partial class UIRoomSevenPageItem : MonoBehaviour {
 			mNameText.text = item.lastpermitName;
 		}
 
-		mRoyalText.text = MoneyFormat.bds ( item.maxRoyalStraightFlushPot );
-		mFiveKText.text = MoneyFormat.bds ( item.max5OfAKindPot );
-		mSTRText.text = MoneyFormat.bds ( item.maxStraightFlushPot);
-		mFourKText.text = MoneyFormat.bds ( item.max4Kind );
+		mRoyalText.text = MoneyFormat.Format ( item.maxRoyalStraightFlushPot );
+		mFiveKText.text = MoneyFormat.Format ( item.max5OfAKindPot );
+		mSTRText.text = MoneyFormat.Format ( item.maxStraightFlushPot);
+		mFourKText.text = MoneyFormat.Format ( item.max4Kind );
 		string str = string.Empty ;
 		// The history text is the visible label count, not the markup length, so the color tags do
 		// not change the font size.

@@ -241,7 +241,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 
 		enMessageBoxType mBoxType = enMessageBoxType.enMessageBoxType_OK;
 		string mTip = "Purchase Success";
-		string mContent = string.Format("Purchase {0} success.", MoneyFormat.bds(sPluginData.buyGoldNum));
+		string mContent = string.Format("Purchase {0} success.", MoneyFormat.Format(sPluginData.buyGoldNum));
 		MessageOnCallBack mCallBackFunc = _on_btn_buy_click_succ;
 		_show_store_error(mBoxType, mTip, mContent, mCallBackFunc);
 		// This confirms whatever product is still waiting. ProcessPurchase clears it and returns

@@ -101,7 +101,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 		}
 		else
 		{
-			this.mNumText.text = MoneyFormat.bds(this.mNowNum);
+			this.mNumText.text = MoneyFormat.Format(this.mNowNum);
 		}
 	}
 

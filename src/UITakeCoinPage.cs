@@ -214,7 +214,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// Step is 1/200 of the table maximum, at least 1, e.g. max 50000 gives 250; max below 200
 		// gives 1.
 		this.mStepMinMoney = Math.Max(1L, maxValue / 200L);
-		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + MoneyFormat.bds(minValue) + "/" + MoneyFormat.bds(maxValue);
+		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + MoneyFormat.Format(minValue) + "/" + MoneyFormat.Format(maxValue);
 		// Starts at the lower of funds and table max, raised to the minimum; this can exceed
 		// funds, which turns the button into the bank offer.
 		this.mTakeMoney = ((allValue >= maxValue) ? maxValue : allValue);
@@ -223,7 +223,7 @@ public class UITakeCoinPage : MonoBehaviour
 			this.mTakeMoney = minValue;
 		}
 		// Shows funds minus chips already on the table.
-		this.mAllMoneyText.text = MoneyFormat.bds(allValue - selfChips);
+		this.mAllMoneyText.text = MoneyFormat.Format(allValue - selfChips);
 		this.mAddSubFrameCount = Time.frameCount;
 		// Closes with no usable range; this also keeps UpdateBarValue from dividing by zero or a
 		// negative span.
@@ -309,7 +309,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void UpdateShowText()
 	{
-		this.mTakeMoneyText.text = MoneyFormat.bds(this.mTakeMoney);
+		this.mTakeMoneyText.text = MoneyFormat.Format(this.mTakeMoney);
 	}
 
 	private void Update()

@@ -9,12 +9,12 @@ public class WriteAllCoinData : MonoBehaviour
     public static void WriteBarrage(Text Tex, long coin)
     {
         // WriteBarrage and WriteCoinInfo format coins the same way.
-        Tex.text = MoneyFormat.bds(coin);
+        Tex.text = MoneyFormat.Format(coin);
     }
 
     public static void WriteCoinInfo(Text Tex, long coin)
     {
-        Tex.text = MoneyFormat.bds(coin);
+        Tex.text = MoneyFormat.Format(coin);
     }
 
     #endregion
@@ -42,9 +42,9 @@ public class WriteAllCoinData : MonoBehaviour
     /// <param name="mcoin"></param>
     public void WriteAllCoinInfo(Text notes, Text play, Text roll, long ocoin, long pcoin, long mcoin)
     {
-        notes.text = MoneyFormat.bds(ocoin);
-        play.text = MoneyFormat.bds(pcoin);
-        roll.text = MoneyFormat.bds(mcoin);
+        notes.text = MoneyFormat.Format(ocoin);
+        play.text = MoneyFormat.Format(pcoin);
+        roll.text = MoneyFormat.Format(mcoin);
 
     }
 

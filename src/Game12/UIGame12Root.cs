@@ -203,7 +203,7 @@ namespace Game12
         {
             if (mCurChipValue <= 0 || mCurChipValue < mMinBet || (mMaxBet > 0 && mCurChipValue > mMaxBet))
             {
-                exq(MoneyFormat.bds(mMinBet) + " - " + MoneyFormat.bds(mMaxBet), 2f);
+                exq(MoneyFormat.Format(mMinBet) + " - " + MoneyFormat.Format(mMaxBet), 2f);
                 return;
             }
             RouletteProto.CS_SUBS_SEND_BET bet = new RouletteProto.CS_SUBS_SEND_BET { betType = 0, betStart = areaIndex, betCount = mCurChipValue };

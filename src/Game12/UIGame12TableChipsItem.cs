@@ -156,8 +156,8 @@ namespace Game12
                     // previous count.
                     if (count > 0)
                     {
-                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[0].text = MoneyFormat.bds(count);
-                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[0].text = MoneyFormat.bds(count);
+                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[0].text = MoneyFormat.Format(count);
+                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[0].text = MoneyFormat.Format(count);
                     }
                     else if (count == 0)
                     {
@@ -166,8 +166,8 @@ namespace Game12
                     }
                     if (score > 0)
                     {
-                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[1].text = MoneyFormat.bds(score);
-                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[1].text = MoneyFormat.bds(score);
+                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[1].text = MoneyFormat.Format(score);
+                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[1].text = MoneyFormat.Format(score);
                     }
                     else if (score == 0)
                     {
@@ -177,8 +177,8 @@ namespace Game12
 
                     if (multiple > 0)
                     {
-                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[2].text = MoneyFormat.bds(multiple);
-                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[2].text = MoneyFormat.bds(multiple);
+                        m_TableTextRootH[index].GetComponentsInChildren<Text>()[2].text = MoneyFormat.Format(multiple);
+                        m_TableTextRootV[index].GetComponentsInChildren<Text>()[2].text = MoneyFormat.Format(multiple);
                     }
                     else if (multiple == 0)
                     {

@@ -37,7 +37,7 @@ namespace Game12 {
             if (this.mNowNum == 0) {
                 this.mNumText.text = string.Empty;
             } else {
-                this.mNumText.text = MoneyFormat.bds(this.mNowNum);
+                this.mNumText.text = MoneyFormat.Format(this.mNowNum);
             }
         }
 

@@ -54,10 +54,10 @@ namespace Game13
 
         public void SetTitle(string title) { mTitleText.text = title; }
         public void SetGameUniqueId(string id) { mPeriodeText.text = id.ToString(); }
-        public void SetPlayerGold(string name, long gold, bool ani, float delay) { mPlayerNameText.text = name; mPlayerCoinText.text = MoneyFormat.bds(gold); }
-        public void SetTotalBet(long bet, bool ani, float delay) { mTotalBetText.text = MoneyFormat.bds(bet); }
-        public void SetBlindRange(long min, long max) { mLimitText.text = MoneyFormat.bds(min) + " - " + MoneyFormat.bds(max); }
-        public void SetWinLose(long winLose) { mWinLoseText.text = MoneyFormat.bds(winLose); }
+        public void SetPlayerGold(string name, long gold, bool ani, float delay) { mPlayerNameText.text = name; mPlayerCoinText.text = MoneyFormat.Format(gold); }
+        public void SetTotalBet(long bet, bool ani, float delay) { mTotalBetText.text = MoneyFormat.Format(bet); }
+        public void SetBlindRange(long min, long max) { mLimitText.text = MoneyFormat.Format(min) + " - " + MoneyFormat.Format(max); }
+        public void SetWinLose(long winLose) { mWinLoseText.text = MoneyFormat.Format(winLose); }
         public void ShowBetCountDown(int all, int remain) { mStateText.text = "BET"; mCountText.text = remain.ToString(); }
         public void ShowWaitStart(int all, int remain) { mStateText.text = "WAIT"; mCountText.text = remain.ToString(); }
         public void ShowDealing() { mStateText.text = "DEALING"; mCountText.text = string.Empty; }
@@ -158,7 +158,7 @@ namespace Game13
         {
             gameObject.SetActive(true);
             mDiceText.text = string.Join(" ", dice);
-            mWinLoseText.text = hadBet ? MoneyFormat.bds(winLose) : string.Empty;
+            mWinLoseText.text = hadBet ? MoneyFormat.Format(winLose) : string.Empty;
         }
 
         public void ShowWinEffect(bool show) { mWinEffect.SetActive(show); }
@@ -192,7 +192,7 @@ namespace Game13
             mDiceText.text = string.Join("\n", rows);
         }
 
-        public void SetBlindRange(long min, long max, long min2, long max2) { mLimitText.text = MoneyFormat.bds(min) + " - " + MoneyFormat.bds(max); }
+        public void SetBlindRange(long min, long max, long min2, long max2) { mLimitText.text = MoneyFormat.Format(min) + " - " + MoneyFormat.Format(max); }
     }
 
     public class UIGame13DataRecord : UIGame13DataPanel
@@ -228,7 +228,7 @@ namespace Game13
                 RouletteProto.RowHistory one = his[i];
                 Button row = Instantiate(mRowPrefab, mRowContent);
                 row.name = one.periode.ToString();
-                row.GetComponentInChildren<Text>(true).text = one.periode + " " + one.type + " " + MoneyFormat.bds(one.amount) + " " + MoneyFormat.bds(one.finalJetton);
+                row.GetComponentInChildren<Text>(true).text = one.periode + " " + one.type + " " + MoneyFormat.Format(one.amount) + " " + MoneyFormat.Format(one.finalJetton);
                 row.onClick.AddListener(() => UIGame13Root.Instance.QueryHistoryDetail(one.periode, one.gameId, one.historyUniqueId));
                 row.gameObject.SetActive(true);
             }
@@ -346,7 +346,7 @@ namespace Game13
             }
             if (index >= 0 && index < mMyBetTexts.Length)
             {
-                mMyBetTexts[index].text = OwnBet(index) > 0 ? MoneyFormat.bds(OwnBet(index)) : string.Empty;
+                mMyBetTexts[index].text = OwnBet(index) > 0 ? MoneyFormat.Format(OwnBet(index)) : string.Empty;
             }
         }
     }

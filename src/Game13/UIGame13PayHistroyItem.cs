@@ -174,11 +174,11 @@ namespace Game13
 			if (winVal < 0)
 			{
 				// Both texts drop the coloured count segment, so only the amount replaces {WIN}.
-				val = LocManager.GetInstance().GetText(LanguageId.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", MoneyFormat.bds(winVal)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+				val = LocManager.GetInstance().GetText(LanguageId.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", MoneyFormat.Format(winVal)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
 			else
 			{
-				val = LocManager.GetInstance().GetText(LanguageId.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", MoneyFormat.bds(winVal)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+				val = LocManager.GetInstance().GetText(LanguageId.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", MoneyFormat.Format(winVal)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
 			return val;
 		}
@@ -266,7 +266,7 @@ namespace Game13
 				SetText(tiao.transform.Find("text_periode").GetComponent<Text>(), CurProide + string.Empty);
 
 				SetText(tiao.transform.Find("text_odds").GetComponent<Text>(), bet.odds + string.Empty);
-				SetText(tiao.transform.Find("text_amount").GetComponent<Text>(), MoneyFormat.bds(bet.bet.betCount));
+				SetText(tiao.transform.Find("text_amount").GetComponent<Text>(), MoneyFormat.Format(bet.bet.betCount));
 				if (gameId.Equals("12"))
 					AppendBetType(tiao.transform.Find("text_bet"), tiao.transform.Find("image_bet_prefab").gameObject, bet.bet);
 				if (gameId.Equals("13"))

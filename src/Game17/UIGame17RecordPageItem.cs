@@ -136,7 +136,7 @@ namespace Game17
             {
                 imq();
                 m_ScrollIconImgs[0].sprite = gambleIcon;
-                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.bds(data.w)));
+                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(data.w)));
             }
             else
             {
@@ -146,13 +146,13 @@ namespace Game17
 
         internal void imv(long jackPotCoin)
         {
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.bds(jackPotCoin)));
+            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(jackPotCoin)));
         }
 
         internal void imu(long freespin, long freegameCount)
         {
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.bds(freespin)));
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.bds(freegameCount)));
+            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(freespin)));
+            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freegameCount)));
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace Game17
                 // The jackpot type picks a localization key by offset, so e = 1 maps to key value
                 // 34 and e = 2 to 35.
                 showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + data.e - 1))));
-                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.bds(data.w)));
+                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(data.w)));
             }
             else
             {
@@ -188,7 +188,7 @@ namespace Game17
 
         internal void bggb(long winCoin)
         {
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.bds(winCoin)));
+            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(winCoin)));
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace Game17
                     m_SpecialSelectGoAry[index].SetActive(lightAry[index]);
                 }
                 showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + data.e - 1))));
-                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.bds(data.w)));
+                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(data.w)));
             }
             else
             {
@@ -322,7 +322,7 @@ namespace Game17
 
         internal void imw(long winCoin)
         {
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.bds(winCoin)));
+            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(winCoin)));
         }
 
         private void showAdditionInfo(PayLineData payline, Color color, SymbolList[] symbolData)

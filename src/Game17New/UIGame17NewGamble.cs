@@ -56,7 +56,7 @@ namespace Game17New
 		{
 			if (text != null)
 			{
-				text.text = MoneyFormat.bds(value);
+				text.text = MoneyFormat.Format(value);
 			}
 		}
 

@@ -66,7 +66,7 @@ namespace Game17New
 
 		internal void SetTotalBetText(long totalBet)
 		{
-			SetText(m_TotalBetText, MoneyFormat.bds(totalBet));
+			SetText(m_TotalBetText, MoneyFormat.Format(totalBet));
 		}
 
 		internal void SetPayLineNum(int lines)
@@ -86,7 +86,7 @@ namespace Game17New
 
 		internal void UpdateLnCurWin(long win)
 		{
-			SetText(m_WinText, MoneyFormat.bds(win));
+			SetText(m_WinText, MoneyFormat.Format(win));
 		}
 
 		internal void UpdateLnCurWinAni(long win)
@@ -134,7 +134,7 @@ namespace Game17New
 			long[] values = { grand, mini, minor, major };
 			for (int i = 0; texts != null && i < texts.Length && i < values.Length; i++)
 			{
-				SetText(texts[i], MoneyFormat.bds(values[i]));
+				SetText(texts[i], MoneyFormat.Format(values[i]));
 			}
 		}
 	}

@@ -213,11 +213,11 @@ namespace Game17New
             }
             if (this.m_PlayerChipsText != null)
             {
-                this.m_PlayerChipsText.text = MoneyFormat.bds(this._chipsCountForShow);
+                this.m_PlayerChipsText.text = MoneyFormat.Format(this._chipsCountForShow);
             }
             if (this.m_PlayerChipsTextV != null)
             {
-                this.m_PlayerChipsTextV.text = MoneyFormat.bds(this._chipsCountForShow);
+                this.m_PlayerChipsTextV.text = MoneyFormat.Format(this._chipsCountForShow);
             }
             this.FitTextBackground();
         }
@@ -287,7 +287,7 @@ namespace Game17New
             // whatever the tween's last step showed. No refit runs here, so the background keeps
             // the last width Update gave it.
             this._textJumpTweener = null;
-            this.m_PlayerChipsText.text = MoneyFormat.bds(this._chipsCountForShow);
+            this.m_PlayerChipsText.text = MoneyFormat.Format(this._chipsCountForShow);
         }
 
         internal void AddChips(long
@@ -399,7 +399,7 @@ namespace Game17New
         private void OnChipsJumpCompleteV()
         {
             this._textJumpTweenerV = null;
-            this.m_PlayerChipsTextV.text = MoneyFormat.bds(this._chipsCountForShow);
+            this.m_PlayerChipsTextV.text = MoneyFormat.Format(this._chipsCountForShow);
         }
         /// <summary>
         /// Only one of the chips text and the name text is expected to be active, as

@@ -28,7 +28,7 @@ namespace Game17New
 
         internal void ShowJackpotWin(long win)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.bds(win)));
+            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(win)));
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace Game17New
                 // The localization key is found by offset: an e of 1 gives key value 34, and each
                 // step in e moves one key further.
                 ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + record.e - 1))));
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.bds(record.w)));
+                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(record.w)));
                 return;
             }
             Hide();
@@ -187,12 +187,12 @@ namespace Game17New
 
         internal void ShowGambleWin(long win)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.bds(win)));
+            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(win)));
         }
 
         internal void AppendGambleWin(long win)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.bds(win)));
+            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(win)));
         }
 
         /// <summary>
@@ -215,8 +215,8 @@ namespace Game17New
         /// </summary>
         internal void AppendFreeSpinBonus(long bonus, long freeGameCount)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.bds(bonus)));
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.bds(freeGameCount)));
+            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(bonus)));
+            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameCount)));
         }
 
         /// <summary>
@@ -224,8 +224,8 @@ namespace Game17New
         /// </summary>
         internal void ShowFreeSpinBonus(long bonus, long freeGameCount)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.bds(bonus)));
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.bds(freeGameCount)));
+            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(bonus)));
+            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameCount)));
         }
 
         internal void Hide()
@@ -329,7 +329,7 @@ namespace Game17New
                 // The localization key is found by offset: an e of 1 gives key value 34, and each
                 // step in e moves one key further.
                 ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + record.e - 1))));
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.bds(record.w)));
+                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(record.w)));
                 return;
             }
             Hide();
@@ -463,7 +463,7 @@ namespace Game17New
 
         internal void AppendJackpotWin(long win)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.bds(win)));
+            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(win)));
         }
 
         internal void SetGambleRecord(Dragons5Proto.GambolRecord record, Sprite sprite)
@@ -478,7 +478,7 @@ namespace Game17New
             {
                 Show();
                 m_ScrollIconImgs[0].sprite = sprite;
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.bds(record.w)));
+                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(record.w)));
                 return;
             }
             Hide();
@@ -534,7 +534,7 @@ namespace Game17New
             {
                 Show();
                 m_ScrollIconImgs[0].sprite = sprite;
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.bds(record.w)));
+                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(record.w)));
                 return;
             }
             Hide();

@@ -54,8 +54,8 @@ namespace Game17New
             this.m_BkgImage.enabled = (index % 2) == 0;
             this.m_NumText.text = room.roomId.ToString();
             this.m_NickNameText.text = room.bzg;
-            this.m_MinorText.text = MoneyFormat.bds(room.bzh);
-            this.m_MiniText.text = MoneyFormat.bds(room.bzi);
+            this.m_MinorText.text = MoneyFormat.Format(room.bzh);
+            this.m_MiniText.text = MoneyFormat.Format(room.bzi);
             // An empty occupant name means the room is free, so the button reads PLAY; any name
             // switches it to VIEW.
             this.SetPlayButtonState(string.IsNullOrEmpty(room.bzg));
@@ -76,8 +76,8 @@ namespace Game17New
             this.m_BkgImage.enabled = (index % 2) == 0;
             this.m_NumText.text = room.roomId.ToString();
             this.m_NickNameText.text = room.bzg;
-            this.m_MinorText.text = MoneyFormat.bds(room.bzh);
-            this.m_MiniText.text = MoneyFormat.bds(room.bzi);
+            this.m_MinorText.text = MoneyFormat.Format(room.bzh);
+            this.m_MiniText.text = MoneyFormat.Format(room.bzi);
             this.SetPlayButtonState(string.IsNullOrEmpty(room.bzg));
             this._roomId = room.roomId;
             this._index = index;

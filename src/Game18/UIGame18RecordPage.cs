@@ -368,7 +368,7 @@ namespace Game18
                 m_EndBalanceTextV.text = endBalance.ToString();
             }
 
-            str = MoneyFormat.bds(record.we) + " coin";
+            str = MoneyFormat.Format(record.we) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = str;

@@ -287,8 +287,8 @@ namespace Game18
 		/// </summary>
 		internal void ShowCollectionGetNumMsg(long nextFreeGameNeedNum, long freeGameTotalNum)
 		{
-			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), (object)MoneyFormat.bds(nextFreeGameNeedNum)));
-			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), (object)MoneyFormat.bds(freeGameTotalNum)));
+			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), (object)MoneyFormat.Format(nextFreeGameNeedNum)));
+			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), (object)MoneyFormat.Format(freeGameTotalNum)));
 		}
 
 		internal void SetDataRootActive()
@@ -482,8 +482,8 @@ namespace Game18
 
 		internal void AllocShowCollectionGetNumMsg(long nextFreeGameNeedNum, long freeGameTotalNum)
 		{
-			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), (object)MoneyFormat.bds(nextFreeGameNeedNum)));
-			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), (object)MoneyFormat.bds(freeGameTotalNum)));
+			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), (object)MoneyFormat.Format(nextFreeGameNeedNum)));
+			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), (object)MoneyFormat.Format(freeGameTotalNum)));
 		}
 
 		internal void ResetWinInfoTextStatus()

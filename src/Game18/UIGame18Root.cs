@@ -92,9 +92,9 @@ namespace Game18
 
 		private void ShowTexts()
 		{
-			m_CoinText.text = MoneyFormat.bds(_coins);
-			m_BetText.text = MoneyFormat.bds(_bet);
-			m_WinText.text = MoneyFormat.bds(_lastWin);
+			m_CoinText.text = MoneyFormat.Format(_coins);
+			m_BetText.text = MoneyFormat.Format(_bet);
+			m_WinText.text = MoneyFormat.Format(_lastWin);
 		}
 
 		/// <summary>Each cell shows the art of the result's symbol, found by the symbol's letters as the record page finds it.</summary>

@@ -86,7 +86,7 @@ namespace Game19
 			_curHoldJetton = jetton;
 			if (m_JettonText != null)
 			{
-				m_JettonText.text = MoneyFormat.bds(jetton);
+				m_JettonText.text = MoneyFormat.Format(jetton);
 			}
 		}
 
@@ -101,7 +101,7 @@ namespace Game19
 			_totalWin = win;
 			if (m_WinText != null)
 			{
-				m_WinText.text = MoneyFormat.bds(win / 100);
+				m_WinText.text = MoneyFormat.Format(win / 100);
 			}
 		}
 

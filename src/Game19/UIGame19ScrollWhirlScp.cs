@@ -496,13 +496,13 @@ namespace Game19
             if(m_WinText != null){
                 long mMaxScore = OriginalExtend.DoubleToLong(_lCurTotalWin / UIGame19Root.Instance.RoomType);
 
-                _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinText, 0, mMaxScore, Game19Const.bwr));
+                _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinText, 0, mMaxScore, Game19Const.WinCountUpSeconds));
 
                 if(m_WinTextV != null){
-                    _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinTextV, 0, mMaxScore, Game19Const.bwr));
+                    _curTweenerList.Add (OriginalExtend.TweenImageNumberText(m_WinTextV, 0, mMaxScore, Game19Const.WinCountUpSeconds));
                 }
 
-                t_time += Game19Const.bwr;
+                t_time += Game19Const.WinCountUpSeconds;
             }
 
             var tmp_instances = m_NewAniForScroll2.kmq ();
@@ -533,7 +533,7 @@ namespace Game19
 
             FinishSettlement ();
 
-            yield return new WaitForSeconds (Game19Const.bwr);
+            yield return new WaitForSeconds (Game19Const.WinCountUpSeconds);
             
             if(m_WinText != null) m_WinText.text = "0";
             if(m_WinTextV != null) m_WinTextV.text = "0";

@@ -49,7 +49,7 @@ namespace Game19
 
 		internal void changeBetedTextDistance(long totalBet)
 		{
-			SetText(m_TotalBetText, MoneyFormat.bds(totalBet));
+			SetText(m_TotalBetText, MoneyFormat.Format(totalBet));
 		}
 
 		internal void changeCommonGameSerialNumber(string serial)
@@ -64,7 +64,7 @@ namespace Game19
 
 		internal void changeWinTextDataValue(long win)
 		{
-			_winText = MoneyFormat.bds(win);
+			_winText = MoneyFormat.Format(win);
 			SetText(m_WinText, _winText);
 		}
 

@@ -579,7 +579,7 @@ namespace Game21
 
         internal void SetWinText(long winGold)
         {
-            m_WinText.text = "WIN " + MoneyFormat.bds(winGold);
+            m_WinText.text = "WIN " + MoneyFormat.Format(winGold);
             m_WinTextV.text = m_WinText.text;
         }
 

@@ -657,7 +657,7 @@ namespace Game21
             Debug.Log(SharedKeys.bed(11, " --------------- Odds is " + _curRoundWinOdds.ToString()));
             // The big-win sequence only runs when the highest per-group odds reaches the
             // threshold. Otherwise the drop finishes right away.
-            if (_curRoundWinOdds >= Game21BigWinRule.cai)
+            if (_curRoundWinOdds >= Game21BigWinRule.MinBetTimes)
             {
                 _bigwinCor = StartCoroutine(BigWinCoroutine());
             }
@@ -1012,7 +1012,7 @@ namespace Game21
             m_RightWinSpriteImgV.sprite = m_RightWinSpriteImg.sprite;
             m_RightWinCountText.text = "x" + count.ToString();
             m_RightWinCountTextV.text = m_RightWinCountText.text;
-            m_RightWinScoreText.text = MoneyFormat.bds(score);
+            m_RightWinScoreText.text = MoneyFormat.Format(score);
             m_RightWinScoreTextV.text = m_RightWinScoreText.text;
             m_RightWinRoot.SetActive(true);
             m_RightWinRootV.SetActive(true);

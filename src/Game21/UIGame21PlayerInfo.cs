@@ -51,7 +51,7 @@ namespace Game21
 			_curGold = gold;
 			if (m_GoldText != null)
 			{
-				m_GoldText.text = MoneyFormat.bds(_curGold);
+				m_GoldText.text = MoneyFormat.Format(_curGold);
 			}
 		}
 

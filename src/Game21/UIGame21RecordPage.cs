@@ -221,7 +221,7 @@ namespace Game21
                 m_EndBalanceTextV.text = endBalance.ToString();
             // The win and bet values are divided by 100 with integer division when the field types
             // are integers, so any fraction is dropped; for example 12345 shows as 123.
-            str = MoneyFormat.bds(record.we / 100) + " coin";
+            str = MoneyFormat.Format(record.we / 100) + " coin";
             if (m_WinScoreText != null)
                 m_WinScoreText.text = str;
             if (m_WinScoreTextV != null)
@@ -420,7 +420,7 @@ namespace Game21
                 m_EndBalanceText.text = endBalance.ToString();
             if (m_EndBalanceTextV != null)
                 m_EndBalanceTextV.text = endBalance.ToString();
-            str = MoneyFormat.bds(record.we / 100) + " coin";
+            str = MoneyFormat.Format(record.we / 100) + " coin";
             if (m_WinScoreText != null)
                 m_WinScoreText.text = str;
             if (m_WinScoreTextV != null)

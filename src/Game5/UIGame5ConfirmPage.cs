@@ -345,7 +345,7 @@ namespace Game5
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = MoneyFormat.bds(bettingInfo.callValue);
+                mCallText.text = MoneyFormat.Format(bettingInfo.callValue);
                 mCallValue = bettingInfo.callValue;
                 // A raise must reach the current highest bet plus the smallest allowed raise.
                 mLessRaiseValue = bettingInfo.iCurTurnMaxJetton + bettingInfo.iRaiseLeast;
@@ -361,9 +361,9 @@ namespace Game5
             }
             // These labels show 90%, 70% and 40% of the maximum, cut to whole chips. For example,
             // a maximum of 1000 gives 900, 700 and 400.
-            mNumPercent9.text = MoneyFormat.bds((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = MoneyFormat.bds((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = MoneyFormat.bds((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = MoneyFormat.Format((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = MoneyFormat.Format((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = MoneyFormat.Format((int)(mMaxRaiseValue * 0.4f));
             IntFivePotButtonState(bettingInfo.bCanPot5, mFivePotButton);
             IntFivePotButtonState(bettingInfo.bCanPot3, mThreePotButton);
             IntFivePotButtonState(bettingInfo.bCanPot1, mOnePotButton);
@@ -463,7 +463,7 @@ namespace Game5
             UpdateSliderShow(value);
             if (mTotalText != null)
             {
-                mTotalText.text = MoneyFormat.bds(amount);
+                mTotalText.text = MoneyFormat.Format(amount);
             }
             ResetTotalText();
             // mConfirmValue holds only the clamped amount, so Confirm never sends more than the
@@ -548,7 +548,7 @@ namespace Game5
             }
             if (mTotalText != null)
             {
-                mTotalText.text = MoneyFormat.bds(loopValue);
+                mTotalText.text = MoneyFormat.Format(loopValue);
             }
             ResetTotalText();
             // The drag sound plays only when the amount really changes, so a steady finger on one

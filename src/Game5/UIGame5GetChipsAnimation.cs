@@ -55,7 +55,7 @@ namespace Game5
 
             // Chips start at the target transform and fly back to the resting position.
             mRootImage.transform.position = mTargetTrans.position;
-            mChipsText.text = MoneyFormat.bds(num);
+            mChipsText.text = MoneyFormat.Format(num);
 
             EndChipsAnimation();
 

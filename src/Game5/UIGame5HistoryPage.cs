@@ -297,7 +297,7 @@ namespace Game5
 			int num2 = gameHistory.selfChair;
 			mUniqueIdText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
 			mTableType.text = getRoomTypeString((RoomType)gameHistory.roomType) + " " + gameHistory.roomId;
-			mTableChips.text = MoneyFormat.bds(gameHistory.smallBlindCount);
+			mTableChips.text = MoneyFormat.Format(gameHistory.smallBlindCount);
 			if (gameHistory.JackPot > 0)
 			{
 				mJackpotValue.gameObject.SetActive(true);

@@ -329,7 +329,7 @@ namespace Game5
             // At settlement the state is set directly, with no flight or scale animation.
             if (alwaysShow)   //结算的时候直接设置属性
             {
-                mValueText.text = MoneyFormat.bds(chipValue);
+                mValueText.text = MoneyFormat.Format(chipValue);
                 ValueTextPos();
                 SetRealChips(type, chipValue, true);
             }
@@ -350,7 +350,7 @@ namespace Game5
             }
             else//过牌、弃牌状态
             {
-                mValueText.text = MoneyFormat.bds(chipValue);
+                mValueText.text = MoneyFormat.Format(chipValue);
                 ValueTextPos();
                 SetRealChips(type, chipValue, false);
             }
@@ -465,7 +465,7 @@ namespace Game5
         public void ShowCoinFlow(bool isGet, long count, CoinFlowCallback callBack, bool isWin)
         {
             SetGetChipState();
-            mValueText.text = MoneyFormat.bds(count);
+            mValueText.text = MoneyFormat.Format(count);
             mValueText.gameObject.SetActive(isGet && count > 0);
             mChipsImgTween = mPlayerChipRootImage.rectTransform.DOScaleY(isGet ? 1 : 0, 0.4f).OnComplete(() =>
             {

@@ -1246,7 +1246,7 @@ namespace Game5
         {
             if (!show)
             {
-                string tmp = MoneyFormat.bds(cur);
+                string tmp = MoneyFormat.Format(cur);
                 mChipsText.text = tmp;
                 UpdateChipsTextBorder();
             }

@@ -63,14 +63,14 @@ namespace Game5
 			if (mMyselfRoomMember.id == RenteZo<LoginManager>.GetInstance().bxj().id)
 			{
 				mChipsAll.transform.parent.gameObject.SetActive(true);
-				mChipsAll.text = MoneyFormat.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - mMyselfRoomMember.jetton);
+				mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().bxj().coin - mMyselfRoomMember.jetton);
 				FitTextWidth(mChipsAll);
 			}
 			else
 			{
 				mChipsAll.transform.parent.gameObject.SetActive(false);
 			}
-			mChips.text = MoneyFormat.bds(mMyselfRoomMember.jetton);
+			mChips.text = MoneyFormat.Format(mMyselfRoomMember.jetton);
 			FitTextWidth(mChips);
 			mNameText.text = mMyselfRoomMember.name;
 			// Slides in after a 0.1s delay; Out moves back to 718 over 0.3s.

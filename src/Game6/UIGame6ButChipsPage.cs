@@ -74,7 +74,7 @@ namespace Game6
         void SetCashText(long cash)
         {
             // countText is set in OpenBuyChipPage and is empty until that runs.
-            mCashText.text = countText + MoneyFormat.bds(cash);
+            mCashText.text = countText + MoneyFormat.Format(cash);
         }
 
         void HandleConfirmEvent ()

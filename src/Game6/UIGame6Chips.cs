@@ -693,16 +693,16 @@ namespace Game6
         /// </summary>
         private void SetJappyText(int[] a)
         {
-            mJappyValueTexts[0].text = MoneyFormat.bds(a[10]);
-            mJappyValueTexts[1].text = MoneyFormat.bds(a[9]);
-            mJappyValueTexts[2].text = MoneyFormat.bds(a[8]);
-            mJappyValueTexts[3].text = MoneyFormat.bds(a[7]);
-            mJappyValueTexts[4].text = MoneyFormat.bds(a[6]);
-            mJappyValueTexts[5].text = MoneyFormat.bds(a[5]);
-            mJappyValueTexts[6].text = MoneyFormat.bds(a[4]);
-            mJappyValueTexts[7].text = MoneyFormat.bds(a[3]);
-            mJappyValueTexts[8].text = MoneyFormat.bds(a[2]);
-            mJappyValueTexts[9].text = MoneyFormat.bds(a[1]);
+            mJappyValueTexts[0].text = MoneyFormat.Format(a[10]);
+            mJappyValueTexts[1].text = MoneyFormat.Format(a[9]);
+            mJappyValueTexts[2].text = MoneyFormat.Format(a[8]);
+            mJappyValueTexts[3].text = MoneyFormat.Format(a[7]);
+            mJappyValueTexts[4].text = MoneyFormat.Format(a[6]);
+            mJappyValueTexts[5].text = MoneyFormat.Format(a[5]);
+            mJappyValueTexts[6].text = MoneyFormat.Format(a[4]);
+            mJappyValueTexts[7].text = MoneyFormat.Format(a[3]);
+            mJappyValueTexts[8].text = MoneyFormat.Format(a[2]);
+            mJappyValueTexts[9].text = MoneyFormat.Format(a[1]);
             for (int i = 0; i < mJappyValueTexts.Length; i++)
             {
                 if (i % 2 == 0)
@@ -773,7 +773,7 @@ namespace Game6
             }
             else
             {
-                mCashText.text = "CASH: " + MoneyFormat.bds(a);
+                mCashText.text = "CASH: " + MoneyFormat.Format(a);
             }
         }
 
@@ -832,7 +832,7 @@ namespace Game6
             }
             else if (isNeedComma)
             {
-                a = MoneyFormat.bds(number);
+                a = MoneyFormat.Format(number);
             }
             else
             {

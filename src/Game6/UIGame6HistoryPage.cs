@@ -131,8 +131,8 @@ namespace Game6
             }
             mPlayerText.text = _item.PlayerName;
 
-            mBetText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_BET) + MoneyFormat.bds(_item.Bet); ;
-            mScoreText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_SCORE) + MoneyFormat.bds(_item.Score); ;
+            mBetText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_BET) + MoneyFormat.Format(_item.Bet); ;
+            mScoreText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_SCORE) + MoneyFormat.Format(_item.Score); ;
 
             mDateText.text = LocManager.GetInstance().GetText(Game6TextId.KEY_GAME6_HISTORYPAGE_DATE) + _item.Date;
 

@@ -167,8 +167,8 @@ namespace Game6
 			mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";//測試
 
 			mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_TIPE) + RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORY_4Kf);
-			mBetText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_BET) + MoneyFormat.bds(20181123);//測試
-			mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_SCORE) + MoneyFormat.bds(2200);//測試
+			mBetText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_BET) + MoneyFormat.Format(20181123);//測試
+			mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_SCORE) + MoneyFormat.Format(2200);//測試
 
 
 			mDateText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
@@ -189,8 +189,8 @@ namespace Game6
             mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";//測試
 
             mTypeText.text   = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_TIPE)  + RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORY_4Kf);
-            mBetText.text    = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_BET)   +  MoneyFormat.bds( 20181123 );//測試
-            mScoreText.text  = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_SCORE) +  MoneyFormat.bds( 2200 );//測試
+            mBetText.text    = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_BET)   +  MoneyFormat.Format( 20181123 );//測試
+            mScoreText.text  = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_SCORE) +  MoneyFormat.Format( 2200 );//測試
 
 
             mDateText.text   = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_DATE)  + "8102/9/28";

@@ -394,7 +394,7 @@ namespace Game7
 			else
 			{
 				value /= 1000;
-				result = MoneyFormat.bds(value) + "k";
+				result = MoneyFormat.Format(value) + "k";
 			}
 			return result;
 		}
@@ -409,7 +409,7 @@ namespace Game7
 			else
 			{
 				value /= 1000;
-				result = MoneyFormat.bds(value) + "k";
+				result = MoneyFormat.Format(value) + "k";
 			}
 			return result;
 		}

@@ -62,8 +62,8 @@ namespace Game7
 					texts[0].text = h.game;
 					texts[1].text = h.periode;
 					texts[2].text = h.type;
-					texts[3].text = MoneyFormat.bds(h.amount);
-					texts[4].text = MoneyFormat.bds(h.balance);
+					texts[3].text = MoneyFormat.Format(h.amount);
+					texts[4].text = MoneyFormat.Format(h.balance);
 					UIGame7Config.AutoFixTextSize(texts[3], 18);
 					UIGame7Config.AutoFixTextSize(texts[4], 18);
 					// The name carries the room id that the click handler parses back.

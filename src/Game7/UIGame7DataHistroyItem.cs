@@ -90,7 +90,7 @@ namespace Game7
 					WriteTextValue (item.transform.Find ("text_odds").GetComponent<Text> (),
 						historyBet.odds + string.Empty);
 					WriteTextValue (item.transform.Find ("text_amount").GetComponent<Text> (),
-						MoneyFormat.bds (historyBet.bet.betCount));
+						MoneyFormat.Format (historyBet.bet.betCount));
 					WriteTextValue (item.transform.Find ("text_winlose").GetComponent<Text> (),
 						GetWinLoseStr (historyBet.win));
 
@@ -262,11 +262,11 @@ namespace Game7
 			string str = null;
 			if (winValue < 0) {
 				str = RenteZo<LocManager>.GetInstance ()
-					.GetText (LanguageId.KEY_GAME7_HISTORY_STR_LOSE).Replace ("{WIN}", MoneyFormat.bds (winValue))
+					.GetText (LanguageId.KEY_GAME7_HISTORY_STR_LOSE).Replace ("{WIN}", MoneyFormat.Format (winValue))
 					.Replace ("<color=#f5e100>({NUM})</color>", string.Empty);
 			} else {
 				str = RenteZo<LocManager>.GetInstance ()
-					.GetText (LanguageId.KEY_GAME7_HISTORY_STR_WIN).Replace ("{WIN}", MoneyFormat.bds (winValue))
+					.GetText (LanguageId.KEY_GAME7_HISTORY_STR_WIN).Replace ("{WIN}", MoneyFormat.Format (winValue))
 					.Replace ("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
 			return str;

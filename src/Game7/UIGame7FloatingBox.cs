@@ -54,11 +54,11 @@ namespace Game7
 			_rectTF.localRotation = Quaternion.Euler(0f, 0f, vertical ? 90f : 0f);
 			if ((bool)m_MinbetValue)
 			{
-				m_MinbetValue.text = MoneyFormat.bds(minBet);
+				m_MinbetValue.text = MoneyFormat.Format(minBet);
 			}
 			if ((bool)m_MaxbetValue)
 			{
-				m_MaxbetValue.text = MoneyFormat.bds(maxBet);
+				m_MaxbetValue.text = MoneyFormat.Format(maxBet);
 			}
 			if ((bool)m_ODDSValue)
 			{
@@ -100,11 +100,11 @@ namespace Game7
 			_rectTF.localRotation = Quaternion.Euler(0f, 0f, vertical ? 90f : 0f);
 			if ((bool)m_MinbetValue)
 			{
-				m_MinbetValue.text = MoneyFormat.bds(minBet);
+				m_MinbetValue.text = MoneyFormat.Format(minBet);
 			}
 			if ((bool)m_MaxbetValue)
 			{
-				m_MaxbetValue.text = MoneyFormat.bds(maxBet);
+				m_MaxbetValue.text = MoneyFormat.Format(maxBet);
 			}
 			if ((bool)m_ODDSValue)
 			{

@@ -63,13 +63,13 @@ namespace Game7
         public void SetPlayerInfoText(string name, long coin, bool ani = false, float time = 0f)
         {
             mPlayerNameText.text = name;
-            mPlayerCoinText.text = MoneyFormat.bds(coin);
+            mPlayerCoinText.text = MoneyFormat.Format(coin);
         }
 
-        public void SetTotalBetText(long bet, bool ani = false, float time = 0f) { mTotalBetText.text = MoneyFormat.bds(bet); }
-        public void SetConfirmBetText(long bet, bool ani, float time) { mConfirmBetText.text = MoneyFormat.bds(bet); }
-        public void SetLimitText(long min, long max) { mLimitText.text = MoneyFormat.bds(min) + " - " + MoneyFormat.bds(max); }
-        public void SetWinLose(long winLose) { mWinLoseText.text = (winLose > 0 ? "+" : string.Empty) + MoneyFormat.bds(winLose); }
+        public void SetTotalBetText(long bet, bool ani = false, float time = 0f) { mTotalBetText.text = MoneyFormat.Format(bet); }
+        public void SetConfirmBetText(long bet, bool ani, float time) { mConfirmBetText.text = MoneyFormat.Format(bet); }
+        public void SetLimitText(long min, long max) { mLimitText.text = MoneyFormat.Format(min) + " - " + MoneyFormat.Format(max); }
+        public void SetWinLose(long winLose) { mWinLoseText.text = (winLose > 0 ? "+" : string.Empty) + MoneyFormat.Format(winLose); }
 
         public void CountForWaite(int all, int remain) { StartCount("WAIT", remain); }
         public void CountForStart(int all, int remain) { StartCount("BET", remain); }
@@ -143,7 +143,7 @@ namespace Game7
         public void SetResult(bool win, int ball, long winLose, bool hadBet)
         {
             mBallText.text = ball.ToString();
-            mWinLoseText.text = hadBet ? MoneyFormat.bds(winLose) : string.Empty;
+            mWinLoseText.text = hadBet ? MoneyFormat.Format(winLose) : string.Empty;
             mWinRoot.SetActive(hadBet && win);
             mLoseRoot.SetActive(hadBet && !win);
         }

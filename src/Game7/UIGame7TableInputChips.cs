@@ -129,7 +129,7 @@ namespace Game7
 			}
 			else
 			{
-				mNumText.text = MoneyFormat.bds(mNowNum);
+				mNumText.text = MoneyFormat.Format(mNowNum);
 			}
 		}
 	}

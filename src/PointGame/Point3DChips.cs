@@ -203,7 +203,7 @@ namespace PointGame
                 else
                 {
                     m_UIChipsRootGo.SetActive(true);
-                    m_UIChipsText.text = MoneyFormat.bds(cacheValue);
+                    m_UIChipsText.text = MoneyFormat.Format(cacheValue);
                 }
             }
 

@@ -197,7 +197,7 @@ namespace PointGame
             }
             if (m_ChipText != null)
             {
-                m_ChipText.text = chairStatus.bIsSet ? MoneyFormat.bds(chairStatus.totalJetton) : "-";
+                m_ChipText.text = chairStatus.bIsSet ? MoneyFormat.Format(chairStatus.totalJetton) : "-";
             }
             if (chairStatus.bIsSet)
             {
@@ -306,7 +306,7 @@ namespace PointGame
             {
                 StringBuilder text = new StringBuilder();
 
-                text.Append(MoneyFormat.bds(hisMemberInfo.winJetton));
+                text.Append(MoneyFormat.Format(hisMemberInfo.winJetton));
 
                 // A second line for the fee is added only when the fee is positive. The fee uses
                 // its raw number, while the win amount goes through GetMoneyString.
@@ -350,7 +350,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = MoneyFormat.bds(chips);
+                m_ChipText.text = MoneyFormat.Format(chips);
             }
         }
         internal void Init(int chairId)
@@ -397,12 +397,12 @@ namespace PointGame
             {
                 StringBuilder text = new StringBuilder();
 
-                text.Append(MoneyFormat.bds(a));
+                text.Append(MoneyFormat.Format(a));
                 text.Append("\n");
                 text.Append("+");
-                text.Append(MoneyFormat.bds(b));
+                text.Append(MoneyFormat.Format(b));
                 text.Append("\n");
-                string fee = MoneyFormat.bds(c);
+                string fee = MoneyFormat.Format(c);
                 text.Append(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee));
                 m_ChipText.text = text.ToString();
             }
@@ -526,7 +526,7 @@ namespace PointGame
             {
                 StringBuilder text = new StringBuilder();
 
-                text.Append(MoneyFormat.bds(hisMemberInfo.winJetton));
+                text.Append(MoneyFormat.Format(hisMemberInfo.winJetton));
 
                 if (hisMemberInfo.feeJetton > 0)
                 {
@@ -648,7 +648,7 @@ namespace PointGame
         {
             if (m_ChipText != null)
             {
-                m_ChipText.text = MoneyFormat.bds(a);
+                m_ChipText.text = MoneyFormat.Format(a);
             }
         }
 

@@ -149,9 +149,9 @@ namespace PointGame
             mBuyJackpotMoney1 = money1;
             mBuyJackpotMoney2 = money2;
             mBuyJackpotMoney3 = money3;
-            m500Text.text = MoneyFormat.bds(money1, 1);
-            m1000Text.text = MoneyFormat.bds(money2, 1);
-            m2000Text.text = MoneyFormat.bds(money3, 1);
+            m500Text.text = MoneyFormat.Format(money1, 1);
+            m1000Text.text = MoneyFormat.Format(money2, 1);
+            m2000Text.text = MoneyFormat.Format(money3, 1);
             if (money1 <= 0)
             {
                 m500Button.gameObject.SetActive(false);
@@ -284,9 +284,9 @@ namespace PointGame
             mBuyJackpotMoney1 = money1;
             mBuyJackpotMoney2 = money2;
             mBuyJackpotMoney3 = money3;
-            m500Text.text = MoneyFormat.bds(money1, 1);
-            m1000Text.text = MoneyFormat.bds(money2, 1);
-            m2000Text.text = MoneyFormat.bds(money3, 1);
+            m500Text.text = MoneyFormat.Format(money1, 1);
+            m1000Text.text = MoneyFormat.Format(money2, 1);
+            m2000Text.text = MoneyFormat.Format(money3, 1);
             if (money1 <= 0)
             {
                 m500Button.gameObject.SetActive(false);

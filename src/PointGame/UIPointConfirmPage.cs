@@ -169,7 +169,7 @@ namespace PointGame
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = MoneyFormat.bds(msg.callValue);
+                mCallText.text = MoneyFormat.Format(msg.callValue);
                 mCallValue = msg.callValue;
                 mLessRaiseValue = msg.iCurTurnMaxJetton + msg.iRaiseLeast;
                 mConfirmValue = msg.iCurTurnMaxJetton + msg.iRaiseLeast;
@@ -184,9 +184,9 @@ namespace PointGame
             }
 
             //设置百分比加注Text文本
-            mNumPercent9.text = MoneyFormat.bds(((int)(mMaxRaiseValue * 0.9f)));
-            mNumPercent7.text = MoneyFormat.bds(((int)(mMaxRaiseValue * 0.7f)));
-            mNumPercent4.text = MoneyFormat.bds(((int)(mMaxRaiseValue * 0.4f)));
+            mNumPercent9.text = MoneyFormat.Format(((int)(mMaxRaiseValue * 0.9f)));
+            mNumPercent7.text = MoneyFormat.Format(((int)(mMaxRaiseValue * 0.7f)));
+            mNumPercent4.text = MoneyFormat.Format(((int)(mMaxRaiseValue * 0.4f)));
 
             //设置百分比加注按钮是否可以使用
             SetPercentBtnActive(msg.bCanPot5, mFivePotButton);
@@ -497,7 +497,7 @@ namespace PointGame
             showSliderImage(NumPercent);
             if (mTotalText != null)
             {
-                mTotalText.text = MoneyFormat.bds(inputValue);
+                mTotalText.text = MoneyFormat.Format(inputValue);
             }
             OnRefreshTotalText();
             mConfirmValue = inputValue;
@@ -581,7 +581,7 @@ namespace PointGame
 
             if (mTotalText != null)
             {
-                mTotalText.text = MoneyFormat.bds(confirmValue);
+                mTotalText.text = MoneyFormat.Format(confirmValue);
             }
             OnRefreshTotalText();
             // The chip sound plays only when the amount actually changes, so dragging within one

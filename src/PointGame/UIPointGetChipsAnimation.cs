@@ -43,7 +43,7 @@ namespace PointGame
 
             mRootImage.transform.position = mTargetTrans.position;
 
-            mChipsText.text = MoneyFormat.bds(award);
+            mChipsText.text = MoneyFormat.Format(award);
             resizeChipsText();
             mRootImage.gameObject.SetActive(true);
 
@@ -102,7 +102,7 @@ namespace PointGame
 
             mRootImage.transform.position = mTargetTrans.position;
 
-            mChipsText.text = MoneyFormat.bds(award);
+            mChipsText.text = MoneyFormat.Format(award);
             resizeChipsText();
             mRootImage.gameObject.SetActive(true);
 

@@ -164,7 +164,7 @@ namespace PointGame
             // full height. This suits restoring a seat that is already in progress.
             if (isDelay)
             {
-                mValueText.text = MoneyFormat.bds(count);
+                mValueText.text = MoneyFormat.Format(count);
                 showValue();
 
                 changeChipsImgWithTween(type, count, true);
@@ -189,7 +189,7 @@ namespace PointGame
                 }
                 else
                 {
-                    mValueText.text = MoneyFormat.bds(count);
+                    mValueText.text = MoneyFormat.Format(count);
                     showValue();
 
                     changeChipsImgWithTween(type, count, false);
@@ -232,7 +232,7 @@ namespace PointGame
             stop();
             if (isDelay)
             {
-                mValueText.text = MoneyFormat.bds(count);
+                mValueText.text = MoneyFormat.Format(count);
                 showValue();
 
                 changeChipsImgWithTween(type, count, true);
@@ -250,7 +250,7 @@ namespace PointGame
                 }
                 else
                 {
-                    mValueText.text = MoneyFormat.bds(count);
+                    mValueText.text = MoneyFormat.Format(count);
                     showValue();
                     changeChipsImgWithTween(type, count, false);
                 }

@@ -402,7 +402,7 @@ namespace PointGame
             // the all-in text instead of counting down to 0.
             if (!isAni)
             {
-                string chipsStr = MoneyFormat.bds(chips);
+                string chipsStr = MoneyFormat.Format(chips);
                 mChipsText.text = chipsStr;
                 ResizeChipsText();
             }

@@ -111,14 +111,14 @@ namespace PointGame
         mChipsAll.transform.parent.gameObject.SetActive(true);
         // This is the viewer's coins minus the chips on the table. For example, 5000 coins with
         // 1200 on the table shows 3800.
-        mChipsAll.text = MoneyFormat.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - loginID.jetton);
+        mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().bxj().coin - loginID.jetton);
         adjustPokerWith(mChipsAll);
       }
       else
       {
         mChipsAll.transform.parent.gameObject.SetActive(false);
       }
-      mChips.text = MoneyFormat.bds(loginID.jetton);
+      mChips.text = MoneyFormat.Format(loginID.jetton);
       adjustPokerWith(mChips);
       mNameText.text = loginID.name;
       // The panel slides to x = 0 over 0.4 s after a 0.1 s delay.
@@ -204,14 +204,14 @@ namespace PointGame
       if (isSelf)
       {
         mChipsAll.transform.parent.gameObject.SetActive(true);
-        mChipsAll.text = MoneyFormat.bds(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
+        mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
         adjustPokerWith(mChipsAll);
       }
       else
       {
         mChipsAll.transform.parent.gameObject.SetActive(false);
       }
-      mChips.text = MoneyFormat.bds(member.jetton);
+      mChips.text = MoneyFormat.Format(member.jetton);
       adjustPokerWith(mChips);
       mNameText.text = member.name;
       RectTransform rootRect = mRootImage.rectTransform;

@@ -96,13 +96,13 @@ public class CardsATests
             Assert.Equal("8_square 1_square 9_red 12_black 12_red", string.Join(" ", Enumerable.Range(0, 5).Select(i => Harness.Find("DyUIRoot/Game4/mPublicCards/" + i)?.GetComponent<UnityEngine.UI.Image>().sprite?.name)));
             Assert.Equal(0, root.GetPot());
             // the river's bet shows its own amount, the earlier streets' bets having gone to the pot
-            Assert.Equal(MoneyFormat.bds(root.GetBigBlind()), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerChip/mValueText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(MoneyFormat.Format(root.GetBigBlind()), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerChip/mValueText").GetComponent<UnityEngine.UI.Text>().text);
             // only the pot's winner is labelled (the seed's house: two pairs, queens and eights, over the player's queens), and the house's hole cards are shown face up
             Assert.Null(Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mPlayerResult/mWinTextGameObject"));
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
             // the coins, the chips on the table with them, follow the server's after each own bet: the blind, the call and the river's raise lost
-            Assert.Equal(MoneyFormat.bds(100000 - 200), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mChipsText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(MoneyFormat.Format(100000 - 200), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mChipsText").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal(100000 - 200, RenteZo<LoginManager>.GetInstance().bxj().coin);
         }
         finally { server.Stop(); }
@@ -176,7 +176,7 @@ public class CardsATests
             Assert.True(Harness.Tap("DyUIRoot/Game4/mPlayers/" + chair + "/mSitdownRootObj/mSitdownButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mBuyBtn") != null, 5f));
             Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mPokerRootObj/mUIGame4PlayerPokerGame/mChipsText")?.GetComponent<UnityEngine.UI.Text>().text == MoneyFormat.bds(99900), 10f));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4/mPlayers/" + chair + "/mPokerRootObj/mUIGame4PlayerPokerGame/mChipsText")?.GetComponent<UnityEngine.UI.Text>().text == MoneyFormat.Format(99900), 10f));
         }
         finally { server.Stop(); }
     }
@@ -263,8 +263,8 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<UIGame4ProfilePage>()) != null, 5f));
             Assert.Equal("prof", Field<UnityEngine.UI.Text>(page, "mNameText").text);
             // the chips are the seat's (after the small blind), the money the account's coins off the table
-            Assert.Equal(MoneyFormat.bds(100000 - 50), Field<UnityEngine.UI.Text>(page, "mChips").text);
-            Assert.Equal("KEY_GAME4_PROFILE_ALLMONEY_PRE" + MoneyFormat.bds(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
+            Assert.Equal(MoneyFormat.Format(100000 - 50), Field<UnityEngine.UI.Text>(page, "mChips").text);
+            Assert.Equal("KEY_GAME4_PROFILE_ALLMONEY_PRE" + MoneyFormat.Format(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
         }
         finally { server.Stop(); }
     }
@@ -426,10 +426,10 @@ public class CardsATests
             Assert.True(Harness.Tap("DyUIRoot/Game5/mAddChipsButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mAllMoneyText") != null, 5f));
             // the sit-down took 50,000 (ten steps of 5,000 down), the blind 100 of it
-            Assert.Equal(MoneyFormat.bds(50000), Harness.Find(TakeCoinPage + "/mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(MoneyFormat.Format(50000), Harness.Find(TakeCoinPage + "/mAllMoneyText").GetComponent<UnityEngine.UI.Text>().text);
             Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
             string chips = "DyUIRoot/Game5/mGame4PlayerArray/PlayerInfo_0 (2)/PokerGame/mChipsText";
-            Assert.True(Harness.RunUntil(() => Harness.Find(chips).GetComponent<UnityEngine.UI.Text>().text == MoneyFormat.bds(49900 + 50000), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(chips).GetComponent<UnityEngine.UI.Text>().text == MoneyFormat.Format(49900 + 50000), 5f));
         }
         finally { server.Stop(); }
     }
@@ -456,8 +456,8 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<Game5.UIGame5ProfilePage>()) != null, 5f));
             Assert.Equal("dprof", Field<UnityEngine.UI.Text>(page, "mNameText").text);
             // the chips are the seat's (after the blind), the money the account's coins off the table
-            Assert.Equal(MoneyFormat.bds(100000 - 100), Field<UnityEngine.UI.Text>(page, "mChips").text);
-            Assert.Equal(MoneyFormat.bds(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
+            Assert.Equal(MoneyFormat.Format(100000 - 100), Field<UnityEngine.UI.Text>(page, "mChips").text);
+            Assert.Equal(MoneyFormat.Format(0), Field<UnityEngine.UI.Text>(page, "mChipsAll").text);
         }
         finally { server.Stop(); }
     }
@@ -721,7 +721,7 @@ public class CardsATests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game14HistoryPage") != null && Harness.Find("DyUIRoot/waitTipsPage") == null, 5f));
             Assert.False(Harness.Tap("DyUIRoot/Game14HistoryPage/mHistoryPageItemArray/0"));
             Assert.True(Harness.Tap("DyUIRoot/Game14HistoryPage/btnClose"));
-            Assert.Equal("b2play -" + MoneyFormat.bds(1200) + "  " + MoneyFormat.bds(98800), PlayBigTwoHand());
+            Assert.Equal("b2play -" + MoneyFormat.Format(1200) + "  " + MoneyFormat.Format(98800), PlayBigTwoHand());
             // the seat search asks for a table of the chosen stake (the third tab: room 3) and joins one, which deals the next hand; the page closes
             Assert.True(Harness.Tap("DyUIRoot/Game14/mSeatButton"));
             UIGame14SeatPage seats = null;
@@ -731,7 +731,7 @@ public class CardsATests
             Assert.True(Harness.RunUntilState("CStateGame"));
             Assert.True(Harness.RunUntil(() => UIGame14Root.GetInstance() != null && UnityEngine.Object.FindObjectOfType<UIGame14SeatPage>() == null, 5f));
             // the next hand goes the same way, at room 3's blind of 900
-            Assert.Equal("b2play -" + MoneyFormat.bds(10800) + "  " + MoneyFormat.bds(88000), PlayBigTwoHand());
+            Assert.Equal("b2play -" + MoneyFormat.Format(10800) + "  " + MoneyFormat.Format(88000), PlayBigTwoHand());
             // the table's history button opens the page, which asks for the hands: the newest (room 3) is shown first, with the own cards left
             Assert.True(Harness.Tap("DyUIRoot/Game14/mHistoryButton"));
             UIGame14HistoryPage page = null;

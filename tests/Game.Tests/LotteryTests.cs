@@ -186,10 +186,10 @@ public class LotteryTests
             Assert.Matches("^7[0-9]$", number);
             // its stake 2, 0 and a delete: 2 (thousand) less the 2D discount of 10%; the box sums the slip and the row
             TapOn(page, "key:numItems/2", "key:numItems/0", "key:delete");
-            Assert.Equal(new[] { MoneyFormat.bds(7000), MoneyFormat.bds(1700), MoneyFormat.bds(5300) }, Totals(page));
+            Assert.Equal(new[] { MoneyFormat.Format(7000), MoneyFormat.Format(1700), MoneyFormat.Format(5300) }, Totals(page));
             TapOn(page, "key:AddSlip", "slipItem/0/clear");
             Assert.False(page.transform.Find("slipItem/1").gameObject.activeSelf);
-            Assert.Equal(new[] { MoneyFormat.bds(2000), MoneyFormat.bds(200), MoneyFormat.bds(1800) }, Totals(page));
+            Assert.Equal(new[] { MoneyFormat.Format(2000), MoneyFormat.Format(200), MoneyFormat.Format(1800) }, Totals(page));
             // sent: the 2D line, paid and listed in the details
             var bet = ConfirmAndSend(page).betLists.Single();
             Assert.Equal((1, 5, number, 2000L, 1800L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton, bet.betActualJetton));
@@ -225,7 +225,7 @@ public class LotteryTests
                 var page = Choose(root, c.entry);
                 TapOn(page, c.taps);
                 if (c.entry == 14) Assert.Equal("KEY_GAMETYPE_Small", page.transform.Find("rowItem/1/typeObj/0").GetComponent<Dropdown>().options[1].text);
-                Assert.Equal(MoneyFormat.bds(c.pay), Totals(page)[2]);
+                Assert.Equal(MoneyFormat.Format(c.pay), Totals(page)[2]);
                 if (c.entry == 8) // the Shio row's slip names its animal
                 {
                     TapOn(page, "key:AddSlip");
@@ -275,7 +275,7 @@ public class LotteryTests
             Assert.True(page.transform.Find("slipItem/0").gameObject.activeSelf);
             TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/1", "key:numItems/1", "rowItem/0/ButtonBet", "key:LastAmount");
             Assert.Equal("9", page.transform.Find("rowItem/0/ButtonBet/TextNum").GetComponent<Text>().text);
-            Assert.Equal(new[] { MoneyFormat.bds(18000), MoneyFormat.bds(1800), MoneyFormat.bds(16200) }, Totals(page));
+            Assert.Equal(new[] { MoneyFormat.Format(18000), MoneyFormat.Format(1800), MoneyFormat.Format(16200) }, Totals(page));
         }
         finally
         {
@@ -343,15 +343,15 @@ public class LotteryTests
             UnityEngine.EventSystems.EventSystem.Tap(keys.Find("numItems/5").gameObject);
             // the pay bar shows the stake less the room's 10% discount; confirm sends it
             string bar = (PlayerPrefs.GetInt("Screen") == 1 ? "RootH/Game" : "RootV/GamePage") + "/KeyS/GameObjectPay/";
-            Assert.Equal(MoneyFormat.bds(4500), root.transform.Find(bar + "TextPay").GetComponent<Text>().text);
-            Assert.Equal(MoneyFormat.bds(9750 + 4500), root.transform.Find(bar + "TextPayOut").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.Format(4500), root.transform.Find(bar + "TextPay").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.Format(9750 + 4500), root.transform.Find(bar + "TextPayOut").GetComponent<Text>().text);
             lastEvent = null;
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(keys.Find("confirm").gameObject));
             Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
             var reply = ((LotteryEventData)lastEvent).sendBet;
             Assert.True(reply.isOk);
             Assert.Equal((10, 801, 5000L), (reply.betLists.Single().roomType, reply.betLists.Single().betType, reply.betLists.Single().betJetton));
-            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == MoneyFormat.bds(coins - 4500), 5f));
+            Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == MoneyFormat.Format(coins - 4500), 5f));
         }
         finally
         {
@@ -389,14 +389,14 @@ public class LotteryTests
                 }
                 // 5 (thousand), less the room's 10% discount; confirmed, the server takes the subtotal
                 key(new[] { "numItems/5" });
-                Assert.Equal(MoneyFormat.bds(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
+                Assert.Equal(MoneyFormat.Format(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
                 lastEvent = null;
                 key(new[] { "confirm" });
                 Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
                 Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
                 var bet = ((LotteryEventData)lastEvent).sendBet.betLists.Single();
                 Assert.Equal((roomType, 5000L), (bet.roomType, bet.betJetton));
-                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == MoneyFormat.bds(coins - 4500), 5f));
+                Assert.True(Harness.RunUntil(() => Field<Text>(root, "myCoin").text == MoneyFormat.Format(coins - 4500), 5f));
             }
         }
         finally
@@ -429,8 +429,8 @@ public class LotteryTests
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("generate").gameObject));
             var money = page.GetComponentsInChildren<Transform>(true).First(t => t.name == "allMoney");
             Assert.True(Harness.RunUntil(() => money.gameObject.activeInHierarchy && page.Find("betList/mContent/objItem/1").gameObject.activeSelf, 2f));
-            Assert.Equal(new[] { MoneyFormat.bds(60000), MoneyFormat.bds(9000), MoneyFormat.bds(51000) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
-            Assert.Equal(MoneyFormat.bds(4000), page.Find("betList/mContent/objItem/0/textSub").GetComponent<Text>().text);
+            Assert.Equal(new[] { MoneyFormat.Format(60000), MoneyFormat.Format(9000), MoneyFormat.Format(51000) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
+            Assert.Equal(MoneyFormat.Format(4000), page.Find("betList/mContent/objItem/0/textSub").GetComponent<Text>().text);
             // the root's confirm, then the box's OK: all the bets are sent, and charged the page's figure
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game40/" + (PlayerPrefs.GetInt("Screen") == 1 ? "ButtonConbet" : "ButtonConbetS")));
@@ -467,7 +467,7 @@ public class LotteryTests
             var money = page.GetComponentsInChildren<Transform>(true).First(t => t.name == "allMoney");
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("Generate").gameObject));
             Assert.True(Harness.RunUntil(() => money.gameObject.activeInHierarchy && page.Find("itemPage/mContent/objItem/1").gameObject.activeSelf, 2f));
-            Assert.Equal(new[] { MoneyFormat.bds(25000), MoneyFormat.bds(2500), MoneyFormat.bds(22500) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
+            Assert.Equal(new[] { MoneyFormat.Format(25000), MoneyFormat.Format(2500), MoneyFormat.Format(22500) }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => money.Find(t).GetComponent<Text>().text));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game40/" + (PlayerPrefs.GetInt("Screen") == 1 ? "ButtonConbet" : "ButtonConbetS")));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
@@ -592,9 +592,9 @@ public class LotteryTests
             // 5, 0, delete: the stake is 5 (thousand), less the room's 10% discount, shown on the row
             foreach (string key in new[] { "numItems/0", "delete" })
                 UnityEngine.EventSystems.EventSystem.Tap(keys.Find(key).gameObject);
-            Assert.Equal(MoneyFormat.bds(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.Format(4500), page.transform.Find("objAllMoney/TextSubtotal").GetComponent<Text>().text);
             var subtotal = page.transform.Find("objItem/0/TextSubtotal").GetComponent<Text>();
-            Assert.Equal((true, MoneyFormat.bds(4500)), (subtotal.enabled, subtotal.text));
+            Assert.Equal((true, MoneyFormat.Format(4500)), (subtotal.enabled, subtotal.text));
             // the stake deleted, the row shows no figures
             UnityEngine.EventSystems.EventSystem.Tap(keys.Find("delete").gameObject);
             Assert.False(subtotal.enabled);
@@ -670,7 +670,7 @@ public class LotteryTests
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
             Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "mCardR"), 5f));
-            var deal = ((JokerPokerGameMessage)lastEvent).ni;
+            var deal = ((JokerPokerGameMessage)lastEvent).gameStart;
             Assert.Equal(5, deal.cardList.Distinct().Count());
             // the money shows the 100,000 brought to the table less the stake
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == "99,990", 5f));
@@ -682,7 +682,7 @@ public class LotteryTests
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
             Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "isDeal"), 5f));
-            var draw = ((JokerPokerGameMessage)lastEvent).oq;
+            var draw = ((JokerPokerGameMessage)lastEvent).holdCard;
             Assert.Equal(new[] { 0, 2 }, draw.clientHoldSeq);
             Assert.Equal(deal.cardList[0], draw.cardList[0]);
             Assert.Equal(deal.cardList[2], draw.cardList[2]);
@@ -763,7 +763,7 @@ public class LotteryTests
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
             Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "isDeal"), 5f));
-            draw = ((JokerPokerGameMessage)lastEvent).oq;
+            draw = ((JokerPokerGameMessage)lastEvent).holdCard;
         }
         Assert.True(draw.iWinScore > 0);
         return draw;
@@ -823,8 +823,8 @@ public class LotteryTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble/bigBtn") != null, 5f));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/bigBtn"));
-            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && ((JokerPokerGameMessage)lastEvent).nc == 13, 5f));
-            Assert.Equal(200, ((JokerPokerGameMessage)lastEvent).or.GambleAmount);
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && ((JokerPokerGameMessage)lastEvent).cmd == 13, 5f));
+            Assert.Equal(200, ((JokerPokerGameMessage)lastEvent).gambleSelect.GambleAmount);
             Assert.True(Harness.Tap("DyUIRoot/FiveJokerGamble/collectBtn"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/FiveJokerGamble") == null, 5f));
             Assert.Equal(100000 - 10 + 200, Field<long>(root, "myMoney"));
@@ -895,12 +895,12 @@ public class LotteryTests
         {
             EnterJokerRoom(server, "leaver");
             long table = 100000;
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == MoneyFormat.bds(table), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == MoneyFormat.Format(table), 5f));
             Assert.True(Harness.Tap("DyUIRoot/Game30/lobby"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/MessageBoxPageVertical/mOkButton") != null, 5f));
             Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
             Assert.True(Harness.RunUntilState("CStateHome", 5f));
-            Assert.True(Harness.LobbyShowsChips(MoneyFormat.bds(table)));
+            Assert.True(Harness.LobbyShowsChips(MoneyFormat.Format(table)));
             // the leave's reply closes the wait page the leave opened
             Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
         }
@@ -927,7 +927,7 @@ public class LotteryTests
             Assert.Equal(("50", "150"), (row(0), row(2)));
             // a deal of 50: the money shows what the table holds after it
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == MoneyFormat.bds(100000 - 50), 10f));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game30/moneyPanel/textMoney").GetComponent<Text>().text == MoneyFormat.Format(100000 - 50), 10f));
         }
         finally { server.Stop(); }
     }
@@ -944,7 +944,7 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/Game30/openBtn"));
             foreach (int card in new[] { 0, 13, 26, 1, 14 }) Assert.True(Harness.Tap("DyUIRoot/Game30/cardArry/" + card));
             Assert.True(Harness.Tap("DyUIRoot/Game30/send"));
-            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && ((JokerPokerGameMessage)lastEvent).nc == 16, 5f));
+            Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && ((JokerPokerGameMessage)lastEvent).cmd == 16, 5f));
             Assert.True(Harness.Tap("DyUIRoot/Game30/closeBtn"));
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
@@ -953,7 +953,7 @@ public class LotteryTests
             lastEvent = null;
             Assert.True(Harness.Tap("DyUIRoot/Game30/dealOrDrw"));
             Assert.True(Harness.RunUntil(() => lastEvent is JokerPokerGameMessage && !Field<bool>(root, "isDeal"), 5f));
-            Assert.Equal(7, ((JokerPokerGameMessage)lastEvent).oq.winCardType);
+            Assert.Equal(7, ((JokerPokerGameMessage)lastEvent).holdCard.winCardType);
             // quitting without leaving gives the seat and the table's coins up: logged in again, the player stays in
             // the lobby (a seat kept takes the login back to the table), which shows the 100,000 brought less the
             // stake of 10, with the full house's 100

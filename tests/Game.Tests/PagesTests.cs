@@ -232,7 +232,7 @@ public class PagesTests
             UIGame5WinJackpotPage won = null;
             Assert.True(Harness.RunUntil(() => (won = Object.FindObjectOfType<UIGame5WinJackpotPage>()) != null, 10f));
             Assert.True(Harness.RunUntil(() => Harness.Shows("dan won the jackpot: 50000"), 10f));
-            Assert.Equal(MoneyFormat.bds(50000), Field<Text>(won, "mContentText").text);
+            Assert.Equal(MoneyFormat.Format(50000), Field<Text>(won, "mContentText").text);
             // the coins (the chips on the table with them): less the stake, with the pot (10,000 for the 5,000 taken) and the win
             Assert.Equal(100000 - 500 + 5000 + 50000, RenteZo<LoginManager>.GetInstance().bxj().coin);
             // the banner hides itself after five seconds
@@ -334,7 +334,7 @@ public class PagesTests
             Tap(Lobby + "/mCashierButtonV");
             Tap(page + "/mBankTapArray/0");
             // the balance is the account's coins
-            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mWithdrawBalance")?.GetComponent<Text>().text == MoneyFormat.bds(100000)));
+            Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mWithdrawBalance")?.GetComponent<Text>().text == MoneyFormat.Format(100000)));
 
             // more than the balance is refused by the page's own tip, before anything is sent
             Tap(page + "/WithdrawAmount");
@@ -351,7 +351,7 @@ public class PagesTests
             Tap(page + "/mInputNumPage/mOkBtn");
             Tap(page + "/mWithdrawSubmit");
             // the lobby behind the bank page shows the coins left
-            Assert.True(Harness.RunUntil(() => ChipsShown() == MoneyFormat.bds(95000)));
+            Assert.True(Harness.RunUntil(() => ChipsShown() == MoneyFormat.Format(95000)));
             Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mHistoryItemContent/mHistoryItemTemplate(Clone)/amount")?.GetComponent<Text>().text == "5000"));
             Tap("DyUIRoot/MessageBoxPageVertical/mSingleOkButton");
             // a second press within the minute only asks to wait
@@ -361,13 +361,13 @@ public class PagesTests
 
             // the lobby's records page lists the day; the day lists its record
             Tap(page + "/mBackButton");
-            Assert.True(Harness.RunUntil(() => ChipsShown() == MoneyFormat.bds(95000)));
+            Assert.True(Harness.RunUntil(() => ChipsShown() == MoneyFormat.Format(95000)));
             Tap(Lobby + "/mTransactionButtonV");
             string row = "DyUIRoot/BankRecordPageVertical/mItemContent/mItemTemplate(Clone)";
             string day = System.DateTime.Now.ToString("yyyy-MM-dd");
             Assert.True(Harness.RunUntil(() => Harness.Find(row + "/time")?.GetComponent<Text>().text == day));
             // the second press took nothing: the records' reply came after any reply to it, and the lobby still shows 95,000
-            Assert.Equal(MoneyFormat.bds(95000), ChipsShown());
+            Assert.Equal(MoneyFormat.Format(95000), ChipsShown());
             Tap(row + "/click");
             Assert.True(Harness.RunUntil(() => Harness.Find(row + "/time")?.GetComponent<Text>().text.StartsWith(day + " ") == true));
         }
@@ -385,21 +385,21 @@ public class PagesTests
             EnterTexasRoom1();
             Tap("DyUIRoot/Game4/mPlayers/0/mSitdownRootObj/mSitdownButton");
             // all the coins by default, within room 1's 1,000 .. 1,000,000
-            Assert.True(Harness.RunUntil(() => Harness.Shows(MoneyFormat.bds(100000)) && Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text == MoneyFormat.bds(100000)));
+            Assert.True(Harness.RunUntil(() => Harness.Shows(MoneyFormat.Format(100000)) && Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text == MoneyFormat.Format(100000)));
             // a step is a 200th of the maximum
             Tap(page + "/mSubBtn");
-            Assert.Equal(MoneyFormat.bds(100000 - 5000), Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.Format(100000 - 5000), Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text);
             // 99 on the keypad is under the minimum: the minimum is taken
             Tap(page + "/mShowInputBtn");
             foreach (char d in "99") Tap(page + "/mInputNumPage/mNumberButton/" + d);
             Tap(page + "/mInputNumPage/mOkBtn");
-            Assert.Equal(MoneyFormat.bds(1000), Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.Format(1000), Harness.Find(page + "/mTakeMoneyText").GetComponent<Text>().text);
             Tap(page + "/mBuyBtn");
             // chair 0 shows the player; her profile there shows the coins left beside the 1,000 on the table
             const string seat = "DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame";
             Assert.True(Harness.RunUntil(() => Harness.Find(seat + "/mNickName")?.GetComponent<Text>().text == "bea" && Harness.Find(page) == null));
             Tap(seat + "/mHeadButton");
-            Assert.Equal("KEY_GAME4_PROFILE_ALLMONEY_PRE" + MoneyFormat.bds(99000), Harness.Find("DyUIRoot/Game4ProfilePageForVertical/mChipsAll").GetComponent<Text>().text);
+            Assert.Equal("KEY_GAME4_PROFILE_ALLMONEY_PRE" + MoneyFormat.Format(99000), Harness.Find("DyUIRoot/Game4ProfilePageForVertical/mChipsAll").GetComponent<Text>().text);
         }
         finally { server.Stop(); }
     }
@@ -439,7 +439,7 @@ public class PagesTests
             Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
             Wait(1f);
             Assert.Null(UIStorePage.m_ProductWaitServer);
-            Assert.Equal(MoneyFormat.bds(100000), ChipsShown());
+            Assert.Equal(MoneyFormat.Format(100000), ChipsShown());
         }
         finally { server.Stop(); }
     }
@@ -497,7 +497,7 @@ public class PagesTests
             UnityEngine.EventSystems.EventSystem.Tap(Field<Button>(page, "mSearchBtn").gameObject);
             Assert.True(Harness.RunUntilState("CStateGame"));
             // a Texas table (game 4) of the second stake (room type 3): its jackpot stakes are three times room type 1's 500
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4/mBuyJackpot/m500Text")?.GetComponent<Text>().text == MoneyFormat.bds(1500), 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4/mBuyJackpot/m500Text")?.GetComponent<Text>().text == MoneyFormat.Format(1500), 5f));
         }
         finally { server.Stop(); }
     }

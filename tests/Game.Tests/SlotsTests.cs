@@ -56,7 +56,7 @@ public class SlotsTests
         Assert.True(Harness.Tap(back));
         Assert.True(Harness.Tap("DyUIRoot/MessageBoxPageVertical/mOkButton"));
         Assert.True(Harness.RunUntilState("CStateHome"));
-        Assert.True(Harness.LobbyShowsChips(MoneyFormat.bds(coins), 15f));
+        Assert.True(Harness.LobbyShowsChips(MoneyFormat.Format(coins), 15f));
         Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
         Assert.Null(Harness.Find("DyUIRoot/waitTipsPage"));
     }
@@ -116,14 +116,14 @@ public class SlotsTests
         try
         {
             var root = EnterNostrumGems(server, "gem");
-            Assert.Equal(MoneyFormat.bds(100000), TextAt(root, "m_CoinText"));
+            Assert.Equal(MoneyFormat.Format(100000), TextAt(root, "m_CoinText"));
             Assert.Equal("10", TextAt(root, "m_BetText"));
             Harness.Tap("DyUIRoot/Game25/ButtonSpin");
             Assert.True(Harness.RunUntil(() => root.GetCoins() != 100000 && !root.IsSpinning()));
             // When the reels have landed the table shows the coins and the win: the seed's three gems
             // of type 4 (odds 10) with a multiplier of 3 win 300 on the bet of 10.
-            Assert.Equal(MoneyFormat.bds(100290), TextAt(root, "m_CoinText"));
-            Assert.Equal(MoneyFormat.bds(300), TextAt(root, "m_WinText"));
+            Assert.Equal(MoneyFormat.Format(100290), TextAt(root, "m_CoinText"));
+            Assert.Equal(MoneyFormat.Format(300), TextAt(root, "m_WinText"));
             // The paytable shows each gem's odds; its return closes it.
             Assert.True(Harness.Tap("DyUIRoot/Game25/m_RuleButton"));
             Assert.Equal(new[] { "2", "3", "5", "10", "20" }, Enumerable.Range(0, 5).Select(i => Harness.Find("DyUIRoot/UIGame25Rule/imgAll/" + i + "/TextCoin").GetComponent<UnityEngine.UI.Text>().text));
@@ -179,15 +179,15 @@ public class SlotsTests
         try
         {
             var root = StartTelriVex(server, "telri");
-            Assert.Equal(MoneyFormat.bds(100000), TextAt(root, "m_CoinText"));
+            Assert.Equal(MoneyFormat.Format(100000), TextAt(root, "m_CoinText"));
             Harness.Tap("DyUIRoot/Game18/m_SpinButton");
             Assert.True(Harness.RunUntil(() => Call(root, "GetLastReels") != null));
             Assert.Equal(3, ((string[])Call(root, "GetLastReels")).Length);
             // Each reel shows the seed's symbols (row r of reel c in cell r * 5 + c), its art named after the symbol.
             Assert.Equal("icon_A icon_F icon_K icon_J icon_J icon_K icon_K icon_W icon_10 icon_10 icon_Q icon_Q icon_Q icon_A icon_K", string.Join(" ", Enumerable.Range(0, 15).Select(i => root.transform.Find("m_ScrollIconImgs/" + i).GetComponent<UnityEngine.UI.Image>().sprite?.name)));
             // The table shows the bet, the round's win (the seed's reels pay 175) and the coins.
-            Assert.Equal(MoneyFormat.bds(100150), TextAt(root, "m_CoinText"));
-            Assert.Equal(MoneyFormat.bds(175), TextAt(root, "m_WinText"));
+            Assert.Equal(MoneyFormat.Format(100150), TextAt(root, "m_CoinText"));
+            Assert.Equal(MoneyFormat.Format(175), TextAt(root, "m_WinText"));
             Assert.Equal("25", TextAt(root, "m_BetText"));
             LeaveToLobby("DyUIRoot/Game18/m_BackButton", 100150);
         }
@@ -274,7 +274,7 @@ public class SlotsTests
         var root = (Component)typeof(UIGame25Root).Assembly.GetType("Game17New.UIGame17NewRoot").GetProperty("Instance", Members | BindingFlags.Static).GetValue(null);
         Assert.Equal("Game17Root", root.name);
         // the player's coins show on the table, at the room's rate
-        Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == MoneyFormat.bds(100000 / room)));
+        Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == MoneyFormat.Format(100000 / room)));
         return root;
     }
 
@@ -319,7 +319,7 @@ public class SlotsTests
             // The bet of 10 a line on 30 lines costs 300, and the seed's third row (an ace and two
             // wilds) wins 20 a line bet, 200; room 3 charges and pays three times these, and the texts
             // and the chips (the coins, 99,700, over 3) show them at its rate.
-            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == MoneyFormat.bds(99700 / 3), 30f));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == MoneyFormat.Format(99700 / 3), 30f));
             Assert.Equal("200", TextAt(root, "m_GameTextScp/m_WinText"));
             Assert.Equal("300", TextAt(root, "m_GameTextScp/m_TotalBetText"));
             // the bank button of a chips account opens the store over the table, which goes with the table
@@ -424,7 +424,7 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => Field(root, "m_GambleScp") != null && (long)Field(root, "_lGambleAmount") == 45));
             var page = ((Component)Field(root, "m_GambleScp")).transform;
             EngineLoop.Tick();
-            Assert.Equal(MoneyFormat.bds(45), page.Find("m_GambleAmountText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(MoneyFormat.Format(45), page.Find("m_GambleAmountText").GetComponent<UnityEngine.UI.Text>().text);
             // The seed deals a diamond, then a spade: red (guess 4) pays twice the stake, then the
             // spade (guess 0) four times.
             foreach (var (guess, stake) in new[] { (4, 90L), (0, 360L) })
@@ -432,12 +432,12 @@ public class SlotsTests
                 Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("m_GuessButtons/" + guess).gameObject));
                 Assert.True(Harness.RunUntil(() => (long)Field(root, "_lGambleAmount") == stake));
                 // the page shows the stake and what a colour and a suit would pay
-                Assert.Equal(new[] { stake, stake * 2, stake * 4 }.Select(v => MoneyFormat.bds(v)), new[] { "m_GambleAmountText", "m_ColorWinText", "m_SuitWinText" }.Select(t => page.Find(t).GetComponent<UnityEngine.UI.Text>().text));
+                Assert.Equal(new[] { stake, stake * 2, stake * 4 }.Select(v => MoneyFormat.Format(v)), new[] { "m_GambleAmountText", "m_ColorWinText", "m_SuitWinText" }.Select(t => page.Find(t).GetComponent<UnityEngine.UI.Text>().text));
             }
             // The stake is taken: the chips shown are the coins, 100,000 less the spin's 30, with the
             // 45 won gambled to 360.
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(page.Find("m_TakeButton").gameObject));
-            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == MoneyFormat.bds(100330)));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == MoneyFormat.Format(100330)));
         }
         finally { server.Stop(); }
     }
@@ -542,8 +542,8 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => !Spinning(), 2f));
             // The room-1 bet of 10 tenths costs 1 coin; the seed's middle row, two black dragons and a
             // red one, pays any three dragons' odds, 3.
-            Assert.Equal(MoneyFormat.bds(3), TextAt(root, "m_GameTextScp/m_WinText"));
-            Assert.Equal(MoneyFormat.bds(100002), TextAt(root, "m_PlayerInfoScp/m_JettonText"));
+            Assert.Equal(MoneyFormat.Format(3), TextAt(root, "m_GameTextScp/m_WinText"));
+            Assert.Equal(MoneyFormat.Format(100002), TextAt(root, "m_PlayerInfoScp/m_JettonText"));
         }
         finally { server.Stop(); }
     }
@@ -566,7 +566,7 @@ public class SlotsTests
             server.Accounts["sdbet"].Coins = 4321;
             Assert.True(TapAt(root, "m_GameButtonScp/m_RefreshBtn"));
             var jetton = ((Component)Field(root, "m_PlayerInfoScp")).transform.Find("m_JettonText").GetComponent<UnityEngine.UI.Text>();
-            Assert.True(Harness.RunUntil(() => jetton.text == MoneyFormat.bds(4321)));
+            Assert.True(Harness.RunUntil(() => jetton.text == MoneyFormat.Format(4321)));
         }
         finally { server.Stop(); }
     }
@@ -711,7 +711,7 @@ public class SlotsTests
             {
                 Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
                 Assert.True(Harness.RunUntil(() => Drop() != "Default"));
-                Assert.True(Harness.RunUntil(() => Drop() == "Default" && TextAt(root, "m_PlayerInfoScp/m_GoldText") == MoneyFormat.bds(coins), 30f));
+                Assert.True(Harness.RunUntil(() => Drop() == "Default" && TextAt(root, "m_PlayerInfoScp/m_GoldText") == MoneyFormat.Format(coins), 30f));
             }
             // the bet raised too, the table's sequence is at 3 (one a message of the table)
             Assert.True(TapAt(root, "m_UIScp/m_BetRaiseBtn"));
@@ -721,7 +721,7 @@ public class SlotsTests
             // trust): its spin (at the table's first bet, again no win) is played, not reconnected
             root = EnterRow("UIRoomBirdsPartyForVertical", "m_DataItems/0/m_EnterBtn", "UIGame21Root");
             Harness.Tap("DyUIRoot/Game21/m_SpinButtonScp");
-            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == MoneyFormat.bds(99970), 30f));
+            Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_GoldText") == MoneyFormat.Format(99970), 30f));
             Assert.Equal(4, (int)root.GetType().GetProperty("Iseq", Members).GetValue(root));
             // left again, the room page's back asks for its list and keeps the page; Nostrum Gems' tile
             // opens its room page, whose list (a game message too) the Birds Party page passes over, and it plays
@@ -735,7 +735,7 @@ public class SlotsTests
             var gems = (UIGame25Root)EnterRow("Game25Page", "mItemCatch/1/mJoinButton", "UIGame25Root");
             Harness.Tap("DyUIRoot/Game25/ButtonSpin");
             Assert.True(Harness.RunUntil(() => gems.GetCoins() != 99970 && !gems.IsSpinning()));
-            Assert.Equal(MoneyFormat.bds(100160), TextAt(gems, "m_CoinText"));
+            Assert.Equal(MoneyFormat.Format(100160), TextAt(gems, "m_CoinText"));
             Assert.True(errors.Count == 0, string.Join("\n", errors));
         }
         finally { server.Stop(); }

@@ -86,7 +86,7 @@ public class TableTests
             Assert.Null(Harness.Find(Cells + "mTableExternalBtnHorizontal/13"));
             // both areas show the bet, and the coins shown are all the account's (the bets are taken on confirm)
             Assert.True(Harness.RunUntil(() => TextAt(Cells + "mTableExternalBtnHorizontal/0/Text1") == "100" && TextAt(Cells + "mTableNumberChipsBtnHorizontal/23/Text1") == "100"));
-            Assert.Equal(MoneyFormat.bds(100000), TextAt(Coins));
+            Assert.Equal(MoneyFormat.Format(100000), TextAt(Coins));
             const string Confirm = "DyUIRoot/Game7/mTableButtonsScp/mConfirmButtonV";
             Assert.True(Harness.RunUntil(() => Harness.Find(Confirm).GetComponent<Button>().enabled));
             Assert.True(Harness.Tap(Confirm));
@@ -95,14 +95,14 @@ public class TableTests
             // the result carries the coins before the payout, which the table adds (24, not red: 35 to 1
             // on the number, the red bet lost); the panel shows the ball
             Assert.Equal(99800, (long)Get(Get(result, "nowPlayer"), "totalJetton"));
-            Assert.True(Harness.RunUntil(() => TextAt(Coins) == MoneyFormat.bds(103400)));
+            Assert.True(Harness.RunUntil(() => TextAt(Coins) == MoneyFormat.Format(103400)));
             Assert.Equal("24", TextAt("DyUIRoot/Game7/mResultScp/mBallText"));
             // the history page lists the bet of the round and the balance after its payout
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mHistoryButton"));
             Transform rows = null;
             Assert.True(Harness.RunUntil(() => (rows = Harness.Find("DyUIRoot/Game7/mDataBaseScp/History/ScrollH/Viewport/mContentH")?.transform) != null && rows.childCount > 0));
-            Assert.Equal(MoneyFormat.bds(200), rows.GetChild(0).Find("text_amount").GetComponent<Text>().text);
-            Assert.Equal(MoneyFormat.bds(103400), rows.GetChild(0).Find("text_balance").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.Format(200), rows.GetChild(0).Find("text_amount").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.Format(103400), rows.GetChild(0).Find("text_balance").GetComponent<Text>().text);
             // the statistics page lists the drawn balls
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mStatisticButton"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game7/mDataBaseScp/Statistic/mHistoryText")?.GetComponent<Text>().text == "24"));
@@ -135,7 +135,7 @@ public class TableTests
             Assert.True(tap("mClearButtonV"));
             Assert.True(Harness.RunUntil(() => chips() == "|"));
             // the coins shown stay all the account's
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText") == MoneyFormat.bds(100000)));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText") == MoneyFormat.Format(100000)));
             // after a played round (its ball shown, the next round's table cleared), same keys that round's bets again
             Assert.True(Harness.Tap(Numbers + "6"));
             Assert.True(Harness.RunUntil(() => chips() == "|100"));
@@ -234,7 +234,7 @@ public class TableTests
             Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mConfirmButtonV"));
             Assert.Equal(50, (int)Get(Get(Await(posted, "Game7.NetWorkData", "Command", 7), "SC_SUBS_GAME_RESULET"), "ball"));
             // the head pays 9 to 1: 100,000 less the 200 bet, with 1,000 back
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mResultScp/mBallText") == "50" && TextAt("DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText") == MoneyFormat.bds(100800)));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game7/mResultScp/mBallText") == "50" && TextAt("DyUIRoot/Game7/mTextInfoScp/mPlayerCoinText") == MoneyFormat.Format(100800)));
         }
         finally { server.Stop(); }
     }
@@ -253,8 +253,8 @@ public class TableTests
             const string Box = "DyUIRoot/Game7/m_FloatingBox/";
             Assert.NotNull(Harness.Find(Box + "m_ODDSValue"));
             Assert.Equal("x 3", Harness.Find(Box + "m_ODDSValue").GetComponent<Text>().text);
-            Assert.Equal(MoneyFormat.bds(100), Harness.Find(Box + "m_MinbetValue").GetComponent<Text>().text);
-            Assert.Equal(MoneyFormat.bds(100000), Harness.Find(Box + "m_MaxbetValue").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.Format(100), Harness.Find(Box + "m_MinbetValue").GetComponent<Text>().text);
+            Assert.Equal(MoneyFormat.Format(100000), Harness.Find(Box + "m_MaxbetValue").GetComponent<Text>().text);
             UnityEngine.EventSystems.EventSystem.Release(finger);
             Assert.Null(Harness.Find(Box + "m_ODDSValue"));
         }
@@ -285,31 +285,31 @@ public class TableTests
             Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/2"));
             Assert.True(Harness.Tap(Big));
             // area 1 is big; the area shows the own bet
-            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == MoneyFormat.bds(1000)));
+            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == MoneyFormat.Format(1000)));
             Assert.True(Harness.Tap(Buttons + "mConfirmButtons/mConfirmButton"));
             // the seed's dice, 4 6 2 (which the table sorts), are big: the bet pays 1 to 1 on the 500 coins left
             object result = Get(Await(posted, "Game13.SicboGameMessage", "subCmd", 7), "gameResult");
             Assert.Equal(new[] { 2, 4, 6 }, (int[])Get(result, "ball"));
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/mTextInfoScp/mPlayerCoinText") == MoneyFormat.bds(2500)));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/mTextInfoScp/mPlayerCoinText") == MoneyFormat.Format(2500)));
             // in the next round 1,000 on big is left unconfirmed; the table left and entered again with it, another 1,000
             // of the 1,500 coins still free is taken
             Assert.True(Harness.RunUntil(() => (string)rootType.GetProperty("GameUniqueId", All).GetValue(instance.GetValue(null)) == "2", 5));
             Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/2"));
             Assert.True(Harness.Tap(Big));
-            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == MoneyFormat.bds(1000)));
+            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == MoneyFormat.Format(1000)));
             UnityEngine.Input.PressKey(KeyCode.Escape);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game13/mBoxInfoScp/mButtonOk") != null));
             Assert.True(Harness.Tap("DyUIRoot/Game13/mBoxInfoScp/mButtonOk"));
             Assert.True(Harness.RunUntilState("CStateHome"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NumberGameRoomPage/mRoomItemParent/13_1") != null) && Harness.Tap("DyUIRoot/NumberGameRoomPage/mRoomItemParent/13_1"));
-            Assert.True(Harness.RunUntil(() => Harness.Find(Big) != null && TextAt(MyBig) == MoneyFormat.bds(1000)));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Big) != null && TextAt(MyBig) == MoneyFormat.Format(1000)));
             Assert.True(Harness.Tap(Buttons + "mBetChipsButtons/2"));
             Assert.True(Harness.Tap(Big));
-            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == MoneyFormat.bds(2000), 2));
+            Assert.True(Harness.RunUntil(() => TextAt(MyBig) == MoneyFormat.Format(2000), 2));
             // clearing them leaves the coins at the 2,500 the account holds
             Assert.True(Harness.Tap(Buttons + "mUndoButtons/mClearButton"));
             Assert.True(Harness.RunUntil(() => TextAt(MyBig) == string.Empty));
-            Assert.Equal(MoneyFormat.bds(2500), TextAt("DyUIRoot/Game13/mTextInfoScp/mPlayerCoinText"));
+            Assert.Equal(MoneyFormat.Format(2500), TextAt("DyUIRoot/Game13/mTextInfoScp/mPlayerCoinText"));
             // the data pages: dice history (the round's period and dice as drawn), records (the total), payment (the round's row), and the rule page over them until tapped again
             int[] drawn = { 4, 6, 2 };
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataRecordScp"));
@@ -319,7 +319,7 @@ public class TableTests
             Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataRecordScp/mRecordText") == drawn.Sum().ToString()));
             Assert.Null(Harness.Find("DyUIRoot/Game13/m_DataHishtoryScp"));
             Assert.True(Harness.Tap(Buttons + "mPaymentButton"));
-            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataHishtorysScp/mRowContent/1/Text")?.StartsWith("1 bet " + MoneyFormat.bds(1000)) == true));
+            Assert.True(Harness.RunUntil(() => TextAt("DyUIRoot/Game13/m_DataHishtorysScp/mRowContent/1/Text")?.StartsWith("1 bet " + MoneyFormat.Format(1000)) == true));
             // the row opens the round's pay detail, which lists the bet when it won; its close button closes it
             const string Detail = "DyUIRoot/Game13/mHistoryDetail/";
             Assert.True(Harness.Tap("DyUIRoot/Game13/m_DataHishtorysScp/mRowContent/1"));
@@ -340,7 +340,7 @@ public class TableTests
                 var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find("DyUIRoot/Game13/mTableChipsScp/mTableChipsItem/mAreaButtons/" + area));
                 EngineLoop.Run(0.3f);
                 Assert.Equal(odds, TextAt("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
-                Assert.Equal(MoneyFormat.bds(100000), TextAt("DyUIRoot/Game13/m_FloatingBox/m_MaxbetValue"));
+                Assert.Equal(MoneyFormat.Format(100000), TextAt("DyUIRoot/Game13/m_FloatingBox/m_MaxbetValue"));
                 UnityEngine.EventSystems.EventSystem.Release(finger);
                 Assert.Null(Harness.Find("DyUIRoot/Game13/m_FloatingBox/m_ODDSValue"));
             }
@@ -598,21 +598,21 @@ public class TableTests
             Assert.Equal("500", TextAt("DyUIRoot/Game12/mBetChipsButtons/1/Text"));
             Assert.True(Harness.Tap("DyUIRoot/Game12/mBetChipsButtons/1"));
             Assert.True(Harness.Tap(Area));
-            Assert.True(Harness.RunUntil(() => shown() == MoneyFormat.bds(500)));
+            Assert.True(Harness.RunUntil(() => shown() == MoneyFormat.Format(500)));
             // a keyed amount becomes the chip
             Assert.True(Harness.Tap("DyUIRoot/Game12/mInputButton"));
             foreach (string key in new[] { "2", "0", "0" }) Assert.True(Harness.Tap("DyUIRoot/Game12/mInputChips/mNumberButton/" + key));
             Assert.True(Harness.Tap("DyUIRoot/Game12/mInputChips/mOkBtn"));
             Assert.Null(Harness.Find("DyUIRoot/Game12/mInputChips"));
             Assert.True(Harness.Tap(Area));
-            Assert.True(Harness.RunUntil(() => shown() == MoneyFormat.bds(700)));
+            Assert.True(Harness.RunUntil(() => shown() == MoneyFormat.Format(700)));
             // one total: no earlier stake beside it
             Assert.Equal(string.Empty, TextAt("DyUIRoot/Game12/mTableChips/mTableChipsItem/m_TableTextRootH/5/count"));
             // a chip over the coins is refused with the server's reason as the tip
             server.Accounts["oglok"].Coins = 350;
             Assert.True(Harness.Tap(Area));
             Assert.True(Harness.RunUntil(() => Harness.Shows("Not enough coins")));
-            Assert.Equal(MoneyFormat.bds(700), shown());
+            Assert.Equal(MoneyFormat.Format(700), shown());
             server.Accounts["oglok"].Coins = 100000;
             // the leave button asks in the leave box; OK leaves to the number-game page
             Assert.Null(Harness.Find("DyUIRoot/Game12/mBoxInfoScp"));
@@ -623,11 +623,11 @@ public class TableTests
             const string Row = "DyUIRoot/NumberGameRoomPage/mRoomItemParent/12_1";
             Assert.True(Harness.RunUntil(() => TextAt(Row + "/mPlayerNumText") == "0"));
             Assert.True(Harness.Tap(Row));
-            Assert.True(Harness.RunUntil(() => Harness.Find(Area) != null && shown() == MoneyFormat.bds(700)));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Area) != null && shown() == MoneyFormat.Format(700)));
             // holding an area shows the room's limits until released
             var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(Area));
             EngineLoop.Run(0.5f);
-            Assert.Equal(MoneyFormat.bds(100000), TextAt("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue"));
+            Assert.Equal(MoneyFormat.Format(100000), TextAt("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue"));
             UnityEngine.EventSystems.EventSystem.Release(finger);
             Assert.Null(Harness.Find("DyUIRoot/Game12/m_FloatingBox/m_MaxbetValue"));
         }
