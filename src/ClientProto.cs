@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 客户端与服务器之间的 JSON 协议 (JsonUtility: public fields). Each request carries its "cmd"
-/// (enMSGID). The classes are partial so that a part can add the fields only its own files read
-/// (src/ClientProto.&lt;part&gt;.cs).
+/// (enMSGID). The classes are partial so that the fields only some files read stand apart, by topic
+/// (src/ClientProto.&lt;Topic&gt;.cs).
 /// </summary>
 namespace ClientProto
 {
@@ -110,7 +110,7 @@ namespace ClientProto
 	[Serializable] public partial class SC_CMD_QUERY_PLAYER_BASICINFO { public int cmd; public SC_CMD_QUERY_PLAYER_BASICINFO_body body; }
 	[Serializable] public partial class SC_CMD_QUERY_PLAYER_BASICINFO_body { public AccountBaseInfo data; }
 
-	//------------------ mail (the mailbox messages: ClientProto.pages.cs) ------------------
+	//------------------ mail (the mailbox messages: ClientProto.LobbyPages.cs) ------------------
 	[Serializable] public partial class CS_SUBS_QUERY_MAIL_ISREAD { public int cmd; }
 	[Serializable] public partial class SC_SUBS_QUERY_MAIL_ISREAD { public int cmd; public SC_SUBS_QUERY_MAIL_ISREAD_body body; }
 	[Serializable] public partial class SC_SUBS_QUERY_MAIL_ISREAD_body { public bool isHaveUnreadMail; public int unreadMailCount; }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace Game17New
 {
 	/// <summary>
-	/// The fields both halves of the Five Dragon New root use (UIGame17NewRoot.cs and .2.cs are two
+	/// The fields both halves of the Five Dragon New root use (UIGame17NewRoot.cs and UIGame17NewRoot.Rounds.cs are two
 	/// renderings of one class): the view's parts, wired in its view, and the round's state.
 	/// </summary>
 	internal sealed partial class UIGame17NewRoot

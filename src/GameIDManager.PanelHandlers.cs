@@ -1,7 +1,7 @@
 using LotteryProto;
 
 /// <summary>
-/// The per-room handlers of the lottery bet panels: with the root's calls (GameIDManager.lottery.cs:
+/// The per-room handlers of the lottery bet panels: with the root's calls (GameIDManager.RootCalls.cs:
 /// init, SetAllCoin, Submit4D, ClearBet, btnMask, ...) one name set, which each panel overrides
 /// under these names; empty by default like the other handlers of this base.
 /// </summary>
