@@ -84,7 +84,7 @@ public class Boot : RenteZo<Boot>
 	{
 		Debug.Log("connected: " + bSuccess);
 		if (bSuccess || !LMNetManager.IsReconnecting)
-			mn.bas(mn.sm);
+			UIManager.ClosePage(UIManager.NetTipsPage);
 	}
 
 	void OnClosed(string msg)
@@ -98,7 +98,7 @@ public class Boot : RenteZo<Boot>
 	void OnReconnectLogin(MNetMsg message)
 	{
 		LMNetManager.StopWaitReconnectLogin();
-		mn.bas(mn.sm);
+		UIManager.ClosePage(UIManager.NetTipsPage);
 		ClientProto.SC_CMD_RECONNECT_LOGIN ret = message.Parse<ClientProto.SC_CMD_RECONNECT_LOGIN>();
 		if (ret.body == null || !ret.body.result)
 		{

@@ -229,14 +229,14 @@ public class Game10ColokTengaHtepi : GameIDManager
     {
         if (result == enMessageBoxresult.enMessageBoxresult_OK)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         }
     }
     private static void OnClickOkCloseHandler(enMessageBoxresult result)
     {
         if (result == enMessageBoxresult.enMessageBoxresult_OK)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         }
     }
     /// <summary>
@@ -275,7 +275,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         }
         // The message box is created before the count is known, so both the confirm and the "check
         // again" branches reuse this one instance.
-        GameObject obj = mn.bax(mn.zt(), false);
+        GameObject obj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         // An empty list here means every row was blank, since any invalid row already returned
         // above.
         if (bets.Count != 0)
@@ -316,7 +316,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     private void onClickDataSend(enMessageBoxresult result)
     {
         // The box is destroyed before the result is read, so it closes on both OK and Cancel.
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         if (result == enMessageBoxresult.enMessageBoxresult_OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -325,7 +325,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     }
     private void OnConfirmSendHandler(enMessageBoxresult result)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         if (result == enMessageBoxresult.enMessageBoxresult_OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -379,7 +379,7 @@ public class Game10ColokTengaHtepi : GameIDManager
 
             }
         }
-        GameObject obj = mn.bax(mn.zt(), false);
+        GameObject obj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -434,16 +434,16 @@ public class Game10ColokTengaHtepi : GameIDManager
         string orderContent = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
         // The network mask goes up before the request so the player cannot press again while the
         // send is in flight.
-        mn.bax(mn.sn, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, orderContent);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, orderContent);
     }
     private void SendBetData()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BANDERADuQ_UICLICK);
         CS_SUBS_SEND_BET sendBet = new CS_SUBS_SEND_BET() { betLists = bets.ToArray() };
         string content = JsonUtility.ToJson(sendBet);
-        mn.bax(mn.sn, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, content);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, content);
     }
     public override void games10ChiPoSek_OnClickOkHandler()
     {

@@ -150,7 +150,7 @@ public class Game11Dasar : GameIDManager
 
         // The popup is fetched before the empty check because both branches show it, once as a
         // confirm dialog and once as a notice.
-        GameObject popObj = mn.bax(mn.zt(), false);
+        GameObject popObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         // Reaching here means every non-empty row passed, so an empty list means no row had an
         // amount or a type at all.
         if (bets.Count != 0)
@@ -269,8 +269,8 @@ public class Game11Dasar : GameIDManager
         string message = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
 
         // A loading indicator is shown before the message is sent.
-        mn.bax(mn.sm, false);         //加载圈
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, message);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);         //加载圈
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, message);
     }
 
     private void Start()
@@ -298,7 +298,7 @@ public class Game11Dasar : GameIDManager
     private void OnConfirmBet(MessageBoxResult result)
     {
         // The popup is closed for either answer; bets are sent only on OK.
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         if (result == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -310,7 +310,7 @@ public class Game11Dasar : GameIDManager
     {
         if (result == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         }
     }
 

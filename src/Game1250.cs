@@ -72,8 +72,8 @@ public class Game1250 : GameIDManager
 		});
 		// The loading page opens before the subscription goes out, so the player cannot act until
 		// the server responds.
-		mn.bax(mn.sn, false);
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
+		UIManager.OpenPage(UIManager.WaitTipsPage, false);
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
 	}
 
 	public virtual void OnSendCurrentTouzhuClick(bool opw)
@@ -274,7 +274,7 @@ public class Game1250 : GameIDManager
 		}
 		// The message box opens before the count is known. It either asks for confirmation or
 		// reports that there is nothing valid to send.
-		GameObject gameObject = mn.bax(mn.zt(), false);
+		GameObject gameObject = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
 		if (this.bets.Count != 0)
 		{
 			Debug.Log("没有不合法的 押注");
@@ -299,7 +299,7 @@ public class Game1250 : GameIDManager
 					{
 						if (a == MessageBoxResult.OK)
 						{
-							mn.bas(mn.zt());
+							UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 						}
 					});
 				}
@@ -330,7 +330,7 @@ public class Game1250 : GameIDManager
 	private void DealOnResult(MessageBoxResult result)
 	{
 		// The confirm box is closed whatever the result. Bets are sent only on OK.
-		mn.bas(mn.zt());
+		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 		if (result == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");

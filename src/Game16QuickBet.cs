@@ -493,9 +493,9 @@ public class Game16QuickBet : GameIDManager
         sendBet.betLists = bets.ToArray();
         string json = JsonUtility.ToJson(sendBet);
         // Any waiting page is closed before the bet is sent.
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         //调用网络请求
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>
@@ -718,9 +718,9 @@ public class Game16QuickBet : GameIDManager
         bets.Add(endBet);
         sendBet.betLists = bets.ToArray();
         string json = JsonUtility.ToJson(sendBet);
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         //调用网络请求
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>

@@ -544,7 +544,7 @@ public class Game3Combinations : GameIDManager
         }
 
         if (errorCode != KEY_ERROR_CODE.KEY_NONE) {
-            GameObject tips1 = mn.bax(mn.zx(), false);
+            GameObject tips1 = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
             if (tips1 != null) {
                 UITipsPage page1 = tips1.GetComponent<UITipsPage>();
                 if (page1 != null) {
@@ -664,7 +664,7 @@ public class Game3Combinations : GameIDManager
     /// </summary>
     private void QueDing(MessageBoxResult state) {
 
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         if (state == MessageBoxResult.YES) {
             Debug.Log("向服务器发送 赌注信息");
             SendBetMsg();
@@ -810,7 +810,7 @@ public class Game3Combinations : GameIDManager
             temOneBet.betJetton = long.Parse(curBetNum) * multiple;
             oneBet.Add(temOneBet);
         }
-        GameObject tips = mn.bax(mn.zt(), false);
+        GameObject tips = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (oneBet.Count != 0 && tips != null) {
             UIMessageBoxPage page = tips.GetComponent<UIMessageBoxPage>();
             if (page != null) {
@@ -903,7 +903,7 @@ public class Game3Combinations : GameIDManager
             temOneBet.betJetton = long.Parse(curBetNum) * multiple;
             oneBet.Add(temOneBet);
         }
-        GameObject tips = mn.bax(mn.zt(), false);
+        GameObject tips = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (oneBet.Count != 0 && tips != null) {
             UIMessageBoxPage page = tips.GetComponent<UIMessageBoxPage>();
             if (page != null) {
@@ -1204,7 +1204,7 @@ public class Game3Combinations : GameIDManager
         BackGenerate();
     }
     private void QueDings(MessageBoxResult state) {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         if (state == MessageBoxResult.YES) {
             Debug.Log("向服务器发送 赌注信息");
             SendBetMsg();
@@ -1297,8 +1297,8 @@ public class Game3Combinations : GameIDManager
     private void SendBetMsg() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
         string betJson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = oneBet.ToArray() });
-        mn.bax(mn.sn, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
     }
 
     private void ResetList1() {
@@ -1317,8 +1317,8 @@ public class Game3Combinations : GameIDManager
     private void SendBetMsgS() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
         string betJson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = oneBet.ToArray() });
-        mn.bax(mn.sn, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
     }
 
     void OnClickBetS() {
@@ -1515,7 +1515,7 @@ public class Game3Combinations : GameIDManager
         }
 
         if (errorCode != KEY_ERROR_CODE.KEY_NONE) {
-            GameObject tipsObj = mn.bax(mn.zx(), false);
+            GameObject tipsObj = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
             if (tipsObj != null) {
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null) {

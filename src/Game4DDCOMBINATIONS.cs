@@ -690,14 +690,14 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		string sendData = JsonUtility.ToJson(order);
 		// A waiting dialog is opened before the send. The confirm callback closes the previous
 		// one.
-		mn.bax(mn.sn, false);
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
+		UIManager.OpenPage(UIManager.WaitTipsPage, false);
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
 	}
 
 	private void ClickBetCallBack(MessageBoxResult type)
 	{
 		// The waiting dialog is closed on both OK and cancel. Only OK sends.
-		mn.bas(mn.zt());
+		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 		if (type == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");
@@ -747,8 +747,8 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		}
 		order.betLists = onebtes.ToArray();
 		string sendData = JsonUtility.ToJson(order);
-		mn.bax(mn.sn, false);
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
+		UIManager.OpenPage(UIManager.WaitTipsPage, false);
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, sendData);
 	}
 
 	private void SignUp()
@@ -957,7 +957,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
 	private void ClickBetCallBack1(MessageBoxResult type)
 	{
-		mn.bas(mn.zt());
+		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 		if (type == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");
@@ -1083,7 +1083,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	/// </summary>
 	public virtual void befi()
 	{
-		GameObject msgObj = mn.bax(mn.zt(), false);
+		GameObject msgObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
 		Debug.Log("没有不合法的 押注");
 		if (msgObj != null)
 		{
@@ -1096,7 +1096,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 	public override void Submit4D()
 	{
-		GameObject msgObj = mn.bax(mn.zt(), false);
+		GameObject msgObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
 		Debug.Log("没有不合法的 押注");
 		if (msgObj != null)
 		{

@@ -411,17 +411,17 @@ public partial class GameManager : RenteZo<GameManager>
         switch (b)
         {
             case GameManager.BOXTIPTYPE.enType_Box:   
-                // If the target page is the one currently reported by mn.bau, it is passed to
-                // mn.bas first, before the notice is shown again on it.
-                if (mn.bau().CompareTo(mn.zt()) == 0)
+                // If the target page is the one currently reported by UIManager.GetTopPageName, it is passed to
+                // UIManager.ClosePage first, before the notice is shown again on it.
+                if (UIManager.GetTopPageName().CompareTo(UIManager.GetMessageBoxPagePath()) == 0)
                 {
-                    mn.bas(mn.zt());
+                    UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                 }
                 break;
             case GameManager.BOXTIPTYPE.enType_Tip:
-                if (mn.bau().CompareTo(mn.zx()) == 0)
+                if (UIManager.GetTopPageName().CompareTo(UIManager.GetTipsPagePath()) == 0)
                 {
-                    mn.bas(mn.zx());
+                    UIManager.ClosePage(UIManager.GetTipsPagePath());
                 }               
                 break;
             default:
@@ -477,15 +477,15 @@ public partial class GameManager : RenteZo<GameManager>
         switch (jat)
         {
             case GameManager.BOXTIPTYPE.enType_Box:
-                if (mn.bau().CompareTo(mn.zt()) == 0)
+                if (UIManager.GetTopPageName().CompareTo(UIManager.GetMessageBoxPagePath()) == 0)
                 {
-                    mn.bas(mn.zt());
+                    UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                 }
                 break;
             case GameManager.BOXTIPTYPE.enType_Tip:
-                if (mn.bau().CompareTo(mn.zx()) == 0)
+                if (UIManager.GetTopPageName().CompareTo(UIManager.GetTipsPagePath()) == 0)
                 {
-                    mn.bas(mn.zx());
+                    UIManager.ClosePage(UIManager.GetTipsPagePath());
                 }
                 break;
             default:
@@ -528,9 +528,9 @@ public partial class GameManager : RenteZo<GameManager>
 
         private static void ShowMessageBox(string a, string b)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
             UnityEngine.GameObject ax;
-            ax = mn.bax(mn.zt(), false);
+            ax = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (ax != null)
             {
                 UIMessageBoxPage ay = ax.GetComponent<UIMessageBoxPage>();
@@ -546,29 +546,29 @@ public partial class GameManager : RenteZo<GameManager>
 
         private static void OnMessageBoxClosed(MessageBoxResult a)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         }
 
         private static void OnMessageBoxResult(MessageBoxResult jbc)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         }
     /// <summary>
     /// 消息提示文本框
     /// </summary>
     private static void PopupMessageBox(string title, string context)
     {
-        // The page passed to mn.bas here is then fetched with mn.bax. If the page or its
+        // The page passed to UIManager.ClosePage here is then fetched with UIManager.OpenPage. If the page or its
         // UIMessageBoxPage component is missing, nothing is shown and no error is raised.
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         UnityEngine.GameObject gameObject;
-        gameObject = mn.bax(mn.zt(), false);
+        gameObject = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (gameObject != null)
         {
             UIMessageBoxPage uimessageBox = gameObject.GetComponent<UIMessageBoxPage>();
             if (uimessageBox != null)
             {
-                // The close callback passes the same page to mn.bas once the box is dismissed.
+                // The close callback passes the same page to UIManager.ClosePage once the box is dismissed.
                 uimessageBox.Init(MessageBoxType.BOX_OK, title, context, OnMessageBoxClosed);
             }
         }                  
@@ -578,7 +578,7 @@ public partial class GameManager : RenteZo<GameManager>
     private static void ShowTipText(string jay)
     {
         UnityEngine.GameObject ax;
-        ax = mn.bax(mn.zx(), false);
+        ax = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
         if (ax != null)
         {
             UITipsPage ay = ax.GetComponent<UITipsPage>();
@@ -597,13 +597,13 @@ public partial class GameManager : RenteZo<GameManager>
     private static void ShowTip(string tip)
     {
         UnityEngine.GameObject uiTips;
-        uiTips = mn.bax(mn.zx(), false);
+        uiTips = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
         if (uiTips != null)
         {
             UITipsPage uitips = uiTips.GetComponent<UITipsPage>();
             if (uitips != null)
             {
-                // The tip is shown with a duration argument of 1; unlike the message box, mn.bas
+                // The tip is shown with a duration argument of 1; unlike the message box, UIManager.ClosePage
                 // is not called first.
                 uitips.OpenTipsPage(tip, 1.0f);
             }

@@ -36,7 +36,7 @@ namespace Game14
             int head;
             if (mHeadImage != null && int.TryParse(icon, out head))
             {
-                mHeadImage.sprite = mn.baz(head);
+                mHeadImage.sprite = UIManager.GetHeadSprite(head);
             }
             if (mCardRoot == null)
             {

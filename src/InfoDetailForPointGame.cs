@@ -103,7 +103,7 @@ public class InfoDetailForPointGame : MonoBehaviour
         {
             iconId = int.Parse(data.icon);
         }
-        mHeadIconImage.sprite = mn.baz(iconId);
+        mHeadIconImage.sprite = UIManager.GetHeadSprite(iconId);
 
         // The total-chips line is shown only for the local user, as account coins minus the chips
         // at this table, e.g. 5000 coins with 1200 jetton shows 3800.

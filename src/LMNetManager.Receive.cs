@@ -24,9 +24,9 @@ public static partial class LMNetManager
 	static float revertTime = -1;
 
 	/// <summary>
-	/// 网络加载页 (mn.sm) 打开后的名字
+	/// 网络加载页 (UIManager.NetTipsPage) 打开后的名字
 	/// </summary>
-	static readonly string LoadingPageName = System.IO.Path.GetFileName(mn.sm);
+	static readonly string LoadingPageName = System.IO.Path.GetFileName(UIManager.NetTipsPage);
 
 	/// <summary>
 	/// 解析收到的 JSON, 交给按消息编号和按模块/命令号注册的回调

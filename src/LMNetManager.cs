@@ -251,7 +251,7 @@ public static partial class LMNetManager
 					}
 					if (StateMachineManager.GetStateName() == "CStateHome")
 					{
-						mn.bas(mn.sm);
+						UIManager.ClosePage(UIManager.NetTipsPage);
 					}
 				}
 				// This is cleared even outside game or home, so the retry loop stops on any
@@ -266,7 +266,7 @@ public static partial class LMNetManager
 		}
 		else if (StateMachineManager.GetStateName() == "CStateLogin")
 		{
-			GameObject g = mn.bax(mn.zx(), false);
+			GameObject g = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
 
 			if (g != null)
 			{
@@ -532,7 +532,7 @@ public static partial class LMNetManager
 				{
 					UnityEngine.Debug.LogError("goToLogin:" + reconnectLoginTimeout + ":" + Time.realtimeSinceStartup);
 					mbWaitReconnectLogin = false;
-					mn.bas(mn.sm);
+					UIManager.ClosePage(UIManager.NetTipsPage);
 					StateMachineManager.ChangeState("CStateLogin", false);
 				}
 				// Returning here skips retries and heartbeat checks for as long as the wait lasts
@@ -555,7 +555,7 @@ public static partial class LMNetManager
 					if (StateMachineManager.GetStateName() != "CStateLogin")
 					{
 						//跳转至登录界面
-						mn.bas(mn.sm);
+						UIManager.ClosePage(UIManager.NetTipsPage);
 						RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
 						StateMachineManager.ChangeState("CStateLogin", false);
 					}
@@ -575,9 +575,9 @@ public static partial class LMNetManager
 			if (lastGetHeartBeatTime > 0 && Time.realtimeSinceStartup > lastGetHeartBeatTime + HEARTBEAT_TIMEOUT && StateMachineManager.GetStateName() != "CStateLogin")
 			{
 				// The check avoids opening the loading panel again when it is already on top.
-				if (mn.bau() != LoadingPageName)
+				if (UIManager.GetTopPageName() != LoadingPageName)
 				{
-					mn.bax(mn.sm, false);
+					UIManager.OpenPage(UIManager.NetTipsPage, false);
 				}
 				UnityEngine.Debug.Log("lastGetHeartBeatTime" + lastGetHeartBeatTime + ":" + Time.realtimeSinceStartup);
 				// StartReconnect(true) makes the first attempt at once, and the return skips the
@@ -601,7 +601,7 @@ public static partial class LMNetManager
 	{
 		if (StateMachineManager.GetStateName() == "CStateLogin")
 		{
-			GameObject g = mn.bax(mn.zx(), false);
+			GameObject g = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
 			
 			if (g != null)
 			{

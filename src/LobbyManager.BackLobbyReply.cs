@@ -15,7 +15,7 @@ public partial class LobbyManager
 	/// <summary>The reply closes the leave's wait page, whatever the state (a game's own leave reply may have left it already); a granted leave still in the game takes the coins back and the table gives way to the lobby, as the games' own leave replies do.</summary>
 	private void OnBackLobby(SC_CMD_ROOM_BACKLOBBY_body body)
 	{
-		mn.bas(mn.sn);
+		UIManager.ClosePage(UIManager.WaitTipsPage);
 		if (body != null && body.result && StateMachineManager.GetStateName() == "CStateGame")
 		{
 			RenteZo<LoginManager>.GetInstance().bxk(body.coin);

@@ -93,10 +93,10 @@ public partial class LobbyManager
 	/// </summary>
 	public GameObject AskBackLobby()
 	{
-		GameObject box = mn.bax(mn.zt());
+		GameObject box = UIManager.OpenPage(UIManager.GetMessageBoxPagePath());
 		box.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL, string.Empty, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ESCAPE_TABLE), delegate(MessageBoxResult result)
 		{
-			mn.bas(mn.zt());
+			UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 			if (result == MessageBoxResult.OK)
 			{
 				this.SendBackLobby();
@@ -111,7 +111,7 @@ public partial class LobbyManager
 		DominoProto.CS_SUBS_SEND_BET bet = new DominoProto.CS_SUBS_SEND_BET();
 		bet.betType = betType;
 		bet.betCount = amount;
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "5", DominoProto.SubCmd.SEND_BET, JsonUtility.ToJson(bet));
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "5", DominoProto.SubCmd.SEND_BET, JsonUtility.ToJson(bet));
 	}
 
 	/// <summary>The emoji rows of the chat page (table ChatEmoj, read once).</summary>

@@ -20,7 +20,7 @@ public partial class LobbyManager
 	{
 		BirdsPartyProto.CS_SUBS_QUERY_ROOMLIST req = new BirdsPartyProto.CS_SUBS_QUERY_ROOMLIST();
 		req.roomType = roomType;
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, gameId, (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST, UnityEngine.JsonUtility.ToJson(req));
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, gameId, (int)BirdsPartyProto.SUBS_COMMAND.SUBS_QUERY_ROOMLIST, UnityEngine.JsonUtility.ToJson(req));
 	}
 }
 

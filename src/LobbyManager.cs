@@ -34,15 +34,15 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	public static readonly string UIDominoRoomPageKey = "UIRoomDuominoPage";
 
 	/// <summary>Room pages of the games, opened from their bundles.</summary>
-	public static readonly string RouletteGameScene = mn.tl;
-	public static readonly string BanderDaDuGameScene = mn.tn;
-	public static readonly string BanderQGameScene = mn.tv;
-	public static readonly string BanderADuQGameScene = mn.uc;
-	public static readonly string BanderSKGameScene = mn.uj;
-	public static readonly string Big2GameScene = mn.uq;
-	public static readonly string SlotMachineGameScene = mn.uz;
-	public static readonly string FiveJokerGameScene = mn.vu;
-	public static readonly string LotteryGameScene = mn.vz;
+	public static readonly string RouletteGameScene = UIManager.NumberGameRoomPage;
+	public static readonly string BanderDaDuGameScene = UIManager.BandarDaDuRoomPage;
+	public static readonly string BanderQGameScene = UIManager.BandarQRoomPage;
+	public static readonly string BanderADuQGameScene = UIManager.BandarADuQRoomPage;
+	public static readonly string BanderSKGameScene = UIManager.BandarSaKongRoomPage;
+	public static readonly string Big2GameScene = UIManager.Big2RoomPage;
+	public static readonly string SlotMachineGameScene = UIManager.UIRoomSlotMachineInLobby;
+	public static readonly string FiveJokerGameScene = UIManager.FiveJokerRoomPage;
+	public static readonly string LotteryGameScene = UIManager.LotteryPage;
 
 	/// <summary>
 	/// The page path of each lobby key, read when the page opens so the vertical or horizontal
@@ -50,20 +50,20 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	private static readonly Dictionary<string, Func<string>> PagePaths = new Dictionary<string, Func<string>>
 	{
-		{ "UIMessageBoxPage", mn.zt },
-		{ "UITipsPage", mn.zx },
-		{ "UIMailPage", mn.zz },
-		{ "UISettingPage", mn.zy },
-		{ "UITutorialPage", () => mn.so },
-		{ "UIJackpotPage", () => mn.ss },
-		{ "UIBonusPage", () => mn.sp },
-		{ "UIInputNamePage", () => mn.sl },
-		{ "UIHistoryPage", () => mn.sr },
-		{ "UIBankPage", mn.baf },
-		{ "UIBankGartaroPage", mn.bae },
-		{ "UIBankRecordPage", mn.bag },
-		{ "UIRoomPage", mn.bam },
-		{ "UIRoomDuominoPage", mn.bak },
+		{ "UIMessageBoxPage", UIManager.GetMessageBoxPagePath },
+		{ "UITipsPage", UIManager.GetTipsPagePath },
+		{ "UIMailPage", UIManager.GetMailPagePath },
+		{ "UISettingPage", UIManager.GetSettingPagePath },
+		{ "UITutorialPage", () => UIManager.TutorialPage },
+		{ "UIJackpotPage", () => UIManager.JackpotPage },
+		{ "UIBonusPage", () => UIManager.BonusPage },
+		{ "UIInputNamePage", () => UIManager.InputNamePage },
+		{ "UIHistoryPage", () => UIManager.HistoryPage },
+		{ "UIBankPage", UIManager.GetStoreOrBankPagePath },
+		{ "UIBankGartaroPage", UIManager.GetBankGartaroPagePath },
+		{ "UIBankRecordPage", UIManager.GetBankRecordPagePath },
+		{ "UIRoomPage", UIManager.GetRoomPagePath },
+		{ "UIRoomDuominoPage", UIManager.GetDuominoRoomPagePath },
 	};
 
 	private SC_CMD_ROOM_ENTER_body mEnterRoomBody;
@@ -313,7 +313,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public static GameObject createPage(string key)
 	{
-		return mn.bax(PagePath(key), false);
+		return UIManager.OpenPage(PagePath(key), false);
 	}
 
 	/// <summary>
@@ -321,12 +321,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	public static GameObject createPage(string key, string bundle)
 	{
-		return mn.baw(key, bundle);
+		return UIManager.OpenBundlePage(key, bundle);
 	}
 
 	public static void destroyPage(string key)
 	{
-		mn.bas(PagePath(key));
+		UIManager.ClosePage(PagePath(key));
 	}
 
 	private static string PagePath(string key)
@@ -364,7 +364,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		{
 			this.mBroadcastQueue.Enqueue(reply.body.word);
 			// the word also drops the top notice banner
-			GameObject banner = mn.bax(mn.sz, false);
+			GameObject banner = UIManager.OpenPage(UIManager.NotificationTopTipsPagePath, false);
 			if (banner != null)
 				banner.GetComponent<NotificationTopTipsPage>().OnShowContext(reply.body.word);
 		}

@@ -1,19 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// The slot hub's pages: the room page of each slot game (mn's page names), the bundle the
+/// The slot hub's pages: the room page of each slot game (UIManager's page names), the bundle the
 /// five-dragon and Nostrum Gems pages come from, and whether the player has finished the guide of
 /// Five Dragon and TelriVex (PlayerPrefs; then the hub opens their new versions, 1017 and 1018).
 /// </summary>
 public static class LobbySlotScrollView
 {
-	public static readonly string SlotMachinePage = mn.uz;
-	public static readonly string FiveDragonPage = mn.va;
-	public static readonly string TelriVexPage = mn.vf;
-	public static readonly string SuperDragonPage = mn.vi;
-	public static readonly string SuperDragonDeluxePage = mn.vl;
-	public static readonly string BirdsPartyPage = mn.vo;
-	public static readonly string NostrumGemsPage = mn.vr;
+	public static readonly string SlotMachinePage = UIManager.UIRoomSlotMachineInLobby;
+	public static readonly string FiveDragonPage = UIManager.UIRoomFiveDragonForVertical;
+	public static readonly string TelriVexPage = UIManager.UIRoomTelriVexForVertical;
+	public static readonly string SuperDragonPage = UIManager.UIRoomSuperDragonForVertical;
+	public static readonly string SuperDragonDeluxePage = UIManager.UIRoomSuperDragonDeluxeForVertical;
+	public static readonly string BirdsPartyPage = UIManager.UIRoomBirdsPartyForVertical;
+	public static readonly string NostrumGemsPage = UIManager.Game25Page;
 
 	public static readonly string FiveDragonName = "fivedragon";
 	public static readonly string NostrumGemsName = "nostrumgems";

@@ -189,7 +189,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         Debug.LogError("APPiD:" + Application.identifier);
 
         RenteZo<LobbyManager>.GetInstance().bjz(null);
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
 
         CS_CMD_LOGIN loginReq = new CS_CMD_LOGIN();
         loginReq.cmd = 1;
@@ -267,7 +267,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     }
     public void bxr(string gameId)
     {
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         CS_CMD_QUERY_CURRENTFIXROOM req = new CS_CMD_QUERY_CURRENTFIXROOM();
         req.cmd = 46;
         req.body = new CS_CMD_QUERY_CURRENTFIXROOM_body();
@@ -316,7 +316,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     public void vzh()
     {
         RenteZo<LobbyManager>.GetInstance().bjz(null);
-        mn.bax(mn.sm, false);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
         ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
         req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         req.cmd = 83;
@@ -325,7 +325,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     }
     private void ShowAnnouncement(string key)
     {
-        UnityEngine.GameObject announcement = mn.bax(mn.sq, false);
+        UnityEngine.GameObject announcement = UIManager.OpenPage(UIManager.AnnouncementPage, false);
         if (announcement != null)
         {
             var ui = announcement.GetComponent<UIAnnouncementPage>();
@@ -453,7 +453,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     public void bxp()
     {
         RenteZo<LobbyManager>.GetInstance().bjz(null);
-        mn.bax(mn.sm, false);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
         ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
         req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         req.cmd = 83;
@@ -516,14 +516,14 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     private void OnRegister(MNetMsg message)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         if (message != null)
         {
 
             ClientProto.SC_CMD_REGISTER users = message.Parse<ClientProto.SC_CMD_REGISTER>();
             if (users.body.result == true)
             {
-                UnityEngine.GameObject o = mn.bax(mn.zx());
+                UnityEngine.GameObject o = UIManager.OpenPage(UIManager.GetTipsPagePath());
                 if (o != null)
                 {
                     UITipsPage rep = o.GetComponent<UITipsPage>();
@@ -533,7 +533,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                     }
                 }
 
-                mn.bas(mn.si);
+                UIManager.ClosePage(UIManager.RegisterPage);
                 UnityEngine.PlayerPrefs.SetString(SharedKeys.LoginAccount, registerAccount);
                 UnityEngine.PlayerPrefs.SetString(SharedKeys.LoginPassword, registerPassword);
                 UILoginPage.Install().AutoLogin(registerAccount, registerPassword);
@@ -596,8 +596,8 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
             }
             else
             {
-                mn.bas(mn.sn);
-                UnityEngine.GameObject o = mn.bax(mn.zt());
+                UIManager.ClosePage(UIManager.WaitTipsPage);
+                UnityEngine.GameObject o = UIManager.OpenPage(UIManager.GetMessageBoxPagePath());
                 if (o != null)
                 {
                     UIMessageBoxPage msgbox = o.GetComponent<UIMessageBoxPage>();
@@ -614,7 +614,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                         }
                         else
                         {
-                            mn.bas(mn.zt());
+                            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                             GameManager.bga(msgRet.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
                         }
                     }
@@ -637,7 +637,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     private void OnUpdateConfirmed(MessageBoxResult button)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         Application.OpenURL(updateUrl);
     }
 
@@ -742,14 +742,14 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     private void OnAdUrl(MNetMsg message)
     {
-        mn.bas(mn.sm);
+        UIManager.ClosePage(UIManager.NetTipsPage);
         if (message != null)
         {
             ClientProto.SC_GET_URL_AD msgRet = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(message.msgData);
             LoginManager.isGetAdUrl = true;
             if (msgRet.isShow && msgRet.url != null && msgRet.url != string.Empty)
             {
-                UnityEngine.GameObject announcement = mn.bax(mn.sy, false);
+                UnityEngine.GameObject announcement = UIManager.OpenPage(UIManager.UrlAdsPage, false);
                 if (announcement)
                     announcement.GetComponent<UIUrlAds>().mgb(msgRet.url);
             }
@@ -766,13 +766,13 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     private void OnGameList(MNetMsg message)
     {
-        mn.bas(mn.sm);
+        UIManager.ClosePage(UIManager.NetTipsPage);
         if (message != null)
         {
             var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(message.msgData);
             if (msgRet != null)
             {
-                mn.bas(mn.sn);
+                UIManager.ClosePage(UIManager.WaitTipsPage);
                 mGameListBody = msgRet.body;
                 if (bwv())
                 {
@@ -842,7 +842,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         Debug.LogError("APPiD:" + Application.identifier);
 
         RenteZo<LobbyManager>.GetInstance().bjz(null);
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
 
         CS_CMD_LOGIN loginReq = new CS_CMD_LOGIN();
         loginReq.cmd = 1;
@@ -864,7 +864,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     public void bxq(string account, string password, string email, string phone)
     {
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         registerAccount = account;
         registerPassword = password;
 
@@ -890,7 +890,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     }
     public void vzi(string account, string password, string email, string phone)
     {
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         registerAccount = account;
         registerPassword = password;
 
@@ -949,7 +949,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     public void vzj(string gameId)
     {
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         CS_CMD_QUERY_CURRENTFIXROOM req = new CS_CMD_QUERY_CURRENTFIXROOM();
         req.cmd = 46;
         req.body = new CS_CMD_QUERY_CURRENTFIXROOM_body();
@@ -968,7 +968,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         if (focus && focusTime > 0 && (Time.realtimeSinceStartup - focusTime) > 200)
         {
             if (StateMachineManager.GetStateName() != "CStateLogin")
-                mn.bax(mn.sm, false);
+                UIManager.OpenPage(UIManager.NetTipsPage, false);
         }
     }
 
@@ -1003,7 +1003,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     private void OnQueryCurrentFixRoom(MNetMsg message)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         if (message != null)
         {
             var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(message.msgData);

@@ -162,7 +162,7 @@ public abstract class LotteryRowsPage : GameIDManager
                 bets.Add(bet);
             }
         }
-        GameObject popObj = mn.bax(mn.zt(), false);
+        GameObject popObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         UIMessageBoxPage pop = popObj == null ? null : popObj.GetComponent<UIMessageBoxPage>();
         if (pop == null)
         {
@@ -253,12 +253,12 @@ public abstract class LotteryRowsPage : GameIDManager
 
     private void OnConfirmBet(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         if (result == MessageBoxResult.OK)
         {
             string message = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
-            mn.bax(mn.sn, false);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, message);
+            UIManager.OpenPage(UIManager.WaitTipsPage, false);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, message);
         }
     }
 
@@ -266,7 +266,7 @@ public abstract class LotteryRowsPage : GameIDManager
     {
         if (result == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         }
     }
 }

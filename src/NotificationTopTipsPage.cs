@@ -34,7 +34,7 @@ public class NotificationTopTipsPage : MonoBehaviour
         // Slides back to y 0 before hiding the window, same as the timed close.
         Tweener mAnchorTween = mRootImage.rectTransform.DOAnchorPosY(0, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
         {
-            mn.bas(mn.sz);
+            UIManager.ClosePage(UIManager.NotificationTopTipsPagePath);
         });
     }
 
@@ -77,7 +77,7 @@ public class NotificationTopTipsPage : MonoBehaviour
 
             Tweener mAnchorTween = mRootImage.rectTransform.DOAnchorPosY(0, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                mn.bas(mn.sz);
+                UIManager.ClosePage(UIManager.NotificationTopTipsPagePath);
             });
         }
     }

@@ -30,7 +30,7 @@ public class NumberItem : MonoBehaviour
     // The draw's categories ("LotteryNumbarData").
     void OnClickData()
     {
-        GameObject go = mn.bax(mn.we, false);
+        GameObject go = UIManager.OpenPage(UIManager.LotteryNumbarData, false);
         if (go != null)
         {
             go.GetComponent<UIGame40LotteryNumberData>().SetData(data);
@@ -40,7 +40,7 @@ public class NumberItem : MonoBehaviour
     // The draw's winners ("LotteryNumbarDetails"), asked of the server.
     void OnClickWinners()
     {
-        GameObject go = mn.bax(mn.wf, false);
+        GameObject go = UIManager.OpenPage(UIManager.LotteryNumbarDetails, false);
         if (go != null)
         {
             go.GetComponent<UIGame40LotteryNumberDetails>().QueryWinnerDetailBtn(data.periode, data.countryType);

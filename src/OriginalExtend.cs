@@ -42,7 +42,7 @@ internal static class OriginalExtend
 	{
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || (Application.platform == RuntimePlatform.WindowsPlayer))
 		{
-			GameObject gameObject = mn.bax(mn.baf(), false);
+			GameObject gameObject = UIManager.OpenPage(UIManager.GetStoreOrBankPagePath(), false);
 			if (gameObject != null)
 			{
 				UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -54,7 +54,7 @@ internal static class OriginalExtend
 		}
 		else
 		{
-			GameObject gameObject2 = mn.bax(mn.bae(), false);
+			GameObject gameObject2 = UIManager.OpenPage(UIManager.GetBankGartaroPagePath(), false);
 			if (gameObject2 != null)
 			{
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();
@@ -159,7 +159,7 @@ internal static class OriginalExtend
 	{
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || (Application.platform == RuntimePlatform.WindowsPlayer))
 		{
-			GameObject gameObject = mn.bax(mn.baf(), false);
+			GameObject gameObject = UIManager.OpenPage(UIManager.GetStoreOrBankPagePath(), false);
 			if (gameObject != null)
 			{
 				UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -171,7 +171,7 @@ internal static class OriginalExtend
 		}
 		else
 		{
-			GameObject gameObject2 = mn.bax(mn.bae(), false);
+			GameObject gameObject2 = UIManager.OpenPage(UIManager.GetBankGartaroPagePath(), false);
 			if (gameObject2 != null)
 			{
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();

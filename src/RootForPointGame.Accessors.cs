@@ -143,7 +143,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// <summary>The page on top, where the other player's info page opens.</summary>
 	public static GameObject GetOtherInfoUIMediator()
 	{
-		return mn.bav();
+		return UIManager.GetTopPage();
 	}
 
 	private void Awake()
@@ -217,7 +217,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	public void ShowTip(string text)
 	{
-		GameObject tips = mn.bax(mn.zx());
+		GameObject tips = UIManager.OpenPage(UIManager.GetTipsPagePath());
 		if (tips != null)
 		{
 			tips.GetComponent<UITipsPage>().OpenTipsPage(text, 1f);
@@ -270,7 +270,7 @@ public partial class RootForPointGame : MonoBehaviour
 	public Texture GetHeadTexture(string url)
 	{
 		int headId;
-		Sprite head = int.TryParse(url, out headId) ? mn.baz(headId) : null;
+		Sprite head = int.TryParse(url, out headId) ? UIManager.GetHeadSprite(headId) : null;
 		return head == null ? null : head.texture;
 	}
 

@@ -186,7 +186,7 @@ public partial class RootForPointGame
 			return;
 		}
 		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-		GameObject page = mn.bax(mn.bac(), false);
+		GameObject page = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
 		if (page != null)
 		{
 			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(RenteZo<LoginManager>.GetInstance().bxj().coin, this.mFixRoomTexasInfoCache.minGold, this.mFixRoomTexasInfoCache.maxGold, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, this.mGamePlayerList[selfChair].ohe());
@@ -478,7 +478,7 @@ public partial class RootForPointGame
 	/// <summary>Asks whether to leave the table; OK goes back to the lobby.</summary>
 	private void OnReturnBackToLobby()
 	{
-		this.mEscapeMessageBox = mn.bax(mn.zt());
+		this.mEscapeMessageBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath());
 		if (this.mEscapeMessageBox != null)
 		{
 			this.mEscapeMessageBox.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CACNEL, string.Empty, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ESCAPE_TABLE), new MessageOnCallBack(this.HandleHandTableYesOrNoDialog));

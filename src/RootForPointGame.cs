@@ -62,7 +62,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void HandleHandTableYesOrNoDialog(MessageBoxResult cmd)
 	{
-		mn.bas(mn.zt());
+		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 		if (cmd == MessageBoxResult.OK)
 		{
 			RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_DominoPage);
@@ -429,7 +429,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void HandlePreSelection(MessageBoxResult cmd)
 	{
-		mn.bas(mn.zt());
+		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 	}
 
 	/// <summary>
@@ -560,7 +560,7 @@ public partial class RootForPointGame : MonoBehaviour
 		int iSelfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		if (iSelfChairId >= 0)
 		{
-			mn.bas(mn.zt());
+			UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 		}
 	}
 
@@ -802,7 +802,7 @@ public partial class RootForPointGame : MonoBehaviour
 			if (roomText.maxGold <= scAddChips.addToJetton)
 			{
 				SetAddChipsButtonState(mAddChipsButton, false);
-				mn.bas(mn.zt());
+				UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 			}
 			RenteZo<LoginManager>.GetInstance().bxk(scAddChips.allPacketJetton);
 		}

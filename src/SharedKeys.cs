@@ -20,7 +20,7 @@ public static class SharedKeys
 
 	public static readonly int StoreModeOff = 0;
 
-	/// <summary>Bundle names handed to mn.baw.</summary>
+	/// <summary>Bundle names handed to UIManager.OpenBundlePage.</summary>
 	public static readonly string BandarBundle = "Bandar";
 
 	public static readonly string FiveJokerBundle = "FiveJoker";

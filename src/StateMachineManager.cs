@@ -123,7 +123,7 @@ using ClientProto;
 					var gameName = enterRoomBody.gameid;
 					if(!RenteZo<GameManager>.GetInstance().bgb(gameName))
 					{
-						mn.PopUpSettingPanel(mn.KEY_UPDATE_RESOURCE_HINT);
+						UIManager.PopUpSettingPanel(UIManager.KEY_UPDATE_RESOURCE_HINT);
 						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
 						message = message.Replace("{GAMENAME}", SharedKeys.GetQuabeVikGameName(gameName));
 						message = message.Replace("{HC}", "\n");
@@ -423,7 +423,7 @@ using ClientProto;
 					var gameName = enterRoomBody.gameid;
 					if (!RenteZo<GameManager>.GetInstance().bgb(gameName))
 					{
-						mn.PopUpSettingPanel(mn.KEY_UPDATE_RESOURCE_HINT);
+						UIManager.PopUpSettingPanel(UIManager.KEY_UPDATE_RESOURCE_HINT);
 	
 						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
 						message = message.Replace("{GAMENAME}", SharedKeys.GetQuabeVikGameName(gameName));

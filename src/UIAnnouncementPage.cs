@@ -20,7 +20,7 @@ public class UIAnnouncementPage : MonoBehaviour
 
     private void OnCloseClick()
     {
-        mn.bas(mn.sq);
+        UIManager.ClosePage(UIManager.AnnouncementPage);
         RenteZo<LoginManager>.GetInstance().bxy();
     }
 }

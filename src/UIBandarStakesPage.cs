@@ -73,12 +73,12 @@ public class UIBandarStakesPage : MonoBehaviour
 	{
 		DaduProto.CS_SUBS_SEND_BET bet = new DaduProto.CS_SUBS_SEND_BET();
 		bet.betCount = this.GetStake();
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, RenteZo<LobbyManager>.GetInstance().bjy().gameid, 2, JsonUtility.ToJson(bet));
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RenteZo<LobbyManager>.GetInstance().bjy().gameid, 2, JsonUtility.ToJson(bet));
 		this.Close();
 	}
 
 	private void Close()
 	{
-		mn.bas(base.gameObject.name);
+		UIManager.ClosePage(base.gameObject.name);
 	}
 }

@@ -23,7 +23,7 @@ public class UIBandarTip : MonoBehaviour
 	private void Awake()
 	{
 		this.mAddBtn.onClick.AddListener(this.OnAddClick);
-		this.mCloseBtn.onClick.AddListener(() => mn.bas(base.gameObject.name));
+		this.mCloseBtn.onClick.AddListener(() => UIManager.ClosePage(base.gameObject.name));
 	}
 
 	/// <summary>
@@ -39,8 +39,8 @@ public class UIBandarTip : MonoBehaviour
 
 	private void OnAddClick()
 	{
-		mn.bas(base.gameObject.name);
-		GameObject page = mn.bax(mn.bac());
+		UIManager.ClosePage(base.gameObject.name);
+		GameObject page = UIManager.OpenPage(UIManager.GetTakeCoinPagePath());
 		if (page != null)
 		{
 			// the page takes the new total on the table, up to all the coins (the seat's chips with the

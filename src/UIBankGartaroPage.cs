@@ -94,7 +94,7 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         Debug.Log("关闭银行");
         RenteZo<SoundManager>.GetInstance().PlayEffect(GlobalSoundDefine.SOUND_COMMON_CLICK);
-        mn.bas(mn.bae());
+        UIManager.ClosePage(UIManager.GetBankGartaroPagePath());
         RenteZo<LobbyManager>.GetInstance().switchFullPage();
     }
 
@@ -163,7 +163,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     protected virtual void insertBackMessage(int a, object b)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
 
         GlobalEventNotify.GameEventTnsertBackGartaro gameEventAccout = (GlobalEventNotify.GameEventTnsertBackGartaro)b;
         string cus_tips = string.Empty;
@@ -192,7 +192,7 @@ public class UIBankGartaroPage : MonoBehaviour
         // error itself.
         if (!string.IsNullOrEmpty(cus_tips))
         {
-            GameObject uiObj = mn.bax(mn.zt(), false);
+            GameObject uiObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (uiObj != null)
             {
                 UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
@@ -204,7 +204,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     protected void handQueryBankEvent(int a, object b)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
 
         GlobalEventNotify.GameHandleBankGartaro gameEventAccout = (GlobalEventNotify.GameHandleBankGartaro)b;
         Debug.LogError("handQueryBankEvent" + (gameEventAccout.server_msg != null) + ":" + (gameEventAccout.insert_support != null) + ":" + (gameEventAccout.query_withdraw != null) + ":" + (gameEventAccout.query_status != null) + ":" + (gameEventAccout.query_support != null));
@@ -279,7 +279,7 @@ public class UIBankGartaroPage : MonoBehaviour
         {
             // This text and its title are fixed English strings and do not go through LocManager.
             string cus_tips = "The interval between two clicks of the button is one minute.";
-            GameObject uiTips = mn.bax(mn.zt(), false);
+            GameObject uiTips = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (uiTips)
             {
                 UIMessageBoxPage uiD = uiTips.GetComponent<UIMessageBoxPage>();
@@ -365,7 +365,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     private void OnMessageBoxClose(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     private void onClickHistoryRefreshBtnEvent()
@@ -422,7 +422,7 @@ public class UIBankGartaroPage : MonoBehaviour
         // for 1 second.
         if (cus_tips != null)
         {
-            GameObject uiTips = mn.bax(mn.zx(), false);
+            GameObject uiTips = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
             if (uiTips != null)
             {
                 UITipsPage uiTisD = uiTips.GetComponent<UITipsPage>();
@@ -512,7 +512,7 @@ public class UIBankGartaroPage : MonoBehaviour
         string cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE);
 
         //静态UI弹窗口
-        GameObject uiObj = mn.bax(mn.zt(), false);
+        GameObject uiObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (uiObj != null)
         {
             UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
@@ -523,7 +523,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     private static void OnMessageBoxCancelClose(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     private void handQueryBankWithdraw(ClientProto.SC_CMD_QUERY_BANK_WITHDRAW cmd)
@@ -599,12 +599,12 @@ public class UIBankGartaroPage : MonoBehaviour
 
     private void OnMessageBoxCloseKickouts(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     private static void OnMessageBoxClosePleaseWait(MessageBoxResult a)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     /// <summary>
@@ -615,7 +615,7 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         if (!cmd.body.result)
         {
-            mn.bas(mn.sn);
+            UIManager.ClosePage(UIManager.WaitTipsPage);
             GameManager.bga(cmd.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
         }
     }
@@ -624,7 +624,7 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         if (!a.body.result)
         {
-            mn.bas(mn.sn);
+            UIManager.ClosePage(UIManager.WaitTipsPage);
             GameManager.bga(a.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
         }
     }
@@ -700,7 +700,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
         if (cus_tips != null)
         {
-            GameObject uiTips = mn.bax(mn.zx(), false);
+            GameObject uiTips = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
             if (uiTips != null)
             {
                 UITipsPage uiTisD = uiTips.GetComponent<UITipsPage>();
@@ -720,7 +720,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     protected virtual void insertBankMessage(int a, object b)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
 
         GlobalEventNotify.GameEventTnsertBackGartaro gameEventAccout = (GlobalEventNotify.GameEventTnsertBackGartaro)b;
         string cus_tips = string.Empty;
@@ -745,7 +745,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
         if (!string.IsNullOrEmpty(cus_tips))
         {
-            GameObject uiObj = mn.bax(mn.zt(), false);
+            GameObject uiObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (uiObj != null)
             {
                 UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
@@ -757,7 +757,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     protected void handleQueryBankEvent(int a, object b)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
 
         GlobalEventNotify.GameHandleBankGartaro gameEventAccout = (GlobalEventNotify.GameHandleBankGartaro)b;
         Debug.LogError("handQueryBankEvent" + (gameEventAccout.server_msg != null) + ":" + (gameEventAccout.insert_support != null) + ":" + (gameEventAccout.query_withdraw != null) + ":" + (gameEventAccout.query_status != null) + ":" + (gameEventAccout.query_support != null));
@@ -842,7 +842,7 @@ public class UIBankGartaroPage : MonoBehaviour
         else
         {
             string cus_tips = "The interval between two clicks of the button is one minute.";
-            GameObject uiTips = mn.bax(mn.zt(), false);
+            GameObject uiTips = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (uiTips)
             {
                 UIMessageBoxPage uiD = uiTips.GetComponent<UIMessageBoxPage>();
@@ -878,7 +878,7 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         string cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE);
 
-        GameObject uiObj = mn.bax(mn.zt(), false);
+        GameObject uiObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (uiObj != null)
         {
             UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
@@ -949,7 +949,7 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         Debug.Log("关闭银行");
         RenteZo<SoundManager>.GetInstance().PlayEffect(GlobalSoundDefine.SOUND_COMMON_CLICK);
-        mn.bas(mn.bae());
+        UIManager.ClosePage(UIManager.GetBankGartaroPagePath());
         RenteZo<LobbyManager>.GetInstance().switchFullPage();
     }
 }

@@ -224,7 +224,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         /// </summary>
         protected void OnQueryBankEvent(int type, object data)
         {
-            mn.bas(mn.sn);
+            UIManager.ClosePage(UIManager.WaitTipsPage);
             GlobalEventNotify.GameHandleBankGartaro queryEvent = (GlobalEventNotify.GameHandleBankGartaro)data;
             Debug.LogError(string.Concat(new string[]
             {
@@ -296,13 +296,13 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
                 return true;
             }
             string text = "The interval between two clicks of the button is one minute.";
-            GameObject gameObject = mn.bax(mn.zt(), false);
+            GameObject gameObject = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (gameObject)
             {
                 UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
                 component.Init(MessageBoxType.enMessageBoxType_OK, "Please wait", text, delegate (MessageBoxResult data)
                 {
-                    mn.bas(mn.zt());
+                    UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                 });
             }
             return false;
@@ -409,7 +409,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             // All validation failures end up in one short tip, shown for 1 second.
             if (text != null)
             {
-                GameObject gameObject = mn.bax(mn.zx(), false);
+                GameObject gameObject = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
                 if (gameObject != null)
                 {
                     UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -428,7 +428,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             if (!result.body.result)
             {
-                mn.bas(mn.sn);
+                UIManager.ClosePage(UIManager.WaitTipsPage);
                 GameManager.bga(result.body.errmsg, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
             }
         }
@@ -514,7 +514,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             Debug.Log("关闭银行");
             RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
-            mn.bas(mn.bae());
+            UIManager.ClosePage(UIManager.GetBankGartaroPagePath());
             RenteZo<LobbyManager>.GetInstance().switchFullPage();
         }
 
@@ -646,7 +646,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         /// </summary>
         protected void HandleQueryBankEvent(int type, object data)
         {
-            mn.bas(mn.sn);
+            UIManager.ClosePage(UIManager.WaitTipsPage);
             GlobalEventNotify.GameHandleBankGartaro queryEvent = (GlobalEventNotify.GameHandleBankGartaro)data;
             Debug.LogError(string.Concat(new string[]
             {

@@ -35,7 +35,7 @@ public class UIBankRecordPage : MonoBehaviour
     {
         mClickType = clickType;
         LMNetManager.AddEventListener((enMSGID)RecordCmd, new LMNetManager.dMessageHandler(OnRecords));
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         if (clickType == UIBankRecordPageWlClick.eClickType.NumberGame)
             RenteZo<LobbyManager>.GetInstance().NtfReplaySPagesSeperate(RecordCmd, string.Empty, 1);
         else
@@ -45,7 +45,7 @@ public class UIBankRecordPage : MonoBehaviour
     /// <summary>Days (empty date) get clickable rows; a day's records do not.</summary>
     private void OnRecords(MNetMsg msg)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         SC_CMD_BANK_DAY_RECORD reply = msg.Parse<SC_CMD_BANK_DAY_RECORD>();
         for (int i = mItemContent.transform.childCount - 1; i >= 0; i--)
             GameObject.Destroy(mItemContent.transform.GetChild(i).gameObject);

@@ -262,7 +262,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 		mCloseButton.onClick.AddListener (() => 
 			{
 				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
-				mn.bas(mn.ud);
+				UIManager.ClosePage(UIManager.BandarADuQSeat);
 			});
 
 
@@ -281,7 +281,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 		mCloseButton_v.onClick.AddListener (() => 
 			{
 				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
-				mn.bas(mn.ud);
+				UIManager.ClosePage(UIManager.BandarADuQSeat);
 			});
 
 

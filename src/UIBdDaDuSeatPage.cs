@@ -292,7 +292,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
 
-        mn.bas(mn.to);
+        UIManager.ClosePage(UIManager.BandarSeat);
     }
 
     private void OnClickAction()

@@ -107,7 +107,7 @@ public class UIBdQSeatPage : MonoBehaviour
     {
         //播放按钮声音
         SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLOSE));
-        mn.bas(mn.tw);
+        UIManager.ClosePage(UIManager.BandarQSeat);
     }
 
     //btn状态

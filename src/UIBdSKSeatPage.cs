@@ -230,7 +230,7 @@ public class UIBdSKSeatPage : MonoBehaviour
 	private void OnCloseButtonClick()
 	{
 		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
-		mn.bas(mn.uk);
+		UIManager.ClosePage(UIManager.SaKongSeat);
 	}
 
 	private void RefreshTableTapBar()

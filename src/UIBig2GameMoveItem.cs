@@ -39,12 +39,12 @@ public class UIBig2GameMoveItem : MonoBehaviour
         // With the "*1" prefix, id and move shift right by one field.
         if (strArr[0] == "*1")
         {
-            head.sprite = mn.baz(int.Parse(strArr[1]));
+            head.sprite = UIManager.GetHeadSprite(int.Parse(strArr[1]));
             playMove.text = strArr[2];
         }
         else
         {
-            head.sprite = mn.baz(int.Parse(strArr[0]));
+            head.sprite = UIManager.GetHeadSprite(int.Parse(strArr[0]));
             playMove.text = strArr[1];
         }
     }
@@ -64,12 +64,12 @@ public class UIBig2GameMoveItem : MonoBehaviour
         gameStart.gameObject.SetActive(false);
         if (parts[0] == "*1")
         {
-            head.sprite = mn.baz(int.Parse(parts[1]));
+            head.sprite = UIManager.GetHeadSprite(int.Parse(parts[1]));
             playMove.text = parts[2];
         }
         else
         {
-            head.sprite = mn.baz(int.Parse(parts[0]));
+            head.sprite = UIManager.GetHeadSprite(int.Parse(parts[0]));
             playMove.text = parts[1];
         }
     }

@@ -41,7 +41,7 @@ public class UIBonusPage : MonoBehaviour {
 	{
 		Debug.Log ("关闭Bonus");
 		RenteZo<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BUTTON_CLICK);
-		mn.bas(mn.sp);
+		UIManager.ClosePage(UIManager.BonusPage);
 	}
 
 	private void HandleWebGLShareButtonClicked()

@@ -38,7 +38,7 @@ class UIDoItemDownPageScp : MonoBehaviour
         // Any static entry point loads the prefab lazily; a failed load leaves _ptr null and
         // callers return early.
         if (_ptr == null) {
-            GameObject _ret = mn.bax (_path, false);
+            GameObject _ret = UIManager.OpenPage (_path, false);
 
             if (_ret != null) {
                 _ptr = _ret.GetComponent<UIDoItemDownPageScp>();
@@ -51,7 +51,7 @@ class UIDoItemDownPageScp : MonoBehaviour
     internal static void mUninit()
     {
         if (_ptr != null) {
-            mn.bas (_path);
+            UIManager.ClosePage (_path);
             _ptr = null;
         }
     }

@@ -32,7 +32,7 @@ sealed partial class UIDownload : MonoBehaviour
     /// </summary>
     void ShowInitAssetsError()
     {
-        GameObject msgBox = mn.bax(mn.zt(), false);
+        GameObject msgBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (msgBox)
         {
             msgBox.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK, "DOWNLOAD ERROR", "DOWNLOAD ERROR", _quitGameOkDlgDelegate);

@@ -226,7 +226,7 @@ sealed partial class UIDownload : MonoBehaviour
     {
         // The message box is closed before acting on the choice; OK retries the update check,
         // Cancel quits, and any other result only closes the box.
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         switch (result)
         {
             case MessageBoxResult.OK:
@@ -291,7 +291,7 @@ sealed partial class UIDownload : MonoBehaviour
         {
             // Any failure in the Java calls, such as a missing class or provider, is shown as a
             // message box whose OK button quits the game.
-            GameObject msgBox = mn.bax(mn.zt(), false);
+            GameObject msgBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (msgBox)
             {
                 UIMessageBoxPage page = msgBox.GetComponent<UIMessageBoxPage>();

@@ -462,7 +462,7 @@ public class UIGame10Player : MonoBehaviour
         // int.Parse throw.
         if (icon == null || (icon != null && icon.Length == 0)) { iconNum = 0; }
         else { iconNum = int.Parse(icon); }
-        grey.GetComponent<Image>().sprite = mn.baz(iconNum);
+        grey.GetComponent<Image>().sprite = UIManager.GetHeadSprite(iconNum);
         playerName.text = chInfo.name;
         myName = chInfo.name;
         // ResetPanel runs after the avatar is set, so any banner, sit button, win badge or
@@ -543,7 +543,7 @@ public class UIGame10Player : MonoBehaviour
             Debug.Log("坐下:" + mChairID);
             RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
 
-            GameObject go = mn.baw(mn.ue, SharedKeys.BandarBundle);
+            GameObject go = UIManager.OpenBundlePage(UIManager.BandarADuQBuy, SharedKeys.BandarBundle);
             if (go != null)
             {
                 UITakeCoinPage buy = go.GetComponent<UITakeCoinPage>();
@@ -661,7 +661,7 @@ public class UIGame10Player : MonoBehaviour
     // 打开下注页面
     public void ShowStakesPage(int seat, int kind, long amount, int index)
     {
-        GameObject go = mn.baw(mn.uh, SharedKeys.BandarBundle);
+        GameObject go = UIManager.OpenBundlePage(UIManager.BandarADuQStakes, SharedKeys.BandarBundle);
         if (go != null)
         {
             UIBandarStakesPage page = go.GetComponent<UIBandarStakesPage>();

@@ -241,7 +241,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void OnBackHallEventHandle(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
     #endregion
 
@@ -289,7 +289,7 @@ public class UIGame10Root : MonoBehaviour
     void onBtnRules()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
-        mn.baw(mn.uf, SharedKeys.BandarBundle);
+        UIManager.OpenBundlePage(UIManager.BandarADuQRules, SharedKeys.BandarBundle);
     }
 
     // 历史记录
@@ -310,8 +310,8 @@ public class UIGame10Root : MonoBehaviour
         // The server command is chosen by the sub-id (3 here). The body is an empty bet, and the
         // waiting form stays until the matching reply hides it.
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
-        mn.bax(mn.sm, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "10", 3, sendjson);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 3, sendjson);
 	}
 	// 是否站起
 	private void sendStandUp()
@@ -319,8 +319,8 @@ public class UIGame10Root : MonoBehaviour
 		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
-        mn.bax(mn.sm, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "10", 5, sendjson);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 5, sendjson);
 	}
 
 	// 是否留在房间
@@ -343,8 +343,8 @@ public class UIGame10Root : MonoBehaviour
         breakRoom = true;
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundPath.BACK_ROOM);
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
-        mn.bax(mn.sm, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "10", 4, sendjson);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 4, sendjson);
 	}
     #endregion
 
@@ -650,7 +650,7 @@ public class UIGame10Root : MonoBehaviour
     private void RespAllBalance(SC_SUBS_GAME_STOP_BET body)
     {
         UnityEngine.Debug.Log("接收所有人的赌注成功");
-        mn.bas(mn.uh);
+        UIManager.ClosePage(UIManager.BandarADuQStakes);
         //在下注界面显示谁是Bander
         if (bandarId != -1)
         {
@@ -694,7 +694,7 @@ public class UIGame10Root : MonoBehaviour
                 // amount passed is the wallet outside the table, allPacketJetton - totalJetton.
                 if (body.chairBetSure[j].totalJetton - body.chairBetSure[j].bet < minCoin)
                 {
-                    GameObject obj = mn.baw(mn.ui, SharedKeys.BandarBundle);
+                    GameObject obj = UIManager.OpenBundlePage(UIManager.BandarADuQTip, SharedKeys.BandarBundle);
                     if (obj != null)
                     {
                         UIBandarTip adtip = obj.GetComponent<UIBandarTip>();
@@ -723,7 +723,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if(body.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             if (body.willStandUp)
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -749,7 +749,7 @@ public class UIGame10Root : MonoBehaviour
         // by OnShowHandCard.
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_LOST));
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "10", 13, sendjson);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 13, sendjson);
         UnityEngine.Debug.Log("发送砸牌协议");
     }
 
@@ -954,7 +954,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (body.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             if (body.willSameGame)
             {
                 sameGame.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -994,7 +994,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (body.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             if (body.willLobby)
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
@@ -1167,7 +1167,7 @@ public class UIGame10Root : MonoBehaviour
         {
             return;
         }
-        mn.bas(mn.sm);
+        UIManager.ClosePage(UIManager.NetTipsPage);
         if(info.isReconnect)
         {
             ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
@@ -1570,7 +1570,7 @@ public class UIGame10Root : MonoBehaviour
             RenteZo<LoginManager>.GetInstance().bxk(allNumber);
         }
         // 临界值提示
-        mn.bas(mn.sm);
+        UIManager.ClosePage(UIManager.NetTipsPage);
     }
     #endregion
 
@@ -1629,7 +1629,7 @@ public class UIGame10Root : MonoBehaviour
             UnityEngine.Debug.Log("当前桌子上的钱为" + tableMoney);
             myStakes.text = MoneyFormat.Format(mysInfo.coin);
             BtnActive(false);
-            mn.bas(mn.uh);
+            UIManager.ClosePage(UIManager.BandarADuQStakes);
             isSite = false;
         }
         else
@@ -1667,7 +1667,7 @@ public class UIGame10Root : MonoBehaviour
         //chair < 0代表没有座位则返回
         if (chair < 0)
         {
-            GameObject tipObj = mn.bax(mn.zt(), false);
+            GameObject tipObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (tipObj != null)
             {
                 UIMessageBoxPage tips = tipObj.GetComponent<UIMessageBoxPage>();
@@ -1695,7 +1695,7 @@ public class UIGame10Root : MonoBehaviour
         // 自己
         else
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             myChair = chair;
             isPlay = body.body.isPlaying;
             UnityEngine.Debug.Log("当前坐下时是否可以加入游戏" + isPlay);

@@ -62,6 +62,6 @@ public class UIGame10Rule : MonoBehaviour {
 	private void OnCloseClicked()
 	{
 		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
-		mn.bas(mn.uf);
+		UIManager.ClosePage(UIManager.BandarADuQRules);
 	}
 }

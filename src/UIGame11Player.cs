@@ -77,7 +77,7 @@ public class UIGame11Player: MonoBehaviour
 	public void CyclesStakesChip(int min_Chip ,int max_Chip,long gold,int number)
 	{
 		// If the page or its component is missing, nothing opens and no error is raised.
-		GameObject obj = mn.baw(mn.uo, SharedKeys.BandarBundle);
+		GameObject obj = UIManager.OpenBundlePage(UIManager.SaKongStakes, SharedKeys.BandarBundle);
 		if(obj != null)
 		{
 			UIBandarStakesPage bst = obj.GetComponent<UIBandarStakesPage>();
@@ -161,7 +161,7 @@ public class UIGame11Player: MonoBehaviour
      Debug.Log("坐下:" + mChairID);
      RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
 
-    GameObject obj = mn.baw(mn.ul, SharedKeys.BandarBundle);
+    GameObject obj = UIManager.OpenBundlePage(UIManager.SaKongBuy, SharedKeys.BandarBundle);
 
         if (obj != null)
         {
@@ -588,7 +588,7 @@ public class UIGame11Player: MonoBehaviour
         {
             iconID = int.Parse(iconString);
         }
-        grey.GetComponent<Image>().sprite = mn.baz(iconID);
+        grey.GetComponent<Image>().sprite = UIManager.GetHeadSprite(iconID);
         playerName.text = member.name;
         myName = member.name;
         // Clears the sit button, the dealer marker and leftover result visuals before the new
@@ -643,7 +643,7 @@ public class UIGame11Player: MonoBehaviour
         {
             iconID = int.Parse(iconString);
         }
-        grey.GetComponent<Image>().sprite = mn.baz(iconID);
+        grey.GetComponent<Image>().sprite = UIManager.GetHeadSprite(iconID);
         playerName.text = member.name;
         myName = member.name;
         LeftSit();
@@ -1059,7 +1059,7 @@ public class UIGame11Player: MonoBehaviour
     /// </summary>
     public void CyclesStakesChip11(int min_Chip, int max_Chip, long gold, int number)
     {
-        GameObject obj = mn.baw(mn.uo, SharedKeys.BandarBundle);
+        GameObject obj = UIManager.OpenBundlePage(UIManager.SaKongStakes, SharedKeys.BandarBundle);
         if (obj != null)
         {
             UIBandarStakesPage bst = obj.GetComponent<UIBandarStakesPage>();
@@ -1218,7 +1218,7 @@ public class UIGame11Player: MonoBehaviour
         Debug.Log("坐下:" + mChairID);
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
 
-        GameObject obj = mn.baw(mn.ul, SharedKeys.BandarBundle);
+        GameObject obj = UIManager.OpenBundlePage(UIManager.SaKongBuy, SharedKeys.BandarBundle);
 
         if (obj != null)
         {

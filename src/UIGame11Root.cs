@@ -155,7 +155,7 @@ public class UIGame11Root : MonoBehaviour
     {
         if (willLoby.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             if (willLoby.willLobby)
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
@@ -407,7 +407,7 @@ public class UIGame11Root : MonoBehaviour
     {
         if (willStandup.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             if (willStandup.willStandUp)
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -447,8 +447,8 @@ public class UIGame11Root : MonoBehaviour
         SAKONGProto.CS_SUBS_SEND_BET sendBet = new SAKONGProto.CS_SUBS_SEND_BET();
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
-        mn.bax(mn.sm, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "11", 5, data);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "11", 5, data);
 
     }
 
@@ -471,8 +471,8 @@ public class UIGame11Root : MonoBehaviour
         SAKONGProto.CS_SUBS_SEND_BET sendBet = new SAKONGProto.CS_SUBS_SEND_BET();
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
-        mn.bax(mn.sm, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "11", 4, data);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "11", 4, data);
     }
 
 
@@ -483,8 +483,8 @@ public class UIGame11Root : MonoBehaviour
         SAKONGProto.CS_SUBS_SEND_BET sendBet = new SAKONGProto.CS_SUBS_SEND_BET();
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
-        mn.bax(mn.sm, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "11", 3, data);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "11", 3, data);
 
     }
 
@@ -501,7 +501,7 @@ public class UIGame11Root : MonoBehaviour
     private void ClickRule()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
-        mn.baw(mn.um, SharedKeys.BandarBundle);
+        UIManager.OpenBundlePage(UIManager.SaKongRules, SharedKeys.BandarBundle);
     }
 
 
@@ -602,7 +602,7 @@ public class UIGame11Root : MonoBehaviour
         ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
         if (enterBody != null)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             if (enterBody.isReconnect)
             {
                 Debug.Log("显示断线重连++++");
@@ -1063,7 +1063,7 @@ public class UIGame11Root : MonoBehaviour
     private void SubscribeStopBet(SAKONGProto.SC_SUBS_GAME_STOP_BET stopBet)
     {
         Debug.Log("接收所有人的赌注成功");
-        mn.bas(mn.uo);
+        UIManager.ClosePage(UIManager.SaKongStakes);
         if (bandarId != -1)
         {
             ShowTip(true, 2);
@@ -1105,7 +1105,7 @@ public class UIGame11Root : MonoBehaviour
                 // top-up window opens. It is passed the wallet amount not yet on the table.
                 if (betsure[i].totalJetton - betsure[i].bet < minCoin)
                 {
-                    GameObject go = mn.baw(mn.up, SharedKeys.BandarBundle);
+                    GameObject go = UIManager.OpenBundlePage(UIManager.SaKongTip, SharedKeys.BandarBundle);
                     if (go != null)
                     {
                         UIBandarTip bandSKTip = go.GetComponent<UIBandarTip>();
@@ -1239,7 +1239,7 @@ public class UIGame11Root : MonoBehaviour
             RenteZo<LoginManager>.GetInstance().bxk(value);
         }
 
-        mn.bas(mn.sm);
+        UIManager.ClosePage(UIManager.NetTipsPage);
     }
 
     /// <summary>
@@ -1733,7 +1733,7 @@ public class UIGame11Root : MonoBehaviour
     {
         if (willSameGame.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             if (willSameGame.willSameGame)
             {
                 sameGame.GetComponent<Image>().sprite = btnDelay[2];
@@ -1906,7 +1906,7 @@ public class UIGame11Root : MonoBehaviour
         // A negative chair id marks a failed sit, and the player is only shown a message.
         if (chairNum < 0)
         {
-            GameObject go = mn.bax(mn.zt(), false);
+            GameObject go = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (go != null)
             {
                 UIMessageBoxPage messageBox = go.GetComponent<UIMessageBoxPage>();
@@ -1935,7 +1935,7 @@ public class UIGame11Root : MonoBehaviour
         }
         else
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             myChair = chairNum;
             isPlay = sitDown.body.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
@@ -1968,7 +1968,7 @@ public class UIGame11Root : MonoBehaviour
 
     private void OnSitDownFailConfirm(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     /// <summary>
@@ -2004,7 +2004,7 @@ public class UIGame11Root : MonoBehaviour
             myStakes.text = MoneyFormat.Format(mainPlayer.coin);
 
             SetSameGameBtnOnOff(false);
-            mn.bas(mn.uo);
+            UIManager.ClosePage(UIManager.SaKongStakes);
             isSite = false;
         }
         else

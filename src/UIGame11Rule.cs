@@ -26,7 +26,7 @@ public class UIGame11Rule : MonoBehaviour
         // Same sound and hide as Action_CLOSE, but run on showing the panel rather than on a
         // click.
         SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
-        mn.bas(mn.um);
+        UIManager.ClosePage(UIManager.SaKongRules);
     }
 
     void OnShow_v()
@@ -83,7 +83,7 @@ public class UIGame11Rule : MonoBehaviour
     void Action_CLOSE()
     {
         SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
-        mn.bas(mn.um);
+        UIManager.ClosePage(UIManager.SaKongRules);
     }
 
     // Update is called once per frame

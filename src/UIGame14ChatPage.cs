@@ -41,7 +41,7 @@ public class UIGame14ChatPage : MonoBehaviour
 
     private void Close()
     {
-        mn.bas(mn.uv);
+        UIManager.ClosePage(UIManager.Game14ChatPage);
     }
 
     public void OnChatEmotionItemBtnClicked(GameObject item, string emojName)

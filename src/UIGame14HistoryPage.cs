@@ -165,7 +165,7 @@ public class UIGame14HistoryPage : MonoBehaviour
         RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, onGetQueryGameHistory);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, onGetQueryGameHistory);
 
-        mn.bax(mn.sn);
+        UIManager.OpenPage(UIManager.WaitTipsPage);
 
         ClientProto.CS_CMD_QUERY_GAMEHISTORY _CS_CMD_QUERY_GAMEHISTORY = new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
         // Command 49 with game id "14" asks the server for this game's hand history; the reply
@@ -187,13 +187,13 @@ public class UIGame14HistoryPage : MonoBehaviour
     void onClickBtnClose()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
-        mn.bas(mn.uw);
+        UIManager.ClosePage(UIManager.Game14HistoryPage);
     }
 
     void onGetQueryGameHistory(int eventId, object argv)
     {
         print("history page get from server time : " + Time.realtimeSinceStartup);
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         List<string> list = ((ClientProto.SC_CMD_QUERY_GAMEHISTORY)argv).lst;
         mHistoryList.Clear();
 

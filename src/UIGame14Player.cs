@@ -57,7 +57,7 @@ public class UIGame14Player : MonoBehaviour
         int head;
         if (mHeadImage != null && int.TryParse(icon, out head))
         {
-            mHeadImage.sprite = mn.baz(head);
+            mHeadImage.sprite = UIManager.GetHeadSprite(head);
         }
     }
 }

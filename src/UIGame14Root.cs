@@ -95,9 +95,9 @@ public class UIGame14Root : MonoBehaviour
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSeatChanged);
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, OnSeatChanged);
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
-		if (mChatButton != null) mChatButton.onClick.AddListener(() => mn.bax(mn.uv));
-		if (mHistoryButton != null) mHistoryButton.onClick.AddListener(() => mn.bax(mn.uw).GetComponent<UIGame14HistoryPage>().openHistoryPage());
-		if (mSeatButton != null) mSeatButton.onClick.AddListener(() => mn.bax(mn.ur).GetComponent<UIGame14SeatPage>().OpenQuickSeatPage("14"));
+		if (mChatButton != null) mChatButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.Game14ChatPage));
+		if (mHistoryButton != null) mHistoryButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.Game14HistoryPage).GetComponent<UIGame14HistoryPage>().openHistoryPage());
+		if (mSeatButton != null) mSeatButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.Big2Seat).GetComponent<UIGame14SeatPage>().OpenQuickSeatPage("14"));
 		if (mBackButton != null) mBackButton.onClick.AddListener(() => mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby());
 	}
 
@@ -130,7 +130,7 @@ public class UIGame14Root : MonoBehaviour
 			cardManager.gameObject.SetActive(true);
 			cardManager.SetHandCards(new List<int>(hand.cardList));
 			cardManager.SortHand();
-			mn.bas(mn.ur);
+			UIManager.ClosePage(UIManager.Big2Seat);
 			for (int i = mMoveRoot.childCount - 1; i >= 0; i--)
 			{
 				Destroy(mMoveRoot.GetChild(i).gameObject);
@@ -211,7 +211,7 @@ public class UIGame14Root : MonoBehaviour
 
 	private void SendCards(int[] cards, Big2HandType type)
 	{
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "14", Big2Proto.SubCmd.SEND_CARD, JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_CARD { cardList = cards, cardType = (int)type }));
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "14", Big2Proto.SubCmd.SEND_CARD, JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_CARD { cardList = cards, cardType = (int)type }));
 	}
 
 	/// <summary>The room member on the chair (null: the house, or nobody).</summary>

@@ -326,7 +326,7 @@ public class UIGame14SeatPage : MonoBehaviour
     void OnCloseBtnClick()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Close);
-        mn.bas(mn.ur);
+        UIManager.ClosePage(UIManager.Big2Seat);
     }
 	#endregion
 

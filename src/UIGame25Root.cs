@@ -112,7 +112,7 @@ public class UIGame25Root : MonoBehaviour
 	/// <summary>The paytable: each gem's odds.</summary>
 	private void OpenRule()
 	{
-		GameObject page = mn.bax("UIGame25Rule");
+		GameObject page = UIManager.OpenPage("UIGame25Rule");
 		if (page != null)
 		{
 			page.GetComponent<UIGame25Rule>().JieShouArr(_odds);
@@ -122,14 +122,14 @@ public class UIGame25Root : MonoBehaviour
 	/// <summary>The back button asks first; OK leaves the table for the lobby.</summary>
 	private void ShowExitBox()
 	{
-		mn.bax(mn.zt(), false).GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL,
+		UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false).GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL,
 			RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
 			RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
 	}
 
 	private void OnExitBoxResult(MessageBoxResult result)
 	{
-		mn.bas(mn.zt());
+		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 		if (result == MessageBoxResult.OK)
 		{
 			_auto = false;
@@ -173,7 +173,7 @@ public class UIGame25Root : MonoBehaviour
 		CS_SUBS_GAME_START req = new CS_SUBS_GAME_START();
 		req.iBet = _bet;
 		req.bIsAuto = _auto;
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, SubGameStart, JsonUtility.ToJson(req));
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, SubGameStart, JsonUtility.ToJson(req));
 		ButtonSetActive();
 	}
 

@@ -64,7 +64,7 @@ public class UIGame25Rule : MonoBehaviour
     }
     void returnClick()
     {
-        mn.bas(name);
+        UIManager.ClosePage(name);
     }
 
     

@@ -58,7 +58,7 @@ public class UIGame30Gamble : MonoBehaviour
 	{
 		ShowGuess(false);
 		collectBtn.gameObject.SetActive(false);
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 13, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = choice }));
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 13, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = choice }));
 	}
 
 	private void OnCollect()
@@ -69,6 +69,6 @@ public class UIGame30Gamble : MonoBehaviour
 		{
 			UIGame30Root.GetInstance().ckc(mBalance + mAmount);
 		}
-		mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 14, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = (int)mAmount }));
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 14, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = (int)mAmount }));
 	}
 }

@@ -272,7 +272,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// </summary>
     private void recvHistoryListEvent(int resMsgCode, object resMsgContent)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
 
         JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL resMsg
             = (JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL)resMsgContent;
@@ -345,7 +345,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// </summary>
     private void recvHistoryDetailEvent(int resMsgCode, object resMsgContent)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
 
         JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL detailMsg
             = (JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL)resMsgContent;
@@ -418,13 +418,13 @@ public class UIGame30HistoryPage : MonoBehaviour
     private void clickClose()
     {
         Debug.Log("退出页面");
-        mn.bas(mn.vw);
+        UIManager.ClosePage(UIManager.FivejokerRoomHistroyPage);
     }
 
     private void closePage()
     {
         Debug.Log("退出页面");
-        mn.bas(mn.vw);
+        UIManager.ClosePage(UIManager.FivejokerRoomHistroyPage);
     }
 
     /// <summary>

@@ -234,7 +234,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 	public void ShowTips(string message)
 	{
-		GameObject tipsPage = mn.bax(mn.zx(), false);
+		GameObject tipsPage = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
 		if (tipsPage != null)
 		{
 			UITipsPage tips = tipsPage.GetComponent<UITipsPage>();
@@ -593,7 +593,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 	void OpenHelpPage()
 	{
-		mn.baw(mn.vy, SharedKeys.FiveJokerBundle);
+		UIManager.OpenBundlePage(UIManager.UIGame30RulePath, SharedKeys.FiveJokerBundle);
 	}
 
 	public void SetGambleEndMoney(long money)

@@ -66,7 +66,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void HandleGambleStart(JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START rcvData)
     {
         Debug.Log("接收Gamble开始+++++++++++++");
-        mGamble = mn.baw(mn.vv, SharedKeys.FiveJokerBundle);
+        mGamble = UIManager.OpenBundlePage(UIManager.FiveJokerGamble, SharedKeys.FiveJokerBundle);
         if (mGamble != null)
         {
             UIGame30Gamble theGamble = mGamble.GetComponent<UIGame30Gamble>();
@@ -115,7 +115,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void SendSaveMessage()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         JokerPokerProto.CS_SUBS_GAME_START theSendPack = new JokerPokerProto.CS_SUBS_GAME_START();
         // The win amount is sent as the bet and cast to int, so amounts above int range wrap
         // around.
@@ -124,7 +124,7 @@ public partial class UIGame30Root : MonoBehaviour
         string protocol = JsonUtility.ToJson(theSendPack);
         // Save, query pool, gamble and gamble again use the same request type and differ only in
         // sub-command: 18, 19, 12 and 14.
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 18, protocol);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 18, protocol);
     }
     #endregion
 
@@ -185,7 +185,7 @@ public partial class UIGame30Root : MonoBehaviour
             textNameS.text = protoco.memberlist[0].name;
             textMoneyS.text = MoneyFormat.Format((long)protoco.memberlist[0].jetton);
             // playerHeadIndex is parsed as int, so a value that is not numeric throws here.
-            headImgS.sprite = mn.baz(int.Parse(myPlayer.icon));
+            headImgS.sprite = UIManager.GetHeadSprite(int.Parse(myPlayer.icon));
         }
         ShowHideSelectCard(false);
         ShowHideHoldCardsButtonForS(false);
@@ -208,7 +208,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID ||
             Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject mExchange = mn.bax(mn.baf(), false);
+            GameObject mExchange = UIManager.OpenPage(UIManager.GetStoreOrBankPagePath(), false);
             if (mExchange != null)
             {
                 // IsBankRequireRule selects the portrait bank page, which takes an extra argument.
@@ -232,7 +232,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else
         {
-            GameObject mExchange = mn.bax(mn.bae(), false);
+            GameObject mExchange = UIManager.OpenPage(UIManager.GetBankGartaroPagePath(), false);
             if (mExchange != null)
             {
                 UIBankGartaroPage mExchangePage = mExchange.GetComponent<UIBankGartaroPage>();
@@ -311,7 +311,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         Debug.Log("发送查询jokerpot的消息");
         string protocol = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = 0 });
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 19, protocol);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 19, protocol);
     }
 
     private void HandleDrawEvent(int eventId, object data)
@@ -325,7 +325,7 @@ public partial class UIGame30Root : MonoBehaviour
     #region Rule规则
     private void OnOpenRule()
     {
-        mn.baw(mn.vy, SharedKeys.FiveJokerBundle);
+        UIManager.OpenBundlePage(UIManager.UIGame30RulePath, SharedKeys.FiveJokerBundle);
     }
     #endregion
 
@@ -428,13 +428,13 @@ public partial class UIGame30Root : MonoBehaviour
         theSendPack.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string protocol = JsonUtility.ToJson(theSendPack);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 12, protocol);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 12, protocol);
     }
 
     private void HandlerGambleEnd()
     {
         Debug.Log("接收Gamble关闭+++++++++++++");
-        mn.bas(mn.vv);
+        UIManager.ClosePage(UIManager.FiveJokerGamble);
         OpenSchemeBtnEffec();
     }
 
@@ -622,7 +622,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void HandlePlayerLeaveRoom(JokerPokerProto.SC_SUBS_LEAVE protocol)
     {
         Debug.Log("收到返回房间的消息");
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         // The disconnect mask is cleared before this check, so a failed leave still closes it.
         if (protocol.result == false)
         {
@@ -771,10 +771,10 @@ public partial class UIGame30Root : MonoBehaviour
     #region To Exit退出游戏
     private void HandleExitTip(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         if (result == MessageBoxResult.OK)
         {
-            mn.bax(mn.sn, false);
+            UIManager.OpenPage(UIManager.WaitTipsPage, false);
             GameManager.GetInstance().bfo(LobbyFunction.enFunc_5Joker);
             GameManager.GetInstance().SetLastGameServerId("30");
             // Leaving goes through the lobby message with cmd 32. The screen changes when the
@@ -815,7 +815,7 @@ public partial class UIGame30Root : MonoBehaviour
         theSendPack.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string protocol = JsonUtility.ToJson(theSendPack);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 14, protocol);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 14, protocol);
     }
 
     /// <summary>

@@ -66,7 +66,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>After a rebuild the jackpot board is asked for its current values.</summary>
     private void StatRevertGame()
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         SendJokerpotScore();
     }
 
@@ -366,7 +366,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// save while it counts ends the count.</summary>
     private void ChangeJokerFogotPost(long jetton)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         myMoney = jetton;
         if ((myWinCoin > 0 || isAnimScend) && cardWinType > 0)
         {
@@ -382,8 +382,8 @@ public partial class UIGame30Root : MonoBehaviour
     private void OnRefreshCoin()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
-        mn.bax(mn.sn, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 18, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = 0 }));
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 18, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = 0 }));
     }
 
     // ---- odds ----

@@ -401,7 +401,7 @@ public partial class UIGame30Root : MonoBehaviour
         });
 
         // Sends the queued card codes as the wanted list.
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE,"30",16,message);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE,"30",16,message);
     }
     
     private void ShowFlushHoldedCard(JokerPokerProto.SC_SUBS_HOLD_CARD message)
@@ -552,7 +552,7 @@ public partial class UIGame30Root : MonoBehaviour
             myPlayer.icon = mEnterInfo.memberlist[0].icon;
             textName.text = mEnterInfo.memberlist[0].name;
             myMoney = mEnterInfo.memberlist[0].jetton;
-            headImg.sprite = mn.baz(int.Parse(myPlayer.icon));
+            headImg.sprite = UIManager.GetHeadSprite(int.Parse(myPlayer.icon));
         }
 
         textMoney.text = MoneyFormat.Format(myMoney);

@@ -94,7 +94,7 @@ public partial class UIGame30Root : MonoBehaviour
   private void OnGambleSelectStart(JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START msg)
   {
     Debug.Log("接收Gamble开始+++++++++++++");
-    mGamble = mn.baw(mn.vv, SharedKeys.FiveJokerBundle);
+    mGamble = UIManager.OpenBundlePage(UIManager.FiveJokerGamble, SharedKeys.FiveJokerBundle);
     if (mGamble != null)
     {
       UIGame30Gamble gamble = mGamble.GetComponent<UIGame30Gamble>();
@@ -354,7 +354,7 @@ public partial class UIGame30Root : MonoBehaviour
     Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
     string json = JsonUtility.ToJson(request);
     // This sends the same request type as a gamble start, but with code 14 instead of 12.
-    mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 14, json);
+    UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 14, json);
   }
   private bool GetAnimaEnd()
   {
@@ -389,7 +389,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
           iBet = myOdds
         });
-      mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 1, startJson);
+      UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 1, startJson);
     }
     else
     {
@@ -402,7 +402,7 @@ public partial class UIGame30Root : MonoBehaviour
       }
       Debug.Log("一共Hold了" + myCard.Count);
       string holdJson = JsonUtility.ToJson(holdRequest);
-      mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 2, holdJson);
+      UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 2, holdJson);
     }
   }
   private void OnMusicToggle()
@@ -440,7 +440,7 @@ public partial class UIGame30Root : MonoBehaviour
   {
     Debug.Log("收到返回房间的消息");
     // The box is closed before the result check, so it closes even when the leave fails.
-    mn.bas(mn.sn);
+    UIManager.ClosePage(UIManager.WaitTipsPage);
     if (!msg.result)
     {
       return;
@@ -492,7 +492,7 @@ public partial class UIGame30Root : MonoBehaviour
     // tells it apart.
     request.iBet = (int)0;
     string json = JsonUtility.ToJson(request);
-    mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 19, json);
+    UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 19, json);
   }
   private IEnumerator DealCards(bool rotate, int[] cards)
   {
@@ -540,7 +540,7 @@ public partial class UIGame30Root : MonoBehaviour
   }
   private void ShowBackConfirm()
   {
-    GameObject box = mn.bax(mn.zt(), false);
+    GameObject box = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
     UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
     if (page != null)
     {
@@ -550,7 +550,7 @@ public partial class UIGame30Root : MonoBehaviour
   }
   private void ShowLeaveConfirm()
   {
-    GameObject box = mn.bax(mn.zt(), false);
+    GameObject box = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
     UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
     if (page != null)
     {
@@ -565,7 +565,7 @@ public partial class UIGame30Root : MonoBehaviour
     request.iBet = (int)myWinCoin;
     Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
     string json = JsonUtility.ToJson(request);
-    mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 12, json);
+    UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 12, json);
   }
   public static UIGame30Root wqn()
   {

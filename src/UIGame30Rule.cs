@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Joker Poker's rules page (mn.vy), opened by the table's rules button: the rules are the view's
+/// Joker Poker's rules page (UIManager.UIGame30RulePath), opened by the table's rules button: the rules are the view's
 /// own art, and the close button closes the page.
 /// </summary>
 public class UIGame30Rule : MonoBehaviour
@@ -22,6 +22,6 @@ public class UIGame30Rule : MonoBehaviour
 
 	private void OnCloseClicked()
 	{
-		mn.bas(mn.vy);
+		UIManager.ClosePage(UIManager.UIGame30RulePath);
 	}
 }

@@ -322,7 +322,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	{
 		Debug.Log("显示当前的betlist");
 		this.his = (ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)data;
-		mn.bas(mn.sn);
+		UIManager.ClosePage(UIManager.WaitTipsPage);
 		this.itemY.Clear();
 		// itemY has to follow the same draw order and row order as itemBetList below, because the
 		// visibility pass looks up itemY[i] for itemBetList[i]. A title row takes 116 units, and
@@ -561,7 +561,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	private void OnCloseClicked()
 	{
 		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-		mn.bas(mn.wa);
+		UIManager.ClosePage(UIManager.LotteryBetList);
 	}
 	[SerializeField]
 	private Dropdown dpCountry;

@@ -146,7 +146,7 @@ public class UIGame40HisTrans : MonoBehaviour
     {
         his = (ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY)data;
         curTab = 1;
-        mn.bas(mn.sm);
+        UIManager.ClosePage(UIManager.NetTipsPage);
         // Divides as float so the partial last page rounds up: 11 entries gives 3 pages.
         allTab = System.Math.Ceiling(his.nb.Count / 5f);
         txtTab.text = curTab + "/" + allTab;
@@ -159,7 +159,7 @@ public class UIGame40HisTrans : MonoBehaviour
     /// </summary>
     public void gns()
     {
-        mn.bax(mn.sm, false);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
         string json = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY() { cmd = 106, countryType = 0, isBetList = false });
         LMNetManager.SendRequest(json, false);
         // Removing before adding keeps one subscription when the request is sent again.
@@ -178,7 +178,7 @@ public class UIGame40HisTrans : MonoBehaviour
     {
         //播放音效
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-        mn.bas(mn.wg);
+        UIManager.ClosePage(UIManager.LotteryTransction);
     }
 
     /// <summary>
@@ -186,7 +186,7 @@ public class UIGame40HisTrans : MonoBehaviour
     /// </summary>
     public void bdcw()
     {
-        mn.bax(mn.sm, false);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
         string json = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY() { cmd = 106, countryType = 0, isBetList = false });
         LMNetManager.SendRequest(json, false);
         RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);

@@ -129,7 +129,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
     }
     void Open()
     {
-        mn.bas(mn.wd);
+        UIManager.ClosePage(UIManager.LotteryNumbar);
     }
     /// <summary>
     /// Hides all items and sends a query (cmd 107). With fixedCountry the dropdowns are hidden and
@@ -146,7 +146,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
             obj[i].gameObject.SetActive(false);
             objS[i].gameObject.SetActive(false);
         }
-        mn.bax(mn.sm, false);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
         //发送消息
         ClientProto.CS_WIN_NUMBER_LOTTERY cs = new ClientProto.CS_WIN_NUMBER_LOTTERY();
         cs.cmd = 107;//协议的命令；
@@ -174,7 +174,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
         tableTxt.text = "1/1";
         tableTxtS.text = "1/1";
         SetItemsActive(false);
-        mn.bax(mn.sm, false);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
         ClientProto.CS_WIN_NUMBER_LOTTERY request = new ClientProto.CS_WIN_NUMBER_LOTTERY();
         request.cmd = 107;
         if (!fixedCountry)
@@ -211,7 +211,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
     void RefreshRedPoint(int a, object b)
     {
         his = (ClientProto.SC_WIN_NUMBER_LOTTERY)b;
-        mn.bas(mn.sm);
+        UIManager.ClosePage(UIManager.NetTipsPage);
         // An empty reply returns early, leaving the items hidden and the label at "1/1" set by the
         // request.
         if (his.lists.Length == 0)
@@ -361,7 +361,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
     private void closeWindow()
     {
         //界面消失
-        mn.bas(mn.wd);
+        UIManager.ClosePage(UIManager.LotteryNumbar);
     }
 
     private void Start()

@@ -99,7 +99,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     {
         // Plays the click sound before the window closes.
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-        mn.bas(mn.we);
+        UIManager.ClosePage(UIManager.LotteryNumbarData);
     }
 
     private void Update()
@@ -200,6 +200,6 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     {
         //播放按钮音效
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-        mn.bas(mn.we);
+        UIManager.ClosePage(UIManager.LotteryNumbarData);
     }
 }

@@ -70,7 +70,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     public void QueryWinnerDetail(string period, int country)
     {
         Debug.Log("查询中奖号码的人数");
-        mn.bax(mn.sm, false);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
         string json = JsonUtility.ToJson(new ClientProto.CS_WIN_WINNER_Lottery { cmd = 108, periode = period, countryType = country });
         LMNetManager.SendRequest(json, false);
         // Remove before add so repeated queries leave a single handler and one reply fills the
@@ -81,7 +81,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     private void CountryWinner(int eventId, object data)
     {
         ClientProto.SC_WIN_WINNER_LOTTERY response = (ClientProto.SC_WIN_WINNER_LOTTERY)data;
-        mn.bas(mn.sm);
+        UIManager.ClosePage(UIManager.NetTipsPage);
         string text = string.Empty;
         // Unlisted country types leave the title prefix empty, e.g. "-period Winner".
         switch (response.countryType)
@@ -167,6 +167,6 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     }
     private void OnclickClose()
     {
-        mn.bas(mn.wf);
+        UIManager.ClosePage(UIManager.LotteryNumbarDetails);
     }
 }

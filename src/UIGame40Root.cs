@@ -857,7 +857,7 @@ public partial class UIGame40Root : MonoBehaviour {
 
     void ReceiveRefreshCoinS(LotteryProto.SC_SUBS_REFRESH_BALANCE refreshBalance) {
         // 请求数据已刷新
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         myCoin.text = MoneyFormat.Format(refreshBalance.allPacketJetton);
         myCoinS.text = MoneyFormat.Format(refreshBalance.allPacketJetton);
     }
@@ -872,7 +872,7 @@ public partial class UIGame40Root : MonoBehaviour {
             return;
         }
         Debug.Log("接收到押注信息,开始等待三秒显示转盘：" + Time.realtimeSinceStartup);
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         if (errorJson.isOk) {
             rotary.SetActive(true);
             rotary.GetComponent<UISpriteAnimation>().Play(true);
@@ -907,7 +907,7 @@ public partial class UIGame40Root : MonoBehaviour {
         rotaryS.SetActive(false);
         rotaryS.GetComponent<UISpriteAnimation>().Stop();
         allGame[currentItem].GetComponent<GameIDManager>().EnterSmallPage();
-        GameObject go = mn.bax(mn.wb, false);
+        GameObject go = UIManager.OpenPage(UIManager.LotterySendBet, false);
         if (go != null) {
             UILotteryDetailsPage page = go.GetComponent<UILotteryDetailsPage>();
             if (page != null) {
@@ -921,7 +921,7 @@ public partial class UIGame40Root : MonoBehaviour {
     }
 
     public void ReceiveErrorTips(string text) {
-        GameObject go = mn.bax(mn.zx(), false);
+        GameObject go = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
         if (go != null) {
             UITipsPage comp = go.GetComponent<UITipsPage>();
             if (comp != null) {
@@ -936,7 +936,7 @@ public partial class UIGame40Root : MonoBehaviour {
 
     void ReceiveRefreshBall(LotteryProto.SC_SUBS_REFRESH_BALANCE refreshBalance) {
         // 请求数据已刷新
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         myCoin.text = MoneyFormat.Format(refreshBalance.allPacketJetton);
         myCoinS.text = MoneyFormat.Format(refreshBalance.allPacketJetton);
     }
@@ -957,14 +957,14 @@ public partial class UIGame40Root : MonoBehaviour {
     /// </summary>
     public void InitData() {
         ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().bjy();
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         if(enterB != null) {
             record.Clear();
             options.Clear();
             quickBet.Clear();
             oneAndTwo = false;
             if (enterB.isReconnect) {
-                GameObject go = mn.bax(mn.zx(), false);
+                GameObject go = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
                 if (go != null) {
                     UITipsPage comp = go.GetComponent<UITipsPage>();
                     if (comp != null) {
@@ -1026,7 +1026,7 @@ public partial class UIGame40Root : MonoBehaviour {
                 index = int.Parse(icon);
             }
              
-            Sprite bpd = mn.baz(index);
+            Sprite bpd = UIManager.GetHeadSprite(index);
             if (bpd != null) {
                 myHead.sprite = bpd;
                 myHeadS.sprite = bpd;
@@ -1437,10 +1437,10 @@ public partial class UIGame40Root : MonoBehaviour {
     /// </summary>
     public void OnClickRefresh() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         LotteryProto.SC_SUBS_REFRESH_BALANCE refreshBalance = new LotteryProto.SC_SUBS_REFRESH_BALANCE();
         string jsonS = JsonUtility.ToJson(refreshBalance);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 14, jsonS);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 14, jsonS);
     }
 
     public void OnClickRefreshS() {
@@ -1455,8 +1455,8 @@ public partial class UIGame40Root : MonoBehaviour {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         string jsonS = JsonUtility.ToJson(sendBet);
-        mn.bax(mn.sn, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "40", 1, jsonS);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, jsonS);
     }
 
     private void SendBetS() {

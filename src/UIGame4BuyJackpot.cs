@@ -253,7 +253,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     private void showInfo(string msg)
     {
         // The message is dropped silently if no tips page is found.
-        GameObject go = mn.bax(mn.zx());
+        GameObject go = UIManager.OpenPage(UIManager.GetTipsPagePath());
         if (go != null)
         {
             UITipsPage tipPage = go.GetComponent<UITipsPage>();
@@ -333,6 +333,6 @@ public class UIGame4BuyJackpot : MonoBehaviour
         CS_SUBS_BUY_JACKPOT kCS_SUBS_BUY_JACKPOT = new CS_SUBS_BUY_JACKPOT();
         kCS_SUBS_BUY_JACKPOT.jackpotVal = slb;
         string json = JsonUtility.ToJson(kCS_SUBS_BUY_JACKPOT);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "4", 6, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "4", 6, json);
     }
 }

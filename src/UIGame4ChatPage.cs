@@ -64,7 +64,7 @@ public class UIGame4ChatPage : MonoBehaviour
     public void OnClickEmotionItem(GameObject go, string content)
     {
         SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
-        mn.bas(mn.zv());
+        UIManager.ClosePage(UIManager.GetGame4ChatPagePath());
         // The true flag marks this as an emoji message. Short messages send false with their
         // preset text.
         LobbyManager.GetInstance().SendChatDataToServer(true, content);
@@ -72,7 +72,7 @@ public class UIGame4ChatPage : MonoBehaviour
 
     public void OnClickShortMsgItem(GameObject go, string content)
     {
-        mn.bas(mn.zv());
+        UIManager.ClosePage(UIManager.GetGame4ChatPagePath());
         LobbyManager.GetInstance().SendChatDataToServer(false, content);
     }
 
@@ -183,7 +183,7 @@ public class UIGame4ChatPage : MonoBehaviour
         {
             mRootImage.rectTransform.DOAnchorPosY(-244f, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                mn.bas(mn.zv());
+                UIManager.ClosePage(UIManager.GetGame4ChatPagePath());
             });
         }
         else
@@ -192,7 +192,7 @@ public class UIGame4ChatPage : MonoBehaviour
             // visible while it animates away.
             mRootImage.rectTransform.DOAnchorPosX(-778f, 0.25f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                mn.bas(mn.zv());
+                UIManager.ClosePage(UIManager.GetGame4ChatPagePath());
             });
         }
     }

@@ -43,7 +43,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 		{
 			num = int.Parse(member.icon);
 		}
-		this.mHeadIconImage.sprite = mn.baz(num);
+		this.mHeadIconImage.sprite = UIManager.GetHeadSprite(num);
 		// Only the local player's panel shows total coins minus the chips on the table, e.g. 5000
 		// coins with 1200 in jetton shows 3800.
 		if (member.id == RenteZo<LoginManager>.GetInstance().bxj().id)
@@ -80,14 +80,14 @@ public class UIGame4ProfilePage : MonoBehaviour
 			this.mRootImage.rectTransform.DOAnchorPosX(418f, 0.4f, false).SetEase(Ease.OutQuad).OnComplete(delegate
 			{
 				// The close action runs only after the slide-out tween completes.
-				mn.bas(mn.bab());
+				UIManager.ClosePage(UIManager.GetGame4ProfilePagePath());
 			});
 		}
 		else
 		{
 			this.mRootImage.rectTransform.DOAnchorPosY(-888f, 0.4f, false).SetEase(Ease.OutQuad).OnComplete(delegate
 			{
-				mn.bas(mn.bab());
+				UIManager.ClosePage(UIManager.GetGame4ProfilePagePath());
 			});
 		}
 	}

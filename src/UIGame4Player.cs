@@ -232,7 +232,7 @@ public class UIGame4Player : MonoBehaviour
 
         // The popup and its page component are both checked for null; if either is missing, the
         // click ends silently.
-        GameObject uiTake = mn.bax(mn.bac(), false);
+        GameObject uiTake = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
         if (uiTake != null)
         {
             UITakeCoinPage uTake = uiTake.GetComponent<UITakeCoinPage>();

@@ -325,7 +325,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
         {
             iconId = int.Parse(roomMember.icon);
         }
-        mHeadImage.sprite = mn.baz(iconId);
+        mHeadImage.sprite = UIManager.GetHeadSprite(iconId);
 
         if (mZhangJiaImage != null)
         {
@@ -402,7 +402,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
             {
                 iconId = int.Parse(icon);
             }
-            mHeadImage.sprite = mn.baz(iconId);
+            mHeadImage.sprite = UIManager.GetHeadSprite(iconId);
 
             if (mZhangJiaImage != null)
             {
@@ -488,7 +488,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
         // 弹出玩家信息
         if (GetPlayerId().Equals(RenteZo<LoginManager>.GetInstance().bxj().id))
         {
-            GameObject profilePage = mn.bax(mn.bab());
+            GameObject profilePage = UIManager.OpenPage(UIManager.GetGame4ProfilePagePath());
             if (profilePage != null)
             {
                 UIGame4ProfilePage page = profilePage.GetComponent<UIGame4ProfilePage>();
@@ -500,7 +500,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
         }
         else
         {
-            GameObject profilePage = mn.bax(mn.bab(), false);
+            GameObject profilePage = UIManager.OpenPage(UIManager.GetGame4ProfilePagePath(), false);
             if (profilePage != null)
             {
                 UIGame4ProfilePage[] pages = profilePage.GetComponentsInChildren<UIGame4ProfilePage>();
@@ -681,7 +681,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
             {
                 iconId = int.Parse(icon);
             }
-            mHeadImage.sprite = mn.baz(iconId);
+            mHeadImage.sprite = UIManager.GetHeadSprite(iconId);
 
             if (mZhangJiaImage != null)
             {
@@ -1098,7 +1098,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
         {
             iconId = int.Parse(tmp.icon);
         }
-        mHeadImage.sprite = mn.baz(iconId);
+        mHeadImage.sprite = UIManager.GetHeadSprite(iconId);
 
         if (mZhangJiaImage != null)
         {

@@ -363,12 +363,12 @@ public class UIGame4TopTipsPage : MonoBehaviour
     {
         RenteZo<LobbyManager>.GetInstance().SetSmallGameType(-1);
         RenteZo<LobbyManager>.GetInstance().RequestQuickStart("4", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
-        mn.bas(mn.sv);
+        UIManager.ClosePage(UIManager.Game4TopTipsPage);
     }
 
     static void OnCloseHidden()
     {
-        mn.bas(mn.sv);
+        UIManager.ClosePage(UIManager.Game4TopTipsPage);
     }
 
 }

@@ -186,7 +186,7 @@ public partial class UIGame5Root
 	private void OpenHistoryPage()
 	{
 		this.PlayActionSound();
-		GameObject page = mn.bax(mn.tj);
+		GameObject page = UIManager.OpenPage(UIManager.Game5HistoryPage);
 		if (page != null && page.GetComponent<UIGame5HistoryPage>() != null)
 		{
 			page.GetComponent<UIGame5HistoryPage>().open();
@@ -197,7 +197,7 @@ public partial class UIGame5Root
 	private void OpenChatPage()
 	{
 		this.PlayActionSound();
-		mn.bax(mn.bai());
+		UIManager.OpenPage(UIManager.GetGame5ChatPagePath());
 	}
 
 	private void OnDestroy()
@@ -213,7 +213,7 @@ public partial class UIGame5Root
 		notify.RemoveEventListener(16, this.OnGameEnd);
 		LMNetManager.RemoveEventListener(enMSGID.CMD_CHAT, this.OnChat);
 		// the confirm page of a turn still open goes with the table it was opened for
-		mn.bas(mn.te);
+		UIManager.ClosePage(UIManager.Game5ConfirmPage);
 		if (sInstance == this)
 		{
 			sInstance = null;
@@ -443,7 +443,7 @@ public partial class UIGame5Root
 		string message = ClientProto.SC_CMD_ROOM_INFO_UPDATE.MessageFor(arg, this.mGameID);
 		if (message != null)
 		{
-			mn.bax(mn.th).GetComponent<Game5.UIGame5TopTipsPage>().Show(message);
+			UIManager.OpenPage(UIManager.Game5TopTipsPage).GetComponent<Game5.UIGame5TopTipsPage>().Show(message);
 		}
 	}
 
@@ -524,8 +524,8 @@ public partial class UIGame5Root
 		}
 		this.TurnOnTexasCunter();
 		// the confirm page opens as a page of its own for this turn (it closes itself when the turn ends)
-		mn.bas(mn.te);
-		GameObject page = mn.bax(mn.te);
+		UIManager.ClosePage(UIManager.Game5ConfirmPage);
+		GameObject page = UIManager.OpenPage(UIManager.Game5ConfirmPage);
 		this.mUserBar = page == null ? null : page.GetComponent<UIGame5ConfirmPage>();
 		if (this.mUserBar != null)
 		{

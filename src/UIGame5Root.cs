@@ -213,8 +213,8 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			Debug.LogError("1.后台数据错误！！！");
 		}
-		mn.bas(mn.bau());
-		mn.bas(UIGame5PlayerPoker.CheckCardPagePath);
+		UIManager.ClosePage(UIManager.GetTopPageName());
+		UIManager.ClosePage(UIGame5PlayerPoker.CheckCardPagePath);
 		this.mIsGameStart = false;
 		this.ReleaseSendCard();
 		this.ReleaseFinalTagMark();
@@ -292,7 +292,7 @@ public partial class UIGame5Root : MonoBehaviour
 	private void ProcessOneActionPlayCmd(DominoProto.SC_SUBS_SEND_BET response, bool playAni = true)
 	{
 		this.RefreshTableMark();
-		mn.bas("FacePointChange");
+		UIManager.ClosePage("FacePointChange");
 		long betCount = response.betCount;
 		int betType = response.betType;
 		int iCharId = response.iCharId;
@@ -639,7 +639,7 @@ public partial class UIGame5Root : MonoBehaviour
 			return;
 		}
 		long num = this.mGamePlayerList[selfChair].GetPlayerNum();
-		GameObject popGO = mn.bax(mn.bac(), false);
+		GameObject popGO = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
 		if (popGO != null)
 		{
 			UITakeCoinPage component = popGO.GetComponent<UITakeCoinPage>();
@@ -697,7 +697,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void onBtnIntro(int id, object nn)
 	{
-		mn.bas(mn.baj());
+		UIManager.ClosePage(UIManager.GetGame5RulesPagePath());
 	}
 
 	public UnityEngine.UI.Text CreateCurrentBetChipsText(bool bIsNew = false)
@@ -752,7 +752,7 @@ public partial class UIGame5Root : MonoBehaviour
 	public void showJackPotWin(DominoProto.JackpotRes pResult)
 	{
 		Debug.LogError("showJackPotWin");
-		GameObject gameObject = mn.bax(mn.tk, false);
+		GameObject gameObject = UIManager.OpenPage(UIManager.Game5WinJackpotPage, false);
 		if (gameObject != null)
 		{
 			UIGame5WinJackpotPage component = gameObject.GetComponent<UIGame5WinJackpotPage>();

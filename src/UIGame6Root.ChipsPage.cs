@@ -26,7 +26,7 @@ public partial class UIGame6Root
     /// </summary>
     public void ShowCoinPanel(ConverType type)
     {
-        GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_CHIPSPAGE, false);
+        GameObject page = UIManager.OpenPage(Game6.UIGame6Config.S_GAME6_CHIPSPAGE, false);
         if (page == null)
         {
             return;

@@ -209,7 +209,7 @@ public partial class UIGame6Root : MonoBehaviour
     #region  UIGame6Root 方法
     private void ShowMessageBox(enMessageBoxType boxtype, string content, string strTitle, MessageOnCallBack okfunc)
     {
-        GameObject obj = mn.bax(UIGame6Config.S_GAME6_TISHIPAGE, false);
+        GameObject obj = UIManager.OpenPage(UIGame6Config.S_GAME6_TISHIPAGE, false);
         UIGame6TishiPage uD = obj.GetComponent<UIGame6TishiPage>();
         if (uD != null)
         {
@@ -219,8 +219,8 @@ public partial class UIGame6Root : MonoBehaviour
 
     public void ShowTips(string strTips)
     {
-        mn.bas(UIGame6Config.S_GAME6_TIPSPAGE);
-        GameObject tips = mn.bax(UIGame6Config.S_GAME6_TIPSPAGE, false);
+        UIManager.ClosePage(UIGame6Config.S_GAME6_TIPSPAGE);
+        GameObject tips = UIManager.OpenPage(UIGame6Config.S_GAME6_TIPSPAGE, false);
         if (tips != null)
         {
             UIGame6TipsPage tip = tips.GetComponent<UIGame6TipsPage>();
@@ -250,13 +250,13 @@ public partial class UIGame6Root : MonoBehaviour
 
     void OnExitMessageBoxResult(enMessageBoxResult type)
     {
-        mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
+        UIManager.ClosePage(UIGame6Config.S_GAME6_TISHIPAGE);
         if (type == enMessageBoxResult.enMessageBoxResult_OK)
         {
             RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_SevenPage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
 
-            mn.bax(mn.sn, false);
+            UIManager.OpenPage(UIManager.WaitTipsPage, false);
             CS_CMD_ROOM_BACKLOBBY request = new CS_CMD_ROOM_BACKLOBBY();
             request.cmd = 32;
             string json = JsonUtility.ToJson(request);
@@ -266,7 +266,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void ClickRulerButton()
     {
-        mn.bax(UIGame6Config.S_GAME6_RULERPAGE, false);
+        UIManager.OpenPage(UIGame6Config.S_GAME6_RULERPAGE, false);
     }
 
     private void OnDestroy()
@@ -375,7 +375,7 @@ public partial class UIGame6Root : MonoBehaviour
         print("cashier button click");
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankForm = mn.bax(mn.baf(), false);
+            GameObject bankForm = UIManager.OpenPage(UIManager.GetStoreOrBankPagePath(), false);
             if (bankForm != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -398,7 +398,7 @@ public partial class UIGame6Root : MonoBehaviour
         }
         else
         {
-            GameObject bankForm = mn.bax(mn.bae(), false);
+            GameObject bankForm = UIManager.OpenPage(UIManager.GetBankGartaroPagePath(), false);
             if (bankForm != null)
             {
                 UIBankGartaroPage uI = bankForm.GetComponent<UIBankGartaroPage>();
@@ -678,7 +678,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void OnShowTishi(enMessageBoxResult type)
     {
-        mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
+        UIManager.ClosePage(UIGame6Config.S_GAME6_TISHIPAGE);
         if (type == enMessageBoxResult.enMessageBoxResult_OK)
         {
             CallOut(1);
@@ -766,7 +766,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void OpenEditFulPage()
     {
-        GameObject obj = mn.bax(UIGame6Config.S_GAME6_EDITFULPAGE, false);
+        GameObject obj = UIManager.OpenPage(UIGame6Config.S_GAME6_EDITFULPAGE, false);
         if (obj != null)
         {
             UIGame6EditFULPage page = obj.GetComponent<UIGame6EditFULPage>();
@@ -791,7 +791,7 @@ public partial class UIGame6Root : MonoBehaviour
         request.nowCoin = CurBetCount;
         request.callCoinCount = count;
         string json = JsonUtility.ToJson(request);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_IN, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_IN, json);
         print("call in + " + json);
     }
 
@@ -801,7 +801,7 @@ public partial class UIGame6Root : MonoBehaviour
         request.nowCoin = CurBetCount;
         request.callCoinCount = count;
         string json = JsonUtility.ToJson(request);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_OUT, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_CALL_OUT, json);
         print("call out + " + json);
     }
 
@@ -810,7 +810,7 @@ public partial class UIGame6Root : MonoBehaviour
         CS_SUBS_SET_FULL request = new CS_SUBS_SET_FULL();
         request.card = card;
         string json = JsonUtility.ToJson(request);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SET_FULL, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SET_FULL, json);
     }
 
     public bool SendBet(int betType)
@@ -825,7 +825,7 @@ public partial class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET request = new CS_SUBS_SEND_BET();
         request.betType = betType;
         string json = JsonUtility.ToJson(request);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
         AfterSendRequest();
         return true;
     }
@@ -835,7 +835,7 @@ public partial class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET request = new CS_SUBS_SEND_BET();
         request.betType = betType;
         string json = JsonUtility.ToJson(request);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_BET, json);
         AfterSendRequest();
         return true;
     }
@@ -845,15 +845,15 @@ public partial class UIGame6Root : MonoBehaviour
         print("----------------------------send save-----------------------------");
         CS_SUBS_SEND_BET request = new CS_SUBS_SEND_BET();
         string json = JsonUtility.ToJson(request);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_SAVE, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_SEND_SAVE, json);
     }
 
     public void GameRefreshRequest()
     {
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         SC_SUBS_REFRESH_BALANCE request = new SC_SUBS_REFRESH_BALANCE();
         string json = JsonUtility.ToJson(request);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_REFRESH_BALANCE, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_REFRESH_BALANCE, json);
     }
 
     void AfterSendRequest()
@@ -1028,7 +1028,7 @@ public partial class UIGame6Root : MonoBehaviour
         mSprotPoker.StopCardAnimator();
         mGameChips.Init(false);
         IsStart = false;
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         // Only bet type 5 carries new chip and cash totals. Other bet types just reset the view.
         if (response.betType == 5)
         {
@@ -1116,7 +1116,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void RefreshGame(SC_SUBS_REFRESH_BALANCE response)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         CashMaxValue = response.allPacketJetton;
         mGameChips.SetCash(response.allPacketJetton, false);
     }
@@ -1165,7 +1165,7 @@ public partial class UIGame6Root : MonoBehaviour
                 mUserBar.ShowBFButton();
         }
 
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         CurBetCount = response.nowCoin;
         CashMaxValue = response.allPacketJetton;
         mGameChips.SetTFCrditValue(response.nowCoin, true, true, false, 0f, -1f, false);
@@ -1175,8 +1175,8 @@ public partial class UIGame6Root : MonoBehaviour
 
     void SetFull(SC_SUBS_SET_FULL response)
     {
-        mn.bas(mn.sn);
-        mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
+        UIManager.ClosePage(UIGame6Config.S_GAME6_EDITFULPAGE);
         ShowFulVal(response.card);
     }
 
@@ -1184,7 +1184,7 @@ public partial class UIGame6Root : MonoBehaviour
     {
         if (!response.result)
         {
-            mn.bas(mn.sn);
+            UIManager.ClosePage(UIManager.WaitTipsPage);
             GameManager.bga(response.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
         }
         else if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(response.levelPlayerId) == 0)
@@ -1258,7 +1258,7 @@ public partial class UIGame6Root : MonoBehaviour
         {
             CS_SUBS_SET_FULL request = new CS_SUBS_SET_FULL();
             string json = JsonUtility.ToJson(request);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_STOP_WIN, json);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, SUB_CMD_STOP_WIN, json);
         }
     }
     #endregion
@@ -1342,10 +1342,10 @@ public partial class UIGame6Root : MonoBehaviour
 
     void ClearCard()
     {
-        mn.bas(UIGame6Config.S_GAME6_TIPSPAGE);
-        mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
-        mn.bas(UIGame6Config.S_GAME6_CHIPSPAGE);
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIGame6Config.S_GAME6_TIPSPAGE);
+        UIManager.ClosePage(UIGame6Config.S_GAME6_EDITFULPAGE);
+        UIManager.ClosePage(UIGame6Config.S_GAME6_CHIPSPAGE);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
     }
     #endregion
 

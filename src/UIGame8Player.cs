@@ -147,7 +147,7 @@ public class UIGame8Player : MonoBehaviour
 
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundKey.GAME2_SITIN);
 
-        GameObject obj = mn.baw(mn.tp, SharedKeys.BandarBundle);
+        GameObject obj = UIManager.OpenBundlePage(UIManager.BandarBuy, SharedKeys.BandarBundle);
         if (obj != null)
         {
             UITakeCoinPage uiPage = obj.GetComponent<UITakeCoinPage>();
@@ -396,7 +396,7 @@ public class UIGame8Player : MonoBehaviour
     /// <param name="chairId"></param>
     public void SetDeskBtnForStake(int tMink, int tMax, long mstack, int chairId)
     {
-        GameObject obj = mn.baw(mn.ts, SharedKeys.BandarBundle);
+        GameObject obj = UIManager.OpenBundlePage(UIManager.BandarStakes, SharedKeys.BandarBundle);
         if (obj != null)
         {
             UIBandarStakesPage page = obj.GetComponent<UIBandarStakesPage>();
@@ -467,7 +467,7 @@ public class UIGame8Player : MonoBehaviour
 
     public void SetShowDeskBtnForDynamic(int tMink, int tMax, long mstack, int chairId)
     {
-        GameObject obj = mn.baw(mn.ts, SharedKeys.BandarBundle);
+        GameObject obj = UIManager.OpenBundlePage(UIManager.BandarStakes, SharedKeys.BandarBundle);
         if (obj != null)
         {
             UIBandarStakesPage page = obj.GetComponent<UIBandarStakesPage>();
@@ -643,7 +643,7 @@ public class UIGame8Player : MonoBehaviour
             selfIcon = int.Parse(icon);
         }
 
-        grey.GetComponent<Image>().sprite = mn.baz(selfIcon);
+        grey.GetComponent<Image>().sprite = UIManager.GetHeadSprite(selfIcon);
         this.isBander = isBander;
         playerName.text = memberData.name;
         myName = memberData.name;

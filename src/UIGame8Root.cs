@@ -160,7 +160,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
     public void ShowTips(string message) {
 
-        GameObject tipsObj = mn.bax(mn.zx());
+        GameObject tipsObj = UIManager.OpenPage(UIManager.GetTipsPagePath());
         if (tipsObj != null) {
             UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
             if (tipsPage != null) {
@@ -277,7 +277,7 @@ public partial class UIGame8Root : MonoBehaviour {
             if (result.AllPlayerCmpRes[0].holeCards.Length <= 0) {
 
                 Debug.Log("没收到筛子的值");
-                GameObject tipsObj = mn.bax(mn.zx());
+                GameObject tipsObj = UIManager.OpenPage(UIManager.GetTipsPagePath());
                 if (tipsObj != null) {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
@@ -528,9 +528,9 @@ public partial class UIGame8Root : MonoBehaviour {
             betCount = 0
         });
 
-        mn.baw(mn.sm, SharedKeys.BandarBundle);
+        UIManager.OpenBundlePage(UIManager.NetTipsPage, SharedKeys.BandarBundle);
 
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 3, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "8", 3, json);
 
     }
 
@@ -593,7 +593,7 @@ public partial class UIGame8Root : MonoBehaviour {
             myStakes.text = MoneyFormat.Format(account.coin);
 
             SetSeatButtonsEnabled(false);
-            mn.bas(mn.ts);
+            UIManager.ClosePage(UIManager.BandarStakes);
 
             isSite = false;
 
@@ -625,7 +625,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
     private void OnWillSameGame(DaduProto.SC_SUBS_WILL_SAME_GAME msg) {
         if (msg.iCharId == myChair) {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             Debug.Log("当前自动下注的状态为");
             if (msg.willSameGame) {
                 sameGame.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -844,7 +844,7 @@ public partial class UIGame8Root : MonoBehaviour {
                 #region  弹出界面让用户拿出更多的钱
                 //如果当前最小下注的钱不够
                 if ((bets[i].totalJetton - bets[i].bet) < minCoin) {
-                    GameObject tipObj = mn.baw(mn.tt, SharedKeys.BandarBundle);
+                    GameObject tipObj = UIManager.OpenBundlePage(UIManager.BandarTip, SharedKeys.BandarBundle);
 
                     if (tipObj != null) {
                         UIBandarTip bandarTip = tipObj.GetComponent<UIBandarTip>();
@@ -1069,10 +1069,10 @@ public partial class UIGame8Root : MonoBehaviour {
             betCount = 0
         });
 
-        mn.baw(mn.sm, SharedKeys.BandarBundle);
+        UIManager.OpenBundlePage(UIManager.NetTipsPage, SharedKeys.BandarBundle);
         // Sub-command 4 is the lobby request, 5 is stand-up, 3 is auto-rebet and 13 is dice pause;
         // each sends the bet message with a zero count as its body.
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 4, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "8", 4, json);
 
     }
 
@@ -1082,9 +1082,9 @@ public partial class UIGame8Root : MonoBehaviour {
             betCount = 0
         });
 
-        mn.baw(mn.sm, SharedKeys.BandarBundle);
+        UIManager.OpenBundlePage(UIManager.NetTipsPage, SharedKeys.BandarBundle);
 
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 5, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "8", 5, json);
     }
 
     /// <summary>
@@ -1399,13 +1399,13 @@ public partial class UIGame8Root : MonoBehaviour {
 
     private void OnWillLobby(DaduProto.SC_SUBS_WILL_LOBBY msg) {
         if (msg.iCharId == myChair) {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
 
             if (msg.willLobby) {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f);
 
-                GameObject tipsObj = mn.bax(mn.zx());
+                GameObject tipsObj = UIManager.OpenPage(UIManager.GetTipsPagePath());
                 if (tipsObj != null) {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
@@ -1448,7 +1448,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
     private void OnRulesClick() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
-        mn.baw(mn.tq, SharedKeys.BandarBundle);
+        UIManager.OpenBundlePage(UIManager.BandarRules, SharedKeys.BandarBundle);
     }
 
     /// <summary>
@@ -1517,7 +1517,7 @@ public partial class UIGame8Root : MonoBehaviour {
             RenteZo<LoginManager>.GetInstance().bxk(pocket);
         }
         // The loading page is closed whether or not the message was for this client.
-        mn.bas(mn.tp);
+        UIManager.ClosePage(UIManager.BandarBuy);
     }
 
     private void OnEnable() {
@@ -1532,7 +1532,7 @@ public partial class UIGame8Root : MonoBehaviour {
         SHSwitch.onClick.AddListener(OnScreenSwitchClick);
     }
     private void OnSitFailConfirm(MessageBoxResult result) {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     #region 断线重连显示
@@ -1544,9 +1544,9 @@ public partial class UIGame8Root : MonoBehaviour {
         ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
         if (roomEnter != null) {
 
-            mn.bas(mn.tp);
+            UIManager.ClosePage(UIManager.BandarBuy);
             if (roomEnter.isReconnect) {
-                GameObject tipsObj = mn.bax(mn.zx());
+                GameObject tipsObj = UIManager.OpenPage(UIManager.GetTipsPagePath());
                 if (tipsObj != null) {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
@@ -1610,13 +1610,13 @@ public partial class UIGame8Root : MonoBehaviour {
 
     private void OnWillStandUp(DaduProto.SC_SUBS_WILL_STANDUP msg) {
         if (msg.iCharId == myChair) {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
 
             if (msg.willStandUp) {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f);
 
-                GameObject tipsObj = mn.bax(mn.zx());
+                GameObject tipsObj = UIManager.OpenPage(UIManager.GetTipsPagePath());
                 if (tipsObj != null) {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
@@ -1731,7 +1731,7 @@ public partial class UIGame8Root : MonoBehaviour {
         // A negative seat means the sit request failed, and only a message box is shown.
         if (seat < 0) {
 
-            GameObject boxObj = mn.bax(mn.zt());
+            GameObject boxObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath());
             if (boxObj != null) {
                 UIMessageBoxPage messageBox = boxObj.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null) {
@@ -1764,7 +1764,7 @@ public partial class UIGame8Root : MonoBehaviour {
             curTableS[sitMsg.chairId].SetShouldWait(!otherPlaying);
 
         } else {
-            mn.bas(mn.tp);
+            UIManager.ClosePage(UIManager.BandarBuy);
             myChair = seat;
 
             // The pocket shown is total coin minus the chips taken to the table.
@@ -1863,7 +1863,7 @@ public partial class UIGame8Root : MonoBehaviour {
         string json = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET() {
             betCount = 0
         });
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "8", 13, json);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "8", 13, json);
         Debug.Log("发送筛子暂停协议");
     }
 

@@ -463,7 +463,7 @@ public class UIGame9Player : MonoBehaviour
         {
             iconNums = int.Parse(strIcon);
         }
-        grey.GetComponent<Image>().sprite = mn.baz(iconNums);
+        grey.GetComponent<Image>().sprite = UIManager.GetHeadSprite(iconNums);
 
         playerName.text = member.name;
         myName = member.name;
@@ -543,7 +543,7 @@ public class UIGame9Player : MonoBehaviour
 
     public void duq(int first, int second, long amount, int type)
     {
-        var bdqbetPageGo = mn.baw(mn.ua, SharedKeys.BandarBundle);
+        var bdqbetPageGo = UIManager.OpenBundlePage(UIManager.BandarQStakes, SharedKeys.BandarBundle);
         if(bdqbetPageGo != null)
         {
             var bdqbetPage = bdqbetPageGo.GetComponent<UIBandarStakesPage>();
@@ -672,7 +672,7 @@ public class UIGame9Player : MonoBehaviour
         Debug.Log("坐下:" + mChairID);
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
 
-        var bdqBuyPageGo = mn.baw(mn.tx, SharedKeys.BandarBundle);
+        var bdqBuyPageGo = UIManager.OpenBundlePage(UIManager.BandarQBuy, SharedKeys.BandarBundle);
         if(bdqBuyPageGo != null)
         {
             var bdqBuyPage = bdqBuyPageGo.GetComponent<UITakeCoinPage>();
@@ -1068,7 +1068,7 @@ public class UIGame9Player : MonoBehaviour
 
     public void yzp(int first, int second, long amount, int type)
     {
-        var bdqbetPageGo = mn.baw(mn.ua, SharedKeys.BandarBundle);
+        var bdqbetPageGo = UIManager.OpenBundlePage(UIManager.BandarQStakes, SharedKeys.BandarBundle);
         if(bdqbetPageGo != null)
         {
             var bdqbetPage = bdqbetPageGo.GetComponent<UIBandarStakesPage>();
@@ -1159,7 +1159,7 @@ public class UIGame9Player : MonoBehaviour
             iconNums = int.Parse(strIcon);
         }
 
-        grey.GetComponent<Image>().sprite = mn.baz(iconNums);
+        grey.GetComponent<Image>().sprite = UIManager.GetHeadSprite(iconNums);
 
         playerName.text = member.name;
         myName = member.name;

@@ -565,7 +565,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             myStakes.text = MoneyFormat.Format(userinfo.coin);
             myStakes_v.text = MoneyFormat.Format(userinfo.coin);
             transformSameGameBtn(false);
-            mn.bas(mn.ua);
+            UIManager.ClosePage(UIManager.BandarQStakes);
             isSite = false;
         }
         else
@@ -668,7 +668,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         // changes.
         if (a < 0)
         {
-            GameObject msgBox = mn.bax(mn.zt(), false);
+            GameObject msgBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (msgBox != null)
             {
                 UIMessageBoxPage box = msgBox.GetComponent<UIMessageBoxPage>();
@@ -696,7 +696,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         }
         else
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             myChair = a;
             isPlay = evt.body.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
@@ -735,7 +735,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     void onSitDownFail(MessageBoxResult param)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     /// <summary>
@@ -748,8 +748,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             betCount = 0
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "9", 5, csStr);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 5, csStr);
     }
 
     /// <summary>
@@ -762,7 +762,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             betCount = 0
         });
         SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_LOST));
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "9", 13, csStr);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 13, csStr);
         Debug.Log("发送砸牌协议");
     }
 
@@ -802,7 +802,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     private void onClickRules()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
-        mn.baw(mn.ty, SharedKeys.BandarBundle);
+        UIManager.OpenBundlePage(UIManager.BandarQRules, SharedKeys.BandarBundle);
     }
 
     /// <summary>
@@ -906,8 +906,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             betCount = 0
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "9", 4, csStr);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 4, csStr);
     }
 
 
@@ -920,7 +920,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
         if (enterData != null)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             if (enterData.isReconnect)
             {
                 Debug.Log("显示断线重连++++");
@@ -1517,8 +1517,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             betCount = 0
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "9", 3, csStr);
+        UIManager.OpenPage(UIManager.NetTipsPage, false);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 3, csStr);
     }
 
     /// <summary>
@@ -1681,7 +1681,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     void EvenetHandleEchoStopBet(BandarQProto.SC_SUBS_GAME_STOP_BET enentMsg)
     {
         Debug.Log("接收所有人的赌注成功");
-        mn.bas(mn.ua);
+        UIManager.ClosePage(UIManager.BandarQStakes);
         if (bandarId != -1)
         {
             TipsStopBet(true, 2);
@@ -1721,7 +1721,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     // opens.
                     if (msg[i].totalJetton - msg[i].bet < minCoin)//减去押注的筹码
                     {
-                        GameObject mGo = mn.baw(mn.ub, SharedKeys.BandarBundle);
+                        GameObject mGo = UIManager.OpenBundlePage(UIManager.BandarQTip, SharedKeys.BandarBundle);
                         if (mGo != null )
                         {
                             UIBandarTip tip = mGo.GetComponent<UIBandarTip>();
@@ -1818,7 +1818,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         if (eventData.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             // Choosing to leave also turns the stand button's look off. The two choices are shown
             // as exclusive.
             if (eventData.willLobby == true)
@@ -1844,7 +1844,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         if (eventData.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             // Choosing to stand also turns the leave button's look off.
             if (eventData.willStandUp == true)
             {
@@ -1865,7 +1865,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         if (eventData.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            UIManager.ClosePage(UIManager.NetTipsPage);
             if (eventData.willSameGame == true)
             {
                 sameGame.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -2042,6 +2042,6 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             myStakes_v.text = MoneyFormat.Format(a);
             RenteZo<LoginManager>.GetInstance().bxk(a);
         }
-        mn.bas(mn.sm);
+        UIManager.ClosePage(UIManager.NetTipsPage);
     }
 }

@@ -362,7 +362,7 @@ public class UIHistoryPage : MonoBehaviour {
 		Debug.Log ("关闭历史");
 		RenteZo<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BUTTON_CLICK);
 
-		mn.bas(mn.sr);
+		UIManager.ClosePage(UIManager.HistoryPage);
 	}
 
 
@@ -375,7 +375,7 @@ public class UIHistoryPage : MonoBehaviour {
 		RenteZo<GlobalEventNotify>.GetInstance ().RemoveEventListener(11, HandleQueryHistoryEvent);
 		RenteZo<GlobalEventNotify>.GetInstance ().AddEventListener(11, HandleQueryHistoryEvent);
 
-		mn.bas(mn.sn);
+		UIManager.ClosePage(UIManager.WaitTipsPage);
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY cs = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
 		// Requests the hand list for game id "4"; the reply arrives as event 11 and goes to
 		// HandleQueryHistoryEvent.

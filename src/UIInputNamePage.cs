@@ -80,7 +80,7 @@ public class UIInputNamePage : MonoBehaviour
 
         }
 
-        mn.bas(mn.sl);
+        UIManager.ClosePage(UIManager.InputNamePage);
 
     }
 
@@ -130,12 +130,12 @@ public class UIInputNamePage : MonoBehaviour
                 headIconID = int.Parse(@string);
             }
         }
-        Sprite sprite = mn.baz(headIconID);
+        Sprite sprite = UIManager.GetHeadSprite(headIconID);
         if (sprite != null)
         {
             mHeadImage.sprite = sprite;
         }
-        Sprite[] GameProfileHeadSprites = mn.bba();
+        Sprite[] GameProfileHeadSprites = UIManager.GetAllHeadSprites();
         for (int i = 0; i < GameProfileHeadSprites.Length; i++)
         {
             GameObject gameObject = Instantiate(mHeadItemPrefab);
@@ -213,7 +213,7 @@ public class UIInputNamePage : MonoBehaviour
         }
         // Shared tail for every rejected name. A valid name returns early and opens no tip. The
         // second argument to RefreshContentWithAction is passed as 1f.
-        GameObject gameObject = mn.bax(mn.zx(), false);
+        GameObject gameObject = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
         if (gameObject != null)
         {
             UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -297,7 +297,7 @@ public class UIInputNamePage : MonoBehaviour
 
         }
         //修改头部显示
-        Sprite sprite = mn.baz(headIconID);
+        Sprite sprite = UIManager.GetHeadSprite(headIconID);
         // mHeadImage is checked here because OnDestroy clears it, and this handler can run from an
         // event.
         if (sprite != null && mHeadImage != null)
@@ -363,12 +363,12 @@ public class UIInputNamePage : MonoBehaviour
                 headIconID = int.Parse(@string);
             }
         }
-        Sprite sprite = mn.baz(headIconID);
+        Sprite sprite = UIManager.GetHeadSprite(headIconID);
         if (sprite != null)
         {
             mHeadImage.sprite = sprite;
         }
-        Sprite[] GameProfileHeadSprites = mn.bba();
+        Sprite[] GameProfileHeadSprites = UIManager.GetAllHeadSprites();
         for (int i = 0; i < GameProfileHeadSprites.Length; i++)
         {
             GameObject gameObject = Instantiate(mHeadItemPrefab);
@@ -424,7 +424,7 @@ public class UIInputNamePage : MonoBehaviour
 
         }
 
-        mn.bas(mn.sl);
+        UIManager.ClosePage(UIManager.InputNamePage);
 
     }
 
@@ -457,7 +457,7 @@ public class UIInputNamePage : MonoBehaviour
         {
             text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
-        GameObject gameObject = mn.bax(mn.zx(), false);
+        GameObject gameObject = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
         if (gameObject != null)
         {
             UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -512,7 +512,7 @@ public class UIInputNamePage : MonoBehaviour
 
         }
         //修改头部显示
-        Sprite sprite = mn.baz(headIconID);
+        Sprite sprite = UIManager.GetHeadSprite(headIconID);
         if (sprite != null && mHeadImage != null)
         {
             mHeadImage.sprite = sprite;

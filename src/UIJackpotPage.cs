@@ -225,7 +225,7 @@ public class UIJackpotPage : MonoBehaviour
         Debug.Log("关闭 Jackpot");
         SoundManager.GetInstance().PlayEffect(Effect_EID.EID_BUTTON_CLOSE);
         StateMachineManager.ChangeState("CStateHome");
-        mn.bas(mn.ss);
+        UIManager.ClosePage(UIManager.JackpotPage);
     }
 
     private void OnRoyalFlushClick()

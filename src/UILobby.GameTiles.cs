@@ -14,7 +14,7 @@ public partial class UILobby
         {
             return false;
         }
-        mSevenRoomPage = mn.bax(mn.bal(), false);
+        mSevenRoomPage = UIManager.OpenPage(UIManager.GetSevenPokerRoomPagePath(), false);
         if (mSevenRoomPage == null)
         {
             return false;
@@ -32,7 +32,7 @@ public partial class UILobby
         {
             return false;
         }
-        mNumberGamePage = mn.baw(mn.tl, GameManager.Number);
+        mNumberGamePage = UIManager.OpenBundlePage(UIManager.NumberGameRoomPage, GameManager.Number);
         if (mNumberGamePage == null)
         {
             return false;

@@ -158,7 +158,7 @@ public partial class UILobby : MonoBehaviour
         UnreadMailNotify mailArg = (UnreadMailNotify)arg;
         if (mailArg.body.isHaveUnreadMail)
         {
-            GameObject messageBoxGo = mn.bax(mn.zt(), false);
+            GameObject messageBoxGo = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (messageBoxGo)
             {
                 UIMessageBoxPage messageBox = messageBoxGo.GetComponent<UIMessageBoxPage>();
@@ -197,10 +197,10 @@ public partial class UILobby : MonoBehaviour
         {
             case enMessageBoxClickType.OK:
                 OnMailButton();
-                mn.bas(mn.zt());
+                UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                 break;
             case enMessageBoxClickType.CANCEL:
-                mn.bas(mn.zt());
+                UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                 break;
             default:
                 break;
@@ -212,7 +212,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void ShowEscapeMessageBox()
     {
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         UIMessageBoxPage messageBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBox != null)
         {
@@ -223,7 +223,7 @@ public partial class UILobby : MonoBehaviour
     {
         // The dialog is closed before the state change, so it does not stay open on top of the
         // login state.
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 
         if (clickType == enMessageBoxClickType.OK)
         {
@@ -297,7 +297,7 @@ public partial class UILobby : MonoBehaviour
 
         Debug.LogError("appId:" + oldApkPackageName + ":LINK:" + urlPath);
 
-        GameObject messageBoxGo = mn.bax(mn.zt(), false);
+        GameObject messageBoxGo = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         UIMessageBoxPage messageBox = messageBoxGo.GetComponent<UIMessageBoxPage>();
         // Both arguments are the package name; IsAppInstalled only uses the first.
         bool isHaveOldApp = IsAppInstalled(oldApkPackageName, oldApkPackageName);
@@ -719,7 +719,7 @@ public partial class UILobby : MonoBehaviour
             if (playerData.name == null || playerData.name.Equals(string.Empty))
             {
                 Debug.LogError("startPage");
-                GameObject go = mn.bax(mn.sl, false);
+                GameObject go = UIManager.OpenPage(UIManager.InputNamePage, false);
                 if (go != null)
                 {
                     UIInputNamePage comp = go.GetComponent<UIInputNamePage>();
@@ -760,7 +760,7 @@ public partial class UILobby : MonoBehaviour
         // not show it again.
         if (LobbyManager.GetInstance().GetBackReason() != null && string.Empty != LobbyManager.GetInstance().GetBackReason())
         {
-            GameObject TipsPagego = mn.bax(mn.zx(), false);
+            GameObject TipsPagego = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
             if (TipsPagego != null)
             {
                 UITipsPage comp = TipsPagego.GetComponent<UITipsPage>();
@@ -847,7 +847,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("教程");
-        GameObject TutorialPagego = mn.bax(mn.so, false);
+        GameObject TutorialPagego = UIManager.OpenPage(UIManager.TutorialPage, false);
         if(TutorialPagego != null) {
             UITutorialPage comp = TutorialPagego.GetComponent<UITutorialPage>();
             if(comp != null) {
@@ -860,7 +860,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("历史回放");
-        GameObject historyPage = mn.bax(mn.sr, false);
+        GameObject historyPage = UIManager.OpenPage(UIManager.HistoryPage, false);
         if(historyPage != null) {
             UIHistoryPage comp = historyPage.GetComponent<UIHistoryPage>();
             if(comp != null) {
@@ -872,7 +872,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("设置");
-        GameObject settingpage = mn.bax(mn.zy(), false);
+        GameObject settingpage = UIManager.OpenPage(UIManager.GetSettingPagePath(), false);
         if(settingpage != null) {
             UISettingPage comp = settingpage.GetComponent<UISettingPage>();
             if(comp != null) {
@@ -884,7 +884,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("Jackpot");
-        GameObject shoppage = mn.bax(mn.ss, false);
+        GameObject shoppage = UIManager.OpenPage(UIManager.JackpotPage, false);
         if(shoppage != null) {
             UIJackpotPage comp = shoppage.GetComponent<UIJackpotPage>();
             if(comp != null) {
@@ -897,7 +897,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("银行存取记录");
-        GameObject historyPage = mn.bax(mn.bag(), false);
+        GameObject historyPage = UIManager.OpenPage(UIManager.GetBankRecordPagePath(), false);
         if(historyPage != null) {
             UIBankRecordPage comp = historyPage.GetComponent<UIBankRecordPage>();
             if(comp != null) {
@@ -910,7 +910,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("邮件");
-        GameObject goe_mail = mn.bax(mn.zz(), false);
+        GameObject goe_mail = UIManager.OpenPage(UIManager.GetMailPagePath(), false);
         if (goe_mail != null)
         {
             if (LoginManager.IsVerticalMode)
@@ -940,7 +940,7 @@ public partial class UILobby : MonoBehaviour
 
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            GameObject bankPageGo = mn.bax(mn.baf(), false);
+            GameObject bankPageGo = UIManager.OpenPage(UIManager.GetStoreOrBankPagePath(), false);
             if (bankPageGo != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -963,7 +963,7 @@ public partial class UILobby : MonoBehaviour
         }
         else
         {
-            GameObject bankPageGo = mn.bax(mn.bae(), false);
+            GameObject bankPageGo = UIManager.OpenPage(UIManager.GetBankGartaroPagePath(), false);
             if (bankPageGo != null)
             {
                 UIBankGartaroPage comp = bankPageGo.GetComponent<UIBankGartaroPage>();
@@ -979,7 +979,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().StopSound(AudioConfig.Sound_btn);
         Debug.Log("分享邀请码");
-        GameObject bonusPageGo = mn.bax(mn.sp, false);
+        GameObject bonusPageGo = UIManager.OpenPage(UIManager.BonusPage, false);
         if (bonusPageGo != null)
         {
             UIBonusPage comp = bonusPageGo.GetComponent<UIBonusPage>();
@@ -996,16 +996,16 @@ public partial class UILobby : MonoBehaviour
         {
             mBroadcast.SetActive(false);
         }
-        mn.bas(mn.bam());
-        mn.bas(mn.bak());
-        mn.bas(mn.bal());
-        mn.bas(mn.tl);
-        mn.bas(mn.tn);
-        mn.bas(mn.tv);
-        mn.bas(mn.bam());
-        mn.bas(mn.bak());
-        mn.bas(mn.uq);
-        mn.bas(mn.uz);
+        UIManager.ClosePage(UIManager.GetRoomPagePath());
+        UIManager.ClosePage(UIManager.GetDuominoRoomPagePath());
+        UIManager.ClosePage(UIManager.GetSevenPokerRoomPagePath());
+        UIManager.ClosePage(UIManager.NumberGameRoomPage);
+        UIManager.ClosePage(UIManager.BandarDaDuRoomPage);
+        UIManager.ClosePage(UIManager.BandarQRoomPage);
+        UIManager.ClosePage(UIManager.GetRoomPagePath());
+        UIManager.ClosePage(UIManager.GetDuominoRoomPagePath());
+        UIManager.ClosePage(UIManager.Big2RoomPage);
+        UIManager.ClosePage(UIManager.UIRoomSlotMachineInLobby);
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;
@@ -1073,7 +1073,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
 
-        mBandarDaDuPage = mn.baw(mn.tv, SharedKeys.BandarBundle);
+        mBandarDaDuPage = UIManager.OpenBundlePage(UIManager.BandarQRoomPage, SharedKeys.BandarBundle);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().PushBanderQRoomPage("9");
@@ -1093,7 +1093,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
 
-        mBandarDaDuPage = mn.baw(mn.tn, SharedKeys.BandarBundle);
+        mBandarDaDuPage = UIManager.OpenBundlePage(UIManager.BandarDaDuRoomPage, SharedKeys.BandarBundle);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().PushBanderQRoomPage("8");
@@ -1107,7 +1107,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     public bool OnTexasRoomClick(int LimitId)
     {
-        mRoomPage = mn.bax(mn.bam(), false);
+        mRoomPage = UIManager.OpenPage(UIManager.GetRoomPagePath(), false);
         mRoomPage.GetComponent<UIRoomPage>().PushRoomPage("4", LimitId);
         return true;
     }
@@ -1118,7 +1118,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
 
-        mDuononoRoomPage = mn.bax(mn.bak(), false);
+        mDuononoRoomPage = UIManager.OpenPage(UIManager.GetDuominoRoomPagePath(), false);
         mDuononoRoomPage.GetComponent<UIRoomDuominoPage>().PushRoomPage("5");
         return true;
     }
@@ -1134,9 +1134,9 @@ public partial class UILobby : MonoBehaviour
         {
             mBroadcast.SetActive(false);
         }
-        mn.bas(mn.bam());
-        mn.bas(mn.bak());
-        mn.bas(mn.bal());
+        UIManager.ClosePage(UIManager.GetRoomPagePath());
+        UIManager.ClosePage(UIManager.GetDuominoRoomPagePath());
+        UIManager.ClosePage(UIManager.GetSevenPokerRoomPagePath());
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;
@@ -1253,26 +1253,26 @@ public partial class UILobby : MonoBehaviour
         {
             if (mRoomPage)
             {
-                mn.bas(mn.baf());
-                mn.bas(mn.baf());
-                mn.bas(mn.baf());
-                mn.bas(mn.bae());
+                UIManager.ClosePage(UIManager.GetStoreOrBankPagePath());
+                UIManager.ClosePage(UIManager.GetStoreOrBankPagePath());
+                UIManager.ClosePage(UIManager.GetStoreOrBankPagePath());
+                UIManager.ClosePage(UIManager.GetBankGartaroPagePath());
                 ResetSelectDone();
             }
             else if (mDuononoRoomPage)
             {
-                mn.bas(mn.baf());
-                mn.bas(mn.baf());
-                mn.bas(mn.baf());
-                mn.bas(mn.bae());
+                UIManager.ClosePage(UIManager.GetStoreOrBankPagePath());
+                UIManager.ClosePage(UIManager.GetStoreOrBankPagePath());
+                UIManager.ClosePage(UIManager.GetStoreOrBankPagePath());
+                UIManager.ClosePage(UIManager.GetBankGartaroPagePath());
                 ResetSelectDone();
             }
             else if (mSevenRoomPage)
             {
-                mn.bas(mn.baf());
-                mn.bas(mn.baf());
-                mn.bas(mn.baf());
-                mn.bas(mn.bae());
+                UIManager.ClosePage(UIManager.GetStoreOrBankPagePath());
+                UIManager.ClosePage(UIManager.GetStoreOrBankPagePath());
+                UIManager.ClosePage(UIManager.GetStoreOrBankPagePath());
+                UIManager.ClosePage(UIManager.GetBankGartaroPagePath());
                 ResetSelectDone();
             }
             else

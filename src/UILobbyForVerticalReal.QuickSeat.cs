@@ -6,13 +6,13 @@ using UnityEngine;
 public partial class UILobbyForVerticalReal
 {
     /// <summary>
-    /// 快速入座: the quick seat page (mn.sx) for Texas (game 4), whose tables its stake, size and
+    /// 快速入座: the quick seat page (UIManager.QuickSeatPage) for Texas (game 4), whose tables its stake, size and
     /// speed tabs describe.
     /// </summary>
     public void OnClickQuickSeatButton()
     {
         SoundManager.GetInstance().PlayEffect(SoundType.LOBBY_PLAY_EFFECT);
-        GameObject lQuickSeatPage = mn.bax(mn.sx, false);
+        GameObject lQuickSeatPage = UIManager.OpenPage(UIManager.QuickSeatPage, false);
         if (lQuickSeatPage != null)
             lQuickSeatPage.GetComponent<UIQuickSeatPage>().OpenQuickSeatPage("4");
     }

@@ -13,7 +13,7 @@ public partial class UILobbyForVerticalReal
     {
         if (!isShowSeven || IsSevenPokerLoading)
             return false;
-        mSevenRoomPage = mn.bax(mn.bal(), false);
+        mSevenRoomPage = UIManager.OpenPage(UIManager.GetSevenPokerRoomPagePath(), false);
         if (mSevenRoomPage == null)
             return false;
         mSevenRoomPage.GetComponentInChildren<UIRoomSevenPage>().InitPreloadAssetData("6");
@@ -31,7 +31,7 @@ public partial class UILobbyForVerticalReal
         {
             if (page != null)
             {
-                mn.bas(page.name);
+                UIManager.ClosePage(page.name);
                 if (now)
                     DestroyImmediate(page);
                 else

@@ -45,13 +45,13 @@ public partial class UILoginPage : MonoBehaviour
     {
         mUserNameInputField.text = userName;
         mPasswordInputField.text = password;
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         StartCoroutine(delayAutoLogin(0f));
     }
     IEnumerator delayAutoLogin(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         RenteZo<LoginManager>.GetInstance().bxo(mUserNameInputField.text, mPasswordInputField.text, true);
     }
 
@@ -94,7 +94,7 @@ public partial class UILoginPage : MonoBehaviour
 
     private void MessageBoxOnOnSelectEvent(ENUM_MESSAGEBOX_TYPE type, string title, string content, MessageBoxSelectEvent eventcallback)
     {
-        GameObject prefab = mn.bax(mn.zt(), false);
+        GameObject prefab = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (prefab != null)
         {
             UIMessageBoxPage messagePage = prefab.GetComponent<UIMessageBoxPage>();
@@ -146,7 +146,7 @@ public partial class UILoginPage : MonoBehaviour
 
         if (RenteZo<LoginManager>.GetInstance().mBackLoginReason != string.Empty && RenteZo<LoginManager>.GetInstance().mBackLoginReason != null)
         {
-            GameObject prefab = mn.bax(mn.zt(), false);
+            GameObject prefab = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (prefab != null)
             {
                 UIMessageBoxPage messagePage = prefab.GetComponent<UIMessageBoxPage>();
@@ -221,13 +221,13 @@ public partial class UILoginPage : MonoBehaviour
         }
         if (select == ENUM_MESSAGEBOX_SELECT.CANCEL)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         }
     }
 
     private void OpenEscapeMessageBox()
     {
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         UIMessageBoxPage page = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (page != null)
         {
@@ -237,7 +237,7 @@ public partial class UILoginPage : MonoBehaviour
 
     private void OpennetOKAndCancelEvent(ENUM_MESSAGEBOX_SELECT select)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     //退出
@@ -278,7 +278,7 @@ public partial class UILoginPage : MonoBehaviour
 
         if (LMNetManager.GetSocketStatus() != lm_NetStatusDef.enConnectStatus_Connected)
         {
-            mn.bax(mn.sm, false);
+            UIManager.OpenPage(UIManager.NetTipsPage, false);
             LMNetManager.ConnectWebSocket();
             return;
         }
@@ -314,7 +314,7 @@ public partial class UILoginPage : MonoBehaviour
         //判断有效性:有网络请求
         if (LMNetManager.GetSocketStatus() != lm_NetStatusDef.enConnectStatus_Connected)
         {
-            mn.bax(mn.sm, false);
+            UIManager.OpenPage(UIManager.NetTipsPage, false);
             LMNetManager.ConnectWebSocket();
             return;
         }
@@ -324,7 +324,7 @@ public partial class UILoginPage : MonoBehaviour
         if (null == mRegisterPage)
         {
             //实例化
-            GameObject gameObject = mn.bax(mn.si, false);
+            GameObject gameObject = UIManager.OpenPage(UIManager.RegisterPage, false);
             if (gameObject != null)
             {
                 UIRegisterPage page = gameObject.GetComponent<UIRegisterPage>();

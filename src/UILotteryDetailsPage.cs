@@ -1029,13 +1029,13 @@ public class UILotteryDetailsPage : MonoBehaviour
     private void CloseUI()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-        mn.bas(mn.wb);
+        UIManager.ClosePage(UIManager.LotterySendBet);
     }
 
     private void CloseUIGl()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
-        mn.bas(mn.wb);
+        UIManager.ClosePage(UIManager.LotterySendBet);
     }
 
     /// <summary>

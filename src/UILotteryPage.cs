@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The lottery shell the lobby opens ("LotteryPage", mn.vz): it enters the lottery room, and opens
+/// The lottery shell the lobby opens ("LotteryPage", UIManager.LotteryPage): it enters the lottery room, and opens
 /// the bet history, transactions, winning numbers, settings and live-draw pages of the lottery.
 /// </summary>
 public class UILotteryPage : MonoBehaviour
@@ -49,7 +49,7 @@ public class UILotteryPage : MonoBehaviour
         switch ((LiveLottery)page)
         {
         case LiveLottery.BetList:
-            go = mn.bax(mn.wa, false);
+            go = UIManager.OpenPage(UIManager.LotteryBetList, false);
             if (go != null)
             {
                 go.GetComponent<UIGame40HisBetList>().bdcn(Countries);
@@ -57,14 +57,14 @@ public class UILotteryPage : MonoBehaviour
             }
             break;
         case LiveLottery.Transaction:
-            go = mn.bax(mn.wg, false);
+            go = UIManager.OpenPage(UIManager.LotteryTransction, false);
             if (go != null)
             {
                 go.GetComponent<UIGame40HisTrans>().gns();
             }
             break;
         case LiveLottery.Number:
-            go = mn.bax(mn.wd, false);
+            go = UIManager.OpenPage(UIManager.LotteryNumbar, false);
             if (go != null)
             {
                 go.GetComponent<UIGame40LotteryNumber>().SetCountries(Countries);
@@ -72,7 +72,7 @@ public class UILotteryPage : MonoBehaviour
             }
             break;
         case LiveLottery.Setting:
-            go = mn.bax(mn.wh, false);
+            go = UIManager.OpenPage(UIManager.SettingGame40Page, false);
             if (go != null)
             {
                 go.GetComponent<UISettingGame40Page>().InitLanguage();
@@ -106,6 +106,6 @@ public class UILotteryPage : MonoBehaviour
     public void OnClickExit()
     {
         RenteZo<LobbyManager>.GetInstance().SendBackLobby();
-        mn.bas(mn.vz);
+        UIManager.ClosePage(UIManager.LotteryPage);
     }
 }

@@ -125,7 +125,7 @@ public class UIMailPage : MonoBehaviour
     {
         Debug.Log("关闭邮件");
         SoundManager.GetInstance().PlayEffect(SoundDefine.SND_CLOSEWINDOW);
-        mn.bas(mn.zz());
+        UIManager.ClosePage(UIManager.GetMailPagePath());
     }
 
     private void onInboxButtonClick()
@@ -156,7 +156,7 @@ public class UIMailPage : MonoBehaviour
     {
         SoundManager.GetInstance().PlayEffect(SoundDefine.SND_OPENWINDOW);
         Debug.Log("发送");
-        GameObject obj = mn.bax(mn.baa(), false);
+        GameObject obj = UIManager.OpenPage(UIManager.GetSendMailPagePath(), false);
         if(obj!=null)
         {
             UISendMailPage sendMailPage = obj.GetComponent<UISendMailPage>();
@@ -176,15 +176,15 @@ public class UIMailPage : MonoBehaviour
         Debug.LogError("sendMail");
         // Removed before the null check so the loading window goes away even when the reply is
         // empty.
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         if (msg != null)
         {
             SC_CMD_SEND_MAIL  sc_cmd_send_mail = msg.Parse<SC_CMD_SEND_MAIL>();
             if (sc_cmd_send_mail.body.result == true)
             {
-                mn.bas(mn.baa());
+                UIManager.ClosePage(UIManager.GetSendMailPagePath());
                 string content = RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_SEND_MAIL_OK);
-                GameObject obj = mn.bax(mn.zx(), false);
+                GameObject obj = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
                 if(obj!=null)
                 {
                     UITipsPage tipsPage = obj.GetComponent<UITipsPage>();
@@ -211,7 +211,7 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     void queryMail(bool isIn)
     {
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         CS_CMD_QUERY_MAILBOX  cs_cmd_query_mailbox = new CS_CMD_QUERY_MAILBOX();
         cs_cmd_query_mailbox.cmd = (int)enMSGID.CMD_QUERY_MAILBOX;
         cs_cmd_query_mailbox.body = new CS_CMD_QUERY_MAILBOX_body();
@@ -229,7 +229,7 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     private void queryMail(MNetMsg msg)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
 
         if (msg != null)
         {
@@ -263,7 +263,7 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     private void readMail(MNetMsg msg)
     {
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         if (msg != null)
         {
             SC_CMD_READ_MAIL sc_cmd_read_mail = msg.Parse<SC_CMD_READ_MAIL>();
@@ -310,7 +310,7 @@ public class UIMailPage : MonoBehaviour
 
                     }
                     string content = RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_DELETE_OK);
-                    GameObject obj = mn.bax(mn.zx(), false);
+                    GameObject obj = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
                     if(obj!=null)
                     {
                         UITipsPage tipsPage = obj.GetComponent<UITipsPage>();
@@ -350,7 +350,7 @@ public class UIMailPage : MonoBehaviour
         // Request goes out before the loading window is added; the reply handler removes that
         // window, so the order matters only if a reply could arrive in between.
         readMail(mNowReadMail.mailid,false);
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
     }
 
     public void onReadReplyBtnClick()

@@ -101,7 +101,7 @@ public class UIMailPageItem : MonoBehaviour {
     /// </summary>
     void readMail(string id,bool isRead)
     {
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         CS_CMD_READ_MAIL cs_cmd_read_mail = new CS_CMD_READ_MAIL();
         cs_cmd_read_mail.cmd = (int)enMSGID.CMD_READ_MAIL;
         cs_cmd_read_mail.body = new CS_CMD_READ_MAIL_body();

@@ -52,7 +52,7 @@ public class UIMailPageItemForVertical : MonoBehaviour {
     /// </summary>
     private void OnMailPageReadClicked()
     {
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         CS_CMD_READ_MAIL readDetail = new CS_CMD_READ_MAIL();
         readDetail.cmd = 40;
 
@@ -90,7 +90,7 @@ public class UIMailPageItemForVertical : MonoBehaviour {
 
     private void OnMailPageDelClicked()
     {
-        mn.bax(mn.sn, false);
+        UIManager.OpenPage(UIManager.WaitTipsPage, false);
         CS_CMD_READ_MAIL readDetail = new CS_CMD_READ_MAIL();
         readDetail.cmd = 40;
 

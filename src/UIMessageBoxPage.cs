@@ -33,7 +33,7 @@ public class UIMessageBoxPage : MonoBehaviour
         // close button.
         SoundManager.GetInstance().PlayEffect(EffectIDDesignField.Ef_4garage_off);
 
-        mn.bas(mn.bau());
+        UIManager.ClosePage(UIManager.GetTopPageName());
     }
 
     /// <summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Page switching of the hand-card peek page (UICheckCardPage), on top of mn's page stack: SetPage
+/// Page switching of the hand-card peek page (UICheckCardPage), on top of UIManager's page stack: SetPage
 /// opens a page over the current one (unless it is already open), or, given the previous page, closes the current one.
 /// </summary>
 public static partial class UIPageManager
@@ -11,15 +11,15 @@ public static partial class UIPageManager
 
 	private static List<string> mPageHistory = new List<string>();
 
-	/// <summary>Opens a page from its view (the point game's pages), as mn.bay does.</summary>
+	/// <summary>Opens a page from its view (the point game's pages), as UIManager.OpenPageFromPrefab does.</summary>
 	public static GameObject ShowPage(GameObject prefab)
 	{
-		return mn.bay(prefab);
+		return UIManager.OpenPageFromPrefab(prefab);
 	}
 
 	public static void HidePage(string pageName)
 	{
-		mn.bas(pageName);
+		UIManager.ClosePage(pageName);
 	}
 
 	public static string GetPreviousPage()
@@ -37,7 +37,7 @@ public static partial class UIPageManager
 		{
 			if (mPageHistory.Count > 0)
 			{
-				mn.bas(mPageHistory[mPageHistory.Count - 1]);
+				UIManager.ClosePage(mPageHistory[mPageHistory.Count - 1]);
 				mPageHistory.RemoveAt(mPageHistory.Count - 1);
 			}
 			return;
@@ -47,7 +47,7 @@ public static partial class UIPageManager
 			mPageHistory.Add(string.Empty);
 		}
 		mPageHistory.Add(page);
-		if (!mn.bat(page.Substring(page.LastIndexOf('/') + 1)) && mn.bax(page) == null)
+		if (!UIManager.IsPageOpen(page.Substring(page.LastIndexOf('/') + 1)) && UIManager.OpenPage(page) == null)
 		{
 			Debug.LogError("UIPageManager: no page " + page);
 		}

@@ -56,7 +56,7 @@ public class UIPlayerInfo : MonoBehaviour
 
             
             // A null sprite leaves the previous head image in place.
-            Sprite targetSprite = mn.baz(headIndex);
+            Sprite targetSprite = UIManager.GetHeadSprite(headIndex);
 
             if (targetSprite != null)
             {
@@ -91,7 +91,7 @@ public class UIPlayerInfo : MonoBehaviour
                 headIndex = int.Parse(icon);
             }
         }
-        Sprite targetSprite = mn.baz(headIndex);
+        Sprite targetSprite = UIManager.GetHeadSprite(headIndex);
         // Guards mHeadImage because the event can arrive after OnDestroy has cleared the
         // reference.
         if (targetSprite != null && mHeadImage != null)
@@ -139,7 +139,7 @@ public class UIPlayerInfo : MonoBehaviour
                 headIndex = int.Parse(icon);
             }
         }
-        Sprite targetSprite = mn.baz(headIndex);
+        Sprite targetSprite = UIManager.GetHeadSprite(headIndex);
         if (targetSprite != null && mHeadImage != null)
         {
             mHeadImage.sprite = targetSprite;
@@ -156,7 +156,7 @@ public class UIPlayerInfo : MonoBehaviour
     {
         Debug.Log("弹出用户详情");
         RenteZo<SoundManager>.GetInstance().PlayEffect(ESound.Btn_Click);
-        GameObject go = mn.bax(mn.zw(), false);
+        GameObject go = UIManager.OpenPage(UIManager.GetProfilePagePath(), false);
         if(go!=null)
         {
             UIProfilePage myProfilePage = go.GetComponent<UIProfilePage>();
@@ -230,7 +230,7 @@ public class UIPlayerInfo : MonoBehaviour
 	        }
 
 
-	        Sprite targetSprite = mn.baz(headIndex);
+	        Sprite targetSprite = UIManager.GetHeadSprite(headIndex);
 
 	        if (targetSprite != null)
 	        {

@@ -121,7 +121,7 @@ public class UIProfilePage : MonoBehaviour
 				num = int.Parse(icon);
 			}
 		}
-		Sprite imageSpriteByIndex = mn.baz(num);
+		Sprite imageSpriteByIndex = UIManager.GetHeadSprite(num);
 		if (imageSpriteByIndex != null)
 		{
 			this.mHeadImage.sprite = imageSpriteByIndex;
@@ -137,7 +137,7 @@ public class UIProfilePage : MonoBehaviour
 		// sprite.
 		UnityEngine.Debug.Log("MyheadTexure:" + this.mHeadImage.sprite.texture);
 		UnityEngine.Debug.Log("MyheadTexure2:" + this.mHeadImage.sprite.texture.name);
-		Sprite[] heads = mn.bba();
+		Sprite[] heads = UIManager.GetAllHeadSprites();
 		// Each call instantiates a fresh item for every head sprite under mRootObject. Items from
 		// an earlier call are destroyed first, so repeated calls do not add more children.
 		for (int j = this.mRootObject.transform.childCount - 1; j >= 0; j--)
@@ -212,7 +212,7 @@ public class UIProfilePage : MonoBehaviour
 			}
 			this.mNameInputField.text = accountInfo.name;
 		}
-		Sprite imageSpriteByIndex = mn.baz(num);
+		Sprite imageSpriteByIndex = UIManager.GetHeadSprite(num);
 		if (imageSpriteByIndex != null && this.mHeadImage != null)
 		{
 			this.mHeadImage.sprite = imageSpriteByIndex;
@@ -229,7 +229,7 @@ public class UIProfilePage : MonoBehaviour
 		{
 			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(3, new GlobalEventHandler(this.OnReceiveWelfare));
 		}
-		mn.bas(mn.zw());
+		UIManager.ClosePage(UIManager.GetProfilePagePath());
 	}
 
 	private void OnClickEditButton()
@@ -275,7 +275,7 @@ public class UIProfilePage : MonoBehaviour
 		{
 			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLDPASS);
 		}
-		GameObject page = mn.bax(mn.zx(), false);
+		GameObject page = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
 		if (page != null)
 		{
 			UITipsPage component = page.GetComponent<UITipsPage>();

@@ -152,7 +152,7 @@ public class UIQuickSeatPage : MonoBehaviour
     private void OnClickCloseButton()
     {
         SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLOSE);
-		mn.bas(mn.sx);
+		UIManager.ClosePage(UIManager.QuickSeatPage);
     }
 
     #endregion

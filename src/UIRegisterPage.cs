@@ -61,6 +61,6 @@ public class UIRegisterPage : MonoBehaviour
         if (mOnClose != null)
             mOnClose();
         else
-            mn.bas(mn.si);
+            UIManager.ClosePage(UIManager.RegisterPage);
     }
 }

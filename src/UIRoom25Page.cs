@@ -363,7 +363,7 @@ public class UIRoom25Page : MonoBehaviour
             OpenLobby(gameId, -10);
         }
 
-        GameObject tipGo = mn.bax(mn.zx(), false);
+        GameObject tipGo = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
         if (tipGo != null)
         {
             UITipsPage tpage = tipGo.GetComponent<UITipsPage>();
@@ -410,7 +410,7 @@ public class UIRoom25Page : MonoBehaviour
         // IsBankRequireRule. Other builds open a separate bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankGo = mn.bax(mn.baf(), false);
+            GameObject bankGo = UIManager.OpenPage(UIManager.GetStoreOrBankPagePath(), false);
             if (bankGo != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -434,7 +434,7 @@ public class UIRoom25Page : MonoBehaviour
         }
         else
         {
-            GameObject bankGo = mn.bax(mn.bae(), false);
+            GameObject bankGo = UIManager.OpenPage(UIManager.GetBankGartaroPagePath(), false);
             if (bankGo != null)
             {
                 UIBankGartaroPage bpage = bankGo.GetComponent<UIBankGartaroPage>();
@@ -525,7 +525,7 @@ public class UIRoom25Page : MonoBehaviour
     void OnButtonHistory()
     {
         SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(BundleSystemConstant.NostrumGems_GAME_BTN));
-        GameObject chapterGo = mn.bax(mn.bag(), false);
+        GameObject chapterGo = UIManager.OpenPage(UIManager.GetBankRecordPagePath(), false);
         if (chapterGo != null)
         {
             var upage = chapterGo.GetComponent<UIBankRecordPage>();
@@ -682,7 +682,7 @@ public class UIRoom25Page : MonoBehaviour
     void SubsQueryRoomList_CallBack(int rType, object message)
     {
         SC_SUBS_QUERY_ROOMLIST qRoomLst = ((SubQueryRoomListResult)message).mQueryLst;
-        mn.bas(mn.sn);
+        UIManager.ClosePage(UIManager.WaitTipsPage);
         if (qRoomLst.willShowMessage != null && qRoomLst.willShowMessage.Length > 0)
         {
             int msgId = 0;
@@ -698,7 +698,7 @@ public class UIRoom25Page : MonoBehaviour
 
             if (msgStr != null && msgStr != string.Empty)
             {
-                GameObject msgBoxGo = mn.bax(mn.zt(), false);
+                GameObject msgBoxGo = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
                 if (msgBoxGo != null)
                 {
                     UIMessageBoxPage box = msgBoxGo.GetComponent<UIMessageBoxPage>();
@@ -889,7 +889,7 @@ public class UIRoom25Page : MonoBehaviour
             return;
         }
 
-        GameObject msgBoxGo = mn.bax(mn.zt(), false);
+        GameObject msgBoxGo = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (msgBoxGo)
         {
             UIMessageBoxPage box = msgBoxGo.GetComponent<UIMessageBoxPage>();
@@ -903,13 +903,13 @@ public class UIRoom25Page : MonoBehaviour
     {
         if (btnID == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
         }
     }
 
     void CloseRommErrorMsg(MessageBoxResult btnID)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
     /// <summary>
     /// Each frame runs either a full rebind after a sort or the cheaper diff update, never both.

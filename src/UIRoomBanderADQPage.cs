@@ -13,13 +13,13 @@ public class UIRoomBanderADQPage : UIRoomListPage
 
     private void Start()
     {
-        mQuickSeatButton.onClick.AddListener(() => mn.bax(mn.ud).GetComponent<UIBdADQSeatPage>().OpenQuickSeatPage("10"));
+        mQuickSeatButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.BandarADuQSeat).GetComponent<UIBdADQSeatPage>().OpenQuickSeatPage("10"));
     }
 
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        mn.bas(mn.ud);
+        UIManager.ClosePage(UIManager.BandarADuQSeat);
     }
 
     [Serializable]

@@ -13,13 +13,13 @@ public class UIRoomBanderDaDuPage : UIRoomListPage
 
     private void Start()
     {
-        mQuickSeatButton.onClick.AddListener(() => mn.bax(mn.to).GetComponent<UIBdDaDuSeatPage>().OpenQuickSeatPage("8"));
+        mQuickSeatButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.BandarSeat).GetComponent<UIBdDaDuSeatPage>().OpenQuickSeatPage("8"));
     }
 
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        mn.bas(mn.to);
+        UIManager.ClosePage(UIManager.BandarSeat);
     }
 
     [Serializable]

@@ -13,13 +13,13 @@ public class UIRoomBanderQPage : UIRoomListPage
 
     private void Start()
     {
-        mQuickSeatButton.onClick.AddListener(() => mn.bax(mn.tw).GetComponent<UIBdQSeatPage>().OpenQuickSeatPage("9"));
+        mQuickSeatButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.BandarQSeat).GetComponent<UIBdQSeatPage>().OpenQuickSeatPage("9"));
     }
 
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        mn.bas(mn.tw);
+        UIManager.ClosePage(UIManager.BandarQSeat);
     }
 
     [Serializable]

@@ -13,13 +13,13 @@ public class UIRoomBanderSaKongPage : UIRoomListPage
 
     private void Start()
     {
-        mQuickSeatButton.onClick.AddListener(() => mn.bax(mn.uk).GetComponent<UIBdSKSeatPage>().OpenQuickSeatPage("11"));
+        mQuickSeatButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.SaKongSeat).GetComponent<UIBdSKSeatPage>().OpenQuickSeatPage("11"));
     }
 
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        mn.bas(mn.uk);
+        UIManager.ClosePage(UIManager.SaKongSeat);
     }
 
     [Serializable]

@@ -196,7 +196,7 @@ public partial class UIRoomFivePage : MonoBehaviour
 
     void ShowMessageFun(MessageBoxResult evt)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 
     }
 
@@ -221,7 +221,7 @@ public partial class UIRoomFivePage : MonoBehaviour
     {
         if (evt == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 
         }
     }
@@ -673,7 +673,7 @@ public partial class UIRoomFivePage : MonoBehaviour
 
         Debug.Log("向服务器发送进入房间消息：" + Time.realtimeSinceStartup);
         OnEnterGame(gameId, 1001);
-        GameObject tips = mn.bax(mn.zx(), false);
+        GameObject tips = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
         if (tips != null)
         {
             UITipsPage tipsPage = tips.GetComponent<UITipsPage>();
@@ -941,7 +941,7 @@ public partial class UIRoomFivePage : MonoBehaviour
 
             if (errMsg != null && errMsg != string.Empty)
             {
-                GameObject tag = mn.bax(mn.zt(), false);
+                GameObject tag = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
                 if (tag != null)
                 {
                     UIMessageBoxPage script = tag.GetComponent<UIMessageBoxPage>();
@@ -1205,7 +1205,7 @@ public partial class UIRoomFivePage : MonoBehaviour
 
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject tag = mn.bax(mn.baf(), false);
+            GameObject tag = UIManager.OpenPage(UIManager.GetStoreOrBankPagePath(), false);
             if (tag != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -1224,7 +1224,7 @@ public partial class UIRoomFivePage : MonoBehaviour
         }
         else
         {
-            GameObject tag = mn.bax(mn.bae(), false);
+            GameObject tag = UIManager.OpenPage(UIManager.GetBankGartaroPagePath(), false);
             if (tag != null)
             {
                 UIBankGartaroPage script = tag.GetComponent<UIBankGartaroPage>();
@@ -1497,7 +1497,7 @@ public partial class UIRoomFivePage : MonoBehaviour
         if (string.IsNullOrEmpty(word))
             return;
 
-        GameObject tag = mn.bax(mn.zt(), false);
+        GameObject tag = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (tag)
         {
             UIMessageBoxPage script = tag.GetComponent<UIMessageBoxPage>();
@@ -1517,7 +1517,7 @@ public partial class UIRoomFivePage : MonoBehaviour
         Debug.Log("发送查询jokerpot的消息");
 
         var Jjson = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = 0 });
-        mn.bbb(enMSGID.CMD_GAME_MESSAGE, "30", 19, Jjson);
+        UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 19, Jjson);
     }
 
     /// <summary>

@@ -65,7 +65,7 @@ public class UIRoomFivePageItem : MonoBehaviour
 
 	private void OnHistory()
 	{
-		GameObject page = mn.bax(mn.vw, false);
+		GameObject page = UIManager.OpenPage(UIManager.FivejokerRoomHistroyPage, false);
 		if (page != null)
 		{
 			page.GetComponent<UIGame30HistoryPage>().InitHistoryInfo(mRoomId);

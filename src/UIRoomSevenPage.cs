@@ -91,7 +91,7 @@ public partial class UIRoomSevenPage : MonoBehaviour
             return;
         }
 
-        GameObject tipGo = mn.bax(mn.zx(), false);
+        GameObject tipGo = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
         if (tipGo != null)
         {
             UITipsPage tipPage = tipGo.GetComponent<UITipsPage>();
@@ -191,7 +191,7 @@ public partial class UIRoomSevenPage : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
 
-            var bankGo = mn.bax(mn.baf(), false);
+            var bankGo = UIManager.OpenPage(UIManager.GetStoreOrBankPagePath(), false);
             if (bankGo != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -215,7 +215,7 @@ public partial class UIRoomSevenPage : MonoBehaviour
         else
         {
 
-            var go = mn.bax(mn.bae(), false);
+            var go = UIManager.OpenPage(UIManager.GetBankGartaroPagePath(), false);
             if (go != null)
             {
                 var page = go.GetComponent<UIBankGartaroPage>();
@@ -344,7 +344,7 @@ public partial class UIRoomSevenPage : MonoBehaviour
 
             if (willShowMesg != null && willShowMesg != string.Empty)
             {
-                GameObject msgGO = mn.bax(mn.zt(), false);
+                GameObject msgGO = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
                 if (msgGO != null)
                 {
                     UIMessageBoxPage msgPage = msgGO.GetComponent<UIMessageBoxPage>();
@@ -380,7 +380,7 @@ public partial class UIRoomSevenPage : MonoBehaviour
             return;
         }
 
-        GameObject msgGO = mn.bax(mn.zt(), false);
+        GameObject msgGO = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (msgGO)
         {
             UIMessageBoxPage msgPage = msgGO.GetComponent<UIMessageBoxPage>();
@@ -390,7 +390,7 @@ public partial class UIRoomSevenPage : MonoBehaviour
                 {
                     if (result == MessageBoxResult.enButtonType_OK)
                     {
-                        mn.bas(mn.zt());
+                        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                     }
                 });
             }
@@ -401,7 +401,7 @@ public partial class UIRoomSevenPage : MonoBehaviour
 
     private void OnKnowClicked(MessageBoxResult a)
     {
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     private void OnNewRoomListRecv(SC_SUBS_QUERY_ROOMLIST proto)

@@ -204,8 +204,8 @@ public partial class UIRoomSevenPageItem : MonoBehaviour {
 		print("send room id : " + name);
 		// The history page is looked up first, then the view named by sn gets the same false flag;
 		// the page opens only when both it and its component exist.
-		GameObject TempPage = mn.bax(Game6.UIGame6Config.S_GAME6_HISTORYPAGE,false);
-		mn.bax(mn.sn, false);
+		GameObject TempPage = UIManager.OpenPage(Game6.UIGame6Config.S_GAME6_HISTORYPAGE,false);
+		UIManager.OpenPage(UIManager.WaitTipsPage, false);
 		if (TempPage != null)
 		{
 			Game6.UIGame6HistoryPage p = TempPage.GetComponent<Game6.UIGame6HistoryPage>();

@@ -134,7 +134,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	{
 		// Each time the view is enabled it starts from an empty list with every item hidden, and a
 		// request becomes due on the next Update.
-		mn.bas(LobbySlotScrollView.SlotMachinePage);
+		UIManager.ClosePage(LobbySlotScrollView.SlotMachinePage);
 		_slotGameList.Clear();
 		InitDragonInfo();
 		_nextRequreTime = Time.time;
@@ -183,7 +183,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_telrivexPageGo = mn.baw(LobbySlotScrollView.TelriVexPage, SharedKeys.GameName.TelriVex.ToString());
+			_telrivexPageGo = UIManager.OpenBundlePage(LobbySlotScrollView.TelriVexPage, SharedKeys.GameName.TelriVex.ToString());
 		}
 
 		// bRet is always true, so this reports whether the page object exists and is active in
@@ -298,7 +298,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
         {
-	        GameObject tipObj = mn.bax(mn.zx(), false);
+	        GameObject tipObj = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
 	        if (tipObj != null)
 	        {
 		        UITipsPage tipScp = tipObj.GetComponent<UITipsPage>();
@@ -372,7 +372,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		int gameId = 0;
 		if (int.TryParse(urlGameId, out gameId))
 		{
-			var nextPageName = mn.bao(gameId, mn.a.RoomPage, 0);
+			var nextPageName = UIManager.GetGamePagePathById(gameId, UIManager.PageKind.RoomPage, 0);
 			// Asking for the page that is already open counts as success and does not rebuild it.
 			// A different page first clears the one that was opened earlier.
 			if(_pageOpenByGameIDStr == nextPageName)
@@ -383,14 +383,14 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			// The previous page is cleared before the download check runs. If a download then
 			// starts, false is returned and no id page stays open.
 			if(!string.IsNullOrEmpty(_pageOpenByGameIDStr))
-			    mn.bas(_pageOpenByGameIDStr);
+			    UIManager.ClosePage(_pageOpenByGameIDStr);
 
             if (CheckPkDownload(((SharedKeys.GameName)gameId).ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
 	        {
 		        return false;
 	        }
 
-	        GameObject tmpPageGo = mn.baw(nextPageName, ((SharedKeys.GameName)gameId).ToString());
+	        GameObject tmpPageGo = UIManager.OpenBundlePage(nextPageName, ((SharedKeys.GameName)gameId).ToString());
 	        if (tmpPageGo != null && tmpPageGo.activeSelf == true)
 	        {
                 // The prefab name is remembered only when the page ends up active. ClearPageInfo
@@ -444,7 +444,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	internal void ShareBySDK_xinlang()
 	{
 		(RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
-		GameObject bankRecordGo = mn.bax(mn.bag(), false);
+		GameObject bankRecordGo = UIManager.OpenPage(UIManager.GetBankRecordPagePath(), false);
 		if (bankRecordGo != null)
 		{
 			var scp = bankRecordGo.GetComponent<UIBankRecordPage>();
@@ -665,7 +665,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_dragonPageGo = mn.baw(LobbySlotScrollView.FiveDragonPage, LobbySlotScrollView.FiveDragonName);
+			_dragonPageGo = UIManager.OpenBundlePage(LobbySlotScrollView.FiveDragonPage, LobbySlotScrollView.FiveDragonName);
 		}
 
 		if (_dragonPageGo != null && _dragonPageGo.activeSelf == bReturnVal)
@@ -693,7 +693,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_sdDeluxePageGo = mn.baw(LobbySlotScrollView.SuperDragonDeluxePage, SharedKeys.GameName.SuperDragonDeluxe.ToString());
+			_sdDeluxePageGo = UIManager.OpenBundlePage(LobbySlotScrollView.SuperDragonDeluxePage, SharedKeys.GameName.SuperDragonDeluxe.ToString());
 		}
 
 		if (_sdDeluxePageGo != null && _sdDeluxePageGo.activeSelf == bReturnVal)
@@ -719,7 +719,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 		else
 		{
-			_superDragonPageGo = mn.baw(LobbySlotScrollView.SuperDragonPage, SharedKeys.GameName.SuperDragon.ToString());
+			_superDragonPageGo = UIManager.OpenBundlePage(LobbySlotScrollView.SuperDragonPage, SharedKeys.GameName.SuperDragon.ToString());
 		}
 
 		if (_superDragonPageGo != null && _superDragonPageGo.activeSelf == bReturnVal)
@@ -734,37 +734,37 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	{
 		if (_dragonPageGo != null)
 		{
-            mn.bas(LobbySlotScrollView.FiveDragonPage);
+            UIManager.ClosePage(LobbySlotScrollView.FiveDragonPage);
             _dragonPageGo = null;
 		}
 		if (_telrivexPageGo != null)
 		{
-			mn.bas(LobbySlotScrollView.TelriVexPage);
+			UIManager.ClosePage(LobbySlotScrollView.TelriVexPage);
             _telrivexPageGo = null;
         }
 		if (_sdDeluxePageGo != null)
 		{
-			mn.bas(LobbySlotScrollView.SuperDragonDeluxePage);
+			UIManager.ClosePage(LobbySlotScrollView.SuperDragonDeluxePage);
             _sdDeluxePageGo = null;
         }
 		if (_superDragonPageGo != null)
 		{
-			mn.bas(LobbySlotScrollView.SuperDragonPage);
+			UIManager.ClosePage(LobbySlotScrollView.SuperDragonPage);
             _superDragonPageGo = null;
         }
         if (_birdpartyPageGo != null)
         {
-			mn.bas(LobbySlotScrollView.BirdsPartyPage);
+			UIManager.ClosePage(LobbySlotScrollView.BirdsPartyPage);
 			_birdpartyPageGo = null;
         }
         if (_NostrumGemsPageGo != null)
         {
-			mn.bas(LobbySlotScrollView.NostrumGemsPage);
+			UIManager.ClosePage(LobbySlotScrollView.NostrumGemsPage);
 			_NostrumGemsPageGo = null;
         }
 		if(_pageOpenByGameIDStr != null)
 		{
-			mn.bas(_pageOpenByGameIDStr);
+			UIManager.ClosePage(_pageOpenByGameIDStr);
 			_pageOpenByGameIDStr = null;
 		}
     }
@@ -784,7 +784,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-			_birdpartyPageGo = mn.baw(LobbySlotScrollView.BirdsPartyPage, SharedKeys.GameName.BirdsParty.ToString());
+			_birdpartyPageGo = UIManager.OpenBundlePage(LobbySlotScrollView.BirdsPartyPage, SharedKeys.GameName.BirdsParty.ToString());
         }
 
         if (_birdpartyPageGo != null && _birdpartyPageGo.activeSelf == bReturnVal)
@@ -832,7 +832,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		}
 		else
 		{
-			_NostrumGemsPageGo = mn.baw(LobbySlotScrollView.NostrumGemsPage, SharedKeys.GameName.NostrumGems.ToString());
+			_NostrumGemsPageGo = UIManager.OpenBundlePage(LobbySlotScrollView.NostrumGemsPage, SharedKeys.GameName.NostrumGems.ToString());
 		}
 
 		if (_NostrumGemsPageGo != null && _NostrumGemsPageGo.activeSelf == bReturnVal)

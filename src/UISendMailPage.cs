@@ -47,7 +47,7 @@ public class UISendMailPage : MonoBehaviour
 
         RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.MAIL_CLOSE_BTN);
 
-        mn.bas(mn.baa());
+        UIManager.ClosePage(UIManager.GetSendMailPagePath());
     }
     
     #region UI Function
@@ -118,7 +118,7 @@ public class UISendMailPage : MonoBehaviour
         {
             // On a validation failure nothing is sent and only the tip is shown; the page stays
             // open so the user can edit.
-            GameObject tipsObj = mn.bax(mn.zx(), false);
+            GameObject tipsObj = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
             if (tipsObj != null)
             {
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();

@@ -120,7 +120,7 @@ public class UISettingGame40Page : MonoBehaviour
         Debug.Log("退出登录");
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
 
-        GameObject gObj = mn.bax(mn.zt(), false);
+        GameObject gObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (gObj != null)
         {
             UIMessageBoxPage bPage = gObj.GetComponent<UIMessageBoxPage>();
@@ -145,7 +145,7 @@ public class UISettingGame40Page : MonoBehaviour
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
         }
 
-        mn.bas(mn.wh);
+        UIManager.ClosePage(UIManager.SettingGame40Page);
     }
 
     void Start()
@@ -301,7 +301,7 @@ public class UISettingGame40Page : MonoBehaviour
         }
         // The message box is closed whatever the answer. On OK, the lobby logout runs before the
         // state changes to CStateLogin.
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     public void InitLanguage()

@@ -118,7 +118,7 @@ public class UISettingPage : MonoBehaviour
 
         RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
 
-        GameObject dialo = mn.bax(mn.zt(), false);
+        GameObject dialo = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (dialo != null)
         {
             UIMessageBoxPage tipsPage = dialo.GetComponent<UIMessageBoxPage>();
@@ -315,7 +315,7 @@ public class UISettingPage : MonoBehaviour
             RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
         }
 
-        mn.bas(mn.zy());
+        UIManager.ClosePage(UIManager.GetSettingPagePath());
     }
     #endregion
 
@@ -333,10 +333,10 @@ public class UISettingPage : MonoBehaviour
             RenteZo<LobbyManager>.GetInstance().ReqLogout();
 
             StateMachineManager.ChangeState("CStateLogin", false);
-            mn.bas(mn.zy());
+            UIManager.ClosePage(UIManager.GetSettingPagePath());
         }
 
-        mn.bas(mn.zt());
+        UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
     }
 
     #endregion

@@ -166,17 +166,17 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 	private static void _on_btn_buy_click_succ(enMessageBoxResult result)
 	{
 		RenteZo<GlobalEventNotify>.GetInstance().PostEvent((int)ClientProto.MSG_TYPE.SVR_S2C_GET_MY_CUR_ITEM_LIST, null);
-		mn.bas(mn.zt());
+		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 	}
 
 	private static void _on_item_purchasing_util_waitserver(enMessageBoxResult result)
 	{
-		mn.bas(mn.zt());
+		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 	}
 
 	private static void _on_btn_buy_click_fail(enMessageBoxResult result)
 	{
-		mn.bas(mn.zt());
+		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 	}
 
 	private void OnApplicationFocus(bool hasFocus)
@@ -343,7 +343,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		}
 
 		_show_store_error(enMessageBoxType.enMessageBoxType_OK_CACNEL, "BUY", string.Format("Do you want to buy {0} chips ?", buyProductName), (enMessageBoxResult result) => {
-			mn.bas(mn.zt());
+			UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 			switch (result)
 			{
 				case enMessageBoxResult.OK:
@@ -485,7 +485,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 	/// <param name="strErrTip"></param>
 	private void _show_store_error(string strErrTip)
 	{
-		GameObject mObjTip = mn.bax(mn.zx(), false);
+		GameObject mObjTip = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
 		if (mObjTip)
 		{
 			UITipsPage mMsgTip = mObjTip.GetComponent<UITipsPage>();
@@ -503,7 +503,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 	/// <param name="mCallBackFunc"></param>
 	private void _show_store_error(enMessageBoxType mBoxType, string mTip, string mContent, MessageOnCallBack mCallBackFunc)
 	{
-		GameObject mObjTip = mn.bax(mn.zt(), false);
+		GameObject mObjTip = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
 		if (mObjTip)
 		{
 			UIMessageBoxPage mMsgTip = mObjTip.GetComponent<UIMessageBoxPage>();

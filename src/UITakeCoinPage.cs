@@ -145,13 +145,13 @@ public class UITakeCoinPage : MonoBehaviour
 			if (UIGame4Root.GetInstance() != null && UIGame4Root.GetInstance().IsSitdownBusy(this.mChairId))
 			{
 				UIGame4Root.GetInstance().ShowNotice(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-				mn.bas(base.name);
+				UIManager.ClosePage(base.name);
 				return;
 			}
 			if (UIGame5Root.GetInstance() != null && UIGame5Root.GetInstance().IsSitdownBusy(this.mChairId))
 			{
 				UIGame5Root.GetInstance().ShowNotice(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-				mn.bas(base.name);
+				UIManager.ClosePage(base.name);
 				return;
 			}
 			if (this.mOpenType == 1)
@@ -179,7 +179,7 @@ public class UITakeCoinPage : MonoBehaviour
 			{
 				RenteZo<LobbyManager>.GetInstance().SendChipsAdd(this.mGameId, this.mTakeMoney);
 			}
-			mn.bas(base.name);
+			UIManager.ClosePage(base.name);
 		}
 	}
 
@@ -229,7 +229,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// negative span.
 		if (this.mMaxMoney <= this.mMinMoney)
 		{
-			mn.bas(base.name);
+			UIManager.ClosePage(base.name);
 			return;
 		}
 		this.UpdateBarValue();
@@ -251,7 +251,7 @@ public class UITakeCoinPage : MonoBehaviour
 	private void HandleCloseEvent()
 	{
 		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON_BACK);
-		mn.bas(base.name);
+		UIManager.ClosePage(base.name);
 	}
 
 	private void UpdateBuyBtnShow()

@@ -49,7 +49,7 @@ public class UITipsPage : MonoBehaviour
 		// OpenTipsPage.
 		if (Time.time - this.mStartPlayTime > this.mCloseCD)
 		{
-			mn.bas(mn.zx());
+			UIManager.ClosePage(UIManager.GetTipsPagePath());
 		}
 	}
 

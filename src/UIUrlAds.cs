@@ -36,6 +36,6 @@ public class UIUrlAds : MonoBehaviour
 
     private void OnCloseClick()
     {
-        mn.bas(mn.sy);
+        UIManager.ClosePage(UIManager.UrlAdsPage);
     }
 }

@@ -19,7 +19,7 @@ public class UIWaitTipsPage : MonoBehaviour
 		// Pops itself after 8 seconds on screen.
 		if (Time.time - this.mOpenTime > 8f)
 		{
-			mn.bas(mn.sn);
+			UIManager.ClosePage(UIManager.WaitTipsPage);
 		}
 	}
 

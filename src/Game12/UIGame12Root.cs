@@ -101,7 +101,7 @@ namespace Game12
         {
             RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId("12");
-            mn.bax(mn.sn, false);
+            UIManager.OpenPage(UIManager.WaitTipsPage, false);
             LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
         }
 
@@ -207,7 +207,7 @@ namespace Game12
                 return;
             }
             RouletteProto.CS_SUBS_SEND_BET bet = new RouletteProto.CS_SUBS_SEND_BET { betType = 0, betStart = areaIndex, betCount = mCurChipValue };
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, "12", 1, JsonUtility.ToJson(bet));
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "12", 1, JsonUtility.ToJson(bet));
         }
 
         /// <summary>Shows a tip for some seconds.</summary>

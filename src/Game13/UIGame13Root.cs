@@ -172,14 +172,14 @@ namespace Game13
         {
             SC_SUBS_SEND_BET_UNDO BetInfo = new SC_SUBS_SEND_BET_UNDO();
             string param1 = JsonUtility.ToJson(BetInfo);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 3, param1);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 3, param1);
         }
 
         internal void BetClear()
         {
             SC_SUBS_SEND_BET_CLEAR BetInfo = new SC_SUBS_SEND_BET_CLEAR();
             string param1 = JsonUtility.ToJson(BetInfo);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 4, param1);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 4, param1);
         }
 
         // 重复上一局下注
@@ -187,7 +187,7 @@ namespace Game13
         {
             SC_SUBS_SEND_SAME_GAME BetInfo = new SC_SUBS_SEND_SAME_GAME();
             string param1 = JsonUtility.ToJson(BetInfo);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 5, param1);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 5, param1);
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace Game13
             InitRoomInfo();
             SC_SUBS_QUERY_BALL_HISTORY betIfno = new SC_SUBS_QUERY_BALL_HISTORY();
             string param1 = JsonUtility.ToJson(betIfno);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
             // Cached lobby messages are discarded so they are not replayed into this game.
             RenteZo<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
             m_DataRecordScp.Init();
@@ -534,19 +534,19 @@ namespace Game13
             {
                 SC_SUBS_QUERY_BALL_HISTORY queryInfo = new SC_SUBS_QUERY_BALL_HISTORY();
                 string param1 = JsonUtility.ToJson(queryInfo);
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
             }
             else if (v_Type == PanelType.Record)
             {
                 SC_SUBS_QUERY_HISTORY queryInfo = new SC_SUBS_QUERY_HISTORY();
                 string param1 = JsonUtility.ToJson(queryInfo);
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 13, param1);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 13, param1);
             }
             if (v_Type == PanelType.Payment)
             {
                 SC_SUBS_QUERY_ROW_HISTORY queryInfo = new SC_SUBS_QUERY_ROW_HISTORY();
                 string param1 = JsonUtility.ToJson(queryInfo);
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 14, param1);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 14, param1);
             }
         }
 
@@ -563,7 +563,7 @@ namespace Game13
                 historyUniqueId = v_HistoryId
             };
             string param1 = JsonUtility.ToJson(detailInfo);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 15, param1);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 15, param1);
         }
 
         /// <summary>
@@ -611,7 +611,7 @@ namespace Game13
                 betCount = OneChip
             };
             string param1 = JsonUtility.ToJson(playerBetInfo);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 1, param1);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 1, param1);
         }
 
         /// <summary>
@@ -624,7 +624,7 @@ namespace Game13
             {
                 SC_SUBS_SEND_BET_CONFIRM playerBetInfo = new SC_SUBS_SEND_BET_CONFIRM();
                 string param1 = JsonUtility.ToJson(playerBetInfo);
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 2, param1);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 2, param1);
             }
             else
             {
@@ -656,7 +656,7 @@ namespace Game13
 
             SC_SUBS_SEND_BET_2X PackData = new SC_SUBS_SEND_BET_2X();
             string param1 = JsonUtility.ToJson(PackData);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, 6, param1);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 6, param1);
         }
 
         /// <summary>

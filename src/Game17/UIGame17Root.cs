@@ -7,7 +7,7 @@ namespace Game17
 {
 	/// <summary>
 	/// The Five Dragon (17) table: the free-game dragon choice, the 12-card jackpot turn and the
-	/// broadcast tag. Game messages arrive as event 9 (GameNtfBean), the rest goes out through mn.bbb.
+	/// broadcast tag. Game messages arrive as event 9 (GameNtfBean), the rest goes out through UIManager.SendGameMessage.
 	/// </summary>
 	public sealed class UIGame17Root : MonoBehaviour
 	{
@@ -90,7 +90,7 @@ namespace Game17
 			_selectedDragon = dragonType;
 			CS_SUBS_SELECT_DRAGON req = new CS_SUBS_SELECT_DRAGON();
 			req.dragon = dragonType;
-			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, SubSelectDragon, JsonUtility.ToJson(req));
+			UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, SubSelectDragon, JsonUtility.ToJson(req));
 		}
 
 		/// <summary>
@@ -107,7 +107,7 @@ namespace Game17
 			CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON req = new CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
 			req.dragonSeqIndex = turnedCount;
 			req.posX = cardIndex;
-			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, SubJackpotTurnOver, JsonUtility.ToJson(req));
+			UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, SubJackpotTurnOver, JsonUtility.ToJson(req));
 			return true;
 		}
 

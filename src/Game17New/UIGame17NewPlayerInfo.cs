@@ -113,7 +113,7 @@ namespace Game17New
             {
                 id = int.Parse(text);
             }
-            Sprite photoSprite = mn.uzt(id);
+            Sprite photoSprite = UIManager.LoadHeadSprite(id);
             // When no sprite is found, or the horizontal image is unassigned, both head images
             // keep their old sprite. The vertical image is updated only inside this check.
             if (null != photoSprite && null != this.m_PlayerHeadImg)
@@ -185,7 +185,7 @@ namespace Game17New
             {
                 id = int.Parse(text);
             }
-            Sprite photoSprite = mn.uzt(id);
+            Sprite photoSprite = UIManager.LoadHeadSprite(id);
             if (null != photoSprite && null != this.m_PlayerHeadImg)
             {
                 this.m_PlayerHeadImg.sprite = photoSprite;

@@ -217,7 +217,7 @@ namespace Game17New
 			}
 			Dragons5Proto.CS_SUBS_SELECT_DRAGON req = new Dragons5Proto.CS_SUBS_SELECT_DRAGON();
 			req.dragon = dragon;
-			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), 3, JsonUtility.ToJson(req));
+			UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), 3, JsonUtility.ToJson(req));
 		}
 			/// <summary>The table moves to another state (common game, free game, gamble, ...).</summary>
 		private void SetGameStatus(enGameState status)
@@ -349,7 +349,7 @@ namespace Game17New
 		/// <summary>The player stays: the exit box closes.</summary>
 		private void OnCancelExit()
 		{
-			mn.bas(mn.zt());
+			UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 			_gTuichuBox = null;
 		}
 			/// <summary>The spin button: spins the reels when they are idle (sub-command 1), or moves
@@ -365,7 +365,7 @@ namespace Game17New
 			{
 				return;
 			}
-			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), 1, JsonUtility.ToJson(new Dragons5Proto.CS_SUBS_GAME_START()));
+			UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), 1, JsonUtility.ToJson(new Dragons5Proto.CS_SUBS_GAME_START()));
 			StartWaitResponse();
 		}
 	}

@@ -255,7 +255,7 @@ namespace Game17New
 		{
 			if (!string.IsNullOrEmpty(GetSceneID()))
 			{
-				mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), SubJackpotPool, "{}");
+				UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), SubJackpotPool, "{}");
 			}
 		}
 		#endregion
@@ -310,7 +310,7 @@ namespace Game17New
 			}
 			CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
 			req.autoTimes = times;
-			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), 12, JsonUtility.ToJson(req));
+			UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), 12, JsonUtility.ToJson(req));
 		}
 
 		internal bool CanOpenBetMenu()
@@ -354,7 +354,7 @@ namespace Game17New
 			}
 			SC_SUBS_BROAD_CHANGE_BET req = new SC_SUBS_BROAD_CHANGE_BET();
 			req.bet = bet;
-			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), SubChangeBet, JsonUtility.ToJson(req));
+			UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), SubChangeBet, JsonUtility.ToJson(req));
 		}
 
 		/// <summary>Refresh: the table is asked again (room enter), its answer restores it.</summary>

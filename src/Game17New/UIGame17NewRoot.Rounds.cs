@@ -575,7 +575,7 @@ namespace Game17New
             }
             else
             {
-                mn.bas(mn.zt());
+                UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                 RenteZo<LobbyManager>.GetInstance().SendBackLobby();
                 _gTuichuBox = null;
             }
@@ -786,7 +786,7 @@ namespace Game17New
         {
             if (m_SelectDragonRoot != null)
             {
-                mn.uzl(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 0);
+                UIManager.CloseGamePage(SharedKeys.GameName.FiveDragonNew, UIManager.PageKind.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }
@@ -820,7 +820,7 @@ namespace Game17New
             var req = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON() { dragonSeqIndex = dragonSeqIndex, posX = posX, posY = 0 };
             string json = JsonUtility.ToJson(req);
             int subCmd = 5;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), subCmd, json);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), subCmd, json);
             // The wait starts after sending, so CheckNextStep holds until the reply arrives.
             StartWaitResponse();
             return true;

@@ -69,7 +69,7 @@ namespace Game17New
                 CS_SUBS_GAMBLE_SELECT tSend = new CS_SUBS_GAMBLE_SELECT();
                 string tValueSend = JsonUtility.ToJson(tSend);
                 int tActionSend = 14;
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
             }
         }
 
@@ -104,7 +104,7 @@ namespace Game17New
             CS_SUBS_SET_AUTO_TIMES tData = new CS_SUBS_SET_AUTO_TIMES();
             string tValueSend = JsonUtility.ToJson(tData);
             int tActionSend = 12;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
             RefreshCoinColor();
         }
 
@@ -235,11 +235,11 @@ namespace Game17New
             }
             if (_gTuichuBox != null)
             {
-                mn.bas(mn.zt());
+                UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                 _gTuichuBox = null;
                 return;
             }
-            _gTuichuBox = mn.bax(mn.zt(), false);
+            _gTuichuBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             UIMessageBoxPage boxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
             if (boxPage != null)
             {
@@ -256,7 +256,7 @@ namespace Game17New
             }
             else
             {
-                m_SelectDragonRoot = mn.uzk(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 0);
+                m_SelectDragonRoot = UIManager.OpenGamePage(SharedKeys.GameName.FiveDragonNew, UIManager.PageKind.ExtraPage, 0);
                 if (m_SelectDragonRoot != null)
                 {
                     m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17NewChoiceDragonPage>();
@@ -364,7 +364,7 @@ namespace Game17New
         {
             if (m_GambleRoot != null)
             {
-                mn.uzl(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 1);
+                UIManager.CloseGamePage(SharedKeys.GameName.FiveDragonNew, UIManager.PageKind.ExtraPage, 1);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -378,7 +378,7 @@ namespace Game17New
             }
             else
             {
-                m_GambleRoot = mn.uzk(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 1);
+                m_GambleRoot = UIManager.OpenGamePage(SharedKeys.GameName.FiveDragonNew, UIManager.PageKind.ExtraPage, 1);
                 if (m_GambleRoot != null)
                 {
                     m_GambleScp = m_GambleRoot.GetComponent<UIGame17NewGamble>();
@@ -425,7 +425,7 @@ namespace Game17New
             }
             else
             {
-                m_RuleRoot = mn.uzk(SharedKeys.GameName.FiveDragonNew, mn.a.RulePage, 0);
+                m_RuleRoot = UIManager.OpenGamePage(SharedKeys.GameName.FiveDragonNew, UIManager.PageKind.RulePage, 0);
             }
         }
 
@@ -453,7 +453,7 @@ namespace Game17New
         {
             if (m_SelectDragonRoot != null)
             {
-                mn.uzl(SharedKeys.GameName.FiveDragonNew, mn.a.ExtraPage, 0);
+                UIManager.CloseGamePage(SharedKeys.GameName.FiveDragonNew, UIManager.PageKind.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }
@@ -516,9 +516,9 @@ namespace Game17New
                 SetDefaultGameObj(true);
                 return;
             }
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
             _gTuichuBox = null;
-            mn.bas(mn.sn);
+            UIManager.ClosePage(UIManager.WaitTipsPage);
             if (msg.result)
             {
                 // A jetton at or below -999999999 means no coin value was sent, so the stored
@@ -647,7 +647,7 @@ namespace Game17New
             CS_SUBS_GAME_START tSend = new CS_SUBS_GAME_START();
             string tValueSend = JsonUtility.ToJson(tSend);
             int tActionSend = 2;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
             RefreshCoinColor();
             // The buttons are locked right away as if spinning, before the server replies, so a
             // second tap cannot send the start again.
@@ -973,7 +973,7 @@ namespace Game17New
 
         internal void ShowTipsText(string text)
         {
-            GameObject tipsBox = mn.bax(mn.zx(), false);
+            GameObject tipsBox = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
             if (tipsBox != null)
             {
                 UITipsPage tipsPage = tipsBox.GetComponent<UITipsPage>();
@@ -1072,7 +1072,7 @@ namespace Game17New
                 tSend.selectNextCardSuit = (int)type;
                 string tValueSend = JsonUtility.ToJson(tSend);
                 int tActionSend = 13;
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GetSceneID(), tActionSend, tValueSend);
                 RefreshCoinColor();
             }
         }

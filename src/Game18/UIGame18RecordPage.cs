@@ -709,7 +709,7 @@ namespace Game18
         /// </summary>
         private void OnClickClose()
         {
-           mn.bas(mn.vh);
+           UIManager.ClosePage(UIManager.UIGame18RecordPagePath);
         }
 
 

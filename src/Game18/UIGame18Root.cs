@@ -114,7 +114,7 @@ namespace Game18
 		/// <summary>The record button: the detail of the last round played at this table.</summary>
 		private void OpenRecordPage()
 		{
-			GameObject page = mn.bax(mn.vh);
+			GameObject page = UIManager.OpenPage(UIManager.UIGame18RecordPagePath);
 			if (page != null)
 			{
 				page.GetComponent<UIGame18RecordPage>().CreateBeforeInitializeH(_roomId, _periode.ToString());
@@ -124,7 +124,7 @@ namespace Game18
 		/// <summary>The back button asks first; OK leaves the table for the lobby.</summary>
 		private void ShowExitBox()
 		{
-			_exitBox = mn.bax(mn.zt(), false);
+			_exitBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
 			_exitBox.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL,
 				RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
 				RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
@@ -132,7 +132,7 @@ namespace Game18
 
 		private void OnExitBoxResult(MessageBoxResult result)
 		{
-			mn.bas(mn.zt());
+			UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 			_exitBox = null;
 			if (result == MessageBoxResult.OK)
 			{
@@ -177,7 +177,7 @@ namespace Game18
 			CS_SUBS_GAME_START req = new CS_SUBS_GAME_START();
 			req.iBet = _bet;
 			req.bIsAuto = _auto;
-			mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameId, SubGameStart, JsonUtility.ToJson(req));
+			UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, SubGameStart, JsonUtility.ToJson(req));
 		}
 
 		/// <summary>The spin button's long press: LongStatus turns auto spin on (and spins), SortStatus off.</summary>

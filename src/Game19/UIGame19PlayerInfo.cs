@@ -61,7 +61,7 @@ namespace Game19
 			m_HeadImg.gameObject.SetActive(show);
 			if (show && int.TryParse(_icon, out headId))
 			{
-				m_HeadImg.sprite = mn.uzt(headId);
+				m_HeadImg.sprite = UIManager.LoadHeadSprite(headId);
 			}
 		}
 

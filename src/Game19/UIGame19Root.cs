@@ -567,7 +567,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_SET_AUTO_TIMES;
 
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             LocalFunction_IncreaseLogicSeq();
         }
@@ -610,7 +610,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_GAME_START;
 
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             // Every request that expects a sequenced reply bumps the counter once. This keeps the
             // next reply inside the accepted window.
@@ -665,7 +665,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET;
 
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             LocalFunction_IncreaseLogicSeq();
             result = true;
@@ -685,7 +685,7 @@ namespace Game19
 
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_BROAD_CHANGE_BET;
 
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
 
             LocalFunction_IncreaseLogicSeq();
         }
@@ -713,7 +713,7 @@ namespace Game19
             };
             string tempStr = JsonUtility.ToJson(temp);
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_HOLD_REEL;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempStr);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempStr);
             tempR = true;
             return tempR;
         }
@@ -727,7 +727,7 @@ namespace Game19
             SC_SUBS_REFRESH_BALANCE tempR = new SC_SUBS_REFRESH_BALANCE();
             string tempS = JsonUtility.ToJson(tempR);
             int tempCommandId = (int)en_SuperDragon_protocol_Command.SUBS_REFRESH_BALANCE;
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameType, tempCommandId, tempS);
         }
 
         internal void Data_RequestClickReturnToLobby()
@@ -735,7 +735,7 @@ namespace Game19
             // The function is closed and the waiting page shown before the back-to-lobby request
             // is sent.
             RenteZo<GameManager>.GetInstance().bfo(Game20.UIGame20Root.GetInstance() != null ? LobbyFunction.enFunc_SDDeluxe : LobbyFunction.enFunc_SuperDragon);
-            mn.bax(mn.sn, false);
+            UIManager.OpenPage(UIManager.WaitTipsPage, false);
             string tempS = JsonUtility.ToJson(
                     new ClientProto.CS_CMD_ROOM_BACKLOBBY
                     {
@@ -934,12 +934,12 @@ namespace Game19
             // every close path.
             if (_gTuichuBox != null)
             {
-                mn.bas(mn.zt());
+                UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = mn.bax(mn.zt(), false);
+                _gTuichuBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
                 UIMessageBoxPage tempPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (tempPage != null)
                 {
@@ -959,7 +959,7 @@ namespace Game19
         private void LocalAction_OnMsgBoxBtnClick(MessageBoxResult result)
         {
             //确认退出
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
             _gTuichuBox = null;
             if (MessageBoxResult.OK == result)
             {
@@ -970,7 +970,7 @@ namespace Game19
 
         internal void LocalAction_showTipsText(string msg)
         {
-            GameObject tempObj = mn.bax(mn.zx(), false);
+            GameObject tempObj = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
             if (tempObj != null)
             {
                 UITipsPage tempUI;
@@ -1010,7 +1010,7 @@ namespace Game19
         {
             if (m_RuleRoot != null)
             {
-                mn.bas(mn.vj);
+                UIManager.ClosePage(UIManager.UIGame19RulePagePath);
                 m_RuleRoot = null;
             }
         }
@@ -1023,7 +1023,7 @@ namespace Game19
                 LocalAction_CloseRuleView();
                 return;
             }
-            m_RuleRoot = mn.bax(mn.vj);
+            m_RuleRoot = UIManager.OpenPage(UIManager.UIGame19RulePagePath);
 
             if (m_RuleRoot != null)
             {
@@ -1323,7 +1323,7 @@ namespace Game19
             // restores the state the last start, bet or auto change left behind.
             LocalFunction_ProcessMsgService(jinhuaTable.lastSubMessage);
 
-            GameObject tempObj = mn.bax(mn.zx(), false);
+            GameObject tempObj = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
             if (tempObj != null)
             {
                 UITipsPage tempUI;
@@ -1449,9 +1449,9 @@ namespace Game19
                 ChangeRootIsMineStatus(true);
                 return;
             }
-            mn.bas(mn.zt());
+            UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
             _gTuichuBox = null;
-            mn.bas(mn.sn);
+            UIManager.ClosePage(UIManager.WaitTipsPage);
             if (leaveMsg.result)
             {
                 // The coin total is applied only when the value is above this bound.

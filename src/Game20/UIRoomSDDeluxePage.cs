@@ -117,7 +117,7 @@ namespace Game20
 
 		protected virtual void doBack()
 		{
-			mn.bas(name);
+			UIManager.ClosePage(name);
 		}
 
 		protected virtual void OnClickUIItem(int iRoomIndex)

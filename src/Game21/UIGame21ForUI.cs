@@ -348,7 +348,7 @@ namespace Game21
         void OnRuleClick()
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enAudioKey.BIRDSPARTY_BUTTON_CLICL));
-            mn.bax(mn.vp);
+            UIManager.OpenPage(UIManager.UIGame21RulePagePath);
         }
 
         void OnBetReduceClick()
@@ -536,7 +536,7 @@ namespace Game21
         /// <summary>The periode's button: the record page of that round of the room.</summary>
         internal void OpenRecordPage()
         {
-            GameObject page = mn.bax(mn.vq);
+            GameObject page = UIManager.OpenPage(UIManager.UIGame21RecordPagePath);
             if (page != null)
             {
                 page.GetComponent<UIGame21RecordPage>().SetInfo(_roomId, _periodeId.ToString());

@@ -36,7 +36,7 @@ namespace Game21
 			int headId;
 			if (m_HeadImg != null && int.TryParse(icon, out headId))
 			{
-				m_HeadImg.sprite = mn.uzt(headId);
+				m_HeadImg.sprite = UIManager.LoadHeadSprite(headId);
 			}
 			if (m_NameText != null)
 			{

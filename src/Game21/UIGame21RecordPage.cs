@@ -118,7 +118,7 @@ namespace Game21
 
         private void insOnClickClose()
         {
-            mn.bas(mn.vq);
+            UIManager.ClosePage(UIManager.UIGame21RecordPagePath);
         }
 
         private void InsPlayMessageAddLine1(string message, int freegameCount)
@@ -587,7 +587,7 @@ namespace Game21
 
         private void OnClickClose()
         {
-            mn.bas(mn.vq);
+            UIManager.ClosePage(UIManager.UIGame21RecordPagePath);
         }
 
         private void insUpdate()

@@ -170,7 +170,7 @@ namespace Game21
 
 			UpdateDropMidSpriteStatus( _curGameLevel, _curGameSymbolCount, _curGameSymbolTotal );
 
-			GameObject obj = mn.bax( mn.zx(), false );
+			GameObject obj = UIManager.OpenPage( UIManager.GetTipsPagePath(), false );
 			if( obj != null )
 			{
 				UITipsPage tip = obj.GetComponent<UITipsPage>();
@@ -192,7 +192,7 @@ namespace Game21
 
 			string s = JsonUtility.ToJson( info );
 			int subcmd = 10;
-			mn.bbb( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
+			UIManager.SendGameMessage( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
 
 			OnCommandResonsed();
 		}
@@ -871,7 +871,7 @@ namespace Game21
 			CS_SUBS_GAME_START info = new CS_SUBS_GAME_START() { LineCount = 0, iBet = _curBetCount, bIsAuto = false };
 			int subcmd = 1;
 			string s = JsonUtility.ToJson( info );
-			mn.bbb( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
+			UIManager.SendGameMessage( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
 			OnCommandResonsed();
 			// Any queued auto action is cancelled once a spin is sent by hand.
 			_fAutoNextTime = -1f;
@@ -886,7 +886,7 @@ namespace Game21
 			CS_SUBS_GAME_START info = new CS_SUBS_GAME_START();
 			int subcmd = 2;
 			string s = JsonUtility.ToJson( info );
-			mn.bbb( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
+			UIManager.SendGameMessage( enMSGID.CMD_GAME_MESSAGE, GameID, subcmd, s );
 			OnCommandResonsed();
 		}
 
@@ -1012,7 +1012,7 @@ namespace Game21
 		internal void ReturnLobby()
 		{
 			RenteZo<GameManager>.GetInstance().bfo( LobbyFunction.enFunc_BirdParty );
-			mn.bax( mn.sn, false );
+			UIManager.OpenPage( UIManager.WaitTipsPage, false );
 			string s = JsonUtility.ToJson( new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 } );
 			LMNetManager.SendRequest( s, false );
 		}
@@ -1033,12 +1033,12 @@ namespace Game21
 
 			if( _gTuichuBox != null )
 			{
-				mn.bas( mn.zt() );
+				UIManager.ClosePage( UIManager.GetMessageBoxPagePath() );
 				_gTuichuBox = null;
 			}
 			else
 			{
-				_gTuichuBox = mn.bax( mn.zt(), false );
+				_gTuichuBox = UIManager.OpenPage( UIManager.GetMessageBoxPagePath(), false );
 				UIMessageBoxPage ui = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if( ui != null )
 				{
@@ -1049,7 +1049,7 @@ namespace Game21
 
 		private void ProcessBoxRtn( enMessageBoxResult result )
 		{
-			mn.bas( mn.zt() );
+			UIManager.ClosePage( UIManager.GetMessageBoxPagePath() );
 			_gTuichuBox = null;
 			if( result == enMessageBoxResult.enMessageBoxResult_OK )
 			{
@@ -1059,7 +1059,7 @@ namespace Game21
 
 		internal void ShowErrorMsg( string errorMsg )
 		{
-			GameObject go = mn.bax( mn.zx(), false );
+			GameObject go = UIManager.OpenPage( UIManager.GetTipsPagePath(), false );
 			if( go != null )
 			{
 				UITipsPage tip = go.GetComponent<UITipsPage>();
@@ -1280,9 +1280,9 @@ namespace Game21
 				return;
 			}
 			{
-				mn.bas( mn.zt() );
+				UIManager.ClosePage( UIManager.GetMessageBoxPagePath() );
 				_gTuichuBox = null;
-				mn.bas( mn.sn );
+				UIManager.ClosePage( UIManager.WaitTipsPage );
 			}
 
 			if( data.result )

@@ -43,13 +43,13 @@ namespace Game21
         private void CloseAction()
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFX.BIRDSPARTY_BUTTON_CLICL));
-            mn.bas(mn.vp);
+            UIManager.ClosePage(UIManager.UIGame21RulePagePath);
         }
 
         private void OnCloseAction()
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFX.BIRDSPARTY_BUTTON_CLICL));
-            mn.bas(mn.vp);
+            UIManager.ClosePage(UIManager.UIGame21RulePagePath);
         }
 
         /// <summary>

@@ -197,7 +197,7 @@ namespace Game21
             {
                 // The owner's notice is shown only if the tips page already exists; this call does
                 // not create it.
-                GameObject go = mn.bax(mn.zx(), false);
+                GameObject go = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
                 if (go != null)
                 {
                     UITipsPage page = go.GetComponent<UITipsPage>();

@@ -43,7 +43,7 @@ namespace Game5
 
         private void Close()
         {
-            mn.bas(mn.bai());
+            UIManager.ClosePage(UIManager.GetGame5ChatPagePath());
         }
 
         public void SetShowEmotion(GameObject item, string emojName)

@@ -410,7 +410,7 @@ namespace Game5
                 {
                     mRootImage.rectTransform.DOAnchorPosX(width, 0.2f).SetEase(Ease.OutQuad).OnComplete((() =>
                     {
-                        mn.bas(mn.te);
+                        UIManager.ClosePage(UIManager.Game5ConfirmPage);
                     }));
                 });
             }

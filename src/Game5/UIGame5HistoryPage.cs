@@ -74,7 +74,7 @@ namespace Game5
 			// event 11.
 			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, FakeUpdate);
 			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, FakeUpdate);
-			mn.bax(mn.sn, false);
+			UIManager.OpenPage(UIManager.WaitTipsPage, false);
 			ClientProto.CS_CMD_QUERY_GAMEHISTORY obj = new ClientProto.CS_CMD_QUERY_GAMEHISTORY()
 			{
 				cmd = 49,
@@ -92,7 +92,7 @@ namespace Game5
 			mRightRoot.SetActive(false);
 			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, FakeUpdate);
 			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, FakeUpdate);
-			mn.bax(mn.sn, false);
+			UIManager.OpenPage(UIManager.WaitTipsPage, false);
 			ClientProto.CS_CMD_QUERY_GAMEHISTORY obj = new ClientProto.CS_CMD_QUERY_GAMEHISTORY()
 			{
 				cmd = 49,
@@ -123,7 +123,7 @@ namespace Game5
 		/// </summary>
 		private void FakeUpdate(int nEventId, object param)
 		{
-			mn.bas(mn.sn);
+			UIManager.ClosePage(UIManager.WaitTipsPage);
 			print("history page get from server time : " + Time.realtimeSinceStartup);
 			SC_CMD_QUERY_GAMEHISTORY sC_CMD_GAMERECORD = (SC_CMD_QUERY_GAMEHISTORY)param;
 			mHistoryList.Clear();
@@ -252,7 +252,7 @@ namespace Game5
 		{
 			Debug.Log((object)"关闭历史");
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
-			mn.bas(mn.tj);
+			UIManager.ClosePage(UIManager.Game5HistoryPage);
 		}
 
 	

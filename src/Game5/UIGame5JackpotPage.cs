@@ -17,7 +17,7 @@ namespace Game5
 		private void OnCloseButtonClick()
 		{
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
-			mn.bas(mn.tf);
+			UIManager.ClosePage(UIManager.Game5JackpotPage);
 		}
 
 		private void OnEnable()

@@ -781,7 +781,7 @@ namespace Game5
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             var totalCoin = RenteZo<LoginManager>.GetInstance().bxj().coin;
-            var takeCoin = mn.bax(mn.bac(), false);
+            var takeCoin = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
 
             if (takeCoin != null)
             {

@@ -17,11 +17,11 @@ namespace Game5
         /// </summary>
         public void OpenCheckCardPage()
         {
-            if (mHandCardFromServer == null || mHandCardFromServer.Count < 4 || mn.bat("Game5CheckCardPage"))
+            if (mHandCardFromServer == null || mHandCardFromServer.Count < 4 || UIManager.IsPageOpen("Game5CheckCardPage"))
             {
                 return;
             }
-            GameObject page = mn.bax(CheckCardPagePath);
+            GameObject page = UIManager.OpenPage(CheckCardPagePath);
             if (page != null)
             {
                 page.GetComponent<UIGame5CheckCardPage>().Fill(new[] { mHandCardFromServer[2], mHandCardFromServer[3] }, mWaitCuopaiTime * 1000);
@@ -31,7 +31,7 @@ namespace Game5
         /// <summary>The fourth card shown by the table: the squeeze ends and the card turns face up.</summary>
         public void ShowFourthCard(int card)
         {
-            mn.bas(CheckCardPagePath);
+            UIManager.ClosePage(CheckCardPagePath);
             SetPaizhuozi(true, card);
         }
 

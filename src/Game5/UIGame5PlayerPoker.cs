@@ -398,7 +398,7 @@ namespace Game5
             {
                 iconIndex = int.Parse(_member.icon);
             }
-            mHeadImage.sprite = mn.baz(iconIndex);
+            mHeadImage.sprite = UIManager.GetHeadSprite(iconIndex);
             if (mZhangJiaImage != null)
             {
                 // The result of this call is not used, and the dealer badge is not changed here.
@@ -464,7 +464,7 @@ namespace Game5
                 {
                     iconIndex = int.Parse(icon);
                 }
-                mHeadImage.sprite = mn.baz(iconIndex);
+                mHeadImage.sprite = UIManager.GetHeadSprite(iconIndex);
                 if (mZhangJiaImage != null)
                 {
                     if (_isZhuang)
@@ -1457,9 +1457,9 @@ namespace Game5
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the profile page is already on top, it is only told to refresh. Otherwise every
             // profile page found is filled with this seat's member.
-            if (mn.bau().Equals(mn.tg))
+            if (UIManager.GetTopPageName().Equals(UIManager.Game5ProfilePage))
             {
-                GameObject m1 = mn.bav();
+                GameObject m1 = UIManager.GetTopPage();
                 if (m1 != null)
                 {
                     UIGame5ProfilePage m2 = m1.GetComponent<UIGame5ProfilePage>();
@@ -1471,7 +1471,7 @@ namespace Game5
             }
             else
             {
-                GameObject m3 = mn.bax(mn.tg, false);
+                GameObject m3 = UIManager.OpenPage(UIManager.Game5ProfilePage, false);
                 if (m3 != null)
                 {
                     UIGame5ProfilePage[] pageList = m3.GetComponentsInChildren<UIGame5ProfilePage>();
@@ -1677,7 +1677,7 @@ namespace Game5
                     Debug.Log("send message :" + _des);
                     // The reveal request is an empty CS_SUBS_SHOW_LAST_CARD sent as JSON under
                     // game message code 16.
-                    mn.bbb(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
+                    UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
                 }
             }
             else if (enCurHandleType == HandleType.paizhuozi)
@@ -1686,7 +1686,7 @@ namespace Game5
                 DominoProto.CS_SUBS_SHOW_LAST_CARD mCS_SUBS_SHOW_LAST_CARD = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                 string _des = UnityEngine.JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                 Debug.Log("send message :" + _des);
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, UIGame5Root.Instance.mGameID, 16, _des);
             }
             mOnclickTimeFirst = mOnclickTimeSecond;
         }

@@ -39,7 +39,7 @@ namespace Game5
 			// visible.
 			TweenCallback value = delegate
 			{
-				mn.bas(mn.tg);
+				UIManager.ClosePage(UIManager.Game5ProfilePage);
 			};
 			mRootImage.rectTransform.DOLocalMoveX(718f, 0.3f).SetEase(Ease.OutQuad).OnComplete(value);
 		}
@@ -57,7 +57,7 @@ namespace Game5
 			{
 				iconBuyIndex = int.Parse(mMyselfRoomMember.icon);
 			}
-			mHeadIconImage.sprite = mn.baz(iconBuyIndex);
+			mHeadIconImage.sprite = UIManager.GetHeadSprite(iconBuyIndex);
 			// Only the local player sees chips held off the table: account coin minus chips at the
 			// table, e.g. 5000 coin with 1200 at the table shows 3800.
 			if (mMyselfRoomMember.id == RenteZo<LoginManager>.GetInstance().bxj().id)

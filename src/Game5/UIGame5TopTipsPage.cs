@@ -64,7 +64,7 @@ namespace Game5
             // table of the same kind.
             RenteZo<LobbyManager>.GetInstance().SetSmallGameType(-1);
             RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
-            mn.bas(mn.th);
+            UIManager.ClosePage(UIManager.Game5TopTipsPage);
         }
 
         private void OnEnable()
@@ -88,7 +88,7 @@ namespace Game5
 
         private static void ClosePopUI()
         {
-            mn.bas(mn.th);
+            UIManager.ClosePage(UIManager.Game5TopTipsPage);
         }
         private void OnCloseButtonClick()
         {

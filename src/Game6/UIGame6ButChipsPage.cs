@@ -67,7 +67,7 @@ namespace Game6
 
         void HandleCloseEvent ()
         {
-            mn.bas(UIGame6Config.S_GAME6_CHIPSPAGE);
+            UIManager.ClosePage(UIGame6Config.S_GAME6_CHIPSPAGE);
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLOSE));
         }
 

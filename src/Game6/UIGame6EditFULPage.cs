@@ -114,7 +114,7 @@ namespace Game6
         private void HandleCloseEvent()
         {
             SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundType.SevenPoker_CLOSE));
-            mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
+            UIManager.ClosePage(UIGame6Config.S_GAME6_EDITFULPAGE);
         }
 
         private void AddButtonListener()

@@ -247,7 +247,7 @@ namespace Game6
         /// </summary>
         void HandleQueryHistoryEvent(int eventid, object data)
         {
-            mn.bas(UIGame6Config.S_GAME6_LOADING);
+            UIManager.ClosePage(UIGame6Config.S_GAME6_LOADING);
             ClientProto.SC_CMD_QUERY_GAMEHISTORY msgData = (ClientProto.SC_CMD_QUERY_GAMEHISTORY)data;
 
             // The list is replaced before the null check, so an empty reply leaves no hands from
@@ -313,7 +313,7 @@ namespace Game6
         private void HandleCloseEvent()
         {
             SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundType.SevenPoker_CLOSE));
-            mn.bas(UIGame6Config.S_GAME6_HISTORYPAGE);
+            UIManager.ClosePage(UIGame6Config.S_GAME6_HISTORYPAGE);
         }
 
         /// <summary>

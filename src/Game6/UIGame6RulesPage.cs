@@ -64,12 +64,12 @@ namespace Game6
         }
 
         /// <summary>
-        /// Closing goes through mn.bas with the rules page key rather than deactivating this object
+        /// Closing goes through UIManager.ClosePage with the rules page key rather than deactivating this object
         /// directly.
         /// </summary>
         private void Close() {
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
-            mn.bas(UIGame6Config.S_GAME6_RULERPAGE);
+            UIManager.ClosePage(UIGame6Config.S_GAME6_RULERPAGE);
         }
       
         private void P3ToP4() {

@@ -48,7 +48,7 @@ namespace Game6
             // Checked every frame. With mCloseCD at 2, the page closes on the first frame more
             // than two seconds after Start.
             if (Time.time - mStartPlayTime > mCloseCD) {
-                mn.bas(UIGame6Config.S_GAME6_TIPSPAGE);
+                UIManager.ClosePage(UIGame6Config.S_GAME6_TIPSPAGE);
             }
         }
 

@@ -55,7 +55,7 @@ namespace Game6
         /// </summary>
         private void HandleCloseEvent() {
             RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
-            mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
+            UIManager.ClosePage(UIGame6Config.S_GAME6_TISHIPAGE);
         }
 
         /// <summary>

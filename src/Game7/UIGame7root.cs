@@ -864,7 +864,7 @@ namespace Game7
             {
                 RouletteProto.SC_SUBS_QUERY_ROW_HISTORY res = new RouletteProto.SC_SUBS_QUERY_ROW_HISTORY();
                 string resSend = JsonUtility.ToJson(res);
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 14, resSend);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 14, resSend);
             }
             if (isShowResPage)
             {
@@ -957,7 +957,7 @@ namespace Game7
                 betCount = CurOneChips
             };
             string jsonInfo = JsonUtility.ToJson(req);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
         }
 
         /// <summary>
@@ -1008,7 +1008,7 @@ namespace Game7
                 betCount = CurOneChips
             };
             string jsonInfo = JsonUtility.ToJson(req);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 1, jsonInfo);
         }
 
         /// <summary>
@@ -1018,7 +1018,7 @@ namespace Game7
         {
             RouletteProto.SC_SUBS_SEND_BET_CLEAR req = new RouletteProto.SC_SUBS_SEND_BET_CLEAR();
             string jsonInfo = JsonUtility.ToJson(req);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 4, jsonInfo);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 4, jsonInfo);
         }
 
         /// <summary>
@@ -1028,7 +1028,7 @@ namespace Game7
         {
             RouletteProto.SC_SUBS_SEND_SAME_GAME req = new RouletteProto.SC_SUBS_SEND_SAME_GAME();
             string jsonInfo = JsonUtility.ToJson(req);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 5, jsonInfo);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 5, jsonInfo);
         }
 
         /// <summary>
@@ -1050,7 +1050,7 @@ namespace Game7
             }
             RouletteProto.SC_SUBS_SEND_BET_2X req = new RouletteProto.SC_SUBS_SEND_BET_2X();
             string jsonInfo = JsonUtility.ToJson(req);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 6, jsonInfo);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 6, jsonInfo);
         }
 
         /// <summary>
@@ -1062,7 +1062,7 @@ namespace Game7
             {
                 RouletteProto.SC_SUBS_SEND_BET_CONFIRM req = new RouletteProto.SC_SUBS_SEND_BET_CONFIRM();
                 string jsonInfo = JsonUtility.ToJson(req);
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 2, jsonInfo);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 2, jsonInfo);
             }
             else
             {
@@ -1079,7 +1079,7 @@ namespace Game7
         {
             RouletteProto.SC_SUBS_SEND_BET_UNDO req = new RouletteProto.SC_SUBS_SEND_BET_UNDO();
             string jsonInfo = JsonUtility.ToJson(req);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 3, jsonInfo);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 3, jsonInfo);
         }
 
         /// <summary>
@@ -1101,7 +1101,7 @@ namespace Game7
         {
             RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
-            mn.bax(mn.sn, false);
+            UIManager.OpenPage(UIManager.WaitTipsPage, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             req.cmd = 32;
             string jsonInfo = JsonUtility.ToJson(req);
@@ -1822,7 +1822,7 @@ namespace Game7
             };
 
             string jsonData = JsonUtility.ToJson(res);
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, CurGameId, 15, jsonData);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, CurGameId, 15, jsonData);
         }
 
 

@@ -664,7 +664,7 @@ namespace PointGame
             string arg = JsonUtility.ToJson(new DominoProto.CS_SUBS_SHOW_LAST_CARD());
             // Asks the server to reveal the last card. The request is an empty
             // CS_SUBS_SHOW_LAST_CARD serialized as JSON and sent under game message sub-id 16.
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetRoomData().mGameID, 16, arg);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetRoomData().mGameID, 16, arg);
         }
         #endregion
 

@@ -215,9 +215,9 @@ namespace PointGame
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the info detail page is already open it is only refreshed; otherwise a new panel
             // is created and given this seat's occupant.
-            if (mn.bau().Equals(RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name))
+            if (UIManager.GetTopPageName().Equals(RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name))
             {
-                GameObject Panelinfo = mn.bav();
+                GameObject Panelinfo = UIManager.GetTopPage();
                 if (Panelinfo != null)
                 {
                     InfoDetailForPointGame w = Panelinfo.GetComponent<InfoDetailForPointGame>();
@@ -574,7 +574,7 @@ namespace PointGame
             Debug.Log("坐下:" + _chairId);
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
-            GameObject obj = mn.bax(mn.bac(), false);
+            GameObject obj = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
             if (obj != null)
             {
                 UITakeCoinPage component = obj.GetComponent<UITakeCoinPage>();

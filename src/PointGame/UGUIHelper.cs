@@ -96,17 +96,17 @@ namespace PointGame
 		}
 
 		/// <summary>
-		/// Same as OpenPage; both pass the template straight to mn.bay and return
+		/// Same as OpenPage; both pass the template straight to UIManager.OpenPageFromPrefab and return
 		/// what it returns.
 		/// </summary>
 		public static GameObject ShowPage(GameObject prefab)
 		{
-			return mn.bay(prefab);
+			return UIManager.OpenPageFromPrefab(prefab);
 		}
 
 		public static GameObject OpenPage(GameObject prefab)
 		{
-			return mn.bay(prefab);
+			return UIManager.OpenPageFromPrefab(prefab);
 		}
 
 		public GameObject PagePrefab
@@ -126,12 +126,12 @@ namespace PointGame
 		}
 
 		/// <summary>
-		/// Pages are hidden by the GameObject's name, so the name must match the one mn
+		/// Pages are hidden by the GameObject's name, so the name must match the one UIManager
 		/// knows. A null page throws before anything is hidden.
 		/// </summary>
 		public static void HidePage(GameObject page)
 		{
-			mn.bas(page.name);
+			UIManager.ClosePage(page.name);
 		}
 
 		/// <summary>
@@ -139,7 +139,7 @@ namespace PointGame
 		/// </summary>
 		public static void ClosePage(GameObject page)
 		{
-			mn.bas(page.name);
+			UIManager.ClosePage(page.name);
 		}
 
 		public GameObject ChatPagePrefab
@@ -237,7 +237,7 @@ namespace PointGame
 		/// <summary>Opens the page unless a page of that name is already open.</summary>
 		public static void SetPointCardPanelOpen(GameObject prefab)
 		{
-			if (prefab != null && !mn.bat(prefab.name))
+			if (prefab != null && !UIManager.IsPageOpen(prefab.name))
 			{
 				OpenPage(prefab);
 			}

@@ -234,7 +234,7 @@ namespace PointGame
             {
                 jackpotVal = jackpotVal,
             });
-            mn.bbb(enMSGID.CMD_GAME_MESSAGE, RenteZo<LobbyManager>.GetInstance().bjy().gameid, 6, json);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RenteZo<LobbyManager>.GetInstance().bjy().gameid, 6, json);
         }
         /// <summary>
         /// A value that is positive but matches no tier changes nothing, so the previous check

@@ -2075,7 +2075,7 @@ namespace PointGame
             // The buy-in page receives the player's coins, the room's min and max gold, the game
             // id, the room id and this chair. If the page or its component is missing, nothing
             // opens and no error is raised.
-            GameObject pageObj = mn.bax(mn.bac());
+            GameObject pageObj = UIManager.OpenPage(UIManager.GetTakeCoinPagePath());
             if (pageObj != null)
             {
                 UITakeCoinPage takeCoinPage = pageObj.GetComponent<UITakeCoinPage>();
@@ -2124,7 +2124,7 @@ namespace PointGame
             long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
             // Opens the buy-in page with the player's coins, the room limits, the game id, the
             // room and this chair. A missing page or component is silently skipped.
-            GameObject pageObj = mn.bax(mn.bac());
+            GameObject pageObj = UIManager.OpenPage(UIManager.GetTakeCoinPagePath());
             if (pageObj != null)
             {
                 UITakeCoinPage takeCoinPage = pageObj.GetComponent<UITakeCoinPage>();

@@ -441,7 +441,7 @@ namespace PointGame
             {
                 headIndex = int.Parse(roomInfo.icon);
             }
-            mHeadImage.sprite = mn.baz(headIndex);
+            mHeadImage.sprite = UIManager.GetHeadSprite(headIndex);
             if (mZhangJiaImage != null)
             {
                 bool show = RootForPointGame.GetInstance().IsBanker(mRoomMember.chair) ? true : false;
@@ -518,7 +518,7 @@ namespace PointGame
             {
                 headIndex = int.Parse(icon);
             }
-            mHeadImage.sprite = mn.baz(headIndex);
+            mHeadImage.sprite = UIManager.GetHeadSprite(headIndex);
             if (mZhangJiaImage != null)
             {
                 mZhangJiaImage.gameObject.SetActive(isBanker);
@@ -1238,7 +1238,7 @@ namespace PointGame
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the other-player info page is already on top, a click closes it instead of
             // opening it again.
-            if (RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name.Equals(mn.bav().name))
+            if (RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name.Equals(UIManager.GetTopPage().name))
             {
                 var otherInfoUIMediator = RootForPointGame.GetOtherInfoUIMediator();
                 if (otherInfoUIMediator!=null)
@@ -1251,7 +1251,7 @@ namespace PointGame
                 }
                 return;
             }
-            GameObject panel = mn.bav();
+            GameObject panel = UIManager.GetTopPage();
             if (panel != null)
             {
                 InfoDetailForPointGame[] info = panel.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -1491,7 +1491,7 @@ namespace PointGame
                     CS_SUBS_SHOW_LAST_CARD showCardMsg = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     string cs = JsonUtility.ToJson(showCardMsg);
                     print("send message :" + cs);
-                    mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, cs);
+                    UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, cs);
                 }
             }
             else if (enCurHandleType == CheckCardHandleType.paizhuozi)
@@ -1499,7 +1499,7 @@ namespace PointGame
                 CS_SUBS_SHOW_LAST_CARD showCardMsg = new CS_SUBS_SHOW_LAST_CARD();
                 string cs = JsonUtility.ToJson(showCardMsg);
                 print("send message :" + cs);
-                mn.bbb(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, cs);
+                UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, cs);
             }
 
             // Every click is remembered as the first click of the next pair, including clicks made

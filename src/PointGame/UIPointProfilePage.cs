@@ -104,7 +104,7 @@ namespace PointGame
         // else.
         avatarId = int.Parse(loginID.icon);
       }
-      mHeadIconImage.sprite = mn.baz(avatarId);
+      mHeadIconImage.sprite = UIManager.GetHeadSprite(avatarId);
       // The balance row is shown only when the panel is for the viewer.
       if (loginID.id == RenteZo<LoginManager>.GetInstance().bxj().id)
       {
@@ -199,7 +199,7 @@ namespace PointGame
       {
         iconId = int.Parse(member.icon);
       }
-      mHeadIconImage.sprite = mn.baz(iconId);
+      mHeadIconImage.sprite = UIManager.GetHeadSprite(iconId);
       bool isSelf = member.id == RenteZo<LoginManager>.GetInstance().bxj().id;
       if (isSelf)
       {

@@ -91,7 +91,7 @@ namespace PointGame
         private IEnumerator FinishAfterDelay(float delay)
         {
             yield return new WaitForSeconds(delay);
-            mn.bas(mn.tf);
+            UIManager.ClosePage(UIManager.Game5JackpotPage);
         }
 
         private void OnEnable()

@@ -9,11 +9,11 @@ public class CStateDownload : CStateBase
 
 	public override void OnStateEnter()
 	{
-		mn.bax(DownloadPage, false);
+		UIManager.OpenPage(DownloadPage, false);
 	}
 
 	public override void OnStateExit()
 	{
-		mn.bas(DownloadPage);
+		UIManager.ClosePage(DownloadPage);
 	}
 }

@@ -10,7 +10,7 @@ public class CStateGame : CStateBase
 	public const string GameRootPath = "Prefabs/GameRoot/Game";
 
 	/// <summary>
-	/// 皮肤11的多米诺 (游戏5) 在点数游戏的3D桌上玩 (房间页 mn.bak 也是点数游戏的)
+	/// 皮肤11的多米诺 (游戏5) 在点数游戏的3D桌上玩 (房间页 UIManager.GetDuominoRoomPagePath 也是点数游戏的)
 	/// </summary>
 	public const string PointGameRootPath = "Prefabs/GameRoot/PointGame";
 
@@ -29,7 +29,7 @@ public class CStateGame : CStateBase
 			StateMachineManager.ChangeState("CStateHome");
 			return;
 		}
-		GameObject prefab = Resources.Load<GameObject>(LoginManager.IsSkin11 && enter.gameid == "5" ? PointGameRootPath : enter.gameid == UIRoomSlotMachine.GameDragonId && LobbySlotScrollView.FiveDragonGuideHasComplete ? mn.bao((int)SharedKeys.GameName.FiveDragonNew, mn.a.RootPage) : GameRootPath + enter.gameid);
+		GameObject prefab = Resources.Load<GameObject>(LoginManager.IsSkin11 && enter.gameid == "5" ? PointGameRootPath : enter.gameid == UIRoomSlotMachine.GameDragonId && LobbySlotScrollView.FiveDragonGuideHasComplete ? UIManager.GetGamePagePathById((int)SharedKeys.GameName.FiveDragonNew, UIManager.PageKind.RootPage) : GameRootPath + enter.gameid);
 		if (prefab == null)
 		{
 			Debug.LogError("no game root for game " + enter.gameid);
@@ -69,30 +69,30 @@ public class CStateGame : CStateBase
 			mGameRoot = null;
 		}
 		// the pages a table opened over itself close with it: the Bandar tables' low-chips tips and bet pages
-		mn.bas(mn.tt);
-		mn.bas(mn.ub);
-		mn.bas(mn.ui);
-		mn.bas(mn.up);
-		mn.bas(mn.ts);
-		mn.bas(mn.ua);
-		mn.bas(mn.uh);
-		mn.bas(mn.uo);
+		UIManager.ClosePage(UIManager.BandarTip);
+		UIManager.ClosePage(UIManager.BandarQTip);
+		UIManager.ClosePage(UIManager.BandarADuQTip);
+		UIManager.ClosePage(UIManager.SaKongTip);
+		UIManager.ClosePage(UIManager.BandarStakes);
+		UIManager.ClosePage(UIManager.BandarQStakes);
+		UIManager.ClosePage(UIManager.BandarADuQStakes);
+		UIManager.ClosePage(UIManager.SaKongStakes);
 		// the chat pages of Texas, Domino, Big Two and the point game
-		mn.bas(mn.zv());
-		mn.bas(mn.bai());
-		mn.bas(mn.uv);
+		UIManager.ClosePage(UIManager.GetGame4ChatPagePath());
+		UIManager.ClosePage(UIManager.GetGame5ChatPagePath());
+		UIManager.ClosePage(UIManager.Game14ChatPage);
 		if (PointGame.UGUIHelper.GetInstanceWithoutCreate() != null) PointGame.UGUIHelper.ClosePage(PointGame.UGUIHelper.GetInstanceWithoutCreate().ChatPagePrefab);
 		// the store or bank a table's bank button opened, as the lobby closes them over its room pages
 		RenteZo<LobbyManager>.GetInstance().switchFullPage();
 		// the lottery's shell holds the lottery's game, and goes with it, its other pages too: settings, bet slip,
 		// bet history, transactions, winning numbers and a draw's categories and winners
-		mn.bas(mn.vz);
-		mn.bas(mn.wh);
-		mn.bas(mn.wb);
-		mn.bas(mn.wa);
-		mn.bas(mn.wg);
-		mn.bas(mn.wd);
-		mn.bas(mn.we);
-		mn.bas(mn.wf);
+		UIManager.ClosePage(UIManager.LotteryPage);
+		UIManager.ClosePage(UIManager.SettingGame40Page);
+		UIManager.ClosePage(UIManager.LotterySendBet);
+		UIManager.ClosePage(UIManager.LotteryBetList);
+		UIManager.ClosePage(UIManager.LotteryTransction);
+		UIManager.ClosePage(UIManager.LotteryNumbar);
+		UIManager.ClosePage(UIManager.LotteryNumbarData);
+		UIManager.ClosePage(UIManager.LotteryNumbarDetails);
 	}
 }

@@ -13,7 +13,7 @@ public class CStateHome : CStateBase
 	public override void OnStateEnter()
 	{
 		mOpenPage = LoginManager.IsVerticalMode ? LobbyPageVertical : LobbyPage;
-		mn.bax(mOpenPage, false);
+		UIManager.OpenPage(mOpenPage, false);
 	}
 
 	public override void OnStateExit()
@@ -23,9 +23,9 @@ public class CStateHome : CStateBase
 			UILobbyForVerticalReal.SafeGetInstance().CloseRoomPagesForGame();
 		if (UILobby.SafeGetInstance() != null)
 			UILobby.SafeGetInstance().CloseAllShownPages();
-		mn.bas(mn.sx);
+		UIManager.ClosePage(UIManager.QuickSeatPage);
 		LobbyManager.destroyPage(LobbyManager.UISettingPageKey);
 		LobbyManager.destroyPage(LobbyManager.UIInputNameKey);
-		mn.bas(mOpenPage);
+		UIManager.ClosePage(mOpenPage);
 	}
 }

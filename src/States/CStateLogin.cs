@@ -9,7 +9,7 @@ public class CStateLogin : CStateBase
 
 	public override void OnStateEnter()
 	{
-		mn.bax(LoginPage, false);
+		UIManager.OpenPage(LoginPage, false);
 		if (LMNetManager.GetSocketStatus() != lm_NetStatusDef.enConnectStatus_Connected)
 		{
 			LMNetManager.ConnectWebSocket();
@@ -18,6 +18,6 @@ public class CStateLogin : CStateBase
 
 	public override void OnStateExit()
 	{
-		mn.bas(LoginPage);
+		UIManager.ClosePage(LoginPage);
 	}
 }

@@ -40,14 +40,14 @@ public class CardsBTests
         UnityEngine.EngineLoop.ClearScene(true);
         new UnityEngine.GameObject("DyUIRoot").AddComponent<UnityEngine.Canvas>();
         new UnityEngine.GameObject("Camera").AddComponent<UnityEngine.Camera>();
-        var page = mn.bax(UIPageManager.CheckCardPage).GetComponent<UICheckCardPage>();
+        var page = UIManager.OpenPage(UIPageManager.CheckCardPage).GetComponent<UICheckCardPage>();
         page.Init(new[] { 45, 17 }, 300);
         var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
         Assert.Equal("13_blossom", ((UnityEngine.Material)typeof(UICheckCardPage).GetField("mCard1", flags).GetValue(page)).mainTexture.name);
         Assert.Equal("1_red", ((UnityEngine.Material)typeof(UICheckCardPage).GetField("mCard2", flags).GetValue(page)).mainTexture.name);
-        Assert.True(mn.bat("CheckCardPage"));
+        Assert.True(UIManager.IsPageOpen("CheckCardPage"));
         // past the timeout the page gives way to the one before it
-        Assert.True(UnityEngine.EngineLoop.RunUntil(() => !mn.bat("CheckCardPage"), 3f));
+        Assert.True(UnityEngine.EngineLoop.RunUntil(() => !UIManager.IsPageOpen("CheckCardPage"), 3f));
     }
 
     [Fact]

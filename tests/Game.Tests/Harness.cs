@@ -25,7 +25,7 @@ public static class Harness
             ("lastGetHeartBeatTime", -1f), ("lastSendHeartBeatTime", -1f), ("reConnectCount", 0), ("reConnectTime", -1f),
             ("mbWaitReconnectLogin", false), ("mbContinueGetHeartBeat", false), ("revertTime", -1f) })
             net.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
-        ((System.Collections.IList)typeof(mn).GetField("openPages", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        ((System.Collections.IList)typeof(UIManager).GetField("openPages", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         LMNetManager.IsReconnecting = false;
         LMNetManager.ReconnectHost = string.Empty;
         LMNetManager.ReconnectPort = 0;

@@ -882,7 +882,7 @@ public class LotteryTests
         {
             EnterJokerRoom(server, "banker");
             Assert.True(Harness.Tap("DyUIRoot/Game30/cashier"));
-            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + System.IO.Path.GetFileName(mn.baf())) != null, 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/" + System.IO.Path.GetFileName(UIManager.GetStoreOrBankPagePath())) != null, 5f));
         }
         finally { server.Stop(); }
     }

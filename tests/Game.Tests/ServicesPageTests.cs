@@ -11,16 +11,16 @@ public partial class ServicesTests
         if (GameObject.Find("DyUIRoot") == null) new GameObject("DyUIRoot");
         if (GameObject.Find("Camera") == null) new GameObject("Camera").AddComponent<Camera>();
         // wait tips that earlier tests left open would be the first one closed
-        for (int i = 0; i < 10; i++) mn.bas(mn.sn);
-        GameObject page = mn.bax(mn.sn, false);
+        for (int i = 0; i < 10; i++) UIManager.ClosePage(UIManager.WaitTipsPage);
+        GameObject page = UIManager.OpenPage(UIManager.WaitTipsPage, false);
         Assert.NotNull(page);
         Assert.NotNull(page.GetComponent<UIWaitTipsPage>());
-        Assert.Equal("waitTipsPage", mn.bau());
-        Assert.Same(page, mn.bav());
+        Assert.Equal("waitTipsPage", UIManager.GetTopPageName());
+        Assert.Same(page, UIManager.GetTopPage());
         Assert.Equal("DyUIRoot", page.transform.parent.name);
-        mn.bas(mn.sn);
-        Assert.NotSame(page, mn.bav());
-        Assert.Null(mn.bax("Prefabs/UI/NoSuchPage", false));
+        UIManager.ClosePage(UIManager.WaitTipsPage);
+        Assert.NotSame(page, UIManager.GetTopPage());
+        Assert.Null(UIManager.OpenPage("Prefabs/UI/NoSuchPage", false));
     }
 
     [Fact]

@@ -3,129 +3,129 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.U2D;
 
-public partial class mn
+public partial class UIManager
 {
     /// <summary>
     /// The UI paths below are resource paths loaded from Resources. The bare names further down
     /// carry no folder.
     /// </summary>
-    public static string si = "Prefabs/UI/RegisterPage";
-    public static string sj = "Prefabs/UI/Game4ConfirmPage";
-    public static string sk = "Prefabs/UI/RoomPage";
-    public static string sl = "Prefabs/UI/InputNamePage";
-    public static string sm = "Prefabs/UI/NetTipsPage";
-    public static string sn = "Prefabs/UI/waitTipsPage";
-    public static string so = "Prefabs/UI/TutorialPage";
-    public static string sp = "Prefabs/UI/BonusPage";
-    public static string sq = "Prefabs/UI/AnnouncementPage";
-    public static string sr = "Prefabs/UI/HistoryPage";
-    public static string ss = "Prefabs/UI/JackpotPage";
-    public static string st = "Prefabs/UI/Game4JackpotPage";
-    public static string su = "Prefabs/UI/Game4ResultPage";
-    public static string sv = "Prefabs/UI/Game4TopTipsPage";
-    public static string sw = "Prefabs/UI/WinJackpotPage";
-    public static string sx = "Prefabs/UI/QuickSeatPage";
-    public static string sy = "Prefabs/UI/urlAdsPage";
-    public static string sz = "Prefabs/UI/NotificationTopTipsPage";
-    public static string ta = "Prefabs/Special/BankPageVertical";
-    public static string tb = "Prefabs/Special/BankRecordPageVertical";
+    public static string RegisterPage = "Prefabs/UI/RegisterPage";
+    public static string Game4ConfirmPage = "Prefabs/UI/Game4ConfirmPage";
+    public static string RoomPage = "Prefabs/UI/RoomPage";
+    public static string InputNamePage = "Prefabs/UI/InputNamePage";
+    public static string NetTipsPage = "Prefabs/UI/NetTipsPage";
+    public static string WaitTipsPage = "Prefabs/UI/waitTipsPage";
+    public static string TutorialPage = "Prefabs/UI/TutorialPage";
+    public static string BonusPage = "Prefabs/UI/BonusPage";
+    public static string AnnouncementPage = "Prefabs/UI/AnnouncementPage";
+    public static string HistoryPage = "Prefabs/UI/HistoryPage";
+    public static string JackpotPage = "Prefabs/UI/JackpotPage";
+    public static string Game4JackpotPage = "Prefabs/UI/Game4JackpotPage";
+    public static string Game4ResultPage = "Prefabs/UI/Game4ResultPage";
+    public static string Game4TopTipsPage = "Prefabs/UI/Game4TopTipsPage";
+    public static string WinJackpotPage = "Prefabs/UI/WinJackpotPage";
+    public static string QuickSeatPage = "Prefabs/UI/QuickSeatPage";
+    public static string UrlAdsPage = "Prefabs/UI/urlAdsPage";
+    public static string NotificationTopTipsPagePath = "Prefabs/UI/NotificationTopTipsPage";
+    public static string BankPageVertical = "Prefabs/Special/BankPageVertical";
+    public static string BankRecordPageVertical = "Prefabs/Special/BankRecordPageVertical";
 
     private static List<GameObject> openPages = new List<GameObject>();
     private static Dictionary<int, Sprite> headSprites = new Dictionary<int, Sprite>();
 
-    public static string te = "Prefabs/Game5/Game5ConfirmPage";
-    public static string tf = "Prefabs/Game5/Game5JackpotPage";
-    public static string tg = "Prefabs/Game5/Game5ProfilePage";
-    public static string th = "Prefabs/Game5/Game5TopTipsPage";
-    public static string ti = "Prefabs/Game5/Game5RulesPage2";
-    public static string tj = "Prefabs/Game5/Game5HistoryPage";
-    public static string tk = "Prefabs/Game5/Game5WinJackpotPage";
-    public static string tl = "NumberGameRoomPage";
+    public static string Game5ConfirmPage = "Prefabs/Game5/Game5ConfirmPage";
+    public static string Game5JackpotPage = "Prefabs/Game5/Game5JackpotPage";
+    public static string Game5ProfilePage = "Prefabs/Game5/Game5ProfilePage";
+    public static string Game5TopTipsPage = "Prefabs/Game5/Game5TopTipsPage";
+    public static string Game5RulesPage2 = "Prefabs/Game5/Game5RulesPage2";
+    public static string Game5HistoryPage = "Prefabs/Game5/Game5HistoryPage";
+    public static string Game5WinJackpotPage = "Prefabs/Game5/Game5WinJackpotPage";
+    public static string NumberGameRoomPage = "NumberGameRoomPage";
 
-    public static SpriteAtlas tm = null;
-    public static string tn = "BandarDaDuRoomPage";
-    public static string to = "BandarSeat";
-    public static string tp = "BandarBuy";
-    public static string tq = "BandarRules";
-    public static string tr = "BandarHistor";
-    public static string ts = "BandarStakes";
-    public static string tt = "BandarTip";
-    public static string tu = "BandarTipsPage";
+    public static SpriteAtlas HeadAtlas = null;
+    public static string BandarDaDuRoomPage = "BandarDaDuRoomPage";
+    public static string BandarSeat = "BandarSeat";
+    public static string BandarBuy = "BandarBuy";
+    public static string BandarRules = "BandarRules";
+    public static string BandarHistor = "BandarHistor";
+    public static string BandarStakes = "BandarStakes";
+    public static string BandarTip = "BandarTip";
+    public static string BandarTipsPage = "BandarTipsPage";
 
-    public static string tv = "BandarQRoomPage";
-    public static string tw = "BandarQSeat";
-    public static string tx = "BandarQBuy";
-    public static string ty = "BandarQRules";
-    public static string tz = "BandarQHistor";
-    public static string ua = "BandarQStakes";
-    public static string ub = "BandarQTip";
+    public static string BandarQRoomPage = "BandarQRoomPage";
+    public static string BandarQSeat = "BandarQSeat";
+    public static string BandarQBuy = "BandarQBuy";
+    public static string BandarQRules = "BandarQRules";
+    public static string BandarQHistor = "BandarQHistor";
+    public static string BandarQStakes = "BandarQStakes";
+    public static string BandarQTip = "BandarQTip";
 
-    public static string uc = "BandarADuQRoomPage";
-    public static string ud = "BandarADuQSeat";
-    public static string ue = "BandarADuQBuy";
-    public static string uf = "BandarADuQRules";
-    public static string ug = "BandarADuQHistor";
-    public static string uh = "BandarADuQStakes";
-    public static string ui = "BandarADuQTip";
+    public static string BandarADuQRoomPage = "BandarADuQRoomPage";
+    public static string BandarADuQSeat = "BandarADuQSeat";
+    public static string BandarADuQBuy = "BandarADuQBuy";
+    public static string BandarADuQRules = "BandarADuQRules";
+    public static string BandarADuQHistor = "BandarADuQHistor";
+    public static string BandarADuQStakes = "BandarADuQStakes";
+    public static string BandarADuQTip = "BandarADuQTip";
 
-	public static string uj		= "BandarSaKongRoomPage";
-	public static string uk		= "SaKongSeat";
-	public static string ul		= "SaKongBuy";
-	public static string um		= "SaKongRules";
-	public static string un		= "SaKongHistor";
-	public static string uo		= "SaKongStakes";
-	public static string up		= "SaKongTip";
+	public static string BandarSaKongRoomPage		= "BandarSaKongRoomPage";
+	public static string SaKongSeat		= "SaKongSeat";
+	public static string SaKongBuy		= "SaKongBuy";
+	public static string SaKongRules		= "SaKongRules";
+	public static string SaKongHistor		= "SaKongHistor";
+	public static string SaKongStakes		= "SaKongStakes";
+	public static string SaKongTip		= "SaKongTip";
 	
-	public static string uq		= "Big2RoomPage";
-	public static string ur		= "Big2Seat";
+	public static string Big2RoomPage		= "Big2RoomPage";
+	public static string Big2Seat		= "Big2Seat";
 	
-	public static string us		= "Game14Options";
-	public static string ut		= "Game14ProfilePage";
-	public static string uu		= "Game14Rule";
-	public static string uv 	= "Game14ChatPage";
-	public static string uw 	= "Game14HistoryPage";
-	public static string ux 	= "Game14Buy";
-	public static string uy		= "Game14Result";
+	public static string Game14Options		= "Game14Options";
+	public static string Game14ProfilePage		= "Game14ProfilePage";
+	public static string Game14Rule		= "Game14Rule";
+	public static string Game14ChatPage 	= "Game14ChatPage";
+	public static string Game14HistoryPage 	= "Game14HistoryPage";
+	public static string Game14Buy 	= "Game14Buy";
+	public static string Game14Result		= "Game14Result";
 	
-	internal static readonly string uz     = "Prefabs/Special/UIRoomSlotMachineInLobby";
-	internal static readonly string va     = "UIRoomFiveDragonForVertical";
-	internal static readonly string vb     = "UIGame17RulePage";
-	internal static readonly string vc     = "UIGame17ChoiceDragonPage";
-	internal static readonly string vd     = "UIGame17GamblePage";
-	internal static readonly string ve     = "UIGame17RecordPage";
-	internal static readonly string vf     = "UIRoomTelriVexForVertical";
-	internal static readonly string vg     = "UIGame18RulePage";
-	internal static readonly string vh     = "UIGame18RecordPage";
-	internal static readonly string vi     = "UIRoomSuperDragonForVertical";
-	internal static readonly string vj     = "UIGame19RulePage";
-	internal static readonly string vk     = "UIGame19RecordPage";
-	internal static readonly string vl     = "UIRoomSuperDragonDeluxeForVertical";
-	internal static readonly string vm     = "UIGame20RulePage";
-	internal static readonly string vn     = "UIGame20RecordPage";
-	internal static readonly string vo     = "UIRoomBirdsPartyForVertical";
-	internal static readonly string vp     = "UIGame21RulePage";
-	internal static readonly string vq     = "UIGame21RecordPage";
-	internal static readonly string vr     = "Game25Page";
-	internal static readonly string vs     = "UIGame25Rule";
-	internal static readonly string vt     = "UIGame25RecordPage";
+	internal static readonly string UIRoomSlotMachineInLobby     = "Prefabs/Special/UIRoomSlotMachineInLobby";
+	internal static readonly string UIRoomFiveDragonForVertical     = "UIRoomFiveDragonForVertical";
+	internal static readonly string UIGame17RulePage     = "UIGame17RulePage";
+	internal static readonly string UIGame17ChoiceDragonPagePath     = "UIGame17ChoiceDragonPage";
+	internal static readonly string UIGame17GamblePage     = "UIGame17GamblePage";
+	internal static readonly string UIGame17RecordPage     = "UIGame17RecordPage";
+	internal static readonly string UIRoomTelriVexForVertical     = "UIRoomTelriVexForVertical";
+	internal static readonly string UIGame18RulePage     = "UIGame18RulePage";
+	internal static readonly string UIGame18RecordPagePath     = "UIGame18RecordPage";
+	internal static readonly string UIRoomSuperDragonForVertical     = "UIRoomSuperDragonForVertical";
+	internal static readonly string UIGame19RulePagePath     = "UIGame19RulePage";
+	internal static readonly string UIGame19RecordPage     = "UIGame19RecordPage";
+	internal static readonly string UIRoomSuperDragonDeluxeForVertical     = "UIRoomSuperDragonDeluxeForVertical";
+	internal static readonly string UIGame20RulePage     = "UIGame20RulePage";
+	internal static readonly string UIGame20RecordPage     = "UIGame20RecordPage";
+	internal static readonly string UIRoomBirdsPartyForVertical     = "UIRoomBirdsPartyForVertical";
+	internal static readonly string UIGame21RulePagePath     = "UIGame21RulePage";
+	internal static readonly string UIGame21RecordPagePath     = "UIGame21RecordPage";
+	internal static readonly string Game25Page     = "Game25Page";
+	internal static readonly string UIGame25RulePath     = "UIGame25Rule";
+	internal static readonly string UIGame25RecordPage     = "UIGame25RecordPage";
 	
-	public static string vu = "FiveJokerRoomPage";
-	public static string vv = "FiveJokerGamble";
-	public static string vw = "FivejokerRoomHistroyPage";
+	public static string FiveJokerRoomPage = "FiveJokerRoomPage";
+	public static string FiveJokerGamble = "FiveJokerGamble";
+	public static string FivejokerRoomHistroyPage = "FivejokerRoomHistroyPage";
 	
-	public static string vx     = "UIGame30RecordPage";
-	public static string vy     = "UIGame30Rule";
+	public static string UIGame30RecordPage     = "UIGame30RecordPage";
+	public static string UIGame30RulePath     = "UIGame30Rule";
 
-	public static string vz     = "LotteryPage";
-	public static string wa     = "LotteryBetList";
-	public static string wb     = "LotterySendBet";
-	public static string wc     = "LotteryGameGuide";
-	public static string wd     = "LotteryNumbar";
-	public static string we     = "LotteryNumbarData";
-	public static string wf     = "LotteryNumbarDetails";
-	public static string wg     = "LotteryTransction";
+	public static string LotteryPage     = "LotteryPage";
+	public static string LotteryBetList     = "LotteryBetList";
+	public static string LotterySendBet     = "LotterySendBet";
+	public static string LotteryGameGuide     = "LotteryGameGuide";
+	public static string LotteryNumbar     = "LotteryNumbar";
+	public static string LotteryNumbarData     = "LotteryNumbarData";
+	public static string LotteryNumbarDetails     = "LotteryNumbarDetails";
+	public static string LotteryTransction     = "LotteryTransction";
 	
-	public static string wh = "SettingGame40Page";
+	public static string SettingGame40Page = "SettingGame40Page";
 	
 	class PageGroup {
         internal int	   gameId		 = 0;
@@ -142,7 +142,7 @@ public partial class mn
 	/// These values are array indexes into PageGroup.pagePaths, not identifiers. Renumbering them
 	/// changes which page every caller opens.
 	/// </summary>
-	internal enum a
+	internal enum PageKind
 	{
         RootPage	  = 0,
         RoomPage	  = 1,
@@ -152,9 +152,9 @@ public partial class mn
     }
 	
     /// <summary>
-    /// Exact name match against open pages, the same as bat.
+    /// Exact name match against open pages, the same as IsPageOpen.
     /// </summary>
-    public static bool uzn(string pageName)
+    public static bool HasOpenPage(string pageName)
     {
         for (int i = 0; i < openPages.Count; i++)
         {
@@ -166,7 +166,7 @@ public partial class mn
     /// <summary>
     /// Returns the top of the open-page stack, or null when it is empty.
     /// </summary>
-    public static GameObject uzp()
+    public static GameObject PeekTopPage()
     {
         GameObject result = null;
         if (openPages.Count > 0)
@@ -177,9 +177,9 @@ public partial class mn
     }
 
     /// <summary>
-    /// Same as bau: returns an empty string when there is no usable top page.
+    /// Same as GetTopPageName: returns an empty string when there is no usable top page.
     /// </summary>
-    public static string uzo()
+    public static string PeekTopPageName()
     {
         string result = string.Empty;
         if(openPages.Count>0 && openPages[openPages.Count - 1]!=null)
@@ -189,10 +189,10 @@ public partial class mn
         return result;
     }
     /// <summary>
-    /// Same as bas: closes the earliest open page whose name equals the argument or is its suffix.
+    /// Same as ClosePage: closes the earliest open page whose name equals the argument or is its suffix.
     /// Nothing happens when there is no match.
     /// </summary>
-    public static void uzm(string pageName)
+    public static void PopPage(string pageName)
     {
         Debug.LogError("Pop:" + pageName);
         int removeIndex = -1;
@@ -214,47 +214,47 @@ public partial class mn
         }
     }
     /// <summary>
-    /// Opens a page of a game listed in pageGroups. When bao finds no path (unknown game or index
+    /// Opens a page of a game listed in pageGroups. When GetGamePagePathById finds no path (unknown game or index
     /// out of range) it returns null and loads nothing. Otherwise it hands the path and the enum
-    /// name of the game to baw.
+    /// name of the game to OpenBundlePage.
     /// </summary>
-    internal static GameObject uzk(SharedKeys.GameName game, a page, int offset = 0)
+    internal static GameObject OpenGamePage(SharedKeys.GameName game, PageKind page, int offset = 0)
     {
-        string path = bao((int)game, page, offset);
+        string path = GetGamePagePathById((int)game, page, offset);
         if (string.IsNullOrEmpty(path)) return null;
-        return baw(path, game.ToString());
+        return OpenBundlePage(path, game.ToString());
     }
     /// <summary>
-    /// Closes the page resolved by bao. An empty path closes nothing unless an open page has an
+    /// Closes the page resolved by GetGamePagePathById. An empty path closes nothing unless an open page has an
     /// empty name.
     /// </summary>
-    internal static void uzl(SharedKeys.GameName game, a page, int offset = 0)
+    internal static void CloseGamePage(SharedKeys.GameName game, PageKind page, int offset = 0)
     {
-        string path = bao((int)game, page, offset);
-        bas(path);
+        string path = GetGamePagePathById((int)game, page, offset);
+        ClosePage(path);
     }
     /// <summary>
-    /// Same as uzl: resolves the path and closes that page.
+    /// Same as CloseGamePage: resolves the path and closes that page.
     /// </summary>
-    internal static void bar(SharedKeys.GameName game, a page, int offset = 0)
+    internal static void PopGamePage(SharedKeys.GameName game, PageKind page, int offset = 0)
     {
-        string path = bao((int)game, page, offset);
-        bas(path);
+        string path = GetGamePagePathById((int)game, page, offset);
+        ClosePage(path);
     }
     /// <summary>
     /// Returns the resolved name without opening anything. The result is empty when nothing
     /// matches.
     /// </summary>
-    internal static string ban(SharedKeys.GameName game, a page, int offset = 0)
+    internal static string GetGamePagePath(SharedKeys.GameName game, PageKind page, int offset = 0)
     {
-        return bao((int)game, page, offset);
+        return GetGamePagePathById((int)game, page, offset);
     }
 
     /// <summary>
     /// Closes one open page by name. The scan runs from the oldest page upward, so only the
     /// earliest match is destroyed, even if the same page was opened twice.
     /// </summary>
-    public static void bas(string pageName)
+    public static void ClosePage(string pageName)
     {
         Debug.LogError("Pop:" + pageName);
         int removeIndex = -1;
@@ -283,7 +283,7 @@ public partial class mn
     /// Exact name match only. Unlike closing, a full path will not match a page named by its last
     /// segment.
     /// </summary>
-    public static bool bat(string pageName)
+    public static bool IsPageOpen(string pageName)
     {
         for (int i = 0; i < openPages.Count; i++)
         {
@@ -294,7 +294,7 @@ public partial class mn
     /// <summary>
     /// Returns the most recently opened page, or null when none is open.
     /// </summary>
-    public static GameObject bav()
+    public static GameObject GetTopPage()
     {
         GameObject result = null;
         if (openPages.Count > 0)
@@ -308,7 +308,7 @@ public partial class mn
     /// Returns the top page's name. Returns an empty string when the stack is empty or the top
     /// entry is null.
     /// </summary>
-    public static string bau()
+    public static string GetTopPageName()
     {
         string result = string.Empty;
         if (openPages.Count > 0 && openPages[openPages.Count - 1] != null)
@@ -323,7 +323,7 @@ public partial class mn
     /// above the page that is currently on top. If "DyUIRoot" is missing, the page is neither
     /// parented nor recorded.
     /// </summary>
-    public static GameObject uzs(GameObject prefab)
+    public static GameObject PushPagePrefab(GameObject prefab)
     {
         GameObject newObj = null;
         GameObject obj = prefab;
@@ -337,7 +337,7 @@ public partial class mn
                 if (root != null)
                 {
                     // The clone takes the prefab's exact name because Instantiate appends
-                    // "(Clone)". The name lookups in bat, uzn and bas compare against this name.
+                    // "(Clone)". The name lookups in IsPageOpen, HasOpenPage and ClosePage compare against this name.
                     newObj.name = prefab.name;
                     newObj.transform.SetParent(root.transform);
                     newObj.transform.localPosition = Vector3.zero;
@@ -399,33 +399,33 @@ public partial class mn
     }
 
     /// <summary>
-    /// Casts a raw game id to SharedKeys.GameName. Ids outside the enum still reach bao, which returns an empty
+    /// Casts a raw game id to SharedKeys.GameName. Ids outside the enum still reach GetGamePagePathById, which returns an empty
     /// path for them, so no page opens.
     /// </summary>
-    internal static GameObject uzj(int gameId, a page, int offset = 0)
+    internal static GameObject ShowGamePageById(int gameId, PageKind page, int offset = 0)
     {
-        return baq((SharedKeys.GameName)gameId, page, offset);
+        return ShowGamePage((SharedKeys.GameName)gameId, page, offset);
     }
    
-    internal static GameObject bap(int gameId, a page, int offset = 0)
+    internal static GameObject OpenGamePageById(int gameId, PageKind page, int offset = 0)
     {
-        return baq((SharedKeys.GameName)gameId, page, offset);
+        return ShowGamePage((SharedKeys.GameName)gameId, page, offset);
     }
     /// <summary>
-    /// Same as uzk. An empty path returns null before anything is loaded.
+    /// Same as OpenGamePage. An empty path returns null before anything is loaded.
     /// </summary>
-    internal static GameObject baq(SharedKeys.GameName game, a page, int offset = 0)
+    internal static GameObject ShowGamePage(SharedKeys.GameName game, PageKind page, int offset = 0)
     {
-        string path = bao((int)game, page, offset);
+        string path = GetGamePagePathById((int)game, page, offset);
         if (string.IsNullOrEmpty(path)) return null;
-        return baw(path, game.ToString());
+        return OpenBundlePage(path, game.ToString());
     }
   
     /// <summary>
-    /// Same behaviour as uzs: parents under "DyUIRoot", renames, sorts above the top page, pushes
+    /// Same behaviour as PushPagePrefab: parents under "DyUIRoot", renames, sorts above the top page, pushes
     /// and activates.
     /// </summary>
-    public static GameObject bay(GameObject prefab)
+    public static GameObject OpenPageFromPrefab(GameObject prefab)
     {
         GameObject newObj = null;
         GameObject obj = prefab;
@@ -442,7 +442,7 @@ public partial class mn
                     newObj.transform.SetParent(root.transform);
                     newObj.transform.localPosition = Vector3.zero;
                     newObj.transform.localScale = new Vector3(1f, 1f, 1f);
-                    // Base order when nothing suitable is on top. See the worked numbers in uzs.
+                    // Base order when nothing suitable is on top. See the worked numbers in PushPagePrefab.
                     int sortOrder = 100;
                     if (openPages.Count > 0 && openPages[openPages.Count - 1] != null)
                     {
@@ -459,7 +459,7 @@ public partial class mn
                         {
                             if (cs[i] != null)
                             {
-                                // As in uzs, the first two canvases get base + 2 and the others
+                                // As in PushPagePrefab, the first two canvases get base + 2 and the others
                                 // get base + 3.
                                 if (i < 2)
                                 {
@@ -494,45 +494,45 @@ public partial class mn
     /// The head atlas is loaded once and cached in tm for all the avatar helpers below. The sprite
     /// name is "actor_head_" followed by the id, so head 7 looks up "actor_head_7".
     /// </summary>
-    public static Sprite uzt(int headId)
+    public static Sprite LoadHeadSprite(int headId)
     {
-        if (tm == null)
+        if (HeadAtlas == null)
         {
             UnityEngine.Object info = Resources.Load("SpriteAtlas/headAtlas");
-            tm = info as SpriteAtlas;
+            HeadAtlas = info as SpriteAtlas;
         }
 
-        return tm.GetSprite("actor_head_" + headId);
+        return HeadAtlas.GetSprite("actor_head_" + headId);
     }
     /// <summary>
-    /// Same as uzt: lazily loads the shared atlas and returns the sprite for that head id.
+    /// Same as LoadHeadSprite: lazily loads the shared atlas and returns the sprite for that head id.
     /// </summary>
-    public static Sprite baz(int headId)
+    public static Sprite GetHeadSprite(int headId)
     {
-        if (tm == null)
+        if (HeadAtlas == null)
         {
             UnityEngine.Object info = Resources.Load("SpriteAtlas/headAtlas");
-            tm = info as SpriteAtlas;
+            HeadAtlas = info as SpriteAtlas;
         }
         
-        return tm.GetSprite("actor_head_" + headId);
+        return HeadAtlas.GetSprite("actor_head_" + headId);
     }
     /// <summary>
     /// Probes ids 0 to spriteCount-1 and keeps only the sprites that exist. When ids have gaps, the
     /// array index stops matching the head id. For example, with 3 sprites named for heads 0, 2 and
     /// 5, only heads 0 and 2 are returned, at indexes 0 and 1.
     /// </summary>
-    public static Sprite[] bba()
+    public static Sprite[] GetAllHeadSprites()
     {
-        if (tm == null)
+        if (HeadAtlas == null)
         {
-            tm = Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas;
+            HeadAtlas = Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas;
         }
         List<Sprite> sprites = new List<Sprite>();
         Sprite sprite = null;
-        for (int i = 0; i < tm.spriteCount; i++)
+        for (int i = 0; i < HeadAtlas.spriteCount; i++)
         {
-            sprite = tm.GetSprite("actor_head_" + i);
+            sprite = HeadAtlas.GetSprite("actor_head_" + i);
             if (sprite != null)
             {
                 sprites.Add(sprite);
@@ -548,19 +548,19 @@ public partial class mn
         return results;
     }
     /// <summary>
-    /// Same as bba: returns the existing heads among ids below spriteCount, in ascending order.
+    /// Same as GetAllHeadSprites: returns the existing heads among ids below spriteCount, in ascending order.
     /// </summary>
-    public static Sprite[] uzu()
+    public static Sprite[] LoadAllHeadSprites()
     {
-        if (tm == null)
+        if (HeadAtlas == null)
         {
-            tm = Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas;
+            HeadAtlas = Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas;
         }
         List<Sprite> sprites = new List<Sprite>();
         Sprite sprite = null;
-        for (int i = 0; i < tm.spriteCount; i++)
+        for (int i = 0; i < HeadAtlas.spriteCount; i++)
         {
-            sprite = tm.GetSprite("actor_head_" + i);
+            sprite = HeadAtlas.GetSprite("actor_head_" + i);
             if (sprite != null)
             {
                 sprites.Add(sprite);
@@ -577,7 +577,7 @@ public partial class mn
     /// Each layout helper below returns the vertical prefab when vertical mode is on and the
     /// landscape prefab otherwise. Each name pair returns the same path.
     /// </summary>
-    public static string zt()
+    public static string GetMessageBoxPagePath()
     {
         if(LoginManager.IsVerticalMode)
         {
@@ -586,7 +586,7 @@ public partial class mn
         return "Prefabs/UI/MessageBoxPage";
     }
 
-    public static string uyn()
+    public static string ResolveMessageBoxPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -595,7 +595,7 @@ public partial class mn
         return "Prefabs/UI/MessageBoxPage";
     }
 
-    public static string baa()
+    public static string GetSendMailPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -604,7 +604,7 @@ public partial class mn
         return "Prefabs/UI/SendMailPage";
     }
 
-    public static string uyu()
+    public static string ResolveSendMailPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -617,7 +617,7 @@ public partial class mn
     /// When bws() is true, a store page is chosen: bei is checked before bwu(), so StorePage3 wins
     /// when both hold. Otherwise a bank page is chosen according to the bank rule flag.
     /// </summary>
-    public static string baf()
+    public static string GetStoreOrBankPagePath()
     {
         if (RenteZo<LoginManager>.GetInstance().bws())
         {
@@ -651,7 +651,7 @@ public partial class mn
     /// Unlike most pages here, the vertical and horizontal results are bare names without a
     /// "Prefabs/" folder.
     /// </summary>
-    public static string uzf()
+    public static string ResolveSevenPokerRoomPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -663,7 +663,7 @@ public partial class mn
         }
     }
 
-    public static string bal()
+    public static string GetSevenPokerRoomPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -679,7 +679,7 @@ public partial class mn
     /// Skin 11 is checked before orientation, so in that skin the point-game room page is used in
     /// both layouts.
     /// </summary>
-    public static string uze()
+    public static string ResolveDuominoRoomPagePath()
     {
         if (LoginManager.IsSkin11)
         {
@@ -696,9 +696,9 @@ public partial class mn
     }
 
     /// <summary>
-    /// Same as uze: the skin 11 check comes before the orientation check.
+    /// Same as ResolveDuominoRoomPagePath: the skin 11 check comes before the orientation check.
     /// </summary>
-    public static string bak()
+    public static string GetDuominoRoomPagePath()
     {
         if (LoginManager.IsSkin11)
         {
@@ -714,7 +714,7 @@ public partial class mn
         }
     }
 
-    public static string uzg()
+    public static string ResolveRoomPagePath()
     {
         if(LoginManager.IsVerticalMode)
         {
@@ -725,7 +725,7 @@ public partial class mn
         }
     }
 
-    public static string bam()
+    public static string GetRoomPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -739,18 +739,18 @@ public partial class mn
 
 
     /// <summary>
-    /// Same as ban.
+    /// Same as GetGamePagePath.
     /// </summary>
-    internal static string uzh(SharedKeys.GameName game, a page, int offset = 0)
+    internal static string ResolveGamePagePath(SharedKeys.GameName game, PageKind page, int offset = 0)
     {
-        return bao((int)game, page, offset);
+        return GetGamePagePathById((int)game, page, offset);
     }
 
     /// <summary>
-    /// Same lookup as bao: index = page + offset, with an empty string when the game or index is
+    /// Same lookup as GetGamePagePathById: index = page + offset, with an empty string when the game or index is
     /// not found.
     /// </summary>
-    internal static string uzi(int gameId, a page, int offset = 0)
+    internal static string ResolveGamePagePathById(int gameId, PageKind page, int offset = 0)
     {
         string result = string.Empty;
         for (int i = 0; i < pageGroups.Length; i++)
@@ -773,7 +773,7 @@ public partial class mn
     /// unknown game or an out-of-range index yields an empty string. If two groups shared an id,
     /// the later one would win.
     /// </summary>
-    internal static string bao(int gameId, a page, int offset = 0)
+    internal static string GetGamePagePathById(int gameId, PageKind page, int offset = 0)
     {
         string result = string.Empty;
         for (int i = 0; i < pageGroups.Length; i++)
@@ -790,7 +790,7 @@ public partial class mn
         return result;
     }
 
-    public static string bai()
+    public static string GetGame5ChatPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -802,7 +802,7 @@ public partial class mn
         }
     }
 
-    public static string uzc()
+    public static string ResolveGame5ChatPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -814,7 +814,7 @@ public partial class mn
         }
     }
 
-    public static string uzb()
+    public static string ResolveGame5BackPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -826,7 +826,7 @@ public partial class mn
         }
     }
 
-    public static string bah()
+    public static string GetGame5BackPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -838,7 +838,7 @@ public partial class mn
         }
     }
 
-    public static string bag()
+    public static string GetBankRecordPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -850,7 +850,7 @@ public partial class mn
         }
     }
 
-    public static string uza()
+    public static string ResolveBankRecordPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -866,7 +866,7 @@ public partial class mn
     /// JSON to LMNetManager.SendRequest. The command enum is sent as its integer value, and the game id stays a
     /// string.
     /// </summary>
-    public static void uzv(enMSGID cmd, string gameId, int subCmd, string privateData)
+    public static void PostGameMessage(enMSGID cmd, string gameId, int subCmd, string privateData)
     {
         ClientProto.CS_CMD_GAME_MESSAGE data = new ClientProto.CS_CMD_GAME_MESSAGE();
         data.cmd = (int)cmd;
@@ -878,9 +878,9 @@ public partial class mn
         LMNetManager.SendRequest(jsonStr, false);
     }
     /// <summary>
-    /// Same message building and sending as uzv.
+    /// Same message building and sending as PostGameMessage.
     /// </summary>
-    public static void bbb(enMSGID cmd, string gameId, int subCmd, string privateData)
+    public static void SendGameMessage(enMSGID cmd, string gameId, int subCmd, string privateData)
     {
         ClientProto.CS_CMD_GAME_MESSAGE data = new ClientProto.CS_CMD_GAME_MESSAGE();
         data.cmd = (int)cmd;
@@ -892,7 +892,7 @@ public partial class mn
         LMNetManager.SendRequest(jsonStr, false);
     }
 
-    public static string zu()
+    public static string GetGame4BackPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -904,7 +904,7 @@ public partial class mn
         }
     }
 
-    public static string uyo()
+    public static string ResolveGame4BackPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -916,7 +916,7 @@ public partial class mn
         }
     }
 
-    public static string zv()
+    public static string GetGame4ChatPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -928,7 +928,7 @@ public partial class mn
         }
     }
 
-    public static string uyp()
+    public static string ResolveGame4ChatPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -940,7 +940,7 @@ public partial class mn
         }
     }
 
-    public static string baj()
+    public static string GetGame5RulesPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -952,7 +952,7 @@ public partial class mn
         }
     }
 
-    public static string uzd()
+    public static string ResolveGame5RulesPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -964,7 +964,7 @@ public partial class mn
         }
     }
 
-    public static string zw()
+    public static string GetProfilePagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -976,7 +976,7 @@ public partial class mn
         }
     }
 
-    public static string uyq()
+    public static string ResolveProfilePagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -988,7 +988,7 @@ public partial class mn
         }
     }
 
-    public static string bab()
+    public static string GetGame4ProfilePagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1000,7 +1000,7 @@ public partial class mn
         }
     }
 
-    public static string uyv()
+    public static string ResolveGame4ProfilePagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1012,7 +1012,7 @@ public partial class mn
         }
     }
 
-    public static string zx()
+    public static string GetTipsPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1024,7 +1024,7 @@ public partial class mn
         }
     }
 
-    public static string uyr()
+    public static string ResolveTipsPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1036,7 +1036,7 @@ public partial class mn
         }
     }
 
-    public static string bac()
+    public static string GetTakeCoinPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1048,7 +1048,7 @@ public partial class mn
         }
     }
 
-    public static string uyw()
+    public static string ResolveTakeCoinPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1060,7 +1060,7 @@ public partial class mn
         }
     }
 
-    public static string bad()
+    public static string GetCheckCardPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1072,7 +1072,7 @@ public partial class mn
         }
     }
 
-    public static string uyx()
+    public static string ResolveCheckCardPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1085,10 +1085,10 @@ public partial class mn
     }
 
     /// <summary>
-    /// Same choice as baf: store variants first, with bei taking priority over bwu(), and bank
+    /// Same choice as GetStoreOrBankPagePath: store variants first, with bei taking priority over bwu(), and bank
     /// pages otherwise.
     /// </summary>
-    public static string uyz()
+    public static string ResolveStoreOrBankPagePath()
     {
         if (RenteZo<LoginManager>.GetInstance().bws())
         {
@@ -1121,7 +1121,7 @@ public partial class mn
     /// <summary>
     /// Picks the layout by the bank rule flag, not by vertical mode.
     /// </summary>
-    public static string bae()
+    public static string GetBankGartaroPagePath()
     {
         if(LoginManager.IsBankRequireRule)
         {
@@ -1134,9 +1134,9 @@ public partial class mn
     }
 
     /// <summary>
-    /// Same as bae: the choice depends on IsBankRequireRule only.
+    /// Same as GetBankGartaroPagePath: the choice depends on IsBankRequireRule only.
     /// </summary>
-    public static string uyy()
+    public static string ResolveBankGartaroPagePath()
     {
         if (LoginManager.IsBankRequireRule)
         {
@@ -1148,7 +1148,7 @@ public partial class mn
         }
     }
 
-    public static string zy()
+    public static string GetSettingPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1160,7 +1160,7 @@ public partial class mn
         }
     }
 
-    public static string uys()
+    public static string ResolveSettingPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1172,7 +1172,7 @@ public partial class mn
         }
     }
 
-    public static string zz()
+    public static string GetMailPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
@@ -1184,7 +1184,7 @@ public partial class mn
         }
     }
 
-    public static string uyt()
+    public static string ResolveMailPagePath()
     {
         if (LoginManager.IsVerticalMode)
         {
