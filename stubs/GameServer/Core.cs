@@ -1,4 +1,4 @@
-// Game server stand-in, part core: login (an account is made on its first login; a known account
+// Game server stand-in: login (an account is made on its first login; a known account
 // with another password is refused), register, the game and server lists, heartbeat, reconnect
 // login and revert, language, the ad query, rooms (list, enter, sit down with a buy-in, add chips,
 // back to lobby), mail (unread count, list, read, delete, send), jackpot and balance queries, the

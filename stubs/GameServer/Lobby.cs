@@ -1,4 +1,4 @@
-// Game server stand-in, part lobby services: rename and avatar (the account changes and the reply
+// Game server stand-in: rename and avatar (the account changes and the reply
 // carries it), logout (the account leaves its room and the link), quick seat (the room kinds a
 // game offers, and a quick start that enters the first room of the asked kind with a free chair),
 // the table chat (passed to everyone in the sender's room), and a game's notice (its latest

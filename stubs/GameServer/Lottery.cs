@@ -1,4 +1,4 @@
-// Game server stand-in, part lottery: the lottery (game 40) and Joker Poker (game 30).
+// Game server stand-in: the lottery (game 40) and Joker Poker (game 30).
 // Lottery: a bet slip (sub 1) is checked (a number on every line, stakes within the room's
 // limits, coins enough for the stake sent less the room's discount), paid from the account and kept
 // for the next period; that period is drawn with the server's Random LotteryDrawSeconds after its first

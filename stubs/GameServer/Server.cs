@@ -1,7 +1,7 @@
 // Stand-in for the game server: a WebSocket server on 127.0.0.1 (port from its argument) speaking the
 // client's JSON text frames. It answers each request with the reply the client's handler reads,
 // computed from the request and a little state (accounts, coins, rooms, mail, one round of each game).
-// Each part registers its handlers in its own file (a `partial class Server` with a Register* method).
+// Each file registers its handlers (a `partial class Server` with a Register* method).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -68,7 +68,7 @@ namespace GameServer
         public readonly object Gate = new object();
         long nextId = 10000;
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
-        /// <summary>The cmd number of the game-message wrapper (CS_CMD_GAME_MESSAGE); set by the core part.</summary>
+        /// <summary>The cmd number of the game-message wrapper (CS_CMD_GAME_MESSAGE); set by RegisterCore.</summary>
         public int GameMessageCmd = -1;
         /// <summary>Called when a client's link has closed.</summary>
         public event Action<Session> SessionClosed;

@@ -1,4 +1,4 @@
-// Game server stand-in, part slots: the spins of TelriVex (18) and Nostrum Gems (25) and the
+// Game server stand-in: the spins of TelriVex (18) and Nostrum Gems (25) and the
 // jackpot card turn and dragon choice of Five Dragon (17) and the rounds of Five Dragon New (1017), computed with the server's Random.
 // A TelriVex spin stops each of 5 reel strips at a random place (3 rows shown), pays every line
 // whose first 3+ symbols from the left match (W stands for any symbol but F and J), gives 5 free

@@ -1,4 +1,4 @@
-// Game server stand-in, part table: the Roulette (7) and Sicbo (13) tables and Seven Poker's (6)
+// Game server stand-in: the Roulette (7) and Sicbo (13) tables and Seven Poker's (6)
 // chips. At a roulette or sicbo table the player keys bets (kept unconfirmed), may undo, clear,
 // double them or repeat the last round's, and confirms: confirming takes the chips and plays the
 // round at once with the server's Random (stop bets, dealing, the ball 1..max or three dice, the

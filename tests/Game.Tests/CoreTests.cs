@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Part core: the start, the login through LoginManager and LMNetManager, the link, the room enter.
+// The start, the login through LoginManager and LMNetManager, the link, the room enter.
 public class CoreTests
 {
     [Fact]

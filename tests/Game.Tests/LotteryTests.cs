@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Part lottery: the lottery (game 40) and Joker Poker (game 30).
+// The lottery (game 40) and Joker Poker (game 30).
 public class LotteryTests
 {
     static LotteryProto.oneRoom Room() => new LotteryProto.oneRoom
@@ -993,6 +993,44 @@ public class LotteryTests
             // the login page, with neither the lottery's shell nor its settings page over it
             Assert.True(Harness.RunUntilState("CStateLogin"));
             Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LoginPage) != null && Harness.Find("DyUIRoot/LotteryPage") == null && Harness.Find("DyUIRoot/SettingGame40Page") == null, 5f));
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void AShioRowTurnedBackToNoSignIsRefusedNotSentWithTheSignPickedBefore()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("shioback", "secret"));
+            // the lottery's tile (a tap centres it, the next opens it), then SHIO in the drop-down of the orientation shown
+            for (int tap = 0; tap < 6 && UIGame40Root.GetInstance() == null; tap++)
+            {
+                UnityEngine.EngineLoop.Run(0.6f);
+                Harness.Tap(Harness.LobbyPage + "/GameList/40");
+                Harness.RunUntil(() => UIGame40Root.GetInstance() != null, 1.5f);
+            }
+            string s = UnityEngine.PlayerPrefs.GetInt("Screen") == 1 ? "" : "S";
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game40/dropDown" + s) != null, 10f));
+            Assert.True(Harness.Tap("DyUIRoot/Game40/dropDown" + s));
+            Assert.True(Harness.Tap("DyUIRoot/Game40/dropDown" + s + "/Dropdown List/Item 6"));
+            var pages = (System.Collections.Generic.List<UnityEngine.GameObject>)typeof(UIGame40Root).GetField("allGame", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UIGame40Root.GetInstance());
+            Assert.True(Harness.RunUntil(() => pages[6].activeInHierarchy, 5f));
+            var row = pages[6].transform.Find("rowItem/0");
+            void Tap(UnityEngine.Transform t) { UnityEngine.EventSystems.EventSystem.Tap(t.gameObject); Harness.RunUntil(() => false, 0.1f); }
+            // a sign and a stake of 4, then the drop-down back to its empty choice
+            Tap(row.Find("type"));
+            Tap(row.Find("type/Dropdown List/Item 3"));
+            Tap(row.Find("ButtonBet"));
+            Tap(Harness.Find("DyUIRoot/Game40/keysObj" + s + "/numItems/4").transform);
+            Tap(row.Find("type"));
+            Tap(row.Find("type/Dropdown List/Item 0"));
+            // confirm: the row has no sign, so nothing is offered to send
+            Tap(Harness.Find("DyUIRoot/Game40/keysObj" + s + "/confirm").transform);
+            Assert.True(Harness.RunUntil(() => Harness.Shows("Line 1 has the wrong type"), 2f));
+            Assert.Null(Harness.Find("DyUIRoot/MessageBoxPageVertical"));
         }
         finally { server.Stop(); }
     }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Part pages: the lobby pages reached from the lobby's (or the table's) buttons, through the server stand-in.
+// The lobby pages reached from the lobby's (or the table's) buttons, through the server stand-in.
 public class PagesTests
 {
     const string Lobby = "DyUIRoot/LobbyPageVertical";

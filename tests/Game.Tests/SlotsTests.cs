@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Part slots: the slot roots against the server stand-in.
+// The slot roots against the server stand-in.
 public class SlotsTests
 {
     const string Hub = "DyUIRoot/UIRoomSlotMachineInLobby/m_DragonScroll/Content/m_SlotMachineItemArray/";

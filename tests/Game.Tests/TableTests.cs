@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Part table: the roulette, sicbo and Seven Poker game messages between the program and the server
+// The roulette, sicbo and Seven Poker game messages between the program and the server
 // stand-in, read through each game's reader from event 9, and the chip and dice rules the tables
 // rest on. The table games' types are looked up by name, as the root classes are.
 public class TableTests

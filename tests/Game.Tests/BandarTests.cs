@@ -1,9 +1,8 @@
 using System.Linq;
 using Xunit;
 
-// Part cardsB: the Bandar tables (games 8-11) from the lobby through the server stand-in. Kept apart
-// from CardsBTests because it needs the Bandar roots in the build.
-public class CardsBBandarTests
+// The Bandar tables (games 8-11) from the lobby through the server stand-in.
+public class BandarTests
 {
     static int LogicSeq(string gameId)
     {

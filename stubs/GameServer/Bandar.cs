@@ -1,4 +1,4 @@
-// Game server stand-in, part cardsB: the rounds of each Bandar table (8 DaDu, 9 BandarQ, 10 ADuQ,
+// Game server stand-in: the rounds of each Bandar table (8 DaDu, 9 BandarQ, 10 ADuQ,
 // 11 SaKong) against the house bandar, who sits on chair 0, dealt with the server's Random. A bet
 // (sub 2) or a sit-down opens the first round: start, the bet, stop-bet and dealing; the hand is shown to the
 // player (dice when stopped, sub 13, or after the dealing time), and the result follows a hit (sub
@@ -52,7 +52,7 @@ namespace GameServer
 
         static readonly string[] BandarGames = { "8", "9", "10", "11" };
 
-        void RegisterCardsB()
+        void RegisterBandar()
         {
             foreach (var gid in BandarGames)
             {

@@ -3,9 +3,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Part cardsB: the point game (skin 11's Domino QiuQiu on the 3D table, game 5) from the lobby
+// The point game (skin 11's Domino QiuQiu on the 3D table, game 5) from the lobby
 // through the server stand-in's round.
-public class CardsBPointTests
+public class PointGameTests
 {
     static T Field<T>(object o, string name) =>
         (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
@@ -32,7 +32,7 @@ public class CardsBPointTests
         LoginManager.IsSkin11 = true;
         // the lobby's point tile (tap to centre, tap again) opens the room list; a row enters its table
         string row = "DyUIRoot/PointGameRoomPage/mRoomItemParent/1/mRoomPageItemButton";
-        CardsBBandarTests.OpenRoomList("5", row);
+        BandarTests.OpenRoomList("5", row);
         Assert.True(Harness.Tap(row));
         Assert.True(Harness.RunUntilState("CStateGame"));
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGame") != null, 5f));

@@ -1,4 +1,4 @@
-// Game server stand-in, part cardsA: one round of Texas Hold'em (game 4) and of Domino QiuQiu
+// Game server stand-in: one round of Texas Hold'em (game 4) and of Domino QiuQiu
 // (game 5) between the player and one house seat, dealt with the server's Random. A round opens
 // when the player sits down at the table (the sit-down reply goes out first); each bet (sub 4)
 // moves it on: the house calls (or, at Domino, bets after a check), the next street or card follows, and after the last bet the
@@ -26,7 +26,7 @@ namespace GameServer
             public List<int> Deck = new List<int>(), MyCards = new List<int>(), HouseCards = new List<int>(), Board = new List<int>();
         }
 
-        void RegisterCardsA()
+        void RegisterCardTables()
         {
             OnGame("4", TexaspokerProto.SubCmd.SEND_BET, (s, req) => TexasBet(s, Read<TexaspokerProto.CS_SUBS_SEND_BET>(Private(req).GetRawText())));
             OnGame("4", TexaspokerProto.SubCmd.BUY_JACKPOT, (s, req) => BuyJackpot(s, "4", Private(req).GetProperty("jackpotVal").GetInt32()));
@@ -52,10 +52,10 @@ namespace GameServer
         static T Read<T>(string json) => UnityEngine.JsonUtility.FromJson<T>(json);
 
         /// <summary>
-        /// Runs after the core part (by name): a sit-down at a Texas or Domino table that seats the
-        /// player opens a round; stand up gives the chair back.
+        /// Runs after RegisterCore (the Register methods run in the order of their names): a sit-down
+        /// at a Texas or Domino table that seats the player opens a round; stand up gives the chair back.
         /// </summary>
-        void RegisterRoundsCardsA()
+        void RegisterRoundsCardTables()
         {
             var sitDown = handlers[(int)enMSGID.CMD_ROOM_SITDOWN];
             On((int)enMSGID.CMD_ROOM_SITDOWN, (s, req) =>

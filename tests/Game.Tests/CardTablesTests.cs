@@ -2,9 +2,9 @@ using System.Linq;
 using System.Reflection;
 using Xunit;
 
-// Part cardsA: the Texas Hold'em table (game 4) and the Domino QiuQiu table (game 5), from the
-// lobby through the server stand-in's round.
-public class CardsATests
+// The Texas Hold'em table (game 4), the Domino QiuQiu table (game 5) and the Big Two table (game 14),
+// from the lobby through the server stand-in's round.
+public class CardTablesTests
 {
     const string ConfirmPage = "DyUIRoot/Game5ConfirmPage";
     const string TakeCoinPage = "DyUIRoot/TakeCoinPageForVertical";
@@ -813,5 +813,28 @@ public class CardsATests
             Assert.Equal(new[] { 8, 4 }, Field<int[]>(poker, "mNewPoint"));
         }
         finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void BigTwoFullHouseOfAcesAndKingsIsAShapeTheGroupButtonTakes()
+    {
+        UnityEngine.EngineLoop.ClearScene(true);
+        new UnityEngine.GameObject("DyUIRoot").AddComponent<UnityEngine.Canvas>();
+        new UnityEngine.GameObject("Camera").AddComponent<UnityEngine.Camera>();
+        // the table's root, as the game state makes it on entering a Big Two room
+        var table = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>(CStateGame.GameRootPath + "14"));
+        table.name = "Game14";
+        table.transform.SetParent(UnityEngine.GameObject.Find("DyUIRoot").transform, false);
+        // the deal: three aces, two kings and eight small cards (server codes: rank plus 0, 16, 32 or 48 by suit)
+        int[] dealt = { 1, 17, 33, 13, 29, 3, 20, 37, 54, 7, 24, 41, 59 };
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(9, new GameEvent { gameid = "14", subcmd = Big2Proto.SubCmd.SEND_HAND_CARD, json = UnityEngine.JsonUtility.ToJson(new Big2Proto.SC_SUBS_SEND_HAND_CARD { cardList = dealt }) });
+        var manager = UIGame14Root.GetInstance().cardManager;
+        var hand = (System.Collections.Generic.List<int>)typeof(CardDataManager).GetField("originalCard", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(manager);
+        // the aces and kings raised: a full house, which the group button takes into a group
+        for (int i = 0; i < hand.Count; i++)
+            if (hand[i] % 100 == 1 || hand[i] % 100 == 13) Harness.Tap("DyUIRoot/Game14/cardManager/CardNormal/" + (i + 1));
+        Assert.Equal(Big2HandType.fullHouse, manager.handCType);
+        Assert.True(Harness.Tap("DyUIRoot/Game14/cardManager/groupBtn"));
+        Assert.Equal(8, manager.HandCardCount);
     }
 }
