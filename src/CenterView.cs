@@ -20,7 +20,7 @@ public class CenterView : MonoBehaviour
         }
     }
 
-    private Transform Content { get { return mContent != null ? (Transform)mContent : transform; } }
+    private Transform Content { get { return mContent != null ? mContent : transform; } }
 
     public void Init()
     {

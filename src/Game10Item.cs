@@ -196,16 +196,16 @@ public partial class Game10Item : MonoBehaviour
 		{
 			if (!(oddsO < 0.0))
 			{
-				discN = (float)num * discN;
+				discN = num * discN;
 				// Example: a stake worth 1000 with a rate of 0.025 gives a discount of 25 and a
 				// subtotal of 975.
-				subtoN = (float)num - discN;
+				subtoN = num - discN;
 			}
 		}
 		else if (!(oddsN < 0.0))
 		{
-			discN = (float)num * discN;
-			subtoN = (float)num - discN;
+			discN = num * discN;
+			subtoN = num - discN;
 		}
 		txtSubtotal.text = MoneyFormat.Format((long)subtoN);
 		txtDiscount.text = MoneyFormat.Format((long)discN);

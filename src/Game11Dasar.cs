@@ -72,9 +72,9 @@ public class Game11Dasar : GameIDManager
         {
             objItem[i].GetComponent<Game11Item>().ResetData();
         }
-        ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
-        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
-        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
     public override void init(LotteryProto.oneRoom room)
@@ -194,9 +194,9 @@ public class Game11Dasar : GameIDManager
         {
             objItem[i].GetComponent<Game11Item>().ResetData();
         }
-        ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
-        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
-        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
 	public void bdky(LotteryProto.oneRoom room)
@@ -224,9 +224,9 @@ public class Game11Dasar : GameIDManager
             //赔率
             objItem[i].GetComponent<Game11Item>().writeOdds += OnOddsWritten;
         }
-        ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
-        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
-        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
     public override void SetAllCoin(int amount)
@@ -336,17 +336,17 @@ public class Game11Dasar : GameIDManager
         // are not shown as zero.
         if (allnum > 0)
         {
-            ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = MoneyFormat.Format(allnum);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyFormat.Format(allnum);
         }
         else
         {
-            ((Text)(objAllMoney.Find("TextNum").GetComponent<Text>())).text = "-";
-            ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = "-";
-            ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = "-";
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
+            objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
+            objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        ((Text)(objAllMoney.Find("TextDis").GetComponent<Text>())).text = MoneyFormat.Format(alldisprice);
-        ((Text)(objAllMoney.Find("TextSubtotal").GetComponent<Text>())).text = MoneyFormat.Format(allsContime);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(alldisprice);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyFormat.Format(allsContime);
     }
 
     private void Update()

@@ -64,10 +64,10 @@ public class Game11Item : MonoBehaviour
     }
     public void OnCountDown()
     {
-        ((Text)transform.Find("TextDis").GetComponent<Text>()).enabled = false;
-        ((Text)transform.Find("TextSubtotal").GetComponent<Text>()).enabled = false;
-        ((Text)transform.Find("TextDis/Texth").GetComponent<Text>()).enabled = true;
-        ((Text)transform.Find("TextSubtotal/Texth").GetComponent<Text>()).enabled = true;
+        transform.Find("TextDis").GetComponent<Text>().enabled = false;
+        transform.Find("TextSubtotal").GetComponent<Text>().enabled = false;
+        transform.Find("TextDis/Texth").GetComponent<Text>().enabled = true;
+        transform.Find("TextSubtotal/Texth").GetComponent<Text>().enabled = true;
         ShowHideTwo(false);
     }
 
@@ -320,17 +320,17 @@ public class Game11Item : MonoBehaviour
         // stay hidden and only their placeholder texts show.
         if (typeLast < 0 || curBet == 0)
         {
-            ((Text)transform.Find("TextDis").GetComponent<Text>()).enabled = false;
-            ((Text)transform.Find("TextSubtotal").GetComponent<Text>()).enabled = false;
-            ((Text)transform.Find("TextDis/Texth").GetComponent<Text>()).enabled = true;
-            ((Text)transform.Find("TextSubtotal/Texth").GetComponent<Text>()).enabled = true;
+            transform.Find("TextDis").GetComponent<Text>().enabled = false;
+            transform.Find("TextSubtotal").GetComponent<Text>().enabled = false;
+            transform.Find("TextDis/Texth").GetComponent<Text>().enabled = true;
+            transform.Find("TextSubtotal/Texth").GetComponent<Text>().enabled = true;
         }
         else
         {
-            ((Text)transform.Find("TextDis").GetComponent<Text>()).enabled = true;
-            ((Text)transform.Find("TextSubtotal").GetComponent<Text>()).enabled = true;
-            ((Text)transform.Find("TextDis/Texth").GetComponent<Text>()).enabled = false;
-            ((Text)transform.Find("TextSubtotal/Texth").GetComponent<Text>()).enabled = false;
+            transform.Find("TextDis").GetComponent<Text>().enabled = true;
+            transform.Find("TextSubtotal").GetComponent<Text>().enabled = true;
+            transform.Find("TextDis/Texth").GetComponent<Text>().enabled = false;
+            transform.Find("TextSubtotal/Texth").GetComponent<Text>().enabled = false;
 
             ShowHideTwo(true, dis / 100f);
         }

@@ -452,7 +452,7 @@ public class Game12Item : MonoBehaviour
 		}
 		else
 		{
-			setDisAmount(0, (int)0);
+			setDisAmount(0, 0);
 		}
 	}
 

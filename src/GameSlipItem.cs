@@ -53,12 +53,12 @@ public class GameSlipItem : MonoBehaviour
 		// shows 1000.
 		disCountText.text = MoneyFormat.Format(old.betJetton - old.betActualJetton);
 		// Odds arrive scaled by 10000, so 25000 shows as "2D 2.5x".
-		oddsText[0].text = "2D " + (float)old.odds / 10000f + "x";
+		oddsText[0].text = "2D " + old.odds / 10000f + "x";
 		// The 3D and 4D odds come from the room table rather than from the bet itself.
 		LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().getOdds(302, 5);
 		LotteryProto.roomOdds roomOdds1 = UIGame40Root.GetInstance().getOdds(303, 5);
-		oddsText[1].text = "3D " + (float)roomOdds.odds / 10000f + "x";
-		oddsText[2].text = "4D " + (float)roomOdds1.odds / 10000f + "x";
+		oddsText[1].text = "3D " + roomOdds.odds / 10000f + "x";
+		oddsText[2].text = "4D " + roomOdds1.odds / 10000f + "x";
 		oddsText[1].gameObject.SetActive(true);
 		oddsText[2].gameObject.SetActive(true);
 		for (int i = 0; i < itemNum.Length; i++)
@@ -204,8 +204,8 @@ public class GameSlipItem : MonoBehaviour
 		subText.text = MoneyFormat.Format(old.betActualJetton);
 		LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().getOdds(402, 6);
 		disCountText.text = MoneyFormat.Format(old.betJetton - old.betActualJetton);
-		oddsText[0].text = "3D " + (float)old.odds / 10000f + "x";
-		oddsText[1].text = "4D " + (float)roomOdds.odds / 10000f + "x";
+		oddsText[0].text = "3D " + old.odds / 10000f + "x";
+		oddsText[1].text = "4D " + roomOdds.odds / 10000f + "x";
 		oddsText[1].gameObject.SetActive(true);
 		for (int i = 0; i < itemNum.Length; i++)
 		{

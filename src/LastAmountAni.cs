@@ -35,7 +35,7 @@ public class LastAmountAni : MonoBehaviour
         // enters from below, counting down from above.
         mCurText.rectTransform.anchoredPosition = new Vector2(mCurText.rectTransform.anchoredPosition.x, 20f);
         mTargetText.rectTransform.anchoredPosition = new Vector2(mTargetText.rectTransform.anchoredPosition.x,
-            (float) ((!isDown ? -1 : 1) * textHeigh));
+             (!isDown ? -1 : 1) * textHeigh);
         jumpTarget(mCurText, (!isDown ? 1 : -1) * textHeigh, delaying);
         jumpTarget(mTargetText, 20f, delaying);
     }

@@ -41,7 +41,7 @@ public class LotteryEventData
 		// 302 answers every game's global message: a Joker Poker room history is read into its
 		// class, any other reply is posted as it came.
 		LMNetManager.AddEventListener(enMSGID.CMD_SINGLG_GAME_GLOBAL_MSG, (MNetMsg msg) => RenteZo<GlobalEventNotify>.GetInstance().PostEvent(11,
-			msg.msgData.Contains("\"histroyList\"") ? msg.Parse<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>() : (object)msg));
+			msg.msgData.Contains("\"histroyList\"") ? msg.Parse<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>() : msg));
 	}
 }
 

@@ -300,6 +300,6 @@ public partial class RootForPointGame : MonoBehaviour
 			{
 				onStep();
 			}
-		}, 0f, (float)count, duration);
+		}, 0f, count, duration);
 	}
 }

@@ -277,7 +277,7 @@ using ClientProto;
 			}
 			// The current state is null on an empty stack, so the first change simply pushes the
 			// target.
-			if ((object)curState == (object)GetCurrentState())
+			if (curState == GetCurrentState())
 			{
 				return;
 			}
@@ -301,7 +301,7 @@ using ClientProto;
 			{
 				return;	
 			}
-			if ((object)curState == (object)mStateStack.Peek())
+			if (curState == mStateStack.Peek())
 			{
 				return;
 			}

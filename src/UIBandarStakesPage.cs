@@ -42,7 +42,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	public void RefreshStakeBtn(int min, int max, long gold, int seconds)
 	{
 		this.mMin = min;
-		this.mMax = (int)System.Math.Min((long)max, gold);
+		this.mMax = (int)System.Math.Min(max, gold);
 		this.mSlider.value = 0f;
 		this.mStakeText.text = MoneyFormat.Format(this.GetStake());
 		this.mBetBtn.interactable = this.mMax >= this.mMin;

@@ -287,8 +287,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             // A key with no stored value defaults to "0", so the first click ever always passes.
             long num = long.Parse(PlayerPrefs.GetString(_ClickButtonName, "0"));
-            DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTime.Now.Kind).AddSeconds((double)num);
-            if (Convert.ToInt64((DateTime.Now - dateTime).TotalSeconds) > (long)this.m_LIntervalsTime)
+            DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTime.Now.Kind).AddSeconds(num);
+            if (Convert.ToInt64((DateTime.Now - dateTime).TotalSeconds) > m_LIntervalsTime)
             {
                 DateTime d = new DateTime(1970, 1, 1, 0, 0, 0, DateTime.Now.Kind);
                 long value = Convert.ToInt64((DateTime.Now - d).TotalSeconds);

@@ -163,7 +163,7 @@ public class UICheckCardPage : MonoBehaviour
         ani.Play("checkCard", 0, mMoveNormalizedTime);
         Debug.LogError("width:" + Screen.width + ":" + Screen.height);
         // Height in a 1136-wide reference space plus one.
-        mRootHeight = (((float)Screen.height) / ((float)Screen.width)) * 1136 + 1;
+        mRootHeight = (Screen.height / ((float)Screen.width)) * 1136 + 1;
         mRoot.GetComponent<ButtonPointerDown>().onDrag = OnDrag;
         mRoot.GetComponent<ButtonPointerDown>().onPointDown = OnTouchDown;
         mRoot.GetComponent<ButtonPointerDown>().onPointUp = OnTouchUp;

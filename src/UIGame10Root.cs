@@ -1200,7 +1200,7 @@ public class UIGame10Root : MonoBehaviour
         banderBuy = fixRoomTexasInfo.minGold;
         pGameNum.text = ":" + fixRoomTexasInfo.gameStatus.gameUniqueId;
         //赋值逻辑码流
-        mLogicSeq = (int)fixRoomTexasInfo.gameStatus.logicSeq;
+        mLogicSeq = fixRoomTexasInfo.gameStatus.logicSeq;
         UnityEngine.Debug.Log("当前赋值 的数字为" + mLogicSeq);
 
         // 在初始化里面赋值的原因是避免断线重连发生

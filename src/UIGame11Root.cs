@@ -295,7 +295,7 @@ public class UIGame11Root : MonoBehaviour
 
                     // The remaining peek seconds are passed as the wait before the panel closes and the
                     // reveal starts.
-                    StartCoroutine(ShowPlayerPKCardTime(cmpResult, 8f - ((float)status.curOpAllSce - (float)status.curOpRemainSec)));
+                    StartCoroutine(ShowPlayerPKCardTime(cmpResult, 8f - (status.curOpAllSce - (float)status.curOpRemainSec)));
                 }
                 else
                 {
@@ -629,10 +629,10 @@ public class UIGame11Root : MonoBehaviour
             roomNum_v.text = "<color=#FFDE00>" + ChangeToType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             minStakes.text = MoneyFormat.Format(fixRoomSakongInfo.minGold);
             minStakes_v.text = MoneyFormat.Format(fixRoomSakongInfo.minGold);
-            minCoin = (int)fixRoomSakongInfo.minGold;
+            minCoin = fixRoomSakongInfo.minGold;
             maxStakes.text = MoneyFormat.Format(fixRoomSakongInfo.maxGold);
             maxStakes_v.text = MoneyFormat.Format(fixRoomSakongInfo.maxGold);
-            maxCoin = (int)fixRoomSakongInfo.maxGold;
+            maxCoin = fixRoomSakongInfo.maxGold;
             banderBuy = fixRoomSakongInfo.bandarBuyIn;
             pGameNum.text = ":" + fixRoomSakongInfo.gameStatus.gameUniqueId;
             // The sequence comes from the room snapshot, so later messages are checked against it.

@@ -352,7 +352,7 @@ public partial class UIGame30Root : MonoBehaviour
 			oddsScroll.SetActive(true);
 			// The list height is 60 per bet entry, capped at 300.
 			int change = System.Math.Ceiling(betArry.Count * 1F) * 60 > 300 ? 300 : (int)System.Math.Ceiling(betArry.Count * 1F) * 60;
-			(oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143, (float) change),
+			(oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143, change),
 				0.2f);
 			openOdd = true;
 			changeOdds.transform.Find("UIarrow").localRotation = Quaternion.Euler(0, 0, 180);

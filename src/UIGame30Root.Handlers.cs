@@ -108,7 +108,7 @@ public partial class UIGame30Root : MonoBehaviour
         openHandAnim.SetActive(false);
         // The event id is offset from WinBigBound1 and passes type 2 with the win score; the last
         // two values are zero.
-        HandleWinBigBoundEvent(2, (long)protocol.iWinScore, 0L, 0L);
+        HandleWinBigBoundEvent(2, protocol.iWinScore, 0L, 0L);
     }
 
     #region SEND  提交
@@ -183,7 +183,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (protoco.memberlist.Length > 0)
         {
             textNameS.text = protoco.memberlist[0].name;
-            textMoneyS.text = MoneyFormat.Format((long)protoco.memberlist[0].jetton);
+            textMoneyS.text = MoneyFormat.Format(protoco.memberlist[0].jetton);
             // playerHeadIndex is parsed as int, so a value that is not numeric throws here.
             headImgS.sprite = UIManager.GetHeadSprite(int.Parse(myPlayer.icon));
         }
@@ -688,7 +688,7 @@ public partial class UIGame30Root : MonoBehaviour
                 {
                     // Card codes use 16 per suit: code / 16 picks the suit row of 13 sprites and
                     // code % 16 the rank inside it. Example: code 35 gives 2 * 13 + 3 = 29.
-                    fiveHoldS[i].transform.Find("poker").GetComponent<Image>().sprite = bigCard[((int)cardList[i] / 16) * 13 + ((int)cardList[i] % 16)];
+                    fiveHoldS[i].transform.Find("poker").GetComponent<Image>().sprite = bigCard[(cardList[i] / 16) * 13 + (cardList[i] % 16)];
                 }
 
             }

@@ -490,7 +490,7 @@ public partial class UIGame30Root : MonoBehaviour
     JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
     // The jackpot query reuses the game start message with a bet of 0. Only the command code 19
     // tells it apart.
-    request.iBet = (int)0;
+    request.iBet = 0;
     string json = JsonUtility.ToJson(request);
     UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 19, json);
   }

@@ -85,7 +85,7 @@ public class UIGame40HisBetList : MonoBehaviour
 					this.itemBetList[i].itemObj = this.perableobj;
 					// The x is fixed per layout: 298 here and 495 in the large layout. The y comes
 					// from itemY at the same index.
-					this.perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(298f, (float)this.itemY[i]);
+					this.perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(298f, this.itemY[i]);
 					this.perableobj.transform.localScale = new Vector3(1f, 1f, 1f);
 					this.perableobj.gameObject.SetActive(true);
 				}
@@ -193,7 +193,7 @@ public class UIGame40HisBetList : MonoBehaviour
 						this.perableobj.GetComponent<LotteryDetailsScrollerCellScript>().setMove(this.itemBetList[i].historyLottery, (this.roomType == 1) ? this.roomType : (this.roomType + 1), true, false);
 					}
 					this.itemBetList[i].itemObj = this.perableobj;
-					this.perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(495f, (float)this.itemY[i]);
+					this.perableobj.GetComponent<RectTransform>().anchoredPosition = new Vector2(495f, this.itemY[i]);
 					this.perableobj.transform.localScale = new Vector3(1f, 1f, 1f);
 					this.perableobj.gameObject.SetActive(true);
 				}
@@ -345,8 +345,8 @@ public class UIGame40HisBetList : MonoBehaviour
 		}
 		// The content height is the space the rows use plus a 120 margin. For one draw with two
 		// bets, posY ends at -478, so the height is (-478 - 120) * -1 = 598.
-		this.setParentS.GetComponent<RectTransform>().sizeDelta = new Vector2(596f, (float)((posY - 120) * -1));
-		this.setParent.GetComponent<RectTransform>().sizeDelta = new Vector2(596f, (float)((posY - 120) * -1));
+		this.setParentS.GetComponent<RectTransform>().sizeDelta = new Vector2(596f, (posY - 120) * -1);
+		this.setParent.GetComponent<RectTransform>().sizeDelta = new Vector2(596f, (posY - 120) * -1);
 		// cellY starts at 0 and uses the same step sizes as posY, so each cell's y stays exactly
 		// 62 above its itemY value.
 		float cellY = 0f;

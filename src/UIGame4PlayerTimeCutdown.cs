@@ -55,7 +55,7 @@ public class UIGame4PlayerTimeCutdown : MonoBehaviour
         mTotalTime = p2 / 1000f;
         gameObject.SetActive(true);
         mCutTimeImage2.gameObject.SetActive(true);        
-        mCutTimeImage2.fillAmount =1f- (float)p1 / (float)p2 * 1f;
+        mCutTimeImage2.fillAmount =1f- p1 / (float)p2 * 1f;
         change();
     }
 

@@ -317,10 +317,10 @@ public partial class UIGame5Root
 		}
 		long from;
 		long.TryParse(text.text.Replace(",", string.Empty), out from);
-		Tween tween = DOTween.To(() => (float)from, delegate(float x)
+		Tween tween = DOTween.To(() => from, delegate(float x)
 		{
 			text.text = ((long)x).ToString("N0");
-		}, (float)value, duration).OnComplete(delegate
+		}, value, duration).OnComplete(delegate
 		{
 			text.text = value.ToString("N0");
 			if (onEnd != null) onEnd();

@@ -92,7 +92,7 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			// Widens the parent background by 8 units per character past 6, starting from a base
 			// of 105. Example: a 9-character amount gives a width of 129.
-			text.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2((float)(105 + 8 * (text.text.Length - 6)), text.transform.parent.GetComponent<RectTransform>().sizeDelta.y);
+			text.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(105 + 8 * (text.text.Length - 6), text.transform.parent.GetComponent<RectTransform>().sizeDelta.y);
 		}
 		else
 		{

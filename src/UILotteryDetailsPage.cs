@@ -252,8 +252,8 @@ public class UILotteryDetailsPage : MonoBehaviour
             // Every bet row uses the kind of the first bet: 1 for room types up to 2, otherwise
             // roomType - 1. A mixed-room message therefore shows all rows in the first bet's
             // style.
-            betListOneCell = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
-            betListOneCellV = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
+            betListOneCell = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1)));
+            betListOneCellV = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1)));
             // Three sums: gross bet, actual bet after discount, and discount. They feed the totals
             // row and myTotalBet.
             allBet += gameBet.betLists[i].betJetton;
@@ -315,8 +315,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         {
             itemY.Add(rowHight);
             rowHight -= 100;
-            betListOneCell = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
-            betListOneCellV = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
+            betListOneCell = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1)));
+            betListOneCellV = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1)));
             allBet += oneMove.betDetail[i].betJetton;
             allBetAct += oneMove.betDetail[i].actualBetJetton;
             allDisc += oneMove.betDetail[i].disc;
@@ -405,8 +405,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         {
             itemY.Add(rowHight);
             rowHight -= 100;
-            betListOneCell = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
-            betListOneCellV = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)((int)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1))));
+            betListOneCell = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1)));
+            betListOneCellV = new ItemBetList(pos, oneMove.betDetail[i], oneMove.roomType, (LotteryItemPool.PoolType)(oneMove.roomType <= 2 ? 1 : (oneMove.roomType - 1)));
             allBet += oneMove.betDetail[i].betJetton;
             allBetAct += oneMove.betDetail[i].actualBetJetton;
             allDisc += oneMove.betDetail[i].disc;
@@ -499,7 +499,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(totalTextS, setParentS.transform) as GameObject;
+                            perableobj = Instantiate(totalTextS, setParentS.transform);
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
@@ -513,7 +513,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         if (isGamef)
                         {
                             isGamef = false;
-                            GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform) as GameObject;
+                            GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
                             gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
@@ -537,7 +537,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(objItemS[0], setParentS.transform) as GameObject;
+                            perableobj = Instantiate(objItemS[0], setParentS.transform);
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
@@ -572,7 +572,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(objItemS[roomType], setParentS.transform) as GameObject;
+                            perableobj = Instantiate(objItemS[roomType], setParentS.transform);
                             itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
                             perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }
@@ -678,7 +678,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(totalTextS, setParentS.transform) as GameObject;
+                            perableobj = Instantiate(totalTextS, setParentS.transform);
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
@@ -689,7 +689,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         if (isGamef)
                         {
                             isGamef = false;
-                            GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform) as GameObject;
+                            GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
                             gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
@@ -712,7 +712,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(objItemS[0], setParentS.transform) as GameObject;
+                            perableobj = Instantiate(objItemS[0], setParentS.transform);
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
@@ -740,7 +740,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(objItemS[roomType], setParentS.transform) as GameObject;
+                            perableobj = Instantiate(objItemS[roomType], setParentS.transform);
                             itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
                             perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }
@@ -833,8 +833,8 @@ public class UILotteryDetailsPage : MonoBehaviour
         {
             itemY.Add(rowHight);
             rowHight -= 100;
-            betListOneCell = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
-            betListOneCellV = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)((int)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1))));
+            betListOneCell = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1)));
+            betListOneCellV = new ItemBetList(pos, gameBet.betLists[i], (LotteryItemPool.PoolType)(gameBet.betLists[0].roomType <= 2 ? 1 : (gameBet.betLists[0].roomType - 1)));
             allBet += gameBet.betLists[i].betJetton;
             allBetAct += gameBet.betLists[i].betActualJetton;
             allDisc += gameBet.betLists[i].disc;
@@ -1101,7 +1101,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(totalText, setParent.transform) as GameObject;
+                            perableobj = Instantiate(totalText, setParent.transform);
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
@@ -1116,7 +1116,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         if (isGamef)
                         {
                             isGamef = false;
-                            GameObject gameIteMa = Instantiate(totalText, setParent.transform) as GameObject;
+                            GameObject gameIteMa = Instantiate(totalText, setParent.transform);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
                             gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
@@ -1139,7 +1139,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(objItem[0], setParent.transform) as GameObject;
+                            perableobj = Instantiate(objItem[0], setParent.transform);
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
@@ -1167,7 +1167,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(objItem[roomType], setParent.transform) as GameObject;
+                            perableobj = Instantiate(objItem[roomType], setParent.transform);
                             itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
                             perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }
@@ -1303,7 +1303,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(totalText, setParent.transform) as GameObject;
+                            perableobj = Instantiate(totalText, setParent.transform);
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
@@ -1318,7 +1318,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         if (isGamef)
                         {
                             isGamef = false;
-                            GameObject gameIteMa = Instantiate(totalText, setParent.transform) as GameObject;
+                            GameObject gameIteMa = Instantiate(totalText, setParent.transform);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
                             gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
@@ -1341,7 +1341,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(objItem[0], setParent.transform) as GameObject;
+                            perableobj = Instantiate(objItem[0], setParent.transform);
                             itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
                             perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
@@ -1369,7 +1369,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                         if (perableobj == null)
                         {
-                            perableobj = Instantiate(objItem[roomType], setParent.transform) as GameObject;
+                            perableobj = Instantiate(objItem[roomType], setParent.transform);
                             itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
                             perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }

@@ -329,7 +329,7 @@ public partial class UIManager
         GameObject obj = prefab;
         if (obj != null)
         {
-            newObj = GameObject.Instantiate(obj) as GameObject;
+            newObj = GameObject.Instantiate(obj);
             if (newObj != null)
             {
                 GameObject camera = GameObject.Find("Camera");
@@ -431,7 +431,7 @@ public partial class UIManager
         GameObject obj = prefab;
         if (obj != null)
         {
-            newObj = GameObject.Instantiate(obj) as GameObject;
+            newObj = GameObject.Instantiate(obj);
             if (newObj != null)
             {
                 GameObject camera = GameObject.Find("Camera");

@@ -112,8 +112,8 @@ public class UIPlayerInfo : MonoBehaviour
         // just to unsubscribe.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)EGlobalEvent.UPDATE_ACCOUNT_HEAD, GetAccountProfileInfo);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)EGlobalEvent.UPDATE_ACCOUNT_DATA, UpdatePlayerChips);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EGlobalEvent.UPDATE_ACCOUNT_HEAD, GetAccountProfileInfo);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EGlobalEvent.UPDATE_ACCOUNT_DATA, UpdatePlayerChips);
         }
 
         // Paired with the AddListener in OnEnable, so repeated enable/disable cycles do not stack
@@ -245,8 +245,8 @@ public class UIPlayerInfo : MonoBehaviour
 
         // OnEnable runs before Start, so updates arriving before the initial fill are still
         // handled.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)EGlobalEvent.UPDATE_ACCOUNT_HEAD, GetAccountProfileInfo);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)EGlobalEvent.UPDATE_ACCOUNT_DATA, UpdatePlayerChips);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EGlobalEvent.UPDATE_ACCOUNT_HEAD, GetAccountProfileInfo);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EGlobalEvent.UPDATE_ACCOUNT_DATA, UpdatePlayerChips);
 
         mHeadButton.onClick.AddListener(OnHeadPortraitButtonHandler);
     }

@@ -50,7 +50,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		mGameId = gameId;
 		// Listeners are added every time the page opens but removed only in OnDestroy, so opening
 		// it repeatedly on the same instance stacks duplicate handlers.
-		GlobalEventNotify.GetInstance().AddEventListener((int)NOTIFY_EVENT.GME_QUICK_SEAT_INFO, GetOpenThingsBack);
+		GlobalEventNotify.GetInstance().AddEventListener(NOTIFY_EVENT.GME_QUICK_SEAT_INFO, GetOpenThingsBack);
 
 		for (int i = 0; i < mTableLimitTapBar.Length; i++)
         {
@@ -110,7 +110,7 @@ public class UIQuickSeatPage : MonoBehaviour
     {
         if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveEventListener((int)NOTIFY_EVENT.GME_QUICK_SEAT_INFO, GetOpenThingsBack);
+            GlobalEventNotify.GetInstance().RemoveEventListener(NOTIFY_EVENT.GME_QUICK_SEAT_INFO, GetOpenThingsBack);
         }
     }
 

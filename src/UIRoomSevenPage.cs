@@ -76,10 +76,10 @@ public partial class UIRoomSevenPage : MonoBehaviour
         mGameId = int.Parse(gameId);
         // Removing before adding keeps one subscription per event even when this method is called
         // more than once.
-        GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
-        GlobalEventNotify.GetInstance().AddEventListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
-        GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
-        GlobalEventNotify.GetInstance().AddEventListener((int)MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
+        GlobalEventNotify.GetInstance().RemoveEventListener(MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
+        GlobalEventNotify.GetInstance().AddEventListener(MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
+        GlobalEventNotify.GetInstance().RemoveEventListener(MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
+        GlobalEventNotify.GetInstance().AddEventListener(MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
         if (isSend)
         {
             RefreshRoomSvr(gameId, -10);
@@ -235,7 +235,7 @@ public partial class UIRoomSevenPage : MonoBehaviour
         // RemoveGlobalListeners runs.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
+            GlobalEventNotify.GetInstance().RemoveEventListener(MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
         }
 
         if (UILobby.SafeGetInstance() != null)
@@ -274,8 +274,8 @@ public partial class UIRoomSevenPage : MonoBehaviour
         Debug.LogError("Destory:" + GlobalEventNotify.GetInstanceWithoutCreate() + ":" + gameObject.name);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
-            GlobalEventNotify.GetInstance().RemoveEventListener((int)MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
+            GlobalEventNotify.GetInstance().RemoveEventListener(MessageId.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomListRecv);
+            GlobalEventNotify.GetInstance().RemoveEventListener(MessageId.APPMSG_UPDATE_ROOM_INFO, OnRoomUpdateInfo);
         }
     }
 
@@ -362,7 +362,7 @@ public partial class UIRoomSevenPage : MonoBehaviour
         // This is the inverse of the +2 offset, used to highlight the button for the returned
         // type.
         ChangeTypeButton((proto.roomType - 2).ToString());
-        GlobalEventNotify.GetInstance().PostEvent((int)MessageId.LOADING_OVER, null);
+        GlobalEventNotify.GetInstance().PostEvent(MessageId.LOADING_OVER, null);
     }
 
     private void OnRoomUpdateInfo(int id, object param)

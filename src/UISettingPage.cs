@@ -187,7 +187,7 @@ public class UISettingPage : MonoBehaviour
         // see the new tag.
         PlayerPrefs.SetString(PlayerPrefsSaveLisit.LocalizationLanguage, item.GetLanguageTag());
 
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent((int)eGEN.GLOBAL_LANGUAGE, null);
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(eGEN.GLOBAL_LANGUAGE, null);
     }
     #endregion
 
@@ -200,8 +200,8 @@ public class UISettingPage : MonoBehaviour
     {
         // Removing first keeps the listener single when AddEventAndInit is called more than once
         // on the same page.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
 
         InitSettingDropdown();
 
@@ -238,7 +238,7 @@ public class UISettingPage : MonoBehaviour
         // from it.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
         }
 
         mOpenSprite = null;
@@ -286,7 +286,7 @@ public class UISettingPage : MonoBehaviour
 
         // The event only reaches registered listeners, so loc texts are also refreshed directly
         // below.
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent((int)eGEN.GLOBAL_LANGUAGE, null);
+        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(eGEN.GLOBAL_LANGUAGE, null);
         UGUILocText[] locTexts = Object.FindObjectsOfType<UGUILocText>(); //无法找到isActive为false的文本
         foreach (UGUILocText locText in locTexts)
         {
@@ -312,7 +312,7 @@ public class UISettingPage : MonoBehaviour
         // page. OnDestroy repeats this as a fallback.
         if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
         }
 
         UIManager.ClosePage(UIManager.GetSettingPagePath());

@@ -271,7 +271,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		// must hold at least as many entries as there are products.
 		for (int i = 0; i < productData.Length; i++)
 		{
-			GameObject go = Instantiate(m_ProductItemPrefab.gameObject) as GameObject;
+			GameObject go = Instantiate(m_ProductItemPrefab.gameObject);
 			go.transform.SetParent(m_ProductContent.transform, false);
 			go.SetActive(true);
 

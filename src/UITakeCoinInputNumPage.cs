@@ -81,7 +81,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 		{
 			int num = int.Parse(obj.name);
 			// Appends the digit, e.g. 12 then 5 gives 125.
-			this.mNowNum = this.mNowNum * 10L + (long)num;
+			this.mNowNum = this.mNowNum * 10L + num;
 			this.UpdateShowText();
 		}
 	}

@@ -349,7 +349,7 @@ public class UITakeCoinPage : MonoBehaviour
 			{
 				// Snaps down to a whole step above min, e.g. min 1000, max 51000, step 250, value
 				// 0.5 gives 26000.
-				num = (long)(value * (float)(this.mMaxMoney - this.mMinMoney)) / this.mStepMinMoney * this.mStepMinMoney + this.mMinMoney;
+				num = (long)(value * (this.mMaxMoney - this.mMinMoney)) / this.mStepMinMoney * this.mStepMinMoney + this.mMinMoney;
 			}
 			this.mTakeMoney = num;
 			this.UpdateShowText();
@@ -362,7 +362,7 @@ public class UITakeCoinPage : MonoBehaviour
 	{
 		this.mAddSubFrameCount = Time.frameCount;
 		// Bar position as a fraction of the range; mTakeMoney 26000 in 1000..51000 gives 0.5.
-		float num = (float)((double)(this.mTakeMoney - this.mMinMoney) / (double)(this.mMaxMoney - this.mMinMoney));
+		float num = (float)((this.mTakeMoney - this.mMinMoney) / (double)(this.mMaxMoney - this.mMinMoney));
 		Debug.LogError("nowValue:" + num);
 		this.mTakeScrollBar.value = num;
 		this.UpdateDragMarkSize(num);

@@ -103,7 +103,7 @@ namespace Game12 {
                 // Each number button's name must be a digit string, or int.Parse throws. For
                 // example, 12 followed by button "3" gives 12*10+3 = 123.
                 int num = int.Parse(button.name);
-                this.mNowNum = this.mNowNum * 10 + (long)num;
+                this.mNowNum = this.mNowNum * 10 + num;
                 this.RefreshNumText();
             }
         }

@@ -262,7 +262,7 @@ namespace Game13
 				var time = IsShowWinValue ? bet.winTime : bet.time; // 服务器与客户端的时间转换需加7小时
 				// bet.winTime and bet.time are in milliseconds. Integer division drops the
 				// sub-second part before AddSeconds, so 1700000000999 becomes 1700000000 seconds.
-				SetText(tiao.transform.Find("text_time").GetComponent<Text>(), (new DateTime(1970, 1, 1).AddSeconds((double)(time / 1000))).AddHours(7).ToString("dd/MM/yyyy  HH:mm:ss"));
+				SetText(tiao.transform.Find("text_time").GetComponent<Text>(), (new DateTime(1970, 1, 1).AddSeconds(time / 1000)).AddHours(7).ToString("dd/MM/yyyy  HH:mm:ss"));
 				SetText(tiao.transform.Find("text_periode").GetComponent<Text>(), CurProide + string.Empty);
 
 				SetText(tiao.transform.Find("text_odds").GetComponent<Text>(), bet.odds + string.Empty);

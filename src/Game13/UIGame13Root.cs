@@ -883,7 +883,7 @@ namespace Game13
                 mTableChipsScp.Init();
             }
 
-            if ((int)custom_pack.gameStatus.gameStatus == 0)
+            if (custom_pack.gameStatus.gameStatus == 0)
             {
                 Debug.Log("<color=#00FF41FF>---------------------------- waite game -----------------</color>");
             }

@@ -60,13 +60,13 @@ namespace Game17
                 tweener.Kill(false);
             long result = 0;
             long.TryParse(target.text, out result);
-            tweener = DOTween.To((DG.Tweening.Core.DOSetter<float>)(x =>
+            tweener = DOTween.To(x =>
             {
                 long num = (long)Mathf.Floor(x);
                 target.text = num.ToString();
-            }), (float)result, (float)value, Const17New.IntervalForUpdateJackPot).OnComplete(delegate
+            }, result, value, Const17New.IntervalForUpdateJackPot).OnComplete(delegate
             {
-                tweener = (Tweener)null;
+                tweener = null;
             });
         }
 
@@ -94,7 +94,7 @@ namespace Game17
             else
             {
                 this.SetHasGame(true);
-                if ((Object)this.m_TotalPlayerText != (Object)null)
+                if (m_TotalPlayerText != null)
                     this.m_TotalPlayerText.text = unitInfo.playerCnt.ToString();
                 if (unitInfo.gameId.CompareTo(UIRoomSlotMachine.GameDragonId) != 0)
                     return;
@@ -104,11 +104,11 @@ namespace Game17
 
         private void SetHasGame(bool hasGame)
         {
-            if ((Object)this.m_NoGameAndHideRoot != (Object)null)
+            if (m_NoGameAndHideRoot != null)
                 this.m_NoGameAndHideRoot.SetActive(!hasGame);
-            if ((Object)this.m_HaveGameAndShowRoot != (Object)null)
+            if (m_HaveGameAndShowRoot != null)
                 this.m_HaveGameAndShowRoot.SetActive(hasGame);
-            if (!((Object)this.m_HaveGamePSRootGo != (Object)null))
+            if (!(m_HaveGamePSRootGo != null))
                 return;
             this.m_HaveGamePSRootGo.SetActive(hasGame);
         }
@@ -120,9 +120,9 @@ namespace Game17
             // In fake mode the parsed values are dropped so the random counters keep running.
             if (this.m_IsNeedUseFake)
                 return;
-            if ((Object)this.m_TopImgText != (Object)null)
+            if (m_TopImgText != null)
                 this.TweenJackpotText(this.m_TopImgText, dragon5SoltInfo.grandJackpot, this._topTextTweener);
-            if (!((Object)this.m_BotImgText != (Object)null))
+            if (!(m_BotImgText != null))
                 return;
             this.TweenJackpotText(this.m_BotImgText, dragon5SoltInfo.majorJackPot, this._botTextTweener);
         }
@@ -159,14 +159,14 @@ namespace Game17
                 b *= num2;
             }
             int num3 = result1 + b;
-            Tween tween = (Tween)null;
-            tween = DOTween.To((DG.Tweening.Core.DOSetter<float>)(x =>
+            Tween tween = null;
+            tween = DOTween.To(x =>
            {
                int num = Mathf.RoundToInt(x);
                target.text = num.ToString();
-           }), (float)result1, (float)num3, Const17New.IntervalForUpdateJackPot).SetEase<Tweener>(Ease.Linear).SetDelay<Tweener>(delay).OnComplete(() =>
+           }, result1, num3, Const17New.IntervalForUpdateJackPot).SetEase<Tweener>(Ease.Linear).SetDelay<Tweener>(delay).OnComplete(() =>
                 {
-                    target.text = Mathf.RoundToInt((float)num3).ToString();
+                    target.text = Mathf.RoundToInt(num3).ToString();
                     // Removing before restarting keeps the list holding only live tweens, which
                     // OnDisable kills.
                     this._countJumpTweenLst.Remove(tween);
@@ -184,12 +184,12 @@ namespace Game17
             if (!this.m_IsNeedUseFake)
                 return;
             this._countJumpTweenLst = new List<Tween>();
-            if ((Object)this.m_TopImgText != (Object)null)
+            if (m_TopImgText != null)
             {
                 this.m_TopImgText.text = 876354290.ToString();
                 this.StartCountJump(this.m_TopImgText, 876354290);
             }
-            if ((Object)this.m_BotImgText == (Object)null)
+            if (m_BotImgText == null)
                 return;
             this.m_BotImgText.text = 53214795.ToString();
             this.StartCountJump(this.m_BotImgText, 53214795);
@@ -205,7 +205,7 @@ namespace Game17
                 return;
             foreach (Tween countJumpTween in this._countJumpTweenLst)
                 countJumpTween.Kill(false);
-            this._countJumpTweenLst = (List<Tween>)null;
+            this._countJumpTweenLst = null;
         }
     }
 }

@@ -62,7 +62,7 @@ namespace Game17
             }
             else
             {
-                if (!((Object)UIRoomSlotMachine.GetInstance() != (Object)null))
+                if (!(UIRoomSlotMachine.GetInstance() != null))
                     return;
                 UIRoomSlotMachine.GetInstance().EnterPlayerByIndex(index);
             }
@@ -122,20 +122,20 @@ namespace Game17
             // Every page is taken to be as wide as the first item, and the content width is the
             // count times that width.
             float num = this._items[0].gameObject.GetComponent<RectTransform>().sizeDelta.x;
-            this._scrollContent.sizeDelta = new Vector2((float)this._totalCount * num, this.m_ContenHeight);
+            this._scrollContent.sizeDelta = new Vector2(_totalCount * num, this.m_ContenHeight);
             // Normalized start of each page. With 5 items the step is 0.25 and the pages sit at 0,
             // 0.25, 0.5, 0.75 and 1.
-            this._normalizedForOneOffset = 1f / Mathf.Max(1f, (float)this._totalCount - 1f);
+            this._normalizedForOneOffset = 1f / Mathf.Max(1f, _totalCount - 1f);
             this._normalizedForPage = new float[this._items.Length];
             for (int index = 0; index < this._items.Length; ++index)
             {
                 this._items[index].Init(index, new ViewForDragonsItem.ClickHandler(this.OnItemSelected));
-                this._normalizedForPage[index] = this._normalizedForOneOffset * (float)index;
+                this._normalizedForPage[index] = this._normalizedForOneOffset * index;
             }
             this._scrollRect.normalizedPosition = new Vector2(this._normalizedForPage[0], 0.0f);
             for (int index = 0; index < this._items.Length; ++index)
                 this._items[index].UpdateFocus(0, 0.0f);
-            if ((Object)this.m_PointBtnPrefab != (Object)null)
+            if (m_PointBtnPrefab != null)
             {
                 this._pointBtns = new Button[this._totalCount];
                 for (int index = 0; index < this._totalCount; ++index)
@@ -147,7 +147,7 @@ namespace Game17
                     go.SetActive(true);
                     go.name = index.ToString();
                     this._pointBtns[index] = go.GetComponent<Button>();
-                    this._pointBtns[index].GetComponent<Button>().onClick.AddListener((UnityEngine.Events.UnityAction)(() => this.OnPointButtonClick(go.name)));
+                    this._pointBtns[index].GetComponent<Button>().onClick.AddListener(() => this.OnPointButtonClick(go.name));
                 }
                 this.HighlightPointButton(0);
             }
@@ -169,9 +169,9 @@ namespace Game17
 
         private void OnEnable()
         {
-            if ((Object)this.m_LeftPageButton != (Object)null)
+            if (m_LeftPageButton != null)
                 this.m_LeftPageButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnLeftPageClick));
-            if (!((Object)this.m_RightPageButton != (Object)null))
+            if (!(m_RightPageButton != null))
                 return;
             this.m_RightPageButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRightPageClick));
         }
@@ -180,9 +180,9 @@ namespace Game17
         {
             // RemoveAllListeners clears only listeners added from code. It pairs with OnEnable, so
             // re-enabling does not stack handlers.
-            if ((Object)this.m_LeftPageButton != (Object)null)
+            if (m_LeftPageButton != null)
                 this.m_LeftPageButton.onClick.RemoveAllListeners();
-            if (!((Object)this.m_RightPageButton != (Object)null))
+            if (!(m_RightPageButton != null))
                 return;
             this.m_RightPageButton.onClick.RemoveAllListeners();
         }
@@ -199,7 +199,7 @@ namespace Game17
             // remainder is under 0.25 * 0.33 = 0.0825, so no extra page. A drag of +0.1 turns one
             // page because 0.1 > 0.0825.
             float f = this._scrollRect.horizontalNormalizedPosition - this._startX;
-            if ((double)Mathf.Abs(f) > (double)this._normalizedForOneOffset)
+            if ((double)Mathf.Abs(f) > _normalizedForOneOffset)
                 this._curIndex += (int)(f / this._normalizedForOneOffset);
             float num = f % this._normalizedForOneOffset;
             float f1 = this._normalizedForOneOffset * this._nextPageCount;
@@ -244,7 +244,7 @@ namespace Game17
             float num = 0.0f;
             for (int index2 = 1; index2 < this._normalizedForPage.Length; ++index2)
             {
-                if ((double)this._normalizedForPage[index2 - 1] < (double)x && (double)x <= (double)this._normalizedForPage[index2])
+                if (this._normalizedForPage[index2 - 1] < (double)x && (double)x <= this._normalizedForPage[index2])
                 {
                     // num is how far x sits across the segment between two pages, from 0 to 1;
                     // past 0.5555 the next page counts as current. With a step of 0.25, x = 0.15
@@ -271,18 +271,18 @@ namespace Game17
 
         private void OnDestroy()
         {
-            if ((Object)this._scrollRect != (Object)null)
+            if (_scrollRect != null)
             {
                 // A new delegate to the same method and instance compares equal, so this removes
                 // the one added in MyStart.
                 this._scrollRect.onValueChanged.RemoveListener(new UnityEngine.Events.UnityAction<Vector2>(this.OnScrollValueChanged));
-                this._scrollRect = (ScrollRect)null;
+                this._scrollRect = null;
             }
             if (this._pointBtns == null)
                 return;
             for (int index = 0; index < this._pointBtns.Length; ++index)
                 this._pointBtns[index].onClick.RemoveAllListeners();
-            this._pointBtns = (Button[])null;
+            this._pointBtns = null;
         }
 
         internal int GetCurrentIndex()

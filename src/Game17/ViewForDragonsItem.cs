@@ -49,7 +49,7 @@ namespace Game17
             float z = (Mathf.Abs((float)(selectedIndex - this.mIndex)) <= 1f) ? 0f : -50f;
             // Entries after the selection turn 8 degrees on y, entries before it turn -8, and the
             // selected one faces front.
-            float num = (float)((selectedIndex == this.mIndex) ? 0 : ((selectedIndex <= this.mIndex) ? 8 : -8));
+            float num = (selectedIndex == this.mIndex) ? 0 : ((selectedIndex <= this.mIndex) ? 8 : -8);
             if (!this.IsChangeQuaternion)
             {
                 z = 0f;

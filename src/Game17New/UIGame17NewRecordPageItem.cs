@@ -153,7 +153,7 @@ namespace Game17New
             }
             // Runs after parsing, so a missing or unparsable score stays 0. For example, a raw
             // score of 20 with _betCnt 2.5 becomes 50.
-            payLineData.winScore = Convert.ToInt64((float)payLineData.winScore * _betCnt);
+            payLineData.winScore = Convert.ToInt64(payLineData.winScore * _betCnt);
             return payLineData;
         }
 

@@ -179,8 +179,8 @@ namespace Game17New
             // Logic data cached by the lobby is cleared before the game registers for subs-game
             // messages, so stale entries are not processed for this game.
             RenteZo<LobbyManager>.GetInstance().GetLogicDataDictionary().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, GameMessageNotify);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, OnRoomEnter);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventTypeEnum.GAME_MESSAGE, GameMessageNotify);
+            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventTypeEnum.ROOM_ENTER, OnRoomEnter);
             UpdateDeviceLayout();
             ReConnectToCommonGame();
             

@@ -381,7 +381,7 @@ namespace Game18
 
             // The timestamp is in seconds since 1970. The seconds are added to the UTC epoch and
             // the result is moved into the device's local zone, so the time is shown in local time.
-            str = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds((double)record.tp).ToLocalTime()
+            str = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(record.tp).ToLocalTime()
                 .ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
             {
@@ -442,7 +442,7 @@ namespace Game18
             TelriVexProto.BaseGameRecord baseGame = JsonUtility.FromJson<TelriVexProto.BaseGameRecord>(baseGameMaterial);
             // The stored bet is ten times the shown value, so a bet of 25 is shown as 2.5 coin.
             // The same converted value is passed to every item as its rate.
-            float convertBet = (float)baseGame.bet / 10f;
+            float convertBet = baseGame.bet / 10f;
             if (m_BetText != null)
             {
                 //記録画面から入ったベット額と実際の賭け額に違いがあるので書き換えるようにする

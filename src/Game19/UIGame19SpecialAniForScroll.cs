@@ -197,7 +197,7 @@ namespace Game19
             if (this._scrollChildCountCache[column] != this.m_ScrollTarget[column].content.childCount)
             {
                 this._scrollChildCountCache[column] = this.m_ScrollTarget[column].content.childCount;
-                this._scrollPerItemOffset[column] = 1f / ((float)this._scrollChildCountCache[column]);
+                this._scrollPerItemOffset[column] = 1f / this._scrollChildCountCache[column];
             }
             this._curScrollPositionValueCache[column] = position.y;
             // Images are laid out column by column, m_PerScrollImgCount per column, so column 2

@@ -605,7 +605,7 @@ namespace Game21
             long.TryParse(sb.ToString(), out curGold);
             // The count runs on float, so very large win values lose precision while rolling.
             // Game21Helper.ToLongValue turns each step back into a long for display.
-            _winTextTw = DOTween.To(new DOSetter<float>(OnWinTextTweenUpdate), (float)curGold, (float)winGold, Game21Helper.WIN_TEXT_JUMP_TIME).OnKill(OnWinTextTweenKill);
+            _winTextTw = DOTween.To(new DOSetter<float>(OnWinTextTweenUpdate), curGold, winGold, Game21Helper.WIN_TEXT_JUMP_TIME).OnKill(OnWinTextTweenKill);
         }
 
         void OnWinTextTweenUpdate(float value)

@@ -60,7 +60,7 @@ namespace Game5
 			Debug.LogError("width:"+Screen.width+":"+Screen.height);
 			// Height of the root in reference units, taking a reference width of 1136. For
 			// example, a 640x1136 screen gives 1136/640*1136+1 ≈ 2017.4.
-			mRootHeight=((float)Screen.height)/((float)Screen.width)*1136f+1f;
+			mRootHeight= Screen.height / ((float)Screen.width)*1136f+1f;
 			// Drag, press and release on the root are routed to this page through
 			// ButtonPointerDown.
 			mRoot.GetComponent<ButtonPointerDown>().onDrag=OnDrag;

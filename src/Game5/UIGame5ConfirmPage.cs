@@ -530,16 +530,16 @@ namespace Game5
             // becomes 17/33.
             if (rawLoopValue != loopValue)
             {
-                loop = (int)Mathf.Ceil(((float)loopValue) / ((float)maxValue) * ((float)33));
-                value = ((float)loop) / 33.0f;
+                loop = (int)Mathf.Ceil(loopValue / ((float)maxValue) * 33);
+                value = loop / 33.0f;
             }
             // Guards a raise minimum that snapping left untouched. The full-bar case (loop 33) is
             // left alone so all-in is not pulled down.
             if (loopValue < mLessRaiseValue && loop < 33)
             {
                 loopValue = mLessRaiseValue;
-                loop = (int)Mathf.Ceil(((float)loopValue) / ((float)maxValue) * ((float)33));
-                value = ((float)loop) / 33.0f;
+                loop = (int)Mathf.Ceil(loopValue / ((float)maxValue) * 33);
+                value = loop / 33.0f;
             }
             UpdateSliderShow(value);
             if (loopValue > maxValue)

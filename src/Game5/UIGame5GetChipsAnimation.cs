@@ -63,7 +63,7 @@ namespace Game5
             mRootImage.gameObject.SetActive(true);
 
             //动画
-            ((RectTransform)mRootImage.rectTransform).DOMove(mInitPos, 1.5f).SetEase(Ease.OutQuad).OnComplete(delegate ()
+            mRootImage.rectTransform.DOMove(mInitPos, 1.5f).SetEase(Ease.OutQuad).OnComplete(delegate ()
             {
                 mRootImage.gameObject.SetActive(false);
                 mRootImage.transform.position = mInitPos;

@@ -189,7 +189,7 @@ namespace Game5
 				array = numSevenTrans;
 				mTable.GetComponent<Image>().enabled = true;
 				mTable.transform.Find("TableImage5").GetComponent<Image>().enabled = false;
-				Debug.LogError((object)("error player count form server : " + maxPlayer));
+				Debug.LogError("error player count form server : " + maxPlayer);
 				break;
 			}
 			// Loops maxPlayer times, so numFiveTrans and numSevenTrans must each have at least
@@ -203,7 +203,7 @@ namespace Game5
 				}
 				else
 				{
-					Debug.LogError((object)("error table num counts ." + i));
+					Debug.LogError("error table num counts ." + i);
 				}
 				if (mGame5PlayerArray[i] != null)
 				{
@@ -211,7 +211,7 @@ namespace Game5
 				}
 				else
 				{
-					Debug.LogError((object)("error player array : " + i));
+					Debug.LogError("error player array : " + i);
 				}
 			}
 			// Markers past maxPlayer are hidden, so mTableNumGo must hold no null beyond that
@@ -250,7 +250,7 @@ namespace Game5
 	
 		private void OnCloseButtonClick()
 		{
-			Debug.Log((object)"关闭历史");
+			Debug.Log("关闭历史");
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			UIManager.ClosePage(UIManager.Game5HistoryPage);
 		}
@@ -274,7 +274,7 @@ namespace Game5
 					num++;
 				}
 			}
-			Debug.LogError((object)("收到比实际大的iChairId:" + iChairId + " MaxPlayer:" + maxPlayerNum));
+			Debug.LogError("收到比实际大的iChairId:" + iChairId + " MaxPlayer:" + maxPlayerNum);
 			return null;
 		}
 
@@ -361,7 +361,7 @@ namespace Game5
 					num++;
 				}
 			}
-			Debug.LogError((object)("收到比实际大的iChairId:" + iChairId + " MaxPlayer:" + iMaxPlayer));
+			Debug.LogError("收到比实际大的iChairId:" + iChairId + " MaxPlayer:" + iMaxPlayer);
 			return null;
 		}
 	

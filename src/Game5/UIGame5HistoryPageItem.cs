@@ -25,7 +25,7 @@ namespace Game5
 			// The Unix time is converted and shifted by a fixed 7 hours, not by the device time
 			// zone; e.g. time 0 shows 01-01 07:00.
 			DateTime dateTime = new DateTime(1970, 1, 1);
-			dateTime = dateTime.AddSeconds((double)gameHistory.time);
+			dateTime = dateTime.AddSeconds(gameHistory.time);
 			dateTime = dateTime.AddHours(7.0);
 			mDateText.text = dateTime.ToString("MM-dd    HH:mm");
 		}
@@ -37,7 +37,7 @@ namespace Game5
 			// memList must contain an entry at index selfChair, or this throws.
 			mPlayer.ResetHistoryPlayer(gameHistory.memList[gameHistory.selfChair], gameHistory.memList[gameHistory.selfChair].iChairId == gameHistory.Button, false);
 			DateTime dateTime = new DateTime(1970, 1, 1);
-			dateTime = dateTime.AddSeconds((double)gameHistory.time);
+			dateTime = dateTime.AddSeconds(gameHistory.time);
 			dateTime = dateTime.AddHours(7.0);
 			mDateText.text = dateTime.ToString("MM-dd    HH:mm");
 		}

@@ -78,7 +78,7 @@ namespace Game6
             mPeriodeText = null;
             if (GlobalEventNotify.GetInstanceWithoutCreate() !=null)
             {
-                GlobalEventNotify.GetInstance().RemoveEventListener((int)GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
+                GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
             }
         }
 
@@ -186,8 +186,8 @@ namespace Game6
             // Pads the room id to three digits, e.g. 7 becomes "007".
             mHistoryIdText.text = _rootDI.ToString().PadLeft(3, '0');
             // Removing before adding keeps one listener when the page is queried more than once.
-            GlobalEventNotify.GetInstance().RemoveEventListener((int)GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
-            GlobalEventNotify.GetInstance().AddEventListener((int)GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
+            GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
+            GlobalEventNotify.GetInstance().AddEventListener(GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
 
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 query = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7()
             {
@@ -296,8 +296,8 @@ namespace Game6
             mLeftRootObj.SetActive(false);
             mRightRootObj.SetActive(false);
             mHistoryIdText.text = _rootDI.ToString().PadLeft(3, '0');
-            GlobalEventNotify.GetInstance().RemoveEventListener((int)GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
-            GlobalEventNotify.GetInstance().AddEventListener((int)GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
+            GlobalEventNotify.GetInstance().RemoveEventListener(GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
+            GlobalEventNotify.GetInstance().AddEventListener(GlobalEventType.RECV_GAMEHISTORY_POKER7, HandleQueryHistoryEvent);
 
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 query = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7()
             {

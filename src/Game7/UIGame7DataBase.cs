@@ -134,7 +134,7 @@ namespace Game7
 		{
 			// The payout page is the default, opened only when no page is showing and the scene
 			// status is 0.
-			if (CurShowingPage == null && (int)UIGame7Root.Instance.GetCurScenceStatus() == 0)
+			if (CurShowingPage == null && UIGame7Root.Instance.GetCurScenceStatus() == 0)
 			{
 				CurShowingPage = mDataPayout;
 				CurShowingPage.Show();

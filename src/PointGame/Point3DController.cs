@@ -540,7 +540,7 @@ namespace PointGame
             // Example: 5 common cards over 2 chairs gives 3 each.
             if (_commonCard > 0)
             {
-                int centermCardCount = Mathf.CeilToInt((float)_commonCard / (float)_chairs.Length);
+                int centermCardCount = Mathf.CeilToInt(_commonCard / (float)_chairs.Length);
                 for (int i = 0; i < playerCount; ++i)
                 {
                     _playerCardByChairId[_chairs[i]].SendCard(_bAni, _handCard, centermCardCount, false, 0f, 0f, false, false);

@@ -493,7 +493,7 @@ namespace PointGame
             // The slider fill is the chosen amount over mMaxRaiseValue, after clamping; e.g. 300
             // of 1200 gives 0.25, which lights Ceil(0.25*33)=9 segments. A zero maximum would
             // divide by zero, so Init must have set a positive maximum first.
-            float NumPercent = (float)((double)inputValue / (double)mMaxRaiseValue);
+            float NumPercent = (float)(inputValue / (double)mMaxRaiseValue);
             showSliderImage(NumPercent);
             if (mTotalText != null)
             {
@@ -552,14 +552,14 @@ namespace PointGame
             // The drag fraction maps straight onto 0..mMaxRaiseValue; ToolCalculate then snaps it
             // to a whole big blind and clamps it, and when snapping moved the value the fill is
             // recomputed so the lit segments match the amount shown.
-            long confirmValue = (long)((double)inputNumPercent * (double)raiseMax);
+            long confirmValue = (long)((double)inputNumPercent * raiseMax);
             long temp = confirmValue;
             confirmValue = ToolCalculate(confirmValue);
             if (temp != confirmValue)
             {
                 // Ceil keeps at least the segment that holds the snapped value lit; e.g. 250 of
                 // 1200 gives 6.875, so 7 segments.
-                aim = (int)Mathf.Ceil((float)confirmValue / (float)raiseMax * 33);
+                aim = (int)Mathf.Ceil(confirmValue / (float)raiseMax * 33);
                 inputNumPercent = aim / 33f;
             }
 
@@ -568,7 +568,7 @@ namespace PointGame
             if ((confirmValue < mLessRaiseValue) && (aim < 33))
             {
                 confirmValue = mLessRaiseValue;
-                aim = (int)Mathf.Ceil((float)confirmValue / (float)raiseMax * 33);
+                aim = (int)Mathf.Ceil(confirmValue / (float)raiseMax * 33);
                 inputNumPercent = aim / 33f;
             }
             showSliderImage(inputNumPercent);

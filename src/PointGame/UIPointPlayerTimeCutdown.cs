@@ -76,7 +76,7 @@ namespace PointGame
             this.mCutTimeImage2.gameObject.SetActive(true);
             // Same elapsed fraction Update computes, set now so the first frame shows the right
             // fill and color.
-            this.mCutTimeImage2.fillAmount = (1 - (((float)times) / ((float)totalTime))) * 1;
+            this.mCutTimeImage2.fillAmount = (1 - (times / ((float)totalTime))) * 1;
             this.UpdateColor();
             this.mIsStartFillAmount = true;
             this.mIsPlayrLastThreeSound = false;
