@@ -36,7 +36,7 @@ public class Boot : RenteZo<Boot>
 		TextAsset config = Resources.Load<TextAsset>(ConfigPath);
 		if (config != null)
 		{
-			RenteZo<GameManager>.GetInstance().bfs(JsonUtility.FromJson<JosnConfigData>(config.text));
+			RenteZo<GameManager>.GetInstance().SetJsonConfig(JsonUtility.FromJson<JosnConfigData>(config.text));
 		}
 	}
 
@@ -108,7 +108,7 @@ public class Boot : RenteZo<Boot>
 		}
 		if (ret.body.data != null && RenteZo<LoginManager>.GetInstance().mAccountBaseInfo != null)
 		{
-			RenteZo<LoginManager>.GetInstance().bxk(ret.body.data.coin);
+			RenteZo<LoginManager>.GetInstance().SetAccountCoin(ret.body.data.coin);
 		}
 		if (StateMachineManager.GetStateName() == "CStateGame")
 		{

@@ -17,22 +17,22 @@ public partial class GameManager : RenteZo<GameManager>
     #region   测试游戏
     string _gameTestUrl = "";
 
-    public string vgs()
+    public string ReadGameTestUrl()
     {
         return _gameTestUrl;
     }
 
-    public void vgt(string jal)
+    public void StoreGameTestUrl(string jal)
     {
         _gameTestUrl = jal;
     }
 
-    public string bfl()
+    public string GetGameTestUrl()
     {
         return _gameTestUrl;
     }
 
-    public void bfm(string a)
+    public void SetGameTestUrl(string a)
     {
         _gameTestUrl = a;
     }
@@ -41,22 +41,22 @@ public partial class GameManager : RenteZo<GameManager>
     #region 配置文件
     private JosnConfigData jsonConfig;
 
-    public JosnConfigData bfr()
+    public JosnConfigData GetJsonConfig()
     {
         return jsonConfig;
     }
 
-    public void bfs(JosnConfigData a)
+    public void SetJsonConfig(JosnConfigData a)
     {
         jsonConfig = a;
     }
 
-    public void vgz(JosnConfigData jao)
+    public void StoreJsonConfig(JosnConfigData jao)
     {
         jsonConfig = jao;
     }
 
-    public JosnConfigData vgy()
+    public JosnConfigData ReadJsonConfig()
     {
         return jsonConfig;
     }
@@ -75,7 +75,7 @@ public partial class GameManager : RenteZo<GameManager>
         setGameCateg();
     }
 
-    public void vhg()
+    public void Reinitialize()
     {
         LocManager.GetInstance().Init();
         LoginManager.GetInstance().Init();
@@ -87,23 +87,23 @@ public partial class GameManager : RenteZo<GameManager>
     #region    GameCateg
     LobbyFunction gCateg;
 
-    public LobbyFunction bfn()
+    public LobbyFunction GetLobbyFunction()
     {
         return gCateg;
     }
 
 
-    public void bfo(LobbyFunction a)
+    public void SetLobbyFunction(LobbyFunction a)
     {
         gCateg = a;
     }
     
-    public LobbyFunction vgu()
+    public LobbyFunction ReadLobbyFunction()
     {
         return gCateg;
     }
 
-    public void vgv(LobbyFunction jam)
+    public void StoreLobbyFunction(LobbyFunction jam)
     {
         gCateg = jam;
     }
@@ -111,26 +111,26 @@ public partial class GameManager : RenteZo<GameManager>
 
     #region  Resolution type
     /// <summary>
-    /// Starts at 2 until bfq or vgx sets another value.
+    /// Starts at 2 until SetRoomType or StoreRoomType sets another value.
     /// </summary>
     int rateType = 2;
 
-    public int bfp()
+    public int GetRoomType()
     {
         return rateType;
     }
 
-    public void bfq(int a)
+    public void SetRoomType(int a)
     {
         rateType = a;
     }
 
-    public int vgw()
+    public int ReadRoomType()
     {
         return rateType;
     }
 
-    public void vgx(int jan)
+    public void StoreRoomType(int jan)
     {
         rateType = jan;
     }
@@ -139,22 +139,22 @@ public partial class GameManager : RenteZo<GameManager>
     #region  下载的游戏信息
     private AssetBundleJson assetJson;
 
-    public void bfu(AssetBundleJson a)
+    public void SetAssetJson(AssetBundleJson a)
     {
         assetJson = a;
     }
 
-    public void vhb(AssetBundleJson jap)
+    public void StoreAssetJson(AssetBundleJson jap)
     {
         assetJson = jap;
     }
 
-    public AssetBundleJson bft()
+    public AssetBundleJson GetAssetJson()
     {
         return assetJson;
     }
 
-    public AssetBundleJson vha()
+    public AssetBundleJson ReadAssetJson()
     {
         return assetJson;
     }
@@ -164,22 +164,22 @@ public partial class GameManager : RenteZo<GameManager>
     /// <summary>
     /// 是否第一次进游戏 
     /// </summary>
-    public bool bfj()
+    public bool IsFirstLogin()
     {
         return this.mFirstLogin;
     }
 
-    public void bfk(bool a)
+    public void SetFirstLogin(bool a)
     {
         this.mFirstLogin = a;
     }
 
-    public bool vgq()
+    public bool GetFirstLogin()
     {
         return mFirstLogin;
     }
 
-    public void vgr(bool jak)
+    public void StoreFirstLogin(bool jak)
     {
         this.mFirstLogin = jak;
     }
@@ -191,22 +191,22 @@ public partial class GameManager : RenteZo<GameManager>
     /// </summary>
     private bool _gameopenStatu = true;
 
-    public bool bfv()
+    public bool IsGameOpen()
     {
         return _gameopenStatu;
     }
 
-    public void bfw(bool a)
+    public void SetGameOpen(bool a)
     {
         _gameopenStatu = a;
     }
 
-    public bool vhc()
+    public bool GetGameOpenStatus()
     {
         return _gameopenStatu;
     }
 
-    public void vhd(bool jaq)
+    public void StoreGameOpen(bool jaq)
     {
         _gameopenStatu = jaq;
     }
@@ -216,9 +216,9 @@ public partial class GameManager : RenteZo<GameManager>
     private string[] gameLanguage;
     private string[] gameLanguageList;
 
-    internal bool bgh(string a)
+    internal bool IsLocalGame(string a)
     {
-        string[] gLanguage = bfx();
+        string[] gLanguage = GetLocalGameIds();
 
         bool healthyRequire = false;
         // A null list yields false rather than throwing, so an unknown value is reported as
@@ -236,9 +236,9 @@ public partial class GameManager : RenteZo<GameManager>
         return healthyRequire;
     }
 
-    internal bool vhp(string jbb)
+    internal bool IsGameLocal(string jbb)
     {
-        string[] gLanguage = bfx();
+        string[] gLanguage = GetLocalGameIds();
 
         bool healthyRequire = false;
         if (gLanguage != null) {
@@ -254,7 +254,7 @@ public partial class GameManager : RenteZo<GameManager>
         return healthyRequire;
     }
 
-    internal bool bgb(string a)
+    internal bool HasLocalGame(string a)
     {
         bool haveGame = false;
         // This loop has no null check: gameLanguage is set only by setGameCateg or initGameCateg,
@@ -271,7 +271,7 @@ public partial class GameManager : RenteZo<GameManager>
         return haveGame;
     }
 
-    internal bool vhj(string jav)
+    internal bool ContainsLocalGame(string jav)
     {
         bool haveGame = false;
         for (int i = 0; i < gameLanguage.Length; i++)
@@ -340,12 +340,12 @@ public partial class GameManager : RenteZo<GameManager>
         gameLanguage = b[a];
     }
 
-    internal string[] bfx()
+    internal string[] GetLocalGameIds()
     {
         return gameLanguage;
     }
     // 获取多语言 
-    internal string[] vhe()
+    internal string[] ReadLocalGameIds()
     {
         return gameLanguage;
     }
@@ -354,7 +354,7 @@ public partial class GameManager : RenteZo<GameManager>
     /// <summary>
     /// Turns a key-or-text value into display text; null or empty input returns an empty string.
     /// </summary>
-    public static string bfz(string a) {
+    public static string ResolveText(string a) {
         if (string.IsNullOrEmpty(a))
         {
             return string.Empty;
@@ -380,7 +380,7 @@ public partial class GameManager : RenteZo<GameManager>
         return ret;
     }
 
-    public static string vhh(string jar) {
+    public static string ResolveKeyOrText(string jar) {
         if (string.IsNullOrEmpty(jar))
         {
             return string.Empty;
@@ -406,7 +406,7 @@ public partial class GameManager : RenteZo<GameManager>
     /// <summary>
     /// 显示提示消息
     /// </summary>
-    public static void bga(string a, GameManager.BOXTIPTYPE b, string c = "")
+    public static void ShowNotice(string a, GameManager.BOXTIPTYPE b, string c = "")
     {
         switch (b)
         {
@@ -431,8 +431,8 @@ public partial class GameManager : RenteZo<GameManager>
         string tipTitle = LocManager.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE);
         string tipMsg = string.Empty;
 
-        // Same rule as bfz: "0" leaves the message empty, integer text is a localization key and
-        // other text is shown as given. Unlike bfz, null is not checked here, and int.TryParse
+        // Same rule as ResolveText: "0" leaves the message empty, integer text is a localization key and
+        // other text is shown as given. Unlike ResolveText, null is not checked here, and int.TryParse
         // fails on null, so null falls through as the message itself.
         if (a != "0")
         {
@@ -470,9 +470,9 @@ public partial class GameManager : RenteZo<GameManager>
     }
 
     /// <summary>
-    /// Same behaviour as bga.
+    /// Same behaviour as ShowNotice.
     /// </summary>
-    public static void vhi(string jas, GameManager.BOXTIPTYPE jat, string jau = "")
+    public static void PopupNotice(string jas, GameManager.BOXTIPTYPE jat, string jau = "")
     {
         switch (jat)
         {

@@ -21,6 +21,6 @@ public partial class GlobalEventNotify
     {
         public int type;
         public string cus;
-        public SC_CMD_QUERY_BANK nus;
+        public SC_CMD_QUERY_BANK insert_reply;
     }
 }

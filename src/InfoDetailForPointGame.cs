@@ -107,10 +107,10 @@ public class InfoDetailForPointGame : MonoBehaviour
 
         // The total-chips line is shown only for the local user, as account coins minus the chips
         // at this table, e.g. 5000 coins with 1200 jetton shows 3800.
-        if (data.id == LoginManager.GetInstance().bxj().id)
+        if (data.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.Format(LoginManager.GetInstance().bxj().coin - data.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.Format(LoginManager.GetInstance().GetAccountBaseInfo().coin - data.jetton);
         }
         else
         {

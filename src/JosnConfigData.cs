@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 客户端配置 (src/Resources/Config/JosnConfig.json): the game server addresses. Boot loads it into
-/// GameManager (bfs); LMNetManager connects to the first address.
+/// GameManager (SetJsonConfig); LMNetManager connects to the first address.
 /// </summary>
 [Serializable]
 public class JosnConfigData

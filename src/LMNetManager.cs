@@ -425,8 +425,8 @@ public static partial class LMNetManager
 		request.cmd = 52;
 		request.body = new ClientProto.CS_CMD_RECONNECT_LOGIN_body();
 		request.body.gameid = "4";
-		request.body.playerId = RenteZo<LoginManager>.GetInstance().bxj().id;
-		request.body.token = RenteZo<LoginManager>.GetInstance().bxj().token;
+		request.body.playerId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		request.body.token = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().token;
 		string json = JsonUtility.ToJson(request);
 		// While this flag is set, Update sends no heartbeats and makes no retries. Only
 		// StopWaitReconnectLogin or the timeout ends the wait.

@@ -1,5 +1,5 @@
 /// <summary>
-/// The lobby window a flow returns to (GameManager.bfo/bfn). The lobby compares these with &lt; and
+/// The lobby window a flow returns to (GameManager.SetLobbyFunction/GetLobbyFunction). The lobby compares these with &lt; and
 /// &gt;, so the order is part of the meaning: the slot windows stand together from SlotMachine to
 /// NostrumGems.
 /// </summary>

@@ -18,7 +18,7 @@ public partial class LobbyManager
 		UIManager.ClosePage(UIManager.WaitTipsPage);
 		if (body != null && body.result && StateMachineManager.GetStateName() == "CStateGame")
 		{
-			RenteZo<LoginManager>.GetInstance().bxk(body.coin);
+			RenteZo<LoginManager>.GetInstance().SetAccountCoin(body.coin);
 			StateMachineManager.ChangeState("CStateHome", false);
 			this.SetBackReason(string.Empty);
 		}

@@ -21,16 +21,16 @@ public partial class LobbyManager
             SC_CMD_QUERY_BANK reply = msg.Parse<SC_CMD_QUERY_BANK>();
             GlobalEventNotify.GameEventTnsertBackGartaro evt = new GlobalEventNotify.GameEventTnsertBackGartaro();
             evt.type = reply.type;
-            evt.nus = reply;
+            evt.insert_reply = reply;
             RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, evt);
         });
         LMNetManager.AddEventListener(enMSGID.CMD_CHANGE_PASSWORD, (MNetMsg msg) =>
         {
             SC_CMD_QUERY_BANK reply = msg.Parse<SC_CMD_QUERY_BANK>();
             if (reply.body != null && !reply.body.result)
-                GameManager.bga(reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Box, "");
+                GameManager.ShowNotice(reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Box, "");
             else
-                GameManager.bga(reply.body == null ? string.Empty : reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Tip, "");
+                GameManager.ShowNotice(reply.body == null ? string.Empty : reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Tip, "");
         });
     }
 

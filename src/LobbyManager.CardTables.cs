@@ -23,7 +23,7 @@ public partial class LobbyManager
 	/// <summary>The members of the entered room, kept in the room-enter reply.</summary>
 	public List<RoomMember> GetCurrentMemberList()
 	{
-		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		SC_CMD_ROOM_ENTER_body room = this.GetEnterRoomBody();
 		List<RoomMember> members = new List<RoomMember>();
 		if (room != null && room.memberlist != null)
 		{
@@ -38,7 +38,7 @@ public partial class LobbyManager
 	/// </summary>
 	public void UpdateRoomMember(RoomMember member)
 	{
-		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		SC_CMD_ROOM_ENTER_body room = this.GetEnterRoomBody();
 		if (room == null || member == null)
 		{
 			return;
@@ -67,7 +67,7 @@ public partial class LobbyManager
 
 	public void SendStandUp()
 	{
-		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		SC_CMD_ROOM_ENTER_body room = this.GetEnterRoomBody();
 		CS_CMD_ROOM_BACKLOBBY request = new CS_CMD_ROOM_BACKLOBBY();
 		request.cmd = (int)enMSGID.CMD_ROOM_STANDUP;
 		request.body = new CS_CMD_ROOM_BACKLOBBY_body();
@@ -78,7 +78,7 @@ public partial class LobbyManager
 
 	public void SendBackLobby()
 	{
-		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		SC_CMD_ROOM_ENTER_body room = this.GetEnterRoomBody();
 		CS_CMD_ROOM_BACKLOBBY request = new CS_CMD_ROOM_BACKLOBBY();
 		request.cmd = (int)enMSGID.CMD_ROOM_BACKLOBBY;
 		request.body = new CS_CMD_ROOM_BACKLOBBY_body();
@@ -137,7 +137,7 @@ public partial class LobbyManager
 	/// <summary>A chat line or an emoji (content type 3) to the table of the entered room.</summary>
 	public void SendChatDataToServer(bool isEmoji, string content)
 	{
-		SC_CMD_ROOM_ENTER_body room = this.bjy();
+		SC_CMD_ROOM_ENTER_body room = this.GetEnterRoomBody();
 		CS_CMD_CHAT request = new CS_CMD_CHAT();
 		request.cmd = (int)enMSGID.CMD_CHAT;
 		request.body = new CS_CMD_CHAT_body();

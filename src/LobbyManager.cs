@@ -117,12 +117,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// <summary>
 	/// The room-enter reply kept until the game scene reads it (null: no room to enter).
 	/// </summary>
-	public SC_CMD_ROOM_ENTER_body bjy()
+	public SC_CMD_ROOM_ENTER_body GetEnterRoomBody()
 	{
 		return this.mEnterRoomBody;
 	}
 
-	public void bjz(SC_CMD_ROOM_ENTER_body body)
+	public void SetEnterRoomBody(SC_CMD_ROOM_ENTER_body body)
 	{
 		this.mEnterRoomBody = body;
 	}
@@ -186,7 +186,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	}
 
 	/// <summary>
-	/// A reply that lets the player in is kept (bjy) and posted as event 14; the state machine
+	/// A reply that lets the player in is kept (GetEnterRoomBody) and posted as event 14; the state machine
 	/// then starts the game. A refused entry shows the server's message.
 	/// </summary>
 	private void OnRoomEnter(MNetMsg msg)
@@ -194,7 +194,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		SC_CMD_ROOM_ENTER reply = msg.Parse<SC_CMD_ROOM_ENTER>();
 		if (reply.body == null || !reply.body.result)
 		{
-			GameManager.bga(reply.body == null ? string.Empty : reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Box, "");
+			GameManager.ShowNotice(reply.body == null ? string.Empty : reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Box, "");
 			return;
 		}
 		this.mEnterRoomBody = reply.body;
@@ -420,7 +420,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	private void OnPlayerBasicInfo(MNetMsg msg)
 	{
 		SC_CMD_QUERY_PLAYER_BASICINFO reply = msg.Parse<SC_CMD_QUERY_PLAYER_BASICINFO>();
-		AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
+		AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (reply.body != null && reply.body.data != null && account != null)
 		{
 			account.coin = reply.body.data.coin;
@@ -499,10 +499,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	private void OnAccountChanged(MNetMsg msg)
 	{
 		SC_CMD_ACCOUNT_CHANGE reply = msg.Parse<SC_CMD_ACCOUNT_CHANGE>();
-		AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
+		AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (reply.body == null || !reply.body.result)
 		{
-			GameManager.bga(reply.body == null ? string.Empty : reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Tip, "");
+			GameManager.ShowNotice(reply.body == null ? string.Empty : reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Tip, "");
 			return;
 		}
 		if (account != null && reply.body.data != null)

@@ -6,7 +6,7 @@ public sealed partial class LoginManager
 {
     public bool IsController()
     {
-        ClientProto.AccountBaseInfo info = this.bxj();
+        ClientProto.AccountBaseInfo info = this.GetAccountBaseInfo();
         return info != null && !string.IsNullOrEmpty(info.id);
     }
 }

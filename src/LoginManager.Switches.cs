@@ -13,28 +13,28 @@ public sealed partial class LoginManager
     }
 
     /// <summary>
-    /// Logins here always name an account (bxo); there is no guest login.
+    /// Logins here always name an account (RequestLogin); there is no guest login.
     /// </summary>
     public bool IfGuestAccount()
     {
         return false;
     }
 
-    /// <summary>The cashier button's switch (bww).</summary>
+    /// <summary>The cashier button's switch (IsCashierShown).</summary>
     public bool IsCashierButtonOpen()
     {
-        return bww();
+        return IsCashierShown();
     }
 
-    /// <summary>The new skins' style (bwu).</summary>
+    /// <summary>The new skins' style (IsInNewSkinGroup).</summary>
     public bool IsChangeStyle()
     {
-        return bwu();
+        return IsInNewSkinGroup();
     }
 
-    /// <summary>Any of the reskinned builds (bwj).</summary>
+    /// <summary>Any of the reskinned builds (IsAnyHuanpi).</summary>
     public static bool IsAllInOneSkin()
     {
-        return GetInstance().bwj();
+        return GetInstance().IsAnyHuanpi();
     }
 }

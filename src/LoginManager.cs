@@ -17,7 +17,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     public static bool IsOpenDomino = false;
     public static bool IsOpen7Poker = false;
-    internal bool bei;
+    internal bool useStorePage3;
     public static bool isGetAdUrl = false;
     public static bool isDuoMiNo = false;
 
@@ -131,11 +131,11 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     {
         return GetSkinType() == LoginManager.SkinType.Huanpi_6;
     }
-    public static bool bxg()
+    public static bool IsHuanpi22()
     {
         return GetSkinType() == LoginManager.SkinType.Huanpi_22;
     }
-    public static bool vyu()
+    public static bool IsHuanpi22Skin()
     {
         return GetSkinType() == LoginManager.SkinType.Huanpi_22;
     }
@@ -184,11 +184,11 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     private string registerPassword;
     //--------------
     private string updateUrl = string.Empty;
-    public void bxo(string account, string password, bool isLoginTwice = false)
+    public void RequestLogin(string account, string password, bool isLoginTwice = false)
     {
         Debug.LogError("APPiD:" + Application.identifier);
 
-        RenteZo<LobbyManager>.GetInstance().bjz(null);
+        RenteZo<LobbyManager>.GetInstance().SetEnterRoomBody(null);
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
 
         CS_CMD_LOGIN loginReq = new CS_CMD_LOGIN();
@@ -236,15 +236,15 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         SetNewSkinGroup(18 <= skin && skin <= 25);
     }
 
-    internal int bwq()
+    internal int GetCenterGameId()
     {
         return centerGameId;
     }
-    public bool bwk()
+    public bool IsSkin11Copy()
     {
         return IsHuanpi11Copy();
     }
-    public AudioClip bvy()
+    public AudioClip GetPrimaryClip()
     {
         return primaryClip;
     }
@@ -252,7 +252,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     {
         primaryClip = clip;
     }
-    public int[] vya()
+    public int[] ReadGameIds()
     {
         return gameIds;
     }
@@ -260,12 +260,12 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     {
         secondaryClip = clip;
     }
-    public void bxn(AudioClip first, AudioClip second)
+    public void SetAudioClips(AudioClip first, AudioClip second)
     {
         SetPrimaryClip(first);
         SetSecondaryClip(second);
     }
-    public void bxr(string gameId)
+    public void QueryCurrentFixRoom(string gameId)
     {
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         CS_CMD_QUERY_CURRENTFIXROOM req = new CS_CMD_QUERY_CURRENTFIXROOM();
@@ -275,35 +275,35 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
         LMNetManager.SendRequest(jsonString, false);
     }
-    internal int vye()
+    internal int ReadCenterGameId()
     {
         return centerGameId;
     }
-    internal void bwg(string url)
+    internal void SetGameDownloadUrlBase(string url)
     {
         gameDownloadUrlBase = url;
     }
-    internal void vxu(string url)
+    internal void StoreGameDownloadUrlBase(string url)
     {
         gameDownloadUrlBase = url;
     }
-    internal string bwf()
+    internal string GetGameDownloadUrlBase()
     {
         return gameDownloadUrlBase;
     }
-    internal int[] bwo()
+    internal int[] GetNewIconGameIds()
     {
         return newIconGameIds;
     }
-    public bool vxx()
+    public bool IsReskinBuild()
     {
-        return bwj();
+        return IsAnyHuanpi();
     }
     //========================================
 
-    public bool bww()
+    public bool IsCashierShown()
     {
-        if (showCashier && bwk())
+        if (showCashier && IsSkin11Copy())
         {
             return true;
         }
@@ -313,9 +313,9 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         }
     }
 
-    public void vzh()
+    public void QueryAdUrl()
     {
-        RenteZo<LobbyManager>.GetInstance().bjz(null);
+        RenteZo<LobbyManager>.GetInstance().SetEnterRoomBody(null);
         UIManager.OpenPage(UIManager.NetTipsPage, false);
         ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
         req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
@@ -340,7 +340,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         newIconGameIds = ids;
     }
 
-    public int[] bwm()
+    public int[] GetGameIds()
     {
         return gameIds;
     }
@@ -348,13 +348,13 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     {
         centerGameId = id;
     }
-    internal bool bwd()
+    internal bool ShouldChangeSceneImages()
     {
         return extraFlag;
     }
 
     //----------------------
-    public void vyv()
+    public void Reinitialize()
     {
         registerAccount = null;
         registerPassword = null;
@@ -390,42 +390,42 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
             SetNewSkinGroup(false);
     }
 
-    public ClientProto.SC_CMD_SERVERLIST_body vze()
+    public ClientProto.SC_CMD_SERVERLIST_body ReadServerListBody()
     {
         return mServerListBody;
     }
 
-    internal bool bwu()
+    internal bool IsInNewSkinGroup()
     {
         return isNewSkinGroup;
     }
 
     //----------------- Loby ---------------------
-    public bool bwv()
+    public bool GetShowCashier()
     {
         return showCashier;
     }
-    public bool vyj()
+    public bool ReadShowCashier()
     {
         return showCashier;
     }
     //-------------
-    public AudioClip vxm()
+    public AudioClip ReadPrimaryClip()
     {
         return primaryClip;
     }
-    public AudioClip bwa()
+    public AudioClip GetSecondaryClip()
     {
         return secondaryClip;
     }
-    public bool bwx()
+    public bool IsTableChatShown()
     {//牌桌聊天開關
         return showChat;
     }
 
-    public bool vyk()
+    public bool IsCashierVisible()
     {
-        if (showCashier && bwk())
+        if (showCashier && IsSkin11Copy())
         {
             return true;
         }
@@ -434,25 +434,25 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
             return showCashier;
         }
     }
-    public void vzq()
+    public void GoToLobby()
     {
-        RenteZo<GameManager>.GetInstance().bfk(true);
-        RenteZo<GameManager>.GetInstance().bfo(global::LobbyFunction.enFunc_Default);
+        RenteZo<GameManager>.GetInstance().SetFirstLogin(true);
+        RenteZo<GameManager>.GetInstance().SetLobbyFunction(global::LobbyFunction.enFunc_Default);
         StateMachineManager.ChangeState("CStateHome");
-        RenteZo<LoginManager>.GetInstance().bxr("4");
+        RenteZo<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
     }
 
-    public void bxy()
+    public void EnterLobby()
     {
-        RenteZo<GameManager>.GetInstance().bfk(true);
-        RenteZo<GameManager>.GetInstance().bfo(global::LobbyFunction.enFunc_Default);
+        RenteZo<GameManager>.GetInstance().SetFirstLogin(true);
+        RenteZo<GameManager>.GetInstance().SetLobbyFunction(global::LobbyFunction.enFunc_Default);
         StateMachineManager.ChangeState("CStateHome");
-        RenteZo<LoginManager>.GetInstance().bxr("4");
+        RenteZo<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
     }
 
-    public void bxp()
+    public void RequestAdUrl()
     {
-        RenteZo<LobbyManager>.GetInstance().bjz(null);
+        RenteZo<LobbyManager>.GetInstance().SetEnterRoomBody(null);
         UIManager.OpenPage(UIManager.NetTipsPage, false);
         ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
         req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
@@ -493,23 +493,23 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         return cachedSkinType;
     }
 
-    public string bwi()
+    public string GetCurrentAppId()
     {
         if (GetSkinType() == LoginManager.SkinType.None)
             return string.Empty;
         return currentAppId;
     }
 
-    public bool vxy()
+    public bool IsCopyOfSkin11()
     {
         return IsHuanpi11Copy();
     }
-    public void vzf(AudioClip first, AudioClip second)
+    public void StoreAudioClips(AudioClip first, AudioClip second)
     {
         SetPrimaryClip(first);
         SetSecondaryClip(second);
     }
-    public ClientProto.AccountBaseInfo bxj()
+    public ClientProto.AccountBaseInfo GetAccountBaseInfo()
     {
         return mAccountBaseInfo;
     }
@@ -541,18 +541,18 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
             }
             else
             {
-                GameManager.bga(users.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
+                GameManager.ShowNotice(users.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
 
             }
         }
     }
 
-    public bool vyg()
+    public bool HasChipsAccount()
     {
         return isChips;
     }
 
-    public bool bws()
+    public bool IsChipsAccount()
     {
         return isChips;
     }
@@ -562,7 +562,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         return GetSkinType() == LoginManager.SkinType.Huanpi_11_COPY;
     }
 
-    public UnityEngine.AudioClip vxo()
+    public UnityEngine.AudioClip ReadSecondaryClip()
     {
         return secondaryClip;
     }
@@ -577,7 +577,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         if (message != null)
         {
             var msgRet = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(message.msgData);
-            this.bwg(msgRet.body.gameDownloadUrlBase);
+            this.SetGameDownloadUrlBase(msgRet.body.gameDownloadUrlBase);
             if (msgRet.body.result == true)
             {
 
@@ -592,7 +592,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                 this.SetCenterGameId(msgRet.body.centerGameId);
 
                 PlayerPrefs.SetString(SharedKeys.LogoUrl, msgRet.body.logoUrl);
-                PlayerPrefs.SetInt(SharedKeys.StoreMode, bws() == true ? SharedKeys.StoreModeOn : SharedKeys.StoreModeOff);
+                PlayerPrefs.SetInt(SharedKeys.StoreMode, IsChipsAccount() == true ? SharedKeys.StoreModeOn : SharedKeys.StoreModeOff);
             }
             else
             {
@@ -615,7 +615,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                         else
                         {
                             UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
-                            GameManager.bga(msgRet.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
+                            GameManager.ShowNotice(msgRet.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
                         }
                     }
                 }
@@ -625,12 +625,12 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         }
     }
 
-    internal string vxt()
+    internal string ReadGameDownloadUrlBase()
     {
         return gameDownloadUrlBase;
     }
 
-    internal bool vxr()
+    internal bool IsSceneImageChangeOn()
     {
         return extraFlag;
     }
@@ -641,19 +641,19 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         Application.OpenURL(updateUrl);
     }
 
-    public void bxk(long coin)
+    public void SetAccountCoin(long coin)
     {
         Debug.LogError("SetAllCoin:" + coin);
         mAccountBaseInfo.coin = coin;
     }
-    public string vxw()
+    public string ReadCurrentAppId()
     {
         if (GetSkinType() == LoginManager.SkinType.None)
             return string.Empty;
         return currentAppId;
     }
 
-    public void vzk()
+    public void ReportLanguageChoice()
     {
         var req = new CS_LANGUAGE_CHOOSE();
         req.cmd = 102;
@@ -735,7 +735,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         LMNetManager.RemoveEventListener(enMSGID.CMD_GET_URL_AD, new LMNetManager.dMessageHandler(this.OnAdUrl));
     }
 
-    public ClientProto.SC_CMD_SERVERLIST_body bxm()
+    public ClientProto.SC_CMD_SERVERLIST_body GetServerListBody()
     {
         return mServerListBody;
     }
@@ -756,7 +756,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         }
     }
 
-    public bool bwj()
+    public bool IsAnyHuanpi()
     {
         if (1 <= ((int)(LoginManager.GetSkinType())) && ((int)(LoginManager.GetSkinType())) < 26)
             return true;
@@ -774,22 +774,22 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
             {
                 UIManager.ClosePage(UIManager.WaitTipsPage);
                 mGameListBody = msgRet.body;
-                if (bwv())
+                if (GetShowCashier())
                 {
                     if (Application.identifier == NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
                     {//直播地答室換皮
-                        if (RenteZo<LobbyManager>.GetInstance().bjy() != null)
+                        if (RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody() != null)
                         {
                             StateMachineManager.ChangeState("CStateGame");
                         }
                         else
                         {
-                            RenteZo<LoginManager>.GetInstance().bxy();
+                            RenteZo<LoginManager>.GetInstance().EnterLobby();
                         }
                     }
                     else
                     {
-                        if (bws()
+                        if (IsChipsAccount()
                            || IsHuanpi12()
                             || IsHuanpi11()
                             || IsHuanpi5()
@@ -797,7 +797,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                              || IsHuanpi15()
                              || IsHuanpi16())
                         {//直接進入大廳頁面
-                            RenteZo<LoginManager>.GetInstance().bxy();
+                            RenteZo<LoginManager>.GetInstance().EnterLobby();
                         }
                         else
                             ShowAnnouncement(null);
@@ -805,13 +805,13 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                 }
                 else
                 {
-                    if (RenteZo<LobbyManager>.GetInstance().bjy() != null)
+                    if (RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody() != null)
                     {
                         StateMachineManager.ChangeState("CStateGame");
                     }
                     else
                     {
-                        RenteZo<LoginManager>.GetInstance().bxy();
+                        RenteZo<LoginManager>.GetInstance().EnterLobby();
                     }
                 }
 
@@ -823,25 +823,25 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         }
     }
 
-    public bool vyl()
+    public bool IsTableChatOn()
     {
         return showChat;
     }
-    public bool vym()
+    public bool IsGame5ChatOn()
     {
         return showGame5Chat;
     }
 
-    internal string vxs()
+    internal string ReadUpdateUrl()
     {
         return updateUrl;
     }
 
-    public void vzg(string accId, string pwd, bool isTwice = false)
+    public void SendLoginRequest(string accId, string pwd, bool isTwice = false)
     {
         Debug.LogError("APPiD:" + Application.identifier);
 
-        RenteZo<LobbyManager>.GetInstance().bjz(null);
+        RenteZo<LobbyManager>.GetInstance().SetEnterRoomBody(null);
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
 
         CS_CMD_LOGIN loginReq = new CS_CMD_LOGIN();
@@ -862,7 +862,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         LMNetManager.SendRequest(jsonString);
     }
 
-    public void bxq(string account, string password, string email, string phone)
+    public void RequestRegister(string account, string password, string email, string phone)
     {
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         registerAccount = account;
@@ -888,7 +888,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     {
         focusTime = Time.realtimeSinceStartup;
     }
-    public void vzi(string account, string password, string email, string phone)
+    public void SendRegisterRequest(string account, string password, string email, string phone)
     {
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         registerAccount = account;
@@ -911,22 +911,22 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         LMNetManager.SendRequest(jsonString);
     }
 
-    public ClientProto.SC_CMD_GAMELIST_body vzd()
+    public ClientProto.SC_CMD_GAMELIST_body ReadGameListBody()
     {
         return mGameListBody;
     }
 
-    internal string bwe()
+    internal string GetUpdateUrl()
     {
         return updateUrl;
     }
 
-    internal bool vyi()
+    internal bool UsesNewSkinGroup()
     {
         return isNewSkinGroup;
     }
 
-    public void vzc(long coin)
+    public void UpdateAccountCoin(long coin)
     {
         Debug.LogError("SetAllCoin:" + coin);
         mAccountBaseInfo.coin = coin;
@@ -937,17 +937,17 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         isChips = value;
     }
 
-    public bool bwy()
+    public bool IsGame5ChatShown()
     {
         return showGame5Chat;
     }
 
-    internal int[] vyc()
+    internal int[] ReadNewIconGameIds()
     {
         return newIconGameIds;
     }
 
-    public void vzj(string gameId)
+    public void RequestCurrentFixRoom(string gameId)
     {
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         CS_CMD_QUERY_CURRENTFIXROOM req = new CS_CMD_QUERY_CURRENTFIXROOM();
@@ -957,7 +957,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
         LMNetManager.SendRequest(jsonString, false);
     }
-    public ClientProto.SC_CMD_GAMELIST_body bxl()
+    public ClientProto.SC_CMD_GAMELIST_body GetGameListBody()
     {
         return mGameListBody;
     }
@@ -988,7 +988,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
         }
     }
-    public void bxs()
+    public void SendLanguageChoice()
     {
         var req = new ClientProto.CS_LANGUAGE_CHOOSE();
         req.cmd = 102;
@@ -996,7 +996,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         string jsonString = UnityEngine.JsonUtility.ToJson(req);
         LMNetManager.SendRequest(jsonString, false);
     }
-    public ClientProto.AccountBaseInfo vzb()
+    public ClientProto.AccountBaseInfo ReadAccountBaseInfo()
     {
         return mAccountBaseInfo;
     }
@@ -1025,7 +1025,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         SC_CMD_ASSET_CHG lAsset = message.Parse<SC_CMD_ASSET_CHG>();
         if (lAsset.body == null || mAccountBaseInfo == null)
             return;
-        bxk(lAsset.body.coin);
+        SetAccountCoin(lAsset.body.coin);
         RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_DATA, mAccountBaseInfo);
     }
 

@@ -124,7 +124,7 @@ public partial class RootForPointGame
 	/// <summary>Keeps the entered room's table info: its stakes and seat count.</summary>
 	private void CacheRoomInfo()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (room == null || string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate))
 		{
 			return;
@@ -180,7 +180,7 @@ public partial class RootForPointGame
 	private void OpenAddChipsPage()
 	{
 		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (selfChair < 0 || room == null || this.mFixRoomTexasInfoCache == null)
 		{
 			return;
@@ -189,7 +189,7 @@ public partial class RootForPointGame
 		GameObject page = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
 		if (page != null)
 		{
-			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(RenteZo<LoginManager>.GetInstance().bxj().coin, this.mFixRoomTexasInfoCache.minGold, this.mFixRoomTexasInfoCache.maxGold, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, this.mGamePlayerList[selfChair].ohe());
+			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin, this.mFixRoomTexasInfoCache.minGold, this.mFixRoomTexasInfoCache.maxGold, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, this.mGamePlayerList[selfChair].ohe());
 		}
 	}
 
@@ -223,8 +223,8 @@ public partial class RootForPointGame
 	/// </summary>
 	private void SeatMembers()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
-		string selfId = RenteZo<LoginManager>.GetInstance().bxj().id;
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		string selfId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 		List<ClientProto.RoomMember> members = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList();
 		ClientProto.RoomMember self = members.Find((ClientProto.RoomMember m) => m.id == selfId);
 		RenteZo<LobbyManager>.GetInstance().SetSelfChair(self == null ? -1 : self.chair);
@@ -269,7 +269,7 @@ public partial class RootForPointGame
 			return;
 		}
 		RenteZo<LobbyManager>.GetInstance().UpdateRoomMember(notify.body.member);
-		if (notify.body.member.id == RenteZo<LoginManager>.GetInstance().bxj().id)
+		if (notify.body.member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			this.SeatMembers();
 			return;

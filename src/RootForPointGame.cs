@@ -65,7 +65,7 @@ public partial class RootForPointGame : MonoBehaviour
 		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 		if (cmd == MessageBoxResult.OK)
 		{
-			RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_DominoPage);
+			RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_DominoPage);
 			RenteZo<LobbyManager>.GetInstance().SetGameID(mGameID);
 			mEscapeMessageBox = null;
 			// The back-to-lobby request is sent as JSON with command value 32.
@@ -107,12 +107,12 @@ public partial class RootForPointGame : MonoBehaviour
 				mTurnBar.Hide();
 			}
 
-			RenteZo<LoginManager>.GetInstance().bxk(betInfo.allPacketJetton);
+			RenteZo<LoginManager>.GetInstance().SetAccountCoin(betInfo.allPacketJetton);
 			// After a type-1 bet the add-chips button is re-enabled only while the room's maxGold
 			// is still above the player's totalJetton.
 			if (betType == 1)
 			{
-				DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
+				DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
 				if (roomText.maxGold > betInfo.totalJetton)
 				{
 					SetAddChipsButtonState(mAddChipsButton, true);
@@ -274,7 +274,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void HandleNotifyBuyJackpot(int miaHint, object oData)
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (roomBody == null)
 		{
 			return;
@@ -731,10 +731,10 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void ShowMoveMessagesAllChats()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		ClientProto.RoomMember[] memberList = enterBody.memberlist;
 		bool useIsSelfLeft = false;
-		string selfPlayerId = RenteZo<LoginManager>.GetInstance().bxj().id;
+		string selfPlayerId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 		for (int i = 0; i < memberList.Length; i++)
 		{
 			if (memberList[i].id == selfPlayerId)
@@ -798,13 +798,13 @@ public partial class RootForPointGame : MonoBehaviour
 		m_3DController.DealChipsToPile(fromSeatId);
 		if (selfSeat == fromSeatId)
 		{
-			DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
+			DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
 			if (roomText.maxGold <= scAddChips.addToJetton)
 			{
 				SetAddChipsButtonState(mAddChipsButton, false);
 				UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 			}
-			RenteZo<LoginManager>.GetInstance().bxk(scAddChips.allPacketJetton);
+			RenteZo<LoginManager>.GetInstance().SetAccountCoin(scAddChips.allPacketJetton);
 		}
 		mGamePlayerList[fromSeatId].bnwu(scAddChips.addToJetton, false);
 		m_3DController.SetPlayerChips(fromSeatId, scAddChips.allPacketJetton);
@@ -831,7 +831,7 @@ public partial class RootForPointGame : MonoBehaviour
 		int ichair = cancelStandResponse.chairId;
 		ClientAutoStandUp(mGamePlayerList[ichair].ohu());
 		long mAddOnGold = mGamePlayerList[ichair].bnws();
-		if (mGamePlayerList[ichair].oht() == RenteZo<LoginManager>.GetInstance().bxj().id)
+		if (mGamePlayerList[ichair].oht() == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			mGamePlayerList[ichair].ogj(PlayerMode.enPlayerMode_Watch, true);
 			m_3DController.SetPlayerInfoMode(PlayerMode.enPlayerMode_Watch);
@@ -840,7 +840,7 @@ public partial class RootForPointGame : MonoBehaviour
 			ClientUpdateEnergySkill();
 			SetAddChipsButtonState(mAddChipsButton, false);
 		}
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		ClientProto.RoomMember[] roomMemberArray = enterBody.memberlist;
 		// The member list is rebuilt without every entry at this chair, so the enter-room body
 		// stays in step with the seats.
@@ -872,7 +872,7 @@ public partial class RootForPointGame : MonoBehaviour
 		// positive integer; a non-numeric reason makes int.Parse throw.
 		if (cancelStandResponse.body.reason != null && cancelStandResponse.body.reason.Length > 0 && cancelStandResponse.body.chair == selfCharId && int.Parse(cancelStandResponse.body.reason) > 0)
 		{
-			GameManager.bga(cancelStandResponse.body.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
+			GameManager.ShowNotice(cancelStandResponse.body.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
 		}
 	}
 
@@ -1005,8 +1005,8 @@ public partial class RootForPointGame : MonoBehaviour
 	private bool CheckWatchMode()
 	{
 		bool result = true;
-		ClientProto.AccountBaseInfo mLocalBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.AccountBaseInfo mLocalBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (mLocalBaseInfo != null && enterBody != null)
 		{
 			string mSelfUid = mLocalBaseInfo.id;

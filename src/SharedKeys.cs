@@ -3,7 +3,7 @@
 /// </summary>
 public static class SharedKeys
 {
-	/// <summary>Sound mute flag (1 = muted), read by SoundManager.cas.</summary>
+	/// <summary>Sound mute flag (1 = muted), read by SoundManager.ApplyMuteSetting.</summary>
 	public static readonly string SoundMute = "SoundMute";
 
 	/// <summary>A registered account and password are kept under the login page's own keys, so

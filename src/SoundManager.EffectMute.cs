@@ -23,6 +23,6 @@ public partial class SoundManager
 	/// </summary>
 	public void UnMuteEffect()
 	{
-		this.cas();
+		this.ApplyMuteSetting();
 	}
 }

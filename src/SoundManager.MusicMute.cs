@@ -11,13 +11,13 @@ public partial class SoundManager
 	public void MuteMusic()
 	{
 		PlayerPrefs.SetInt(SharedKeys.SoundMute, 1);
-		this.cas();
+		this.ApplyMuteSetting();
 	}
 
 	public void UnMuteMusic()
 	{
 		PlayerPrefs.SetInt(SharedKeys.SoundMute, 0);
-		this.cas();
+		this.ApplyMuteSetting();
 	}
 
 	/// <summary>

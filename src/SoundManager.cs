@@ -128,13 +128,13 @@ public partial class SoundManager : RenteZo<SoundManager>
 	private void Awake()
 	{
 		this.mEffectSource = base.gameObject.AddComponent<AudioSource>();
-		this.cas();
+		this.ApplyMuteSetting();
 	}
 
 	/// <summary>
 	/// Re-reads the mute flag; a sound looping when it turns on is stopped.
 	/// </summary>
-	public void cas()
+	public void ApplyMuteSetting()
 	{
 		this.mMute = PlayerPrefs.GetInt(SharedKeys.SoundMute, 0) == 1;
 		if (this.mMute)

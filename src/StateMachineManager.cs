@@ -117,11 +117,11 @@ using ClientProto;
 			// the reason shown after returning to login.
 			if(stateName == "CStateGame")
 			{
-				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().bjy();
+				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 				if(enterRoomBody != null)
 				{
 					var gameName = enterRoomBody.gameid;
-					if(!RenteZo<GameManager>.GetInstance().bgb(gameName))
+					if(!RenteZo<GameManager>.GetInstance().HasLocalGame(gameName))
 					{
 						UIManager.PopUpSettingPanel(UIManager.KEY_UPDATE_RESOURCE_HINT);
 						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
@@ -129,7 +129,7 @@ using ClientProto;
 						message = message.Replace("{HC}", "\n");
 
 						if(mCurrentStateName == "CStateLogin")
-							GameManager.bga(message, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
+							GameManager.ShowNotice(message, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
 						else
 							RenteZo<LoginManager>.GetInstance().mBackLoginReason = message;
 
@@ -417,11 +417,11 @@ using ClientProto;
 			// Same game-resource redirect as ChangeState; see the notes there.
 			if (stateName == "CStateGame")
 			{		
-				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().bjy();
+				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 				if (enterRoomBody != null)
 				{
 					var gameName = enterRoomBody.gameid;
-					if (!RenteZo<GameManager>.GetInstance().bgb(gameName))
+					if (!RenteZo<GameManager>.GetInstance().HasLocalGame(gameName))
 					{
 						UIManager.PopUpSettingPanel(UIManager.KEY_UPDATE_RESOURCE_HINT);
 	
@@ -430,7 +430,7 @@ using ClientProto;
 						message = message.Replace("{HC}", "\n");
 						
 						if (mCurrentStateName == "CStateLogin")
-							GameManager.bga(message, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
+							GameManager.ShowNotice(message, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
 						else
 							RenteZo<LoginManager>.GetInstance().mBackLoginReason = message;
 	

@@ -45,8 +45,8 @@ public class UIBandarTip : MonoBehaviour
 		{
 			// the page takes the new total on the table, up to all the coins (the seat's chips with the
 			// coins off the table), from the chips already there
-			ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
-			long coins = RenteZo<LoginManager>.GetInstance().bxj().coin;
+			ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+			long coins = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(coins, this.mMinCoin, coins, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, coins - this.mCoin);
 		}
 	}

@@ -168,12 +168,12 @@ public class UIBankGartaroPage : MonoBehaviour
         GlobalEventNotify.GameEventTnsertBackGartaro gameEventAccout = (GlobalEventNotify.GameEventTnsertBackGartaro)b;
         string cus_tips = string.Empty;
 
-        Debug.LogError("insertBack:" + gameEventAccout.type + ":" + gameEventAccout.cus + ":" + gameEventAccout.nus);
+        Debug.LogError("insertBack:" + gameEventAccout.type + ":" + gameEventAccout.cus + ":" + gameEventAccout.insert_reply);
 
 
-        if (gameEventAccout.nus != null)
+        if (gameEventAccout.insert_reply != null)
         {
-            if (gameEventAccout.nus.body.result == true)
+            if (gameEventAccout.insert_reply.body.result == true)
             {
                 cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
                 // After a successful withdraw, the tab at index 1 is re-selected so a new request
@@ -184,7 +184,7 @@ public class UIBankGartaroPage : MonoBehaviour
             {
                 cus_tips = string.Empty;
 
-                GameManager.bga(gameEventAccout.nus.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
+                GameManager.ShowNotice(gameEventAccout.insert_reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
             }
         }
 
@@ -616,7 +616,7 @@ public class UIBankGartaroPage : MonoBehaviour
         if (!cmd.body.result)
         {
             UIManager.ClosePage(UIManager.WaitTipsPage);
-            GameManager.bga(cmd.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
+            GameManager.ShowNotice(cmd.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
         }
     }
 
@@ -625,7 +625,7 @@ public class UIBankGartaroPage : MonoBehaviour
         if (!a.body.result)
         {
             UIManager.ClosePage(UIManager.WaitTipsPage);
-            GameManager.bga(a.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
+            GameManager.ShowNotice(a.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
         }
     }
 
@@ -725,12 +725,12 @@ public class UIBankGartaroPage : MonoBehaviour
         GlobalEventNotify.GameEventTnsertBackGartaro gameEventAccout = (GlobalEventNotify.GameEventTnsertBackGartaro)b;
         string cus_tips = string.Empty;
 
-        Debug.LogError("insertBack:" + gameEventAccout.type + ":" + gameEventAccout.cus + ":" + gameEventAccout.nus);
+        Debug.LogError("insertBack:" + gameEventAccout.type + ":" + gameEventAccout.cus + ":" + gameEventAccout.insert_reply);
 
 
-        if (gameEventAccout.nus != null)
+        if (gameEventAccout.insert_reply != null)
         {
-            if (gameEventAccout.nus.body.result == true)
+            if (gameEventAccout.insert_reply.body.result == true)
             {
                 cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
                 onTabClick(mBankTapArray[1].gameObject, null);
@@ -739,7 +739,7 @@ public class UIBankGartaroPage : MonoBehaviour
             {
                 cus_tips = string.Empty;
 
-                GameManager.bga(gameEventAccout.nus.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
+                GameManager.ShowNotice(gameEventAccout.insert_reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
             }
         }
 

@@ -429,7 +429,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             if (!result.body.result)
             {
                 UIManager.ClosePage(UIManager.WaitTipsPage);
-                GameManager.bga(result.body.errmsg, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
+                GameManager.ShowNotice(result.body.errmsg, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
             }
         }
 
@@ -504,7 +504,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             base.insertBackMessage(type, data);
             GlobalEventNotify.GameEventTnsertBackGartaro bankEvent = (GlobalEventNotify.GameEventTnsertBackGartaro)data;
-            if (bankEvent.nus != null && bankEvent.nus.body.result)
+            if (bankEvent.insert_reply != null && bankEvent.insert_reply.body.result)
             {
                 this.OnBankTabClick(this.mBankTapArrayV[1].gameObject, null);
             }
@@ -591,7 +591,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             base.insertBackMessage(type, data);
             GlobalEventNotify.GameEventTnsertBackGartaro bankEvent = (GlobalEventNotify.GameEventTnsertBackGartaro)data;
-            if (bankEvent.nus != null && bankEvent.nus.body.result)
+            if (bankEvent.insert_reply != null && bankEvent.insert_reply.body.result)
             {
                 this.OnBankTabClick(this.mBankTapArrayV[1].gameObject, null);
             }

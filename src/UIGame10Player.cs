@@ -518,7 +518,7 @@ public class UIGame10Player : MonoBehaviour
     // 座位点击回调
     private void OnStandUpBtnDowm()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         ClientProto.CS_OPEN_INPUT_MONEY cS_OPEN_INPUT_MONEY = new ClientProto.CS_OPEN_INPUT_MONEY()
         {
             cmd = 87,
@@ -532,7 +532,7 @@ public class UIGame10Player : MonoBehaviour
         AduQProto.FixRoomTexasInfo fix = JsonUtility.FromJson<FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
         // Sitting down needs a coin balance of at least the room's minGold from the private room
         // config. Below that, only a message is shown and the buy page doesn't open.
-        if (RenteZo<LoginManager>.GetInstance().bxj().coin < fix.minGold)
+        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fix.minGold)
         {
             Debug.Log("钱数太少坐不下去");
             UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
@@ -549,7 +549,7 @@ public class UIGame10Player : MonoBehaviour
                 UITakeCoinPage buy = go.GetComponent<UITakeCoinPage>();
                 if (buy != null)
                 {
-                    AccountBaseInfo userInfo = RenteZo<LoginManager>.GetInstance().bxj();
+                    AccountBaseInfo userInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
                     buy.OpenTakeCoinPage(userInfo.coin, fix.minGold, userInfo.coin, "10", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
                 }
             }

@@ -333,10 +333,10 @@ public class UIGame10Root : MonoBehaviour
         // Called by name, so it only stops a coroutine that was started with the string
         // "BackLobby".
         StopCoroutine("BackLobby");
-        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (info != null)
         {
-            RenteZo<GameManager>.GetInstance().bfq(info.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().SetRoomType(info.roomInfo.roomtype);
         }
         // Set before the request is sent, so the leave state is marked locally without waiting for
         // the reply.
@@ -356,7 +356,7 @@ public class UIGame10Root : MonoBehaviour
     {
         AllStakes.text = " ";
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_BG), true);
-        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_BanderADuQ);
+        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderADuQ);
 
         // 全局事件监听
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnNetReconnection);
@@ -450,7 +450,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void OnEnterRoomCallBack(int itype, System.Object udata)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 
         if (info == null)
         {
@@ -579,7 +579,7 @@ public class UIGame10Root : MonoBehaviour
         //赋值局号
         pGameNum.text = ":" + body.gameUniqueId;
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_START));
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         // waitTime is in milliseconds and is turned into whole seconds with integer division, so
         // 15000 gives 15 and 15999 also gives 15.
         index = body.waitTime / 1000;
@@ -706,7 +706,7 @@ public class UIGame10Root : MonoBehaviour
                 }
                 UnityEngine.Debug.Log("我的座位是" + myChair + "当前下发的座位是" + body.chairBetSure[j].charId + "我拿上桌子的赌注" + body.chairBetSure[j].totalJetton + "我的押注" + body.chairBetSure[j].bet);
                 UnityEngine.Debug.Log("接收自己的赌注成功");
-                RenteZo<LoginManager>.GetInstance().bxk(body.chairBetSure[j].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().SetAccountCoin(body.chairBetSure[j].allPacketJetton);
             }
         }
         AllStakes.text = MoneyFormat.Format(museNum).ToString();
@@ -816,13 +816,13 @@ public class UIGame10Root : MonoBehaviour
                 {
                     //胜利玩家
                     StartCoroutine(_ShowBankCoin(t));
-                    if (t.playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
+                    if (t.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
                         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_WIN));
                         // 玩家胜利 筹码加倍
                         tableMoney = t.totalJetton;
-                        RenteZo<LoginManager>.GetInstance().bxk(t.allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(t.allPacketJetton);
                         UnityEngine.Debug.Log("玩家当前的钱数为"+ t.allPacketJetton);
                         // For the local winner, continue skips ShowWin and the hole-card drawing
                         // below for this entry.
@@ -833,11 +833,11 @@ public class UIGame10Root : MonoBehaviour
                 else
                 {
                     curTableS[t.CharId].DoWinCoinAction(false, 0, t.winJetton, t.totalJetton, t.bet);
-                    if (t.playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
+                    if (t.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         // 玩家失败 筹码减法
                         tableMoney = t.totalJetton;
-                        RenteZo<LoginManager>.GetInstance().bxk(t.allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(t.allPacketJetton);
                         UnityEngine.Debug.Log("玩家当前的钱数为" + t.allPacketJetton);
                     }
                 }
@@ -1063,11 +1063,11 @@ public class UIGame10Root : MonoBehaviour
     /// <param name="n_number">桌子的增量</param>
     void UpdataOtherTable(int n_number, ClientProto.RoomMember[] roomMemberList,string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body cData = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body cData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(cData.roomInfo.fixRoomPrivate);
         ChairStatus[] list = fixRoomTexasInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].ClearCharImg(roomId, i);
@@ -1162,7 +1162,7 @@ public class UIGame10Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (info == null)
         {
             return;
@@ -1450,8 +1450,8 @@ public class UIGame10Root : MonoBehaviour
     private bool BtnAutoDisable()
     {
         bool isPlaying = true;
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
-        ClientProto.SC_CMD_ROOM_ENTER_body _enterResult = RenteZo<LobbyManager>.GetInstance().bjy();
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body _enterResult = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 
         FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(_enterResult.roomInfo.fixRoomPrivate);
         // 地图上所有的玩家
@@ -1482,7 +1482,7 @@ public class UIGame10Root : MonoBehaviour
                     myStakes.text = MoneyFormat.Format(list[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     //更新玩家金额
-                    RenteZo<LoginManager>.GetInstance().bxk(list[member.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(list[member.chair].allPacketJetton);
                     //要站起的按钮
                     bool willStandUp = list[member.chair].willStandUp;
                     breakRoom = list[member.chair].willLobby;
@@ -1567,7 +1567,7 @@ public class UIGame10Root : MonoBehaviour
             UnityEngine.Debug.Log("当前我接收的筹码为" + body.addToJetton + "添加前我所有的筹码" + body.allPacketJetton + "当前我的押注为" + body.bet);
             int allNumber = body.allPacketJetton - body.addToJetton;
             myStakes.text = MoneyFormat.Format(allNumber);
-            RenteZo<LoginManager>.GetInstance().bxk(allNumber);
+            RenteZo<LoginManager>.GetInstance().SetAccountCoin(allNumber);
         }
         // 临界值提示
         UIManager.ClosePage(UIManager.NetTipsPage);
@@ -1611,7 +1611,7 @@ public class UIGame10Root : MonoBehaviour
         }
 
         int chair = result.chairId;
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         // 将发送消息的玩家隐藏
         curTableS[chair].SetGreymask(false);
         // 将玩家座位移除
@@ -1680,7 +1680,7 @@ public class UIGame10Root : MonoBehaviour
         }
 
         ClientProto.RoomMember member = body.body.member;
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         tableMoney = member.jetton;
         // 别人
         if (member.id != mysInfo.id)

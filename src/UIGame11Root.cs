@@ -459,10 +459,10 @@ public class UIGame11Root : MonoBehaviour
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BUTTON_BACK_LOBBY_SOUND);
         // The pending hide coroutine is stopped by name before leaving.
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBodyInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBodyInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterBodyInfo != null)
         {
-            RenteZo<GameManager>.GetInstance().bfq(enterBodyInfo.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().SetRoomType(enterBodyInfo.roomInfo.roomtype);
         }
         // The leave request is marked as made before the server answers; the reply then updates
         // the button look.
@@ -599,7 +599,7 @@ public class UIGame11Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterBody != null)
         {
             UIManager.ClosePage(UIManager.NetTipsPage);
@@ -667,12 +667,12 @@ public class UIGame11Root : MonoBehaviour
 
     private void ShowTablePlayers(int tableCount, ClientProto.RoomMember[] members, string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         SAKONGProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] chairInfo = roomInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
         Debug.Log("当前的椅子数为" + chairInfo.Length);
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].ClearInfoOnLeave(roomId, i);
@@ -715,8 +715,8 @@ public class UIGame11Root : MonoBehaviour
         // only watching. When found, the local seat and the button states are restored from the
         // chair data.
         bool isPlayer = true;
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         SAKONGProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] ChairInfo = roomInfo.gameStatus.chairStatusList;
 
@@ -740,7 +740,7 @@ public class UIGame11Root : MonoBehaviour
                     // The wallet text shows the total wallet minus the chips already on the table.
                     myStakes.text = MoneyFormat.Format(ChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
                     tableMoney = roomMember.jetton;
-                    RenteZo<LoginManager>.GetInstance().bxk(ChairInfo[roomMember.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(ChairInfo[roomMember.chair].allPacketJetton);
 
                     sameGameBet = ChairInfo[roomMember.chair].willSameGame;
                     bool standUpBtn = ChairInfo[roomMember.chair].willStandUp;
@@ -952,7 +952,7 @@ public class UIGame11Root : MonoBehaviour
         HideAction();
         pGameNum.text = ":" + gameStart.gameUniqueId;
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_START));
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         // Server wait time is in milliseconds, so 20000 starts the countdown at 20.
         index = gameStart.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
@@ -1117,7 +1117,7 @@ public class UIGame11Root : MonoBehaviour
                 }
                 Debug.Log("我的座位是" + myChair + "当前下发的座位是" + betsure[i].charId + "我拿上桌子的赌注" + betsure[i].totalJetton + "我的押注" + betsure[i].bet);
                 Debug.Log("接收自己的赌注成功");
-                RenteZo<LoginManager>.GetInstance().bxk(betsure[i].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().SetAccountCoin(betsure[i].allPacketJetton);
 
             }
 
@@ -1160,13 +1160,13 @@ public class UIGame11Root : MonoBehaviour
                     curTableS[allPlayercard[i].CharId].YingAndShu(true, allPlayercard[i].winJetton, 0, allPlayercard[i].totalJetton, allPlayercard[i].bet);
                     // The local player's own win shows the full-screen win image instead of the
                     // seat win animation. The continue also skips the hand display for that entry.
-                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
+                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         // 如果是自己赢了
                         ImgWin.SetActive(true);
                         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_WIN));
                         tableMoney = allPlayercard[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().bxk(allPlayercard[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(allPlayercard[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + allPlayercard[i].allPacketJetton);
                         continue;
                     }
@@ -1177,10 +1177,10 @@ public class UIGame11Root : MonoBehaviour
                 {
                     curTableS[allPlayercard[i].CharId].GameOverStart(false);
                     curTableS[allPlayercard[i].CharId].YingAndShu(false, 0, allPlayercard[i].winJetton, allPlayercard[i].totalJetton, allPlayercard[i].bet);
-                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
+                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = allPlayercard[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().bxk(allPlayercard[i].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(allPlayercard[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + allPlayercard[i].allPacketJetton);
 
                     }
@@ -1236,7 +1236,7 @@ public class UIGame11Root : MonoBehaviour
             // total with 1200 on the table shows 3800.
             long value = addChips.allPacketJetton - addChips.addToJetton;
             myStakes.text = MoneyFormat.Format(value);
-            RenteZo<LoginManager>.GetInstance().bxk(value);
+            RenteZo<LoginManager>.GetInstance().SetAccountCoin(value);
         }
 
         UIManager.ClosePage(UIManager.NetTipsPage);
@@ -1297,7 +1297,7 @@ public class UIGame11Root : MonoBehaviour
     {
         
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_BG), true);
-        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_BanderSK);
+        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderSK);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, LoginEventHandle);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Subscribe);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, ResultOK);
@@ -1425,7 +1425,7 @@ public class UIGame11Root : MonoBehaviour
 
     private void EnterRoomEventHandle(int id, object enterInfo)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterBody == null)
         {
             return;
@@ -1921,7 +1921,7 @@ public class UIGame11Root : MonoBehaviour
             return;
         }
         ClientProto.RoomMember member = sitDown.body.member;
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         // tableMoney takes the seated member's chips for every sit, whether it is the local player
         // or someone else.
         tableMoney = member.jetton;
@@ -1987,7 +1987,7 @@ public class UIGame11Root : MonoBehaviour
             return;
         }
         int chairNum = sitDown.chairId;
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[chairNum].SetGreyMask(false);
         if (tablePeople.Contains(chairNum))
         {

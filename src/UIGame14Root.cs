@@ -223,7 +223,7 @@ public class UIGame14Root : MonoBehaviour
 	/// <summary>True when the member is the player's own.</summary>
 	private bool IsSelf(ClientProto.RoomMember member)
 	{
-		return member != null && member.id == RenteZo<LoginManager>.GetInstance().bxj().id;
+		return member != null && member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 	}
 
 	/// <summary>A row of the move list: "head/text" for a seat's move, "*/text" for a notice.</summary>

@@ -88,13 +88,13 @@ public class UIGame25Root : MonoBehaviour
 	/// <summary>The table entered: its bet and paytable, and the player's coins on it.</summary>
 	private void Start()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (room != null && room.roomInfo != null && !string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate))
 		{
 			TableInfo table = JsonUtility.FromJson<TableInfo>(room.roomInfo.fixRoomPrivate);
 			_bet = table.betCnt > 0 ? table.betCnt : _bet;
 			_odds = table.gameOddsList ?? _odds;
-			ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == RenteZo<LoginManager>.GetInstance().bxj().id);
+			ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id);
 			_coins = me == null ? 0 : me.jetton;
 		}
 		m_RuleButton.onClick.AddListener(OpenRule);

@@ -146,7 +146,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnHTPlayerEnterRoom()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body protoco = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body protoco = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         ClientProto.FixRoomInfo fixData = protoco.roomInfo;
         JokerPokerProto.TableInfo cureste = JsonUtility.FromJson<JokerPokerProto.TableInfo>(fixData.fixRoomPrivate);
         JokerPokerProto.GameState state = cureste.gameStatus;
@@ -636,7 +636,7 @@ public partial class UIGame30Root : MonoBehaviour
             // left as it is.
             if (protocol.jetton > -999999999)
             {
-                RenteZo<LoginManager>.GetInstance().bxk(protocol.jetton);
+                RenteZo<LoginManager>.GetInstance().SetAccountCoin(protocol.jetton);
             }
 
             if (StateMachineManager.GetStateName() == "CStateGame")
@@ -775,7 +775,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (result == MessageBoxResult.OK)
         {
             UIManager.OpenPage(UIManager.WaitTipsPage, false);
-            GameManager.GetInstance().bfo(LobbyFunction.enFunc_5Joker);
+            GameManager.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_5Joker);
             GameManager.GetInstance().SetLastGameServerId("30");
             // Leaving goes through the lobby message with cmd 32. The screen changes when the
             // leave reply arrives in HandlePlayerLeaveRoom.

@@ -472,7 +472,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void RevertGameScene()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         ClientProto.FixRoomInfo roomInfo = mEnterInfo.roomInfo;
         JokerPokerProto.TableInfo message = JsonUtility.FromJson<JokerPokerProto.TableInfo>(roomInfo.fixRoomPrivate);
         JokerPokerProto.GameState gameStatus = message.gameStatus;
@@ -618,7 +618,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnRevertGameTimer(int pid, object pString)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (mEnterInfo == null)
             return;
         ClientProto.FixRoomInfo roomInfo = mEnterInfo.roomInfo;
@@ -680,7 +680,7 @@ public partial class UIGame30Root : MonoBehaviour
     
     private void RefreshBalanceCallback(JokerPokerProto.SC_SUBS_REFRESH_BALANCE message)
     {
-        RenteZo<LoginManager>.GetInstance().bxk(message.allPacketJetton);
+        RenteZo<LoginManager>.GetInstance().SetAccountCoin(message.allPacketJetton);
         ChangeJokerFogotPost(message.allPacketJetton);
     }
 

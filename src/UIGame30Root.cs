@@ -126,7 +126,7 @@ public partial class UIGame30Root : MonoBehaviour
   }
   private void OnReconnect(int eventId, object data)
   {
-    ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+    ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
     if (enterBody == null)
     {
       return;
@@ -453,7 +453,7 @@ public partial class UIGame30Root : MonoBehaviour
       // is.
       if (msg.jetton > -999999999L)
       {
-        RenteZo<LoginManager>.GetInstance().bxk(msg.jetton);
+        RenteZo<LoginManager>.GetInstance().SetAccountCoin(msg.jetton);
       }
       if (StateMachineManager.GetStateName() == "CStateGame")
       {

@@ -453,7 +453,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// local one. A zero sequence always forces a rebuild.
     /// </summary>
     void ReceiveEnterIn(int id, object data) {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if(enterB == null) {
             return;
         }
@@ -758,7 +758,7 @@ public partial class UIGame40Root : MonoBehaviour {
             // Values at or below -999999999 skip the balance update, so the stored coin total
             // stays as it was.
             if(leaveJson.jetton > -999999999) {
-                RenteZo<LoginManager>.GetInstance().bxk(leaveJson.jetton);
+                RenteZo<LoginManager>.GetInstance().SetAccountCoin(leaveJson.jetton);
             }
             if (StateMachineManager.GetStateName() == "CStateGame") {
                 StateMachineManager.ChangeState("CStateHome", false);
@@ -867,7 +867,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// for three seconds before the details page opens, and coins update at once from totalJetton.
     /// </summary>
     void ReceiveErrorJson(LotteryProto.SC_SUBS_SEND_BET errorJson) {
-        if (errorJson.playerid != RenteZo<LoginManager>.GetInstance().bxj().id) {
+        if (errorJson.playerid != RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
             Debug.Log("当前押注结果不是我押注的");
             return;
         }
@@ -956,7 +956,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// The lists are cleared first so that reconnects do not duplicate dropdown entries.
     /// </summary>
     public void InitData() {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         UIManager.ClosePage(UIManager.WaitTipsPage);
         if(enterB != null) {
             record.Clear();
@@ -1016,10 +1016,10 @@ public partial class UIGame40Root : MonoBehaviour {
             curCountryId = gameStatus.countryType;
             myCoin.text = MoneyFormat.Format(enterB.memberlist[0].jetton);
             myCoinS.text = MoneyFormat.Format(enterB.memberlist[0].jetton);
-            myName.text = RenteZo<LoginManager>.GetInstance().bxj().name;
-            myNameS.text = RenteZo<LoginManager>.GetInstance().bxj().name;
+            myName.text = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name;
+            myNameS.text = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name;
             int index = 0;
-            string icon = RenteZo<LoginManager>.GetInstance().bxj().icon;
+            string icon = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().icon;
             // An empty icon keeps avatar 0. A non-numeric icon makes int.Parse throw.
             if (icon != null && (icon == null || icon.Length != 0))
             {

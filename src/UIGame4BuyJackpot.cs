@@ -268,7 +268,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
 
-        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             long coin = accountInfo.coin;
@@ -290,7 +290,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
 
-        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             long coin = accountInfo.coin;
@@ -309,7 +309,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
 
-        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             long coin = accountInfo.coin;

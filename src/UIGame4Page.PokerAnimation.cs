@@ -46,10 +46,10 @@ public class UIGame4ProfilePage : MonoBehaviour
 		this.mHeadIconImage.sprite = UIManager.GetHeadSprite(num);
 		// Only the local player's panel shows total coins minus the chips on the table, e.g. 5000
 		// coins with 1200 in jetton shows 3800.
-		if (member.id == RenteZo<LoginManager>.GetInstance().bxj().id)
+		if (member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			this.mChipsAll.gameObject.SetActive(true);
-			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
+			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
 		}
 		else
 		{

@@ -212,13 +212,13 @@ public class UIGame4Player : MonoBehaviour
     /// </summary>
     void OnSitDown()
     {
-        SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetEnterRoomBody();
         // fixRoomPrivate is a JSON string. Its minGold and maxGold fields bound the amount the
         // player can take to the table.
         FixRoomTexasInfo fixTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
         // The comparison is strict, so a player holding exactly minGold may sit down. For example,
         // with minGold 1000, a balance of 1000 passes and 999 is refused.
-        if (LoginManager.GetInstance().bxj().coin < fixTexasInfo.minGold)
+        if (LoginManager.GetInstance().GetAccountBaseInfo().coin < fixTexasInfo.minGold)
         {
             UIGame4Root.GetInstance().SetTips(LocManager.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
@@ -228,7 +228,7 @@ public class UIGame4Player : MonoBehaviour
         SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         // The balance is read again here and passed to the take-coin popup as the amount the
         // player can choose from.
-        long iCoin = LoginManager.GetInstance().bxj().coin;
+        long iCoin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
 
         // The popup and its page component are both checked for null; if either is missing, the
         // click ends silently.
@@ -932,7 +932,7 @@ public class UIGame4Player : MonoBehaviour
             mSitdownRootObj.gameObject.SetActive(true);
             // The threshold is twice the big blind. For example, with a big blind of 50, a balance
             // below 100 hides "jiantou", and a balance of 100 or more shows it.
-            if (LoginManager.GetInstance().bxj().coin < UIGame4Root.GetInstance().GetBigBlind() * 2)
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().GetBigBlind() * 2)
             {
                 mSitdownButton.enabled = true;
                 mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -1794,7 +1794,7 @@ public class UIGame4Player : MonoBehaviour
         if (mSitdownRootObj != null)
         {
             mSitdownRootObj.gameObject.SetActive(true);
-            if (LoginManager.GetInstance().bxj().coin < UIGame4Root.GetInstance().GetBigBlind() * 2)
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().GetBigBlind() * 2)
             {
                 mSitdownButton.enabled = true;
                 mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);

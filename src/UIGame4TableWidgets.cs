@@ -362,7 +362,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
     static void OnNewTableHidden()
     {
         RenteZo<LobbyManager>.GetInstance().SetSmallGameType(-1);
-        RenteZo<LobbyManager>.GetInstance().RequestQuickStart("4", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
+        RenteZo<LobbyManager>.GetInstance().RequestQuickStart("4", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomtype, -1, -1);
         UIManager.ClosePage(UIManager.Game4TopTipsPage);
     }
 

@@ -368,7 +368,7 @@ public partial class UIGame5Root
 	/// <summary>Reads the room (size, buy-in, blind) and seats its members.</summary>
 	private void UpdateSelfInfo()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (roomInfo == null || roomInfo.roomInfo == null)
 		{
 			return;
@@ -403,7 +403,7 @@ public partial class UIGame5Root
 			}
 		}
 		this.mSitdownBusy.Clear();
-		string selfId = RenteZo<LoginManager>.GetInstance().bxj().id;
+		string selfId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 		RenteZo<LobbyManager>.GetInstance().SetSelfChair(-1);
 		// a seated player sees the table in game mode (empty seats invite), a spectator in watch mode (empty seats offer a sit-down)
 		PlayerMode mode = Array.Exists(roomInfo.memberlist ?? new ClientProto.RoomMember[0], m => m.id == selfId && m.chair >= 0) ? PlayerMode.enPlayerMode_Game : PlayerMode.enPlayerMode_Watch;

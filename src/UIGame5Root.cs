@@ -34,8 +34,8 @@ public partial class UIGame5Root : MonoBehaviour
 		// Returns true when the account is missing from the room's member list, or when account or
 		// room info is null.
 		bool flag = true;
-		ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (accountBaseInfo != null && roomInfo != null)
 		{
 			string id = accountBaseInfo.id;
@@ -244,7 +244,7 @@ public partial class UIGame5Root : MonoBehaviour
 			{
 				if (pRes.AllPlayerCmpRes[i].CharId == selfChair)
 				{
-					RenteZo<LoginManager>.GetInstance().bxk(pRes.AllPlayerCmpRes[i].allPacketJetton);
+					RenteZo<LoginManager>.GetInstance().SetAccountCoin(pRes.AllPlayerCmpRes[i].allPacketJetton);
 				}
 			}
 		}
@@ -311,12 +311,12 @@ public partial class UIGame5Root : MonoBehaviour
 			{
 				this.mTurnBar.OnTurnEnd();
 			}
-			RenteZo<LoginManager>.GetInstance().bxk(response.allPacketJetton);
+			RenteZo<LoginManager>.GetInstance().SetAccountCoin(response.allPacketJetton);
 			if (betType == 1)
 			{
 				// After the local player's own fold, the add-chips button appears only while their
 				// stack is below the room maximum.
-				DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
+				DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
 				if (fixRoomTexasInfo.maxGold > response.totalJetton)
 				{
 					this.mAddChipsButton.gameObject.SetActive(true);
@@ -630,8 +630,8 @@ public partial class UIGame5Root : MonoBehaviour
 	private void OnBtnTop()
 	{
 		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-		long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+		long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
 		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		if (selfChair < 0)
@@ -880,10 +880,10 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void UpdateOtherPlayersReadyStatus()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		ClientProto.RoomMember[] memberlist = roomInfo.memberlist;
 		bool flag = false;
-		string id = RenteZo<LoginManager>.GetInstance().bxj().id;
+		string id = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 		for (int i = 0; i < memberlist.Length; i++)
 		{
 			if (memberlist[i].id == id)
@@ -903,7 +903,7 @@ public partial class UIGame5Root : MonoBehaviour
 	private int GetCurrentLeftTableIndex()
 	{
 		int result = 0;
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (roomInfo != null)
 		{
 			int num = roomInfo.memberlist.Length;

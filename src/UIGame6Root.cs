@@ -152,8 +152,8 @@ public partial class UIGame6Root : MonoBehaviour
         mGameResulet.OnShowCard = HandleShowCard;
         mGameResulet.mShadowWin = HandleShadowWin;
 
-        mCashierButton.gameObject.SetActive(LoginManager.GetInstance().bwv());
-        if (LoginManager.GetInstance().bws())
+        mCashierButton.gameObject.SetActive(LoginManager.GetInstance().GetShowCashier());
+        if (LoginManager.GetInstance().IsChipsAccount())
         {
             mCashierButton.gameObject.SetActive(false);
         }
@@ -239,7 +239,7 @@ public partial class UIGame6Root : MonoBehaviour
     void ClickExitButton()
     {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CLICK));
-        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_SevenPage);
+        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_SevenPage);
         RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
 
         string content = RenteZo<LocManager>.GetInstance().GetText(LocTextKey.KEY_ESCAPE_TABLE);
@@ -253,7 +253,7 @@ public partial class UIGame6Root : MonoBehaviour
         UIManager.ClosePage(UIGame6Config.S_GAME6_TISHIPAGE);
         if (type == enMessageBoxResult.enMessageBoxResult_OK)
         {
-            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_SevenPage);
+            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_SevenPage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
 
             UIManager.OpenPage(UIManager.WaitTipsPage, false);
@@ -1185,14 +1185,14 @@ public partial class UIGame6Root : MonoBehaviour
         if (!response.result)
         {
             UIManager.ClosePage(UIManager.WaitTipsPage);
-            GameManager.bga(response.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
+            GameManager.ShowNotice(response.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
         }
         else if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(response.levelPlayerId) == 0)
         {
             // A jetton value at or below -999999999 leaves the account coin unchanged.
             if (response.jetton > -999999999L)
             {
-                RenteZo<LoginManager>.GetInstance().bxk(response.jetton);
+                RenteZo<LoginManager>.GetInstance().SetAccountCoin(response.jetton);
             }
             // The switch back to the home state only happens while the game state is active.
             if (StateMachineManager.GetStateName() == "CStateGame")
@@ -1201,7 +1201,7 @@ public partial class UIGame6Root : MonoBehaviour
                 // The back reason is first cleared, so an empty result replaces any earlier
                 // reason.
                 RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.bfz(response.reason));
+                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.ResolveText(response.reason));
                 Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
                 if (LoginManager.IsVerticalMode)
                 {
@@ -1228,7 +1228,7 @@ public partial class UIGame6Root : MonoBehaviour
     {
         // Reconnect events read the room data kept by the lobby manager. Without it nothing
         // happens.
-        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (param == null)
         {
             return;
@@ -1521,7 +1521,7 @@ public partial class UIGame6Root : MonoBehaviour
     {
         //解释房间数据
 
-        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (param == null)
         {
             return;

@@ -34,7 +34,7 @@ public class UIGame8History : MonoBehaviour
 		this.mListText.text = string.Empty;
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY request = new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
 		request.cmd = (int)enMSGID.CMD_QUERY_GAMEHISTORY;
-		request.gameid = RenteZo<LobbyManager>.GetInstance().bjy().gameid;
+		request.gameid = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().gameid;
 		LMNetManager.SendRequest(JsonUtility.ToJson(request), false);
 	}
 

@@ -117,7 +117,7 @@ public class UIGame8Player : MonoBehaviour
     {
         // mChairID is one-based (set to chairID + 1 in ClearChairData), so subtracting 1 sends the
         // zero-based seat index the server expects.
-        SC_CMD_ROOM_ENTER_body scRoomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body scRoomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         CS_OPEN_INPUT_MONEY sendMsg = new CS_OPEN_INPUT_MONEY
         {
             cmd = 87,
@@ -134,7 +134,7 @@ public class UIGame8Player : MonoBehaviour
 
         // Only players holding at least the room's minGold reach the buy-in page; everyone else
         // gets a tip and nothing more is opened.
-        if (RenteZo<LoginManager>.GetInstance().bxj().coin < m_Panel.minGold)
+        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < m_Panel.minGold)
         {
             Debug.Log("钱数太少坐不下去");
             UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
@@ -153,7 +153,7 @@ public class UIGame8Player : MonoBehaviour
             UITakeCoinPage uiPage = obj.GetComponent<UITakeCoinPage>();
             if (uiPage != null)
             {
-                AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
+                AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
                 uiPage.OpenTakeCoinPage(accountBaseInfo.coin, m_Panel.minGold, accountBaseInfo.coin, scRoomEnter.gameid, mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
             }
         }

@@ -237,14 +237,14 @@ public partial class UIGame8Root : MonoBehaviour {
                     // The client's own win also updates the wallet and table chips; continue skips
                     // the dice display for that entry.
                     curTableS[player.CharId].playFlyEffect(true, player.winJetton, 0, player.totalJetton, player.bet);
-                    if (player.playerid == RenteZo<LoginManager>.GetInstance().bxj().id) {
+                    if (player.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
                         ImgWin.SetActive(true);
 
                         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_WIN));
 
                         tableMoney = player.totalJetton;
 
-                        RenteZo<LoginManager>.GetInstance().bxk(player.allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(player.allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + player.allPacketJetton);
                         continue;
                     } else {
@@ -256,10 +256,10 @@ public partial class UIGame8Root : MonoBehaviour {
                 } else {
                     curTableS[player.CharId].SetWinOrLoss(false);
                     curTableS[player.CharId].playFlyEffect(false, 0, player.winJetton, player.totalJetton, player.bet);
-                    if (player.playerid == RenteZo<LoginManager>.GetInstance().bxj().id) {
+                    if (player.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
                         tableMoney = player.totalJetton;
 
-                        RenteZo<LoginManager>.GetInstance().bxk(player.allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(player.allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + player.allPacketJetton);
                     }
 
@@ -318,7 +318,7 @@ public partial class UIGame8Root : MonoBehaviour {
         m_LiveStream.MyStart();
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_BG), true);
 
-        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_BanderDaDu);
+        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderDaDu);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnBetMessage);//下注协议
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);  //接收游戏状态
 
@@ -571,7 +571,7 @@ public partial class UIGame8Root : MonoBehaviour {
         }
         int seat = standUpMsg.chairId;
 
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[seat].SetShowGrey(false);
         // The seat is removed before the name check so the count and sit buttons below reflect the
         // vacated seat.
@@ -863,7 +863,7 @@ public partial class UIGame8Root : MonoBehaviour {
                 Debug.Log("我的座位是" + myChair + "当前下发的座位是" + bets[i].charId + "我拿上桌子的赌注" + bets[i].totalJetton + "我的押注" + bets[i].bet);
                 Debug.Log("接收自己的赌注成功");
 
-                RenteZo<LoginManager>.GetInstance().bxk(bets[i].allPacketJetton);
+                RenteZo<LoginManager>.GetInstance().SetAccountCoin(bets[i].allPacketJetton);
 
             }
         }
@@ -884,7 +884,7 @@ public partial class UIGame8Root : MonoBehaviour {
         HideExtraUi();
         pGameNum.text = ":" + start.gameUniqueId;
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_START));
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         // waitTime is in milliseconds; 12000 gives 12, clamped to 9, while 4500 gives 4 through
         // integer division.
         index = start.waitTime / 1000 > 9 ? 9 : start.waitTime / 1000;
@@ -1053,9 +1053,9 @@ public partial class UIGame8Root : MonoBehaviour {
 
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
         StopCoroutine("BackLobby");
-        SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (roomEnter != null) {
-            RenteZo<GameManager>.GetInstance().bfq(roomEnter.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().SetRoomType(roomEnter.roomInfo.roomtype);
         }
 
 
@@ -1514,7 +1514,7 @@ public partial class UIGame8Root : MonoBehaviour {
             long pocket = chips.allPacketJetton - chips.addToJetton;
 
             this.myStakes.text = MoneyFormat.Format(pocket);
-            RenteZo<LoginManager>.GetInstance().bxk(pocket);
+            RenteZo<LoginManager>.GetInstance().SetAccountCoin(pocket);
         }
         // The loading page is closed whether or not the message was for this client.
         UIManager.ClosePage(UIManager.BandarBuy);
@@ -1541,7 +1541,7 @@ public partial class UIGame8Root : MonoBehaviour {
         //退出之前要把协程全部关闭
 
         base.StopAllCoroutines();
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (roomEnter != null) {
 
             UIManager.ClosePage(UIManager.BandarBuy);
@@ -1742,7 +1742,7 @@ public partial class UIGame8Root : MonoBehaviour {
             return;
         }
         RoomMember member = sitMsg.body.member;
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         tableMoney = member.jetton;
 
 
@@ -1820,7 +1820,7 @@ public partial class UIGame8Root : MonoBehaviour {
     private void OnReconnect(int eventId, object data) {
 
 
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (roomEnter == null) {
             return;
         }
@@ -1926,12 +1926,12 @@ public partial class UIGame8Root : MonoBehaviour {
     /// <param name="members"></param>
     /// <param name="roomId"></param>
     private void LayoutChairs(int maxMember, RoomMember[] members, string roomId) {
-        SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
+        SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 
         DaduProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(roomEnter.roomInfo.fixRoomPrivate);
         DaduProto.ChairStatus[] chairs = texasInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
+        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int seat = 0; seat < curTableS.Length; seat++) {
             curTableS[seat].ClearChairData(roomId, seat);
             // Indexes chairs by seat, assuming the snapshot lists one chair per seat in seat
@@ -1985,8 +1985,8 @@ public partial class UIGame8Root : MonoBehaviour {
     /// </summary>
     private bool RefreshMySeatState() {
         bool notSeated = true;
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().bxj();
-        SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().bjy();
+        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 
 
 
@@ -2011,7 +2011,7 @@ public partial class UIGame8Root : MonoBehaviour {
                     // on the table shows 3800.
                     myStakes.text = MoneyFormat.Format(chairs[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
-                    RenteZo<LoginManager>.GetInstance().bxk(chairs[member.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(chairs[member.chair].allPacketJetton);
 
                     // Auto-rebet, stand-up, lobby and playing flags come from the server chair so
                     // the buttons match after a reconnect.

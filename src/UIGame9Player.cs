@@ -639,7 +639,7 @@ public class UIGame9Player : MonoBehaviour
     /// </summary>
     private void OnSitClick()
     {
-        var roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+        var roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 
         var inputCo2 = new CS_OPEN_INPUT_MONEY
         {
@@ -660,7 +660,7 @@ public class UIGame9Player : MonoBehaviour
 
         // Stops here when the player's coin is below the room minimum, so the buy-in page never
         // opens.
-        if(RenteZo<LoginManager>.GetInstance().bxj().coin < forRoom.minGold)
+        if(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < forRoom.minGold)
         {
             Debug.Log("钱数太少坐不下去");
             UIGame9Root.GetInstance().ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
@@ -678,7 +678,7 @@ public class UIGame9Player : MonoBehaviour
             var bdqBuyPage = bdqBuyPageGo.GetComponent<UITakeCoinPage>();
             if(bdqBuyPage != null)
             {
-                var acinfo = RenteZo<LoginManager>.GetInstance().bxj();
+                var acinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
                 bdqBuyPage.OpenTakeCoinPage(acinfo.coin, forRoom.minGold, acinfo.coin, "9", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
             }
         }

@@ -218,7 +218,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         //播放背景声音
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_BG), true);
-        RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_BanderQ);
+        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderQ);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, EventHandleEnterRoomEvent);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGM_EVTID_BROADCASTGAMEPLAYSTATUS);
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, this.EventHandleUpdateSitdownEvent);
@@ -464,8 +464,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         bool isBeat = true;
         //首先判断自己是否坐下  
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         // Parsed before the null check below, so enterData must already be non-null here.
         BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(enterData.roomInfo.fixRoomPrivate);
         BandarQProto.ChairStatus[] chairStatus = fixRoomTexasInfo.gameStatus.chairStatusList;
@@ -489,7 +489,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     myStakes.text = MoneyFormat.Format(chairStatus[m.chair].allPacketJetton - m.jetton);
                     myStakes_v.text = MoneyFormat.Format(chairStatus[m.chair].allPacketJetton - m.jetton);
                     tableMoney = m.jetton;
-                    RenteZo<LoginManager>.GetInstance().bxk(chairStatus[m.chair].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(chairStatus[m.chair].allPacketJetton);
                     sameGameBet = chairStatus[m.chair].willSameGame;//是否勾选相同下注
                     bool yes = chairStatus[m.chair].willStandUp;//如果是玩家 可不可以站起来
                     breakRoom = chairStatus[m.chair].willLobby;
@@ -548,7 +548,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         if (m_ChackLogicSeqIsJump(evt.body.logicSeq))
             return;
         int a = evt.chairId;
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[a].duj(false);
         if (tablePeople.Contains(a))
         {
@@ -683,7 +683,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             return;
         }
         ClientProto.RoomMember mem = evt.body.member;
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         // Set from whoever sat down, not only from this player.
         tableMoney = mem.jetton;
         if (mem.id != userinfo.id)
@@ -897,9 +897,9 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         //退出时播放游戏声音
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BACK_ROOM);
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterData != null)
-            RenteZo<GameManager>.GetInstance().bfq(enterData.roomInfo.roomtype);
+            RenteZo<GameManager>.GetInstance().SetRoomType(enterData.roomInfo.roomtype);
         breakRoom = true;
         RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BACK_LOBBY);
         string csStr = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET()
@@ -917,7 +917,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         base.StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterData != null)
         {
             UIManager.ClosePage(UIManager.NetTipsPage);
@@ -1035,7 +1035,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     void EventHandleReconnectEvent(int id, object data)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterData == null)
         {
             return;
@@ -1259,13 +1259,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// <param name="id">房间号</param>
     private void OnHandleMemberList(int count, ClientProto.RoomMember[] roomMembers, string id)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().bjy();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
         BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(enterData.roomInfo.fixRoomPrivate);
         BandarQProto.ChairStatus[] chairStatus = fixRoomTexasInfo.gameStatus.chairStatusList;
         // Rebuilt from scratch. After a fresh login the list starts empty.
         tablePeople.Clear();//这里要清空 重新登陆时 列表是空的
         Debug.Log("当前的椅子数为" + chairStatus.Length);
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].due(id, i);
@@ -1414,12 +1414,12 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 if (eventData.AllPlayerCmpRes[j].winJetton > 0)
                 {
                     curTableS[eventData.AllPlayerCmpRes[j].CharId].dul(true, eventData.AllPlayerCmpRes[j].winJetton, 0, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
-                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
+                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);//自己得的时候显示图片
                         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_WIN));//播放赢的声音
                         tableMoney = eventData.AllPlayerCmpRes[j].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().bxk(eventData.AllPlayerCmpRes[j].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(eventData.AllPlayerCmpRes[j].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + eventData.AllPlayerCmpRes[j].allPacketJetton);
                         // Skips isForDown for this player's own win. Other winners get
                         // isForDown(true).
@@ -1434,10 +1434,10 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 {
                     curTableS[eventData.AllPlayerCmpRes[j].CharId].dun(false);
                     curTableS[eventData.AllPlayerCmpRes[j].CharId].dul(false, 0, eventData.AllPlayerCmpRes[j].winJetton, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
-                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().bxj().id)
+                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = eventData.AllPlayerCmpRes[j].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().bxk(eventData.AllPlayerCmpRes[j].allPacketJetton);
+                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(eventData.AllPlayerCmpRes[j].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + eventData.AllPlayerCmpRes[j].allPacketJetton);
                     }
                 }
@@ -1532,7 +1532,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         pGameNum.text = ":" + eventData.gameUniqueId;
         pGameNum_v.text = ":" + eventData.gameUniqueId;
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_START));
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         index = eventData.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
         timePg.SetActive(true);
@@ -1733,7 +1733,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     }
                     Debug.Log("我的座位是" + myChair + "当前下发的座位是" + msg[i].charId + "我拿上桌子的赌注" + msg[i].totalJetton + "我的押注" + msg[i].bet);//这里指得是总赌注
                     Debug.Log("接收自己的赌注成功");
-                    RenteZo<LoginManager>.GetInstance().bxk(msg[i].allPacketJetton);
+                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(msg[i].allPacketJetton);
                 }
             }
         }
@@ -2040,7 +2040,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             long a = msg.allPacketJetton - msg.addToJetton;
             myStakes.text = MoneyFormat.Format(a);
             myStakes_v.text = MoneyFormat.Format(a);
-            RenteZo<LoginManager>.GetInstance().bxk(a);
+            RenteZo<LoginManager>.GetInstance().SetAccountCoin(a);
         }
         UIManager.ClosePage(UIManager.NetTipsPage);
     }

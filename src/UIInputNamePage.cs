@@ -116,7 +116,7 @@ public class UIInputNamePage : MonoBehaviour
     private void InitState()
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -258,7 +258,7 @@ public class UIInputNamePage : MonoBehaviour
         // remove the same handler.
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
         InitState();
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             // Stamps the frame so that loading the stored name is not treated as typing.
@@ -274,7 +274,7 @@ public class UIInputNamePage : MonoBehaviour
     private void initRename(int eventType, object param)
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -350,7 +350,7 @@ public class UIInputNamePage : MonoBehaviour
     private void _InitState_hotfix()
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -480,7 +480,7 @@ public class UIInputNamePage : MonoBehaviour
     {
         RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
         InitState();
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             mValueChangeFrameCount = Time.frameCount;
@@ -491,7 +491,7 @@ public class UIInputNamePage : MonoBehaviour
     private void _initRename_hotfix(int eventType, object param)
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;

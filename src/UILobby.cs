@@ -270,7 +270,7 @@ public partial class UILobby : MonoBehaviour
     public void OpenLiveStreamGame()
     {
 
-        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().bxl();
+        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().GetGameListBody();
         string urlPath = string.Empty;
 
         if (Data != null)
@@ -336,7 +336,7 @@ public partial class UILobby : MonoBehaviour
     private void OnDownloadLiveAppClick(enMessageBoxClickType clickType)
     {
 
-        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().bxl();
+        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().GetGameListBody();
 
         if (clickType != enMessageBoxClickType.OK)
             return;
@@ -439,7 +439,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     void InitGameLayout()
     {
-        if (LoginManager.GetInstance().bwm() == null || LoginManager.GetInstance().bwm().Length < 1)
+        if (LoginManager.GetInstance().GetGameIds() == null || LoginManager.GetInstance().GetGameIds().Length < 1)
         {
             mHLG.spacing = mSpacing[0];
             mCVP.initPageIndex = 1;
@@ -451,21 +451,21 @@ public partial class UILobby : MonoBehaviour
         isShowNumberGame2 = false;
         // Only types 4, 5, 6 and 7 map to tiles here. Other values in the list are ignored by this
         // loop but still count toward Length below.
-        for (int i = 0; i < LoginManager.GetInstance().bwm().Length; i++)
+        for (int i = 0; i < LoginManager.GetInstance().GetGameIds().Length; i++)
         {
-            if (LoginManager.GetInstance().bwm()[i] == 4)
+            if (LoginManager.GetInstance().GetGameIds()[i] == 4)
             {
                 isShowTexas2 = true;
             }
-            else if (LoginManager.GetInstance().bwm()[i] == 5)
+            else if (LoginManager.GetInstance().GetGameIds()[i] == 5)
             {
                 isShowDomin2 = true;
             }
-            else if (LoginManager.GetInstance().bwm()[i] == 6)
+            else if (LoginManager.GetInstance().GetGameIds()[i] == 6)
             {
                 isShowSeven2 = true;
             }
-            else if (LoginManager.GetInstance().bwm()[i] == 7)
+            else if (LoginManager.GetInstance().GetGameIds()[i] == 7)
             {
                 isShowNumberGame2 = true;
             }
@@ -510,7 +510,7 @@ public partial class UILobby : MonoBehaviour
         {
             mHLG.spacing = 0f;
 
-            mCVP.initPageIndex = LoginManager.GetInstance().bwm().Length / 2;
+            mCVP.initPageIndex = LoginManager.GetInstance().GetGameIds().Length / 2;
         }
     }
 
@@ -523,7 +523,7 @@ public partial class UILobby : MonoBehaviour
     {
         // "7" marks the number game and "6" marks seven poker as already present on the device.
         // Other ids are not tracked here.
-        string[] haveGames = GameManager.GetInstance().bfx();
+        string[] haveGames = GameManager.GetInstance().GetLocalGameIds();
         for (int i = 0; i < haveGames.Length; i++)
         {
             Debug.Log("!!!!!!game have " + haveGames[i]);
@@ -653,7 +653,7 @@ public partial class UILobby : MonoBehaviour
 
         // IsShowStore is checked after IsStoreButtonToStore and can only turn the cashier on, so
         // it wins over a false value from the first check.
-        if (LoginManager.GetInstance().bww())
+        if (LoginManager.GetInstance().IsCashierShown())
         {
             mCachierFather.gameObject.SetActive(true);
         }
@@ -662,11 +662,11 @@ public partial class UILobby : MonoBehaviour
             mCachierFather.gameObject.SetActive(false);
         }
 
-        if (LoginManager.GetInstance().bws())
+        if (LoginManager.GetInstance().IsChipsAccount())
         {
             mCachierFather.gameObject.SetActive(true);
         }
-        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().bxl();
+        ClientProto.SC_CMD_GAMELIST_body Data = LoginManager.GetInstance().GetGameListBody();
         // The live-stream button is removed only when a game list exists and contains no gameid
         // "1000". With no list, the button stays.
         if (Data != null)
@@ -690,7 +690,7 @@ public partial class UILobby : MonoBehaviour
             }
         }
 
-        ClientProto.AccountBaseInfo playerData = LoginManager.GetInstance().bxj();
+        ClientProto.AccountBaseInfo playerData = LoginManager.GetInstance().GetAccountBaseInfo();
         GlobalEventNotify.GetInstance().AddEventListener(4, OnJackpotPush);
         GlobalEventNotify.GetInstance().AddEventListener(25, OnUnreadMailNotify);
         // The balance check is offset by one second from the jackpot query (11 s against 10 s), so
@@ -699,11 +699,11 @@ public partial class UILobby : MonoBehaviour
         mNextCheckBalanceTime = Time.time + 11;
         LobbyManager.GetInstance().QueryJackPotInfo();
 
-        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().bws() + "</color>");
+        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().IsChipsAccount() + "</color>");
 
         // Store mode hides these buttons regardless of the skin and stealth settings applied
         // above.
-        if (LoginManager.GetInstance().bws())
+        if (LoginManager.GetInstance().IsChipsAccount())
         {
             mTransactionButton.gameObject.SetActive(false);
             mMailButton.gameObject.SetActive(false);
@@ -731,23 +731,23 @@ public partial class UILobby : MonoBehaviour
                 return;
             }
         }
-        if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_RoomPage)
+        if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_RoomPage)
         {
             // The saved room type is shifted down by 2 before it is passed on as the limit id; for
             // example, a stored 5 reopens with limit 2.
-            OnTexasRoomClick(GameManager.GetInstance().bfp() - 2);
+            OnTexasRoomClick(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_DominoPage)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_DominoPage)
         {
-            OnDominoRoomClick(GameManager.GetInstance().bfp() - 2);
+            OnDominoRoomClick(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SevenPage)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SevenPage)
         {
-            OnSevenRoomClick(GameManager.GetInstance().bfp() - 2);
+            OnSevenRoomClick(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_NumbergamePage)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_NumbergamePage)
         {
-            OnNumberGameClick(GameManager.GetInstance().bfp() - 2);
+            OnNumberGameClick(GameManager.GetInstance().GetRoomType() - 2);
         }
         else
         {
@@ -829,7 +829,7 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void ReqQueryIsHaveUnreadMail()
     {
-        if (!LoginManager.GetInstance().bws())
+        if (!LoginManager.GetInstance().IsChipsAccount())
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD req = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD() { cmd = 92 };
             string json = JsonUtility.ToJson(req);

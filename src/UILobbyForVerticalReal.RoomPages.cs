@@ -65,7 +65,7 @@ public partial class UILobbyForVerticalReal
     /// </summary>
     private void SetRoomPageBtn()
     {
-        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().bxl();
+        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().GetGameListBody();
         bool justOne = lBody != null && lBody.gamelist != null && lBody.gamelist.Length == 1;
         GameObject[] many = { mOpenRoomBtnFather, mOpenRoomBtnFatherV };
         GameObject[] one = { mOpenRoomJustOneFather, mOpenRoomJustOneFatherV };

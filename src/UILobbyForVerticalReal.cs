@@ -400,7 +400,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
 
     public void OnClickSetOlDApkDownLoad()
     {
-        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().bxl();
+        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().GetGameListBody();
         string lappUrl = string.Empty;
         // 添加游戏列表
         if (lBody != null)
@@ -685,7 +685,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
     /// </summary>
     private void GameBtnShowOrHideSet()
     {
-        string[] lGameArr = GameManager.GetInstance().bfx();
+        string[] lGameArr = GameManager.GetInstance().GetLocalGameIds();
         for (int i = 0; i < lGameArr.Length; i++)
         {
             Debug.Log("!!!!!!game have " + lGameArr[i]);
@@ -703,7 +703,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
 
     private void InitHorizontalLayoutSetting()
     {
-        if (LoginManager.GetInstance().bwm() == null || LoginManager.GetInstance().bwm().Length < 1)
+        if (LoginManager.GetInstance().GetGameIds() == null || LoginManager.GetInstance().GetGameIds().Length < 1)
         {
             if (mHLG)
                 mHLG.spacing = mSpacing[0];
@@ -720,22 +720,22 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         isShowDomin2 = false;
         isShowSeven2 = false;
         isShowNumberGame2 = false;
-        for (int i = 0; i < LoginManager.GetInstance().bwm().Length; i++)
+        for (int i = 0; i < LoginManager.GetInstance().GetGameIds().Length; i++)
         {
            
-            if (LoginManager.GetInstance().bwm()[i] == 4)
+            if (LoginManager.GetInstance().GetGameIds()[i] == 4)
             {
                 isShowTexas2 = true;
             }
-            else if (LoginManager.GetInstance().bwm()[i] == 5)
+            else if (LoginManager.GetInstance().GetGameIds()[i] == 5)
             {
                 isShowDomin2 = true;
             }
-            else if (LoginManager.GetInstance().bwm()[i] == 6)
+            else if (LoginManager.GetInstance().GetGameIds()[i] == 6)
             {
                 isShowSeven2 = true;
             }
-            else if (LoginManager.GetInstance().bwm()[i] == 7)
+            else if (LoginManager.GetInstance().GetGameIds()[i] == 7)
             {
                 isShowNumberGame2 = true;
             }
@@ -810,9 +810,9 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             if (mHLGV)
                 mHLGV.spacing = 0;
             if (mCVP)
-                mCVP.initPageIndex = LoginManager.GetInstance().bwm().Length / 2;
+                mCVP.initPageIndex = LoginManager.GetInstance().GetGameIds().Length / 2;
             if (mCVPV)
-                mCVPV.initPageIndex = LoginManager.GetInstance().bwm().Length / 2;
+                mCVPV.initPageIndex = LoginManager.GetInstance().GetGameIds().Length / 2;
         }
       
     }
@@ -1001,7 +1001,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
     {
         if (result == enMessageBoxClickResult.OK)
         {
-            ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().bxl();
+            ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().GetGameListBody();
             if (lBody != null)
             {
                 for (int i = 0; i < lBody.gamelist.Length; i++)
@@ -1252,7 +1252,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
                 mTutorialButtonV.gameObject.SetActive(false);
         }
         //沙龙审核是否显示现金兑换按钮
-        if (LoginManager.GetInstance().bww())
+        if (LoginManager.GetInstance().IsCashierShown())
         {
             if (mCachierFather != null)
             {
@@ -1274,7 +1274,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
                 mCachierFatherV.gameObject.SetActive(false);
             }
         }
-        if (LoginManager.GetInstance().bws())
+        if (LoginManager.GetInstance().IsChipsAccount())
         {
             if (mCachierFather != null)
             {
@@ -1286,7 +1286,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             }
         }
 
-        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().bxl();
+        ClientProto.SC_CMD_GAMELIST_body lBody = LoginManager.GetInstance().GetGameListBody();
         // 添加游戏列表
         if (lBody != null)
         {
@@ -1314,7 +1314,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             }
         }
 
-        ClientProto.AccountBaseInfo playerInfo = LoginManager.GetInstance().bxj();
+        ClientProto.AccountBaseInfo playerInfo = LoginManager.GetInstance().GetAccountBaseInfo();
         GlobalEventNotify.GetInstance().AddEventListener(4, OnGetJackPotPush);
         GlobalEventNotify.GetInstance().AddEventListener(25, _onOpenMailMessageBox);
 
@@ -1323,8 +1323,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
         mNextCheckBalanceTime = Time.time + 11f;
         LobbyManager.GetInstance().QueryJackPotInfo();
 
-        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().bws() + "</color>");
-        if (LoginManager.GetInstance().bws())          //如果是沙龙审核模式，就不显示任何和商城邮箱有关的东西
+        Debug.Log("<color=#00ff00> is show store is " + LoginManager.GetInstance().IsChipsAccount() + "</color>");
+        if (LoginManager.GetInstance().IsChipsAccount())          //如果是沙龙审核模式，就不显示任何和商城邮箱有关的东西
         {
             if (mTransactionButton != null)
                 mTransactionButton.gameObject.SetActive(false);
@@ -1365,58 +1365,58 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
             }
         }
 
-        if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_RoomPage)
+        if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_RoomPage)
         {
-            OnClickRoomPageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickRoomPageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_DominoPage)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_DominoPage)
         {
-            OnClickDuononoPageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickDuononoPageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SevenPage)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SevenPage)
         {
-            OnClickSevenPageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickSevenPageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_NumbergamePage)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_NumbergamePage)
         {
-            OnClickRoulettePageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickRoulettePageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BanderDaDu)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_BanderDaDu)
         {
-            OnClickBandarDaDuPageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickBandarDaDuPageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BanderQ)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_BanderQ)
         {
-            OnClickBandarQPageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickBandarQPageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BanderADuQ)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_BanderADuQ)
         {
-            OnClickBandarADuQPageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickBandarADuQPageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BanderSK)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_BanderSK)
         {
-            OnClickBandarSkPageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickBandarSkPageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_Big2)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_Big2)
         {
-            OnClickBig2PageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickBig2PageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SlotMachine || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_FiveDragon || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_TelriVex || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SDDeluxe
-        || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_SuperDragon || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_BirdParty || GameManager.GetInstance().bfn() == LobbyFunction.enFunc_NostrumGems)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SlotMachine || GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_FiveDragon || GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_TelriVex || GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SDDeluxe
+        || GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SuperDragon || GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_BirdParty || GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_NostrumGems)
         {
-            OnClickSlotRoomPageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickSlotRoomPageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() > LobbyFunction.enFunc_TelriVex && GameManager.GetInstance().bfn() < LobbyFunction.enFunc_NostrumGems)
+        else if (GameManager.GetInstance().GetLobbyFunction() > LobbyFunction.enFunc_TelriVex && GameManager.GetInstance().GetLobbyFunction() < LobbyFunction.enFunc_NostrumGems)
         {
-            OnClickSlotRoomPageItem(GameManager.GetInstance().bfp() - 2);
+            OnClickSlotRoomPageItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_5Joker)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_5Joker)
         {
-            OnClickFiveJokerItem(GameManager.GetInstance().bfp() - 2);
+            OnClickFiveJokerItem(GameManager.GetInstance().GetRoomType() - 2);
         }
-        else if (GameManager.GetInstance().bfn() == LobbyFunction.enFunc_Lottery)
+        else if (GameManager.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_Lottery)
         {
-            OnClickSGameLotteryItem(GameManager.GetInstance().bfp() - 2);
+            OnClickSGameLotteryItem(GameManager.GetInstance().GetRoomType() - 2);
         }
         else
         {
@@ -1496,7 +1496,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour
     #endregion
     private void _OnCheckUnReadMail()
     {
-        if (!LoginManager.GetInstance().bws())
+        if (!LoginManager.GetInstance().IsChipsAccount())
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD lCS_SUBS_QUERY_MAIL_ISREAD = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD()
             {

@@ -52,7 +52,7 @@ public partial class UILoginPage : MonoBehaviour
     {
         yield return new WaitForSeconds(delayTime);
         UIManager.ClosePage(UIManager.WaitTipsPage);
-        RenteZo<LoginManager>.GetInstance().bxo(mUserNameInputField.text, mPasswordInputField.text, true);
+        RenteZo<LoginManager>.GetInstance().RequestLogin(mUserNameInputField.text, mPasswordInputField.text, true);
     }
 
     private void Awake()
@@ -86,7 +86,7 @@ public partial class UILoginPage : MonoBehaviour
 
         mVersionText.text = "1.0." + LoginManager.version + (LoginManager.isDownLoadFromWebSite ? "p" : string.Empty);
 
-        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().bwk())
+        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().IsSkin11Copy())
         {
             mRegisterButton.gameObject.SetActive(false);
         }
@@ -306,7 +306,7 @@ public partial class UILoginPage : MonoBehaviour
             PlayerPrefs.SetString(PlayerPrefsSaveLisit.AccoutLogin, mUserNameInputField.text);
             PlayerPrefs.SetString(PlayerPrefsSaveLisit.PassWorldLogin, mPasswordInputField.text);
         }
-        RenteZo<LoginManager>.GetInstance().bxo(mUserNameInputField.text, mPasswordInputField.text, false);
+        RenteZo<LoginManager>.GetInstance().RequestLogin(mUserNameInputField.text, mPasswordInputField.text, false);
     }
 
     void _OnRegisterEvent()
@@ -358,7 +358,7 @@ public partial class UILoginPage : MonoBehaviour
         foreach (UGUILocText loc in locTexts)
             loc.Refresh();
 
-        RenteZo<LoginManager>.GetInstance().bxs();
+        RenteZo<LoginManager>.GetInstance().SendLanguageChoice();
     }
 
     public void InitLocalization()

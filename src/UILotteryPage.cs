@@ -92,7 +92,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     public void SetLotteryCoin(Text first, Text second)
     {
-        string coin = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().bxj().coin);
+        string coin = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
         first.text = coin;
         second.text = coin;
     }

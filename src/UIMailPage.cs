@@ -198,7 +198,7 @@ public class UIMailPage : MonoBehaviour
             }
             else
             {
-                GameManager.bga(sc_cmd_send_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
+                GameManager.ShowNotice(sc_cmd_send_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box);
             }
         }
     }
@@ -325,12 +325,12 @@ public class UIMailPage : MonoBehaviour
             {
                 if (sc_cmd_read_mail.body.isRead)
                 {
-                    GameManager.bga(sc_cmd_read_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box,
+                    GameManager.ShowNotice(sc_cmd_read_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box,
                         RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.bga(sc_cmd_read_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box,
+                    GameManager.ShowNotice(sc_cmd_read_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box,
                         RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_DELETE_FAIL));
                 }
 

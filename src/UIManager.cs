@@ -614,18 +614,18 @@ public partial class UIManager
     }
 
     /// <summary>
-    /// When bws() is true, a store page is chosen: bei is checked before bwu(), so StorePage3 wins
+    /// When IsChipsAccount() is true, a store page is chosen: useStorePage3 is checked before IsInNewSkinGroup(), so StorePage3 wins
     /// when both hold. Otherwise a bank page is chosen according to the bank rule flag.
     /// </summary>
     public static string GetStoreOrBankPagePath()
     {
-        if (RenteZo<LoginManager>.GetInstance().bws())
+        if (RenteZo<LoginManager>.GetInstance().IsChipsAccount())
         {
-            if (RenteZo<LoginManager>.GetInstance().bei)
+            if (RenteZo<LoginManager>.GetInstance().useStorePage3)
             {
                 return "Prefabs/Special/StorePage3";
             }
-            else if (RenteZo<LoginManager>.GetInstance().bwu())
+            else if (RenteZo<LoginManager>.GetInstance().IsInNewSkinGroup())
             {
                 return "Prefabs/Special/StorePage2";
             }
@@ -1085,18 +1085,18 @@ public partial class UIManager
     }
 
     /// <summary>
-    /// Same choice as GetStoreOrBankPagePath: store variants first, with bei taking priority over bwu(), and bank
+    /// Same choice as GetStoreOrBankPagePath: store variants first, with useStorePage3 taking priority over IsInNewSkinGroup(), and bank
     /// pages otherwise.
     /// </summary>
     public static string ResolveStoreOrBankPagePath()
     {
-        if (RenteZo<LoginManager>.GetInstance().bws())
+        if (RenteZo<LoginManager>.GetInstance().IsChipsAccount())
         {
-            if (RenteZo<LoginManager>.GetInstance().bei)
+            if (RenteZo<LoginManager>.GetInstance().useStorePage3)
             {
                 return "Prefabs/Special/StorePage3";
             }
-            else if (RenteZo<LoginManager>.GetInstance().bwu())
+            else if (RenteZo<LoginManager>.GetInstance().IsInNewSkinGroup())
             {
                 return "Prefabs/Special/StorePage2";
             }

@@ -18,7 +18,7 @@ public class UINetworkPage : MonoBehaviour
         {
             this.mTimeoutShown = true;
             Debug.LogError("abc");
-            GameManager.bga(((int)LanguageId.KEY_LOGINPAGE_CONNECT_ERROR).ToString(), GameManager.BOXTIPTYPE.enType_Box);
+            GameManager.ShowNotice(((int)LanguageId.KEY_LOGINPAGE_CONNECT_ERROR).ToString(), GameManager.BOXTIPTYPE.enType_Box);
         }
     }
 

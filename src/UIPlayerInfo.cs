@@ -22,7 +22,7 @@ public class UIPlayerInfo : MonoBehaviour
 
     void Preload()
     {
-        ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         if (accountBaseInfo != null)
         {
@@ -76,7 +76,7 @@ public class UIPlayerInfo : MonoBehaviour
     void GetAccountProfileInfo(int unitId, object data)
     {
         int headIndex = 0;
-        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         if (myProfile != null)
         {
@@ -124,7 +124,7 @@ public class UIPlayerInfo : MonoBehaviour
     void GetNameAndHead(int unitId, object data)
     {
         int headIndex = 0;
-        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         if (myProfile != null)
         {
@@ -173,7 +173,7 @@ public class UIPlayerInfo : MonoBehaviour
     /// </summary>
     void UpdatePlayerChips(int unitId, object data)
     {
-        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().bxj();
+        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         if (myProfile != null)
         {
@@ -201,7 +201,7 @@ public class UIPlayerInfo : MonoBehaviour
 	{
 	    // Fills name, coins and head once at start; later changes arrive through the listeners
 	    // registered in OnEnable.
-	    ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().bxj();
+	    ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 
 	    if (accountBaseInfo != null)
 	    {

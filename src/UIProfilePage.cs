@@ -77,7 +77,7 @@ public class UIProfilePage : MonoBehaviour
 		// leaves this handler registered.
 		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(this.OnReceiveWelfare));
 		this.UpdateHeadImg();
-		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountInfo != null)
 		{
 			this.mNameInputField.text = accountInfo.name;
@@ -106,7 +106,7 @@ public class UIProfilePage : MonoBehaviour
 	private void UpdateHeadImg()
 	{
 		int num = 0;
-		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountInfo != null)
 		{
 			string icon = accountInfo.icon;
@@ -198,7 +198,7 @@ public class UIProfilePage : MonoBehaviour
 	private void OnReceiveWelfare(int index, object data)
 	{
 		int num = 0;
-		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountInfo != null)
 		{
 			string icon = accountInfo.icon;

@@ -655,7 +655,7 @@ public class UIRoom25Page : MonoBehaviour
         m_ChipsTextV = CreatText("Canvas_v/RootS/Image/PlayerInfo/ImageCoin/FaMa/Value");
         // The stored coin value is divided by 100 before display; 12345 becomes 123 as integer
         // division drops the remainder.
-        UpdateJettonBox(RenteZo<LoginManager>.GetInstance().bxj().coin / 100L);
+        UpdateJettonBox(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100L);
     }
 
     void ClearAllItemss()

@@ -265,28 +265,28 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 
 
 		//刷新面板
-		if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_FiveDragon)
+		if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_FiveDragon)
 		{
 			OpenFivedragonPage();
 
 		}
-		else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_TelriVex)
+		else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_TelriVex)
 		{
             OpenTelrivexPage();
 		}
-		else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_SDDeluxe)
+		else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SDDeluxe)
 		{
 			OpenSuperDragonDeluxePage();
 		}
-		else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_SuperDragon)
+		else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SuperDragon)
 		{
 			OpenSuperDragonPage();
 		}
-        else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_BirdParty)
+        else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_BirdParty)
         {
             OpenBirdsPartyPage();
         }
-        else if (RenteZo<GameManager>.GetInstance().bfn() == LobbyFunction.enFunc_NostrumGems)
+        else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_NostrumGems)
         {
             OpenNostrumGemsPage();
         }
@@ -431,7 +431,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		// lobby.
 		ClearPageInfo();
 		InitDragonInfo();
-		RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_SlotMachine);
+		RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_SlotMachine);
 		_enCurGameStatus = CurGameStatus.None;
 		RenteZo<LobbyManager>.GetInstance().RequestSlotGameList();
         _nextRequreTime = Time.time;

@@ -235,7 +235,7 @@ public class UISettingGame40Page : MonoBehaviour
         {
             PlayerPrefs.SetInt(Kvo.MusicOnOff, 1);
             mMusicImage.sprite = mCloseSprite;
-            RenteZo<SoundManager>.GetInstance().cas();
+            RenteZo<SoundManager>.GetInstance().ApplyMuteSetting();
         }
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
     }

@@ -293,7 +293,7 @@ public class UISettingPage : MonoBehaviour
             locText.Refresh();
         }
 
-        RenteZo<LoginManager>.GetInstance().bxs();
+        RenteZo<LoginManager>.GetInstance().SendLanguageChoice();
     }
     
     #region Start Over.

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Swaps the scene art only when bwd returns true at Start.
+/// Swaps the scene art only when ShouldChangeSceneImages returns true at Start.
 /// </summary>
 public sealed class UISpecialChangeImgScp : MonoBehaviour
 {
@@ -33,7 +33,7 @@ public sealed class UISpecialChangeImgScp : MonoBehaviour
             m_GameId = SceneManager.GetActiveScene().name;
         }
 
-        if (RenteZo<LoginManager>.GetInstance().bwd())
+        if (RenteZo<LoginManager>.GetInstance().ShouldChangeSceneImages())
         {
             SetChangeInfo();
         }

@@ -101,7 +101,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         else
         {
             _realProductNamesForShow = m_ProductNamesForShow;
-            if (RenteZo<LoginManager>.GetInstance().isIos() && LoginManager.bxg())
+            if (RenteZo<LoginManager>.GetInstance().isIos() && LoginManager.IsHuanpi22())
             {
                 _realProductNamesForShow = m_ProductNamesShowForSkin6;
             }
@@ -231,7 +231,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		RenteZo<LoginManager>.GetInstance().setSoundText(sPluginData.productPrice);
 		if (RenteZo<LoginManager>.GetInstance().isIos())
 		{
-			if (LoginManager.IsSkin6 || LoginManager.bxg())
+			if (LoginManager.IsSkin6 || LoginManager.IsHuanpi22())
 			{
 				// The display lists for these builds are 100 times smaller, so the credited amount
 				// is scaled down the same way. For example, 275000 becomes 2750.

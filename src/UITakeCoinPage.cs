@@ -111,7 +111,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// and sends no request.
 		if (this.mIsBuyNow)
 		{
-			if (RenteZo<LoginManager>.GetInstance().bww() && !RenteZo<LoginManager>.GetInstance().bws())
+			if (RenteZo<LoginManager>.GetInstance().IsCashierShown() && !RenteZo<LoginManager>.GetInstance().IsChipsAccount())
 			{
 				if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 				{
@@ -197,7 +197,7 @@ public class UITakeCoinPage : MonoBehaviour
 		{
 			this.mMinMoney = selfChips;
 		}
-		if (!RenteZo<LoginManager>.GetInstance().bws() && RenteZo<LoginManager>.GetInstance().bww())
+		if (!RenteZo<LoginManager>.GetInstance().IsChipsAccount() && RenteZo<LoginManager>.GetInstance().IsCashierShown())
 		{
 			this.mMaxMoney = maxValue;
 			if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID || opentype == 2)
@@ -267,7 +267,7 @@ public class UITakeCoinPage : MonoBehaviour
 		}
 		if (this.mIsBuyNow)
 		{
-			if (RenteZo<LoginManager>.GetInstance().bww() && !RenteZo<LoginManager>.GetInstance().bws())
+			if (RenteZo<LoginManager>.GetInstance().IsCashierShown() && !RenteZo<LoginManager>.GetInstance().IsChipsAccount())
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mBuySprite;
 				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_BUY);

@@ -66,7 +66,7 @@ namespace Game12
         /// <summary>Started by CStateGame: the room's chips, limits, sequence and the player's bets from the room entered.</summary>
         internal void MyStart()
         {
-            RouletteProto.PveRoomRouletteInfo room = JsonUtility.FromJson<RouletteProto.PveRoomRouletteInfo>(RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.fixRoomPrivate);
+            RouletteProto.PveRoomRouletteInfo room = JsonUtility.FromJson<RouletteProto.PveRoomRouletteInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
             SetRoom(room.blindShow, room.blindMin, room.blindMax, room.odds != null && room.odds.Length > 0 ? room.odds[0] : -1, room.gameStatus.logicSeq);
             foreach (RouletteProto.oneBet bet in room.gameStatus.nowPlayer.notSureBetList ?? new RouletteProto.oneBet[0])
             {
@@ -99,7 +99,7 @@ namespace Game12
         /// <summary>Asks to leave the room; the lobby then opens the number-game page, as roulette's leave does.</summary>
         void SendLeave()
         {
-            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId("12");
             UIManager.OpenPage(UIManager.WaitTipsPage, false);
             LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
@@ -117,7 +117,7 @@ namespace Game12
                 exq(reply.reason, 2f);
                 return;
             }
-            RenteZo<LoginManager>.GetInstance().bxk(reply.jetton);
+            RenteZo<LoginManager>.GetInstance().SetAccountCoin(reply.jetton);
             if (StateMachineManager.GetStateName() == "CStateGame")
             {
                 StateMachineManager.ChangeState("CStateHome", false);

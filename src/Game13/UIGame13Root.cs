@@ -460,7 +460,7 @@ namespace Game13
         // 返回大厅
         private void LeaveCurrentScene()
         {
-            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId(GameId);
             // A pending game resync is dropped before the lobby request.
             LMNetManager.SendRevertAction(-1);
@@ -826,7 +826,7 @@ namespace Game13
 
         private void LS_roomOverTimeAck(int F, object v_PackData)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomInfo == null)
             {
                 return;
@@ -855,7 +855,7 @@ namespace Game13
         {
             // This rebuilds the whole table from the cached room-enter data, and it runs both on
             // login and on room timeout. With no cached data, nothing changes.
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomInfo == null)
             {
                 return;
@@ -1673,7 +1673,7 @@ namespace Game13
                 // unchanged.
                 if (v_PackData.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>.GetInstance().bxk(v_PackData.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(v_PackData.jetton);
                 }
                 if (StateMachineManager.GetStateName() == "CStateGame")
                 {

@@ -138,7 +138,7 @@ namespace Game17New
             
             RenteZo<LocManager>.GetInstance().Init<Dragons5LocText>();
             LMNetManager.AddLogicSeqGetter(GetLogicSeq);
-            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_FiveDragonNew);
+            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
             RenteZo<SoundManager>.GetInstance().InitSoundTable(SharedKeys.GameName.FiveDragonNew,typeof(Dragons5SoundName));
             RenteZo<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_BG_DRAGON, true); //播放背景声音
@@ -196,7 +196,7 @@ namespace Game17New
 
         private void OnRoomEnter(int eventId, object data)
         {
-            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomEnterBody == null)
             {
                 return;
@@ -218,7 +218,7 @@ namespace Game17New
 
         private void OnRoomEnterNotify(int eventId, object data)
         {
-            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomEnterBody == null)
             {
                 return;

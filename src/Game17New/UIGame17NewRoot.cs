@@ -508,7 +508,7 @@ namespace Game17New
             // A leave notice for another player only resets the shared table view. The dialog
             // closing and coin updates further down apply only when the player who is leaving is
             // the local login.
-            if (msg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
+            if (msg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 SetPlayerStatus(enPlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.UpdateLnCurWin(0);
@@ -525,7 +525,7 @@ namespace Game17New
                 // coins are left unchanged.
                 if (msg.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().bxk(msg.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(msg.jetton);
                 }
                 _sKnickReason = msg.reason;
                 // The leave is deferred while the reels are still moving in the common or free
@@ -553,7 +553,7 @@ namespace Game17New
             else
             {
                 // A refused leave only shows the server's reason and keeps the player in the game.
-                GameManager.bga(msg.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
+                GameManager.ShowNotice(msg.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
                 return;
             }
         }
@@ -581,7 +581,7 @@ namespace Game17New
             RenteZo<LocManager>.GetInstance().Init<Game17NewLocTable>();
             LMNetManager.AddLogicSeqGetter(GetLogicSeq);
 
-            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_FiveDragonNew);
+            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_FiveDragonNew);
             RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
             RenteZo<SoundManager>.GetInstance().InitSoundTable(SharedKeys.GameName.FiveDragonNew, typeof(Game17NewSound));
             RenteZo<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_BG_DRAGON, true);

@@ -78,11 +78,11 @@ namespace Game18
 				m_SpinButton.Init(this);
 			}
 			// the table entered: its room and the player's coins on it
-			ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().bjy();
+			ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 			if (room != null && room.roomInfo != null)
 			{
 				_roomId = room.roomInfo.roomId;
-				ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == RenteZo<LoginManager>.GetInstance().bxj().id);
+				ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id);
 				_coins = me == null ? 0 : me.jetton;
 			}
 			m_RecordButton.onClick.AddListener(OpenRecordPage);

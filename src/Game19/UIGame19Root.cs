@@ -734,7 +734,7 @@ namespace Game19
         {
             // The function is closed and the waiting page shown before the back-to-lobby request
             // is sent.
-            RenteZo<GameManager>.GetInstance().bfo(Game20.UIGame20Root.GetInstance() != null ? LobbyFunction.enFunc_SDDeluxe : LobbyFunction.enFunc_SuperDragon);
+            RenteZo<GameManager>.GetInstance().SetLobbyFunction(Game20.UIGame20Root.GetInstance() != null ? LobbyFunction.enFunc_SDDeluxe : LobbyFunction.enFunc_SuperDragon);
             UIManager.OpenPage(UIManager.WaitTipsPage, false);
             string tempS = JsonUtility.ToJson(
                     new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -1097,7 +1097,7 @@ namespace Game19
 
         private void OnRoomInfoRefresh(int packetHandle, object sourceMsg)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomInfo == null)
                 return;
             if (roomInfo.isReconnect)
@@ -1232,7 +1232,7 @@ namespace Game19
         #region process logic
         private void ProcessTableInfoFromRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomInfo == null)
                 return;
             LocalFunction_StopAction();
@@ -1278,7 +1278,7 @@ namespace Game19
 
                 // The first member is taken as the seated player. If that is not the local user,
                 // this client becomes a spectator and all send paths return early.
-                if (roomInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
+                if (roomInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -1439,7 +1439,7 @@ namespace Game19
         /// </summary>
         private void OnPlayerLeave(SC_SUBS_LEAVE leaveMsg)
         {
-            if (leaveMsg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().bxj().id) != 0)
+            if (leaveMsg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 // A leave for some other player frees the seat, so this client drops the spectator
                 // view and takes the player layout.
@@ -1457,7 +1457,7 @@ namespace Game19
                 // The coin total is applied only when the value is above this bound.
                 if (leaveMsg.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().bxk(leaveMsg.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(leaveMsg.jetton);
                 }
 
                 _sKnickReason = leaveMsg.reason;
@@ -1481,7 +1481,7 @@ namespace Game19
             }
             else
             {
-                GameManager.bga(leaveMsg.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
+                GameManager.ShowNotice(leaveMsg.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
             }
         }
 

@@ -102,7 +102,7 @@ namespace Game21
 		/// </summary>
 		private void ProcessEnterRoom()
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().bjy();
+			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 			if( body == null )
 				return;
 
@@ -149,7 +149,7 @@ namespace Game21
 				m_PlayerInfoScp.ChangeData( body.memberlist[ 0 ].icon, body.memberlist[ 0 ].jetton, body.memberlist[ 0 ].name );
 				// The local player drives the table only if they are the first member. Otherwise
 				// spin buttons are hidden and no bets or spins are sent.
-				_bIsPlayByMyself = body.memberlist[ 0 ].id.Equals( RenteZo<LoginManager>.GetInstance().bxj().id );
+				_bIsPlayByMyself = body.memberlist[ 0 ].id.Equals( RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id );
 			}
 			UpdatePlayerStatus( _bIsPlayByMyself );
 			m_UIScp.SetPeriodeId( tableInfo.gameUniqueId );
@@ -984,7 +984,7 @@ namespace Game21
 		//GameRoot
 		private void OnReEnterRoom( int iEvtCode, object message )
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().bjy();
+			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 			if( body == null )
 				return;
 			if( body.isReconnect )
@@ -1011,7 +1011,7 @@ namespace Game21
 
 		internal void ReturnLobby()
 		{
-			RenteZo<GameManager>.GetInstance().bfo( LobbyFunction.enFunc_BirdParty );
+			RenteZo<GameManager>.GetInstance().SetLobbyFunction( LobbyFunction.enFunc_BirdParty );
 			UIManager.OpenPage( UIManager.WaitTipsPage, false );
 			string s = JsonUtility.ToJson( new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 } );
 			LMNetManager.SendRequest( s, false );
@@ -1270,7 +1270,7 @@ namespace Game21
 		/// </summary>
 		private void ProcessFreeGameLeave( SC_SUBS_LEAVE data )
 		{
-			if( data.levelPlayerId.CompareTo( RenteZo<LoginManager>.GetInstance().bxj().id ) != 0 )
+			if( data.levelPlayerId.CompareTo( RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id ) != 0 )
 			{
 				UpdatePlayerState( enPlayerState.enPlayerState_Init, string.Empty );
 				m_UIScp.SetWinText( 0 );
@@ -1290,7 +1290,7 @@ namespace Game21
 				// Values at or below -999999999 mean no balance change.
 				if( data.jetton > -999999999 )
 				{
-					RenteZo<LoginManager>.GetInstance().bxk( data.jetton );
+					RenteZo<LoginManager>.GetInstance().SetAccountCoin( data.jetton );
 				}
 
 				_sKnickReason = data.reason;
@@ -1315,7 +1315,7 @@ namespace Game21
 			}
 			else
 			{
-				GameManager.bga( data.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty );
+				GameManager.ShowNotice( data.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty );
 			}
 		}
 

@@ -766,12 +766,12 @@ namespace Game5
         /// </summary>
         private void SitdownButton()
         {
-            var room_info = RenteZo<LobbyManager>.GetInstance().bjy();
+            var room_info = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             // fixRoomPrivate holds the room limits as JSON, and minGold and maxGold come from it.
             var roominfo = JsonUtility.FromJson<FixRoomTexasInfo>(room_info.roomInfo.fixRoomPrivate);
             // The coin check runs before the click sound and the coin page, so a player below the
             // minimum hears nothing and sees only the message.
-            if (RenteZo<LoginManager>.GetInstance().bxj().coin < roominfo.minGold)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roominfo.minGold)
             {
                 UIGame5Root.Instance.GameMessageDisplay(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
@@ -780,7 +780,7 @@ namespace Game5
             Debug.Log("坐下:" + mChairID);
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            var totalCoin = RenteZo<LoginManager>.GetInstance().bxj().coin;
+            var totalCoin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             var takeCoin = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
 
             if (takeCoin != null)
@@ -1425,7 +1425,7 @@ namespace Game5
                 // coins. Both branches enable the button, so the coins only switch the "jiantou"
                 // child, hidden when short and shown otherwise. Find throws if that child is
                 // missing.
-                if (RenteZo<LoginManager>.GetInstance().bxj().coin < UIGame5Root.Instance.GetBasicChips() * 2)
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.Instance.GetBasicChips() * 2)
                 {
 
                     mSitdownButton.enabled = true;

@@ -63,7 +63,7 @@ namespace Game5
             // Selects room "5" again with the current room type, so the player goes to a fresh
             // table of the same kind.
             RenteZo<LobbyManager>.GetInstance().SetSmallGameType(-1);
-            RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
+            RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomtype, -1, -1);
             UIManager.ClosePage(UIManager.Game5TopTipsPage);
         }
 

@@ -1099,7 +1099,7 @@ namespace Game7
         /// </summary>
         private void HandleLeaveRequest()
         {
-            RenteZo<GameManager>.GetInstance().bfo(LobbyFunction.enFunc_NumbergamePage);
+            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_NumbergamePage);
             RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
             UIManager.OpenPage(UIManager.WaitTipsPage, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
@@ -1490,7 +1490,7 @@ namespace Game7
         /// <param name="content"></param>
         void HandleRoomRevertEvent(int msgCode, object content)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (a == null)
             {
                 return;
@@ -1514,7 +1514,7 @@ namespace Game7
         /// </summary>
         private void UpdateRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (a == null)
             {
                 return;
@@ -1859,7 +1859,7 @@ namespace Game7
                 // A jetton at or below -999999999 does not update the stored balance.
                 if (a.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().bxk(a.jetton);
+                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(a.jetton);
                 }
                 if (StateMachineManager.GetStateName() == "CStateGame")
                 {

@@ -560,20 +560,20 @@ namespace PointGame
 
         private void OnSitDownClick()
         {
-            SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().bjy();
+            SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             // The room's private settings are a JSON string. minGold and maxGold bound the coins a
             // player may take to the table.
             FixRoomTexasInfo body2 = JsonUtility.FromJson<FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
             // If the player's coin is below the room minimum, a tip is shown instead of the
             // take-coin page.
-            if (RenteZo<LoginManager>.GetInstance().bxj().coin < body2.minGold)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < body2.minGold)
             {
                 RootForPointGame.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + _chairId);
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
+            long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             GameObject obj = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
             if (obj != null)
             {

@@ -50,12 +50,12 @@ namespace PointGame
 
         private void ShowTips(string message)
         {
-            GameManager.bga(message, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
+            GameManager.ShowNotice(message, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
         }
         private void On500Click()
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            var accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+            var accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             // With no account info the click plays its sound and nothing else happens, with no tip
             // and no request.
             if (accountInfo != null)
@@ -77,7 +77,7 @@ namespace PointGame
         private void On2000Click()
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            var accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+            var accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (accountInfo != null)
             {
                 long coin = accountInfo.coin;
@@ -234,7 +234,7 @@ namespace PointGame
             {
                 jackpotVal = jackpotVal,
             });
-            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RenteZo<LobbyManager>.GetInstance().bjy().gameid, 6, json);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().gameid, 6, json);
         }
         /// <summary>
         /// A value that is positive but matches no tier changes nothing, so the previous check
@@ -312,7 +312,7 @@ namespace PointGame
         private void On1000Click()
         {
             RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            var accountInfo = RenteZo<LoginManager>.GetInstance().bxj();
+            var accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (accountInfo != null)
             {
                 long coin = accountInfo.coin;

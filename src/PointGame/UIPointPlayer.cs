@@ -824,7 +824,7 @@ namespace PointGame
 
                 // The threshold is twice the value from the root's onf. With onf = 50, coins under
                 // 100 take the first branch.
-                if (RenteZo<LoginManager>.GetInstance().bxj().coin < RootForPointGame.GetInstance().onf() * 2)
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().onf() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -842,7 +842,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
 
                 // The threshold is twice the root's onf value. For example, onf = 50 gives 100.
-                if (RenteZo<LoginManager>.GetInstance().bxj().coin < RootForPointGame.GetInstance().onf() * 2)
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().onf() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -2052,7 +2052,7 @@ namespace PointGame
 
         private void RequestSitdown()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             // Room limits are parsed again from the JSON text in the enter-room reply on every
             // click, so they follow the latest enter reply, not a cached copy.
             DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterBody
@@ -2060,7 +2060,7 @@ namespace PointGame
 
             // Coins below the room's minimum gold show a localized notice and stop before any
             // sound plays or page opens. A player with exactly minGold may proceed.
-            if (RenteZo<LoginManager>.GetInstance().bxj().coin < roomInfo.minGold)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
                 RootForPointGame.GetInstance().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
@@ -2071,7 +2071,7 @@ namespace PointGame
             RenteZo<SoundManager>.GetInstance()
                 .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
+            long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             // The buy-in page receives the player's coins, the room's min and max gold, the game
             // id, the room id and this chair. If the page or its component is missing, nothing
             // opens and no error is raised.
@@ -2105,12 +2105,12 @@ namespace PointGame
 
         private void OnClickSitdownButton()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
             DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterBody
                 .roomInfo.fixRoomPrivate);
 
             // Coins below minGold stop here with a notice; a balance equal to minGold passes.
-            if (RenteZo<LoginManager>.GetInstance().bxj().coin < roomInfo.minGold)
+            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
                 RootForPointGame.GetInstance().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
@@ -2121,7 +2121,7 @@ namespace PointGame
             RenteZo<SoundManager>.GetInstance()
                 .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            long coin = RenteZo<LoginManager>.GetInstance().bxj().coin;
+            long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             // Opens the buy-in page with the player's coins, the room limits, the game id, the
             // room and this chair. A missing page or component is silently skipped.
             GameObject pageObj = UIManager.OpenPage(UIManager.GetTakeCoinPagePath());

@@ -106,12 +106,12 @@ namespace PointGame
       }
       mHeadIconImage.sprite = UIManager.GetHeadSprite(avatarId);
       // The balance row is shown only when the panel is for the viewer.
-      if (loginID.id == RenteZo<LoginManager>.GetInstance().bxj().id)
+      if (loginID.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
       {
         mChipsAll.transform.parent.gameObject.SetActive(true);
         // This is the viewer's coins minus the chips on the table. For example, 5000 coins with
         // 1200 on the table shows 3800.
-        mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().bxj().coin - loginID.jetton);
+        mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - loginID.jetton);
         adjustPokerWith(mChipsAll);
       }
       else
@@ -200,11 +200,11 @@ namespace PointGame
         iconId = int.Parse(member.icon);
       }
       mHeadIconImage.sprite = UIManager.GetHeadSprite(iconId);
-      bool isSelf = member.id == RenteZo<LoginManager>.GetInstance().bxj().id;
+      bool isSelf = member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
       if (isSelf)
       {
         mChipsAll.transform.parent.gameObject.SetActive(true);
-        mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().bxj().coin - member.jetton);
+        mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
         adjustPokerWith(mChipsAll);
       }
       else

@@ -53,7 +53,7 @@ namespace PointGame
 			// Runs only after the hide tween ends, so the lobby switch waits until the notice is
 			// offscreen.
 			RenteZo<LobbyManager>.GetInstance().SetSelfChair(-1);
-			RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().bjy().roomInfo.roomtype, -1, -1);
+			RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomtype, -1, -1);
 			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().TopTipPagePrefab);
 		}
 

@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// 游戏状态: 按进入的房间 (LobbyManager.bjy().gameid) 创建该游戏的根 (Prefabs/GameRoot/Game&lt;gameid&gt;)
+/// 游戏状态: 按进入的房间 (LobbyManager.GetEnterRoomBody().gameid) 创建该游戏的根 (Prefabs/GameRoot/Game&lt;gameid&gt;)
 /// 并调用根的启动方法. 五龙引导完成后, 大厅给的是新五龙 (1017), 其游戏17房间的根是 1017 页组的 RootPage (Game17Root)
 /// </summary>
 public class CStateGame : CStateBase
@@ -23,7 +23,7 @@ public class CStateGame : CStateBase
 
 	public override void OnStateEnter()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (enter == null)
 		{
 			StateMachineManager.ChangeState("CStateHome");

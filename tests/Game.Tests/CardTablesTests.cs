@@ -103,7 +103,7 @@ public class CardTablesTests
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
             // the coins, the chips on the table with them, follow the server's after each own bet: the blind, the call and the river's raise lost
             Assert.Equal(MoneyFormat.Format(100000 - 200), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mChipsText").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.Equal(100000 - 200, RenteZo<LoginManager>.GetInstance().bxj().coin);
+            Assert.Equal(100000 - 200, RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
         }
         finally { server.Stop(); }
     }
@@ -519,7 +519,7 @@ public class CardTablesTests
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(panel, "m1000Button").gameObject));
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Image>(panel, "m1000CheckImg").gameObject.activeSelf, 5f));
             // the asset change the server sends brings the client's coins along
-            Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().bxj().coin == 100000 - 1000, 5f));
+            Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin == 100000 - 1000, 5f));
         }
         finally { server.Stop(); }
     }

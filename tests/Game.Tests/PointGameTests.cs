@@ -205,14 +205,14 @@ public class PointGameTests
             Assert.DoesNotContain(Harness.Find(Table + "m_3DController").GetComponentsInChildren<Transform>(), t => t.name == "m_SitdownGo");
             // "new table" leaves the chair and asks the server for a table of the same room type
             var lobby = RenteZo<LobbyManager>.GetInstance();
-            var entered = lobby.bjy();
+            var entered = lobby.GetEnterRoomBody();
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(tips, "mNewTableButton").gameObject));
             Assert.True(Harness.RunUntil(() => tips == null, 5f));
             Assert.Equal(-1, lobby.GetSelfChair());
             // the server's answer enters the player at a table of that type, the stand-up before it emptying
             // the own seat: no chips there, add chips off; the old hand's turn bar drops (to Hide's 208), no 3D chair
             // shows a bet, and each of the seven chairs shows its sit arrow
-            Assert.True(Harness.RunUntil(() => lobby.bjy() != entered, 5f));
+            Assert.True(Harness.RunUntil(() => lobby.GetEnterRoomBody() != entered, 5f));
             Assert.Null(Harness.Find(MyChips));
             Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mTurnBar/mBarObj").GetComponent<RectTransform>().anchoredPosition.y == 208, 5f));
             Assert.Empty(Harness.Find(Table + "m_3DController/m_SendChipsItems").GetComponentsInChildren<UnityEngine.UI.Text>());

@@ -44,7 +44,7 @@ public partial class ServicesTests
                 RenteZo<LobbyManager>.GetInstance().RequestRename(" ");
                 Harness.RunUntil(() => received.Count > 1, 1f);
                 Assert.Single(received);
-                Assert.Equal("Erin the Bold", RenteZo<LoginManager>.GetInstance().bxj().name);
+                Assert.Equal("Erin the Bold", RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name);
             }
             finally { RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_HEAD, onAccount); }
         }
