@@ -25,7 +25,7 @@ public class Boot : RenteZo<Boot>
 	/// <summary>
 	/// 设备标识
 	/// </summary>
-	public string rz()
+	public string GetDeviceId()
 	{
 		return SystemInfo.deviceUniqueIdentifier;
 	}

@@ -344,20 +344,20 @@ public partial class CardDataManager : MonoBehaviour
 			switch (allCardVector[j] / 100)
 			{
 			case 1:
-				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(allCardVector[j] % 100);
-				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(allCardVector[j] % 100);
+				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(allCardVector[j] % 100);
+				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(allCardVector[j] % 100);
 				break;
 			case 2:
-				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(allCardVector[j] % 100 + 32);
-				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(allCardVector[j] % 100 + 32);
+				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(allCardVector[j] % 100 + 32);
+				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(allCardVector[j] % 100 + 32);
 				break;
 			case 3:
-				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(allCardVector[j] % 100 + 16);
-				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(allCardVector[j] % 100 + 16);
+				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(allCardVector[j] % 100 + 16);
+				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(allCardVector[j] % 100 + 16);
 				break;
 			case 4:
-				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(allCardVector[j] % 100 + 48);
-				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(allCardVector[j] % 100 + 48);
+				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(allCardVector[j] % 100 + 48);
+				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(allCardVector[j] % 100 + 48);
 				break;
 			}
 		}
@@ -693,20 +693,20 @@ public partial class CardDataManager : MonoBehaviour
 			switch (value[j] / 100)
 			{
 			case 1:
-				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(value[j] % 100);
-				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(value[j] % 100);
+				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(value[j] % 100);
+				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(value[j] % 100);
 				break;
 			case 2:
-				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(value[j] % 100 + 32);
-				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(value[j] % 100 + 32);
+				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(value[j] % 100 + 32);
+				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(value[j] % 100 + 32);
 				break;
 			case 3:
-				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(value[j] % 100 + 16);
-				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(value[j] % 100 + 16);
+				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(value[j] % 100 + 16);
+				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(value[j] % 100 + 16);
 				break;
 			case 4:
-				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(value[j] % 100 + 48);
-				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(value[j] % 100 + 48);
+				cardNormal.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(value[j] % 100 + 48);
+				cardNormalS.Find((j + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(value[j] % 100 + 48);
 				break;
 			}
 		}
@@ -1594,16 +1594,16 @@ public partial class CardDataManager : MonoBehaviour
 			switch (gruopData[i] / 100)
 			{
 			case 1:
-				gruopVector.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(gruopData[i] % 100);
+				gruopVector.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(gruopData[i] % 100);
 				break;
 			case 2:
-				gruopVector.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(gruopData[i] % 100 + 32);
+				gruopVector.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(gruopData[i] % 100 + 32);
 				break;
 			case 3:
-				gruopVector.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(gruopData[i] % 100 + 16);
+				gruopVector.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(gruopData[i] % 100 + 16);
 				break;
 			case 4:
-				gruopVector.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.ehq().ejs(gruopData[i] % 100 + 48);
+				gruopVector.Find("Image" + (i + 1)).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetCardSprite(gruopData[i] % 100 + 48);
 				break;
 			}
 		}

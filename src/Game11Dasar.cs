@@ -62,7 +62,7 @@ public class Game11Dasar : GameIDManager
 
     public override void btnMask()
     {
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().SwitchToNumberMode();
         objItem[ItemId].GetComponent<Game11Item>().LoseBet();
     }
 
@@ -109,10 +109,10 @@ public class Game11Dasar : GameIDManager
 
     public override void Submit4D()
     {
-        bdkv();
+        ValidateAndConfirmBets();
     }
 
-    public void bdkv()
+    public void ValidateAndConfirmBets()
     {
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
@@ -126,7 +126,7 @@ public class Game11Dasar : GameIDManager
                 if (objItem[i].GetComponent<Game11Item>().ReturnBetType() <= 0)
                 {
                     string notice = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.GetInstance().hko(notice);
+                    UIGame40Root.GetInstance().ShowTipsLay(notice);
                     return;
                 }
                 Debug.Log("当前为第 ：" + (i + 1)+ "行  钱数为"+objItem[i].GetComponent<Game11Item>().ReturnBetCoin());
@@ -141,7 +141,7 @@ public class Game11Dasar : GameIDManager
                 else
                 {
                     string notice = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row " + (i + 1);
-                    UIGame40Root.GetInstance().hko(notice);
+                    UIGame40Root.GetInstance().ShowTipsLay(notice);
 
                     return;
                 }
@@ -184,7 +184,7 @@ public class Game11Dasar : GameIDManager
 
     public void bdkw()
     {
-        UIGame40Root.GetInstance().hjp();
+        UIGame40Root.GetInstance().SwitchToNumberMode();
         objItem[ItemId].GetComponent<Game11Item>().LoseBet();
     }
 

@@ -256,17 +256,17 @@ public class Game11Item : MonoBehaviour
     {
         StopCoroutine("LoopFlash");
         payBet.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().UpdateNowPay();
         UIGame40Root.GetInstance().RecoverCoin(curItemId);
         if (tran != null && tran.name == "ButtonBet")
         {
-            UIGame40Root.GetInstance().hjo();
+            UIGame40Root.GetInstance().SwitchToBetMode();
             tran.Find("ImageBg").gameObject.SetActive(true);
             tran.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.GetInstance().hjp();
+            UIGame40Root.GetInstance().SwitchToNumberMode();
             payBet.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBet == string.Empty)
             {

@@ -119,7 +119,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		returnBtn.gameObject.SetActive(true);
 		if (typeLast == -1 || curBetNum == string.Empty)
 		{
-			UIGame40Root.GetInstance().hko(text);
+			UIGame40Root.GetInstance().ShowTipsLay(text);
 			return;
 		}
 		// The limits apply to one bet, stake times room multiple, not to the whole list. For
@@ -127,7 +127,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		// key handlers cap curBetNum at betCount digits, and int.Parse relies on that.
 		if (int.Parse(curBetNum) * multiple < minCoin || int.Parse(curBetNum) * multiple > maxCoin)
 		{
-			UIGame40Root.GetInstance().hko(text);
+			UIGame40Root.GetInstance().ShowTipsLay(text);
 			return;
 		}
 		ChangeBetCompent(true);
@@ -598,16 +598,16 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	{
 		base.StopCoroutine("LoopFlash");
 		betNums.transform.Find("TextS").gameObject.SetActive(false);
-		UIGame40Root.GetInstance().hjx();
+		UIGame40Root.GetInstance().UpdateNowPay();
 		if (btn != null && btn.name == "ButtonBet")
 		{
-			UIGame40Root.GetInstance().hjo();
+			UIGame40Root.GetInstance().SwitchToBetMode();
 			btn.Find("ImageBg").gameObject.SetActive(true);
 			btn.Find("Texth").gameObject.SetActive(false);
 		}
 		else
 		{
-			UIGame40Root.GetInstance().hjp();
+			UIGame40Root.GetInstance().SwitchToNumberMode();
 			betNums.transform.Find("ImageBg").gameObject.SetActive(false);
 			if (curBetNum == string.Empty)
 			{
@@ -1126,16 +1126,16 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	{
 		base.StopCoroutine("LoopFlash");
 		betNums.transform.Find("TextS").gameObject.SetActive(false);
-		UIGame40Root.GetInstance().hjx();
+		UIGame40Root.GetInstance().UpdateNowPay();
 		if (btn != null && btn.name == "ButtonBet")
 		{
-			UIGame40Root.GetInstance().hjo();
+			UIGame40Root.GetInstance().SwitchToBetMode();
 			btn.Find("ImageBg").gameObject.SetActive(true);
 			btn.Find("Texth").gameObject.SetActive(false);
 		}
 		else
 		{
-			UIGame40Root.GetInstance().hjp();
+			UIGame40Root.GetInstance().SwitchToNumberMode();
 			betNums.transform.Find("ImageBg").gameObject.SetActive(false);
 			if (curBetNum == string.Empty)
 			{
@@ -1150,12 +1150,12 @@ public class Game4DDCOMBINATIONS : GameIDManager
 		returnBtn.gameObject.SetActive(true);
 		if (typeLast == -1 || curBetNum == string.Empty)
 		{
-			UIGame40Root.GetInstance().hko(text);
+			UIGame40Root.GetInstance().ShowTipsLay(text);
 			return;
 		}
 		if (int.Parse(curBetNum) * multiple < minCoin || int.Parse(curBetNum) * multiple > maxCoin)
 		{
-			UIGame40Root.GetInstance().hko(text);
+			UIGame40Root.GetInstance().ShowTipsLay(text);
 			return;
 		}
 		ChangeBetCompent(true);

@@ -446,7 +446,7 @@ public class Game9Item : MonoBehaviour
                     }
                 }
                 
-                UIGame40Root.GetInstance().hjp();
+                UIGame40Root.GetInstance().SwitchToNumberMode();
                 Debug.Log("当前预制体为：" + curItemId + " 当前类型为:"  + numType);
                 UIGame40Root.GetInstance().RecoverCoin(curItemId);
                 if(writeOdds != null)
@@ -515,8 +515,8 @@ public class Game9Item : MonoBehaviour
     private void OnPayBetClick()
     {
         UIGame40Root.GetInstance().btnData = UIGame40Root.BtnMode.bet;//按钮数据类型标志
-        UIGame40Root.GetInstance().hjo();
-        UIGame40Root.GetInstance().hjx();
+        UIGame40Root.GetInstance().SwitchToBetMode();
+        UIGame40Root.GetInstance().UpdateNowPay();
         UIGame40Root.GetInstance().RecoverCoin(curItemId);
 
         payBet.transform.Find("ImageBg").gameObject.SetActive(true);

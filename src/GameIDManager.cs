@@ -9,7 +9,7 @@ public partial class GameIDManager : MonoBehaviour {
 
     [HideInInspector]
     public int curRoomType;
-    public Text ctry;
+    public Text anteText;
     public Text dTimee;
     public Text pId;
 
@@ -24,7 +24,7 @@ public partial class GameIDManager : MonoBehaviour {
     /// </summary>
     public virtual void InitIdData(int ante, string playerId,string deviceTime)
     {
-        ctry.text = MoneyFormat.Format(ante);
+        anteText.text = MoneyFormat.Format(ante);
         pId.text = playerId;
         dTimee.text = deviceTime;
         // The time label is moved to a fixed offset each time, overriding any position set in the

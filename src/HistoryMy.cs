@@ -47,9 +47,9 @@ namespace Game14
                 Transform card = mCardRoot.GetChild(i);
                 card.gameObject.SetActive(i < mHandLeftCard.Length);
                 Image image = card.GetComponent<Image>();
-                if (i < mHandLeftCard.Length && image != null && UIGame14Root.ehq() != null)
+                if (i < mHandLeftCard.Length && image != null && UIGame14Root.GetInstance() != null)
                 {
-                    image.sprite = UIGame14Root.ehq().ejs(mHandLeftCard[i] % 100 + SuitOffset[Mathf.Clamp(mHandLeftCard[i] / 100, 0, 4)]);
+                    image.sprite = UIGame14Root.GetInstance().GetCardSprite(mHandLeftCard[i] % 100 + SuitOffset[Mathf.Clamp(mHandLeftCard[i] / 100, 0, 4)]);
                 }
             }
         }

@@ -11,7 +11,7 @@ public class HistoryOneBetItem
     public float y;
     public float length;
     public GameObject itemObj;
-    public UIGame40HisBetList.b hisBetInfo;
+    public UIGame40HisBetList.BetTitleInfo hisBetInfo;
     public UILotteryDetailsPage.DetailItemInfo detailsInfo;
     public int typeIndex;
     public ClientProto.oneBetHistory_Lottery historyLottery;
@@ -68,7 +68,7 @@ public class HistoryOneBetItem
     {
         // Height depends on the stored info's typeIndex, not on length; only valid for rows built
         // from BetItemInfo.
-        if (hisBetInfo.bld > 0)
+        if (hisBetInfo.roomType > 0)
             return y - 116f;
         return y - 100f;
     }
@@ -103,13 +103,13 @@ public class HistoryOneBetItem
         return false;
     }
 
-    public HistoryOneBetItem(float pos, UIGame40HisBetList.b info, LotteryItemPool.PoolType itemtype = LotteryItemPool.PoolType.Title)
+    public HistoryOneBetItem(float pos, UIGame40HisBetList.BetTitleInfo info, LotteryItemPool.PoolType itemtype = LotteryItemPool.PoolType.Title)
     {
         hisBetInfo = info;
         itemType = itemtype;
         y = pos * -1f;
         length = 116f;
-        typeIndex = info.bld;
+        typeIndex = info.roomType;
     }
 
     /// <summary>

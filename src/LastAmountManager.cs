@@ -27,7 +27,7 @@ public class LastAmountManager : MonoBehaviour
     private void Update()
     {
     }
-    private void epin()
+    private void ShowAward()
     {
         UIGame40Root.GetInstance().ShowAward();
     }
@@ -43,7 +43,7 @@ public class LastAmountManager : MonoBehaviour
         // animates.
         if (curNum == rTarget)
         {
-            epin();
+            ShowAward();
             return;
         }
         // Both numbers are left-padded to count digits so index i refers to the same place in
@@ -93,13 +93,13 @@ public class LastAmountManager : MonoBehaviour
     {
         // The handler is attached to the first counter only, and removed from it again in
         // OnDisable.
-        localBouns[0].aniEnd += epin;
+        localBouns[0].aniEnd += ShowAward;
     }
 
     void OnDisable()
     {
 
-        localBouns[0].aniEnd -= epin;
+        localBouns[0].aniEnd -= ShowAward;
     }
     public void OnClickClose()
     {

@@ -198,7 +198,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         loginReq.body.password = password;
         loginReq.body.version = LoginManager.version;
         loginReq.body.isLoginTwice = isLoginTwice;
-        loginReq.body.deviceToken = Boot.sb().rz();
+        loginReq.body.deviceToken = Boot.GetInstance().GetDeviceId();
         loginReq.body.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         loginReq.body.website = LoginManager.isDownLoadFromWebSite;
         loginReq.body.media = "android";
@@ -331,7 +331,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
             var ui = announcement.GetComponent<UIAnnouncementPage>();
             if (ui != null)
             {
-                ui.meu(key);
+                ui.SetContent(key);
             }
         }
     }
@@ -751,7 +751,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
             {
                 UnityEngine.GameObject announcement = UIManager.OpenPage(UIManager.UrlAdsPage, false);
                 if (announcement)
-                    announcement.GetComponent<UIUrlAds>().mgb(msgRet.url);
+                    announcement.GetComponent<UIUrlAds>().SetUrl(msgRet.url);
             }
         }
     }
@@ -851,7 +851,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         loginReq.body.password = pwd;
         loginReq.body.version = LoginManager.version;
         loginReq.body.isLoginTwice = isTwice;
-        loginReq.body.deviceToken = Boot.sb().rz();
+        loginReq.body.deviceToken = Boot.GetInstance().GetDeviceId();
         loginReq.body.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
         loginReq.body.website = LoginManager.isDownLoadFromWebSite;
         loginReq.body.media = "android";

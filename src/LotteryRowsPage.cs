@@ -186,13 +186,13 @@ public abstract class LotteryRowsPage : GameIDManager
     {
         if (!TypeChosen(rowItem[i]))
         {
-            UIGame40Root.GetInstance().hko("Line " + (i + 1) + " has the wrong type");
+            UIGame40Root.GetInstance().ShowTipsLay("Line " + (i + 1) + " has the wrong type");
             return null;
         }
         long stake = Stake(rowItem[i]);
         if (stake < curRoomList.minBet || stake > curRoomList.maxBet)
         {
-            UIGame40Root.GetInstance().hko("The bet Number must be >= " + curRoomList.minBet + " and <= " + curRoomList.maxBet + " in row " + (i + 1));
+            UIGame40Root.GetInstance().ShowTipsLay("The bet Number must be >= " + curRoomList.minBet + " and <= " + curRoomList.maxBet + " in row " + (i + 1));
             return null;
         }
         return PricedBet(rowItem[i]);

@@ -12,7 +12,7 @@ public class NumberDataItem : MonoBehaviour
     [SerializeField]
     private Image imgShio;
 
-    public void hli(string number1, int index, string number2, string number3, int shioType)
+    public void SetNumbers(string number1, int index, string number2, string number3, int shioType)
     {
         txtNumber.text = string.IsNullOrEmpty(number2) ? number1 : number1 + "/" + number2 + "/" + number3;
         UIGame40Root root = UIGame40Root.GetInstance();

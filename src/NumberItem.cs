@@ -47,7 +47,7 @@ public class NumberItem : MonoBehaviour
         }
     }
 
-    public void hlj(winNumber_Lottery number)
+    public void SetNumber(winNumber_Lottery number)
     {
         data = number;
         txtDate.text = number.date;

@@ -172,11 +172,11 @@ public partial class RootForPointGame : MonoBehaviour
 
 	public int GetSmallBlind()
 	{
-		return (int)this.onf();
+		return (int)this.GetRoomSmallBlind();
 	}
 
 	/// <summary>The small blind of the entered room (its FixRoomTexasInfo).</summary>
-	public long onf()
+	public long GetRoomSmallBlind()
 	{
 		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (room == null || string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate))
@@ -187,20 +187,20 @@ public partial class RootForPointGame : MonoBehaviour
 	}
 
 	/// <summary>The seats of the entered room (5 or 7).</summary>
-	public int omh()
+	public int GetRoomSeatCount()
 	{
 		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
 		return room == null ? this.mMaxPlayer : room.roomInfo.maxmember;
 	}
 
 	/// <summary>The anchor of a seat at a five-seat table.</summary>
-	public GameObject omn(int position)
+	public GameObject GetFiveSeatAnchor(int position)
 	{
 		return this.mPlayerFivePtn[position];
 	}
 
 	/// <summary>The anchor of a seat at a seven-seat table.</summary>
-	public GameObject omo(int position)
+	public GameObject GetSevenSeatAnchor(int position)
 	{
 		return this.mPlayerSevenPtn[position];
 	}

@@ -189,7 +189,7 @@ public partial class RootForPointGame
 		GameObject page = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
 		if (page != null)
 		{
-			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin, this.mFixRoomTexasInfoCache.minGold, this.mFixRoomTexasInfoCache.maxGold, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, this.mGamePlayerList[selfChair].ohe());
+			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin, this.mFixRoomTexasInfoCache.minGold, this.mFixRoomTexasInfoCache.maxGold, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, this.mGamePlayerList[selfChair].GetChips());
 		}
 	}
 
@@ -233,8 +233,8 @@ public partial class RootForPointGame
 		for (int i = 0; i < this.mGamePlayerList.Count; i++)
 		{
 			ClientProto.RoomMember member = members.Find((ClientProto.RoomMember m) => m.chair == i);
-			this.mGamePlayerList[i].ogj(mode, true);
-			this.mGamePlayerList[i].ogm(member, i, room.roomInfo.roomId);
+			this.mGamePlayerList[i].SetMode(mode, true);
+			this.mGamePlayerList[i].SetPlayerInfo(member, i, room.roomInfo.roomId);
 		}
 		this.Seat3DMembers(RenteZo<LobbyManager>.GetInstance().GetSelfChair());
 		this.RefreshBuyJackpotState();
@@ -274,7 +274,7 @@ public partial class RootForPointGame
 			this.SeatMembers();
 			return;
 		}
-		this.mGamePlayerList[notify.chairId].ogm(notify.body.member, notify.chairId, this.GetRoomId());
+		this.mGamePlayerList[notify.chairId].SetPlayerInfo(notify.body.member, notify.chairId, this.GetRoomId());
 		this.m_3DController.SetPlayerMember(notify.body.member);
 	}
 
@@ -285,7 +285,7 @@ public partial class RootForPointGame
 		this.mGameMoveList.Clear();
 		for (int i = 0; i < this.mGamePlayerList.Count; i++)
 		{
-			this.mGamePlayerList[i].bnwj(System.Array.IndexOf(gameStart.playerChairs, i) >= 0);
+			this.mGamePlayerList[i].SetPlaying(System.Array.IndexOf(gameStart.playerChairs, i) >= 0);
 		}
 	}
 
@@ -443,7 +443,7 @@ public partial class RootForPointGame
 			{
 				if (chair >= 0 && chair < this.mGamePlayerList.Count)
 				{
-					this.mGamePlayerList[chair].ohn(pot);
+					this.mGamePlayerList[chair].ShowResult(pot);
 				}
 			}
 		}
@@ -451,7 +451,7 @@ public partial class RootForPointGame
 		{
 			if (player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
 			{
-				this.mGamePlayerList[player.CharId].bnwu(player.totalJetton, true);
+				this.mGamePlayerList[player.CharId].UpdateChips(player.totalJetton, true);
 				this.m_3DController.SetPlayerChips(player.CharId, player.totalJetton);
 			}
 		}
@@ -464,7 +464,7 @@ public partial class RootForPointGame
 		{
 			if (!player.directOver && player.CharId >= 0 && player.CharId < this.mGamePlayerList.Count)
 			{
-				this.mGamePlayerList[player.CharId].ohp(player, player.cardList);
+				this.mGamePlayerList[player.CharId].ShowCompareResult(player, player.cardList);
 			}
 		}
 	}

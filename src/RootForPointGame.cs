@@ -95,7 +95,7 @@ public partial class RootForPointGame : MonoBehaviour
 		if (bIsPlayingStatus)
 		{
 			// A totalJetton of zero or less is shown as action type 3 instead of the sent betType.
-			ShowActionName(mGamePlayerList[betCharId].ohu(), betInfo.totalJetton <= 0 ? 3 : betInfo.betType, betInfo.betCount);
+			ShowActionName(mGamePlayerList[betCharId].GetPlayerName(), betInfo.totalJetton <= 0 ? 3 : betInfo.betType, betInfo.betCount);
 		}
 		m_3DController.DealChipsToPile(betCharId);
 		// Only the local seat disables its turn buttons and takes the server's allPacketJetton as
@@ -125,7 +125,7 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FOLD));
 			m_3DController.PlayerBeAutoAction(betCharId, true);
-			mGamePlayerList[betCharId].bnwo();
+			mGamePlayerList[betCharId].ClearTurnChip();
 		}
 		if (betType == 2)
 		{
@@ -156,17 +156,17 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ALL_IN));
 		}
-		mGamePlayerList[betCharId].bnwu(totalJetton, true);
-		mGamePlayerList[betCharId].ohg((PointPokerType)betType, jetton, false);
+		mGamePlayerList[betCharId].UpdateChips(totalJetton, true);
+		mGamePlayerList[betCharId].AddTurnBet((PointPokerType)betType, jetton, false);
 		m_3DController.SetPlayerBetMoveToPool((TPBetState)betType, betCharId, totalJetton, jetton, true);
 		// The all-in button is refreshed only for a seated local player in play mode whose hold
 		// state is not 1, and never for bet type 7.
-		if (betInfo.betType != 7 && selfChairId >= 0 && mGamePlayerList[selfChairId].ogz() && mGamePlayerList[selfChairId].bnwt() != 1)
+		if (betInfo.betType != 7 && selfChairId >= 0 && mGamePlayerList[selfChairId].IsActivePlaying() && mGamePlayerList[selfChairId].GetBetState() != 1)
 		{
 			UpdateRegularsButtonState();
 		}
 		// Type 8 on a seat in play mode uses up the user bar's time bank.
-		if (mGamePlayerList[betCharId].ogz() && betType == 8)
+		if (mGamePlayerList[betCharId].IsActivePlaying() && betType == 8)
 		{
 			mUserBar.OnOpenPreSelcetTime();
 		}
@@ -398,20 +398,20 @@ public partial class RootForPointGame : MonoBehaviour
 		long addOnJetton = 0L;
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
-			if (mGamePlayerList[i].ogz() && i != userSeat && mGamePlayerList[i].bnws() > addOnJetton)
+			if (mGamePlayerList[i].IsActivePlaying() && i != userSeat && mGamePlayerList[i].GetTurnChip() > addOnJetton)
 			{
-				addOnJetton = mGamePlayerList[i].bnws();
+				addOnJetton = mGamePlayerList[i].GetTurnChip();
 			}
 		}
-		if (mGamePlayerList[userSeat].ohe() > 0L)
+		if (mGamePlayerList[userSeat].GetChips() > 0L)
 		{
 			if (mUserBar != null)
 			{
-				if (mGamePlayerList[userSeat].ohe() + mGamePlayerList[userSeat].bnws() <= addOnJetton)
+				if (mGamePlayerList[userSeat].GetChips() + mGamePlayerList[userSeat].GetTurnChip() <= addOnJetton)
 				{
 					mUserBar.Open(2);
 				}
-				else if (mGamePlayerList[userSeat].bnws() < addOnJetton)
+				else if (mGamePlayerList[userSeat].GetTurnChip() < addOnJetton)
 				{
 					mUserBar.Open(1);
 				}
@@ -464,9 +464,9 @@ public partial class RootForPointGame : MonoBehaviour
 		// shown as an emoji.
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
-			if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].ofw() == data.body.playerId)
+			if (mGamePlayerList[i].gameObject.activeSelf && mGamePlayerList[i].GetChairID() == data.body.playerId)
 			{
-				mGamePlayerList[i].ohs(data.body.content.type == 3 ? true : false, data.body.content.tent, mEmojAllSpriteLists);
+				mGamePlayerList[i].ShowTalk(data.body.content.type == 3 ? true : false, data.body.content.tent, mEmojAllSpriteLists);
 			}
 		}
 	}
@@ -575,16 +575,16 @@ public partial class RootForPointGame : MonoBehaviour
 		List<int> playerCharIds = new System.Collections.Generic.List<int>();
 		for (int j = this.mZhuangJiaChair + 1; j < this.mGamePlayerList.Count; j++)
 		{
-			if (this.mGamePlayerList[j].ogr() && !this.mGamePlayerList[j].oft())
+			if (this.mGamePlayerList[j].IsPlaying() && !this.mGamePlayerList[j].IsFolded())
 			{
-				playerCharIds.Add(this.mGamePlayerList[j].ofw());
+				playerCharIds.Add(this.mGamePlayerList[j].GetChairID());
 			}
 		}
 		for (int i = 0; i < this.mZhuangJiaChair + 1; i++)
 		{
-			if (this.mGamePlayerList[i].ogr() && !this.mGamePlayerList[i].oft())
+			if (this.mGamePlayerList[i].IsPlaying() && !this.mGamePlayerList[i].IsFolded())
 			{
-				playerCharIds.Add(this.mGamePlayerList[i].ofw());
+				playerCharIds.Add(this.mGamePlayerList[i].GetChairID());
 			}
 		}
 
@@ -640,7 +640,7 @@ public partial class RootForPointGame : MonoBehaviour
 		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
-			mGamePlayerList[i].bnwp();
+			mGamePlayerList[i].ResetBetState();
 		}
 		for (int j = 0; j < cmpRes.Length; j++)
 		{
@@ -682,7 +682,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		for (int i = 0; i < mGame4PlayerArray.Length; i++)
 		{
-			mGame4PlayerArray[i].bnwj(false);
+			mGame4PlayerArray[i].SetPlaying(false);
 		}
 	}
 
@@ -793,7 +793,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		int fromSeatId = scAddChips.iCharId;
 		int selfSeat = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
-		ProcessClientNotifyAddChips(mGamePlayerList[fromSeatId].ohu(), scAddChips.addToJetton);
+		ProcessClientNotifyAddChips(mGamePlayerList[fromSeatId].GetPlayerName(), scAddChips.addToJetton);
 		SetJackpotPanelState(false);
 		m_3DController.DealChipsToPile(fromSeatId);
 		if (selfSeat == fromSeatId)
@@ -806,7 +806,7 @@ public partial class RootForPointGame : MonoBehaviour
 			}
 			RenteZo<LoginManager>.GetInstance().SetAccountCoin(scAddChips.allPacketJetton);
 		}
-		mGamePlayerList[fromSeatId].bnwu(scAddChips.addToJetton, false);
+		mGamePlayerList[fromSeatId].UpdateChips(scAddChips.addToJetton, false);
 		m_3DController.SetPlayerChips(fromSeatId, scAddChips.allPacketJetton);
 	}
 
@@ -829,11 +829,11 @@ public partial class RootForPointGame : MonoBehaviour
 			return;
 		}
 		int ichair = cancelStandResponse.chairId;
-		ClientAutoStandUp(mGamePlayerList[ichair].ohu());
-		long mAddOnGold = mGamePlayerList[ichair].bnws();
-		if (mGamePlayerList[ichair].oht() == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+		ClientAutoStandUp(mGamePlayerList[ichair].GetPlayerName());
+		long mAddOnGold = mGamePlayerList[ichair].GetTurnChip();
+		if (mGamePlayerList[ichair].GetPlayerID() == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
-			mGamePlayerList[ichair].ogj(PlayerMode.enPlayerMode_Watch, true);
+			mGamePlayerList[ichair].SetMode(PlayerMode.enPlayerMode_Watch, true);
 			m_3DController.SetPlayerInfoMode(PlayerMode.enPlayerMode_Watch);
 			Seat3DMembers(-1);
 			mTurnBar.Hide();
@@ -865,7 +865,7 @@ public partial class RootForPointGame : MonoBehaviour
 		{
 			mUserBar.OnBarClose();
 		}
-		mGamePlayerList[ichair].oge(mAddOnGold);
+		mGamePlayerList[ichair].EmptySeat(mAddOnGold);
 		m_3DController.PlayerExitRoom(ichair, mAddOnGold);
 		RefreshBuyJackpotState();
 		// The reason is shown as a tip only to the standing player, and only when it parses as a
@@ -932,16 +932,16 @@ public partial class RootForPointGame : MonoBehaviour
 		List<int> playerCharIds = new List<int>();
 		for (int j = mZhuangJiaChair + 1; j < mGamePlayerList.Count; j++)
 		{
-			if (mGamePlayerList[j].ogr() && !mGamePlayerList[j].oft())
+			if (mGamePlayerList[j].IsPlaying() && !mGamePlayerList[j].IsFolded())
 			{
-				playerCharIds.Add(mGamePlayerList[j].ofw());
+				playerCharIds.Add(mGamePlayerList[j].GetChairID());
 			}
 		}
 		for (int i = 0; i < mZhuangJiaChair + 1; i++)
 		{
-			if (mGamePlayerList[i].ogr() && !mGamePlayerList[i].oft())
+			if (mGamePlayerList[i].IsPlaying() && !mGamePlayerList[i].IsFolded())
 			{
-				playerCharIds.Add(mGamePlayerList[i].ofw());
+				playerCharIds.Add(mGamePlayerList[i].GetChairID());
 			}
 		}
 		int cardCountPerPlayer = sendHandCard.isFirstTurn ? 0 : 3;
@@ -974,7 +974,7 @@ public partial class RootForPointGame : MonoBehaviour
 		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
 		foreach (var player in mGamePlayerList)
 		{
-			player.bnwp();
+			player.ResetBetState();
 		}
 		foreach (DominoProto.CmpPlayer cmpPlayer in cmpRes)
 		{

@@ -61,7 +61,7 @@ public static class SharedKeys
 	/// <summary>
 	/// A log line tagged with its level.
 	/// </summary>
-	public static string bed(int level, string message)
+	public static string FormatLog(int level, string message)
 	{
 		return "[" + level + "] " + message;
 	}

@@ -142,9 +142,9 @@ public class TextAnimation : MonoBehaviour
         }
 
         //最後一次結算動畫結束
-        if (UIGame30Root.wqn() != null)
+        if (UIGame30Root.GetInstance() != null)
         {
-            UIGame30Root.wqn().mPlayJackpotFinish = true;
+            UIGame30Root.GetInstance().mPlayJackpotFinish = true;
         }
         mCurJumpValue = mToJumpValue;
     }
@@ -169,9 +169,9 @@ public class TextAnimation : MonoBehaviour
         }
         JumpTextByValue(mToJumpStr, false);
 
-        if (UIGame30Root.wqn() != null)
+        if (UIGame30Root.GetInstance() != null)
         {
-            UIGame30Root.wqn().mPlayJackpotFinish = true;
+            UIGame30Root.GetInstance().mPlayJackpotFinish = true;
         }
     }
 

@@ -13,7 +13,7 @@ public class UIAnnouncementPage : MonoBehaviour
     void OnEnable() { mCloseButton.onClick.AddListener(OnCloseClick); }
     void OnDisable() { mCloseButton.onClick.RemoveListener(OnCloseClick); }
 
-    public void meu(string content)
+    public void SetContent(string content)
     {
         mContent.text = content;
     }

@@ -313,7 +313,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         /// text also contains a d/m/yyyy-style slash pattern. Otherwise it returns null, including
         /// for dates written with dashes.
         /// </summary>
-        public string mil(string content)
+        public string ToIsoDate(string content)
         {
             DateTime value = default(DateTime);
             if (DateTime.TryParse(content, out value))

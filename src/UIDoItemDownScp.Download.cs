@@ -5,13 +5,13 @@
 internal sealed partial class UIDoItemDownScp
 {
 	/// <summary>True while this item's download runs.</summary>
-	private bool mki()
+	private bool IsDownloadInitiator()
 	{
 		return _bIsDownloadInitiator;
 	}
 
 	/// <summary>The download confirmation: OK runs the download and hands on to the stored callback.</summary>
-	private void mkj(MessageBoxResult result)
+	private void OnDownloadConfirmed(MessageBoxResult result)
 	{
 		if (result != MessageBoxResult.OK)
 		{

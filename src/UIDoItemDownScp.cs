@@ -153,7 +153,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 			}
 			// This check runs after the downloaded check, so StartDownload wins when both are
 			// true.
-			if (mki())
+			if (IsDownloadInitiator())
 			{
 				_enCurItemStatus = UIDoItemDownScp.ItemStatus.StartDownload;
 			}
@@ -207,7 +207,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 		if (_enCurItemStatus == UIDoItemDownScp.ItemStatus.NeedDownload)
 		{
 			_tryDownloadCallback = callback;
-			mkj(MessageBoxResult.OK);
+			OnDownloadConfirmed(MessageBoxResult.OK);
 			return true;
 		}
 		if (_enCurItemStatus == UIDoItemDownScp.ItemStatus.StartDownload)
@@ -299,7 +299,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 			{
 				_enCurItemStatus = UIDoItemDownScp.ItemStatus.HavenDownload;
 			}
-			if (mki())
+			if (IsDownloadInitiator())
 			{
 				_enCurItemStatus = UIDoItemDownScp.ItemStatus.StartDownload;
 			}
@@ -400,7 +400,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 		if (_enCurItemStatus == UIDoItemDownScp.ItemStatus.NeedDownload)
 		{
 			_tryDownloadCallback = callback;
-			mkj(MessageBoxResult.OK);
+			OnDownloadConfirmed(MessageBoxResult.OK);
 			return true;
 		}
 		if (_enCurItemStatus == UIDoItemDownScp.ItemStatus.StartDownload)

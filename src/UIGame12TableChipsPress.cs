@@ -34,12 +34,12 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IEven
             this.mIsPressed = true;
         }
 
-        if(UIGame12Root.eug() != null) {
+        if(UIGame12Root.GetInstance() != null) {
             Vector3 vector3 = new Vector3();
             // The touch point is taken in the parent's rectangle; if it cannot be mapped, nothing
             // is forwarded.
             if(RectTransformUtility.ScreenPointToWorldPointInRectangle(this.transform.parent.gameObject.GetComponent<RectTransform>(), eventData.position, eventData.enterEventCamera, out vector3)) {
-                UIGame12Root.eug().ewl(this.ChipsIndex, false, this.IsSpecial, vector3);
+                UIGame12Root.GetInstance().ShowFloatingBox(this.ChipsIndex, false, this.IsSpecial, vector3);
             }
         }
     }
@@ -51,8 +51,8 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IEven
             this.onTableChipsExit.Invoke(this.ChipsIndex);
         }
 
-        if(UIGame12Root.eug() != null) {
-            UIGame12Root.eug().ewm();
+        if(UIGame12Root.GetInstance() != null) {
+            UIGame12Root.GetInstance().CloseFloatingBox();
         }
     }
 

@@ -283,7 +283,7 @@ public class UIGame14Root : MonoBehaviour
 		return mLogicSeq;
 	}
 
-	public Sprite ejs(int cardIndex)
+	public Sprite GetCardSprite(int cardIndex)
 	{
 		if (cardIndex < 0 || cardIndex >= mCardSprites.Length)
 		{

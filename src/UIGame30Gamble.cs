@@ -67,7 +67,7 @@ public class UIGame30Gamble : MonoBehaviour
 		ShowGuess(false);
 		if (UIGame30Root.GetInstance() != null)
 		{
-			UIGame30Root.GetInstance().ckc(mBalance + mAmount);
+			UIGame30Root.GetInstance().SetMoneyAfterGamble(mBalance + mAmount);
 		}
 		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 14, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = (int)mAmount }));
 	}

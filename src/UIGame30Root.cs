@@ -290,7 +290,7 @@ public partial class UIGame30Root : MonoBehaviour
       RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(OnReconnect));
     }
   }
-  public void civ(bool value)
+  public void SetAnimaEnd(bool value)
   {
     animaEnd = value;
   }
@@ -421,7 +421,7 @@ public partial class UIGame30Root : MonoBehaviour
       openBtnMusicS.transform.Find("Image").GetComponent<Image>().sprite = musicImg[0];
     }
   }
-  public void ckc(long money)
+  public void SetMoneyAfterGamble(long money)
   {
     if (mCountJumpTweenLst != null)
     {

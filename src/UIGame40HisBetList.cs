@@ -47,7 +47,7 @@ public class UIGame40HisBetList : MonoBehaviour
 						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].opId);
 						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].count);
 					}
-					else if (this.itemBetList[i].hisBetInfo.bld > 0)
+					else if (this.itemBetList[i].hisBetInfo.roomType > 0)
 					{
 						this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 						if (this.perableobj == null)
@@ -62,7 +62,7 @@ public class UIGame40HisBetList : MonoBehaviour
 						{
 							this.perableobj.transform.GetChild(j).gameObject.SetActive(false);
 						}
-						this.perableobj.transform.GetChild(this.GetTitleIconIndex(this.itemBetList[i].hisBetInfo.bld)).gameObject.SetActive(true);
+						this.perableobj.transform.GetChild(this.GetTitleIconIndex(this.itemBetList[i].hisBetInfo.roomType)).gameObject.SetActive(true);
 						this.SetTitleTexts(this.perableobj, this.itemBetList[i].hisBetInfo, 18);
 					}
 					else
@@ -162,7 +162,7 @@ public class UIGame40HisBetList : MonoBehaviour
 						this.perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].opId);
 						this.perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(this.itemBetList[i].count);
 					}
-					else if (this.itemBetList[i].hisBetInfo.bld > 0)
+					else if (this.itemBetList[i].hisBetInfo.roomType > 0)
 					{
 						this.perableobj = this.itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
 						if (this.perableobj == null)
@@ -175,7 +175,7 @@ public class UIGame40HisBetList : MonoBehaviour
 						{
 							this.perableobj.transform.GetChild(j).gameObject.SetActive(false);
 						}
-						this.perableobj.transform.GetChild(this.GetTitleIconIndex(this.itemBetList[i].hisBetInfo.bld)).gameObject.SetActive(true);
+						this.perableobj.transform.GetChild(this.GetTitleIconIndex(this.itemBetList[i].hisBetInfo.roomType)).gameObject.SetActive(true);
 						this.SetTitleTexts(this.perableobj, this.itemBetList[i].hisBetInfo, 25);
 					}
 					else
@@ -232,7 +232,7 @@ public class UIGame40HisBetList : MonoBehaviour
 			}
 		}
 	}
-	public void bdcf(int oky = 0, bool okz = false)
+	public void QueryBetList(int oky = 0, bool okz = false)
 	{
 		Debug.Log("查询BETLIST 信息");
 		this.itemPool.AddPool();
@@ -372,7 +372,7 @@ public class UIGame40HisBetList : MonoBehaviour
 			// 1000 bet and 900 paid gives 100. The value passes through a float before it is cast
 			// back to long.
 			discount = Mathf.Abs(totalBet - totalActual);
-			// The -1 marks this cell as the totals row. The visibility pass tests for bld == -1 to
+			// The -1 marks this cell as the totals row. The visibility pass tests for roomType == -1 to
 			// pick the Money layout.
 			this.betListOneCell = new HistoryOneBetItem(cellY, totalBet, (long)discount, totalActual, -1, LotteryItemPool.PoolType.Money);
 			this.itemBetList.Add(this.betListOneCell);
@@ -380,40 +380,40 @@ public class UIGame40HisBetList : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Title data copies the header fields and adds up the actually paid stakes of all bets as btq.
+	/// Title data copies the header fields and adds up the actually paid stakes of all bets as totalBet.
 	/// </summary>
-	private UIGame40HisBetList.b CreateTitleData(ClientProto.oneMoveListHistory_Lottery history)
+	private UIGame40HisBetList.BetTitleInfo CreateTitleData(ClientProto.oneMoveListHistory_Lottery history)
 	{
-		UIGame40HisBetList.b data = new UIGame40HisBetList.b
+		UIGame40HisBetList.BetTitleInfo data = new UIGame40HisBetList.BetTitleInfo
 		{
 			date = history.date,
-			btv = history.strRef,
-			pa = history.countryType,
-			bld = history.roomType,
+			strRef = history.strRef,
+			countryType = history.countryType,
+			roomType = history.roomType,
 			periode = history.periode,
-			mt = history.balance,
-			btw = history.resultNumber_1,
-			btx = history.resultNumber_2,
-			bty = history.resultNumber_3
+			balance = history.balance,
+			resultNumber1 = history.resultNumber_1,
+			resultNumber2 = history.resultNumber_2,
+			resultNumber3 = history.resultNumber_3
 		};
 		for (int i = 0; i < history.betDetail.Length; i++)
 		{
-			data.btq += history.betDetail[i].actualBetJetton;
+			data.totalBet += history.betDetail[i].actualBetJetton;
 		}
 		return data;
 	}
 	/// <summary>
 	/// fontSize differs by layout: 18 for the small layout and 25 for the large one.
 	/// </summary>
-	private void SetTitleTexts(GameObject item, UIGame40HisBetList.b data, int fontSize)
+	private void SetTitleTexts(GameObject item, UIGame40HisBetList.BetTitleInfo data, int fontSize)
 	{
-		item.transform.Find("TextRef").GetComponent<Text>().text = "Ref: " + data.btv;
-		item.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(data.btq);
+		item.transform.Find("TextRef").GetComponent<Text>().text = "Ref: " + data.strRef;
+		item.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(data.totalBet);
 		item.transform.Find("TextTitle").GetComponent<Text>().text = string.Concat(new object[]
 		{
-			WriteAllCoinData.GetTurnNumPeriod(data.pa),
+			WriteAllCoinData.GetTurnNumPeriod(data.countryType),
 			" ",
-			WriteAllCoinData.GetNamePeriod(data.bld),
+			WriteAllCoinData.GetNamePeriod(data.roomType),
 			"-",
 			data.periode,
 			" ",
@@ -421,7 +421,7 @@ public class UIGame40HisBetList : MonoBehaviour
 		});
 		item.transform.Find("TextTitle").GetComponent<Text>().fontSize = fontSize;
 	}
-	public void bdcn(Dictionary<int, string> olh = null)
+	public void SetCountries(Dictionary<int, string> olh = null)
 	{
 		if (olh != null)
 		{
@@ -528,7 +528,7 @@ public class UIGame40HisBetList : MonoBehaviour
 		}
 		if (changed != 0)
 		{
-			this.gng(this.curCountr, false);
+			this.QueryBetList(this.curCountr, false);
 		}
 		if (PlayerPrefs.GetInt("Screen") == 1)
 		{
@@ -599,7 +599,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	private List<int> itemIndex = new List<int>();
 	private List<GameObject> gameItem = new List<GameObject>();
 	private int roomType = 1;
-	private UIGame40HisBetList.b title = default(UIGame40HisBetList.b);
+	private UIGame40HisBetList.BetTitleInfo title = default(UIGame40HisBetList.BetTitleInfo);
 	private LotteryItemPool itemPool = new LotteryItemPool();
 	private List<int> cnType = new List<int>();
 	public struct a
@@ -615,17 +615,17 @@ public class UIGame40HisBetList : MonoBehaviour
 		public int btu;
 		public long win;
 	}
-	public struct b
+	public struct BetTitleInfo
 	{
 		public string date;
-		public string btv;
-		public int pa;
-		public int bld;
+		public string strRef;
+		public int countryType;
+		public int roomType;
 		public string periode;
-		public long mt;
-		public string btw;
-		public string btx;
-		public string bty;
-		public long btq;
+		public long balance;
+		public string resultNumber1;
+		public string resultNumber2;
+		public string resultNumber3;
+		public long totalBet;
 	}
 }

@@ -136,9 +136,9 @@ public class UIGame40HisTrans : MonoBehaviour
             }
             obj[i].SetActive(true);
             // Entry index is (curTab-1)*5+i, e.g. page 2, row 3 reads entry 8.
-            obj[i].GetComponent<UIGame40HisTransItem>().gnb(his.nb[(curTab - 1) * 5 + i]);
+            obj[i].GetComponent<UIGame40HisTransItem>().SetMove(his.nb[(curTab - 1) * 5 + i]);
             objS[i].SetActive(true);
-            objS[i].GetComponent<UIGame40HisTransItem>().gnb(his.nb[(curTab - 1) * 5 + i]);
+            objS[i].GetComponent<UIGame40HisTransItem>().SetMove(his.nb[(curTab - 1) * 5 + i]);
         }
     }
 
@@ -157,7 +157,7 @@ public class UIGame40HisTrans : MonoBehaviour
     /// <summary>
     /// 显示请求
     /// </summary>
-    public void gns()
+    public void RequestHistory()
     {
         UIManager.OpenPage(UIManager.NetTipsPage, false);
         string json = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY() { cmd = 106, countryType = 0, isBetList = false });

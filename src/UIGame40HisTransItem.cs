@@ -19,7 +19,7 @@ public class UIGame40HisTransItem : MonoBehaviour
     [SerializeField]
     private Text txtBalance;
 
-    public void gnb(oneMoveListHistory_Lottery move)
+    public void SetMove(oneMoveListHistory_Lottery move)
     {
         long bet = 0;
         long win = 0;

@@ -51,7 +51,7 @@ public class UIGame40Keys : MonoBehaviour
     private string betNum = string.Empty;
 
     //AddSlip 是否为灰色
-    public void goe(bool enable)
+    public void SetAddSlipEnabled(bool enable)
     {
         if (enable)
         {
@@ -99,7 +99,7 @@ public class UIGame40Keys : MonoBehaviour
     /// <summary>
     /// 设置Lucky按钮的颜色
     /// </summary>
-    public void goc()
+    public void RefreshLuckyButton()
     {
         Debug.Log("当前游戏的ID为：" + UIGame40Root.GetInstance().curGameId + "当前的DrowRowpID为：" + UIGame40Root.GetInstance().currentItem);
         // Lucky is active only while btnData holds its enum default and currentItem is neither 2
@@ -155,7 +155,7 @@ public class UIGame40Keys : MonoBehaviour
         }
     }
 
-    public void gof(bool show)
+    public void ShowPay(bool show)
     {
         payObj.SetActive(show);
         if (PlayerPrefs.GetInt("Screen") == 1)
@@ -190,7 +190,7 @@ public class UIGame40Keys : MonoBehaviour
     }
 
     //LastAmount 是否为灰色
-    public void god(bool enable)
+    public void SetLastAmountEnabled(bool enable)
     {
         // Repeat-last-bet lights only when asked to and btnData is already bet.
         if (UIGame40Root.GetInstance().btnData == UIGame40Root.BtnMode.bet && enable)
@@ -291,8 +291,8 @@ public class UIGame40Keys : MonoBehaviour
         if (PlayerPrefs.GetInt("Screen") != 1)
         {
             LastAmount.onClick.AddListener(OnLastAmount);
-            goe(false);
-            god(false);
+            SetAddSlipEnabled(false);
+            SetLastAmountEnabled(false);
         }
     }
 

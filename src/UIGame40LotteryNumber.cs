@@ -282,9 +282,9 @@ public class UIGame40LotteryNumber : MonoBehaviour
             {
                 obj[i].SetActive(true);
                 // Page p slot i reads dataReverse[(p-1)*5 + i]; page 2 slot 0 is index 5.
-                obj[i].GetComponent<NumberItem>().hlj(dataReverse[(curTable - 1) * 5 + i]);
+                obj[i].GetComponent<NumberItem>().SetNumber(dataReverse[(curTable - 1) * 5 + i]);
                 objS[i].SetActive(true);
-                objS[i].GetComponent<NumberItem>().hlj(dataReverse[(curTable - 1) * 5 + i]);
+                objS[i].GetComponent<NumberItem>().SetNumber(dataReverse[(curTable - 1) * 5 + i]);
             }
         }
     }
@@ -299,12 +299,12 @@ public class UIGame40LotteryNumber : MonoBehaviour
             obj[i].SetActive(visible);
             if (visible)
             {
-                obj[i].GetComponent<NumberItem>().hlj(dataReverse[start + i]);
+                obj[i].GetComponent<NumberItem>().SetNumber(dataReverse[start + i]);
             }
             objS[i].SetActive(visible);
             if (visible)
             {
-                objS[i].GetComponent<NumberItem>().hlj(dataReverse[start + i]);
+                objS[i].GetComponent<NumberItem>().SetNumber(dataReverse[start + i]);
             }
         }
     }

@@ -36,9 +36,9 @@ public class UIGame40LotteryNumberData : MonoBehaviour
         if (data.d3d3d2Specail)
         {
             obj[1].SetActive(true);
-            obj[1].GetComponent<NumberDataItem>().hli(data.number1st, 1, data.number2st, data.number3st,0);
+            obj[1].GetComponent<NumberDataItem>().SetNumbers(data.number1st, 1, data.number2st, data.number3st,0);
             objS[1].SetActive(true);
-            objS[1].GetComponent<NumberDataItem>().hli(data.number1st, 1, data.number2st, data.number3st, 0);
+            objS[1].GetComponent<NumberDataItem>().SetNumbers(data.number1st, 1, data.number2st, data.number3st, 0);
 
             txtTital.text = "Number:" + data.number1st+"/"+data.number2st+"/"+data.number3st;
             txtTitalS.text = "Number:" + data.number1st + "/" + data.number2st + "/" + data.number3st;
@@ -47,9 +47,9 @@ public class UIGame40LotteryNumberData : MonoBehaviour
         else if (data.d4d3d2)
         {
             obj[1].SetActive(true);
-            obj[1].GetComponent<NumberDataItem>().hli(data.number1st, 0, string.Empty, string.Empty,0);
+            obj[1].GetComponent<NumberDataItem>().SetNumbers(data.number1st, 0, string.Empty, string.Empty,0);
             objS[1].SetActive(true);
-            objS[1].GetComponent<NumberDataItem>().hli(data.number1st, 0, string.Empty, string.Empty, 0);
+            objS[1].GetComponent<NumberDataItem>().SetNumbers(data.number1st, 0, string.Empty, string.Empty, 0);
 
         }
         else
@@ -89,8 +89,8 @@ public class UIGame40LotteryNumberData : MonoBehaviour
         // item knows which category it shows. Requires a NumberDataItem on each.
         for (int i = 2; i < obj.Length; i++)
         {
-            obj[i].GetComponent<NumberDataItem>().hli(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
-            objS[i].GetComponent<NumberDataItem>().hli(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
+            obj[i].GetComponent<NumberDataItem>().SetNumbers(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
+            objS[i].GetComponent<NumberDataItem>().SetNumbers(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
         }
 
     }
@@ -130,9 +130,9 @@ public class UIGame40LotteryNumberData : MonoBehaviour
         if (data.d3d3d2Specail)
         {
             obj[1].SetActive(true);
-            obj[1].GetComponent<NumberDataItem>().hli(data.number1st, 1, data.number2st, data.number3st,0);
+            obj[1].GetComponent<NumberDataItem>().SetNumbers(data.number1st, 1, data.number2st, data.number3st,0);
             objS[1].SetActive(true);
-            objS[1].GetComponent<NumberDataItem>().hli(data.number1st, 1, data.number2st, data.number3st, 0);
+            objS[1].GetComponent<NumberDataItem>().SetNumbers(data.number1st, 1, data.number2st, data.number3st, 0);
 
             txtTital.text = "Number:" + data.number1st + "/" + data.number2st + "/" + data.number3st;
             txtTitalS.text = "Number:" + data.number1st + "/" + data.number2st + "/" + data.number3st;
@@ -141,9 +141,9 @@ public class UIGame40LotteryNumberData : MonoBehaviour
         else if (data.d4d3d2)
         {
             obj[1].SetActive(true);
-            obj[1].GetComponent<NumberDataItem>().hli(data.number1st, 0, string.Empty, string.Empty, 0);
+            obj[1].GetComponent<NumberDataItem>().SetNumbers(data.number1st, 0, string.Empty, string.Empty, 0);
             objS[1].SetActive(true);
-            objS[1].GetComponent<NumberDataItem>().hli(data.number1st, 0, string.Empty, string.Empty, 0);
+            objS[1].GetComponent<NumberDataItem>().SetNumbers(data.number1st, 0, string.Empty, string.Empty, 0);
 
         }
         else
@@ -179,8 +179,8 @@ public class UIGame40LotteryNumberData : MonoBehaviour
 
         for (int i = 2; i < obj.Length; i++)
         {
-            obj[i].GetComponent<NumberDataItem>().hli(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
-            objS[i].GetComponent<NumberDataItem>().hli(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
+            obj[i].GetComponent<NumberDataItem>().SetNumbers(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
+            objS[i].GetComponent<NumberDataItem>().SetNumbers(data.number1st, i, string.Empty, string.Empty, data.shioWinBetType);
         }
     }
 
@@ -196,7 +196,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
         closeS.onClick.RemoveListener(closeWindow);
     }
 
-    void cc()
+    void OnCloseClick()
     {
         //播放按钮音效
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));

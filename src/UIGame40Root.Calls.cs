@@ -102,12 +102,12 @@ public partial class UIGame40Root
         SetKeysYP(number);
     }
 
-    public void hjo() {
+    public void SwitchToBetMode() {
         btnData = BtnMode.bet;
         UpKeys();
     }
 
-    public void hjp() {
+    public void SwitchToNumberMode() {
         btnData = BtnMode.num;
         UpKeys();
     }
@@ -124,8 +124,8 @@ public partial class UIGame40Root
 
     // The keypad's lucky key follows the input mode and the sub-game.
     public void StopClick() {
-        keysObj.GetComponent<UIGame40Keys>().goc();
-        keysObjS.GetComponent<UIGame40Keys>().goc();
+        keysObj.GetComponent<UIGame40Keys>().RefreshLuckyButton();
+        keysObjS.GetComponent<UIGame40Keys>().RefreshLuckyButton();
     }
 
     public void hjx() {
@@ -151,13 +151,13 @@ public partial class UIGame40Root
     }
 
     public void openPayBtn() {
-        keysObj.GetComponent<UIGame40Keys>().gof(true);
-        keysObjS.GetComponent<UIGame40Keys>().gof(true);
+        keysObj.GetComponent<UIGame40Keys>().ShowPay(true);
+        keysObjS.GetComponent<UIGame40Keys>().ShowPay(true);
     }
 
     public void closePayBtn() {
-        keysObj.GetComponent<UIGame40Keys>().gof(false);
-        keysObjS.GetComponent<UIGame40Keys>().gof(false);
+        keysObj.GetComponent<UIGame40Keys>().ShowPay(false);
+        keysObjS.GetComponent<UIGame40Keys>().ShowPay(false);
     }
 
     public void ClearItemsState() {

@@ -290,11 +290,11 @@ public partial class UIGame40Root : MonoBehaviour {
     }
 
     public void SetKeysYP(bool flag) {
-        keysObjS.GetComponent<UIGame40Keys>().goe(flag);
+        keysObjS.GetComponent<UIGame40Keys>().SetAddSlipEnabled(flag);
     }
 
     public void SetKeysYPS(bool flag) {
-        keysObjS.GetComponent<UIGame40Keys>().goe(flag);
+        keysObjS.GetComponent<UIGame40Keys>().SetAddSlipEnabled(flag);
     }
 
     /// <summary>
@@ -356,12 +356,12 @@ public partial class UIGame40Root : MonoBehaviour {
             keysObjS.GetComponent<RectTransform>().DOAnchorPosY(129, 0.5f);
             if (currentItem == 0) {
                 imgMask.gameObject.SetActive(true);
-                keysObj.GetComponent<UIGame40Keys>().gof(true);
+                keysObj.GetComponent<UIGame40Keys>().ShowPay(true);
                 imgMaskS.gameObject.SetActive(true);
-                keysObjS.GetComponent<UIGame40Keys>().gof(true);
+                keysObjS.GetComponent<UIGame40Keys>().ShowPay(true);
             } else {
-                keysObj.GetComponent<UIGame40Keys>().gof(false);
-                keysObjS.GetComponent<UIGame40Keys>().gof(false);
+                keysObj.GetComponent<UIGame40Keys>().ShowPay(false);
+                keysObjS.GetComponent<UIGame40Keys>().ShowPay(false);
             }
         }
     }
@@ -565,11 +565,11 @@ public partial class UIGame40Root : MonoBehaviour {
 
     //水平显示
     public void SetKeysYC(bool flag) {
-        keysObjS.GetComponent<UIGame40Keys>().god(flag);
+        keysObjS.GetComponent<UIGame40Keys>().SetLastAmountEnabled(flag);
     }
 
     public void SetKeysYCS(bool flag) {
-        keysObjS.GetComponent<UIGame40Keys>().god(flag);
+        keysObjS.GetComponent<UIGame40Keys>().SetLastAmountEnabled(flag);
     }
 
     /// <summary>
@@ -646,12 +646,12 @@ public partial class UIGame40Root : MonoBehaviour {
             keysObjS.GetComponent<RectTransform>().DOAnchorPosY(129, 0.5f);
             if (currentItem == 0) {
                 imgMask.gameObject.SetActive(true);
-                keysObj.GetComponent<UIGame40Keys>().gof(true);
+                keysObj.GetComponent<UIGame40Keys>().ShowPay(true);
                 imgMaskS.gameObject.SetActive(true);
-                keysObjS.GetComponent<UIGame40Keys>().gof(true);
+                keysObjS.GetComponent<UIGame40Keys>().ShowPay(true);
             } else {
-                keysObj.GetComponent<UIGame40Keys>().gof(false);
-                keysObjS.GetComponent<UIGame40Keys>().gof(false);
+                keysObj.GetComponent<UIGame40Keys>().ShowPay(false);
+                keysObjS.GetComponent<UIGame40Keys>().ShowPay(false);
             }
         }
     }
@@ -943,8 +943,8 @@ public partial class UIGame40Root : MonoBehaviour {
 
     public void OnClickDrop() {
         RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
-        keysObj.GetComponent<UIGame40Keys>().goc();
-        keysObjS.GetComponent<UIGame40Keys>().goc();
+        keysObj.GetComponent<UIGame40Keys>().RefreshLuckyButton();
+        keysObjS.GetComponent<UIGame40Keys>().RefreshLuckyButton();
     }
 
     public void OnClickDropS() {

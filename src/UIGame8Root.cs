@@ -785,11 +785,11 @@ public partial class UIGame8Root : MonoBehaviour {
         CheckDicePause();
 
         if (Input.GetKeyDown(KeyCode.Q)) {
-            mWhirlMgScp.ccm(SmGameState.VerticalScreen);
+            mWhirlMgScp.SetSceneState(SmGameState.VerticalScreen);
         }
 
         if (Input.GetKeyDown(KeyCode.W)) {
-            mWhirlMgScp.ccm(SmGameState.HorizontalScreen);
+            mWhirlMgScp.SetSceneState(SmGameState.HorizontalScreen);
         }
 
         if (Input.GetKeyDown(KeyCode.Escape)) {
@@ -1845,10 +1845,10 @@ public partial class UIGame8Root : MonoBehaviour {
     private void OnScreenSwitchClick() {
         if (isShu) {
             isShu = false;
-            mWhirlMgScp.ccm(SmGameState.HorizontalScreen);
+            mWhirlMgScp.SetSceneState(SmGameState.HorizontalScreen);
         } else {
             isShu = true;
-            mWhirlMgScp.ccm(SmGameState.VerticalScreen);
+            mWhirlMgScp.SetSceneState(SmGameState.VerticalScreen);
         }
     }
 

@@ -190,7 +190,7 @@ public class UIGame9Player : MonoBehaviour
 
     public delegate void a();
 
-    public delegate void b();
+    public delegate void StepCallback();
 
     private void HideSecondCardBack()
     {
@@ -209,18 +209,18 @@ public class UIGame9Player : MonoBehaviour
         imgSit.GetComponent<Button>().onClick.AddListener(OnSitClick);
     }
 
-    public void dub(long jetton)
+    public void SetJetton(long jetton)
     {
         curChairJeeton = jetton;
         playerJetton.text = MoneyFormat.Format(jetton);
     }
 
-    public void dty(string name)
+    public void SetPlayerName(string name)
     {
         myName = name;
     }
 
-    public void dul(bool isWin, long winAmount, long loseAmount, long finalJetton, long otherAmount)
+    public void ShowRoundResult(bool isWin, long winAmount, long loseAmount, long finalJetton, long otherAmount)
     {
         mCoin.SetActive(false);
         // The stored stack becomes final at once. The label only catches up after ShowWinOrLoss,
@@ -301,7 +301,7 @@ public class UIGame9Player : MonoBehaviour
 
 
             // Hand cards stay hidden while the reveal effect plays. Their faces are set now so
-            // they are ready when dux shows them at the end.
+            // they are ready when ShowHandCards shows them at the end.
             leftCard.SetActive(false);
 
             for(int i = 0; i < 2; i++)
@@ -444,11 +444,11 @@ public class UIGame9Player : MonoBehaviour
             yield return new WaitForSeconds(1);
 
             ShowSurpriseCards(false);   // 隐藏公共牌
-            dux(true, false); // 展示玩家手牌
+            ShowHandCards(true, false); // 展示玩家手牌
         }
     }
 
-    public void dua(ClientProto.RoomMember member, bool isSelf)
+    public void SetSeatMember(ClientProto.RoomMember member, bool isSelf)
     {
         grey.SetActive(true);
 
@@ -513,12 +513,12 @@ public class UIGame9Player : MonoBehaviour
         win.SetActive(false);
     }
 
-    public void dud(bool isShow)
+    public void ShowSitButton(bool isShow)
     {
         imgSit.SetActive(isShow);
     }
 
-    public void due(string roomId, int chairId)
+    public void ClearSeat(string roomId, int chairId)
     {
         grey.SetActive(false);
         winOrLoss.SetActive(false);
@@ -541,7 +541,7 @@ public class UIGame9Player : MonoBehaviour
         mSurpriseCardImg1.gameObject.SetActive(false);
     }
 
-    public void duq(int first, int second, long amount, int type)
+    public void OpenStakesPage(int first, int second, long amount, int type)
     {
         var bdqbetPageGo = UIManager.OpenBundlePage(UIManager.BandarQStakes, SharedKeys.BandarBundle);
         if(bdqbetPageGo != null)
@@ -554,12 +554,12 @@ public class UIGame9Player : MonoBehaviour
         }
     }
 
-    public string dtx()
+    public string GetPlayerName()
     {
         return myName;
     }
 
-    public Transform duh()
+    public Transform GetShownBanderMark()
     {
         // Returns the marker only while it is shown, otherwise null.
         if(imgBander.gameObject.activeSelf)
@@ -578,7 +578,7 @@ public class UIGame9Player : MonoBehaviour
         addCoinNum.transform.parent.Find("Image").localPosition = new Vector3(-(width + 50) / 2 + 5, 0, 0);
     }
 
-    public void duj(bool isShow)
+    public void ShowWaiting(bool isShow)
     {
         imgWait.SetActive(isShow);
         for(int i = 0; i < 2; i++)
@@ -624,7 +624,7 @@ public class UIGame9Player : MonoBehaviour
         }
     }
 
-    public long dtz()
+    public long GetJetton()
     {
         return curChairJeeton;
     }
@@ -692,7 +692,7 @@ public class UIGame9Player : MonoBehaviour
         win.SetActive(false);
     }
 
-    public void dun(bool isShow)
+    public void ShowWinEffect(bool isShow)
     {
         win.SetActive(isShow);
         // The hide timer starts even when isShow is false. Each call adds its own timer.
@@ -710,7 +710,7 @@ public class UIGame9Player : MonoBehaviour
     }
 
     //两个数动态
-    public void dut(long endValue, Text label, bool padZero, bool format, b onStep = null, long startValue = 0L, bool showPlus = false, float duration = 0.5f)
+    public void AnimateNumber(long endValue, Text label, bool padZero, bool format, StepCallback onStep = null, long startValue = 0L, bool showPlus = false, float duration = 0.5f)
     {
         // Counts a label from startValue to endValue. Every step clamps the shown value to
         // 9999999999, then either zero-pads it to 9 digits or formats it through MoneyFormat.Format. The one
@@ -766,9 +766,9 @@ public class UIGame9Player : MonoBehaviour
         });
     }
 
-    public void dva(int[] cards = null)
+    public void FlipHandCards(int[] cards = null)
     {
-        duk(cards);
+        SetHandCards(cards);
         leftCard.SetActive(true);
         sieveNum.gameObject.SetActive(true);
 
@@ -780,7 +780,7 @@ public class UIGame9Player : MonoBehaviour
         sequence.Append(leftCardHand[1].transform.DOLocalRotate(new Vector3(0, 90, 0), 0.2f).OnComplete(HideSecondCardBack)).Append(leftCardHand[1].transform.DOLocalRotate(new Vector3(0, 180, 0), 0.2f));
     }
 
-    public IEnumerator duv(int[] cards)
+    public IEnumerator RevealHitCards(int[] cards)
     {
         return PlayFlip();
 
@@ -952,7 +952,7 @@ public class UIGame9Player : MonoBehaviour
             yield return new WaitForSeconds(1);
 
             ShowSurpriseCards(false);   // 隐藏公共牌
-            dux(true, false); // 展示玩家手牌
+            ShowHandCards(true, false); // 展示玩家手牌
         }
     }
 
@@ -983,10 +983,10 @@ public class UIGame9Player : MonoBehaviour
 
         if(animate)
         {
-            dut(temppot, playerJetton, false, true, null, jetton, false, 0.5f);
+            AnimateNumber(temppot, playerJetton, false, true, null, jetton, false, 0.5f);
             // The bet counter starts from 0 and resizes its background at every step through
             // RefreshBetBg.
-            dut(betAmount, addCoinNum, false, true, RefreshBetBg, 0L, false, 0.5f);
+            AnimateNumber(betAmount, addCoinNum, false, true, RefreshBetBg, 0L, false, 0.5f);
         }
         else
         {
@@ -995,7 +995,7 @@ public class UIGame9Player : MonoBehaviour
         }
     }
 
-    public void duy(int[] cards)
+    public void FlyScreenCardsToHand(int[] cards)
     {
         for(int i = 0; i < 2; i++)
         {
@@ -1020,12 +1020,12 @@ public class UIGame9Player : MonoBehaviour
             // 看牌动画播放完毕后，隐藏荷官牌，显示玩家手牌2张 和 下注相关控件
             screenCard[0].SetActive(false);
             screenCard[1].SetActive(false);
-            dvc(cards);
-            dux(true, false);
+            SetHandCardImages(cards);
+            ShowHandCards(true, false);
         });
     }
 
-    public void dus(bool isShow)
+    public void ShowGreyMask(bool isShow)
     {
         greyMask.SetActive(isShow);
     }
@@ -1036,7 +1036,7 @@ public class UIGame9Player : MonoBehaviour
         playerJetton.text = MoneyFormat.Format(jetton);
     }
 
-    public void duk(int[] cards = null)
+    public void SetHandCards(int[] cards = null)
     {
         // Null means there are no known cards. Faces and dice are left as they were.
         if(cards == null)
@@ -1061,7 +1061,7 @@ public class UIGame9Player : MonoBehaviour
         }
     }
 
-    public void dug(bool isShow)
+    public void SetBanderMarkActive(bool isShow)
     {
         imgBander.SetActive(isShow);
     }
@@ -1079,7 +1079,7 @@ public class UIGame9Player : MonoBehaviour
         }
     }
 
-    public void dvc(int[] cards)
+    public void SetHandCardImages(int[] cards)
     {
         for(int i = 0; i < 2; i++)
         {
@@ -1120,7 +1120,7 @@ public class UIGame9Player : MonoBehaviour
 
     private void ResetScreenCards()
     {
-        // Puts the screen copies back at full scale on their serCard anchors. duy and yzx shrink
+        // Puts the screen copies back at full scale on their serCard anchors. FlyScreenCardsToHand and yzx shrink
         // them to 0.3 and move them away.
         screenCard[0].GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
         screenCard[0].GetComponent<RectTransform>().localPosition = serCard[0].localPosition;
@@ -1197,7 +1197,7 @@ public class UIGame9Player : MonoBehaviour
         leftCard.transform.DOLocalMove(new Vector3(0, 0, 0), 0.3f);
     }
 
-    public void duu()
+    public void DealCards()
     {
         Debug.Log("游戏开始运行");
         // Same deal slide from the centre node to the seat origin in 0.3 s.
@@ -1214,7 +1214,7 @@ public class UIGame9Player : MonoBehaviour
         }
     }
 
-    public void duf(bool isShow, long betAmount, long jetton, bool animate = true, bool unused = false)
+    public void ShowBet(bool isShow, long betAmount, long jetton, bool animate = true, bool unused = false)
     {
         grey.transform.Find("ImageAddCoin").gameObject.SetActive(isShow);
 
@@ -1225,9 +1225,9 @@ public class UIGame9Player : MonoBehaviour
 
         if(animate)
         {
-            dut(temppot, playerJetton, false, true, null, jetton, false, 0.5f);
+            AnimateNumber(temppot, playerJetton, false, true, null, jetton, false, 0.5f);
             // Counts the bet up from 0, resizing its background at each step.
-            dut(betAmount, addCoinNum, false, true, RefreshBetBg, 0L, false, 0.5f);
+            AnimateNumber(betAmount, addCoinNum, false, true, RefreshBetBg, 0L, false, 0.5f);
         }
         else
         {
@@ -1236,7 +1236,7 @@ public class UIGame9Player : MonoBehaviour
         }
     }
 
-    public void dvb()
+    public void ShowPointDice()
     {
         sieveNum.gameObject.SetActive(true);
     }
@@ -1246,7 +1246,7 @@ public class UIGame9Player : MonoBehaviour
         sieveNum.gameObject.SetActive(true);
     }
 
-    public Tween dui(bool isShow, Transform from, bool animate = false)
+    public Tween PlaceBanderMark(bool isShow, Transform from, bool animate = false)
     {
         if(isShow)
         {
@@ -1285,7 +1285,7 @@ public class UIGame9Player : MonoBehaviour
     /// </summary>
     /// <param name="isShow"></param>
     /// <param name="isBackShow"></param>
-    public void dux(bool isShow, bool isBackShow)
+    public void ShowHandCards(bool isShow, bool isBackShow)
     {
         leftCard.SetActive(isShow);
         // Shows or hides the hand card backs together with the whole hand.
@@ -1300,9 +1300,9 @@ public class UIGame9Player : MonoBehaviour
         leftCardHand[1].transform.Find("BigDragCardBack").gameObject.SetActive(isBackShow);
     }
 
-    public void yzs(long endValue, Text label, bool padZero, bool format, b onStep = null, long startValue = 0L, bool showPlus = false, float duration = 0.5f)
+    public void yzs(long endValue, Text label, bool padZero, bool format, StepCallback onStep = null, long startValue = 0L, bool showPlus = false, float duration = 0.5f)
     {
-        // Same counter as dut: clamps each step to 9999999999 and writes the exact endValue on
+        // Same counter as AnimateNumber: clamps each step to 9999999999 and writes the exact endValue on
         // completion.
         mTablePotChange = DOTween.To((float value) =>
         {
@@ -1354,18 +1354,18 @@ public class UIGame9Player : MonoBehaviour
 
     public void yzz(int[] cards = null)
     {
-        duk(cards);
+        SetHandCards(cards);
         leftCard.SetActive(true);
         sieveNum.gameObject.SetActive(true);
 
         Sequence sequence = DOTween.Sequence();
-        // Same sequential edge-on flip as dva: back hidden at 90°, 0.8 s for both cards.
+        // Same sequential edge-on flip as FlipHandCards: back hidden at 90°, 0.8 s for both cards.
         sequence.Append(leftCardHand[0].transform.DOLocalRotate(new Vector3(0, 90, 0), 0.2f).OnComplete(HideFirstCardBack)).Append(leftCardHand[0].transform.DOLocalRotate(new Vector3(0, 180, 0), 0.2f));
         sequence.Append(leftCardHand[1].transform.DOLocalRotate(new Vector3(0, 90, 0), 0.2f).OnComplete(HideSecondCardBack)).Append(leftCardHand[1].transform.DOLocalRotate(new Vector3(0, 180, 0), 0.2f));
     }
 
     /// <summary>
-    /// Waits 1.5 s so that the win crown shown by dun or yzm disappears first. The amount badge
+    /// Waits 1.5 s so that the win crown shown by ShowWinEffect or yzm disappears first. The amount badge
     /// then rises from y -78 to 34 over 1 s while its twin scales from 0.3 to 1.
     /// </summary>
     private IEnumerator ShowWinOrLoss(bool isShow, long amount, long targetJetton, long otherAmount, long startJetton = 0L)
@@ -1392,7 +1392,7 @@ public class UIGame9Player : MonoBehaviour
         {
             winOrLoss.transform.DOLocalMoveY(34, 1).OnComplete(() =>
             {
-                dut(targetJetton, playerJetton, false, true, null, startJetton, false, 0.5f);
+                AnimateNumber(targetJetton, playerJetton, false, true, null, startJetton, false, 0.5f);
             });
         }
         else
@@ -1413,7 +1413,7 @@ public class UIGame9Player : MonoBehaviour
         if(isShow)
         {
             imgBander.gameObject.SetActive(true);
-            // Same zero-sentinel capture as in dui: the first shown world position becomes home.
+            // Same zero-sentinel capture as in PlaceBanderMark: the first shown world position becomes home.
             if(mInitPos == Vector3.zero)
             {
                 mInitPos = imgBander.transform.position;
@@ -1461,8 +1461,8 @@ public class UIGame9Player : MonoBehaviour
             // 看牌动画播放完毕后，隐藏荷官牌，显示玩家手牌2张 和 下注相关控件
             screenCard[0].SetActive(false);
             screenCard[1].SetActive(false);
-            dvc(cards);
-            dux(true, false);
+            SetHandCardImages(cards);
+            ShowHandCards(true, false);
         });
     }
 
@@ -1477,7 +1477,7 @@ public class UIGame9Player : MonoBehaviour
         UIGame9Root.GetInstance().ChangePhoto(leftCard.transform.GetChild(0).GetComponent<Image>(), cards[0]);
         UIGame9Root.GetInstance().ChangePhoto(leftCard.transform.GetChild(1).GetComponent<Image>(), cards[1]);
 
-        // Same digit-sum rule as duk, e.g. 12 and 9 show sprite 2.
+        // Same digit-sum rule as SetHandCards, e.g. 12 and 9 show sprite 2.
         var sum = (cards[0] % 10) + (cards[0] / 10 % 10) + (cards[1] % 10) + (cards[1] / 10 % 10);
 
         if(sum > 9)
@@ -1519,7 +1519,7 @@ public class UIGame9Player : MonoBehaviour
         mPsRootGo2.gameObject.SetActive(false); //关掉特效.
 
         leftCard.SetActive(false); //手牌.
-        // Rotation 0 with the backs visible is the start state that the 90°/180° flip in dva and
+        // Rotation 0 with the backs visible is the start state that the 90°/180° flip in FlipHandCards and
         // yzz expects.
         leftCardHand[0].transform.localRotation = Quaternion.Euler(Vector3.zero);
         leftCardHand[0].gameObject.SetActive(true);
@@ -1530,7 +1530,7 @@ public class UIGame9Player : MonoBehaviour
         ResetScreenCards();
     }
 
-    public void dur()
+    public void ClearRoundView()
     {
         // Ends pending coroutines of this seat. Running DOTween tweens are not affected.
         StopAllCoroutines(); //释放所有正在执行的协程.

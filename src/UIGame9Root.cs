@@ -518,7 +518,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             if (isSite)
             {
                 Debug.Log("我是坐下的");
-                curTableS[i].dud(false);
+                curTableS[i].ShowSitButton(false);
             }
             else
             {
@@ -526,11 +526,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 if (tablePeople.Contains(i) || tablePeople.Count >= curMaxTable)
                 {
                     Debug.Log("当前的最大人数为" + curMaxTable + "当前已经坐了" + tablePeople.Count + "人");
-                    curTableS[i].dud(false);
+                    curTableS[i].ShowSitButton(false);
                 }
                 else
                 {
-                    curTableS[i].dud(true);
+                    curTableS[i].ShowSitButton(true);
                 }
             }
         }
@@ -549,14 +549,14 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             return;
         int a = evt.chairId;
         ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        curTableS[a].duj(false);
+        curTableS[a].ShowWaiting(false);
         if (tablePeople.Contains(a))
         {
             tablePeople.Remove(a);
         }
         Debug.Log("当前在座位上的人数为" + tablePeople.Count + "当前站起来的座位号为" + a);
         // Decides by display name, not by id.
-        if (userinfo.name == curTableS[a].dtx())//判断站起来的是不是自己
+        if (userinfo.name == curTableS[a].GetPlayerName())//判断站起来的是不是自己
         {
             Debug.Log("我站起来了++++++++++++++++++++");
             myChair = -1; //站起来时出当前座位改为-1
@@ -574,7 +574,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         }
         //将所有的数据清空
         Debug.Log("座位号为" + a);
-        curTableS[a].due(string.Empty, a);
+        curTableS[a].ClearSeat(string.Empty, a);
         transformUserStates(isSite);
         whenGameStarTips();
         // A positive numeric reason aimed at the chair this user had reserved is a TextKey value
@@ -620,7 +620,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         yield return new WaitForSeconds(1f);
         if (gameState == BandarGameState.enGameState_bet)
         {
-            curTableS[c].duq(minCoin, maxCoin, d, index);
+            curTableS[c].OpenStakesPage(minCoin, maxCoin, d, index);
         }
     }
 
@@ -634,7 +634,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         Transform mark = null;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            mark = curTableS[i].duh();
+            mark = curTableS[i].GetShownBanderMark();
             if (mark != null)
             {
                 markSeat = i;
@@ -643,15 +643,15 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         }
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].dui(false, null, false);
+            curTableS[i].PlaceBanderMark(false, null, false);
         }
         if (markSeat >= 0)
         {
-            curTableS[chair].dui(true, mark, false).OnComplete(() => { });
+            curTableS[chair].PlaceBanderMark(true, mark, false).OnComplete(() => { });
         }
         else
         {
-            curTableS[chair].dui(true, null, false).OnComplete(() => { });
+            curTableS[chair].PlaceBanderMark(true, null, false).OnComplete(() => { });
         }
     }
 
@@ -690,9 +690,9 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             Debug.Log("别人坐下了++++++++++++++++++++");
             bool isPlaying = evt.body.isPlaying;
-            curTableS[evt.chairId].duj(!isPlaying);
-            curTableS[evt.chairId].dus(!isPlaying);
-            curTableS[evt.chairId].dua(mem, false);
+            curTableS[evt.chairId].ShowWaiting(!isPlaying);
+            curTableS[evt.chairId].ShowGreyMask(!isPlaying);
+            curTableS[evt.chairId].SetSeatMember(mem, false);
         }
         else
         {
@@ -700,14 +700,14 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             myChair = a;
             isPlay = evt.body.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-            curTableS[evt.chairId].duj(!isPlay);
-            curTableS[evt.chairId].dus(!isPlay);
+            curTableS[evt.chairId].ShowWaiting(!isPlay);
+            curTableS[evt.chairId].ShowGreyMask(!isPlay);
             myStakes.text = MoneyFormat.Format(userinfo.coin - tableMoney);
             myStakes_v.text = MoneyFormat.Format(userinfo.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             transformSameGameBtn(true);
             isSite = true;
-            curTableS[evt.chairId].dua(mem, true);
+            curTableS[evt.chairId].SetSeatMember(mem, true);
             // Sitting into a seat already playing forces the bet state so that OpenTimeOnClock's
             // check passes.
             if (isPlay)//中途坐下且已在游戏中时 弹出下注页面
@@ -724,7 +724,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         //传出数据
         Debug.Log("座位号为" + a);
         // isPlay here is this player's flag even when another player sat down.
-        curTableS[evt.chairId].duf(isPlay, 0, tableMoney, true, false);
+        curTableS[evt.chairId].ShowBet(isPlay, 0, tableMoney, true, false);
         transformUserStates(isSite);
         whenGameStarTips();
 
@@ -843,7 +843,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         ResetHandCardPose();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].dur();
+            curTableS[i].ClearRoundView();
         }
     }
 
@@ -1164,7 +1164,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 // The bet panel reopens only for a seated non-bander who has not bet yet.
                 if (myChair > -1 && chairStatus[myChair].bet == 0 && myChair != bandarId)
                 {
-                    curTableS[myChair].duq(minCoin, maxCoin, chairStatus[myChair].jetton, index);
+                    curTableS[myChair].OpenStakesPage(minCoin, maxCoin, chairStatus[myChair].jetton, index);
                 }
                 HandlePositionChairState(chairStatus);
                 transformSmallBetty(chairStatus, status, false);
@@ -1183,8 +1183,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 }
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].dux(false, true);
-                    curTableS[i].duu();
+                    curTableS[i].ShowHandCards(false, true);
+                    curTableS[i].DealCards();
                 }
                 break;
             case 3:
@@ -1203,14 +1203,14 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     if (chairStatus[i].cardList.Length > 0)
                     {
                         Debug.Log("当前筛子一值为" + chairStatus[i].cardList[0] + "二值为" + chairStatus[i].cardList[1]);
-                        curTableS[i].duk(chairStatus[i].cardList);
+                        curTableS[i].SetHandCards(chairStatus[i].cardList);
                     }
-                    curTableS[i].dux(true, true);
+                    curTableS[i].ShowHandCards(true, true);
                     // Cards already shown are drawn face-up. Otherwise, if the seat is this
                     // player's, the big hand card is reopened.
                     if (chairStatus[i].isShowCard)
                     {
-                        curTableS[chairStatus[i].charId].dva(chairStatus[i].cardList);
+                        curTableS[chairStatus[i].charId].FlipHandCards(chairStatus[i].cardList);
                     }
                     else if (chairStatus[i].charId == myChair)
                     {
@@ -1223,7 +1223,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 transformSmallBetty(chairStatus, status, true);
                 for (int i = 0; i < curTableS.Length; i++)
                 {
-                    curTableS[i].dva(chairStatus[i].cardList);
+                    curTableS[i].FlipHandCards(chairStatus[i].cardList);
                 }
                 Debug.Log("进入结算状态 让每个玩家都和Bander 比较大小");
                 if (status.lastResult.AllPlayerCmpRes.Length > 0)
@@ -1235,13 +1235,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                         {
                             Debug.Log("当前 赢家筹码为" + cmpRes[j].feeJetton);
                             Debug.Log("当前 赢家筹码为" + cmpRes[j].bet);
-                            curTableS[cmpRes[j].CharId].dul(true, cmpRes[j].winJetton, 0, cmpRes[j].totalJetton, cmpRes[j].bet);
+                            curTableS[cmpRes[j].CharId].ShowRoundResult(true, cmpRes[j].winJetton, 0, cmpRes[j].totalJetton, cmpRes[j].bet);
                         }
                         else
                         {
                             Debug.Log("当前输家筹码为" + cmpRes[j].feeJetton);
                             Debug.Log("当前输家筹码为" + cmpRes[j].bet);
-                            curTableS[cmpRes[j].CharId].dul(false, 0, cmpRes[j].winJetton, cmpRes[j].totalJetton, cmpRes[j].bet);
+                            curTableS[cmpRes[j].CharId].ShowRoundResult(false, 0, cmpRes[j].winJetton, cmpRes[j].totalJetton, cmpRes[j].bet);
                         }
                     }
                 }
@@ -1268,7 +1268,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].due(id, i);
+            curTableS[i].ClearSeat(id, i);
             Debug.Log("i  " + i);
             if (chairStatus[i].bIsSet)//当服务器返回这个位置的桌子有玩家的时候 将桌子的状态改为true
             {
@@ -1279,11 +1279,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     {
                         if (userinfo.id == roomMembers[j].id)
                         {
-                            curTableS[chairStatus[i].charId].dua(roomMembers[j], true);
+                            curTableS[chairStatus[i].charId].SetSeatMember(roomMembers[j], true);
                         }
                         else
                         {
-                            curTableS[chairStatus[i].charId].dua(roomMembers[j], false);
+                            curTableS[chairStatus[i].charId].SetSeatMember(roomMembers[j], false);
                         }
                         break;
                     }
@@ -1337,7 +1337,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             {
                 Debug.Log("当前筛子一值为" + eventData.cardList[0] + "二值为" + eventData.cardList[1] + "我的座位是" + eventData.charId);
             }
-            curTableS[eventData.charId].duk(eventData.cardList);
+            curTableS[eventData.charId].SetHandCards(eventData.cardList);
             if (eventData.charId == myChair)//当筛子动画转动时播放声音
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_PLAYRSELF));
@@ -1377,7 +1377,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             }
         }
         hitCardP.Add(eventData.charId);
-        StartCoroutine(curTableS[eventData.charId].duv(eventData.cardList));
+        StartCoroutine(curTableS[eventData.charId].RevealHitCards(eventData.cardList));
     }
 
     /// <summary>
@@ -1396,12 +1396,12 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             if (i != myChair && !hitCardP.Contains(i))
             {
-                curTableS[i].dva(null);
+                curTableS[i].FlipHandCards(null);
             }
             if (i == myChair)
             {
-                curTableS[i].dvb();
-                curTableS[i].dux(true, false);
+                curTableS[i].ShowPointDice();
+                curTableS[i].ShowHandCards(true, false);
             }
         }
         Debug.Log("当前砸牌的人数为" + hitCardP.Count);
@@ -1413,7 +1413,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 Debug.Log("座位号为" + eventData.AllPlayerCmpRes[j].CharId+ "得的人当前下了多少注"+ eventData.AllPlayerCmpRes[j].bet + "当前赢得钱" + eventData.AllPlayerCmpRes[j].winJetton + "当前输的钱?" + eventData.AllPlayerCmpRes[j].feeJetton + "当前拿上桌子的筹码" + eventData.AllPlayerCmpRes[j].totalJetton);
                 if (eventData.AllPlayerCmpRes[j].winJetton > 0)
                 {
-                    curTableS[eventData.AllPlayerCmpRes[j].CharId].dul(true, eventData.AllPlayerCmpRes[j].winJetton, 0, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
+                    curTableS[eventData.AllPlayerCmpRes[j].CharId].ShowRoundResult(true, eventData.AllPlayerCmpRes[j].winJetton, 0, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
                     if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);//自己得的时候显示图片
@@ -1427,13 +1427,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     }
                     else
                     {
-                        curTableS[eventData.AllPlayerCmpRes[j].CharId].dun(true);
+                        curTableS[eventData.AllPlayerCmpRes[j].CharId].ShowWinEffect(true);
                     }
                 }
                 else
                 {
-                    curTableS[eventData.AllPlayerCmpRes[j].CharId].dun(false);
-                    curTableS[eventData.AllPlayerCmpRes[j].CharId].dul(false, 0, eventData.AllPlayerCmpRes[j].winJetton, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
+                    curTableS[eventData.AllPlayerCmpRes[j].CharId].ShowWinEffect(false);
+                    curTableS[eventData.AllPlayerCmpRes[j].CharId].ShowRoundResult(false, 0, eventData.AllPlayerCmpRes[j].winJetton, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
                     if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = eventData.AllPlayerCmpRes[j].totalJetton;
@@ -1443,7 +1443,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 }
                 if (eventData.AllPlayerCmpRes[j].holeCards.Length > 0)
                 {
-                    curTableS[eventData.AllPlayerCmpRes[j].CharId].duk(eventData.AllPlayerCmpRes[j].holeCards);
+                    curTableS[eventData.AllPlayerCmpRes[j].CharId].SetHandCards(eventData.AllPlayerCmpRes[j].holeCards);
                 }
             }
             // Only the first result entry is checked. If it carries no dice values, a
@@ -1469,7 +1469,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             HandCard_v.SetActive(true);
         }
-        curTableS[myChair].dux(false, false);
+        curTableS[myChair].ShowHandCards(false, false);
         HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().RePosition();
         HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().SetCustomAction(onDealHand);
         HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().DragCard();
@@ -1504,7 +1504,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);
         HandCard_v.SetActive(false);
-        curTableS[myChair].duy(num);
+        curTableS[myChair].FlyScreenCardsToHand(num);
     }
 
     /// <summary>
@@ -1548,7 +1548,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             isPlay = false;
             for (int i = 0; i < 9; i++)
             {
-                curTableS[i].dug(false);
+                curTableS[i].SetBanderMarkActive(false);
             }
         }
         else
@@ -1563,7 +1563,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 if (eventData.playerIdList[i].bet > 0)
                 {
                     betPeople.Add(eventData.playerIdList[i].charId);
-                    curTableS[eventData.playerIdList[i].charId].duf(true, eventData.playerIdList[i].bet, eventData.playerIdList[i].jetton, true, false);
+                    curTableS[eventData.playerIdList[i].charId].ShowBet(true, eventData.playerIdList[i].bet, eventData.playerIdList[i].jetton, true, false);
                 }
             }
             // With same-game on, the method returns before myChair and isPlay are taken from the
@@ -1610,20 +1610,20 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     {
                         if (j == chairstatus[i].charId)
                         {
-                            curTableS[j].duj(false);
-                            curTableS[j].dus(false);
+                            curTableS[j].ShowWaiting(false);
+                            curTableS[j].ShowGreyMask(false);
                             Debug.Log("Bander为" + sc_subs_game_status.button);
                             // The bander's seat shows table chips with no bet.
                             if (j == sc_subs_game_status.button)
                             {
                                 Debug.Log("当前座位" + j + "是Bander");
-                                curTableS[j].duf(false, 0, chairstatus[i].jetton,true, isClose);
-                                curTableS[j].dug(true);
+                                curTableS[j].ShowBet(false, 0, chairstatus[i].jetton,true, isClose);
+                                curTableS[j].SetBanderMarkActive(true);
                             }
                             else
                             {
-                                curTableS[j].duf(true, chairstatus[i].bet, chairstatus[i].jetton, true, isClose);//桌子为谁
-                                curTableS[j].dug(false);
+                                curTableS[j].ShowBet(true, chairstatus[i].bet, chairstatus[i].jetton, true, isClose);//桌子为谁
+                                curTableS[j].SetBanderMarkActive(false);
                             }
                             break;
                         }
@@ -1631,9 +1631,9 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 }
                 else
                 {
-                    curTableS[i].duj(true);
-                    curTableS[i].dus(true);
-                    curTableS[i].dug(false);
+                    curTableS[i].ShowWaiting(true);
+                    curTableS[i].ShowGreyMask(true);
+                    curTableS[i].SetBanderMarkActive(false);
                 }
             }
         }
@@ -1690,8 +1690,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         Debug.Log("此时应该是停止下注状态" + gameState);
         for (int j = 0; j < curTableS.Length; j++)
         {
-            curTableS[j].dux(false,true);
-            curTableS[j].duu();
+            curTableS[j].ShowHandCards(false,true);
+            curTableS[j].DealCards();
         }
         BandarQProto.betSure[] msg = enentMsg.chairBetSure;
         for (int i = 0; i < msg.Length; i++)
@@ -1708,11 +1708,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 // get true.
                 if (!betPeople.Contains(msg[i].charId))
                 {
-                    curTableS[msg[i].charId].duf(true, msg[i].bet, msg[i].totalJetton, true, false);
+                    curTableS[msg[i].charId].ShowBet(true, msg[i].bet, msg[i].totalJetton, true, false);
                 }
                 else
                 {
-                    curTableS[msg[i].charId].duf(true, msg[i].bet, msg[i].totalJetton, false, false);
+                    curTableS[msg[i].charId].ShowBet(true, msg[i].bet, msg[i].totalJetton, false, false);
                 }
                 if (msg[i].charId == myChair)
                 {
@@ -1802,7 +1802,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             Debug.Log("当前座位ID为" + eventData.iCharId + "赌注为" + eventData.betCount + "我还剩下的钱为" + eventData.allPacketJetton);
             betPeople.Add(eventData.iCharId);
-            curTableS[eventData.iCharId].duf(true, eventData.betCount, eventData.totalJetton, true, false);
+            curTableS[eventData.iCharId].ShowBet(true, eventData.betCount, eventData.totalJetton, true, false);
         }
     }
 
@@ -1901,7 +1901,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         bool isBander = false;
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].dtz() > 0)
+            if (curTableS[i].GetJetton() > 0)
             {
                 num++;
             }
@@ -1909,7 +1909,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
 
         for (int i = 0; i < curTableS.Length; i++)
         {
-            if (curTableS[i].dtz() >= banderBuy)
+            if (curTableS[i].GetJetton() >= banderBuy)
             {
                 isBander = true;
                 break;
@@ -1951,7 +1951,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         // Every sit state is reset first, so seats missing from chairStatus end up open.
         for (int i = 0; i < curTableS.Length; i++)
         {
-            curTableS[i].dus(true);
+            curTableS[i].ShowGreyMask(true);
         }
         Debug.Log("当前座位的玩家个数" + chairStatus.Length);
         for (int i = 0; i < chairStatus.Length; i++)
@@ -1960,13 +1960,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             {
                 if (chairStatus[i].isPlaying == true)
                 {
-                    curTableS[chairStatus[i].charId].dus(false);
-                    curTableS[chairStatus[i].charId].duj(false);
+                    curTableS[chairStatus[i].charId].ShowGreyMask(false);
+                    curTableS[chairStatus[i].charId].ShowWaiting(false);
                 }
                 else
                 {
-                    curTableS[chairStatus[i].charId].dus(true);
-                    curTableS[chairStatus[i].charId].duj(true);
+                    curTableS[chairStatus[i].charId].ShowGreyMask(true);
+                    curTableS[chairStatus[i].charId].ShowWaiting(true);
                 }
             }
         }
@@ -2033,7 +2033,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         if (myChair == msg.iCharId)
         {
             // Seat chips shown = amount added minus the current bet.
-            curTableS[myChair].dub(msg.addToJetton - msg.bet);
+            curTableS[myChair].SetJetton(msg.addToJetton - msg.bet);
             Debug.Log("当前我接收的筹码为" + msg.addToJetton + "添加前我所有的筹码" + msg.allPacketJetton + "当前我的押注为" + msg.bet);
             // Wallet left = purse minus the chips added. For example 2000 with 500 added leaves
             // 1500.

@@ -81,7 +81,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     /// <summary>
     /// Reference string shown in every header row.
     /// </summary>
-    private string strf = string.Empty;
+    private string strRef = string.Empty;
 
     private List<GameObject> gameObjList = new List<GameObject>();
 
@@ -225,7 +225,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         itemPool.AddPool();
 
         gameMsgS = gameBet;
-        strf = gameBet.strRef;
+        strRef = gameBet.strRef;
         betStatusWord = gameBet.statusWord;
         // Worked layout for 3 bets: itemY becomes -62, -178, -278, -378, -478. rowHight ends at
         // -578, so the content height is 578 + 120 = 698.
@@ -293,7 +293,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         isBet = false;
         itemPool.AddPool();
-        strf = oneMove.strRef;
+        strRef = oneMove.strRef;
         // Arms the one-time free-game total row that is drawn below the totals row.
         isGamef = isFreems;
         int rowHight = -62;
@@ -385,7 +385,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         isBet = false;
         itemPool.AddPool();
-        strf = oneMove.strRef;
+        strRef = oneMove.strRef;
         isGamef = isFreems;
         int rowHight = -62;
         float pos = 0;
@@ -812,7 +812,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         itemPool.AddPool();
 
         gameMsgS = gameBet;
-        strf = gameBet.strRef;
+        strRef = gameBet.strRef;
         betStatusWord = gameBet.statusWord;
         int rowHight = -62;
         float pos = 0;
@@ -992,7 +992,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     {
         obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetTurnNumPeriod(oM.countryType) + " " + WriteAllCoinData.GetNamePeriod(oM.roomType) + "-" + oM.periode + " " + oM.STdate;
-        obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
+        obj.transform.Find("TextRef").GetComponent<Text>().text = strRef;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = withTxtSize;
     }
 
@@ -1003,7 +1003,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     {
         obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetTurnNumPeriod(oM.countryType) + " " + WriteAllCoinData.GetNamePeriod(oM.roomType) + "-" + oM.periode + " " + oM.bet_time;
-        obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
+        obj.transform.Find("TextRef").GetComponent<Text>().text = strRef;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = withTxtSize;
     }
 
@@ -1011,7 +1011,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     {
         obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetTurnNumPeriod(oM.countryType) + " " + WriteAllCoinData.GetNamePeriod(oM.roomType) + "-" + oM.periode + " " + oM.STdate;
-        obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
+        obj.transform.Find("TextRef").GetComponent<Text>().text = strRef;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = withTxtSize;
     }
 
@@ -1019,7 +1019,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     {
         obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + MoneyFormat.Format(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetTurnNumPeriod(oM.countryType) + " " + WriteAllCoinData.GetNamePeriod(oM.roomType) + "-" + oM.periode + " " + oM.bet_time;
-        obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
+        obj.transform.Find("TextRef").GetComponent<Text>().text = strRef;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = withTxtSize;
     }
 

@@ -52,15 +52,15 @@ public class UILotteryPage : MonoBehaviour
             go = UIManager.OpenPage(UIManager.LotteryBetList, false);
             if (go != null)
             {
-                go.GetComponent<UIGame40HisBetList>().bdcn(Countries);
-                go.GetComponent<UIGame40HisBetList>().bdcf(0, false);
+                go.GetComponent<UIGame40HisBetList>().SetCountries(Countries);
+                go.GetComponent<UIGame40HisBetList>().QueryBetList(0, false);
             }
             break;
         case LiveLottery.Transaction:
             go = UIManager.OpenPage(UIManager.LotteryTransction, false);
             if (go != null)
             {
-                go.GetComponent<UIGame40HisTrans>().gns();
+                go.GetComponent<UIGame40HisTrans>().RequestHistory();
             }
             break;
         case LiveLottery.Number:

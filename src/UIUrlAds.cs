@@ -23,7 +23,7 @@ public class UIUrlAds : MonoBehaviour
         mCloseButton.onClick.RemoveListener(OnCloseClick);
     }
 
-    public void mgb(string url)
+    public void SetUrl(string url)
     {
         mUrl = url;
     }

@@ -114,7 +114,7 @@ namespace Game12
             }
             if (!reply.result)
             {
-                exq(reply.reason, 2f);
+                ShowTip(reply.reason, 2f);
                 return;
             }
             RenteZo<LoginManager>.GetInstance().SetAccountCoin(reply.jetton);
@@ -148,7 +148,7 @@ namespace Game12
             else if (message.Command == 16)
             {
                 mLogicSeq = message.SC_SUBS_BET_ERROR.logicSeq;
-                exq(message.SC_SUBS_BET_ERROR.errorMsg, 2f);
+                ShowTip(message.SC_SUBS_BET_ERROR.errorMsg, 2f);
             }
             else if (message.Command == 12)
             {
@@ -203,7 +203,7 @@ namespace Game12
         {
             if (mCurChipValue <= 0 || mCurChipValue < mMinBet || (mMaxBet > 0 && mCurChipValue > mMaxBet))
             {
-                exq(MoneyFormat.Format(mMinBet) + " - " + MoneyFormat.Format(mMaxBet), 2f);
+                ShowTip(MoneyFormat.Format(mMinBet) + " - " + MoneyFormat.Format(mMaxBet), 2f);
                 return;
             }
             RouletteProto.CS_SUBS_SEND_BET bet = new RouletteProto.CS_SUBS_SEND_BET { betType = 0, betStart = areaIndex, betCount = mCurChipValue };
@@ -211,7 +211,7 @@ namespace Game12
         }
 
         /// <summary>Shows a tip for some seconds.</summary>
-        public void exq(string text, float seconds)
+        public void ShowTip(string text, float seconds)
         {
             if (mTips != null)
             {
@@ -220,7 +220,7 @@ namespace Game12
         }
 
         /// <summary>Press-down on an area: the floating box with the area's limits and odds.</summary>
-        public void ewl(int areaIndex, bool isOutLine, bool isSpecial, Vector3 worldPos)
+        public void ShowFloatingBox(int areaIndex, bool isOutLine, bool isSpecial, Vector3 worldPos)
         {
             if (m_FloatingBox)
             {
@@ -229,7 +229,7 @@ namespace Game12
         }
 
         /// <summary>Press-up: closes the floating box.</summary>
-        public void ewm()
+        public void CloseFloatingBox()
         {
             if (m_FloatingBox)
             {

@@ -50,7 +50,7 @@ namespace Game12 {
                     this.onInputOk(this.mNowNum);
                 }
             } else {
-               UIGame12Root.eug().exq(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME12_PROMPT_INPUT_ERROR), 2f);
+               UIGame12Root.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME12_PROMPT_INPUT_ERROR), 2f);
             }
         }
 

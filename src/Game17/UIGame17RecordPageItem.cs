@@ -80,7 +80,7 @@ namespace Game17
 
         }
 
-        internal void imq()
+        internal void Show()
         {
             gameObject.SetActive(true);
         }
@@ -90,7 +90,7 @@ namespace Game17
         /// was already written. _betCnt must be set before showScrollResult, because parsePayLine
         /// scales the scores with it.
         /// </summary>
-        internal void imt(float betCnt, BaseGameRecord res, Dictionary<string, Sprite> dicSymbolres)
+        internal void ShowBaseGame(float betCnt, BaseGameRecord res, Dictionary<string, Sprite> dicSymbolres)
         {
             if (m_TitleText != null)
             {
@@ -99,7 +99,7 @@ namespace Game17
 
             if (m_ScrollIconImgs != null)
             {
-                imq();
+                Show();
                 _betCnt = betCnt;
                 int[] lineValue = null;
                 long winAmount = showScrollResult(res.lb, res.wo, dicSymbolres, out lineValue);
@@ -116,7 +116,7 @@ namespace Game17
             }
             else
             {
-                imr();
+                Hide();
             }
         }
 
@@ -124,9 +124,9 @@ namespace Game17
         /// Gamble page. Clears earlier info texts first, then shows the single gamble icon in the
         /// first slot.
         /// </summary>
-        internal void bggf(GambolRecord data, Sprite gambleIcon)
+        internal void ShowGamble(GambolRecord data, Sprite gambleIcon)
         {
-            ims();
+            ClearInfoTexts();
             if (m_TitleText != null)
             {
                 m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_TITLE);
@@ -134,22 +134,22 @@ namespace Game17
 
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0)
             {
-                imq();
+                Show();
                 m_ScrollIconImgs[0].sprite = gambleIcon;
                 showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(data.w)));
             }
             else
             {
-                imr();
+                Hide();
             }
         }
 
-        internal void imv(long jackPotCoin)
+        internal void ShowJackpotWin(long jackPotCoin)
         {
             showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(jackPotCoin)));
         }
 
-        internal void imu(long freespin, long freegameCount)
+        internal void ShowFreeSpinBonus(long freespin, long freegameCount)
         {
             showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(freespin)));
             showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freegameCount)));
@@ -159,9 +159,9 @@ namespace Game17
         /// Jackpot page. The icons, the highlight objects and m_ScrollIconImgs must each have at
         /// least as many entries as iconsAry, or the loop throws.
         /// </summary>
-        internal void bgge(JackPotWinRecord data, Sprite[] iconsAry, bool[] lightAry)
+        internal void ShowJackpot(JackPotWinRecord data, Sprite[] iconsAry, bool[] lightAry)
         {
-            ims();
+            ClearInfoTexts();
             if (m_TitleText != null)
             {
                 m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
@@ -169,7 +169,7 @@ namespace Game17
 
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0 && iconsAry != null && lightAry != null && iconsAry.Length == lightAry.Length)
             {
-                imq();
+                Show();
                 for (int index = 0; index < iconsAry.Length; index++)
                 {
                     m_ScrollIconImgs[index].sprite = iconsAry[index];
@@ -182,7 +182,7 @@ namespace Game17
             }
             else
             {
-                imr();
+                Hide();
             }
         }
 
@@ -192,7 +192,7 @@ namespace Game17
         }
 
         /// <summary>
-        /// Same as imt, with quickValue used as the bet scale.
+        /// Same as ShowBaseGame, with quickValue used as the bet scale.
         /// </summary>
         internal void bgfz(float quickValue, BaseGameRecord res, Dictionary<string, Sprite> dicSymbolres)
         {
@@ -203,7 +203,7 @@ namespace Game17
 
             if (m_ScrollIconImgs != null)
             {
-                imq();
+                Show();
                 _betCnt = quickValue;
                 int[] lineValue = null;
                 long winAmount = showScrollResult(res.lb, res.wo, dicSymbolres, out lineValue);
@@ -218,7 +218,7 @@ namespace Game17
             }
             else
             {
-                imr();
+                Hide();
             }
         }
 
@@ -233,7 +233,7 @@ namespace Game17
 
         /// <summary>
         /// Info texts fill their slots in order. Once every slot is used, further messages are
-        /// dropped without an error. Callers must reset the index with ims or bgfy before filling a
+        /// dropped without an error. Callers must reset the index with ClearInfoTexts or bgfy before filling a
         /// new record.
         /// </summary>
         private void showInfoText(string str)
@@ -248,7 +248,7 @@ namespace Game17
 
         internal void imy(JackPotWinRecord data, Sprite[] iconsAry, bool[] lightAry)
         {
-            ims();
+            ClearInfoTexts();
             if (m_TitleText != null)
             {
                 m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
@@ -256,7 +256,7 @@ namespace Game17
 
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0 && iconsAry != null && lightAry != null && iconsAry.Length == lightAry.Length)
             {
-                imq();
+                Show();
                 for (int index = 0; index < iconsAry.Length; index++)
                 {
                     m_ScrollIconImgs[index].sprite = iconsAry[index];
@@ -267,7 +267,7 @@ namespace Game17
             }
             else
             {
-                imr();
+                Hide();
             }
         }
 
@@ -275,9 +275,9 @@ namespace Game17
         /// Free game page. It returns the record's total win tw, which stays 0 when there are no
         /// reel images.
         /// </summary>
-        internal long imx(float quickValue, FreeGameRecord res, Dictionary<string, Sprite> dicSymbolres)
+        internal long ShowFreeGame(float quickValue, FreeGameRecord res, Dictionary<string, Sprite> dicSymbolres)
         {
-            ims();
+            ClearInfoTexts();
             if (m_TitleText != null)
             {
                 m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_TITLE), res.cfs, res.tcfs);
@@ -286,7 +286,7 @@ namespace Game17
             if (m_ScrollIconImgs != null)
             {
                 _betCnt = quickValue;
-                imq();
+                Show();
                 int[] lineValue = null;
                 long rewindPrifitCount = showScrollResult(res.lb, res.wo, dicSymbolres, out lineValue);
                 showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ROUND), res.cfs));
@@ -314,13 +314,13 @@ namespace Game17
             }
             else
             {
-                imr();
+                Hide();
             }
 
             return totalCoin;
         }
 
-        internal void imw(long winCoin)
+        internal void ShowGambleWin(long winCoin)
         {
             showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(winCoin)));
         }
@@ -332,10 +332,10 @@ namespace Game17
             // three cells per column, so cell = column * 3 + row, and column 0 is just the row
             // stored in linecord[0].
             bool flag = true;
-            m_WinLineItem[linecord[0]].ilz(color, UIGame17WinLineItem.b.LongLine, UIGame17WinLineItem.a.LeftMid);
-            UIGame17WinLineItem.a showpos = UIGame17WinLineItem.a.None;
-            UIGame17WinLineItem.b showType = UIGame17WinLineItem.b.None;
-            UIGame17WinLineItem.b showPreType = UIGame17WinLineItem.b.None;
+            m_WinLineItem[linecord[0]].DrawSegment(color, UIGame17WinLineItem.SegmentType.LongLine, UIGame17WinLineItem.SegmentAnchor.LeftMid);
+            UIGame17WinLineItem.SegmentAnchor showpos = UIGame17WinLineItem.SegmentAnchor.None;
+            UIGame17WinLineItem.SegmentType showType = UIGame17WinLineItem.SegmentType.None;
+            UIGame17WinLineItem.SegmentType showPreType = UIGame17WinLineItem.SegmentType.None;
             // Walk the line from column 1. Each step links the previous cell to the current one,
             // so the drawn segment stops at the last column that still matches.
             for (int j = 1; j < linecord.Length; j++)
@@ -347,7 +347,7 @@ namespace Game17
                 // anchor on the current cell, and 8 - temp gives the exit anchor on the previous
                 // cell, so both ends of a segment agree on direction.
                 int temp = linecord[j] - linecord[j - 1];
-                showpos = (UIGame17WinLineItem.a)(3 + temp);
+                showpos = (UIGame17WinLineItem.SegmentAnchor)(3 + temp);
                 bool isMatch = false;
                 // Once one column fails to match, flag stays false and no later column can match,
                 // even if it holds the win symbol. A win line only counts from the left with no
@@ -372,25 +372,25 @@ namespace Game17
                 }
                 if (isMatch)
                 {
-                    showType = UIGame17WinLineItem.b.LongLine;
-                    m_WinLineItem[curIndex].ilz(color, showType, showpos);
+                    showType = UIGame17WinLineItem.SegmentType.LongLine;
+                    m_WinLineItem[curIndex].DrawSegment(color, showType, showpos);
                     // Keep the previous cell's current line type and only change its anchor, so
                     // earlier drawing on that cell is preserved.
-                    showPreType = m_WinLineItem[preIndex].ilx();
-                    m_WinLineItem[preIndex].ilz(color, showPreType, (UIGame17WinLineItem.a)(8 - temp));
-                    m_WinLineItem[preIndex].ily();
+                    showPreType = m_WinLineItem[preIndex].GetSegmentType();
+                    m_WinLineItem[preIndex].DrawSegment(color, showPreType, (UIGame17WinLineItem.SegmentAnchor)(8 - temp));
+                    m_WinLineItem[preIndex].Show();
                 }
                 else
                 {
                     // On the first mismatch, end the line at the previous cell and pass the line
                     // number so the label is drawn there.
-                    m_WinLineItem[preIndex].ilz(color, showType, UIGame17WinLineItem.a.RightMid, payline.iLineNum);
+                    m_WinLineItem[preIndex].DrawSegment(color, showType, UIGame17WinLineItem.SegmentAnchor.RightMid, payline.iLineNum);
                     return;
                 }
             }
             // Reached only when all five columns match. The last column starts at item 4 * 3 = 12,
             // so the label goes on the line's row in that column.
-            m_WinLineItem[linecord[4] + 12].ilz(color, showType, UIGame17WinLineItem.a.RightMid, payline.iLineNum);
+            m_WinLineItem[linecord[4] + 12].DrawSegment(color, showType, UIGame17WinLineItem.SegmentAnchor.RightMid, payline.iLineNum);
         }
 
         internal void bgfy()
@@ -403,7 +403,7 @@ namespace Game17
             _curWillShowTextIndex = 0;
         }
 
-        internal void imr()
+        internal void Hide()
         {
             gameObject.SetActive(false);
         }
@@ -476,7 +476,7 @@ namespace Game17
                     // record do not remain on screen.
                     for (int index = 0; index < m_WinLineItem.Length; index++)
                     {
-                        m_WinLineItem[index].ilw();
+                        m_WinLineItem[index].ClearSegments();
                     }
                 }
                 // Holds one entry per pay line, and each entry is the line number used in the
@@ -509,7 +509,7 @@ namespace Game17
             catch (Exception ex)
             {
                 Debug.LogError("error at scroll show " + ex.Message);
-                imr();
+                Hide();
                 lineValue = new int[0];
                 return 0;
             }
@@ -517,24 +517,24 @@ namespace Game17
 
         internal void bggc(long winCoin)
         {
-            imw(winCoin);
+            ShowGambleWin(winCoin);
         }
 
         internal long bggd(float quickValue, FreeGameRecord res, Dictionary<string, Sprite> dicSymbolres)
         {
-            return imx(quickValue, res, dicSymbolres);
+            return ShowFreeGame(quickValue, res, dicSymbolres);
         }
 
         internal void imz(GambolRecord data, Sprite gambleIcon)
         {
-            bggf(data, gambleIcon);
+            ShowGamble(data, gambleIcon);
         }
 
         /// <summary>
         /// Hides every info text and restarts filling from the first slot. Every text slot must be
         /// assigned, or this throws.
         /// </summary>
-        internal void ims()
+        internal void ClearInfoTexts()
         {
             for (int index = 0; index < m_WinInfoText.Length; index++)
             {
@@ -546,7 +546,7 @@ namespace Game17
 
         internal void bgga(long freespin, long freegameCount)
         {
-            imu(freespin, freegameCount);
+            ShowFreeSpinBonus(freespin, freegameCount);
         }
     }
 }

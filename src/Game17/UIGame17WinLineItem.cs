@@ -11,7 +11,7 @@ namespace Game17
 	internal class UIGame17WinLineItem : MonoBehaviour
 	{
 		/// <summary>Where the segment meets the cell's edge.</summary>
-		internal enum a
+		internal enum SegmentAnchor
 		{
 			None = 0,
 			LeftDown2 = 1,
@@ -27,7 +27,7 @@ namespace Game17
 		}
 
 		/// <summary>How the segment is drawn.</summary>
-		internal enum b
+		internal enum SegmentType
 		{
 			None = 0,
 			LongLine = 1,
@@ -40,17 +40,17 @@ namespace Game17
 		[SerializeField]
 		private Text m_LineNumText;
 
-		private b _type = b.None;
+		private SegmentType _type = SegmentType.None;
 
 		/// <summary>
 		/// Draws the segment at the anchor in the colour; a line number of 0 or more is shown on the
 		/// cell as the line's label (1-based).
 		/// </summary>
-		internal void ilz(Color color, b type, a pos, int lineNum = -1)
+		internal void DrawSegment(Color color, SegmentType type, SegmentAnchor pos, int lineNum = -1)
 		{
 			_type = type;
 			int index = (int)pos;
-			if (type != b.None && m_LineImgs != null && index > 0 && index < m_LineImgs.Length && m_LineImgs[index] != null)
+			if (type != SegmentType.None && m_LineImgs != null && index > 0 && index < m_LineImgs.Length && m_LineImgs[index] != null)
 			{
 				m_LineImgs[index].color = color;
 				m_LineImgs[index].gameObject.SetActive(true);
@@ -63,21 +63,21 @@ namespace Game17
 			}
 		}
 
-		internal b ilx()
+		internal SegmentType GetSegmentType()
 		{
 			return _type;
 		}
 
 		/// <summary>Shows the cell once a segment is drawn on it.</summary>
-		internal void ily()
+		internal void Show()
 		{
 			gameObject.SetActive(true);
 		}
 
 		/// <summary>Clears every segment and the label.</summary>
-		internal void ilw()
+		internal void ClearSegments()
 		{
-			_type = b.None;
+			_type = SegmentType.None;
 			if (m_LineImgs != null)
 			{
 				for (int i = 0; i < m_LineImgs.Length; i++)

@@ -101,7 +101,7 @@ namespace Game17New
 			{
 				return;
 			}
-			UIGame17NewRoot.Instance.jad(Game17Def.vFiveDragonTypes[index]);
+			UIGame17NewRoot.Instance.SelectDragon(Game17Def.vFiveDragonTypes[index]);
 		}
 
 		internal void ResetChoice(int freeGameCount)

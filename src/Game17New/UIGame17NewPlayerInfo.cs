@@ -63,7 +63,7 @@ namespace Game17New
         }
         internal void IncreaseChips(long amount)
         {
-            Debug.Log(SharedKeys.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             // Zero and negative amounts change nothing and play no sound; only the log lines run.
             if (amount > 0L)
             {
@@ -71,7 +71,7 @@ namespace Game17New
                 this._curChipsCount += amount;
                 this.PlayChipsJump();
             }
-            Debug.Log(SharedKeys.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         /// <summary>
         /// This adds to the count and plays the win sound but leaves the label as it is. A later
@@ -79,13 +79,13 @@ namespace Game17New
         /// </summary>
         internal void IncreaseChipsWithoutRefresh(long amount)
         {
-            Debug.Log(SharedKeys.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
             }
-            Debug.Log(SharedKeys.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void HidePlayerRoot()
         {
@@ -157,7 +157,7 @@ namespace Game17New
         }
         internal void DecreaseChips(long amount)
         {
-            Debug.Log(SharedKeys.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
@@ -170,7 +170,7 @@ namespace Game17New
                 }
                 this.PlayChipsJump();
             }
-            Debug.Log(SharedKeys.bed(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void SetHeadIcon(
        string icon)
@@ -293,19 +293,19 @@ namespace Game17New
         internal void AddChips(long
        amount)
         {
-            Debug.Log(SharedKeys.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
                 this.PlayChipsJump();
             }
-            Debug.Log(SharedKeys.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
 
         internal void ReduceChips(long amount)
         {
-            Debug.Log(SharedKeys.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
@@ -316,7 +316,7 @@ namespace Game17New
                 }
                 this.PlayChipsJump();
             }
-            Debug.Log(SharedKeys.bed(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(2, "after reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
 
         /// <summary>
@@ -354,13 +354,13 @@ namespace Game17New
         }
         internal void AddChipsWithoutRefresh(long amount)
         {
-            Debug.Log(SharedKeys.bed(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
                 RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
             }
-            Debug.Log(SharedKeys.bed(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
+            Debug.Log(SharedKeys.FormatLog(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
         }
         internal void ShowPlayer()
         {

@@ -95,11 +95,11 @@ namespace Game17New
 		[SerializeField]
 		private Sprite m_MultSpt;
 
-		/// <summary>The table's logic sequence (asn) and its game (scene) id, the game id its
-		/// messages are sent under (aso).</summary>
-		private int asn;
+		/// <summary>The table's logic sequence (_logicSeq) and its game (scene) id, the game id its
+		/// messages are sent under (_sceneId).</summary>
+		private int _logicSeq;
 
-		private string aso;
+		private string _sceneId;
 
 		private float _iBetCount;
 
@@ -188,12 +188,12 @@ namespace Game17New
 
 		internal int GetLogicSeq()
 		{
-			return asn;
+			return _logicSeq;
 		}
 
 		internal string GetSceneID()
 		{
-			return aso;
+			return _sceneId;
 		}
 
 		/// <summary>The room's rate: amounts from the server are divided by it to be shown.</summary>
@@ -209,7 +209,7 @@ namespace Game17New
 		}
 
 			/// <summary>The player chose the dragon of the free games (sub-command 3).</summary>
-		internal void jad(string dragon)
+		internal void SelectDragon(string dragon)
 		{
 			if (!_bIsMyPlayNow)
 			{

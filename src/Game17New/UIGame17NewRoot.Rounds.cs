@@ -56,12 +56,12 @@ namespace Game17New
 
         private void SetLogicSeq(int value)
         {
-            asn = value;
+            _logicSeq = value;
         }
 
         private void SetSceneID(string value)
         {
-            aso = value;
+            _sceneId = value;
         }
 
         private int GetRoomLogicSeq()

@@ -167,7 +167,7 @@ namespace Game18
 		internal int GetLastRefused() { return _lastRefused; }
 
 		/// <summary>The spin button's tap: one spin, unless one is still unanswered.</summary>
-		internal void jxt()
+		internal void Spin()
 		{
 			if (_waitResult)
 			{
@@ -181,12 +181,12 @@ namespace Game18
 		}
 
 		/// <summary>The spin button's long press: LongStatus turns auto spin on (and spins), SortStatus off.</summary>
-		internal void jxu(UIGame18SpinButton.EnClickStatus status)
+		internal void SetAutoSpin(UIGame18SpinButton.EnClickStatus status)
 		{
 			_auto = status == UIGame18SpinButton.EnClickStatus.LongStatus;
 			if (_auto)
 			{
-				jxt();
+				Spin();
 			}
 		}
 
@@ -210,7 +210,7 @@ namespace Game18
 				ShowTexts();
 				if (_auto)
 				{
-					jxt();
+					Spin();
 				}
 			}
 			else if (msg.fail != null)

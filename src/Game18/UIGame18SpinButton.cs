@@ -110,7 +110,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 		// OnSpinClick for that press.
 		if (_enButtonStatus == EnButtonStatus.CanNotClick)
 		{
-			Debug.Log(SharedKeys.bed(4, "on point down  but can't do"));
+			Debug.Log(SharedKeys.FormatLog(4, "on point down  but can't do"));
 		}
 		else
 		{
@@ -147,7 +147,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 		RefreshButtonStatus();
 		if (_game17Root != null)
 		{
-			_game17Root.jxu(_enClickStatus);
+			_game17Root.SetAutoSpin(_enClickStatus);
 		}
 	}
 
@@ -189,7 +189,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(TelriVexSoundId.TELRIVEX_CLICK_SPIN));
 			if (_game17Root != null)
 			{
-				_game17Root.jxt();
+				_game17Root.Spin();
 			}
 		}
 	}

@@ -522,7 +522,7 @@ namespace Game19
             {
                 _bIsAuto = true;
                 _iAutoTimes = autoTimes;
-                Debug.Log(SharedKeys.bed(4, "change auto bool to true" + _iAutoTimes.ToString()));
+                Debug.Log(SharedKeys.FormatLog(4, "change auto bool to true" + _iAutoTimes.ToString()));
             }
         }
 

@@ -6,10 +6,10 @@ using UnityEngine.UI;
 namespace Game19
 {
 	/// <summary>
-	/// The motion of Super Dragon's three reels: kmo starts them all (accelerate, then full speed);
-	/// kmp(reel) slows one down and stops it m_SlowdownTime later. Each step is told through
-	/// onStatusChange(reel, state). kmn keeps the result's symbols (one array a reel, top to bottom),
-	/// which a reel's stop shows in its cells; kmq gives each layout's pay-line cells.
+	/// The motion of Super Dragon's three reels: StartReels starts them all (accelerate, then full speed);
+	/// SlowStopReel(reel) slows one down and stops it m_SlowdownTime later. Each step is told through
+	/// onStatusChange(reel, state). SetWinSymbols keeps the result's symbols (one array a reel, top to bottom),
+	/// which a reel's stop shows in its cells; GetPayLineCells gives each layout's pay-line cells.
 	/// </summary>
 	internal class UIGame19ScrollReal : MonoBehaviour
 	{
@@ -60,7 +60,7 @@ namespace Game19
 
 		/// <summary>The pay line's cells (each reel's middle row: 1, 4, 7) of each layout, the landscape ones, then
 		/// the portrait ones, as UIGame19SpecialAniForScroll.GetCenterImageObjects gives them.</summary>
-		internal GameObject[][] kmq()
+		internal GameObject[][] GetPayLineCells()
 		{
 			return new GameObject[][] { PayLine(m_ScrollImg), PayLine(m_ScrollImgV) };
 		}
@@ -70,13 +70,13 @@ namespace Game19
 			return images == null ? null : new GameObject[] { images[1].gameObject, images[4].gameObject, images[7].gameObject };
 		}
 
-		internal void kmn(int[][] winSymbols)
+		internal void SetWinSymbols(int[][] winSymbols)
 		{
 			_winSymbols = winSymbols;
 		}
 
 		/// <summary>Starts every reel; offset is how late the start is against the server's time.</summary>
-		internal void kmo(float offset)
+		internal void StartReels(float offset)
 		{
 			_timeOffset = offset;
 			for (int i = 0; i < _states.Length; i++)
@@ -87,7 +87,7 @@ namespace Game19
 		}
 
 		/// <summary>Stops one reel: it slows down, then ends.</summary>
-		internal void kmp(int reel)
+		internal void SlowStopReel(int reel)
 		{
 			if (reel < 0 || reel >= _states.Length || _states[reel] == enState.StartSlowdown || _states[reel] == enState.ScrollEnd)
 			{

@@ -5,7 +5,7 @@ namespace Game19
 {
 	/// <summary>
 	/// One symbol cell of a Super Dragon reel: its image, and its special (dragon) mark, which
-	/// kmt hides.
+	/// HideSpecial hides.
 	/// </summary>
 	internal class UIGame19ScrollWhirlItem : MonoBehaviour
 	{
@@ -27,7 +27,7 @@ namespace Game19
 			}
 		}
 
-		internal void kmt()
+		internal void HideSpecial()
 		{
 			if (m_SpecialGo != null)
 			{

@@ -505,7 +505,7 @@ namespace Game19
                 t_time += Game19Const.WinCountUpSeconds;
             }
 
-            var tmp_instances = m_NewAniForScroll2.kmq ();
+            var tmp_instances = m_NewAniForScroll2.GetPayLineCells ();
 
             PlayWinType (_iCurWinType);
 
@@ -745,7 +745,7 @@ namespace Game19
 
             PrepareScroll();
             _iWindCount = 0;
-            m_NewAniForScroll2.kmo(t_diff);
+            m_NewAniForScroll2.StartReels(t_diff);
             for (int i = 0; i < _enCurWhirlStatus.Length; i++)
             {
                 _enCurWhirlStatus[i] = enWhirlStatus.Scrolling;
@@ -785,7 +785,7 @@ namespace Game19
                 {
                     var t_scrollLst = _tweenerForScrollLst[j];
                     t_scrollLst.ForEach(x => x.Kill());
-                    m_NewAniForScroll2.kmp(j);
+                    m_NewAniForScroll2.SlowStopReel(j);
                 }
                 else
                 {
@@ -824,7 +824,7 @@ namespace Game19
             _curWinSymbol = a;
             if (m_NewAniForScroll2 != null)
             {
-                m_NewAniForScroll2.kmn (_curWinSymbol);
+                m_NewAniForScroll2.SetWinSymbols (_curWinSymbol);
             }
         }
 
@@ -955,7 +955,7 @@ namespace Game19
             }
             catch (Exception ex)
             {
-                Debug.Log(SharedKeys.bed(4, ex.Message + " " + i + " " + b.name));
+                Debug.Log(SharedKeys.FormatLog(4, ex.Message + " " + i + " " + b.name));
             }
         }
 
@@ -1024,7 +1024,7 @@ namespace Game19
 
             if(m_WinRootV != null) m_WinRootV.gameObject.SetActive (false);
             
-            var t_2dScrollAni = m_NewAniForScroll2.kmq();
+            var t_2dScrollAni = m_NewAniForScroll2.GetPayLineCells();
             if(t_2dScrollAni != null) {
                 if(t_2dScrollAni[0] != null) {
                     for (int i = 0; i < t_2dScrollAni[0].Length; i++) {
@@ -1093,7 +1093,7 @@ namespace Game19
                 ScrollRect t_scrollRect = m_Scroll[a];
                 //获取滚轮中所有对象
                 UIGame19ScrollWhirlItem[] t_ImageArray = t_scrollRect.content.GetComponentsInChildren<UIGame19ScrollWhirlItem>();
-                t_ImageArray[t_ImageArray.Length - 3 + b].kmt();
+                t_ImageArray[t_ImageArray.Length - 3 + b].HideSpecial();
             }
             catch (Exception ex)
             {

@@ -654,7 +654,7 @@ namespace Game21
                 onDropStatusChange(_curSpriteStatus);
             }
 
-            Debug.Log(SharedKeys.bed(11, " --------------- Odds is " + _curRoundWinOdds.ToString()));
+            Debug.Log(SharedKeys.FormatLog(11, " --------------- Odds is " + _curRoundWinOdds.ToString()));
             // The big-win sequence only runs when the highest per-group odds reaches the
             // threshold. Otherwise the drop finishes right away.
             if (_curRoundWinOdds >= Game21BigWinRule.MinBetTimes)

@@ -528,7 +528,7 @@ namespace Game21
                 SetShowLongShow(true);
                 return;
             }
-            Debug.Log(SharedKeys.bed(4, "on point down  but can't do"));
+            Debug.Log(SharedKeys.FormatLog(4, "on point down  but can't do"));
         }
 
         public void OnPointerDownReaper(PointerEventData eventData)
@@ -539,7 +539,7 @@ namespace Game21
                 SetShowLongShow(true);
                 return;
             }
-            Debug.Log(SharedKeys.bed(4, "on point down  but can't do"));
+            Debug.Log(SharedKeys.FormatLog(4, "on point down  but can't do"));
         }
 
         private void _SetStyleStopDefaultScrol()

@@ -113,7 +113,7 @@ namespace PointGame
 
         #region Publish Mehtod
 
-        public bool oft()
+        public bool IsFolded()
         {
             return isPlayerFold;
         }
@@ -123,7 +123,7 @@ namespace PointGame
             return isPlayerFold;
         }
 
-        public void ofu(bool isFold)
+        public void SetFolded(bool isFold)
         {
             isPlayerFold = isFold;
         }
@@ -133,7 +133,7 @@ namespace PointGame
             isPlayerFold = isFold;
         }
 
-        public int ofw()
+        public int GetChairID()
         {
             return mChairID;
         }
@@ -143,7 +143,7 @@ namespace PointGame
             return mChairID;
         }
 
-        public void ogk(long chip)
+        public void SetChips(long chip)
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -179,7 +179,7 @@ namespace PointGame
             }
         }
 
-        public void oho()
+        public void StopTimeCountdown()
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -200,12 +200,12 @@ namespace PointGame
         /// <summary>
         /// 设置玩家出现的位置
         /// </summary>
-        public void oga(int curPosition = -1, int curRoomCount = -1)
+        public void SetSeatPosition(int curPosition = -1, int curRoomCount = -1)
         {
             // A room count of -1 means the caller did not supply one, so the room's own seat count
             // is read from the game root. Only 5 and 7 are placed; any other count is logged and
             // leaves the transform where it was.
-            mCurRoomCount = (curRoomCount == -1 ? RootForPointGame.GetInstance().omh() : curRoomCount);
+            mCurRoomCount = (curRoomCount == -1 ? RootForPointGame.GetInstance().GetRoomSeatCount() : curRoomCount);
             mCurPosition = curPosition;
 
             switch (mCurRoomCount)
@@ -221,7 +221,7 @@ namespace PointGame
                     // missing anchor hides the whole seat instead.
                     this.transform.position = (curPosition == -1 ?
                         playerFivePosition.position :
-                        RootForPointGame.GetInstance().omn(curPosition).transform.position
+                        RootForPointGame.GetInstance().GetFiveSeatAnchor(curPosition).transform.position
                     );
                     break;
                 case 7:
@@ -233,7 +233,7 @@ namespace PointGame
                     // Same rule for seven-seat rooms, using the seven-slot table on the root.
                     this.transform.position = (curPosition == -1 ?
                         playerSevenPosition.position :
-                        RootForPointGame.GetInstance().omo(curPosition).transform.position
+                        RootForPointGame.GetInstance().GetSevenSeatAnchor(curPosition).transform.position
                     );
                     break;
 
@@ -265,7 +265,7 @@ namespace PointGame
         {
             // A room count of -1 means the count is read from the game root. Only 5 and 7 are
             // handled; other values are logged and leave the position unchanged.
-            mCurRoomCount = (curRoomCount == -1 ? RootForPointGame.GetInstance().omh() : curRoomCount);
+            mCurRoomCount = (curRoomCount == -1 ? RootForPointGame.GetInstance().GetRoomSeatCount() : curRoomCount);
             mCurPosition = curPosition;
 
             switch (mCurRoomCount)
@@ -280,7 +280,7 @@ namespace PointGame
                     // five-seat slot of that index.
                     this.transform.position = (curPosition == -1 ?
                         playerFivePosition.position :
-                        RootForPointGame.GetInstance().omn(curPosition).transform.position
+                        RootForPointGame.GetInstance().GetFiveSeatAnchor(curPosition).transform.position
                     );
                     break;
                 case 7:
@@ -293,7 +293,7 @@ namespace PointGame
                     // seven-seat slot of that index.
                     this.transform.position = (curPosition == -1 ?
                         playerSevenPosition.position :
-                        RootForPointGame.GetInstance().omo(curPosition).transform.position
+                        RootForPointGame.GetInstance().GetSevenSeatAnchor(curPosition).transform.position
                     );
                     break;
                 default:
@@ -301,7 +301,7 @@ namespace PointGame
                     break;
             }
             
-            // The views are re-laid out only when placed on the own anchor, matching oga.
+            // The views are re-laid out only when placed on the own anchor, matching SetSeatPosition.
             if (curPosition == -1)
             {
                 if (mUIGame4PlayerPokerGame != null)
@@ -322,9 +322,9 @@ namespace PointGame
 
         /// <summary>
         /// Clears both views, stops any running seat-move coroutine, and then resets the chip
-        /// displays through ohq.
+        /// displays through ClearChips.
         /// </summary>
-        public void ogi()
+        public void ClearSeatViews()
         {
             ogg();
 
@@ -345,11 +345,11 @@ namespace PointGame
                 StopCoroutine(mPlayerMoveCor);
             }
 
-            ohq();
+            ClearChips();
         }
 
         /// <summary>
-        /// Same clearing as ogi: both views, the move coroutine, and the chip displays.
+        /// Same clearing as ClearSeatViews: both views, the move coroutine, and the chip displays.
         /// </summary>
         public void bnwe()
         {
@@ -372,7 +372,7 @@ namespace PointGame
                 StopCoroutine(mPlayerMoveCor);
             }
 
-            ohq();
+            ClearChips();
         }
 
         public void bnwm(bool vnc)
@@ -394,7 +394,7 @@ namespace PointGame
         }
 
         /// <summary>
-        /// Same leave handling as oge: the playing flag is cleared, the prompt is chosen by mode,
+        /// Same leave handling as EmptySeat: the playing flag is cleared, the prompt is chosen by mode,
         /// and the player data and both views are reset. The watch view ends up hidden.
         /// </summary>
         public void bnwa(long turnJetton)
@@ -427,11 +427,11 @@ namespace PointGame
 
                 if (mSitdownRootObj != null)
                 {
-                    this.ogf();
+                    this.ShowSitDown();
                 }
             }
 
-            ohq();
+            ClearChips();
             ResetPlayerData();
             
 			Debug.LogError("iTurnJetton:" + turnJetton);
@@ -454,7 +454,7 @@ namespace PointGame
             }
         }
 
-        public void ohn(DominoProto.PotCmpRes result)
+        public void ShowResult(DominoProto.PotCmpRes result)
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -481,7 +481,7 @@ namespace PointGame
             }
         }
 
-        public void ohs(bool isTalkRight, string content, Sprite[] emojis)
+        public void ShowTalk(bool isTalkRight, string content, Sprite[] emojis)
         {
             // mTalk is not null-checked and must be assigned in the inspector.
             mTalk.ShowTalk(isTalkRight, content, emojis);
@@ -490,25 +490,25 @@ namespace PointGame
         /// <summary>
         /// Sets the fold flag only when the current mode's view is present.
         /// </summary>
-        public void bnxb()
+        public void MarkFolded()
         {
             if (this.mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    this.ofu(true);
+                    this.SetFolded(true);
                 }
             }
             else if (this.mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    this.ofu(true);
+                    this.SetFolded(true);
                 }
             }
         }
 
-        public Transform bnwl()
+        public Transform GetZhuangTransform()
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -548,7 +548,7 @@ namespace PointGame
             return null;
         }
 
-        public UIPointSendCardAnimation ohc()
+        public UIPointSendCardAnimation GetSendCardAnimation()
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -571,13 +571,13 @@ namespace PointGame
         /// 查找当前的ui
         /// </summary>
         /// <param name="cardNum"></param>
-        internal void oia(int cardNum)
+        internal void StartSlapReveal(int cardNum)
         {
             // The active game view is preferred. The watch view is always told that the seat is
             // not the local player. When neither view is active, the call does nothing.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.StartPaiZhuoZi(ofv(), cardNum);
+                mUIGame4PlayerPokerGame.StartPaiZhuoZi(IsLocalPlayer(), cardNum);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
@@ -587,7 +587,7 @@ namespace PointGame
         /// <summary>
         /// 玩家是否为自己
         /// </summary>
-        public bool ofv() { return mMode == PlayerMode.enPlayerMode_Game && this.gameObject.name == "PlayerInfo_0 (0)"; }
+        public bool IsLocalPlayer() { return mMode == PlayerMode.enPlayerMode_Game && this.gameObject.name == "PlayerInfo_0 (0)"; }
 
         /// <summary>
         /// 玩家是否为自己
@@ -595,16 +595,16 @@ namespace PointGame
         public bool bnvn() { return this.mMode == PlayerMode.enPlayerMode_Game && this.gameObject.name == "PlayerInfo_0 (0)"; }
 
 		/// <summary>
-		/// Binds a room member to a chair. ogi runs first so cards, animations and chip displays
+		/// Binds a room member to a chair. ClearSeatViews runs first so cards, animations and chip displays
 		/// from the previous occupant are cleared before new data is drawn. A null member turns the
 		/// seat empty: Game mode offers an invite and Watch mode offers a sit-down.
 		/// </summary>
-		public void ogm(RoomMember member, int chairID, string roomID)
+		public void SetPlayerInfo(RoomMember member, int chairID, string roomID)
         {
             mChairID = chairID;
             mRoomID = roomID;
             // Clearing must come before binding; doing it after would wipe the newly shown member.
-            ogi();
+            ClearSeatViews();
 
             if (member != null)
             {
@@ -639,7 +639,7 @@ namespace PointGame
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
                         mUIGame4PlayerPokerGame.SetBaseInfo(member);
-                        this.ofu(false);
+                        this.SetFolded(false);
                     }
                 }
                 else if (mMode == PlayerMode.enPlayerMode_Watch)
@@ -694,7 +694,7 @@ namespace PointGame
 
                     if (mSitdownRootObj != null)
                     {
-                        this.ogf();
+                        this.ShowSitDown();
                     }
                 }
             }
@@ -704,7 +704,7 @@ namespace PointGame
         /// True only while the seat object is itself active and flagged as playing. An inactive
         /// parent does not affect this check.
         /// </summary>
-        public bool ogz()
+        public bool IsActivePlaying()
         {
             bool result = false;
             if (this.gameObject.activeSelf && mIsPlaying)
@@ -729,7 +729,7 @@ namespace PointGame
             return result;
         }
 
-        public void ohp(DominoProto.CmpPlayer player, int[] cards)
+        public void ShowCompareResult(DominoProto.CmpPlayer player, int[] cards)
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -747,7 +747,7 @@ namespace PointGame
             }
         }
 
-        public void ogu(long chip)
+        public void SetTurnChip(long chip)
         {
             Debug.LogError("SetTurnChip：" + chip);
             mTurnAllChip = chip;
@@ -759,7 +759,7 @@ namespace PointGame
             mTurnAllChip = chip;
         }
 
-        public void bnwd()
+        public void RefreshCards()
         {
             if (mUIGame4PlayerPokerGame != null)
             {
@@ -776,21 +776,21 @@ namespace PointGame
         {
         }
 
-        public void ohj()
+        public void StopSendCardAnimation()
         {
-            UIPointSendCardAnimation sendCardAnimation = this.ohc();
+            UIPointSendCardAnimation sendCardAnimation = this.GetSendCardAnimation();
             if (sendCardAnimation != null)
             {
                 sendCardAnimation.StopAll();
             }
         }
         
-        public string ohu() { return mName; }
+        public string GetPlayerName() { return mName; }
 
-        public void ohx()
+        public void StopCheckCard()
         {
             // Runs only for the local player's seat, and only while the game view is active.
-            if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && ofv())
+            if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && IsLocalPlayer())
             {
                 mUIGame4PlayerPokerGame.StopCheckCard();
             }
@@ -804,7 +804,7 @@ namespace PointGame
         {
         }
 
-        public bool ohw()
+        public bool HasSeparateWatchView()
         {
             if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame) { return true; }
             return false;
@@ -816,15 +816,15 @@ namespace PointGame
             return false;
         }
 
-        public void ogf()
+        public void ShowSitDown()
         {
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
 
-                // The threshold is twice the value from the root's onf. With onf = 50, coins under
+                // The threshold is twice the value from the root's GetRoomSmallBlind. With GetRoomSmallBlind = 50, coins under
                 // 100 take the first branch.
-                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().onf() * 2)
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetRoomSmallBlind() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -841,8 +841,8 @@ namespace PointGame
             {
                 mSitdownRootObj.gameObject.SetActive(true);
 
-                // The threshold is twice the root's onf value. For example, onf = 50 gives 100.
-                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().onf() * 2)
+                // The threshold is twice the root's GetRoomSmallBlind value. For example, GetRoomSmallBlind = 50 gives 100.
+                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetRoomSmallBlind() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -853,7 +853,7 @@ namespace PointGame
             }
         }
 
-        public void ohq()
+        public void ClearChips()
         {
             if (mUIGame4PlayerPokerGame != null)
             {
@@ -871,7 +871,7 @@ namespace PointGame
         /// bIsSet decides between showing the player and offering an invite. Both branches call the
         /// game view without a null check, so it must be assigned.
         /// </summary>
-        public void ofx(DominoProto.hisMemberInfo memberInfo, bool isSelf, bool isAnimate = true)
+        public void ShowHistoryInfo(DominoProto.hisMemberInfo memberInfo, bool isSelf, bool isAnimate = true)
         {
             if (mUIGame4PlayerPokerWatch != null)
             {
@@ -924,7 +924,7 @@ namespace PointGame
         }
 
         /// <summary>
-        /// Same as ofx: the game view is always used regardless of mode, and bIsSet chooses between
+        /// Same as ShowHistoryInfo: the game view is always used regardless of mode, and bIsSet chooses between
         /// the player and the invite prompt. The game view must be assigned.
         /// </summary>
         public void bnvt(DominoProto.hisMemberInfo memberInfo, bool isSelf, bool isAnimate = true)
@@ -1057,7 +1057,7 @@ namespace PointGame
 
 
 
-        public void ogd()
+        public void KillMoveTweens()
         {
             // DOTween.Kill by id stops every tween carrying that id, on any seat. Calling this
             // from one seat also stops Move0–Move6 tweens started by the others.
@@ -1096,7 +1096,7 @@ namespace PointGame
         }
 
         /// <summary>
-        /// Same binding as ogm: state from the previous occupant is cleared first, a null member
+        /// Same binding as SetPlayerInfo: state from the previous occupant is cleared first, a null member
         /// makes the seat empty, and mode picks between the invite and sit-down prompts.
         /// </summary>
         public void bnwi(RoomMember vmy, int vmz, string vna)
@@ -1104,7 +1104,7 @@ namespace PointGame
             mChairID = vmz;
             mRoomID = vna;
             // Clears the old occupant's views before the new member is applied.
-            ogi();
+            ClearSeatViews();
 
             if (vmy != null)
             {
@@ -1137,7 +1137,7 @@ namespace PointGame
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
                         mUIGame4PlayerPokerGame.SetBaseInfo(vmy);
-                        this.ofu(false);
+                        this.SetFolded(false);
                     }
                 }
                 else if (mMode == PlayerMode.enPlayerMode_Watch)
@@ -1192,7 +1192,7 @@ namespace PointGame
 
                     if (mSitdownRootObj != null)
                     {
-                        this.ogf();
+                        this.ShowSitDown();
                     }
                 }
             }
@@ -1203,7 +1203,7 @@ namespace PointGame
         /// ResetPlayerData clears the id, name and turn total. The watch view is hidden last, after
         /// both views are reset. The turn value is only logged.
         /// </summary>
-        public void oge(long turnJetton)
+        public void EmptySeat(long turnJetton)
         {
             this.mIsPlaying = false;
             
@@ -1233,11 +1233,11 @@ namespace PointGame
 
                 if (mSitdownRootObj != null)
                 {
-                    this.ogf();
+                    this.ShowSitDown();
                 }
             }
 
-            ohq();
+            ClearChips();
             ResetPlayerData();
             
 			Debug.LogError("iTurnJetton:" + turnJetton);
@@ -1281,14 +1281,14 @@ namespace PointGame
         /// Resets the data, then sets the mode, then activates. Keep this order so that activation
         /// never observes a stale mode or a previous player's name.
         /// </summary>
-        public void ogj(PlayerMode mode, bool isActive)
+        public void SetMode(PlayerMode mode, bool isActive)
         {
             ResetPlayerData();
             mMode = mode;
             this.gameObject.SetActive(isActive);
         }
 
-        public void bnxh()
+        public void StartFlipCards()
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -1362,7 +1362,7 @@ namespace PointGame
         /// <summary>
         /// Returns 0 when the view for the current mode is absent.
         /// </summary>
-        public long ohe()
+        public long GetChips()
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -1382,12 +1382,12 @@ namespace PointGame
             return 0L;
         }
 
-        public void bnwo()
+        public void ClearTurnChip()
         {
             mTurnAllChip = 0L;
         }
 
-        public void bnwp()
+        public void ResetBetState()
         {
             this.mBetState = 0;
         }
@@ -1397,27 +1397,27 @@ namespace PointGame
             return mIsPlaying;
         }
 
-        public bool ogr()
+        public bool IsPlaying()
         {
             return mIsPlaying;
         }
 
-        public void bnwr(int vne)
+        public void SetBetState(int vne)
         {
             mBetState = vne;
         }
 
-        public void bnwj(bool isPlaying)
+        public void SetPlaying(bool isPlaying)
         {
             mIsPlaying = isPlaying;
         }
 
-        public int bnwt()
+        public int GetBetState()
         {
             return mBetState;
         }
 
-        public long bnws()
+        public long GetTurnChip()
         {
             return mTurnAllChip;
         }
@@ -1435,7 +1435,7 @@ namespace PointGame
         /// clears both views and always returns null. Null is also returned when the matching view
         /// is missing.
         /// </summary>
-        public DG.Tweening.Tween bnww(bool isShow, Transform target, bool isAnimate = false)
+        public DG.Tweening.Tween SetZhuang(bool isShow, Transform target, bool isAnimate = false)
         {
             if (isShow)
             {
@@ -1513,7 +1513,7 @@ namespace PointGame
         /// The current playing flag is passed along, so the view may draw the chips differently for
         /// a seated player and an idle seat.
         /// </summary>
-        public void bnwu(long chip, bool isAnimate = false)
+        public void UpdateChips(long chip, bool isAnimate = false)
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -1541,9 +1541,9 @@ namespace PointGame
             return false;
         }
 
-        public void bnxe()
+        public void CollectCards()
         {
-            UIPointSendCardAnimation sendCardAnimation = this.ohc();
+            UIPointSendCardAnimation sendCardAnimation = this.GetSendCardAnimation();
             if (sendCardAnimation != null)
             {
                 sendCardAnimation.CollectCards();
@@ -1646,7 +1646,7 @@ namespace PointGame
         public void bnxt()
         {
             // Runs only for the local player's seat with the game view active.
-            if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && ofv())
+            if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf && IsLocalPlayer())
             {
                 mUIGame4PlayerPokerGame.StopCheckCard();
             }
@@ -1669,14 +1669,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    this.ofu(true);
+                    this.SetFolded(true);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    this.ofu(true);
+                    this.SetFolded(true);
                 }
             }
         }
@@ -1696,16 +1696,16 @@ namespace PointGame
 
         public void ohi()
         {
-            UIPointSendCardAnimation sendCardAnimation = this.ohc();
+            UIPointSendCardAnimation sendCardAnimation = this.GetSendCardAnimation();
             if (sendCardAnimation != null)
             {
                 sendCardAnimation.CollectCards();
             }
         }
 
-        public string oht() { return mID; }
+        public string GetPlayerID() { return mID; }
 
-        public void ohv(string content, float duration = -1)
+        public void ShowCardTypeAndFee(string content, float duration = -1)
         {
             // A bubble is shown only in Game mode, and only when the two views are separate
             // objects. Spectators and shared-view setups show nothing.
@@ -1737,14 +1737,14 @@ namespace PointGame
         /// <summary>
         /// Marks the view and sets the fold flag only when the view for the current mode exists.
         /// </summary>
-        public void ogo()
+        public void ShowFolded()
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
                     this.mUIGame4PlayerPokerGame.SetPlayerState(true);
-                    this.ofu(true);
+                    this.SetFolded(true);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
@@ -1752,7 +1752,7 @@ namespace PointGame
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
                     this.mUIGame4PlayerPokerWatch.SetPlayerState(true);
-                    this.ofu(true);
+                    this.SetFolded(true);
                 }
             }
         }
@@ -1767,7 +1767,7 @@ namespace PointGame
                 if (this.mUIGame4PlayerPokerGame != null)
                 {
                     this.mUIGame4PlayerPokerGame.SetPlayerState(true);
-                    this.ofu(true);
+                    this.SetFolded(true);
                 }
             }
             else if (mMode == PlayerMode.enPlayerMode_Watch)
@@ -1775,7 +1775,7 @@ namespace PointGame
                 if (this.mUIGame4PlayerPokerWatch != null)
                 {
                     this.mUIGame4PlayerPokerWatch.SetPlayerState(true);
-                    this.ofu(true);
+                    this.SetFolded(true);
                 }
             }
         }
@@ -1808,9 +1808,9 @@ namespace PointGame
         /// <summary>
         /// Swaps between the invite and sit-down prompts, but only when the one being replaced is
         /// currently showing. An empty seat that shows neither stays unchanged. Showing the
-        /// sit-down prompt goes through ogf so the coin check runs.
+        /// sit-down prompt goes through ShowSitDown so the coin check runs.
         /// </summary>
-        public void ogl(bool isShow)
+        public void ToggleSitDownPrompt(bool isShow)
         {
             if (isShow)//显示界面
             {
@@ -1820,7 +1820,7 @@ namespace PointGame
 
                     if (mSitdownRootObj != null)
                     {
-                        this.ogf();
+                        this.ShowSitDown();
                     }
                 }
             }
@@ -1839,7 +1839,7 @@ namespace PointGame
         }
 
         /// <summary>
-        /// Same swap as ogl: it only acts when the prompt being replaced is currently active.
+        /// Same swap as ToggleSitDownPrompt: it only acts when the prompt being replaced is currently active.
         /// </summary>
         public void bnwh(bool isShow)
         {
@@ -1851,7 +1851,7 @@ namespace PointGame
 
                     if (mSitdownRootObj != null)
                     {
-                        this.ogf();
+                        this.ShowSitDown();
                     }
                 }
             }
@@ -1919,7 +1919,7 @@ namespace PointGame
             return null;
         }
 
-        public void bnwz(int vnk, int vnl)
+        public void StartTimeCountdown(int vnk, int vnl)
         {
             if (mMode == PlayerMode.enPlayerMode_Game)
             {
@@ -1979,11 +1979,11 @@ namespace PointGame
             }
         }
 
-        public void ohg(PointPokerType betType, long chip, bool isAnimate = false)
+        public void AddTurnBet(PointPokerType betType, long chip, bool isAnimate = false)
         {
             // The chip value adds to mTurnAllChip, so the view receives the total for the turn,
             // not this single bet. For example, 200 followed by 300 shows 500. Clear the total
-            // with ogs or bnwo at turn start, or it carries over.
+            // with ogs or ClearTurnChip at turn start, or it carries over.
             mTurnAllChip += chip;
             this.mBetState = (int)betType;
 
@@ -2013,7 +2013,7 @@ namespace PointGame
             // flag. When neither is active, nothing is drawn.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.StartPaiZhuoZi(this.ofv(), cardNum);
+                mUIGame4PlayerPokerGame.StartPaiZhuoZi(this.IsLocalPlayer(), cardNum);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
@@ -2027,7 +2027,7 @@ namespace PointGame
 
         public void bnxf()
         {
-            UIPointSendCardAnimation sendCardAnimation = this.ohc();
+            UIPointSendCardAnimation sendCardAnimation = this.GetSendCardAnimation();
             if (sendCardAnimation != null)
             {
                 sendCardAnimation.StopAll();
@@ -2062,7 +2062,7 @@ namespace PointGame
             // sound plays or page opens. A player with exactly minGold may proceed.
             if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
-                RootForPointGame.GetInstance().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
@@ -2112,7 +2112,7 @@ namespace PointGame
             // Coins below minGold stop here with a notice; a balance equal to minGold passes.
             if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
-                RootForPointGame.GetInstance().oph(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 

@@ -41,30 +41,30 @@ namespace PointGame
         private void OnPage2RightClick()
         {
             SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            ozk(false, false, true, false);
+            ShowPages(false, false, true, false);
             if (mAnotherRulePageForVertical != null)
             {
-                mAnotherRulePageForVertical.ozk(false, false, true, false);
+                mAnotherRulePageForVertical.ShowPages(false, false, true, false);
             }
         }
 
         private void OnPage3RightClick()
         {
             SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            ozk(false, false, false, true);
+            ShowPages(false, false, false, true);
             if (mAnotherRulePageForVertical != null)
             {
-                mAnotherRulePageForVertical.ozk(false, false, false, true);
+                mAnotherRulePageForVertical.ShowPages(false, false, false, true);
             }
         }
 
         private void OnPage3LeftClick()
         {
             SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            ozk(false, true, false, false);
+            ShowPages(false, true, false, false);
             if (mAnotherRulePageForVertical != null)
             {
-                mAnotherRulePageForVertical.ozk(false, true, false, false);
+                mAnotherRulePageForVertical.ShowPages(false, true, false, false);
             }
         }
 
@@ -77,10 +77,10 @@ namespace PointGame
         private void OnPage2LeftClick()
         {
             SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            ozk(true, false, false, false);
+            ShowPages(true, false, false, false);
             if (mAnotherRulePageForVertical != null)
             {
-                mAnotherRulePageForVertical.ozk(true, false, false, false);
+                mAnotherRulePageForVertical.ShowPages(true, false, false, false);
             }
         }
 
@@ -95,7 +95,7 @@ namespace PointGame
             mCloseButton.onClick.RemoveListener(OnCloseClick);
         }
 
-        internal void ozk(bool showPage1, bool showPage2, bool showPage3, bool showPage4)
+        internal void ShowPages(bool showPage1, bool showPage2, bool showPage3, bool showPage4)
         {
             mPg1.SetActive(showPage1);
             mPg2.SetActive(showPage2);
@@ -106,20 +106,20 @@ namespace PointGame
         private void OnPage1RightClick()
         {
             SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            ozk(false, true, false, false);
+            ShowPages(false, true, false, false);
             if (mAnotherRulePageForVertical != null)
             {
-                mAnotherRulePageForVertical.ozk(false, true, false, false);
+                mAnotherRulePageForVertical.ShowPages(false, true, false, false);
             }
         }
 
         private void OnPage4LeftClick()
         {
             SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            ozk(false, false, true, false);
+            ShowPages(false, false, true, false);
             if (mAnotherRulePageForVertical != null)
             {
-                mAnotherRulePageForVertical.ozk(false, false, true, false);
+                mAnotherRulePageForVertical.ShowPages(false, false, true, false);
             }
         }
     }

@@ -198,7 +198,7 @@ namespace PointGame
 		private void OnLastCardArrived()
 		{
 			// The fourth card is hidden on arrival when the owning player's check returns true.
-			if (base.transform.parent.parent.GetComponent<UIPointPlayer>().ofv())
+			if (base.transform.parent.parent.GetComponent<UIPointPlayer>().IsLocalPlayer())
 			{
 				this.mPokerImage[3].gameObject.SetActive(false);
 			}

@@ -33,7 +33,7 @@ namespace PointGame
             mPiaodaiPS = null;
         }
 
-        public void bouw(int amount, float duration)
+        public void ShowWin(int amount, float duration)
         {
             mShowNumberEndTime = duration - 2f + Time.realtimeSinceStartup;
             mShowNumberStartTime = Time.realtimeSinceStartup;

@@ -536,8 +536,8 @@ public class LotteryTests
             Assert.True(Harness.Tap("DyUIRoot/LotteryPage/BetList"));
             var bets = Object.FindObjectOfType<UIGame40HisBetList>();
             var lines = Field<System.Collections.Generic.List<HistoryOneBetItem>>(bets, "itemBetList");
-            Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[0].hisBetInfo.pa == 1, 5f));
-            Assert.Equal(700, lines[0].hisBetInfo.btq);
+            Assert.True(Harness.RunUntil(() => lines.Count == 3 && lines[0].hisBetInfo.countryType == 1, 5f));
+            Assert.Equal(700, lines[0].hisBetInfo.totalBet);
             Field<Dropdown>(bets, PlayerPrefs.GetInt("Screen") == 1 ? "dpCountry" : "dpCountryS").value = 1;
             Assert.True(Harness.RunUntil(() => lines.Count == 0, 5f));
             Harness.RunUntil(() => false, 0.5f);

@@ -48,7 +48,7 @@ public class PointGameTests
         Assert.True(Harness.Tap(BuyIn + "mBuyBtn"));
         Assert.True(Harness.RunUntil(() => lobby.GetSelfChair() == chair, 5f));
         var seat = Field<System.Collections.Generic.List<PointGame.UIPointPlayer>>(root, "mGamePlayerList")[lobby.GetSelfChair()];
-        Assert.Equal("point", seat.ohu());
+        Assert.Equal("point", seat.GetPlayerName());
         // the deal: three tiles, then the own turn opens the turn bar
         var turnBar = Harness.Find(Table + "mTurnBar").GetComponent<PointGame.UIPointConfirmPage>();
         Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_NOTICE_BET>(turnBar, "mNoticeBet") != null, 5f));
