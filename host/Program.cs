@@ -56,7 +56,7 @@ public static class Host
         new GameObject("DyUIRoot").AddComponent<Canvas>();
         new GameObject("Camera").AddComponent<Camera>();
         Boot boot = new GameObject("Boot").AddComponent<Boot>();
-        JosnConfigData config = RenteZo<GameManager>.GetInstance().GetJsonConfig();
+        JosnConfigData config = MonoSingleton<GameManager>.GetInstance().GetJsonConfig();
         if (port != 0 && config != null && config.ip_data != null)
             foreach (IPData ip in config.ip_data) ip.port = port;
         return boot;

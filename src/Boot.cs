@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 启动: 读配置, 初始化各管理器和网络, 注册状态并进入 CStateLaunch; 每帧驱动网络和状态机
 /// </summary>
-public class Boot : RenteZo<Boot>
+public class Boot : MonoSingleton<Boot>
 {
 	/// <summary>
 	/// 客户端配置文件 (Resources)
@@ -36,13 +36,13 @@ public class Boot : RenteZo<Boot>
 		TextAsset config = Resources.Load<TextAsset>(ConfigPath);
 		if (config != null)
 		{
-			RenteZo<GameManager>.GetInstance().SetJsonConfig(JsonUtility.FromJson<JosnConfigData>(config.text));
+			MonoSingleton<GameManager>.GetInstance().SetJsonConfig(JsonUtility.FromJson<JosnConfigData>(config.text));
 		}
 	}
 
 	void Start()
 	{
-		RenteZo<GameManager>.GetInstance().Init();
+		MonoSingleton<GameManager>.GetInstance().Init();
 		LMNetManager.Init();
 		LMNetManager.OnConnected += OnConnected;
 		LMNetManager.OnClosed += OnClosed;
@@ -102,13 +102,13 @@ public class Boot : RenteZo<Boot>
 		ClientProto.SC_CMD_RECONNECT_LOGIN ret = message.Parse<ClientProto.SC_CMD_RECONNECT_LOGIN>();
 		if (ret.body == null || !ret.body.result)
 		{
-			RenteZo<LoginManager>.GetInstance().mBackLoginReason = ret.body == null ? string.Empty : ret.body.errmsg;
+			MonoSingleton<LoginManager>.GetInstance().mBackLoginReason = ret.body == null ? string.Empty : ret.body.errmsg;
 			StateMachineManager.ChangeState("CStateLogin");
 			return;
 		}
-		if (ret.body.data != null && RenteZo<LoginManager>.GetInstance().mAccountBaseInfo != null)
+		if (ret.body.data != null && MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo != null)
 		{
-			RenteZo<LoginManager>.GetInstance().SetAccountCoin(ret.body.data.coin);
+			MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(ret.body.data.coin);
 		}
 		if (StateMachineManager.GetStateName() == "CStateGame")
 		{

@@ -1659,11 +1659,11 @@ public partial class CardDataManager : MonoBehaviour
 		case CardType.normal:
 			createOrDeleteGVector(cardNormal.gameObject, cardIndex);
 			getMyCard(groupCard);
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Group));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Group));
 			break;
 		case CardType.group:
 			deleteGroupCard();
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_UnGroup));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_UnGroup));
 			break;
 		}
 	}
@@ -1860,11 +1860,11 @@ public partial class CardDataManager : MonoBehaviour
 		case CardType.normal:
 			createOrDeleteGVector(cardNormal.gameObject, cardIndex);
 			getMyCard(groupCard);
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Group));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Group));
 			break;
 		case CardType.group:
 			deleteGroupCard();
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_UnGroup));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_UnGroup));
 			break;
 		}
 	}

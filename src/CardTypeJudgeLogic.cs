@@ -33,7 +33,7 @@ public class CardTypeJudgeLogic
 		{
 			return string.Empty;
 		}
-		return RenteZo<LocManager>.GetInstance().GetText(cardType);
+		return MonoSingleton<LocManager>.GetInstance().GetText(cardType);
 	}
 
 	/// <summary>

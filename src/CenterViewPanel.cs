@@ -31,7 +31,7 @@ public class CenterViewPanel : MonoBehaviour
     public void OnSelectItem()
     {
 
-       RenteZo<SoundManager>.GetInstance().PlayEffect(SoundName.Button_click);
+       MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundName.Button_click);
 
         if (_centerView.getPagePointer().name == "4")
         {

@@ -430,7 +430,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     /// </summary>
     private void onClickDataSend()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BANDERADuQ_UICLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.BANDERADuQ_UICLICK);
         string orderContent = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
         // The network mask goes up before the request so the player cannot press again while the
         // send is in flight.
@@ -439,7 +439,7 @@ public class Game10ColokTengaHtepi : GameIDManager
     }
     private void SendBetData()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BANDERADuQ_UICLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.BANDERADuQ_UICLICK);
         CS_SUBS_SEND_BET sendBet = new CS_SUBS_SEND_BET() { betLists = bets.ToArray() };
         string content = JsonUtility.ToJson(sendBet);
         UIManager.OpenPage(UIManager.WaitTipsPage, false);

@@ -365,7 +365,7 @@ public partial class Game10Item : MonoBehaviour
 			int odds = 0;
 			if (numType == 601)
 			{
-				base.transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_MIDDLE);
+				base.transform.Find("TextType").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_MIDDLE);
 				// Odds are converted back to the server's 10000 scale for display, rounded to an
 				// int.
 				odds = (int)System.Math.Round(oddsN * 10000.0);
@@ -373,7 +373,7 @@ public partial class Game10Item : MonoBehaviour
 			}
 			else
 			{
-				base.transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Edge);
+				base.transform.Find("TextType").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Edge);
 				odds = (int)System.Math.Round(oddsO * 10000.0);
 				WriteAllCoinData.WriteCoinInfo3F(txtOdds[0], odds);
 			}

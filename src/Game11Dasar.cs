@@ -262,7 +262,7 @@ public class Game11Dasar : GameIDManager
     void SendBets()
     {
         //处理当前所有输入框的数据，并发送
-        RenteZo<SoundManager>.GetInstance().PlayEffect((RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK)));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect((MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK)));
 
         // The bet list is serialised as it stands after validation; SendBets relies on bets not
         // being changed between confirm and send.

@@ -490,16 +490,16 @@ public class Game11Item : MonoBehaviour
         switch (tpye)
         {
             case 0:
-                back = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Big);
+                back = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                back = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Small);
+                back = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                back = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_ODD);
+                back = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                back = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Even);
+                back = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAMETYPE_Even);
                 break;
             default:
                 break;

@@ -632,17 +632,17 @@ public class Game12Item : MonoBehaviour
 		switch (i)
 		{
 			case 0:
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
 				break;
 
 			case 1:
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
 				break;
 			case 2:
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
 				break;
 			case 3:
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
 				break;
 		}
 		return str;
@@ -659,16 +659,16 @@ public class Game12Item : MonoBehaviour
 		switch (i)
 		{
 			case 0:
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
 				break;
 			case 1:
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
 				break;
 			case 2:
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
 				break;
 			case 3:
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
 				break;
 		}
 		return str;

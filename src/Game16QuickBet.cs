@@ -475,7 +475,7 @@ public class Game16QuickBet : GameIDManager
             UIGame40Root.GetInstance().CallBackUI(message);
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LMSoundDefine.BANDERADuQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LMSoundDefine.BANDERADuQ_UICLICK));
 
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         LotteryProto.oneBet endBet = new LotteryProto.oneBet();
@@ -701,7 +701,7 @@ public class Game16QuickBet : GameIDManager
             UIGame40Root.GetInstance().CallBackUI(message);
             return;
         }
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LMSoundDefine.BANDERADuQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LMSoundDefine.BANDERADuQ_UICLICK));
 
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         LotteryProto.oneBet endBet = new LotteryProto.oneBet();

@@ -548,7 +548,7 @@ public class Game3Combinations : GameIDManager
             if (tips1 != null) {
                 UITipsPage page1 = tips1.GetComponent<UITipsPage>();
                 if (page1 != null) {
-                    string tips2 = RenteZo<LocManager>.GetInstance().GetText(errorCode);
+                    string tips2 = MonoSingleton<LocManager>.GetInstance().GetText(errorCode);
                     page1.OpenTipsPage(tips2, 1f);
                 }
             }
@@ -1295,7 +1295,7 @@ public class Game3Combinations : GameIDManager
     /// waiting page until the server replies.
     /// </summary>
     private void SendBetMsg() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
         string betJson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = oneBet.ToArray() });
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
@@ -1315,7 +1315,7 @@ public class Game3Combinations : GameIDManager
     }
 
     private void SendBetMsgS() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(enSoundType.BANDERADuQ_UICLICK));
         string betJson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betLists = oneBet.ToArray() });
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "40", 1, betJson);
@@ -1519,7 +1519,7 @@ public class Game3Combinations : GameIDManager
             if (tipsObj != null) {
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null) {
-                    string tipsText = RenteZo<LocManager>.GetInstance().GetText(errorCode);
+                    string tipsText = MonoSingleton<LocManager>.GetInstance().GetText(errorCode);
                     tipsPage.OpenTipsPage(tipsText, 1f);
                 }
             }

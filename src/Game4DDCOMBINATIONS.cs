@@ -665,7 +665,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 	}
 	private void SendBet()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.UI_BUTTONCLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.UI_BUTTONCLICK));
 		CS_SUBS_SEND_BET order= new CS_SUBS_SEND_BET();
 		onebtes.Clear();
 		for (int i = 0; i < myNumsBet.Count; i++)
@@ -731,7 +731,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
 	private void SendBet1()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.UI_BUTTONCLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.UI_BUTTONCLICK));
 		CS_SUBS_SEND_BET order= new CS_SUBS_SEND_BET();
 		onebtes.Clear();
 		for (int i = 0; i < myNumsBet.Count; i++)

@@ -4,7 +4,7 @@ using UnityEngine;
 using DG.Tweening;
 using ZyGames.Framework.AssetBundles;
 
-public partial class GameManager : RenteZo<GameManager>
+public partial class GameManager : MonoSingleton<GameManager>
 {
     public enum BOXTIPTYPE
     {

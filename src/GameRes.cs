@@ -7,7 +7,7 @@ using UnityEngine;
 /// Reads the protobuf-net data tables (Resources/Tables/&lt;name&gt;) and keeps each one's rows by row
 /// type, so GetTable&lt;TItem&gt; returns what LoadTable&lt;TContainer,TItem&gt; read.
 /// </summary>
-public partial class GameRes : RenteZo<GameRes>
+public partial class GameRes : MonoSingleton<GameRes>
 {
 	public static readonly string TablePath = "Tables/";
 
@@ -18,7 +18,7 @@ public partial class GameRes : RenteZo<GameRes>
 	/// </summary>
 	public static void Init()
 	{
-		RenteZo<GameRes>.GetInstance().mTables.Clear();
+		MonoSingleton<GameRes>.GetInstance().mTables.Clear();
 	}
 
 	/// <summary>

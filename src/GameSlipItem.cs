@@ -151,7 +151,7 @@ public class GameSlipItem : MonoBehaviour
 				break;
 			case 3:
 			case 23:
-				typeText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_2DFRONT);
+				typeText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_2DFRONT);
 				typeText.fontSize = 35;
 				for (int j = 0; j < 2; j++)
 				{
@@ -161,7 +161,7 @@ public class GameSlipItem : MonoBehaviour
 				break;
 			case 4:
 			case 24:
-				typeText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_2DMIDDLE);
+				typeText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_2DMIDDLE);
 				typeText.fontSize = 35;
 				// The middle pair uses slots 1 and 2, and the rear pair uses slots 2 and 3, each
 				// reading betNumber from index 0.
@@ -173,7 +173,7 @@ public class GameSlipItem : MonoBehaviour
 				break;
 			case 5:
 			case 25:
-				typeText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_2DREAR);
+				typeText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_2DREAR);
 				typeText.fontSize = 35;
 				for (int j = 2; j < 4; j++)
 				{
@@ -257,10 +257,10 @@ public class GameSlipItem : MonoBehaviour
 				typeText.text = "Kop";
 				break;
 			case 103:
-				typeText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Head);
+				typeText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Head);
 				break;
 			case 104:
-				typeText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Tail);
+				typeText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Tail);
 				break;
 		}
 	}
@@ -289,7 +289,7 @@ public class GameSlipItem : MonoBehaviour
 		// Animal bets start at 501; the same offset selects the sprite and, after adding 43, the
 		// localized name key.
 		itemNum[0].GetComponent<Image>().sprite = UIGame40Root.GetInstance().animalSprite[old.betType - 501];
-		itemNum[0].transform.Find("TextName").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText((LanguageKey)(old.betType - 501 + 43));
+		itemNum[0].transform.Find("TextName").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText((LanguageKey)(old.betType - 501 + 43));
 	}
 
 	/// <summary>
@@ -307,10 +307,10 @@ public class GameSlipItem : MonoBehaviour
 				str = "Kop";
 				break;
 			case 2:
-				str = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Head);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Head);
 				break;
 			case 3:
-				str = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Tail);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Tail);
 				break;
 		}
 		return str;
@@ -325,16 +325,16 @@ public class GameSlipItem : MonoBehaviour
 		switch (id)
 		{
 			case 0:
-				str = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Big);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Big);
 				break;
 			case 1:
-				str = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Small);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Small);
 				break;
 			case 2:
-				str = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_ODD);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_ODD);
 				break;
 			case 3:
-				str = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Even);
+				str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_GAMETYPE_Even);
 				break;
 		}
 		return str;

@@ -9,7 +9,7 @@ public delegate void GlobalEventHandler(int id, object data);
 /// The int-keyed event bus the lobby, the pages and the games listen on. LobbyManager posts the
 /// server's messages here as events (4 jackpot, 9 game message, 12 sit, 13 stand, 14 enter, 25 mail ...).
 /// </summary>
-public partial class GlobalEventNotify : RenteZo<GlobalEventNotify>
+public partial class GlobalEventNotify : MonoSingleton<GlobalEventNotify>
 {
 	/// <summary>
 	/// The event ids, as ints so they pass to the bus with or without a cast. The other id names

@@ -348,10 +348,10 @@ class InfiniteLoopView : MonoBehaviour
         bool __ret__check = true;
         // Refuses only when a different game is current. The same game, or no current game,
         // passes.
-        if (!string.IsNullOrEmpty(RenteZo<LobbyManager>.GetInstance().GetCurGameName()) && _str__game_name.CompareTo(RenteZo<LobbyManager>.GetInstance().GetCurGameName()) != 0)
+        if (!string.IsNullOrEmpty(MonoSingleton<LobbyManager>.GetInstance().GetCurGameName()) && _str__game_name.CompareTo(MonoSingleton<LobbyManager>.GetInstance().GetCurGameName()) != 0)
         {
-            string pop_content = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_STILL_AT_GAME);
-            pop_content = pop_content.Replace("{GAMENAME}", SharedKeys.GetQuabeVikGameName(RenteZo<LobbyManager>.GetInstance().GetCurGameName()));
+            string pop_content = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_STILL_AT_GAME);
+            pop_content = pop_content.Replace("{GAMENAME}", SharedKeys.GetQuabeVikGameName(MonoSingleton<LobbyManager>.GetInstance().GetCurGameName()));
             GameManager.ShowNotice(pop_content, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
             __ret__check = false;
         }
@@ -485,7 +485,7 @@ class InfiniteLoopView : MonoBehaviour
     /// </summary>
     private void InactiveSomePanelObject()
     {
-        if (RenteZo<LoginManager>.GetInstance().GetGameIds() == null || RenteZo<LoginManager>.GetInstance().GetGameIds().Length == 0)
+        if (MonoSingleton<LoginManager>.GetInstance().GetGameIds() == null || MonoSingleton<LoginManager>.GetInstance().GetGameIds().Length == 0)
             return;
 
         // If the enabled list is null or empty, the method returned above and every panel stays.
@@ -500,13 +500,13 @@ class InfiniteLoopView : MonoBehaviour
                 if (childs[i].gameObject.name == "17")
                 {
                     _isendure = false;
-                    for (int j = 0; j < RenteZo<LoginManager>.GetInstance().GetGameIds().Length; j++)
+                    for (int j = 0; j < MonoSingleton<LoginManager>.GetInstance().GetGameIds().Length; j++)
                     {
-                        if ((RenteZo<LoginManager>.GetInstance().GetGameIds()[j] == 17)
-                           || (RenteZo<LoginManager>.GetInstance().GetGameIds()[j] == 18)
-                           || (RenteZo<LoginManager>.GetInstance().GetGameIds()[j] == 19)
-                           || (RenteZo<LoginManager>.GetInstance().GetGameIds()[j] == 20)
-                           || (RenteZo<LoginManager>.GetInstance().GetGameIds()[j] == 21))
+                        if ((MonoSingleton<LoginManager>.GetInstance().GetGameIds()[j] == 17)
+                           || (MonoSingleton<LoginManager>.GetInstance().GetGameIds()[j] == 18)
+                           || (MonoSingleton<LoginManager>.GetInstance().GetGameIds()[j] == 19)
+                           || (MonoSingleton<LoginManager>.GetInstance().GetGameIds()[j] == 20)
+                           || (MonoSingleton<LoginManager>.GetInstance().GetGameIds()[j] == 21))
                         {
                             _isendure = true;
                             break;
@@ -516,9 +516,9 @@ class InfiniteLoopView : MonoBehaviour
                 else if ((childs[i].gameObject.name != "4") && (childs[i].gameObject.name != "5") && (childs[i].gameObject.name != "6") && (childs[i].gameObject.name != "7") && !childs[i].gameObject.name.EndsWith("_dontdestroy"))
                 {
                     _isendure = false;
-                    for (int j = 0; j < RenteZo<LoginManager>.GetInstance().GetGameIds().Length; j++)
+                    for (int j = 0; j < MonoSingleton<LoginManager>.GetInstance().GetGameIds().Length; j++)
                     {
-                        if (RenteZo<LoginManager>.GetInstance().GetGameIds()[j].ToString().Equals(childs[i].gameObject.name))
+                        if (MonoSingleton<LoginManager>.GetInstance().GetGameIds()[j].ToString().Equals(childs[i].gameObject.name))
                         {
                             _isendure = true;
                             break;
@@ -545,11 +545,11 @@ class InfiniteLoopView : MonoBehaviour
     {
         // All highlights are cleared first, so only ids in the current highlight list stay marked.
         m_ItemLst.ForEach(ClearHighlight);
-        if (RenteZo<LoginManager>.GetInstance().GetNewIconGameIds() != null)
+        if (MonoSingleton<LoginManager>.GetInstance().GetNewIconGameIds() != null)
         {
-            for (int i = 0; i < RenteZo<LoginManager>.GetInstance().GetNewIconGameIds().Length; i++)
+            for (int i = 0; i < MonoSingleton<LoginManager>.GetInstance().GetNewIconGameIds().Length; i++)
             {
-                string panelName = RenteZo<LoginManager>.GetInstance().GetNewIconGameIds()[i].ToString();
+                string panelName = MonoSingleton<LoginManager>.GetInstance().GetNewIconGameIds()[i].ToString();
                 InfiniteLoopViewItem item = m_ItemLst.Find(x => x.gameObject.name.CompareTo(panelName) == 0);
                 if (item != null)
                 {
@@ -557,7 +557,7 @@ class InfiniteLoopView : MonoBehaviour
                 }
             }
         }
-        string lastGameName = RenteZo<LoginManager>.GetInstance().GetCenterGameId().ToString();
+        string lastGameName = MonoSingleton<LoginManager>.GetInstance().GetCenterGameId().ToString();
         // -1 when no panel has the last game's name; Init clamps it.
         m_iStartIndex = m_ItemLst.FindIndex(x => x.name.CompareTo(lastGameName) == 0);
     }
@@ -746,7 +746,7 @@ class InfiniteLoopView : MonoBehaviour
             return;
         
         // The sound plays before the check, so it also plays when the request is refused.
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundKey.WheelBtnEnd);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundKey.WheelBtnEnd);
         if (!verifyThisGamePlaying(_str__game_name))
             return;
 

@@ -26,7 +26,7 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 	/// </summary>
 	internal override void Init()
 	{
-		GameRes gameRes = RenteZo<GameRes>.GetInstance();
+		GameRes gameRes = MonoSingleton<GameRes>.GetInstance();
 		gameRes.LoadTable<Language_FIVEDRAGONNEW, Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
 		language_fivedragonnewItems = gameRes.GetTable<Language_FIVEDRAGONNEWItem>();
 		gameRes.LoadTable<Sound_FiveDragonNew, Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
@@ -44,16 +44,16 @@ internal class LMDataGameNew5Dragon : LocManagerBase
 	/// </summary>
 	virtual internal void LoadTables()
 	{
-		RenteZo<GameRes>.GetInstance().LoadTable<Language_FIVEDRAGONNEW, Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
-		language_fivedragonnewItems = RenteZo<GameRes>.GetInstance().GetTable<Language_FIVEDRAGONNEWItem>();
-		RenteZo<GameRes>.GetInstance().LoadTable<Sound_FiveDragonNew, Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
-		sound_fiveDragonNewItems = RenteZo<GameRes>.GetInstance().GetTable<Sound_FiveDragonNewItem>();
-		RenteZo<GameRes>.GetInstance().LoadTable<Dragon_SymbolNew, Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
-		symbolNewItems = RenteZo<GameRes>.GetInstance().GetTable<Dragon_SymbolNewItem>();
-		RenteZo<GameRes>.GetInstance().LoadTable<Dragon_SymbolPoolNew, Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
-		symbolPoolNewItems = RenteZo<GameRes>.GetInstance().GetTable<Dragon_SymbolPoolNewItem>();
-		RenteZo<GameRes>.GetInstance().LoadTable<Dragon_ReelProbabilityNew, Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
-		reelProbabilityNewItems = RenteZo<GameRes>.GetInstance().GetTable<Dragon_ReelProbabilityNewItem>();
+		MonoSingleton<GameRes>.GetInstance().LoadTable<Language_FIVEDRAGONNEW, Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
+		language_fivedragonnewItems = MonoSingleton<GameRes>.GetInstance().GetTable<Language_FIVEDRAGONNEWItem>();
+		MonoSingleton<GameRes>.GetInstance().LoadTable<Sound_FiveDragonNew, Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
+		sound_fiveDragonNewItems = MonoSingleton<GameRes>.GetInstance().GetTable<Sound_FiveDragonNewItem>();
+		MonoSingleton<GameRes>.GetInstance().LoadTable<Dragon_SymbolNew, Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
+		symbolNewItems = MonoSingleton<GameRes>.GetInstance().GetTable<Dragon_SymbolNewItem>();
+		MonoSingleton<GameRes>.GetInstance().LoadTable<Dragon_SymbolPoolNew, Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
+		symbolPoolNewItems = MonoSingleton<GameRes>.GetInstance().GetTable<Dragon_SymbolPoolNewItem>();
+		MonoSingleton<GameRes>.GetInstance().LoadTable<Dragon_ReelProbabilityNew, Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
+		reelProbabilityNewItems = MonoSingleton<GameRes>.GetInstance().GetTable<Dragon_ReelProbabilityNewItem>();
 	}
 
 	/// <summary>

@@ -61,7 +61,7 @@ public static partial class LMNetManager
 	/// </summary>
 	public static void ConnectWebSocket()
 	{
-		JosnConfigData config = RenteZo<GameManager>.GetInstance().GetJsonConfig();
+		JosnConfigData config = MonoSingleton<GameManager>.GetInstance().GetJsonConfig();
 		if (config == null || config.ip_data == null || config.ip_data.Count == 0)
 		{
 			ConnectWebSocket(null, 0);

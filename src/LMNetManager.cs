@@ -273,7 +273,7 @@ public static partial class LMNetManager
 				UITipsPage tips = g.GetComponent<UITipsPage>();
 				if (tips != null)
 				{
-					tips.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+					tips.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
 				}
 			}
 		}
@@ -425,8 +425,8 @@ public static partial class LMNetManager
 		request.cmd = 52;
 		request.body = new ClientProto.CS_CMD_RECONNECT_LOGIN_body();
 		request.body.gameid = "4";
-		request.body.playerId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
-		request.body.token = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().token;
+		request.body.playerId = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		request.body.token = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().token;
 		string json = JsonUtility.ToJson(request);
 		// While this flag is set, Update sends no heartbeats and makes no retries. Only
 		// StopWaitReconnectLogin or the timeout ends the wait.
@@ -556,7 +556,7 @@ public static partial class LMNetManager
 					{
 						//跳转至登录界面
 						UIManager.ClosePage(UIManager.NetTipsPage);
-						RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LanguageKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
+						MonoSingleton<LoginManager>.GetInstance().mBackLoginReason = MonoSingleton<LocManager>.GetInstance().GetText(LanguageKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
 						StateMachineManager.ChangeState("CStateLogin", false);
 					}
 				}
@@ -608,7 +608,7 @@ public static partial class LMNetManager
                 UITipsPage tips = g.GetComponent<UITipsPage>();
 				if (tips != null)
 				{
-					tips.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText (LanguageKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+					tips.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText (LanguageKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
 				}
 				
 			}

@@ -9,7 +9,7 @@ public partial class LobbyManager
 	[System.Runtime.CompilerServices.ModuleInitializer]
 	internal static void RegisterBackLobby()
 	{
-		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_BACKLOBBY, (MNetMsg msg) => RenteZo<LobbyManager>.GetInstance().OnBackLobby(msg.Parse<SC_CMD_ROOM_BACKLOBBY>().body));
+		LMNetManager.AddEventListener(enMSGID.CMD_ROOM_BACKLOBBY, (MNetMsg msg) => MonoSingleton<LobbyManager>.GetInstance().OnBackLobby(msg.Parse<SC_CMD_ROOM_BACKLOBBY>().body));
 	}
 
 	/// <summary>The reply closes the leave's wait page, whatever the state (a game's own leave reply may have left it already); a granted leave still in the game takes the coins back and the table gives way to the lobby, as the games' own leave replies do.</summary>
@@ -18,7 +18,7 @@ public partial class LobbyManager
 		UIManager.ClosePage(UIManager.WaitTipsPage);
 		if (body != null && body.result && StateMachineManager.GetStateName() == "CStateGame")
 		{
-			RenteZo<LoginManager>.GetInstance().SetAccountCoin(body.coin);
+			MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(body.coin);
 			StateMachineManager.ChangeState("CStateHome", false);
 			this.SetBackReason(string.Empty);
 		}

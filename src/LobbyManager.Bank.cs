@@ -22,7 +22,7 @@ public partial class LobbyManager
             GlobalEventNotify.GameEventTnsertBackGartaro evt = new GlobalEventNotify.GameEventTnsertBackGartaro();
             evt.type = reply.type;
             evt.insert_reply = reply;
-            RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, evt);
+            MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, evt);
         });
         LMNetManager.AddEventListener(enMSGID.CMD_CHANGE_PASSWORD, (MNetMsg msg) =>
         {
@@ -36,7 +36,7 @@ public partial class LobbyManager
 
     private static void PostBank(GlobalEventNotify.GameHandleBankGartaro evt)
     {
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, evt);
+        MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, evt);
     }
 
     /// <summary>Asks for the bank records of a day (cmd 67: lobby; an empty date lists the days).</summary>

@@ -94,7 +94,7 @@ public partial class LobbyManager
 	public GameObject AskBackLobby()
 	{
 		GameObject box = UIManager.OpenPage(UIManager.GetMessageBoxPagePath());
-		box.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL, string.Empty, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ESCAPE_TABLE), delegate(MessageBoxResult result)
+		box.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL, string.Empty, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ESCAPE_TABLE), delegate(MessageBoxResult result)
 		{
 			UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 			if (result == MessageBoxResult.OK)
@@ -117,21 +117,21 @@ public partial class LobbyManager
 	/// <summary>The emoji rows of the chat page (table ChatEmoj, read once).</summary>
 	public List<FenbeNex.ChatEmojItem> GetEmotionData(string gameId)
 	{
-		if (RenteZo<GameRes>.GetInstance().GetTable<FenbeNex.ChatEmojItem>() == null)
+		if (MonoSingleton<GameRes>.GetInstance().GetTable<FenbeNex.ChatEmojItem>() == null)
 		{
-			RenteZo<GameRes>.GetInstance().LoadTable<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
+			MonoSingleton<GameRes>.GetInstance().LoadTable<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
 		}
-		return RenteZo<GameRes>.GetInstance().GetTable<FenbeNex.ChatEmojItem>();
+		return MonoSingleton<GameRes>.GetInstance().GetTable<FenbeNex.ChatEmojItem>();
 	}
 
 	/// <summary>The quick chat rows of the chat page (table ChatCommon, read once).</summary>
 	public List<FenbeNex.ChatCommonItem> GetCommonChatData(string gameId)
 	{
-		if (RenteZo<GameRes>.GetInstance().GetTable<FenbeNex.ChatCommonItem>() == null)
+		if (MonoSingleton<GameRes>.GetInstance().GetTable<FenbeNex.ChatCommonItem>() == null)
 		{
-			RenteZo<GameRes>.GetInstance().LoadTable<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
+			MonoSingleton<GameRes>.GetInstance().LoadTable<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
 		}
-		return RenteZo<GameRes>.GetInstance().GetTable<FenbeNex.ChatCommonItem>();
+		return MonoSingleton<GameRes>.GetInstance().GetTable<FenbeNex.ChatCommonItem>();
 	}
 
 	/// <summary>A chat line or an emoji (content type 3) to the table of the entered room.</summary>

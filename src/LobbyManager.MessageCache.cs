@@ -18,6 +18,6 @@ public partial class LobbyManager
 	[System.Runtime.CompilerServices.ModuleInitializer]
 	internal static void RegisterPoker7History()
 	{
-		LMNetManager.AddEventListener(enMSGID.CMD_QUERY_GAMEHISTORY_POKER7, (MNetMsg msg) => RenteZo<LobbyManager>.GetInstance().Post(GlobalEventNotify.GAME_EVENT_KEY.RECV_GAMEHISTORY_POKER7, msg.Parse<SC_CMD_QUERY_GAMEHISTORY>()));
+		LMNetManager.AddEventListener(enMSGID.CMD_QUERY_GAMEHISTORY_POKER7, (MNetMsg msg) => MonoSingleton<LobbyManager>.GetInstance().Post(GlobalEventNotify.GAME_EVENT_KEY.RECV_GAMEHISTORY_POKER7, msg.Parse<SC_CMD_QUERY_GAMEHISTORY>()));
 	}
 }

@@ -8,7 +8,7 @@ using UnityEngine;
 /// back (the room-enter reply, broadcasts, quick-seat info, the back-to-lobby reason) and reposts
 /// the server's lobby, room and game messages as GlobalEventNotify events.
 /// </summary>
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : MonoSingleton<LobbyManager>
 {
 	/// <summary>
 	/// gameid → (subcmd, body json) → the object posted on event 9. Each game part registers its
@@ -104,7 +104,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
 	private void Post(int eventId, object data)
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().PostEvent(eventId, data);
+		MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(eventId, data);
 	}
 
 	private static void Send(object request)
@@ -420,7 +420,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	private void OnPlayerBasicInfo(MNetMsg msg)
 	{
 		SC_CMD_QUERY_PLAYER_BASICINFO reply = msg.Parse<SC_CMD_QUERY_PLAYER_BASICINFO>();
-		AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		AccountBaseInfo account = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (reply.body != null && reply.body.data != null && account != null)
 		{
 			account.coin = reply.body.data.coin;
@@ -499,7 +499,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	private void OnAccountChanged(MNetMsg msg)
 	{
 		SC_CMD_ACCOUNT_CHANGE reply = msg.Parse<SC_CMD_ACCOUNT_CHANGE>();
-		AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		AccountBaseInfo account = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (reply.body == null || !reply.body.result)
 		{
 			GameManager.ShowNotice(reply.body == null ? string.Empty : reply.body.errmsg, GameManager.BOXTIPTYPE.enType_Tip, "");

@@ -4,7 +4,7 @@ using FenbeNex;
 using Games;
 using UnityEngine;
 
-public partial class LocManager : RenteZo<LocManager>
+public partial class LocManager : MonoSingleton<LocManager>
 {
 	private Dictionary<KEY_LANGUAGE, LocalizationItem> localizations = new Dictionary<KEY_LANGUAGE, LocalizationItem>();
 
@@ -103,7 +103,7 @@ public partial class LocManager : RenteZo<LocManager>
 	/// </summary>
 	public void Init()
 	{
-		GameRes gameRes = RenteZo<GameRes>.GetInstance();
+		GameRes gameRes = MonoSingleton<GameRes>.GetInstance();
 		gameRes.LoadTable<Localization, LocalizationItem>("Localization", false, false);
 		gameRes.LoadTable<Language, LanguageItem>("language", false, false);
 		this.languageItems = gameRes.GetTable<LanguageItem>();

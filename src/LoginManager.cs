@@ -4,7 +4,7 @@ using ClientProto;
 using Random = UnityEngine.Random;
 using UnityEngine.UI;
 
-public sealed partial class LoginManager : RenteZo<LoginManager>
+public sealed partial class LoginManager : MonoSingleton<LoginManager>
 {
     public string mBackLoginReason = string.Empty;
     //------------------ Login -------------------
@@ -188,7 +188,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     {
         Debug.LogError("APPiD:" + Application.identifier);
 
-        RenteZo<LobbyManager>.GetInstance().SetEnterRoomBody(null);
+        MonoSingleton<LobbyManager>.GetInstance().SetEnterRoomBody(null);
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
 
         CS_CMD_LOGIN loginReq = new CS_CMD_LOGIN();
@@ -315,7 +315,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
 
     public void QueryAdUrl()
     {
-        RenteZo<LobbyManager>.GetInstance().SetEnterRoomBody(null);
+        MonoSingleton<LobbyManager>.GetInstance().SetEnterRoomBody(null);
         UIManager.OpenPage(UIManager.NetTipsPage, false);
         ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
         req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
@@ -436,23 +436,23 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     }
     public void GoToLobby()
     {
-        RenteZo<GameManager>.GetInstance().SetFirstLogin(true);
-        RenteZo<GameManager>.GetInstance().SetLobbyFunction(global::LobbyFunction.enFunc_Default);
+        MonoSingleton<GameManager>.GetInstance().SetFirstLogin(true);
+        MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(global::LobbyFunction.enFunc_Default);
         StateMachineManager.ChangeState("CStateHome");
-        RenteZo<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
+        MonoSingleton<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
     }
 
     public void EnterLobby()
     {
-        RenteZo<GameManager>.GetInstance().SetFirstLogin(true);
-        RenteZo<GameManager>.GetInstance().SetLobbyFunction(global::LobbyFunction.enFunc_Default);
+        MonoSingleton<GameManager>.GetInstance().SetFirstLogin(true);
+        MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(global::LobbyFunction.enFunc_Default);
         StateMachineManager.ChangeState("CStateHome");
-        RenteZo<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
+        MonoSingleton<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
     }
 
     public void RequestAdUrl()
     {
-        RenteZo<LobbyManager>.GetInstance().SetEnterRoomBody(null);
+        MonoSingleton<LobbyManager>.GetInstance().SetEnterRoomBody(null);
         UIManager.OpenPage(UIManager.NetTipsPage, false);
         ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
         req.appId = Application.platform == RuntimePlatform.WindowsPlayer ? LoginManager.NORMAL_APP_ID[0] : Application.identifier;
@@ -529,7 +529,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                     UITipsPage rep = o.GetComponent<UITipsPage>();
                     if (rep != null)
                     {
-                        rep.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_REGISTER_SUCCESS), 1);
+                        rep.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_REGISTER_SUCCESS), 1);
                     }
                 }
 
@@ -608,8 +608,8 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                             Debug.LogError("loginRes.body.updateUrl:" + msgRet.body.updateUrl);
                             this.updateUrl = msgRet.body.updateUrl;
                             msgbox.Init(MessageBoxType.enMessageBoxType_OK
-                                , RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE)
-                                , RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_VERSION_IS_OLD)
+                                , MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE)
+                                , MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_VERSION_IS_OLD)
                                 , new MessageOnCallBack(this.OnUpdateConfirmed));
                         }
                         else
@@ -778,13 +778,13 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                 {
                     if (Application.identifier == NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
                     {//直播地答室換皮
-                        if (RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody() != null)
+                        if (MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody() != null)
                         {
                             StateMachineManager.ChangeState("CStateGame");
                         }
                         else
                         {
-                            RenteZo<LoginManager>.GetInstance().EnterLobby();
+                            MonoSingleton<LoginManager>.GetInstance().EnterLobby();
                         }
                     }
                     else
@@ -797,7 +797,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                              || IsHuanpi15()
                              || IsHuanpi16())
                         {//直接進入大廳頁面
-                            RenteZo<LoginManager>.GetInstance().EnterLobby();
+                            MonoSingleton<LoginManager>.GetInstance().EnterLobby();
                         }
                         else
                             ShowAnnouncement(null);
@@ -805,13 +805,13 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
                 }
                 else
                 {
-                    if (RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody() != null)
+                    if (MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody() != null)
                     {
                         StateMachineManager.ChangeState("CStateGame");
                     }
                     else
                     {
-                        RenteZo<LoginManager>.GetInstance().EnterLobby();
+                        MonoSingleton<LoginManager>.GetInstance().EnterLobby();
                     }
                 }
 
@@ -841,7 +841,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
     {
         Debug.LogError("APPiD:" + Application.identifier);
 
-        RenteZo<LobbyManager>.GetInstance().SetEnterRoomBody(null);
+        MonoSingleton<LobbyManager>.GetInstance().SetEnterRoomBody(null);
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
 
         CS_CMD_LOGIN loginReq = new CS_CMD_LOGIN();
@@ -1011,7 +1011,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
             {
                 string gameId = msgRet.body.gameid;
                 string roomId = msgRet.body.roomid;
-                RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, roomId, -1);
+                MonoSingleton<LobbyManager>.GetInstance().EnterRoom(gameId, roomId, -1);
             }
             else
             {
@@ -1026,7 +1026,7 @@ public sealed partial class LoginManager : RenteZo<LoginManager>
         if (lAsset.body == null || mAccountBaseInfo == null)
             return;
         SetAccountCoin(lAsset.body.coin);
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_DATA, mAccountBaseInfo);
+        MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_DATA, mAccountBaseInfo);
     }
 
     private void SetNewSkinGroup(bool value)

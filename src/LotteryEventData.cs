@@ -35,12 +35,12 @@ public class LotteryEventData
 		};
 		// The lobby-level lottery replies (bet history 106, winning numbers 107, winners 108) and
 		// the Joker Poker room history (302), posted as the events their pages listen on.
-		LMNetManager.AddEventListener(enMSGID.CMD_QUERY_LOTTERY_HISTORY, (MNetMsg msg) => RenteZo<GlobalEventNotify>.GetInstance().PostEvent(11, msg.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY>()));
-		LMNetManager.AddEventListener(enMSGID.CMD_WIN_NUMBER_LOTTERY, (MNetMsg msg) => RenteZo<GlobalEventNotify>.GetInstance().PostEvent(EventAction.WinNumberLottery, msg.Parse<ClientProto.SC_WIN_NUMBER_LOTTERY>()));
-		LMNetManager.AddEventListener(enMSGID.CMD_WIN_WINNER_LOTTERY, (MNetMsg msg) => RenteZo<GlobalEventNotify>.GetInstance().PostEvent(44, msg.Parse<ClientProto.SC_WIN_WINNER_LOTTERY>()));
+		LMNetManager.AddEventListener(enMSGID.CMD_QUERY_LOTTERY_HISTORY, (MNetMsg msg) => MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(11, msg.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY>()));
+		LMNetManager.AddEventListener(enMSGID.CMD_WIN_NUMBER_LOTTERY, (MNetMsg msg) => MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(EventAction.WinNumberLottery, msg.Parse<ClientProto.SC_WIN_NUMBER_LOTTERY>()));
+		LMNetManager.AddEventListener(enMSGID.CMD_WIN_WINNER_LOTTERY, (MNetMsg msg) => MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(44, msg.Parse<ClientProto.SC_WIN_WINNER_LOTTERY>()));
 		// 302 answers every game's global message: a Joker Poker room history is read into its
 		// class, any other reply is posted as it came.
-		LMNetManager.AddEventListener(enMSGID.CMD_SINGLG_GAME_GLOBAL_MSG, (MNetMsg msg) => RenteZo<GlobalEventNotify>.GetInstance().PostEvent(11,
+		LMNetManager.AddEventListener(enMSGID.CMD_SINGLG_GAME_GLOBAL_MSG, (MNetMsg msg) => MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(11,
 			msg.msgData.Contains("\"histroyList\"") ? msg.Parse<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>() : msg));
 	}
 }

@@ -30,7 +30,7 @@ public class NotificationTopTipsPage : MonoBehaviour
 
     private void OnCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_TYPE.BUTTON_COMMON_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND_TYPE.BUTTON_COMMON_CLICK);
         // Slides back to y 0 before hiding the window, same as the timed close.
         Tweener mAnchorTween = mRootImage.rectTransform.DOAnchorPosY(0, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
         {

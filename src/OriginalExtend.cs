@@ -123,7 +123,7 @@ internal static class OriginalExtend
 	{
 		int value = (!par) ? 0 : 1;
 		PlayerPrefs.SetInt(SharedKeys.SoundMute, value);
-		RenteZo<SoundManager>.GetInstance().ApplyMuteSetting();
+		MonoSingleton<SoundManager>.GetInstance().ApplyMuteSetting();
 	}
 
 	/// <summary>
@@ -193,7 +193,7 @@ internal static class OriginalExtend
 	{
 		int value = (!a) ? 0 : 1;
 		PlayerPrefs.SetInt(SharedKeys.SoundMute, value);
-		RenteZo<SoundManager>.GetInstance().ApplyMuteSetting();
+		MonoSingleton<SoundManager>.GetInstance().ApplyMuteSetting();
 	}
 
 	internal static string ToMoneyString(this double a)

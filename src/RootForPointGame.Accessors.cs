@@ -166,7 +166,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	public string GetRoomId()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		return room == null ? string.Empty : room.roomInfo.roomId;
 	}
 
@@ -178,7 +178,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// <summary>The small blind of the entered room (its FixRoomTexasInfo).</summary>
 	public long GetRoomSmallBlind()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (room == null || string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate))
 		{
 			return 0L;
@@ -189,7 +189,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// <summary>The seats of the entered room (5 or 7).</summary>
 	public int GetRoomSeatCount()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		return room == null ? this.mMaxPlayer : room.roomInfo.maxmember;
 	}
 

@@ -124,7 +124,7 @@ public partial class RootForPointGame
 	/// <summary>Keeps the entered room's table info: its stakes and seat count.</summary>
 	private void CacheRoomInfo()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (room == null || string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate))
 		{
 			return;
@@ -167,8 +167,8 @@ public partial class RootForPointGame
 	/// <summary>The chat page: short messages and emotions to send, and the round's moves.</summary>
 	private void OpenChatPage()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-		GameObject page = PointGame.UGUIHelper.OpenPage(RenteZo<PointGame.UGUIHelper>.GetInstance().ChatPagePrefab);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+		GameObject page = PointGame.UGUIHelper.OpenPage(MonoSingleton<PointGame.UGUIHelper>.GetInstance().ChatPagePrefab);
 		if (page != null)
 		{
 			page.SetActive(true);
@@ -179,17 +179,17 @@ public partial class RootForPointGame
 	/// <summary>Add chips: the take-coin page adds to the own chips on the table, up to the room's maximum.</summary>
 	private void OpenAddChipsPage()
 	{
-		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		int selfChair = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (selfChair < 0 || room == null || this.mFixRoomTexasInfoCache == null)
 		{
 			return;
 		}
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 		GameObject page = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
 		if (page != null)
 		{
-			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin, this.mFixRoomTexasInfoCache.minGold, this.mFixRoomTexasInfoCache.maxGold, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, this.mGamePlayerList[selfChair].GetChips());
+			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin, this.mFixRoomTexasInfoCache.minGold, this.mFixRoomTexasInfoCache.maxGold, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, this.mGamePlayerList[selfChair].GetChips());
 		}
 	}
 
@@ -201,7 +201,7 @@ public partial class RootForPointGame
 		{
 			return;
 		}
-		foreach (ClientProto.RoomMember member in RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList())
+		foreach (ClientProto.RoomMember member in MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList())
 		{
 			if (member.id == chat.body.playerId.ToString())
 			{
@@ -223,12 +223,12 @@ public partial class RootForPointGame
 	/// </summary>
 	private void SeatMembers()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
-		string selfId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
-		List<ClientProto.RoomMember> members = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
+		string selfId = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		List<ClientProto.RoomMember> members = MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList();
 		ClientProto.RoomMember self = members.Find((ClientProto.RoomMember m) => m.id == selfId);
-		RenteZo<LobbyManager>.GetInstance().SetSelfChair(self == null ? -1 : self.chair);
-		PlayerMode mode = RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0 ? PlayerMode.enPlayerMode_Game : PlayerMode.enPlayerMode_Watch;
+		MonoSingleton<LobbyManager>.GetInstance().SetSelfChair(self == null ? -1 : self.chair);
+		PlayerMode mode = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() >= 0 ? PlayerMode.enPlayerMode_Game : PlayerMode.enPlayerMode_Watch;
 		this.m_3DController.SetPlayerInfoMode(mode);
 		for (int i = 0; i < this.mGamePlayerList.Count; i++)
 		{
@@ -236,7 +236,7 @@ public partial class RootForPointGame
 			this.mGamePlayerList[i].SetMode(mode, true);
 			this.mGamePlayerList[i].SetPlayerInfo(member, i, room.roomInfo.roomId);
 		}
-		this.Seat3DMembers(RenteZo<LobbyManager>.GetInstance().GetSelfChair());
+		this.Seat3DMembers(MonoSingleton<LobbyManager>.GetInstance().GetSelfChair());
 		this.RefreshBuyJackpotState();
 	}
 
@@ -247,7 +247,7 @@ public partial class RootForPointGame
 	/// </summary>
 	private void Seat3DMembers(int selfChair)
 	{
-		List<ClientProto.RoomMember> members = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList();
+		List<ClientProto.RoomMember> members = MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList();
 		this.m_3DController.SetTableChairMap(this.GetDistanceByiChar(Mathf.Max(selfChair, 0)));
 		for (int i = 0; i < this.mGamePlayerList.Count; i++)
 		{
@@ -268,8 +268,8 @@ public partial class RootForPointGame
 		{
 			return;
 		}
-		RenteZo<LobbyManager>.GetInstance().UpdateRoomMember(notify.body.member);
-		if (notify.body.member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+		MonoSingleton<LobbyManager>.GetInstance().UpdateRoomMember(notify.body.member);
+		if (notify.body.member.id == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			this.SeatMembers();
 			return;
@@ -295,7 +295,7 @@ public partial class RootForPointGame
 	/// </summary>
 	private void ProcessNoticeBet(DominoProto.SC_SUBS_NOTICE_BET notice)
 	{
-		if (notice.iCharId != RenteZo<LobbyManager>.GetInstance().GetSelfChair())
+		if (notice.iCharId != MonoSingleton<LobbyManager>.GetInstance().GetSelfChair())
 		{
 			return;
 		}
@@ -305,7 +305,7 @@ public partial class RootForPointGame
 		{
 			this.mUserBar.OnBarClose();
 		}
-		LobbyManager lobby = RenteZo<LobbyManager>.GetInstance();
+		LobbyManager lobby = MonoSingleton<LobbyManager>.GetInstance();
 		if (pre == 1 || (pre == 2 && notice.callValue > 0))
 		{
 			lobby.dominoActionRequest(1, 0);
@@ -342,7 +342,7 @@ public partial class RootForPointGame
 
 	private void OnEnable()
 	{
-		GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
+		GlobalEventNotify notify = MonoSingleton<GlobalEventNotify>.GetInstance();
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, this.OnGameMessage);
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, this.HandleSitDownEvent);
 		notify.AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, this.HandleStandUpEvent);
@@ -354,7 +354,7 @@ public partial class RootForPointGame
 	private void OnDisable()
 	{
 		LMNetManager.RemoveEventListener(enMSGID.CMD_CHAT, this.OnChat);
-		GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
+		GlobalEventNotify notify = MonoSingleton<GlobalEventNotify>.GetInstance();
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, this.OnGameMessage);
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_SITDOWN, this.HandleSitDownEvent);
 		notify.RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_STANDUP, this.HandleStandUpEvent);
@@ -369,7 +369,7 @@ public partial class RootForPointGame
 		string message = ClientProto.SC_CMD_ROOM_INFO_UPDATE.MessageFor(oData, this.mGameID);
 		if (message != null)
 		{
-			PointGame.UGUIHelper.OpenPage(RenteZo<PointGame.UGUIHelper>.GetInstance().TopTipPagePrefab).GetComponent<PointGame.UIPointTopTipsPage>().Show(message);
+			PointGame.UGUIHelper.OpenPage(MonoSingleton<PointGame.UGUIHelper>.GetInstance().TopTipPagePrefab).GetComponent<PointGame.UIPointTopTipsPage>().Show(message);
 		}
 	}
 
@@ -430,7 +430,7 @@ public partial class RootForPointGame
 	/// </summary>
 	private void ShowRoundResult(DominoProto.SC_SUBS_COMP_CARDS_RES res)
 	{
-		int self = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int self = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		foreach (DominoProto.PotCmpRes pot in res.GameResult ?? new DominoProto.PotCmpRes[0])
 		{
 			if (pot.CmpPlayerList == null || pot.CmpPlayerList.Length == 0)
@@ -481,7 +481,7 @@ public partial class RootForPointGame
 		this.mEscapeMessageBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath());
 		if (this.mEscapeMessageBox != null)
 		{
-			this.mEscapeMessageBox.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CACNEL, string.Empty, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ESCAPE_TABLE), new MessageOnCallBack(this.HandleHandTableYesOrNoDialog));
+			this.mEscapeMessageBox.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CACNEL, string.Empty, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ESCAPE_TABLE), new MessageOnCallBack(this.HandleHandTableYesOrNoDialog));
 		}
 	}
 

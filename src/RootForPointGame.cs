@@ -14,7 +14,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void ProcessClientNotifyAddChips(string name, long addChips)
 	{
-		string format = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+		string format = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
 		format = format.Replace(MOVEHIS_KEY_NAME, name);
 		format = format.Replace(MOVEHIS_KEY_MONEY, addChips.ToString());
 		PrintMessageList(format);
@@ -65,8 +65,8 @@ public partial class RootForPointGame : MonoBehaviour
 		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 		if (cmd == MessageBoxResult.OK)
 		{
-			RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_DominoPage);
-			RenteZo<LobbyManager>.GetInstance().SetGameID(mGameID);
+			MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_DominoPage);
+			MonoSingleton<LobbyManager>.GetInstance().SetGameID(mGameID);
 			mEscapeMessageBox = null;
 			// The back-to-lobby request is sent as JSON with command value 32.
 			string tempStr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -85,13 +85,13 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		StopWinAnim();
 
-		PointGame.UGUIHelper.SetPointCardPanelOpen(RenteZo<PointGame.UGUIHelper>.GetInstance().GetPointCardPanel());
+		PointGame.UGUIHelper.SetPointCardPanelOpen(MonoSingleton<PointGame.UGUIHelper>.GetInstance().GetPointCardPanel());
 
 		long jetton = betInfo.betCount;
 		int betType = betInfo.betType;
 		int betCharId = betInfo.iCharId;
 		long totalJetton = betInfo.totalJetton;
-		int selfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfChairId = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		if (bIsPlayingStatus)
 		{
 			// A totalJetton of zero or less is shown as action type 3 instead of the sent betType.
@@ -107,12 +107,12 @@ public partial class RootForPointGame : MonoBehaviour
 				mTurnBar.Hide();
 			}
 
-			RenteZo<LoginManager>.GetInstance().SetAccountCoin(betInfo.allPacketJetton);
+			MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(betInfo.allPacketJetton);
 			// After a type-1 bet the add-chips button is re-enabled only while the room's maxGold
 			// is still above the player's totalJetton.
 			if (betType == 1)
 			{
-				DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
+				DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
 				if (roomText.maxGold > betInfo.totalJetton)
 				{
 					SetAddChipsButtonState(mAddChipsButton, true);
@@ -123,38 +123,38 @@ public partial class RootForPointGame : MonoBehaviour
 		// set below.
 		if (betType == 1)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FOLD));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FOLD));
 			m_3DController.PlayerBeAutoAction(betCharId, true);
 			mGamePlayerList[betCharId].ClearTurnChip();
 		}
 		if (betType == 2)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CHECK));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CHECK));
 		}
 		else if (betType == 4)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 8)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 5)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 7)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 6)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		// A total of exactly zero also plays the all-in sound, on top of any type sound above.
 		if (totalJetton == 0)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ALL_IN));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ALL_IN));
 		}
 		mGamePlayerList[betCharId].UpdateChips(totalJetton, true);
 		mGamePlayerList[betCharId].AddTurnBet((PointPokerType)betType, jetton, false);
@@ -178,7 +178,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void ProcessClientNotifyResult(string name, int textKey, long winJetton, long fee, int cardType, int[] cardList)
 	{
-		string format = RenteZo<LocManager>.GetInstance().GetText((LocKey)textKey);
+		string format = MonoSingleton<LocManager>.GetInstance().GetText((LocKey)textKey);
 		format = format.Replace(MOVEHIS_KEY_NAME, name);
 		format = format.Replace(MOVEHIS_KEY_MONEY, MoneyFormat.Format(winJetton));
 		// With a null cardList the card field is empty; a one-card list gives "0/0".
@@ -240,7 +240,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void RestorePlayersCardBacks(DominoProto.SC_SUBS_GAME_STATUS gameStatus)
 	{
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfCharId = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		for (int i = 0; i < gameStatus.chairStatusList.Length; i++)
 		{
 			var chairStatus = gameStatus.chairStatusList[i];
@@ -274,7 +274,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void HandleNotifyBuyJackpot(int miaHint, object oData)
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (roomBody == null)
 		{
 			return;
@@ -309,7 +309,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void Handle_LackOfJackpot(int miaHint, object oData)
 	{
-		string tips = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_3);
+		string tips = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_3);
 		ShowTip(tips);
 	}
 
@@ -324,7 +324,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void ProcessSubsShowLastCard(DominoProto.SC_SUBS_SHOW_LAST_CARD scShowLastCard)
 	{
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfCharId = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		bool isSelf = selfCharId == scShowLastCard.iCharId;
 		m_3DController.SetPlayerCardShow(scShowLastCard.iCharId, scShowLastCard.card, true, true, isSelf);
 	}
@@ -334,7 +334,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void RefreshBuyJackpotState()
 	{
-		int iSelfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int iSelfChairId = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		if (iSelfChairId < 0)
 		{
 			mGame4BuyJackpot.gameObject.SetActive(false);
@@ -379,7 +379,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void ProcessClientNotifyStandUp(string name)
 	{
-		string format = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
+		string format = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
 		format = format.Replace(MOVEHIS_KEY_NAME, name);
 		PrintMessageList(format);
 	}
@@ -390,7 +390,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void UpdateRegularsButtonState()
 	{
-		int userSeat = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int userSeat = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		if (userSeat < 0)
 		{
 			return;
@@ -537,16 +537,16 @@ public partial class RootForPointGame : MonoBehaviour
 		switch (miaHint)
 		{
 		case 2:
-			context += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+			context += MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
 			break;
 		case 5:
-			context += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+			context += MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
 			break;
 		case 3:
-			context += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+			context += MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
 			break;
 		case 4:
-			context += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+			context += MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
 			break;
 		}
 		if (miaHint != 0)
@@ -557,7 +557,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void PreSelectionFlag()
 	{
-		int iSelfChairId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int iSelfChairId = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		if (iSelfChairId >= 0)
 		{
 			UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
@@ -637,7 +637,7 @@ public partial class RootForPointGame : MonoBehaviour
 	public void ProcessTableResult(DominoProto.SC_SUBS_COMP_CARDS_RES botCmpRes)
 	{
 		DominoProto.CmpPlayer[] cmpRes = botCmpRes.AllPlayerCmpRes;
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfCharId = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		for (int i = 0; i < mGamePlayerList.Count; i++)
 		{
 			mGamePlayerList[i].ResetBetState();
@@ -657,12 +657,12 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void HandleChatButtonClick()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 		if (mFixRoomTexasInfoCache == null)
 		{
 			return;
 		}
-		GameObject gameObject = PointGame.UGUIHelper.OpenPage(RenteZo<PointGame.UGUIHelper>.GetInstance().JackpotPagePrefab);
+		GameObject gameObject = PointGame.UGUIHelper.OpenPage(MonoSingleton<PointGame.UGUIHelper>.GetInstance().JackpotPagePrefab);
 		if (gameObject != null)
 		{
 			PointGame.UIPointJackpotPage component = gameObject.GetComponent<PointGame.UIPointJackpotPage>();
@@ -688,7 +688,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void ClientAutoStandUp(string name)
 	{
-		string format = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
+		string format = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
 		format = format.Replace(MOVEHIS_KEY_NAME, name);
 		PrintMessageList(format);
 	}
@@ -707,7 +707,7 @@ public partial class RootForPointGame : MonoBehaviour
 		if (Time.time > mNextQueryJeackPotTime && !gameObject.name.ToLower().EndsWith("v"))
 		{
 			mNextQueryJeackPotTime = Time.time + 10f;
-			RenteZo<LobbyManager>.GetInstance().QueryJackPotInfo();
+			MonoSingleton<LobbyManager>.GetInstance().QueryJackPotInfo();
 		}
 		if (mCheckCardEndTime > 0f)
 		{
@@ -715,7 +715,7 @@ public partial class RootForPointGame : MonoBehaviour
 			// fits within mCountAllTime; it is rounded up to whole seconds.
 			if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
 			{
-				string szContent = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
+				string szContent = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
 				mCheckCardTimeText.text = szContent.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
 			}
 			else
@@ -731,10 +731,10 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void ShowMoveMessagesAllChats()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		ClientProto.RoomMember[] memberList = enterBody.memberlist;
 		bool useIsSelfLeft = false;
-		string selfPlayerId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		string selfPlayerId = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 		for (int i = 0; i < memberList.Length; i++)
 		{
 			if (memberList[i].id == selfPlayerId)
@@ -767,19 +767,19 @@ public partial class RootForPointGame : MonoBehaviour
 		switch (roomType)
 		{
 		case RoomType.enRoomType_Smallest:
-			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case RoomType.enRoomType_Small:
-			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case RoomType.enRoomType_Medium:
-			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case RoomType.enRoomType_Large:
-			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case RoomType.enRoomType_VIP:
-			result = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
 			break;
 		}
 		return result;
@@ -792,19 +792,19 @@ public partial class RootForPointGame : MonoBehaviour
 	private void ProcessSubsAddChips(DominoProto.SC_SUBS_ADD_CHIPS scAddChips)
 	{
 		int fromSeatId = scAddChips.iCharId;
-		int selfSeat = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfSeat = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		ProcessClientNotifyAddChips(mGamePlayerList[fromSeatId].GetPlayerName(), scAddChips.addToJetton);
 		SetJackpotPanelState(false);
 		m_3DController.DealChipsToPile(fromSeatId);
 		if (selfSeat == fromSeatId)
 		{
-			DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
+			DominoProto.FixRoomTexasInfo roomText = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
 			if (roomText.maxGold <= scAddChips.addToJetton)
 			{
 				SetAddChipsButtonState(mAddChipsButton, false);
 				UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 			}
-			RenteZo<LoginManager>.GetInstance().SetAccountCoin(scAddChips.allPacketJetton);
+			MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(scAddChips.allPacketJetton);
 		}
 		mGamePlayerList[fromSeatId].UpdateChips(scAddChips.addToJetton, false);
 		m_3DController.SetPlayerChips(fromSeatId, scAddChips.allPacketJetton);
@@ -822,7 +822,7 @@ public partial class RootForPointGame : MonoBehaviour
 	private void HandleStandUpEvent(int miaHint, object oData)
 	{
 		Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfCharId = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		StandUpNotify cancelStandResponse = (StandUpNotify)oData;
 		if (isSameLogicSeq(cancelStandResponse.body.logicSeq))
 		{
@@ -831,7 +831,7 @@ public partial class RootForPointGame : MonoBehaviour
 		int ichair = cancelStandResponse.chairId;
 		ClientAutoStandUp(mGamePlayerList[ichair].GetPlayerName());
 		long mAddOnGold = mGamePlayerList[ichair].GetTurnChip();
-		if (mGamePlayerList[ichair].GetPlayerID() == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+		if (mGamePlayerList[ichair].GetPlayerID() == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			mGamePlayerList[ichair].SetMode(PlayerMode.enPlayerMode_Watch, true);
 			m_3DController.SetPlayerInfoMode(PlayerMode.enPlayerMode_Watch);
@@ -840,7 +840,7 @@ public partial class RootForPointGame : MonoBehaviour
 			ClientUpdateEnergySkill();
 			SetAddChipsButtonState(mAddChipsButton, false);
 		}
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		ClientProto.RoomMember[] roomMemberArray = enterBody.memberlist;
 		// The member list is rebuilt without every entry at this chair, so the enter-room body
 		// stays in step with the seats.
@@ -971,7 +971,7 @@ public partial class RootForPointGame : MonoBehaviour
 	public void ShowTableResult(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
 	{
 		DominoProto.CmpPlayer[] cmpRes = compCardsRes.AllPlayerCmpRes;
-		int selfCharId = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfCharId = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		foreach (var player in mGamePlayerList)
 		{
 			player.ResetBetState();
@@ -1005,8 +1005,8 @@ public partial class RootForPointGame : MonoBehaviour
 	private bool CheckWatchMode()
 	{
 		bool result = true;
-		ClientProto.AccountBaseInfo mLocalBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.AccountBaseInfo mLocalBaseInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+		ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (mLocalBaseInfo != null && enterBody != null)
 		{
 			string mSelfUid = mLocalBaseInfo.id;

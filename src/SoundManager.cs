@@ -115,7 +115,7 @@ public enum SoundType
 /// Plays effects and music by clip name: the names of the sound tables (LocManager's
 /// Get*SoundName) or a SoundType. Nothing plays while the mute flag (PlayerPrefs SharedKeys.SoundMute) is 1.
 /// </summary>
-public partial class SoundManager : RenteZo<SoundManager>
+public partial class SoundManager : MonoSingleton<SoundManager>
 {
 	public static readonly string ClipFolder = "Sound/";
 

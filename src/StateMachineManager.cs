@@ -117,21 +117,21 @@ using ClientProto;
 			// the reason shown after returning to login.
 			if(stateName == "CStateGame")
 			{
-				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+				var enterRoomBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 				if(enterRoomBody != null)
 				{
 					var gameName = enterRoomBody.gameid;
-					if(!RenteZo<GameManager>.GetInstance().HasLocalGame(gameName))
+					if(!MonoSingleton<GameManager>.GetInstance().HasLocalGame(gameName))
 					{
 						UIManager.PopUpSettingPanel(UIManager.KEY_UPDATE_RESOURCE_HINT);
-						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
+						var message = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
 						message = message.Replace("{GAMENAME}", SharedKeys.GetQuabeVikGameName(gameName));
 						message = message.Replace("{HC}", "\n");
 
 						if(mCurrentStateName == "CStateLogin")
 							GameManager.ShowNotice(message, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
 						else
-							RenteZo<LoginManager>.GetInstance().mBackLoginReason = message;
+							MonoSingleton<LoginManager>.GetInstance().mBackLoginReason = message;
 
 						// The redirect replaces the requested state and skips the immediate
 						// change, so it takes effect on the next Update even when
@@ -417,22 +417,22 @@ using ClientProto;
 			// Same game-resource redirect as ChangeState; see the notes there.
 			if (stateName == "CStateGame")
 			{		
-				var enterRoomBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+				var enterRoomBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 				if (enterRoomBody != null)
 				{
 					var gameName = enterRoomBody.gameid;
-					if (!RenteZo<GameManager>.GetInstance().HasLocalGame(gameName))
+					if (!MonoSingleton<GameManager>.GetInstance().HasLocalGame(gameName))
 					{
 						UIManager.PopUpSettingPanel(UIManager.KEY_UPDATE_RESOURCE_HINT);
 	
-						var message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
+						var message = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_LOAD_SCENE_ERROR);
 						message = message.Replace("{GAMENAME}", SharedKeys.GetQuabeVikGameName(gameName));
 						message = message.Replace("{HC}", "\n");
 						
 						if (mCurrentStateName == "CStateLogin")
 							GameManager.ShowNotice(message, GameManager.BOXTIPTYPE.enType_Box, string.Empty);
 						else
-							RenteZo<LoginManager>.GetInstance().mBackLoginReason = message;
+							MonoSingleton<LoginManager>.GetInstance().mBackLoginReason = message;
 	
 						mNextStateName = "CStateLogin";
 						return;

@@ -39,11 +39,11 @@ public class UGUIGame10LocText : MonoBehaviour
 
         if (locID > 0)
         {
-            destName = RenteZo<LocManager>.GetInstance().GetText((LocalizationID)locID);
+            destName = MonoSingleton<LocManager>.GetInstance().GetText((LocalizationID)locID);
         }
         else
         {
-            destName = RenteZo<LocManager>.GetInstance().GetText(locType);
+            destName = MonoSingleton<LocManager>.GetInstance().GetText(locType);
         }
 
 
@@ -73,11 +73,11 @@ public class UGUIGame10LocText : MonoBehaviour
 
         if (locID > 0)
         {
-            destName = RenteZo<LocManager>.GetInstance().GetText((LocalizationID)locID);
+            destName = MonoSingleton<LocManager>.GetInstance().GetText((LocalizationID)locID);
         }
         else
         {
-            destName = RenteZo<LocManager>.GetInstance().GetText(locType);
+            destName = MonoSingleton<LocManager>.GetInstance().GetText(locType);
         }
 
 

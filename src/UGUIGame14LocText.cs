@@ -25,11 +25,11 @@ public class UGUIGame14LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((BigTwoTextId)locID);
+			text = MonoSingleton<LocManager>.GetInstance().GetText((BigTwoTextId)locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText(locType);
+			text = MonoSingleton<LocManager>.GetInstance().GetText(locType);
 		}
 		if (text != null && text.Length > 0)
 		{
@@ -65,11 +65,11 @@ public class UGUIGame14LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((BigTwoTextId)locID);
+			text = MonoSingleton<LocManager>.GetInstance().GetText((BigTwoTextId)locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText(locType);
+			text = MonoSingleton<LocManager>.GetInstance().GetText(locType);
 		}
 		if (text != null && text.Length > 0)
 		{

@@ -14,9 +14,9 @@ public class UGUIGame5LocText : MonoBehaviour
     {
         var text = string.Empty;
         if (locID > 0)
-            text = RenteZo<LocManager>.GetInstance().GetText((LanguageId) locID);
+            text = MonoSingleton<LocManager>.GetInstance().GetText((LanguageId) locID);
         else
-            text = RenteZo<LocManager>.GetInstance().GetText(locType);
+            text = MonoSingleton<LocManager>.GetInstance().GetText(locType);
         // Null or empty lookups clear the label instead of leaving stale text. "<br>" markers in
         // localized strings become real line breaks.
         if (text != null && text.Length > 0)

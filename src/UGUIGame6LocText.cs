@@ -12,9 +12,9 @@ public class UGUIGame6LocText : MonoBehaviour {
 	public void RefreshMultiLangText() {
 		string s = string.Empty;
 		if(locID > 0){
-			s = RenteZo<LocManager>.GetInstance().GetText((LanguageId)locID);
+			s = MonoSingleton<LocManager>.GetInstance().GetText((LanguageId)locID);
 		}else{
-			s = RenteZo<LocManager>.GetInstance().GetText(locType);
+			s = MonoSingleton<LocManager>.GetInstance().GetText(locType);
 		}
 		if(s != null && s.Length > 0) {
 			GetComponent<Text>().text = s.Replace("<br>", "\n");

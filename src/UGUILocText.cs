@@ -20,11 +20,11 @@ public class UGUILocText : MonoBehaviour
         // serialized locType.
         if (this.locID > 0)
         {
-            localizedString = RenteZo<LocManager>.GetInstance().GetText((LocType)this.locID);
+            localizedString = MonoSingleton<LocManager>.GetInstance().GetText((LocType)this.locID);
         }
         else
         {
-            localizedString = RenteZo<LocManager>.GetInstance().GetText(this.locType);
+            localizedString = MonoSingleton<LocManager>.GetInstance().GetText(this.locType);
         }
 
         // メッセージを設定
@@ -49,11 +49,11 @@ public class UGUILocText : MonoBehaviour
         string localizedString = string.Empty;
         if (this.locID > 0)
         {
-            localizedString = RenteZo<LocManager>.GetInstance().GetText((LocType)this.locID);
+            localizedString = MonoSingleton<LocManager>.GetInstance().GetText((LocType)this.locID);
         }
         else
         {
-            localizedString = RenteZo<LocManager>.GetInstance().GetText(this.locType);
+            localizedString = MonoSingleton<LocManager>.GetInstance().GetText(this.locType);
         }
 
         // メッセージを設定

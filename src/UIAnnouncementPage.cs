@@ -21,6 +21,6 @@ public class UIAnnouncementPage : MonoBehaviour
     private void OnCloseClick()
     {
         UIManager.ClosePage(UIManager.AnnouncementPage);
-        RenteZo<LoginManager>.GetInstance().EnterLobby();
+        MonoSingleton<LoginManager>.GetInstance().EnterLobby();
     }
 }

@@ -73,7 +73,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	{
 		DaduProto.CS_SUBS_SEND_BET bet = new DaduProto.CS_SUBS_SEND_BET();
 		bet.betCount = this.GetStake();
-		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().gameid, 2, JsonUtility.ToJson(bet));
+		UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().gameid, 2, JsonUtility.ToJson(bet));
 		this.Close();
 	}
 

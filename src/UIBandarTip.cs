@@ -34,7 +34,7 @@ public class UIBandarTip : MonoBehaviour
 	{
 		this.mCoin = coin;
 		this.mMinCoin = minCoin;
-		this.mContentText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH) + " " + MoneyFormat.Format(minCoin);
+		this.mContentText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH) + " " + MoneyFormat.Format(minCoin);
 	}
 
 	private void OnAddClick()
@@ -45,8 +45,8 @@ public class UIBandarTip : MonoBehaviour
 		{
 			// the page takes the new total on the table, up to all the coins (the seat's chips with the
 			// coins off the table), from the chips already there
-			ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
-			long coins = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+			ClientProto.SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
+			long coins = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 			page.GetComponent<UITakeCoinPage>().OpenTakeCoinPage(coins, this.mMinCoin, coins, room.gameid, room.roomInfo.roomId, UITakeCoinPage.OPENTYPE_ADDCHIPS, -1, false, coins - this.mCoin);
 		}
 	}

@@ -63,8 +63,8 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         mBackButton = null;
         mBankTapArray = null;
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
     }
 
     /// <summary>
@@ -93,9 +93,9 @@ public class UIBankGartaroPage : MonoBehaviour
     private void onClickClose()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(GlobalSoundDefine.SOUND_COMMON_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(GlobalSoundDefine.SOUND_COMMON_CLICK);
         UIManager.ClosePage(UIManager.GetBankGartaroPagePath());
-        RenteZo<LobbyManager>.GetInstance().switchFullPage();
+        MonoSingleton<LobbyManager>.GetInstance().switchFullPage();
     }
 
     /// <summary>
@@ -137,7 +137,7 @@ public class UIBankGartaroPage : MonoBehaviour
         }
         // Switching a tab only sends a request. The visible sub-page changes when the reply
         // arrives in handQueryBankEvent.
-        RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(1 + iIndex, isLobby, tbcode);
+        MonoSingleton<LobbyManager>.GetInstance().nsBankOpenSocket(1 + iIndex, isLobby, tbcode);
     }
 
     /// <summary>
@@ -175,7 +175,7 @@ public class UIBankGartaroPage : MonoBehaviour
         {
             if (gameEventAccout.insert_reply.body.result == true)
             {
-                cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
+                cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
                 // After a successful withdraw, the tab at index 1 is re-selected so a new request
                 // for its contents is sent.
                 onTabClick(mBankTapArray[1].gameObject, null);
@@ -197,7 +197,7 @@ public class UIBankGartaroPage : MonoBehaviour
             {
                 UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
                 if (uiD != null)
-                    uiD.Init(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE), cus_tips, OnMessageBoxClose);
+                    uiD.Init(MessageBoxType.enMessageBoxType_OK, MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE), cus_tips, OnMessageBoxClose);
             }
         }
     }
@@ -229,7 +229,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
         // Request 2 is the same one that the tab named "1" sends. The first reply decides which
         // sub-page becomes visible.
-        RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(2, isLobby, tbcode);
+        MonoSingleton<LobbyManager>.GetInstance().nsBankOpenSocket(2, isLobby, tbcode);
         mInputNumPage.Init();
     }
 
@@ -397,9 +397,9 @@ public class UIBankGartaroPage : MonoBehaviour
 
         string cus_tips = null;
         if (!isSafeString(mWithdrawAmount.text))
-            cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_NOT_NULL);
+            cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_NOT_NULL);
         else if (convertAmount(mWithdrawAmount.text) < 0)
-            cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_MUST_NUMBER);
+            cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_MUST_NUMBER);
 
         if (cus_tips == null)
         {
@@ -408,13 +408,13 @@ public class UIBankGartaroPage : MonoBehaviour
             // needs that reply to have arrived before a submit.
             if (amout > mQueryWithdrawCache.body.balance)
             {
-                cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_BALANCE);
+                cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
                 // Only an amount that parses to 0 or more and is not above the cached balance
                 // reaches the server.
-                RenteZo<LobbyManager>.GetInstance().nsBankInsertSocket(amout);
+                MonoSingleton<LobbyManager>.GetInstance().nsBankInsertSocket(amout);
             }
         }
 
@@ -509,7 +509,7 @@ public class UIBankGartaroPage : MonoBehaviour
 
     private void handleMessage(string msg)
     {
-        string cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE);
+        string cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE);
 
         //静态UI弹窗口
         GameObject uiObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
@@ -593,8 +593,8 @@ public class UIBankGartaroPage : MonoBehaviour
         }
 
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
     }
 
     private void OnMessageBoxCloseKickouts(MessageBoxResult result)
@@ -664,7 +664,7 @@ public class UIBankGartaroPage : MonoBehaviour
             if (text != null)
                 text.color = Color.white;
         }
-        RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(1 + iIndex, isLobby, tbcode);
+        MonoSingleton<LobbyManager>.GetInstance().nsBankOpenSocket(1 + iIndex, isLobby, tbcode);
     }
 
     /// <summary>
@@ -681,20 +681,20 @@ public class UIBankGartaroPage : MonoBehaviour
         string cus_tips = null;
 
         if (!isSafeString(mWithdrawAmount.text))
-            cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_NOT_NULL);
+            cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_NOT_NULL);
         else if (convertAmount(mWithdrawAmount.text) < 0)
-            cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_MUST_NUMBER);
+            cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_CHECK_STRING_MUST_NUMBER);
 
         if (cus_tips == null)
         {
             long amout = convertAmount(mWithdrawAmount.text);
             if (amout > mQueryWithdrawCache.body.balance)
             {
-                cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_BALANCE);
+                cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
-                RenteZo<LobbyManager>.GetInstance().nsBankInsertSocket(amout);
+                MonoSingleton<LobbyManager>.GetInstance().nsBankInsertSocket(amout);
             }
         }
 
@@ -732,7 +732,7 @@ public class UIBankGartaroPage : MonoBehaviour
         {
             if (gameEventAccout.insert_reply.body.result == true)
             {
-                cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
+                cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_BANK_DOING_WITHDRAW_OK);
                 onTabClick(mBankTapArray[1].gameObject, null);
             }
             else
@@ -750,7 +750,7 @@ public class UIBankGartaroPage : MonoBehaviour
             {
                 UIMessageBoxPage uiD = uiObj.GetComponent<UIMessageBoxPage>();
                 if (uiD != null)
-                    uiD.Init(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE), cus_tips, OnMessageBoxClose);
+                    uiD.Init(MessageBoxType.enMessageBoxType_OK, MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE), cus_tips, OnMessageBoxClose);
             }
         }
     }
@@ -861,8 +861,8 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         mBackButton = null;
         mBankTapArray = null;
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
     }
 
     protected virtual void initPage()
@@ -870,13 +870,13 @@ public class UIBankGartaroPage : MonoBehaviour
         mHistoryRefreshBtn.onClick.AddListener(onClickHistoryRefreshBtnEvent);
         mWithdrawAmount.transform.parent.GetComponent<Button>().onClick.AddListener(onClickWAmount);
         mWithdrawSubmit.onClick.AddListener(onClickWSubmit);
-        RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(2, isLobby, tbcode);
+        MonoSingleton<LobbyManager>.GetInstance().nsBankOpenSocket(2, isLobby, tbcode);
         mInputNumPage.Init();
     }
 
     private void showNoticeMessage(string msg)
     {
-        string cus_tips = RenteZo<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE);
+        string cus_tips = MonoSingleton<LocManager>.GetInstance().GetText(ZXC.KEY_NOTICE_TITLE);
 
         GameObject uiObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (uiObj != null)
@@ -926,8 +926,8 @@ public class UIBankGartaroPage : MonoBehaviour
             mWithdrawSubmit.gameObject.SetActive(false);
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_OUERY_BANK, new GlobalEventHandler(handQueryBankEvent));
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GE_KEY_BACK_INSERT_BANK_GARTARO, new GlobalEventHandler(insertBackMessage));
     }
 
     protected virtual void addClickEvents()
@@ -948,8 +948,8 @@ public class UIBankGartaroPage : MonoBehaviour
     private void onClickBack()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(GlobalSoundDefine.SOUND_COMMON_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(GlobalSoundDefine.SOUND_COMMON_CLICK);
         UIManager.ClosePage(UIManager.GetBankGartaroPagePath());
-        RenteZo<LobbyManager>.GetInstance().switchFullPage();
+        MonoSingleton<LobbyManager>.GetInstance().switchFullPage();
     }
 }

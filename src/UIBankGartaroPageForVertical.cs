@@ -87,8 +87,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             this.mBackButtonV = null;
             this.mBankTapArray = null;
             this.mBankTapArrayV = null;
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(21, new GlobalEventHandler(this.insertBackMessage));
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(21, new GlobalEventHandler(this.insertBackMessage));
         }
 
         protected override void addClickEvents()
@@ -141,8 +141,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
                 this.mBankTapArray[0].transform.parent.GetComponent<Image>().enabled = false;
                 this.mWithdrawSubmit.gameObject.SetActive(false);
             }
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(21, new GlobalEventHandler(this.insertBackMessage));
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(21, new GlobalEventHandler(this.insertBackMessage));
             if (_isLobby)
             {
                 this.mBankTapArrayV[0].gameObject.SetActive(false);
@@ -160,7 +160,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             this.mWithdrawAmountV.transform.parent.GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnWithdrawAmountClick));
             this.mWithdrawSubmit.onClick.AddListener(new UnityAction(this.OnWithdrawSubmitClick));
             this.mWithdrawSubmitV.onClick.AddListener(new UnityAction(this.OnWithdrawSubmitClick));
-            RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(2, this.isLobby, this.tbcode);
+            MonoSingleton<LobbyManager>.GetInstance().nsBankOpenSocket(2, this.isLobby, this.tbcode);
             this.mInputNumPage.Init();
         }
 
@@ -265,8 +265,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
                 this.mBankTapArray[0].transform.parent.GetComponent<Image>().enabled = false;
                 this.mWithdrawSubmit.gameObject.SetActive(false);
             }
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(21, new GlobalEventHandler(this.insertBackMessage));
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(21, new GlobalEventHandler(this.insertBackMessage));
             if (_isLobby)
             {
                 this.mBankTapArrayV[0].gameObject.SetActive(false);
@@ -386,11 +386,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             // text to both fields, so the vertical one matches it.
             if (!this.IsNotEmpty(this.mWithdrawAmount.text))
             {
-                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_CHECK_STRING_NOT_NULL);
+                text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_CHECK_STRING_NOT_NULL);
             }
             else if (this.ParseAmount(this.mWithdrawAmount.text) < 0L)
             {
-                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_CHECK_STRING_MUST_NUMBER);
+                text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_CHECK_STRING_MUST_NUMBER);
             }
             if (text == null)
             {
@@ -399,11 +399,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
                 long num = this.ParseAmount(this.mWithdrawAmount.text);
                 if (num > this.mQueryWithdrawCache.body.balance)
                 {
-                    text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_BALANCE);
+                    text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_BANK_WITHDRAW_BALANCE);
                 }
                 else
                 {
-                    RenteZo<LobbyManager>.GetInstance().nsBankInsertSocket(num);
+                    MonoSingleton<LobbyManager>.GetInstance().nsBankInsertSocket(num);
                 }
             }
             // All validation failures end up in one short tip, shown for 1 second.
@@ -439,8 +439,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             this.mBackButtonV = null;
             this.mBankTapArray = null;
             this.mBankTapArrayV = null;
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(21, new GlobalEventHandler(this.insertBackMessage));
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(20, new GlobalEventHandler(this.OnQueryBankEvent));
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(21, new GlobalEventHandler(this.insertBackMessage));
         }
 
         /// <summary>
@@ -455,7 +455,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             this.mWithdrawAmountV.transform.parent.GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnWithdrawAmountClick));
             this.mWithdrawSubmit.onClick.AddListener(new UnityAction(this.OnWithdrawSubmitClick));
             this.mWithdrawSubmitV.onClick.AddListener(new UnityAction(this.OnWithdrawSubmitClick));
-            RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(2, this.isLobby, this.tbcode);
+            MonoSingleton<LobbyManager>.GetInstance().nsBankOpenSocket(2, this.isLobby, this.tbcode);
             this.mInputNumPage.Init();
         }
         /// <summary>
@@ -513,9 +513,9 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         private void OnBackClick()
         {
             Debug.Log("关闭银行");
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             UIManager.ClosePage(UIManager.GetBankGartaroPagePath());
-            RenteZo<LobbyManager>.GetInstance().switchFullPage();
+            MonoSingleton<LobbyManager>.GetInstance().switchFullPage();
         }
 
         /// <summary>
@@ -554,7 +554,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             // have the same length and order.
             this.HighlightTab(this.mBankTapArray[num2].gameObject);
             this.HighlightTab(this.mBankTapArrayV[num2].gameObject);
-            RenteZo<LobbyManager>.GetInstance().nsBankOpenSocket(1 + num, this.isLobby, this.tbcode);
+            MonoSingleton<LobbyManager>.GetInstance().nsBankOpenSocket(1 + num, this.isLobby, this.tbcode);
         }
 
         /// <summary>

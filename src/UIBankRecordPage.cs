@@ -37,9 +37,9 @@ public class UIBankRecordPage : MonoBehaviour
         LMNetManager.AddEventListener((enMSGID)RecordCmd, new LMNetManager.dMessageHandler(OnRecords));
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         if (clickType == UIBankRecordPageWlClick.eClickType.NumberGame)
-            RenteZo<LobbyManager>.GetInstance().NtfReplaySPagesSeperate(RecordCmd, string.Empty, 1);
+            MonoSingleton<LobbyManager>.GetInstance().NtfReplaySPagesSeperate(RecordCmd, string.Empty, 1);
         else
-            RenteZo<LobbyManager>.GetInstance().NtfReplaySPages(RecordCmd, string.Empty, 1);
+            MonoSingleton<LobbyManager>.GetInstance().NtfReplaySPages(RecordCmd, string.Empty, 1);
     }
 
     /// <summary>Days (empty date) get clickable rows; a day's records do not.</summary>

@@ -31,7 +31,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
             // that child name or Find returns null and this throws.
             string cur_date_info = base.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(EnumSoundList.Btn_RandomQuick);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(EnumSoundList.Btn_RandomQuick);
             string[] dateSplits = cur_date_info.Split(' ');
 
             // Keeps only the text before the first space, so "date time" becomes just the date;
@@ -40,11 +40,11 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
             switch(mCurClickType)
             {
                 case eClickType.Lobby:
-                    RenteZo<LobbyManager>.GetInstance().NtfReplaySPages(67, cur_date_info, 1);
+                    MonoSingleton<LobbyManager>.GetInstance().NtfReplaySPages(67, cur_date_info, 1);
                     break;
                 case eClickType.NumberGame:
                     Debug.Log("cur is number game 。。。。 ");
-                    RenteZo<LobbyManager>.GetInstance().NtfReplaySPagesSeperate(88, cur_date_info, 1);
+                    MonoSingleton<LobbyManager>.GetInstance().NtfReplaySPagesSeperate(88, cur_date_info, 1);
                     break;
             }
         }

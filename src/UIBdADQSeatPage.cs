@@ -198,7 +198,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 					// throws.
 					int index = int.Parse (tapButton.gameObject.name);
 					Debug.LogError("onClick:" + index);
-					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+					MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 					sTableLimitIndex = index;
 					RefreshTableLimitState ();
 				});
@@ -211,7 +211,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 				{
 					int index = int.Parse (tapButton.gameObject.name);
 					Debug.LogError("onClick:" + index);
-					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+					MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 					sPlayerLimitIndex = index;
 					RefreshPlayerLimitState ();
 				});
@@ -224,7 +224,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 				{
 					int index = int.Parse (tapButton.gameObject.name);
 					Debug.LogError("onClick:" + index);
-					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+					MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 					sTableLimitIndex = index;
 					RefreshTableLimitState ();
 				});
@@ -237,7 +237,7 @@ public class UIBdADQSeatPage : MonoBehaviour
 				{
 					int index = int.Parse (tapButton.gameObject.name);
 					Debug.LogError("onClick:" + index);
-					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+					MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 					sPlayerLimitIndex = index;
 					RefreshPlayerLimitState ();
 				});
@@ -254,14 +254,14 @@ public class UIBdADQSeatPage : MonoBehaviour
 				mSearchBtn_v.enabled = false;
 				mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
 
-				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 				// The request uses the stake index plus 2, so tab 0 asks for level 2.
-				RenteZo<LobbyManager>.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
+				MonoSingleton<LobbyManager>.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
 			});
 
 		mCloseButton.onClick.AddListener (() => 
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
 				UIManager.ClosePage(UIManager.BandarADuQSeat);
 			});
 
@@ -274,13 +274,13 @@ public class UIBdADQSeatPage : MonoBehaviour
 				mSearchBtn_v.enabled = false;
 				mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
 
-				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
-				RenteZo<LobbyManager>.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+				MonoSingleton<LobbyManager>.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
 			});
 
 		mCloseButton_v.onClick.AddListener (() => 
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
 				UIManager.ClosePage(UIManager.BandarADuQSeat);
 			});
 
@@ -289,10 +289,10 @@ public class UIBdADQSeatPage : MonoBehaviour
 		RefreshPlayerLimitState ();
 		// The player list is re-requested only when the game type changes, so reopening the page
 		// for the same game sends no new request.
-		if(RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID() == null || RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(data) != 0)
+		if(MonoSingleton<LobbyManager>.GetInstance().GetCacheRequestOpenGameID() == null || MonoSingleton<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(data) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().SetGameID(data);
-			RenteZo<LobbyManager>.GetInstance().RequestOpenThingsInfo(mGameId);
+			MonoSingleton<LobbyManager>.GetInstance().SetGameID(data);
+			MonoSingleton<LobbyManager>.GetInstance().RequestOpenThingsInfo(mGameId);
 		}
 	}
 }

@@ -113,10 +113,10 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
         // Records the game id after the request, so a later Init for the same game skips the
         // request.
-        if (RenteZo<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(gameId) != 0)
+        if (MonoSingleton<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || MonoSingleton<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(gameId) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestOpenThingsInfo(gameId);
-            RenteZo<LobbyManager>.GetInstance().SetGameID(mGameId);
+            MonoSingleton<LobbyManager>.GetInstance().RequestOpenThingsInfo(gameId);
+            MonoSingleton<LobbyManager>.GetInstance().SetGameID(mGameId);
         }
     }
 
@@ -185,10 +185,10 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         OnBarChangeTableLimit();
         OnBarChangePlayerLimit();
 
-        if (RenteZo<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(gameId) != 0)
+        if (MonoSingleton<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || MonoSingleton<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(gameId) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestOpenThingsInfo(gameId);
-            RenteZo<LobbyManager>.GetInstance().SetGameID(mGameId);
+            MonoSingleton<LobbyManager>.GetInstance().RequestOpenThingsInfo(gameId);
+            MonoSingleton<LobbyManager>.GetInstance().SetGameID(mGameId);
         }
     }
 
@@ -198,7 +198,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void OnClickActionTableLimit(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         sTableLimitIndex = index;
         OnBarChangeTableLimit();
     }
@@ -238,7 +238,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void OnClickActionPlayerLimit(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         sPlayerLimitIndex = index;
         OnBarChangePlayerLimit();
     }
@@ -290,7 +290,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
     private void CloseActionButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLOSE));
 
         UIManager.ClosePage(UIManager.BandarSeat);
     }
@@ -303,11 +303,11 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         mSearchBtn_v.enabled = false;
 
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         // The tier is sent as the tab index plus 2, e.g. the first tab sends 2; the last argument
         // is -1.
-        RenteZo<LobbyManager>.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
+        MonoSingleton<LobbyManager>.GetInstance().RequestQuickStart(mGameId, sTableLimitIndex + 2, people, -1);
     }
 
 }

@@ -78,10 +78,10 @@ public class UIBdSKSeatPage : MonoBehaviour
 		this.RefreshPlayerTapBar();
 		// Only asks the lobby to enter the game and the limit-gold room when no room info is
 		// cached or the cached lobby id differs from this one.
-		if (RenteZo<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(id) != 0)
+		if (MonoSingleton<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || MonoSingleton<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(id) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().SetGameID(id);
-			RenteZo<LobbyManager>.GetInstance().RequestOpenThingsInfo(this.mGameId);
+			MonoSingleton<LobbyManager>.GetInstance().SetGameID(id);
+			MonoSingleton<LobbyManager>.GetInstance().RequestOpenThingsInfo(this.mGameId);
 		}
 	}
 
@@ -138,10 +138,10 @@ public class UIBdSKSeatPage : MonoBehaviour
 		});
 		this.RefreshTableTapBar();
 		this.RefreshPlayerTapBar();
-		if (RenteZo<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || RenteZo<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(id) != 0)
+		if (MonoSingleton<LobbyManager>.GetInstance().GetCacheOpenThingsInfo() == null || MonoSingleton<LobbyManager>.GetInstance().GetCacheRequestOpenGameID().CompareTo(id) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().SetGameID(id);
-			RenteZo<LobbyManager>.GetInstance().RequestOpenThingsInfo(this.mGameId);
+			MonoSingleton<LobbyManager>.GetInstance().SetGameID(id);
+			MonoSingleton<LobbyManager>.GetInstance().RequestOpenThingsInfo(this.mGameId);
 		}
 	}
 
@@ -229,7 +229,7 @@ public class UIBdSKSeatPage : MonoBehaviour
 
 	private void OnCloseButtonClick()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLOSE));
 		UIManager.ClosePage(UIManager.SaKongSeat);
 	}
 
@@ -251,15 +251,15 @@ public class UIBdSKSeatPage : MonoBehaviour
 		this.mSearchBtn_v.enabled = false;
 		// Uses realtimeSinceStartup so the cooldown still expires when Time.timeScale is 0.
 		this.mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
 		// Table limit sent is the tab index plus 2, so index 0 requests 2 and index 3 requests 5.
-		RenteZo<LobbyManager>.GetInstance().RequestQuickStart(this.mGameId, UIBdSKSeatPage.sTableLimitIndex + 2, this.people, -1);
+		MonoSingleton<LobbyManager>.GetInstance().RequestQuickStart(this.mGameId, UIBdSKSeatPage.sTableLimitIndex + 2, this.people, -1);
 	}
 
 	private void OnClickButton(int pIndex)
 	{
 		Debug.LogError("onClick:" + pIndex);
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
 		UIBdSKSeatPage.sTableLimitIndex = pIndex;
 		this.RefreshTableTapBar();
 	}
@@ -267,7 +267,7 @@ public class UIBdSKSeatPage : MonoBehaviour
 	private void OnClickButton1(int pIndex)
 	{
 		Debug.LogError("onClick:" + pIndex);
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
 		UIBdSKSeatPage.sPlayerLimitIndex = pIndex;
 		this.RefreshPlayerTapBar();
 	}

@@ -15,6 +15,6 @@ public class UIBig2RoomPage : UIRoomListPage
     protected override void SetRoomItem(GameObject item, FixRoomInfo room, int index)
     {
         item.GetComponentInChildren<Text>().text = room.roomId + "  " + room.curmember + "/" + room.maxmember + "  " + MoneyFormat.Format(room.minGold) + "/" + MoneyFormat.Format(room.maxGold);
-        item.GetComponent<Button>().onClick.AddListener(() => RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, room.roomId, -1));
+        item.GetComponent<Button>().onClick.AddListener(() => MonoSingleton<LobbyManager>.GetInstance().EnterRoom(mGameID, room.roomId, -1));
     }
 }

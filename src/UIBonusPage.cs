@@ -40,14 +40,14 @@ public class UIBonusPage : MonoBehaviour {
 	private void HandleBackButtonClicked()
 	{
 		Debug.Log ("关闭Bonus");
-		RenteZo<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BUTTON_CLICK);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BUTTON_CLICK);
 		UIManager.ClosePage(UIManager.BonusPage);
 	}
 
 	private void HandleWebGLShareButtonClicked()
 	{
 		// Plays a sound and logs; no sharing is done here.
-		RenteZo<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BULL_HONG);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BULL_HONG);
 		Debug.Log ("分享");
 	}
 

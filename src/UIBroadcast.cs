@@ -76,9 +76,9 @@ public class UIBroadcast : MonoBehaviour
     private bool TryDequeue()
     {
         // bPlaying keeps a new message from starting while one is still scrolling.
-        if ((RenteZo<LobbyManager>.GetInstance().GetBroadcastQueue().Count > 0) && (!bPlaying))
+        if ((MonoSingleton<LobbyManager>.GetInstance().GetBroadcastQueue().Count > 0) && (!bPlaying))
         {
-            string strPlayContext = RenteZo<LobbyManager>.GetInstance().GetBroadcastQueue().Dequeue();
+            string strPlayContext = MonoSingleton<LobbyManager>.GetInstance().GetBroadcastQueue().Dequeue();
             if (string.IsNullOrEmpty(strPlayContext))
             {
                 return false;
@@ -198,10 +198,10 @@ public class UIBroadcast : MonoBehaviour
 		{
 			if(UIGame30Root.GetInstance() != null)
 			{
-				UIGame30Root.GetInstance().UpdateBg(RenteZo<LobbyManager>.GetInstance().GetSmallGameType());
+				UIGame30Root.GetInstance().UpdateBg(MonoSingleton<LobbyManager>.GetInstance().GetSmallGameType());
 			}
 			// The small game type is reset after use so the next message does not reuse it.
-			RenteZo<LobbyManager>.GetInstance().SetSmallGameType(0);
+			MonoSingleton<LobbyManager>.GetInstance().SetSmallGameType(0);
 		}
 
     }

@@ -77,8 +77,8 @@ public class UIBroadcastForVertical : MonoBehaviour
 
     private bool funcPlayNext()
     {
-        if (RenteZo<LobbyManager>.GetInstance().GetBroadcastQueue().Count > 0 && !bPlaying) {
-            string _msg = RenteZo<LobbyManager>.GetInstance().GetBroadcastQueue().Dequeue();
+        if (MonoSingleton<LobbyManager>.GetInstance().GetBroadcastQueue().Count > 0 && !bPlaying) {
+            string _msg = MonoSingleton<LobbyManager>.GetInstance().GetBroadcastQueue().Dequeue();
             if (string.IsNullOrEmpty(_msg)) {
                 return false;
             }

@@ -324,7 +324,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 	private bool IsInDownloadedList()
 	{
 		// Case-sensitive exact match between the GameObject name and each entry of the list.
-		return RenteZo<GameManager>.GetInstance().GetLocalGameIds().Any((string x) => x.Equals(base.gameObject.name));
+		return MonoSingleton<GameManager>.GetInstance().GetLocalGameIds().Any((string x) => x.Equals(base.gameObject.name));
 	}
 
 	/// <summary>
@@ -452,7 +452,7 @@ internal sealed partial class UIDoItemDownScp : MonoBehaviour
 	{
 		// The item counts as downloaded only if its GameObject name appears exactly, including
 		// case, in the list.
-		return RenteZo<GameManager>.GetInstance().GetLocalGameIds().Any((string x) => x.Equals(base.gameObject.name));
+		return MonoSingleton<GameManager>.GetInstance().GetLocalGameIds().Any((string x) => x.Equals(base.gameObject.name));
 	}
 
 	private void DisplayStatus(UIDoItemDownScp.ItemStatus status)

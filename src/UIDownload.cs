@@ -213,7 +213,7 @@ sealed partial class UIDownload : MonoBehaviour
         IsLoading = false;
 
         //显示gameui_close.jpg，
-        RenteZo<Boot>.GetInstance().ShowWellCome();
+        MonoSingleton<Boot>.GetInstance().ShowWellCome();
 
         yield return new WaitForSeconds(0.5f);
         StateMachineManager.ChangeState("CStateLogin", false);

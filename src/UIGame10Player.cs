@@ -518,7 +518,7 @@ public class UIGame10Player : MonoBehaviour
     // 座位点击回调
     private void OnStandUpBtnDowm()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body body = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         ClientProto.CS_OPEN_INPUT_MONEY cS_OPEN_INPUT_MONEY = new ClientProto.CS_OPEN_INPUT_MONEY()
         {
             cmd = 87,
@@ -527,21 +527,21 @@ public class UIGame10Player : MonoBehaviour
         };
         string sendJson = JsonUtility.ToJson(cS_OPEN_INPUT_MONEY);
         LMNetManager.SendRequest(sendJson, false);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         AduQProto.FixRoomTexasInfo fix = JsonUtility.FromJson<FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
         // Sitting down needs a coin balance of at least the room's minGold from the private room
         // config. Below that, only a message is shown and the buy page doesn't open.
-        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fix.minGold)
+        if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fix.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
         }
         else
         {
             mSelf = mChairID;
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
 
             GameObject go = UIManager.OpenBundlePage(UIManager.BandarADuQBuy, SharedKeys.BandarBundle);
             if (go != null)
@@ -549,7 +549,7 @@ public class UIGame10Player : MonoBehaviour
                 UITakeCoinPage buy = go.GetComponent<UITakeCoinPage>();
                 if (buy != null)
                 {
-                    AccountBaseInfo userInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+                    AccountBaseInfo userInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
                     buy.OpenTakeCoinPage(userInfo.coin, fix.minGold, userInfo.coin, "10", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
                 }
             }

@@ -220,7 +220,7 @@ public class UIGame10Root : MonoBehaviour
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_SEE));
             }
         }
         else if (enCurHandleType == CurHandleType.paizhuozi)
@@ -257,13 +257,13 @@ public class UIGame10Root : MonoBehaviour
         history_v = null;
         m_LiveStream = null;
         // 全局事件监听
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(6, OnNetReconnection);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnWhoseturnCallBack);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(12, OnUpdataSit);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, UpdataSitCallBack);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(14, OnEnterRoomCallBack);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(6, OnNetReconnection);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnWhoseturnCallBack);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(12, OnUpdataSit);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(13, UpdataSitCallBack);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(14, OnEnterRoomCallBack);
         }
     }
 
@@ -288,14 +288,14 @@ public class UIGame10Root : MonoBehaviour
     // 查看规则
     void onBtnRules()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         UIManager.OpenBundlePage(UIManager.BandarADuQRules, SharedKeys.BandarBundle);
     }
 
     // 历史记录
     void onBtnHistory()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame8History>().Open();
     }
@@ -305,7 +305,7 @@ public class UIGame10Root : MonoBehaviour
 	// 是否换桌
 	private void sendSameGame()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         // The server command is chosen by the sub-id (3 here). The body is an empty bet, and the
         // waiting form stays until the matching reply hides it.
@@ -316,7 +316,7 @@ public class UIGame10Root : MonoBehaviour
 	// 是否站起
 	private void sendStandUp()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
 
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
         UIManager.OpenPage(UIManager.NetTipsPage, false);
@@ -326,22 +326,22 @@ public class UIGame10Root : MonoBehaviour
 	// 是否留在房间
 	private void sendBreakRoom()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundPath.BACK_LOBBY);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundPath.BACK_LOBBY);
 
         // Called by name, so it only stops a coroutine that was started with the string
         // "BackLobby".
         StopCoroutine("BackLobby");
-        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        SC_CMD_ROOM_ENTER_body info = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (info != null)
         {
-            RenteZo<GameManager>.GetInstance().SetRoomType(info.roomInfo.roomtype);
+            MonoSingleton<GameManager>.GetInstance().SetRoomType(info.roomInfo.roomtype);
         }
         // Set before the request is sent, so the leave state is marked locally without waiting for
         // the reply.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundPath.BACK_ROOM);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundPath.BACK_ROOM);
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
         UIManager.OpenPage(UIManager.NetTipsPage, false);
         UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 4, sendjson);
@@ -355,15 +355,15 @@ public class UIGame10Root : MonoBehaviour
     public void MyStart()
     {
         AllStakes.text = " ";
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_BG), true);
-        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderADuQ);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_BG), true);
+        MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderADuQ);
 
         // 全局事件监听
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnNetReconnection);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnWhoseturnCallBack);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, OnUpdataSit);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, UpdataSitCallBack);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, OnEnterRoomCallBack);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, OnNetReconnection);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnWhoseturnCallBack);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(12, OnUpdataSit);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(13, UpdataSitCallBack);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, OnEnterRoomCallBack);
         
         m_LiveStream.MyStart();
 
@@ -450,7 +450,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void OnEnterRoomCallBack(int itype, System.Object udata)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body info = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 
         if (info == null)
         {
@@ -578,8 +578,8 @@ public class UIGame10Root : MonoBehaviour
         Hide();
         //赋值局号
         pGameNum.text = ":" + body.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_START));
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_START));
+        AccountBaseInfo mysInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         // waitTime is in milliseconds and is turned into whole seconds with integer division, so
         // 15000 gives 15 and 15999 also gives 15.
         index = body.waitTime / 1000;
@@ -706,7 +706,7 @@ public class UIGame10Root : MonoBehaviour
                 }
                 UnityEngine.Debug.Log("我的座位是" + myChair + "当前下发的座位是" + body.chairBetSure[j].charId + "我拿上桌子的赌注" + body.chairBetSure[j].totalJetton + "我的押注" + body.chairBetSure[j].bet);
                 UnityEngine.Debug.Log("接收自己的赌注成功");
-                RenteZo<LoginManager>.GetInstance().SetAccountCoin(body.chairBetSure[j].allPacketJetton);
+                MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(body.chairBetSure[j].allPacketJetton);
             }
         }
         AllStakes.text = MoneyFormat.Format(museNum).ToString();
@@ -728,7 +728,7 @@ public class UIGame10Root : MonoBehaviour
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                ClickSite(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 OnBtnWillLobby(false);
             }
             else
@@ -748,7 +748,7 @@ public class UIGame10Root : MonoBehaviour
         // Sub-id 13 commits the card to the table. The reply comes back as cmd 13 and is handled
         // by OnShowHandCard.
         string sendjson = JsonUtility.ToJson(new CS_SUBS_SEND_BET() { betCount = 0 });
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_LOST));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_LOST));
         UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "10", 13, sendjson);
         UnityEngine.Debug.Log("发送砸牌协议");
     }
@@ -770,7 +770,7 @@ public class UIGame10Root : MonoBehaviour
             curTableS[udata.charId].ShowHandCard(udata.cardList);
             if (udata.charId == myChair)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_PLAYRSELF));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_PLAYRSELF));
             }
         }
         else
@@ -816,13 +816,13 @@ public class UIGame10Root : MonoBehaviour
                 {
                     //胜利玩家
                     StartCoroutine(_ShowBankCoin(t));
-                    if (t.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (t.playerid == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_WIN));
+                        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_WIN));
                         // 玩家胜利 筹码加倍
                         tableMoney = t.totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(t.allPacketJetton);
+                        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(t.allPacketJetton);
                         UnityEngine.Debug.Log("玩家当前的钱数为"+ t.allPacketJetton);
                         // For the local winner, continue skips ShowWin and the hole-card drawing
                         // below for this entry.
@@ -833,11 +833,11 @@ public class UIGame10Root : MonoBehaviour
                 else
                 {
                     curTableS[t.CharId].DoWinCoinAction(false, 0, t.winJetton, t.totalJetton, t.bet);
-                    if (t.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (t.playerid == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         // 玩家失败 筹码减法
                         tableMoney = t.totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(t.allPacketJetton);
+                        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(t.allPacketJetton);
                         UnityEngine.Debug.Log("玩家当前的钱数为" + t.allPacketJetton);
                     }
                 }
@@ -852,7 +852,7 @@ public class UIGame10Root : MonoBehaviour
             if (dt.AllPlayerCmpRes[0].holeCards.Length <= 0)
             {
                 UnityEngine.Debug.Log("没收到筛子的值");
-                ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
+                ClickSite(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         // 重置桌面显示
@@ -999,7 +999,7 @@ public class UIGame10Root : MonoBehaviour
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                ClickSite(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 OnBtnWillStandUp(false);
             }
             else
@@ -1063,11 +1063,11 @@ public class UIGame10Root : MonoBehaviour
     /// <param name="n_number">桌子的增量</param>
     void UpdataOtherTable(int n_number, ClientProto.RoomMember[] roomMemberList,string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body cData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body cData = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(cData.roomInfo.fixRoomPrivate);
         ChairStatus[] list = fixRoomTexasInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo mysInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].ClearCharImg(roomId, i);
@@ -1162,7 +1162,7 @@ public class UIGame10Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        SC_CMD_ROOM_ENTER_body info = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        SC_CMD_ROOM_ENTER_body info = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (info == null)
         {
             return;
@@ -1170,7 +1170,7 @@ public class UIGame10Root : MonoBehaviour
         UIManager.ClosePage(UIManager.NetTipsPage);
         if(info.isReconnect)
         {
-            ClickSite(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
+            ClickSite(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
         }
         //房间的房间号
         ClientProto.FixRoomInfo room = info.roomInfo;
@@ -1225,19 +1225,19 @@ public class UIGame10Root : MonoBehaviour
         switch (roomType)
         {
             case RoomType.enRoomType_Smallest:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
+                typeName = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
+                typeName = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
+                typeName = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
+                typeName = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
+                typeName = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return typeName;
@@ -1450,8 +1450,8 @@ public class UIGame10Root : MonoBehaviour
     private bool BtnAutoDisable()
     {
         bool isPlaying = true;
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body _enterResult = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        AccountBaseInfo mysInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body _enterResult = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 
         FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(_enterResult.roomInfo.fixRoomPrivate);
         // 地图上所有的玩家
@@ -1482,7 +1482,7 @@ public class UIGame10Root : MonoBehaviour
                     myStakes.text = MoneyFormat.Format(list[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     //更新玩家金额
-                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(list[member.chair].allPacketJetton);
+                    MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(list[member.chair].allPacketJetton);
                     //要站起的按钮
                     bool willStandUp = list[member.chair].willStandUp;
                     breakRoom = list[member.chair].willLobby;
@@ -1567,7 +1567,7 @@ public class UIGame10Root : MonoBehaviour
             UnityEngine.Debug.Log("当前我接收的筹码为" + body.addToJetton + "添加前我所有的筹码" + body.allPacketJetton + "当前我的押注为" + body.bet);
             int allNumber = body.allPacketJetton - body.addToJetton;
             myStakes.text = MoneyFormat.Format(allNumber);
-            RenteZo<LoginManager>.GetInstance().SetAccountCoin(allNumber);
+            MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(allNumber);
         }
         // 临界值提示
         UIManager.ClosePage(UIManager.NetTipsPage);
@@ -1602,7 +1602,7 @@ public class UIGame10Root : MonoBehaviour
     private void UpdataSitCallBack(int itype, System.Object udata)
     {
         UnityEngine.Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int local = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+        int local = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
         var result = (StandUpNotify)udata;
         // 汇报逻辑序列
         if (RefreshSequence(result.body.logicSeq))
@@ -1611,7 +1611,7 @@ public class UIGame10Root : MonoBehaviour
         }
 
         int chair = result.chairId;
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo mysInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         // 将发送消息的玩家隐藏
         curTableS[chair].SetGreymask(false);
         // 将玩家座位移除
@@ -1646,7 +1646,7 @@ public class UIGame10Root : MonoBehaviour
             int.Parse(result.body.reason) > 0)
         {
             UnityEngine.Debug.Log("坐不下去的原因" + result.body.reason);
-            ClickSite(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(result.body.reason)));
+            ClickSite(MonoSingleton<LocManager>.GetInstance().GetText((LocKey)int.Parse(result.body.reason)));
         }
     }
     #endregion
@@ -1673,14 +1673,14 @@ public class UIGame10Root : MonoBehaviour
                 UIMessageBoxPage tips = tipObj.GetComponent<UIMessageBoxPage>();
                 if (tips != null)
                 {
-                    tips.Init(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnBackHallEventHandle);
+                    tips.Init(MessageBoxType.enMessageBoxType_OK, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE), MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnBackHallEventHandle);
                 }
             }
             return;
         }
 
         ClientProto.RoomMember member = body.body.member;
-        AccountBaseInfo mysInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo mysInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         tableMoney = member.jetton;
         // 别人
         if (member.id != mysInfo.id)
@@ -1897,7 +1897,7 @@ public class UIGame10Root : MonoBehaviour
                 index--;
                 if (index <= 3 && index >= 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_TIME));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_TIME));
                 }
             }
             // Once index goes below zero the countdown stops and index is reset to 9 as the idle

@@ -49,9 +49,9 @@ public class UIGame10Rule : MonoBehaviour {
 	{
 		this.RenRoom = GameObject.Find("ButtonHoom");
 		// Start runs once, so titles are filled only on first activation.
-		string text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME10BDADuQ_TITLE1);
-		string text2 = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME10BDADuQ_TITLE2);
-		string text3 = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME10BDADuQ_TITLE3);
+		string text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME10BDADuQ_TITLE1);
+		string text2 = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME10BDADuQ_TITLE2);
+		string text3 = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME10BDADuQ_TITLE3);
 		// Localized titles carry "{CM}" where a comma belongs; every occurrence is replaced, and
 		// text without it is left unchanged.
 		this.title1.text = text.Replace("{CM}", ",");
@@ -61,7 +61,7 @@ public class UIGame10Rule : MonoBehaviour {
 
 	private void OnCloseClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_UICLOSE));
 		UIManager.ClosePage(UIManager.BandarADuQRules);
 	}
 }

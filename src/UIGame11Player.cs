@@ -134,7 +134,7 @@ public class UIGame11Player: MonoBehaviour
     {
            // The request is built and sent before the balance check below, so it goes out even
            // when the not-enough-money hint is shown.
-           ClientProto.SC_CMD_ROOM_ENTER_body enterInfo=RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+           ClientProto.SC_CMD_ROOM_ENTER_body enterInfo=MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
            ClientProto.CS_OPEN_INPUT_MONEY info = new ClientProto.CS_OPEN_INPUT_MONEY {
               cmd = 87,
               gameid=enterInfo.gameid,
@@ -144,22 +144,22 @@ public class UIGame11Player: MonoBehaviour
             LMNetManager.SendRequest(json,false);
 
       //坐下音乐
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
+      MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
 
      // The room rules come as JSON inside fixRoomPrivate. minGold is both the sit-down threshold
      // and the minimum passed to the buy page.
      DaduProto.FixRoomTexasInfo texasInfo= JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(enterInfo.roomInfo.fixRoomPrivate);
 
      // The account's total coin is compared, not the chips at this seat.
-     if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin<texasInfo.minGold)
+     if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin<texasInfo.minGold)
      {
             Debug.Log("钱数太少坐不下去");   
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
      }
 
      Debug.Log("坐下:" + mChairID);
-     RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
+     MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
 
     GameObject obj = UIManager.OpenBundlePage(UIManager.SaKongBuy, SharedKeys.BandarBundle);
 
@@ -169,7 +169,7 @@ public class UIGame11Player: MonoBehaviour
 
             if (uibp != null)
             {
-           AccountBaseInfo baseInfo=RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+           AccountBaseInfo baseInfo=MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
             // Receives the one-based mChairID, unlike the zero-based sitNum above.
             uibp.OpenTakeCoinPage(baseInfo.coin, texasInfo.minGold, baseInfo.coin, "11", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
@@ -1195,7 +1195,7 @@ public class UIGame11Player: MonoBehaviour
     /// </summary>
     private void OnImageSitClick11()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         ClientProto.CS_OPEN_INPUT_MONEY info = new ClientProto.CS_OPEN_INPUT_MONEY {
             cmd = 87,
             gameid = enterInfo.gameid,
@@ -1204,19 +1204,19 @@ public class UIGame11Player: MonoBehaviour
         string json = JsonUtility.ToJson(info);
         LMNetManager.SendRequest(json, false);
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
 
         DaduProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(enterInfo.roomInfo.fixRoomPrivate);
 
-        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < texasInfo.minGold)
+        if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < texasInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.GAME2_SITIN);
 
         GameObject obj = UIManager.OpenBundlePage(UIManager.SaKongBuy, SharedKeys.BandarBundle);
 
@@ -1226,7 +1226,7 @@ public class UIGame11Player: MonoBehaviour
 
             if (uibp != null)
             {
-                AccountBaseInfo baseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+                AccountBaseInfo baseInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
                 uibp.OpenTakeCoinPage(baseInfo.coin, texasInfo.minGold, baseInfo.coin, "11", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
             }

@@ -132,19 +132,19 @@ public class UIGame11Root : MonoBehaviour
         switch (roomType)
         {
             case RoomType.enRoomType_Smallest:
-                roomTypeStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                roomTypeStr = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                roomTypeStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                roomTypeStr = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                roomTypeStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                roomTypeStr = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                roomTypeStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                roomTypeStr = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                roomTypeStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+                roomTypeStr = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return roomTypeStr;
@@ -160,7 +160,7 @@ public class UIGame11Root : MonoBehaviour
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                TipsShow(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                TipsShow(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 StandUpBtnIsShow(false);
 
             }
@@ -412,7 +412,7 @@ public class UIGame11Root : MonoBehaviour
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                TipsShow(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                TipsShow(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 ReturnBtnIsShow(false);
 
             }
@@ -440,7 +440,7 @@ public class UIGame11Root : MonoBehaviour
     // 站起
     private void StandUpEventHandle()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         // Stand, leave and repeat-bet all send a zero-bet body. Only the sub-command differs: 5 to
         // stand, 4 to leave and 3 to repeat. These match the server command ids handled in
         // Subscribe for the replies.
@@ -454,20 +454,20 @@ public class UIGame11Root : MonoBehaviour
 
     private void BackLobbyEventHandleBackRoomEvent()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BUTTON_BACK_LOBBY_SOUND);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.BUTTON_BACK_LOBBY_SOUND);
         // The pending hide coroutine is stopped by name before leaving.
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBodyInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBodyInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterBodyInfo != null)
         {
-            RenteZo<GameManager>.GetInstance().SetRoomType(enterBodyInfo.roomInfo.roomtype);
+            MonoSingleton<GameManager>.GetInstance().SetRoomType(enterBodyInfo.roomInfo.roomtype);
         }
         // The leave request is marked as made before the server answers; the reply then updates
         // the button look.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.TIPS_BACK_LOBBY_OPERATE_SUCCEED_SOUND);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.TIPS_BACK_LOBBY_OPERATE_SUCCEED_SOUND);
         SAKONGProto.CS_SUBS_SEND_BET sendBet = new SAKONGProto.CS_SUBS_SEND_BET();
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
@@ -479,7 +479,7 @@ public class UIGame11Root : MonoBehaviour
     // 同局点击
     private void SameGameEventHandle()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         SAKONGProto.CS_SUBS_SEND_BET sendBet = new SAKONGProto.CS_SUBS_SEND_BET();
         sendBet.betCount = 0;
         string data = JsonUtility.ToJson(sendBet);
@@ -492,7 +492,7 @@ public class UIGame11Root : MonoBehaviour
     private void OpenHistory()
     {
         Debug.LogError("ClickOpenHistory:" + Time.realtimeSinceStartup);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame8History>().Open();
     }
@@ -500,7 +500,7 @@ public class UIGame11Root : MonoBehaviour
     // 玩法说明
     private void ClickRule()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_UICLICK));
         UIManager.OpenBundlePage(UIManager.SaKongRules, SharedKeys.BandarBundle);
     }
 
@@ -539,7 +539,7 @@ public class UIGame11Root : MonoBehaviour
                 // s*3+2, so six seats need 18 values.
                 CuoPai.transform.Find("Canvas/CuoPaiShowPuKe").GetComponent<PuKeCuoManager>().SetCard(card[myChair * 3 + 2]);
                 CuoPai_v.transform.Find("Canvas/CuoPaiShowPuKe").GetComponent<PuKeCuoManager>().SetCard(card[myChair * 3 + 2]);
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_PLAYRSELF));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_PLAYRSELF));
                 if (renRoom.transform.rotation.eulerAngles.z < 45)
                 {
                     CuoPai.SetActive(true);
@@ -599,14 +599,14 @@ public class UIGame11Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterBody != null)
         {
             UIManager.ClosePage(UIManager.NetTipsPage);
             if (enterBody.isReconnect)
             {
                 Debug.Log("显示断线重连++++");
-                TipsShow(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER));
+                TipsShow(MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER));
 
             }
             ClientProto.FixRoomInfo roomInfo = enterBody.roomInfo;
@@ -667,12 +667,12 @@ public class UIGame11Root : MonoBehaviour
 
     private void ShowTablePlayers(int tableCount, ClientProto.RoomMember[] members, string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         SAKONGProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] chairInfo = roomInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
         Debug.Log("当前的椅子数为" + chairInfo.Length);
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo mainPlayer = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].ClearInfoOnLeave(roomId, i);
@@ -715,8 +715,8 @@ public class UIGame11Root : MonoBehaviour
         // only watching. When found, the local seat and the button states are restored from the
         // chair data.
         bool isPlayer = true;
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.AccountBaseInfo mainPlayer = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         SAKONGProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] ChairInfo = roomInfo.gameStatus.chairStatusList;
 
@@ -740,7 +740,7 @@ public class UIGame11Root : MonoBehaviour
                     // The wallet text shows the total wallet minus the chips already on the table.
                     myStakes.text = MoneyFormat.Format(ChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
                     tableMoney = roomMember.jetton;
-                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(ChairInfo[roomMember.chair].allPacketJetton);
+                    MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(ChairInfo[roomMember.chair].allPacketJetton);
 
                     sameGameBet = ChairInfo[roomMember.chair].willSameGame;
                     bool standUpBtn = ChairInfo[roomMember.chair].willStandUp;
@@ -817,15 +817,15 @@ public class UIGame11Root : MonoBehaviour
         history = null;
         history_v = null;
         m_LiveStream = null;
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             // The ids removed here must match those added in MyStart, or handlers stay registered
             // after this screen is gone.
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(6, LoginEventHandle);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Subscribe);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(12, ResultOK);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, UpdataSit);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(14, EnterRoomEventHandle);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(6, LoginEventHandle);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Subscribe);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(12, ResultOK);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(13, UpdataSit);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(14, EnterRoomEventHandle);
         }
     }
 
@@ -951,8 +951,8 @@ public class UIGame11Root : MonoBehaviour
         StopAllCoroutines();
         HideAction();
         pGameNum.text = ":" + gameStart.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_START));
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_START));
+        ClientProto.AccountBaseInfo mainPlayer = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         // Server wait time is in milliseconds, so 20000 starts the countdown at 20.
         index = gameStart.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
@@ -1117,7 +1117,7 @@ public class UIGame11Root : MonoBehaviour
                 }
                 Debug.Log("我的座位是" + myChair + "当前下发的座位是" + betsure[i].charId + "我拿上桌子的赌注" + betsure[i].totalJetton + "我的押注" + betsure[i].bet);
                 Debug.Log("接收自己的赌注成功");
-                RenteZo<LoginManager>.GetInstance().SetAccountCoin(betsure[i].allPacketJetton);
+                MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(betsure[i].allPacketJetton);
 
             }
 
@@ -1160,13 +1160,13 @@ public class UIGame11Root : MonoBehaviour
                     curTableS[allPlayercard[i].CharId].YingAndShu(true, allPlayercard[i].winJetton, 0, allPlayercard[i].totalJetton, allPlayercard[i].bet);
                     // The local player's own win shows the full-screen win image instead of the
                     // seat win animation. The continue also skips the hand display for that entry.
-                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (allPlayercard[i].playerid == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         // 如果是自己赢了
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_WIN));
+                        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_WIN));
                         tableMoney = allPlayercard[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(allPlayercard[i].allPacketJetton);
+                        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(allPlayercard[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + allPlayercard[i].allPacketJetton);
                         continue;
                     }
@@ -1177,10 +1177,10 @@ public class UIGame11Root : MonoBehaviour
                 {
                     curTableS[allPlayercard[i].CharId].GameOverStart(false);
                     curTableS[allPlayercard[i].CharId].YingAndShu(false, 0, allPlayercard[i].winJetton, allPlayercard[i].totalJetton, allPlayercard[i].bet);
-                    if (allPlayercard[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (allPlayercard[i].playerid == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = allPlayercard[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(allPlayercard[i].allPacketJetton);
+                        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(allPlayercard[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + allPlayercard[i].allPacketJetton);
 
                     }
@@ -1196,7 +1196,7 @@ public class UIGame11Root : MonoBehaviour
             // network notice is raised.
             if (allPlayercard[0].holeCards.Length <= 0)
             {
-                TipsShow(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
+                TipsShow(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         // Results are cleared 5.5 seconds after the comparison is drawn.
@@ -1236,7 +1236,7 @@ public class UIGame11Root : MonoBehaviour
             // total with 1200 on the table shows 3800.
             long value = addChips.allPacketJetton - addChips.addToJetton;
             myStakes.text = MoneyFormat.Format(value);
-            RenteZo<LoginManager>.GetInstance().SetAccountCoin(value);
+            MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(value);
         }
 
         UIManager.ClosePage(UIManager.NetTipsPage);
@@ -1296,13 +1296,13 @@ public class UIGame11Root : MonoBehaviour
     public void MyStart()
     {
         
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_BG), true);
-        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderSK);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, LoginEventHandle);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Subscribe);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, ResultOK);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, UpdataSit);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, EnterRoomEventHandle);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderSKSoundId.BANDERSK_BG), true);
+        MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderSK);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, LoginEventHandle);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Subscribe);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(12, ResultOK);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(13, UpdataSit);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, EnterRoomEventHandle);
         m_LiveStream.MyStart();
         ResetView();
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
@@ -1411,7 +1411,7 @@ public class UIGame11Root : MonoBehaviour
                 // The tick sound only plays on the steps 3, 2, 1 and 0.
                 if (index <= 3 && index >= 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_TIME));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderADuQSoundId.BANDERADuQ_TIME));
                 }
             }
             // Below zero the countdown stops and index is reset to 9 for the next use.
@@ -1425,7 +1425,7 @@ public class UIGame11Root : MonoBehaviour
 
     private void EnterRoomEventHandle(int id, object enterInfo)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterBody == null)
         {
             return;
@@ -1913,15 +1913,15 @@ public class UIGame11Root : MonoBehaviour
                 if (messageBox != null)
                 {
                     messageBox.Init(MessageBoxType.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                        MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         OnSitDownFailConfirm);
                 }
             }
             return;
         }
         ClientProto.RoomMember member = sitDown.body.member;
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo mainPlayer = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         // tableMoney takes the seated member's chips for every sit, whether it is the local player
         // or someone else.
         tableMoney = member.jetton;
@@ -1978,7 +1978,7 @@ public class UIGame11Root : MonoBehaviour
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
 
-        int myChairNum = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+        int myChairNum = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
         StandUpNotify sitDown = (StandUpNotify)param;
         // A stand-up notice that fails the sequence check is dropped before any seat or wallet
         // text is touched.
@@ -1987,7 +1987,7 @@ public class UIGame11Root : MonoBehaviour
             return;
         }
         int chairNum = sitDown.chairId;
-        ClientProto.AccountBaseInfo mainPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo mainPlayer = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[chairNum].SetGreyMask(false);
         if (tablePeople.Contains(chairNum))
         {
@@ -2024,7 +2024,7 @@ public class UIGame11Root : MonoBehaviour
         if (sitDown.body.reason != null && sitDown.body.reason.Length > 0 && sitDown.body.chair == myChairNum && int.Parse(sitDown.body.reason) > 0)
         {
             Debug.Log("坐不下去的原因" + sitDown.body.reason);
-            TipsShow(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(sitDown.body.reason)));
+            TipsShow(MonoSingleton<LocManager>.GetInstance().GetText((LocKey)int.Parse(sitDown.body.reason)));
         }
 
     }

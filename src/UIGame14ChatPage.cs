@@ -22,14 +22,14 @@ public class UIGame14ChatPage : MonoBehaviour
 
     private void Start()
     {
-        foreach (FenbeNex.ChatEmojItem emoji in RenteZo<LobbyManager>.GetInstance().GetEmotionData("14"))
+        foreach (FenbeNex.ChatEmojItem emoji in MonoSingleton<LobbyManager>.GetInstance().GetEmotionData("14"))
         {
             UIGame14ChatEmotionItem item = Instantiate(mEmotionPrefabObj.gameObject, mEmotionRootObj.transform).GetComponent<UIGame14ChatEmotionItem>();
             item.gameObject.SetActive(true);
             item.mFather = this;
             item.Init(emoji, mEmojItemSprite);
         }
-        foreach (FenbeNex.ChatCommonItem phrase in RenteZo<LobbyManager>.GetInstance().GetCommonChatData("14"))
+        foreach (FenbeNex.ChatCommonItem phrase in MonoSingleton<LobbyManager>.GetInstance().GetCommonChatData("14"))
         {
             UIGame14ChatShortMsgItem item = Instantiate(mShorMsgPrefabObj.gameObject, mShorMsgRootObj.transform).GetComponent<UIGame14ChatShortMsgItem>();
             item.gameObject.SetActive(true);
@@ -46,13 +46,13 @@ public class UIGame14ChatPage : MonoBehaviour
 
     public void OnChatEmotionItemBtnClicked(GameObject item, string emojName)
     {
-        RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(true, emojName);
+        MonoSingleton<LobbyManager>.GetInstance().SendChatDataToServer(true, emojName);
         Close();
     }
 
     public void sendChatMsg(GameObject item, string text)
     {
-        RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(false, text);
+        MonoSingleton<LobbyManager>.GetInstance().SendChatDataToServer(false, text);
         Close();
     }
 }

@@ -29,7 +29,7 @@ public class UIGame14ChatShortMsgItem : MonoBehaviour {
 	public void update(FenbeNex.ChatCommonItem item)
 	{
 		mChatCommonItem = item;
-		string s = RenteZo<LocManager>.GetInstance().GetText((LanguageId)mChatCommonItem.mLocID);
+		string s = MonoSingleton<LocManager>.GetInstance().GetText((LanguageId)mChatCommonItem.mLocID);
 		mItemText.text = s;
 	}
 	// Use this for initialization

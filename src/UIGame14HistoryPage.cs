@@ -162,8 +162,8 @@ public class UIGame14HistoryPage : MonoBehaviour
         mRightRootS.SetActive(false);
 
         // Removing before adding keeps a single handler when the page is opened more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, onGetQueryGameHistory);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, onGetQueryGameHistory);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, onGetQueryGameHistory);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, onGetQueryGameHistory);
 
         UIManager.OpenPage(UIManager.WaitTipsPage);
 
@@ -186,7 +186,7 @@ public class UIGame14HistoryPage : MonoBehaviour
 
     void onClickBtnClose()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BigTwoSoundId.BigTwo_Close));
         UIManager.ClosePage(UIManager.Game14HistoryPage);
     }
 
@@ -266,13 +266,13 @@ public class UIGame14HistoryPage : MonoBehaviour
         // Avoids creating the notifier during shutdown just to unregister from it.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(11, onGetQueryGameHistory);
+            MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(11, onGetQueryGameHistory);
         }
     }
 
     private void onClickHistoryRecordButton(GameObject button)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
         // The row index comes from the button's object name, so each item must be named by its
         // position, starting at 0.
         int index = int.Parse(button.name);

@@ -92,13 +92,13 @@ public class UIGame14Root : MonoBehaviour
 		mPassButton.onClick.AddListener(() => SendCards(new int[0], Big2HandType.zero));
 		if (cardManager != null) cardManager.JoinGroupSlots();
 		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, OnChat);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSeatChanged);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, OnSeatChanged);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSeatChanged);
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(13, OnSeatChanged);
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
 		if (mChatButton != null) mChatButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.Game14ChatPage));
 		if (mHistoryButton != null) mHistoryButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.Game14HistoryPage).GetComponent<UIGame14HistoryPage>().openHistoryPage());
 		if (mSeatButton != null) mSeatButton.onClick.AddListener(() => UIManager.OpenPage(UIManager.Big2Seat).GetComponent<UIGame14SeatPage>().OpenQuickSeatPage("14"));
-		if (mBackButton != null) mBackButton.onClick.AddListener(() => mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby());
+		if (mBackButton != null) mBackButton.onClick.AddListener(() => mEscapeMessageBox = MonoSingleton<LobbyManager>.GetInstance().AskBackLobby());
 	}
 
 	/// <summary>Escape asks whether to leave the table, as the back button does, while no leave box is open.</summary>
@@ -106,7 +106,7 @@ public class UIGame14Root : MonoBehaviour
 	{
 		if (Input.GetKeyDown(KeyCode.Escape) && mEscapeMessageBox == null)
 		{
-			mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby();
+			mEscapeMessageBox = MonoSingleton<LobbyManager>.GetInstance().AskBackLobby();
 		}
 	}
 
@@ -217,13 +217,13 @@ public class UIGame14Root : MonoBehaviour
 	/// <summary>The room member on the chair (null: the house, or nobody).</summary>
 	private ClientProto.RoomMember GetMember(int chair)
 	{
-		return RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().Find((ClientProto.RoomMember m) => m.chair == chair);
+		return MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList().Find((ClientProto.RoomMember m) => m.chair == chair);
 	}
 
 	/// <summary>True when the member is the player's own.</summary>
 	private bool IsSelf(ClientProto.RoomMember member)
 	{
-		return member != null && member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		return member != null && member.id == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 	}
 
 	/// <summary>A row of the move list: "head/text" for a seat's move, "*/text" for a notice.</summary>
@@ -245,7 +245,7 @@ public class UIGame14Root : MonoBehaviour
 		ClientProto.SC_CMD_ROOM_SITDOWN reply = msg.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>();
 		if (reply.body != null && reply.body.result)
 		{
-			RenteZo<LobbyManager>.GetInstance().UpdateRoomMember(reply.body.member);
+			MonoSingleton<LobbyManager>.GetInstance().UpdateRoomMember(reply.body.member);
 		}
 	}
 
@@ -257,7 +257,7 @@ public class UIGame14Root : MonoBehaviour
 		{
 			return;
 		}
-		foreach (ClientProto.RoomMember member in RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList())
+		foreach (ClientProto.RoomMember member in MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList())
 		{
 			if (member.id == chat.body.playerId.ToString() && member.chair >= 0 && member.chair < mTalks.Length)
 			{
@@ -269,9 +269,9 @@ public class UIGame14Root : MonoBehaviour
 	private void OnDestroy()
 	{
 		LMNetManager.RemoveEventListener(enMSGID.CMD_CHAT, OnChat);
-		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(12, OnSeatChanged);
-		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, OnSeatChanged);
-		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnGameMessage);
+		MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(12, OnSeatChanged);
+		MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(13, OnSeatChanged);
+		MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnGameMessage);
 		if (instance == this)
 		{
 			instance = null;

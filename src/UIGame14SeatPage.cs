@@ -161,7 +161,7 @@ public class UIGame14SeatPage : MonoBehaviour
 		mSearchBtn.enabled = false;
 		mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
         // The server counts stake and player count from 2 while the local indices count from 0,
         // hence the +2 on both; the speed index goes as it is.
         LobbyManager.GetInstance().RequestQuickStart(mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
@@ -171,7 +171,7 @@ public class UIGame14SeatPage : MonoBehaviour
     private void OnTablePlayerFilterTapClick(int tableLimit)
     {
         Debug.LogError("onClick:" + tableLimit);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
         UIQuickSeatPage.sTableLimitIndex = tableLimit;
         RefreshTablePlayerFilterTap();
         RefreshQuickSeatInfo();
@@ -181,7 +181,7 @@ public class UIGame14SeatPage : MonoBehaviour
     private void OnSpeedFilterTapClick(int speed)
     {
         Debug.LogError("onClick:" + speed);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
         UIQuickSeatPage.sSpeedLimitIndex = speed;
         RefreshSpeedTap();
     }
@@ -325,7 +325,7 @@ public class UIGame14SeatPage : MonoBehaviour
     /// </summary>
     void OnCloseBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Close);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.Close);
         UIManager.ClosePage(UIManager.Big2Seat);
     }
 	#endregion

@@ -88,13 +88,13 @@ public class UIGame25Root : MonoBehaviour
 	/// <summary>The table entered: its bet and paytable, and the player's coins on it.</summary>
 	private void Start()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (room != null && room.roomInfo != null && !string.IsNullOrEmpty(room.roomInfo.fixRoomPrivate))
 		{
 			TableInfo table = JsonUtility.FromJson<TableInfo>(room.roomInfo.fixRoomPrivate);
 			_bet = table.betCnt > 0 ? table.betCnt : _bet;
 			_odds = table.gameOddsList ?? _odds;
-			ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id);
+			ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
 			_coins = me == null ? 0 : me.jetton;
 		}
 		m_RuleButton.onClick.AddListener(OpenRule);
@@ -123,8 +123,8 @@ public class UIGame25Root : MonoBehaviour
 	private void ShowExitBox()
 	{
 		UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false).GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL,
-			RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
-			RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
+			MonoSingleton<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
+			MonoSingleton<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
 	}
 
 	private void OnExitBoxResult(MessageBoxResult result)
@@ -133,18 +133,18 @@ public class UIGame25Root : MonoBehaviour
 		if (result == MessageBoxResult.OK)
 		{
 			_auto = false;
-			RenteZo<LobbyManager>.GetInstance().SendBackLobby();
+			MonoSingleton<LobbyManager>.GetInstance().SendBackLobby();
 		}
 	}
 
 	private void OnEnable()
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
 	}
 
 	private void OnDisable()
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
+		MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
 	}
 
 	private void OnDestroy()
@@ -294,7 +294,7 @@ public sealed class Game25Message
 			{
 				SubQueryRoomListResult result = new SubQueryRoomListResult();
 				result.mQueryLst = JsonUtility.FromJson<NostrumProto.SC_SUBS_QUERY_ROOMLIST>(json);
-				RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.NT_SC_SUBS_QUERY_ROOMLIST, result);
+				MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.NT_SC_SUBS_QUERY_ROOMLIST, result);
 				return result;
 			}
 			Game25Message message = new Game25Message();

@@ -143,14 +143,14 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener
             (11, recvHistoryListEvent);
     }
 
     // 调取牌局记录
     public void InitHistoryInfo(int roomcode)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
         ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG msg = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
         msg.cmd = 302;
         msg.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
@@ -163,9 +163,9 @@ public class UIGame30HistoryPage : MonoBehaviour
 
         // Removing the listener before adding it keeps one subscription when the request is
         // repeated, so a reply fills the list once.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener
             (11, recvHistoryListEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, recvHistoryListEvent);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, recvHistoryListEvent);
     }
 
     // 设置历史记录的可视化
@@ -181,7 +181,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     /// </summary>
     public void historyClickButton(int roomcode)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
         ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG msg = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
         msg.cmd = 302;
         msg.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
@@ -192,9 +192,9 @@ public class UIGame30HistoryPage : MonoBehaviour
         string t1 = JsonUtility.ToJson(msg);
         LMNetManager.SendRequest(t1);
 
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener
             (11, recvHistoryListEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, recvHistoryListEvent);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, recvHistoryListEvent);
     }
     private void clickButton(int index){
         
@@ -262,7 +262,7 @@ public class UIGame30HistoryPage : MonoBehaviour
 
     private void recvHistoryRequest()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener
             (11, recvHistoryListEvent);
     }
 

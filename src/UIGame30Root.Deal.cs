@@ -64,7 +64,7 @@ public partial class UIGame30Root : MonoBehaviour
 		// is set directly and the looping count sound is stopped.
 		if (cutList.Count <= 0)
 		{
-			RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
+			MonoSingleton<SoundManager>.GetInstance().StopSound(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
 			PlayCompleted(newNum, curText, isMoney, otherDispose, null);
 			return 0;
 		}
@@ -170,7 +170,7 @@ public partial class UIGame30Root : MonoBehaviour
 		appearGamble();
 		if (state == State.mePlayer)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_CHIPS_FLY), true);
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_CHIPS_FLY), true);
 		}
 
 		ChangeNumDisplay(myMoney, textMoney, true, false, 0, -1);
@@ -303,7 +303,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 			prefabe.GetComponent<Button>().onClick.AddListener(delegate ()
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
 				SetBetIndex(n);
 				changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -312,7 +312,7 @@ public partial class UIGame30Root : MonoBehaviour
 			});
 			prefabe1.GetComponent<Button>().onClick.AddListener(delegate ()
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
 				SetBetIndex(n);
 				changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 				changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -346,7 +346,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 	void changeOddsFuncS()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_CLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_CLICK));
 		if (!openOdd)
 		{
 			oddsScroll.SetActive(true);
@@ -375,11 +375,11 @@ public partial class UIGame30Root : MonoBehaviour
 	public void MyStart()
 	{
 		IsPlayBGEffectSound = true;
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_BG), true);
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_IN));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnUpdateRoomData);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, OnReconnect);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_BG), true);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_IN));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, OnUpdateRoomData);
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, OnReconnect);
 
 		initOddsView();
 		SetMoney();
@@ -488,7 +488,7 @@ public partial class UIGame30Root : MonoBehaviour
 	        UnityEngine.Debug.Log("第一次点击SAVE 保存钱数");
 	        if(state == State.mePlayer)
 	        {
-		        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_CHIPS_FLY), true);
+		        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_CHIPS_FLY), true);
 	        }
 
 	        //自己的显示
@@ -510,7 +510,7 @@ public partial class UIGame30Root : MonoBehaviour
 		{
 		    UnityEngine.Debug.Log("第二次点击SAVE 杀掉动画");
 		    StopCoroutine("StopTextJump");
-		    RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
+		    MonoSingleton<SoundManager>.GetInstance().StopSound(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
 		    isAnimScend = false;
 		    saveBtn.gameObject.SetActive(false);
 		    saveBtnS.gameObject.SetActive(false) ;
@@ -538,24 +538,24 @@ public partial class UIGame30Root : MonoBehaviour
 		{
 			if (mEffectAudioSource.isPlaying)
 			{
-				if (RenteZo<SoundManager>.GetInstance().IsEffectMute())
+				if (MonoSingleton<SoundManager>.GetInstance().IsEffectMute())
 				{
-					RenteZo<SoundManager>.GetInstance().MuteEffect();
+					MonoSingleton<SoundManager>.GetInstance().MuteEffect();
 				}
 			}
 			else
 			{
-				if (!RenteZo<SoundManager>.GetInstance().IsEffectMute())
+				if (!MonoSingleton<SoundManager>.GetInstance().IsEffectMute())
 				{
-					RenteZo<SoundManager>.GetInstance().UnMuteEffect();
+					MonoSingleton<SoundManager>.GetInstance().UnMuteEffect();
 				}
 			}
 		}
 		else
 		{
-			if (!RenteZo<SoundManager>.GetInstance().IsEffectMute())
+			if (!MonoSingleton<SoundManager>.GetInstance().IsEffectMute())
 			{
-				RenteZo<SoundManager>.GetInstance().UnMuteEffect();
+				MonoSingleton<SoundManager>.GetInstance().UnMuteEffect();
 			}
 		}
 	}
@@ -583,7 +583,7 @@ public partial class UIGame30Root : MonoBehaviour
 
 	void changeOddsNum(int index)
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_coinend));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_coinend));
 		myOdds = betArry[index];
 		changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
 		changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -630,8 +630,8 @@ public partial class UIGame30Root : MonoBehaviour
 	//点击奖励缩放
 	void bigClick()
 	{
-		RenteZo<SoundManager>.GetInstance()
-			.PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_coinend));
+		MonoSingleton<SoundManager>.GetInstance()
+			.PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FivePoker_GAME_coinend));
 		// Max bet selects the last entry of betArry, so betArry must not be empty.
 		SetBetIndex(betArry.Count - 1);
 		changeOddsNum(betArry.Count - 1);

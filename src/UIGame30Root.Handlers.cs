@@ -22,12 +22,12 @@ public partial class UIGame30Root : MonoBehaviour
         switch (type)
         {
             case 1:
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_Fulsh));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_Fulsh));
                 StartCoroutine(winBigBouns.DoAnimForWinValue1(midValue.ToString()));
                 StartCoroutine(winBigBounsS.DoAnimForWinValue1(midValue.ToString()));
                 break;
             case 2:
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_Bouns));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_Bouns));
                 StartCoroutine(winBigBouns.DoAnimForWinValue1(midValue.ToString()));
                 StartCoroutine(winBigBounsS.DoAnimForWinValue1(midValue.ToString()));
                 break;
@@ -114,7 +114,7 @@ public partial class UIGame30Root : MonoBehaviour
     #region SEND  提交
     private void SendSaveMessage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         JokerPokerProto.CS_SUBS_GAME_START theSendPack = new JokerPokerProto.CS_SUBS_GAME_START();
         // The win amount is sent as the bet and cast to int, so amounts above int range wrap
@@ -146,7 +146,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnHTPlayerEnterRoom()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body protoco = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body protoco = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         ClientProto.FixRoomInfo fixData = protoco.roomInfo;
         JokerPokerProto.TableInfo cureste = JsonUtility.FromJson<JokerPokerProto.TableInfo>(fixData.fixRoomPrivate);
         JokerPokerProto.GameState state = cureste.gameStatus;
@@ -200,7 +200,7 @@ public partial class UIGame30Root : MonoBehaviour
     #region Bank现金兑换
     private void OnOpenBank()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.Click);
         Debug.Log("现金兑换");
 
         // Builds other than the live app id, and the Windows player, use the lobby bank page. The
@@ -300,7 +300,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnMaxBetForS()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_GAME_coinend));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_GAME_coinend));
         // Picks the highest bet tier in both layouts; betArry must not be empty or the index is
         // -1.
         SetBetIndex(betArry.Count - 1);
@@ -409,7 +409,7 @@ public partial class UIGame30Root : MonoBehaviour
     #region SelectOdd选择倍率
     private void OnChangeOdd(int index)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_GAME_coinend));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_GAME_coinend));
         myOdds = betArry[index];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
@@ -423,7 +423,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void OnToGamble()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START theSendPack = new JokerPokerProto.CS_SUBS_GAME_START();
         theSendPack.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -636,7 +636,7 @@ public partial class UIGame30Root : MonoBehaviour
             // left as it is.
             if (protocol.jetton > -999999999)
             {
-                RenteZo<LoginManager>.GetInstance().SetAccountCoin(protocol.jetton);
+                MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(protocol.jetton);
             }
 
             if (StateMachineManager.GetStateName() == "CStateGame")
@@ -650,7 +650,7 @@ public partial class UIGame30Root : MonoBehaviour
                     int err = 0;
                     if (int.TryParse(protocol.reason, out err))
                     {
-                        LobbyManager.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LanguageId)err));
+                        LobbyManager.GetInstance().SetBackReason(MonoSingleton<LocManager>.GetInstance().GetText((LanguageId)err));
                     }
                     else
                     {
@@ -660,7 +660,7 @@ public partial class UIGame30Root : MonoBehaviour
                 Debug.LogError("backReason444:" + LobbyManager.GetInstance().GetBackReason() + ":");
             }
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_OUT));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_OUT));
         }
     }
     #region UpdatePoker for head
@@ -763,7 +763,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnMaxBet()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_GAME_coinend));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_GAME_coinend));
         SetBetIndex(betArry.Count - 1);
         SetBetIndexForS(betArry.Count - 1);
     }
@@ -810,7 +810,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnToGambleAgain()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START theSendPack = new JokerPokerProto.CS_SUBS_GAME_START();
         theSendPack.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -883,7 +883,7 @@ public partial class UIGame30Root : MonoBehaviour
             Debug.Log("第一次点击SAVE 保存钱数");
             if (state == State.mePlayer)
             {
-                SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CHIPS_FLY));
+                SoundManager.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSound.FivePoker_CHIPS_FLY));
             }
 
             // cardWinType is used as a 1-based index into cardTypeOdds; a value of 0 would index
@@ -902,7 +902,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             Debug.Log("第二次点击SAVE 杀掉动画");
             StopCoroutine("StopTextJump");
-            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
+            MonoSingleton<SoundManager>.GetInstance().StopSound(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
             isAnimScend = false;
 
             saveBtn.gameObject.SetActive(false);

@@ -205,7 +205,7 @@ public partial class UIGame30Root : MonoBehaviour
             if (!myCard.Contains(i))
             {
                 yield return new WaitForSeconds(0.1f);
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
             }
         }
         ShowDealtCards(cards);
@@ -381,7 +381,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnRefreshCoin()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "30", 18, JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = 0 }));
     }

@@ -299,12 +299,12 @@ public partial class UIGame30Root : MonoBehaviour
         switch (quikey)
         {
             case 1:
-                RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_Fulsh);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_Fulsh);
                 StartCoroutine(winBigBouns.DoAnimForWinValue1(wincoin.ToString()));
                 StartCoroutine(winBigBounsS.DoAnimForWinValue1(wincoin.ToString()));
                 break;
             case 2:
-                RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_Bouns);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_Bouns);
                 StartCoroutine(winBigBouns.DoAnimForWinValue1(wincoin.ToString()));
                 StartCoroutine(winBigBounsS.DoAnimForWinValue1(wincoin.ToString()));
                 break;
@@ -316,7 +316,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void ChangeOdds()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
         if (!openOdd)
         {
             oddsScroll.SetActive(true);
@@ -472,7 +472,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void RevertGameScene()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         ClientProto.FixRoomInfo roomInfo = mEnterInfo.roomInfo;
         JokerPokerProto.TableInfo message = JsonUtility.FromJson<JokerPokerProto.TableInfo>(roomInfo.fixRoomPrivate);
         JokerPokerProto.GameState gameStatus = message.gameStatus;
@@ -492,7 +492,7 @@ public partial class UIGame30Root : MonoBehaviour
         // deal controls hidden.
         if (mEnterInfo.memberlist.Length != 0 &&
             mEnterInfo.memberlist[0].id !=
-            RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id)
+            MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id)
         {
             Debug.Log("我是观众");
             cashier.gameObject.SetActive(false);
@@ -595,7 +595,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void SchemeBtn()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
 
         if (!openOdd)
         {
@@ -618,7 +618,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnRevertGameTimer(int pid, object pString)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body mEnterInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (mEnterInfo == null)
             return;
         ClientProto.FixRoomInfo roomInfo = mEnterInfo.roomInfo;
@@ -630,7 +630,7 @@ public partial class UIGame30Root : MonoBehaviour
                 return;
         }
         Debug.Log("断线重连");
-        RenteZo<SoundManager>.GetInstance().UnMuteEffect();
+        MonoSingleton<SoundManager>.GetInstance().UnMuteEffect();
         RevertGameScene();
         StatRevertGame();
     }
@@ -639,7 +639,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         Debug.Log("当前音乐名称： " + clip.name);
         if(IsPlayBGEffectSound) 
-            RenteZo<SoundManager>.GetInstance().MuteEffect();
+            MonoSingleton<SoundManager>.GetInstance().MuteEffect();
         mEffectAudioSource.clip = clip;
         mEffectAudioSource.Play();
     }
@@ -680,7 +680,7 @@ public partial class UIGame30Root : MonoBehaviour
     
     private void RefreshBalanceCallback(JokerPokerProto.SC_SUBS_REFRESH_BALANCE message)
     {
-        RenteZo<LoginManager>.GetInstance().SetAccountCoin(message.allPacketJetton);
+        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(message.allPacketJetton);
         ChangeJokerFogotPost(message.allPacketJetton);
     }
 
@@ -826,7 +826,7 @@ public partial class UIGame30Root : MonoBehaviour
     
     private void ChangeOddsS()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.FivePoker_CLICK);
         if (!openOdd)
         {
             oddsScrollS.SetActive(true);

@@ -117,16 +117,16 @@ public partial class UIGame30Root : MonoBehaviour
   {
     // GetInstanceWithoutCreate is used so that tearing down the screen never creates a new
     // notifier. The handlers must match the ones registered for events 6, 9 and 14.
-    if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+    if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
     {
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(6, new GlobalEventHandler(OnUpdateRoomData));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(OnGameMessage));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(OnReconnect));
+      MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(6, new GlobalEventHandler(OnUpdateRoomData));
+      MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(OnGameMessage));
+      MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(OnReconnect));
     }
   }
   private void OnReconnect(int eventId, object data)
   {
-    ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+    ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
     if (enterBody == null)
     {
       return;
@@ -140,7 +140,7 @@ public partial class UIGame30Root : MonoBehaviour
       return;
     }
     Debug.Log("断线重连");
-    RenteZo<SoundManager>.GetInstance().UnMuteEffect();
+    MonoSingleton<SoundManager>.GetInstance().UnMuteEffect();
     RevertGameScene();
     StatRevertGame();
   }
@@ -209,7 +209,7 @@ public partial class UIGame30Root : MonoBehaviour
     appearGamble();
     if (state == State.mePlayer)
     {
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY), true);
+      MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY), true);
     }
     ChangeNumDisplay(myMoney, textMoney, true, false, 0f, -1f);
     // A periode of 0 hides the round number panel.
@@ -273,7 +273,7 @@ public partial class UIGame30Root : MonoBehaviour
     // The count-up of a save has run its time: the count sound stops and the buttons and masks of
     // the save go away, as a second press of save does.
     yield return new WaitForSeconds(time);
-    RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
+    MonoSingleton<SoundManager>.GetInstance().StopSound(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CHIPS_FLY));
     isAnimScend = false;
     saveBtn.gameObject.SetActive(false);
     saveBtnS.gameObject.SetActive(false);
@@ -283,11 +283,11 @@ public partial class UIGame30Root : MonoBehaviour
   }
   private void OnDestroy()
   {
-    if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+    if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
     {
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(6, new GlobalEventHandler(OnUpdateRoomData));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(OnGameMessage));
-      RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(OnReconnect));
+      MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(6, new GlobalEventHandler(OnUpdateRoomData));
+      MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(OnGameMessage));
+      MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(OnReconnect));
     }
   }
   public void SetAnimaEnd(bool value)
@@ -330,24 +330,24 @@ public partial class UIGame30Root : MonoBehaviour
     {
       if (mEffectAudioSource.isPlaying)
       {
-        if (RenteZo<SoundManager>.GetInstance().IsEffectMute())
+        if (MonoSingleton<SoundManager>.GetInstance().IsEffectMute())
         {
-          RenteZo<SoundManager>.GetInstance().MuteEffect();
+          MonoSingleton<SoundManager>.GetInstance().MuteEffect();
         }
       }
-      else if (!RenteZo<SoundManager>.GetInstance().IsEffectMute())
+      else if (!MonoSingleton<SoundManager>.GetInstance().IsEffectMute())
       {
-        RenteZo<SoundManager>.GetInstance().UnMuteEffect();
+        MonoSingleton<SoundManager>.GetInstance().UnMuteEffect();
       }
     }
-    else if (!RenteZo<SoundManager>.GetInstance().IsEffectMute())
+    else if (!MonoSingleton<SoundManager>.GetInstance().IsEffectMute())
     {
-      RenteZo<SoundManager>.GetInstance().UnMuteEffect();
+      MonoSingleton<SoundManager>.GetInstance().UnMuteEffect();
     }
   }
   private void SendCollectWin()
   {
-    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
+    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
     JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
     // The win is narrowed to int for the request, so wins above int.MaxValue would not fit.
     request.iBet = (int)myWinCoin;
@@ -366,7 +366,7 @@ public partial class UIGame30Root : MonoBehaviour
     // bet, so it skips this check.
     if (!isDeal && myMoney < myOdds)
     {
-      string message = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5POKER_BALANCENT);
+      string message = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5POKER_BALANCENT);
       ShowTips(message);
       return;
     }
@@ -383,8 +383,8 @@ public partial class UIGame30Root : MonoBehaviour
         (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143f, 0f), 0.2f, false);
         openOdd = false;
       }
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_START));
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_BET));
+      MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_START));
+      MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_GAME_BET));
       string startJson = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START
         {
           iBet = myOdds
@@ -393,7 +393,7 @@ public partial class UIGame30Root : MonoBehaviour
     }
     else
     {
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
+      MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
       JokerPokerProto.CS_SUBS_HOLD_CARD holdRequest = new JokerPokerProto.CS_SUBS_HOLD_CARD();
       holdRequest.holdCardIndexList = myCard.ToArray();
       for (int index = 0; index < myCard.Count; index++)
@@ -447,18 +447,18 @@ public partial class UIGame30Root : MonoBehaviour
     }
     // Only the leave message for the local player changes the scene or balance; leave messages for
     // other players are ignored.
-    if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(msg.levelPlayerId) == 0)
+    if (MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(msg.levelPlayerId) == 0)
     {
       // -999999999 acts as a marker for "no balance given", so the stored balance is left as it
       // is.
       if (msg.jetton > -999999999L)
       {
-        RenteZo<LoginManager>.GetInstance().SetAccountCoin(msg.jetton);
+        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(msg.jetton);
       }
       if (StateMachineManager.GetStateName() == "CStateGame")
       {
         StateMachineManager.ChangeState("CStateHome", false);
-        RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+        MonoSingleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
         // A reason of "0" or an empty reason shows nothing. A numeric reason is looked up as a
         // localisation key, and any other text is shown as it is.
         if (!string.IsNullOrEmpty(msg.reason) && msg.reason != "0")
@@ -466,16 +466,16 @@ public partial class UIGame30Root : MonoBehaviour
           int reasonKey = 0;
           if (int.TryParse(msg.reason, out reasonKey))
           {
-            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LanguageId)reasonKey));
+            MonoSingleton<LobbyManager>.GetInstance().SetBackReason(MonoSingleton<LocManager>.GetInstance().GetText((LanguageId)reasonKey));
           }
           else
           {
-            RenteZo<LobbyManager>.GetInstance().SetBackReason(msg.reason);
+            MonoSingleton<LobbyManager>.GetInstance().SetBackReason(msg.reason);
           }
         }
-        Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+        Debug.LogError("backReason444:" + MonoSingleton<LobbyManager>.GetInstance().GetBackReason() + ":");
       }
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_OUT));
+      MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_GAME_OUT));
     }
   }
   private bool CanClickCards()
@@ -502,7 +502,7 @@ public partial class UIGame30Root : MonoBehaviour
     for (int index = 0; index < 5 && index < cards.Length; index++)
     {
       yield return new WaitForSeconds(0.1f);
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
+      MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
     }
     ShowCardBacksS(false);
     ShowDealtCards(cards);
@@ -544,8 +544,8 @@ public partial class UIGame30Root : MonoBehaviour
     UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
     if (page != null)
     {
-      page.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
-        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new MessageOnCallBack(HandleExitTip));
+      page.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
+        MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new MessageOnCallBack(HandleExitTip));
     }
   }
   private void ShowLeaveConfirm()
@@ -554,13 +554,13 @@ public partial class UIGame30Root : MonoBehaviour
     UIMessageBoxPage page = box.GetComponent<UIMessageBoxPage>();
     if (page != null)
     {
-      page.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
-        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new MessageOnCallBack(HandleExitTip));
+      page.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_NOTICE_TITLE), 
+        MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_BACKPAGE_BACK_MAKESURE), new MessageOnCallBack(HandleExitTip));
     }
   }
   private void SendGambleStart()
   {
-    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
+    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(FivePokerSoundId.FivePoker_CLICK));
     JokerPokerProto.CS_SUBS_GAME_START request = new JokerPokerProto.CS_SUBS_GAME_START();
     request.iBet = (int)myWinCoin;
     Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -578,7 +578,7 @@ public partial class UIGame30Root : MonoBehaviour
     // throw at the log line.
     if (IsPlayBGEffectSound)
     {
-      RenteZo<SoundManager>.GetInstance().MuteEffect();
+      MonoSingleton<SoundManager>.GetInstance().MuteEffect();
     }
     mEffectAudioSource.clip = clip;
     mEffectAudioSource.Play();

@@ -236,8 +236,8 @@ public class UIGame40HisBetList : MonoBehaviour
 	{
 		Debug.Log("查询BETLIST 信息");
 		this.itemPool.AddPool();
-		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
+		MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
 		if (this.itemBetList.Count > 0)
 		{
 			this.itemBetList.Clear();
@@ -281,8 +281,8 @@ public class UIGame40HisBetList : MonoBehaviour
 	{
 		Debug.Log("查询BETLIST 信息");
 		this.itemPool.AddPool();
-		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
+		MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
 		if (this.itemBetList.Count > 0)
 		{
 			this.itemBetList.Clear();
@@ -541,7 +541,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	}
 	private void OnDestroy()
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
+		MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, new GlobalEventHandler(this.OnBetListReceived));
 	}
 	private void Start()
 	{
@@ -560,7 +560,7 @@ public class UIGame40HisBetList : MonoBehaviour
 	}
 	private void OnCloseClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
 		UIManager.ClosePage(UIManager.LotteryBetList);
 	}
 	[SerializeField]

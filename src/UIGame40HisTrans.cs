@@ -54,7 +54,7 @@ public class UIGame40HisTrans : MonoBehaviour
     /// </summary>
     private void OnNextPage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         // Next stops at the last page; the label and rows are still redrawn when already there.
         if (curTab < allTab)
         {
@@ -93,7 +93,7 @@ public class UIGame40HisTrans : MonoBehaviour
     {
         // Drops the event 11 subscription so a destroyed panel is not called back by the global
         // notifier.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);
     }
 
     /// <summary>
@@ -101,7 +101,7 @@ public class UIGame40HisTrans : MonoBehaviour
     /// </summary>
     private void OnLastPage()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         if (curTab > 1)
         {
             curTab--;
@@ -163,8 +163,8 @@ public class UIGame40HisTrans : MonoBehaviour
         string json = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY() { cmd = 106, countryType = 0, isBetList = false });
         LMNetManager.SendRequest(json, false);
         // Removing before adding keeps one subscription when the request is sent again.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, OnHistoryReceived); //订阅协议捕获处理
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, OnHistoryReceived); //订阅协议捕获处理
     }
     void Update()
     {
@@ -177,7 +177,7 @@ public class UIGame40HisTrans : MonoBehaviour
     private void OnClose()
     {
         //播放音效
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         UIManager.ClosePage(UIManager.LotteryTransction);
     }
 
@@ -189,7 +189,7 @@ public class UIGame40HisTrans : MonoBehaviour
         UIManager.OpenPage(UIManager.NetTipsPage, false);
         string json = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY() { cmd = 106, countryType = 0, isBetList = false });
         LMNetManager.SendRequest(json, false);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, OnHistoryReceived); //订阅协议捕获处理
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, OnHistoryReceived);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, OnHistoryReceived); //订阅协议捕获处理
     }
 }

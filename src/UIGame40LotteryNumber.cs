@@ -164,9 +164,9 @@ public class UIGame40LotteryNumber : MonoBehaviour
         LMNetManager.SendRequest(json, false);
         // Removing the handler before adding it keeps exactly one subscription, so repeated
         // requests don't render the reply several times.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
     }
     public void QueryInfo(int countryType = 0, bool fixedCountry = false)
     {
@@ -188,8 +188,8 @@ public class UIGame40LotteryNumber : MonoBehaviour
             request.countryType = countryType;
         }
         LMNetManager.SendRequest(JsonUtility.ToJson(request), false);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
     }
     void lastBtnOnclickS()
     {
@@ -435,7 +435,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
 
     void RemoveWinNumberListener()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
     }
 
     /// <summary>
@@ -444,7 +444,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
     private void OnDestroy()
     {
         //防止这个面板重复开启
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EventAction.WinNumberLottery, RefreshRedPoint);
     }
 
     /// <summary>

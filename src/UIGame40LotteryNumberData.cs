@@ -98,7 +98,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     void closeWindow()
     {
         // Plays the click sound before the window closes.
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         UIManager.ClosePage(UIManager.LotteryNumbarData);
     }
 
@@ -199,7 +199,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     void OnCloseClick()
     {
         //播放按钮音效
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.Lottery_CLICK));
         UIManager.ClosePage(UIManager.LotteryNumbarData);
     }
 }

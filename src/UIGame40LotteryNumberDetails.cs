@@ -75,8 +75,8 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
         LMNetManager.SendRequest(json, false);
         // Remove before add so repeated queries leave a single handler and one reply fills the
         // panel once.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(44, CountryWinner);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(44, CountryWinner);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(44, CountryWinner);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(44, CountryWinner);
     }
     private void CountryWinner(int eventId, object data)
     {
@@ -116,16 +116,16 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
                 switch (response.detail[i].gameShow)
                 {
                     case "2D_FRONT":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DFRONT);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DFRONT);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DFRONT);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DFRONT);
                         break;
                     case "2D_MIDDLE":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DMIDDLE);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DMIDDLE);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DMIDDLE);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DMIDDLE);
                         break;
                     case "2D_REAR":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DREAR);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DREAR);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DREAR);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAMETYPE_2DREAR);
                         break;
                 }
                 winner[i].transform.Find("TextName").GetComponent<Text>().text = response.detail[i].winner;
@@ -155,7 +155,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     }
     private void UnregisterEvent()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(44,CountryWinner);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(44,CountryWinner);
     }
     /// <summary>
     /// Listeners are added on enable and removed on disable, so a panel toggled repeatedly never

@@ -29,7 +29,7 @@ public partial class UIGame40Root
 
     // Keypad "add slip": the chosen row's bet goes to the page's slip.
     public void AddSlip() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         allGame[currentItem].GetComponent<GameIDManager>().AddSlip();
     }
 
@@ -49,7 +49,7 @@ public partial class UIGame40Root
 
     // A slip row's clear key; the page takes the row off its slip (GameSlipItem.DClear).
     public void reqClearOneSlip() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
     }
 
     public void TurnIndex() {

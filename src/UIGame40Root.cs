@@ -246,18 +246,18 @@ public partial class UIGame40Root : MonoBehaviour {
     /// </summary>
     public void MyStart() {
         // 初始化
-        string destext = RenteZo<LocManager>.GetInstance().GetText(LotteryTextKey.KEY_SENDBETTITLE_);
+        string destext = MonoSingleton<LocManager>.GetInstance().GetText(LotteryTextKey.KEY_SENDBETTITLE_);
         sendText = destext.Replace("{CM}", ",");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_LOST_BG), true);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_LOST_BG), true);
         // 背景按钮
         imageMask.GetComponent<Button>().onClick.AddListener(OnClickMaskBall);
 
         //背景按钮
         imageMaskS.GetComponent<Button>().onClick.AddListener(OnClickMaskBallS);
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnReturnEnter);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, ReceiveSendBet);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, ReceiveEnterIn);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, OnReturnEnter);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, ReceiveSendBet);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, ReceiveEnterIn);
 
         //btnReturnScend 再次返回
         btnReturnScend.gameObject.SetActive(false);
@@ -453,7 +453,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// local one. A zero sequence always forces a rebuild.
     /// </summary>
     void ReceiveEnterIn(int id, object data) {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterB = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if(enterB == null) {
             return;
         }
@@ -522,10 +522,10 @@ public partial class UIGame40Root : MonoBehaviour {
     private void OnDestroy() {
         // Checks for the notifier without creating one, so teardown order does not spawn a new
         // singleton.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(6, OnReturnEnter);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, ReceiveSendBet);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(14, ReceiveEnterIn);
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(6, OnReturnEnter);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, ReceiveSendBet);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(14, ReceiveEnterIn);
         }
         imageMask.GetComponent<Button>().onClick.RemoveListener(OnClickMaskBall);
         imageMaskS.GetComponent<Button>().onClick.RemoveListener(OnClickMaskBallS);
@@ -706,7 +706,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// the value passed on is 0 to 8.
     /// </summary>
     public void SetAllCoin() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         imageMask.gameObject.SetActive(true);
         imageMaskS.gameObject.SetActive(true);
         byte[] buffer = Guid.NewGuid().ToByteArray();
@@ -754,28 +754,28 @@ public partial class UIGame40Root : MonoBehaviour {
             return;
         }
 
-        if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(leaveJson.levelPlayerId) == 0) {
+        if (MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(leaveJson.levelPlayerId) == 0) {
             // Values at or below -999999999 skip the balance update, so the stored coin total
             // stays as it was.
             if(leaveJson.jetton > -999999999) {
-                RenteZo<LoginManager>.GetInstance().SetAccountCoin(leaveJson.jetton);
+                MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(leaveJson.jetton);
             }
             if (StateMachineManager.GetStateName() == "CStateGame") {
                 StateMachineManager.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+                MonoSingleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                 // A numeric reason is a localisation key. Any other non-empty reason except "0" is
                 // shown as it is.
                 if (!string.IsNullOrEmpty(leaveJson.reason) && leaveJson.reason != "0") {
                     int reason = 0;
                     if (int.TryParse(leaveJson.reason, out reason)) {
-                        RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((TextKey)reason));
+                        MonoSingleton<LobbyManager>.GetInstance().SetBackReason(MonoSingleton<LocManager>.GetInstance().GetText((TextKey)reason));
                     } else {
-                        RenteZo<LobbyManager>.GetInstance().SetBackReason(leaveJson.reason);
+                        MonoSingleton<LobbyManager>.GetInstance().SetBackReason(leaveJson.reason);
                     }
                 }
-                Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+                Debug.LogError("backReason444:" + MonoSingleton<LobbyManager>.GetInstance().GetBackReason() + ":");
             }
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerAudio.SevenPoker_GAME_OUT));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SevenPokerAudio.SevenPoker_GAME_OUT));
         }
     }
 
@@ -784,7 +784,7 @@ public partial class UIGame40Root : MonoBehaviour {
     }
 
     public void ShowAllBet(int value) {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         if(btnData == BtnMode.num) {
             allGame[currentItem].GetComponent<GameIDManager>().showAllBetNum(value);
         } else {
@@ -867,7 +867,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// for three seconds before the details page opens, and coins update at once from totalJetton.
     /// </summary>
     void ReceiveErrorJson(LotteryProto.SC_SUBS_SEND_BET errorJson) {
-        if (errorJson.playerid != RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
+        if (errorJson.playerid != MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
             Debug.Log("当前押注结果不是我押注的");
             return;
         }
@@ -942,7 +942,7 @@ public partial class UIGame40Root : MonoBehaviour {
     }
 
     public void OnClickDrop() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         keysObj.GetComponent<UIGame40Keys>().RefreshLuckyButton();
         keysObjS.GetComponent<UIGame40Keys>().RefreshLuckyButton();
     }
@@ -956,7 +956,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// The lists are cleared first so that reconnects do not duplicate dropdown entries.
     /// </summary>
     public void InitData() {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterB = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterB = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         UIManager.ClosePage(UIManager.WaitTipsPage);
         if(enterB != null) {
             record.Clear();
@@ -968,7 +968,7 @@ public partial class UIGame40Root : MonoBehaviour {
                 if (go != null) {
                     UITipsPage comp = go.GetComponent<UITipsPage>();
                     if (comp != null) {
-                        comp.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME4_REVERT_OVER), 1f);
+                        comp.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME4_REVERT_OVER), 1f);
                     }
                 }
             }
@@ -1016,10 +1016,10 @@ public partial class UIGame40Root : MonoBehaviour {
             curCountryId = gameStatus.countryType;
             myCoin.text = MoneyFormat.Format(enterB.memberlist[0].jetton);
             myCoinS.text = MoneyFormat.Format(enterB.memberlist[0].jetton);
-            myName.text = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name;
-            myNameS.text = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name;
+            myName.text = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().name;
+            myNameS.text = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().name;
             int index = 0;
-            string icon = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().icon;
+            string icon = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().icon;
             // An empty icon keeps avatar 0. A non-numeric icon makes int.Parse throw.
             if (icon != null && (icon == null || icon.Length != 0))
             {
@@ -1110,7 +1110,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// animates again.
     /// </summary>
     void OnClickBack() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
 
         //水平显示
         allGame[currentItem].SetActive(false);
@@ -1436,7 +1436,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// arrives.
     /// </summary>
     public void OnClickRefresh() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
         LotteryProto.SC_SUBS_REFRESH_BALANCE refreshBalance = new LotteryProto.SC_SUBS_REFRESH_BALANCE();
         string jsonS = JsonUtility.ToJson(refreshBalance);
@@ -1452,7 +1452,7 @@ public partial class UIGame40Root : MonoBehaviour {
     /// ReceiveErrorJson or InitData.
     /// </summary>
     private void SendBet() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         string jsonS = JsonUtility.ToJson(sendBet);
         UIManager.OpenPage(UIManager.WaitTipsPage, false);
@@ -1540,12 +1540,12 @@ public partial class UIGame40Root : MonoBehaviour {
     }
 
     public void SetAllCoinS(int id) {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         allGame[currentItem].GetComponent<GameIDManager>().showallBet(id);
     }
 
     public void SetAllCoin(int id) {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         allGame[currentItem].GetComponent<GameIDManager>().showallBet(id);
     }
 
@@ -1562,7 +1562,7 @@ public partial class UIGame40Root : MonoBehaviour {
     }
 
     public void SubmitBet() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotteryAudio.Lottery_CLICK));
         UnityEngine.Debug.Log("提交 所有押注：" + Time.realtimeSinceStartup);
         allGame[currentItem].GetComponent<GameIDManager>().Submit4D();
     }

@@ -75,22 +75,22 @@ public class UIGame40RootV : MonoBehaviour
     void Start()
     {
         imageMask.GetComponent<Button>().onClick.AddListener(ProMaskCilick);
-        RenteZo<GameManager>.GetInstance().EnterFunc(IDSetting.enFunc_Lottery);
+        MonoSingleton<GameManager>.GetInstance().EnterFunc(IDSetting.enFunc_Lottery);
         speace4D = PlayerPrefs.GetInt("Special4D");
-        RenteZo<GlobalEventNotify>.GetInstance().register(GLOBAL_EVENT.CS_REVERT_SUBS_GAME, OnRevertGame);
-        RenteZo<GlobalEventNotify>.GetInstance().register(GLOBAL_EVENT.CS_SUBS_SEND_BET_RETURN, OnCMD_Recver);
-        RenteZo<GlobalEventNotify>.GetInstance().register(GLOBAL_EVENT.NET_SCENE_ENTER, OnEnterShopRootPage);
+        MonoSingleton<GlobalEventNotify>.GetInstance().register(GLOBAL_EVENT.CS_REVERT_SUBS_GAME, OnRevertGame);
+        MonoSingleton<GlobalEventNotify>.GetInstance().register(GLOBAL_EVENT.CS_SUBS_SEND_BET_RETURN, OnCMD_Recver);
+        MonoSingleton<GlobalEventNotify>.GetInstance().register(GLOBAL_EVENT.NET_SCENE_ENTER, OnEnterShopRootPage);
 
         initGameInfo();
     }
 
     private void OnDestroy()
     {
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().unregister(GLOBAL_EVENT.CS_REVERT_SUBS_GAME, OnRevertGame);
-            RenteZo<GlobalEventNotify>.GetInstance().unregister(GLOBAL_EVENT.CS_SUBS_SEND_BET_RETURN, OnCMD_Recver);
-            RenteZo<GlobalEventNotify>.GetInstance().unregister(GLOBAL_EVENT.NET_SCENE_ENTER, OnEnterShopRootPage);
+            MonoSingleton<GlobalEventNotify>.GetInstance().unregister(GLOBAL_EVENT.CS_REVERT_SUBS_GAME, OnRevertGame);
+            MonoSingleton<GlobalEventNotify>.GetInstance().unregister(GLOBAL_EVENT.CS_SUBS_SEND_BET_RETURN, OnCMD_Recver);
+            MonoSingleton<GlobalEventNotify>.GetInstance().unregister(GLOBAL_EVENT.NET_SCENE_ENTER, OnEnterShopRootPage);
         }
         imageMask.GetComponent<Button>().onClick.RemoveListener(ProMaskCilick);
     }
@@ -289,7 +289,7 @@ public class UIGame40RootV : MonoBehaviour
 
     private void OnEnterShopRootPage(int nCode, object objDatan)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body _result = RenteZo<LobbyManager>.GetInstance().GetRoomEnterResult();
+        ClientProto.SC_CMD_ROOM_ENTER_body _result = MonoSingleton<LobbyManager>.GetInstance().GetRoomEnterResult();
         if (_result == null)
         {
             return;
@@ -314,7 +314,7 @@ public class UIGame40RootV : MonoBehaviour
     /// </summary>
     void initGameInfo()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body _result = RenteZo<LobbyManager>.GetInstance().GetRoomEnterResult();
+        ClientProto.SC_CMD_ROOM_ENTER_body _result = MonoSingleton<LobbyManager>.GetInstance().GetRoomEnterResult();
 
         if (_result != null)
         {
@@ -326,7 +326,7 @@ public class UIGame40RootV : MonoBehaviour
                     UITipsPage tipPage = itemUI.GetComponent<UITipsPage>();
                     if (tipPage != null)
                     {
-                        tipPage.ShowDefindTips(RenteZo<LocManager>.GetInstance().GetString(Loc.KEY_GAME4_REVERT_OVER), 1f);
+                        tipPage.ShowDefindTips(MonoSingleton<LocManager>.GetInstance().GetString(Loc.KEY_GAME4_REVERT_OVER), 1f);
                     }
                 }
             }
@@ -336,8 +336,8 @@ public class UIGame40RootV : MonoBehaviour
             mLogicSeq = gameStatus.logicSeq;
 
             curCountryId = gameStatus.countryType;
-            myCoin.text = UtilityUIHelper.GetMoneyString(RenteZo<LoginManager>.GetInstance().ExportPlayerData().coin);
-            myName.text = RenteZo<LoginManager>.GetInstance().ExportPlayerData().name;
+            myCoin.text = UtilityUIHelper.GetMoneyString(MonoSingleton<LoginManager>.GetInstance().ExportPlayerData().coin);
+            myName.text = MonoSingleton<LoginManager>.GetInstance().ExportPlayerData().name;
 
             for (int i = 0; i < allGame.Count; i++)
             {
@@ -457,18 +457,18 @@ public class UIGame40RootV : MonoBehaviour
         {
             Debug.LogError("当前无法退出退出房间" + _result);
         }
-        else if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(_result.levelPlayerId) == 0)
+        else if (MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(_result.levelPlayerId) == 0)
         {
             // -999999999 works as a sentinel meaning "no coin value". Coins are updated only when
             // the value is above it.
             if (_result.jetton > -999999999L)
             {
-                RenteZo<LoginManager>.GetInstance().UpdateCoin(_result.jetton);
+                MonoSingleton<LoginManager>.GetInstance().UpdateCoin(_result.jetton);
             }
             if (StateMachineManager.GetCurrentStateName() == "CStateGame")
             {
                 StateMachineManager.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+                MonoSingleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                 // Both an empty reason and "0" mean no reason. A numeric reason is read as a
                 // localisation key, and any other text is shown as it stands.
                 if (!string.IsNullOrEmpty(_result.reason) && _result.reason != "0")
@@ -476,14 +476,14 @@ public class UIGame40RootV : MonoBehaviour
                     int reasonCode = 0;
                     if (int.TryParse(_result.reason, out reasonCode))
                     {
-                        RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetString((Loc)reasonCode));
+                        MonoSingleton<LobbyManager>.GetInstance().SetBackReason(MonoSingleton<LocManager>.GetInstance().GetString((Loc)reasonCode));
                     }
                     else
                     {
-                        RenteZo<LobbyManager>.GetInstance().SetBackReason(_result.reason);
+                        MonoSingleton<LobbyManager>.GetInstance().SetBackReason(_result.reason);
                     }
                 }
-                Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+                Debug.LogError("backReason444:" + MonoSingleton<LobbyManager>.GetInstance().GetBackReason() + ":");
             }
         }
     }

@@ -183,11 +183,11 @@ public class UIGame4BuyJackpot : MonoBehaviour
                 // message and, through BuyJackpotResult, clears every selection.
                 if (kSC_SUBS_BUY_JACKPOT.jackpotVal == 0)
                 {
-                    msg = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_4);
+                    msg = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_4);
                 }
                 else
                 {
-                    msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_1), kSC_SUBS_BUY_JACKPOT.jackpotVal);
+                    msg = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_1), kSC_SUBS_BUY_JACKPOT.jackpotVal);
                 }
 
                 BuyJackpotResult(kSC_SUBS_BUY_JACKPOT.jackpotVal);
@@ -202,7 +202,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             {
                 // On failure the selection is left unchanged; the message is still formatted with
                 // the value the server returned.
-                msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_2), kSC_SUBS_BUY_JACKPOT.jackpotVal);
+                msg = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_2), kSC_SUBS_BUY_JACKPOT.jackpotVal);
             }
 
             showInfo(msg);
@@ -220,7 +220,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
         // The handler is registered for the same "4", 6 channel that BuyAdditionalJackpot sends
         // on. Removing it in OnDisable needs a delegate equal to this one, which a delegate on the
         // same instance method gives.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnBuyJackpot);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnBuyJackpot);
         m500Button.onClick.AddListener(OnBuyJackpot1Click);
         m1000Button.onClick.AddListener(OnBuyJackpot2Click);
         m2000Button.onClick.AddListener(OnBuyJackpot3Click);
@@ -230,7 +230,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         // Replies that arrive while the panel is disabled are not seen, so the marks may be out of
         // date until the next reply.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnBuyJackpot);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnBuyJackpot);
         m500Button.onClick.RemoveListener(OnBuyJackpot1Click);
         m1000Button.onClick.RemoveListener(OnBuyJackpot2Click);
         m2000Button.onClick.RemoveListener(OnBuyJackpot3Click);
@@ -266,9 +266,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     private void OnBuyJackpot1Click()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
 
-        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             long coin = accountInfo.coin;
@@ -277,7 +277,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             // the same stake.
             if (coin < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
             {
-                showInfo(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                showInfo(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {
@@ -288,15 +288,15 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     private void OnBuyJackpot2Click()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
 
-        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             long coin = accountInfo.coin;
             if (coin < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
             {
-                showInfo(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                showInfo(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {
@@ -307,15 +307,15 @@ public class UIGame4BuyJackpot : MonoBehaviour
 
     private void OnBuyJackpot3Click()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.SE_CLICK);
 
-        AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             long coin = accountInfo.coin;
             if (coin < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
             {
-                showInfo(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                showInfo(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {

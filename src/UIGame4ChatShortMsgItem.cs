@@ -19,7 +19,7 @@ public class UIGame4ChatShortMsgItem : MonoBehaviour
 	public void SetItem(FenbeNex.ChatCommonItem item)
 	{
 		this.mChatCommonItem = item;
-		string text = RenteZo<LocManager>.GetInstance().GetText((LanguageId)this.mChatCommonItem.mLocID);
+		string text = MonoSingleton<LocManager>.GetInstance().GetText((LanguageId)this.mChatCommonItem.mLocID);
 		this.mItemText.text = text;
 	}
 

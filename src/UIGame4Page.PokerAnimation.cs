@@ -46,10 +46,10 @@ public class UIGame4ProfilePage : MonoBehaviour
 		this.mHeadIconImage.sprite = UIManager.GetHeadSprite(num);
 		// Only the local player's panel shows total coins minus the chips on the table, e.g. 5000
 		// coins with 1200 in jetton shows 3800.
-		if (member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+		if (member.id == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			this.mChipsAll.gameObject.SetActive(true);
-			this.mChipsAll.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
+			this.mChipsAll.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyFormat.Format(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
 		}
 		else
 		{
@@ -94,7 +94,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 
 	private void OnCloseClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
 		this.Hide();
 	}
 

@@ -486,7 +486,7 @@ public partial class UIGame4PlayerPoker : MonoBehaviour
         SoundManager.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         
         // 弹出玩家信息
-        if (GetPlayerId().Equals(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id))
+        if (GetPlayerId().Equals(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id))
         {
             GameObject profilePage = UIManager.OpenPage(UIManager.GetGame4ProfilePagePath());
             if (profilePage != null)

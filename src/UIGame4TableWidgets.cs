@@ -342,7 +342,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
 
     void OnNewTable()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
         mRootImage.rectTransform.DOKill();
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad);
         tweener.OnComplete(OnNewTableHidden);
@@ -350,7 +350,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
 
     void CloseButtonDown()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad);
         tweener.OnComplete(OnCloseHidden);
     }
@@ -361,8 +361,8 @@ public class UIGame4TopTipsPage : MonoBehaviour
 
     static void OnNewTableHidden()
     {
-        RenteZo<LobbyManager>.GetInstance().SetSmallGameType(-1);
-        RenteZo<LobbyManager>.GetInstance().RequestQuickStart("4", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomtype, -1, -1);
+        MonoSingleton<LobbyManager>.GetInstance().SetSmallGameType(-1);
+        MonoSingleton<LobbyManager>.GetInstance().RequestQuickStart("4", MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomtype, -1, -1);
         UIManager.ClosePage(UIManager.Game4TopTipsPage);
     }
 

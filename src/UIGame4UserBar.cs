@@ -76,7 +76,7 @@ public class UIGame4UserBar : MonoBehaviour
 
     private void OnHandle(GameObject go, PointerEventData evt)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.BUTTON_CLICK);
         UIGame4UserBarItem item1 = go.GetComponent<UIGame4UserBarItem>();
         if (item1 != null)
         {

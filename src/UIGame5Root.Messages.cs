@@ -150,7 +150,7 @@ public partial class UIGame5Root
 		}
 		if (this.mBackButton != null)
 		{
-			this.mBackButton.onClick.AddListener(() => this.mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby());
+			this.mBackButton.onClick.AddListener(() => this.mEscapeMessageBox = MonoSingleton<LobbyManager>.GetInstance().AskBackLobby());
 		}
 		this.mAddChipsButton.onClick.AddListener(this.OnBtnTop);
 		LMNetManager.AddEventListener(enMSGID.CMD_CHAT, this.OnChat);
@@ -161,7 +161,7 @@ public partial class UIGame5Root
 	{
 		if (Input.GetKeyDown(KeyCode.Escape) && this.mEscapeMessageBox == null)
 		{
-			this.mEscapeMessageBox = RenteZo<LobbyManager>.GetInstance().AskBackLobby();
+			this.mEscapeMessageBox = MonoSingleton<LobbyManager>.GetInstance().AskBackLobby();
 		}
 	}
 
@@ -173,7 +173,7 @@ public partial class UIGame5Root
 		{
 			return;
 		}
-		foreach (ClientProto.RoomMember member in RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList())
+		foreach (ClientProto.RoomMember member in MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList())
 		{
 			if (member.id == chat.body.playerId.ToString() && member.chair >= 0 && member.chair < this.mGamePlayerList.Count)
 			{
@@ -202,7 +202,7 @@ public partial class UIGame5Root
 
 	private void OnDestroy()
 	{
-		GlobalEventNotify notify = RenteZo<GlobalEventNotify>.GetInstance();
+		GlobalEventNotify notify = MonoSingleton<GlobalEventNotify>.GetInstance();
 		notify.RemoveEventListener(6, this.HandleMessage);
 		notify.RemoveEventListener(9, this.HandleGroupMessage);
 		notify.RemoveEventListener(10, this.OnPlayerExit);
@@ -355,7 +355,7 @@ public partial class UIGame5Root
 
 	public void PlayActionSound()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 	}
 
 	public int GetChipCount(long count)
@@ -368,7 +368,7 @@ public partial class UIGame5Root
 	/// <summary>Reads the room (size, buy-in, blind) and seats its members.</summary>
 	private void UpdateSelfInfo()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (roomInfo == null || roomInfo.roomInfo == null)
 		{
 			return;
@@ -403,8 +403,8 @@ public partial class UIGame5Root
 			}
 		}
 		this.mSitdownBusy.Clear();
-		string selfId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
-		RenteZo<LobbyManager>.GetInstance().SetSelfChair(-1);
+		string selfId = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		MonoSingleton<LobbyManager>.GetInstance().SetSelfChair(-1);
 		// a seated player sees the table in game mode (empty seats invite), a spectator in watch mode (empty seats offer a sit-down)
 		PlayerMode mode = Array.Exists(roomInfo.memberlist ?? new ClientProto.RoomMember[0], m => m.id == selfId && m.chair >= 0) ? PlayerMode.enPlayerMode_Game : PlayerMode.enPlayerMode_Watch;
 		for (int i = 0; roomInfo.memberlist != null && i < roomInfo.memberlist.Length; i++)
@@ -417,7 +417,7 @@ public partial class UIGame5Root
 			this.mSitdownBusy.Add(member.chair);
 			if (member.id == selfId)
 			{
-				RenteZo<LobbyManager>.GetInstance().SetSelfChair(member.chair);
+				MonoSingleton<LobbyManager>.GetInstance().SetSelfChair(member.chair);
 			}
 			if (LobbyManager.SeatChanged(this.mSeatShown, member.chair, mode, member))
 			{
@@ -481,7 +481,7 @@ public partial class UIGame5Root
 			return;
 		}
 		this.ShowSitDownMask(false);
-		RenteZo<LobbyManager>.GetInstance().UpdateRoomMember(reply.body.member);
+		MonoSingleton<LobbyManager>.GetInstance().UpdateRoomMember(reply.body.member);
 		this.UpdateSelfInfo();
 		// the member's chips as the reply gives them (an add-chips reply changes no more than that, so its seat is not drawn again)
 		if (reply.body.member != null && reply.body.member.chair >= 0 && reply.body.member.chair < this.mGamePlayerList.Count)
@@ -517,7 +517,7 @@ public partial class UIGame5Root
 	{
 		this.mTurnChair = notice.iCharId;
 		this.mIsGameStart = true;
-		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfChair = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		if (notice.iCharId != selfChair)
 		{
 			return;

@@ -25,7 +25,7 @@ public partial class UIGame5Root : MonoBehaviour
 		}
 		else if (this.mNowIsFaPaiAni)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SEND_CARD));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SEND_CARD));
 		}
 	}
 
@@ -34,8 +34,8 @@ public partial class UIGame5Root : MonoBehaviour
 		// Returns true when the account is missing from the room's member list, or when account or
 		// room info is null.
 		bool flag = true;
-		ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.AccountBaseInfo accountBaseInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (accountBaseInfo != null && roomInfo != null)
 		{
 			string id = accountBaseInfo.id;
@@ -127,7 +127,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void OnBuyJackPot(int type, object data)
 	{
-		this.UpdateJackpotMsgCom(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+		this.UpdateJackpotMsgCom(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_BUY_JACKPOT_TIPS_3));
 	}
 
 	private void AppendHistory(string name, int[] array, int resultType)
@@ -164,16 +164,16 @@ public partial class UIGame5Root : MonoBehaviour
 			switch (resultType)
 			{
 			case 2:
-				text += RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+				text += MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
 				break;
 			case 5:
-				text += RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD);
+				text += MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD);
 				break;
 			case 3:
-				text += RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+				text += MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
 				break;
 			case 4:
-				text += RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+				text += MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
 				break;
 			}
 			// Result types with no matching case still add the entry with the name only. Only type
@@ -232,7 +232,7 @@ public partial class UIGame5Root : MonoBehaviour
 		{
 			this.mTurnBar.OnTurnEnd();
 		}
-		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfChair = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		DominoProto.PotCmpRes[] gameResult = pRes.GameResult;
 		if (gameResult == null)
 		{
@@ -244,7 +244,7 @@ public partial class UIGame5Root : MonoBehaviour
 			{
 				if (pRes.AllPlayerCmpRes[i].CharId == selfChair)
 				{
-					RenteZo<LoginManager>.GetInstance().SetAccountCoin(pRes.AllPlayerCmpRes[i].allPacketJetton);
+					MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(pRes.AllPlayerCmpRes[i].allPacketJetton);
 				}
 			}
 		}
@@ -260,19 +260,19 @@ public partial class UIGame5Root : MonoBehaviour
 		// Listeners are registered after the lists are cleared, so messages arriving during setup
 		// go into fresh lists.
 		this.mIsRoomPositionChange = true;
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BACKGROUND), true);
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_GAME_IN));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BACKGROUND), true);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_GAME_IN));
 		this.mSendHandCard = null;
 		this.mGamePlayerList.Clear();
 		this.mPublicPokerList.Clear();
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, new GlobalEventHandler(this.HandleMessage));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(this.HandleGroupMessage));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(10, new GlobalEventHandler(this.OnPlayerExit));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, new GlobalEventHandler(this.UpdateFaceScore));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, new GlobalEventHandler(this.HandleJackpotMessage));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(this.OnChangeTurn));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(4, new GlobalEventHandler(this.OnGameEnd));
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(16, new GlobalEventHandler(this.OnGameEnd));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, new GlobalEventHandler(this.HandleMessage));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(this.HandleGroupMessage));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(10, new GlobalEventHandler(this.OnPlayerExit));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(12, new GlobalEventHandler(this.UpdateFaceScore));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(13, new GlobalEventHandler(this.HandleJackpotMessage));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(this.OnChangeTurn));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(4, new GlobalEventHandler(this.OnGameEnd));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(16, new GlobalEventHandler(this.OnGameEnd));
 		this.mGameResultControl.OnShowPlayerCard += new UIGame5ResultControl.PlayerCardHandler(this.ShowPlayerFinalCard);
 		this.mGameResultControl.OnShowPot += new UIGame5ResultControl.PotHandler(this.ShowPotResultTable);
 		this.mGameResultControl.OnEnd += new UIGame5ResultControl.EndHandler(this.TryToFinishResult);
@@ -284,9 +284,9 @@ public partial class UIGame5Root : MonoBehaviour
 		this.mNextQueryJeackPotTime = -1f;
 		// The self chair is reset to -1 so the code that checks selfChair >= 0 treats the local
 		// player as unseated until a seat is assigned.
-		RenteZo<LobbyManager>.GetInstance().SetSelfChair(-1);
+		MonoSingleton<LobbyManager>.GetInstance().SetSelfChair(-1);
 		this.UpdateSelfInfo();
-		RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().Clear();
+		MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList().Clear();
 	}
 
 	private void ProcessOneActionPlayCmd(DominoProto.SC_SUBS_SEND_BET response, bool playAni = true)
@@ -297,7 +297,7 @@ public partial class UIGame5Root : MonoBehaviour
 		int betType = response.betType;
 		int iCharId = response.iCharId;
 		long totalJetton = response.totalJetton;
-		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfChair = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		if (playAni)
 		{
 			// A remaining stack of 0 shows the all-in chip style (type 3) regardless of the bet
@@ -311,12 +311,12 @@ public partial class UIGame5Root : MonoBehaviour
 			{
 				this.mTurnBar.OnTurnEnd();
 			}
-			RenteZo<LoginManager>.GetInstance().SetAccountCoin(response.allPacketJetton);
+			MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(response.allPacketJetton);
 			if (betType == 1)
 			{
 				// After the local player's own fold, the add-chips button appears only while their
 				// stack is below the room maximum.
-				DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
+				DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
 				if (fixRoomTexasInfo.maxGold > response.totalJetton)
 				{
 					this.mAddChipsButton.gameObject.SetActive(true);
@@ -325,7 +325,7 @@ public partial class UIGame5Root : MonoBehaviour
 		}
 		if (betType == 1)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FOLD));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FOLD));
 			this.mGamePlayerList[iCharId].HideSendCards();
 			if (iCharId != selfChair)
 			{
@@ -338,31 +338,31 @@ public partial class UIGame5Root : MonoBehaviour
 		}
 		if (betType == 2)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CHECK));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CHECK));
 		}
 		else if (betType == 4)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 8)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 5)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 7)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		else if (betType == 6)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ADD_CHIPS));
 		}
 		if (totalJetton == 0L)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ALL_IN));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_ALL_IN));
 		}
 		this.mGamePlayerList[iCharId].SetPlayerNum(totalJetton);
 		this.mGamePlayerList[iCharId].AddTurnChip((TPBetState)betType, betCount, false);
@@ -528,7 +528,7 @@ public partial class UIGame5Root : MonoBehaviour
 						}
 					}
 				}
-				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_GET_CHIPS));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_GET_CHIPS));
 				uIGame5Player.SetGetScore(winJetton, totalJetton, cmpPlayerList[j].feeJetton);
 			}
 		}
@@ -629,11 +629,11 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void OnBtnTop()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-		long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+		long coin = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
-		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfChair = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		if (selfChair < 0)
 		{
 			return;
@@ -688,7 +688,7 @@ public partial class UIGame5Root : MonoBehaviour
 			}
 		}
 		this.PlayGameSendCardAni(response.cardList, 5000000, response.isFirstTurn);
-		int selfChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+		int selfChair = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 		if (selfChair >= 0 && response.cardList != null && response.cardList.Length > 1)
 		{
 			this.mGamePlayerList[selfChair].GameBestResult(this.mSendHandCard.cardList, false, 0f, false, -1);
@@ -758,7 +758,7 @@ public partial class UIGame5Root : MonoBehaviour
 			UIGame5WinJackpotPage component = gameObject.GetComponent<UIGame5WinJackpotPage>();
 			if (component != null)
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_JACKPOT));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_JACKPOT));
 				component.SetJackpotText(pResult.winJetton, 3f);
 			}
 		}
@@ -766,7 +766,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void OnBtnPlayerInfo(string userName)
 	{
-		string text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_MOVEHISTORY_STANDUP);
+		string text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_MOVEHISTORY_STANDUP);
 		text = text.Replace(MOVEHIS_KEY_NAME, userName);
 		this.InsertNewHistory(text);
 	}
@@ -880,10 +880,10 @@ public partial class UIGame5Root : MonoBehaviour
 
 	private void UpdateOtherPlayersReadyStatus()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		ClientProto.RoomMember[] memberlist = roomInfo.memberlist;
 		bool flag = false;
-		string id = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+		string id = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 		for (int i = 0; i < memberlist.Length; i++)
 		{
 			if (memberlist[i].id == id)
@@ -903,7 +903,7 @@ public partial class UIGame5Root : MonoBehaviour
 	private int GetCurrentLeftTableIndex()
 	{
 		int result = 0;
-		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (roomInfo != null)
 		{
 			int num = roomInfo.memberlist.Length;

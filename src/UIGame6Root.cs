@@ -139,11 +139,11 @@ public partial class UIGame6Root : MonoBehaviour
         Screen.autorotateToLandscapeLeft = true;
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_BG), true);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_IN));
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_UPDATE, HandleUpdateRoomDataEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_GAME_UPDATE, HandleUpdateGameDataEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_RECONNECT, HandleReconnectGameEvent);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_BG), true);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_IN));
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_UPDATE, HandleUpdateRoomDataEvent);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_GAME_UPDATE, HandleUpdateGameDataEvent);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_RECONNECT, HandleReconnectGameEvent);
         BindButton();
         mGameResulet.mMurniWin = this.HandleMurniWinHint;
         mGameResulet.mJpWin = this.HandleJappyWin;
@@ -161,7 +161,7 @@ public partial class UIGame6Root : MonoBehaviour
         LobbyManager.GetInstance().GetCacheMsgList().Clear();
 
         // The placeholders are filled with the coin-to-cash rate and a fixed chip count of 1.
-        ShowTips(RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CurCoin2Cash.ToString()).Replace(INFO_CHIPS, "1"));
+        ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CurCoin2Cash.ToString()).Replace(INFO_CHIPS, "1"));
         // The type is set to SPROT so that the following ChangeCard flips it to CARD, making the
         // card view the one shown first.
         CurGameType = ROOMTYPE.SPROT;
@@ -238,12 +238,12 @@ public partial class UIGame6Root : MonoBehaviour
     /// </summary>
     void ClickExitButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CLICK));
-        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_SevenPage);
-        RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CLICK));
+        MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_SevenPage);
+        MonoSingleton<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
 
-        string content = RenteZo<LocManager>.GetInstance().GetText(LocTextKey.KEY_ESCAPE_TABLE);
-        string strTitle = RenteZo<LocManager>.GetInstance().GetText(LocTextKey.KEY_NOTICE_TITLE);
+        string content = MonoSingleton<LocManager>.GetInstance().GetText(LocTextKey.KEY_ESCAPE_TABLE);
+        string strTitle = MonoSingleton<LocManager>.GetInstance().GetText(LocTextKey.KEY_NOTICE_TITLE);
 
         ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, strTitle, content, OnExitMessageBoxResult);
     }
@@ -253,8 +253,8 @@ public partial class UIGame6Root : MonoBehaviour
         UIManager.ClosePage(UIGame6Config.S_GAME6_TISHIPAGE);
         if (type == enMessageBoxResult.enMessageBoxResult_OK)
         {
-            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_SevenPage);
-            RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
+            MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_SevenPage);
+            MonoSingleton<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
 
             UIManager.OpenPage(UIManager.WaitTipsPage, false);
             CS_CMD_ROOM_BACKLOBBY request = new CS_CMD_ROOM_BACKLOBBY();
@@ -273,18 +273,18 @@ public partial class UIGame6Root : MonoBehaviour
     {
         // GetInstanceWithoutCreate is used during teardown so that destroying this screen does not
         // create the managers again.
-        if (RenteZo<SoundManager>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<SoundManager>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<SoundManager>.GetInstance().ResumeBGSound();
+            MonoSingleton<SoundManager>.GetInstance().ResumeBGSound();
         }
 
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             // These removals pair with the subscriptions in MyStart. Without them, a destroyed
             // screen would keep receiving room events.
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_UPDATE, HandleUpdateRoomDataEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_GAME_UPDATE, HandleUpdateGameDataEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_RECONNECT, HandleReconnectGameEvent);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_UPDATE, HandleUpdateRoomDataEvent);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_GAME_UPDATE, HandleUpdateGameDataEvent);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_RECONNECT, HandleReconnectGameEvent);
         }
 
         // UnBindButton nulls the button fields, so nothing after this point may use them.
@@ -371,7 +371,7 @@ public partial class UIGame6Root : MonoBehaviour
     }
     void ClickCashierButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CLICK));
         print("cashier button click");
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
@@ -447,7 +447,7 @@ public partial class UIGame6Root : MonoBehaviour
             // Unmuting during a clip pauses it again.
             if (mEffectAudioSource.isPlaying)
             {
-                RenteZo<SoundManager>.GetInstance().ResumeBGSound();
+                MonoSingleton<SoundManager>.GetInstance().ResumeBGSound();
             }
         }
         else //开启
@@ -457,14 +457,14 @@ public partial class UIGame6Root : MonoBehaviour
             mEffectAudioSource.mute = false;
             if (mEffectAudioSource.isPlaying)
             {
-                RenteZo<SoundManager>.GetInstance().PauseBGSound();
+                MonoSingleton<SoundManager>.GetInstance().PauseBGSound();
             }
         }
     }
     //开始游戏
     void GameStart()
     {
-        RenteZo<SoundManager>.GetInstance().StopEffectSound();
+        MonoSingleton<SoundManager>.GetInstance().StopEffectSound();
         ResetGameView();
         mGameChips.SetTFCrditValue(CurBetCount, false, true, false, 0f, -1f, false);
         mUserBar.SetGameStart();
@@ -478,7 +478,7 @@ public partial class UIGame6Root : MonoBehaviour
     //戳牌
     void AllIn()
     {
-        RenteZo<SoundManager>.GetInstance().StopEffectSound();
+        MonoSingleton<SoundManager>.GetInstance().StopEffectSound();
         ResetGameView();
         ShowWaitAni(new int[0]);
         mUserBar.ShowCoinButton(false, false, 1);
@@ -497,10 +497,10 @@ public partial class UIGame6Root : MonoBehaviour
         IsCountWin = false;
         mTishiText.gameObject.SetActive(false);
         CurCard = CurPlayerInfo.holeCards;
-        mRoomIdText.text = RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + CurServerCfgId;
+        mRoomIdText.text = MonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + CurServerCfgId;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = UIGame6Config.GetPeriodeStr(CurGameUniqueID);
-        if (CurPlayerInfo.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
+        if (CurPlayerInfo.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
         {
             mCurGameState = GameMode.Player;
             mViewModeText.gameObject.SetActive(false);
@@ -525,11 +525,11 @@ public partial class UIGame6Root : MonoBehaviour
         bool isBigWin = winValue > 100000;
         if (isBigWin)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_WIN_BIG));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_WIN_BIG));
         }
         else
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_WIN));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_WIN));
         }
     }
 
@@ -539,7 +539,7 @@ public partial class UIGame6Root : MonoBehaviour
         // clip still plays on the muted source.
         if (IsPlayBGEffectSound)
         {
-            RenteZo<SoundManager>.GetInstance().PauseBGSound();
+            MonoSingleton<SoundManager>.GetInstance().PauseBGSound();
         }
 
         mEffectAudioSource.clip = clip;
@@ -548,7 +548,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void StopEffectClip()
     {
-        RenteZo<SoundManager>.GetInstance().ResumeBGSound();
+        MonoSingleton<SoundManager>.GetInstance().ResumeBGSound();
         mEffectAudioSource.Stop();
         mEffectAudioSource.clip = null;
     }
@@ -695,7 +695,7 @@ public partial class UIGame6Root : MonoBehaviour
 
     void HandleFullWin(long win)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_FUL_GOLD));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_FUL_GOLD));
         mCardPoker.ShowFulWin();
         mSprotPoker.ShowFulWin();
         mGameChips.SetFullWin(win);
@@ -736,19 +736,19 @@ public partial class UIGame6Root : MonoBehaviour
         // for straight flush, 3 for four of a kind. Other values play no sound here.
         if (10 - cardType == 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_ROYALFLUSH));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_ROYALFLUSH));
         }
         else if (10 - cardType == 1)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_5OFKIND));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_5OFKIND));
         }
         else if (10 - cardType == 2)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
         }
         else if (10 - cardType == 3)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_4OFKIND));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CARDTYPE_4OFKIND));
         }
         PlayJappyEffectClip((Game6.UIGame6Chips.enJoppyType)(10 - cardType));
         mGameChips.SetOnlyWin(win, cardType);
@@ -1074,7 +1074,7 @@ public partial class UIGame6Root : MonoBehaviour
         }
         ClearGame(true);
         ClearCard();
-        RenteZo<SoundManager>.GetInstance().StopEffectSound();
+        MonoSingleton<SoundManager>.GetInstance().StopEffectSound();
         mUserBar.ShowFulButton(false);
         IsStart = false;
         long win = response.nowPlayer.jpWin + response.nowPlayer.murniWin + response.nowPlayer.winJetton + response.nowPlayer.fullWin + response.nowPlayer.shadowWin;
@@ -1108,7 +1108,7 @@ public partial class UIGame6Root : MonoBehaviour
         {
             mGameChips.SetValueRed(10 - response.cardType, response.nowPlayer.winJetton);
         }
-        RenteZo<SoundManager>.GetInstance().StopEffectSound();
+        MonoSingleton<SoundManager>.GetInstance().StopEffectSound();
         PlayWinEffect(win);
         // The coroutine is kept so that ClearGame and OnDestroy can stop it mid-sequence.
         EndWinCor = StartCoroutine(EndWin(response));
@@ -1129,7 +1129,7 @@ public partial class UIGame6Root : MonoBehaviour
         IsCountWin = false;
         mTishiText.gameObject.SetActive(false);
         CurCard = response.cardList;
-        if (CurPlayerInfo.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
+        if (CurPlayerInfo.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
         {
             mCurGameState = GameMode.Player;
         }
@@ -1155,7 +1155,7 @@ public partial class UIGame6Root : MonoBehaviour
         // bet buttons return only once a round has started.
         if (response.nowCoin == 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CHIPS_TAKEOUT));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_CHIPS_TAKEOUT));
         }
         else
         {
@@ -1187,12 +1187,12 @@ public partial class UIGame6Root : MonoBehaviour
             UIManager.ClosePage(UIManager.WaitTipsPage);
             GameManager.ShowNotice(response.reason, GameManager.BOXTIPTYPE.enType_Tip, string.Empty);
         }
-        else if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(response.levelPlayerId) == 0)
+        else if (MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(response.levelPlayerId) == 0)
         {
             // A jetton value at or below -999999999 leaves the account coin unchanged.
             if (response.jetton > -999999999L)
             {
-                RenteZo<LoginManager>.GetInstance().SetAccountCoin(response.jetton);
+                MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(response.jetton);
             }
             // The switch back to the home state only happens while the game state is active.
             if (StateMachineManager.GetStateName() == "CStateGame")
@@ -1200,12 +1200,12 @@ public partial class UIGame6Root : MonoBehaviour
                 StateMachineManager.ChangeState("CStateHome", false);
                 // The back reason is first cleared, so an empty result replaces any earlier
                 // reason.
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.ResolveText(response.reason));
-                Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+                MonoSingleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+                MonoSingleton<LobbyManager>.GetInstance().SetBackReason(GameManager.ResolveText(response.reason));
+                Debug.LogError("backReason444:" + MonoSingleton<LobbyManager>.GetInstance().GetBackReason() + ":");
                 if (LoginManager.IsVerticalMode)
                 {
-                    if (RenteZo<UIGame6PositionChange>.GetInstance().CurPositionType == UIGame6PositionChange.enPositionType.HorizontalScreen)
+                    if (MonoSingleton<UIGame6PositionChange>.GetInstance().CurPositionType == UIGame6PositionChange.enPositionType.HorizontalScreen)
                     {
                         if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
                         {
@@ -1218,7 +1218,7 @@ public partial class UIGame6Root : MonoBehaviour
                     }
                 }
             }
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_OUT));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BGSoundName.SevenPoker_GAME_OUT));
         }
     }
 
@@ -1228,7 +1228,7 @@ public partial class UIGame6Root : MonoBehaviour
     {
         // Reconnect events read the room data kept by the lobby manager. Without it nothing
         // happens.
-        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        SC_CMD_ROOM_ENTER_body param = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (param == null)
         {
             return;
@@ -1381,11 +1381,11 @@ public partial class UIGame6Root : MonoBehaviour
             // Between the thresholds the layout is left as it is. Desktop Windows skips the check.
             if (Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f)
             {
-                RenteZo<UIGame6PositionChange>.GetInstance().UIPositionChange(UIGame6PositionChange.enPositionType.VerticalScreen);
+                MonoSingleton<UIGame6PositionChange>.GetInstance().UIPositionChange(UIGame6PositionChange.enPositionType.VerticalScreen);
             }
             if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f)
             {
-                RenteZo<UIGame6PositionChange>.GetInstance().UIPositionChange(UIGame6PositionChange.enPositionType.HorizontalScreen);
+                MonoSingleton<UIGame6PositionChange>.GetInstance().UIPositionChange(UIGame6PositionChange.enPositionType.HorizontalScreen);
             }
         }
         UpdateEffectSound();
@@ -1403,19 +1403,19 @@ public partial class UIGame6Root : MonoBehaviour
         {
             if (mEffectAudioSource.isPlaying)
             {
-                if (RenteZo<SoundManager>.GetInstance().IsBGSoundPlaying())
+                if (MonoSingleton<SoundManager>.GetInstance().IsBGSoundPlaying())
                 {
-                    RenteZo<SoundManager>.GetInstance().PauseBGSound();
+                    MonoSingleton<SoundManager>.GetInstance().PauseBGSound();
                 }
             }
-            else if (!RenteZo<SoundManager>.GetInstance().IsBGSoundPlaying())
+            else if (!MonoSingleton<SoundManager>.GetInstance().IsBGSoundPlaying())
             {
-                RenteZo<SoundManager>.GetInstance().ResumeBGSound();
+                MonoSingleton<SoundManager>.GetInstance().ResumeBGSound();
             }
         }
-        else if (!RenteZo<SoundManager>.GetInstance().IsBGSoundPlaying())
+        else if (!MonoSingleton<SoundManager>.GetInstance().IsBGSoundPlaying())
         {
-            RenteZo<SoundManager>.GetInstance().ResumeBGSound();
+            MonoSingleton<SoundManager>.GetInstance().ResumeBGSound();
         }
     }
 
@@ -1424,8 +1424,8 @@ public partial class UIGame6Root : MonoBehaviour
         BGSoundName voiceName = BGSoundName.SevenPoker_GAME_IN;
         while (true)
         {
-            string CurSoundPath = RenteZo<LocManager>.GetInstance().GetSoundName(voiceName);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(CurSoundPath);
+            string CurSoundPath = MonoSingleton<LocManager>.GetInstance().GetSoundName(voiceName);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(CurSoundPath);
             print("cur sound is " + CurSoundPath);
             yield return new WaitForSeconds(5f);
             // The voice steps through consecutive enum values starting from SevenPoker_GAME_IN, 5
@@ -1521,7 +1521,7 @@ public partial class UIGame6Root : MonoBehaviour
     {
         //解释房间数据
 
-        SC_CMD_ROOM_ENTER_body param = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        SC_CMD_ROOM_ENTER_body param = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (param == null)
         {
             return;
@@ -1581,10 +1581,10 @@ public partial class UIGame6Root : MonoBehaviour
         mStopWinButoon.gameObject.SetActive(false);
         mTishiText.gameObject.SetActive(false);
         mViewModeText.gameObject.SetActive(false);
-        mRoomIdText.text = RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + CurServerCfgId;
+        mRoomIdText.text = MonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + CurServerCfgId;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = UIGame6Config.GetPeriodeStr(CurGameUniqueID);
-        if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
+        if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
         {
             mCurGameState = GameMode.Player;
             mGameChips.ShowCash();
@@ -1600,7 +1600,7 @@ public partial class UIGame6Root : MonoBehaviour
             mGameChips.HideCash();
             mCurGameState = GameMode.Watcher;
             mViewModeText.gameObject.SetActive(true);
-            ShowTips(RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_PALYING));
+            ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_PALYING));
         }
         mCardPoker.Init(CurPlayerInfo.holeCards, false);
         mSprotPoker.Init(CurPlayerInfo.holeCards, false);
@@ -1662,7 +1662,7 @@ public partial class UIGame6Root : MonoBehaviour
         // isReconnect is cleared after the tip, so the restored-game tip shows once per reconnect.
         if (param.isReconnect)
         {
-            ShowTips(RenteZo<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_REVERT_OVER));
+            ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_REVERT_OVER));
             param.isReconnect = false;
         }
 

@@ -38,11 +38,11 @@ public class UIGame7LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((LanguageId)locID);
+			text = MonoSingleton<LocManager>.GetInstance().GetText((LanguageId)locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText(locType);
+			text = MonoSingleton<LocManager>.GetInstance().GetText(locType);
 		}
 		if (text != null && text.Length > 0)
 		{
@@ -65,11 +65,11 @@ public class UIGame7LocText : MonoBehaviour
 		string text = string.Empty;
 		if (locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((LanguageId)locID);
+			text = MonoSingleton<LocManager>.GetInstance().GetText((LanguageId)locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText(locType);
+			text = MonoSingleton<LocManager>.GetInstance().GetText(locType);
 		}
 		if (text != null && text.Length > 0)
 		{

@@ -21,12 +21,12 @@ public class UIGame8History : MonoBehaviour
 
 	private void OnEnable()
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.QUERY_GAMEHISTORY, this.OnHistory);
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.QUERY_GAMEHISTORY, this.OnHistory);
 	}
 
 	private void OnDisable()
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.QUERY_GAMEHISTORY, this.OnHistory);
+		MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.QUERY_GAMEHISTORY, this.OnHistory);
 	}
 
 	public void Open()
@@ -34,7 +34,7 @@ public class UIGame8History : MonoBehaviour
 		this.mListText.text = string.Empty;
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY request = new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
 		request.cmd = (int)enMSGID.CMD_QUERY_GAMEHISTORY;
-		request.gameid = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().gameid;
+		request.gameid = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().gameid;
 		LMNetManager.SendRequest(JsonUtility.ToJson(request), false);
 	}
 

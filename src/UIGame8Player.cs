@@ -117,7 +117,7 @@ public class UIGame8Player : MonoBehaviour
     {
         // mChairID is one-based (set to chairID + 1 in ClearChairData), so subtracting 1 sends the
         // zero-based seat index the server expects.
-        SC_CMD_ROOM_ENTER_body scRoomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        SC_CMD_ROOM_ENTER_body scRoomEnter = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         CS_OPEN_INPUT_MONEY sendMsg = new CS_OPEN_INPUT_MONEY
         {
             cmd = 87,
@@ -128,16 +128,16 @@ public class UIGame8Player : MonoBehaviour
         // then gets the not-enough-money tip.
         var json = JsonUtility.ToJson(sendMsg);
         LMNetManager.SendRequest(json, false);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
 
         FixRoomTexasInfo m_Panel = JsonUtility.FromJson<FixRoomTexasInfo>(scRoomEnter.roomInfo.fixRoomPrivate);
 
         // Only players holding at least the room's minGold reach the buy-in page; everyone else
         // gets a tip and nothing more is opened.
-        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < m_Panel.minGold)
+        if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < m_Panel.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         // Remembers the chair the local player picked, in the same one-based numbering as
@@ -145,7 +145,7 @@ public class UIGame8Player : MonoBehaviour
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundKey.GAME2_SITIN);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundKey.GAME2_SITIN);
 
         GameObject obj = UIManager.OpenBundlePage(UIManager.BandarBuy, SharedKeys.BandarBundle);
         if (obj != null)
@@ -153,7 +153,7 @@ public class UIGame8Player : MonoBehaviour
             UITakeCoinPage uiPage = obj.GetComponent<UITakeCoinPage>();
             if (uiPage != null)
             {
-                AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+                AccountBaseInfo accountBaseInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
                 uiPage.OpenTakeCoinPage(accountBaseInfo.coin, m_Panel.minGold, accountBaseInfo.coin, scRoomEnter.gameid, mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
             }
         }

@@ -237,14 +237,14 @@ public partial class UIGame8Root : MonoBehaviour {
                     // The client's own win also updates the wallet and table chips; continue skips
                     // the dice display for that entry.
                     curTableS[player.CharId].playFlyEffect(true, player.winJetton, 0, player.totalJetton, player.bet);
-                    if (player.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
+                    if (player.playerid == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
                         ImgWin.SetActive(true);
 
-                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_WIN));
+                        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_WIN));
 
                         tableMoney = player.totalJetton;
 
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(player.allPacketJetton);
+                        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(player.allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + player.allPacketJetton);
                         continue;
                     } else {
@@ -256,10 +256,10 @@ public partial class UIGame8Root : MonoBehaviour {
                 } else {
                     curTableS[player.CharId].SetWinOrLoss(false);
                     curTableS[player.CharId].playFlyEffect(false, 0, player.winJetton, player.totalJetton, player.bet);
-                    if (player.playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
+                    if (player.playerid == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) {
                         tableMoney = player.totalJetton;
 
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(player.allPacketJetton);
+                        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(player.allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + player.allPacketJetton);
                     }
 
@@ -282,7 +282,7 @@ public partial class UIGame8Root : MonoBehaviour {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
 
-                        tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
+                        tipsPage.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
 
 
                     }
@@ -316,18 +316,18 @@ public partial class UIGame8Root : MonoBehaviour {
 
     public void MyStart() {
         m_LiveStream.MyStart();
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_BG), true);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_BG), true);
 
-        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderDaDu);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, OnBetMessage);//下注协议
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);  //接收游戏状态
+        MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderDaDu);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, OnBetMessage);//下注协议
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);  //接收游戏状态
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSitDown);  //成功坐下
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(12, OnSitDown);  //成功坐下
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, OnStandUp);//成功站起
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(13, OnStandUp);//成功站起
 
 
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, OnReconnect);//重连
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, OnReconnect);//重连
 
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
         renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.651f, 0.651f, 0.651f);
@@ -336,7 +336,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
 
     private void OnHistoryClick() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame8History>().Open();
     }
@@ -483,7 +483,7 @@ public partial class UIGame8Root : MonoBehaviour {
             Debug.Log("当前座椅位置为" + card.charId + "当前筛子一值为" + card.cardList[0] + "二值为" + card.cardList[1]);
             curTableS[card.charId].ShowSieveAmination(true, card.cardList[0], card.cardList[1]);
             if (card.charId == myChair) {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_PLAYRSELF));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_PLAYRSELF));
             }
         } else {
             Debug.Log("+++++++++++++++++筛子没收到值");
@@ -523,7 +523,7 @@ public partial class UIGame8Root : MonoBehaviour {
     }
 
     private void OnSameGameClick() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         string json = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET() {
             betCount = 0
         });
@@ -538,19 +538,19 @@ public partial class UIGame8Root : MonoBehaviour {
         string name = string.Empty;
         switch (roomType) {
             case enRoomType.enRoomType_Smallest:
-                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
+                name = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case enRoomType.enRoomType_Small:
-                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
+                name = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case enRoomType.enRoomType_Medium:
-                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
+                name = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case enRoomType.enRoomType_Large:
-                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
+                name = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case enRoomType.enRoomType_VIP:
-                name = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
+                name = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return name;
@@ -562,7 +562,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
     private void OnStandUp(int eventId, object data) {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int lobbyChair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+        int lobbyChair = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
 
 
         StandUpNotify standUpMsg = (StandUpNotify)data;
@@ -571,7 +571,7 @@ public partial class UIGame8Root : MonoBehaviour {
         }
         int seat = standUpMsg.chairId;
 
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo account = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[seat].SetShowGrey(false);
         // The seat is removed before the name check so the count and sit buttons below reflect the
         // vacated seat.
@@ -615,7 +615,7 @@ public partial class UIGame8Root : MonoBehaviour {
             if (int.Parse(standUpMsg.body.reason) > 0) {
                 Debug.Log("坐不下去的原因" + standUpMsg.body.reason);
 
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText((LanguageId)int.Parse(standUpMsg.body.reason)));
+                ShowTips(MonoSingleton<LocManager>.GetInstance().GetText((LanguageId)int.Parse(standUpMsg.body.reason)));
             }
         }
 
@@ -709,7 +709,7 @@ public partial class UIGame8Root : MonoBehaviour {
                 index--;
 
                 if (index <= 3 && index >= 0) {
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_TIME));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_TIME));
                 }
             }
 
@@ -863,7 +863,7 @@ public partial class UIGame8Root : MonoBehaviour {
                 Debug.Log("我的座位是" + myChair + "当前下发的座位是" + bets[i].charId + "我拿上桌子的赌注" + bets[i].totalJetton + "我的押注" + bets[i].bet);
                 Debug.Log("接收自己的赌注成功");
 
-                RenteZo<LoginManager>.GetInstance().SetAccountCoin(bets[i].allPacketJetton);
+                MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(bets[i].allPacketJetton);
 
             }
         }
@@ -883,8 +883,8 @@ public partial class UIGame8Root : MonoBehaviour {
         StopAllCoroutines();
         HideExtraUi();
         pGameNum.text = ":" + start.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_START));
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_START));
+        AccountBaseInfo account = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         // waitTime is in milliseconds; 12000 gives 12, clamped to 9, while 4500 gives 4 through
         // integer division.
         index = start.waitTime / 1000 > 9 ? 9 : start.waitTime / 1000;
@@ -1046,16 +1046,16 @@ public partial class UIGame8Root : MonoBehaviour {
     /// 返回大厅 
     /// </summary>
     private void OnBackLobbyClick() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 
 
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
         StopCoroutine("BackLobby");
-        SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        SC_CMD_ROOM_ENTER_body roomEnter = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (roomEnter != null) {
-            RenteZo<GameManager>.GetInstance().SetRoomType(roomEnter.roomInfo.roomtype);
+            MonoSingleton<GameManager>.GetInstance().SetRoomType(roomEnter.roomInfo.roomtype);
         }
 
 
@@ -1063,7 +1063,7 @@ public partial class UIGame8Root : MonoBehaviour {
 
         // Marks the client as leaving, after recording the room type for the game manager.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
 
         string json = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET() {
             betCount = 0
@@ -1077,7 +1077,7 @@ public partial class UIGame8Root : MonoBehaviour {
     }
 
     private void OnStandUpClick() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         string json = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET() {
             betCount = 0
         });
@@ -1410,7 +1410,7 @@ public partial class UIGame8Root : MonoBehaviour {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
 
-                        tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                        tipsPage.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
 
 
                     }
@@ -1447,7 +1447,7 @@ public partial class UIGame8Root : MonoBehaviour {
     #endregion
 
     private void OnRulesClick() {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderDaDuSoundId.BANDERDADU_UICLICK));
         UIManager.OpenBundlePage(UIManager.BandarRules, SharedKeys.BandarBundle);
     }
 
@@ -1489,15 +1489,15 @@ public partial class UIGame8Root : MonoBehaviour {
         m_LiveStream = null;
         // Network events are removed only if the notifier still exists, to avoid creating it again
         // during teardown.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(6, OnBetMessage);//下注协议
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnGameMessage);
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(6, OnBetMessage);//下注协议
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, OnGameMessage);
 
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(12, OnSitDown);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(12, OnSitDown);
 
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, OnStandUp);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(13, OnStandUp);
 
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(14, OnReconnect);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(14, OnReconnect);
         }
 
     }
@@ -1514,7 +1514,7 @@ public partial class UIGame8Root : MonoBehaviour {
             long pocket = chips.allPacketJetton - chips.addToJetton;
 
             this.myStakes.text = MoneyFormat.Format(pocket);
-            RenteZo<LoginManager>.GetInstance().SetAccountCoin(pocket);
+            MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(pocket);
         }
         // The loading page is closed whether or not the message was for this client.
         UIManager.ClosePage(UIManager.BandarBuy);
@@ -1541,7 +1541,7 @@ public partial class UIGame8Root : MonoBehaviour {
         //退出之前要把协程全部关闭
 
         base.StopAllCoroutines();
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (roomEnter != null) {
 
             UIManager.ClosePage(UIManager.BandarBuy);
@@ -1551,7 +1551,7 @@ public partial class UIGame8Root : MonoBehaviour {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
                         Debug.Log("显示断线重连++++");
-                        tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
+                        tipsPage.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
                     }
                 }
             }
@@ -1621,7 +1621,7 @@ public partial class UIGame8Root : MonoBehaviour {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null) {
 
-                        tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                        tipsPage.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
 
 
                     }
@@ -1735,14 +1735,14 @@ public partial class UIGame8Root : MonoBehaviour {
             if (boxObj != null) {
                 UIMessageBoxPage messageBox = boxObj.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null) {
-                    messageBox.Init(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT), new MessageOnCallBack(OnSitFailConfirm));
+                    messageBox.Init(MessageBoxType.enMessageBoxType_OK, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE), MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT), new MessageOnCallBack(OnSitFailConfirm));
                 }
             }
 
             return;
         }
         RoomMember member = sitMsg.body.member;
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo account = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         tableMoney = member.jetton;
 
 
@@ -1820,7 +1820,7 @@ public partial class UIGame8Root : MonoBehaviour {
     private void OnReconnect(int eventId, object data) {
 
 
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (roomEnter == null) {
             return;
         }
@@ -1926,12 +1926,12 @@ public partial class UIGame8Root : MonoBehaviour {
     /// <param name="members"></param>
     /// <param name="roomId"></param>
     private void LayoutChairs(int maxMember, RoomMember[] members, string roomId) {
-        SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        SC_CMD_ROOM_ENTER_body roomEnter = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 
         DaduProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(roomEnter.roomInfo.fixRoomPrivate);
         DaduProto.ChairStatus[] chairs = texasInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo account = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int seat = 0; seat < curTableS.Length; seat++) {
             curTableS[seat].ClearChairData(roomId, seat);
             // Indexes chairs by seat, assuming the snapshot lists one chair per seat in seat
@@ -1985,8 +1985,8 @@ public partial class UIGame8Root : MonoBehaviour {
     /// </summary>
     private bool RefreshMySeatState() {
         bool notSeated = true;
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        AccountBaseInfo account = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        SC_CMD_ROOM_ENTER_body roomEnter = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 
 
 
@@ -2011,7 +2011,7 @@ public partial class UIGame8Root : MonoBehaviour {
                     // on the table shows 3800.
                     myStakes.text = MoneyFormat.Format(chairs[member.chair].allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
-                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(chairs[member.chair].allPacketJetton);
+                    MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(chairs[member.chair].allPacketJetton);
 
                     // Auto-rebet, stand-up, lobby and playing flags come from the server chair so
                     // the buttons match after a reconnect.

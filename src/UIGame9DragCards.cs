@@ -428,7 +428,7 @@ public class UIGame9DragCards : UnityEngine.MonoBehaviour, IDragHandler, IEndDra
         // sound plays.
         mCardGo.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
 
     private void OnDestroy()

@@ -639,7 +639,7 @@ public class UIGame9Player : MonoBehaviour
     /// </summary>
     private void OnSitClick()
     {
-        var roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        var roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 
         var inputCo2 = new CS_OPEN_INPUT_MONEY
         {
@@ -653,24 +653,24 @@ public class UIGame9Player : MonoBehaviour
         var str2 = JsonUtility.ToJson(inputCo2);
         LMNetManager.SendRequest(str2, false);
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
 
         // The room limits are read from the JSON carried in fixRoomPrivate.
         var forRoom = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
 
         // Stops here when the player's coin is below the room minimum, so the buy-in page never
         // opens.
-        if(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < forRoom.minGold)
+        if(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < forRoom.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame9Root.GetInstance().ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame9Root.GetInstance().ShowPromptBox(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         // Remembers this one-based chair as the player's own seat.
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xs);
 
         var bdqBuyPageGo = UIManager.OpenBundlePage(UIManager.BandarQBuy, SharedKeys.BandarBundle);
         if(bdqBuyPageGo != null)
@@ -678,7 +678,7 @@ public class UIGame9Player : MonoBehaviour
             var bdqBuyPage = bdqBuyPageGo.GetComponent<UITakeCoinPage>();
             if(bdqBuyPage != null)
             {
-                var acinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+                var acinfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
                 bdqBuyPage.OpenTakeCoinPage(acinfo.coin, forRoom.minGold, acinfo.coin, "9", mRoomID, UITakeCoinPage.OPENTYPE_SITDOWN, mChairID - 1, false);
             }
         }

@@ -217,13 +217,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     public void MyStart()
     {
         //播放背景声音
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_BG), true);
-        RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderQ);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(6, EventHandleEnterRoomEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGM_EVTID_BROADCASTGAMEPLAYSTATUS);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(12, this.EventHandleUpdateSitdownEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, this.EventHandleUpdateStandupEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, this.EventHandleReconnectEvent);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_BG), true);
+        MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_BanderQ);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, EventHandleEnterRoomEvent);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGM_EVTID_BROADCASTGAMEPLAYSTATUS);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(12, this.EventHandleUpdateSitdownEvent);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(13, this.EventHandleUpdateStandupEvent);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, this.EventHandleReconnectEvent);
         m_LiveStream.MyStart();
         onEnterRoomHandle();
         // The back-to-lobby button starts in its off look: btnDelay[1] with grey text.
@@ -331,7 +331,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 index--;
                 if (index <= 3 && index >= 0)//时间倒数第五秒
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_TIME));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_TIME));
                 }
             }
             //循环倒计时
@@ -464,8 +464,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     {
         bool isBeat = true;
         //首先判断自己是否坐下  
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.AccountBaseInfo userinfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         // Parsed before the null check below, so enterData must already be non-null here.
         BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(enterData.roomInfo.fixRoomPrivate);
         BandarQProto.ChairStatus[] chairStatus = fixRoomTexasInfo.gameStatus.chairStatusList;
@@ -489,7 +489,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     myStakes.text = MoneyFormat.Format(chairStatus[m.chair].allPacketJetton - m.jetton);
                     myStakes_v.text = MoneyFormat.Format(chairStatus[m.chair].allPacketJetton - m.jetton);
                     tableMoney = m.jetton;
-                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(chairStatus[m.chair].allPacketJetton);
+                    MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(chairStatus[m.chair].allPacketJetton);
                     sameGameBet = chairStatus[m.chair].willSameGame;//是否勾选相同下注
                     bool yes = chairStatus[m.chair].willStandUp;//如果是玩家 可不可以站起来
                     breakRoom = chairStatus[m.chair].willLobby;
@@ -542,13 +542,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     void EventHandleUpdateStandupEvent(int id, object data)
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int myReserveChairHold = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+        int myReserveChairHold = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
         StandUpNotify evt = (StandUpNotify)data;
         // An out-of-order stand-up is dropped here, and a revert is requested instead.
         if (m_ChackLogicSeqIsJump(evt.body.logicSeq))
             return;
         int a = evt.chairId;
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo userinfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[a].ShowWaiting(false);
         if (tablePeople.Contains(a))
         {
@@ -582,7 +582,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         if (evt.body.reason != null && evt.body.reason.Length > 0 && evt.body.chair == myReserveChairHold && int.Parse(evt.body.reason) > 0)
         {
             Debug.Log("坐不下去的原因" + evt.body.reason);
-            ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText((TextKey)int.Parse(evt.body.reason)));
+            ShowPromptBox(MonoSingleton<LocManager>.GetInstance().GetText((TextKey)int.Parse(evt.body.reason)));
         }
     }
 
@@ -675,15 +675,15 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 if (box != null)
                 {
                     box.Init(MessageBoxType.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                        MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         onSitDownFail);
                 }
             }
             return;
         }
         ClientProto.RoomMember mem = evt.body.member;
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo userinfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         // Set from whoever sat down, not only from this player.
         tableMoney = mem.jetton;
         if (mem.id != userinfo.id)
@@ -743,7 +743,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     private void onClickStandHandler()
     {
-        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         string csStr = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET()
         {
             betCount = 0
@@ -761,7 +761,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             betCount = 0
         });
-        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_LOST));
+        SoundManager.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_LOST));
         UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, "9", 13, csStr);
         Debug.Log("发送砸牌协议");
     }
@@ -783,7 +783,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_SEE));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_SEE));
             }
         }
         else if (enCurHandleType == enHandleType.paizhuozi)
@@ -801,7 +801,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     private void onClickRules()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         UIManager.OpenBundlePage(UIManager.BandarQRules, SharedKeys.BandarBundle);
     }
 
@@ -810,7 +810,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     private void openHistory()
     {
-        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame8History>().Open();
     }
@@ -892,16 +892,16 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     //退出房间的方法
     void backLobbyEventHandle()
     {
-        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
         //退出时播放游戏声音
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BACK_ROOM);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.BACK_ROOM);
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterData != null)
-            RenteZo<GameManager>.GetInstance().SetRoomType(enterData.roomInfo.roomtype);
+            MonoSingleton<GameManager>.GetInstance().SetRoomType(enterData.roomInfo.roomtype);
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.BACK_LOBBY);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.BACK_LOBBY);
         string csStr = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET()
         {
             betCount = 0
@@ -917,14 +917,14 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         base.StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterData != null)
         {
             UIManager.ClosePage(UIManager.NetTipsPage);
             if (enterData.isReconnect)
             {
                 Debug.Log("显示断线重连++++");
-                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
+                ShowPromptBox(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME4_REVERT_OVER));
             }
             ClientProto.FixRoomInfo roomInfo = enterData.roomInfo;
             // Null roomInfo or fixRoomPrivate is only logged. The lines after it still dereference
@@ -981,19 +981,19 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         switch (type)
         {
             case enRoomType.enRoomType_Smallest:
-                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
+                text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case enRoomType.enRoomType_Small:
-                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
+                text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case enRoomType.enRoomType_Medium:
-                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
+                text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case enRoomType.enRoomType_Large:
-                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
+                text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case enRoomType.enRoomType_VIP:
-                text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
+                text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return text;
@@ -1035,7 +1035,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     void EventHandleReconnectEvent(int id, object data)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         if (enterData == null)
         {
             return;
@@ -1259,13 +1259,13 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// <param name="id">房间号</param>
     private void OnHandleMemberList(int count, ClientProto.RoomMember[] roomMembers, string id)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterData = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
         BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(enterData.roomInfo.fixRoomPrivate);
         BandarQProto.ChairStatus[] chairStatus = fixRoomTexasInfo.gameStatus.chairStatusList;
         // Rebuilt from scratch. After a fresh login the list starts empty.
         tablePeople.Clear();//这里要清空 重新登陆时 列表是空的
         Debug.Log("当前的椅子数为" + chairStatus.Length);
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo userinfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].ClearSeat(id, i);
@@ -1340,7 +1340,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             curTableS[eventData.charId].SetHandCards(eventData.cardList);
             if (eventData.charId == myChair)//当筛子动画转动时播放声音
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_PLAYRSELF));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_PLAYRSELF));
             }
         }
         else
@@ -1414,12 +1414,12 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 if (eventData.AllPlayerCmpRes[j].winJetton > 0)
                 {
                     curTableS[eventData.AllPlayerCmpRes[j].CharId].ShowRoundResult(true, eventData.AllPlayerCmpRes[j].winJetton, 0, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
-                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (eventData.AllPlayerCmpRes[j].playerid == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);//自己得的时候显示图片
-                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_WIN));//播放赢的声音
+                        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_WIN));//播放赢的声音
                         tableMoney = eventData.AllPlayerCmpRes[j].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(eventData.AllPlayerCmpRes[j].allPacketJetton);
+                        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(eventData.AllPlayerCmpRes[j].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + eventData.AllPlayerCmpRes[j].allPacketJetton);
                         // Skips isForDown for this player's own win. Other winners get
                         // isForDown(true).
@@ -1434,10 +1434,10 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                 {
                     curTableS[eventData.AllPlayerCmpRes[j].CharId].ShowWinEffect(false);
                     curTableS[eventData.AllPlayerCmpRes[j].CharId].ShowRoundResult(false, 0, eventData.AllPlayerCmpRes[j].winJetton, eventData.AllPlayerCmpRes[j].totalJetton, eventData.AllPlayerCmpRes[j].bet);
-                    if (eventData.AllPlayerCmpRes[j].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (eventData.AllPlayerCmpRes[j].playerid == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = eventData.AllPlayerCmpRes[j].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAccountCoin(eventData.AllPlayerCmpRes[j].allPacketJetton);
+                        MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(eventData.AllPlayerCmpRes[j].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + eventData.AllPlayerCmpRes[j].allPacketJetton);
                     }
                 }
@@ -1451,7 +1451,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             if (eventData.AllPlayerCmpRes[0].holeCards.Length <= 0)
             {
                 Debug.Log("没收到筛子的值");
-                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
+                ShowPromptBox(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         StartCoroutine(DelayTimeOut(5.5f));//显示结果之后等待几秒刷新页面
@@ -1512,7 +1512,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
     /// </summary>
     private void onClickSameGameHandler()
     {
-        SoundManager.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
+        SoundManager.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_UICLICK));
         string csStr = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET()
         {
             betCount = 0
@@ -1531,8 +1531,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         stopBet();
         pGameNum.text = ":" + eventData.gameUniqueId;
         pGameNum_v.text = ":" + eventData.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_START));
-        ClientProto.AccountBaseInfo userinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BanderQSoundId.BANDERQ_START));
+        ClientProto.AccountBaseInfo userinfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         index = eventData.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
         timePg.SetActive(true);
@@ -1733,7 +1733,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     }
                     Debug.Log("我的座位是" + myChair + "当前下发的座位是" + msg[i].charId + "我拿上桌子的赌注" + msg[i].totalJetton + "我的押注" + msg[i].bet);//这里指得是总赌注
                     Debug.Log("接收自己的赌注成功");
-                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(msg[i].allPacketJetton);
+                    MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(msg[i].allPacketJetton);
                 }
             }
         }
@@ -1825,7 +1825,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1.000f);
-                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                ShowPromptBox(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 transformStandBtn(false);
             }
             else
@@ -1850,7 +1850,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1.000f);
-                ShowPromptBox(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                ShowPromptBox(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 transformButton(false);
             }
             else
@@ -2040,7 +2040,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             long a = msg.allPacketJetton - msg.addToJetton;
             myStakes.text = MoneyFormat.Format(a);
             myStakes_v.text = MoneyFormat.Format(a);
-            RenteZo<LoginManager>.GetInstance().SetAccountCoin(a);
+            MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(a);
         }
         UIManager.ClosePage(UIManager.NetTipsPage);
     }

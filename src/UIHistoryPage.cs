@@ -70,8 +70,8 @@ public class UIHistoryPage : MonoBehaviour {
 	{
 		// GetInstanceWithoutCreate avoids creating the notifier during teardown just to
 		// unregister.
-		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(11, HandleQueryHistoryEvent);
+		if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
+			MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(11, HandleQueryHistoryEvent);
 		}
 		mBackButton = null;
 		mPublicPokerArray = null;
@@ -153,19 +153,19 @@ public class UIHistoryPage : MonoBehaviour {
 		string result = string.Empty;
 		switch (type) {
 		case enRoomType.enRoomType_Smallest:
-			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case enRoomType.enRoomType_Small:
-			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case enRoomType.enRoomType_Medium:
-			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case enRoomType.enRoomType_Large:
-			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case enRoomType.enRoomType_VIP:
-			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+			result = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 		default:
 			break;
@@ -248,7 +248,7 @@ public class UIHistoryPage : MonoBehaviour {
 	
 	void UpdateUIWithGameHistory(TexaspokerProto.GameHistory data)
 	{
-		mGameUniqueId.text = RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_GAME4_HISTORY_ROOMID_PRE) + data.uniqueId;
+		mGameUniqueId.text = MonoSingleton<LocManager>.GetInstance ().GetText (LocKey.KEY_GAME4_HISTORY_ROOMID_PRE) + data.uniqueId;
 		int roomId = data.roomId;
 		int roomType = data.roomType;
 		int maxPlayer = data.mxPlayer;
@@ -262,7 +262,7 @@ public class UIHistoryPage : MonoBehaviour {
 		} else {
 			tempStr = result.ToString ();
 		}
-		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_TABLE) + GetRoomTextByRoomType ((enRoomType)roomType) + " " +tempStr;
+		mRoomInfoIDText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_TABLE) + GetRoomTextByRoomType ((enRoomType)roomType) + " " +tempStr;
 		
 		mRoomInfoValueText.text = GetFormatNumString(data.smallBlindCount) +"/"+GetFormatNumString(data.bigBlindCount);
 		
@@ -360,7 +360,7 @@ public class UIHistoryPage : MonoBehaviour {
 	void HandleBackButtonClicked()
 	{
 		Debug.Log ("关闭历史");
-		RenteZo<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BUTTON_CLICK);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(ASSET_SOUNDS.BUTTON_CLICK);
 
 		UIManager.ClosePage(UIManager.HistoryPage);
 	}
@@ -372,8 +372,8 @@ public class UIHistoryPage : MonoBehaviour {
 		mRightRoot.SetActive (false);
 		// Remove before add keeps exactly one handler for event 11 however often the page is
 		// opened.
-		RenteZo<GlobalEventNotify>.GetInstance ().RemoveEventListener(11, HandleQueryHistoryEvent);
-		RenteZo<GlobalEventNotify>.GetInstance ().AddEventListener(11, HandleQueryHistoryEvent);
+		MonoSingleton<GlobalEventNotify>.GetInstance ().RemoveEventListener(11, HandleQueryHistoryEvent);
+		MonoSingleton<GlobalEventNotify>.GetInstance ().AddEventListener(11, HandleQueryHistoryEvent);
 
 		UIManager.ClosePage(UIManager.WaitTipsPage);
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY cs = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();

@@ -50,7 +50,7 @@ public class UIInputNamePage : MonoBehaviour
         mNameInputField = null;
 
         // 移除监听
-        GlobalEventNotify instance = RenteZo<GlobalEventNotify>.GetInstance();
+        GlobalEventNotify instance = MonoSingleton<GlobalEventNotify>.GetInstance();
         instance.RemoveEventListener(3, new GlobalEventHandler(initRename));
     }
 
@@ -61,8 +61,8 @@ public class UIInputNamePage : MonoBehaviour
     /// </summary>
     private void Start_EnterGame()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundID.Valentine_Click);
-        GlobalEventNotify instanceWithoutCreate = RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate();
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundID.Valentine_Click);
+        GlobalEventNotify instanceWithoutCreate = MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate();
         if (instanceWithoutCreate != null)
         {
             instanceWithoutCreate.RemoveEventListener(3, new GlobalEventHandler(initRename));
@@ -70,7 +70,7 @@ public class UIInputNamePage : MonoBehaviour
 
         // The mail-read query, command 92, is sent only when the login manager reports the player
         // is not yet in game.
-        if (!RenteZo<LoginManager>.GetInstance().IsInGaming())
+        if (!MonoSingleton<LoginManager>.GetInstance().IsInGaming())
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD cS_SUBS_QUERY_MAIL_ISREAD
                                         = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD();
@@ -116,7 +116,7 @@ public class UIInputNamePage : MonoBehaviour
     private void InitState()
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -179,7 +179,7 @@ public class UIInputNamePage : MonoBehaviour
         // Lowercases first, so that the length checks and the rename request both see the same
         // text the player will end up with.
         RevesePassWordIgnoreCaps();
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundID.Start_Game);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundID.Start_Game);
         Debug.Log("提交");
         string text = string.Empty;
         if (mNameInputField.text != null && mNameInputField.text.Length > 0)
@@ -189,7 +189,7 @@ public class UIInputNamePage : MonoBehaviour
             // check and never fails here.
             if (mNameInputField.text != null && mNameInputField.text.Length < 13 && mNameInputField.text.Length >= 3)
             {
-                RenteZo<LobbyManager>.GetInstance().RequestRename(mNameInputField.text);
+                MonoSingleton<LobbyManager>.GetInstance().RequestRename(mNameInputField.text);
                 return;
             }
             else
@@ -198,18 +198,18 @@ public class UIInputNamePage : MonoBehaviour
                 // characters (too short).
                 if (mNameInputField.text.Length >= 13)
                 {
-                    text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
+                    text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
                 }
                 else
                 {
-                    text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
+                    text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
                 }
             }
         }
         else
         {
             // A null or empty field gets the "name required" tip instead of a length tip.
-            text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
+            text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
         // Shared tail for every rejected name. A valid name returns early and opens no tip. The
         // second argument to RefreshContentWithAction is passed as 1f.
@@ -237,7 +237,7 @@ public class UIInputNamePage : MonoBehaviour
 
         }
         item.markIconSelectedState();
-        RenteZo<LobbyManager>.GetInstance().RequestChangeIcon(item.getItemID().ToString());
+        MonoSingleton<LobbyManager>.GetInstance().RequestChangeIcon(item.getItemID().ToString());
 
     }
 
@@ -256,9 +256,9 @@ public class UIInputNamePage : MonoBehaviour
     {
         // Subscribes to event 3 each time the page is refreshed. Start_EnterGame and OnDestroy
         // remove the same handler.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
         InitState();
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             // Stamps the frame so that loading the stored name is not treated as typing.
@@ -274,7 +274,7 @@ public class UIInputNamePage : MonoBehaviour
     private void initRename(int eventType, object param)
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -326,7 +326,7 @@ public class UIInputNamePage : MonoBehaviour
         mNameInputField = null;
 
         // 移除监听
-        GlobalEventNotify instance = RenteZo<GlobalEventNotify>.GetInstance();
+        GlobalEventNotify instance = MonoSingleton<GlobalEventNotify>.GetInstance();
         instance.RemoveEventListener(3, new GlobalEventHandler(initRename));
     }
 
@@ -338,7 +338,7 @@ public class UIInputNamePage : MonoBehaviour
 
         }
         item.markIconSelectedState();
-        RenteZo<LobbyManager>.GetInstance().RequestChangeIcon(item.getItemID().ToString());
+        MonoSingleton<LobbyManager>.GetInstance().RequestChangeIcon(item.getItemID().ToString());
 
     }
 
@@ -350,7 +350,7 @@ public class UIInputNamePage : MonoBehaviour
     private void _InitState_hotfix()
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;
@@ -407,14 +407,14 @@ public class UIInputNamePage : MonoBehaviour
 
     private void _Start_Enter_hotfix()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundID.Valentine_Click);
-        GlobalEventNotify instanceWithoutCreate = RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate();
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundID.Valentine_Click);
+        GlobalEventNotify instanceWithoutCreate = MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate();
         if (instanceWithoutCreate != null)
         {
             instanceWithoutCreate.RemoveEventListener(3, new GlobalEventHandler(initRename));
         }
 
-        if (!RenteZo<LoginManager>.GetInstance().IsInGaming())
+        if (!MonoSingleton<LoginManager>.GetInstance().IsInGaming())
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD cS_SUBS_QUERY_MAIL_ISREAD
                                         = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD();
@@ -431,31 +431,31 @@ public class UIInputNamePage : MonoBehaviour
     private void _Click_Commit_hotfix()
     {
         RevesePassWordIgnoreCaps();
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundID.Start_Game);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundID.Start_Game);
         Debug.Log("提交");
         string text = string.Empty;
         if (mNameInputField.text != null && mNameInputField.text.Length > 0)
         {
             if (mNameInputField.text != null && mNameInputField.text.Length < 13 && mNameInputField.text.Length >= 3)
             {
-                RenteZo<LobbyManager>.GetInstance().RequestRename(mNameInputField.text);
+                MonoSingleton<LobbyManager>.GetInstance().RequestRename(mNameInputField.text);
                 return;
             }
             else
             {
                 if (mNameInputField.text.Length >= 13)
                 {
-                    text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
+                    text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
                 }
                 else
                 {
-                    text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
+                    text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
                 }
             }
         }
         else
         {
-            text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
+            text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
         GameObject gameObject = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
         if (gameObject != null)
@@ -478,9 +478,9 @@ public class UIInputNamePage : MonoBehaviour
 
     public void _RefreshData_hotfix()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(initRename));
         InitState();
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             mValueChangeFrameCount = Time.frameCount;
@@ -491,7 +491,7 @@ public class UIInputNamePage : MonoBehaviour
     private void _initRename_hotfix(int eventType, object param)
     {
         int headIconID = 0;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (accountInfo != null)
         {
             string @string = accountInfo.icon;

@@ -39,12 +39,12 @@ public class UIJackpotPage : MonoBehaviour
 
     void Awake()
     {
-        mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_TITLE);
-        mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text =RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_TITLE);
+        mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_TITLE);
+        mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text =MonoSingleton<LocManager>.GetInstance().GetText(GameDomino.KEY_TITLE);
 
         // Registered in Awake and removed in OnDestroy, so replies are still handled while the
         // page is disabled.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_QUERY_JACKPOT_WINLIST, HandleQueryJackpotWinList); 
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_QUERY_JACKPOT_WINLIST, HandleQueryJackpotWinList); 
 
         mTapBar[0].GetComponent<Button>().onClick.AddListener(OnRoyalFlushClick);
         mTapBar[1].GetComponent<Button>().onClick.AddListener(OnStraightFlushClick);
@@ -68,7 +68,7 @@ public class UIJackpotPage : MonoBehaviour
     void OnDestroy()
     {
         mBackButton = null;
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_QUERY_JACKPOT_WINLIST, HandleQueryJackpotWinList); 
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_QUERY_JACKPOT_WINLIST, HandleQueryJackpotWinList); 
     }
 
     public void ShowTexasPage()
@@ -105,26 +105,26 @@ public class UIJackpotPage : MonoBehaviour
         {
             case GameNow.TEXAS:
                 {
-                    mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-                    mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-                    mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_4KIND);
-                    mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+                    mWinTypeStrs[0] = MonoSingleton<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+                    mWinTypeStrs[1] = MonoSingleton<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+                    mWinTypeStrs[2] = MonoSingleton<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_4KIND);
+                    mWinTypeStrs[3] = MonoSingleton<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_FULL_HOUSE);
                 }
                 break;
             case GameNow.DOMINO:
                 {
-                    mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_SIX_GOD);
-                    mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
-                    mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_BIG_SERIES);
-                    mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    mWinTypeStrs[0] = MonoSingleton<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    mWinTypeStrs[1] = MonoSingleton<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    mWinTypeStrs[2] = MonoSingleton<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    mWinTypeStrs[3] = MonoSingleton<LocManager>.GetInstance().GetText(GameDomino.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                 }
                 break;
             default:
                 {
-                    mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-                    mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-                    mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_4KIND);
-                    mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+                    mWinTypeStrs[0] = MonoSingleton<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+                    mWinTypeStrs[1] = MonoSingleton<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+                    mWinTypeStrs[2] = MonoSingleton<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_4KIND);
+                    mWinTypeStrs[3] = MonoSingleton<LocManager>.GetInstance().GetText(GameTexasPoker.KEY_GAME4_CARDTYPE_FULL_HOUSE);
                 }
                 break;
         }

@@ -52,7 +52,7 @@ public partial class UILoginPage : MonoBehaviour
     {
         yield return new WaitForSeconds(delayTime);
         UIManager.ClosePage(UIManager.WaitTipsPage);
-        RenteZo<LoginManager>.GetInstance().RequestLogin(mUserNameInputField.text, mPasswordInputField.text, true);
+        MonoSingleton<LoginManager>.GetInstance().RequestLogin(mUserNameInputField.text, mPasswordInputField.text, true);
     }
 
     private void Awake()
@@ -86,7 +86,7 @@ public partial class UILoginPage : MonoBehaviour
 
         mVersionText.text = "1.0." + LoginManager.version + (LoginManager.isDownLoadFromWebSite ? "p" : string.Empty);
 
-        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().IsSkin11Copy())
+        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || MonoSingleton<LoginManager>.GetInstance().IsSkin11Copy())
         {
             mRegisterButton.gameObject.SetActive(false);
         }
@@ -144,7 +144,7 @@ public partial class UILoginPage : MonoBehaviour
             mPasswordInputField.text = PlayerPrefs.GetString(PlayerPrefsSaveLisit.PassWorldLogin, string.Empty);
         }
 
-        if (RenteZo<LoginManager>.GetInstance().mBackLoginReason != string.Empty && RenteZo<LoginManager>.GetInstance().mBackLoginReason != null)
+        if (MonoSingleton<LoginManager>.GetInstance().mBackLoginReason != string.Empty && MonoSingleton<LoginManager>.GetInstance().mBackLoginReason != null)
         {
             GameObject prefab = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
             if (prefab != null)
@@ -152,9 +152,9 @@ public partial class UILoginPage : MonoBehaviour
                 UIMessageBoxPage messagePage = prefab.GetComponent<UIMessageBoxPage>();
                 if (messagePage != null)
                 {
-                    messagePage.Init(ENUM_MESSAGEBOX_TYPE.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_NOTICE_TITLE), RenteZo<LoginManager>.GetInstance().mBackLoginReason, this.OpennetOKAndCancelEvent);
+                    messagePage.Init(ENUM_MESSAGEBOX_TYPE.enMessageBoxType_OK, MonoSingleton<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_NOTICE_TITLE), MonoSingleton<LoginManager>.GetInstance().mBackLoginReason, this.OpennetOKAndCancelEvent);
                 }
-                RenteZo<LoginManager>.GetInstance().mBackLoginReason = string.Empty;
+                MonoSingleton<LoginManager>.GetInstance().mBackLoginReason = string.Empty;
             }
         }
 
@@ -231,7 +231,7 @@ public partial class UILoginPage : MonoBehaviour
         UIMessageBoxPage page = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (page != null)
         {
-            page.Init(ENUM_MESSAGEBOX_TYPE.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_ESCAPE_GAME), this.ChangleEscapeMessageBoxCallBack);
+            page.Init(ENUM_MESSAGEBOX_TYPE.enMessageBoxType_OK_CACNEL, MonoSingleton<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_NOTICE_TITLE), MonoSingleton<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_ESCAPE_GAME), this.ChangleEscapeMessageBoxCallBack);
         }
     }
 
@@ -284,7 +284,7 @@ public partial class UILoginPage : MonoBehaviour
         }
 
         //播放音效
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SystemSoundKeyTab.UISound_btnClick);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SystemSoundKeyTab.UISound_btnClick);
 
         string title = "NOTICE";
         string content = string.Empty;
@@ -294,7 +294,7 @@ public partial class UILoginPage : MonoBehaviour
         }
         if (mUserNameInputField.text.Length <= 0 || mPasswordInputField.text.Length <= 0)
         {
-            content = RenteZo<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_LOGIN_USENAMENULL);
+            content = MonoSingleton<LocManager>.GetInstance().GetText(Localization_Common_KeyDefineFile.KEY_LOGIN_USENAMENULL);
         }
         if (content != null && content.Length > 1)
         {
@@ -306,7 +306,7 @@ public partial class UILoginPage : MonoBehaviour
             PlayerPrefs.SetString(PlayerPrefsSaveLisit.AccoutLogin, mUserNameInputField.text);
             PlayerPrefs.SetString(PlayerPrefsSaveLisit.PassWorldLogin, mPasswordInputField.text);
         }
-        RenteZo<LoginManager>.GetInstance().RequestLogin(mUserNameInputField.text, mPasswordInputField.text, false);
+        MonoSingleton<LoginManager>.GetInstance().RequestLogin(mUserNameInputField.text, mPasswordInputField.text, false);
     }
 
     void _OnRegisterEvent()
@@ -320,7 +320,7 @@ public partial class UILoginPage : MonoBehaviour
         }
 
         //播放按钮声音
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SystemSoundKeyTab.UISound_btnClick);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SystemSoundKeyTab.UISound_btnClick);
         if (null == mRegisterPage)
         {
             //实例化
@@ -350,21 +350,21 @@ public partial class UILoginPage : MonoBehaviour
 
     private void _changeLang(int value)
     {
-        string language = RenteZo<LocManager>.GetInstance().GetLocalizationItems()[value].mLanguage;
+        string language = MonoSingleton<LocManager>.GetInstance().GetLocalizationItems()[value].mLanguage;
         PlayerPrefs.SetString(PlayerPrefsSaveLisit.LocalizationLanguage, language);
         //switch language
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(eEvents.Event_System_LocalizationLanguage, null);
+        MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(eEvents.Event_System_LocalizationLanguage, null);
         UGUILocText[] locTexts = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
         foreach (UGUILocText loc in locTexts)
             loc.Refresh();
 
-        RenteZo<LoginManager>.GetInstance().SendLanguageChoice();
+        MonoSingleton<LoginManager>.GetInstance().SendLanguageChoice();
     }
 
     public void InitLocalization()
     {
         string curLanguage = UIDropDown.GetSytemLanguage();
-        List<LocalizationItem> lanData = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
+        List<LocalizationItem> lanData = MonoSingleton<LocManager>.GetInstance().GetLocalizationItems();
         mSettingDropdown.onItemEvent = new UIDropDown.OnItemEvent(this._changeLang);
 
         for (int i = 0; i < lanData.Count; i++)

@@ -36,7 +36,7 @@ public class UILotteryPage : MonoBehaviour
     public void PushLottoryRoomPage(string gameId)
     {
         this.gameId = gameId;
-        RenteZo<LobbyManager>.GetInstance().SendHall_ReqStartGame_H(gameId, 1);
+        MonoSingleton<LobbyManager>.GetInstance().SendHall_ReqStartGame_H(gameId, 1);
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     public void SetLotteryCoin(Text first, Text second)
     {
-        string coin = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+        string coin = MoneyFormat.Format(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
         first.text = coin;
         second.text = coin;
     }
@@ -105,7 +105,7 @@ public class UILotteryPage : MonoBehaviour
     // Exit leaves the lottery room (the game's leave reply takes the player back to the lobby) and closes the shell.
     public void OnClickExit()
     {
-        RenteZo<LobbyManager>.GetInstance().SendBackLobby();
+        MonoSingleton<LobbyManager>.GetInstance().SendBackLobby();
         UIManager.ClosePage(UIManager.LotteryPage);
     }
 }

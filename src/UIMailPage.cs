@@ -183,7 +183,7 @@ public class UIMailPage : MonoBehaviour
             if (sc_cmd_send_mail.body.result == true)
             {
                 UIManager.ClosePage(UIManager.GetSendMailPagePath());
-                string content = RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_SEND_MAIL_OK);
+                string content = MonoSingleton<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_SEND_MAIL_OK);
                 GameObject obj = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
                 if(obj!=null)
                 {
@@ -309,7 +309,7 @@ public class UIMailPage : MonoBehaviour
                         }
 
                     }
-                    string content = RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_DELETE_OK);
+                    string content = MonoSingleton<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_DELETE_OK);
                     GameObject obj = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
                     if(obj!=null)
                     {
@@ -326,12 +326,12 @@ public class UIMailPage : MonoBehaviour
                 if (sc_cmd_read_mail.body.isRead)
                 {
                     GameManager.ShowNotice(sc_cmd_read_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box,
-                        RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_MAIL_FAIL));
+                        MonoSingleton<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
                     GameManager.ShowNotice(sc_cmd_read_mail.body.errmsg, GameManager.BOXTIPTYPE.enType_Box,
-                        RenteZo<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_DELETE_FAIL));
+                        MonoSingleton<LocManager>.GetInstance().GetText(KeyStr.KEY_BANK_READ_DELETE_FAIL));
                 }
 
             }

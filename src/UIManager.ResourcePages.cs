@@ -34,7 +34,7 @@ public partial class UIManager
         GameObject o = OpenPage(GetTipsPagePath());
         if (o != null && o.GetComponent<UITipsPage>() != null)
         {
-            o.GetComponent<UITipsPage>().OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(key), 1);
+            o.GetComponent<UITipsPage>().OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(key), 1);
         }
     }
 }

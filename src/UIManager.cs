@@ -619,13 +619,13 @@ public partial class UIManager
     /// </summary>
     public static string GetStoreOrBankPagePath()
     {
-        if (RenteZo<LoginManager>.GetInstance().IsChipsAccount())
+        if (MonoSingleton<LoginManager>.GetInstance().IsChipsAccount())
         {
-            if (RenteZo<LoginManager>.GetInstance().useStorePage3)
+            if (MonoSingleton<LoginManager>.GetInstance().useStorePage3)
             {
                 return "Prefabs/Special/StorePage3";
             }
-            else if (RenteZo<LoginManager>.GetInstance().IsInNewSkinGroup())
+            else if (MonoSingleton<LoginManager>.GetInstance().IsInNewSkinGroup())
             {
                 return "Prefabs/Special/StorePage2";
             }
@@ -1090,13 +1090,13 @@ public partial class UIManager
     /// </summary>
     public static string ResolveStoreOrBankPagePath()
     {
-        if (RenteZo<LoginManager>.GetInstance().IsChipsAccount())
+        if (MonoSingleton<LoginManager>.GetInstance().IsChipsAccount())
         {
-            if (RenteZo<LoginManager>.GetInstance().useStorePage3)
+            if (MonoSingleton<LoginManager>.GetInstance().useStorePage3)
             {
                 return "Prefabs/Special/StorePage3";
             }
-            else if (RenteZo<LoginManager>.GetInstance().IsInNewSkinGroup())
+            else if (MonoSingleton<LoginManager>.GetInstance().IsInNewSkinGroup())
             {
                 return "Prefabs/Special/StorePage2";
             }

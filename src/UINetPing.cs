@@ -132,7 +132,7 @@ public class UINetPing : MonoBehaviour
     void OnEnable()
     {
 
-        var jsonData = RenteZo<GameManager>.GetInstance().GetJsonConfig();
+        var jsonData = MonoSingleton<GameManager>.GetInstance().GetJsonConfig();
         // Only the first configured server is pinged; with no config or an empty list the icon is
         // never updated.
         if (jsonData != null && jsonData.ip_data != null &&  jsonData.ip_data.Count > 0)

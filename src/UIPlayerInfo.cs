@@ -22,7 +22,7 @@ public class UIPlayerInfo : MonoBehaviour
 
     void Preload()
     {
-        ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo accountBaseInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         if (accountBaseInfo != null)
         {
@@ -76,7 +76,7 @@ public class UIPlayerInfo : MonoBehaviour
     void GetAccountProfileInfo(int unitId, object data)
     {
         int headIndex = 0;
-        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo myProfile = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         if (myProfile != null)
         {
@@ -110,10 +110,10 @@ public class UIPlayerInfo : MonoBehaviour
     {
         // Uses the non-creating getter so disabling during shutdown does not spawn a new notifier
         // just to unsubscribe.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EGlobalEvent.UPDATE_ACCOUNT_HEAD, GetAccountProfileInfo);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EGlobalEvent.UPDATE_ACCOUNT_DATA, UpdatePlayerChips);
+            MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EGlobalEvent.UPDATE_ACCOUNT_HEAD, GetAccountProfileInfo);
+            MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(EGlobalEvent.UPDATE_ACCOUNT_DATA, UpdatePlayerChips);
         }
 
         // Paired with the AddListener in OnEnable, so repeated enable/disable cycles do not stack
@@ -124,7 +124,7 @@ public class UIPlayerInfo : MonoBehaviour
     void GetNameAndHead(int unitId, object data)
     {
         int headIndex = 0;
-        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo myProfile = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         if (myProfile != null)
         {
@@ -155,7 +155,7 @@ public class UIPlayerInfo : MonoBehaviour
     void OnHeadPortraitButtonHandler()
     {
         Debug.Log("弹出用户详情");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(ESound.Btn_Click);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(ESound.Btn_Click);
         GameObject go = UIManager.OpenPage(UIManager.GetProfilePagePath(), false);
         if(go!=null)
         {
@@ -173,7 +173,7 @@ public class UIPlayerInfo : MonoBehaviour
     /// </summary>
     void UpdatePlayerChips(int unitId, object data)
     {
-        ClientProto.AccountBaseInfo myProfile = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo myProfile = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         if (myProfile != null)
         {
@@ -201,7 +201,7 @@ public class UIPlayerInfo : MonoBehaviour
 	{
 	    // Fills name, coins and head once at start; later changes arrive through the listeners
 	    // registered in OnEnable.
-	    ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+	    ClientProto.AccountBaseInfo accountBaseInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
 	    if (accountBaseInfo != null)
 	    {
@@ -245,8 +245,8 @@ public class UIPlayerInfo : MonoBehaviour
 
         // OnEnable runs before Start, so updates arriving before the initial fill are still
         // handled.
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EGlobalEvent.UPDATE_ACCOUNT_HEAD, GetAccountProfileInfo);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EGlobalEvent.UPDATE_ACCOUNT_DATA, UpdatePlayerChips);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EGlobalEvent.UPDATE_ACCOUNT_HEAD, GetAccountProfileInfo);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EGlobalEvent.UPDATE_ACCOUNT_DATA, UpdatePlayerChips);
 
         mHeadButton.onClick.AddListener(OnHeadPortraitButtonHandler);
     }

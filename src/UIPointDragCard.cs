@@ -103,7 +103,7 @@ public class UIPointDragCard : MonoBehaviour, IDragHandler,IEndDragHandler,IBegi
         mCardGo.transform.localPosition = m_CardStartTf.localPosition;
 
         //播放掀开音效
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
     //重置
     public void HideCard()
@@ -135,7 +135,7 @@ public class UIPointDragCard : MonoBehaviour, IDragHandler,IEndDragHandler,IBegi
         mCardGo.transform.localPosition = m_CardStartTf.localPosition;
 
         //播放掀开音效
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_PEEP_CARD));
     }
     private void OnDisable()
     {

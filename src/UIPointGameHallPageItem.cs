@@ -24,9 +24,9 @@ public class UIPointGameHallPageItem : MonoBehaviour
 
 	private void AddButtonClickListener()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.ButtonClick);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.ButtonClick);
 		// -1L is passed as the third argument on every tap from this row.
-		RenteZo<LobbyManager>.GetInstance().EnterRoom(this.mGameID, this.mRoomID, -1L);
+		MonoSingleton<LobbyManager>.GetInstance().EnterRoom(this.mGameID, this.mRoomID, -1L);
 	}
 
 	private void Awake()
@@ -56,8 +56,8 @@ public class UIPointGameHallPageItem : MonoBehaviour
 
 	private void JoinRoom()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.ButtonClick);
-		RenteZo<LobbyManager>.GetInstance().EnterRoom(this.mGameID, this.mRoomID, -1L);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.ButtonClick);
+		MonoSingleton<LobbyManager>.GetInstance().EnterRoom(this.mGameID, this.mRoomID, -1L);
 	}
 
 	public void Setup(string gameId, UIPointGameHallPage.RoomInfo item)

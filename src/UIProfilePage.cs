@@ -75,9 +75,9 @@ public class UIProfilePage : MonoBehaviour
 	{
 		// The matching removal happens only in OnClickBackButton. Closing the page any other way
 		// leaves this handler registered.
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(this.OnReceiveWelfare));
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(this.OnReceiveWelfare));
 		this.UpdateHeadImg();
-		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountInfo != null)
 		{
 			this.mNameInputField.text = accountInfo.name;
@@ -106,7 +106,7 @@ public class UIProfilePage : MonoBehaviour
 	private void UpdateHeadImg()
 	{
 		int num = 0;
-		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountInfo != null)
 		{
 			string icon = accountInfo.icon;
@@ -188,7 +188,7 @@ public class UIProfilePage : MonoBehaviour
 		item.markIconSelectedState();
 		// The server stores the avatar as the item index in string form, the same format
 		// UpdateHeadImg parses.
-		RenteZo<LobbyManager>.GetInstance().RequestChangeIcon(item.getItemID().ToString());
+		MonoSingleton<LobbyManager>.GetInstance().RequestChangeIcon(item.getItemID().ToString());
 	}
 
 	/// <summary>
@@ -198,7 +198,7 @@ public class UIProfilePage : MonoBehaviour
 	private void OnReceiveWelfare(int index, object data)
 	{
 		int num = 0;
-		AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+		AccountBaseInfo accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountInfo != null)
 		{
 			string icon = accountInfo.icon;
@@ -221,20 +221,20 @@ public class UIProfilePage : MonoBehaviour
 
 	private void OnClickBackButton()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_BUTTON_CLICK);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_BUTTON_CLICK);
 		UnityEngine.Debug.Log("关闭用户详情");
 		// GetInstanceWithoutCreate avoids spawning the notifier during teardown just to
 		// unsubscribe.
-		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(3, new GlobalEventHandler(this.OnReceiveWelfare));
+			MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(3, new GlobalEventHandler(this.OnReceiveWelfare));
 		}
 		UIManager.ClosePage(UIManager.GetProfilePagePath());
 	}
 
 	private void OnClickEditButton()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_SHORT_COMMON);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_SHORT_COMMON);
 		UnityEngine.Debug.Log("编辑用户名");
 		this.mNameInputField.interactable = true;
 		this.mNameInputField.readOnly = false;
@@ -242,7 +242,7 @@ public class UIProfilePage : MonoBehaviour
 
 	private void OnClickSubmitButton()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_SHORT_COMMON);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_SHORT_COMMON);
 		UnityEngine.Debug.Log("提交密码修改");
 		string text = string.Empty;
 		// Checks run in order: old, new, confirm, then match. Only the first failure gets a tip,
@@ -256,24 +256,24 @@ public class UIProfilePage : MonoBehaviour
 					// Comparison is ordinal and case-sensitive.
 					if (this.mConfirmPasswordInputField.text.Equals(this.mNewPasswordInputField.text))
 					{
-						RenteZo<LobbyManager>.GetInstance().UpdatePassword(this.mOldPasswordInputField.text, this.mNewPasswordInputField.text);
+						MonoSingleton<LobbyManager>.GetInstance().UpdatePassword(this.mOldPasswordInputField.text, this.mNewPasswordInputField.text);
 						return;
 					}
-					text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW);
+					text = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW);
 				}
 				else
 				{
-					text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
+					text = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
 				}
 			}
 			else
 			{
-				text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_NEWPASS);
+				text = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_NEWPASS);
 			}
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLDPASS);
+			text = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLDPASS);
 		}
 		GameObject page = UIManager.OpenPage(UIManager.GetTipsPagePath(), false);
 		if (page != null)
@@ -293,6 +293,6 @@ public class UIProfilePage : MonoBehaviour
 		// edit button. The text is sent even if unchanged or empty.
 		this.mNameInputField.interactable = false;
 		this.mNameInputField.readOnly = true;
-		RenteZo<LobbyManager>.GetInstance().RequestRename(this.mNameInputField.text);
+		MonoSingleton<LobbyManager>.GetInstance().RequestRename(this.mNameInputField.text);
 	}
 }

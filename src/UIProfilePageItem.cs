@@ -83,7 +83,7 @@ public class UIProfilePageItem : MonoBehaviour
 
 	private void OnClickHeadItemButton()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_SHORT_COMMON);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundDefine.SHOT_SHORT_COMMON);
 		// A null handler, either before init or after OnDestroy, is skipped.
 		if (this.onHeadItemEvent != null)
 		{

@@ -53,7 +53,7 @@ public class UIRegisterPage : MonoBehaviour
         string password = mPasswordInput.text;
         if (account.Length == 0 || password.Length == 0 || password != mConfirmInput.text)
             return;
-        RenteZo<LoginManager>.GetInstance().RequestRegister(account, password, mEmailInput.text, mPhoneInput.text);
+        MonoSingleton<LoginManager>.GetInstance().RequestRegister(account, password, mEmailInput.text, mPhoneInput.text);
     }
 
     private void OnCloseClick()

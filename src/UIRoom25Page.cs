@@ -369,7 +369,7 @@ public class UIRoom25Page : MonoBehaviour
             UITipsPage tpage = tipGo.GetComponent<UITipsPage>();
             if (tpage != null)
             {
-                tpage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(LocGameTextKey.KEY_GAME6_ENTER_LOBBY), 2);
+                tpage.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(LocGameTextKey.KEY_GAME6_ENTER_LOBBY), 2);
             }
         }
     }
@@ -590,7 +590,7 @@ public class UIRoom25Page : MonoBehaviour
 
     void OpenLobby(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, roomType);
+        MonoSingleton<LobbyManager>.GetInstance().RequestRoomList(gameId, roomType);
     }
 
     void UpdateStarRoom()
@@ -610,7 +610,7 @@ public class UIRoom25Page : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        if (RenteZo<LoginManager>.GetInstance().isUseOptimize() == true)
+        if (MonoSingleton<LoginManager>.GetInstance().isUseOptimize() == true)
         {
             mCashierButton.gameObject.SetActive(true);
             mCashierButtonS.gameObject.SetActive(true);
@@ -620,7 +620,7 @@ public class UIRoom25Page : MonoBehaviour
             mCashierButton.gameObject.SetActive(false);
             mCashierButtonS.gameObject.SetActive(false);
         }
-        if (RenteZo<LoginManager>.GetInstance().isSelteNorApp() == true)
+        if (MonoSingleton<LoginManager>.GetInstance().isSelteNorApp() == true)
         {
             mCashierButton.gameObject.SetActive(true);
             mCashierButtonS.gameObject.SetActive(true);
@@ -655,7 +655,7 @@ public class UIRoom25Page : MonoBehaviour
         m_ChipsTextV = CreatText("Canvas_v/RootS/Image/PlayerInfo/ImageCoin/FaMa/Value");
         // The stored coin value is divided by 100 before display; 12345 becomes 123 as integer
         // division drops the remainder.
-        UpdateJettonBox(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100L);
+        UpdateJettonBox(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100L);
     }
 
     void ClearAllItemss()
@@ -689,7 +689,7 @@ public class UIRoom25Page : MonoBehaviour
             string msgStr = string.Empty;
             if (Int32.TryParse(qRoomLst.willShowMessage, out msgId))
             {
-                msgStr = RenteZo<LocManager>.GetInstance().GetText((LocTextKey)msgId);
+                msgStr = MonoSingleton<LocManager>.GetInstance().GetText((LocTextKey)msgId);
             }
             else
             {
@@ -704,7 +704,7 @@ public class UIRoom25Page : MonoBehaviour
                     UIMessageBoxPage box = msgBoxGo.GetComponent<UIMessageBoxPage>();
                     if (box != null)
                     {
-                        box.Init(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocTextKey.KEY_NOTICE_TITLE), msgStr, CloseRommErrorMsg);
+                        box.Init(enMessageBoxType.enMessageBoxType_OK, MonoSingleton<LocManager>.GetInstance().GetText(LocTextKey.KEY_NOTICE_TITLE), msgStr, CloseRommErrorMsg);
                     }
                 }
             }
@@ -895,7 +895,7 @@ public class UIRoom25Page : MonoBehaviour
             UIMessageBoxPage box = msgBoxGo.GetComponent<UIMessageBoxPage>();
             if (box != null)
             {
-                box.Init(enMessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocGameTextKey.KEY_GAME6_LOBBY_BOX_TITLE), msgStr, CloseRommError);
+                box.Init(enMessageBoxType.enMessageBoxType_OK, MonoSingleton<LocManager>.GetInstance().GetText(LocGameTextKey.KEY_GAME6_LOBBY_BOX_TITLE), msgStr, CloseRommError);
             }
         }
     }

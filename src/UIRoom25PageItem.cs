@@ -94,9 +94,9 @@ public class UIRoom25PageItem : MonoBehaviour
 
     private void OnJoinButton()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(NostrumGemsSoundId.NostrumGems_GAME_BTN));
         // Both buttons share this handler, so join and view lead to the same table move.
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameId.ToString(), mRoomId.ToString(), -1);
+        MonoSingleton<LobbyManager>.GetInstance().EnterRoom(mGameId.ToString(), mRoomId.ToString(), -1);
     }
 
 

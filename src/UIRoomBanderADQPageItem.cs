@@ -30,8 +30,8 @@ public class UIRoomBanderADQPageItem : MonoBehaviour {
 
     void StartGame()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect( SoundInfoType.COMMON_BUTTON_DEFAULT);
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID,mRoomID, -1);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect( SoundInfoType.COMMON_BUTTON_DEFAULT);
+        MonoSingleton<LobbyManager>.GetInstance().EnterRoom(mGameID,mRoomID, -1);
 	}
 
 	void Start () {

@@ -119,9 +119,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
 
     private void OnClickPlayItem()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SoundName.SE_CLICK);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundName.SE_CLICK);
         // The last argument is passed as -1 on every join from this list.
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID, -1);
+        MonoSingleton<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID, -1);
     }
 
     void OnDisable()

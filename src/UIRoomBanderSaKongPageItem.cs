@@ -117,9 +117,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour
 
 	private void _OnClickPlayItemButton()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SoundPath.ButtonClick);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundPath.ButtonClick);
 		// -1L is passed as the third argument of the join request.
-		RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID, -1L);
+		MonoSingleton<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID, -1L);
 	}
         
         public void InitItemOld(string pGameId, UIRoomBanderSaKongPage.RoomInfo pRoomInfo, int pId)

@@ -18,6 +18,6 @@ public class UIRoomCasinoRoulettePage : UIRoomListPage
         UIRoomCasinoRoulettePageItem table = item.GetComponent<UIRoomCasinoRoulettePageItem>();
         table.SetData(MoneyFormat.Format(room.minGold), room.curmember, null);
         string gameId = mGameID;
-        table.onClick = type => RenteZo<LobbyManager>.GetInstance().EnterRoom(gameId, room.roomId, -1);
+        table.onClick = type => MonoSingleton<LobbyManager>.GetInstance().EnterRoom(gameId, room.roomId, -1);
     }
 }

@@ -32,8 +32,8 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
     private void OnRoomPageItemButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_TYPE.UI);
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID, -1L);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND_TYPE.UI);
+        MonoSingleton<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID, -1L);
     }
 
     private void OnDisable()

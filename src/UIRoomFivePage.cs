@@ -209,7 +209,7 @@ public partial class UIRoomFivePage : MonoBehaviour
         for (int i = 0; i < mSortButton.Length; i++)
         {
             Text t = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
-            t.text = RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_SORT_ON + i);
+            t.text = MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_SORT_ON + i);
             t.GetComponent<RectTransform>().sizeDelta = new Vector2(t.preferredWidth + 30, t.GetComponent<RectTransform>().sizeDelta.y);
         }
     }
@@ -263,7 +263,7 @@ public partial class UIRoomFivePage : MonoBehaviour
     /// </summary>
     void OnSortButton(Button button)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SevenPokerSoundId.SevenPoker_CLICK));
         SortBtn(button.name);
     }
 
@@ -625,7 +625,7 @@ public partial class UIRoomFivePage : MonoBehaviour
 
             b = CurRoomNumIndex * 1000 + CurRoomIDIndex;
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
 
             Debug.Log("当前房间号为：" + CurRoomIDIndex + "房间倍率为：" + CurRoomNumIndex);
             Debug.Log("当前点击的房间id为:" + b);
@@ -646,14 +646,14 @@ public partial class UIRoomFivePage : MonoBehaviour
 
             b = CurRoomNumIndex * 1000 + CurRoomIDIndex;
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
 
             Debug.Log("当前房间号为：" + CurRoomIDIndex + "房间倍率为：" + CurRoomNumIndex);
             Debug.Log("当前点击的房间id为:" + b);
         }
 
         // 二次刷新房间
-        RenteZo<LobbyManager>.GetInstance().GetRoomInfo(mGameId.ToString(), b);
+        MonoSingleton<LobbyManager>.GetInstance().GetRoomInfo(mGameId.ToString(), b);
     }
 
 
@@ -668,8 +668,8 @@ public partial class UIRoomFivePage : MonoBehaviour
 
         // Removing before adding keeps a single SetRoomInfo registration when the page is entered
         // more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(42, SetRoomInfo);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(42, SetRoomInfo);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(42, SetRoomInfo);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(42, SetRoomInfo);
 
         Debug.Log("向服务器发送进入房间消息：" + Time.realtimeSinceStartup);
         OnEnterGame(gameId, 1001);
@@ -679,11 +679,11 @@ public partial class UIRoomFivePage : MonoBehaviour
             UITipsPage tipsPage = tips.GetComponent<UITipsPage>();
             if (tipsPage != null)
             {
-                tipsPage.OpenTipsPage(RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_ENTER_LOBBY), 2f);
+                tipsPage.OpenTipsPage(MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_ENTER_LOBBY), 2f);
             }
         }
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveBoxMes);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(26, OnReceiveBoxMes);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveBoxMes);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(26, OnReceiveBoxMes);
         requestBoxMesSubstance();
     }
 
@@ -744,7 +744,7 @@ public partial class UIRoomFivePage : MonoBehaviour
     /// <param name="roomType"></param>
     void OnEnterGame(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().GetRoomInfo(gameId, roomType);
+        MonoSingleton<LobbyManager>.GetInstance().GetRoomInfo(gameId, roomType);
     }
 
     void ActiveRefThing()
@@ -892,25 +892,25 @@ public partial class UIRoomFivePage : MonoBehaviour
         // History labels are loaded in this fixed order; the position in the list is the order the
         // room items read them in.
         historyStrLst = new List<string>(){
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_MROYAL),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_MROYALF),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_ROYAL),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_ROYALF),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_5K),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_5Kf),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_mSTR),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_mSTRF),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_STR),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_STRf),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_m4K),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_m4Kf),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_4K),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_4Kf),
-          RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_FUL),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_MROYAL),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_MROYALF),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_ROYAL),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_ROYALF),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_5K),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_5Kf),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_mSTR),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_mSTRF),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_STR),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_STRf),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_m4K),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_m4Kf),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_4K),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_4Kf),
+          MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_HISTORY_FUL),
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, ResponceOnlineJackpot);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, ResponceOnlineJackpot);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, ResponceOnlineJackpot);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, ResponceOnlineJackpot);
         if (transform.GetComponent<UIWhirlScp>() != null)
         {
             transform.GetComponent<UIWhirlScp>().AddOrientationChangeListener(LrorHHandle);
@@ -932,7 +932,7 @@ public partial class UIRoomFivePage : MonoBehaviour
             string errMsg = string.Empty;
             if (Int32.TryParse(cs.willShowMessage, out errCode))
             {
-                errMsg = RenteZo<LocManager>.GetInstance().GetText((MessageKey)errCode);
+                errMsg = MonoSingleton<LocManager>.GetInstance().GetText((MessageKey)errCode);
             }
             else
             {
@@ -948,7 +948,7 @@ public partial class UIRoomFivePage : MonoBehaviour
                     if (script != null)
                     {
                         script.Init(MessageBoxType.enMessageBoxType_OK,
-                            RenteZo<LocManager>.GetInstance().GetText(MessageKey.KEY_NOTICE_TITLE), errMsg, ShowMessageFun);
+                            MonoSingleton<LocManager>.GetInstance().GetText(MessageKey.KEY_NOTICE_TITLE), errMsg, ShowMessageFun);
                     }
                 }
             }
@@ -984,7 +984,7 @@ public partial class UIRoomFivePage : MonoBehaviour
         }
 
         // Posted once the lobby has been rebuilt from the reply.
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(18, null);
+        MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(18, null);
 
     }
     /// <summary>
@@ -1151,11 +1151,11 @@ public partial class UIRoomFivePage : MonoBehaviour
         mCashierButtonS = null;
         mHomeButtonS = null;
         mSearchInputS = null;
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, ResponceOnlineJackpot);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, ResponceOnlineJackpot);
         // The singleton may already be gone during shutdown, so it is only touched when it exists.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(42, SetRoomInfo);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(42, SetRoomInfo);
         }
     }
 
@@ -1200,7 +1200,7 @@ public partial class UIRoomFivePage : MonoBehaviour
     /// </summary>
     void Click_YJDH()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
         Debug.Log("现金兑换");
 
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
@@ -1242,11 +1242,11 @@ public partial class UIRoomFivePage : MonoBehaviour
     {
         Debug.Log("返回主界面");
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(CommonAudio.ButtonSe);
 
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(42, SetRoomInfo);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(42, SetRoomInfo);
         }
 
         UILobbyForVerticalReal.GetInstance().back2LobbyPage();
@@ -1390,7 +1390,7 @@ public partial class UIRoomFivePage : MonoBehaviour
         LastResetPageMes();
         LastResetPageMesH();
         mHomeButton.onClick.RemoveListener(BackToHomeBtn);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveBoxMes);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(26, OnReceiveBoxMes);
         if (transform.GetComponent<UIWhirlScp>() != null)
         {
             transform.GetComponent<UIWhirlScp>().RemoveOrientationChangeListener(LrorHHandle);
@@ -1406,7 +1406,7 @@ public partial class UIRoomFivePage : MonoBehaviour
 
     void OnEnterGameH(string gameId, int roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().GetRoomInfo(gameId, roomType);
+        MonoSingleton<LobbyManager>.GetInstance().GetRoomInfo(gameId, roomType);
     }
 
     void Click_Reflash()
@@ -1504,7 +1504,7 @@ public partial class UIRoomFivePage : MonoBehaviour
             if (script != null)
             {
                 script.Init(MessageBoxType.enMessageBoxType_OK_CANCEL,
-                    RenteZo<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_LOBBY_BOX_TITLE), word, ShowBoxNotice);
+                    MonoSingleton<LocManager>.GetInstance().GetText(TextKey.KEY_GAME6_LOBBY_BOX_TITLE), word, ShowBoxNotice);
             }
         }
     }
@@ -1525,7 +1525,7 @@ public partial class UIRoomFivePage : MonoBehaviour
     /// </summary>
     void Start()
     {
-        if (RenteZo<LoginManager>.GetInstance().isLogin())
+        if (MonoSingleton<LoginManager>.GetInstance().isLogin())
         {
             mCashierButton.gameObject.SetActive(true);
         }

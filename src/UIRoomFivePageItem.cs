@@ -74,6 +74,6 @@ public class UIRoomFivePageItem : MonoBehaviour
 
 	private void OnJoin()
 	{
-		RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameId.ToString(), mRoomId.ToString(), -1);
+		MonoSingleton<LobbyManager>.GetInstance().EnterRoom(mGameId.ToString(), mRoomId.ToString(), -1);
 	}
 }

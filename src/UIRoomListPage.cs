@@ -26,11 +26,11 @@ public abstract class UIRoomListPage : MonoBehaviour
         mGameIDs = gameIds;
         mGameID = gameIds[0];
         mRoomItem.SetActive(false);
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
         foreach (string gameId in gameIds)
         {
-            RenteZo<LobbyManager>.GetInstance().GetRoomInfo(gameId, 0);
+            MonoSingleton<LobbyManager>.GetInstance().GetRoomInfo(gameId, 0);
         }
     }
 
@@ -74,6 +74,6 @@ public abstract class UIRoomListPage : MonoBehaviour
 
     protected virtual void OnDestroy()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
     }
 }

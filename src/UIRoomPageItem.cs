@@ -153,9 +153,9 @@ public class UIRoomPageItem : MonoBehaviour
     /// </summary>
     void OnRoomPageItemButtonClick()
     {
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
 
-        RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID,-1);
+        MonoSingleton<LobbyManager>.GetInstance().EnterRoom(mGameID, mRoomID,-1);
     }
     #endregion
 }

@@ -86,13 +86,13 @@ public partial class UIRoomSevenPageItem : MonoBehaviour {
 		// otherwise it offers View in gray.
 		if (string.IsNullOrEmpty(item.lastpermitName))
 		{
-			mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_PLAY);
+			mJoinButton.GetComponentInChildren<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_PLAY);
 			mJoinButton.GetComponent<Image>().sprite = this.mBtnRedSprite;
 
 			mNameText.text = string.Empty;
 		}else
 		{
-			mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_VIEW);
+			mJoinButton.GetComponentInChildren<Text>().text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_VIEW);
 			mJoinButton.GetComponent<Image>().sprite = this.mBtnGraySprite;
 
 			mNameText.text = item.lastpermitName;
@@ -194,13 +194,13 @@ public partial class UIRoomSevenPageItem : MonoBehaviour {
 	private void ClickBtnJOin()
 	{
 		print("enter room : " + name);
-		RenteZo<SoundManager>.GetInstance ().PlayEffect (SoundType.see_g6_click);
-		RenteZo<LobbyManager>.GetInstance().EnterRoom(mGameId.ToString(), mRoomId.ToString(), -1);
+		MonoSingleton<SoundManager>.GetInstance ().PlayEffect (SoundType.see_g6_click);
+		MonoSingleton<LobbyManager>.GetInstance().EnterRoom(mGameId.ToString(), mRoomId.ToString(), -1);
 	}
 
 	private void ClickHistoryButton()
 	{
-		RenteZo<SoundManager>.GetInstance ().PlayEffect (SoundType.see_g6_click);
+		MonoSingleton<SoundManager>.GetInstance ().PlayEffect (SoundType.see_g6_click);
 		print("send room id : " + name);
 		// The history page is looked up first, then the view named by sn gets the same false flag;
 		// the page opens only when both it and its component exist.

@@ -61,8 +61,8 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	}
     void Start()
     {
-		(RenteZo<SoundManager>.GetInstance()).UIChangeStart();
-		(RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_BG_LOBBY), true);
+		(MonoSingleton<SoundManager>.GetInstance()).UIChangeStart();
+		(MonoSingleton<SoundManager>.GetInstance()).PlayEffect((MonoSingleton<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_BG_LOBBY), true);
 
 		if(m_CloseButton != null)
 		{
@@ -116,17 +116,17 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
         }
 
 		// Checked without creating the instance, so teardown does not build a new notifier.
-		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			(RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ()).RemoveEventListener(EventTypeEnum.LazyLoadHotUpdateFinished, LazyDownloadHotUpdateEndHandler);
+			(MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate ()).RemoveEventListener(EventTypeEnum.LazyLoadHotUpdateFinished, LazyDownloadHotUpdateEndHandler);
 		}
 
-		if (RenteZo<SoundManager>.GetInstanceWithoutCreate() != null)
+		if (MonoSingleton<SoundManager>.GetInstanceWithoutCreate() != null)
 		{
 			// Switches back to the battle background music when the lobby is destroyed, but only
 			// if the sound manager still exists. GetInstanceWithoutCreate avoids creating one
 			// during teardown.
-			RenteZo<SoundManager>.GetInstanceWithoutCreate().PlayEffect(SoundType.Sound_bgm, true);
+			MonoSingleton<SoundManager>.GetInstanceWithoutCreate().PlayEffect(SoundType.Sound_bgm, true);
 		}
 	}
 
@@ -157,7 +157,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     //关闭按钮
 	internal void Close()
 	{
-        (RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
+        (MonoSingleton<SoundManager>.GetInstance()).PlayEffect((MonoSingleton<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
         //会刷新大游戏入口显示状态
         if (UILobbyForVerticalReal.GetInstance() != null)
         {
@@ -169,7 +169,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	bool OpenTelrivexPage()
 	{
         bool bRet = true;
-        if (CheckPkDownload(SharedKeys.GameName.TelriVex.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game18LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(18.ToString())))
+        if (CheckPkDownload(SharedKeys.GameName.TelriVex.ToString(), MonoSingleton<LocManager>.GetInstance().GetText(Game18LocKey.KEY_GAME18_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(18.ToString())))
         {
 	        return false;
         }
@@ -265,36 +265,36 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 
 
 		//刷新面板
-		if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_FiveDragon)
+		if (MonoSingleton<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_FiveDragon)
 		{
 			OpenFivedragonPage();
 
 		}
-		else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_TelriVex)
+		else if (MonoSingleton<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_TelriVex)
 		{
             OpenTelrivexPage();
 		}
-		else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SDDeluxe)
+		else if (MonoSingleton<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SDDeluxe)
 		{
 			OpenSuperDragonDeluxePage();
 		}
-		else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SuperDragon)
+		else if (MonoSingleton<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_SuperDragon)
 		{
 			OpenSuperDragonPage();
 		}
-        else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_BirdParty)
+        else if (MonoSingleton<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_BirdParty)
         {
             OpenBirdsPartyPage();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_NostrumGems)
+        else if (MonoSingleton<GameManager>.GetInstance().GetLobbyFunction() == LobbyFunction.enFunc_NostrumGems)
         {
             OpenNostrumGemsPage();
         }
-		else if (GameIDToOpenPage(RenteZo<GameManager>.GetInstance().GetCurGameIDPage()))
+		else if (GameIDToOpenPage(MonoSingleton<GameManager>.GetInstance().GetCurGameIDPage()))
         {
 	        // After the requested page opens, the pending id is reset, so the next refresh does
 	        // not reopen it.
-	        RenteZo<GameManager>.GetInstance().SetCurGameIDPage(string.Empty);
+	        MonoSingleton<GameManager>.GetInstance().SetCurGameIDPage(string.Empty);
         }
 		else
         {
@@ -304,14 +304,14 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		        UITipsPage tipScp = tipObj.GetComponent<UITipsPage>();
 		        if (tipScp != null)
 		        {
-			        string str = string.Format(RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
+			        string str = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
 			        tipScp.OpenTipsPage(str, 2f);
 		        }
 	        }
         }
 
 		// The listener is added on every refresh, while OnDestroy removes it only once.
-		RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventTypeEnum.LazyLoadHotUpdateFinished, LazyDownloadHotUpdateEndHandler);
+		MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventTypeEnum.LazyLoadHotUpdateFinished, LazyDownloadHotUpdateEndHandler);
 	}
 
 	void LazyDownloadHotUpdateEndHandler(int dwEventID, object objEventParam)
@@ -319,16 +319,16 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 
 		LazyLoadHotUpdateFinishedEventParam eventParams = (LazyLoadHotUpdateFinishedEventParam)objEventParam;
 
-		if (RenteZo<LoginManager>.GetInstance().GetLoginServerOpenIcons() != null && RenteZo<LoginManager>.GetInstance().GetLoginServerOpenIcons().Length > 0)
+		if (MonoSingleton<LoginManager>.GetInstance().GetLoginServerOpenIcons() != null && MonoSingleton<LoginManager>.GetInstance().GetLoginServerOpenIcons().Length > 0)
 		{
 			// The allowed ids are copied only while the cache is empty. A later change in the
 			// login icon list is not picked up until the list is cleared by a response with no
 			// icons.
 			if (tempCurGameIdFromServer.Count == 0)
 			{
-				for (int i = 0; i < RenteZo<LoginManager>.GetInstance().GetLoginServerOpenIcons().Length; i++)
+				for (int i = 0; i < MonoSingleton<LoginManager>.GetInstance().GetLoginServerOpenIcons().Length; i++)
 				{
-					tempCurGameIdFromServer.Add(RenteZo<LoginManager>.GetInstance().GetLoginServerOpenIcons()[i].ToString());
+					tempCurGameIdFromServer.Add(MonoSingleton<LoginManager>.GetInstance().GetLoginServerOpenIcons()[i].ToString());
 				}
 			}
 		}
@@ -385,7 +385,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			if(!string.IsNullOrEmpty(_pageOpenByGameIDStr))
 			    UIManager.ClosePage(_pageOpenByGameIDStr);
 
-            if (CheckPkDownload(((SharedKeys.GameName)gameId).ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
+            if (CheckPkDownload(((SharedKeys.GameName)gameId).ToString(), MonoSingleton<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
 	        {
 		        return false;
 	        }
@@ -431,9 +431,9 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		// lobby.
 		ClearPageInfo();
 		InitDragonInfo();
-		RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_SlotMachine);
+		MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_SlotMachine);
 		_enCurGameStatus = CurGameStatus.None;
-		RenteZo<LobbyManager>.GetInstance().RequestSlotGameList();
+		MonoSingleton<LobbyManager>.GetInstance().RequestSlotGameList();
         _nextRequreTime = Time.time;
 
     }
@@ -443,7 +443,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	/// </summary>
 	internal void ShareBySDK_xinlang()
 	{
-		(RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
+		(MonoSingleton<SoundManager>.GetInstance()).PlayEffect((MonoSingleton<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
 		GameObject bankRecordGo = UIManager.OpenPage(UIManager.GetBankRecordPagePath(), false);
 		if (bankRecordGo != null)
 		{
@@ -654,7 +654,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenFivedragonPage()
 	{
 		bool bReturnVal = true;
-        if (CheckPkDownload(LobbySlotScrollView.FiveDragonName, RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT_5DRAGON), _GetItemDownScpListUsingGameID(17.ToString())))
+        if (CheckPkDownload(LobbySlotScrollView.FiveDragonName, MonoSingleton<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT_5DRAGON), _GetItemDownScpListUsingGameID(17.ToString())))
         {
 	        return false;
         }
@@ -681,7 +681,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonDeluxePage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(SharedKeys.GameName.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game20LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(20.ToString())))
+        if (CheckPkDownload(SharedKeys.GameName.SuperDragonDeluxe.ToString(), MonoSingleton<LocManager>.GetInstance().GetText(Game20LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(20.ToString())))
         {
             return false;
         }
@@ -707,7 +707,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonPage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(SharedKeys.GameName.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game19LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(19.ToString())))
+        if (CheckPkDownload(SharedKeys.GameName.SuperDragon.ToString(), MonoSingleton<LocManager>.GetInstance().GetText(Game19LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(19.ToString())))
         {
             return false;
         }
@@ -773,7 +773,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
     bool OpenBirdsPartyPage()
     {
         bool bReturnVal = true;
-        if (CheckPkDownload(SharedKeys.GameName.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(21.ToString())))
+        if (CheckPkDownload(SharedKeys.GameName.BirdsParty.ToString(), MonoSingleton<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(21.ToString())))
         {
             return false;
         }
@@ -804,7 +804,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 		{
 			if (_enCurGameStatus == CurGameStatus.None)
 			{
-				RenteZo<LobbyManager>.GetInstance().RequestSlotGameList();
+				MonoSingleton<LobbyManager>.GetInstance().RequestSlotGameList();
 				_nextRequreTime = Time.time + _messageWaiteTime;
 			}
 		}
@@ -812,7 +812,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	}
 	internal void OpenBankPage()
 	{
-        (RenteZo<SoundManager>.GetInstance()).PlayEffect((RenteZo<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
+        (MonoSingleton<SoundManager>.GetInstance()).PlayEffect((MonoSingleton<LocManager>.GetInstance()).GetSoundName(SoundStrings.FIVEDRAGON_CLICK));
 		OriginalExtend.OpenBankPage(false);
 	}
 
@@ -821,7 +821,7 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 	bool OpenNostrumGemsPage()
 	{
 		bool bReturnVal = true;
-		if (CheckPkDownload(LobbySlotScrollView.NostrumGemsName, RenteZo<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(25.ToString())))
+		if (CheckPkDownload(LobbySlotScrollView.NostrumGemsName, MonoSingleton<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT),_GetItemDownScpListUsingGameID(25.ToString())))
 		{
 			return false;
 		}

@@ -45,7 +45,7 @@ public class UISendMailPage : MonoBehaviour
     {
         Debug.Log("关闭发送邮件");
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.MAIL_CLOSE_BTN);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND.MAIL_CLOSE_BTN);
 
         UIManager.ClosePage(UIManager.GetSendMailPagePath());
     }
@@ -94,7 +94,7 @@ public class UISendMailPage : MonoBehaviour
     /// </summary>
     void OnSureButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
 
         string chatMessage = null;
 
@@ -102,17 +102,17 @@ public class UISendMailPage : MonoBehaviour
         // shown.
         if (CheckHasBlock(mTitleInputField.text) == false)
         {
-            chatMessage = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
+            chatMessage = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
         }
         else if (CheckHasBlock(mContentField.text) == false)
         {
-            chatMessage = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
+            chatMessage = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
         }
 
         if (chatMessage == null)
         {
             // Both fields are sent trimmed, matching what CheckHasBlock judged non-empty.
-            RenteZo<LobbyManager>.GetInstance().ReqSendMail(mTitleInputField.text.Trim(), mContentField.text.Trim());
+            MonoSingleton<LobbyManager>.GetInstance().ReqSendMail(mTitleInputField.text.Trim(), mContentField.text.Trim());
         }
         else
         {

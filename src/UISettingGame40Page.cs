@@ -87,9 +87,9 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // The notifier may already be gone during shutdown, so it is only looked up and never
         // created.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
+            MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
         }
 
         mOpenSprite = null;
@@ -118,7 +118,7 @@ public class UISettingGame40Page : MonoBehaviour
     void OnClick_Logout()
     {
         Debug.Log("退出登录");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
 
         GameObject gObj = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (gObj != null)
@@ -127,7 +127,7 @@ public class UISettingGame40Page : MonoBehaviour
             if (bPage != null)
             {
                 // OK_CANCEL box. OnLogoutConfirm receives the button the player pressed.
-                bPage.Init(eMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnLogoutConfirm);
+                bPage.Init(eMessageBoxType.enMessageBoxType_OK_CACNEL, MonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), MonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnLogoutConfirm);
             }
         }
 
@@ -136,13 +136,13 @@ public class UISettingGame40Page : MonoBehaviour
     void OnClick_Back()
     {
         Debug.Log("关闭设置页面");
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_CLOSE));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_CLOSE));
         // Unregistering here as well as in OnDestroy stops enLoc from reaching this page once it
         // is closed. GetInstanceWithoutCreate avoids creating the notifier just to remove a
         // listener.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
+            MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
         }
 
         UIManager.ClosePage(UIManager.SettingGame40Page);
@@ -158,19 +158,19 @@ public class UISettingGame40Page : MonoBehaviour
         Debug.Log("音效设置");
         // A stored value above zero means effects are off. The click flips it, so 0 or a missing
         // key becomes 1, and the sprite shown is the opposite of the stored state.
-        int number = PlayerPrefs.GetInt(Kvo.SoundOnOff);
+        int number = PlayerPrefs.GetInt(LotterySettingsKeys.SoundOnOff);
         if (number > 0)
         {
-            PlayerPrefs.SetInt(Kvo.SoundOnOff, 0);
+            PlayerPrefs.SetInt(LotterySettingsKeys.SoundOnOff, 0);
             mSoundImage.sprite = mOpenSprite;
         }
         else
         {
-            PlayerPrefs.SetInt(Kvo.SoundOnOff, 1);
+            PlayerPrefs.SetInt(LotterySettingsKeys.SoundOnOff, 1);
             mSoundImage.sprite = mCloseSprite;
         }
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
     }
 
     /// <summary>
@@ -224,38 +224,38 @@ public class UISettingGame40Page : MonoBehaviour
         // Same inverted encoding as sound: above zero means music is off. Turning music off plays
         // the VICTORY clip through PlayMusic with false, and turning it on resumes the paused
         // track.
-        int number = PlayerPrefs.GetInt(Kvo.MusicOnOff);
+        int number = PlayerPrefs.GetInt(LotterySettingsKeys.MusicOnOff);
         if (number > 0)
         {
-            PlayerPrefs.SetInt(Kvo.MusicOnOff, 0);
+            PlayerPrefs.SetInt(LotterySettingsKeys.MusicOnOff, 0);
             mMusicImage.sprite = mOpenSprite;
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.VICTORY), false);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.VICTORY), false);
         }
         else
         {
-            PlayerPrefs.SetInt(Kvo.MusicOnOff, 1);
+            PlayerPrefs.SetInt(LotterySettingsKeys.MusicOnOff, 1);
             mMusicImage.sprite = mCloseSprite;
-            RenteZo<SoundManager>.GetInstance().ApplyMuteSetting();
+            MonoSingleton<SoundManager>.GetInstance().ApplyMuteSetting();
         }
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(LotterySoundId.PMLOGO_ACTIVE));
     }
 
     void UpdateLanguage(int evtType, object param)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_TITLE));
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_MUSIC));
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_SOUND));
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_LANGUAGE));
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_LOG_OUT));
+        mTitleText.text = MonoSingleton<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_TITLE));
+        mMusicText.text = MonoSingleton<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_MUSIC));
+        mSoundText.text = MonoSingleton<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_SOUND));
+        mLanguageText.text = MonoSingleton<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_LANGUAGE));
+        mLogOutText.text = MonoSingleton<LocManager>.GetInstance().GetText((LocKeys.KEY_SETTING_LOG_OUT));
     }
 
     public void LangugeSetting()
     {
         // With no stored choice, "EN" is matched against each entry's mLanguage. If nothing
         // matches, the dropdown's current text stays as it was.
-        string lang = PlayerPrefs.GetString(Kvo.Language, "EN");
+        string lang = PlayerPrefs.GetString(LotterySettingsKeys.Language, "EN");
 
-        List<LocalizationItem> allLangs = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
+        List<LocalizationItem> allLangs = MonoSingleton<LocManager>.GetInstance().GetLocalizationItems();
 
         // Items are appended on every call, so the dropdown list grows each time this runs.
         mSettingDropdown.onItemEvent = OnItemUpdate;
@@ -274,13 +274,13 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // The index is read from a fresh GetAllLangList, so it relies on the list order matching
         // the order the items were added.
-        string lang = RenteZo<LocManager>.GetInstance().GetLocalizationItems()[index].mLanguage;
+        string lang = MonoSingleton<LocManager>.GetInstance().GetLocalizationItems()[index].mLanguage;
         //更改语种设置
-        PlayerPrefs.SetString(Kvo.Language, lang);
+        PlayerPrefs.SetString(LotterySettingsKeys.Language, lang);
 
         // The enLoc event makes registered listeners, including UpdateLanguage here, relabel
         // themselves. UGUILocText components in the scene are then refreshed directly.
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, null);
+        MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, null);
 
         UGUILocText[] locText = FindObjectsOfType<UGUILocText>();
         foreach (var item in locText)
@@ -295,7 +295,7 @@ public class UISettingGame40Page : MonoBehaviour
         if (ret == eMessageBoxRet.OK)
         {
             //切换到登录状态
-            RenteZo<LobbyManager>.GetInstance().ReqLogout();
+            MonoSingleton<LobbyManager>.GetInstance().ReqLogout();
             StateMachineManager.ChangeState("CStateLogin", false);
 
         }
@@ -308,11 +308,11 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // Unregistering first keeps repeated calls from adding UpdateLanguage to the enLoc event
         // more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GLOBAL_LANGUAGE, UpdateLanguage);
         LangugeSetting();
         //初始化按钮图片
-        if (PlayerPrefs.GetInt(Kvo.SoundOnOff, 0) > 0)
+        if (PlayerPrefs.GetInt(LotterySettingsKeys.SoundOnOff, 0) > 0)
         {
             mSoundImage.sprite = mCloseSprite;
         }
@@ -321,7 +321,7 @@ public class UISettingGame40Page : MonoBehaviour
             mSoundImage.sprite = mOpenSprite;
         }
 
-        if (PlayerPrefs.GetInt(Kvo.MusicOnOff, 0) > 0)
+        if (PlayerPrefs.GetInt(LotterySettingsKeys.MusicOnOff, 0) > 0)
         {
             mMusicImage.sprite = mCloseSprite;
         }

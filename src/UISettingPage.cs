@@ -116,7 +116,7 @@ public class UISettingPage : MonoBehaviour
     {
         Debug.Log("退出登录");
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
 
         GameObject dialo = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
         if (dialo != null)
@@ -125,7 +125,7 @@ public class UISettingPage : MonoBehaviour
 
             if(tipsPage != null)
             {
-                tipsPage.Init(eMessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_9), 
+                tipsPage.Init(eMessageBoxType.enMessageBoxType_OK_CACNEL, MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_NOTICE_TITLE), MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_REGISTER_LOCAL_TIPS_9), 
                     OnLogoutMessageBoxClick);
             }
         }
@@ -138,7 +138,7 @@ public class UISettingPage : MonoBehaviour
     {
         string LocalLanguageType = UIDropDown.GetSytemLanguage();
 
-        List<LocalizationItem> languageList = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
+        List<LocalizationItem> languageList = MonoSingleton<LocManager>.GetInstance().GetLocalizationItems();
 
         mSettingDropdown.onItemEvent = OnSettingDropdownItem;
 
@@ -160,11 +160,11 @@ public class UISettingPage : MonoBehaviour
     #region UI Function
     void OnChangeLanguage(int id, object param)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_TITLE);
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_MUSIC);
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_SOUND);
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_LOG_OUT);
+        mTitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_TITLE);
+        mMusicText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_MUSIC);
+        mSoundText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_SOUND);
+        mLanguageText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocalizationKey.KEY_SETTING_LOG_OUT);
     }
 
     /// <summary>
@@ -187,7 +187,7 @@ public class UISettingPage : MonoBehaviour
         // see the new tag.
         PlayerPrefs.SetString(PlayerPrefsSaveLisit.LocalizationLanguage, item.GetLanguageTag());
 
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(eGEN.GLOBAL_LANGUAGE, null);
+        MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(eGEN.GLOBAL_LANGUAGE, null);
     }
     #endregion
 
@@ -200,8 +200,8 @@ public class UISettingPage : MonoBehaviour
     {
         // Removing first keeps the listener single when AddEventAndInit is called more than once
         // on the same page.
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
 
         InitSettingDropdown();
 
@@ -236,9 +236,9 @@ public class UISettingPage : MonoBehaviour
     {
         // GetInstanceWithoutCreate keeps teardown from creating the notifier just to unsubscribe
         // from it.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+            MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
         }
 
         mOpenSprite = null;
@@ -276,7 +276,7 @@ public class UISettingPage : MonoBehaviour
     #region Event Monitoring
     private void OnSettingDropdownItem(int index)
     {
-        List<LocalizationItem> languageList = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
+        List<LocalizationItem> languageList = MonoSingleton<LocManager>.GetInstance().GetLocalizationItems();
 
         // The index must be inside languageList; it matches because options were added in list
         // order.
@@ -286,14 +286,14 @@ public class UISettingPage : MonoBehaviour
 
         // The event only reaches registered listeners, so loc texts are also refreshed directly
         // below.
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(eGEN.GLOBAL_LANGUAGE, null);
+        MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(eGEN.GLOBAL_LANGUAGE, null);
         UGUILocText[] locTexts = Object.FindObjectsOfType<UGUILocText>(); //无法找到isActive为false的文本
         foreach (UGUILocText locText in locTexts)
         {
             locText.Refresh();
         }
 
-        RenteZo<LoginManager>.GetInstance().SendLanguageChoice();
+        MonoSingleton<LoginManager>.GetInstance().SendLanguageChoice();
     }
     
     #region Start Over.
@@ -306,13 +306,13 @@ public class UISettingPage : MonoBehaviour
     {        
         Debug.Log("关闭设置页面");
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.MAIL_CLOSE_BTN);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND.MAIL_CLOSE_BTN);
 
         // Unsubscribes before the page is popped, so OnChangeLanguage isn't called on a closing
         // page. OnDestroy repeats this as a fallback.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
+            MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(eGEN.GLOBAL_LANGUAGE, OnChangeLanguage);
         }
 
         UIManager.ClosePage(UIManager.GetSettingPagePath());
@@ -330,7 +330,7 @@ public class UISettingPage : MonoBehaviour
         // Only OK logs out; the message box is popped for any choice.
         if (state == eMessageBoxState.enMessageBoxState_OK)
         {
-            RenteZo<LobbyManager>.GetInstance().ReqLogout();
+            MonoSingleton<LobbyManager>.GetInstance().ReqLogout();
 
             StateMachineManager.ChangeState("CStateLogin", false);
             UIManager.ClosePage(UIManager.GetSettingPagePath());
@@ -357,17 +357,17 @@ public class UISettingPage : MonoBehaviour
         {
             PlayerPrefs.SetInt(Global.GAME_MUSIC, 0);
             mMusicImage.sprite = mOpenSprite;
-            RenteZo<SoundManager>.GetInstance().StopSound(SOUND.LOBBY_BACKGROUND_MUSIC);
+            MonoSingleton<SoundManager>.GetInstance().StopSound(SOUND.LOBBY_BACKGROUND_MUSIC);
         }
         else
         {
             PlayerPrefs.SetInt(Global.GAME_MUSIC, 1);
             mMusicImage.sprite = mCloseSprite;
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.LOBBY_BACKGROUND_MUSIC, true);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND.LOBBY_BACKGROUND_MUSIC, true);
         }
 
         // The click sound plays after the switch, so it follows the new setting.
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
     }
     #endregion
 
@@ -394,7 +394,7 @@ public class UISettingPage : MonoBehaviour
             mSoundImage.sprite = mCloseSprite;
         }
 
-        RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND.GAME_BUTTONSCLICKED);
     }
     #endregion
 

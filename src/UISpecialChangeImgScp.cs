@@ -33,7 +33,7 @@ public sealed class UISpecialChangeImgScp : MonoBehaviour
             m_GameId = SceneManager.GetActiveScene().name;
         }
 
-        if (RenteZo<LoginManager>.GetInstance().ShouldChangeSceneImages())
+        if (MonoSingleton<LoginManager>.GetInstance().ShouldChangeSceneImages())
         {
             SetChangeInfo();
         }
@@ -42,7 +42,7 @@ public sealed class UISpecialChangeImgScp : MonoBehaviour
     private void SetChangeInfo()
     {
         //loadsomething for special,then change
-        Sprite[] spts = RenteZo<Boot>.GetInstance().ShowChangeImg(m_GameId);
+        Sprite[] spts = MonoSingleton<Boot>.GetInstance().ShowChangeImg(m_GameId);
         // The array needs at least five entries, in this order: background, table 0, table 1,
         // chair, vertical background. A null entry leaves that image's current sprite in place.
         if(m_ChangeBgImg != null && spts[0] != null){

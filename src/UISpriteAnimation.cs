@@ -243,7 +243,7 @@ public class UISpriteAnimation : MonoBehaviour
 	        // The sound is checked against the frame being left, before the index moves.
 	        if (m_NowFrame == frameIndex)
 	        {
-	            RenteZo<SoundManager>.GetInstance().PlayEffect(soundName);
+	            MonoSingleton<SoundManager>.GetInstance().PlayEffect(soundName);
 	        }
 
 	        if (Foward)

@@ -122,7 +122,7 @@ public class UISpriteAnimationPro : MonoBehaviour
             m_DeltaTime = 0f;
             if (m_NowFrame == frameIndex)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(soundName);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(soundName);
             }
 
             if (Foward)

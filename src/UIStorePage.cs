@@ -93,7 +93,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		if (LoginManager.IsSkin5 || LoginManager.IsSkin6)
 		{
 			_realProductNamesForShow = m_ProductNamesShowForSkin5AndSkin6;
-            if (RenteZo<LoginManager>.GetInstance().isIos() && LoginManager.IsSkin6)
+            if (MonoSingleton<LoginManager>.GetInstance().isIos() && LoginManager.IsSkin6)
             {
                 _realProductNamesForShow = m_ProductNamesShowForSkin6;
             }
@@ -101,7 +101,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         else
         {
             _realProductNamesForShow = m_ProductNamesForShow;
-            if (RenteZo<LoginManager>.GetInstance().isIos() && LoginManager.IsHuanpi22())
+            if (MonoSingleton<LoginManager>.GetInstance().isIos() && LoginManager.IsHuanpi22())
             {
                 _realProductNamesForShow = m_ProductNamesShowForSkin6;
             }
@@ -115,7 +115,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		m_IsGooglePlayStoreSelected = Application.platform == RuntimePlatform.Android && module.appStore == AppStore.GooglePlay;
 		m_IsCloudMoolahStoreSelected = false;
 
-		string productNamePrefix = RenteZo<LoginManager>.GetInstance().item_Prefix;
+		string productNamePrefix = MonoSingleton<LoginManager>.GetInstance().item_Prefix;
 
 
 		string[] vt = null;
@@ -160,12 +160,12 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		Debug.Log("start initiialize now");
 		// The handler is registered only after initialization starts. A buy result that arrives
 		// earlier is not handled by this page.
-		RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().AddEventListener((int)ClientProto.MSG_TYPE.SVR_S2C_BUY_RESULT, _on_cb_store_item_buy);
+		MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().AddEventListener((int)ClientProto.MSG_TYPE.SVR_S2C_BUY_RESULT, _on_cb_store_item_buy);
 	}
 
 	private static void _on_btn_buy_click_succ(enMessageBoxResult result)
 	{
-		RenteZo<GlobalEventNotify>.GetInstance().PostEvent((int)ClientProto.MSG_TYPE.SVR_S2C_GET_MY_CUR_ITEM_LIST, null);
+		MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent((int)ClientProto.MSG_TYPE.SVR_S2C_GET_MY_CUR_ITEM_LIST, null);
 		UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
 	}
 
@@ -228,8 +228,8 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 	private void _on_cb_store_item_buy(int msgType, object msgData)
 	{
 		SPluginData sPluginData = (SPluginData)msgData;
-		RenteZo<LoginManager>.GetInstance().setSoundText(sPluginData.productPrice);
-		if (RenteZo<LoginManager>.GetInstance().isIos())
+		MonoSingleton<LoginManager>.GetInstance().setSoundText(sPluginData.productPrice);
+		if (MonoSingleton<LoginManager>.GetInstance().isIos())
 		{
 			if (LoginManager.IsSkin6 || LoginManager.IsHuanpi22())
 			{
@@ -388,7 +388,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 		// Resetting the static controller forces the next page to rebuild its rows and register
 		// its event.
 		m_Controller = null;
-		RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)ClientProto.MSG_TYPE.SVR_S2C_BUY_RESULT, _on_cb_store_item_buy);
+		MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)ClientProto.MSG_TYPE.SVR_S2C_BUY_RESULT, _on_cb_store_item_buy);
 	}
 
 	public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)

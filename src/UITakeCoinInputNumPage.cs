@@ -36,7 +36,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 
 	private void HandleOkEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
 		// The pad hides itself before invoking the callback, so a callback that reopens it still
 		// leaves it shown.
 		base.gameObject.SetActive(false);
@@ -48,7 +48,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 
 	private void HandleDeleteEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
 		// Integer division drops the last typed digit, e.g. 1234 becomes 123; at 0 it stays 0.
 		this.mNowNum /= 10L;
 		this.UpdateShowText();
@@ -74,7 +74,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 
 	private void HandleNumButtonEvent(GameObject obj, PointerEventData pointerData)
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
 		// The cap checks the formatted display text, not the digit count, so separators or
 		// suffixes from NumberToString also count toward the 18.
 		if (this.mNumText.text.Length < 18)
@@ -88,7 +88,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 
 	private void HandleCloseEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON_BACK);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON_BACK);
 		base.gameObject.SetActive(false);
 	}
 

@@ -106,12 +106,12 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void HandleBuyEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
 		// mIsBuyNow means the chosen amount exceeds mAllMoney; the button then only opens the bank
 		// and sends no request.
 		if (this.mIsBuyNow)
 		{
-			if (RenteZo<LoginManager>.GetInstance().IsCashierShown() && !RenteZo<LoginManager>.GetInstance().IsChipsAccount())
+			if (MonoSingleton<LoginManager>.GetInstance().IsCashierShown() && !MonoSingleton<LoginManager>.GetInstance().IsChipsAccount())
 			{
 				if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 				{
@@ -144,13 +144,13 @@ public class UITakeCoinPage : MonoBehaviour
 			// closes instead of sending.
 			if (UIGame4Root.GetInstance() != null && UIGame4Root.GetInstance().IsSitdownBusy(this.mChairId))
 			{
-				UIGame4Root.GetInstance().ShowNotice(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+				UIGame4Root.GetInstance().ShowNotice(MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 				UIManager.ClosePage(base.name);
 				return;
 			}
 			if (UIGame5Root.GetInstance() != null && UIGame5Root.GetInstance().IsSitdownBusy(this.mChairId))
 			{
-				UIGame5Root.GetInstance().ShowNotice(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+				UIGame5Root.GetInstance().ShowNotice(MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 				UIManager.ClosePage(base.name);
 				return;
 			}
@@ -173,11 +173,11 @@ public class UITakeCoinPage : MonoBehaviour
 			{
 				// Timestamp for measuring the room-enter round trip.
 				Debug.LogError("SendRoomEnter:" + DateTime.Now.Second + ":" + DateTime.Now.Millisecond);
-				RenteZo<LobbyManager>.GetInstance().SendRoomEnter(this.mGameId, this.mRoomId, this.mTakeMoney);
+				MonoSingleton<LobbyManager>.GetInstance().SendRoomEnter(this.mGameId, this.mRoomId, this.mTakeMoney);
 			}
 			else if (this.mOpenType == 2)
 			{
-				RenteZo<LobbyManager>.GetInstance().SendChipsAdd(this.mGameId, this.mTakeMoney);
+				MonoSingleton<LobbyManager>.GetInstance().SendChipsAdd(this.mGameId, this.mTakeMoney);
 			}
 			UIManager.ClosePage(base.name);
 		}
@@ -197,7 +197,7 @@ public class UITakeCoinPage : MonoBehaviour
 		{
 			this.mMinMoney = selfChips;
 		}
-		if (!RenteZo<LoginManager>.GetInstance().IsChipsAccount() && RenteZo<LoginManager>.GetInstance().IsCashierShown())
+		if (!MonoSingleton<LoginManager>.GetInstance().IsChipsAccount() && MonoSingleton<LoginManager>.GetInstance().IsCashierShown())
 		{
 			this.mMaxMoney = maxValue;
 			if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID || opentype == 2)
@@ -214,7 +214,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// Step is 1/200 of the table maximum, at least 1, e.g. max 50000 gives 250; max below 200
 		// gives 1.
 		this.mStepMinMoney = Math.Max(1L, maxValue / 200L);
-		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + MoneyFormat.Format(minValue) + "/" + MoneyFormat.Format(maxValue);
+		this.mMinMaxText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + MoneyFormat.Format(minValue) + "/" + MoneyFormat.Format(maxValue);
 		// Starts at the lower of funds and table max, raised to the minimum; this can exceed
 		// funds, which turns the button into the bank offer.
 		this.mTakeMoney = ((allValue >= maxValue) ? maxValue : allValue);
@@ -250,7 +250,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void HandleCloseEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON_BACK);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON_BACK);
 		UIManager.ClosePage(base.name);
 	}
 
@@ -267,21 +267,21 @@ public class UITakeCoinPage : MonoBehaviour
 		}
 		if (this.mIsBuyNow)
 		{
-			if (RenteZo<LoginManager>.GetInstance().IsCashierShown() && !RenteZo<LoginManager>.GetInstance().IsChipsAccount())
+			if (MonoSingleton<LoginManager>.GetInstance().IsCashierShown() && !MonoSingleton<LoginManager>.GetInstance().IsChipsAccount())
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mBuySprite;
-				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_BUY);
+				this.mBuyBtnText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_BUY);
 			}
 			else
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mGraySprite;
-				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
+				this.mBuyBtnText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
 			}
 		}
 		else
 		{
 			this.mBuyBtn.GetComponent<Image>().sprite = this.mAddSprite;
-			this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
+			this.mBuyBtnText.text = MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
 		}
 	}
 
@@ -380,7 +380,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void HandleShowInputEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(SOUND_INDEX.SOUND_COMMON);
 		this.mInputNumPage.ResetShowTextToZero();
 		this.mInputNumPage.gameObject.SetActive(true);
 	}

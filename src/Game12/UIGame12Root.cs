@@ -53,9 +53,9 @@ namespace Game12
 
         void OnDestroy()
         {
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessage);
+                MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessage);
             }
             if (_instance == this)
             {
@@ -66,13 +66,13 @@ namespace Game12
         /// <summary>Started by CStateGame: the room's chips, limits, sequence and the player's bets from the room entered.</summary>
         internal void MyStart()
         {
-            RouletteProto.PveRoomRouletteInfo room = JsonUtility.FromJson<RouletteProto.PveRoomRouletteInfo>(RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
+            RouletteProto.PveRoomRouletteInfo room = JsonUtility.FromJson<RouletteProto.PveRoomRouletteInfo>(MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.fixRoomPrivate);
             SetRoom(room.blindShow, room.blindMin, room.blindMax, room.odds != null && room.odds.Length > 0 ? room.odds[0] : -1, room.gameStatus.logicSeq);
             foreach (RouletteProto.oneBet bet in room.gameStatus.nowPlayer.notSureBetList ?? new RouletteProto.oneBet[0])
             {
                 ShowAreaBet(bet);
             }
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessage);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessage);
             mLeaveButton.onClick.AddListener(OpenLeaveBox);
         }
 
@@ -93,14 +93,14 @@ namespace Game12
 
         void OpenLeaveBox()
         {
-            mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE), SendLeave);
+            mBoxInfoScp.OpenBox(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE), MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE), SendLeave);
         }
 
         /// <summary>Asks to leave the room; the lobby then opens the number-game page, as roulette's leave does.</summary>
         void SendLeave()
         {
-            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_NumbergamePage);
-            RenteZo<GameManager>.GetInstance().SetLastGameServerId("12");
+            MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_NumbergamePage);
+            MonoSingleton<GameManager>.GetInstance().SetLastGameServerId("12");
             UIManager.OpenPage(UIManager.WaitTipsPage, false);
             LMNetManager.SendRequest(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
         }
@@ -108,7 +108,7 @@ namespace Game12
         /// <summary>The server's leave reply: the coins it gives back and the lobby, or its reason as a tip.</summary>
         void ProcessLeave(RouletteProto.SC_SUBS_ROOM_BACKLOBBY reply)
         {
-            if (reply.levelPlayerId != RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id)
+            if (reply.levelPlayerId != MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id)
             {
                 return;
             }
@@ -117,11 +117,11 @@ namespace Game12
                 ShowTip(reply.reason, 2f);
                 return;
             }
-            RenteZo<LoginManager>.GetInstance().SetAccountCoin(reply.jetton);
+            MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(reply.jetton);
             if (StateMachineManager.GetStateName() == "CStateGame")
             {
                 StateMachineManager.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+                MonoSingleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
             }
         }
 

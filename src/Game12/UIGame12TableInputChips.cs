@@ -42,7 +42,7 @@ namespace Game12 {
         }
 
         private void OnOkClick() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.OGLOK_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.OGLOK_CLICK));
             // A zero amount keeps the panel open and shows a prompt instead of confirming.
             if (this.mNowNum > 0) {
                 base.gameObject.SetActive(false);
@@ -50,7 +50,7 @@ namespace Game12 {
                     this.onInputOk(this.mNowNum);
                 }
             } else {
-               UIGame12Root.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME12_PROMPT_INPUT_ERROR), 2f);
+               UIGame12Root.GetInstance().ShowTip(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME12_PROMPT_INPUT_ERROR), 2f);
             }
         }
 
@@ -70,7 +70,7 @@ namespace Game12 {
         }
 
         private void OnCloseClick() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.OGLOK_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.OGLOK_CLICK));
             base.gameObject.SetActive(false);
             if (this.onInputClose != null) {
                 // Close always reports 0, whatever was typed. mNowNum is kept, so call ResetInput
@@ -95,7 +95,7 @@ namespace Game12 {
         }
 
         private void OnNumberClick(GameObject button, PointerEventData eventData) {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.OGLOK_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.OGLOK_CLICK));
             // The cap checks the shown text, not mNowNum. A long holds 19 digits, so the product
             // below stays in range only while the text is at least as long as the number's digit
             // count.
@@ -109,7 +109,7 @@ namespace Game12 {
         }
 
         private void OnDeleteClick() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.OGLOK_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.OGLOK_CLICK));
             // Integer division drops the last digit, so 123 becomes 12. At 0 it stays 0.
             this.mNowNum /= 10L;
             this.RefreshNumText();

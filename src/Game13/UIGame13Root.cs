@@ -198,7 +198,7 @@ namespace Game13
         private bool ProcessNeedRevertGame(int newSeq, string newPlayerid)
         {
             Debug.LogError("ISEQ:" + newSeq + ":" + LogicSeq);
-            if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(newPlayerid) == 0)
+            if (MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(newPlayerid) == 0)
             {
                 // The server's sequence may equal the stored one or be up to two ahead. Example:
                 // with LogicSeq 5, messages 5, 6 and 7 are accepted; 4 or 8 resets LogicSeq to -1
@@ -241,7 +241,7 @@ namespace Game13
         internal void BuGouSiChange()
         {
             mTableTipsScp.Show(mArtFontChipsBugouSpt, 2);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_NOMOREBET));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_NOMOREBET));
         }
 
         internal void PopTipInfo(string v_Info, float v_Time = 2.0f)
@@ -320,12 +320,12 @@ namespace Game13
         {
             mTableButtonsScp.MyStart();
             m_LiveStreamScp.MyStart();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_BG), true);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_BG), true);
             OpenHistory();
 
             // Handlers are added on each MyStart and removed only in OnDestroy.
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(LS_blindMsgAck));
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(LS_roomOverTimeAck));
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(LS_blindMsgAck));
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(LS_roomOverTimeAck));
             WarnBetType = -1;
             IsFirst = true;
 
@@ -334,7 +334,7 @@ namespace Game13
             string param1 = JsonUtility.ToJson(betIfno);
             UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, GameId, 16, param1);
             // Cached lobby messages are discarded so they are not replayed into this game.
-            RenteZo<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
+            MonoSingleton<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
             m_DataRecordScp.Init();
         }
 
@@ -345,10 +345,10 @@ namespace Game13
         {
             // GetInstanceWithoutCreate avoids creating the notifier during shutdown. The removal
             // matches by target and method, so new delegate instances still remove the ones added.
-            if (null != RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (null != MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(LS_blindMsgAck));
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(LS_roomOverTimeAck));
+                MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(LS_blindMsgAck));
+                MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(LS_roomOverTimeAck));
             }
 
             // Clearing the static reference keeps Instance from returning a destroyed object.
@@ -393,8 +393,8 @@ namespace Game13
                 }
                 else
                 {
-                    mBoxInfoScp.ShowBox(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_BOX_TITLE_LEAVE),
-                        RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_BOX_CONTENT_LEAVE),
+                    mBoxInfoScp.ShowBox(MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_BOX_TITLE_LEAVE),
+                        MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_BOX_CONTENT_LEAVE),
                         new Game7.UIGame7Box.OnClick(LeaveCurrentScene));
                 }
             }
@@ -411,7 +411,7 @@ namespace Game13
                             m_FloatingBox.Close();
                         }
 
-                        RenteZo<GameManager>.GetInstance().SetHorizontal(false);
+                        MonoSingleton<GameManager>.GetInstance().SetHorizontal(false);
                         m_DataHishtoryScp.Hide();
                         // 切换成竖屏关掉支付次级页面
                         m_DataHishtorysScp.Hide();
@@ -430,7 +430,7 @@ namespace Game13
                             m_FloatingBox.Close();
                         }
 
-                        RenteZo<GameManager>.GetInstance().SetHorizontal(true);
+                        MonoSingleton<GameManager>.GetInstance().SetHorizontal(true);
 
                         //横屏默认打开历史记录页面
                         OpenHistory();
@@ -454,14 +454,14 @@ namespace Game13
         /// </summary>
         internal void OpenOperateDialog()
         {
-            mBoxInfoScp.ShowBox(RenteZo<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_BOX_CONTENT_LEAVE), new Game7.UIGame7Box.OnClick(LeaveCurrentScene));
+            mBoxInfoScp.ShowBox(MonoSingleton<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_BOX_TITLE_LEAVE), MonoSingleton<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_BOX_CONTENT_LEAVE), new Game7.UIGame7Box.OnClick(LeaveCurrentScene));
         }
 
         // 返回大厅
         private void LeaveCurrentScene()
         {
-            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_NumbergamePage);
-            RenteZo<GameManager>.GetInstance().SetLastGameServerId(GameId);
+            MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_NumbergamePage);
+            MonoSingleton<GameManager>.GetInstance().SetLastGameServerId(GameId);
             // A pending game resync is dropped before the lobby request.
             LMNetManager.SendRevertAction(-1);
             ClientProto.CS_CMD_ROOM_BACKLOBBY PackData = new ClientProto.CS_CMD_ROOM_BACKLOBBY()
@@ -575,7 +575,7 @@ namespace Game13
             //1.Check local Data valid.
             if (CurPlayerInfo.jetton - UnConfirmBet - OneChip < 0)
             {
-                PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT), 2.0f);
+                PopTipInfo(MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT), 2.0f);
                 return;
             }
 
@@ -628,7 +628,7 @@ namespace Game13
             }
             else
             {
-                string dest = RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                string dest = MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
                 dest = string.Format(dest, SicboHelper.TransOddPrecision(BlindMinLists[WarnBetType]), SicboHelper.TransOddPrecision(BlindMaxLists[WarnBetType]));
                 PopTipInfo(dest, 2.0f);
             }
@@ -713,7 +713,7 @@ namespace Game13
         {
             OddsType cur_bet_type;
             TenthIndexToType(out cur_bet_type, v_Index);
-            string dest = RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+            string dest = MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
             dest = string.Format(dest, SicboHelper.TransOddPrecision(BlindMinLists[(int)cur_bet_type]), SicboHelper.TransOddPrecision(BlindMaxLists[(int)cur_bet_type]));
             PopTipInfo(dest, 2.0f);
         }
@@ -826,7 +826,7 @@ namespace Game13
 
         private void LS_roomOverTimeAck(int F, object v_PackData)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomInfo == null)
             {
                 return;
@@ -855,7 +855,7 @@ namespace Game13
         {
             // This rebuilds the whole table from the cached room-enter data, and it runs both on
             // login and on room timeout. With no cached data, nothing changes.
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomInfo == null)
             {
                 return;
@@ -878,7 +878,7 @@ namespace Game13
             if (IsFirst)
             {
                 IsFirst = false;
-                mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_TITLE));
+                mTextInfoScp.SetTitle(MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_TITLE));
                 mWhirlMgScp.SetScreen(ScreenType.HorizontalScreen);
                 mTableChipsScp.Init();
             }
@@ -1011,7 +1011,7 @@ namespace Game13
             // checks it before use.
             LocalOdds = _localOdds;
             // In portrait the side history panel that was opened above is closed again.
-            if (!RenteZo<GameManager>.GetInstance().IsHorizontal())
+            if (!MonoSingleton<GameManager>.GetInstance().IsHorizontal())
             {
                 // 关闭历史记录面板 
                 m_DataHishtoryScp.Hide();
@@ -1064,7 +1064,7 @@ namespace Game13
                     RefreshBetButtons(false);
                     mResultScp.Hide();
                     PopArtFont(mArtFontStartdealingSpt, 2.0f);
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_STARTDEALING));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_STARTDEALING));
                     break;
                 case GameStateType.enGameState_result:
                     mTableChipsScp.RotateTable(true, v_PlayAni);
@@ -1277,7 +1277,7 @@ namespace Game13
         private void LS_sendBetAck(SC_SUBS_SEND_BET v_PackData)
         {
             // Bet acknowledgements for other players change nothing on this screen.
-            if (v_PackData.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (v_PackData.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1290,10 +1290,10 @@ namespace Game13
             PlayerJetton = v_PackData.totalJetton;
             mTextInfoScp.SetPlayerGold(CurPlayerInfo.playerNickName, PlayerJetton, true, 0f);
             mTableButtonsScp.ShowUnConfirmButtons();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
             if (WarnBetType != -1)
             {
-                string dest = RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                string dest = MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
                 dest = string.Format(dest, SicboHelper.TransOddPrecision(BlindMinLists[WarnBetType]), SicboHelper.TransOddPrecision(BlindMaxLists[WarnBetType]));
                 PopTipInfo(dest, 2.0f);
             }
@@ -1301,7 +1301,7 @@ namespace Game13
 
         private void LS_send2XBetAck(SC_SUBS_SEND_BET_2X v_PackData)
         {
-            if (v_PackData.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (v_PackData.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1311,7 +1311,7 @@ namespace Game13
             }
             else if (v_PackData.newBetLists == null || v_PackData.newBetLists.Length == 0)
             {
-                PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_BET_2XBET), 2.0f);
+                PopTipInfo(MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_BET_2XBET), 2.0f);
             }
             else
             {
@@ -1328,19 +1328,19 @@ namespace Game13
                     UnConfirmBet += oneRecord.betCount;
                 }
             }
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
         }
 
         private void LS_sendBetUndoAck(SC_SUBS_SEND_BET_UNDO v_PackData)
         {
-            if (v_PackData.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (v_PackData.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
             // With no pending stakes there is nothing to undo, so only a tip is shown.
             if (mUnConfirmNumberDic.Count == 0)
             {
-                PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_BET_UNDO), 2.0f);
+                PopTipInfo(MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_BET_UNDO), 2.0f);
                 return;
             }
 
@@ -1353,7 +1353,7 @@ namespace Game13
                 UnConfirmBet += oneRecord.betCount;
                 AddBetChip(true, oneRecord);
             }
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
             {
                 mTableButtonsScp.ShowEmptyButtons();
@@ -1378,7 +1378,7 @@ namespace Game13
 
         private void LS_sendBetClearAck(SC_SUBS_SEND_BET_CLEAR v_PackData)
         {
-            if (v_PackData.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (v_PackData.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1386,7 +1386,7 @@ namespace Game13
             // With no pending stakes there is nothing to clear, so only a tip is shown.
             if (mUnConfirmNumberDic.Count == 0)
             {
-                PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_BET_CLEAR), 2.0f);
+                PopTipInfo(MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_BET_CLEAR), 2.0f);
                 return;
             }
 
@@ -1404,7 +1404,7 @@ namespace Game13
 
         private void LS_sendSameGameAck(SC_SUBS_SEND_SAME_GAME v_PackData)
         {
-            if (v_PackData.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (v_PackData.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1414,7 +1414,7 @@ namespace Game13
             }
             else if (v_PackData.newBetLists == null || v_PackData.newBetLists.Length == 0)
             {
-                PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_BET_SAME), 2.0f);
+                PopTipInfo(MonoSingleton<LocManager>.GetInstance().GetText(Game13TextKey.KEY_GAME13_PROMPT_BET_SAME), 2.0f);
             }
             else
             {
@@ -1427,7 +1427,7 @@ namespace Game13
                     UnConfirmBet += v_PackData.newBetLists[i].betCount;
                     AddBetChip(true, v_PackData.newBetLists[i]);
                 }
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_CHIPS_ADD));
                 mTableButtonsScp.ShowUnConfirmButtons();
             }
         }
@@ -1435,7 +1435,7 @@ namespace Game13
         private void LS_sendBetConfirmAck(SC_SUBS_SEND_BET_CONFIRM v_PackData)
         {
             // Other players' confirmations only raise the all-players totals shown on each area.
-            if (v_PackData.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (v_PackData.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 foreach (oneBet oneRecord in v_PackData.betConfirm)
                 {
@@ -1459,7 +1459,7 @@ namespace Game13
             CurBet = 0;
             CurPlayerInfo.jetton = PlayerJetton;
             UpdateTextInfo(true, 0);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_BETCONFIRM));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_BETCONFIRM));
         }
 
         /// <summary>
@@ -1479,7 +1479,7 @@ namespace Game13
             Debug.Log("cur waite time is " + v_Data.waitTime);
             UpdateGameState(GameStateType.enGameState_bet, v_Data.waitTime, v_Data.waitTime, true);
             PopArtFont(mArtFontPlaceBetsSpt, 2.0f);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
             if (!string.IsNullOrEmpty(v_Data.vedioAddress))
             {
                 m_LiveStreamScp.SetUrlParams(v_Data.vedioAddress, true);
@@ -1521,7 +1521,7 @@ namespace Game13
         private void LS_gameResultAck(SC_SUBS_GAME_RESULET v_Data)
         {
             // Results for other players are ignored.
-            if (v_Data.nowPlayer.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (v_Data.nowPlayer.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1529,7 +1529,7 @@ namespace Game13
             // shown and the state is not changed.
             if (v_Data.ball[0] == 0)
             {
-                PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_RESULT_LATER), 2.0f);
+                PopTipInfo(MonoSingleton<LocManager>.GetInstance().GetText(Game7TextKey.KEY_GAME7_RESULT_LATER), 2.0f);
                 return;
             }
 
@@ -1572,14 +1572,14 @@ namespace Game13
                         // Otherwise the normal win sound plays.
                         if (CurTenWinType.Contains(v_Data.winBet[i].betType))
                         {
-                            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_WIN_LUCK));
+                            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_WIN_LUCK));
                             isReach = true;
                             break;
                         }
                     }
                     if (!isReach)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_WIN));
+                        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SicboSoundKey.SICBO_WIN));
                     }
                 }
             }
@@ -1662,7 +1662,7 @@ namespace Game13
 
         private void LS_backToLobbyAck(SC_SUBS_ROOM_BACKLOBBY v_PackData)
         {
-            if (v_PackData.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (v_PackData.levelPlayerId.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1673,13 +1673,13 @@ namespace Game13
                 // unchanged.
                 if (v_PackData.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(v_PackData.jetton);
+                    MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(v_PackData.jetton);
                 }
                 if (StateMachineManager.GetStateName() == "CStateGame")
                 {
                     // 后台退回一定是强制退回到大厅
                     StateMachineManager.ChangeState("CStateHome", false);
-                    RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+                    MonoSingleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
 
                     // A reason of "0" or an empty reason means none. A numeric reason is looked up
                     // as a localized message; any other text is shown as it stands.
@@ -1688,14 +1688,14 @@ namespace Game13
                         int errNo = 0;
                         if (int.TryParse(v_PackData.reason, out errNo))
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((FixLogicGameMin)errNo));
+                            MonoSingleton<LobbyManager>.GetInstance().SetBackReason(MonoSingleton<LocManager>.GetInstance().GetText((FixLogicGameMin)errNo));
                         }
                         else
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReason(v_PackData.reason);
+                            MonoSingleton<LobbyManager>.GetInstance().SetBackReason(v_PackData.reason);
                         }
                     }
-                    Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+                    Debug.LogError("backReason444:" + MonoSingleton<LobbyManager>.GetInstance().GetBackReason() + ":");
                 }
             }
             else

@@ -59,7 +59,7 @@ public class UIGame13TableInputChips : MonoBehaviour {
     }
     private void OnNumberButtonClick(GameObject go, PointerEventData eventData)
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(Loc_Audio.SICBO_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(Loc_Audio.SICBO_CLICK));
         // The limit counts the formatted text, group separators included, not digits. For example,
         // 1234567 shows as "1,234,567", which is 9 characters.
         if (mNumText.text.Length < 18)
@@ -79,7 +79,7 @@ public class UIGame13TableInputChips : MonoBehaviour {
     }
     private void OnButtonCloseClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(Loc_Audio.SICBO_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(Loc_Audio.SICBO_CLICK));
 
         gameObject.SetActive(false);
         if (onInputClose != null)
@@ -91,7 +91,7 @@ public class UIGame13TableInputChips : MonoBehaviour {
 
     private void OnDeleteButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(Loc_Audio.SICBO_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(Loc_Audio.SICBO_CLICK));
 
         // Integer division drops the last digit, so 1234 becomes 123. Zero stays 0.
         mNowNum = mNowNum / 10;
@@ -101,7 +101,7 @@ public class UIGame13TableInputChips : MonoBehaviour {
 
     private void OnButtonOkClick()
     {
-        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(Loc_Audio.SICBO_CLICK));
+        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(Loc_Audio.SICBO_CLICK));
 
         // A zero stake keeps the panel open and shows a 2-second tip.
         if (mNowNum > 0)
@@ -114,7 +114,7 @@ public class UIGame13TableInputChips : MonoBehaviour {
         }
         else
         {
-            UIGame13Root.Instance.PopTipInfo(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME13_PROMPT_INPUT_ERROR), 2f);
+            UIGame13Root.Instance.PopTipInfo(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME13_PROMPT_INPUT_ERROR), 2f);
         }
     }
 

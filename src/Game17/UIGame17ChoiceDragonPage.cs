@@ -354,7 +354,7 @@ namespace Game17
                 {
                     if (playSound)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.FIVEDRAGON_FREEGAME_FIRE));
+                        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.FIVEDRAGON_FREEGAME_FIRE));
                     }
 
                     fireParticle.gameObject.SetActive(true);

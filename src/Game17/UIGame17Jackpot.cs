@@ -188,8 +188,8 @@ namespace Game17
                 m_WinRoot.SetActive(false);
             }
             _bCurIsWinAndCanNotClick = false;
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.FIVEDRAGON_GAMBLE_TURN));
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.FIVEDRAGON_GAMBLE_TURN), true);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.FIVEDRAGON_GAMBLE_TURN));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.FIVEDRAGON_GAMBLE_TURN), true);
             // Runs before the new card is recorded. Matches from earlier flips show at once, while
             // this flip's matches wait for the delay.
             _fastStopAll();

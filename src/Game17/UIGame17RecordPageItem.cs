@@ -94,7 +94,7 @@ namespace Game17
         {
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
             }
 
             if (m_ScrollIconImgs != null)
@@ -106,11 +106,11 @@ namespace Game17
                 var str = new StringBuilder();
                 // The total shown is the record's own te value, not the amount summed from the pay
                 // lines.
-                str.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_WIN), res.te));
+                str.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_WIN), res.te));
                 for (int index = 0; index < lineValue.Length; index++)
                 {
                     str.Append(", ");
-                    str.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), lineValue[index]));
+                    str.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), lineValue[index]));
                 }
                 showInfoText(str.ToString());
             }
@@ -129,14 +129,14 @@ namespace Game17
             ClearInfoTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_TITLE);
             }
 
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0)
             {
                 Show();
                 m_ScrollIconImgs[0].sprite = gambleIcon;
-                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(data.w)));
+                showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(data.w)));
             }
             else
             {
@@ -146,13 +146,13 @@ namespace Game17
 
         internal void ShowJackpotWin(long jackPotCoin)
         {
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(jackPotCoin)));
+            showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(jackPotCoin)));
         }
 
         internal void ShowFreeSpinBonus(long freespin, long freegameCount)
         {
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(freespin)));
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freegameCount)));
+            showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(freespin)));
+            showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freegameCount)));
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace Game17
             ClearInfoTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
             }
 
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0 && iconsAry != null && lightAry != null && iconsAry.Length == lightAry.Length)
@@ -177,8 +177,8 @@ namespace Game17
                 }
                 // The jackpot type picks a localization key by offset, so e = 1 maps to key value
                 // 34 and e = 2 to 35.
-                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + data.e - 1))));
-                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(data.w)));
+                showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), MonoSingleton<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + data.e - 1))));
+                showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(data.w)));
             }
             else
             {
@@ -188,7 +188,7 @@ namespace Game17
 
         internal void bggb(long winCoin)
         {
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(winCoin)));
+            showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(winCoin)));
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace Game17
         {
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
             }
 
             if (m_ScrollIconImgs != null)
@@ -208,11 +208,11 @@ namespace Game17
                 int[] lineValue = null;
                 long winAmount = showScrollResult(res.lb, res.wo, dicSymbolres, out lineValue);
                 var str = new StringBuilder();
-                str.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_WIN), res.te));
+                str.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_WIN), res.te));
                 for (int index = 0; index < lineValue.Length; index++)
                 {
                     str.Append(", ");
-                    str.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), lineValue[index]));
+                    str.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), lineValue[index]));
                 }
                 showInfoText(str.ToString());
             }
@@ -251,7 +251,7 @@ namespace Game17
             ClearInfoTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
             }
 
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0 && iconsAry != null && lightAry != null && iconsAry.Length == lightAry.Length)
@@ -262,8 +262,8 @@ namespace Game17
                     m_ScrollIconImgs[index].sprite = iconsAry[index];
                     m_SpecialSelectGoAry[index].SetActive(lightAry[index]);
                 }
-                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + data.e - 1))));
-                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(data.w)));
+                showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), MonoSingleton<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + data.e - 1))));
+                showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(data.w)));
             }
             else
             {
@@ -280,7 +280,7 @@ namespace Game17
             ClearInfoTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_TITLE), res.cfs, res.tcfs);
+                m_TitleText.text = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_TITLE), res.cfs, res.tcfs);
             }
             long totalCoin = 0;
             if (m_ScrollIconImgs != null)
@@ -289,27 +289,27 @@ namespace Game17
                 Show();
                 int[] lineValue = null;
                 long rewindPrifitCount = showScrollResult(res.lb, res.wo, dicSymbolres, out lineValue);
-                showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ROUND), res.cfs));
+                showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ROUND), res.cfs));
 
                 //一次性显示出来
                 totalCoin = res.tw;
                 var str = new StringBuilder();
-                str.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_WIN), res.tw));
+                str.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_WIN), res.tw));
                 for (int index = 0; index < lineValue.Length; index++)
                 {
                     str.Append(", ");
-                    str.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), lineValue[index]));
+                    str.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), lineValue[index]));
                 }
                 showInfoText(str.ToString());
                 // The times value is shown only when it is above 1.
                 if (res.rt > 1)
                 {
-                    showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_REDENVELOPETIMES), res.rt));
+                    showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_REDENVELOPETIMES), res.rt));
                 }
                 // When bsg is set, an extra line is shown with a fixed count of 1.
                 if (res.bsg)
                 {
-                    showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+                    showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
                 }
             }
             else
@@ -322,7 +322,7 @@ namespace Game17
 
         internal void ShowGambleWin(long winCoin)
         {
-            showInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(winCoin)));
+            showInfoText(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(winCoin)));
         }
 
         private void showAdditionInfo(PayLineData payline, Color color, SymbolList[] symbolData)
@@ -359,7 +359,7 @@ namespace Game17
                     isMatch = symbolData[2 - linecord[j]].Symbol[j].Equals(payline.WinSymbol);
                     // The wild symbol comes from the localized list for KEY_Wild, and its first
                     // entry is used. A wild counts as a match for any win symbol.
-                    string wildcardSymbol = RenteZo<LocManager>.GetInstance().GetDragonSymbolInfo(DragonSymbol.KEY_Wild)[0];
+                    string wildcardSymbol = MonoSingleton<LocManager>.GetInstance().GetDragonSymbolInfo(DragonSymbol.KEY_Wild)[0];
                     if (symbolData[2 - linecord[j]].Symbol[j].Equals(wildcardSymbol))
                     {
                         isMatch = true;

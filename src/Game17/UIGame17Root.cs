@@ -41,12 +41,12 @@ namespace Game17
 
 		private void OnEnable()
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
+			MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
 		}
 
 		private void OnDisable()
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
+			MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
 		}
 
 		private void OnDestroy()

@@ -38,11 +38,11 @@ namespace Game17New
 			{
 				if (this.locID > 0)
 				{
-					pMsg = RenteZo<LocManager>.GetInstance().GetGameText<LMDataGameNew5Dragon>(this.locID);
+					pMsg = MonoSingleton<LocManager>.GetInstance().GetGameText<LMDataGameNew5Dragon>(this.locID);
 				}
 				else
 				{
-					pMsg = RenteZo<LocManager>.GetInstance().GetGameText<LMDataGameNew5Dragon>((int)this.locType);
+					pMsg = MonoSingleton<LocManager>.GetInstance().GetGameText<LMDataGameNew5Dragon>((int)this.locType);
 				}
 			}
 
@@ -79,7 +79,7 @@ namespace Game17New
 			string message = string.Empty;
 			if (this.locID > 0)
 			{
-				LocManager locManager = RenteZo<LocManager>.GetInstance();
+				LocManager locManager = MonoSingleton<LocManager>.GetInstance();
 				int key = this.locID > 0 ? this.locID : (int)this.locType;
 				message = locManager.GetGameText<LMDataGameNew5Dragon>(key);
 			}

@@ -185,7 +185,7 @@ namespace Game17New
         /// </summary>
         private void OnAutoSelectItemClick(int index)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             m_AutoSelectRootGoH.SetActive(false);
             m_AutoSelectRootGoV.SetActive(false);
@@ -195,7 +195,7 @@ namespace Game17New
 
         private void OnBetMenuButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             this.ToggleBetMenu(false);
         }
@@ -406,7 +406,7 @@ namespace Game17New
         {
             if (UIGame17NewRoot.Instance.CanScrollGame())
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
                 UIGame17NewRoot.Instance.Spin();
             }
@@ -414,15 +414,15 @@ namespace Game17New
 
         private void InitBankButton()
         {
-            m_BankButtonH.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsCashierButtonOpen());
-            m_BankButtonH.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IfGuestAccount());
-            m_BankButtonV.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().IsCashierButtonOpen());
-            m_BankButtonV.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IfGuestAccount());
+            m_BankButtonH.gameObject.SetActive(MonoSingleton<LoginManager>.GetInstance().IsCashierButtonOpen());
+            m_BankButtonH.gameObject.SetActive(!MonoSingleton<LoginManager>.GetInstance().IfGuestAccount());
+            m_BankButtonV.gameObject.SetActive(MonoSingleton<LoginManager>.GetInstance().IsCashierButtonOpen());
+            m_BankButtonV.gameObject.SetActive(!MonoSingleton<LoginManager>.GetInstance().IfGuestAccount());
         }
 
         private void OnClick_Bank()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             //open bank.
             { 
@@ -540,7 +540,7 @@ namespace Game17New
 
         private void OnRulerClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             this.OnShowMenuButtons(false);
 
@@ -575,7 +575,7 @@ namespace Game17New
                 return;
             }
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             // update data!
             this.onTurboClick?.Invoke();
@@ -599,7 +599,7 @@ namespace Game17New
             this.m_LeaveButtonV.onClick.AddListener(OnLeaveClick);
 
             //get mute status
-            this.ChangeMuteIcon(!RenteZo<SoundManager>.GetInstance().IsMusicOn());
+            this.ChangeMuteIcon(!MonoSingleton<SoundManager>.GetInstance().IsMusicOn());
 
             this.m_MusicButtonH.onClick.AddListener(OnMusicClick);
             this.m_MusicButtonV.onClick.AddListener(OnMusicClick);
@@ -660,7 +660,7 @@ namespace Game17New
                 return;
             }
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             if (this.onAutoClickCheck != null)
             {
@@ -816,7 +816,7 @@ namespace Game17New
         /// </summary>
         private void ModifyBet(int opcode)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
             UIGame17NewRoot.Instance.SetBet(opcode);
         }
 
@@ -855,7 +855,7 @@ namespace Game17New
         {
             if (UIGame17NewRoot.Instance.CanScrollGame())
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
                 UIGame17NewRoot.Instance.OnClickeMoneyIcon();
             }
@@ -867,21 +867,21 @@ namespace Game17New
         /// </summary>
         private void OnMusicClick()
         {
-            if (RenteZo<SoundManager>.GetInstance().IsMusicOn())
+            if (MonoSingleton<SoundManager>.GetInstance().IsMusicOn())
             {
-                RenteZo<SoundManager>.GetInstance().MuteMusic();
+                MonoSingleton<SoundManager>.GetInstance().MuteMusic();
                 this.ChangeMuteIcon(true);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().UnMuteMusic();
+                MonoSingleton<SoundManager>.GetInstance().UnMuteMusic();
                 this.ChangeMuteIcon(false);
             }
         }
 
         private void OnLeaveClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             this.OnShowMenuButtons(false);
 
@@ -905,13 +905,13 @@ namespace Game17New
 
         private void OnClick_Menu()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
             OnShowMenuButtons(!m_MenuBtnMaskGoH.activeSelf);
         }
 
         private void OnClick_Refresh()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
             UIGame17NewRoot.Instance.RefreshPage();
         }
@@ -920,7 +920,7 @@ namespace Game17New
         {
             if (UIGame17NewRoot.Instance.CanScrollGame())
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(SE.FIVEDRAGON_CLICK);
 
                 UIGame17NewRoot.Instance.OnClickGambleStartBtn();
             }

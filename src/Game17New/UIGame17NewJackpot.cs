@@ -134,8 +134,8 @@ namespace Game17New
             _bCurIsWinAndCanNotClick = false;
             // Stopping before playing restarts the flip sound when cards are opened in quick
             // succession.
-            RenteZo<SoundManager>.GetInstance().StopSound(EGame17_0_New_Sounds.FIVEDRAGON_GAMBLE_TURN);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(EGame17_0_New_Sounds.FIVEDRAGON_GAMBLE_TURN);
+            MonoSingleton<SoundManager>.GetInstance().StopSound(EGame17_0_New_Sounds.FIVEDRAGON_GAMBLE_TURN);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(EGame17_0_New_Sounds.FIVEDRAGON_GAMBLE_TURN);
             // Clears the click lock taken in WhileClickedItem, so the next card can be picked once
             // the result arrives.
             _bIsClickAndWait = false;

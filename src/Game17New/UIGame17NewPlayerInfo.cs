@@ -67,7 +67,7 @@ namespace Game17New
             // Zero and negative amounts change nothing and play no sound; only the log lines run.
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
                 this.PlayChipsJump();
             }
@@ -82,7 +82,7 @@ namespace Game17New
             Debug.Log(SharedKeys.FormatLog(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
             }
             Debug.Log(SharedKeys.FormatLog(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
@@ -160,7 +160,7 @@ namespace Game17New
             Debug.Log(SharedKeys.FormatLog(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
                 this._curChipsCount -= amount;
                 // The balance is clamped at zero, so an overspend shows 0 rather than a negative
                 // number; the excess is not kept anywhere.
@@ -296,7 +296,7 @@ namespace Game17New
             Debug.Log(SharedKeys.FormatLog(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
                 this.PlayChipsJump();
             }
@@ -308,7 +308,7 @@ namespace Game17New
             Debug.Log(SharedKeys.FormatLog(1, "before reduce chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_CHANGE);
                 this._curChipsCount -= amount;
                 if (this._curChipsCount < 0L)
                 {
@@ -357,7 +357,7 @@ namespace Game17New
             Debug.Log(SharedKeys.FormatLog(1, "before add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));
             if (amount > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(Game017Sound.FIVEDRAGON_CREDIT_WIN);
                 this._curChipsCount += amount;
             }
             Debug.Log(SharedKeys.FormatLog(2, "after add chips count is " + amount.ToString() + " total is " + this._curChipsCount.ToString()));

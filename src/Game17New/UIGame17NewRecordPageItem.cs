@@ -28,7 +28,7 @@ namespace Game17New
 
         internal void ShowJackpotWin(long win)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(win)));
+            ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(win)));
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Game17New
             int[] array = Game17NewSpinData.LineIndexAry[payLine.iLineNum];
             for (int i = 0; i < array.Length; i++)
             {
-                string value = RenteZo<LocManager>.GetInstance().GetManager<LMDataGameNew5Dragon>().GetSymbolInfo(Dragons5RuleKeys.KEY_Wild)[0];
+                string value = MonoSingleton<LocManager>.GetInstance().GetManager<LMDataGameNew5Dragon>().GetSymbolInfo(Dragons5RuleKeys.KEY_Wild)[0];
                 // A cell counts if it holds the line's winning symbol or the wild symbol. Reels
                 // are checked left to right, and the loop stops at the first cell that matches
                 // neither, so only the leading run of matching reels gets boxed.
@@ -81,7 +81,7 @@ namespace Game17New
             ResetWinInfo();
             if (m_TitleText != null)
             {
-                m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
+                m_TitleText.text = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
             }
             long result = 0L;
             if (m_ScrollIconImgs != null)
@@ -91,25 +91,25 @@ namespace Game17New
                 int[] array;
                 // _betCnt is set just above, so the line scores are scaled by this entry's bet.
                 result = ShowReels(record.lb, record.wo, symbolSprites, out array);
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ROUND), record.cfs));
+                ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ROUND), record.cfs));
                 result = record.tw;
                 StringBuilder stringBuilder = new StringBuilder();
-                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_WIN), record.tw));
+                stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_WIN), record.tw));
                 for (int i = 0; i < array.Length; i++)
                 {
                     stringBuilder.Append(", ");
-                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), array[i]));
+                    stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), array[i]));
                 }
                 ShowNextWinInfo(stringBuilder.ToString());
                 // This line is added only when rt is above 1.
                 if (record.rt > 1)
                 {
-                    ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_REDENVELOPETIMES), record.rt));
+                    ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_REDENVELOPETIMES), record.rt));
                 }
                 if (record.bsg)
                 {
                     // The count shown is always 1 whenever bsg is set.
-                    ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+                    ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
                 }
             }
             else
@@ -162,7 +162,7 @@ namespace Game17New
             ResetWinInfo();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
             }
             // Only sprites and specialSelected are checked against each other. colors,
             // m_ScrollBoxImgs and m_SpecialSelectGoAry also need at least sprites.Length entries,
@@ -178,8 +178,8 @@ namespace Game17New
                 }
                 // The localization key is found by offset: an e of 1 gives key value 34, and each
                 // step in e moves one key further.
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + record.e - 1))));
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(record.w)));
+                ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), MonoSingleton<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + record.e - 1))));
+                ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(record.w)));
                 return;
             }
             Hide();
@@ -187,12 +187,12 @@ namespace Game17New
 
         internal void ShowGambleWin(long win)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(win)));
+            ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(win)));
         }
 
         internal void AppendGambleWin(long win)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(win)));
+            ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(win)));
         }
 
         /// <summary>
@@ -215,8 +215,8 @@ namespace Game17New
         /// </summary>
         internal void AppendFreeSpinBonus(long bonus, long freeGameCount)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(bonus)));
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameCount)));
+            ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(bonus)));
+            ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameCount)));
         }
 
         /// <summary>
@@ -224,8 +224,8 @@ namespace Game17New
         /// </summary>
         internal void ShowFreeSpinBonus(long bonus, long freeGameCount)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(bonus)));
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameCount)));
+            ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(bonus)));
+            ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameCount)));
         }
 
         internal void Hide()
@@ -260,7 +260,7 @@ namespace Game17New
             ResetWinInfo();
             if (m_TitleText != null)
             {
-                m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
+                m_TitleText.text = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
             }
             long result = 0L;
             if (m_ScrollIconImgs != null)
@@ -270,24 +270,24 @@ namespace Game17New
                 int[] array;
                 // _betCnt is set just above, so the line scores are scaled by this entry's bet.
                 result = ShowReels(record.lb, record.wo, symbolSprites, out array);
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ROUND), record.cfs));
+                ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ROUND), record.cfs));
                 result = record.tw;
                 StringBuilder stringBuilder = new StringBuilder();
-                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_WIN), record.tw));
+                stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_WIN), record.tw));
                 for (int i = 0; i < array.Length; i++)
                 {
                     stringBuilder.Append(", ");
-                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), array[i]));
+                    stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), array[i]));
                 }
                 ShowNextWinInfo(stringBuilder.ToString());
                 // This line is added only when rt is above 1.
                 if (record.rt > 1)
                 {
-                    ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_REDENVELOPETIMES), record.rt));
+                    ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_REDENVELOPETIMES), record.rt));
                 }
                 if (record.bsg)
                 {
-                    ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+                    ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
                 }
             }
             else
@@ -312,7 +312,7 @@ namespace Game17New
             ResetWinInfo();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_TITLE);
             }
             // Only sprites and specialSelected are checked against each other. colors,
             // m_ScrollBoxImgs and m_SpecialSelectGoAry also need at least sprites.Length entries,
@@ -328,8 +328,8 @@ namespace Game17New
                 }
                 // The localization key is found by offset: an e of 1 gives key value 34, and each
                 // step in e moves one key further.
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + record.e - 1))));
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(record.w)));
+                ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WINTYPE), MonoSingleton<LocManager>.GetInstance().GetText((FiveDragonTextId)(34 + record.e - 1))));
+                ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN_AMOUNT), MoneyFormat.Format(record.w)));
                 return;
             }
             Hide();
@@ -343,7 +343,7 @@ namespace Game17New
         {
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
             }
             if (m_ScrollIconImgs != null)
             {
@@ -354,11 +354,11 @@ namespace Game17New
                 // to a hidden item.
                 long num = ShowReels(record.lb, record.wo, symbolSprites, out array);
                 StringBuilder stringBuilder = new StringBuilder();
-                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_WIN), record.te));
+                stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_WIN), record.te));
                 for (int i = 0; i < array.Length; i++)
                 {
                     stringBuilder.Append(", ");
-                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), array[i]));
+                    stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), array[i]));
                 }
                 ShowNextWinInfo(stringBuilder.ToString());
                 return;
@@ -463,7 +463,7 @@ namespace Game17New
 
         internal void AppendJackpotWin(long win)
         {
-            ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(win)));
+            ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_JACKPOT_WIN), MoneyFormat.Format(win)));
         }
 
         internal void SetGambleRecord(Dragons5Proto.GambolRecord record, Sprite sprite)
@@ -471,14 +471,14 @@ namespace Game17New
             ResetWinInfo();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_TITLE);
             }
             // A gamble entry uses only the first icon slot.
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0)
             {
                 Show();
                 m_ScrollIconImgs[0].sprite = sprite;
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(record.w)));
+                ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(record.w)));
                 return;
             }
             Hide();
@@ -492,7 +492,7 @@ namespace Game17New
         {
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
             }
             if (m_ScrollIconImgs != null)
             {
@@ -501,11 +501,11 @@ namespace Game17New
                 int[] array = null;
                 long num = ShowReels(record.lb, record.wo, symbolSprites, out array);
                 StringBuilder stringBuilder = new StringBuilder();
-                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_WIN), record.te));
+                stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_BASEGAME_WIN), record.te));
                 for (int i = 0; i < array.Length; i++)
                 {
                     stringBuilder.Append(", ");
-                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), array[i]));
+                    stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_WIN_APPEND_LINE), array[i]));
                 }
                 ShowNextWinInfo(stringBuilder.ToString());
                 return;
@@ -527,14 +527,14 @@ namespace Game17New
             ResetWinInfo();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_TITLE);
+                m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_TITLE);
             }
             // A gamble entry uses only the first icon slot.
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0)
             {
                 Show();
                 m_ScrollIconImgs[0].sprite = sprite;
-                ShowNextWinInfo(string.Format(RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(record.w)));
+                ShowNextWinInfo(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_RECORDS_GAMBLE_WIN), MoneyFormat.Format(record.w)));
                 return;
             }
             Hide();

@@ -74,7 +74,7 @@ namespace Game17New
 
 		void ProcAction_SC_SUBS_CHANGE_PLAYER(SC_SUBS_CHANGE_PLAYER msg)
 		{
-			SetMyPlayNow(msg.playerId == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id);
+			SetMyPlayNow(msg.playerId == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
 			SetPlayerStatus((enPlayerState)msg.playerState, msg.sceneInfo);
 			if (_bIsMyPlayNow)
 			{
@@ -143,7 +143,7 @@ namespace Game17New
 		/// <summary>The table as the room it entered holds it: seq, seat, state and scene.</summary>
 		void ReConnectToCommonGame()
 		{
-			SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+			SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 			m_GameButtonScp.SetBetList(BetList);
 			m_GameButtonScp.CloseBetMenu();
 			// a table taken starts at the lowest bet, as the server's does: its texts show it
@@ -160,7 +160,7 @@ namespace Game17New
 				return;
 			}
 			_roomType = Mathf.Max(1, room.roomInfo.roomtype);
-			string me = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+			string me = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 			RoomMember mine = room.memberlist == null ? null : Array.Find(room.memberlist, m => m.id == me);
 			SetMyPlayNow(mine != null);
 			if (mine != null)

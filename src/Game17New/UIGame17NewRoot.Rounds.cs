@@ -136,12 +136,12 @@ namespace Game17New
             // GetSceneID.
             SetSceneID(17.ToString());
             
-            RenteZo<LocManager>.GetInstance().Init<Dragons5LocText>();
+            MonoSingleton<LocManager>.GetInstance().Init<Dragons5LocText>();
             LMNetManager.AddLogicSeqGetter(GetLogicSeq);
-            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_FiveDragonNew);
-            RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().InitSoundTable(SharedKeys.GameName.FiveDragonNew,typeof(Dragons5SoundName));
-            RenteZo<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_BG_DRAGON, true); //播放背景声音
+            MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_FiveDragonNew);
+            MonoSingleton<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
+            MonoSingleton<SoundManager>.GetInstance().InitSoundTable(SharedKeys.GameName.FiveDragonNew,typeof(Dragons5SoundName));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_BG_DRAGON, true); //播放背景声音
 
             // Clear any leftover kick flag from an earlier session before input and scroll events
             // can run.
@@ -178,9 +178,9 @@ namespace Game17New
 
             // Logic data cached by the lobby is cleared before the game registers for subs-game
             // messages, so stale entries are not processed for this game.
-            RenteZo<LobbyManager>.GetInstance().GetLogicDataDictionary().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventTypeEnum.GAME_MESSAGE, GameMessageNotify);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(EventTypeEnum.ROOM_ENTER, OnRoomEnter);
+            MonoSingleton<LobbyManager>.GetInstance().GetLogicDataDictionary().Clear();
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventTypeEnum.GAME_MESSAGE, GameMessageNotify);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EventTypeEnum.ROOM_ENTER, OnRoomEnter);
             UpdateDeviceLayout();
             ReConnectToCommonGame();
             
@@ -196,7 +196,7 @@ namespace Game17New
 
         private void OnRoomEnter(int eventId, object data)
         {
-            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            var roomEnterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomEnterBody == null)
             {
                 return;
@@ -218,7 +218,7 @@ namespace Game17New
 
         private void OnRoomEnterNotify(int eventId, object data)
         {
-            var roomEnterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            var roomEnterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomEnterBody == null)
             {
                 return;
@@ -489,7 +489,7 @@ namespace Game17New
 
         private void Event_ChangeBet(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET msg)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_CREDIT_CHANGE);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(Dragons5SoundName.FIVEDRAGON_CREDIT_CHANGE);
             // Bet changes use the same tenths scale as the spin start.
             _iBetCount = msg.bet / 10f;
             m_GameTextScp.SetBetInfo(_iBetCount, _iLineCount);
@@ -576,7 +576,7 @@ namespace Game17New
             else
             {
                 UIManager.ClosePage(UIManager.GetMessageBoxPagePath());
-                RenteZo<LobbyManager>.GetInstance().SendBackLobby();
+                MonoSingleton<LobbyManager>.GetInstance().SendBackLobby();
                 _gTuichuBox = null;
             }
         }

@@ -20,9 +20,9 @@ namespace Game17New
         void onDestroy()
         {
             LMNetManager.RemoveLogicSeqGetter(GetLogicSeq);
-            if (RenteZo<LocManager>.HasInstance())
+            if (MonoSingleton<LocManager>.HasInstance())
             {
-                RenteZo<LocManager>.GetInstance().RemoveManager<Game17NewLocTable>();
+                MonoSingleton<LocManager>.GetInstance().RemoveManager<Game17NewLocTable>();
             }
             if (m_WhrilScp != null)
             {
@@ -30,10 +30,10 @@ namespace Game17New
             }
             // GetInstanceWithoutCreate is used so that teardown does not create the notifier again
             // if it is already gone.
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, GameMessageNotify);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, OnRoomEnter);
+                MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, GameMessageNotify);
+                MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, OnRoomEnter);
 
             }
             _gTuichuBox = null;
@@ -86,11 +86,11 @@ namespace Game17New
         {
             if (bMute)
             {
-                RenteZo<SoundManager>.GetInstance().StopSound(tSoundId);
+                MonoSingleton<SoundManager>.GetInstance().StopSound(tSoundId);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(tSoundId);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(tSoundId);
             }
         }
 
@@ -230,7 +230,7 @@ namespace Game17New
             // confirm box, so a second press closes an open box instead of opening another one.
             if (IsMyPlayNow && CurGameStatus == enGameState.enGameState_In_SmallGame)
             {
-                OpenWarningBox(RenteZo<LocManager>.GetInstance().GetText(Game17NewLangKey.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
+                OpenWarningBox(MonoSingleton<LocManager>.GetInstance().GetText(Game17NewLangKey.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             if (_gTuichuBox != null)
@@ -243,8 +243,8 @@ namespace Game17New
             UIMessageBoxPage boxPage = _gTuichuBox.GetComponent<UIMessageBoxPage>();
             if (boxPage != null)
             {
-                boxPage.Init(enMessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_NOTICE_TITLE),
-                    RenteZo<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
+                boxPage.Init(enMessageBoxType.enMessageBoxType_OK_CANCEL, MonoSingleton<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_NOTICE_TITLE),
+                    MonoSingleton<LocManager>.GetInstance().GetText(UIData_LangKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
             }
         }
         internal bool OnClickeSelectDragonBtn()
@@ -331,7 +331,7 @@ namespace Game17New
             // text stays silent.
             if (int.TryParse(result, out number) && 0 <= number && number <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_GAMBLE_WIN);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_GAMBLE_WIN);
             }
         }
         /// <summary>
@@ -508,7 +508,7 @@ namespace Game17New
             // A leave notice for another player only resets the shared table view. The dialog
             // closing and coin updates further down apply only when the player who is leaving is
             // the local login.
-            if (msg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+            if (msg.levelPlayerId.CompareTo(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 SetPlayerStatus(enPlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.UpdateLnCurWin(0);
@@ -525,7 +525,7 @@ namespace Game17New
                 // coins are left unchanged.
                 if (msg.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(msg.jetton);
+                    MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(msg.jetton);
                 }
                 _sKnickReason = msg.reason;
                 // The leave is deferred while the reels are still moving in the common or free
@@ -578,13 +578,13 @@ namespace Game17New
             // The seq getter and the global listeners registered here must be removed in
             // onDestroy, or a destroyed root would keep getting network messages.
             SetSceneID(17.ToString());
-            RenteZo<LocManager>.GetInstance().Init<Game17NewLocTable>();
+            MonoSingleton<LocManager>.GetInstance().Init<Game17NewLocTable>();
             LMNetManager.AddLogicSeqGetter(GetLogicSeq);
 
-            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_FiveDragonNew);
-            RenteZo<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().InitSoundTable(SharedKeys.GameName.FiveDragonNew, typeof(Game17NewSound));
-            RenteZo<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_BG_DRAGON, true);
+            MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_FiveDragonNew);
+            MonoSingleton<GameManager>.GetInstance().SetCurGameIDPage(1017.ToString());
+            MonoSingleton<SoundManager>.GetInstance().InitSoundTable(SharedKeys.GameName.FiveDragonNew, typeof(Game17NewSound));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_BG_DRAGON, true);
 
             _bKnickFromServerForGetoutAfterScroll = false;
 
@@ -614,10 +614,10 @@ namespace Game17New
                 m_ScrollWhirlScpV.onPlayScrollAniEvent += OnPlayScrollAniEventV;
             }
 
-            RenteZo<LobbyManager>.GetInstance().GetSymbolImageCache().Clear();
+            MonoSingleton<LobbyManager>.GetInstance().GetSymbolImageCache().Clear();
 
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, GameMessageNotify);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(14, DeviceTypeChange);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, GameMessageNotify);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, DeviceTypeChange);
             UpdateDeviceLayout();
             ReConnectToCommonGame();
 
@@ -963,11 +963,11 @@ namespace Game17New
         {
             if (bMute)
             {
-                RenteZo<SoundManager>.GetInstance().StopSound(tSoundId);
+                MonoSingleton<SoundManager>.GetInstance().StopSound(tSoundId);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(tSoundId);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(tSoundId);
             }
         }
 
@@ -1054,7 +1054,7 @@ namespace Game17New
             int number = -1;
             if (int.TryParse(result, out number) && 0 <= number && number <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_GAMBLE_WIN);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(Game17NewSound.FIVEDRAGON_GAMBLE_WIN);
             }
         }
 
@@ -1065,7 +1065,7 @@ namespace Game17New
                 // With a gamble amount of zero or less, a warning is shown and no request is sent.
                 if (_lGambleAmount <= 0)
                 {
-                    OpenWarningBox(RenteZo<LocManager>.GetInstance().GetText(Game17NewLangKey.KEY_GAME17_TIPS_COIN_SHORTAGE));
+                    OpenWarningBox(MonoSingleton<LocManager>.GetInstance().GetText(Game17NewLangKey.KEY_GAME17_TIPS_COIN_SHORTAGE));
                     return;
                 }
                 CS_SUBS_GAMBLE_SELECT tSend = new CS_SUBS_GAMBLE_SELECT();

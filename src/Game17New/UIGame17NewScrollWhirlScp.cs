@@ -193,7 +193,7 @@ namespace Game17New
 
 		private IEnumerator ShowLines()
 		{
-			string wild = RenteZo<LocManager>.GetInstance().GetManager<LMDataGameNew5Dragon>().GetSymbolInfo(Dragons5RuleKeys.KEY_Wild)[8];
+			string wild = MonoSingleton<LocManager>.GetInstance().GetManager<LMDataGameNew5Dragon>().GetSymbolInfo(Dragons5RuleKeys.KEY_Wild)[8];
 			for (int i = 0; i < _winLines.Length; i++)
 			{
 				// Line n passes row 2 - LineIndexAry[n][reel] of each reel; its cells holding the win's

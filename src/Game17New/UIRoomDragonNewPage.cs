@@ -25,13 +25,13 @@ namespace Game17New
 
         private void OnEnable()
         {
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
-            RenteZo<LobbyManager>.GetInstance().GetRoomInfo(UIRoomSlotMachine.GameDragonId, 0);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
+            MonoSingleton<LobbyManager>.GetInstance().GetRoomInfo(UIRoomSlotMachine.GameDragonId, 0);
         }
 
         private void OnDisable()
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOMSVR_OP_QUERY_ROOMLIST, OnRoomList);
         }
 
         /// <summary>The server's rooms of game 17 fill the rows in order (player and jackpots from each

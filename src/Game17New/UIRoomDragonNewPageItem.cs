@@ -187,8 +187,8 @@ namespace Game17New
         private void OnPlayClick()
         {
             print("enter room : " + base.name);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
-            RenteZo<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
+            MonoSingleton<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
         }
 
         public int ItemIndex
@@ -266,8 +266,8 @@ namespace Game17New
         {
             print("enter room : " + base.name);
             PlayerPrefs.SetInt(LobbySlotScrollView.FiveDragonGuideKey, 1);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
-            RenteZo<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
+            MonoSingleton<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
         }
 
         /// <summary>

@@ -211,7 +211,7 @@ namespace Game18
         {
             if (m_ScorllIconSprites != null)
             {
-                string[] symbols = RenteZo<LocManager>.GetInstance().GetTelriVexShorthands();
+                string[] symbols = MonoSingleton<LocManager>.GetInstance().GetTelriVexShorthands();
                 if (symbols != null)
                 {
                     _scrollIconDic = new Dictionary<string, Sprite>();
@@ -286,7 +286,7 @@ namespace Game18
 
             // The listener has to be registered before the request is sent, so the reply cannot
             // arrive with nothing listening for it.
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGlobalGameMsg);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGlobalGameMsg);
 
 
             TelriVexProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detailCmd = new TelriVexProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
@@ -742,9 +742,9 @@ namespace Game18
 
     // The check uses GetInstanceWithoutCreate, so tearing down during shutdown does not create a
     // new notifier just to remove the listener.
-    if(RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+    if(MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
     {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, OnGlobalGameMsg);
+            MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, OnGlobalGameMsg);
     }
 }
 

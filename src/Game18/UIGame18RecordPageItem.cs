@@ -37,7 +37,7 @@ namespace Game18
 		{
 			if (m_TitleText != null)
 			{
-				m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+				m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
 			}
 			if (m_ScrollIconImgs != null)
 			{
@@ -55,7 +55,7 @@ namespace Game18
 					// _betMultiple, because num2 must not be 0 for the division on the next line.
 					int num2 = (int)(betCnts / UIGame18Root._betMultiple);
 					long num3 = baseGameRecord.te / num2;
-					stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_BASEGAME_WIN), num3, num2, baseGameRecord.te));
+					stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_BASEGAME_WIN), num3, num2, baseGameRecord.te));
 					for (int i = 0; i < winWordLines.Length; i++)
 					{
 						stringBuilder.Append(", ");
@@ -64,7 +64,7 @@ namespace Game18
 				}
 				else
 				{
-					stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_BASEGAME_LOSS), 0));
+					stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_BASEGAME_LOSS), 0));
 				}
 				AllocShowStr(stringBuilder.ToString(), true);
 			}
@@ -118,7 +118,7 @@ namespace Game18
 			ResetWinInfoTextStatus();
 			if (m_TitleText != null)
 			{
-				m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_TITLE), freeGameRecord.cfs, freeGameRecord.tcfs);
+				m_TitleText.text = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_TITLE), freeGameRecord.cfs, freeGameRecord.tcfs);
 			}
 			long result = 0L;
 			if (m_ScrollIconImgs != null)
@@ -127,7 +127,7 @@ namespace Game18
 				SetDataRootActive();
 				string[] winWordLines;
 				ShowScroll(freeGameRecord.lb, freeGameRecord.wo, iconSprites, out winWordLines);
-				AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_ROUND), freeGameRecord.cfs));
+				AllocShowStr(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_ROUND), freeGameRecord.cfs));
 				StringBuilder stringBuilder = new StringBuilder();
 				if (freeGameRecord.tw > 0)
 				{
@@ -135,7 +135,7 @@ namespace Game18
 					// shows 300 x 3 = 900. rts must be nonzero.
 					long num = freeGameRecord.tw / freeGameRecord.rts;
 					result = freeGameRecord.tw;
-					stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_FREEGAME_WIN), num, freeGameRecord.rts, freeGameRecord.tw));
+					stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_FREEGAME_WIN), num, freeGameRecord.rts, freeGameRecord.tw));
 					for (int i = 0; i < winWordLines.Length; i++)
 					{
 						stringBuilder.Append(", ");
@@ -144,13 +144,13 @@ namespace Game18
 				}
 				else
 				{
-					stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_FREEGAME_LOSS), freeGameRecord.tw));
+					stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_FREEGAME_LOSS), freeGameRecord.tw));
 				}
 				AllocShowStr(stringBuilder.ToString(), true);
 				if (freeGameRecord.bsg)
 				{
 					// An extra line, formatted with a fixed 1, is shown only when bsg is set.
-					AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+					AllocShowStr(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
 				}
 				if (m_MultiplierScp != null)
 				{
@@ -223,7 +223,7 @@ namespace Game18
 		{
 			if (m_TitleText != null)
 			{
-				m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+				m_TitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
 			}
 			if (m_ScrollIconImgs != null)
 			{
@@ -236,7 +236,7 @@ namespace Game18
 				{
 					int num2 = (int)(betCnt / UIGame18Root._betMultiple);
 					long num3 = baseGameRecord.te / num2;
-					stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_BASEGAME_WIN), num3, num2, baseGameRecord.te));
+					stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_BASEGAME_WIN), num3, num2, baseGameRecord.te));
 					for (int i = 0; i < winWordLines.Length; i++)
 					{
 						stringBuilder.Append(", ");
@@ -245,7 +245,7 @@ namespace Game18
 				}
 				else
 				{
-					stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_BASEGAME_LOSS), 0));
+					stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_BASEGAME_LOSS), 0));
 				}
 				AllocShowStr(stringBuilder.ToString(), true);
 			}
@@ -287,8 +287,8 @@ namespace Game18
 		/// </summary>
 		internal void ShowCollectionGetNumMsg(long nextFreeGameNeedNum, long freeGameTotalNum)
 		{
-			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(nextFreeGameNeedNum)));
-			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameTotalNum)));
+			AllocShowStr(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(nextFreeGameNeedNum)));
+			AllocShowStr(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameTotalNum)));
 		}
 
 		internal void SetDataRootActive()
@@ -369,7 +369,7 @@ namespace Game18
 			ResetWinInfoTextStatus();
 			if (m_TitleText != null)
 			{
-				m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_TITLE), freeGameRecord.cfs, freeGameRecord.tcfs);
+				m_TitleText.text = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_TITLE), freeGameRecord.cfs, freeGameRecord.tcfs);
 			}
 			long result = 0L;
 			if (m_ScrollIconImgs != null)
@@ -378,13 +378,13 @@ namespace Game18
 				SetDataRootActive();
 				string[] winWordLines;
 				ShowScroll(freeGameRecord.lb, freeGameRecord.wo, iconSprites, out winWordLines);
-				AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_ROUND), freeGameRecord.cfs));
+				AllocShowStr(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_ROUND), freeGameRecord.cfs));
 				StringBuilder stringBuilder = new StringBuilder();
 				if (freeGameRecord.tw > 0)
 				{
 					long num = freeGameRecord.tw / freeGameRecord.rts;
 					result = freeGameRecord.tw;
-					stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_FREEGAME_WIN), num, freeGameRecord.rts, freeGameRecord.tw));
+					stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_FREEGAME_WIN), num, freeGameRecord.rts, freeGameRecord.tw));
 					for (int i = 0; i < winWordLines.Length; i++)
 					{
 						stringBuilder.Append(", ");
@@ -393,12 +393,12 @@ namespace Game18
 				}
 				else
 				{
-					stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_FREEGAME_LOSS), freeGameRecord.tw));
+					stringBuilder.Append(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME18.KEY_GAME18_RECORDS_FREEGAME_LOSS), freeGameRecord.tw));
 				}
 				AllocShowStr(stringBuilder.ToString(), true);
 				if (freeGameRecord.bsg)
 				{
-					AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+					AllocShowStr(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_FREEGAME_ANOTHERTIMES), 1));
 				}
 				if (m_MultiplierScp != null)
 				{
@@ -482,8 +482,8 @@ namespace Game18
 
 		internal void AllocShowCollectionGetNumMsg(long nextFreeGameNeedNum, long freeGameTotalNum)
 		{
-			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(nextFreeGameNeedNum)));
-			AllocShowStr(string.Format(RenteZo<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameTotalNum)));
+			AllocShowStr(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREESPIN_BONUS), MoneyFormat.Format(nextFreeGameNeedNum)));
+			AllocShowStr(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(KEY_GAME17.KEY_GAME17_RECORDS_BASEGAME_FREEGAMECOUNT), MoneyFormat.Format(freeGameTotalNum)));
 		}
 
 		internal void ResetWinInfoTextStatus()

@@ -78,11 +78,11 @@ namespace Game18
 				m_SpinButton.Init(this);
 			}
 			// the table entered: its room and the player's coins on it
-			ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+			ClientProto.SC_CMD_ROOM_ENTER_body room = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 			if (room != null && room.roomInfo != null)
 			{
 				_roomId = room.roomInfo.roomId;
-				ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id);
+				ClientProto.RoomMember me = room.memberlist == null ? null : System.Array.Find(room.memberlist, m => m.id == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
 				_coins = me == null ? 0 : me.jetton;
 			}
 			m_RecordButton.onClick.AddListener(OpenRecordPage);
@@ -100,7 +100,7 @@ namespace Game18
 		/// <summary>Each cell shows the art of the result's symbol, found by the symbol's letters as the record page finds it.</summary>
 		private void ShowReels()
 		{
-			string[] symbols = RenteZo<LocManager>.GetInstance().GetTelriVexShorthands();
+			string[] symbols = MonoSingleton<LocManager>.GetInstance().GetTelriVexShorthands();
 			for (int row = 0; row < _lastReels.Length; row++)
 			{
 				string[] names = _lastReels[row].Split('-');
@@ -126,8 +126,8 @@ namespace Game18
 		{
 			_exitBox = UIManager.OpenPage(UIManager.GetMessageBoxPagePath(), false);
 			_exitBox.GetComponent<UIMessageBoxPage>().Init(MessageBoxType.enMessageBoxType_OK_CANCEL,
-				RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
-				RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
+				MonoSingleton<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
+				MonoSingleton<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnExitBoxResult);
 		}
 
 		private void OnExitBoxResult(MessageBoxResult result)
@@ -137,18 +137,18 @@ namespace Game18
 			if (result == MessageBoxResult.OK)
 			{
 				_auto = false;
-				RenteZo<LobbyManager>.GetInstance().SendBackLobby();
+				MonoSingleton<LobbyManager>.GetInstance().SendBackLobby();
 			}
 		}
 
 		private void OnEnable()
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
+			MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
 		}
 
 		private void OnDisable()
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
+			MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, OnGameMessage);
 		}
 
 		private void OnDestroy()

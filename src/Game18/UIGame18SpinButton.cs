@@ -74,12 +74,12 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 	internal void Init(UIGame18Root bootcampRoot)
 	{
 		_game17Root = bootcampRoot;
-		_spinTopDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_SPIN);
-		_spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_SPIN_SORT);
-		_spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_SPIN_LONG);
-		_stopTopDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_STOP);
-		_stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_STOP_SORT);
-		_stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_STOP_LONG);
+		_spinTopDes = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_SPIN);
+		_spinBotSortDes = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_SPIN_SORT);
+		_spinBotLongDes = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_SPIN_LONG);
+		_stopTopDes = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_STOP);
+		_stopBotSortDes = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_STOP_SORT);
+		_stopBotLongDes = MonoSingleton<LocManager>.GetInstance().GetText(FiveDragonTextId.KEY_GAME17_BUTTON_STOP_LONG);
 		_enClickStatus = EnClickStatus.SortStatus;
 		SetButtonStatus(EnButtonStatus.Defalut);
 	}
@@ -135,7 +135,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 
 	private void ToggleAutoSpin()
 	{
-		RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(TelriVexSoundId.TELRIVEX_CLICK_SPIN));
+		MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(TelriVexSoundId.TELRIVEX_CLICK_SPIN));
 		if (_enClickStatus == EnClickStatus.SortStatus)
 		{
 			_enClickStatus = EnClickStatus.LongStatus;
@@ -186,7 +186,7 @@ internal sealed class UIGame18SpinButton : MonoBehaviour, IPointerDownHandler, I
 		// state/mode pair plays the sound and forwards the tap.
 		if (_enClickStatus != EnClickStatus.LongStatus || _enButtonStatus != EnButtonStatus.Defalut)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(TelriVexSoundId.TELRIVEX_CLICK_SPIN));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(TelriVexSoundId.TELRIVEX_CLICK_SPIN));
 			if (_game17Root != null)
 			{
 				_game17Root.Spin();

@@ -43,11 +43,11 @@ namespace Game19
             // serialized enum value.
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetText((ENUM_LOC_STRING_TYPE)this.locID);
+                text = MonoSingleton<LocManager>.GetInstance().GetText((ENUM_LOC_STRING_TYPE)this.locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().GetText(this.locType);
+                text = MonoSingleton<LocManager>.GetInstance().GetText(this.locType);
             }
             if (text != null && text.Length > 0)
             {
@@ -91,11 +91,11 @@ namespace Game19
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetText((ENUM_LOC_STRING_TYPE)this.locID);
+                text = MonoSingleton<LocManager>.GetInstance().GetText((ENUM_LOC_STRING_TYPE)this.locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().GetText(this.locType);
+                text = MonoSingleton<LocManager>.GetInstance().GetText(this.locType);
             }
             if (text != null && text.Length > 0)
             {

@@ -259,7 +259,7 @@ namespace Game19
         {
             // The music starts before the listeners are registered; the listeners and the scroll
             // events below are removed again in OnDestroy.
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_BGINGAME), true);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_BGINGAME), true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
 
@@ -307,12 +307,12 @@ namespace Game19
             GameType = "19";
             // Cached lobby messages are cleared before the listeners are added, so nothing queued
             // earlier is handled by this screen.
-            RenteZo<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+            MonoSingleton<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(
                 9,
                 OnGameMessage);
 
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(
                 14,
                 OnRoomInfoRefresh);
 
@@ -345,13 +345,13 @@ namespace Game19
 
             // GetInstanceWithoutCreate avoids creating the notifier during teardown when it is
             // already gone.
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(
+                MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(
                     9,
                     OnGameMessage);
 
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(
+                MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(
                     14,
                     OnRoomInfoRefresh);
             }
@@ -426,7 +426,7 @@ namespace Game19
             // number, is silent.
             if (int.TryParse(winIndex, out tempV) && tempV >= 0 && tempV <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_WINBIG));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_WINBIG));
             }
         }
 
@@ -493,14 +493,14 @@ namespace Game19
         internal void LocalAction_PlaySound(EnSoundType sound, bool isLoop)
         {
             if (isLoop)
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(sound), true);
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(sound), true);
             else
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(sound));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(sound));
         }
 
         internal void LocalAction_StopSound(EnSoundType sound, bool isLoop)
         {
-            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSoundName(sound));
+            MonoSingleton<SoundManager>.GetInstance().StopSound(MonoSingleton<LocManager>.GetInstance().GetSoundName(sound));
         }
         #endregion
 
@@ -592,7 +592,7 @@ namespace Game19
                 else
                 {
                     LocalAction_showTipsText(
-                          RenteZo<LocManager>.GetInstance().GetText(
+                          MonoSingleton<LocManager>.GetInstance().GetText(
                         EnGameTextKey.KEY_GAME17_TIPS_COIN_SHORTAGE
                         ));
                 }
@@ -734,7 +734,7 @@ namespace Game19
         {
             // The function is closed and the waiting page shown before the back-to-lobby request
             // is sent.
-            RenteZo<GameManager>.GetInstance().SetLobbyFunction(Game20.UIGame20Root.GetInstance() != null ? LobbyFunction.enFunc_SDDeluxe : LobbyFunction.enFunc_SuperDragon);
+            MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(Game20.UIGame20Root.GetInstance() != null ? LobbyFunction.enFunc_SDDeluxe : LobbyFunction.enFunc_SuperDragon);
             UIManager.OpenPage(UIManager.WaitTipsPage, false);
             string tempS = JsonUtility.ToJson(
                     new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -946,8 +946,8 @@ namespace Game19
                     //调用公共对话框 显示对话框
                     tempPage.Init(
                     MessageBoxType.enMessageBoxType_OK_CANCEL,
-                    RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
-                    RenteZo<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE),
+                    MonoSingleton<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_NOTICE_TITLE),
+                    MonoSingleton<LocManager>.GetInstance().GetText(EnCommonTextKey.KEY_BACKPAGE_BACK_MAKESURE),
                     LocalAction_OnMsgBoxBtnClick
                     );
                 }
@@ -1097,7 +1097,7 @@ namespace Game19
 
         private void OnRoomInfoRefresh(int packetHandle, object sourceMsg)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomInfo == null)
                 return;
             if (roomInfo.isReconnect)
@@ -1232,7 +1232,7 @@ namespace Game19
         #region process logic
         private void ProcessTableInfoFromRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (roomInfo == null)
                 return;
             LocalFunction_StopAction();
@@ -1278,7 +1278,7 @@ namespace Game19
 
                 // The first member is taken as the seated player. If that is not the local user,
                 // this client becomes a spectator and all send paths return early.
-                if (roomInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+                if (roomInfo.memberlist[0].id.CompareTo(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -1331,7 +1331,7 @@ namespace Game19
                 if (tempUI != null)
                 {
                     string sConnectStatus = string.Format(
-                    RenteZo<LocManager>.GetInstance().GetText(EnGameTextKey.KEY_GAME17_OPEN_ROOM_TIPS),
+                    MonoSingleton<LocManager>.GetInstance().GetText(EnGameTextKey.KEY_GAME17_OPEN_ROOM_TIPS),
                     1,
                     RoomType
                     );
@@ -1419,7 +1419,7 @@ namespace Game19
 
         private void processCommonGameBet(SC_SUBS_BROAD_CHANGE_BET changeBetMsg)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_BETCHANGE));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_BETCHANGE));
 
             _iBetCount = changeBetMsg.bet / 10f;
 
@@ -1439,7 +1439,7 @@ namespace Game19
         /// </summary>
         private void OnPlayerLeave(SC_SUBS_LEAVE leaveMsg)
         {
-            if (leaveMsg.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+            if (leaveMsg.levelPlayerId.CompareTo(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 // A leave for some other player frees the seat, so this client drops the spectator
                 // view and takes the player layout.
@@ -1457,7 +1457,7 @@ namespace Game19
                 // The coin total is applied only when the value is above this bound.
                 if (leaveMsg.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(leaveMsg.jetton);
+                    MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(leaveMsg.jetton);
                 }
 
                 _sKnickReason = leaveMsg.reason;
@@ -1763,7 +1763,7 @@ namespace Game19
 
             if (winCoin > 0)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_WINCHANGE));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(EnSoundType.SUPERDRAGON_WINCHANGE));
             }
             m_GameTextScp.playWinTextDataValue(
                     GameConfig.FormatCoin(tempWinCoin / RoomType), 0f, false
@@ -1934,7 +1934,7 @@ namespace Game19
                 StateMachineManager.ChangeState("CStateHome", false);
                 // The kick reason is handed to the lobby to show after the state change; it is
                 // null when no leave message set it.
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(
+                MonoSingleton<LobbyManager>.GetInstance().SetBackReason(
                 _sKnickReason
                 );
             }

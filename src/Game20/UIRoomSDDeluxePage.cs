@@ -122,7 +122,7 @@ namespace Game20
 
 		protected virtual void OnClickUIItem(int iRoomIndex)
 		{
-			RenteZo<LobbyManager>.GetInstance().EnterRoom(m_GameId, iRoomIndex.ToString(), -1L);
+			MonoSingleton<LobbyManager>.GetInstance().EnterRoom(m_GameId, iRoomIndex.ToString(), -1L);
 		}
 
 		protected virtual void doClickRoomItem(int iRoomIndex)
@@ -136,7 +136,7 @@ namespace Game20
 
 		protected virtual void doRefreshAction()
 		{
-			RenteZo<LobbyManager>.GetInstance().RequestRoomList(m_GameId, _iRoomTypeIndex);
+			MonoSingleton<LobbyManager>.GetInstance().RequestRoomList(m_GameId, _iRoomTypeIndex);
 		}
 
 		protected virtual void doShowSubInfo()

@@ -347,7 +347,7 @@ namespace Game21
         //规则按钮
         void OnRuleClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(enAudioKey.BIRDSPARTY_BUTTON_CLICL));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(enAudioKey.BIRDSPARTY_BUTTON_CLICL));
             UIManager.OpenPage(UIManager.UIGame21RulePagePath);
         }
 

@@ -683,7 +683,7 @@ namespace Game21
 
         private IEnumerator BigWinCoroutine()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_WIN_BIG));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_WIN_BIG));
             m_BigWinRootGo.SetActive(true);
             m_BigWinRootGoV.SetActive(true);
             m_BigWinTitleRT.localScale = Vector3.zero;
@@ -893,7 +893,7 @@ namespace Game21
                         }
                     }
 
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_ELIMINATE));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(BirdsPartySoundId.BIRDSPARTY_ELIMINATE));
                     _curRoundWin += _curDelDataCache[group].winScore;
                     // Odds use integer division by the bet, so a zero _curBetCount throws here.
                     _curRoundWinOdds = Math.Max(_curRoundWinOdds, _curDelDataCache[group].winScore / _curBetCount);

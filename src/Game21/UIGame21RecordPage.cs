@@ -93,12 +93,12 @@ namespace Game21
             if (ginfos == null || ginfos.Length == 0)
                 return;
 
-            string strWin = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_WIN);
+            string strWin = MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_WIN);
             for (int i = 0; i < ginfos.Length; ++i)
             {
                 // The title is built from the localized template with the 1-based free-game number
                 // and the total, for example 2 and 5 for the second of five.
-                string title = string.Format(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_TITLE), i + 1, ginfos.Length);
+                string title = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_TITLE), i + 1, ginfos.Length);
                 InsatantiateChild(ginfos[i], title, strWin, 0);
             }
         }
@@ -108,10 +108,10 @@ namespace Game21
             if (ginfos == null || ginfos.Length == 0)
                 return;
 
-            string strWin = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_WIN);
+            string strWin = MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_WIN);
             for (int i = 0; i < ginfos.Length; ++i)
             {
-                string title = string.Format(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_TITLE), i + 1, ginfos.Length);
+                string title = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_FREEGAME_TITLE), i + 1, ginfos.Length);
                 InsatantiateChild(ginfos[i], title, strWin, 0);
             }
         }
@@ -126,8 +126,8 @@ namespace Game21
             if (string.IsNullOrEmpty(message))
                 return;
 
-            string title = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
-            string strwin = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASEGAME_WIN);
+            string title = MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+            string strwin = MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASEGAME_WIN);
 
             InsatantiateChild(message, title, strwin, freegameCount);
         }
@@ -256,8 +256,8 @@ namespace Game21
             if (string.IsNullOrEmpty(message))
                 return;
 
-            string title = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
-            string strwin = RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASEGAME_WIN);
+            string title = MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASE_GAME_TITLE);
+            string strwin = MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME17_RECORDS_BASEGAME_WIN);
 
             InsatantiateChild(message, title, strwin, freegameCount);
         }
@@ -323,7 +323,7 @@ namespace Game21
             }
             else
             {
-                descList.Add(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_3));
+                descList.Add(MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_3));
 
                 int_datas = new int[0];
                 // On a losing round the symbols are read from the raw JSON text, not from the
@@ -349,7 +349,7 @@ namespace Game21
             // caller that passes a non-zero count; free-game rows always pass 0.
             if (freeGameCountTotal > 0 && gameGraph.isFreeGame)
             {
-                string s = string.Format(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_2), freeGameCountTotal, gameGraph.freeGameOverride);
+                string s = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_2), freeGameCountTotal, gameGraph.freeGameOverride);
                 descList.Add(s);
             }
 
@@ -677,7 +677,7 @@ namespace Game21
             }
             else
             {
-                descList.Add(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_3));
+                descList.Add(MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_3));
 
                 int_datas = new int[0];
                 string detail = json.Split(new string[] { "detail", "]]" }, StringSplitOptions.RemoveEmptyEntries)[1]
@@ -691,7 +691,7 @@ namespace Game21
 
             if (freeGameCountTotal > 0 && gameGraph.isFreeGame)
             {
-                descList.Add(string.Format(RenteZo<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_2), freeGameCountTotal, gameGraph.freeGameOverride));
+                descList.Add(string.Format(MonoSingleton<LocManager>.GetInstance().GetText(ScriptLocalization.KEY_GAME21_RECORD_BOTTXT_2), freeGameCountTotal, gameGraph.freeGameOverride));
             }
 
             string[] descriptions = descList.ToArray();

@@ -102,7 +102,7 @@ namespace Game21
 		/// </summary>
 		private void ProcessEnterRoom()
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+			ClientProto.SC_CMD_ROOM_ENTER_body body = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 			if( body == null )
 				return;
 
@@ -149,7 +149,7 @@ namespace Game21
 				m_PlayerInfoScp.ChangeData( body.memberlist[ 0 ].icon, body.memberlist[ 0 ].jetton, body.memberlist[ 0 ].name );
 				// The local player drives the table only if they are the first member. Otherwise
 				// spin buttons are hidden and no bets or spins are sent.
-				_bIsPlayByMyself = body.memberlist[ 0 ].id.Equals( RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id );
+				_bIsPlayByMyself = body.memberlist[ 0 ].id.Equals( MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id );
 			}
 			UpdatePlayerStatus( _bIsPlayByMyself );
 			m_UIScp.SetPeriodeId( tableInfo.gameUniqueId );
@@ -176,7 +176,7 @@ namespace Game21
 				UITipsPage tip = obj.GetComponent<UITipsPage>();
 				if( tip != null )
 				{
-					string s = string.Format( RenteZo<LocManager>.GetInstance().GetText( LocKeyGame.KEY_GAME17_OPEN_ROOM_TIPS ), 1, NoteLevel );
+					string s = string.Format( MonoSingleton<LocManager>.GetInstance().GetText( LocKeyGame.KEY_GAME17_OPEN_ROOM_TIPS ), 1, NoteLevel );
 					tip.OpenTipsPage( s, 2f );
 				}
 			}
@@ -277,10 +277,10 @@ namespace Game21
 			m_UIScp.onBetChangeByMenuEvent -= this.OnChangeBet;
 			m_UIScp.onBetChangeBySideBtnEvent -= this.OnChangeBetByButton;
 
-			if( null != RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() )
+			if( null != MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() )
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener( 9, OnProcessServerData );
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener( 14, OnReEnterRoom );
+				MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener( 9, OnProcessServerData );
+				MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener( 14, OnReEnterRoom );
 			}
 
 			if( null != m_WhrilScp )
@@ -316,11 +316,11 @@ namespace Game21
 			GameID = "21";
 
 			// 游戏重新登录，则清空重登记录
-			RenteZo<LobbyManager>.GetInstance().GetReLoginRecord().Clear();
+			MonoSingleton<LobbyManager>.GetInstance().GetReLoginRecord().Clear();
 
 			// Register server response event
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener( 9, OnProcessServerData );
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener( 14, OnReEnterRoom );
+			MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener( 9, OnProcessServerData );
+			MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener( 14, OnReEnterRoom );
 
 			// 进入房间
 			ProcessEnterRoom();
@@ -386,7 +386,7 @@ namespace Game21
 			m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
 			m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
 			yield return new WaitForSeconds( Game21Const.FollowUserActionTime );
-			RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_LEVEL_CHANGE ) );
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_LEVEL_CHANGE ) );
 
 			float dropWait = m_MidSpriteScp.GetDropRollOverPosY();
 			{
@@ -425,7 +425,7 @@ namespace Game21
 			m_SpinButtonScpV.gameObject.SetActive( false );
 			yield return new WaitForSeconds( Game21Const.FollowUserActionTime );
 
-			RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_WIN_FREE ) );
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_WIN_FREE ) );
 			System.Tuple<Vector3, Vector3> flyPos = m_MidSpriteScp.GetSpecialSymbolPosition();
 			yield return m_UIScp.ShowFreeTriggerUi( _freeGameOverride, flyPos.Item1, flyPos.Item2 );
 
@@ -445,7 +445,7 @@ namespace Game21
 		{
 			yield return new WaitForSeconds( Game21Const.FollowUserActionTime );
 
-			RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_COIN_RAINING ) );
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_COIN_RAINING ) );
 			yield return m_UIScp.ShowFreeWinUi( _curTotalWin );
 
 			// Normalises the pending progress before choosing between a level change and a plain
@@ -458,7 +458,7 @@ namespace Game21
 			m_PlayerInfoScp.OnStartWinGoldCadd( true );
 			if( _curTotalWin > 0 )
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET_ADD ) );
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET_ADD ) );
 			}
 
 			CheckLevelUp( ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal );
@@ -689,13 +689,13 @@ namespace Game21
 			{
 				m_SpinButtonScp.gameObject.SetActive( false );
 				m_SpinButtonScpV.gameObject.SetActive(false);
-				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BG_FREE ), true );
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BG_FREE ), true );
 			}
 			else
 			{
 				m_SpinButtonScp.gameObject.SetActive( _bIsPlayByMyself );
 				m_SpinButtonScpV.gameObject.SetActive(_bIsPlayByMyself);
-				RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( (enAudioKey)_curGameLevel ), true );
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName( (enAudioKey)_curGameLevel ), true );
 			}
 		}
 
@@ -730,7 +730,7 @@ namespace Game21
 				m_PlayerInfoScp.OnStartWinGoldCadd( true );
 				if( _curTotalWin > 0 )
 				{
-					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET_ADD ) );
+					MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET_ADD ) );
 				}
 				// A kick postponed until the drop ended is handled before any free-game or level
 				// transition starts.
@@ -841,7 +841,7 @@ namespace Game21
 			{
 				if( SendPlayGame() )
 				{
-					RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BUTTON_SPIN ) );
+					MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BUTTON_SPIN ) );
 					m_SpinButtonScp.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
 					m_SpinButtonScpV.SetStyleSpinCanNotClick( UIGame21SpinButton.ButtonStatus.CanNotClick );
 				}
@@ -984,7 +984,7 @@ namespace Game21
 		//GameRoot
 		private void OnReEnterRoom( int iEvtCode, object message )
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+			ClientProto.SC_CMD_ROOM_ENTER_body body = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 			if( body == null )
 				return;
 			if( body.isReconnect )
@@ -1005,13 +1005,13 @@ namespace Game21
 			if( StateMachineManager.GetStateName() == "CStateGame" )
 			{
 				StateMachineManager.ChangeState( "CStateHome", false );
-				RenteZo<LobbyManager>.GetInstance().SetBackReason( _sKnickReason );
+				MonoSingleton<LobbyManager>.GetInstance().SetBackReason( _sKnickReason );
 			}
 		}
 
 		internal void ReturnLobby()
 		{
-			RenteZo<GameManager>.GetInstance().SetLobbyFunction( LobbyFunction.enFunc_BirdParty );
+			MonoSingleton<GameManager>.GetInstance().SetLobbyFunction( LobbyFunction.enFunc_BirdParty );
 			UIManager.OpenPage( UIManager.WaitTipsPage, false );
 			string s = JsonUtility.ToJson( new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 } );
 			LMNetManager.SendRequest( s, false );
@@ -1027,7 +1027,7 @@ namespace Game21
 		{
 			if( _bIsPlayByMyself && _curGameStatus == enGameState.enGameState_In_SmallGame )
 			{
-				ShowErrorMsg( RenteZo<LocManager>.GetInstance().GetText( LocKeyGame.KEY_GAME17_FREEGAME_LEAVE_LIMIT ) );
+				ShowErrorMsg( MonoSingleton<LocManager>.GetInstance().GetText( LocKeyGame.KEY_GAME17_FREEGAME_LEAVE_LIMIT ) );
 				return;
 			}
 
@@ -1042,7 +1042,7 @@ namespace Game21
 				UIMessageBoxPage ui = _gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if( ui != null )
 				{
-					ui.Init( enMessageBoxType.enMessageBoxType_OK_CANCEL, RenteZo<LocManager>.GetInstance().GetText( LocKey.KEY_NOTICE_TITLE ), RenteZo<LocManager>.GetInstance().GetText( LocKey.KEY_BACKPAGE_BACK_MAKESURE ), ProcessBoxRtn );
+					ui.Init( enMessageBoxType.enMessageBoxType_OK_CANCEL, MonoSingleton<LocManager>.GetInstance().GetText( LocKey.KEY_NOTICE_TITLE ), MonoSingleton<LocManager>.GetInstance().GetText( LocKey.KEY_BACKPAGE_BACK_MAKESURE ), ProcessBoxRtn );
 				}
 			}
 		}
@@ -1270,7 +1270,7 @@ namespace Game21
 		/// </summary>
 		private void ProcessFreeGameLeave( SC_SUBS_LEAVE data )
 		{
-			if( data.levelPlayerId.CompareTo( RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id ) != 0 )
+			if( data.levelPlayerId.CompareTo( MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id ) != 0 )
 			{
 				UpdatePlayerState( enPlayerState.enPlayerState_Init, string.Empty );
 				m_UIScp.SetWinText( 0 );
@@ -1290,7 +1290,7 @@ namespace Game21
 				// Values at or below -999999999 mean no balance change.
 				if( data.jetton > -999999999 )
 				{
-					RenteZo<LoginManager>.GetInstance().SetAccountCoin( data.jetton );
+					MonoSingleton<LoginManager>.GetInstance().SetAccountCoin( data.jetton );
 				}
 
 				_sKnickReason = data.reason;
@@ -1321,7 +1321,7 @@ namespace Game21
 
 		private void ProcessBroadCastBet( BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET data )
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect( RenteZo<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET ) );
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect( MonoSingleton<LocManager>.GetInstance().GetSoundName( enAudioKey.BIRDSPARTY_BET ) );
 			_curBetCount = data.bet;
 			m_UIScp.SetBetText( _curBetCount );
 			m_UIScp.HideBetMenu();

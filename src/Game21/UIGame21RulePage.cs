@@ -42,13 +42,13 @@ namespace Game21
         /// </summary>
         private void CloseAction()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFX.BIRDSPARTY_BUTTON_CLICL));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFX.BIRDSPARTY_BUTTON_CLICL));
             UIManager.ClosePage(UIManager.UIGame21RulePagePath);
         }
 
         private void OnCloseAction()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFX.BIRDSPARTY_BUTTON_CLICL));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFX.BIRDSPARTY_BUTTON_CLICL));
             UIManager.ClosePage(UIManager.UIGame21RulePagePath);
         }
 

@@ -271,12 +271,12 @@ namespace Game21
         /// </summary>
         internal void Init()
         {
-            _spinTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN);
-            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_SORT);
-            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_LONG);
-            _stopTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP);
-            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_SORT);
-            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_LONG);
+            _spinTopDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN);
+            _spinBotSortDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_SORT);
+            _spinBotLongDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_LONG);
+            _stopTopDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP);
+            _stopBotSortDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_SORT);
+            _stopBotLongDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_LONG);
             // Resets to short mode so a new session never starts with auto-spin captions.
             _enClickStatus = UIGame21SpinButton.ClickStatus.SortStatus;
             SetStyleStopCanNotClick(UIGame21SpinButton.ButtonStatus.Defalut);
@@ -381,12 +381,12 @@ namespace Game21
         /// </summary>
         internal void RefreshDes()
         {
-            _spinTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN);
-            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_SORT);
-            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_LONG);
-            _stopTopDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP);
-            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_SORT);
-            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_LONG);
+            _spinTopDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN);
+            _spinBotSortDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_SORT);
+            _spinBotLongDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_SPIN_LONG);
+            _stopTopDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP);
+            _stopBotSortDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_SORT);
+            _stopBotLongDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_LONG);
             _enClickStatus = UIGame21SpinButton.ClickStatus.SortStatus;
             SetStyleStopCanNotClick(UIGame21SpinButton.ButtonStatus.Defalut);
             SetShowLongShow(false);

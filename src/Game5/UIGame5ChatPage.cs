@@ -24,14 +24,14 @@ namespace Game5
 
         private void Start()
         {
-            foreach (FenbeNex.ChatEmojItem emoji in RenteZo<LobbyManager>.GetInstance().GetEmotionData("5"))
+            foreach (FenbeNex.ChatEmojItem emoji in MonoSingleton<LobbyManager>.GetInstance().GetEmotionData("5"))
             {
                 UIGame5ChatEmotionItem item = Instantiate(mEmotionPrefabObj.gameObject, mEmotionRootObj.transform).GetComponent<UIGame5ChatEmotionItem>();
                 item.gameObject.SetActive(true);
                 item.mFather = this;
                 item.SetData(emoji, mEmojItemSprite);
             }
-            foreach (FenbeNex.ChatCommonItem phrase in RenteZo<LobbyManager>.GetInstance().GetCommonChatData("5"))
+            foreach (FenbeNex.ChatCommonItem phrase in MonoSingleton<LobbyManager>.GetInstance().GetCommonChatData("5"))
             {
                 UIGame5ChatShortMsgItem item = Instantiate(mShorMsgPrefabObj.gameObject, mShorMsgRootObj.transform).GetComponent<UIGame5ChatShortMsgItem>();
                 item.gameObject.SetActive(true);
@@ -48,13 +48,13 @@ namespace Game5
 
         public void SetShowEmotion(GameObject item, string emojName)
         {
-            RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(true, emojName);
+            MonoSingleton<LobbyManager>.GetInstance().SendChatDataToServer(true, emojName);
             Close();
         }
 
         public void SetShowChatText(GameObject item, string text)
         {
-            RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(false, text);
+            MonoSingleton<LobbyManager>.GetInstance().SendChatDataToServer(false, text);
             Close();
         }
     }

@@ -34,7 +34,7 @@ namespace Game5
 
             // Text is resolved through localisation once here; the click sends this displayed
             // text, not the loc id.
-            string p_shortText = RenteZo<LocManager>.GetInstance().GetText((LanguageId)mChatCommonItem.mLocID);
+            string p_shortText = MonoSingleton<LocManager>.GetInstance().GetText((LanguageId)mChatCommonItem.mLocID);
             mItemText.text = p_shortText;
         }
 

@@ -37,7 +37,7 @@ namespace Game5
 				// put it.
 				mStopSeeTime=-1;
 			isWillClosePage = false;
-				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLICK);
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLICK);
 			}
 		public void fill(int[] ids, int ms) 
 			{
@@ -47,7 +47,7 @@ namespace Game5
 				mCard2.mainTexture = UIGame5Root.GetInstance().GetPokerTexture(ids[1]);
 				mStopSeeTime=-1;
 			isWillClosePage = false;
-				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLICK);
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLICK);
 			}
 	void Start()
 		{
@@ -107,7 +107,7 @@ return;
 			if (mTouchTime+0.5f>Time.realtimeSinceStartup)
 			{
 				
-				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
 				return;
 			}
 			mStopSeeTime=Time.realtimeSinceStartup;
@@ -151,7 +151,7 @@ return;
 			// frame.
 			if(Time.realtimeSinceStartup>mCloseTime)
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
 				return;
 			}
 			//松开手
@@ -170,7 +170,7 @@ return;
 
 				if(time>1.5f)
 				{
-					RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
+					MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
 					return;
 				}
 				else
@@ -217,7 +217,7 @@ return;
 			if (mTouchTime+0.5f>Time.realtimeSinceStartup)
 			{
 				
-				RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.DOMINO_CLOSE);
 				return;
 			}
 				mStopSeeTime=Time.realtimeSinceStartup;

@@ -114,7 +114,7 @@ namespace Game5
         /// </summary>
         private void HandleConfirmEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             int roundState = 0;
             // The round state sent depends only on bShowBet from the last betting notice.
             if (!mNoticeBet.bShowBet)
@@ -127,7 +127,7 @@ namespace Game5
             }
             // In bet mode the full amount is sent. In raise mode the chips already put in this
             // turn are taken off. For example, a total of 300 with 100 already bet sends 200.
-            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(roundState, mIsBet ? mConfirmValue : mConfirmValue - mTurnBet);
+            MonoSingleton<LobbyManager>.GetInstance().dominoActionRequest(roundState, mIsBet ? mConfirmValue : mConfirmValue - mTurnBet);
 
             RawCancelEvent();
         }
@@ -137,9 +137,9 @@ namespace Game5
         /// </summary>
         private void HandleFoldEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(1, 0);
+            MonoSingleton<LobbyManager>.GetInstance().dominoActionRequest(1, 0);
             RawCancelEvent();
         }
 
@@ -148,8 +148,8 @@ namespace Game5
         /// </summary>
         private void HandleCallEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(4, mCallValue);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<LobbyManager>.GetInstance().dominoActionRequest(4, mCallValue);
             RawCancelEvent();
         }
 
@@ -158,19 +158,19 @@ namespace Game5
         /// </summary>
         private void HandleCheckEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(2, 0);
+            MonoSingleton<LobbyManager>.GetInstance().dominoActionRequest(2, 0);
             RawCancelEvent();
         }
 
         private void HandleAddEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.LogError("HandleAddEvent");
             if (mConfirmValue < mMaxRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             // Steps by two small blinds. HandleUpdateView then clamps the result, so going past
             // either limit only plays the click.
@@ -181,12 +181,12 @@ namespace Game5
 
         private void HandleMinusEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The drag sound plays only when there is room to go down. The value is clamped
             // afterwards anyway.
             if (mConfirmValue > mLessRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue -= mSmallBlind * 2;
             HandleUpdateView(mConfirmValue);
@@ -197,7 +197,7 @@ namespace Game5
         /// </summary>
         private void HandleAllInEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The value is a long, so the chip-amount overload clamps it to exactly the maximum.
             HandleUpdateView(mMaxRaiseValue);
         }
@@ -207,12 +207,12 @@ namespace Game5
         /// </summary>
         private void HandleOnePotEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The drag sound plays only when the pot shortcut changes the amount. The result is
             // still clamped to the raise limits.
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             HandleUpdateView(mNoticeBet.iPot);
         }
@@ -222,10 +222,10 @@ namespace Game5
         /// </summary>
         private void HandleThreePotEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 3)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             HandleUpdateView(mNoticeBet.iPot * 3);
         }
@@ -235,10 +235,10 @@ namespace Game5
         /// </summary>
         private void HandleFivePotEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 5)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             HandleUpdateView(mNoticeBet.iPot * 5);
         }
@@ -555,7 +555,7 @@ namespace Game5
             // step stays silent.
             if (mConfirmValue != loopValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = loopValue;
             HandleADJustAllInHand(loopValue);

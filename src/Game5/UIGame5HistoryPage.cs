@@ -72,8 +72,8 @@ namespace Game5
 			mRightRoot.SetActive(false);
 			// Unsubscribing first keeps a repeated open from registering FakeUpdate twice for
 			// event 11.
-			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, FakeUpdate);
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, FakeUpdate);
+			MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, FakeUpdate);
+			MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, FakeUpdate);
 			UIManager.OpenPage(UIManager.WaitTipsPage, false);
 			ClientProto.CS_CMD_QUERY_GAMEHISTORY obj = new ClientProto.CS_CMD_QUERY_GAMEHISTORY()
 			{
@@ -90,8 +90,8 @@ namespace Game5
 		{
 			mLeftRoot.SetActive(false);
 			mRightRoot.SetActive(false);
-			RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(11, FakeUpdate);
-			RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(11, FakeUpdate);
+			MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, FakeUpdate);
+			MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, FakeUpdate);
 			UIManager.OpenPage(UIManager.WaitTipsPage, false);
 			ClientProto.CS_CMD_QUERY_GAMEHISTORY obj = new ClientProto.CS_CMD_QUERY_GAMEHISTORY()
 			{
@@ -105,7 +105,7 @@ namespace Game5
 	
 		private void HistoryItemClick(GameObject button)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 			// The item's GameObject name must parse as an integer index into
 			// mHistoryPageItemArray, or Parse throws.
 			int i = Int32.Parse(button.name);
@@ -229,19 +229,19 @@ namespace Game5
 			switch (roomType)
 			{
 			case RoomType.enRoomType_Smallest:
-				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
+				text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLLEST);
 				break;
 			case RoomType.enRoomType_Small:
-				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
+				text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_SAMLL);
 				break;
 			case RoomType.enRoomType_Medium:
-				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
+				text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_MEDIUM);
 				break;
 			case RoomType.enRoomType_Large:
-				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
+				text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_LARGE);
 				break;
 			case RoomType.enRoomType_VIP:
-				text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
+				text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_ROOMLIST_TAP_VIP);
 				break;
 			}
 			return text;
@@ -251,7 +251,7 @@ namespace Game5
 		private void OnCloseButtonClick()
 		{
 			Debug.Log("关闭历史");
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			UIManager.ClosePage(UIManager.Game5HistoryPage);
 		}
 
@@ -295,7 +295,7 @@ namespace Game5
 			GameHistory gameHistory = JsonUtility.FromJson<GameHistory>(mHistoryList[itemId]);
 			int num = gameHistory.mxPlayer;
 			int num2 = gameHistory.selfChair;
-			mUniqueIdText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
+			mUniqueIdText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_HISTORY_ROOMID_PRE) + gameHistory.uniqueId;
 			mTableType.text = getRoomTypeString((RoomType)gameHistory.roomType) + " " + gameHistory.roomId;
 			mTableChips.text = MoneyFormat.Format(gameHistory.smallBlindCount);
 			if (gameHistory.JackPot > 0)
@@ -327,9 +327,9 @@ namespace Game5
 		{
 			mLeftRoot = null;
 			mRightRoot = null;
-			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+			if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(11, FakeUpdate);
+				MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(11, FakeUpdate);
 			}
 			mHistoryPageItemArray = null;
 			mGame5PlayerArray = null;

@@ -16,7 +16,7 @@ namespace Game5
 
 		private void OnCloseButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			UIManager.ClosePage(UIManager.Game5JackpotPage);
 		}
 

@@ -756,7 +756,7 @@ namespace Game5
 
         private void InviteButton()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             Debug.Log("邀请好友");
         }
@@ -766,21 +766,21 @@ namespace Game5
         /// </summary>
         private void SitdownButton()
         {
-            var room_info = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            var room_info = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             // fixRoomPrivate holds the room limits as JSON, and minGold and maxGold come from it.
             var roominfo = JsonUtility.FromJson<FixRoomTexasInfo>(room_info.roomInfo.fixRoomPrivate);
             // The coin check runs before the click sound and the coin page, so a player below the
             // minimum hears nothing and sees only the message.
-            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roominfo.minGold)
+            if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roominfo.minGold)
             {
-                UIGame5Root.Instance.GameMessageDisplay(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.Instance.GameMessageDisplay(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            var totalCoin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            var totalCoin = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             var takeCoin = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
 
             if (takeCoin != null)
@@ -1425,7 +1425,7 @@ namespace Game5
                 // coins. Both branches enable the button, so the coins only switch the "jiantou"
                 // child, hidden when short and shown otherwise. Find throws if that child is
                 // missing.
-                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.Instance.GetBasicChips() * 2)
+                if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.Instance.GetBasicChips() * 2)
                 {
 
                     mSitdownButton.enabled = true;
@@ -1782,7 +1782,7 @@ namespace Game5
         /// <summary>The seat is the player's own chair (the lobby's self chair), in game mode.</summary>
         public bool isMe()
         {
-            return mMode == PlayerMode.enPlayerMode_Game && mChairID == RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+            return mMode == PlayerMode.enPlayerMode_Game && mChairID == MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
         }
 
         /// <summary>

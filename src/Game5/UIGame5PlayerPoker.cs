@@ -446,7 +446,7 @@ namespace Game5
                 ShowPokerTypeAndFee(string.Empty, -1f);
                 if (_info.feeJetton > 0)
                 {
-                    ShowPokerTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", _info.feeJetton.ToString()), -1f);
+                    ShowPokerTypeAndFee(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", _info.feeJetton.ToString()), -1f);
                 }
                 if (_showResult)
                 {
@@ -1235,7 +1235,7 @@ namespace Game5
                 // of a number.
                 if (_checkAllin && _chipsNum == 0)
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
                     UpdateChipsTextBorder();
                     mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
                 }
@@ -1256,7 +1256,7 @@ namespace Game5
                 if (cur != 0)
                     UIGame5Root.Instance.UpdateGradientText(cur, mChipsText, false, true, SetChipsTextSize, 0.5f);
                 else
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
             }
         }
 
@@ -1446,7 +1446,7 @@ namespace Game5
                 mPlayerChip.ShowCoinFlow(true, _changeChipsNum, new UIGame5PlayerChip.CoinFlowCallback(() => UpdateUserChips(_jetton, true)), true);
 
             }
-            ShowPokerTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", _changeChipsNumSub.ToString()), 1.5f);
+            ShowPokerTypeAndFee(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", _changeChipsNumSub.ToString()), 1.5f);
         }
         #endregion
         #region 开始:
@@ -1454,7 +1454,7 @@ namespace Game5
         //点击头像显示玩家信息
         void OnClickSelfInfo()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the profile page is already on top, it is only told to refresh. Otherwise every
             // profile page found is filled with this seat's member.
             if (UIManager.GetTopPageName().Equals(UIManager.Game5ProfilePage))
@@ -1732,7 +1732,7 @@ namespace Game5
 
         IEnumerator PlayPaizhuoziAnimation(bool _yinhuan, int _paizCard = 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
 
             if (mPsRootGo != null)
                 mPsRootGo.SetActive(false);

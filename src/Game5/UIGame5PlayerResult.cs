@@ -200,16 +200,16 @@ namespace Game5
             switch (winType)
             {
                 case 2:
-                    str = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 3:
-                    str = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
-                    str = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
                 case 5:
-                    str = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    str = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 default:
                     str = string.Empty;
@@ -253,23 +253,23 @@ namespace Game5
                         mWinTextImg[i].gameObject.SetActive(false);
                     }
 
-                    if (specialWinText == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_QIUQIU))
+                    if (specialWinText == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_QIUQIU))
                     {
                         mWinTextImg[0].gameObject.SetActive(true);
                     }
-                    else if (specialWinText == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
+                    else if (specialWinText == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
                     {
                         mWinTextImg[1].gameObject.SetActive(true);
                     }
-                    else if (specialWinText == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
+                    else if (specialWinText == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
                     {
                         mWinTextImg[2].gameObject.SetActive(true);
                     }
-                    else if (specialWinText == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
+                    else if (specialWinText == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
                     {
                         mWinTextImg[3].gameObject.SetActive(true);
                     }
-                    else if (specialWinText == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD))
+                    else if (specialWinText == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD))
                     {
                         mWinTextImg[4].gameObject.SetActive(true);
                     }
@@ -293,21 +293,21 @@ namespace Game5
         /// </summary>
         private void WinMusic(string specialWinText)
         {
-            if (specialWinText == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
+            if (specialWinText == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SMALL_SERIES));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SMALL_SERIES));
             }
-            else if (specialWinText == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
+            else if (specialWinText == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BI_SERIES));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BI_SERIES));
             }
-            else if (specialWinText == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
+            else if (specialWinText == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TWIN_SERIES));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TWIN_SERIES));
             }
-            else if (specialWinText == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD))
+            else if (specialWinText == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SIX_GOD));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SIX_GOD));
             }
         }
     }

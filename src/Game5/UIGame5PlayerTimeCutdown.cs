@@ -45,7 +45,7 @@ namespace Game5
                     // Set or Restart.
                     if (!mIsPlayrLastThreeSound && (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime)) <= 3)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
+                        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
                         mIsPlayrLastThreeSound = true;
                         UIGame5Root.GetInstance().PlayActionSound();
                     }

@@ -29,7 +29,7 @@ namespace Game5
 
 		private void OnCloseButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			Out();
 		}
 
@@ -60,10 +60,10 @@ namespace Game5
 			mHeadIconImage.sprite = UIManager.GetHeadSprite(iconBuyIndex);
 			// Only the local player sees chips held off the table: account coin minus chips at the
 			// table, e.g. 5000 coin with 1200 at the table shows 3800.
-			if (mMyselfRoomMember.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+			if (mMyselfRoomMember.id == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 			{
 				mChipsAll.transform.parent.gameObject.SetActive(true);
-				mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - mMyselfRoomMember.jetton);
+				mChipsAll.text = MoneyFormat.Format(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin - mMyselfRoomMember.jetton);
 				FitTextWidth(mChipsAll);
 			}
 			else

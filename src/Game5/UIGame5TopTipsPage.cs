@@ -36,7 +36,7 @@ namespace Game5
 
         private void OnNewTableButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             // Slides the banner up to y 368 and switches tables only after the move finishes.
             mRootImage.rectTransform.DOKill();
             mRootImage.rectTransform.DOLocalMoveY(368, .4f).SetDelay(.1f).
@@ -62,8 +62,8 @@ namespace Game5
         {
             // Selects room "5" again with the current room type, so the player goes to a fresh
             // table of the same kind.
-            RenteZo<LobbyManager>.GetInstance().SetSmallGameType(-1);
-            RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomtype, -1, -1);
+            MonoSingleton<LobbyManager>.GetInstance().SetSmallGameType(-1);
+            MonoSingleton<LobbyManager>.GetInstance().RequestQuickStart("5", MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomtype, -1, -1);
             UIManager.ClosePage(UIManager.Game5TopTipsPage);
         }
 
@@ -92,7 +92,7 @@ namespace Game5
         }
         private void OnCloseButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
             mRootImage.rectTransform.DOLocalMoveY(368, .4f).SetDelay(.1f).
                 SetEase(Ease.OutQuad).OnComplete(ClosePopUI);
         }

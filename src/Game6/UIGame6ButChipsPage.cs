@@ -68,7 +68,7 @@ namespace Game6
         void HandleCloseEvent ()
         {
             UIManager.ClosePage(UIGame6Config.S_GAME6_CHIPSPAGE);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLOSE));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLOSE));
         }
 
         void SetCashText(long cash)
@@ -278,13 +278,13 @@ namespace Game6
             // Only CoinOut gets its own title and coin label; Default shares the CoinIn texts.
             if (enCurType == ENCurType.CoinOut)
             {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText((LanguageId.KEY_GAME6_BUYCHIPS_TITLE_COINOUT));
-                countText = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUYCHIPS_COIN);
+                mTitleText.text = MonoSingleton<LocManager>.GetInstance().GetText((LanguageId.KEY_GAME6_BUYCHIPS_TITLE_COINOUT));
+                countText = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUYCHIPS_COIN);
             }
             else
             {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUYCHIPS_TITLE_COININ);
-                countText = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUYCHIPS_CASH); 
+                mTitleText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUYCHIPS_TITLE_COININ);
+                countText = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUYCHIPS_CASH); 
             }
 
             // 玩家现金数量
@@ -295,7 +295,7 @@ namespace Game6
             mBuyCountText.text = string.Empty + 0;
 
             // 比例
-            mRatioText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUYCHIPS_COIN)
+            mRatioText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUYCHIPS_COIN)
                                 + " = " + ratio + ": 1";
 
             // 变化的调兑换筹码数量

@@ -153,7 +153,7 @@ namespace Game6
             mJappyTween[3] = null;
             mJappyTween[4] = null;
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_JIPPY_LOOP));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_JIPPY_LOOP));
 
             bool isEnd = false;
             for (int i = 0; i <= UIGame6Config.TWEEN_JAPPY_COUNT; i++)
@@ -234,7 +234,7 @@ namespace Game6
 
                 LetNumberJump(jappyCount, tempBonusText, true, false, null);
 
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_JIPPY_WIN));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_JIPPY_WIN));
                 if (soundAction != null)
                 {
                     soundAction();
@@ -326,7 +326,7 @@ namespace Game6
 
             long cur = long.Parse(mChipsCountTexts[index].text.Replace(",", string.Empty));
             cur = cur - a < 0 ? 0 : cur - a;
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_CRDIT);
             float showTime = OnlyWinTextJump(cur, mChipsCountTexts[index], true, false, null);
             return showTime;
         }
@@ -383,7 +383,7 @@ namespace Game6
                 a += long.Parse(mTFCrditText.GetComponentsInChildren<Text>()[1].text.Replace(",", string.Empty));
             }
             // The label is rewritten on every call so it follows the current language.
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_CRDIT);
             if (isHave)
             {
                 if (isLerp)
@@ -498,7 +498,7 @@ namespace Game6
         {
             long cur = long.Parse(mJappyValueTexts[b].text.Replace(",", string.Empty));
             cur = cur - a < 0 ? 0 : cur - a;
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[b].color = Color.red;
             float showTime = OnlyWinTextJump(cur, mJappyValueTexts[b], true, false, null);
             return showTime;
@@ -584,7 +584,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(a))
             {
-                mTFFULText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_FUL) + " " + a;
+                mTFFULText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_TEXT_FUL) + " " + a;
             }
             else
             {
@@ -627,7 +627,7 @@ namespace Game6
 
         public void SetTFBetValue(string a)
         {
-            mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUTTON_BET);
+            mTFBetText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME6_BUTTON_BET);
             mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(a) ? "error" : a + "X";
         }
         #endregion
@@ -931,7 +931,7 @@ namespace Game6
         /// </summary>
         private float OnlyWinTextJump(long targetCount, Text targetText, bool isAddComma = false, bool isAddLeftZero = false, UIGame6Config.CountJumpDelegate onCountJumpEvent = null, float delayTime = 0, float allShowTime = -1)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CHIPS_MOVETO_TABLE));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CHIPS_MOVETO_TABLE));
             float returnShowTime = 0;
             long curCount = -1;
             string[] strs = targetText.text.Split(':');
@@ -1027,7 +1027,7 @@ namespace Game6
                         onCountJumpEvent();
                     }
 
-                }, 0, returnShowTime, returnShowTime).SetDelay(delayTime).SetEase(Ease.Linear).OnComplete(() => { SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs); RenteZo<SoundManager>.GetInstance().StopEffectSound(); });
+                }, 0, returnShowTime, returnShowTime).SetDelay(delayTime).SetEase(Ease.Linear).OnComplete(() => { SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs); MonoSingleton<SoundManager>.GetInstance().StopEffectSound(); });
                 mCountJumpTweenLst.Add(tween);
             }
             return returnShowTime;

@@ -166,12 +166,12 @@ namespace Game6
 		{
 			mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";//測試
 
-			mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_TIPE) + RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORY_4Kf);
-			mBetText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_BET) + MoneyFormat.Format(20181123);//測試
-			mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_SCORE) + MoneyFormat.Format(2200);//測試
+			mTypeText.text = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_TIPE) + MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORY_4Kf);
+			mBetText.text = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_BET) + MoneyFormat.Format(20181123);//測試
+			mScoreText.text = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_SCORE) + MoneyFormat.Format(2200);//測試
 
 
-			mDateText.text = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
+			mDateText.text = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
 
 			// Widens the player label's RectTransform to the text's preferred width, keeping its
 			// height, so the full name fits on one line. Reading preferredWidth only makes sense
@@ -188,12 +188,12 @@ namespace Game6
         {
             mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";//測試
 
-            mTypeText.text   = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_TIPE)  + RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORY_4Kf);
-            mBetText.text    = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_BET)   +  MoneyFormat.Format( 20181123 );//測試
-            mScoreText.text  = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_SCORE) +  MoneyFormat.Format( 2200 );//測試
+            mTypeText.text   = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_TIPE)  + MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORY_4Kf);
+            mBetText.text    = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_BET)   +  MoneyFormat.Format( 20181123 );//測試
+            mScoreText.text  = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_SCORE) +  MoneyFormat.Format( 2200 );//測試
 
 
-            mDateText.text   = RenteZo<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_DATE)  + "8102/9/28";
+            mDateText.text   = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME6_HISTORYPAGE_DATE)  + "8102/9/28";
 
 			// Runs after the player text is set, because preferredWidth is measured from the
 			// current text.

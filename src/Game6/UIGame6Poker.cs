@@ -129,7 +129,7 @@ namespace Game6
 				if (pokers[i] == 0)
 				{
 					mPokerMaskImg[i].gameObject.SetActive(true);
-					RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_DEALER));
+					MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_DEALER));
 					// The delay per card is 1 / speed seconds, so speed 2 gives 0.5 s. speed is a
 					// float, so this is not integer division.
 					yield return new WaitForSeconds(1 / speed);
@@ -150,7 +150,7 @@ namespace Game6
 						{
 							mPokerMaskImg[i].gameObject.SetActive(false);
 						}
-						RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_DEALER));
+						MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_DEALER));
 					}
 
 				}
@@ -189,7 +189,7 @@ namespace Game6
 							mPokerMaskImg[i].gameObject.SetActive(false);
 						}
 
-						RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_DEALER));
+						MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_DEALER));
 					}
 
 				}
@@ -254,7 +254,7 @@ namespace Game6
 				item.Play("Card" + cardIndex[i], 0, 0);
 				item.speed = 2;
 				mTweenLst.Add(item);
-				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_FLIPPING));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.SevenPoker_CARD_FLIPPING));
 				yield return new WaitForSeconds(0.6f);
 				item.enabled = false;
 				// The Animator is disabled mid-pose, so rotations are reset by hand or the card

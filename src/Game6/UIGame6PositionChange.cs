@@ -10,7 +10,7 @@ namespace Game6
     /// Singleton that moves the shared table UI onto the landscape or portrait anchor set and
     /// tracks which layout is current.
     /// </summary>
-    public class UIGame6PositionChange : RenteZo<UIGame6PositionChange>
+    public class UIGame6PositionChange : MonoSingleton<UIGame6PositionChange>
     {
         private const int FIRST_JACKPOT_TEXT_POSITION_X = -156;
         private const int FIRST_JACKPOT_TEXT_POSITION_Y = 95;

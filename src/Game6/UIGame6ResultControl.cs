@@ -172,7 +172,7 @@ namespace Game6
                             else
                             {
                                 // The loss sound plays only when every win kind totalled zero.
-                                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_LOSE));
+                                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_LOSE));
                             }
 
                             print("not win");

@@ -57,7 +57,7 @@ namespace Game6
         /// The click sound plays before the pages switch.
         /// </summary>
         private void SetPgAct(bool a, bool b, bool c, bool d) {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
             mPg1.SetActive(a);
             mPg2.SetActive(b);
             mPg3.SetActive(c);
@@ -68,7 +68,7 @@ namespace Game6
         /// directly.
         /// </summary>
         private void Close() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
             UIManager.ClosePage(UIGame6Config.S_GAME6_RULERPAGE);
         }
       

@@ -54,7 +54,7 @@ namespace Game6
         /// way.
         /// </summary>
         private void HandleCloseEvent() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             UIManager.ClosePage(UIGame6Config.S_GAME6_TISHIPAGE);
         }
 
@@ -120,14 +120,14 @@ namespace Game6
         /// do not close the box themselves.
         /// </summary>
         private void HandleSingleOkEvent() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             if (mCallback != null) {
                 mCallback.Invoke(MessageBoxResult.OK);
             }
         }
 
         private void HandleOkEvent() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             if (mCallback != null) {
                 mCallback.Invoke(MessageBoxResult.OK);
             }
@@ -140,7 +140,7 @@ namespace Game6
         /// A null callback is allowed. The click sound still plays and nothing is reported.
         /// </summary>
         private void HandleCancelEvent() {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundType.xu);
             if (mCallback != null) {
                 mCallback.Invoke(MessageBoxResult.CANCEL);
             }

@@ -146,8 +146,8 @@ namespace Game6
         private void HandleConvertEvent()
         {
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(
-                RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CHIPS_REDEEM));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(
+                MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CHIPS_REDEEM));
             UIGame6Root.GetInstance().ShowCoinPanel(UIGame6Root.ConverType.WithdrawPanel);
         }
 
@@ -197,8 +197,8 @@ namespace Game6
         private void HandleFullHouseOpenEvent()
         {
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(
-                RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(
+                MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
 
             UIGame6Root.GetInstance().ShowEditFul();
 
@@ -260,8 +260,8 @@ namespace Game6
         private void HandleCoinOutEvent()
         {
 
-            RenteZo<SoundManager>.GetInstance().PlayEffect(
-                RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(
+                MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
             UIGame6Root.GetInstance().ShowCoinPanel(UIGame6Root.ConverType.PurchasePanel);
         }
 
@@ -269,7 +269,7 @@ namespace Game6
         {
 
             this.mBetButton.GetComponentInChildren<Text>().text =
-                RenteZo<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_BUTTON_BET);
+                MonoSingleton<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_BUTTON_BET);
             ShowBetFoldButton(false, true, true, IsShowFold);
             ChangeBetButtonEvent(true);
         }
@@ -314,7 +314,7 @@ namespace Game6
                 mCashText.gameObject.SetActive(state != UIGame6Root.GameMode.Watcher);
             }
             this.mBetButton.GetComponentInChildren<Text>(true).text =
-                RenteZo<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_BUTTON_BET);
+                MonoSingleton<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_BUTTON_BET);
         }
         #region 补充协同
 
@@ -330,15 +330,15 @@ namespace Game6
         public void ShowSaveButton()
         {
             this.mBetButton.GetComponentInChildren<Text>().text =
-                RenteZo<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_BUTTON_SAVE);
+                MonoSingleton<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_BUTTON_SAVE);
             ShowBetFoldButton(false, false, true, false);
             ChangeBetButtonEvent(false);
         }
 
         private void HandleSaveEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(
-                RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(
+                MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_CLICK));
 
             UIGame6Root.GetInstance().SendSave();
         }
@@ -398,13 +398,13 @@ namespace Game6
             // the player as not having enough chips.
             if (UIGame6Root.GetInstance().SendBet(5))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(
-                    RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_BET));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(
+                    MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_BET));
             }
             else
             {
                 UIGame6Root.GetInstance().ShowTips(
-                    RenteZo<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_INFO_NOCHIPS));
+                    MonoSingleton<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_INFO_NOCHIPS));
             }
         }
 
@@ -412,13 +412,13 @@ namespace Game6
         {
             if (UIGame6Root.GetInstance().SendBetDirect(1))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(
-                    RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_FOLD));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(
+                    MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.SevenPoker_GAME_FOLD));
             }
             else
             {
                 UIGame6Root.GetInstance().ShowTips(
-                    RenteZo<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_INFO_NOCHIPS));
+                    MonoSingleton<LocManager>.GetInstance().GetText(LocalizeEnum.KEY_GAME6_INFO_NOCHIPS));
             }
         }
 

@@ -23,7 +23,7 @@ namespace Game7
 
 			internal void OnOk()
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
 				// The box is hidden before the callback runs, so a callback that opens the box
 				// again leaves it visible.
 				box.gameObject.SetActive(false);
@@ -39,19 +39,19 @@ namespace Game7
 			/// </summary>
 			internal void OnClose()
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
 				box.gameObject.SetActive(false);
 			}
 
 			internal void OnCancel()
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
 				box.gameObject.SetActive(false);
 			}
 
 			internal void OnBackground()
 			{
-				RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+				MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
 				box.gameObject.SetActive(false);
 			}
 		}

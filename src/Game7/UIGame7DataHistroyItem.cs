@@ -125,9 +125,9 @@ namespace Game7
 				if (IsShowWinValue) {
 					// The win title is a format string filled from titleArgs; the bet title takes
 					// no arguments.
-					mTitleText.text = string.Format (RenteZo<LocManager>.GetInstance ().GetText (LanguageId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), titleArgs);
+					mTitleText.text = string.Format (MonoSingleton<LocManager>.GetInstance ().GetText (LanguageId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), titleArgs);
 				} else {
-					mTitleText.text = RenteZo<LocManager>.GetInstance ().GetText (LanguageId.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
+					mTitleText.text = MonoSingleton<LocManager>.GetInstance ().GetText (LanguageId.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
 				}
 			}
 
@@ -154,88 +154,88 @@ namespace Game7
 				break;
 			case 1:
 				if (oneBet.betStart == UIGame7Config.BET_START_RED) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_RED);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_BLACK) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BLACK);
 				}
 				break;
 			case 2:
 				if (oneBet.betStart == UIGame7Config.BET_START_SMALL) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALL);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_BIG_50 || oneBet.betStart == UIGame7Config.BET_START_BIG_2436) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIG);
 				}
 				break;
 			case 3:
 				if (oneBet.betStart == UIGame7Config.BET_START_ODD) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_ODD);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_EVEN) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_EVEN);
 				}
 				break;
 			case 5:
 				if (oneBet.betStart == UIGame7Config.BET_START_TWOTOONE1) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE1);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_TWOTOONE2) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE2);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_TWOTOONE3) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE3);
 				}
 				break;
 			case 7:
 				if (oneBet.betStart == UIGame7Config.BET_START_BIGEVEN_2436 || oneBet.betStart == UIGame7Config.BET_START_BIGEVEN_50) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIGEVEN);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_BIGODD_2436 || oneBet.betStart == UIGame7Config.BET_START_BIGODD_50) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIGODD);
 				}
 				break;
 			case 8:
 				if (oneBet.betStart == UIGame7Config.BET_START_SMALLODD) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALLODD);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_SMALLEVEN) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALLEVEN);
 				}
 				break;
 			case 6:
 				if (oneBet.betStart == UIGame7Config.BET_START_HEAD0) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD0);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_HEAD1) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD1);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_HEAD2) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD2);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_HEAD3) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD3);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_HEAD4) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD4);
 				}
 				break;
 			case 4:
 				if (oneBet.betStart == UIGame7Config.BET_START_FIRSTTWELVE) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_FIRSTTWELVE);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_SECONDTWELVE) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SECONDTWELVE);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_THIRDTWELVE) {
-					name = RenteZo<LocManager>.GetInstance ().GetText (
+					name = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_THIRDTWELVE);
 				}
 				break;
@@ -261,11 +261,11 @@ namespace Game7
 		{
 			string str = null;
 			if (winValue < 0) {
-				str = RenteZo<LocManager>.GetInstance ()
+				str = MonoSingleton<LocManager>.GetInstance ()
 					.GetText (LanguageId.KEY_GAME7_HISTORY_STR_LOSE).Replace ("{WIN}", MoneyFormat.Format (winValue))
 					.Replace ("<color=#f5e100>({NUM})</color>", string.Empty);
 			} else {
-				str = RenteZo<LocManager>.GetInstance ()
+				str = MonoSingleton<LocManager>.GetInstance ()
 					.GetText (LanguageId.KEY_GAME7_HISTORY_STR_WIN).Replace ("{WIN}", MoneyFormat.Format (winValue))
 					.Replace ("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
@@ -295,88 +295,88 @@ namespace Game7
 				break;
 			case 1:
 				if (oneBet.betStart == UIGame7Config.BET_START_RED) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_RED);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_BLACK) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BLACK);
 				}
 				break;
 			case 2:
 				if (oneBet.betStart == UIGame7Config.BET_START_SMALL) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALL);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_BIG_50 || oneBet.betStart == UIGame7Config.BET_START_BIG_2436) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIG);
 				}
 				break;
 			case 3:
 				if (oneBet.betStart == UIGame7Config.BET_START_ODD) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_ODD);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_EVEN) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_EVEN);
 				}
 				break;
 			case 5:
 				if (oneBet.betStart == UIGame7Config.BET_START_TWOTOONE1) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE1);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_TWOTOONE2) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE2);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_TWOTOONE3) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_TWOTOONE3);
 				}
 				break;
 			case 7:
 				if (oneBet.betStart == UIGame7Config.BET_START_BIGEVEN_2436 || oneBet.betStart == UIGame7Config.BET_START_BIGEVEN_50) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIGEVEN);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_BIGODD_2436 || oneBet.betStart == UIGame7Config.BET_START_BIGODD_50) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_BIGODD);
 				}
 				break;
 			case 8:
 				if (oneBet.betStart == UIGame7Config.BET_START_SMALLODD) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALLODD);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_SMALLEVEN) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SMALLEVEN);
 				}
 				break;
 			case 6:
 				if (oneBet.betStart == UIGame7Config.BET_START_HEAD0) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD0);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_HEAD1) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD1);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_HEAD2) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD2);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_HEAD3) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD3);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_HEAD4) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_HEAD4);
 				}
 				break;
 			case 4:
 				if (oneBet.betStart == UIGame7Config.BET_START_FIRSTTWELVE) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_FIRSTTWELVE);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_SECONDTWELVE) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_SECONDTWELVE);
 				} else if (oneBet.betStart == UIGame7Config.BET_START_THIRDTWELVE) {
-					str = RenteZo<LocManager>.GetInstance ().GetText (
+					str = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BET_TYPE_THIRDTWELVE);
 				}
 				break;
@@ -394,10 +394,10 @@ namespace Game7
 			ClearAllData ();
 			if (mTitleText) {
 				if (IsShowWinValue) {
-					mTitleText.text = string.Format (RenteZo<LocManager>.GetInstance ().GetText (
+					mTitleText.text = string.Format (MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), titleArgs);
 				} else {
-					mTitleText.text = RenteZo<LocManager>.GetInstance ().GetText (
+					mTitleText.text = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
 				}
 			}

@@ -25,35 +25,35 @@ namespace Game7
             // a null, wrongly sized or zero-ended array is skipped.
             if (data.straight != null && data.straight.Length == 2 && data.straight[1] != 0)
             {
-                CreateItem(data.straight, con, prefab, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE));
+                CreateItem(data.straight, con, prefab, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE));
             }
             if (data.redblack != null && data.redblack.Length == 2 && data.redblack[1] != 0)
             {
-                CreateItem(data.redblack, con, prefab, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_REDBLACK));
+                CreateItem(data.redblack, con, prefab, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_REDBLACK));
             }
             if (data.smallbig != null && data.smallbig.Length == 2 && data.smallbig[1] != 0)
             {
-                CreateItem(data.smallbig, con, prefab, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_SMALLBIG));
+                CreateItem(data.smallbig, con, prefab, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_SMALLBIG));
             }
             if (data.evenodd != null && data.evenodd.Length == 2 && data.evenodd[1] != 0)
             {
-                CreateItem(data.evenodd, con, prefab, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_EVENODD));
+                CreateItem(data.evenodd, con, prefab, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_EVENODD));
             }
             if (data.dozen != null && data.dozen.Length == 2 && data.dozen[1] != 0)
             {
-                CreateItem(data.dozen, con, prefab, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_DOZEN));
+                CreateItem(data.dozen, con, prefab, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_DOZEN));
             }
             if (data.head != null && data.head.Length == 2 && data.head[1] != 0)
             {
-                CreateItem(data.head, con, prefab, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_HEAD));
+                CreateItem(data.head, con, prefab, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_HEAD));
             }
             if (data.evenoddbig != null && data.evenoddbig.Length == 2 && data.evenoddbig[1] != 0)
             {
-                CreateItem(data.evenoddbig, con, prefab, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_BIGEVENODD));
+                CreateItem(data.evenoddbig, con, prefab, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_BIGEVENODD));
             }
             if (data.evenoddsmall != null && data.evenoddsmall.Length == 2 && data.evenoddsmall[1] != 0)
             {
-                CreateItem(data.evenoddsmall, con, prefab, RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_SMALLEVENODD));
+                CreateItem(data.evenoddsmall, con, prefab, MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_SMALLEVENODD));
             }
         }
 
@@ -103,7 +103,7 @@ namespace Game7
             switch (CurType)
             {
                 case PayoutOrLimit.Payout:
-                    text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_VALUE);
+                    text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME7_PAYOUT_TYPE_VALUE);
                     // In Payout mode the localized template's {0} and {1} are filled with the two
                     // values, for example 1 and 35 give a ratio row from the same template.
                     text = text.Replace(STR_TYPE_LEFT, data[0] + string.Empty);

@@ -69,7 +69,7 @@ namespace Game7
         void HandlePayoutButtonClick()
         {
             UIGame7Root.Instance.HandlePayoutClick();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
 
         public void SetEndBetButtonShow()
@@ -326,12 +326,12 @@ namespace Game7
         void HandleClearButtonClick()
         {
             UIGame7Root.Instance.SendClearBet();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
         void HandleConfirmButtonClick()
         {
             UIGame7Root.Instance.SendConfirmBet();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
 
         /// <summary>
@@ -351,7 +351,7 @@ namespace Game7
         void HandleStatisticButtonClick()
         {
             UIGame7Root.Instance.SendDataRequest("统计", true);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
         void Update()
         {
@@ -382,7 +382,7 @@ namespace Game7
         void HandleUndoButtonClick()
         {
             UIGame7Root.Instance.SendUndoBet();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
         /// <summary>
         /// Any running slide is stopped first, so a show that follows a hide does not race it. The
@@ -576,7 +576,7 @@ namespace Game7
                     }
                 }
             }
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CHIPS));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CHIPS));
         }
 
         /// <summary>
@@ -615,18 +615,18 @@ namespace Game7
         void Handle2XButtonClick()
         {
             UIGame7Root.Instance.Send2XBet();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
         void HandleLimitButtonClick()
         {
             UIGame7Root.Instance.HandleLimitClick();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
 
         void HanldeHistoryButtonClick()
         {
             UIGame7Root.Instance.SendDataRequest("历史", true);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
         /// <summary>
         /// When flag is true, the overlay child (index 1) is shown on each action button. This
@@ -679,12 +679,12 @@ namespace Game7
         void HanldleSameButtonClick()
         {
             UIGame7Root.Instance.SendSameBet();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
         void HandleLeaveButtonClick()
         {
             UIGame7Root.Instance.SendLeaveRequest();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
         }
 
     }

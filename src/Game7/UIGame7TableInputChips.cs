@@ -35,7 +35,7 @@ namespace Game7
 
 		private void HandOKEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
 			// Zero is rejected with a tip and the keypad stays open.
 			if (mNowNum > 0)
 			{
@@ -47,13 +47,13 @@ namespace Game7
 			}
 			else
 			{
-				UIGame7Root.Instance.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME7_INPUT_ERROR), 2f);
+				UIGame7Root.Instance.ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME7_INPUT_ERROR), 2f);
 			}
 		}
 
 		private void HandCloseEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
 			base.gameObject.SetActive(value: false);
 			if (onInputClose != null)
 			{
@@ -64,7 +64,7 @@ namespace Game7
 
 		private void HandDeleteEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
 			// Drops the last digit by integer division, e.g. 1234 becomes 123; at 0 it stays 0.
 			mNowNum /= 10;
 			SetNumShow();
@@ -72,7 +72,7 @@ namespace Game7
 
 		private void HandNumberEvent(GameObject go, PointerEventData eventData)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SoundType.ROULETTE_CLICK2));
 			// Caps input on the shown text length, formatting included, so mNowNum stays within
 			// long range.
 			if (mNumText.text.Length < 18)

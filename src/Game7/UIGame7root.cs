@@ -182,10 +182,10 @@ namespace Game7
         {
             // GetInstanceWithoutCreate keeps teardown from creating a new notifier when the
             // notifier has already been destroyed.
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessageEvent);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, HandleRoomRevertEvent);
+                MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessageEvent);
+                MonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, HandleRoomRevertEvent);
             }
 
             _instance = null;
@@ -217,7 +217,7 @@ namespace Game7
         public void ShowTipsWithTime0()
         {
             mTableTipsScp.Show(mArtFontChipsBugouSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_NOMOREBET));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_NOMOREBET));
         }
 
         /// <summary>
@@ -410,7 +410,7 @@ namespace Game7
                     mResultScp.Hide();
                     mTableChipsScp.HideTableMask();
                     ShowTips(mArtFontStartdealingSpt, 2f);
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_STARTDEALING));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_STARTDEALING));
                     break;
                 case GameState.enGameState_result:
                     mTableChipsScp.TableTo3D(true, needAni);
@@ -647,13 +647,13 @@ namespace Game7
             switch (type)
             {
                 case enRoomType.enRoomType_24ball:
-                    str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                    str = MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                     break;
                 case enRoomType.enRoomType_36ball:
-                    str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                    str = MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                     break;
                 case enRoomType.enRoomType_50ball:
-                    str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                    str = MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                     break;
                 default:
                     break;
@@ -930,7 +930,7 @@ namespace Game7
         {
             if (CurPlayerInfo.jetton - CurUnConfirmChips - CurOneChips < 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
+                ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
                 return;
             }
             BetType type = BetType.enOdds_straightSingle;
@@ -969,7 +969,7 @@ namespace Game7
             Debug.LogError("CurOneChipsNow:" + CurOneChips);
             if (CurPlayerInfo.jetton - CurUnConfirmChips - CurOneChips < 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
+                ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_CHIPS_NOTENOUGT), 2f);
                 return;
             }
             // On the 50 table the incoming index is shifted down by one, and the shifted value
@@ -1066,7 +1066,7 @@ namespace Game7
             }
             else
             {
-                string str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_CONFIRM_ERROR);
+                string str = MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_CONFIRM_ERROR);
                 str = string.Format(str, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]), UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
                 ShowTips(str, 2f);
             }
@@ -1087,8 +1087,8 @@ namespace Game7
         /// </summary>
         public void SendLeaveRequest()
         {
-            mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE),
-                RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE),
+            mBoxInfoScp.OpenBox(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE),
+                MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE),
                 HandleLeaveRequest
                 );
 
@@ -1099,8 +1099,8 @@ namespace Game7
         /// </summary>
         private void HandleLeaveRequest()
         {
-            RenteZo<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_NumbergamePage);
-            RenteZo<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
+            MonoSingleton<GameManager>.GetInstance().SetLobbyFunction(LobbyFunction.enFunc_NumbergamePage);
+            MonoSingleton<GameManager>.GetInstance().SetLastGameServerId(CurGameId);
             UIManager.OpenPage(UIManager.WaitTipsPage, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             req.cmd = 32;
@@ -1125,7 +1125,7 @@ namespace Game7
             Debug.Log("cur waite time is " + a.waitTime);
             SetGameStatus(GameState.enGameState_bet, a.waitTime, a.waitTime);
             ShowTips(mArtFontPlaceBetsSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_PLACEYOURBETS));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_PLACEYOURBETS));
             m_LiveStream.SetUrlParams(a.vedioAddress, true);
         }
 
@@ -1157,14 +1157,14 @@ namespace Game7
         /// </summary>
         private void ProcessGameRes(RouletteProto.SC_SUBS_GAME_RESULET a)
         {
-            if (a.nowPlayer.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (a.nowPlayer.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
             Debug.Log("----------> process result");
             if (a.ball == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_RESULT_LATER), 2f);
+                ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_RESULT_LATER), 2f);
                 return;
             }
             CurPlayerInfo.playerNickName = a.nowPlayer.nickName;
@@ -1181,7 +1181,7 @@ namespace Game7
             // Result sounds are laid out by ball number from 11 upwards: ball 1 plays 11 and ball
             // 50 plays 60.
             int soundIndex = 11 + (a.ball == 0 ? 50 : a.ball) - 1;
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName((SFXManager)soundIndex));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName((SFXManager)soundIndex));
             if (a.nowPlayer.confirmBet != 0)
             {
                 if (a.winBet != null)
@@ -1203,14 +1203,14 @@ namespace Game7
                     {
                         if (CurTenWinType.Contains(a.winBet[i].betType))
                         {
-                            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_LUCKYWIN));
+                            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_LUCKYWIN));
                             flag = true;
                             break;
                         }
                     }
                     if (!flag)
                     {
-                        RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_BETWIN));
+                        MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_BETWIN));
                     }
                 }
             }
@@ -1243,7 +1243,7 @@ namespace Game7
         /// <param name="a"></param>
         private void ProcessBet(RouletteProto.SC_SUBS_SEND_BET a)
         {
-            if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (a.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1255,13 +1255,13 @@ namespace Game7
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
             mTextInfoScp.SetPlayerInfoText(CurPlayerInfo.playerNickName, CurTotalJotten);
             mTableButtonsScp.SetMidBetButtonShow();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
 
             // The server accepts the bet even when the cell total is outside limits; this only
             // warns that confirmation will be refused.
             if (CurErrorOddsIndex != -1)
             {
-                string res = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_CONFIRM_ERROR);
+                string res = MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_CONFIRM_ERROR);
                 res = string.Format(res, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]), UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
                 ShowTips(res, 2f);
             }
@@ -1273,7 +1273,7 @@ namespace Game7
         /// </summary>
         private void Process2xBet(RouletteProto.SC_SUBS_SEND_BET_2X a)
         {
-            if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (a.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1284,7 +1284,7 @@ namespace Game7
             }
             else if (a.newBetLists == null || a.newBetLists.Length == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_2XBET), 2f);
+                ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_2XBET), 2f);
             }
             else
             {
@@ -1297,7 +1297,7 @@ namespace Game7
                 }
                 mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
             }
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
         }
 
         /// <summary>
@@ -1305,7 +1305,7 @@ namespace Game7
         /// </summary>
         private void ProcessConfirmBet(RouletteProto.SC_SUBS_SEND_BET_CONFIRM a)
         {
-            if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (a.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 foreach (var child in a.betConfirm)
                 {
@@ -1331,7 +1331,7 @@ namespace Game7
             CurPlayerInfo.jetton = CurTotalJotten;
             ResetPlayerInfoText();
             ShowTips(mArtFontBetConfirmSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_BETCONFIRM));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_BETCONFIRM));
             if (mDataBaseScp.CurPageIsHistory)
             {
                 SendDataRequest("历史");
@@ -1355,7 +1355,7 @@ namespace Game7
         {
             BetType type;
             TransformTypeFromIndexType(out type, index);
-            string str = RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_CONFIRM_ERROR);
+            string str = MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_CONFIRM_ERROR);
             str = string.Format(str, UIGame7Config.GetKg(CurAllMinBlind[(int)type]), UIGame7Config.GetKg(CurAllMaxBlind[(int)type]));
             ShowTips(str, 2f);
         }
@@ -1366,13 +1366,13 @@ namespace Game7
         /// </summary>
         private void ProcessUndoBet(RouletteProto.SC_SUBS_SEND_BET_UNDO a)
         {
-            if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (a.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_UNDO), 2f);
+                ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_UNDO), 2f);
                 return;
             }
             ClearUnConfirmBet();
@@ -1383,7 +1383,7 @@ namespace Game7
                 SaveBetDicFormOneBet(true, child);
             }
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
             // Buttons follow what is left: start state when the table is empty, end state when
             // only confirmed bets remain.
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
@@ -1412,13 +1412,13 @@ namespace Game7
         /// </summary>
         private void ProcessClearBet(RouletteProto.SC_SUBS_SEND_BET_CLEAR a)
         {
-            if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (a.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_CLEAR), 2f);
+                ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_CLEAR), 2f);
                 return;
             }
             ClearUnConfirmBet();
@@ -1439,7 +1439,7 @@ namespace Game7
         /// </summary>
         private void ProcessSameBet(RouletteProto.SC_SUBS_SEND_SAME_GAME a)
         {
-            if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (a.playerid.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1449,7 +1449,7 @@ namespace Game7
             }
             else if (a.newBetLists == null || a.newBetLists.Length == 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_SAME), 2f);
+                ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_PROMPT_BET_SAME), 2f);
             }
             else
             {
@@ -1460,7 +1460,7 @@ namespace Game7
                     CurUnConfirmChips += a.newBetLists[i].betCount;
                     SaveBetDicFormOneBet(true, a.newBetLists[i]);
                 }
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_CHIPADDON));
                 mTableButtonsScp.SetMidBetButtonShow();
             }
             mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
@@ -1490,7 +1490,7 @@ namespace Game7
         /// <param name="content"></param>
         void HandleRoomRevertEvent(int msgCode, object content)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body a = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (a == null)
             {
                 return;
@@ -1514,7 +1514,7 @@ namespace Game7
         /// </summary>
         private void UpdateRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body a = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             if (a == null)
             {
                 return;
@@ -1535,25 +1535,25 @@ namespace Game7
             if (IsFirst)
             {
                 IsFirst = false;
-                enSceneStatus state = RenteZo<GameManager>.GetInstance().IsVertical() ? enSceneStatus.VerticalScreen : enSceneStatus.HorizontalScreen;
+                enSceneStatus state = MonoSingleton<GameManager>.GetInstance().IsVertical() ? enSceneStatus.VerticalScreen : enSceneStatus.HorizontalScreen;
                 switch (roomInfo.roomtype)
                 {
                     // Room types 2, 3 and 4 are the 24, 36 and 50 tables. Any other value keeps
                     // the previous table type.
                     case 2:
-                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_24));
+                        mTextInfoScp.SetTitle(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_24));
                         mWhirlMgScp.InitWhirl(enTableType.T24, state);
                         mTableChipsScp.Init(enTableType.T24);
                         CurTableType = enTableType.T24;
                         break;
                     case 3:
-                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_36));
+                        mTextInfoScp.SetTitle(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_36));
                         mWhirlMgScp.InitWhirl(enTableType.T36, state);
                         mTableChipsScp.Init(enTableType.T36);
                         CurTableType = enTableType.T36;
                         break;
                     case 4:
-                        mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_50));
+                        mTextInfoScp.SetTitle(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_LOBBY_TABLE_TITLE_50));
                         mWhirlMgScp.InitWhirl(enTableType.T50, state);
                         mTableChipsScp.Init(enTableType.T50);
                         CurTableType = enTableType.T50;
@@ -1779,7 +1779,7 @@ namespace Game7
         private bool ProcessNeedRevertGameForConfirm(int logicSeq, string playId)
         {
             Debug.LogError("ISEQ:" + logicSeq + ":" + LogicSeq);
-            if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(playId) == 0 && LogicSeq != logicSeq && LogicSeq != logicSeq - 1 && LogicSeq != logicSeq - 2)
+            if (MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(playId) == 0 && LogicSeq != logicSeq && LogicSeq != logicSeq - 1 && LogicSeq != logicSeq - 2)
             {
                 Debug.LogError("ProcessNeedRevertGame:" + logicSeq + ":" + LogicSeq);
                 LogicSeq = -1;
@@ -1850,7 +1850,7 @@ namespace Game7
         /// </summary>
         private void ProcessLeaveGame(RouletteProto.SC_SUBS_ROOM_BACKLOBBY a)
         {
-            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (a.levelPlayerId.CompareTo(MonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1859,12 +1859,12 @@ namespace Game7
                 // A jetton at or below -999999999 does not update the stored balance.
                 if (a.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAccountCoin(a.jetton);
+                    MonoSingleton<LoginManager>.GetInstance().SetAccountCoin(a.jetton);
                 }
                 if (StateMachineManager.GetStateName() == "CStateGame")
                 {
                     StateMachineManager.ChangeState("CStateHome", false);
-                    RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+                    MonoSingleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                     // A numeric reason is a server error code and is localized. Any other non-"0"
                     // text is shown as it is.
                     if (!string.IsNullOrEmpty(a.reason) && a.reason != "0")
@@ -1872,19 +1872,19 @@ namespace Game7
                         int res = 0;
                         if (int.TryParse(a.reason, out res))
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((ServerErrorCode)res));
+                            MonoSingleton<LobbyManager>.GetInstance().SetBackReason(MonoSingleton<LocManager>.GetInstance().GetText((ServerErrorCode)res));
                         }
                         else
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReason(a.reason);
+                            MonoSingleton<LobbyManager>.GetInstance().SetBackReason(a.reason);
                         }
                     }
-                    Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+                    Debug.LogError("backReason444:" + MonoSingleton<LobbyManager>.GetInstance().GetBackReason() + ":");
                     if (LoginManager.IsVerticalMode)
                     {
                         if (mWhirlMgScp.GetCurScenceStatus() == enSceneStatus.VerticalScreen)
                         {
-                            RenteZo<GameManager>.GetInstance().ChangedByUser = true;
+                            MonoSingleton<GameManager>.GetInstance().ChangedByUser = true;
                             if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
                             {
                                 Screen.orientation = ScreenOrientation.LandscapeLeft;
@@ -1892,7 +1892,7 @@ namespace Game7
                         }
                         else
                         {
-                            RenteZo<GameManager>.GetInstance().ChangedByUser = false;
+                            MonoSingleton<GameManager>.GetInstance().ChangedByUser = false;
                             Screen.orientation = ScreenOrientation.Portrait;
                         }
 
@@ -2110,11 +2110,11 @@ namespace Game7
                 }
                 else if (a.his[index].gameId.Equals("12"))
                 {
-                    temp.game = RenteZo<LocManager>.GetInstance().GetText(LocInfoGame12.KEY_GAME12_TITLE);
+                    temp.game = MonoSingleton<LocManager>.GetInstance().GetText(LocInfoGame12.KEY_GAME12_TITLE);
                 }
                 else if (a.his[index].gameId.Equals("13"))
                 {
-                    temp.game = RenteZo<LocManager>.GetInstance().GetText(LocInfoGame13.KEY_GAME13_TITLE);
+                    temp.game = MonoSingleton<LocManager>.GetInstance().GetText(LocInfoGame13.KEY_GAME13_TITLE);
                 }
                 mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, temp);
                 for (index = a.his.Length - 2; index >= 0; index--)
@@ -2134,11 +2134,11 @@ namespace Game7
                     }
                     else if (a.his[index].gameId.Equals("12"))
                     {
-                        temp.game = RenteZo<LocManager>.GetInstance().GetText(LocInfoGame12.KEY_GAME12_TITLE);
+                        temp.game = MonoSingleton<LocManager>.GetInstance().GetText(LocInfoGame12.KEY_GAME12_TITLE);
                     }
                     else if (a.his[index].gameId.Equals("13"))
                     {
-                        temp.game = RenteZo<LocManager>.GetInstance().GetText(LocInfoGame13.KEY_GAME13_TITLE);
+                        temp.game = MonoSingleton<LocManager>.GetInstance().GetText(LocInfoGame13.KEY_GAME13_TITLE);
                     }
                     mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, temp);
                 }
@@ -2174,17 +2174,17 @@ namespace Game7
             mDataBaseScp.MyStart();
             mTableButtonsScp.MyStart();
             m_LiveStream.MyStart();
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_BG), true);
-            if (RenteZo<GameManager>.GetInstance().IsVertical())
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(SFXManager.ROULETTE_BG), true);
+            if (MonoSingleton<GameManager>.GetInstance().IsVertical())
             {
                 HandleSpecialOpen();
             }
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessageEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, HandleRoomRevertEvent);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, HandleGameMessageEvent);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.ROOM_ENTER, HandleRoomRevertEvent);
             CurErrorOddsIndex = -1;
             IsFirst = true;
             UpdateRoom();
-            RenteZo<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
+            MonoSingleton<LobbyManager>.GetInstance().GetCacheMsgList().Clear();
             mHistoryDetail.ForceAllClose();
         }
 
@@ -2211,8 +2211,8 @@ namespace Game7
                 }
                 else
                 {
-                    mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE),
-                    RenteZo<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE),
+                    mBoxInfoScp.OpenBox(MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_TITLE_LEAVE),
+                    MonoSingleton<LocManager>.GetInstance().GetText(LocInfo.KEY_GAME7_BOX_CONTENT_LEAVE),
                     HandleLeaveRequest
                     );
                 }
@@ -2230,7 +2230,7 @@ namespace Game7
                         }
                         // ChangedByUser is written only when the layout actually changed, as
                         // reported by ChangeWhirl.
-                        RenteZo<GameManager>.GetInstance().ChangedByUser = false;
+                        MonoSingleton<GameManager>.GetInstance().ChangedByUser = false;
                         mDataBaseScp.CloseAllPage();
                         mTableButtonsScp.ShowDataClickImg(string.Empty);
                     }
@@ -2244,7 +2244,7 @@ namespace Game7
                         {
                             m_FloatingBox.Close();
                         }
-                        RenteZo<GameManager>.GetInstance().ChangedByUser = true;
+                        MonoSingleton<GameManager>.GetInstance().ChangedByUser = true;
                         HandleSpecialOpen();
                     }
                 }

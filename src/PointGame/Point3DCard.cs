@@ -566,7 +566,7 @@ namespace PointGame
                 // isFourthCard is set. Every other flip turns the range face up in place.
                 if (index == 0 || !isFourthCard)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FLIPPING_CARDS));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_FLIPPING_CARDS));
                     Tweener tw = null;
                     for (int i = index; i < index + count; i++)
                     {
@@ -1097,7 +1097,7 @@ namespace PointGame
             // Before the throw there is a 0.1 s delay, matching the throw's own duration.
             yield return new WaitForSeconds(_CARD_FOURTH_CLICK_FLY_TO_TABLE_TIME_);
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
                 // The throw arcs through the midpoint between the card and the fly-back anchor,
                 // and lands on that anchor.
                 Vector3 jumpNormalVal = (this.m_CardFourthFlyBackTf.localPosition + this.m_Cards[3].transform.localPosition) / 2f;
@@ -1347,7 +1347,7 @@ namespace PointGame
                 }
                 if (vECardMusic != DominoSoundId.DOMINO_NONE)
                 {
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(vECardMusic));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(vECardMusic));
                 }
             });
 

@@ -524,7 +524,7 @@ namespace PointGame
             {
                 if (false == isLocalPlayer)
                 {
-                    isLocalPlayer = _chairs[i] == RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+                    isLocalPlayer = _chairs[i] == MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
                 }
                 if (!CheckCanUseTableChairIndex(ref _chairs[i]))
                 {

@@ -188,7 +188,7 @@ namespace PointGame
                 if (!mIsPlayrLastThreeSound && (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime)) <= 3)
                 {
                     // 播放声音        
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
                     mIsPlayrLastThreeSound = true;
                 }
             }
@@ -211,7 +211,7 @@ namespace PointGame
                 if (!mIsPlayrLastThreeSound && (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime)) <= 3)
                 {
                     // 播放声音        
-                    RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
+                    MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
                     mIsPlayrLastThreeSound = true;
                 }
             }

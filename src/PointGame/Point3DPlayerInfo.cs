@@ -212,10 +212,10 @@ namespace PointGame
 
         void OnInviteIPInfoClicked()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the info detail page is already open it is only refreshed; otherwise a new panel
             // is created and given this seat's occupant.
-            if (UIManager.GetTopPageName().Equals(RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name))
+            if (UIManager.GetTopPageName().Equals(MonoSingleton<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name))
             {
                 GameObject Panelinfo = UIManager.GetTopPage();
                 if (Panelinfo != null)
@@ -229,7 +229,7 @@ namespace PointGame
             }
             else
             {
-                GameObject Panelinfo = UGUIHelper.OpenPage(RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab());
+                GameObject Panelinfo = UGUIHelper.OpenPage(MonoSingleton<UGUIHelper>.GetInstance().GetInfoDetailPrefab());
                 if (Panelinfo != null)
                 {
                     var reporteds = Panelinfo.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -313,7 +313,7 @@ namespace PointGame
                 if (hisMemberInfo.feeJetton > 0)
                 {
                     text.Append("\n");
-                    text.Append(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", hisMemberInfo.feeJetton.ToString()));
+                    text.Append(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", hisMemberInfo.feeJetton.ToString()));
                 }
 
                 m_ChipText.text = text.ToString();
@@ -403,7 +403,7 @@ namespace PointGame
                 text.Append(MoneyFormat.Format(b));
                 text.Append("\n");
                 string fee = MoneyFormat.Format(c);
-                text.Append(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee));
+                text.Append(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee));
                 m_ChipText.text = text.ToString();
             }
         }
@@ -415,7 +415,7 @@ namespace PointGame
 
         private void OnInviteClick()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -531,7 +531,7 @@ namespace PointGame
                 if (hisMemberInfo.feeJetton > 0)
                 {
                     text.Append("\n");
-                    text.Append(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", hisMemberInfo.feeJetton.ToString()));
+                    text.Append(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", hisMemberInfo.feeJetton.ToString()));
                 }
 
                 m_ChipText.text = text.ToString();
@@ -560,20 +560,20 @@ namespace PointGame
 
         private void OnSitDownClick()
         {
-            SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            SC_CMD_ROOM_ENTER_body body = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             // The room's private settings are a JSON string. minGold and maxGold bound the coins a
             // player may take to the table.
             FixRoomTexasInfo body2 = JsonUtility.FromJson<FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
             // If the player's coin is below the room minimum, a tip is shown instead of the
             // take-coin page.
-            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < body2.minGold)
+            if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < body2.minGold)
             {
-                RootForPointGame.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTip(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + _chairId);
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            long coin = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             GameObject obj = UIManager.OpenPage(UIManager.GetTakeCoinPagePath(), false);
             if (obj != null)
             {

@@ -8,7 +8,7 @@ namespace PointGame
 	/// properties are aliases: each pair returns the same field, so changing one field changes both
 	/// names.
 	/// </summary>
-	public class UGUIHelper : RenteZo<UGUIHelper>
+	public class UGUIHelper : MonoSingleton<UGUIHelper>
 	{
 		public GameObject PointGameHistoryPagePrefab
 		{

@@ -54,8 +54,8 @@ namespace PointGame
         }
         private void On500Click()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            var accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            var accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
             // With no account info the click plays its sound and nothing else happens, with no tip
             // and no request.
             if (accountInfo != null)
@@ -66,7 +66,7 @@ namespace PointGame
                 // active.
                 if (coin < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -76,8 +76,8 @@ namespace PointGame
         }
         private void On2000Click()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            var accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            var accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (accountInfo != null)
             {
                 long coin = accountInfo.coin;
@@ -86,7 +86,7 @@ namespace PointGame
                 // purchase the server already holds.
                 if (coin < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -205,11 +205,11 @@ namespace PointGame
                     // checks in UpdateCheck.
                     if (response.jackpotVal == 0)
                     {
-                        tips = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                        tips = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                     }
                     else
                     {
-                        tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_1), response.jackpotVal);
+                        tips = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_1), response.jackpotVal);
                     }
                     // The check marks change only on a successful response; a failure leaves the
                     // current selection as it was.
@@ -223,7 +223,7 @@ namespace PointGame
                 }
                 else
                 {
-                    tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_2), response.jackpotVal);
+                    tips = string.Format(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_2), response.jackpotVal);
                 }
                 ShowTips(tips);
             }
@@ -234,7 +234,7 @@ namespace PointGame
             {
                 jackpotVal = jackpotVal,
             });
-            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().gameid, 6, json);
+            UIManager.SendGameMessage(enMSGID.CMD_GAME_MESSAGE, MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().gameid, 6, json);
         }
         /// <summary>
         /// A value that is positive but matches no tier changes nothing, so the previous check
@@ -311,8 +311,8 @@ namespace PointGame
         }
         private void On1000Click()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            var accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            var accountInfo = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (accountInfo != null)
             {
                 long coin = accountInfo.coin;
@@ -320,7 +320,7 @@ namespace PointGame
                 // checked.
                 if (coin < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    ShowTips(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {

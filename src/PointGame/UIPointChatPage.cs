@@ -131,7 +131,7 @@ public class UIPointChatPage : MonoBehaviour
 		/// </summary>
 		private void OnCloseMaskButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			float width = mRootImage.rectTransform.sizeDelta.x; //横版大小
 			float height = mRootImage.rectTransform.sizeDelta.y; //纵版大小
 			if (gameObject.name.ToLower().EndsWith("v"))
@@ -155,7 +155,7 @@ public class UIPointChatPage : MonoBehaviour
 		{
 			// Outside the hall only the chat view is kept and the chat view is forced on,
 			// which hides both tabs.
-			if (!RenteZo<LoginManager>.GetInstance().isInHall)
+			if (!MonoSingleton<LoginManager>.GetInstance().isInHall)
             {
 				IsFirstBegin = true;
 				mTapBarChat.gameObject.SetActive(false);
@@ -189,7 +189,7 @@ public class UIPointChatPage : MonoBehaviour
 			SetGameMoveContent(false);
 
 			//3 设置表情内容
-			List<ChatEmojItem> mEmotionInfoList = RenteZo<LobbyManager>.GetInstance().GetEmotionData("4");
+			List<ChatEmojItem> mEmotionInfoList = MonoSingleton<LobbyManager>.GetInstance().GetEmotionData("4");
 			// Items are added every time this runs, so a second call leaves duplicate emoji and
 			// short-message entries.
 			for (int i = 0; i < mEmotionInfoList.Count; i++)
@@ -210,7 +210,7 @@ public class UIPointChatPage : MonoBehaviour
 			}
 
 			//4 设置快捷消息内容
-			List<ChatCommonItem> mShorMessageInfoList = RenteZo<LobbyManager>.GetInstance().GetCommonChatData("4");
+			List<ChatCommonItem> mShorMessageInfoList = MonoSingleton<LobbyManager>.GetInstance().GetCommonChatData("4");
 			for (int i = 0; i < mShorMessageInfoList.Count; i++)
 			{
 				GameObject mShorMsgItemObj = Instantiate(mShorMsgPrefabObj);
@@ -390,11 +390,11 @@ public class UIPointChatPage : MonoBehaviour
 		/// </summary>
 		public void OnEmotionOnClick(GameObject obj, string text)
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 
 			// Closes the panel right away, without the slide animation used by the close button.
-			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().ChatPagePrefab);
-            RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(true,text);
+			UGUIHelper.ClosePage(MonoSingleton<UGUIHelper>.GetInstance().ChatPagePrefab);
+            MonoSingleton<LobbyManager>.GetInstance().SendChatDataToServer(true,text);
 
 		}
 
@@ -403,8 +403,8 @@ public class UIPointChatPage : MonoBehaviour
 		/// </summary>
 		public void OnShortMsgOnClick(GameObject obj, string text)
 		{
-			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().ChatPagePrefab);
-			RenteZo<LobbyManager>.GetInstance().SendChatDataToServer(false, text);
+			UGUIHelper.ClosePage(MonoSingleton<UGUIHelper>.GetInstance().ChatPagePrefab);
+			MonoSingleton<LobbyManager>.GetInstance().SendChatDataToServer(false, text);
 		}
 
 		/// <summary>
@@ -412,7 +412,7 @@ public class UIPointChatPage : MonoBehaviour
 		/// </summary>
 		private static void AfterCloseToHide()
 		{
-			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().ChatPagePrefab);
+			UGUIHelper.ClosePage(MonoSingleton<UGUIHelper>.GetInstance().ChatPagePrefab);
 		}
 	}
 }

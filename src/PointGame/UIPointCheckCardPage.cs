@@ -88,7 +88,7 @@ namespace PointGame
             // again.
             mStopSeeTime = -1;
             isWillClosePage = false;
-            UGUIHelper.SetTopPanelDepth(RenteZo<UGUIHelper>.GetInstance().getPintuPanel());
+            UGUIHelper.SetTopPanelDepth(MonoSingleton<UGUIHelper>.GetInstance().getPintuPanel());
         }
 
         public void showCardPage(int[] cards, int delayMs)
@@ -98,7 +98,7 @@ namespace PointGame
             mCard2.mainTexture = PokerCardUtil.LoadCardTexture(cards[1]);
             mStopSeeTime = -1;
             isWillClosePage = false;
-            UGUIHelper.SetTopPanelDepth(RenteZo<UGUIHelper>.GetInstance().getPintuPanel());
+            UGUIHelper.SetTopPanelDepth(MonoSingleton<UGUIHelper>.GetInstance().getPintuPanel());
         }
 
         public void OnTouchDown(PointerEventData eventData)

@@ -89,11 +89,11 @@ namespace PointGame
         private void HandleAddEvent()
         {
             //增加小筹码
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             Debug.LogError("HandleAddEvent");
             if (mConfirmValue < mMaxRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             // Steps by one big blind; UpdateConfirmValue clamps the result, and the drag sound
             // plays only when there was room to move.
@@ -105,10 +105,10 @@ namespace PointGame
         private void HandleSubEvent()
         {
             //减少小筹码
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue > mLessRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue -= mSmallBlind * 2;
             UpdateConfirmValue(mConfirmValue);
@@ -116,7 +116,7 @@ namespace PointGame
 
         private void HandleConfirmEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             int mDoType = 0;
             // The action code depends on bShowBet from the server notice: 5 when it is set, 8
             // otherwise.
@@ -133,9 +133,9 @@ namespace PointGame
             // in this round (mTurnBet) is subtracted, so the server receives only the added chips;
             // e.g. target 800 with 200 already in sends 600.
             if (mIsBet == true)
-                RenteZo<LobbyManager>.GetInstance().dominoActionRequest(mDoType, mConfirmValue);
+                MonoSingleton<LobbyManager>.GetInstance().dominoActionRequest(mDoType, mConfirmValue);
             else
-                RenteZo<LobbyManager>.GetInstance().dominoActionRequest(mDoType, mConfirmValue - mTurnBet);
+                MonoSingleton<LobbyManager>.GetInstance().dominoActionRequest(mDoType, mConfirmValue - mTurnBet);
             Hide();
         }
 
@@ -233,7 +233,7 @@ namespace PointGame
                     {
                         // Raycasts on the game panel are restored only after both hide animations
                         // finish.
-                        UGUIHelper.SetRaycast(RenteZo<UGUIHelper>.GetInstance().GetGamePanel());
+                        UGUIHelper.SetRaycast(MonoSingleton<UGUIHelper>.GetInstance().GetGamePanel());
                     });
 
                 });
@@ -413,14 +413,14 @@ namespace PointGame
         //处理btn事件
         private void HandleFoldEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(1, 0);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<LobbyManager>.GetInstance().dominoActionRequest(1, 0);
             Hide();
         }
         // 处理全押事件
         private void HandleAllInEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // All-in only selects the maximum; nothing is sent until confirm is pressed.
             UpdateConfirmValue(mMaxRaiseValue);
         }
@@ -428,28 +428,28 @@ namespace PointGame
         // 处理check事事件
         private void HandleCheckEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(2, 0);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<LobbyManager>.GetInstance().dominoActionRequest(2, 0);
             Hide();
         }
         // 处理跟注事件
         private void HandleCallEvent()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().dominoActionRequest(4, mCallValue);
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<LobbyManager>.GetInstance().dominoActionRequest(4, mCallValue);
             Hide();
         }
 
         // 处理5石底池
         private void ONClickFiveButtonHandler()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // The pot buttons set a multiple of iPot, which UpdateConfirmValue then clamps into
             // the raise range; the chip sound plays only when the amount differs from the current
             // one.
             if (mConfirmValue != mNoticeBet.iPot * 5L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             UpdateConfirmValue(mNoticeBet.iPot * 5L);
 
@@ -458,10 +458,10 @@ namespace PointGame
         // 处理3石底池
         private void ONClickThreeButtonHandler()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 3L)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             UpdateConfirmValue(mNoticeBet.iPot * 3L);
         }
@@ -469,10 +469,10 @@ namespace PointGame
         // 处理1石底池
         private void ONClickOneButtonHandler()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             UpdateConfirmValue(mNoticeBet.iPot);
         }
@@ -588,7 +588,7 @@ namespace PointGame
             // big-blind step stays silent.
             if (mConfirmValue != confirmValue)
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = confirmValue;
 

@@ -824,7 +824,7 @@ namespace PointGame
 
                 // The threshold is twice the value from the root's GetRoomSmallBlind. With GetRoomSmallBlind = 50, coins under
                 // 100 take the first branch.
-                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetRoomSmallBlind() * 2)
+                if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetRoomSmallBlind() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -842,7 +842,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
 
                 // The threshold is twice the root's GetRoomSmallBlind value. For example, GetRoomSmallBlind = 50 gives 100.
-                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetRoomSmallBlind() * 2)
+                if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetRoomSmallBlind() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -2052,7 +2052,7 @@ namespace PointGame
 
         private void RequestSitdown()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             // Room limits are parsed again from the JSON text in the enter-room reply on every
             // click, so they follow the latest enter reply, not a cached copy.
             DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterBody
@@ -2060,18 +2060,18 @@ namespace PointGame
 
             // Coins below the room's minimum gold show a localized notice and stop before any
             // sound plays or page opens. A player with exactly minGold may proceed.
-            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
+            if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
-                RootForPointGame.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTip(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + mChairID);
 
-            RenteZo<SoundManager>.GetInstance()
-                .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance()
+                .PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            long coin = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             // The buy-in page receives the player's coins, the room's min and max gold, the game
             // id, the room id and this chair. If the page or its component is missing, nothing
             // opens and no error is raised.
@@ -2097,31 +2097,31 @@ namespace PointGame
 
         private void RequestInvite()
         {
-            RenteZo<SoundManager>.GetInstance()
-                .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance()
+                .PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             Debug.Log("邀请好友");
         }
 
         private void OnClickSitdownButton()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
             DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterBody
                 .roomInfo.fixRoomPrivate);
 
             // Coins below minGold stop here with a notice; a balance equal to minGold passes.
-            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
+            if (MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
-                RootForPointGame.GetInstance().ShowTip(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTip(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + this.mChairID);
 
-            RenteZo<SoundManager>.GetInstance()
-                .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance()
+                .PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
-            long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            long coin = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             // Opens the buy-in page with the player's coins, the room limits, the game id, the
             // room and this chair. A missing page or component is silently skipped.
             GameObject pageObj = UIManager.OpenPage(UIManager.GetTakeCoinPagePath());
@@ -2144,8 +2144,8 @@ namespace PointGame
 
         private void OnClickInviteButton()
         {
-            RenteZo<SoundManager>.GetInstance()
-                .PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance()
+                .PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
 
             Debug.Log("邀请好友");
         }

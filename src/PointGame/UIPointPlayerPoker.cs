@@ -412,7 +412,7 @@ namespace PointGame
             }
             else
             {
-                mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
+                mChipsText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
             }
         }
 
@@ -499,7 +499,7 @@ namespace PointGame
             SetCardTypeAndFee(string.Empty, -1);
             if (info.feeJetton > 0)
             {
-                SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", info.feeJetton.ToString()), -1);
+                SetCardTypeAndFee(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", info.feeJetton.ToString()), -1);
             }
             if (showResult)
             {
@@ -691,7 +691,7 @@ namespace PointGame
                 // the avatar. This overrides whatever SetChips just wrote.
                 if (checkAllIn && chips == 0)
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_USER_GOLD_ALLIN);
                     ResizeChipsText();
                     mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
                 }
@@ -1230,15 +1230,15 @@ namespace PointGame
                 mPlayerChip.FlyToTableChips(true, winChips, () => { SetChips(chips, true); }, true);
             }
             // The fee text waits 1.5 s so it appears after the chip collection starts.
-            SetCardTypeAndFee(RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
+            SetCardTypeAndFee(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
         }
 
         void OnClickForUser()
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             // If the other-player info page is already on top, a click closes it instead of
             // opening it again.
-            if (RenteZo<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name.Equals(UIManager.GetTopPage().name))
+            if (MonoSingleton<UGUIHelper>.GetInstance().GetInfoDetailPrefab().name.Equals(UIManager.GetTopPage().name))
             {
                 var otherInfoUIMediator = RootForPointGame.GetOtherInfoUIMediator();
                 if (otherInfoUIMediator!=null)
@@ -1367,7 +1367,7 @@ namespace PointGame
         /// </summary>
         IEnumerator NotifyShowFourthCard(bool preCuopai, int fourthCard = 0)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_THROW_CARD));
             if (mPsRootGo != null)
                 mPsRootGo.SetActive(false);
 

@@ -50,21 +50,21 @@ namespace PointGame
             #region auido
             // QiuQiu is not listed here, so it shows artwork in UpdateSpecialWinText but plays no
             // sound.
-            if (key == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
+            if (key == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SMALL_SERIES));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SMALL_SERIES));
             }
-            else if (key == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
+            else if (key == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BI_SERIES));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_BI_SERIES));
             }
-            else if (key == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
+            else if (key == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TWIN_SERIES));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TWIN_SERIES));
             }
-            else if (key == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD))
+            else if (key == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD))
             {
-                RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SIX_GOD));
+                MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_SIX_GOD));
             }
             #endregion
         }
@@ -110,16 +110,16 @@ namespace PointGame
             switch (specialType)
             {
             case 2:
-                keyWinTypeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                keyWinTypeName = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                 break;
             case 3:
-                keyWinTypeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                keyWinTypeName = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                 break;
             case 4:
-                keyWinTypeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                keyWinTypeName = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                 break;
             case 5:
-                keyWinTypeName = RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                keyWinTypeName = MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD);
                 break;
             default:
                 keyWinTypeName = string.Empty;
@@ -196,23 +196,23 @@ namespace PointGame
                         mWinTextImg[i].gameObject.SetActive(false);
                     }
 
-                    if (winTypeName == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_QIUQIU))
+                    if (winTypeName == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_QIUQIU))
                     {
                         mWinTextImg[0].gameObject.SetActive(true);
                     }
-                    else if (winTypeName == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
+                    else if (winTypeName == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_BIG_SERIES))
                     {
                         mWinTextImg[1].gameObject.SetActive(true);
                     }
-                    else if (winTypeName == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
+                    else if (winTypeName == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
                     {
                         mWinTextImg[2].gameObject.SetActive(true);
                     }
-                    else if (winTypeName == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
+                    else if (winTypeName == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
                     {
                         mWinTextImg[3].gameObject.SetActive(true);
                     }
-                    else if (winTypeName == RenteZo<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD))
+                    else if (winTypeName == MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME5_WIN_TYPE_SIX_GOD))
                     {
                         mWinTextImg[4].gameObject.SetActive(true);
                     }

@@ -52,7 +52,7 @@ namespace PointGame
                         // play per turn.
                         if ((this.mTotalTime - (Time.realtimeSinceStartup - this.mStartChangeTime)) <= 3)
                         {
-                            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
+                            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_TIME_OUT));
                             this.mIsPlayrLastThreeSound = true;
                         }
                     }

@@ -45,7 +45,7 @@ namespace PointGame
     /// </summary>
     private static void OnDestory()
     {
-      UGUIHelper.RefreshPage(RenteZo<UGUIHelper>.GetInstance().GetPointGamePage());
+      UGUIHelper.RefreshPage(MonoSingleton<UGUIHelper>.GetInstance().GetPointGamePage());
     }
 
     private void adjustPokerWidthWithNum(Text t)
@@ -78,7 +78,7 @@ namespace PointGame
 
     private static void AddListener()
     {
-      UGUIHelper.RefreshPage(RenteZo<UGUIHelper>.GetInstance().GetPointGamePage());
+      UGUIHelper.RefreshPage(MonoSingleton<UGUIHelper>.GetInstance().GetPointGamePage());
     }
 
     public void ShowClose()
@@ -106,12 +106,12 @@ namespace PointGame
       }
       mHeadIconImage.sprite = UIManager.GetHeadSprite(avatarId);
       // The balance row is shown only when the panel is for the viewer.
-      if (loginID.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+      if (loginID.id == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
       {
         mChipsAll.transform.parent.gameObject.SetActive(true);
         // This is the viewer's coins minus the chips on the table. For example, 5000 coins with
         // 1200 on the table shows 3800.
-        mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - loginID.jetton);
+        mChipsAll.text = MoneyFormat.Format(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin - loginID.jetton);
         adjustPokerWith(mChipsAll);
       }
       else
@@ -148,7 +148,7 @@ namespace PointGame
     /// </summary>
     private void OnClosePage()
     {
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+      MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
       ShowClose();
     }
 
@@ -200,11 +200,11 @@ namespace PointGame
         iconId = int.Parse(member.icon);
       }
       mHeadIconImage.sprite = UIManager.GetHeadSprite(iconId);
-      bool isSelf = member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+      bool isSelf = member.id == MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
       if (isSelf)
       {
         mChipsAll.transform.parent.gameObject.SetActive(true);
-        mChipsAll.text = MoneyFormat.Format(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
+        mChipsAll.text = MoneyFormat.Format(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
         adjustPokerWith(mChipsAll);
       }
       else
@@ -230,7 +230,7 @@ namespace PointGame
 
     private void OnCloseClick()
     {
-      RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+      MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
       ShowClose();
     }
 

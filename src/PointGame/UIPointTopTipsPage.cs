@@ -52,14 +52,14 @@ namespace PointGame
 		{
 			// Runs only after the hide tween ends, so the lobby switch waits until the notice is
 			// offscreen.
-			RenteZo<LobbyManager>.GetInstance().SetSelfChair(-1);
-			RenteZo<LobbyManager>.GetInstance().RequestQuickStart("5", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomtype, -1, -1);
-			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().TopTipPagePrefab);
+			MonoSingleton<LobbyManager>.GetInstance().SetSelfChair(-1);
+			MonoSingleton<LobbyManager>.GetInstance().RequestQuickStart("5", MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomtype, -1, -1);
+			UGUIHelper.ClosePage(MonoSingleton<UGUIHelper>.GetInstance().TopTipPagePrefab);
 		}
 
 		private void OnCloseButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			// Tapping again starts another tween, which runs the completion callback a second
 			// time.
 			Tweener tweener = this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false).SetDelay(0.1f).SetEase(Ease.Linear);
@@ -68,7 +68,7 @@ namespace PointGame
 
 		private static void OnCloseTipsHidden()
 		{
-			UGUIHelper.ClosePage(RenteZo<UGUIHelper>.GetInstance().TopTipPagePrefab);
+			UGUIHelper.ClosePage(MonoSingleton<UGUIHelper>.GetInstance().TopTipPagePrefab);
 		}
 
 		private static void OnShowFinished()
@@ -77,7 +77,7 @@ namespace PointGame
 
 		private void OnNewTableButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
+			MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLOSE));
 			Tweener tweener = this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false).SetDelay(0.1f).SetEase(Ease.Linear);
 			tweener.OnComplete(new TweenCallback(UIPointTopTipsPage.OnNewTableTipsHidden));
 		}

@@ -162,7 +162,7 @@ namespace PointGame
 
         void OnItemClick(GameObject s, UnityEngine.EventSystems.PointerEventData o)
         {
-            RenteZo<SoundManager>.GetInstance().PlayEffect(RenteZo<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
+            MonoSingleton<SoundManager>.GetInstance().PlayEffect(MonoSingleton<LocManager>.GetInstance().GetSoundName(DominoSoundId.DOMINO_CLICK));
             UIPointUserBarItem sItem = s.GetComponent<UIPointUserBarItem>();
             if (sItem != null)
             {

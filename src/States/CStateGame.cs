@@ -23,7 +23,7 @@ public class CStateGame : CStateBase
 
 	public override void OnStateEnter()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body enter = MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody();
 		if (enter == null)
 		{
 			StateMachineManager.ChangeState("CStateHome");
@@ -83,7 +83,7 @@ public class CStateGame : CStateBase
 		UIManager.ClosePage(UIManager.Game14ChatPage);
 		if (PointGame.UGUIHelper.GetInstanceWithoutCreate() != null) PointGame.UGUIHelper.ClosePage(PointGame.UGUIHelper.GetInstanceWithoutCreate().ChatPagePrefab);
 		// the store or bank a table's bank button opened, as the lobby closes them over its room pages
-		RenteZo<LobbyManager>.GetInstance().switchFullPage();
+		MonoSingleton<LobbyManager>.GetInstance().switchFullPage();
 		// the lottery's shell holds the lottery's game, and goes with it, its other pages too: settings, bet slip,
 		// bet history, transactions, winning numbers and a draw's categories and winners
 		UIManager.ClosePage(UIManager.LotteryPage);

@@ -23,7 +23,7 @@ public class BandarTests
         {
             EnterTable(server, "bandarseq", "8");
             var root = UIGame8Root.GetInstance();
-            var bus = RenteZo<GlobalEventNotify>.GetInstance();
+            var bus = MonoSingleton<GlobalEventNotify>.GetInstance();
             // the next sequence is in step and taken
             bus.PostEvent(9, DaduGameMessage.Read(3, "{\"iCharId\":-5,\"willSameGame\":true,\"logicSeq\":1}"));
             Assert.Equal(1, root.GetLogicSeq());
@@ -167,7 +167,7 @@ public class BandarTests
             // ADuQ: this round's result, with no hit, shows the totals too
             if (gameId == "10") Assert.True(Harness.RunUntil(() => totals().SequenceEqual(new[] { "0", "1" }), 12f));
             Assert.True(Harness.RunUntil(() => Harness.Find(mine + "imgSit") != null && Text(mine + "playerName") == "", 20f));
-            Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin == coinsAfter, 3f));
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin == coinsAfter, 3f));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NetTipsPage") == null, 3f));
             // back to lobby: the table's lobby button takes the player out of the room and back to the lobby, whose room
             // list shows the room with the house alone in it

@@ -53,7 +53,7 @@ public class CardTablesTests
         Assert.True(Harness.RunUntil(() => Harness.Find(TakeCoinPage + "/mBuyBtn") != null, 5f));
         for (int step = 0; step < stepsDown; step++) Assert.True(Harness.Tap(TakeCoinPage + "/mSubBtn"));
         Assert.True(Harness.Tap(TakeCoinPage + "/mBuyBtn"));
-        Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() == seat, 10f));
+        Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() == seat, 10f));
     }
 
     /// <summary>The chat page opened again: its first emoji goes to the table and shows in the talk bubble, on the view's frame of it.</summary>
@@ -75,8 +75,8 @@ public class CardTablesTests
             SitAtTable(server, "tex", "4");
             var root = UIGame4Root.GetInstance();
             // sitting down seats the player and the round opens: blinds, hand, own turn
-            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0
-                && root.GetTurnChair() == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() >= 0
+                && root.GetTurnChair() == MonoSingleton<LobbyManager>.GetInstance().GetSelfChair(), 10f));
             Assert.True(root.GetBigBlind() > 0);
             Assert.True(root.GetPot() >= root.GetBigBlind());
             // the house plays from its chair as a member of the room: its name, no invite
@@ -103,7 +103,7 @@ public class CardTablesTests
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/0/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/1"));
             // the coins, the chips on the table with them, follow the server's after each own bet: the blind, the call and the river's raise lost
             Assert.Equal(MoneyFormat.Format(100000 - 200), Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mChipsText").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.Equal(100000 - 200, RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+            Assert.Equal(100000 - 200, MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
         }
         finally { server.Stop(); }
     }
@@ -156,17 +156,17 @@ public class CardTablesTests
         {
             SitAtTable(server, "stand", "4");
             var root = UIGame4Root.GetInstance();
-            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
-            int chair = RenteZo<LobbyManager>.GetInstance().GetSelfChair();
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            int chair = MonoSingleton<LobbyManager>.GetInstance().GetSelfChair();
             Assert.True(root.IsSitdownBusy(chair));
             // the stand-up (as the client reads it) names the chair the player left
             int left = -1;
             string selfId = server.Accounts["stand"].Id.ToString();
             GlobalEventHandler standUp = (id, arg) => left = (arg as StandUpNotify)?.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>().body?.member?.id == selfId ? ((StandUpNotify)arg).chairId : left;
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(13, standUp);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(13, standUp);
             Assert.True(Harness.Tap("DyUIRoot/Game4/mStandUpButton"));
-            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() < 0, 10f));
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(13, standUp);
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() < 0, 10f));
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(13, standUp);
             Assert.Equal(chair, left);
             Assert.False(root.IsSitdownBusy(chair));
             // the empty seat shows no name, chips or head to tap, only its sit-down
@@ -188,7 +188,7 @@ public class CardTablesTests
         try
         {
             SitAtTable(server, "tback", "4");
-            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             Assert.True(Harness.Tap("DyUIRoot/Game4/mChatButton"));
             Assert.True(Harness.Tap("DyUIRoot/Game4/mBackButton"));
             Assert.True(Harness.RunUntilState("CStateHome"));
@@ -256,7 +256,7 @@ public class CardTablesTests
         {
             SitAtTable(server, "prof", "4");
             var root = UIGame4Root.GetInstance();
-            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() >= 0, 10f));
             Assert.True(Harness.Tap("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mHeadButton"));
             UIGame4ProfilePage page = null;
@@ -277,14 +277,14 @@ public class CardTablesTests
         {
             SitAtTable(server, "chat", "4");
             var root = UIGame4Root.GetInstance();
-            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             // a quick phrase picked on the chat page goes to the table and back to the seat's bubble
             Assert.True(Harness.Tap("DyUIRoot/Game4/mChatButton"));
             string row = "DyUIRoot/Game4ChatPageForVertical/Game4ChatPageV/mChatTransFather/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
             Assert.True(Harness.RunUntil(() => Harness.Find(row) != null, 5f));
             string phrase = Harness.Find(row + "/mItemText").GetComponent<UnityEngine.UI.Text>().text;
             Assert.True(Harness.Tap(row + "/mItemButton"));
-            var talk = Field<UIGame4Talk>(root.GetPlayerByChair(RenteZo<LobbyManager>.GetInstance().GetSelfChair()), "mTalk");
+            var talk = Field<UIGame4Talk>(root.GetPlayerByChair(MonoSingleton<LobbyManager>.GetInstance().GetSelfChair()), "mTalk");
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Text>(talk, "mContentWord").text == phrase, 5f));
             EmojiShowsInTheBubble("DyUIRoot/Game4/mChatButton", "DyUIRoot/Game4ChatPageForVertical/Game4ChatPageV/mChatTransFather/mEmotionRootObj", talk);
         }
@@ -339,8 +339,8 @@ public class CardTablesTests
             string[] faces = { "1 2 2", "1 2 4", "1 4 7" };
             string Face(int i) => string.Join(" ", new[] { "", "/PokerUp", "/PokerDown" }.Select(p => Harness.Find(ownPoker + "mUnOpenPokerArray/" + i + p)?.GetComponent<UnityEngine.UI.Image>().sprite?.name));
             Assert.True(Harness.RunUntil(() => new[] { 0, 1, 2 }.Select(Face).OrderBy(f => f).SequenceEqual(faces), 5f));
-            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0
-                && Field<int>(root, "mTurnChair") == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() >= 0
+                && Field<int>(root, "mTurnChair") == MonoSingleton<LobbyManager>.GetInstance().GetSelfChair(), 10f));
             // a check (and a call where the house bets over it) brings the fourth deal, and the house its fourth tile
             Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mCheckButton") != null, 10f));
             Assert.True(Harness.Tap(ConfirmPage + "/mCheckButton"));
@@ -394,14 +394,14 @@ public class CardTablesTests
     {
         bool result = false;
         GlobalEventHandler compared = (id, arg) => result |= (arg as Game5MessageArg)?.msgType == DominoProto.SubCmd.COMP_CARDS;
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, compared);
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, compared);
         Assert.True(Harness.RunUntil(() =>
         {
             if (Harness.Find(ConfirmPage + "/mCallButton") != null) Harness.Tap(ConfirmPage + "/mCallButton");
             else if (Harness.Find(ConfirmPage + "/mCheckButton") != null) Harness.Tap(ConfirmPage + "/mCheckButton");
             return result;
         }, 20f));
-        RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, compared);
+        MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, compared);
     }
 
     [Fact]
@@ -437,8 +437,8 @@ public class CardTablesTests
     /// <summary>The own seat of the Domino table, once the player sits.</summary>
     static Game5.UIGame5Player DominoSeat(UIGame5Root root)
     {
-        Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
-        return Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList")[RenteZo<LobbyManager>.GetInstance().GetSelfChair()];
+        Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+        return Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList")[MonoSingleton<LobbyManager>.GetInstance().GetSelfChair()];
     }
 
     [Fact]
@@ -492,7 +492,7 @@ public class CardTablesTests
             EnterRoom(server, "b2chat", "14");
             string id = server.Accounts["b2chat"].Id.ToString();
             ClientProto.RoomMember me = null;
-            Assert.True(Harness.RunUntil(() => (me = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().Find(m => m.id == id && m.chair >= 0)) != null, 10f));
+            Assert.True(Harness.RunUntil(() => (me = MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList().Find(m => m.id == id && m.chair >= 0)) != null, 10f));
             // the table's chat button opens the page of quick phrases; one tapped goes to the seat's bubble
             Assert.True(Harness.Tap("DyUIRoot/Game14/mChatButton"));
             string row = "DyUIRoot/Game14ChatPage/mShorMsgRootObj/mShorMsgPrefabObj(Clone)";
@@ -519,7 +519,7 @@ public class CardTablesTests
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(panel, "m1000Button").gameObject));
             Assert.True(Harness.RunUntil(() => Field<UnityEngine.UI.Image>(panel, "m1000CheckImg").gameObject.activeSelf, 5f));
             // the asset change the server sends brings the client's coins along
-            Assert.True(Harness.RunUntil(() => RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin == 100000 - 1000, 5f));
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin == 100000 - 1000, 5f));
         }
         finally { server.Stop(); }
     }
@@ -531,13 +531,13 @@ public class CardTablesTests
         try
         {
             SitAtTable(server, "tnew", "4");
-            Assert.True(Harness.RunUntil(() => RenteZo<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
+            Assert.True(Harness.RunUntil(() => MonoSingleton<LobbyManager>.GetInstance().GetSelfChair() >= 0, 10f));
             UIGame4TopTipsPage banner = null;
             Assert.True(Harness.AnotherPlayerSitsAndLeaves(server, "4", "1", () => (banner = UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>()) != null));
             Assert.Contains("new table", Field<UnityEngine.UI.Text>(banner, "mContentText").text);
             // the other's sit-down left the own hand; its leave stood it up on this table too
             Assert.NotNull(Harness.Find("DyUIRoot/Game4/mPlayers/2/mPokerRootObj/mUIGame4PlayerPokerGame/mOpenPokerArray/0"));
-            Assert.DoesNotContain(RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList(), m => m.id == server.Accounts["other"].Id.ToString() && m.chair >= 0);
+            Assert.DoesNotContain(MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList(), m => m.id == server.Accounts["other"].Id.ToString() && m.chair >= 0);
             // "new table" asks the server for a table of the same room type and closes the banner
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(banner, "mNewTableButton").gameObject));
             Assert.True(Harness.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIGame4TopTipsPage>() == null, 5f));
@@ -767,7 +767,7 @@ public class CardTablesTests
         {
             SitAtTable(server, "ttie", "4");
             var root = UIGame4Root.GetInstance();
-            Assert.True(Harness.RunUntil(() => root.GetTurnChair() == RenteZo<LobbyManager>.GetInstance().GetSelfChair(), 10f));
+            Assert.True(Harness.RunUntil(() => root.GetTurnChair() == MonoSingleton<LobbyManager>.GetInstance().GetSelfChair(), 10f));
             Assert.True(Harness.Tap("DyUIRoot/Game4/mAllInButton"));
             // the rest of the board is dealt and shown; what the house cannot match comes back and the pot is split: both seats win, the
             // player's chips are its small blind and all-in back (100,000), the house's half the pot (5,000)
@@ -775,7 +775,7 @@ public class CardTablesTests
             Assert.True(Harness.RunUntil(() => root.GetTurnChair() < 0 && Harness.Find(string.Format(win, 2)) != null, 10f));
             Assert.Equal(new[] { 12, 36, 1, 52, 10 }, root.GetPublicCards().ToArray());
             Assert.NotNull(Harness.Find(string.Format(win, 0)));
-            var members = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList();
+            var members = MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList();
             Assert.Equal(new long[] { 5000, 100000 }, new[] { 0, 2 }.Select(chair => members.Find(m => m.chair == chair).jetton));
         }
         finally { server.Stop(); }
@@ -802,7 +802,7 @@ public class CardTablesTests
                 return false;
             }, 10f));
             // (the seat's room member holds its chips, as the profile reads them)
-            var me = RenteZo<LobbyManager>.GetInstance().GetCurrentMemberList().Find(m => m.chair == 2);
+            var me = MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList().Find(m => m.chair == 2);
             Assert.Equal(100000 - 100, me.jetton);
             Assert.True(Harness.RunUntil(() => Harness.Tap(ConfirmPage + "/mConfirmButton"), 5f));
             Assert.True(Harness.RunUntil(() => me.jetton != 100000 - 100, 5f));
@@ -827,7 +827,7 @@ public class CardTablesTests
         table.transform.SetParent(UnityEngine.GameObject.Find("DyUIRoot").transform, false);
         // the deal: three aces, two kings and eight small cards (server codes: rank plus 0, 16, 32 or 48 by suit)
         int[] dealt = { 1, 17, 33, 13, 29, 3, 20, 37, 54, 7, 24, 41, 59 };
-        RenteZo<GlobalEventNotify>.GetInstance().PostEvent(9, new GameEvent { gameid = "14", subcmd = Big2Proto.SubCmd.SEND_HAND_CARD, json = UnityEngine.JsonUtility.ToJson(new Big2Proto.SC_SUBS_SEND_HAND_CARD { cardList = dealt }) });
+        MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(9, new GameEvent { gameid = "14", subcmd = Big2Proto.SubCmd.SEND_HAND_CARD, json = UnityEngine.JsonUtility.ToJson(new Big2Proto.SC_SUBS_SEND_HAND_CARD { cardList = dealt }) });
         var manager = UIGame14Root.GetInstance().cardManager;
         var hand = (System.Collections.Generic.List<int>)typeof(CardDataManager).GetField("originalCard", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(manager);
         // the aces and kings raised: a full house, which the group button takes into a group

@@ -14,7 +14,7 @@ public class CoreTests
             Assert.True(Harness.LoginToLobby("alice", "secret"));
             // the current-room query's reply takes its wait page down
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/waitTipsPage") == null, 5f));
-            var me = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+            var me = MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
             var account = server.Accounts["alice"];
             Assert.Equal("alice", me.name);
             Assert.Equal(account.Id.ToString(), me.id);
@@ -35,7 +35,7 @@ public class CoreTests
             Assert.True(Harness.Login("bob", "wrong"));
             Assert.True(Harness.RunUntil(() => Harness.Shows("Wrong account or password")));
             Assert.Equal("CStateLogin", StateMachineManager.GetStateName());
-            Assert.Null(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo());
+            Assert.Null(MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo());
         }
         finally { server.Stop(); }
     }
@@ -75,7 +75,7 @@ public class CoreTests
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game4") != null, 5f));
             // the room page closed with the lobby
             Assert.Null(Harness.Find("DyUIRoot/RoomPageVertical"));
-            Assert.Equal("4", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().gameid);
+            Assert.Equal("4", MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().gameid);
         }
         finally { server.Stop(); }
     }
@@ -177,7 +177,7 @@ public class CoreTests
             Harness.Type(page + "/mConfirmInput", "pw1234");
             Assert.True(Harness.Tap(page + "/mRegisterButton"));
             Assert.True(Harness.RunUntilState("CStateHome"));
-            Assert.Equal(server.Accounts["erin"].Id.ToString(), RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id);
+            Assert.Equal(server.Accounts["erin"].Id.ToString(), MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
             // the registered password logs in again
             Assert.True(Harness.LogOutFromTheLobby());
             Assert.True(Harness.LoginToLobby("erin", "pw1234"));

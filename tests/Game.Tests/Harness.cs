@@ -33,7 +33,7 @@ public static class Harness
         new GameObject("DyUIRoot").AddComponent<Canvas>();
         new GameObject("Camera").AddComponent<Camera>();
         Boot boot = new GameObject("Boot").AddComponent<Boot>();
-        foreach (IPData ip in RenteZo<GameManager>.GetInstance().GetJsonConfig().ip_data) ip.port = server.Port;
+        foreach (IPData ip in MonoSingleton<GameManager>.GetInstance().GetJsonConfig().ip_data) ip.port = server.Port;
         return boot;
     }
 

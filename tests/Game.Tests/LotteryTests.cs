@@ -62,7 +62,7 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "lotto");
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             Assert.Equal("100,000", Field<Text>(root, "myCoin").text);
             // the 4D page: 9438 at a stake of 1 (thousand), 700 paid after the 4D discount
             var page = Choose(root, 1);
@@ -95,7 +95,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -170,7 +170,7 @@ public class LotteryTests
         {
             var root = EnterLottery(server, "fourd");
             long coins = Coins(root);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var page = Choose(root, 1);
             // 1234 makes a 4D number, with its odds; 5 (thousand) less the 4D discount of 30%
             TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/1", "key:numItems/2", "key:numItems/3", "key:numItems/4", "key:numItems/5");
@@ -198,7 +198,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -210,7 +210,7 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "coloks");
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             // drop-down entry, the taps of a row (KOMBINASI's second place picked after the stake), its bet (room, type, second type, number, stake) and its subtotal
             var cases = new (int entry, string[] taps, (int, int, int, string, long) bet, long pay)[]
             {
@@ -239,7 +239,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -334,7 +334,7 @@ public class LotteryTests
         {
             var root = EnterLottery(server, "quickpay");
             long coins = Coins(root);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             Choose(root, 1);
             var page = Choose(root, 0);
             // the 50-50 section's first row, its first type; then 5 (thousand) on the keypad
@@ -355,7 +355,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -367,7 +367,7 @@ public class LotteryTests
         try
         {
             var root = EnterLottery(server, "rows");
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var keys = Field<GameObject>(root, "keysObj").transform;
             System.Action<string[]> key = names => { foreach (string k in names) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject); };
             foreach (int roomType in new[] { 8, 9 })
@@ -401,7 +401,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -414,7 +414,7 @@ public class LotteryTests
         {
             var root = EnterLottery(server, "combos");
             long coins = Coins(root);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var keys = Field<GameObject>(root, "keysObj").transform;
             System.Action<string[]> key = names => { foreach (string k in names) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject); };
             // "4D/3D/2D KOMBINASI": the 3D and front 2D kinds, the digits 1, 2 and 5, a stake of 5 (thousand)
@@ -443,7 +443,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -456,7 +456,7 @@ public class LotteryTests
         {
             var root = EnterLottery(server, "twod");
             long coins = Coins(root);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var keys = Field<GameObject>(root, "keysObj").transform;
             // "2D KOMBINASI": front, odd, small, a stake of 1 (thousand)
             var page = Choose(root, 3).transform;
@@ -479,7 +479,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -520,7 +520,7 @@ public class LotteryTests
             TapTile("40", "DyUIRoot/LotteryPage");
             Assert.True(Harness.RunUntil(() => UIGame40Root.GetInstance() != null && Field<System.Collections.Generic.List<int>>(UIGame40Root.GetInstance(), "record").Count > 0, 10f));
             var root = UIGame40Root.GetInstance();
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var page = Choose(root, 1);
             TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/4", "key:numItems/3", "key:numItems/2", "key:numItems/1", "key:numItems/1");
             Assert.True(ConfirmAndSend(page).isOk);
@@ -564,7 +564,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -606,8 +606,8 @@ public class LotteryTests
     public void TheLotterySettingsFlipSoundAndMusicChooseALanguageAndLogOut()
     {
         var server = Harness.StartServer();
-        int sound = PlayerPrefs.GetInt(Kvo.SoundOnOff), music = PlayerPrefs.GetInt(Kvo.MusicOnOff);
-        string language = PlayerPrefs.GetString(Kvo.Language, "EN");
+        int sound = PlayerPrefs.GetInt(LotterySettingsKeys.SoundOnOff), music = PlayerPrefs.GetInt(LotterySettingsKeys.MusicOnOff);
+        string language = PlayerPrefs.GetString(LotterySettingsKeys.Language, "EN");
         try
         {
             Harness.StartProgram(server);
@@ -618,16 +618,16 @@ public class LotteryTests
             const string page = "DyUIRoot/SettingGame40Page";
             Assert.True(Harness.RunUntil(() => Harness.Find(page + "/mSoundButton") != null, 5f));
             Assert.True(Harness.Tap(page + "/mSoundButton"));
-            Assert.Equal(sound > 0 ? 0 : 1, PlayerPrefs.GetInt(Kvo.SoundOnOff));
+            Assert.Equal(sound > 0 ? 0 : 1, PlayerPrefs.GetInt(LotterySettingsKeys.SoundOnOff));
             Assert.True(Harness.Tap(page + "/mMusicButton"));
-            Assert.Equal(music > 0 ? 0 : 1, PlayerPrefs.GetInt(Kvo.MusicOnOff));
+            Assert.Equal(music > 0 ? 0 : 1, PlayerPrefs.GetInt(LotterySettingsKeys.MusicOnOff));
             // the language list offers the game's languages; the one picked is kept
-            var langs = RenteZo<LocManager>.GetInstance().GetLocalizationItems();
+            var langs = MonoSingleton<LocManager>.GetInstance().GetLocalizationItems();
             int pick = langs.FindIndex(l => l.mLanguage != language);
             Assert.True(pick >= 0);
             Assert.True(Harness.Tap(page + "/mSettingDropdown/mDropDownBtn"));
             Assert.True(Harness.Tap(page + "/mSettingDropdown/mListViewGo/" + pick));
-            Assert.Equal(langs[pick].mLanguage, PlayerPrefs.GetString(Kvo.Language));
+            Assert.Equal(langs[pick].mLanguage, PlayerPrefs.GetString(LotterySettingsKeys.Language));
             Assert.Equal(langs[pick].mLanguageDes, Harness.Find(page + "/mSettingDropdown/mCurText").GetComponent<Text>().text);
             // the orientation toggles share their group: the one tapped on picks the layout
             var settings = Object.FindObjectOfType<UISettingGame40Page>();
@@ -645,9 +645,9 @@ public class LotteryTests
         }
         finally
         {
-            PlayerPrefs.SetInt(Kvo.SoundOnOff, sound);
-            PlayerPrefs.SetInt(Kvo.MusicOnOff, music);
-            PlayerPrefs.SetString(Kvo.Language, language);
+            PlayerPrefs.SetInt(LotterySettingsKeys.SoundOnOff, sound);
+            PlayerPrefs.SetInt(LotterySettingsKeys.MusicOnOff, music);
+            PlayerPrefs.SetString(LotterySettingsKeys.Language, language);
             server.Stop();
         }
     }
@@ -662,7 +662,7 @@ public class LotteryTests
         try
         {
             var root = EnterJokerRoom(server, "joker");
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             int bet = Field<int>(root, "myOdds");
             Assert.Equal(10, bet);
 
@@ -689,7 +689,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -745,7 +745,7 @@ public class LotteryTests
     {
         Harness.StartProgram(server);
         Assert.True(Harness.LoginToLobby(account, "secret"));
-        RenteZo<LobbyManager>.GetInstance().EnterRoom("30", "1");
+        MonoSingleton<LobbyManager>.GetInstance().EnterRoom("30", "1");
         Assert.True(Harness.RunUntilState("CStateGame"));
         Assert.True(Harness.RunUntil(() => UIGame30Root.GetInstance() != null, 5f));
         return UIGame30Root.GetInstance();
@@ -777,7 +777,7 @@ public class LotteryTests
         try
         {
             var root = EnterJokerRoom(server, "saver");
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             // a stake of 100, whose win counts for a second or more
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsPanel/changeOdds"));
             Assert.True(Harness.Tap("DyUIRoot/Game30/oddsContainer/100"));
@@ -800,7 +800,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -813,7 +813,7 @@ public class LotteryTests
         try
         {
             var root = EnterJokerRoom(server, "gambler");
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             var draw = PlayUntilAWin(root);
             Assert.Equal((7, 100L, 100000 - 10 + 100L), (draw.winCardType, draw.iWinScore, draw.allPacketJetton));
 
@@ -836,7 +836,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }
@@ -939,7 +939,7 @@ public class LotteryTests
         try
         {
             var root = EnterJokerRoom(server, "historian");
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, Keep);
             // the test panel asks A A A 2 2 for the next deal; dealt and all held, the draw is a full house
             Assert.True(Harness.Tap("DyUIRoot/Game30/openBtn"));
             foreach (int card in new[] { 0, 13, 26, 1, 14 }) Assert.True(Harness.Tap("DyUIRoot/Game30/cardArry/" + card));
@@ -974,7 +974,7 @@ public class LotteryTests
         }
         finally
         {
-            RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, Keep);
             server.Stop();
         }
     }

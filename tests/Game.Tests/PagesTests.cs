@@ -143,7 +143,7 @@ public class PagesTests
             // the second language of the drop-down is kept
             Tap(page + "/mSettingDropdown/mDropDownBtn");
             Tap(page + "/mSettingDropdown/mListViewGo/1");
-            Assert.Equal(RenteZo<LocManager>.GetInstance().GetLocalizationItems()[1].mLanguage, PlayerPrefs.GetString(PlayerPrefsSaveLisit.LocalizationLanguage));
+            Assert.Equal(MonoSingleton<LocManager>.GetInstance().GetLocalizationItems()[1].mLanguage, PlayerPrefs.GetString(PlayerPrefsSaveLisit.LocalizationLanguage));
 
             Tap(page + "/mLogoutButton");
             Tap("DyUIRoot/MessageBoxPageVertical/mOkButton");
@@ -234,7 +234,7 @@ public class PagesTests
             Assert.True(Harness.RunUntil(() => Harness.Shows("dan won the jackpot: 50000"), 10f));
             Assert.Equal(MoneyFormat.Format(50000), Field<Text>(won, "mContentText").text);
             // the coins (the chips on the table with them): less the stake, with the pot (10,000 for the 5,000 taken) and the win
-            Assert.Equal(100000 - 500 + 5000 + 50000, RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+            Assert.Equal(100000 - 500 + 5000 + 50000, MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
             // the banner hides itself after five seconds
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/NotificationTopTipsPage") == null, 7f));
 

@@ -37,7 +37,7 @@ public class PointGameTests
         Assert.True(Harness.RunUntilState("CStateGame"));
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/PointGame") != null, 5f));
         var root = RootForPointGame.GetInstance();
-        var lobby = RenteZo<LobbyManager>.GetInstance();
+        var lobby = MonoSingleton<LobbyManager>.GetInstance();
         // an empty 2D seat (named as the seat code parses it) offers the seat; the buy-in page
         // sits the player down with the amount typed on its keypad
         Assert.True(Harness.Tap(Table + "mGame4PlayerArray/PlayerInfo_" + chair + " (" + chair + ")/mSitdownButton"));
@@ -204,7 +204,7 @@ public class PointGameTests
             Assert.True(Harness.Find(Table + "mAddChipsButton").GetComponent<UnityEngine.UI.Button>().interactable);
             Assert.DoesNotContain(Harness.Find(Table + "m_3DController").GetComponentsInChildren<Transform>(), t => t.name == "m_SitdownGo");
             // "new table" leaves the chair and asks the server for a table of the same room type
-            var lobby = RenteZo<LobbyManager>.GetInstance();
+            var lobby = MonoSingleton<LobbyManager>.GetInstance();
             var entered = lobby.GetEnterRoomBody();
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(Field<UnityEngine.UI.Button>(tips, "mNewTableButton").gameObject));
             Assert.True(Harness.RunUntil(() => tips == null, 5f));

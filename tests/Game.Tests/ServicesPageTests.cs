@@ -33,20 +33,20 @@ public partial class ServicesTests
             Assert.True(Harness.Login("erin", "secret") && Harness.RunUntilState("CStateHome"));
             var received = new System.Collections.Generic.List<object>();
             GlobalEventHandler onAccount = (id, data) => received.Add(data);
-            RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_HEAD, onAccount);
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_HEAD, onAccount);
             try
             {
-                RenteZo<LobbyManager>.GetInstance().RequestRename("Erin the Bold");
+                MonoSingleton<LobbyManager>.GetInstance().RequestRename("Erin the Bold");
                 Assert.True(Harness.RunUntil(() => received.Count == 1, 5f));
                 Assert.Equal("Erin the Bold", ((ClientProto.AccountBaseInfo)received[0]).name);
                 Assert.True(Harness.RunUntil(() => Harness.Find(Harness.LobbyPage + "/PlayerInfo/mNameText")?.GetComponent<UnityEngine.UI.Text>().text == "Erin the Bold", 5f));
                 // an empty name is refused: no event, the name stays
-                RenteZo<LobbyManager>.GetInstance().RequestRename(" ");
+                MonoSingleton<LobbyManager>.GetInstance().RequestRename(" ");
                 Harness.RunUntil(() => received.Count > 1, 1f);
                 Assert.Single(received);
-                Assert.Equal("Erin the Bold", RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name);
+                Assert.Equal("Erin the Bold", MonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().name);
             }
-            finally { RenteZo<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_HEAD, onAccount); }
+            finally { MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.UPDATE_ACCOUNT_HEAD, onAccount); }
         }
         finally { server.Stop(); }
     }

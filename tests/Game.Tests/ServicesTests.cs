@@ -15,7 +15,7 @@ public partial class ServicesTests
     public void EventBusDeliversToListenerUntilRemoved()
     {
         var listener = new Listener();
-        var bus = RenteZo<GlobalEventNotify>.GetInstance();
+        var bus = MonoSingleton<GlobalEventNotify>.GetInstance();
         bus.AddEventListener(9001, listener.OnEvent);
         bus.PostEvent(9001, "first");
         bus.PostEvent(9002, "other id");
@@ -29,7 +29,7 @@ public partial class ServicesTests
     public void TextComesFromTheLoadedLanguageTable()
     {
         PlayerPrefs.SetString(PlayerPrefsSaveLisit.LocalizationLanguage, "EN");
-        var loc = RenteZo<LocManager>.GetInstance();
+        var loc = MonoSingleton<LocManager>.GetInstance();
         loc.Init();
         Assert.Equal("KEY_NOTICE_TITLE", loc.GetText(LanguageId.KEY_NOTICE_TITLE));
         Assert.Null(loc.GetText(LanguageId.NONE));

@@ -100,8 +100,8 @@ public class SlotsTests
             var join = (UnityEngine.UI.Button)Field(rows.First(r => r.gameObject.activeSelf), "mJoinButton");
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(join.gameObject));
             Assert.True(Harness.RunUntilState("CStateGame"));
-            Assert.Equal("25", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().gameid);
-            Assert.Equal("2", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomId.ToString());
+            Assert.Equal("25", MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().gameid);
+            Assert.Equal("2", MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().roomInfo.roomId.ToString());
         }
         finally { server.Stop(); }
     }
@@ -668,7 +668,7 @@ public class SlotsTests
         try
         {
             var root = EnterSuperDragon(server, "deluxe", "20");
-            Assert.Equal("20", RenteZo<LobbyManager>.GetInstance().GetEnterRoomBody().gameid);
+            Assert.Equal("20", MonoSingleton<LobbyManager>.GetInstance().GetEnterRoomBody().gameid);
             // A tap on the spin button (pressed and let go) plays a round at the table.
             TapAt(root, "m_SpinButton");
             Assert.True(Harness.RunUntil(() => (bool)root.GetType().GetProperty("IsSpinning", Members).GetValue(root)));

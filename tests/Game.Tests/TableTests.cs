@@ -28,7 +28,7 @@ public class TableTests
         Assert.True(Harness.LoginToLobby(account, "secret"));
         if (coins > 0) server.Accounts[account].Coins = coins;
         var posted = new List<object>();
-        RenteZo<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, (id, data) => posted.Add(data));
+        MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.GAME_MESSAGE, (id, data) => posted.Add(data));
         OpenRoom(gameId, roomId);
         // the game's table shows
         Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId) != null));

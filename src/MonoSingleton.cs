@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class RenteZo<T> : MonoBehaviour where T : Component
+public class MonoSingleton<T> : MonoBehaviour where T : Component
 {
 	private static T _instance;
 

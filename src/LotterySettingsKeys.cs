@@ -2,7 +2,7 @@
 /// The settings keys of the lottery's settings page: the sound mute flag SoundManager reads
 /// (1 = muted), the music flag, and the language the texts are read in.
 /// </summary>
-public static class Kvo
+public static class LotterySettingsKeys
 {
 	public static readonly string SoundOnOff = SharedKeys.SoundMute;
 	public static readonly string MusicOnOff = "MusicMute";
