@@ -209,6 +209,31 @@ public class UILotteryDetailsPage : MonoBehaviour
     }
 
     /// <summary>
+    /// Destroys the rows built for the previous message and forgets its layout, so that a second
+    /// message on the same page starts from an empty content.
+    /// </summary>
+    private void ClearRows()
+    {
+        foreach (ItemBetList row in itemBetList)
+        {
+            if (row.itemObj != null)
+            {
+                Destroy(row.itemObj);
+            }
+        }
+        foreach (ItemBetList row in itemBetListV)
+        {
+            if (row.itemObj != null)
+            {
+                Destroy(row.itemObj);
+            }
+        }
+        itemBetList.Clear();
+        itemBetListV.Clear();
+        itemY.Clear();
+    }
+
+    /// <summary>
     /// Lays out a live bet without creating any objects. It records one entry per row for both
     /// layouts, plus each row's y, and sizes both contents. betLists needs at least one element,
     /// because element 0 supplies the header and the row kind.
@@ -220,9 +245,10 @@ public class UILotteryDetailsPage : MonoBehaviour
         titleTxt.text = "Transaction Details";
         titleTxtS.text = "Transaction Details";
 
-        // Active rows from a previous message go back to the pool before the new rows are
-        // recorded.
+        // Rows from a previous message are destroyed and the pool emptied before the new rows
+        // are recorded.
         itemPool.AddPool();
+        ClearRows();
 
         gameMsgS = gameBet;
         strRef = gameBet.strRef;
@@ -293,6 +319,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         isBet = false;
         itemPool.AddPool();
+        ClearRows();
         strRef = oneMove.strRef;
         // Arms the one-time free-game total row that is drawn below the totals row.
         isGamef = isFreems;
@@ -385,6 +412,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         isBet = false;
         itemPool.AddPool();
+        ClearRows();
         strRef = oneMove.strRef;
         isGamef = isFreems;
         int rowHight = -62;
@@ -810,6 +838,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         titleTxtS.text = "Transaction Details";
 
         itemPool.AddPool();
+        ClearRows();
 
         gameMsgS = gameBet;
         strRef = gameBet.strRef;

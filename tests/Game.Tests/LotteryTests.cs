@@ -67,8 +67,15 @@ public class LotteryTests
             // the 4D page: 9438 at a stake of 1 (thousand), 700 paid after the 4D discount
             var page = Choose(root, 1);
             TapOn(page, "rowItem/0/numsBtn/0", "key:numItems/9", "key:numItems/4", "key:numItems/3", "key:numItems/8", "key:numItems/1");
-            Assert.True(ConfirmAndSend(page).isOk);
+            var sent = ConfirmAndSend(page);
+            Assert.True(sent.isOk);
             Assert.Equal("99,300", Field<Text>(root, "myCoin").text);
+            // the details page shown a second message keeps only that message's rows (header, bet, totals)
+            var details = Object.FindObjectOfType<UILotteryDetailsPage>();
+            details.setBetMsg(sent);
+            Harness.RunUntil(() => false, 0.2f);
+            Assert.Equal(3, Field<System.Collections.Generic.List<HistoryOneBetItem>>(details, "itemBetList").Count);
+            Assert.Equal(3, new[] { "setParent", "setParentS" }.Sum(f => Field<GameObject>(details, f).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf)));
             Assert.True(Harness.Tap("DyUIRoot/LotterySendBet/close"));
             // the draw, 30 s after the bet, pays 1,000 at 3000x; the refresh key shows the balance with the win
             Assert.True(Harness.RunUntil(() => { Harness.Tap("DyUIRoot/Game40/refershCoin"); Harness.RunUntil(() => false, 1f); return Field<Text>(root, "myCoin").text == "3,099,300"; }, 40f));
