@@ -252,13 +252,14 @@ public class UISettingGame40Page : MonoBehaviour
     public void LangugeSetting()
     {
         // With no stored choice, "EN" is matched against each entry's mLanguage. If nothing
-        // matches, the dropdown's current text stays as it was.
+        // matches, the dropdown shows the first language.
         string lang = PlayerPrefs.GetString(LotterySettingsKeys.Language, "EN");
 
         List<LocalizationItem> allLangs = MonoSingleton<LocManager>.GetInstance().GetLocalizationItems();
 
-        // Items are appended on every call, so the dropdown list grows each time this runs.
+        // The options of an earlier call are cleared first, so the list holds each language once.
         mSettingDropdown.onItemEvent = OnItemUpdate;
+        mSettingDropdown.ClearDropItem();
         for (int i = 0; i < allLangs.Count; i++)
         {
             mSettingDropdown.AddValueToLists(allLangs[i].mLanguageDes);

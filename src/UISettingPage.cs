@@ -141,13 +141,15 @@ public class UISettingPage : MonoBehaviour
         List<LocalizationItem> languageList = MonoSingleton<LocManager>.GetInstance().GetLocalizationItems();
 
         mSettingDropdown.onItemEvent = OnSettingDropdownItem;
+        // The options of an earlier call are cleared first, so the list holds each language once.
+        mSettingDropdown.ClearDropItem();
 
         for (int i = 0; i < languageList.Count; i++)
         {
             mSettingDropdown.AddValueToLists(languageList[i].mLanguageDes);
 
-            // Only the label is set for the stored language; if no entry matches, the current text
-            // is left untouched.
+            // Only the label is set for the stored language; if no entry matches, the first
+            // language stays shown.
             if (LocalLanguageType.Equals(languageList[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = languageList[i].mLanguageDes;

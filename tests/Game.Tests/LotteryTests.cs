@@ -636,6 +636,12 @@ public class LotteryTests
             Assert.True(Harness.Tap(page + "/mSettingDropdown/mListViewGo/" + pick));
             Assert.Equal(langs[pick].mLanguage, PlayerPrefs.GetString(LotterySettingsKeys.Language));
             Assert.Equal(langs[pick].mLanguageDes, Harness.Find(page + "/mSettingDropdown/mCurText").GetComponent<Text>().text);
+            // initialised again, the page lists each language once and keeps the one picked
+            Object.FindObjectOfType<UISettingGame40Page>().InitLanguage();
+            Assert.True(Harness.Tap(page + "/mSettingDropdown/mDropDownBtn"));
+            Assert.Null(Harness.Find(page + "/mSettingDropdown/mListViewGo/" + langs.Count));
+            Assert.True(Harness.Tap(page + "/mSettingDropdown/mListViewGo/" + pick));
+            Assert.Equal(langs[pick].mLanguageDes, Harness.Find(page + "/mSettingDropdown/mCurText").GetComponent<Text>().text);
             // the orientation toggles share their group: the one tapped on picks the layout
             var settings = Object.FindObjectOfType<UISettingGame40Page>();
             foreach (var (toggle, heng) in PlayerPrefs.GetInt("Screen") == 1 ? new[] { ("Vertical", false), ("Horizontal", true) } : new[] { ("Horizontal", true), ("Vertical", false) })
