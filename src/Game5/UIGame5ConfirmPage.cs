@@ -451,13 +451,13 @@ namespace Game5
         /// </summary>
         private void HandleUpdateView(long amount)
         {
-            if (amount > mMaxRaiseValue)
-            {
-                amount = mMaxRaiseValue;
-            }
             if (amount < mLessRaiseValue)
             {
                 amount = mLessRaiseValue;
+            }
+            if (amount > mMaxRaiseValue)
+            {
+                amount = mMaxRaiseValue;
             }
             float value = (float)((double)amount / mMaxRaiseValue);
             UpdateSliderShow(value);
@@ -467,7 +467,7 @@ namespace Game5
             }
             ResetTotalText();
             // mConfirmValue holds only the clamped amount, so Confirm never sends more than the
-            // maximum or less than the minimum.
+            // maximum, nor less than the minimum unless the maximum is below it.
             mConfirmValue = amount;
             HandleADJustAllInHand(amount);
         }

@@ -816,6 +816,31 @@ public class CardTablesTests
     }
 
     [Fact]
+    public void DominoBetOverTheHousesLastChipsPutsNoMoreThanTheAllInMost()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            SitAtTable(server, "dcap", "5");
+            var me = MonoSingleton<LobbyManager>.GetInstance().GetCurrentMemberList().Find(m => m.chair == 2);
+            // the slider dragged near its top bets 9,800 of the house's 9,900, which the house calls
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mSlideButton") != null, 10f));
+            var finger = UnityEngine.EventSystems.EventSystem.Press(Harness.Find(ConfirmPage + "/mSlideButton"));
+            UnityEngine.EventSystems.EventSystem.Move(finger, new UnityEngine.Vector2(0, 200));
+            UnityEngine.EventSystems.EventSystem.Release(finger);
+            Assert.Equal("9,800", Harness.Find(ConfirmPage + "/mTotalText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap(ConfirmPage + "/mConfirmButton"));
+            // the fourth tile's turn: the house's last 100 are the most to bet, below the least bet (200); the panel and its Confirm put 100
+            Assert.True(Harness.RunUntil(() => Harness.Find(ConfirmPage + "/mNumPercent9")?.GetComponent<UnityEngine.UI.Text>().text == "90", 10f));
+            Assert.Equal("100", Harness.Find(ConfirmPage + "/mTotalText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap(ConfirmPage + "/mConfirmButton"));
+            Assert.True(Harness.RunUntil(() => me.jetton != 100000 - 100 - 9800, 5f));
+            Assert.Equal(100000 - 100 - 9800 - 100, me.jetton);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void BigTwoFullHouseOfAcesAndKingsIsAShapeTheGroupButtonTakes()
     {
         UnityEngine.EngineLoop.ClearScene(true);
