@@ -151,8 +151,7 @@ namespace Game5
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
                         mUIGame4PlayerPokerGame.SetRoomMember(player);
-                        // A new occupant in game mode starts unfolded. Watch mode leaves the fold
-                        // flag as it was.
+                        // A new occupant starts unfolded, in game mode as in watch mode.
                         IsPlayerFold = false;
                     }
                 }
@@ -167,6 +166,7 @@ namespace Game5
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
                         mUIGame4PlayerPokerWatch.SetRoomMember(player);
+                        IsPlayerFold = false;
                     }
                 }
             }
