@@ -59,7 +59,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 		this.mNameText.text = member.name;
 		if (base.gameObject.name.ToLower().EndsWith("h"))
 		{
-			// The horizontal variant uses 418 for both show and hide.
+			// The horizontal variant slides in to 418; Hide slides it out to 718.
 			this.mRootImage.rectTransform.DOAnchorPosX(418f, 0.4f, false).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate
 			{
 			});
@@ -77,7 +77,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 	{
 		if (base.gameObject.name.ToLower().EndsWith("h"))
 		{
-			this.mRootImage.rectTransform.DOAnchorPosX(418f, 0.4f, false).SetEase(Ease.OutQuad).OnComplete(delegate
+			this.mRootImage.rectTransform.DOAnchorPosX(718f, 0.4f, false).SetEase(Ease.OutQuad).OnComplete(delegate
 			{
 				// The close action runs only after the slide-out tween completes.
 				UIManager.ClosePage(UIManager.GetGame4ProfilePagePath());
