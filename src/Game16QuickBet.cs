@@ -86,10 +86,10 @@ public class Game16QuickBet : GameIDManager
             long adbet = (long)(int.Parse(curBet) * curMul * (1 - curRoomOne.disc.disc_normal / 10000f));
             pay.text = MoneyFormat.Format(adbet);
             //PAYOUT = 下注金额 x 前面所选数量 x 赔率倍率
-            string pomul = (int.Parse(curBet) * curMul * odds).ToString();
+            string pomul = ((long)(int.Parse(curBet) * curMul * odds)).ToString();
             // The shown payout is the winnings plus the discounted cost. Example: stake 100,
             // multiple 2, odds 1.5 and disc_normal 1500 give 300 + 170 = 470.
-            payOut.text = MoneyFormat.Format(int.Parse(pomul) + adbet);
+            payOut.text = MoneyFormat.Format(long.Parse(pomul) + adbet);
         }
         else
         {
@@ -174,8 +174,8 @@ public class Game16QuickBet : GameIDManager
             long adbet = (long)(int.Parse(curBet) * curMul * (1 - curRoomOne.disc.disc_normal / 10000f));
             pay.text = MoneyFormat.Format(adbet);
             //PAYOUT = 下注金额 x 前面所选数量 x 赔率倍率
-            string pomul = (int.Parse(curBet) * curMul * odds).ToString();
-            payOut.text = MoneyFormat.Format(int.Parse(pomul) + adbet);
+            string pomul = ((long)(int.Parse(curBet) * curMul * odds)).ToString();
+            payOut.text = MoneyFormat.Format(long.Parse(pomul) + adbet);
         }
         else
         {

@@ -352,6 +352,13 @@ public class LotteryTests
             string bar = (PlayerPrefs.GetInt("Screen") == 1 ? "RootH/Game" : "RootV/GamePage") + "/KeyS/GameObjectPay/";
             Assert.Equal(MoneyFormat.Format(4500), root.transform.Find(bar + "TextPay").GetComponent<Text>().text);
             Assert.Equal(MoneyFormat.Format(9750 + 4500), root.transform.Find(bar + "TextPayOut").GetComponent<Text>().text);
+            // in a room of multiple 1 a stake of 3 wins 3 x 1.95: the payout shows its whole part, 5 + 2
+            var room = Field<LotteryProto.oneRoom>(page.GetComponent<Game16QuickBet>(), "curRoomOne");
+            room.multiple = 1;
+            foreach (string k in new[] { "delete", "numItems/3" }) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject);
+            Assert.Equal(MoneyFormat.Format(5 + 2), root.transform.Find(bar + "TextPayOut").GetComponent<Text>().text);
+            room.multiple = 1000;
+            foreach (string k in new[] { "delete", "numItems/5" }) UnityEngine.EventSystems.EventSystem.Tap(keys.Find(k).gameObject);
             lastEvent = null;
             Assert.True(UnityEngine.EventSystems.EventSystem.Tap(keys.Find("confirm").gameObject));
             Assert.True(Harness.RunUntil(() => lastEvent is LotteryEventData e && e.sendBet != null, 5f));
