@@ -564,6 +564,8 @@ namespace Game12
             m_TableLightRootV = null;
             m_ImageBlueGo = null;
             onTableClickEvent = null;
+            // the endless pulses are killed before their list is dropped
+            if (ShanShuoTweener != null) ShanShuoTweener.ForEach(t => t.Kill());
             ShanShuoTweener = null;
         }
 

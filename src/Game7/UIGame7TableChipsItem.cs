@@ -952,9 +952,10 @@ namespace Game7
 
         private void OnDestroy()
         {
-            // Listeners and press components are removed while the arrays are still set, because
-            // RemoveCliclListener walks them.
+            // Listeners, press components and the highlight pulses are removed while the arrays are
+            // still set, because RemoveCliclListener and RemoveAllHighLight walk them.
             RemoveCliclListener();
+            RemoveAllHighLight();
 
             mTableNumberChipsBtnHorizontal = null;
             mTableNumberChipsBtnVertical = null;
@@ -969,8 +970,7 @@ namespace Game7
             onExternClickEvent = null;
             onNumberClickEvent = null;
 
-            // Only the references are dropped here; the tweens are killed only by
-            // SetHighLightImageShow when highlighting is turned off.
+            // The tweens were killed by RemoveAllHighLight above; only the references are dropped here.
             ShanShuoTweener1 = null;
             ShanShuoTweener2 = null;
         }

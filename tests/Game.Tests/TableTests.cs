@@ -111,6 +111,33 @@ public class TableTests
     }
 
     [Fact]
+    public void RouletteLeftWhileTheWinningCellsPulseKillsTheirPulses()
+    {
+        var server = Harness.StartServer(4);
+        var warnings = new List<string>();
+        Application.LogCallback log = (message, stack, type) => { if (type == LogType.Warning && message.Contains("DOTween")) warnings.Add(message); };
+        try
+        {
+            EnterTable(server, "roulettepulse", "7");
+            const string Cells = "DyUIRoot/Game7/mTableChipsScp/mTableChipsItem24/";
+            Assert.True(Harness.RunUntil(() => Game7.UIGame7Root.Instance != null && Game7.UIGame7Root.Instance.CurTableType == Game7.enTableType.T24));
+            Assert.True(Harness.Tap(Cells + "mTableNumberChipsBtnHorizontal/23"));
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game7/mTableButtonsScp/mConfirmButtonV").GetComponent<Button>().enabled));
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mTableButtonsScp/mConfirmButtonV"));
+            // the ball, 24, lights its cell; the table is left while it pulses
+            Assert.True(Harness.RunUntil(() => Harness.Find(Cells + "mTableNumberChipsBtnHorizontalForLighting/23/ShanShuo") != null));
+            Application.logMessageReceived += log;
+            UnityEngine.Input.PressKey(KeyCode.Escape);
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game7/mBoxInfoScp/mButtonOk") != null));
+            Assert.True(Harness.Tap("DyUIRoot/Game7/mBoxInfoScp/mButtonOk"));
+            Assert.True(Harness.RunUntilState("CStateHome"));
+            EngineLoop.Run(1f);
+            Assert.Empty(warnings);
+        }
+        finally { Application.logMessageReceived -= log; server.Stop(); }
+    }
+
+    [Fact]
     public void RouletteUndoDoubleClearAndSameEditTheUnconfirmedBets()
     {
         var server = Harness.StartServer(7);
