@@ -125,7 +125,7 @@ namespace Game7
 				if (IsShowWinValue) {
 					// The win title is a format string filled from titleArgs; the bet title takes
 					// no arguments.
-					mTitleText.text = string.Format (MonoSingleton<LocManager>.GetInstance ().GetText (LanguageId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), titleArgs);
+					mTitleText.text = string.Format (MonoSingleton<LocManager>.GetInstance ().GetText (LanguageId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), Array.ConvertAll<int, object> (titleArgs, arg => arg));
 				} else {
 					mTitleText.text = MonoSingleton<LocManager>.GetInstance ().GetText (LanguageId.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
 				}
@@ -395,7 +395,7 @@ namespace Game7
 			if (mTitleText) {
 				if (IsShowWinValue) {
 					mTitleText.text = string.Format (MonoSingleton<LocManager>.GetInstance ().GetText (
-						LanguageId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), titleArgs);
+						LanguageId.KEY_GAME7_HISTORY_DETAIL_WINTITLE), Array.ConvertAll<int, object> (titleArgs, arg => arg));
 				} else {
 					mTitleText.text = MonoSingleton<LocManager>.GetInstance ().GetText (
 						LanguageId.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
