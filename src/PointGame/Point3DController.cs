@@ -497,7 +497,7 @@ namespace PointGame
             {
                 return;
             }
-            _ClearPlayerChip(_tableIndex);
+            _tableChips[_tableIndex].ChipStopFly();
             _tableChips[_tableIndex].UpdateSay(PointPokerType.NONE, _value);
         }
 
