@@ -480,14 +480,14 @@ namespace PointGame
         // 更新筹码值
         private void UpdateConfirmValue(long inputValue)
         {
-            if (inputValue > mMaxRaiseValue)
-            {
-                inputValue = mMaxRaiseValue;
-            }
-
             if (inputValue < mLessRaiseValue)
             {
                 inputValue = mLessRaiseValue;
+            }
+
+            if (inputValue > mMaxRaiseValue)
+            {
+                inputValue = mMaxRaiseValue;
             }
 
             // The slider fill is the chosen amount over mMaxRaiseValue, after clamping; e.g. 300

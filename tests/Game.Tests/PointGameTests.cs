@@ -156,6 +156,31 @@ public class PointGameTests
     }
 
     [Fact]
+    public void PointGameRaiseOverAStackUnderTheLeastRaiseOffersTheStack()
+    {
+        // (the deal of seed 3 has the house call a bet, then bet after the player's check)
+        var server = Harness.StartServer(3);
+        try
+        {
+            SitAndDeal(server, 1000);
+            var turnBar = Harness.Find(Table + "mTurnBar").GetComponent<PointGame.UIPointConfirmPage>();
+            var notice = Field<DominoProto.SC_SUBS_NOTICE_BET>(turnBar, "mNoticeBet");
+            // three pots (600) of the 900 left after the blind: called, the next turn leaves the seat 300
+            Assert.True(Harness.Tap(Table + "mTurnBar/mThreePotButton"));
+            Assert.True(Harness.Tap(Table + "mTurnBar/mConfirmButton"));
+            Assert.True(Harness.RunUntil(() => Field<DominoProto.SC_SUBS_NOTICE_BET>(turnBar, "mNoticeBet") != notice, 5f));
+            Assert.True(Harness.RunUntil(() => Harness.Find(MyChips).GetComponent<UnityEngine.UI.Text>().text == "300", 5f));
+            // checked, the house bets 200: a raise needs 400, more than the seat holds, so the panel and all-in offer the 300
+            Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
+            Assert.True(Harness.RunUntil(() => Harness.Find(Table + "mTurnBar/mCallButton") != null, 5f));
+            Assert.Equal("300", Harness.Find(Table + "mTurnBar/mTotalText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.True(Harness.Tap(Table + "mTurnBar/mAllInButton"));
+            Assert.Equal("300", Harness.Find(Table + "mTurnBar/mTotalText").GetComponent<UnityEngine.UI.Text>().text);
+        }
+        finally { LoginManager.IsSkin11 = false; server.Stop(); }
+    }
+
+    [Fact]
     public void PointGameSqueezedLastTileIsShownToTheTable()
     {
         // (the deal of seed 2 has the house's hand, 9/4, beat the player's, 9/1)
