@@ -137,30 +137,21 @@ public class UIBdADQSeatPage : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// Re-enables only the search button for the current orientation, one second after a
-		// search.
+		// Re-enables the search buttons of both orientations, one second after a search.
 		if (mNextShowSearchButtonTime > 0f && Time.realtimeSinceStartup > mNextShowSearchButtonTime)
 		{
 			mNextShowSearchButtonTime = -1f;
 
 			
-			// A y scale of exactly 1 means landscape and exactly 0 means portrait; any other value
-			// leaves both roots as they are.
-			if (RenRoom.transform.localScale.y == 1f)
-			{
-				mSearchBtn.enabled = true;
-				
-			}
-
-			if (RenRoom.transform.localScale.y == 0f)
-			{
-				mSearchBtn_v.enabled = true;
-			}
+			mSearchBtn.enabled = true;
+			mSearchBtn_v.enabled = true;
 		}
 
 
 
 
+        // A y scale of exactly 1 means landscape and exactly 0 means portrait; any other value
+        // leaves both roots as they are.
         if (RenRoom.transform.localScale.y == 1f)
         {
 

@@ -160,16 +160,8 @@ public class UIBdQSeatPage : MonoBehaviour
         if (mNextShowSearchButtonTime > 0f && Time.realtimeSinceStartup > mNextShowSearchButtonTime)
         {
             mNextShowSearchButtonTime = -1f;
-            // Only the button for the current layout is re-enabled; a scale that is neither 1 nor
-            // 0 leaves both disabled.
-            if (RenRoom.transform.localScale.y == 1f)
-            {
-                mSearchBtn.enabled = true;
-            }
-            if (RenRoom.transform.localScale.y == 0f)
-            {
-                mSearchBtn_v.enabled = true;
-            }
+            mSearchBtn.enabled = true;
+            mSearchBtn_v.enabled = true;
 
         }
         // The y scale of the object found as "TableButton" selects the layout: 1 shows the

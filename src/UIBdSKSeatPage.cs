@@ -148,18 +148,12 @@ public class UIBdSKSeatPage : MonoBehaviour
 	private void Update()
 	{
 		// After a search, both search buttons stay disabled until one second of real time has
-		// passed; only the button of the current layout is re-enabled.
+		// passed; then both are re-enabled.
 		if (this.mNextShowSearchButtonTime > 0f && Time.realtimeSinceStartup > this.mNextShowSearchButtonTime)
 		{
 			this.mNextShowSearchButtonTime = -1f;
-			if (this.RenRoom.transform.localScale.y == 1f)
-			{
-				this.mSearchBtn.enabled = true;
-			}
-			if (this.RenRoom.transform.localScale.y == 0f)
-			{
-				this.mSearchBtn_v.enabled = true;
-			}
+			this.mSearchBtn.enabled = true;
+			this.mSearchBtn_v.enabled = true;
 		}
 		// Y scale 1 means horizontal layout and 0 vertical; any other scale leaves both roots as
 		// they were.
