@@ -777,7 +777,7 @@ public class UIGame10Root : MonoBehaviour
         {
             UnityEngine.Debug.LogError("筛子没收到值");
         }
-        if (myChair == udata.charId&&isPlay)
+        if (myChair == udata.charId&&isPlay&&udata.cardList.Length > 0)
         {
             UnityEngine.Debug.Log("当前我的座位号为" + myChair + "出现偷看界面");
             TipsTime.SetActive(true);

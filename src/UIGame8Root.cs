@@ -493,7 +493,7 @@ public partial class UIGame8Root : MonoBehaviour {
         #region 手摇筛子
 
         //如果当前是翻筛子玩家
-        if (myChair == card.charId && isPlay) {
+        if (myChair == card.charId && isPlay && card.cardList.Length > 0) {
             // Stops the pause input so no more pause requests are sent once the dice values are
             // known.
             bigDiceStop = false;

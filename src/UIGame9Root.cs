@@ -1348,8 +1348,8 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
             Debug.LogError("筛子没收到值");
         }
         // The hit-card timer and both big-card views are loaded for this player's seat whenever
-        // isPlay is set. They only open on screen when cardDis is true.
-        if (myChair == eventData.charId && isPlay)//是自己的座位并且在游戏中时 出现砸牌页面
+        // isPlay is set and the cards came. They only open on screen when cardDis is true.
+        if (myChair == eventData.charId && isPlay && eventData.cardList.Length > 0)//是自己的座位并且在游戏中时 出现砸牌页面
         {
             TipsTime.SetActive(true);
             HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().ShowResult(eventData.cardList);
