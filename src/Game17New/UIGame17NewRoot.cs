@@ -538,9 +538,9 @@ namespace Game17New
                 }
                 else
                 {
-                    // A leave that is not required is also deferred, even when the reels are idle.
-                    // Only bMustOut with idle reels returns to the lobby straight away.
-                    if (msg.bMustOut)
+                    // With the reels idle there is no round to wait for: the player returns to the
+                    // lobby straight away.
+                    if (msg.bMustOut || m_ScrollWhirlScp.GetScrollStatus() == UIGame17NewScrollWhirlScp.enScrollStatsu.Idle)
                     {
                         AcceptToLobby();
                     }

@@ -1470,7 +1470,7 @@ namespace Game19
                 {
                     _bKnickFromServerForGetoutAfterScroll = true;
                 }
-                else if (leaveMsg.bMustOut)
+                else if (leaveMsg.bMustOut || m_ScrollWhirlScp.CurrentStatus == UIGame19ScrollWhirlScp.enWhirlStatus.None)
                 {
                     LocalFunction_BackToHome();
                 }

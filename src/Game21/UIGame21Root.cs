@@ -1304,7 +1304,7 @@ namespace Game21
 				{
 					_bKnickFromServerForGetoutAfterScroll = true;
 				}
-				else if( data.bMustOut )
+				else if( data.bMustOut || m_MidSpriteScp.CurSpriteStatus == UIGame21MidSprite.SpriteStatus.Default )
 				{
 					TreatKnickOff();
 				}
