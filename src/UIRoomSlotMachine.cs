@@ -383,7 +383,10 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			// The previous page is cleared before the download check runs. If a download then
 			// starts, false is returned and no id page stays open.
 			if(!string.IsNullOrEmpty(_pageOpenByGameIDStr))
+			{
 			    UIManager.ClosePage(_pageOpenByGameIDStr);
+			    _pageOpenByGameIDStr = null;
+			}
 
             if (CheckPkDownload(((SharedKeys.GameName)gameId).ToString(), MonoSingleton<LocManager>.GetInstance().GetText(Game17LocKey.KEY_GAME17_DOWNLOAD_PROMPT_CONTENT), _GetItemDownScpListUsingGameID(urlGameId)))
 	        {
