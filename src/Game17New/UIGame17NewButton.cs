@@ -348,7 +348,7 @@ namespace Game17New
         /// <summary>
         /// Builds or relabels the H bet list from value, walking from the last entry to the first.
         /// Null or empty input, or a missing prefab or root, leaves the list untouched. The arrays
-        /// are sized on the first call only and later calls reuse them.
+        /// grow when a later call brings more values, and keep the buttons already made.
         /// </summary>
         internal void SetBetList(int[] value)
         {
@@ -358,8 +358,8 @@ namespace Game17New
             if (m_BetMenuButtonPrefabH == null || m_BetMenuRootH == null)
                 return;
 
-            this._BetMenuButtonsH = this._BetMenuButtonsH ?? new Button[value.Length];
-            this._BetMenuButtonsV = this._BetMenuButtonsV ?? new Button[value.Length];
+            if (this._BetMenuButtonsH == null || this._BetMenuButtonsH.Length < value.Length) Array.Resize(ref this._BetMenuButtonsH, value.Length);
+            if (this._BetMenuButtonsV == null || this._BetMenuButtonsV.Length < value.Length) Array.Resize(ref this._BetMenuButtonsV, value.Length);
             for (int z = value.Length - 1; z >= 0; z--)
             {
                 // Values are divided by ten, then truncated by GetBetText. Example: 125 shows as
@@ -369,6 +369,7 @@ namespace Game17New
                 if (this._BetMenuButtonsH[z] != null)
                 {
                     this._BetMenuButtonsH[z].GetComponentInChildren<Text>(true).text = _text;
+                    this._BetMenuButtonsH[z].gameObject.SetActive(true);
                 }
                 else
                 {
@@ -737,7 +738,7 @@ namespace Game17New
 
                 var _btn = _instance.GetComponent<Button>();
                 _btn.onClick.AddListener(delegate () { OnBetMenuItemClick(index); });
-                _btn.GetComponentInChildren<Text>().text = showText;
+                _btn.GetComponentInChildren<Text>(true).text = showText;
 
                 return _btn;
             }
