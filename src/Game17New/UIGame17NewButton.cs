@@ -416,9 +416,9 @@ namespace Game17New
         private void InitBankButton()
         {
             m_BankButtonH.gameObject.SetActive(MonoSingleton<LoginManager>.GetInstance().IsCashierButtonOpen());
-            m_BankButtonH.gameObject.SetActive(!MonoSingleton<LoginManager>.GetInstance().IfGuestAccount());
+            m_BankButtonH.gameObject.SetActive(m_BankButtonH.gameObject.activeSelf && !MonoSingleton<LoginManager>.GetInstance().IfGuestAccount());
             m_BankButtonV.gameObject.SetActive(MonoSingleton<LoginManager>.GetInstance().IsCashierButtonOpen());
-            m_BankButtonV.gameObject.SetActive(!MonoSingleton<LoginManager>.GetInstance().IfGuestAccount());
+            m_BankButtonV.gameObject.SetActive(m_BankButtonV.gameObject.activeSelf && !MonoSingleton<LoginManager>.GetInstance().IfGuestAccount());
         }
 
         private void OnClick_Bank()
