@@ -388,6 +388,7 @@ namespace Game21
             _stopBotSortDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_SORT);
             _stopBotLongDes = MonoSingleton<LocManager>.GetInstance().GetText(KEY.KEY_GAME17_BUTTON_STOP_LONG);
             _enClickStatus = UIGame21SpinButton.ClickStatus.SortStatus;
+            _enButtonStatus = UIGame21SpinButton.ButtonStatus.None;
             SetStyleStopCanNotClick(UIGame21SpinButton.ButtonStatus.Defalut);
             SetShowLongShow(false);
         }
