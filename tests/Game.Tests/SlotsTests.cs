@@ -293,6 +293,10 @@ public class SlotsTests
             // the table shows its first bet, its bet menu closed
             Assert.Equal("1", TextAt(root, "m_GameTextScp/m_BetText"));
             Assert.Null(Harness.Find(table + "m_GameButtonScp/m_BetMenuRootH"));
+            // a longer bet list given again is built in full
+            var buttons = (Component)Field(root, "m_GameButtonScp");
+            Call(buttons, "SetBetList", new int[] { 10, 20, 50, 100, 200, 500 });
+            Assert.Equal(6, ((UnityEngine.UI.Button[])Field(buttons, "_BetMenuButtonsH")).Count(b => b != null && b.gameObject.activeSelf));
             for (int i = 0; i < 3; i++)
             {
                 Assert.True(Harness.Tap(table + "m_GameButtonScp/m_BetAddButtonH"));
@@ -322,6 +326,13 @@ public class SlotsTests
             Assert.True(Harness.RunUntil(() => TextAt(root, "m_PlayerInfoScp/m_PlayerChipsText") == MoneyFormat.Format(99700 / 3), 30f));
             Assert.Equal("200", TextAt(root, "m_GameTextScp/m_WinText"));
             Assert.Equal("300", TextAt(root, "m_GameTextScp/m_TotalBetText"));
+            // with the cashier switched off by the server, the bank button is hidden
+            var showCashier = typeof(LoginManager).GetField("showCashier", Members);
+            showCashier.SetValue(LoginManager.GetInstance(), false);
+            Call(buttons, "InitBankButton");
+            Assert.False(buttons.transform.Find("m_BankButtonH").gameObject.activeSelf);
+            showCashier.SetValue(LoginManager.GetInstance(), true);
+            Call(buttons, "InitBankButton");
             // the bank button of a chips account opens the store over the table, which goes with the table
             Assert.True(Harness.Tap(table + "m_GameButtonScp/m_BankButtonH"));
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/StorePage") != null));
@@ -479,6 +490,12 @@ public class SlotsTests
             Harness.RunUntil(() => false, 1.5f);
             UnityEngine.EventSystems.EventSystem.Tap(Tile("20").gameObject);
             Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/UIRoomSuperDragonDeluxeForVertical") != null, 1.5f));
+            // Five Dragon New's id page, left for an id whose page does not open, opens again when asked for
+            var slot = hub.GetComponents<MonoBehaviour>().First(m => m.GetType().Name == "UIRoomSlotMachine");
+            Assert.True((bool)Call(slot, "GameIDToOpenPage", "1017") && Harness.Find("DyUIRoot/UIRoomFiveDragonNewForVertical") != null);
+            Assert.False((bool)Call(slot, "GameIDToOpenPage", "1018"));
+            EngineLoop.Tick();
+            Assert.True((bool)Call(slot, "GameIDToOpenPage", "1017") && Harness.Find("DyUIRoot/UIRoomFiveDragonNewForVertical") != null);
         }
         finally { server.Stop(); }
     }
@@ -567,6 +584,10 @@ public class SlotsTests
             Assert.True(TapAt(root, "m_GameButtonScp/m_RefreshBtn"));
             var jetton = ((Component)Field(root, "m_PlayerInfoScp")).transform.Find("m_JettonText").GetComponent<UnityEngine.UI.Text>();
             Assert.True(Harness.RunUntil(() => jetton.text == MoneyFormat.Format(4321)));
+            // the server grants the player's leave (not forced) with the reels at rest: the lobby shows
+            var me = server.Accounts["sdbet"];
+            me.Session.SendGame("19", (int)SuperDragonProto.en_SuperDragon_protocol_Command.SUBS_LEAVE, new SuperDragonProto.SC_SUBS_LEAVE { levelPlayerId = me.Id.ToString(), result = true, jetton = me.Coins, reason = "" });
+            Assert.True(Harness.RunUntilState("CStateHome"));
         }
         finally { server.Stop(); }
     }
@@ -758,6 +779,16 @@ public class SlotsTests
             // the portrait layout's menu holds its own buttons of the same bets
             Assert.True(TapAt(root, "m_UIScp/m_BetMenuRootBtnV") && TapAt(root, "m_UIScp/m_BetMenuRootV/1"));
             Assert.True(Harness.RunUntil(() => (int)Field(root, "_curBetCount") == 20));
+            // captions reloaded (a language change) are written though the idle button's look is unchanged
+            var spin = Field(root, "m_SpinButtonScp");
+            var top = root.transform.Find("m_SpinButtonScp/m_TopDesText").GetComponent<UnityEngine.UI.Text>();
+            top.text = "old";
+            Call(spin, "RefreshDes");
+            Assert.Equal(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME17_BUTTON_SPIN), top.text);
+            // the server grants the player's leave (not forced) with the board at rest: the lobby shows
+            var me = server.Accounts["birdbet"];
+            me.Session.SendGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_LEAVE, new BirdsPartyProto.SC_SUBS_LEAVE { levelPlayerId = me.Id.ToString(), result = true, jetton = me.Coins, reason = "" });
+            Assert.True(Harness.RunUntilState("CStateHome"));
         }
         finally { server.Stop(); }
     }
