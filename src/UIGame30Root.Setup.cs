@@ -517,6 +517,7 @@ public partial class UIGame30Root : MonoBehaviour
         onlineStart = 0;
         // Filled in reverse, so the last entry, used as the default bet, is the server's first
         // option.
+        betArry.Clear();
         for (int i = message.betArry.Length - 1; i >= 0; i--)
         {
             betArry.Add(message.betArry[i]);

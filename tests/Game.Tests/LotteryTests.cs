@@ -1054,4 +1054,20 @@ public class LotteryTests
         }
         finally { server.Stop(); }
     }
+
+    [Fact]
+    public void AJokerTableRebuiltAfterALostMessageKeepsOneBetList()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            var root = EnterJokerRoom(server, "rebuilder");
+            // a balance whose sequence skips ahead, as after lost messages: the table asks the server's state again
+            server.Accounts["rebuilder"].Session.SendGame("30", 18, new JokerPokerProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = 100000, logicSeq = 5 });
+            Assert.True(Harness.RunUntil(() => Field<int>(root, "mLogicSeq") == -1, 5f));
+            Assert.True(Harness.RunUntil(() => Field<int>(root, "mLogicSeq") == 0, 5f));
+            Assert.Equal(new[] { 10, 20, 50, 100, 200 }, Field<System.Collections.Generic.List<int>>(root, "betArry"));
+        }
+        finally { server.Stop(); }
+    }
 }
