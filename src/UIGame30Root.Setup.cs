@@ -231,7 +231,7 @@ public partial class UIGame30Root : MonoBehaviour
             // In a controlled game only the first card is revealed, at the stored x position.
             poker.transform.localPosition = new Vector3(_temporaryPos.x,poker.transform.localPosition.y,0);
             winCardList[0].gameObject.SetActive(true);
-            winCardList[0].sprite = smlCard[wantCardType[0] / 16 * 13 + wantCardType[0]%16-1]; 
+            winCardList[0].sprite = wantCardType[0] == 66 ? smlCard[52] : smlCard[wantCardType[0] / 16 * 13 + wantCardType[0]%16-1]; 
             clickCard[0].sprite = winCardList[0].sprite;
         }
         else
@@ -243,8 +243,8 @@ public partial class UIGame30Root : MonoBehaviour
                 {
                     winCardList[i].gameObject.SetActive(true);
                     // Same code-to-index formula as the big cards, here applied to the small
-                    // sprites.
-                    winCardList[i].sprite = smlCard[num[i] / 16 * 13 + num[i] % 16];
+                    // sprites less one; their joker is at 52.
+                    winCardList[i].sprite = num[i] == 66 ? smlCard[52] : smlCard[num[i] / 16 * 13 + num[i] % 16 - 1];
                 }
             }
         }
