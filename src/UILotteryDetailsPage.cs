@@ -323,6 +323,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         strRef = oneMove.strRef;
         // Arms the one-time free-game total row that is drawn below the totals row.
         isGamef = isFreems;
+        total = 0;
         int rowHight = -62;
         float pos = 0;
         itemY.Add(rowHight);
@@ -415,6 +416,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         ClearRows();
         strRef = oneMove.strRef;
         isGamef = isFreems;
+        total = 0;
         int rowHight = -62;
         float pos = 0;
         itemY.Add(rowHight);
