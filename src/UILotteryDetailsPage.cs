@@ -63,6 +63,10 @@ public class UILotteryDetailsPage : MonoBehaviour
     private bool isBet;
     private bool isGamef;
     /// <summary>
+    /// isGamef of the layout under setParentS, so that each layout builds its own free-game total row.
+    /// </summary>
+    private bool isGamefS;
+    /// <summary>
     /// Free-game winnings in whole units. Each positive win is divided by 10000 with integer
     /// division, so a win of 25000 adds 2 and a win of 9999 adds 0.
     /// </summary>
@@ -323,6 +327,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         strRef = oneMove.strRef;
         // Arms the one-time free-game total row that is drawn below the totals row.
         isGamef = isFreems;
+        isGamefS = isFreems;
         total = 0;
         int rowHight = -62;
         float pos = 0;
@@ -416,6 +421,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         ClearRows();
         strRef = oneMove.strRef;
         isGamef = isFreems;
+        isGamefS = isFreems;
         total = 0;
         int rowHight = -62;
         float pos = 0;
@@ -540,9 +546,9 @@ public class UILotteryDetailsPage : MonoBehaviour
                         // The free-game total row is instantiated directly and never pooled or
                         // recycled. Clearing the flag first ensures it is made only once, and
                         // every setMove call after this point receives false.
-                        if (isGamef)
+                        if (isGamefS)
                         {
-                            isGamef = false;
+                            isGamefS = false;
                             GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
@@ -614,7 +620,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         }
                         else
                         {
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetListV[i].historyLottery, title.roomType, false,isGamef);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetListV[i].historyLottery, title.roomType, false,isGamefS);
                         }
                     }
 
@@ -716,9 +722,9 @@ public class UILotteryDetailsPage : MonoBehaviour
                         perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].opId);
                         perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].count);
 
-                        if (isGamef)
+                        if (isGamefS)
                         {
-                            isGamef = false;
+                            isGamefS = false;
                             GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
@@ -780,7 +786,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         }
                         else
                         {
-                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetListV[i].historyLottery, title.roomType, false, isGamef);
+                            (perableobj.GetComponent<LotteryDetailsScrollerCellScript>()).setMove(itemBetListV[i].historyLottery, title.roomType, false, isGamefS);
                         }
                     }
 
