@@ -87,6 +87,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     /// </summary>
     private string strRef = string.Empty;
 
+    /// <summary>Free-game total rows built for the record shown. ClearRows destroys them.</summary>
     private List<GameObject> gameObjList = new List<GameObject>();
 
     private CoinMsg his123 = new CoinMsg();
@@ -232,8 +233,13 @@ public class UILotteryDetailsPage : MonoBehaviour
                 Destroy(row.itemObj);
             }
         }
+        foreach (GameObject row in gameObjList)
+        {
+            Destroy(row);
+        }
         itemBetList.Clear();
         itemBetListV.Clear();
+        gameObjList.Clear();
         itemY.Clear();
     }
 
@@ -550,6 +556,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         {
                             isGamefS = false;
                             GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform);
+                            gameObjList.Add(gameIteMa);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
                             gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
@@ -726,6 +733,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         {
                             isGamefS = false;
                             GameObject gameIteMa = Instantiate(totalTextS, setParentS.transform);
+                            gameObjList.Add(gameIteMa);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
                             gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
@@ -1154,6 +1162,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         {
                             isGamef = false;
                             GameObject gameIteMa = Instantiate(totalText, setParent.transform);
+                            gameObjList.Add(gameIteMa);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
                             gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
@@ -1356,6 +1365,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                         {
                             isGamef = false;
                             GameObject gameIteMa = Instantiate(totalText, setParent.transform);
+                            gameObjList.Add(gameIteMa);
                             gameIteMa.transform.Find("TextBet").gameObject.SetActive(false);
                             gameIteMa.transform.Find("TextDis").GetComponent<Text>().text = ("Total :");
                             gameIteMa.transform.Find("TextSub").GetComponent<Text>().text = MoneyFormat.Format(total);
