@@ -178,9 +178,10 @@ public class UILotteryDetailsPage : MonoBehaviour
     List<GameObject> gameItem = new List<GameObject>();
     int roomType = 1;
     /// <summary>
-    /// Single pool shared by both layouts, keyed by row kind.
+    /// Pools of the two layouts, keyed by row kind: itemPool for setParent, itemPoolS for setParentS.
     /// </summary>
     private LotteryItemPool itemPool = new LotteryItemPool();
+    private LotteryItemPool itemPoolS = new LotteryItemPool();
     private AwardItem title = new AwardItem();
 
 
@@ -258,6 +259,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         // Rows from a previous message are destroyed and the pool emptied before the new rows
         // are recorded.
         itemPool.AddPool();
+        itemPoolS.AddPool();
         ClearRows();
 
         gameMsgS = gameBet;
@@ -329,6 +331,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         isBet = false;
         itemPool.AddPool();
+        itemPoolS.AddPool();
         ClearRows();
         strRef = oneMove.strRef;
         // Arms the one-time free-game total row that is drawn below the totals row.
@@ -424,6 +427,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
         isBet = false;
         itemPool.AddPool();
+        itemPoolS.AddPool();
         ClearRows();
         strRef = oneMove.strRef;
         isGamef = isFreems;
@@ -538,12 +542,12 @@ public class UILotteryDetailsPage : MonoBehaviour
                         // The pool returns null when it has no free object of this kind. A new
                         // object is then made, handed to the pool and taken back out, so the pool
                         // records it as active.
-                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
+                        perableobj = itemPoolS.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(totalTextS, setParentS.transform);
-                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
-                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
+                            itemPoolS.AddPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPoolS.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
                         perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].myId);
                         perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].opId);
@@ -576,13 +580,13 @@ public class UILotteryDetailsPage : MonoBehaviour
                     }
                     else if (itemBetListV[i].itemType == LotteryItemPool.PoolType.Title)
                     {
-                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
+                        perableobj = itemPoolS.GetPoolObject(LotteryItemPool.PoolType.Title);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[0], setParentS.transform);
-                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
-                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
+                            itemPoolS.AddPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPoolS.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
                         // The header prefab has four room-style children. All four are hidden,
                         // then the one chosen by getItemRoomGl is shown, so a recycled header
@@ -610,14 +614,14 @@ public class UILotteryDetailsPage : MonoBehaviour
                         // Same kind mapping as in the set methods, and it is also the prefab
                         // index. For example, room type 5 uses kind and prefab 4.
                         roomType = itemBetListV[i].typeIndex <= 2 ? 1 : itemBetListV[i].typeIndex - 1;
-                        perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
+                        perableobj = itemPoolS.GetPoolObject((LotteryItemPool.PoolType)roomType);
 
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[roomType], setParentS.transform);
-                            itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
-                            perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
+                            itemPoolS.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
+                            perableobj = itemPoolS.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }
                         // Live bets show the status word shared by the whole message. History rows
                         // pass the header's room type.
@@ -675,7 +679,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
                     // The entry's own Item is the pool key, so the object returns to the same kind
                     // it was taken from.
-                    itemPool.AddPool(itemBetListV[i].itemObj, itemBetListV[i].itemType);
+                    itemPoolS.AddPool(itemBetListV[i].itemObj, itemBetListV[i].itemType);
                     itemBetListV[i].itemObj = null;
                 }
             }
@@ -718,12 +722,12 @@ public class UILotteryDetailsPage : MonoBehaviour
                 {
                     if (itemBetListV[i].typeIndex == -1)
                     {
-                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
+                        perableobj = itemPoolS.GetPoolObject(LotteryItemPool.PoolType.Money);
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(totalTextS, setParentS.transform);
-                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Money);
-                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Money);
+                            itemPoolS.AddPool(perableobj, LotteryItemPool.PoolType.Money);
+                            perableobj = itemPoolS.GetPoolObject(LotteryItemPool.PoolType.Money);
                         }
                         perableobj.transform.Find("TextBet").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].myId);
                         perableobj.transform.Find("TextDis").GetComponent<Text>().text = MoneyFormat.Format(itemBetListV[i].opId);
@@ -752,13 +756,13 @@ public class UILotteryDetailsPage : MonoBehaviour
                     }
                     else if (itemBetListV[i].itemType == LotteryItemPool.PoolType.Title)
                     {
-                        perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
+                        perableobj = itemPoolS.GetPoolObject(LotteryItemPool.PoolType.Title);
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[0], setParentS.transform);
-                            itemPool.AddPool(perableobj, LotteryItemPool.PoolType.Title);
-                            perableobj = itemPool.GetPoolObject(LotteryItemPool.PoolType.Title);
+                            itemPoolS.AddPool(perableobj, LotteryItemPool.PoolType.Title);
+                            perableobj = itemPoolS.GetPoolObject(LotteryItemPool.PoolType.Title);
                         }
                         for (int j = 0; j < 4; j++)
                         {
@@ -779,14 +783,14 @@ public class UILotteryDetailsPage : MonoBehaviour
                     {
 
                         roomType = itemBetListV[i].typeIndex <= 2 ? 1 : itemBetListV[i].typeIndex - 1;
-                        perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
+                        perableobj = itemPoolS.GetPoolObject((LotteryItemPool.PoolType)roomType);
 
 
                         if (perableobj == null)
                         {
                             perableobj = Instantiate(objItemS[roomType], setParentS.transform);
-                            itemPool.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
-                            perableobj = itemPool.GetPoolObject((LotteryItemPool.PoolType)roomType);
+                            itemPoolS.AddPool(perableobj, (LotteryItemPool.PoolType)roomType);
+                            perableobj = itemPoolS.GetPoolObject((LotteryItemPool.PoolType)roomType);
                         }
                         if (isBet)
                         {
@@ -829,7 +833,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                 {
                     itemBetListV[i].itemObj.SetActive(false);
 
-                    itemPool.AddPool(itemBetListV[i].itemObj, itemBetListV[i].itemType);
+                    itemPoolS.AddPool(itemBetListV[i].itemObj, itemBetListV[i].itemType);
                     itemBetListV[i].itemObj = null;
                 }
             }
@@ -854,6 +858,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         titleTxtS.text = "Transaction Details";
 
         itemPool.AddPool();
+        itemPoolS.AddPool();
         ClearRows();
 
         gameMsgS = gameBet;
@@ -923,6 +928,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         close.onClick.RemoveListener(CloseUI);
         closeS.onClick.RemoveListener(CloseUI);
         itemPool.ClearPool();
+        itemPoolS.ClearPool();
     }
 
     private void OnEnable()
@@ -942,6 +948,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         close.onClick.RemoveListener(CloseUI);
         closeS.onClick.RemoveListener(CloseUI);
         itemPool.ClearPool();
+        itemPoolS.ClearPool();
     }
 
     /// <summary>
