@@ -1070,4 +1070,45 @@ public class LotteryTests
         }
         finally { server.Stop(); }
     }
+
+    /// <summary>A free-game history record of room type 1: its bets of 1,000, the first of them won win.</summary>
+    static ClientProto.oneMoveListHistory_Lottery HistoryRecord(long win, int bets) => new ClientProto.oneMoveListHistory_Lottery
+    {
+        date = "2026-12-17", strRef = "REF1", countryType = 1, roomType = 1, periode = "4",
+        betDetail = Enumerable.Range(0, bets).Select(i => new ClientProto.oneBetHistory_Lottery { betType = 1, betNumber = "1234", betJetton = 1000, actualBetJetton = 700, odds = 30000000, win = i == 0 ? win : 0 }).ToArray(),
+    };
+
+    [Fact]
+    public void TheDetailsPageOutsideTheLotteryShowsEachFreeGameRecordsOwnTotalInBothLayoutsAndKeepsEachLayoutsRowsInItsContent()
+    {
+        // no run reaches this: nothing calls the page's history methods, and only the lottery (where one layout
+        // updates) opens the page; so the page is made from its view, outside the lottery, and given the records
+        UnityEngine.EngineLoop.ClearScene(true);
+        new GameObject("DyUIRoot");
+        var page = Object.Instantiate(Resources.Load<GameObject>("LotterySendBet")).GetComponent<UILotteryDetailsPage>();
+        string[] FreeTotals(string content) => Field<GameObject>(page, content).transform.Cast<Transform>()
+            .Where(t => t.gameObject.activeSelf && t.Find("TextDis")?.GetComponent<Text>().text == "Total :")
+            .Select(t => t.Find("TextSub").GetComponent<Text>().text).ToArray();
+        // each layout shows the free-game total row, 30,000 in ten-thousandths
+        page.getOneMoveHistory(HistoryRecord(30000, 2), false, true);
+        Harness.RunUntil(() => false, 0.2f);
+        Assert.Equal(new[] { "3" }, FreeTotals("setParent"));
+        Assert.Equal(new[] { "3" }, FreeTotals("setParentS"));
+        // a second record: its own total only, not the sum of both, and no total row of the first
+        page.getOneMoveHistory(HistoryRecord(50000, 2), false, true);
+        Harness.RunUntil(() => false, 0.2f);
+        Assert.Equal(new[] { "5" }, FreeTotals("setParent"));
+        Assert.Equal(new[] { "5" }, FreeTotals("setParentS"));
+        // a long record, both contents scrolled down: the rows recycled from the top come back under their own content
+        page.getOneMoveHistory(HistoryRecord(0, 40), false, false);
+        Harness.RunUntil(() => false, 0.2f);
+        foreach (string content in new[] { "setParent", "setParentS" }) Field<GameObject>(page, content).transform.localPosition = new Vector3(0, 2000, 0);
+        Harness.RunUntil(() => false, 0.2f);
+        foreach (var (rows, content) in new[] { ("itemBetList", "setParent"), ("itemBetListV", "setParentS") })
+        {
+            var built = Field<System.Collections.Generic.List<HistoryOneBetItem>>(page, rows).Where(r => r.itemObj != null).ToList();
+            Assert.NotEmpty(built);
+            Assert.All(built, r => Assert.Same(Field<GameObject>(page, content).transform, r.itemObj.transform.parent));
+        }
+    }
 }
