@@ -320,9 +320,9 @@ namespace Game5
                 }
             }
 
-            // The first entry is the seat the widget already stands on, so a path of one entry
-            // means no move is needed and no tween is built.
-            if (playerList.Count > 1)
+            // The first entry is the seat the widget already stands on, so its hop takes no time;
+            // a path of one entry moves nothing but still ends in the seat data reset.
+            if (playerList.Count > 0)
             {
                 // The whole walk is meant to take about PLAYER_MOVE_TIME. Each hop gets an equal
                 // share, counting the starting seat. Example: 4 entries give 0.5 / 4 = 0.125 s per
@@ -333,11 +333,9 @@ namespace Game5
                 // name. It only covers indices 0 to 6, which matches the largest, seven-seat
                 // layout.
                 sequence.SetId("Move" + mCurPosition);
-                // The hop to entry 1 is appended before the loop, so the loop starts at index 2.
-                sequence.Append(transform.DOMove(playerList[1].position, playerMoveTime, false).SetEase(Ease.Linear));
-                if (playerList.Count > 2)
+                if (playerList.Count > 0)
                 {
-                    for (int i = 2; i < playerList.Count; i++)
+                    for (int i = 0; i < playerList.Count; i++)
                     {
                         // Each pass captures its own copy of the index and of the end flag for the
                         // lambda, so the callback does not see the shared loop variable.
@@ -346,9 +344,8 @@ namespace Game5
                         // OnComplete is set on the sequence, not on the single hop, and each pass
                         // replaces the last callback. Only the callback from the final pass stays,
                         // and that one has isEnd true, so the seat data is reset once, after the
-                        // whole walk. With exactly two entries no callback is set, so that reset
-                        // never runs.
-                        sequence.Append(transform.DOMove(playerList[i].position, playerMoveTime, false).SetEase(Ease.Linear)).OnComplete(() =>
+                        // whole walk, however short.
+                        sequence.Append(transform.DOMove(playerList[i].position, i == 0 ? 0 : playerMoveTime, false).SetEase(Ease.Linear)).OnComplete(() =>
                        {
                            if (isEnd)
                            {

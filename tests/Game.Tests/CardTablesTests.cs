@@ -405,6 +405,33 @@ public class CardTablesTests
     }
 
     [Fact]
+    public void DominoSeatTurnedByOneHopOrNoneTakesTheRoomsChipLayout()
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            EnterRoom(server, "dturn", "5");
+            var root = UIGame5Root.GetInstance();
+            var seats = Field<System.Collections.Generic.List<Game5.UIGame5Player>>(root, "mGamePlayerList");
+            Assert.True(Harness.RunUntil(() => seats.Count > 3, 5f));
+            var seat = seats[3];
+            var chip = Field<Game5.UIGame5PlayerChip>(seat, "mPlayerStartUpChip");
+            // the seat's own place is the table's seat 2: turned from seat 1 it walks one hop, from seat 2 none
+            var place = new UnityEngine.Vector3(300, 0, 0);
+            root.GetOtherPlayer(2).transform.position = place;
+            foreach (int start in new[] { 1, 2 })
+            {
+                chip.gameObject.SetActive(false);
+                seat.ResetToMove(start, 5);
+                Field<UnityEngine.Transform>(seat, "playerFivePosition").position = place;
+                seat.PlayerMove2Position();
+                Assert.True(Harness.RunUntil(() => chip.gameObject.activeSelf && seat.transform.position == place, 2f));
+            }
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
     public void DominoFoldOnTheFirstTurnEndsTheRound()
     {
         var server = Harness.StartServer();
