@@ -100,8 +100,8 @@ namespace Game21
 
         /// <summary>
         /// Only redraws when the click status really changes. The redraw goes through
-        /// SetStyleStopCanNotClick with the current button status, and that method returns early
-        /// when the status equals its own.
+        /// SetStyleStopCanNotClick with the current button status, cleared first because that
+        /// method returns early when the status equals its own.
         /// </summary>
         internal void RefreshTopDes(UIGame21SpinButton.ClickStatus enClickStatus)
         {
@@ -110,7 +110,9 @@ namespace Game21
                 return;
             }
             _enClickStatus = enClickStatus;
-            SetStyleStopCanNotClick(_enButtonStatus);
+            UIGame21SpinButton.ButtonStatus enButtonStatus = _enButtonStatus;
+            _enButtonStatus = UIGame21SpinButton.ButtonStatus.None;
+            SetStyleStopCanNotClick(enButtonStatus);
         }
 
         /// <summary>
@@ -203,7 +205,9 @@ namespace Game21
                 return;
             }
             _enClickStatus = enClickStatus;
-            SetStyleStopCanNotClick(_enButtonStatus);
+            UIGame21SpinButton.ButtonStatus enButtonStatus = _enButtonStatus;
+            _enButtonStatus = UIGame21SpinButton.ButtonStatus.None;
+            SetStyleStopCanNotClick(enButtonStatus);
         }
 
         /// <summary>

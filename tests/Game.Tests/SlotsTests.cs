@@ -785,6 +785,13 @@ public class SlotsTests
             top.text = "old";
             Call(spin, "RefreshDes");
             Assert.Equal(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME17_BUTTON_SPIN), top.text);
+            // a click mode set from outside (auto on, then off) shows on the idle button's bottom caption
+            var bot = root.transform.Find("m_SpinButtonScp/m_BotDesText").GetComponent<UnityEngine.UI.Text>();
+            var mode = spin.GetType().GetNestedType("ClickStatus", BindingFlags.NonPublic);
+            Call(spin, "RefreshBotDes", System.Enum.Parse(mode, "LongStatus"));
+            Assert.Equal(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME17_BUTTON_SPIN_LONG), bot.text);
+            Call(spin, "RefreshTopDes", System.Enum.Parse(mode, "SortStatus"));
+            Assert.Equal(MonoSingleton<LocManager>.GetInstance().GetText(LanguageId.KEY_GAME17_BUTTON_SPIN_SORT), bot.text);
             // the server grants the player's leave (not forced) with the board at rest: the lobby shows
             var me = server.Accounts["birdbet"];
             me.Session.SendGame("21", (int)BirdsPartyProto.SUBS_COMMAND.SUBS_LEAVE, new BirdsPartyProto.SC_SUBS_LEAVE { levelPlayerId = me.Id.ToString(), result = true, jetton = me.Coins, reason = "" });
