@@ -362,9 +362,8 @@ internal sealed partial class UIRoomSlotMachine : MonoBehaviour
 			InitDragonInfo();
         }
 		// Each time the list arrives, the next poll is pushed back by the full clip time, 40
-		// seconds by default. This stamp uses Time.realtimeSinceStartup while Update compares
-		// against Time.time, so the two clocks must stay in step for the delay to hold.
-		_nextRequreTime = Time.realtimeSinceStartup + _requreGameListClipTime;
+		// seconds by default, on Time.time, the clock Update compares against.
+		_nextRequreTime = Time.time + _requreGameListClipTime;
 	}
 
 	bool GameIDToOpenPage(string urlGameId)

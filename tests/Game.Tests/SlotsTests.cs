@@ -500,6 +500,35 @@ public class SlotsTests
         finally { server.Stop(); }
     }
 
+    [Fact]
+    public void SlotHubAsksForItsListAgainFortySecondsOfGameTimeAfterItArrives()
+    {
+        var server = Harness.StartServer(3);
+        int lists = 0;
+        GlobalEventHandler counted = (id, arg) => lists++;
+        try
+        {
+            Harness.StartProgram(server);
+            Assert.True(Harness.LoginToLobby("hubtime", "secret"));
+            Harness.RunUntil(() => false, 2f);
+            Harness.Tap(Harness.LobbyPage + "/GameList/17");
+            if (!Harness.RunUntil(() => Harness.Find(Hub + "21") != null, 1.5f)) Harness.Tap(Harness.LobbyPage + "/GameList/17");
+            Assert.True(Harness.RunUntil(() => Harness.Find(Hub + "21/m_HaveGameAndShowRoot") != null));
+            // the game clock apart from real time (here 40 times as fast): the list is asked for again 40 s of it after it arrives
+            MonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GAME_EVENT_KEY.LazyLoadHotUpdateFinished, counted);
+            Time.timeScale = 40f;
+            Assert.True(Harness.RunUntil(() => lists == 1, 3f));
+            Assert.False(Harness.RunUntil(() => lists > 1, 0.75f));
+            Assert.True(Harness.RunUntil(() => lists > 1, 1.5f));
+        }
+        finally
+        {
+            Time.timeScale = 1f;
+            MonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GlobalEventNotify.GAME_EVENT_KEY.LazyLoadHotUpdateFinished, counted);
+            server.Stop();
+        }
+    }
+
     /// <summary>Super Dragon's root (or Deluxe's, which plays as it): the hub's tile, then room 1 of its room page.</summary>
     static Component EnterSuperDragon(GameServer.Server server, string account, string gameId = "19") =>
         EnterFromHub(server, account, gameId, gameId == "19" ? "UIRoomSuperDragonForVertical" : "UIRoomSuperDragonDeluxeForVertical", "m_DataItems/0/m_EnterBtn", "UIGame19Root");
