@@ -925,11 +925,12 @@ namespace PointGame
                 if (part <= 0)
                 {
                     part = _CHIPS_HEAP_CLIP_[i];
+                    heapCount = i + 1;
                 }
                 else
                 {
-                    // heapCount only grows on a non-zero remainder, so a heap filled with a full
-                    // clip counts only when a later heap also has a remainder.
+                    // Every heap filled counts, a full clip too: 100000 gives heapCount = 1, and
+                    // 100023456 gives heapCount = 2.
                     heapCount = i + 1;
                 }
                 _heapValues[i] = part;

@@ -185,9 +185,14 @@ public class PointGameTests
     {
         // (the deal of seed 2 has the house's hand, 9/4, beat the player's, 9/1)
         var server = Harness.StartServer(2);
+        // the own 3D stack of the buy-in, 100,000 (one full heap), is laid out without a heap error
+        var heapErrors = new System.Collections.Generic.List<string>();
+        Application.LogCallback log = (message, stack, type) => { if (message.StartsWith("error at calc heap array")) heapErrors.Add(message); };
+        Application.logMessageReceived += log;
         try
         {
             var root = SitAndDeal(server);
+            Assert.Empty(heapErrors);
             Assert.True(Harness.Tap(Table + "mTurnBar/mCheckButton"));
             // the fourth tile flies up to the own chair's squeeze card; a double tap on it asks the
             // server to show it, and the reveal throws it on the table
@@ -203,7 +208,7 @@ public class PointGameTests
             var moves = Field<System.Collections.Generic.List<string>>(root, "mGameMoveList");
             Assert.True(Harness.RunUntil(() => moves.Contains("KEY_GAME5_MOVEHISTORY_LOSE house 200 9/4  0"), 5f));
         }
-        finally { LoginManager.IsSkin11 = false; server.Stop(); }
+        finally { Application.logMessageReceived -= log; LoginManager.IsSkin11 = false; server.Stop(); }
     }
 
     [Fact]
