@@ -623,7 +623,6 @@ public class UIGame10Root : MonoBehaviour
             if (sameGameBet)
             {
                 UnityEngine.Debug.Log("我点击了自动下注");
-                return;
             }
             //下注
             for (int i = 0; i < body.playerIdList.Length; i++)

@@ -995,13 +995,11 @@ public class UIGame11Root : MonoBehaviour
             }
 
 
-            // With repeat betting on, the bet is placed for the player. The method returns before
-            // looking up its own seat, so myChair and isPlay keep their previous values and no bet
-            // buttons appear.
+            // With repeat betting on, the bet is placed for the player. Its own seat is still looked
+            // up below (myChair and isPlay for this round), but no bet buttons appear.
             if (sameGameBet)
             {
                 Debug.Log("我点击了自动下注");
-                return;
             }
             for (int i = 0; i < gameStart.playerIdList.Length; i++)
             {
@@ -1010,9 +1008,9 @@ public class UIGame11Root : MonoBehaviour
                     myChair = gameStart.playerIdList[i].charId;
                     isPlay = true;
                     Debug.Log("自己的座位号为" + myChair);
-                    // The banker never gets bet buttons. The others get them after a one-second
-                    // delay.
-                    if (gameStart.button != gameStart.playerIdList[i].charId)
+                    // The banker never gets bet buttons. The others, unless betting again by
+                    // themselves, get them after a one-second delay.
+                    if (!sameGameBet && gameStart.button != gameStart.playerIdList[i].charId)
                     {
                         Debug.Log("当前我拿上桌子的钱为" + gameStart.playerIdList[i].jetton);
                         StartCoroutine(YanChi(gameStart.playerIdList[i].charId, gameStart.playerIdList[i].jetton));

@@ -920,11 +920,10 @@ public partial class UIGame8Root : MonoBehaviour {
                 }
             }
 
-            // With auto-rebet on, the client skips finding its own seat and opening the bet panel,
-            // so myChair and isPlay keep their earlier values for this round.
+            // With auto-rebet on, the client still finds its own seat below (myChair and isPlay
+            // for this round) but opens no bet panel.
             if (sameGameBet) {
                 Debug.Log("我点击了自动下注");
-                return;
             }
 
             for (int i = 0; i < start.playerIdList.Length; i++) {
@@ -934,7 +933,7 @@ public partial class UIGame8Root : MonoBehaviour {
                     Debug.Log("自己的座位号为" + myChair);
                     // The bandar does not bet, so only a non-bandar seat gets the delayed bet
                     // panel.
-                    if (start.button != start.playerIdList[i].charId) {
+                    if (!sameGameBet && start.button != start.playerIdList[i].charId) {
                         Debug.Log("当前我拿上桌子的钱为" + start.playerIdList[i].jetton);
                         StartCoroutine(ShowBetPanelDelayed(start.playerIdList[i].charId, start.playerIdList[i].jetton));
                     }

@@ -1566,12 +1566,11 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     curTableS[eventData.playerIdList[i].charId].ShowBet(true, eventData.playerIdList[i].bet, eventData.playerIdList[i].jetton, true, false);
                 }
             }
-            // With same-game on, the method returns before myChair and isPlay are taken from the
-            // player list, and no bet panel is opened.
+            // With same-game on, myChair and isPlay are still taken from the player list below,
+            // but no bet panel is opened.
             if (sameGameBet)
             {
                 Debug.Log("我点击了自动下注");
-                return; //如果点击了自动下注 游戏开始后走这步
             }
             for (int i = 0; i < eventData.playerIdList.Length; i++)
             {
@@ -1581,7 +1580,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
                     isPlay = true;  //游戏开始走玩家逻辑的时候 isPlay是真 但是没有点自动下注时需要弹下注页面
                     Debug.Log("自己的座位号为" + myChair);
                     // The bander never gets a bet panel.
-                    if (eventData.button != eventData.playerIdList[i].charId)
+                    if (!sameGameBet && eventData.button != eventData.playerIdList[i].charId)
                     {
                         Debug.Log("当前我拿上桌子的钱为" + eventData.playerIdList[i].jetton);
                         StartCoroutine(OpenTimeOnClock(eventData.playerIdList[i].charId, eventData.playerIdList[i].jetton));

@@ -154,10 +154,15 @@ public class BandarTests
             if (gameId == "10") Assert.Equal(new[] { "9", "4" }, totals());
             // and stops the dealing's countdown, which left running flips the seats in the next round's betting
             if (gameId == "10") Assert.Null(Harness.Find(table + "TipsTime"));
+            // a round with no bandar comes first (it clears the own seat); the rebet's round finds the own seat again
+            MonoSingleton<GlobalEventNotify>.GetInstance().PostEvent(9, LobbyManager.GameMessageReaders[gameId](7, "{\"button\":-1,\"waitTime\":10000,\"playerIdList\":[],\"shortHistory\":[],\"logicSeq\":" + (LogicSeq(gameId) + 1) + "}"));
             // the next round (its number shown) opens with the rebet in it, no total shown
             string round = Text(table + "pGameNum");
             Assert.True(Harness.RunUntil(() => Text(table + "pGameNum") != round, 8f));
             if (gameId == "10") Assert.Equal(new string[2], totals());
+            // DaDu: the own dice to stop; SaKong: the own third card to squeeze
+            if (gameId == "8") Assert.True(Harness.RunUntil(() => Harness.Find(table + "tableSieveAni/Anima") != null, 5f));
+            if (gameId == "11") Assert.True(Harness.RunUntil(() => Harness.Find(table + "CuoPai/Canvas/CuoPaiShowPuKe/mCardBack") != null, 12f));
             // BandarQ, ADuQ: the rebet's hand opens with its card to peek, the last round's peeked second card gone
             if (gameId == "9" || gameId == "10") Assert.True(Harness.RunUntil(() => Harness.Find(table + "HandCard/BigCardBkg/rotateCard") != null, 5f));
             if (gameId == "9" || gameId == "10") Assert.Null(Harness.Find(table + "HandCard/BigCardBkg/mCard2"));
