@@ -1071,7 +1071,7 @@ public class UIGame10Root : MonoBehaviour
         {
             curTableS[i].ClearCharImg(roomId, i);
             // 玩家坐下
-            if (list[i].bIsSet)
+            if (i < n_number && list[i].bIsSet)
             {
                 // tablePeople holds 0-based seat indices, and the other seat checks depend on
                 // that.

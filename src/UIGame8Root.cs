@@ -1934,8 +1934,8 @@ public partial class UIGame8Root : MonoBehaviour {
         for (int seat = 0; seat < curTableS.Length; seat++) {
             curTableS[seat].ClearChairData(roomId, seat);
             // Indexes chairs by seat, assuming the snapshot lists one chair per seat in seat
-            // order.
-            if (chairs[seat].bIsSet) {
+            // order; a five-seat room lists five.
+            if (seat < maxMember && chairs[seat].bIsSet) {
                 tablePeople.Add(seat);
                 for (int m = 0; m < members.Length; m++) {
                     if (chairs[seat].charId == members[m].chair) {

@@ -1270,7 +1270,7 @@ public class UIGame9Root : MonoBehaviour //有完整的GameStatus信息.
         {
             curTableS[i].ClearSeat(id, i);
             Debug.Log("i  " + i);
-            if (chairStatus[i].bIsSet)//当服务器返回这个位置的桌子有玩家的时候 将桌子的状态改为true
+            if (i < count && chairStatus[i].bIsSet)//当服务器返回这个位置的桌子有玩家的时候 将桌子的状态改为true
             {
                 tablePeople.Add(i);
                 for (int j = 0; j < roomMembers.Length; j++)

@@ -285,6 +285,25 @@ public class BandarTests
     }
 
     [Theory]
+    [InlineData("8", "tab8")]
+    [InlineData("9", "tab9")]
+    [InlineData("10", "tab9")]
+    public void BandarFiveSeatRoomLaysOutItsSeats(string gameId, string seats)
+    {
+        var server = Harness.StartServer();
+        try
+        {
+            // the first room holds five places: its table lays them out, the empty ones offering their sit buttons
+            server.RoomsOf(gameId)[0].MaxMember = 5;
+            using var thrown = new Harness.LoggedExceptions();
+            EnterTable(server, "five" + gameId, gameId);
+            Assert.True(Harness.RunUntil(() => Harness.Find("DyUIRoot/Game" + gameId + "/" + seats + "/2/imgSit") != null, 3f));
+            Assert.Empty(thrown);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Theory]
     [InlineData("8", "BandarSeat")]
     [InlineData("11", "SaKongSeat")]
     public void BandarSeatSearchSeatsAtATableOfTheLimit(string gameId, string seatPage)
