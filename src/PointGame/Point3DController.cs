@@ -925,14 +925,10 @@ namespace PointGame
                 if (part <= 0)
                 {
                     part = _CHIPS_HEAP_CLIP_[i];
-                    heapCount = i + 1;
                 }
-                else
-                {
-                    // Every heap filled counts, a full clip too: 100000 gives heapCount = 1, and
-                    // 100023456 gives heapCount = 2.
-                    heapCount = i + 1;
-                }
+                // Every heap filled counts, a full clip too: 100000 gives heapCount = 1, and
+                // 100023456 gives heapCount = 2.
+                heapCount = i + 1;
                 _heapValues[i] = part;
                 remain -= part;
             }
